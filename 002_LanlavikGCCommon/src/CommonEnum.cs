@@ -1,0 +1,384 @@
+using System;
+using System.ServiceModel;
+using System.Runtime.Serialization;
+using Lanlavik.Data;
+using Lanlavik.IW.ServiceModel.Serialization;
+
+
+namespace Lanlavik.GC.Common
+{
+    /// <summary>
+    /// Permet de savoir quelle application ERP calcule les données
+    /// </summary>
+    [Flags]
+    public enum ERPApplicationEnum
+    {
+        /// <summary>
+        /// Flags: GC and Cuve can be combined, e.g. 3 means both applications compute the data.
+        /// </summary>
+        None = 0,
+        GC = 1,
+        Cuve = 2,
+    }
+
+    /// <summary>
+    /// Flags with only one bit so far; new members must take the next power of two (2, 4, ...).
+    /// </summary>
+    [Flags]
+    public enum EtatFenetreCritere
+    {
+        None = 0,
+        SocieteId = 1,
+    }
+    /// <summary>
+    /// Enumération du sens de navigation pour les critères dynamiques.
+    /// </summary>
+    public enum GcNavigationSensEnum
+    {
+        /// <summary>
+        /// No explicit values: reordering members changes their numbers.
+        /// </summary>
+        Suivant,
+        Precedent,
+        Premier,
+        Dernier
+    }
+    /// <summary>
+    /// Shared shape for reference entities picked by code and shown by label.
+    /// </summary>
+    public interface ICodeLibelle
+    {
+        String Code { get; set; }
+        Guid Id { get; set; }
+        String Libelle { get; set; }
+    }
+    /// <summary>
+    /// Unlike ICodeLibelle, the identifier here is a string, not a Guid.
+    /// </summary>
+    public interface ICodeResource
+    {
+        String Id { get; set; }
+        String Libelle { get; set; }
+    }
+
+    
+
+    public interface ICouleurEntite
+    {
+        String Couleur { get; set; }
+    }
+
+    /// <summary>
+    /// Pairs the name used in code with the name used in SQL, so both must stay in step.
+    /// </summary>
+    public interface IDBDescriptionElement
+    {
+        String Name { get; }
+        String SQLName { get; }
+    }
+
+    public interface IDonneeSystemeEntite
+    {
+        string DonneeSystemeId { get; set; }
+    }
+    
+    public interface IInutilisableEntite
+    {
+        bool Inutilisable { get; set; }
+    }
+
+    public interface IOrdreEntite
+    {
+        /// <summary>
+        /// Nullable so that entities with no explicit position can still be sorted.
+        /// </summary>
+        Nullable<Int32> Ordre { get; set; }
+    }
+
+    public interface IParamMail
+    {
+        // création des relations tiers automatiques à partir d'un mail par GC Web
+        bool CreationRelationTiersAuto { get; set; }
+                        
+        // objet du message du mail concernant le bon de commande
+        string ObjetMessage { get; set; }
+
+    }
+
+    public interface ITableBase
+    {
+        IDBDescriptionElement Schema { get; set; }
+    }
+
+    public interface IVisibiliteEntite
+    {
+        bool Visibilite { get; set; }
+    }
+
+    /// <summary>
+    /// liste des libellé des motifs voir GImpCst
+    /// </summary>
+    public enum MotifRemplissageEnum
+    {
+        /// <summary>
+        /// Values are contiguous except 0x15, which is skipped; keep the numbers as they are when
+        /// mapping to drawing styles.
+        /// </summary>
+        None = 0x0,
+        DiagGrid = 0x1,
+        DiagGridFat = 0x2,
+        DiagGridThin = 0x3,
+        Grid = 0x4,
+        Circles = 0x5,
+        Crosses = 0x6,
+        HorzLines = 0x7,
+        HorzLinesFat = 0x8,
+        HorzLinesThin = 0x9,
+        DiagUpLines = 0xA,
+        DiagUpLinesFat = 0xB,
+        DiagUpLinesThin = 0xC,
+        DiagDownLines = 0xD,
+        DiagDownLinesFat = 0xE,
+        DiagDownLinesThin = 0xF,
+        VertLines = 0x10,
+        VertLinesFat = 0x11,
+        VertLinesThin = 0x12,
+        PointsDiag = 0x13,
+        PointsSmall = 0x14,
+        Waves = 0x16,
+        DiagCrosses = 0x17,
+    }
+
+    /// <summary>
+    /// Liste des orientations d'impression
+    /// </summary>
+    public enum OrientationImpressionEnum
+    {
+        /// <summary>
+        /// Paysage is 0, so an unset value means landscape.
+        /// </summary>
+        Paysage,
+        Portrait,
+    }
+    public static class RGIterationCst
+    {
+        /// <summary>
+        /// Ordre de tri des éléments de l'iteration
+        /// </summary>
+        public enum RGOrdreTri
+        {
+            /// <summary>
+            /// Tri Croissant
+            /// </summary>
+            Croissant,
+
+            /// <summary>
+            /// Tri Decroissant
+            /// </summary>
+            Decroissant
+        }
+    }
+    /// <summary>
+    /// Empty namespace keeps the contract name independent of the .NET namespace; values must stay
+    /// fixed for service clients.
+    /// </summary>
+    [DataContract(Namespace = "")]
+    public enum ReportGInfoRetourDestination
+    {
+        /// <summary>
+        /// Impression de file
+        /// </summary>
+        [EnumMember]
+        Imprimante = 0,
+
+        /// <summary>
+        /// Visualisation
+        /// </summary>
+        [EnumMember]
+        Ecran = 1,
+
+        /// <summary>
+        /// Enregistrement en fichier
+        /// </summary>
+        [EnumMember]
+        Fichier = 2,
+
+        /// <summary>
+        /// Mail
+        /// </summary>
+        [EnumMember]
+        Mail = 3,
+
+        /// <summary>
+        /// Fax
+        /// </summary>
+        [EnumMember]
+        Fax = 4
+    }
+    /// <summary>
+    /// Explicit numbers are part of the service contract; append new formats rather than
+    /// renumbering.
+    /// </summary>
+    [DataContract(Namespace = "")]
+    public enum ReportGInfoRetourTypeExportFichier
+    {
+        [EnumMember]
+        Txt = 0,
+        
+        [EnumMember]
+        Pdf = 1        
+    }
+
+    /// <summary>
+    /// Flags: a status can combine bits, e.g. Partiel | Erreur = 0x6; None (0) means no bit set.
+    /// </summary>
+    [DataContract]
+    [Flags]
+    public enum StatutImportEnum
+    {
+        [EnumMember]
+        None = 0x0,
+        
+        [EnumMember]
+        Valide = 0x1,
+        
+        [EnumMember]
+        Partiel = 0x2,
+        
+        [EnumMember]
+        Erreur = 0x4
+    }
+
+    [DataContract(Namespace = "")]
+    public enum StyleLigneEnum
+    {
+        /// <summary>
+        /// Each value is a 16-bit on/off dash mask; Solid has all bits set (0xFFFF) and None none.
+        /// </summary>
+        [EnumMember]
+        None = 0x0000,
+        [EnumMember]
+        Solid = 0xFFFF,
+        [EnumMember]
+        DotSmall = 0xAAAA,
+        [EnumMember]
+        DashSmall = 0xCCCC,
+        [EnumMember]
+        DashMedium = 0xF0F0,
+        [EnumMember]
+        DashLarge = 0xFF00,
+        /// <summary>
+        /// Bit pattern 0xFC20 reads as a long dash then a single dot when the 16 bits are scanned.
+        /// </summary>
+        [EnumMember]
+        DashDot = 0xFC20,
+        [EnumMember]
+        DashDotDot = 0xF8F8,
+        [EnumMember]
+        DashDotDotDot = 0xF0EC,
+        [EnumMember]
+        Dash = 0xFCFC,
+        [EnumMember]
+        Dot = 0x8888
+    }
+
+    /// <summary>
+    /// The short codes (NONE, PROVI, DEFIN) are what gets stored, so renaming a member is harmless
+    /// but changing a code is not.
+    /// </summary>
+    [EnumDescriptionAttribute("Common.TypeEdition")]
+    public enum TypeEditionEnum
+    {
+        [EnumValueDescriptionAttribute("NonRenseigne", "NONE")]
+        None = 0,
+        [EnumValueDescriptionAttribute("Provisoire", "PROVI")]
+        Provisoire = 1,
+        [EnumValueDescriptionAttribute("Definitive", "DEFIN")]
+        Definitive = 2
+    }
+
+    [EnumDescriptionAttribute("ReferenceResources.Commun.TypeOperateurComparaisonArith")]
+    public enum TypeOperateurComparaisonArith
+    {
+        /// <summary>
+        /// No explicit numbers: order defines the values, so insert new operators only at the end.
+        /// </summary>
+        [EnumValueDescriptionAttribute("INF", "INF")]
+        INF,
+        [EnumValueDescriptionAttribute("SUP", "SUP")]
+        SUP,
+        [EnumValueDescriptionAttribute("EGAL", "EGAL")]
+        EGAL,
+        [EnumValueDescriptionAttribute("DIFF", "DIFF")]
+        DIFF,
+        [EnumValueDescriptionAttribute("INFEG", "INFEG")]
+        INFEG,
+        [EnumValueDescriptionAttribute("SUPEG", "SUPEG")]
+        SUPEG,
+        [EnumValueDescriptionAttribute("AUCUN", "AUCUN")]
+        AUCUN
+    };
+
+    /// <summary>
+    /// Enumeration des séparateurs de décimaux
+    /// </summary>
+    public enum TypeSeparateurDecimalEnum
+    { 
+        /// <summary>
+        /// Utiliser une virgule comme séparateur
+        /// </summary>
+        Virgule,
+
+        /// <summary>
+        ///  Utiliser un point comme séparateur
+        /// </summary>
+        Point
+    }
+
+    /// <summary>
+    /// Défini le type de serialisation de classe GC exemple la classe Hotline
+    /// </summary>
+    public enum TypeSerialisationEnum
+    {
+        /// <summary>
+        /// None is 0, the default when no serialization format is set.
+        /// </summary>
+        None,
+        SerialisationJson,
+        SerialisationXml
+    }
+
+    public enum TypeTelephoneEnum
+    {
+        Fixe,
+        Mobile,
+        Fax,
+    }
+
+    [DataContract]
+    public enum VisibiliteCommunEnum
+    {
+        /// <summary>
+        /// Only member, with value 0, so any default VisibiliteCommunEnum is Societe.
+        /// </summary>
+        [EnumMember]
+        Societe = 0x0
+    }
+
+    [DataContract]
+    [Flags]
+    public enum VisibiliteFamilleEnum
+    {
+        /// <summary>
+        /// Flags combined per family, e.g. 0x05 means stock entry plus DRM declaration.
+        /// </summary>
+        [EnumMember]
+        None = 0x00,
+        [EnumMember]
+        SaisieMetierStock = 0x01,
+        [EnumMember]
+        SaisieAvecArtAssocie = 0x02,
+        [EnumMember]
+        DeclarationDRM = 0x04
+    }
+}

@@ -1,0 +1,57 @@
+using Lanlavik.Data;
+using Lanlavik.GC.Common.Lookup;
+using Lanlavik.GC.Common.Tiers;
+using System;
+
+namespace Lanlavik.GC.Common.SaisiesMetier
+{
+    /// <summary>
+    /// Both TAV values are required while sugar content and generated volume may be absent.
+    /// </summary>
+    public interface IChaptalisation
+    {    
+        Guid Id { get; set; }
+        decimal TavApresChapta { get; set; }
+        decimal TavAvantChapta { get; set; }
+        Nullable<decimal> TeneurEnSucre { get; set; }
+        Nullable<decimal> VolumeGenereFonteSucre { get; set; }
+        /// <summary>
+        /// Reference product given as a string identifier, unlike the Guid Id.
+        /// </summary>
+        String ProduitReferenceChaptalisationId { get; set; }
+    }
+
+    public interface ILotPdtDetail
+    {
+        Nullable<Guid> DepotId { get; set; }
+        Nullable<Guid> LotId { get; set; }
+        /// <summary>
+        /// Depot and lot are optional, so a quantity can be recorded without either.
+        /// </summary>
+        decimal Quantite { get; set; }
+    }
+
+    /// <summary>
+    /// Stored codes come from the second argument; values follow declaration order, so Aucun is 3,
+    /// not 0.
+    /// </summary>
+    [EnumDescriptionAttribute("ReferenceResources.Commun.TypeAddition")]
+    public enum TypeAdditionEnum
+    {
+         // Liqueur de tirage
+        [EnumValueDescriptionAttribute("LIQUE", "LIQUE")]
+        Liqueur,
+    // Moût concentré rectifié
+          [EnumValueDescriptionAttribute("MCR", "MCR")]
+        MCR,
+     // Sucre
+        [EnumValueDescriptionAttribute("SUCRE", "SUCRE")]
+        Sucre,
+
+        /// <summary>
+        /// Aucun
+        /// </summary>
+        [EnumValueDescriptionAttribute("AUCUN", "AUCUN")]
+        Aucun
+    };
+}

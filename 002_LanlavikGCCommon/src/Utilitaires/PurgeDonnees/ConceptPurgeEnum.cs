@@ -1,0 +1,19 @@
+using System;
+using Lanlavik.Data;
+
+namespace Lanlavik.GC.Common.Utilitaires.PurgeDonnees
+{
+    /// <summary>
+    /// Définit la table à purger
+    /// 
+    /// </summary>
+    [EnumDescription("Common.Utilitaires.PurgeHistorique.ConceptPurgeEnum")]
+    public enum ConceptPurgeEnum
+    {
+        /// <summary>
+        /// Only one purge target exists; its code equals its name.
+        /// </summary>
+        [EnumValueDescriptionAttribute("PurgeParadox", "PurgeParadox")]
+        PurgeParadox
+    }
+}

@@ -1,0 +1,350 @@
+using System;
+
+using Lanlavik.GC.Common;
+
+using Lanlavik.GC.ComptaMat.Common;
+using Lanlavik.GC.ComptaMat.Parametre;
+using System.Runtime.Serialization;
+using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
+using Lanlavik.Data;
+
+namespace Lanlavik.GC.ComptaMat.Declarations
+{
+    /// <summary>
+    /// Constants and enums shared by the monthly declaration, its balance, its prints and the
+    /// Spanish registers.
+    /// </summary>
+    public static class DeclarationCst
+    {
+        /// <summary>
+        /// The integer values and the codes in EnumValueDescription may be stored or exchanged, so
+        /// renumbering or renaming one changes how existing data reads back.
+        /// </summary>
+        [Lanlavik.Data.EnumDescriptionAttribute("ReferenceResources.GCComptaMat.TypeMvtRegistre")]
+        public enum TypeMvtRegistreEnum
+        {
+            [EnumValueDescription("ERAIS", "ERAIS")]
+            EntreeRaisin = 0,
+            [EnumValueDescription("EMOUT", "EMOUT")]
+            EntreeMout = 1,
+            [EnumValueDescription("SPELA", "SPELA")]
+            SortiePourElab = 2,
+            [EnumValueDescription("EPELA", "EPELA")]
+            EntreePourElab = 3,
+            [EnumValueDescription("VENTE", "VENTE")]
+            Vente = 4,
+            [EnumValueDescription("SELAB", "SELAB")]
+            SortieElab = 5,
+            [EnumValueDescription("PERTE", "PERTE")]
+            Pertes = 6,
+            [EnumValueDescription("ESELA", "ESELA")]
+            EntreeSuiteElab = 7,
+            [EnumValueDescription("ACHAT", "ACHAT")]
+            Achat = 8,
+            [EnumValueDescription("EMISE", "EMISE")]
+            EntreeMiseBt = 9,
+            [EnumValueDescription("SMISE", "SMISE")]
+            SortieMiseBt = 10,
+            [EnumValueDescription("CHGTP", "CHGTP")]
+            ChgtProduit = 11,
+            [EnumValueDescription("CHGTD", "CHGTD")]
+            ChgtDepot = 12,
+            [EnumValueDescription("ESHAB", "ESHAB")]
+            EntreeSuiteHabillage = 13,
+            [EnumValueDescription("SPHAB", "SPHAB")]
+            SortieHabillage = 14,
+            [EnumValueDescription("SPDEB", "SPDEB")]
+            SortieDebouchage = 15,
+            [EnumValueDescription("EVIN", "EVIN")]
+            EntreeVin = 16,
+            [EnumValueDescription("RPOEN", "RPOEN")]
+            RetourPratiqueOeno = 17,
+            [EnumValueDescription("SPOEN", "SPOEN")]
+            SortiePratiqueOeno = 18,
+            [EnumValueDescription("SSPRO", "SSPRO")]
+            SortieSousProduit = 19,
+            [EnumValueDescription("OPOEN", "OPOEN")]
+            OperationOeno = 20,
+            [EnumValueDescription("AJUST", "AJUST")]
+            Ajustement = 21,
+            [EnumValueDescription("RETOU", "RETOU")]
+            Retour = 22,
+            [EnumValueDescription("SAQUA", "SAQUA")]
+            SortieAutreQualiteVin = 23,
+            [EnumValueDescription("EAQUA", "EAQUA")]
+            EntreeAutreQualiteVin = 24,
+        }
+
+        /// <summary>
+        /// Period of a Spanish agriculture register. Mensuel is 0, so a member left unset reads as
+        /// monthly.
+        /// </summary>
+        public enum TypeRegistreAgriEsp
+        {
+             [EnumValueDescription("MENSU", "MENSU")]
+             [EnumMember()]
+             Mensuel = 0,
+
+            [EnumValueDescription("TRIME", "TRIME")]
+            [EnumMember()]
+            Trimestriel = 1,
+
+            [EnumValueDescription("ANNUE", "ANNUE")]
+            [EnumMember()]
+            Annuel = 2
+
+        }
+
+        /// <summary>
+        /// Period of a Spanish customs register. It has no annual member, unlike
+        /// TypeRegistreAgriEsp, although both share the codes MENSU and TRIME.
+        /// </summary>
+        public enum TypeRegistreDouaneEsp
+        {
+            [EnumValueDescription("MENSU", "MENSU")]
+            [EnumMember()]
+            Mensuel = 0,
+
+            [EnumValueDescription("TRIME", "TRIME")]
+            [EnumMember()]
+            Trimestriel = 1
+        }
+
+        /// <summary>
+        /// Bit flags, so several registers can be requested in one value. Each member must stay a
+        /// distinct power of two, or combined values become ambiguous.
+        /// </summary>
+        [Flags]
+        [DataContract]
+        public enum RegistreEspagne
+        {
+            [EnumMember]
+            None = 0,
+
+            [EnumMember]
+            DouaneMatierePremiere = 1,
+
+            [EnumMember]
+            DouaneElaboration = 2,
+
+            [EnumMember]
+            DouaneProduitFini = 4,
+
+            [EnumMember]
+            AgriVrac = 8,
+
+            [EnumMember]
+            AgriElaboration = 16,
+
+            [EnumMember]
+            AgriOperationOeno = 32,
+
+            [EnumMember]
+            AgriProduitOeno = 64,
+
+            [EnumMember]
+            AgriMiseEnBouteille = 128,
+
+            [EnumMember]
+            AgriAnnuel = 256,
+
+            [EnumMember]
+            AgriES = 512,
+
+            [EnumMember]
+            AgriPratiqueOeno = 1024,
+
+            /// <summary>
+            /// Composite value: 1 | 2 | 4 = 7, every customs register. Testing with
+            /// HasFlag(Douanes) is true only when all three bits are set.
+            /// </summary>
+            [EnumMember]
+            Douanes = DouaneMatierePremiere | DouaneElaboration | DouaneProduitFini
+        }
+
+        /// <summary>
+        /// The members carry no explicit numbers, so Stock is 0 and Mouvement is 1. Reordering them
+        /// shifts the stored values.
+        /// </summary>
+        public enum NatureLigneItérationCAPSUDematEnum
+        {
+            [EnumMember]
+            Stock,
+
+            [EnumMember]
+            Mouvement
+        }
+
+        /// <summary>
+        /// These are static readonly, not const, so callers read the value at run time rather than
+        /// compiling it in.
+        /// </summary>
+        public static readonly Int32 MAX_CAMPAGNES_OUVERTES = 2;
+
+        public static readonly Int32 NONAPUREMENT_JOURDECLARATION = 10;
+
+        public enum TypeEditionDRMEnum
+        {
+            [EnumValueDescription("Provisoire", "Provisoire")]
+            [EnumMember()]
+            Provisoire = 0,
+
+            [EnumValueDescription("Définitive", "Definitive")]
+            [EnumMember()]
+            Definitive = 1
+        }
+
+        public enum SensEcritureDRM
+        {
+            [EnumValueDescription("Entree", "E")]
+            [EnumMember()]
+            Entree = 0,
+
+            [EnumValueDescription("Sortie", "S")]
+            [EnumMember()]
+            Sortie = 1
+        }
+
+        /// <summary>
+        /// Flags selecting which prints to produce. It has no member for zero, so an empty
+        /// selection has no name.
+        /// </summary>
+        [DataContract]
+        [Flags()]
+        public enum ImpressionsDRMEnum
+        {
+            [EnumMember]
+            BalanceFrance = 1,
+
+            [EnumMember]
+            BalanceInterprofEspagne = 2,
+
+            [EnumMember]
+            BalanceImpotEspagne = 4,
+
+            [EnumMember]
+            ListeDAADSA = 8,
+
+            [EnumMember]
+            ANIVIN = 16,
+
+            [EnumMember]
+            RegistreES = 32,
+
+            [EnumMember]
+            DAI = 64,
+
+            [EnumMember]
+            JustifStockES = 128,
+
+            [EnumMember]
+            JustifMvtES = 256,
+
+            [EnumMember]
+            JustifStockCapsuleES = 512,
+
+            [EnumMember]
+            JustifMvtCapsuleES = 1024,
+
+            [EnumMember]
+            AideDRMDemat = 2048
+        }
+
+        /// <summary>
+        /// Values are implicit, from 0 for VinTranquille up to 11 for PetillantRaisin. Insert new
+        /// members only at the end.
+        /// </summary>
+        [DataContract]
+        public enum ImpressionDRMInfoTypeVinEnum
+        {
+            [EnumMember]
+            VinTranquille,
+
+            [EnumMember]
+            VinMousseux,
+
+            [EnumMember]
+            VinDouxNaturel,
+
+            [EnumMember]
+            Alcool,
+
+            [EnumMember]
+            ProduitIntermediaire,
+
+            [EnumMember]
+            CPH,
+
+            [EnumMember]
+            BiereInf28,
+
+            [EnumMember]
+            BiereSup28,
+
+            [EnumMember]
+            Rhum,
+
+            [EnumMember]
+            Poire,
+
+            [EnumMember]
+            Hydromel,
+
+            [EnumMember]
+            PetillantRaisin
+        }
+
+        /// <summary>
+        /// The second description code is shorter than the member name for ListeDAADSA (LSTDAA).
+        /// Nothing else in this enum makes that code unique.
+        /// </summary>
+        public enum IdentifiantImpressionPDFEnum
+        {
+            [EnumMember]
+            [EnumValueDescription("DRM", "DRM")]
+            DRM = 0,
+
+            [EnumMember]
+            [EnumValueDescription("ListeDAADSA", "LSTDAA")]
+            ListeDAADSA = 1,
+
+            [EnumMember]
+            [EnumValueDescription("ANIVIN", "ANIVIN")]
+            ANIVIN = 2,
+
+            [EnumMember]
+            [EnumValueDescription("DAI", "DAI")]
+            DAI = 3
+        }
+
+        public enum DRMLiquidationUIMotif
+        {
+            ReportInexistant,
+            CorrectionReport,
+            ChangementPeriodiciteAnnualisation
+        }
+
+        /// <summary>
+        /// The second codes begin with 1 to 4, so sorting on the code keeps stock and movement
+        /// lines in this order.
+        /// </summary>
+        public enum NatureLigneDRMBalance
+        {
+            [EnumValueDescription("StkVin", "1STK")]
+            [EnumMember()]
+            StkVin,
+
+            [EnumValueDescription("MvtVin", "2MVT")]
+            [EnumMember()]
+            MvtVin,
+
+            [EnumValueDescription("StkVinBloque", "3BQSTK")]
+            [EnumMember()]
+            StkVinBloque,
+
+            [EnumValueDescription("MvtVinBloque", "4BQMVT")]
+            [EnumMember()]
+            MvtVinBloque
+        }
+    }
+}

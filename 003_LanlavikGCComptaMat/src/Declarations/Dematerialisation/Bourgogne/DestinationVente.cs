@@ -1,0 +1,17 @@
+using System;
+using System.Xml.Serialization;
+
+namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne
+{
+    /// <summary>
+    /// Sale destination; the member names are written as they stand into the HELIX exchange.
+    /// </summary>
+    [Serializable]
+    [XmlType(Namespace = "HELIX")]
+    public enum DestinationVente
+    {
+        FRANCE,
+        UE,
+        AUTRES_PAYS
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne
+{
+    #region Binaire
+
+    /// <summary>
+    /// Operations that move volume between two products or appellations, serialised by name.
+    /// </summary>
+    [Serializable]
+    [XmlType(Namespace = "HELIX")]
+    public enum TypeOperationBinaire
+    {
+        [EnumMember]
+        REPLI,
+        [EnumMember]
+        DECLASSEMENT,
+        [EnumMember]
+        LIES,
+        [EnumMember]
+        TRANSFERT,
+        [EnumMember]
+        RENONCEMENT
+    }
+
+    #endregion
+}

@@ -1,0 +1,117 @@
+namespace Lanlavik.GC.ComptaMat.Declarations
+{
+    using System;
+    using System.Runtime.Serialization;
+    using System.Xml.Serialization;
+    using Lanlavik.GC.ComptaMat.Parametre;
+
+    /// <summary>
+    /// Oenological practices register line. DocumentId, FourDestId and Sens exist only in the
+    /// DataContract form and never reach the XML.
+    /// </summary>
+    [DataContract]
+    public class RegLigneAgriPratOenologiqueXML : ILigneRegistre
+    {
+        #region Propriétés
+
+        [XmlAttribute]
+        [DataMember]
+        public int Ordre { get; set; }
+
+        [XmlAttribute]
+        [DataMember]
+        public DateTime DateDeclaration { get; set; }
+
+        [XmlAttribute]
+        [DataMember]
+        public string TypeMouvement { get; set; }
+
+        [XmlAttribute]
+        [DataMember]
+        public string Produit { get; set; }
+
+        [XmlAttribute]
+        [DataMember]
+        public string TypeFamille { get; set; }
+
+        [XmlIgnore]
+        [DataMember]
+        public Guid DocumentId { get; set; }
+
+        /// <summary>
+        /// Identifies the supplier or recipient internally. The XML carries only the name, tax id
+        /// and document fields that follow.
+        /// </summary>
+        [XmlIgnore]
+        [DataMember]
+        public Guid FourDestId { get; set; }
+
+        [XmlAttribute]
+        [DataMember]
+        public string FourDestRaisonSociale { get; set; }
+
+        [XmlAttribute]
+        [DataMember]
+        public string FourNifTvaAutre { get; set; }
+
+        [XmlAttribute]
+        [DataMember]
+        public string FourDocument { get; set; }
+
+        [XmlAttribute]
+        [DataMember]
+        public string Lot { get; set; }
+
+        /// <summary>
+        /// Entry and exit quantities are separate fields, and both are expressed in the unit held
+        /// in QteUnite.
+        /// </summary>
+        [XmlAttribute]
+        [DataMember]
+        public double QteEntree { get; set; }
+
+        [XmlAttribute]
+        [DataMember]
+        public double QteSortie { get; set; }
+
+        [XmlAttribute]
+        [DataMember]
+        public string QteUnite { get; set; }
+
+        [XmlAttribute]
+        [DataMember]
+        public string VinMoutDesignation { get; set; }
+
+        [XmlAttribute]
+        [DataMember]
+        public string VinMoutCuve { get; set; }
+
+        /// <summary>
+        /// XmlSerializer rejects attributes of nullable type when it builds its serializer for this
+        /// class. Any XML export of this type depends on how these two members are treated.
+        /// </summary>
+        [XmlAttribute]
+        [DataMember]
+        public decimal? VinMoutLitre { get; set; }
+
+        [XmlAttribute]
+        [DataMember]
+        public double? Dose { get; set; }
+
+        [XmlAttribute]
+        [DataMember]
+        public string Observation { get; set; }
+
+        /// <summary>
+        /// Sens is left out of XML, so SensLib is the only way the direction appears in the export.
+        /// </summary>
+        [XmlIgnore]
+        [DataMember]
+        public ParametreCst.MvtComptaMatSens Sens { get; set; }
+
+        [DataMember]
+        [XmlAttribute]
+        public string SensLib { get; set; }
+        #endregion
+    }
+}

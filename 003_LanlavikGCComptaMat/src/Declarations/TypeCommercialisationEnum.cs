@@ -1,0 +1,26 @@
+using Lanlavik.Data;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.ComptaMat.Declarations
+{
+    /// <summary>
+    /// Listing des types de commercialisation
+    /// </summary>
+    [DataContract]
+    [EnumDescription("ReferenceResources.GCComptaMat.TypeCommercialisation")]
+    public enum TypeCommercialisationEnum
+    {
+        ///<remarks>"Standard"</remarks>
+        [EnumMember]
+        [EnumValueDescription("Standard", 0)]
+        Standard = 0,
+        ///<remarks>"Non commercialisable"</remarks>
+        [EnumMember]
+        [EnumValueDescription("NonCommercialisable", 1)]
+        NonCommercialisable,
+        ///<remarks>"Commercialisable"</remarks>
+        [EnumMember]
+        [EnumValueDescription("Commercialisable", 2)]
+        Commercialisable
+    }
+}

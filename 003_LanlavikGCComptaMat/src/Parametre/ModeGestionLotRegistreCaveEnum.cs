@@ -1,0 +1,30 @@
+using Lanlavik.Data;
+using Lanlavik.GC.ComptaMat.Gestion;
+
+namespace Lanlavik.GC.ComptaMat.Parametre
+{
+    #region ModeGestionLotRegistreCaveEnum
+
+    /// <summary>
+    /// Modes de gestion des lots du registre des caves
+    /// </summary>
+    [EnumDescription("ReferenceResources.GCComptaMat.ModeGestionLotRegistreCave")]
+    public enum ModeGestionLotRegistreCaveEnum
+    {
+        /// <summary>
+        /// Gestion personnalisée
+        /// (pas de gestion des numéros de lot)
+        /// </summary>
+        [EnumValueDescription("PERSO", "PERSO")]
+        Personnalise,
+
+        /// <summary>
+        /// Gestion automatique
+        /// (gestion des numéros de lots)
+        /// </summary>
+        [EnumValueDescription("AUTO", "AUTO")]
+        Automatique
+    }
+
+    #endregion
+}

@@ -1,0 +1,3130 @@
+using Lanlavik.Data;
+using Lanlavik.GC.Common.Entities;
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.Linq;
+
+namespace Lanlavik.GC.ComptaMat.Parametre
+{
+    /// <summary>
+    /// Constantes pour les paramétres
+    /// </summary>
+    public static class ParametreCst
+    {
+        #region constantes
+        /// <summary>
+        /// STOCK
+        /// </summary>
+        public static readonly string STOCK = "ST";
+
+        /// <summary>
+        /// Date correspondant à 01/01/1980
+        /// </summary>
+        public static readonly DateTime DtJamaisUtilise = new DateTime(1980, 1, 1);
+        #endregion
+
+        #region code formulaire par défaut
+        /// <summary>
+        /// Code formulaire par défaut
+        /// </summary>
+        public static class CodeFormParDefaut
+        {
+            #region constantes
+            /// <summary>
+            /// Anivin
+            /// </summary>
+            public static readonly string Anivin = "ANV01";
+
+            /// <summary>
+            /// Registre détention
+            /// </summary>
+            public static readonly string RegistreDetention = "REG01";
+
+            /// <summary>
+            /// Registre manipulation
+            /// </summary>
+            public static readonly string RegistreManip = "REG01";
+            #endregion
+        }
+        #endregion
+
+        #region InaoAppellation
+
+        /// <summary>
+        /// Id InaoAppellation
+        /// </summary>
+        public class InaoAppellation
+        {
+            /// <summary>
+            /// Constructor
+            /// </summary>
+            public InaoAppellation() { }
+            /// <summary>
+            /// IGP PERIGORD - VENDANGES TARDIVES
+            /// </summary>
+            public static readonly int IGP_PERIGORD_VENDANGES_TARDIVES = 95;
+
+            /// <summary>
+            /// IGP AIN
+            /// </summary>
+            public static readonly int IGP_AIN = 168;
+
+            /// <summary>
+            /// IGP ALLIER
+            /// </summary>
+            public static readonly int IGP_ALLIER = 170;
+
+            /// <summary>
+            /// IGP ALLOBROGIE
+            /// </summary>
+            public static readonly int IGP_ALLOBROGIE = 171;
+
+            /// <summary>
+            /// IGP BALMES DAUPHINOISES
+            /// </summary>
+            public static readonly int IGP_BALMES_DAUPHINOISES = 189;
+
+            /// <summary>
+            /// IGP BOURBONNAIS
+            /// </summary>
+            public static readonly int IGP_BOURBONNAIS = 209;
+
+            /// <summary>
+            /// AOP Cahors
+            /// </summary>
+            public static readonly int AOP_CAHORS = 222;
+
+            /// <summary>
+            /// IGP CHARENTAIS
+            /// </summary>
+            public static readonly int IGP_CHARENTAIS = 236;
+
+            /// <summary>
+            /// IGP CHARENTE
+            /// </summary>
+            public static readonly int IGP_CHARENTE = 237;
+
+            /// <summary>
+            /// IGP CHARENTE MARITIME
+            /// </summary>
+            public static readonly int IGP_CHARENTE_MARITIME = 238;
+
+            /// <summary>
+            /// IGP CHER
+            /// </summary>
+            public static readonly int IGP_CHER = 247;
+
+            /// <summary>
+            /// IGP CORREZE
+            /// </summary>
+            public static readonly int IGP_CORREZE = 271;
+
+            /// <summary>
+            /// IGP COTEAUX COIFFY
+            /// </summary>
+            public static readonly int IGP_COTEAUX_COIFFY = 287;
+
+            /// <summary>
+            /// IGP COTEAUX AUXOIS
+            /// </summary>
+            public static readonly int IGP_COTEAUX_AUXOIS = 292;
+
+            /// <summary>
+            /// IGP COTEAUX TANNAY
+            /// </summary>
+            public static readonly int IGP_COTEAUX_TANNAY = 301;
+
+            /// <summary>
+            /// IGP COTEAUX CHER ET ARNON
+            /// </summary>
+            public static readonly int IGP_COTEAUX_CHER_ET_ARNON = 303;
+
+            /// <summary>
+            /// IGP COTEAUX GRESIVAUDAN
+            /// </summary>
+            public static readonly int IGP_COTEAUX_GRESIVAUDAN = 305;
+
+            /// <summary>
+            /// IGP COTES CHARITE
+            /// </summary>
+            public static readonly int IGP_COTES_CHARITE = 327;
+
+            /// <summary>
+            /// IGP COTES MEUSE
+            /// </summary>
+            public static readonly int IGP_COTES_MEUSE = 329;
+
+            /// <summary>
+            /// IGP CREUSE
+            /// </summary>
+            public static readonly int IGP_CREUSE = 355;
+
+            /// <summary>
+            /// IGP DEUX SEVRES
+            /// </summary>
+            public static readonly int IGP_DEUX_SEVRES = 358;
+
+            /// <summary>
+            /// IGP DORDOGNE
+            /// </summary>
+            public static readonly int IGP_DORDOGNE = 359;
+
+            /// <summary>
+            /// IGP DOUBS
+            /// </summary>
+            public static readonly int IGP_DOUBS = 360;
+
+            /// <summary>
+            /// IGP FRANCHE COMTE
+            /// </summary>
+            public static readonly int IGP_FRANCHE_COMTE = 370;
+
+            /// <summary>
+            /// IGP HAUTE MARNE
+            /// </summary>
+            public static readonly int IGP_HAUTE_MARNE = 393;
+
+            /// <summary>
+            /// IGP HAUTE SAONE
+            /// </summary>
+            public static readonly int IGP_HAUTE_SAONE = 394;
+
+            /// <summary>
+            /// IGP INDRE
+            /// </summary>
+            public static readonly int IGP_INDRE = 402;
+
+            /// <summary>
+            /// IGP INDRE ET LOIRE
+            /// </summary>
+            public static readonly int IGP_INDRE_ET_LOIRE = 403;
+
+            /// <summary>
+            /// IGP ISERE
+            /// </summary>
+            public static readonly int IGP_ISERE = 406;
+
+            /// <summary>
+            /// IGP LOIR ET CHER
+            /// </summary>
+            public static readonly int IGP_LOIR_ET_CHER = 423;
+
+            /// <summary>
+            /// IGP LOIRE ATLANTIQUE
+            /// </summary>
+            public static readonly int IGP_LOIRE_ATLANTIQUE = 424;
+
+            /// <summary>
+            /// IGP LOIRET
+            /// </summary>
+            public static readonly int IGP_LOIRET = 425;
+
+            /// <summary>
+            /// IGP MAINE ET LOIRE
+            /// </summary>
+            public static readonly int IGP_MAINE_ET_LOIRE = 433;
+
+            /// <summary>
+            /// IGP MEUSE
+            /// </summary>
+            public static readonly int IGP_MEUSE = 447;
+
+            /// <summary>
+            /// IGP NIEVRE
+            /// </summary>
+            public static readonly int IGP_NIEVRE = 471;
+
+            /// <summary>
+            /// IGP PERIGORD
+            /// </summary>
+            public static readonly int IGP_PERIGORD = 485;
+
+            /// <summary>
+            /// IGP PUY DE DOME
+            /// </summary>
+            public static readonly int IGP_PUY_DE_DOME = 501;
+
+            /// <summary>
+            /// IGP SAINTE MARIE LA BLANCHE
+            /// </summary>
+            public static readonly int IGP_SAINTE_MARIE_LA_BLANCHE = 538;
+
+            /// <summary>
+            /// IGP SAONE ET LOIRE
+            /// </summary>
+            public static readonly int IGP_SAONE_ET_LOIRE = 542;
+
+            /// <summary>
+            /// IGP SARTHE
+            /// </summary>
+            public static readonly int IGP_SARTHE = 543;
+
+            /// <summary>
+            /// IGP SEINE ET MARNE
+            /// </summary>
+            public static readonly int IGP_SEINE_ET_MARNE = 549;
+
+            /// <summary>
+            /// IGP URFE
+            /// </summary>
+            public static readonly int IGP_URFE = 560;
+
+            /// <summary>
+            /// IGP VAL DE LOIRE
+            /// </summary>
+            public static readonly int IGP_VAL_DE_LOIRE = 564;
+
+            /// <summary>
+            /// IGP VENDEE
+            /// </summary>
+            public static readonly int IGP_VENDEE = 571;
+
+            /// <summary>
+            /// IGP HAUTE VIENNE
+            /// </summary>
+            public static readonly int IGP_HAUTE_VIENNE = 395;
+
+            /// <summary>
+            /// IGP VIENNE
+            /// </summary>
+            public static readonly int IGP_VIENNE = 574;
+
+            /// <summary>
+            /// IGP YONNE
+            /// </summary>
+            public static readonly int IGP_YONNE = 587;
+
+            /// <summary>
+            /// IGP ATLANTIQUE
+            /// </summary>
+            public static readonly int IgpAtlantique = 591;
+
+            /// <summary>
+            /// IGP COTEAUX AIN
+            /// </summary>
+            public static readonly int IgpCoteauxAin = 603;
+
+            /// <summary>
+            /// IGP ALLOBROGES
+            /// </summary>
+            public static readonly int IgpAllobroges = 610;
+
+
+            /// <summary>
+            /// IGP VIN CORREZE
+            /// </summary>
+            public static readonly int IgpVinCorreze = 611;
+
+            /// <summary>
+            /// IGP CHARENTAI
+            /// </summary>
+            public static readonly int IgpCharentai = 622;
+
+
+
+            /// <summary>
+            /// AOP COTEAUX CHAMPENOIS
+            /// </summary>
+            public static readonly int AOP_COTEAUX_CHAMPENOIS = 282;
+
+            /// <summary>
+            /// AOP ROSE DE RICEYS
+            /// </summary>
+            public static readonly int AOP_ROSE_DE_RICEYS = 511;
+
+            /// <summary>
+            /// AOP CHAMPAGNE
+            /// </summary>
+            public static readonly int AOP_CHAMPAGNE = 116;
+
+            /// <summary>
+            /// AOP CHAMPAGNE VIN DE BASE
+            /// </summary>
+            public static readonly int AOP_CHAMPAGNE_VIN_BASE = 56;
+
+            /// <summary>
+            /// AOP RATAFIA DE CHAMPAGNE
+            /// </summary>
+            public static readonly int RATAFIA = 742;
+
+            /// <summary>
+            /// AOP EAU VIE DE MARC DE CHAMPAGNE
+            /// </summary>
+            public static readonly int EAU_VIE_MARC_CHAMPAGNE = 19;
+
+            /// <summary>
+            /// AOP EAU DE VIE DE VINS DE LA MARNE OU EAU-DE-VIE DE VIN FINE DE CHAMPAGNE
+            /// </summary>
+            public static readonly int EAU_VIE_VIN_MARNE_FINE_CHAMPENOISE = 42;
+
+        }
+        #endregion
+
+        #region libelle
+
+        #region libelle reserve
+        /// <summary>
+        /// LibelleReserve
+        /// </summary>
+        public static class LibelleReserve
+        {
+            /// <summary>
+            /// RESERVE CHAMPAGNE
+            /// </summary>
+            public static readonly string RESERVE_CHAMPAGNE = "RESERVE CHAMPAGNE";
+        }
+        #endregion
+
+        #region Parametre Registre caver
+        /// <summary>
+        /// ParametreRegistreCave
+        /// </summary>
+        public static class ParametreRegistreCave
+        {
+            /// <summary>
+            /// 1,5%
+            /// </summary>
+            public static readonly decimal PourcentageLieRecolteChampagne = 1.5M;
+
+            /// <summary>
+            /// 15Mois
+            /// </summary>
+            public static readonly int NbMoisAvantCommercialisationChampagne = 15;
+
+            /// <summary>
+            /// 36 Mois
+            /// </summary>
+            public static readonly int NbMoisAvantCommercialisationChampagneMillesime = 36;
+
+            /// <summary>
+            /// Valeur pour inscrire en commercialisable dans la compta matière
+            /// </summary>
+            public static readonly int Delai15MoisInscriptionCommercialisableComptaMat = 15;
+
+            /// <summary>
+            /// 12mois avant  degorgement Champagne mousseux
+            /// </summary>
+            public static readonly int Delai12MoisAvantDegorgementChampagne = 12;
+
+            /// <summary>
+            /// Floc de gascogne
+            /// </summary>
+            public static readonly int AOPFlocDeGascogne = 65;
+
+
+            /// <summary>
+            /// Dictionnaire de  mappage entre les car speciaux à encoder et à prendre tels quels
+            /// </summary>
+            public static readonly IDictionary<string, string> CorrespondanceCarSpeciauxXMLARemplacer =
+                new Dictionary<string, string>()
+                {
+                    { "&", "&amp;"},
+                    { "\"", "&quot;"},
+                    { "'", "&apos;"},
+                    { "<", "&lt;"},
+                    { ">", "&gt;"}
+                };
+
+        }
+        #endregion
+
+        #region Millesimes
+        /// <summary>
+        /// Millesimes
+        /// </summary>
+        public static class Millesimes
+        {
+            /// <summary>
+            /// Code "aucun Millésime"
+            /// </summary>
+            public static readonly string CodeSansMillesime = "9999";
+        }
+        #endregion
+
+        #region ManipulationMessageIdentifiant
+        /// <summary>
+        /// ManipulationMessageIdentifiant
+        /// </summary>
+        public static class ManipulationMessageIdentifiant
+        {
+            /// <summary>
+            /// InexistantMillesime
+            /// </summary>
+            public static readonly string InexistantMillesime = "InexistantMillesime";
+
+            /// <summary>
+            /// InexistantManipulation
+            /// </summary>
+            public static readonly string InexistantManipulation = "InexistantManipulation";
+        }
+        #endregion
+
+        #region CodeLibImpr
+        /// <summary>
+        /// API Lib 
+        /// </summary>
+        public static class CodeLibImpr
+        {
+            /// <summary>
+            /// NbBouteille
+            /// </summary>
+            public static readonly string NbBouteille = "NBBOU";
+
+            /// <summary>
+            /// Centilisation
+            /// </summary>
+            public static readonly string Centilisation = "CENTI";
+
+            /// <summary>
+            /// DEGRE
+            /// </summary>
+            public static readonly string Degre = "DEGRE";
+
+            /// <summary>
+            /// NbColis
+            /// </summary>
+            public static readonly string NbColis = "NBCOL";
+
+            /// <summary>
+            /// NomenclatureUE
+            /// </summary>
+            public static readonly string NomenclatureUE = "NOMEN";
+        }
+        #endregion
+
+        #region ModeEnvoiGamma
+        /// <summary>
+        /// ModeEnvoiGamma
+        /// </summary>
+        public static class ModeEnvoiGamma
+        {
+            /// <summary>
+            /// DTI
+            /// </summary>
+            public static readonly string DTI = "DTI";
+            /// <summary>
+            /// ConcertoCognac
+            /// </summary>
+            public static readonly string ConcertoCognac = "CERTC";
+            /// <summary>
+            /// ConcertoArmagnac
+            /// </summary>
+            public static readonly string ConcertoArmagnac = "CERTA";
+            /// <summary>
+            /// EDI
+            /// </summary>
+            public static readonly string EDI = "EDI";
+
+        }
+        #endregion
+
+        #region MotifEcartCode
+        /// <summary>
+        /// MotifEcart
+        /// </summary>
+        public static class MotifEcartCode
+        {
+            /// <summary>
+            /// LIES
+            /// </summary>
+            public static readonly string Lies = "LIES";
+
+            /// <summary>
+            /// PERTES EMB
+            /// </summary>
+            public static readonly string PertesEmb = "EMBOU";
+        }
+        #endregion
+
+        #region TypeVinAlcCode
+        /// <summary>
+        /// TypeVinAlcCode
+        /// </summary>
+        public static class TypeVinAlcCode
+        {
+            /// <summary>
+            /// Integer codes for the kind of wine or spirit, numbered from 1 with no zero entry, so
+            /// a default int of 0 never matches a known kind. The fields are static readonly rather
+            /// than const, so they cannot be used as case labels in a switch statement and must be
+            /// compared with if tests. Renumbering any of them changes the meaning of every value
+            /// already stored.
+            /// </summary>
+            public static readonly int VinBase_PourEffervescent = 1;
+            public static readonly int PRODUIT_INTERMEDIAIRE = 2;
+            public static readonly int VinPaille = 3;
+            public static readonly int VinSelecGrainsNobles = 4;
+            public static readonly int VinTrieesSuccessives = 5;
+            public static readonly int VinVendangesTardives = 6;
+            /// <summary>
+            /// This int is separate from CategPdtImposableCode.VDN, which is the string "VDN". The
+            /// two share a name but have different types, so neither can be compared with the other
+            /// directly.
+            /// </summary>
+            public static readonly int VDN = 7;
+            public static readonly int VinJaune = 8;
+            public static readonly int VinMousseux = 9;
+            public static readonly int VinMousseuxCremant = 10;
+            public static readonly int VinMousseuxMethTradition = 11;
+            public static readonly int VinPetillant = 12;
+            public static readonly int VinPrimeur = 13;
+            public static readonly int VinSurLie = 14;
+            /// <summary>
+            /// This int is separate from CategPdtImposableCode.Tranquille, which is the string
+            /// "TRANQ".
+            /// </summary>
+            public static readonly int VIN_TRANQUILLE = 15;
+            public static readonly int EDV_Cidre = 16;
+            public static readonly int EDV_Fruits = 17;
+            public static readonly int EDV_Marc = 18;
+            public static readonly int EDV_Poire = 19;
+            public static readonly int EDV_Vin = 20;
+            public static readonly int RHUM = 21;
+            public static readonly int APERITIF_Cidre = 22;
+            public static readonly int Cidre = 23;
+            public static readonly int Liqueur = 24;
+            public static readonly int Poire = 25;
+            public static readonly int Biere = 26;
+            /// <summary>
+            /// This int is separate from the string code "PREMX", which appears both in
+            /// DroitsTaxesDouaneTypeCode.PREMIX and in CategPdtImposableCode.Premix.
+            /// </summary>
+            public static readonly int Premix = 27;
+            public static readonly int AutreVin = 28;
+            /// <summary>
+            /// This sits next to AutreVin (28) as the catch-all entry for other alcohol. The number
+            /// in the name is part of the identifier and is used here as it stands.
+            /// </summary>
+            public static readonly int AUTRE_Alcool22 = 29;
+            /// <summary>
+            /// The numbering skips 30, so no constant here equals 30; a stored 30 matches none of
+            /// these names, and a new kind should not take 30 without checking the stored data
+            /// first.
+            /// </summary>
+            public static readonly int VinDestineElaboration = 31;
+        }
+        #endregion
+
+        #region ParamRegionCode
+        /// <summary>
+        /// ParamRegionCode
+        /// </summary>
+        public static class ParamRegionCode
+        {
+            /// <summary>
+            /// Autre
+            /// </summary>
+            public static readonly string Autre = "AUTRE";
+            /// <summary>
+            /// Champagne
+            /// </summary>
+            public static readonly string Champagne = "CHAMP";
+            /// <summary>
+            /// Alsace
+            /// </summary>
+            public static readonly string Alsace = "ALSAC";
+            /// <summary>
+            /// Bordeaux
+            /// </summary>
+            public static readonly string Bordeaux = "BORDE";
+            /// <summary>
+            /// Provence
+            /// </summary>
+            public static readonly string Provence = "PROVE";
+            /// <summary>
+            /// Vallée du Rhone
+            /// </summary>
+            public static readonly string ValleeDuRhone = "RHONE";
+            /// <summary>
+            /// Sud Ouest & Armagnac
+            /// </summary>
+            public static readonly string SudOuestEtArmagnac = "SUDOE";
+            /// <summary>
+            /// Languedoc
+            /// </summary>
+            public static readonly string Languedoc = "LNGOC";
+            /// <summary>
+            /// Roussillon
+            /// </summary>
+            public static readonly string Roussillon = "ROUSS";
+            /// <summary>
+            /// Beaujolais
+            /// </summary>
+            public static readonly string Beaujolais = "BEAUJ";
+            /// <summary>
+            /// Bourgogne
+            /// </summary>
+            public static readonly string Bourgogne = "BOURG";
+            /// <summary>
+            /// Val de Loire
+            /// </summary>
+            public static readonly string ValDeLoire = "LOIRE";
+            /// <summary>
+            /// Cahors
+            /// </summary>
+            public static readonly string Cahors = "CAHOR";
+            /// <summary>
+            /// Calvados
+            /// </summary>
+            public static readonly string Calvados = "CALVA";
+            /// <summary>
+            /// Cognac
+            /// </summary>
+            public static readonly string Cognac = "COGNA";
+            /// <summary>
+            /// Espagne
+            /// </summary>
+            public static readonly string Espagne = "ESPAG";
+            /// <summary>
+            /// Export
+            /// </summary>
+            public static readonly string AutreExport = "EXPOR";
+            /// <summary>
+            /// Personnalisee
+            /// </summary>
+            public static readonly string Personnalisee = "PERSO";
+            /// <summary>
+            /// Negociant
+            /// </summary>
+            public static readonly string Negociant = "NEGOC";
+            /// <summary>
+            /// Négociant avec chaptalisation
+            /// </summary>
+            public static readonly string NegociantAvecChapta = "NEGCP";
+            /// <summary>
+            /// Centre
+            /// </summary>
+            public static readonly string Centre = "CENTR";
+
+        }
+        #endregion
+
+        #region TypeChgtLkParamRegion
+        /// <summary>
+        /// TypeChgtLkParamRegion
+        /// </summary>
+        public static class TypeChgtLkParamRegion
+        {
+            /// <summary>
+            /// AvecRegionPerso
+            /// </summary>
+            public static readonly string AvecRegionPerso = "Perso";
+            /// <summary>
+            /// SansRegionPerso
+            /// </summary>
+            public static readonly string SansRegionPerso = "SansPerso";
+        }
+        #endregion
+
+        #region ManipulationCode
+        /// <summary>
+        /// ManipulationCode
+        /// </summary>
+        public static class ManipulationCode
+        {
+            /// <summary>
+            /// PasDeManipulation
+            /// </summary>
+            public static readonly string PasDeManipulation = "0";
+            /// <summary>
+            /// Autre
+            /// </summary>
+            public static readonly string Autre = "9";
+
+        }
+        #endregion
+
+        #region QualitesAlcCode
+        /// <summary>
+        /// QualitesAlcCode
+        /// </summary>
+        public static class QualitesAlcCode
+        {
+            /// <summary>
+            /// AOP
+            /// </summary>
+            public static readonly string AOP = "AOP";
+            /// <summary>
+            /// IGP
+            /// </summary>
+            public static readonly string IGP = "IGP";
+            /// <summary>
+            /// VDT
+            /// </summary>
+            public static readonly string VDT = "VDT";
+            /// <summary>
+            /// AVACL
+            /// </summary>
+            public static readonly string AVACL = "AVACL";
+            /// <summary>
+            /// VDTCP
+            /// </summary>
+            public static readonly string VDTCP = "VDTCP";
+            /// <summary>
+            /// VINAI
+            /// </summary>
+            public static readonly string VINAI = "VINAI";
+            /// <summary>
+            /// DISTI
+            /// </summary>
+            public static readonly string DISTI = "DISTI";
+            /// <summary>
+            /// AUTRE
+            /// </summary>
+            public static readonly string AUTRE = "AUTRE";
+        }
+        #endregion
+
+        #region CouleurCode
+        /// <summary>
+        /// CouleurCode
+        /// </summary>
+        public static class CouleurCode
+        {
+            /// <summary>
+            /// ROUGE
+            /// </summary>
+            public static readonly string Rouge = "ROUGE";
+            /// <summary>
+            /// BLANC
+            /// </summary>
+            public static readonly string Blanc = "BLANC";
+            /// <summary>
+            /// ROSE
+            /// </summary>
+            public static readonly string Rose = "ROSE";
+
+            /// <summary>
+            /// JAUNE
+            /// </summary>
+            public static readonly string Jaune = "JAUNE";
+
+            /// <summary>
+            /// TUILE
+            /// </summary>
+            public static readonly string Tuile = "TUILE";
+
+            /// <summary>
+            /// AMBRE
+            /// </summary>
+            public static readonly string Ambre = "AMBRE";
+
+            /// <summary>
+            /// GRENA
+            /// </summary>
+            public static readonly string Grena = "GRENA";
+
+            /// <summary>
+            /// RANCI
+            /// </summary>
+            public static readonly string Rancio = "RANCI";
+
+            /// <summary>
+            /// GRIS
+            /// </summary>
+            public static readonly string Gris = "GRIS";
+        }
+        #endregion
+
+        #region DetentionDroitCode
+        /// <summary>
+        /// DetentionDroitCode
+        /// </summary>
+        public static class DetentionDroitCode
+        {
+            /// <summary>
+            /// Suspendu
+            /// </summary>
+            public static readonly string Suspendu = "S";
+            /// <summary>
+            /// Acquitté
+            /// </summary>
+            public static readonly string Acquitte = "A";
+        }
+        #endregion
+
+        #region EtatFiscalLogeCode
+        /// <summary>
+        /// EtatFiscalLogeCode
+        /// </summary>
+        public static class EtatFiscalLogeCode
+        {
+            /// <summary>
+            /// Aucun
+            /// </summary>
+            public static readonly string Aucun = "U";
+            /// <summary>
+            /// SousCRD
+            /// </summary>
+            public static readonly string SousCRD = "C";
+            /// <summary>
+            /// Neutre
+            /// </summary>
+            public static readonly string Neutre = "N";
+        }
+        #endregion
+
+        #region Liste impose dans SaisieJustification
+
+        #region DroitsTaxesDouaneTypeCode
+        /// <summary>
+        /// DroitsTaxesDouaneTypeCode
+        /// </summary>
+        public static class DroitsTaxesDouaneTypeCode
+        {
+            /// <summary>
+            /// CONSOMMATION
+            /// </summary>
+            public static readonly string CONSOMMATION = "CONSO";
+            /// <summary>
+            /// CIRCULATION
+            /// </summary>
+            public static readonly string CIRCULATION = "CIRCU";
+            /// <summary>
+            /// SPECIFIQUE
+            /// </summary>
+            public static readonly string SPECIFIQUE = "SPECI";
+            /// <summary>
+            /// SOULTE
+            /// </summary>
+            public static readonly string SOULTE = "SOULT";
+            /// <summary>
+            /// PREMIX
+            /// </summary>
+            public static readonly string PREMIX = "PREMX";
+            /// <summary>
+            /// TAXE SUCRE
+            /// </summary>
+            public static readonly string TAXE_SUCRE = "SUCRE";
+            /// <summary>
+            /// VIGNETTE SECURITE
+            /// </summary>
+            public static readonly string VIGNETTE_SECU = "VSECU";
+        }
+        #endregion
+
+        #region DroitsTaxesDouaneCategPdtImposableCode
+        /// <summary>
+        /// DroitsTaxesDouaneCategPdtImposableCode
+        /// </summary>
+        public static class DroitsTaxesDouaneCategPdtImposableCode
+        {
+            /// <summary>
+            /// ALSUP25
+            /// </summary>
+            public static readonly string ALSUP25 = "AL>25";
+        }
+        #endregion
+
+        #region DroitsTaxesDouaneCodeDouane
+        /// <summary>
+        /// DroitsTaxesDouaneCodeDouane
+        /// </summary>
+        public static class DroitsTaxesDouaneCodeDouane
+        {
+            /// <summary>
+            /// L595
+            /// </summary>
+            public static readonly string L595 = "L595";
+        }
+        #endregion
+
+        #region CategPdtImposableCode
+        /// <summary>
+        /// CategPdtImposableCode
+        /// </summary>
+        public static class CategPdtImposableCode
+        {
+            /// <summary>
+            /// Tranquille
+            /// </summary>
+            public static readonly string Tranquille = "TRANQ";
+            /// <summary>
+            /// Mousseux
+            /// </summary>
+            public static readonly string Mousseux = "MOUSS";
+            /// <summary>
+            /// VDN
+            /// </summary>
+            public static readonly string VDN = "VDN";
+            /// <summary>
+            /// AlcSup22
+            /// </summary>
+            public static readonly string AlcSup22 = "AL>22";
+            /// <summary>
+            /// CPH
+            /// </summary>
+            public static readonly string CPH = "CPH";
+            /// <summary>
+            /// POIRE
+            /// </summary>
+            public static readonly string POIRE = "POIRE";
+            /// <summary>
+            /// HYDRO
+            /// </summary>
+            public static readonly string HYDRO = "HYDRO";
+            /// <summary>
+            /// PETRA
+            /// </summary>
+            public static readonly string PETRA = "PETRA";
+            /// <summary>
+            /// AUTRE
+            /// </summary>
+            public static readonly string AUTRE = "AUTRE";
+            /// <summary>
+            /// BiereInf28
+            /// </summary>
+            public static readonly string BiereInf28 = "B<2,8";
+            /// <summary>
+            /// Bieresup28
+            /// </summary>
+            public static readonly string Bieresup28 = "B>2,8";
+            /// <summary>
+            /// Premix
+            /// </summary>
+            public static readonly string Premix = "PREMX";
+            /// <summary>
+            /// Intermediaire
+            /// </summary>
+            public static readonly string Intermediaire = "INTER";
+            /// <summary>
+            /// AlcSup25
+            /// </summary>
+            public static readonly string AlcSup25 = "AL>25";
+            /// <summary>
+            /// RHUM
+            /// </summary>
+            public static readonly string Rhum = "RHUM";
+            /// <summary>
+            /// BiereSup18
+            /// </summary>
+            public static readonly string BiereSup18 = "B>18";
+            /// <summary>
+            /// BierePetitesBrasseries
+            /// </summary>
+            public static readonly string BierePetitesBrasseries = "PEBRA";
+        }
+        #endregion
+
+        #endregion
+
+        #region CouleurCapsuleCode
+        /// <summary>
+        /// CouleurCapsuleCode
+        /// </summary>
+        public static class CouleurCapsuleCode
+        {
+            /// <summary>
+            /// Verte
+            /// </summary>
+            public static readonly string Verte = "1VER";
+            /// <summary>
+            /// Verte
+            /// </summary>
+            public static readonly string VerteMousseux = "1VERM";
+            /// <summary>
+            /// Verte
+            /// </summary>
+            public static readonly string VerteVDN = "1VERV";
+            /// <summary>
+            /// Bleue
+            /// </summary>
+            public static readonly string Bleue = "2BLE";
+            /// <summary>
+            /// Bleue
+            /// </summary>
+            public static readonly string BleueMousseux = "2BLEM";
+            /// <summary>
+            /// Orange
+            /// </summary>
+            public static readonly string Orange = "3ORA";
+            /// <summary>
+            /// Jaune Or
+            /// </summary>
+            public static readonly string JauneOr = "4JAU";
+            /// <summary>
+            /// Grise
+            /// </summary>
+            public static readonly string Grise = "5GRI";
+            /// <summary>
+            /// Rouge
+            /// </summary>
+            public static readonly string Rouge = "6ROU";
+            /// <summary>
+            /// Blanche
+            /// </summary>
+            public static readonly string Blanche = "7BLA";
+            /// <summary>
+            /// Lie de vin
+            /// </summary>
+            public static readonly string LieDeVin = "2LIV";
+            /// <summary>
+            /// Lie de vin mousseux
+            /// </summary>
+            public static readonly string LieDeVinMousseux = "2LIVM";
+
+        }
+        #endregion
+
+        #region CodeINAO
+        /// <summary>
+        /// API CodeINAO Lib Ciel
+        /// </summary>
+        public static class CodeINAO
+        {
+            /// <summary>
+            /// VinSansIGBlanc
+            /// </summary>
+            public static readonly string VinSansIGBlanc = "4B999";
+
+            /// <summary>
+            /// VinSansIGRouge
+            /// </summary>
+            public static readonly string VinSansIGRouge = "4R999";
+
+            /// <summary>
+            /// VinSansIGRose
+            /// </summary>
+            public static readonly string VinSansIGRose = "4S999";
+
+            /// <summary>
+            /// VinSansIGMousseuxBlanc
+            /// </summary>
+            public static readonly string VinSansIGMousseuxBlanc = "4B999M";
+
+            /// <summary>
+            /// VinSansIGMousseuxRouge
+            /// </summary>
+            public static readonly string VinSansIGMousseuxRouge = "4R999M";
+
+            /// <summary>
+            /// VinSansIGMousseuxRose
+            /// </summary>
+            public static readonly string VinSansIGMousseuxRose = "4S999M";
+
+            /// <summary>
+            /// VinSansIGLiqueurBlanc
+            /// </summary>
+            public static readonly string VinSansIGLiqueurBlanc = "4B999Z";
+
+            /// <summary>
+            /// VinSansIGLiqueurRouge
+            /// </summary>
+            public static readonly string VinSansIGLiqueurRouge = "4R999Z";
+
+            /// <summary>
+            /// VinSansIGLiqueurRose
+            /// </summary>
+            public static readonly string VinSansIGLiqueurRose = "4S999Z";
+
+
+        }
+        #endregion
+
+        #region TypeProduit
+        /// <summary>
+        /// TypeProduit
+        /// </summary>
+        public static class TypeProduit
+        {
+            /// <summary>
+            /// V
+            /// </summary>
+            public static readonly string ProduitVinAlcVrac = "V";
+            /// <summary>
+            /// COM
+            /// </summary>
+            public static readonly string Commercialisable = "COM";
+            /// <summary>
+            /// R
+            /// </summary>
+            public static readonly string ProduitDerive = "R";
+            /// <summary>
+            /// EMBAL
+            /// </summary>
+            public static readonly string Emballage = "EMBAL";
+            /// <summary>
+            /// CONDI
+            /// </summary>
+            public static readonly string Conditionnement = "CONDI";
+            /// <summary>
+            /// CAPSU
+            /// </summary>
+            public static readonly string Capsule = "CAPSU";
+            /// <summary>
+            /// PALET
+            /// </summary>
+            public static readonly string Palette = "PALET";
+            /// <summary>
+            /// NCOM
+            /// </summary>
+            public static readonly string NonCommercialisable = "NCOM";
+            /// <summary>
+            /// PALSD
+            /// </summary>
+            public static readonly string PaletteStandard = "PALSD";
+            /// <summary>
+            /// COLCO
+            /// </summary>
+            public static readonly string ColisCompose = "COLCO";
+            /// <summary>
+            /// OENOLOGIQUE
+            /// </summary>
+            public static readonly string CuveProduitOenologique = "OENO";
+            /// <summary>
+            /// ENTRETIEN
+            /// </summary>
+            public static readonly string CuveProduitEntretien = "ENTRE";
+            /// <summary>
+            /// ADDITIONNEL
+            /// </summary>
+            public static readonly string CuveProduitAdditionnel = "ADDIT";
+            /// <summary>
+            /// BARRIQUE
+            /// </summary>
+            public static readonly string CuveModeleBarrique = "BARRI";
+            /// <summary>
+            /// L
+            /// </summary>
+            public static readonly string ArticleLigne = "L";
+            /// <summary>
+            /// At five characters, "MSECH" matches the length of most codes in this class. The
+            /// exceptions are "V", "R" and "L", which are one character long, and "COM", "NCOM" and
+            /// "OENO". Code that checks or pads these values must therefore allow lengths from 1 to
+            /// 5.
+            /// </summary>
+            public static readonly string MatiereSeche = "MSECH";
+
+        }
+        #endregion
+
+        #region LibelleVCI
+
+        /// <summary>
+        /// libelle VCI
+        /// </summary>
+        public static class LibelleVCI
+        {
+            /// <summary>
+            /// VCI
+            /// </summary>
+            public static readonly string VCI = "VCI";
+
+            /// <summary>
+            /// V.C.I
+            /// </summary>
+            public static readonly string VCISeparePoint = "V.C.I";
+
+            /// <summary>
+            /// V C I
+            /// </summary>
+            public static readonly string VCISepareEspace = "V C I";
+
+            /// <summary>
+            /// Volume Complémentaire Individuel
+            /// </summary>
+            public static readonly string VolumeComplementaireIndividuel = "Volume Complémentaire Individuel";
+
+            /// <summary>
+            /// Volume Complementaire Individuel
+            /// </summary>
+            public static readonly string VolumeComplementaireIndividuelSansAccent = "Volume Complementaire Individuel";
+
+        }
+        #endregion
+
+        #region Arguments
+
+        #region ArgumentsOuvertureFenetreParametreRegional
+        /// <summary>
+        /// Parametre ouverture fenêtre parametre regional
+        /// </summary>
+        public class ArgumentsOuvertureFenetreParametreRegional
+        {
+            #region attributs
+
+            /// <summary>
+            /// onglet sélectionné par défaut
+            /// </summary>
+            public OngletParametreRegionalSelectionne OngletSelectionneParDefaut { get; set; }
+
+            /// <summary>
+            /// Entreposage associé
+            /// </summary>
+            public Guid EntrepotFiscalId { get; set; }
+
+            #endregion
+        }
+        #endregion
+
+
+
+        #endregion
+
+        #region LibelleCiel
+
+        /// <summary>
+        /// API Lib Ciel
+        /// </summary>
+        public static class LibelleCiel
+        {
+            /// <summary>
+            /// RatafiaSup18
+            /// </summary>
+            public static readonly string RatafiaSup18 = "IG Ratafia champenois sup 18 % vol";
+
+            /// <summary>
+            /// RatafiaInf18
+            /// </summary>
+            public static readonly string RatafiaInf18 = "IG Ratafia champenois inf 18 % vol";
+
+            /// <summary>
+            /// Fine
+            /// </summary>
+            public static readonly string Fine = "IG Fine champenoise";
+
+            /// <summary>
+            /// Marc
+            /// </summary>
+            public static readonly string Marc = "IG Marc champenois";
+
+        }
+        #endregion
+
+        #endregion
+
+        #region Enumérations
+
+        #region AnneeLibVinAlcEnum
+        /// <summary>
+        /// AnneeLibVinAlcEnum Année en x de libellé des vins et alcoolique
+        /// </summary>
+        [DataContract(Namespace = "")]
+        [EnumDescription("ComptaMat.Parametre.Lookup.AnneeRecolte")]
+        public enum AnneeLibVinAlcEnum
+        {
+            /// <summary>
+            /// Aucune
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Aucune", "AUCUN")]
+            Aucune,
+            /// <summary>
+            /// AnneeRecolte
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("AnneeRecolteN", "N")]
+            AnneeRecolte,
+            /// <summary>
+            /// AnneeRecoltePlus1
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("AnneeRecoltePlus1", "N1")]
+            AnneeRecoltePlus1,
+            /// <summary>
+            /// AnneeRecoltePlus2
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("AnneeRecoltePlus2", "N2")]
+            AnneeRecoltePlus2
+        };
+        #endregion
+
+
+
+        #region DroitsTaxesDouaneBaseEnum
+        /// <summary>
+        /// DroitsTaxesDouaneBaseEnum
+        /// </summary>
+        public enum DroitsTaxesDouaneBaseEnum
+        {
+            /// <summary>
+            /// HL
+            /// </summary>
+            [EnumValueDescription("Blocage", "HL")]
+            HL,
+            /// <summary>
+            /// HLALC
+            /// </summary>
+            [EnumValueDescription("Blocage", "HLALC")]
+            HLALC,
+            /// <summary>
+            /// QUINT
+            /// </summary>
+            [EnumValueDescription("Blocage", "QUINT")]
+            QUINT,
+            /// <summary>
+            /// KG
+            /// </summary>
+            [EnumValueDescription("Blocage", "KG")]
+            KG,
+            /// <summary>
+            /// DLALC
+            /// </summary>
+            [EnumValueDescription("Blocage", "DLALC")]
+            DLALC,
+            /// <summary>
+            /// HLDEG
+            /// </summary>
+            [EnumValueDescription("Blocage", "HLDEG")]
+            HLDEG,
+        }
+        #endregion
+
+        #region InscrPertesComptaMatEnum
+        /// <summary>
+        /// InscrPertesComptaMatEnum
+        /// </summary>
+        public enum InscrPertesComptaMatEnum
+        {
+            /// <summary>
+            /// DRM
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DRM", "DRM")]
+            DRM,
+            /// <summary>
+            /// DAI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DAI", "DAI")]
+            DAI,
+            /// <summary>
+            /// DAISP
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DAISP", "DAISP")]
+            DAISP
+        };
+        #endregion
+
+        #region ModeCirculation
+        /// <summary>
+        /// ModeCirculation
+        /// </summary>
+        public enum ModeCirculation
+        {
+            /// <summary>
+            /// CRD
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("CRD", "CRD")]
+            CRD,
+            /// <summary>
+            /// DAA
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DAA", "DAA")]
+            DAA,
+            /// <summary>
+            /// DSA
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DSA", "DSA")]
+            DSA,
+            /// <summary>
+            /// DSA export
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DSAEX", "DSAEX")]
+            DSAEx,
+            /// <summary>
+            /// SANS CRD
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("SansCRD", "SANS")]
+            SansCRD,
+            /// <summary>
+            /// Autre
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Autre", "AUTRE")]
+            Autre,
+        };
+        #endregion
+
+        #region ModePaieCapsEnum
+        /// <summary>
+        /// ModePaieCapsEnum
+        /// </summary>
+        public enum ModePaieCapsEnum
+        {
+            /// <summary>
+            /// ACH
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ACH", "ACH")]
+            ACH,
+            /// <summary>
+            /// ACHFM
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ACHFM", "ACHFM")]
+            ACHFM,
+            /// <summary>
+            /// APP
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("APP", "APP")]
+            APP,
+            /// <summary>
+            /// COM
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("COM", "COM")]
+            COM
+        };
+        #endregion
+
+        #region MvtComptaMatNature
+        /// <summary>
+        /// MvtComptaMatNature
+        /// </summary>
+        [Lanlavik.Data.EnumDescription("ReferenceResources.GCComptaMat.MvtComptaMatNature")]
+        public enum MvtComptaMatNature
+        {
+            /// <summary>
+            /// PerteLies
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("PERLI", "PERLI")]
+            PerteLies,
+            /// <summary>
+            /// MiseBT
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("EMBOU", "EMBOU")]
+            MiseBT,
+            /// <summary>
+            /// Recolte
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("RECOL", "RECOL")]
+            Recolte,
+            /// <summary>
+            /// Apposition
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("APPOS", "APPOS")]
+            Apposition,
+            /// <summary>
+            /// DocVente
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DOCVT", "DOCVT")]
+            DocVente,
+            /// <summary>
+            /// DocAchat
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DOCAC", "DOCAC")]
+            DocAchat,
+            /// <summary>
+            /// TransfertDepot
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("TRFDP", "TRFDP")]
+            TransfertDepot,
+            /// <summary>
+            /// BlocageQualite
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("BQQUA", "BQQUA")]
+            BlocageQualite,
+            /// <summary>
+            /// BlocageWarrant
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("BQWAR", "BQWAR")]
+            BlocageWarrant,
+            /// <summary>
+            /// Degustation
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DEGUS", "DEGUS")]
+            Degustation,
+            /// <summary>
+            /// ConsoFamiliale
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("CONSO", "CONSO")]
+            ConsoFamiliale,
+            /// <summary>
+            /// Chaptalisation
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("CHAPT", "CHAPT")]
+            Chaptalisation,
+            /// <summary>
+            /// EntreeVSI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ENVSI", "ENVSI")]
+            EntreeVSI,
+            /// <summary>
+            /// EntreeVCI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ENVCI", "ENVCI")]
+            EntreeVCI,
+            /// <summary>
+            /// ReceptionCapsule
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("RCAPS", "RCAPS")]
+            ReceptionCapsule,
+            /// <summary>
+            /// Autre
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("AUTRE", "AUTRE")]
+            Autre,
+            /// <summary>
+            /// AchatSucre
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ACHSU", "ACHSU")]
+            AchatSucre,
+            /// <summary>
+            /// CapsuleDestruction
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("CAPDE", "CAPDE")]
+            CapsuleDestruction,
+            /// <summary>
+            /// Envoi Elaboration EffervescentEnum
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ENVEF", "ENVEF")]
+            EnvoiElaborationVinEffervescents,
+            /// <summary>
+            /// Retour Elaboration EffervescentEnum
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("REVEF", "REVEF")]
+            RetourElaborationVinEffervescent,
+            /// <summary>
+            /// EnvoiDistillation
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ENDIS", "ENDIS")]
+            EnvoiDistillation,
+            /// <summary>
+            /// RetourDistillation
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("REDIS", "REDIS")]
+            RetourDistillation,
+            /// <summary>
+            /// EnvoiEmbouteillage
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ENEMB", "ENEMB")]
+            EnvoiEmbouteillage,
+            /// <summary>
+            /// RetourEmbouteillage
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("REEMB", "REEMB")]
+            RetourEmbouteillage,
+            /// <summary>
+            /// EnvoiAutreTravailAFacon
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ENAUT", "ENAUT")]
+            EnvoiAutreTravailAFacon,
+            /// <summary>
+            /// RetourAutreTravailAFacon
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("REAUT", "REAUT")]
+            RetourAutreTravailAFacon,
+            /// <summary>
+            /// RetourTravailAFaconPourUnTiers
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("RTTIE", "RTTIE")]
+            RetourTravailAFaconPourUnTiers,
+            /// <summary>
+            /// ReceptionTravailAFaconPourUnTiers
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("RCTIE", "RCTIE")]
+            ReceptionTravailAFaconPourUnTiers,
+            /// <summary>
+            /// Achat5Pourcent
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ACH5P", "ACH5P")]
+            Achat5Pourcent,
+            /// <summary>
+            /// DecondiBt
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DECBT", "DECBT")]
+            DecondiBt,
+            /// <summary>
+            /// PerteDeconditionnement
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("PERDE", "PERDE")]
+            PerteDeconditionnement,
+            /// <summary>
+            /// Achat
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ACHAT", "ACHAT")]
+            Achat,
+            /// <summary>
+            /// ChangementDeCompte
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("CHCPT", "CHCPT")]
+            ChangementDeCompte,
+            /// <summary>
+            /// DistillationADomicile
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DISDO", "DISDO")]
+            DistillationADomicile,
+            /// <summary>
+            /// Reduction
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("REDUC", "REDUC")]
+            Reduction,
+            /// <summary>
+            /// DestructionVSI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DEVSI", "DEVSI")]
+            DestructionVSI,
+            /// <summary>
+            /// LiberationVCI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("LIVCI", "LIVCI")]
+            LiberationVCI,
+            /// <summary>
+            /// DestructionVCIQualitatif
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DEVCI", "DEVCI")]
+            DestructionVCIQualitatif,
+            /// <summary>
+            /// DestructionVCIEcheance
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DEVCE", "DEVCE")]
+            DestructionVCIEcheance,
+            /// <summary>
+            /// Mutage
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("MUTAG", "MUTAG")]
+            Mutage,
+            /// <summary>
+            /// Reintegration
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("REINT", "REINT")]
+            Reintegration,
+            /// <summary>
+            /// EmbouteillageCidre
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("EMBCI", "EMBCI")]
+            EmbouteillageCidre,
+            /// <summary>
+            /// Revendication
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("REVEN", "REVEN")]
+            Revendication,
+            /// <summary>
+            /// Bailleur
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("BAILL", "BAILL")]
+            Bailleur,
+            /// <summary>
+            /// Relogement
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("RELOG", "RELOG")]
+            Relogement,
+            /// <summary>
+            /// Declassement
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DECLA", "DECLA")]
+            Declassement,
+            /// <summary>
+            /// Repli
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("REPLI", "REPLI")]
+            Repli,
+            /// <summary>
+            /// PerteElaboration
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("PEREL", "PEREL")]
+            PerteElaboration,
+            /// <summary>
+            /// PerteCasse
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("PERCA", "PERCA")]
+            PerteCasse,
+            /// <summary>
+            /// PerteDouane
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("PERDO", "PERDO")]
+            PerteDouane,
+            /// <summary>
+            /// PerteDivers
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("PERDI", "PERDI")]
+            PerteDivers,
+            /// <summary>
+            /// PerteStockage
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("PERST", "PERST")]
+            PerteStockage,
+            /// <summary>
+            /// PerteManipulation
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("PERMA", "PERMA")]
+            PerteManipulation,
+            /// <summary>
+            /// PerteMiseEnBouteilles
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("PERMI", "PERMI")]
+            PerteMiseEnBouteilles,
+            /// <summary>
+            /// Fabrication
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("FABRI", "FABRI")]
+            Fabrication,
+            /// <summary>
+            /// FabricationSousUTI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("FAUTI", "FAUTI")]
+            FabricationSousUTI,
+            /// <summary>
+            /// Inventaire
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("INV", "INV")]
+            Inventaire,
+            /// <summary>
+            /// TirageLiqueur
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("MBLIQ", "MBLIQ")]
+            TirageLiqueur,
+            /// <summary>
+            /// TirageMCR
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("MBMCR", "MBMCR")]
+            TirageMCR,
+            /// <summary>
+            /// Apport
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("APPOR", "APPOR")]
+            Apport,
+            /// <summary>
+            /// Assemblage
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ASSEM", "ASSEM")]
+            Assemblage,
+            /// <summary>
+            /// Sortie
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("SORTI", "SORTI")]
+            Sortie,
+            /// <summary>
+            /// Transfert
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("TRANS", "TRANS")]
+            Transfert,
+            /// <summary>
+            /// ChangementPdt
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("CHGTP", "CHGTP")]
+            ChangementPdt,
+            /// <summary>
+            /// Ecart
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ECART", "ECART")]
+            Ecart,
+            /// <summary>
+            /// Remplissage
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("REMPL", "REMPL")]
+            Remplissage,
+            /// <summary>
+            /// Coupage
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("COUPA", "COUPA")]
+            Coupage,
+            /// <summary>
+            /// RemplacementVCI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("RPVCI", "RPVCI")]
+            RemplacementVCI,
+            /// <summary>
+            /// ComplementRecolteVCI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("RCVCI", "RCVCI")]
+            ComplementRecolteVCI,
+            /// <summary>
+            /// SubstutitionQualVCI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("SQVCI", "SQVCI")]
+            SubstutitionQualVCI,
+            /// <summary>
+            /// RevendicationVCI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("RVVCI", "RVVCI")]
+            RevendicationVCI,
+            /// <summary>
+            /// DistillerieLies
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DISPD", "DISPD")]
+            DistillerieLies,
+            /// <summary>
+            /// ReintegrationDocument
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DOCRE", "DOCRE")]
+            ReintegrationDocument,
+            /// <summary>
+            /// Habillage
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("HABIL", "HABIL")]
+            Habillage,
+            /// <summary>
+            /// OperationOeno
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("OPOEN", "OPOEN")]
+            OperationOeno,
+            /// <summary>
+            /// ReceptionFournitures
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("RFOUR", "RFOUR")]
+            ReceptionFournitures,
+            /// <summary>
+            /// ProductionBiere
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("PROBI", "PROBI")]
+            ProductionBiere,
+            /// <summary>
+            /// FonteSucre
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("FONTE", "FONTE")]
+            FonteSucre,
+            /// <summary>
+            /// Degorgement
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DEGOR", "DEGOR")]
+            Degorgement,
+            /// <summary>
+            /// VenteAvecCRD
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("VACRD", "VACRD")]
+            VenteAvecCRD,
+            /// <summary>
+            /// VenteNegoceSansCRD
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("VNESC", "VNESC")]
+            VenteNegoceSansCRD,
+            /// <summary>
+            /// VenteFranceSansCRD
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("VFRSC", "VFRSC")]
+            VenteFranceSansCRD,
+            /// <summary>
+            /// VenteUEAvecCRD
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("VUEAC", "VUEAC")]
+            VenteUEAvecCRD,
+            /// <summary>
+            /// VenteHUEAvecCRD
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("VHUAC", "VHUAC")]
+            VenteHUEAvecCRD,
+            /// <summary>
+            /// VenteUESansCRD
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("VUESC", "VUESC")]
+            VenteUESansCRD,
+            /// <summary>
+            /// VenteHUESansCRD
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("VHUSC", "VHUSC")]
+            VenteHUESansCRD,
+            /// <summary>
+            /// VenteVinsClairs
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("VVCLA", "VVCLA")]
+            VenteVinsClairs,
+            /// <summary>
+            /// TransfertCommercialisable
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("TRCOM", "TRCOM")]
+            TransfertCommercialisable,
+            /// <summary>
+            /// Reconditionnement
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("RECON", "RECON")]
+            Reconditionnement,
+            /// <summary>
+            /// Manipulation
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("MANIP", "MANIP")]
+            Manipulation,
+            /// <summary>
+            /// ReintegrationCooperative
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("RECOO", "RECOO")]
+            ReintegrationCooperative
+        };
+        #endregion
+
+        #region MvtComptaMatSens
+        /// <summary>
+        /// MvtComptaMatSens
+        /// </summary>
+        public enum MvtComptaMatSens
+        {
+            /// <summary>
+            /// Entree
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Entree", "E")]
+            Entree,
+            /// <summary>
+            /// Sortie
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Sortie", "S")]
+            Sortie
+        };
+        #endregion
+
+        #region MvtComptaMatType
+        /// <summary>
+        /// MvtComptaMatType énumration correspondant aux champs TypeVinAlc 
+        /// </summary>
+        public enum MvtComptaMatType
+        {
+            /// <summary>
+            /// VinAlc
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("VinAlc", "VA")]
+            VinAlc,
+            /// <summary>
+            /// ProduitDerive
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ProduitDerive", "PD")]
+            ProduitDerive,
+            /// <summary>
+            /// Capsule
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Capsule", "CA")]
+            Capsule,
+            /// <summary>
+            /// ProduitOenologique
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ProduitOenologique", "PO")]
+            ProduitOenologique
+        };
+        #endregion
+
+        #region OngletParametreRegionalSelectionne
+        /// <summary>
+        /// Onglet paramétre régionale sélectionné
+        /// </summary>
+        public enum OngletParametreRegionalSelectionne
+        {
+            /// <summary>
+            /// AUCUN
+            /// </summary>
+            [EnumValueDescription("AUCUN", "AUCUN")]
+            Aucun,
+
+            /// <summary>
+            /// Général
+            /// </summary>
+            [EnumValueDescription("GENER", "GENER")]
+            General,
+
+            /// <summary>
+            /// ParametrageRegional
+            /// </summary>
+            [EnumValueDescription("PARAM", "PARAM")]
+            ParametrageRegional,
+
+            /// <summary>
+            /// Capsule
+            /// </summary>
+            [EnumValueDescription("CAPSU", "CAPSU")]
+            Capsule,
+
+            /// <summary>
+            /// TitreMouvement
+            /// </summary>
+            [EnumValueDescription("TITRE", "TITRE")]
+            TitreMouvement,
+
+            /// <summary>
+            /// Editions
+            /// </summary>
+            [EnumValueDescription("EDITI", "EDITI")]
+            Editions
+        }
+        #endregion
+
+        #region OrigineExpeEnum
+        /// <summary>
+        /// OrigineExpeEnum
+        /// </summary>
+        public enum OrigineExpeEnum
+        {
+            /// <summary>
+            /// ACHAT
+            /// </summary>
+            [EnumValueDescription("ACHAT", "ACHAT")]
+            Achat,
+            /// <summary>
+            /// VENTE
+            /// </summary>
+            [EnumValueDescription("VENTE", "VENTE")]
+            Vente,
+            /// <summary>
+            /// TRANSFERT
+            /// </summary>
+            [EnumValueDescription("TRANSFERT", "TRANSFERT")]
+            Transfert,
+            /// <summary>
+            /// TRAVAIL A FACON
+            /// </summary>
+            [EnumValueDescription("TRAVAILAFACON", "TRAVAILAFACON")]
+            TravailAFacon,
+            /// <summary>
+            /// MOUVEMENT DIVERS
+            /// </summary>
+            [EnumValueDescription("MVTDIVERS", "MVTDIVERS")]
+            MvtDivers,
+
+        }
+        #endregion
+
+        #region PaieTaxeAchVenteVendangeEnum
+        /// <summary>
+        /// PaieTaxeAchVenteVendangeEnum
+        /// </summary>
+        public enum PaieTaxeAchVenteVendangeEnum
+        {
+            /// <summary>
+            /// ACH
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ACH", "ACH")]
+            ACH,
+            /// <summary>
+            /// VEN
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("VEN", "VEN")]
+            VEN
+        }
+        #endregion
+
+        #region ParamRegionalEnum
+        /// <summary>
+        /// ParamRegionalEnum
+        /// </summary>
+        public enum ParamRegionalEnum
+        {
+            /// <summary>
+            /// Negoce
+            /// </summary>
+            [EnumValueDescription("Negoce", "NEGOC")]
+            Negoce,
+            /// <summary>
+            /// Negoce avec chaptalisation
+            /// </summary>
+            [EnumValueDescription("NegoceChaptalisation", "NEGCP")]
+            NegoceChaptalisation
+        }
+        #endregion
+
+        #region PeriodDeclarImpotEnum
+        /// <summary>
+        /// PeriodDeclarImpotEnum
+        /// </summary>
+        public enum PeriodDeclarImpotEnum
+        {
+            /// <summary>
+            /// MEN
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("MEN", "MEN")]
+            Mensuelle,
+            /// <summary>
+            /// TRI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("TRI", "TRI")]
+            Trimestrielle
+        }
+        #endregion
+
+        #region PeriodPaieTaxeSucreEnum
+        /// <summary>
+        /// PeriodPaieTaxeSucreEnum
+        /// </summary>
+        public enum PeriodPaieTaxeSucreEnum
+        {
+            /// <summary>
+            /// NON
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("NON", "NON")]
+            NON,
+            /// <summary>
+            /// ACV
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ACV", "ACV")]
+            ACV,
+            /// <summary>
+            /// MEN
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("MEN", "MEN")]
+            MEN,
+            /// <summary>
+            /// AAC
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("AAC", "AAC")]
+            AAC
+        }
+        #endregion
+
+        #region PeriodiciteCampagneEnum
+        /// <summary>
+        /// PeriodiciteCampagneEnum
+        /// </summary>
+        public enum PeriodiciteCampagneEnum
+        {
+            /// <summary>
+            /// Campagne Viticole
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("CampagneViticole", "VITI")]
+            CampagneViticole,
+            /// <summary>
+            /// Annee Civile
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("AnneeCivile", "CIVIL")]
+            AnneeCivile,
+            /// <summary>
+            /// Exercice comptable
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ExerciceComptable", "COMPT")]
+            ExerciceComptable,
+            /// <summary>
+            /// Autre
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Autre", "AUTRE")]
+            Autre
+        }
+        #endregion
+
+        #region PeriodicitePaieTaxeEnum
+        /// <summary>
+        /// PeriodicitePaieTaxeEnum
+        /// </summary>
+        public enum PeriodicitePaieTaxeEnum
+        {
+            /// <summary>
+            /// MEN
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("MEN", "MEN")]
+            MEN,
+            /// <summary>
+            /// ACMPG
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ACMPG", "ACMPG")]
+            ACMPG,
+            /// <summary>
+            /// ACIVI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ACIVI", "ACIVI")]
+            ACIVI,
+            /// <summary>
+            /// ACOMP
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ACOMP", "ACOMP")]
+            ACOMPT
+        }
+        #endregion
+
+        #region ProduitDerive
+        /// <summary>
+        /// ProduitDerive
+        /// </summary>
+        public enum ProduitDerive
+        {
+            /// <summary>
+            /// Lie
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Lies", "LIES")]
+            Lie,
+            /// <summary>
+            /// DPLC
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DPLC", "DPLC")]
+            DPLC,
+            /// <summary>
+            /// DRAR
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DRAR", "DRAR")]
+            DRAR,
+            /// <summary>
+            /// DRAB
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DRAB", "DRAB")]
+            DRAB,
+            /// <summary>
+            /// Rebèche
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Rebêches", "REBEC")]
+            Rebeche,
+            /// <summary>
+            /// Sucre
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Sucre", "SUCRE")]
+            Sucre,
+            /// <summary>
+            /// MCR
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("MCR", "MCR")]
+            MCR,
+            /// <summary>
+            /// Liqueur de tirage
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Liqueur de tirage", "LIQTI")]
+            LiqueurTirage,
+            /// <summary>
+            /// Moût
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Moût", "MOUT")]
+            Mout,
+            /// <summary>
+            /// Raisin
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Raisin", "RAIS")]
+            Raisin,
+            /// <summary>
+            /// VCI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("VCI", "VCI")]
+            VCI,
+            /// <summary>
+            /// Liqueur de chaptalisation
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Liqueur de chaptalisation", "LIQCH")]
+            LiqueurChaptalisation,
+            /// <summary>
+            /// Liqueur d'expédition
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Liqueur d'expédition", "LIQEX")]
+            LiqueurExpedition,
+            /// <summary>
+            /// Bouteilles vides default
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("BVD", "BVD")]
+            BVD,
+            /// <summary>
+            /// Bourbes
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Bourbes", "BOURB")]
+            Bourbes
+        }
+        #endregion
+
+        #region RegistreEnum
+        /// <summary>
+        /// RegistreEnum
+        /// </summary>
+        public enum Registre
+        {
+            /// <summary>
+            /// Registre des entrées - sorties
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("EntreeSortie", "ES")]
+            EntreeSortie,
+
+            /// <summary>
+            /// EmbouteillageEnum
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Embouteillage", "EMBOU")]
+            Embouteillage,
+
+            /// <summary>
+            /// ManipulationEnum
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Manipulation", "MANIP")]
+            Manipulation,
+
+            /// <summary>
+            /// Volume bloqué
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("VolumeBloque", "VINBQ")]
+            VolumeBloque,
+
+            /// <summary>
+            /// VCI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("VCI", "VCI")]
+            VCI,
+
+            /// <summary>
+            /// VSI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("VSI", "VSI")]
+            VSI,
+
+            /// <summary>
+            /// Détention
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Détention", "DETEN")]
+            Detention,
+
+            /// <summary>
+            /// SucreLiqueurMCR
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("SucreLiqueurMCR", "SUCLI")]
+            SucreLiqueurMCR,
+
+            /// <summary>
+            /// UtilisationCharbon
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("UtilisationCharbon", "CHARB")]
+            UtilisationCharbon,
+
+            /// <summary>
+            /// Prévisionnel
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Prévisionnel", "ESPRE")]
+            EntreeSortiePrevisionnel,
+            /// <summary>
+            /// ANIVIN
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ANIVIN", "ANIVI")]
+            Anivin,
+            /// <summary>
+            /// MatierePremiere
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("MatierePremiere", "CVMP")]
+            MatierePremiere,
+            /// <summary>
+            /// ProcessusElaboration
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ProcessusElaboration", "CVELA")]
+            ProcessusElaboration,
+            /// <summary>
+            /// ProduitFini
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ProduitFini", "CVPF")]
+            ProduitFini,
+            /// <summary>
+            /// ProduitFiniPrevisionnel
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ProduitFiniPrevisionnel", "CVPFP")]
+            ProduitFiniPrevisionnel,
+            /// <summary>
+            /// AgricoleMiseBt
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("AgricoleMiseBt", "AGRMB")]
+            AgricoleMiseBt,
+            /// <summary>
+            /// AgricoleMiseBtPrevisionnel
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("AgricoleMiseBtPrevisionnel", "AGMBP")]
+            AgricoleMiseBtPrevisionnel,
+            /// <summary>
+            /// AgricoleES
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("AgricoleES", "AGRES")]
+            AgricoleES,
+            /// <summary>
+            /// AgricoleESPrevisionnel
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("AgricoleESPrevisionnel", "AGESP")]
+            AgricoleESPrevisionnel,
+            /// <summary>
+            /// AgricolePratiqueOeno
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("AgricolePratiqueOeno", "AGRPO")]
+            AgricolePratiqueOeno,
+
+            /// <summary>
+            /// Coupage
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("COUPAGE", "COUPA")]
+            Coupage,
+            /// <summary>
+            /// AgricolePratiqueOenoPrevisionnel
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("AgricolePratiqueOenoPrevisionnel", "AGPOP")]
+            AgricolePratiqueOenoPrevisionnel,
+            /// <summary>
+            /// ElaborationMistelles
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ELMIV ", "ELMIV ")]
+            ElaborationMistelles,
+            /// <summary>
+            /// Tirage
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Tirage", "TIRA")]
+            Tirage,
+
+            /// <summary>
+            /// CRD
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("CRD", "CRD")]
+            CRD,
+
+            /// <summary>
+            /// ModificationAcidite
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("ModificationAcidite", "MODAC")]
+            ModificationAcidite
+        }
+        #endregion
+
+        #region SituationDt
+        /// <summary>
+        /// SituationDt
+        /// </summary>
+        public enum SituationDt
+        {
+            /// <summary>
+            /// CampagneCloture
+            /// </summary>
+            CampagneCloture,
+            /// <summary>
+            /// MoisCloture
+            /// </summary>
+            MoisCloture,
+            /// <summary>
+            /// HorsCampagne
+            /// </summary>
+            HorsCampagne,
+            /// <summary>
+            /// Normale
+            /// </summary>
+            Normale
+        }
+        #endregion
+
+        #region StatutDeclarantEnum
+        /// <summary>
+        /// StatutDeclarantEnum
+        /// </summary>
+        [EnumDescription("ComptaMat.Parametre.Lookup.StatutDeclarant")]
+        public enum StatutDeclarantEnum
+        {
+            /// <summary>
+            /// Recoltant
+            /// </summary>
+            [EnumValueDescription("Recoltant", "R")]
+            [EnumMember]
+            Recoltant,
+            /// <summary>
+            /// Negociant
+            /// </summary>
+            [EnumValueDescription("Negociant", "N")]
+            [EnumMember]
+            Negociant,
+            /// <summary>
+            /// NegociantVinificateur
+            /// </summary>
+            [EnumValueDescription("NegociantVinificateur", "V")]
+            [EnumMember]
+            NegociantVinificateur
+        };
+        #endregion
+
+        #region StatutMvtAcciseClient
+        /// <summary>
+        /// StatutMvtAcciseClient
+        /// </summary>
+        public enum StatutMvtAcciseClient
+        {
+            /// <summary>
+            /// Entreposieur agreee (EA)
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("EntrepositaireAgree", "AGREE")]
+            EntrepositaireAgree,
+            /// <summary>
+            /// Operateur enregistre (OE)
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("OperateurEnregistre", "ENREG")]
+            OperateurEnregistre,
+            /// <summary>
+            /// Operateur NON enregistre
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("OperateurNonEnregistre", "NONEN")]
+            OperateurNonEnregistre,
+            /// <summary>
+            ///Sans statut pour un regroupement de stocks client hors DGDDI
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("SansStatut", "AUCUN")]
+            SansStatut
+        };
+        #endregion
+
+        #region SystValidationTitreEnum
+        /// <summary>
+        /// SystValidationTitreEnum
+        /// </summary>
+        public enum SystValidationTitreEnum
+        {
+            /// <summary>
+            /// DocumentAdministratifElectronique
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DocumentAdministratifElectronique", "D")]
+            DocumentAdministratifElectronique,
+            /// <summary>
+            /// MachineATimbrer
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("MachineATimbrer", "M")]
+            MachineATimbrer,
+            /// <summary>
+            /// PreValide
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("PreValide", "P")]
+            PreValide,
+            /// <summary>
+            /// RecetteLocale
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("RecetteLocale", "R")]
+            RecetteLocale
+        }
+        #endregion
+
+        #region TypeActionEnum
+        /// <summary>
+        /// TypeActionEnum
+        /// </summary>
+        public enum TypeActionEnum
+        {
+            /// <summary>
+            /// Blocage
+            /// </summary>
+            [EnumValueDescription("Blocage", "BLOCA")]
+            Blocage,
+            /// <summary>
+            /// Déblocage
+            /// </summary>
+            [EnumValueDescription("Deblocage", "DEBLO")]
+            Deblocage
+        }
+        #endregion
+
+        #region TypeAdresseEnCours
+        /// <summary>
+        /// TypeAdresseEnCours
+        /// </summary>
+        public enum TypeAdresseEnCours
+        {
+            /// <summary>
+            /// Destinatiare
+            /// </summary>
+            Destinataire,
+            /// <summary>
+            /// Lieu Livraison
+            /// </summary>
+            LieuLivraison,
+            /// <summary>
+            /// Transporteur
+            /// </summary>
+            Transporteur
+        }
+        #endregion
+
+        #region TypeCapsuleEnum
+        /// <summary>
+        /// TypeCapsuleEnum
+        /// </summary>
+        [Lanlavik.Data.EnumDescription("ReferenceResources.GCComptaMat.TypeCapsule")]
+        public enum TypeCapsuleEnum
+        {
+            /// <summary>
+            /// Banalisée
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("BANAL", "BANAL")]
+            Banalisee,
+            /// <summary>
+            /// Banalisée
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("BANAC", "BANAC")]
+            BanaliseeAcquitte,
+            /// <summary>
+            /// Personnalisée
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("PERSO", "PERSO")]
+            Personnalisee,
+            /// <summary>
+            /// Neutre
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("NEUTR", "NEUTR")]
+            Neutre
+        };
+        #endregion
+
+        #region TypeContenant
+        /// <summary>
+        /// TypeContenant
+        /// </summary>
+        public enum TypeContenant
+        {
+            /// <summary>
+            /// Loge
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Loge", "LOGE")]
+            Loge,
+            /// <summary>
+            /// Vrac
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Vrac", "VRAC")]
+            Vrac
+        }
+        #endregion
+
+        #region TypeDRMPortailDemat
+        /// <summary>
+        /// Type DRM sur le portail e-DEMAt
+        /// </summary>
+        [EnumDescription("ReferenceResources.GCComptaMat.DRMPortailDemat")]
+        public enum TypeDRMPortailDemat
+        {
+            /// <summary>
+            /// None
+            /// </summary>
+            [EnumValueDescription("", "None")]
+            [EnumMember]
+            None,
+            /// <summary>
+            /// LOIRE
+            /// </summary>
+            [EnumValueDescription("LOIRE", "LOIRE")]
+            [EnumMember]
+            LOIRE,
+            /// <summary>
+            /// PRODO
+            /// </summary>
+            [EnumValueDescription("PRODO", "PRODO")]
+            [EnumMember]
+            PRODO,
+            /// <summary>
+            /// BORDE
+            /// </summary>
+            [EnumValueDescription("BORDE", "BORDE")]
+            [EnumMember]
+            BORDE,
+            /// <summary>
+            /// BOURG
+            /// </summary>
+            [EnumValueDescription("BOURG", "BOURG")]
+            [EnumMember]
+            BOURG,
+            /// <summary>
+            /// RHOPR
+            /// </summary>
+            [EnumValueDescription("RHOPR", "RHOPR")]
+            [EnumMember]
+            RHOPR,
+            /// <summary>
+            /// ALSAC
+            /// </summary>
+            [EnumValueDescription("ALSAC", "ALSAC")]
+            [EnumMember]
+            ALSAC,
+            /// <summary>
+            /// INSUD
+            /// </summary>
+            [EnumValueDescription("INSUD", "INSUD")]
+            [EnumMember]
+            INSUD,
+            /// <summary>
+            /// SUDOA
+            /// </summary>
+            [EnumValueDescription("SUDOA", "SUDOA")]
+            [EnumMember]
+            SUDOA,
+            /// <summary>
+            /// CENTR
+            /// </summary>
+            [EnumValueDescription("CENTR", "CENTR")]
+            [EnumMember]
+            CENTR,
+            /// <summary>
+            /// BERGE
+            /// </summary>
+            [EnumValueDescription("BERGE", "BERGE")]
+            [EnumMember]
+            BERGE,
+            /// <summary>
+            /// SAVOI
+            /// </summary>
+            [EnumValueDescription("SAVOI", "SAVOI")]
+            [EnumMember]
+            SAVOI,
+            /// <summary>
+            /// JURA
+            /// </summary>
+            [EnumValueDescription("JURA", "JURA")]
+            [EnumMember]
+            JURA,
+            /// <summary>
+            /// BEAUJ
+            /// </summary>
+            [EnumValueDescription("BEAUJ", "BEAUJ")]
+            [EnumMember]
+            BEAUJ,
+            /// <summary>
+            /// PROCV
+            /// </summary>
+            [EnumValueDescription("PROCV", "PROCV")]
+            [EnumMember]
+            PROCV,
+            /// <summary>
+            /// CHAMP
+            /// </summary>
+            [EnumValueDescription("CHAMP", "CHAMP")]
+            [EnumMember]
+            CHAMP
+        }
+        #endregion
+
+        #region TypeDeBlocageEnum
+        /// <summary>
+        /// TypeDeBlocageEnum
+        /// </summary>
+        public enum TypeDeBlocageEnum
+        {
+            /// <summary>
+            /// Warrant
+            /// </summary>
+            [EnumValueDescription("Warrant", "WARRA")]
+            Warrant,
+            /// <summary>
+            /// Réserves
+            /// </summary>
+            [EnumValueDescription("Reserves", "RESER")]
+            Reserves,
+            /// <summary>
+            /// Revendication
+            /// </summary>
+            [EnumValueDescription("Revendication", "REVEN")]
+            Revendication
+        }
+        #endregion
+
+        #region TypeInventaire
+        /// <summary>
+        /// TypeInventaire
+        /// </summary>
+        public enum TypeInventaire
+        {
+            /// <summary>
+            /// Regulier 
+            /// </summary>
+            [EnumValueDescription("Régulier", "REG")]
+            Regulier,
+            /// <summary>
+            /// FinCampagne
+            /// </summary>
+            [EnumValueDescription("Fin de campagne", "FC")]
+            FinCampagne,
+            /// <summary>
+            /// Inventaire de démarrage
+            /// </summary>
+            [EnumValueDescription("Démarrage", "DEM")]
+            Demarrage,
+            /// <summary>
+            /// FinCampagneCRD
+            /// </summary>
+            [EnumValueDescription("Fin de campagne CRD", "CRD")]
+            FinCampagneCRD,
+            /// <summary>
+            /// Douane
+            /// </summary>
+            [EnumValueDescription("Inventaire constaté par les douanes", "DOUAN")]
+            Douane,
+        }
+        #endregion
+
+        #region TypeSaisieJustification
+        /// <summary>
+        /// Type saisie justification
+        /// </summary>
+        public enum TypeSaisieJustification
+        {
+            /// <summary>
+            /// registre Cave Vente
+            /// </summary>
+            RegistreCaveVente
+        }
+        #endregion
+
+        #region TypeSortieCRD
+        /// <summary>
+        /// Type Sortie CRD
+        /// </summary>
+        public enum TypeSortieCRD
+        {
+            /// <summary>
+            /// FaitGenerateur
+            /// </summary>
+            [EnumValueDescription("FaitGenerateur", "FGENE")]
+            FaitGenerateur,
+            /// <summary>
+            /// Apposition
+            /// </summary>
+            [EnumValueDescription("Apposition", "APPOS")]
+            Apposition
+        }
+        #endregion
+
+        #region TypeSortieParamCRDEnum
+        /// <summary>
+        /// TypeSortieEnum
+        /// </summary>
+        public enum TypeSortieParamCRDEnum
+        {
+            /// <summary>
+            /// STD
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("STD", "STD")]
+            STD,
+
+            /// <summary>
+            /// COM
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("COM", "COM")]
+            COM,
+
+            /// <summary>
+            /// APP
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("APP", "APP")]
+            APP
+        }
+        #endregion
+
+        #region TypeTitreMvtEnum
+        /// <summary>
+        /// Type titre de mouvement comptable matière 
+        /// </summary>
+        [Lanlavik.Data.EnumDescription("ReferenceResources.GCComptaMat.TypeTitreMvt")]
+        public enum TypeTitreMvtEnum
+        {
+            /// <summary>
+            /// Aucun
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("Aucun", "")]
+            Aucun,
+            /// <summary>
+            /// DAA
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DAA", "DAA")]
+            DAA,
+            /// <summary>
+            /// DSA
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DSA", "DSA")]
+            DSA,
+            /// <summary>
+            /// DSAEX
+            /// </summary>
+            [EnumMember]
+            [EnumValueDescription("DSAEX", "DSAEX")]
+            DSAEX
+        }
+        #endregion
+
+        #region TypeTitreMvtSpecifiqueEnum
+        /// <summary>
+        /// Type titre spécifique
+        /// </summary>
+        public enum TypeTitreMvtSpecifiqueEnum
+        {
+            /// <summary>
+            /// DAASEXO
+            /// </summary>
+            [EnumValueDescription("DSAEXO", "DSAEXO")]
+            DSAExonere,
+            /// <summary>
+            /// DAADIST
+            /// </summary>
+            [EnumValueDescription("DAADIST", "DAADIST")]
+            DAADistillerie,
+            /// <summary>
+            /// DAARELOG
+            /// </summary>
+            [EnumValueDescription("DAARELOG", "DAARELOG")]
+            DAARelogement,
+            /// <summary>
+            /// AUTRE
+            /// </summary>
+            [EnumValueDescription("AUTRE", "AUTRE")]
+            Autre
+        }
+        #endregion
+
+        #region UnitesVolumes
+        /// <summary>
+        /// Unité de volume
+        /// </summary>
+        public enum UnitesVolumes
+        {
+            /// <summary>
+            ///En litre
+            /// </summary>
+            EnL,
+            /// <summary>
+            ///En hecto-litre
+            /// </summary>
+            EnHl,
+            /// <summary>
+            ///Equivalent 75cl
+            /// </summary>
+            Equivalent75
+        }
+
+        #endregion
+
+        #endregion
+    }
+}

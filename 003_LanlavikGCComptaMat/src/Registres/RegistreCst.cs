@@ -1,0 +1,195 @@
+using Lanlavik.Data;
+
+namespace Lanlavik.GC.ComptaMat.Registres
+{
+    /// <summary>
+    /// Constantes du module registre caves
+    /// </summary>
+    public static class RegistreCst
+    {
+
+        #region Types de registres
+
+        /// <summary>
+        /// Types de registre
+        /// </summary>
+        [System.Flags]
+        public enum TypeRegistreES
+        {
+            /// <summary>
+            /// Aucun type de registre
+            /// </summary>
+            [EnumValueDescription("", "AUCUN")]
+            None = 0,
+            /// <summary>
+            /// Compteurs ComptaMat
+            /// </summary>
+            [EnumValueDescription("CPTCM", "CPTCM")]
+            CompteurComptaMat = 1 << 0,
+            /// <summary>
+            /// Alcool pur
+            /// </summary>
+            [EnumValueDescription("ALPUR", "ALPUR")]
+            AlcoolPur = 1 << 1,
+            /// <summary>
+            /// AOC Cercles
+            /// </summary>
+            [EnumValueDescription("CHVRA", "CHVRA")]
+            AOCCercles = 1 << 2,
+            /// <summary>
+            /// AOC Bouteilles non commercialisables
+            /// </summary>
+            [EnumValueDescription("CHBNC", "CHBNC")]
+            AOCBouteillesNonCommercialisables = 1 << 3,
+            /// <summary>
+            /// AOC Bouteilles commercialisables
+            /// </summary>
+            [EnumValueDescription("CHBC", "CHBC")]
+            AOCBouteillesCommercialisables = 1 << 4,
+            /// <summary>
+            /// AOC Millésimes
+            /// </summary>
+            [EnumValueDescription("CHMILL", "CHMILL")]
+            AOCMillesime = 1 << 5,
+            /// <summary>
+            /// Coteaux Cercles
+            /// </summary>
+            [EnumValueDescription("COTVR", "COTVR")]
+            CoteauxCercles = 1 << 6,
+            /// <summary>
+            /// Coteaux Bouteilles
+            /// </summary>
+            [EnumValueDescription("COTB", "COTB")]
+            CoteauxBouteilles = 1 << 7,
+            /// <summary>
+            /// Rosé Cercles
+            /// </summary>
+            [EnumValueDescription("RICVR", "RICVR")]
+            RoseCercles = 1 << 8,
+            /// <summary>
+            /// Rosé Bouteilles
+            /// </summary>
+            [EnumValueDescription("RICB", "RICB")]
+            RoseBouteilles = 1 << 9,
+            /// <summary>
+            /// Ratafia
+            /// </summary>
+            [EnumValueDescription("RATAF", "RATAF")]
+            Ratafia = 1 << 10,
+            /// <summary>
+            /// Alcools
+            /// </summary>
+            [EnumValueDescription("ALCOO", "ALCOO")]
+            Alcools = 1 << 11,
+            /// <summary>
+            /// Sous produits
+            /// </summary>
+            [EnumValueDescription("SPDT", "SPDT")]
+            SousProduits = 1 << 12,
+            /// <summary>
+            /// CRD
+            /// </summary>
+            [EnumValueDescription("CRD", "CRD")]
+            CRD = 1 << 13,
+            /// <summary>
+            /// Tous les millésimes
+            /// </summary>
+            [EnumValueDescription("TTMIL", "TTMIL")]
+            TousMillesimes = 1 << 14,
+            /// <summary>
+            /// The sum of distinct single-bit flags is the same as their bitwise OR: bits 2 to 13,
+            /// giving 0x3FFC = 16380. Bits 0, 1 and 14 (CompteurComptaMat, AlcoolPur,
+            /// TousMillesimes) are left out. Adding the same flag twice would carry into another
+            /// bit, so each flag may appear only once. A test with HasFlag(TypesESChampagne) needs
+            /// every one of the twelve bits to be set.
+            /// </summary>
+            [EnumValueDescription("ESCHAMP", "ESCHAMP")]
+            TypesESChampagne = AOCCercles + AOCBouteillesNonCommercialisables + AOCBouteillesCommercialisables + AOCMillesime + CoteauxCercles
+                       + CoteauxBouteilles + RoseCercles + RoseBouteilles + Ratafia + Alcools + SousProduits + CRD,
+        }
+
+        /// <summary>
+        ///   Types de registre manipulation
+        /// </summary>
+        public enum TypeRegistreAutre
+        {
+            /// <summary>
+            ///   Registre de détention
+            /// </summary>
+            Detention,
+
+            /// <summary>
+            ///   Registre de manipulation
+            /// </summary>
+            Manipulation,
+
+            /// <summary>
+            /// Registre de liage VSI
+            /// </summary>
+            VSI,
+
+            /// <summary>
+            /// Registre du VCI
+            /// </summary>
+            VCI,
+
+            /// <summary>
+            /// Registres de coupage
+            /// </summary>
+            Coupage,
+
+            /// <summary>
+            /// Registres d'ajout de sucre à l'expédition
+            /// </summary>
+            SucreLiqueurMCR,
+
+            /// <summary>
+            /// Registres d'utilisation charbon pour décoloration
+            /// </summary>
+            UtilisationCharbon,
+
+            /// <summary>
+            /// Registre des ajouts d'acide pour modification d'acidité
+            /// </summary>
+            ModificationAcidite,
+
+            /// <summary>
+            /// Registres du liquide de tirage/expédition
+            /// </summary>
+            Tirage
+        }
+
+        /// <summary>
+        /// Types de registre embouteillage
+        /// </summary>
+        public enum TypeRegistreEmbou
+        {
+            /// <summary>
+            /// Registre du contrôle des pertes
+            /// </summary>
+            AvecPerte = 0,
+
+            /// <summary>
+            /// Registre de l'incorporation alcool pur
+            /// </summary>
+            AlcoolPur,
+
+            /// <summary>
+            /// Registre de l'incorporation vin ComptaMat
+            /// </summary>
+            CompteurComptaMat,
+
+            /// <summary>
+            /// Registre de suivi des bouteilles
+            /// </summary>
+            Embouteillage,
+
+            /// <summary>
+            /// Registre de liquide de tirage
+            /// </summary>
+            Tirage
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,52 @@
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.ComptaMat
+{
+    /// <summary>
+    /// Enuméré de visibilité dans le panel des visibilités
+    /// </summary>
+    [DataContract]
+    public enum VisibiliteComptaMatEnum
+    {
+        /// <summary>
+        /// Visibilité du panel des communes de production
+        /// </summary>
+        [EnumMember]
+        CommunesProduction,
+        /// <summary>
+        /// Visibilité du panel millésime appliqué
+        /// </summary>
+        [EnumMember]
+        Millesime,
+        /// <summary>
+        /// Visibilité du panel alcool fort
+        /// </summary>
+        [EnumMember]
+        AlcoolFort,
+        /// <summary>
+        /// Visibilité du panel entreprise fiscale
+        /// </summary>
+        [EnumMember]
+        EntrFisc,
+        /// <summary>
+        /// Visibilité du panel détention fiscale
+        /// </summary>
+        [EnumMember]
+        DetentionDroit,
+        /// <summary>
+        /// Visibilité du panel capsule
+        /// </summary>
+        [EnumMember]
+        Capsule,
+        /// <summary>
+        /// Visibilité du panel des paiement des droits
+        /// </summary>
+        [EnumMember]
+        PaiementDroit,
+        /// <summary>
+        /// Visibilité du panel des paramètres de démat
+        /// </summary>
+        [EnumMember]
+        DematDRM
+    }
+}

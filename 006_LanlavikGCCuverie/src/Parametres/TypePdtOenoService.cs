@@ -1,0 +1,29 @@
+#region Using directives
+
+using System;
+
+using Lanlavik.GC.Common;
+using Lanlavik.GC.Common.Parametres;
+using Lanlavik.GC.Common.Services;
+
+#endregion
+
+namespace Lanlavik.GC.Cuverie.Parametres
+{
+	/// <summary>Service de gestion des entités TypePdtOeno du module Cuverie des Services.
+	/// </summary>
+	public class TypePdtOenoService : CodeLibelleServiceBaseCV<TypePdtOeno>, ITypePdtOenoService
+	{
+		/// <summary>
+		/// Initialise le contexte.
+		/// </summary>
+		/// <param name="contexte">Le contexte à initialiser.</param>
+		protected override void InitialiserContexte(CodeLibelleContexte contexte)
+		{
+			// The base settings are kept; only the table is switched to the oenological product
+			// type table.
+			base.InitialiserContexte(contexte);
+			contexte.NomTable = CommonCst.TablesGC.Cuverie.TypePdtOeno;
+		}
+	}
+}

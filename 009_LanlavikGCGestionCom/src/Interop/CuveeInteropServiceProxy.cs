@@ -1,0 +1,35 @@
+using System;
+using Lanlavik.GC.GestionCom.DOM;
+
+namespace Lanlavik.GC.GestionCom.Interop
+{
+    /// <summary>
+    /// Classe transformée en Singleton qui permet d'instancier le service d'interop en fonction de la construction de
+    /// l'application.
+    /// </summary>
+    public class CuveeInteropServiceProxy
+    {
+        #region membres privés
+
+        /// <summary>
+        /// Instance du service.
+        /// </summary>
+        private static ICuveeInteropService _instance = new CuveeInteropService();
+
+        #endregion
+
+        /// <summary>
+        /// Constructeur privé pour contrôler l'instanciation depuis l'extérieur.
+        /// </summary>
+        private CuveeInteropServiceProxy() { /* Rien */ }
+
+        /// <summary>
+        /// Retourne l'instance unique du service.
+        /// </summary>
+        public static ICuveeInteropService Instance
+        {
+            // The instance is created once by the static initialiser and shared by every caller.
+            get { return _instance; }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Lanlavik.GC.GestionCom.Divers
+{
+	/// <summary>
+	/// Non-streaming proxy for IControleIntegriteService.
+	/// </summary>
+	public class ControleIntegriteServiceProxy : Lanlavik.ServiceModel.ServiceProviderHelper<IControleIntegriteService>
+	{
+	}
+}

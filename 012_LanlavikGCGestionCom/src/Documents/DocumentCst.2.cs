@@ -1,0 +1,268 @@
+using System;
+using System.Runtime.Serialization;
+using Lanlavik.GC.GestionCom.Compta;
+using Lanlavik.GC.GestionCom.EDI;
+using Lanlavik.GC.GestionCom.Tiers;
+using Lanlavik.GC.GestionCom.TPV;
+
+namespace Lanlavik.GC.GestionCom.Documents
+{
+    /// <summary>
+    /// Définition des chargements des documents expédition inter
+    /// </summary>
+    [Flags]
+    public enum DocumentChargementEnum
+    {
+        /// <summary>
+        /// Flags: each load request is a separate bit, so requests combine. For example,
+        /// DocumentBase | DocumentLivraison = 129. None (0) asks for nothing.
+        /// </summary>
+        [EnumMember]
+        None = 0,
+
+        /// <summary>
+        /// Demande du chargement d'un document de base sans tiers
+        /// </summary>
+        [EnumMember]
+        DocumentBase = 1,
+
+        /// <summary>
+        /// Demande du chargement sans informations concernant le document de base et le tiers
+        /// </summary>
+        [EnumMember]
+        DocumentTiers = 2,
+
+        /// <summary>
+        /// Demande du chargement des informations concernant le mouvement de stock d'un document
+        /// </summary>
+        [EnumMember]
+        DocumentStockComptaMat = 4,
+
+        /// <summary>
+        /// Demande du chargement de synthèse d'un document
+        /// </summary>
+        [EnumMember]
+        DocumentSynthese = 8,
+
+        /// <summary>
+        /// Demande du chargement des informations d'un document
+        /// </summary>
+        [EnumMember]
+        DocumentInformations = 16,
+
+        /// <summary>
+        /// Demande du chargement de l'adresse de facturation du client associé au document
+        /// </summary>
+        [EnumMember]
+        DocumentAdresseFacturation = 32,
+
+        /// <summary>
+        /// Demande du chargement de l'adresse de livraison du client associé au document
+        /// </summary>
+        [EnumMember]
+        DocumentAdresseLivraison = 64,
+
+        /// <summary>
+        /// Demande du chargement des informations de livraison du document
+        /// </summary>
+        [EnumMember]
+        DocumentLivraison = 128,
+
+        /// <summary>
+        /// Demande du chargement des informations EDI du document
+        /// </summary>
+        [EnumMember]
+        DocumentInformationEDI = 256,
+    }
+
+    /// <summary>
+    /// Définition des chargements des documents expédition pour interopérabilité
+    /// </summary>
+    public enum DocumentChargementInteropEnum
+    {
+        /// <summary>
+        /// Sequential, not flags: only one load kind fits in a value. The same number means
+        /// something different here than in DocumentChargementEnum. Here 3 is
+        /// DocumentStockComptaMat, while in the flags enum 3 is DocumentBase | DocumentTiers.
+        /// Convert between the two by name, never by number.
+        /// </summary>
+        [EnumMember]
+        DocumentNone = 0,
+
+        /// <summary>
+        /// Demande du chargement d'un document de base sans tiers
+        /// </summary>
+        [EnumMember]
+        DocumentBase = 1,
+
+        /// <summary>
+        /// Demande du chargement sans informations concernant le document de base et le tiers
+        /// </summary>
+        [EnumMember]
+        DocumentTiers = 2,
+
+        /// <summary>
+        /// Demande du chargement des informations concernant le mouvement de stock d'un document
+        /// </summary>
+        [EnumMember]
+        DocumentStockComptaMat = 3,
+
+        /// <summary>
+        /// Demande du chargement de synthèse d'un document
+        /// </summary>
+        [EnumMember]
+        DocumentSynthese = 4,
+
+        /// <summary>
+        /// Demande du chargement des informations d'un document
+        /// </summary>
+        [EnumMember]
+        DocumentInformations = 5,
+
+        /// <summary>
+        /// Demande du chargement de l'adresse de facturation du client associé au document
+        /// </summary>
+        [EnumMember]
+        DocumentAdresseFacturation = 6,
+
+        /// <summary>
+        /// Demande du chargement de l'adresse de livraison du client associé au document
+        /// </summary>
+        [EnumMember]
+        DocumentAdresseLivraison = 7,
+
+        /// <summary>
+        /// Demande du chargement des informations de livraison du document
+        /// </summary>
+        [EnumMember]
+        DocumentLivraison = 8,
+
+        /// <summary>
+        /// Demande du chargement des informations EDI du document
+        /// </summary>
+        [EnumMember]
+        DocumentInformationEDI = 9,
+    }
+
+    /// <summary>
+    /// Définition du chargement d'un document détail.
+    /// </summary>
+    [Flags]
+    public enum DocumentDetailChargementEnum
+    {
+        /// <summary>
+        /// Flags: the bits combine. For example, DocumentDetailBase | DocumentProduit = 65.
+        /// </summary>
+        [EnumMember]
+        None = 0,
+
+        /// <summary>
+        /// Demande du chargement d'un document détail de base
+        /// </summary>
+        [EnumMember]
+        DocumentDetailBase = 1,
+
+        /// <summary>
+        /// Demande du chargement de l'historique du document détail
+        /// </summary>
+        [EnumMember]
+        DocumentDetailHistorique = 2,
+
+        /// <summary>
+        /// Demande du chargement d'informations du document détail
+        /// </summary>
+        [EnumMember]
+        DocumentDetailInformation = 4,
+
+        /// <summary>
+        /// Demande du chargement d'articles associés du document détail
+        /// </summary>
+        [EnumMember]
+        DocumentDetailArticlesAssocies = 8,
+
+        /// <summary>
+        /// Demande du chargement d'information de synthèse du document détail
+        /// </summary>
+        [EnumMember]
+        DocumentDetailSynthese = 16,
+
+        /// <summary>
+        /// Demande du chargement d'information de mouvements de stock du document détail
+        /// </summary>
+        [EnumMember]
+        DocumentDetailStockComptaMat = 32,
+
+        /// <summary>
+        /// Demande du chargement d'information sur le produit du document détail
+        /// </summary>
+        [EnumMember]
+        DocumentProduit = 64,
+    }
+
+    /// <summary>
+    /// Définition du chargement d'un document détail final
+    /// </summary>
+    public enum DocumentDetailChargementInteropEnum
+    {
+        /// <summary>
+        /// This is the sequential counterpart of DocumentDetailChargementEnum. The product member
+        /// is named DocumentDetailProduit here but DocumentProduit in the flags enum, so a
+        /// name-based mapping must pair the two explicitly.
+        /// </summary>
+        [EnumMember]
+        DocumentDetailNone = 0,
+
+        /// <summary>
+        /// Demande du chargement d'un document détail de base
+        /// </summary>
+        [EnumMember]
+        DocumentDetailBase = 1,
+
+        /// <summary>
+        /// Demande du chargement de l'historique du document détail
+        /// </summary>
+        [EnumMember]
+        DocumentDetailHistorique = 2,
+
+        /// <summary>
+        /// Demande du chargement d'informations du document détail
+        /// </summary>
+        [EnumMember]
+        DocumentDetailInformation = 3,
+
+        /// <summary>
+        /// Demande du chargement d'articles associés du document détail
+        /// </summary>
+        [EnumMember]
+        DocumentDetailArticlesAssocies = 4,
+
+        /// <summary>
+        /// Demande du chargement d'information de synthèse du document détail
+        /// </summary>
+        [EnumMember]
+        DocumentDetailSynthese = 5,
+
+        /// <summary>
+        /// Demande du chargement d'information de mouvements de stock du document détail
+        /// </summary>
+        [EnumMember]
+        DocumentDetailStockComptaMat = 6,
+
+        /// <summary>
+        /// Demande du chargement d'information sur le produit du document détail
+        /// </summary>
+        [EnumMember]
+        DocumentDetailProduit = 7,
+    }
+
+    /// <summary>
+    /// The bits combine: Achat | Vente = 3 selects both purchase and sale documents. A value of 0
+    /// selects neither.
+    /// </summary>
+    [Flags]
+    public enum TypeDocumentTaxeEnum
+    {
+        Achat = 1,
+        Vente = 2,
+    }
+}

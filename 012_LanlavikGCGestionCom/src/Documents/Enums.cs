@@ -1,0 +1,50 @@
+using System;
+using System.Runtime.Serialization;
+using Lanlavik.Data;
+using Tools.IP.GC;
+
+namespace Lanlavik.GC.GestionCom.Documents
+{
+  /// <summary>
+  /// Type historique dernière modification enum
+  /// </summary>
+  [EnumDescription("ReferenceResources.GCGestCom.TypeHistoriqueOperation")]
+  public enum TypeHistoriqueOperationEnum
+  {
+
+    /// <summary>
+    /// The second argument of EnumValueDescription is a stored code and can differ from the first,
+    /// as with INITTK and INITK here; keep existing codes unchanged once data has been written with
+    /// them.
+    /// </summary>
+    [EnumValueDescription("INITTK", "INITK")]
+    InitialisationTicket = 0,
+
+    [EnumValueDescription("MODIF", "MODIF")]
+    Modification = 1,
+
+    [EnumValueDescription("SUPPR", "SUPP")]
+    Suppression = 2,
+
+    [EnumValueDescription("INITLG", "INILG")]
+    InitialisationLigne = 3,
+
+    [EnumValueDescription("EDIT", "EDIT")]
+    Edition = 4
+  }
+  /// <summary>
+  /// Values are single bits, so both kinds can be combined in one value; a new kind must take the
+  /// next free bit, not the next integer.
+  /// </summary>
+  [Flags]
+  public enum TypeTaxeEnum
+  {
+    [EnumMember]
+    [EnumValueDescription("Article", "ARTIC")]
+    Article = 1 << 0,
+
+    [EnumMember]
+    [EnumValueDescription("ArticleTiers", "ARTTI")]
+    ArticleTiers = 1 << 1
+  }
+}

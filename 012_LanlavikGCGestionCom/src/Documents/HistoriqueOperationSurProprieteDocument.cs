@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.GestionCom.Documents
+{
+    /// <summary>
+    /// Closed generic so the type can be declared as a known type for document properties.
+    /// </summary>
+    [DataContract]
+    public class HistoriqueOperationSurProprieteDocument : HistoriqueOperationSurPropriete<ProprieteDocumentEnum>
+    {
+    }
+}

@@ -1,0 +1,445 @@
+using System;
+using System.Runtime.Serialization;
+using Lanlavik.GC.GestionCom.Compta;
+using System.Xml.Serialization;
+using Lanlavik.Data;
+using Lanlavik.GC.Common.Utils;
+
+namespace Lanlavik.GC.GestionCom
+{
+    /// <summary>
+    /// Enumérateur sur les differents criteres de tri des tiers (client/fournisseur)
+    /// </summary>
+    public enum TriTiersEnum
+    {
+        /// <summary>
+        /// Code is 0, so sorting defaults to the tier code.
+        /// </summary>
+        Code,
+        Nom
+    }
+
+    /// <summary>
+    /// Enumérateur sur les differents modes de saisie en mode supprime
+    /// </summary>
+    public enum ModeSaisieDocumentSupprimeEnum
+    {
+        /// <summary>
+        /// Mode saisie documents supprimes TPV
+        /// </summary>
+        [EnumValueDescription("GestionCom.Documents.SaisieJournalDocumentAttenteSupprimeForm.TPV", "TPV")]
+        TPV = 0,
+
+        /// <summary>
+        /// Mode saisie documents supprimes Standard
+        /// </summary>
+        [EnumValueDescription("GestionCom.Documents.SaisieJournalDocumentAttenteSupprimeForm.Standard", "STD")]
+        STD = 1,
+    }
+
+    /// <summary>
+    /// Enumeration des differents types de non visibilité de la gestion commercial
+    /// </summary>
+    [DataContract]
+    public enum VisibiliteGestionComEnum
+    {
+        /// <summary>
+        /// Visibilité des depots
+        /// </summary>
+        [EnumMember]
+        Depot = 0,
+
+        /// <summary>
+        /// Visibilité des emplacements
+        /// </summary>
+        [EnumMember]
+        Emplacement = 1,
+
+        /// <summary>
+        /// Visibilité des cuvées
+        /// </summary>
+        [EnumMember]
+        Cuvee = 2,
+
+        /// <summary>
+        /// Visibilité de l'etat fiscal de la loge
+        /// </summary>
+        [EnumMember]
+        EtatFiscalLoge = 3,
+
+        /// <summary>
+        /// Visibilité des nomenclatures de type habillage des depots
+        /// </summary>
+        [EnumMember]
+        NomencMultipleHabillage = 4,
+
+        /// <summary>
+        /// Visibilité des nomenclatures de type mise en bouteille des depots
+        /// </summary>
+        [EnumMember]
+        NomencMultipleMiseBt = 5,
+
+        /// <summary>
+        /// Visibilité des nomenclatures de type fabrication des depots
+        /// </summary>
+        [EnumMember]
+        NomencMultipleFabrication = 6,
+
+        /// <summary>
+        /// Visibilité des nomenclatures de type livraison des depots
+        /// </summary>
+        [EnumMember]
+        NomencMultipleLivraison = 7,
+
+        /// <summary>
+        /// Visibilité des nomenclatures de type habillage des clients
+        /// </summary>
+        [EnumMember]
+        NomencMultipleHabillageClient = 8,
+
+        /// <summary>
+        /// Visibilité des nomenclatures de type mise en bouteille des clients
+        /// </summary>
+        [EnumMember]
+        NomencMultipleMiseBtClient = 9,
+
+        /// <summary>
+        /// Visibilité des nomenclatures de type fabrication des clients
+        /// </summary>
+        [EnumMember]
+        NomencMultipleFabricationClient = 10,
+
+        /// <summary>
+        /// Visibilité des nomenclatures de type livraison des clients
+        /// </summary>
+        [EnumMember]
+        NomencMultipleLivraisonClient = 11,
+
+        /// <summary>
+        /// Visibilité des lots non lies
+        /// </summary>
+        [EnumMember]
+        Lot = 12,
+
+        /// <summary>
+        /// Visibilité des types de droits
+        /// </summary>
+        [EnumMember]
+        DetentionDroit = 13,
+
+        /// <summary>
+        /// Types de taxe (exemple : gazole)
+        /// </summary>
+        [EnumMember]
+        TaxeGazole = 14,
+
+        /// <summary>
+        /// Visibilité des nomenclatures de type dégorgement des clients
+        /// </summary>
+        [EnumMember]
+        NomencMultipleDegorgement = 15,
+
+        /// <summary>
+        /// Visibilité des nomenclatures de type dégorgement des dépôts
+        /// </summary>
+        [EnumMember]
+        NomencMultipleDegorgementClient = 16,
+    }
+}
+
+namespace Lanlavik.GC.GestionCom.Compta
+{
+    /// <summary>
+    /// Enumérateur sur les TVA
+    /// </summary>
+    [Flags]
+    [EnumDescription("GestionCom.Compta.TypeTVA")]
+    public enum TypeTVA
+    {
+        /// <summary>
+        /// Achat is 0, so inside a [Flags] value it cannot be told apart from "nothing set", and
+        /// HasFlag(Achat) is always true. Vente (1) and Immobilisation (2) are real bits, and Vente
+        /// | Immobilisation = 3.
+        /// </summary>
+        [EnumValueDescription("Achat", 0)]
+        Achat = 0,
+
+        [EnumValueDescription("Vente", 1)]
+        Vente = 1,
+
+        [EnumValueDescription("Immobilisation", 2)]
+        Immobilisation = 2,
+
+        /// <summary>
+        /// Tout is a bit of its own (4), not the union of the others. Tout | Vente = 5 is a
+        /// distinct value.
+        /// </summary>
+        [EnumValueDescription("Tout")]
+        Tout = 4
+    }
+
+    /// <summary>
+    /// Enumérateur indiquant le type du journal
+    /// </summary>
+    [EnumDescription("GestionCom.Compta.TypeJournal")]
+    public enum TypeJournal
+    {
+        /// <summary>
+        /// The values are implicit, 0 to 11, and Aucun is the default. Add new journals at the end
+        /// so stored numbers keep their meaning.
+        /// </summary>
+        [EnumValueDescription("Aucun")]
+        Aucun,
+
+        [EnumValueDescription("Achat")]
+        Achat,
+
+        [EnumValueDescription("Vente")]
+        Vente,
+
+        [EnumValueDescription("ANouveau")]
+        ANouveau,
+
+        [EnumValueDescription("Extourne")]
+        Extourne,
+
+        [EnumValueDescription("Analytique")]
+        Analytique,
+
+        [EnumValueDescription("OperationsDiverses")]
+        OperationsDiverses,
+
+        [EnumValueDescription("Stocks")]
+        Stocks,
+
+        [EnumValueDescription("Tresorerie")]
+        Tresorerie,
+
+        [EnumValueDescription("Situation")]
+        Situation,
+
+        [EnumValueDescription("Caisse")]
+        Caisse,
+
+        [EnumValueDescription("Cooperative")]
+        Cooperative
+    }
+
+    /// <summary>
+    /// Enumérateur indiquant le type d'une compatbilité
+    /// </summary>
+    [Flags]
+    public enum TypeCompte
+    {
+        /// <summary>
+        /// Flags: au = 1, ce = 2, ge = 4, so ce | ge = 6. Each description is empty and only the
+        /// code is set.
+        /// </summary>
+        [EnumValueDescription("", "au")]
+        au = 1,
+
+        [EnumValueDescription("", "ce")]
+        ce = 2,
+
+        [EnumValueDescription("", "ge")]
+        ge = 4,
+    }
+
+    /// <summary>
+    /// Enumérateur sur les intervalles de comptes
+    /// </summary>
+    [Flags]
+    public enum IntervalleCompteEnum
+    {
+        /// <summary>
+        /// Every range takes one bit, so ranges combine. For example, Classe4 | Classe44 = 1040.
+        /// None is 0.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// 5 Comptes financiers
+        /// </summary>
+        Classe5 = 1,
+
+        /// <summary>
+        /// 6 Comptes de charges
+        /// </summary>
+        Classe6 = 2,
+
+        /// <summary>
+        /// 7 Comptes de produits
+        /// </summary>
+        Classe7 = 4,
+
+        /// <summary>
+        /// 6 Comptes de charges et 7 Comptes de produits
+        /// </summary>
+        Classe6et7 = 8,
+
+        /// <summary>
+        /// 4 comptes de tiers
+        /// </summary>
+        Classe4 = 16,
+
+        /// <summary>
+        /// 47 comptes divers
+        /// </summary>
+        Classe47 = 32,
+
+        /// <summary>
+        /// 4116 comptes de client
+        /// </summary>
+        Classe411a418 = 64,
+
+        /// <summary>
+        /// 4012 comptes de fournisseurs
+        /// </summary>
+        Classe401a408 = 128,
+
+        /// <summary>
+        /// 4119 comptes de clients douteux
+        /// </summary>
+        Classe419 = 256,
+
+        /// <summary>
+        /// 409a comptes de fournisseurs douteux
+        /// </summary>
+        Classe409 = 512,
+
+        /// <summary>
+        /// 44 comptes de tva
+        /// </summary>
+        Classe44 = 1024,
+
+        /// <summary>
+        /// Classe91 and Intervalle1 keep the doubling sequence (2048, 4096). A new member needs the
+        /// next unused power of two.
+        /// </summary>
+        Classe91 = 2048,
+
+        Intervalle1 = 4096,
+
+        /// <summary>
+        /// 7 comptes de produits
+        /// </summary>
+        Intervalle7 = 8192,
+
+        /// <summary>
+        /// 8 comptes d¿éspeces
+        /// </summary>
+        Intervalle8 = 16384,
+
+        /// <summary>
+        /// 24 comptes d¿réglements
+        /// </summary>
+        Intervalle24 = 32768,
+
+        /// <summary>
+        /// 132 comptes d¿fférences de barême
+        /// </summary>
+        Intervalle132 = 65536,
+
+        /// <summary>
+        /// 133 comptes d¿rrondis
+        /// </summary>
+        Intervalle133 = 131072,
+
+        /// <summary>
+        /// 134 comptes d¿rrondis
+        /// </summary>
+        Intervalle134 = 262144,
+
+        /// <summary>
+        /// 135 comptes d¿rrondis
+        /// </summary>
+        Intervalle135 = 524288,
+
+        /// <summary>
+        /// 128 comptes d¿ncaissements différés
+        /// </summary>
+        Intervalle128 = 1048576,
+
+        /// <summary>
+        /// 129 comptes de fonds de commerce
+        /// </summary>
+        Intervalle129 = 2097152,
+
+        /// <summary>
+        /// 130 comptes de compensation
+        /// </summary>
+        Intervalle130 = 4194304,
+
+        /// <summary>
+        /// 5 Comptes financiers du dépot en cours
+        /// </summary>
+        Intervalle5 = 8388608,
+
+        /// <summary>
+        /// 15 Comptes des avoirs sur les charges
+        /// </summary>
+        Intervalle15 = 16777216,
+
+        /// <summary>
+        /// 16 Comptes des avoirs sur les produits
+        /// </summary>
+        Intervalle16 = 33554432,
+
+        /// <summary>
+        /// Prendre en compte tous les comptes
+        /// </summary>
+        Tout = 67108864,
+    }
+
+    /// <summary>
+    /// Groups the company accounting settings. None (0) means no group.
+    /// </summary>
+    [EnumDescription("GestionCom.Compta.ParamComptaEntreprise")]
+    public enum GroupeProprieteParamComptaEntrepriseEnum
+    {
+        None = 0,
+
+        [EnumValueDescription("Journaux")]
+        Journaux = 1,
+
+        [EnumValueDescription("Quantites")]
+        Quantites = 2,
+
+        [EnumValueDescription("ProvenanceDesEcritures")]
+        ProvenanceDesEcritures = 3,
+    }
+
+    /// <summary>
+    /// The numbers are explicit and the settings are probably stored under them. Renumbering a
+    /// member changes which setting a stored value points to.
+    /// </summary>
+    [EnumDescription("GestionCom.Compta.ParamComptaEntreprise")]
+    public enum TypeProprieteParamComptaEntrepriseEnum
+    {
+        None = 0,
+
+        /// <summary>
+        /// - Entreprise facturante 
+        /// </summary>
+        [EnumValueDescription("Entreprise")]
+        EntrepriseFacturanteId = 1,
+
+        [EnumValueDescription("JournalVente")]
+        JournalDeVente = 2,
+
+        [EnumValueDescription("JournalAchat")]
+        JournalDAchat = 3,
+
+        [EnumValueDescription("JournalOD")]
+        JournalDesOD = 4,
+
+        [EnumValueDescription("TypeComptaEcritureQte1Id")]
+        TypeComptaEcritureQte1Id = 5,
+
+        [EnumValueDescription("TypeComptaEcritureQte2Id")]
+        TypeComptaEcritureQte2Id = 6,
+
+        [EnumValueDescription("NumeroDossier")]
+        NumeroDossier = 7,
+    }
+}

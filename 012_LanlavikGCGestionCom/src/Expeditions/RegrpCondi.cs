@@ -1,0 +1,24 @@
+using Lanlavik.Data;
+using System;
+
+namespace Lanlavik.GC.GestionCom.Expeditions
+{
+  #region enums
+
+  /// <summary>
+  /// Members have no explicit values, so Sans is 0, Code is 1 and Volume is 2; reordering them
+  /// changes stored values.
+  /// </summary>
+  public enum RegrpCondi
+  {
+    [EnumValueDescription("SANS", "SANS")]
+    Sans,
+
+    [EnumValueDescription("CODE", "CODE")]
+    Code,
+
+    [EnumValueDescription("VOL", "VOL")]
+    Volume
+  }
+  #endregion enums
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace Lanlavik.GC.GestionCom.GRC
+{
+    /// <summary>
+    /// Etape possible du fil d'ariane.
+    /// </summary>
+    public enum EtapeFilArianeEnum
+    {
+        /// <summary>
+        /// None is value 0, so an unset step reads as no step; Etape1 to Etape9 follow as 1 to 9.
+        /// </summary>
+        None,
+        Etape1,
+        Etape2,
+        Etape3,
+        Etape4,
+        Etape5,
+        Etape6,
+        Etape7,
+        Etape8,
+        Etape9
+    }
+}

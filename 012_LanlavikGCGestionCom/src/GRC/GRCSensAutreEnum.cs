@@ -1,0 +1,32 @@
+using Lanlavik.Data;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.GestionCom.GRC
+{
+    /// <summary>
+    /// Liste des sens de communication possibles.
+    /// </summary>
+    public enum GRCSensAutreEnum
+    {
+        /// <summary>
+        /// Envoyée.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("Envoye", "ENVOY")]
+        Envoye,
+
+        /// <summary>
+        /// Reçue.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("Recue", "RECUE")]
+        Recue,
+
+        /// <summary>
+        /// Autre.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("Autre", "AUTRE")]
+        Autre
+    }
+}

@@ -1,0 +1,32 @@
+using Lanlavik.Data;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.GestionCom.GRC
+{
+    /// <summary>
+    /// Liste des types d'autres possibles.
+    /// </summary>
+    public enum GRCTypeAutreEnum
+    {
+        /// <summary>
+        /// Autres.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("ReferenceResources.GCGestCom.GRCTypeAutre.AUTRE", "AUTRE")]
+        Autres,
+
+        /// <summary>
+        /// EMail.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("ReferenceResources.GCGestCom.GRCTypeAutre.EMAIL", "EMAIL")]
+        EMail,
+
+        /// <summary>
+        /// Courrier.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("ReferenceResources.GCGestCom.GRCTypeAutre.COURR", "COURR")]
+        Courrier
+    }
+}

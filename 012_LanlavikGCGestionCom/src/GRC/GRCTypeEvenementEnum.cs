@@ -1,0 +1,47 @@
+using Lanlavik.Data;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.GestionCom.GRC
+{
+    /// <summary>
+    /// Liste des types d'évennements possibles.
+    /// </summary>
+    [EnumDescription("ReferenceResources.GCGestCom.GRCTypeEvenement")]
+    public enum GRCTypeEvenementEnum
+    {
+        /// <summary>
+        /// RendezVous.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("RendezVous", "RENDEZ")]
+        RendezVous,
+
+        /// <summary>
+        /// Tâche.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("Tache", "TACHE")]
+        Tache,
+
+        /// <summary>
+        /// Autres.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("Autre", "AUTRE")]
+        Autre,
+
+        /// <summary>
+        /// EMail.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("EMail", "EMAIL")]
+        EMail,
+
+        /// <summary>
+        /// Courrier.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("Courrier", "COURRIER")]
+        Courrier
+    }
+}

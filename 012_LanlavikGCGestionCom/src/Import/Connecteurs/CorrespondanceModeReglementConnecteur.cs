@@ -1,0 +1,66 @@
+using System;
+using System.Runtime.Serialization;
+using Lanlavik.Data;
+
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs
+{
+    /// <summary>
+    /// Maps one external payment mode to a GC code for one connector.
+    /// </summary>
+    [DataContract]
+    public class CorrespondanceModeReglementConnecteur : ICorrespondanceConnecteurBase
+    {
+        /// <summary>
+        /// Obtient ou définit l'id 
+        /// </summary>
+        [Key, DataMember]
+        public Guid Id
+        {
+            // Id of the mapping row. The connector is given by ConnecteurId.
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Obtient ou définit l'id du connecteur
+        /// </summary>
+        [DataMember]
+        public Guid ConnecteurId
+        {
+            get;
+            set;
+        }
+        /// <summary>
+        /// Obtient ou définit le code dans GC
+        /// </summary>
+        [DataMember]
+        public string CodeGC
+        {
+            // GC payment-mode code that the external key is translated to.
+            get;
+            set;
+        }
+        /// <summary>
+        /// Obtient ou définit le libellé dans le connecteur
+        /// </summary>
+        [DataMember]
+        public string LibelleExterne
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Obtient ou définit la clé externe
+        /// </summary>
+        [DataMember]
+        public string IdentifiantExterne
+        {
+            // The key matched against incoming data. The label is for display only.
+            get;
+            set;
+        }
+
+
+    }
+}

@@ -1,0 +1,23 @@
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs
+{
+    /// <summary>
+    /// Enumère les différentes étapes de création (remplissage de formulaire) d'un connecteur possibles.
+    /// </summary>
+    public enum EtapeCreationConnecteurEnum
+    {
+        /// <summary>
+        /// A remplir pour les envois.
+        /// </summary>
+        ParamEnvois,
+
+        /// <summary>
+        /// A remplir pour les réceptions.
+        /// </summary>
+        ParamReceptions,
+
+        /// <summary>
+        /// A remplir pour les paramètres de base.
+        /// </summary>
+        ParamBase
+    }
+}

@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs.Karnott
+{
+    /// <summary>
+    /// Unknown is value 0 and has no EnumMember; only members with an EnumMember value are in the
+    /// contract.
+    /// </summary>
+    [DataContract]
+    public enum EquipmentBillingType
+    {
+        Unknown,
+        [EnumMember(Value = "AREA")]
+        Area,
+        [EnumMember(Value = "DISTANCE")]
+        Distance,
+        [EnumMember(Value = "TIME")]
+        Time,
+        [EnumMember(Value = "UNIT")]
+        Unit,
+        NotKnown
+    }
+}

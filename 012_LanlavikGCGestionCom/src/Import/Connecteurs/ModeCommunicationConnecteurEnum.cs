@@ -1,0 +1,26 @@
+using Lanlavik.Data;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs
+{
+    /// <summary>
+    /// Enumère les modes de communication possibles pour un connecteur
+    /// </summary>
+    [EnumDescription("ReferenceResources.GCGestCom.ModeCommunicationConnecteur")]
+    public enum ModeCommunicationConnecteurEnum
+    {
+        /// <summary>
+        /// Communication en WebService
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("WEBSE", "WEBSE")]
+        WebService,
+
+        /// <summary>
+        /// Communication par echange de fichier csv
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("CSV", "CSV")]
+        Csv
+    }
+}

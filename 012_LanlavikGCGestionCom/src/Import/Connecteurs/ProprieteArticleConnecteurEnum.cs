@@ -1,0 +1,181 @@
+using Lanlavik.Data;
+using System;
+
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs
+{
+    /// <summary>
+    /// Les différentes propriétés d'un article pouvant être envoyé (à cocher) dans le paramètre des connecteurs.
+    /// </summary>
+    [Flags]
+    [EnumDescription("ReferenceResources.GCGestCom.ProprieteArticleConnecteur")]
+    public enum ProprieteArticleConnecteurEnum
+    {
+        /// <summary>
+        /// Pour le code de l'article.
+        /// </summary>
+        [EnumValueDescription("CodeArticle", "CODAR")]
+        CodeArticle = 0x01,
+
+        /// <summary>
+        /// Pour le code barre de l'article.
+        /// </summary>
+        [EnumValueDescription("CodeBarre", "CODBA")]
+        CodeBarre = 0x02,
+
+        /// <summary>
+        /// Pour le code court de l'article.
+        /// </summary>
+        [EnumValueDescription("CodeCourt", "CODCO")]
+        CodeCourt = 0x04,
+
+        /// <summary>
+        /// Pour la description courte de l'article.
+        /// </summary>
+        [EnumValueDescription("DescriptionCourte", "DECCO")]
+        DescriptionCourte = 0x08,
+
+        /// <summary>
+        /// Pour la description longue de l'article.
+        /// </summary>
+        [EnumValueDescription("DescriptionLongue", "DECLO")]
+        DescriptionLongue = 0x10,
+
+        /// <summary>
+        /// Pour la designation courte de l'article.
+        /// </summary>
+        [EnumValueDescription("DesignationCourte", "DESCO")]
+        DesignationCourte = 0x20,
+
+        /// <summary>
+        /// Pour la designation longue de l'article.
+        /// </summary>
+        [EnumValueDescription("DesignationLongue", "DESLO")]
+        DesignationLongue = 0x40,
+
+        /// <summary>
+        /// Pour la famille de l'article.
+        /// </summary>
+        [EnumValueDescription("Famille", "FAMIL")]
+        Famille = 0x80,
+
+        /// <summary>
+        /// Pour l'image (du produit/article).
+        /// </summary>
+        [EnumValueDescription("Image", "IMAGE")]
+        Image = 0x100,
+
+        /// <summary>
+        /// Pour le poids net de l'article.
+        /// </summary>
+        [EnumValueDescription("PoidsNet", "POINE")]
+        PoidsNet = 0x200,
+
+        /// <summary>
+        /// Pour le prix HT de l'article.
+        /// </summary>
+        [EnumValueDescription("PrixHt", "PRIHT")]
+        PrixHt = 0x400,
+
+        /// <summary>
+        /// Pour le prix de revient de l'article.
+        /// </summary>
+        [EnumValueDescription("PrixRevient", "PRIRE")]
+        PrixRevient = 0x800,
+
+        /// <summary>
+        /// Pour la quantité de l'article.
+        /// </summary>
+        [EnumValueDescription("QtStock", "QTSTO")]
+        QtStock = 0x1000,
+
+        /// <summary>
+        /// Pour l'unité de vente de l'article.
+        /// </summary>
+        [EnumValueDescription("UniteVente", "UNVEN")]
+        UniteVente = 0x2000,
+
+        /// <summary>
+        /// Pour ZAlpha1 (de l'article).
+        /// </summary>
+        [EnumValueDescription("ZAlpha1", "ZALP1")]
+        ZAlpha1 = 0x4000,
+
+        /// <summary>
+        /// Pour ZAlpha2 (de l'article).
+        /// </summary>
+        [EnumValueDescription("ZAlpha2", "ZALP2")]
+        ZAlpha2 = 0x8000,
+
+        /// <summary>
+        /// Pour ZAlpha3 (de l'article).
+        /// </summary>
+        [EnumValueDescription("ZAlpha3", "ZALP3")]
+        ZAlpha3 = 0x010000,
+
+        /// <summary>
+        /// Pour ZAlpha4 (de l'article).
+        /// </summary>
+        [EnumValueDescription("ZAlpha4", "ZALP4")]
+        ZAlpha4 = 0x020000,
+
+        /// <summary>
+        /// Pour ZDate1 (de l'article).
+        /// </summary>
+        [EnumValueDescription("ZDate1", "ZDAT1")]
+        ZDate1 = 0x040000,
+
+        /// <summary>
+        /// Pour ZDate2 (de l'article).
+        /// </summary>
+        [EnumValueDescription("ZDate2", "ZDAT2")]
+        ZDate2 = 0x080000,
+
+        /// <summary>
+        /// Pour ZListe1 (de l'article).
+        /// </summary>
+        [EnumValueDescription("ZListe1", "ZLIS1")]
+        ZListe1 = 0x0100000,
+
+        /// <summary>
+        /// Pour ZListe2 (de l'article).
+        /// </summary>
+        [EnumValueDescription("ZListe2", "ZLIS2")]
+        ZListe2 = 0x0200000,
+
+        /// <summary>
+        /// Pour ZListe3 (de l'article).
+        /// </summary>
+        [EnumValueDescription("ZListe3", "ZLIS3")]
+        ZListe3 = 0x0400000,
+
+        /// <summary>
+        /// Pour ZListe4 (de l'article).
+        /// </summary>
+        [EnumValueDescription("ZListe4", "ZLIS4")]
+        ZListe4 = 0x0800000,
+
+        /// <summary>
+        /// Pour ZNum1 (de l'article).
+        /// </summary>
+        [EnumValueDescription("ZNum1", "ZNUM1")]
+        ZNum1 = 0x01000000,
+
+        /// <summary>
+        /// Pour ZNum2 (de l'article).
+        /// </summary>
+        [EnumValueDescription("ZNum2", "ZNUM2")]
+        ZNum2 = 0x02000000,
+
+        /// <summary>
+        /// Pour ZNum3 (de l'article).
+        /// </summary>
+        [EnumValueDescription("ZNum3", "ZNUM3")]
+        ZNum3 = 0x04000000,
+
+        /// <summary>
+        /// Pour ZNum4 (de l'article).
+        /// </summary>
+        [EnumValueDescription("ZNum4", "ZNUM4")]
+        ZNum4 = 0x08000000
+    }
+}

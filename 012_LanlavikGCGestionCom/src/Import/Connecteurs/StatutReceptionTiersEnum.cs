@@ -1,0 +1,17 @@
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs
+{
+    /// <summary>
+    /// Les différents statuts possibles d'une réception de tiers issue d'un connecteur.
+    /// </summary>
+    public enum StatutReceptionTiersEnum
+    {
+        /// <summary>
+        /// Pour un tiers nouveau non existant dans la base.
+        /// </summary>
+        Nouveau,
+        /// <summary>
+        /// Pour un tiers existant dans la base donc a mettre à jour.
+        /// </summary>
+        Maj
+    }
+}

@@ -1,0 +1,61 @@
+using Lanlavik.Data;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs
+{
+    /// <summary>
+    /// Enumère les types de connecteurs possibles.
+    /// </summary>
+    [EnumDescription("ReferenceResources.GCGestCom.TypeConnecteur")]
+    public enum TypeConnecteurEnum
+    {
+        /// <summary>
+        /// Connecteur à Prestashop.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("PREST", "PREST")]
+        Prestashop,
+
+        /// <summary>
+        /// Connecteur à Suivi ETA.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("SVETA", "SVETA")]
+        SuiviETA,
+
+        /// <summary>
+        /// Connecteur à Plugwine.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("PLUGW", "PLUGW")]
+        Plugwine,
+
+        /// <summary> 
+        /// Connecteur à Live Market.
+        /// </summary> 
+        [EnumMember]
+        [EnumValueDescription("LIVE", "LIVE")]
+        LiveMarket,
+
+        /// <summary>
+        /// Connecteur à KarnottWeb
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("KARNO", "KARNO")]
+        Karnott,
+
+        /// <summary>
+        /// Connecteur à TWIL.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("TWIL", "TWIL")]
+        Twil,
+
+        /// <summary>
+        /// Autre connecteur.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("AUTRE", "AUTRE")]
+        Autre
+    }
+}

@@ -1,0 +1,40 @@
+using Lanlavik.Data;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs
+{
+    /// <summary>
+    /// Les différentes données qui peuvent être envoyées par le connecteur.
+    /// </summary>
+    [EnumDescription("ReferenceResources.GCGestCom.TypeDonneesSynchroConnecteur")]
+    public enum TypeDonneesSynchroConnecteurEnum
+    {
+        /// <summary>
+        /// Pour les documents (BL, FA, DV, etc...).
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("DOC", "DOC")]
+        Document,
+
+        /// <summary>
+        /// Pour les clients.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("CLI", "CLI")]
+        Client,
+
+        /// <summary>
+        /// Pour les fournisseurs.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("FOUR", "FOUR")]
+        Fournisseur,
+
+        /// <summary>
+        /// Pour les articles.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("ARTIC", "ARTIC")]
+        Article
+    }
+}

@@ -1,0 +1,25 @@
+using Lanlavik.Data;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs
+{
+    /// <summary>
+    /// Enumère les traitements possibles des erreurs de synchronisation d'un connecteur.
+    /// </summary>
+    [EnumDescription("ReferenceResources.GCGestCom.TypeErreurSynchroConnecteur")]
+    public enum TypeErreurSynchroConnecteurEnum
+    {
+        /// <summary>
+        /// Non traittée.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("NTRAI", "NTRAI")]
+        NonTraitee,
+        /// <summary>
+        /// Traitée.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("TRAIT", "TRAIT")]
+        Traitee
+    }
+}

@@ -1,0 +1,25 @@
+using Lanlavik.Data;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs
+{
+    /// <summary>
+    /// Enumère les états possibles de la synchronisation d'un connecteur.
+    /// </summary>
+    [EnumDescription("ReferenceResources.GCGestCom.TypeEtatSynchroConnecteur")]
+    public enum TypeEtatSynchroConnecteurEnum
+    {
+        /// <summary>
+        /// Aucune erreur.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("AUCUN", "AUCUN")]
+        AucuneErreur,
+        /// <summary>
+        /// Erreur à traiter.
+        /// </summary>
+        [EnumMember]
+        [EnumValueDescription("ATRAI", "ATRAI")]
+        ErreurATraiter
+    }
+}

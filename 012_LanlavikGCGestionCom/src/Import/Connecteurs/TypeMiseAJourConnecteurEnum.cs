@@ -1,0 +1,22 @@
+using Lanlavik.Data;
+
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs
+{
+    /// <summary>
+    /// Enumère les types de mise à jour de la synchronisation à l'aide de la synchronisation du connecteur.
+    /// </summary>
+    [EnumDescription("ReferenceResources.GCGestCom.TypeMiseAJourConnecteur")]
+    public enum TypeMiseAJourConnecteurEnum
+    {
+        /// <summary>
+        /// Manuelle.
+        /// </summary>
+        [EnumValueDescription("Manuellement", "MAN")]
+        Manuelle = 0,
+        /// <summary>
+        /// A l'ouverture de l'application.
+        /// </summary>
+        [EnumValueDescription("AOuvertureAppli", "OUVER")]
+        OuvertureApplication = 1,
+    }
+}

@@ -1,0 +1,26 @@
+using Lanlavik.Data;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs
+{
+    /// <summary>
+    /// Lists how the items to send through a connector are chosen; the stored codes are the second
+    /// description argument.
+    /// </summary>
+    [EnumDescription("ReferenceResources.GCGestCom.TypeSelectionEnvoiConnecteur")]
+    public enum TypeSelectionEnvoiConnecteurEnum
+    {
+        [EnumMember]
+        [EnumValueDescription("AUCUN", "AUCUN")]
+        Aucun,
+        [EnumMember]
+        [EnumValueDescription("TOUS", "TOUS")]
+        Tous,
+        [EnumMember]
+        [EnumValueDescription("FILTR", "FILTR")]
+        Filtre,
+        [EnumMember]
+        [EnumValueDescription("EXPOR", "EXPOR")]
+        Export,
+    }
+}

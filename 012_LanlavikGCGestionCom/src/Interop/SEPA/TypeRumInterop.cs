@@ -1,0 +1,19 @@
+namespace Lanlavik.GC.GestionCom.Interop.SEPA
+{
+    /// <summary>
+    /// Les type de RUM.
+    /// </summary>
+    public enum TypeRumInterop
+    {
+        /// <summary>
+        /// Séquence de paiement unique.
+        /// </summary>
+        Ponctuel,
+
+        /// <summary>
+        /// indique que le RUM sera utilisé dans une séquence de paiement récurrente.
+        /// </summary>
+        Sequentiel,
+    }
+
+}

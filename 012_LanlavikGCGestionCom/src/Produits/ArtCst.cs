@@ -1,0 +1,174 @@
+using Lanlavik.Data;
+using System;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.GestionCom.Produits
+{
+    /// <summary>
+    /// Description du type de contenu d'une ArtList.
+    /// </summary>
+    public enum ArtListKind
+    {
+
+        /// <summary>
+        /// Quelque chose qui ne s'utilise pas.
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// Commercial, totaux et commentaires.
+        /// </summary>
+        alkCommercTotauxCommen,
+
+        /// <summary>
+        /// Commercial, non commercial, totaux et commentaires.
+        /// </summary>
+        alkCommercNonCommercTotauxCommen,
+
+        /// <summary>
+        /// Articles uniquement.
+        /// </summary>
+        alkArticles,
+
+        /// <summary>
+        /// Articles avec type.
+        /// </summary>
+        alkArticlesWithType,
+
+        /// <summary>
+        /// Commercial/Pied
+        /// </summary>
+        alkCom_Pieds,
+
+        /// <summary>
+        /// Commentaires.
+        /// </summary>
+        alkCommentaires,
+
+        /// <summary>
+        /// Totaux.
+        /// </summary>
+        alkTotal,
+
+        /// <summary>
+        /// ArticleAvecType et Capsule.
+        /// </summary>
+        alkSelectType,
+
+        /// <summary>
+        /// ArticleDeStock, ArticleNonCapsule et Capsule.
+        /// </summary>
+        alkStockSelectTypeCaps,
+
+        /// <summary>
+        /// ArticleStandard et ArticleNonStandard et Commentaire.
+        /// </summary>
+        alkArtCommerciaux,
+
+        /// <summary>
+        /// ArticleStandard avec que des lignes de stock.
+        /// </summary>
+        alkArtStocks,
+
+        /// <summary>
+        /// Liste des articles emballages et conditionnements.
+        /// </summary>
+        alkArt_Embal_Condi_Caps,
+
+        /// <summary>
+        /// Colis composés.
+        /// </summary>
+        alkColisComposes,
+
+        /// <summary>
+        /// Articles commerciaux avec les articles de type Colis Composé.
+        /// </summary>
+        alkArtComm_ColiComp,
+
+        /// <summary>
+        /// Liste des articles Palettes Std.
+        /// </summary>
+        alkPalettesStd,
+
+        /// <summary>
+        /// Liste des articles Palettes.
+        /// </summary>
+        alkPalettes,
+
+        /// <summary>
+        /// ArticleAvecType, ArticleNonCapsule et Capsule.
+        /// </summary>
+        alkSelectTypeCaps,
+
+        /// <summary>
+        /// Liste des articles type prestation.
+        /// </summary>
+        alkPrestation,
+
+        /// <summary>
+        /// Liste des articles emballages et conditionnements.
+        /// </summary>
+        alkArt_Embal_Condi,
+
+        /// <summary>
+        /// Articles de Type GC_Cuve.
+        /// </summary>
+        alkArtGCCuve,
+
+        /// <summary>
+        /// Articles de Type de stocks cuves.
+        /// </summary>
+        alkArtCuve,
+		
+		/// <summary>
+		/// ArticleDeStock, ArticleNonCapsule et Capsule 
+		/// </summary>
+		alkStockSelectTypeCapsSaufAdditionnel,
+		
+		/// <summary>
+		/// ArticleDeStock, ArticleNonCapsule, Capsule et Additionnel
+		/// </summary>
+		alkStockSelectTypeCapsEtAdditionnel
+    }
+
+    /// <summary>
+    /// Constantes pour gérer l'héritage.
+    /// </summary>
+    /// <remarks>
+    /// Grouper dans cette classe permet de rendre les constantes plus facilement accessibles.
+    /// </remarks>
+    public static class CapsuleListeCst
+    {
+        /// <summary>
+        /// Enumération servant pour préciser le type d'une capsule-Liste.
+        /// </summary>
+        [DataContractAttribute]
+        [Flags]
+        public enum TypeCapsuleListeEnum
+        {
+            /// <summary>
+            /// Capsule Liste personnalisée.
+            /// </summary>
+            [EnumMember]
+            Personnalisee = 0x01,
+
+            /// <summary>
+            /// Capsule Liste Banalisée.
+            /// </summary>
+            [EnumMember]
+            Banalisee = 0x02,
+
+            /// <summary>
+            /// Capsule Liste Neutre.
+            /// </summary>
+            [EnumMember]
+            Neutre = 0x04,
+
+            /// <summary>
+            /// Capsule Liste Banalisée Acquittée.
+            /// </summary>
+            [EnumMember]
+            BanaliseeAcquitte = 0x08
+        }
+    }
+}

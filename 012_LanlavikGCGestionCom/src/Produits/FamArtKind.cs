@@ -1,0 +1,16 @@
+using System;
+
+namespace Lanlavik.GC.GestionCom.Produits
+{
+	/// <summary>
+	/// No explicit values, so members are 0 to 3 in declaration order and inserting one shifts the
+	/// rest.
+	/// </summary>
+	public enum FamArtKind
+	{
+		None,
+		aVinAlc,
+		aNonVinAlc,
+		aTous
+	}
+}

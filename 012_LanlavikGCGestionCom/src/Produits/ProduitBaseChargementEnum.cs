@@ -1,0 +1,117 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.GestionCom.Produits
+{
+    /// <summary>
+    /// Info de chargement pour un produit
+    /// </summary>
+    [Flags]
+    public enum ProduitBaseChargementEnum
+    {
+        /// <summary>
+        /// Flags enum: members combine with |, and None, 0, sets no bit. InfosDisposCoteNET
+        /// (1+2+4+128+512+4096 = 4743) and InfosDisposCoteInterop (8+16+32+64+256+1024+2048 = 3448)
+        /// share no bit and together cover all thirteen single flags, 8191. A flag added later
+        /// belongs to neither set until it is listed in one of them.
+        /// </summary>
+        [EnumMember]
+        None = 0,
+
+        /// <summary>
+        /// Infos de ProduitGC
+        /// </summary>
+        [EnumMember]
+        ProduitInfos = 1,
+
+        /// <summary>
+        /// Infos de la table produit_id
+        /// </summary>
+        [EnumMember]
+        ProduitIdentification = 2,
+
+        /// <summary>
+        /// Infos de la table produit_carac
+        /// </summary>
+        [EnumMember]
+        ProduitCaracteristique = 4,
+
+        /// <summary>
+        /// Image du produit
+        /// </summary>
+        [EnumMember]
+        ProduitImage = 8,
+
+        /// <summary>
+        /// Description du produit
+        /// </summary>
+        [EnumMember]
+        ProduitDescription = 16,
+
+        /// <summary>
+        /// Infos de la table produit_tarif
+        /// </summary>
+        [EnumMember]
+        ProduitTarif = 32,
+
+        /// <summary>
+        /// Infos de la table produit_param_fiscal et produit_param_depense
+        /// </summary>
+        [EnumMember]
+        ProduitInfosComptables = 64,
+
+        /// <summary>
+        /// Infos de la table produit_stock
+        /// </summary>
+        [EnumMember]
+        Stock = 128,
+
+        /// <summary>
+        /// Infos provenant de la table lot
+        /// </summary>
+        [EnumMember]
+        Lot = 256,
+
+        /// <summary>
+        /// Info publication
+        /// </summary>
+        [EnumMember]
+        ProduitPublication = 512,
+
+        /// <summary>
+        /// Valeurs associées aux zones libres articles
+        /// </summary>
+        [EnumMember]
+        ProduitZonesLibres = 1024,
+
+        /// <summary>
+        /// Infos spécifiques échanges Interop
+        /// </summary>
+        [EnumMember]
+        ProduitComplementIterop = 2048,
+
+        /// <summary>
+        /// Infos de la table produit_stock
+        /// </summary>
+        [EnumMember]
+        ProduitParamStockEtLot = 4096,
+
+        /// <summary>
+        /// Ensemble des informations à renseigner sur le Net
+        /// ProduitInfos +
+        /// ProduitIdentification +
+        /// ProduitCaracteristique +
+        /// Stock +
+        /// ProduitPublication +
+        /// ProduitParamStockEtLot
+        /// </summary>
+        [EnumMember]
+        InfosDisposCoteNET = ProduitInfos | ProduitIdentification | ProduitCaracteristique | Stock | ProduitPublication | ProduitParamStockEtLot,
+
+        /// <summary>
+        /// Ensemble des informations à renseigner côté Interop
+        /// </summary>
+        [EnumMember]
+        InfosDisposCoteInterop = ProduitImage | ProduitDescription | ProduitTarif | ProduitInfosComptables | Lot | ProduitZonesLibres | ProduitComplementIterop,
+    }
+}

@@ -1,0 +1,252 @@
+using System.Runtime.Serialization;
+using Lanlavik.Data;
+
+namespace Lanlavik.GC.GestionCom.Produits
+{
+	/// <summary>
+	/// Static holder for nested enums, which are referenced as ProduitListeCst.X.
+	/// </summary>
+	public static class ProduitListeCst
+	{
+		/// <summary>
+		/// With [DataContract] on an enum, DataContractSerializer only serializes members marked
+		/// [EnumMember], so a new member needs the attribute too.
+		/// </summary>
+		[DataContract]
+		public enum ProduitListeModeChargementEnum
+		{
+			[EnumMember]
+			TousLesProduits,
+			[EnumMember]
+			ProduitsEnStock
+		}
+		[DataContract]
+		public enum ProduitInfosChargementEnum
+		{
+			[EnumMember]
+			InfoProduitSansStock,
+			[EnumMember]
+			InfosProduitEtStock
+		}
+		[DataContract]
+		public enum ProduitListeVentilation
+		{
+			/// <summary>
+			/// Single member, value 0, which is also the default.
+			/// </summary>
+			[EnumMember]
+			DetentionDroitEmplacementEtLotsConfondus
+		}
+		[DataContract]
+		public enum FiltreConditionnementVrac
+		{
+			[EnumMember]
+			PasDeFiltre,
+			[EnumMember]
+			VracUniquement
+		}
+		[DataContract]
+		public enum ContenantLogeVrac
+		{
+			[EnumMember]
+			Vrac,
+			[EnumMember]
+			Loge
+		}
+
+		/// <summary>
+		/// PasDeFiltre is 1, not 0, so default(FiltreFamille) is 0 and matches no named member. The
+		/// flags combine, e.g. AssocieAUneFamilleVinAlc | AssocieAUneFamilleVinAlcEffervescent = 2
+		/// + 8 = 10.
+		/// </summary>
+		[System.Flags]
+		[DataContract]
+		public enum FiltreFamille
+		{
+			[EnumMember]
+			PasDeFiltre = 1,
+			[EnumMember]
+			AssocieAUneFamilleVinAlc = (1 << 1),
+			[EnumMember]
+			AssocieAUneFamilleAutreArticle = (1 << 2),
+			[EnumMember]
+			AssocieAUneFamilleVinAlcEffervescent = (1 << 3)
+		}
+		/// <summary>
+		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
+		/// </summary>
+		[DataContract]
+		[System.Flags]
+		public enum FiltreTypeConditionnement
+		{
+			[EnumMember]
+			PasDeFiltre = 1,
+			[EnumMember]
+			AvecConditionnement = (1 << 1),
+			[EnumMember]
+			SansConditionnement = (1 << 2)
+		}
+
+		/// <summary>
+		/// One bit per type, from 1 &lt;&lt; 0 up to 1 &lt;&lt; 21 = 2097152, e.g. Commercial |
+		/// ProduitOeno = 1 + 131072 = 131073.
+		/// </summary>
+		[System.Flags]
+		[DataContract]
+		public enum TypeProduitListeEnum
+		{
+			[EnumMember]
+			Commercial = 1,
+			[EnumMember]
+			VracFamilleOuNonLoge = (1 << 1),
+			[EnumMember]
+			Commercialisable = (1 << 2),
+			/// <summary>
+			/// Type : Produit Dérivé R
+			/// </summary>
+			[EnumMember]
+			ProduitDerive = (1 << 3),
+			/// <summary>
+			/// Type : cuvée (et pas sans entretien)
+			/// </summary>
+			[EnumMember]
+			ProduitCuve = (1 << 4),
+			/// <summary>
+			/// Type : cuvée sans ET
+			/// </summary>
+			[EnumMember]
+			ProduitCuveSansEntretien = (1 << 5),
+			/// <summary>
+			/// Type : Produit additionnel OU Produit Dérivé Mout
+			/// </summary>
+			[EnumMember]
+			ProduitAdditionnel = (1 << 6),
+			/// <summary>
+			/// Type : Produit additionnel OU Produit Dérivé MCR
+			/// </summary>
+			[EnumMember]
+			ProduitAdditionnelEtDeriveMcr = (1 << 7),
+			/// <summary>
+			/// (TYPE = C) et (Structure carcasse <> 0)
+			/// </summary>
+			[EnumMember]
+			ArticleCompose = (1 << 8),
+			/// <summary>
+			/// Type : Matière Sèche (pas MS sucre)
+			/// </summary>
+			[EnumMember]
+			ProduitMatiereSeche = (1 << 9),
+			/// <summary>
+			/// Type : Produit additionnel OU Produit Dérivé Liqueur EXPEDITION
+			/// </summary>
+			[EnumMember]
+			ProduitAdditionnelEtDeriveSucre = (1 << 10),
+			/// <summary>
+			/// Type : Liqueur TIRAGE
+			/// </summary>
+			[EnumMember]
+			ProduitDeriveLiqueurTirage = (1 << 11),
+			/// <summary>
+			/// Type : Liqueur CHAPTALISATION
+			/// </summary>
+			[EnumMember]
+			ProduitDeriveLiqueurChaptalisation = (1 << 12),
+			/// <summary>
+			/// Type : Liqueur EXPEDITION
+			/// </summary>
+			[EnumMember]
+			ProduitDeriveLiqueurExpedition = (1 << 13),
+			/// <summary>
+			/// Type : Dérivé MCR
+			/// </summary>
+			[EnumMember]
+			ProduitDeriveMCR = (1 << 14),
+			/// <summary>
+			/// Type : Dérivé BVD ou Dérivé Lies
+			/// </summary>
+			[EnumMember]
+			ProduitDeriveBVDEtLies = (1 << 15),
+			/// <summary>
+			/// Type : Produit Dérivé REBECHES OU Produit Dérivé MOUT
+			/// </summary>
+			[EnumMember]
+			ProduitDeriveMoutETRebeches = (1 << 16),
+			/// <summary>
+			/// Produit oenologique (forcément un vinAlc)
+			/// </summary>
+			[EnumMember]
+			ProduitOeno = (1 << 17),
+			/// <summary>
+			/// Type : Commentaire ligne OU Commentaire pied
+			/// </summary>
+			[EnumMember]
+			CommentaireLigneEtPied = (1 << 18),
+			/// <summary>
+			/// Type : Produit Dérivé MOUT
+			/// </summary>
+			[EnumMember]
+			ProduitDeriveMout = (1 << 19),
+			/// <summary>
+			/// (TYPE = D) et (Structure cercle <> 0)
+			/// </summary>
+			[EnumMember]
+			ProduitCercle = (1 << 20),
+			/// <summary>
+			/// (TYPE = V) ou ( (TYPE = R) et (produit BVD) )
+			/// </summary>
+			[EnumMember]
+			ProduitVinAlcoolOuDeriveBVD = (1 << 21)
+		}
+	}
+
+	/// <summary>
+	/// These bits differ from TypeProduitListeEnum (ProduitDerive is 1 &lt;&lt; 2 here and 1
+	/// &lt;&lt; 3 there), so a value cannot be cast from one enum to the other.
+	/// </summary>
+	[System.Flags]
+	public enum TypeProduitEnum
+	{
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.V", "V")]
+		Vrac = 1,
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.COM", "COM")]
+		Commecrialisable = (1 << 1),
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.R", "R")]
+		ProduitDerive = (1 << 2),
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.EMBAL", "EMBAL")]
+		Emballage = (1 << 3),
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.CONDI", "CONDI")]
+		Conditionnement = (1 << 4),
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.CAPSU", "CAPSU")]
+		Capsule = (1 << 5),
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.PALET", "PALET")]
+		Palette = (1 << 6),
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.NCOM", "NCOM")]
+		NonCommercialisable = (1 << 7),
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.PALSD", "PALSD")]
+		PaletteStandard = (1 << 8),
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.COLCO", "COLCO")]
+		ColisCompose = (1 << 9),
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.OENO", "OENO")]
+		ProduitOenologique = (1 << 10),
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.ENTRE", "ENTRE")]
+		ProduitEntretien = (1 << 11),
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.BARRI", "BARRI")]
+		ModeleBarrique = (1 << 12),
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.L", "L")]
+		LigneCommentaire = (1 << 13),
+		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.MSECH", "MSECH")]
+		MatiereSeche = (1 << 14)
+	}
+
+	/// <summary>
+	/// Not flags: explicit values 0 to 4, with None, 0, as the default.
+	/// </summary>
+	public enum TypeZoneLibreArticleEnum
+	{
+		None = 0,
+		Liste = 1,
+		Alpha = 2,
+		Num = 3,
+		Date = 4
+	}
+}

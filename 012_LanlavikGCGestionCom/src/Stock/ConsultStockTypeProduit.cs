@@ -1,0 +1,68 @@
+namespace Lanlavik.GC.GestionCom.Stock
+{
+    /// <summary>
+    /// Type de produits pour filtrer les produits en stock dans certains écrans de consultation
+    /// </summary>
+    public enum ConsultStockTypeProduit
+    {
+        /// <summary>
+        /// Vins et alcools
+        /// </summary>
+        VinAlcool,
+
+        /// <summary>
+        /// Autres articles et pas capsules ni emballages ni palettes ni conditionnment
+        /// </summary>
+        AutreArticle,
+
+        /// <summary>
+        /// Articles structurés
+        /// </summary>
+        ArticleStructure,
+
+        /// <summary>
+        /// Articles non structurés (AutreArticle - ArticleStructure)
+        /// </summary>
+        ArticleNonStructure,
+
+        /// <summary>
+        /// Capsules
+        /// </summary>
+        Capsule,
+
+        /// <summary>
+        /// Emballages
+        /// </summary>
+        Emballage,
+
+        /// <summary>
+        /// Palettes
+        /// </summary>
+        Palette,
+
+        /// <summary>
+        /// Conditionnements
+        /// </summary>
+        Conditionnement,
+
+        /// <summary>
+        /// Produits oenologiques
+        /// </summary>
+        ProduitOenologique,
+
+        /// <summary>
+        /// Produits matières sèches
+        /// </summary>
+        MatiereSeche,
+
+        /// <summary>
+        /// produits additionnels
+        /// </summary>
+        ProduitAdditionnel,
+
+        /// <summary>
+        /// Produits d'entretien
+        /// </summary>
+        ProduitEntretien,
+    }
+}

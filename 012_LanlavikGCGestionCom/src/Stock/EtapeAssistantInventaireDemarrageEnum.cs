@@ -1,0 +1,19 @@
+namespace Lanlavik.GC.GestionCom.Stock
+{
+    /// <summary>
+    /// Etape en cours dans l'assistant de l'inventaire de démarrage
+    /// </summary>
+    public enum EtapeAssistantInventaireDemarrageEnum
+    {
+        /// <summary>
+        /// Values 0 to 6 follow declaration order, with Accueil first and Fin last.
+        /// </summary>
+        Accueil,
+        Lots,
+        NonCommercialisable,
+        Commercialisable,
+        AutresVracs,
+        AutresLoges,
+        Fin
+    }
+}

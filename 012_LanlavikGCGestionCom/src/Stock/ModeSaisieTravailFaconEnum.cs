@@ -1,0 +1,18 @@
+namespace Lanlavik.GC.GestionCom.Stock
+{
+    /// <summary>
+    /// Mode de saise des opérations spécifiques du travail à façon
+    /// </summary>
+    public enum ModeSaisieTravailFaconEnum
+    {
+        /// <summary>
+        /// Opération Réception, Transfert définitif ou Envoi pour le travail à façon
+        /// </summary>
+        TravailFacon,
+
+        /// <summary>
+        /// Opération Expédition, Retour temporaire ou Terminaison pour le mouvement coopérateur
+        /// </summary>
+        MouvementCooperateur
+    }
+}

@@ -1,0 +1,21 @@
+using Lanlavik.Data;
+
+namespace Lanlavik.GC.GestionCom.Stock
+{
+    /// <summary>
+    /// Type de menu à utiliser en préférence lors de l'affichage
+    /// du menu stock.
+    /// </summary>
+    [EnumDescription("ReferenceResources.GCGestCom.PreferenceMenuStock")]
+    public enum PreferenceMenuStockEnum
+    {
+        /// <summary>
+        /// Here the second description argument is an int equal to the member's implicit value, 0
+        /// and 1. Reordering the members would change the values but not these numbers.
+        /// </summary>
+        [EnumValueDescription("RecoltantCooperateur", 0)]
+        RecoltantCooperateur,
+        [EnumValueDescription("RecoltantManipulant", 1)]
+        RecoltantManipulant
+    }
+}

@@ -1,0 +1,1463 @@
+using System.Runtime.Serialization;
+using Lanlavik.Data;
+using Lanlavik.Resources;
+
+namespace Lanlavik.GC.GestionCom.Stock
+{
+    /// <summary>
+    /// Every code here is a static readonly string, not a const. The values are read at run time,
+    /// so they cannot be used as switch case labels or as attribute arguments. Code that compares
+    /// movement, unit or state codes must match these strings exactly, including case and length.
+    /// </summary>
+    public static class StockCst
+    {
+        #region Constantes MvtStockNatureCode
+        /// <summary>
+        /// Constantes des nature de mouvement de stock
+        /// Seul le code de la nature de mouvement est défini (la description est non persistée en base)
+        /// </summary>
+        public static class MvtStockNatureCode
+        {
+            /// <summary>Mouvement de récolte</summary>
+            public static readonly string Recolte = "RECOL";
+            
+            /// <summary>Mouvement de réintégration</summary>
+            public static readonly string Reintegration = "REINT";
+
+            /// <summary>Mouvement de consommation produit oeno</summary>
+            public static readonly string MvtProduitOeno = "PROOE";
+
+            /// <summary>Mouvement de fontesucre</summary>
+            public static readonly string FonteSucre = "FONSU";
+
+            /// <summary>Mouvement de mutage</summary>
+            public static readonly string Mutage = "MUTAG";
+
+            /// <summary>Mouvement capsule achat</summary>
+            public static readonly string CapsuleAchat = "CAPAC";
+
+            /// <summary>Mouvement capsule destruction</summary>
+            public static readonly string CapsuleDestru = "CAPDE";
+
+            /// <summary>Mouvement de mise en bouteille</summary>
+            public static readonly string MiseEnBouteille = "EMBOU";
+
+            /// <summary>Mouvement de réparation cuvée</summary>
+            public static readonly string MvtCuvee = "CUVEE";
+
+            /// <summary>Mouvement de dégustation fam autoconso</summary>
+            public static readonly string DegustFam = "DEGUS";
+
+            /// <summary>Mouvement habillage</summary>
+            public static readonly string Habillage = "HABIL";
+
+            /// <summary>Mouvement de chaptalisation</summary>
+            public static readonly string Chaptalisation = "CHAPT";
+
+            /// <summary>Mouvement d'achat de sucre</summary>
+            public static readonly string AchatSucre = "ACHSU";
+
+            /// <summary>Mouvement de déconditionnement en BT</summary>
+            public static readonly string DecondiBt = "DECBT";
+
+            /// <summary>Mouvement de perte</summary>
+            public static readonly string Perte = "PERTE";
+
+            /// <summary>Mouvement de fabrication produits dérivés</summary>
+            public static readonly string Fabrication = "FABRI";
+
+            /// <summary>Mouvement d'achat</summary>
+            public static readonly string AchatAutreArticle = "ACHAA";
+
+            /// <summary>Mouvement de travail a façon</summary>
+            public static readonly string TravailAFacon = "TRAAF";
+
+            /// <summary>Mouvement de destruction ou correction de volume/stock</summary>
+            public static readonly string DeclassementRepli = "DECRE";
+
+            /// <summary>Mouvement d'entrée ou sortie divers</summary>
+            public static readonly string MvtDivers = "MVTDI";
+
+            /// <summary>Mouvement d'achat pour stock issue d'un document de type Achat</summary>
+            public static readonly string DocAchat = "DOCAC";
+
+            /// <summary>Mouvement de vente pour stock issue d'un document de type Vente</summary>
+            public static readonly string DocVente = "DOCVT";
+
+            /// <summary>Mouvement de transfert entre 2 dépôts issue d'un BT ( NatureConfiguree.Corresp.idFonctionnalite="IMTRF" )</summary>
+            public static readonly string DocTrfDepot = "TRFDP";
+
+            /// <summary>Mouvement d'inventaire</summary>
+            public static readonly string Inventaire = "INV";
+
+            /// <summary>Mouvement de perte de lies</summary>
+            public static readonly string PerteLies = "LIES";
+
+            /// <summary>Mouvement de coupage (sortie)</summary>
+            public static readonly string Coupage = "COUPA";
+
+            /// <summary>Mouvement de distillerie</summary>
+            public static readonly string Distillerie = "DISPD";
+
+            /// <summary>Mouvement de degorgement en prestation</summary>
+            public static readonly string Degorgement = "DEGOR";
+
+            /// <summary>Mouvement de transfert en commercialisable</summary>
+            public static readonly string TransfertCommercialisable = "TRCOM";
+
+            /// <summary>Mouvement de reconditionnement</summary>
+            public static readonly string Reconditionnement = "RECON";
+
+            /// <summary>Mouvement d'achat à 5% en prestation</summary>
+            public static readonly string AchatCinqPourcent = "ACHA5";
+
+            /// <summary>Mouvement de réintégration COOPé</summary>
+            public static readonly string ReintégrationCooperative = "RECOO";
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Constantes des sens de mouvement de stock
+        /// </summary>
+        public static class MvtStockSensCode
+        {
+            #region Variables
+
+            /// <summary>Sens entrée</summary>
+            public static readonly string Entree = "E";
+
+            /// <summary>Sens sortie</summary>
+            public static readonly string Sortie = "S";
+
+            #endregion
+        }
+
+        #region Constantes UniteStockCode
+
+        /// <summary>
+        /// Constantes des unités de stock
+        /// Seul le code de l'unité de stock est défini (le libellé est non persisté en base)
+        /// </summary>
+        public static class UniteStockCode
+        {
+            #region Variables
+
+            /// <summary>Unité quantité 1</summary>
+            public static readonly string Quantite = "Q1";
+
+            /// <summary>Unité en volume</summary>
+            public static readonly string Volume = "VO";
+
+            /// <summary>Unité en kilogramme</summary>
+            public static readonly string KG = "KG";
+
+            /// <summary>Unité en colis</summary>
+            public static readonly string Colis = "CO";
+
+            /// <summary>Unité quantité 2</summary>
+            public static readonly string Quantite2 = "Q2";
+
+            /// <summary>Unité en durée</summary>
+            public static readonly string Durée = "DU";
+
+            /// <summary>Unité en équivalent 75</summary>
+            public static readonly string Equivalent75 = "EQ";
+
+            /// <summary>Unité en surface</summary>
+            public static readonly string Surface = "SU";
+            #endregion
+        }
+
+        #endregion
+        #region TypePrestation
+        /// <summary>
+        /// Type de prestation en mouvement
+        /// </summary>
+        public static class TypePrestation
+        {
+            /// <summary>Elaboration</summary>
+            public static readonly string Elaboration = "Elabo";
+
+            /// <summary>Distillation</summary>
+            public static readonly string Distillation = "Disti";
+
+            /// <summary>Embouteillage</summary>
+            public static readonly string Embouteillage = "Embou";
+
+            /// <summary>Autre</summary>
+            public static readonly string Autre = "Autre";
+
+            /// <summary>PrestationTiers</summary>
+            public static readonly string PrestationTiers = "Tiers";
+
+            /// <summary>RéintégrationCooperative</summary>
+            public static readonly string ReintegrationCooperative = "Recoo";
+        }
+
+        #endregion
+
+        #region AppositionModeCode
+        /// <summary>
+        /// Constantes des modes d'apposition
+        /// </summary>
+        public static class AppositionModeCode
+        {
+            /// <summary>Apposition mode CRD</summary>
+            public static readonly string CRD = "C";
+
+            /// <summary>Apposition mode neutres</summary>
+            public static readonly string Neutre = "N";
+
+            /// <summary>Apposition mode sans apposition</summary>
+            public static readonly string SansApposition = "S";
+        }
+        #endregion AppositionModeCode
+
+
+        #region RegCaveINAOAppellation
+        /// <summary>
+        /// Regroupe les constantes de code d'appellations.
+        /// </summary>
+        public static class RegCaveINAOAppellation
+        {
+            /// <summary>Code de l'appellation correspondant à la catégorie Champagne.</summary>
+            public static readonly string Champagne = "CHAMPAGNE";
+
+            /// <summary>Code de l'appellation correspondant à la catégorie Coteaux Champenois.</summary>
+            public static readonly string CoteauxChampenois = "COTEAUX CHAMPENOIS";
+
+            /// <summary>Code de l'appellation correspondant à la catégorie Rosé des Riceys.</summary>
+            public static readonly string RoseRiceys = "ROSE DES RICEYS";
+        }
+        #endregion
+
+        #region CorrespFonctionnalité
+
+        /// <summary>
+        /// Regroupe les constantes de fonctionnalité associées aux correspondances.
+        /// </summary>
+        public static class CorrespFonctionnalite
+        {
+
+            /// <summary>Fonctionnalité du registre de cave</summary>
+            public static readonly string RegistreCave = "VITAR";
+        }
+
+        #endregion
+
+        #region Lot_cst
+        /// <summary>
+        /// Constantes des codes lots
+        /// </summary>
+        public static class CodeLot_cst
+        {
+            /// <summary>Code lot spécial Sans indication</summary>
+            public static readonly string SansIndication = "SANS_INDIC";
+
+            /// <summary>Code lot spécial Commercial Europe</summary>
+            public static readonly string Commerc = "COMMERC";
+        }
+        #endregion
+
+        #region NbDecimalesSignificatif
+        /// <summary>
+        /// Constantes des nombres de décimales significatives
+        /// </summary>
+        public static class NbDecimalesSignificatif
+        {
+            #region Constantes de type int
+
+            /// <summary>Alcool fort</summary>
+            public static readonly int AlcoolFort = 6;
+
+            #endregion
+        }
+        #endregion NbDecimalesSignificatif
+
+        #region EtatSynchroMvtStock
+        /// <summary>
+        /// Constantes d'état de synchronisation
+        /// </summary>
+        public static class EtatSynchroMvtStock
+        {
+            /// <summary>Etat synchronisation, synchronisé.</summary>
+            public static readonly string Sync = "SYNC";
+
+            /// <summary>Etat synchronisation, non synchronisé.</summary>
+            public static readonly string NSync = "NSYNC";
+
+            /// <summary>Etat synchronisation, à synchroniser.</summary>
+            public static readonly string ASync = "ASYNC";
+        }
+        #endregion
+
+        #region AchatAutreArticleTypeAchatEnum
+        /// <summary>
+        /// écran de mvt stock division, type de fabrication pour divers
+        /// </summary>
+        [EnumDescription("GestionCom.Stock.SaisieAchatAutreArticleForm")]
+        public enum AchatAutreArticleTypeAchatEnum
+        {
+            /// <summary>
+            /// Achat
+            /// </summary>
+            [EnumValueDescription("TypeAchatAchat", Lanlavik.Resources.ResourcesSource.Gamma, "ACHAT")]
+            Achat,
+            /// <summary>
+            /// Retour
+            /// </summary>
+            [EnumValueDescription("TypeAchatRetour", Lanlavik.Resources.ResourcesSource.Gamma, "RETOU")]
+            Retour
+        }
+        #endregion AchatAutreArticleTypeAchatEnum
+
+        #region AvecSelectionEnum
+        /// <summary>
+        /// Enumeration de selection dans la fenetre d'edition des données du journal du stock
+        /// </summary>
+        [System.Flags]
+        public enum AvecSelectionEnum
+        {
+            /// <summary>Sens de mouvement</summary>
+            [EnumMember]
+            SensMvt = 1,
+            /// <summary>Document de vente</summary>
+            [EnumMember]
+            DocVente = 2,
+            /// <summary>Document d'achat</summary>
+            [EnumMember]
+            DocAchat = 4
+        }
+        #endregion AvecSelectionEnum
+
+        #region CalculStockUniteEnum
+        /// <summary>
+        /// The members take implicit values 0 to 3 in declaration order. Moving or inserting a
+        /// member changes the number behind the existing names.
+        /// </summary>
+        public enum CalculStockUniteEnum
+        {
+            /// <summary>
+            /// en HL
+            /// </summary>
+            Hl,
+            /// <summary>
+            /// en equivalent75 (ie*2d5 /75)
+            /// </summary>
+            Eq75,
+            /// <summary>
+            /// en Lalcpur (ie*2d5)
+            /// </summary>
+            LAlcPur,
+            /// <summary>
+            /// en L (ie*2d5 /100)
+            /// </summary>
+            L
+        }
+        #endregion CalculStockUniteEnum
+        #region ChangementOptionStockEtPMP
+        /// <summary>
+        /// Service des changements sur le stock
+        /// </summary>
+        public enum ChangementOptionStockEtPMP
+        {
+            /// <summary>Actionvation de la valorisation des stocks.</summary>
+            ActivationValorisation,
+            /// <summary>Désactivation de la valorisation des stocks.</summary>
+            DesactivationValorisation,
+            /// <summary>Activation du stock par état fiscal</summary>
+            ActivationStockParEtatFiscal,
+            /// <summary>Activation du stock par cuvée</summary>
+            ActivationStockParCuvee,
+            /// <summary>Activation du stock par millesime</summary>
+            ActivationStockMillesime,
+            /// <summary>Dèsactivation du stock par état fiscal</summary>
+            DesactivationStockParEtatFiscal,
+            /// <summary>Dèsactivation du stock par cuvée</summary>
+            DesactivationStockParCuvee,
+            /// <summary>Dèsactivation stock par millesime</summary>
+            DesactivationStockMillesime
+        }
+        #endregion ChangementOptionStockEtPMP
+
+        #region ChoixLibelleEditionEnum
+        /// <summary>
+        /// Code is set to 0 and the others follow as 1 and 2. Each member also carries a short code
+        /// (CODE, LIB, COLIB) in its description attribute.
+        /// </summary>
+        public enum ChoixLibelleEditionEnum
+        {
+            /// <summary>Le code seulement dans l'edition</summary>
+            [EnumValueDescription("Code", "CODE")]
+            Code = 0,
+            /// <summary>Le libellé seulement dans l'édition</summary>
+            [EnumValueDescription("Libelle", "LIB")]
+            Libelle,
+            /// <summary>Le code et le libellé dans l'edition</summary>
+            [EnumValueDescription("CodeLibelle", "COLIB")]
+            CodeLibelle
+        }
+        #endregion ChoixLibelleEditionEnum
+
+        #region ChoixMvtComptaMatEnum
+        /// <summary>
+        /// Implicit values 0 to 2. ToutesSorties covers every exit, while the other two keep only
+        /// the CRD exits or leave them out.
+        /// </summary>
+        public enum ChoixMvtComptaMatEnum
+        {
+            /// <summary>Ciontient toutes sorties</summary>
+            ToutesSorties,
+            /// <summary>Eclussivement des mvts de CRD sortie</summary>
+            CRDUniquement,
+            /// <summary>Ne contient pas les mvts de CRD sortie</summary>
+            SansCRD
+        }
+        #endregion ChoixMvtComptaMatEnum
+
+        #region CritereConsolidationCalculStock
+        /// <summary>
+        /// Flags enum whose members are distinct powers of two, from 1 (Societe) to 1024
+        /// (CondiProduit). Tout is declared first but may refer to later members. Its sum is
+        /// 1+2+4+8+16+32+64+128+256+512+1024 = 2047, the same as OR-ing them all, because no two
+        /// members share a bit. A new criterion must take an unused power of two, such as 2048, and
+        /// must also be added to Tout. Otherwise Tout leaves it out, or '+' on a shared bit gives a
+        /// wrong value.
+        /// </summary>
+        [System.Flags]
+        public enum CritereConsolidationCalculStock
+        {
+            /// <summary>Consolide tous les critères</summary>
+            Tout = Produit + Depot + Emplacement + Societe + Lot + EtatFiscal + UniteStock + DetentionDroit + Millesime + Cuvee + CondiProduit,
+            /// <summary>Consolide sur le critère produit</summary>
+            Produit = 8,
+            /// <summary>Consolide sur le critère unité de stock</summary>
+            UniteStock = 16,
+            /// <summary>Consolide sur le critère état fiscal</summary>
+            EtatFiscal = 32,
+            /// <summary>Consolide sur le critère détention de droit</summary>
+            DetentionDroit = 64,
+            /// <summary>Consolide sur le critère lot</summary>
+            Lot = 128,
+            /// <summary>Consolide sur le critère millesime</summary>
+            Millesime = 256,
+            /// <summary>Consolide sur le critère cuvée</summary>
+            Cuvee = 512,
+            /// <summary>Consolide sur le critère conditionnement de produit</summary>
+            CondiProduit = 1024,
+            /// <summary>Consolide sur le critère de dépôt (ie accès au stock par établissement. Redondance avec stock par emplacement)</summary>
+            Depot = 2,
+            /// <summary>Consolide sur le critère de lieu physique de stockage</summary>
+            Emplacement = 4,
+            /// <summary>Consolide sur le critère de société (ie accès au stock par établissement. Redondance avec stock par dépot)</summary>
+            Societe = 1
+        }
+        #endregion CritereConsolidationCalculStock
+
+        #region DegustFamTypeSortie
+        /// <summary>
+        /// Type de mouvement de sortie pour la saisie de mouvement de dégustation famille
+        /// </summary>
+        [EnumDescription("GestionCom.Stock.SaisieDegustFamForm")]
+        public enum DegustFamTypeSortie
+        {
+            /// <summary>Mvt de consom. famille</summary>
+            [EnumValueDescription("ConsoFam", Lanlavik.Resources.ResourcesSource.Gamma, "COFAM")]
+            ConsoFam,
+            /// <summary>Mvt de dégustation</summary>
+            [EnumValueDescription("Degust", Lanlavik.Resources.ResourcesSource.Gamma, "DEGUS")]
+            Degustation
+        }
+        #endregion DegustFamTypeSortie
+
+        #region EditionJournalStockAvanceTypeSelection
+        /// <summary>
+        /// Type d'édition du journal du stock avancée
+        /// </summary>
+        public enum EditionJournalStockAvanceTypeSelection
+        {
+            /// <summary>Selection</summary>
+            Inclure = 0,
+            /// <summary>Exclusion</summary>
+            Exclure
+        }
+        #endregion EditionJournalStockAvanceTypeSelection
+
+        #region EtatOrdreFabrication
+        /// <summary>
+        /// Etats possibles pour l'ordre de fabrication
+        /// </summary>
+        [EnumDescription("GestionCom.Stock.SaisieOrdreFabricationForm")]
+        [DataContract]
+        public enum EtatOrdreFabrication
+        {
+            /// <summary>Prévu</summary>
+            [EnumValueDescription("Prevu", Lanlavik.Resources.ResourcesSource.Gamma, "PREVU")]
+            [EnumMember]
+            Prevu,
+            /// <summary>En cours</summary>
+            [EnumValueDescription("EnCours", Lanlavik.Resources.ResourcesSource.Gamma, "ENCOU")]
+            [EnumMember]
+            EnCours,
+            /// <summary>Réalisé</summary>
+            [EnumValueDescription("Realise", Lanlavik.Resources.ResourcesSource.Gamma, "REALI")]
+            [EnumMember]
+            Realise
+        }
+        #endregion EtatOrdreFabrication
+
+        #region EtatRecalculPmpa
+        /// <summary>
+        /// Enumeration des états de recalulm du pmpa
+        /// </summary>
+        [EnumDescription("ReferenceResources.GCGestCom.EtatRecalculPMPA")]
+        public enum EtatRecalculPmpa
+        {
+            /// <summary>
+            /// Aucun
+            /// </summary>
+            [EnumValueDescription("AUCUN", 0)]
+            Aucun,
+
+            /// <summary>
+            /// Le jour actuel
+            /// </summary>
+            [EnumValueDescription("JOURACTUEL", 2)]
+            JourActuel,
+
+            /// <summary>
+            /// Un nouvel enregistremenent
+            /// </summary>
+            [EnumValueDescription("NOUVELENREG", 3)]
+            NouvelEnreg,
+
+            /// <summary>
+            /// Le jour actuel valo encours
+            /// </summary>
+            [EnumValueDescription("JOURACTUELVALOENCOURS", 5)]
+            JourActuelValoEnCours,
+
+            /// <summary>
+            /// Un nouvel enregistrement valo encours
+            /// </summary>
+            [EnumValueDescription("NOUVEAUVALOENCOURS", 6)]
+            NouvelEnregValoEnCours,
+
+            /// <summary>
+            /// Le jour actuel et valo modifiée
+            /// </summary>
+            [EnumValueDescription("JOURACTUELVALOMODIFIE", 8)]
+            JourActuelValoModifie,
+
+            /// <summary>
+            /// Nouvel enregistrmeent valo modifiée
+            /// </summary>
+            [EnumValueDescription("NOUVEAUVALOMODIFIE", 9)]
+            NouvelEnregValoModifie
+        }
+        #endregion EtatRecalculPmpa
+
+        #region IEnteteMvtSaisie
+        /// <summary>
+        /// Enumeration des boutons enteteMvtGrilleGenerique 
+        /// </summary>
+        public enum IEnteteMvtSaisie
+        {
+            /// <summary>
+            /// Capsuleachat 
+            /// </summary>
+            CapsuleAchat,
+            /// <summary>
+            /// Capsulestructuré 
+            /// </summary>
+            CapsuleDestru,
+            /// <summary>
+            /// Récolte (RECOL)
+            /// </summary>
+            Recolte,
+            /// <summary>
+            /// Réparation cuvée
+            /// </summary>
+            MvtCuvee,
+            /// <summary>
+            /// Degustation
+            /// </summary>
+            DegustFam,
+            /// <summary>
+            /// Chaptalisation (CHAPT))
+            /// </summary>
+            Chaptalisation,
+            /// <summary>
+            /// Achat de sucre
+            /// </summary>
+            AchatSucre,
+            /// <summary>
+            /// Mutage
+            /// </summary>
+            Mutage,
+            /// <summary>
+            /// Déconditionnement Bouteilles
+            /// </summary>
+            DecondiBt,
+            /// <summary>
+            /// Fabrication de produit dérivé
+            /// </summary>
+            Fabrication,
+            /// <summary>
+            /// Achat d'un article non vin-alcool
+            /// </summary>
+            AchatAutreArticle,
+            /// <summary>
+            /// Perte (PERTE))
+            /// </summary>
+            Perte,
+            /// <summary>
+            /// Travail à façon
+            /// </summary>
+            TravailAFacon,
+            /// <summary>
+            /// Repli ou declas
+            /// </summary>
+            DeclassementRepli,
+            /// <summary>
+            /// MvtDivers
+            /// </summary>
+            MvtDivers,
+            /// <summary>
+            /// Mise en BT = Devoilement
+            /// </summary>
+            MiseBt,
+            /// <summary>
+            /// Vignette
+            /// </summary>
+            Habillage,
+            /// <summary>
+            /// Soit mise en acquit soit apurement de l'acquit
+            /// </summary>
+            TitreMouvement,
+            /// <summary>
+            /// Sortie autre dépot pour coupage
+            /// </summary>
+            Coupage,
+            /// <summary>
+            /// Sortie autre dépot pour distillerie
+            /// </summary>
+            Distillerie,
+            /// <summary>
+            /// Réintegration (REINT)
+            /// </summary>
+            Reintegration,
+            /// <summary>
+            /// Mouvement de consommation produit Oeno
+            /// </summary>
+            MvtProduitOeno,
+            /// <summary>
+            /// FonteSucre= Saisie de réception car retour de presta
+            /// </summary>
+            FonteSucre,
+            /// <summary>
+            /// Mouvement de dégorgement
+            /// </summary>
+            Degorgement,
+            /// <summary>
+            /// Saisie achat à 5%
+            /// </summary>
+            AchatCinqPourcent,
+
+            /// <summary>
+            /// Pour la saisie de document de vente sur le registre de cave
+            /// Spécifique CC: la saisie d'apposition sur la historique du lot est directement liée à la saisie de doc de vente
+            /// Cette page gère le type capsule destru, type mouvement de chgmt à l'aide du mouvement avec  option "Vente" plus 
+            /// dépot plus  client plus article auto capsule plus produit tiers plus quantité 
+            /// </summary>
+            RegistreCaveVente,
+            /// <summary>
+            /// Pour la module de reconditionnement
+            /// </summary>
+            Reconditionnement,
+            /// <summary>
+            /// Réintégration coopérative
+            /// </summary>
+            ReintegrationCooperative
+        }
+        #endregion
+
+        #region ImpressionStockExclusionStockFinZero
+        /// <summary>
+        /// Implicit values 0 to 2: Aucune keeps every zero stock, ExcepteSiMouvementPeriode keeps a
+        /// zero stock only if it moved during the period, and Tous drops every zero stock.
+        /// </summary>
+        public enum ImpressionStockExclusionStockFinZero
+        {
+            /// <summary>Pas d'exclusion</summary>
+            Aucune,
+            /// <summary>Exclusion sauf si mouvements période</summary>
+            ExcepteSiMouvementPeriode,
+            /// <summary>Exclusion de tous les stocks à 0</summary>
+            Tous
+        }
+        #endregion ImpressionStockExclusionStockFinZero
+
+        #region ImpressionStockTriNotionEnum
+        /// <summary>
+        /// Enumération des notions de tri pour l'édition du stock
+        /// </summary>
+        [DataContract]
+        public enum ImpressionStockTriNotionEnum
+        {
+            /// <summary>Article provisoire ou normal</summary>
+            [EnumValueDescription("Provisoire", "PROVI")]
+            [EnumMember]
+            Provisoire,
+            /// <summary>Agrégation article autre</summary>
+            [EnumValueDescription("FamilleAutreArt", "FAMAR")]
+            [EnumMember]
+            FamilleAutreArt,
+            /// <summary>Agrégation article VinAlc</summary>
+            [EnumValueDescription("FamilleVA", "FAMVA")]
+            [EnumMember]
+            FamilleVA,
+            /// <summary>Millesime article</summary>
+            [EnumValueDescription("Millesime", "MILLE")]
+            [EnumMember]
+            Millesime,
+            /// <summary>Code conditionnement article</summary>
+            [EnumValueDescription("Conditionnement", "CONDI")]
+            [EnumMember]
+            Conditionnement,
+            /// <summary>Appellation contrôlée de l'article</summary>
+            [EnumValueDescription("Cuvee", "CUVEE")]
+            [EnumMember]
+            Cuvee,
+            /// <summary>Critère article 1</summary>
+            [EnumValueDescription("Car1", "CAR1")]
+            [EnumMember]
+            Car1,
+            /// <summary>Critère article 2</summary>
+            [EnumValueDescription("Car2", "CAR2")]
+            [EnumMember]
+            Car2,
+            /// <summary>Critère article 3</summary>
+            [EnumValueDescription("Car3", "CAR3")]
+            [EnumMember]
+            Car3,
+            /// <summary>Critère article 4</summary>
+            [EnumValueDescription("Car4", "CAR4")]
+            [EnumMember]
+            Car4,
+            /// <summary>Critère article 5</summary>
+            [EnumValueDescription("Car5", "CAR5")]
+            [EnumMember]
+            Car5,
+            /// <summary>Critère article 6</summary>
+            [EnumValueDescription("Car6", "CAR6")]
+            [EnumMember]
+            Car6,
+            /// <summary>Critère article 7</summary>
+            [EnumValueDescription("Car7", "CAR7")]
+            [EnumMember]
+            Car7,
+            /// <summary>Critère article 8</summary>
+            [EnumValueDescription("Car8", "CAR8")]
+            [EnumMember]
+            Car8,
+            /// <summary>Critère article 9</summary>
+            [EnumValueDescription("Car9", "CAR9")]
+            [EnumMember]
+            Car9,
+            /// <summary>Le code article</summary>
+            [EnumValueDescription("Article", "ARTIC")]
+            [EnumMember]
+            Article,
+            /// <summary>Le code dépôt</summary>
+            [EnumValueDescription("Depot", "DEPOT")]
+            [EnumMember]
+            Depot
+        }
+        #endregion ImpressionStockTriNotionEnum
+
+        #region MvtStockSens (doit pouvoir remplacer MvtStockSensCode)
+
+        /// <summary>
+        /// Sens de mouvement de stock (entrée ou sortie)
+        /// </summary>
+        public enum MvtStockSens
+        {
+            /// <summary>
+            /// Entrée
+            /// </summary>
+            [EnumValueDescription("ENTREE", "E")]
+            Entree,
+            /// <summary>
+            /// Sortie
+            /// </summary>
+            [EnumValueDescription("SORTIE", "S")]
+            Sortie,
+        }
+
+        #endregion
+
+        #region NotionCuveeCode
+        /// <summary>
+        /// Notions appellation Contrôlées
+        /// </summary>
+        public enum NotionCuveeCode
+        {
+            /// <summary>Une cuvée</summary>
+            [EnumValueDescription("Cuvee", "CUVEE")]
+            Cuvee,
+            /// <summary>Une réserve</summary>
+            [EnumValueDescription("Reserve", "RESER")]
+            Reserve,
+            /// <summary>Une marque</summary>
+            [EnumValueDescription("Marque", "MARQU")]
+            Marque,
+            /// <summary>Autre</summary>
+            [EnumValueDescription("Autre", "AUTRE")]
+            Autre,
+            /// <summary>Un chateau</summary>
+            [EnumValueDescription("Chateau", "CHATE")]
+            Chateau
+        }
+        #endregion NotionCuveeCode
+
+        #region OptionStockModifiee
+        /// <summary>
+        /// Type d'option du stock modifiée
+        /// </summary>
+        public enum OptionStockModifiee
+        {
+            /// <summary>Option stock par état fiscal modifiée</summary>
+            ParEtatFiscal,
+            /// <summary>Option stock par cuvée modifiée</summary>
+            VinAlcParCuvee,
+            /// <summary>Option stock par millesime modifiée</summary>
+            VinAlcParMillesime
+        }
+        #endregion OptionStockModifiee
+
+        #region StockCritereRegroupementEnum
+        /// <summary>
+        /// Grouping keys with implicit values in declaration order, from ProduitId at 0 to Car9 at
+        /// 22. Reordering them moves every later value.
+        /// </summary>
+        public enum StockCritereRegroupementEnum
+        {
+            /// <summary>
+            /// produit
+            /// </summary>
+            ProduitId,
+            /// <summary>
+            /// Famille produit
+            /// </summary>
+            FamPdtId,
+            /// <summary>
+            /// Code Vin Alc
+            /// </summary>
+            VinAlcId,
+            /// <summary>
+            /// Code conditionnement
+            /// </summary>
+            CondiProduitId,
+            /// <summary>
+            /// Appellation contrôlée
+            /// </summary>
+            CuveeId,
+            /// <summary>
+            /// Millesime vinification
+            /// </summary>
+            MillesimeId,
+            /// <summary>
+            /// Libelle etat fiscal
+            /// </summary>
+            EtatFiscalLogeId,
+            /// <summary>
+            /// Detention de droit
+            /// </summary>
+            DetentionDroitId,
+            /// <summary>
+            /// Dépot
+            /// </summary>
+            DepotId,
+            /// <summary>
+            /// Emplacement du stockage produit
+            /// </summary>
+            EmplacementId,
+            /// <summary>
+            /// Société
+            /// </summary>
+            SocieteId,
+            /// <summary>
+            /// Numero du lot
+            /// </summary>
+            LotId,
+            /// <summary>
+            /// Unite de stock
+            /// </summary>
+            UniteStockId,
+            /// <summary>
+            /// Embalage du produit
+            /// </summary>
+            EmbalProduitId,
+            /// <summary>
+            /// Critère 1 article
+            /// </summary>
+            Car1,
+            /// <summary>
+            /// Critère 2 article
+            /// </summary>
+            Car2,
+            /// <summary>
+            /// Critère 3 article
+            /// </summary>
+            Car3,
+            /// <summary>
+            /// Critère 4 article
+            /// </summary>
+            Car4,
+            /// <summary>
+            /// Critère 5 article
+            /// </summary>
+            Car5,
+            /// <summary>
+            /// Critère 6 article
+            /// </summary>
+            Car6,
+            /// <summary>
+            /// Critère 7 article
+            /// </summary>
+            Car7,
+            /// <summary>
+            /// Critère 8 article
+            /// </summary>
+            Car8,
+            /// <summary>
+            /// Critère 9 article
+            /// </summary>
+            Car9
+        }
+        #endregion StockCritereRegroupementEnum
+
+        #region StockTypeArticleEnum
+        /// <summary>
+        /// Flags enum: None is 0 and each article type holds its own bit, so types can be combined;
+        /// VinAlc | NonVinAlc is 5. A new type needs the next free power of two (8). The second
+        /// argument of each description attribute is the short code tied to that type.
+        /// </summary>
+        [System.Flags]
+        public enum StockTypeArticleEnum
+        {
+            /// <summary>Aucun produitType</summary>
+            None = 0,
+            /// <summary>Ensemble des articles vin, alcool</summary>
+            [EnumValueDescription("VinAlc", "VA")]
+            VinAlc = 1,
+            /// <summary>Se réfère à la table capsule</summary>
+            [EnumValueDescription("Capsule", "CAPS")]
+            Capsule = 2,
+            /// <summary>Ensemble des articles autre</summary>
+            [EnumValueDescription("NonVinAlc", "NVA")]
+            NonVinAlc = 4
+        }
+        #endregion StockTypeArticleEnum
+
+        #region TravailAFacon
+        /// <summary>
+        /// écran de type de mvt stock TravailAFacon
+        /// </summary>
+        public enum TravailAFaconTypeMvtEnum
+        {
+            /// <summary>
+            /// Envoi en travail à façon
+            /// </summary>
+            [EnumValueDescription("Envoi", "ENVOI")]
+            Envoi = 0,
+
+            /// <summary>
+            /// Retour de travail à façon
+            /// </summary>
+            [EnumValueDescription("Retour", "RETOU")]
+            Retour
+        }
+        #endregion TravailAFacon
+
+        #region TypeArticleEditionSimplifieeStockEnum
+        /// <summary>
+        /// Implicit values 0 and 1, with short codes VA and AUART.
+        /// </summary>
+        public enum TypeArticleEditionSimplifieeStockEnum
+        {
+            /// <summary>Vinified articles</summary>
+            [EnumValueDescription("VA", "VA")]
+            VinAlcool,
+            /// <summary>Other articles</summary>
+            [EnumValueDescription("AutreArt", "AUART")]
+            AutreArticle
+        }
+        #endregion TypeArticleEditionSimplifieeStockEnum
+
+        #region TypeCalcPmpaEnum
+        /// <summary>
+        /// Implicit values 0 and 1, with short codes STKPO and ACHEX.
+        /// </summary>
+        public enum TypeCalcPmpaEnum
+        {
+            /// <summary>
+            /// Stock pondéré
+            /// </summary>
+            [EnumValueDescription("StockPondere", "STKPO")]
+            StockPondere,
+            /// <summary>
+            /// Achat exercice
+            /// </summary>
+            [EnumValueDescription("AchatExercice", "ACHEX")]
+            AchatExercice
+        }
+        #endregion TypeCalcPmpaEnum
+
+        #region TypeCapsStockPhyEnum
+        /// <summary>
+        /// Implicit values 0 and 1 tell an apposition movement from a sales delivery movement.
+        /// </summary>
+        public enum TypeCapsStockPhyEnum
+        {
+            /// <summary>
+            /// Mouvement d'apposition
+            /// </summary>
+            Apposition,
+            /// <summary>
+            /// Mouvement de livraison vente
+            /// </summary>
+            LivraisonVente
+        }
+        #endregion TypeCapsStockPhyEnum
+
+        #region TypeColonneEditionAvanceeStockEnum
+        /// <summary>
+        /// AEditer is set to 0 and Editable follows as 1.
+        /// </summary>
+        public enum TypeColonneEditionAvanceeStockEnum
+        {
+            /// <summary>Colonne a éditer</summary>
+            [EnumValueDescription("AEditer", "AEDITER")]
+            AEditer = 0,
+            /// <summary>Colonne editable</summary>
+            [EnumValueDescription("Editable", "EDITABLE")]
+            Editable
+        }
+        #endregion TypeColonneEditionAvanceeStockEnum
+
+        #region TypeColonneEditionAvanceeVisibiliteEnum
+        /// <summary>
+        /// Visible is set to 0, so a default value of this enum is visible.
+        /// </summary>
+        public enum TypeColonneEditionAvanceeVisibiliteEnum
+        {
+            /// <summary>Colonne visible</summary>
+            Visible = 0,
+            /// <summary>Colonne non visible</summary>
+            NonVisible
+        }
+        #endregion TypeColonneEditionAvanceeVisibiliteEnum
+
+        #region TypeCommercialisation
+        /// <summary>
+        /// Type de commercialisation des articles
+        /// </summary>
+        /// <remarks>Geré dans Produit / Gestion Commerciale / Article.</remarks>
+        [EnumDescription("ReferenceResources.GCGestCom.TypeCommercialisation")]
+        [DataContract]
+        public enum TypeCommercialisation
+        {
+            /// <summary>Standard : Article défini à la vente.</summary>
+            [EnumValueDescription("Standard", (int)TypeCommercialisation.Standard)]
+            [EnumMember]
+            Standard = 0,
+
+            /// <summary>Non commercialisable : Produit semi-fini.</summary>
+            [EnumValueDescription("NonCommercialisable", (int)TypeCommercialisation.NonCommercialisable)]
+            [EnumMember]
+            NonCommercialisable = 1,
+
+            /// <summary>Commercialisable : Produit fabriqué éligible à la vente</summary>
+            [EnumValueDescription("Commercialisable", (int)TypeCommercialisation.Commercialisable)]
+            [EnumMember]
+            Commercialisable = 2
+        }
+        #endregion
+
+        #region TypeCorresEnum
+        /// <summary>
+        /// Numéro de table de correspondance sélectionnée dans édition du journal du stock
+        /// </summary>
+        public enum TypeCorresEnum
+        {
+            /// <summary>Table des sociétés</summary>
+            [EnumValueDescription("Societe", "SOCIE")]
+            Societe = 0,
+            /// <summary>Table des lieux</summary>
+            [EnumValueDescription("Lieux", "LIEUX")]
+            Lieux,
+            /// <summary>Table des type produits</summary>
+            [EnumValueDescription("TypeProduit", "TYPPR")]
+            TypeProduit,
+            /// <summary>Table des codes flacons</summary>
+            [EnumValueDescription("CodeFlacon", "CODFL")]
+            CodeFlacon,
+            /// <summary>Table des millesimes</summary>
+            [EnumValueDescription("Millesime", "MILLE")]
+            Millesime,
+            /// <summary>Table des revendications</summary>
+            [EnumValueDescription("Revendication", "REVEN")]
+            Revendication
+        }
+        #endregion TypeCorresEnum
+
+        #region TypeEditionAvanceeStockEnum
+        /// <summary>
+        /// EtatStock is set to 0 and DetailMvtStock follows as 1.
+        /// </summary>
+        public enum TypeEditionAvanceeStockEnum
+        {
+            /// <summary>Etat de stock</summary>
+            [EnumValueDescription("EtatStock", "ETATSTOCK")]
+            EtatStock = 0,
+            /// <summary>Detail des mouvements de stock</summary>
+            [EnumValueDescription("DetailMvtStock", "DETAILMVTSTOCK")]
+            DetailMvtStock
+        }
+        #endregion TypeEditionAvanceeStockEnum
+
+        #region TypeEditionDeclarationFinTirageEnum
+        /// <summary>
+        /// Forme is set to 0 and Pdf follows as 1.
+        /// </summary>
+        public enum TypeEditionDeclarationFinTirageEnum
+        {
+
+            /// <summary>Edition de type Forme</summary>
+            Forme = 0,
+            /// <summary>Edition de type PDF</summary>
+            Pdf
+        }
+        #endregion TypeEditionDeclarationFinTirageEnum
+
+        #region TypeEditionEnum
+        /// <summary>
+        /// Globale is set to 0, so a default value means the global report.
+        /// </summary>
+        public enum TypeEditionEnum
+        {
+            /// <summary>Edition globale</summary>
+            Globale = 0,
+            /// <summary>Edition détaillée</summary>
+            Detaillee
+        }
+        #endregion TypeEditionEnum
+
+        #region TypeEditionSimplifieeStockEnum
+        /// <summary>
+        /// StockGlobal is set to 0 and the seven other report kinds follow in order. Their short
+        /// codes are in the description attributes.
+        /// </summary>
+        public enum TypeEditionSimplifieeStockEnum
+        {
+            /// <summary>Stock Global</summary>
+            [EnumValueDescription("StockGlobal", "STOCKGLOB")]
+            StockGlobal = 0,
+            /// <summary>Stock par dépot</summary>
+            [EnumValueDescription("StockDepots", "STOCKDPO")]
+            StockDepots,
+            /// <summary>Stock valorisé</summary>
+            [EnumValueDescription("StockValorise", "STOCKVALORISE")]
+            StockValorise,
+            /// <summary>Stock comptable</summary>
+            [EnumValueDescription("StockComptable", "STOCKCOMPTABLE")]
+            StockComptable,
+            /// <summary>Vins alcools fiscalisés</summary>
+            [EnumValueDescription("VAFisc", "VAFISC")]
+            VAFisc,
+            /// <summary>Vins alcools et capsules</summary>
+            [EnumValueDescription("VAStockCaps", "VASTOCKCAPS")]
+            VAStockCaps,
+            /// <summary>Journal de stock</summary>
+            [EnumValueDescription("JournalStock", "JSTOCK")]
+            JournalStock,
+            /// <summary>Journal de stock valorisé</summary>
+            [EnumValueDescription("JournalValStock", "JVALS")]
+            JournalValStock
+        }
+        #endregion TypeEditionSimplifieeStockEnum
+
+        #region TypeGestStockTirBouEnum
+        /// <summary>
+        /// Implicit values 0 to 2 set three ways of handling bottle-draw stock: stock of packaged
+        /// wine by cuvée, stock through articles, or no stock kept.
+        /// </summary>
+        public enum TypeGestStockTirBouEnum
+        {
+            /// <summary>Stock de vin conditionné par cuvée</summary>
+            AutoStockVinCondiCuvee,
+            /// <summary>Utilisation d'articles pour gerer le stock des tirages bouteilles</summary>
+            UtilArtGererStockTirBou,
+            /// <summary>Pas de gestion du stock pour les tirages bouteilles</summary>
+            PasGestStockTirBou
+        }
+        #endregion TypeGestStockTirBouEnum
+
+        #region TypeInventaireEnum
+        /// <summary>
+        /// Implicit values 0 to 4 in declaration order. The short codes (REG, FC, DEM, CRD, DOUAN)
+        /// are in the attributes, so a reorder changes the numbers but not the codes.
+        /// </summary>
+        public enum TypeInventaireEnum
+        {
+            #region Variables
+            /// <summary>Inventaire : Régulier</summary>
+            [EnumValueDescription("Régulier", "REG")]
+            Regulier,
+
+            /// <summary>Inventaire : Fin de campagne</summary>
+            [EnumValueDescription("Fin de campagne", "FC")]
+            FinCampagne,
+
+            /// <summary>Inventaire : Démarrage</summary>
+            [EnumValueDescription("Démarrage", "DEM")]
+            Demarrage,
+
+            /// <summary>Inventaire : Inventaire de fin de campagne pour le CRD </summary>
+            [EnumValueDescription("Fin de campagne CRD", "CRD")]
+            FinCampagneCRD,
+
+            /// <summary>Inventaire constaté par les douanes</summary>
+            [EnumValueDescription("Inventaire constaté par les douanes", "DOUAN")]
+            Douane,
+
+            #endregion Variables
+        }
+        #endregion TypeInventaireEnum
+
+        #region TypePerteEnum
+        /// <summary>
+        /// Divers is set to 0 and the rest count up in order. Lies matches the LIES movement nature
+        /// code used for lees losses.
+        /// </summary>
+        public enum TypePerteEnum
+        {
+            #region Variables
+            /// <summary>Pertes divers</summary>
+            [EnumValueDescription("Divers", "DIVER")]
+            Divers = 0,
+
+            /// <summary>Pertes de lies</summary>
+            [EnumValueDescription("Lies", "LIES")]
+            Lies,
+
+            /// <summary>Pertes d'élaboration</summary>
+            [EnumValueDescription("Elaboration", "ELABO")]
+            Elaboration,
+
+            /// <summary>Pertes de manipulation</summary>
+            [EnumValueDescription("Manipulation", "MANIP")]
+            Manipulation,
+
+            /// <summary>Pertes de stockage</summary>
+            [EnumValueDescription("Stockage", "STOCK")]
+            Stockage,
+
+            /// <summary>Pertes de mise en bouteille</summary>
+            [EnumValueDescription("MiseBt", "MISBT")]
+            MiseBt,
+
+            /// <summary>Pertes de casse</summary>
+            [EnumValueDescription("Casse", "CASSE")]
+            Casse,
+
+            /// <summary>Perte sur infraction douane</summary>
+            [EnumValueDescription("Douane", "DOUAN")]
+            Douane
+            #endregion Variables
+        }
+        #endregion TypePerteEnum
+
+        #region TypeProduitRecherche
+        /// <summary>
+        /// Type de produit recherché
+        /// </summary>
+        public enum TypeProduitRecherche
+        {
+            /// <summary>
+            /// Articles pour mouvement de perte
+            /// </summary>
+            Articles = 0,
+
+            /// <summary>
+            /// Capsules pour mouvement de perte
+            /// </summary>
+            Capsules,
+
+            /// <summary>
+            /// Produits dérivés pour mouvement de perte
+            /// </summary>
+            ProduitsDerives
+        }
+        #endregion TypeProduitRecherche
+
+        #region TypeRechercheEcart
+        /// <summary>
+        /// Recherche par stock ou par mvt sur une période pour voir si il y a eu un mvt quelconque.
+        /// </summary>
+        public enum TypeRechercheEcart
+        {
+            /// <summary>
+            /// Recherche d'écart sur le stock
+            /// </summary>
+            Stock = 0,
+            /// <summary>
+            /// Recherche d'écart sur une période
+            /// </summary>
+            MvtStock
+        }
+        #endregion TypeRechercheEcart
+
+        #region TypeRecoupement
+        /// <summary>
+        /// Type enumération de la méthilde de recoupements de la rechecrhe d'écart entre stocks et mouvements de stock
+        /// </summary>
+        public enum TypeRecoupement
+        {
+            /// <summary>Mois en cours</summary>
+            MoisEnCours = 0,
+            /// <summary>Mois cloturé</summary>
+            MoisCloture,
+            /// <summary>A une date</summary>
+            AUneDate
+        }
+        #endregion TypeRecoupement
+
+        #region TypeSortieDeclaRepliEnum
+        /// <summary>
+        /// Repli and Declassement have explicit values 0 and 1. The short codes REPLI and DECLA sit
+        /// in the description attribute beside them.
+        /// </summary>
+        public enum TypeSortieDeclaRepliEnum
+        {
+            /// <summary>
+            /// Repli
+            /// </summary>
+            [EnumValueDescription("Repli", "REPLI")]
+            Repli = 0,
+
+            /// <summary>
+            /// Déclassement
+            /// </summary>
+            [EnumValueDescription("Declassement", "DECLA")]
+            Declassement = 1,
+        }
+        #endregion TypeSortieDeclaRepliEnum
+
+        #region TypeStockQte
+        /// <summary>
+        /// Each member has an explicit value from 0 to 3. Keep the numbers when reordering, because
+        /// each value stands for one kind of stock quantity.
+        /// </summary>
+        public enum TypeStockQte
+        {
+            /// <summary>Stock physique</summary>
+            [EnumValueDescription("Physique", "PHYS")]
+            Physique = 0,
+            /// <summary>Stock de commande de vente</summary>
+            [EnumValueDescription("CommandeVente", "CMDVT")]
+            CommandeVente = 1,
+            /// <summary>Stock de commande d'achat</summary>
+            [EnumValueDescription("CommandeAchat", "CMDAC")]
+            CommandeAchat = 2,
+            /// <summary>Stock de réservation de vente</summary>
+            [EnumValueDescription("ReservationVente", "RESVT")]
+            ReservationVente = 3
+        }
+        #endregion TypeStockQte
+
+        #region TypeValFabricationEnum
+        /// <summary>
+        /// Explicit values 0 and 1. SOMAR adds up the cost prices of the linked articles, while
+        /// SAIPR takes a price typed in by hand.
+        /// </summary>
+        public enum TypeValFabricationEnum
+        {
+            /// <summary>Somme des prix de revient des articles associés</summary>
+            [EnumValueDescription("SommeArticlesAssocies", "SOMAR")]
+            SommeArticlesAssocies = 0,
+            /// <summary>Saisie du prix manuelle</summary>
+            [EnumValueDescription("SaisiePrixManuelle", "SAIPR")]
+            SaisiePrixManuelle = 1
+        }
+        #endregion TypeValFabricationEnum
+
+        #region UnitesVolEnum
+
+        /// <summary>
+        /// The members get implicit values 0 to 2. The enum-level attribute names the resource
+        /// group used for their labels.
+        /// </summary>
+        [EnumDescription("ReferenceResources.GCGestCom.UniteVol")]
+        public enum UnitesVolEnum
+        {
+            /// <summary>HL</summary>
+            [EnumValueDescription("HL", "HL")]
+            HL,
+            /// <summary>litre</summary>
+            [EnumValueDescription("L", "L")]
+            L,
+            /// <summary>Volume alcool pur</summary>
+            [EnumValueDescription("", "VolAP")]
+            VolAP
+        }
+        #endregion
+
+        #region ValorisationEnum
+        /// <summary>
+        /// Implicit values 0 to 2. Each member carries a short code for the valuation method: PMPA,
+        /// PUMVT or PXREV.
+        /// </summary>
+        public enum ValorisationEnum
+        {
+            /// <summary>Prix moyen pondéré d'achat</summary>
+            [EnumValueDescription("PMPA", "PMPA")]
+            PMPA,
+            /// <summary>Prix unitaire de revient par mouvement</summary>
+            [EnumValueDescription("PrixRevientMvt", "PUMVT")]
+            PrixRevientMvt,
+            /// <summary>Prix revient actuel de l'article</summary>
+            [EnumValueDescription("PrixRevient", "PXREV")]
+            PrixRevient
+        }
+        #endregion ValorisationEnum
+
+        #region VolAExprimerEnum
+        /// <summary>
+        /// EnHL is set to 0 and the others follow through 4. Each has a short code (ENHL, EQ75,
+        /// ALC, QTE, LITRE).
+        /// </summary>
+        public enum VolAExprimerEnum
+        {
+            /// <summary>Volume egal a hl</summary>
+            [EnumValueDescription("EnHL", "ENHL")]
+            EnHL = 0,
+            /// <summary>Volume au 75</summary>
+            [EnumValueDescription("EnEquivalent75", "EQ75")]
+            EnEquivalent75,
+            /// <summary>Volume alcool pur</summary>
+            [EnumValueDescription("EnVolAlcPur", "ALC")]
+            EnVolAlcPur,
+            /// <summary>Volume quantité</summary>
+            [EnumValueDescription("EnQuantite", "QTE")]
+            EnQuantite,
+            /// <summary>Volume en L</summary>
+            [EnumValueDescription("EnLitre", "LITRE")]
+            EnLitre
+        }
+        #endregion VolAExprimerEnum
+    }
+}

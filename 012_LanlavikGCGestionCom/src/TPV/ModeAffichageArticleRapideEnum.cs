@@ -1,0 +1,29 @@
+using Lanlavik.Data;
+
+namespace Lanlavik.GC.GestionCom.TPV
+{
+    /// <summary>
+    /// Mode d'affichage dans les raccourcis articles prefentiels
+    /// </summary>
+    public enum ModeAffichageArticleRapideEnum
+    {
+        /// <summary>
+        /// Unlike most None members in these files, this one has a description. Values 0 to 2 are
+        /// explicit and are not meant to be combined.
+        /// </summary>
+        [EnumValueDescription("None", "None")]
+        None = 0,
+
+        /// <summary>
+        /// Articles préférentiels
+        /// </summary>
+        [EnumValueDescription("ArtPr", "ArtPr")]
+        ArticlesPreferentiels = 1,
+
+        /// <summary>
+        /// Caractéristiques
+        /// </summary>
+        [EnumValueDescription("Carac", "Carac")]
+        Caracteristiques = 2
+    }
+}

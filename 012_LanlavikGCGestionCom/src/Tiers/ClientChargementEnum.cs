@@ -1,0 +1,36 @@
+using System;
+
+namespace Lanlavik.GC.GestionCom.Tiers
+{
+    /// <summary>
+    /// Chargements des données supplémentaires
+    /// liées à un client (entité "ClientBase")
+    /// </summary>
+    [Flags]
+    public enum ClientChargementEnum
+    {
+        /// <summary>
+        /// Flags, with None, 0, setting no bit. Members combine, e.g. Base | Livraison = 1 + 8 = 9.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// Seulement les informations de base
+        /// </summary>
+        Base = 1,
+
+        Facturation = 2,
+
+        AdresseFacturation = 4,
+
+        Livraison = 8,
+
+        AdresseLivraison = 16,
+
+        ZoneLibre = 32,
+
+        EDI = 64,
+
+        Divers = 128
+    }
+}

@@ -1,0 +1,23 @@
+namespace Lanlavik.GC.GestionCom.Tiers
+{
+    /// <summary>
+    /// Type du filtre sur les contacts inutilisables dans la recherche de tiers
+    /// </summary>
+    public enum FiltreContactInutilisableEnum
+    {
+        /// <summary>
+        /// On afficher uniquement les contacts utilisables
+        /// </summary>
+        Utilisable = 0,
+
+        /// <summary>
+        /// On afficher uniquement les contacts inutilisables
+        /// </summary>
+        Inutilisable = 1,
+
+        /// <summary>
+        /// On afficher tous les contacts
+        /// </summary>
+        Tous = 2
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Xml.Serialization;
+using System.Runtime.Serialization;
+using Lanlavik.Data;
+using Lanlavik.Data.Paradox;
+using Lanlavik.GC.Common;
+
+namespace Lanlavik.GC.GestionCom.Tiers
+{
+    /// <summary>
+    /// Job role for contacts, referenced by ContactListe.FonctionInterlocuteurId.
+    /// </summary>
+    [DataContract]
+    public class FonctionInterlocuteur : ICodeLibelle
+    {
+        [DataMember]
+        public string Code { get; set; }
+
+        [Lanlavik.Data.KeyAttribute]
+        [DataMember]
+        public Guid Id { get; set; }
+
+        [DataMember]
+        public string Libelle { get; set; }
+    }
+}

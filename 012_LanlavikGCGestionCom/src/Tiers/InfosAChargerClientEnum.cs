@@ -1,0 +1,83 @@
+using System;
+
+namespace Lanlavik.GC.GestionCom.Tiers
+{
+    /// <summary>
+    /// Informations supplémentaires à charger pour un ou plusieurs clients.
+    /// </summary>
+    [Flags]
+    public enum InfosAChargerClientEnum
+    {
+        /// <summary>
+        /// Aucune information supplémentaire
+        /// </summary>
+        None = 1,
+
+        /// <summary>
+        /// Informations de facturation
+        /// </summary>
+        InformationsFacturation = 1 << 1,
+
+        /// <summary>
+        /// Informations comptables
+        /// </summary>
+        InformationsComptables = 1 << 2,
+
+        /// <summary>
+        /// Informations de regroupement/Transferts
+        /// </summary>
+        RegroupementsTransfertsDocuments = 1 << 3,
+
+        /// <summary>
+        /// Informations GRC
+        /// </summary>
+        InformationsGRC = 1 << 4,
+
+        /// <summary>
+        /// Informations accises
+        /// </summary>
+        InformationsAccises = 1 << 5,
+
+        /// <summary>
+        /// Informations EDI
+        /// </summary>
+        InformationsEDI = 1 << 6,
+
+        /// <summary>
+        /// Valeurs des zones libres
+        /// </summary>
+        ValeursZonesLibres = 1 << 7,
+
+        /// <summary>
+        /// Coordonnées bancaires
+        /// </summary>
+        ComptesBancaires = 1 << 8,
+
+        /// <summary>
+        /// Informations relatives a la forme des documents
+        /// </summary>
+        FormesDocuments = 1 << 9,
+
+        /// <summary>
+        /// Bloc notes
+        /// </summary>
+        BlocNotes = 1 << 10,
+
+        /// <summary>
+        /// Informations TPV
+        /// </summary>
+        Tpv = 1 << 11,
+
+        /// <summary>
+        /// Informations sur la livraison
+        /// </summary>
+        Livraison = 1 << 12,
+
+        /// <summary>
+        /// Toutes les informations supplémentaires
+        /// </summary>
+        Tout = InformationsFacturation | InformationsComptables | RegroupementsTransfertsDocuments | InformationsGRC |
+               InformationsAccises | InformationsEDI | ValeursZonesLibres | ComptesBancaires | FormesDocuments |
+               BlocNotes | Tpv | Livraison
+    }
+}

@@ -1,0 +1,81 @@
+using System;
+
+namespace Lanlavik.GC.GestionCom.Tiers
+{
+    /// <summary>
+    /// Informations supplémentaires déjà chargées dans <see cref="ITiersGC"/>
+    /// à charger pour un ou plusieurs tiers client ou fournisseur.
+    /// </summary>
+    [Flags]
+    public enum InfosAChargerFournisseurEnum
+    {
+        /// <summary>
+        /// Permet de spécifier qu'on ne chargera pas les coordonnées.
+        /// Dans les retours de recherche les coordonnées sont toujours dans les tiers.
+        /// </summary>
+        None = 1,
+
+        /// <summary>
+        /// Informations de facturation (conditions de règlement, etc...)
+        /// </summary>
+        InformationsFacturation = 1 << 1,
+
+        /// <summary>
+        /// Informations comptables (journal, numéro de compte comptable)
+        /// </summary>
+        InformationsComptables = 1 << 2,
+
+        /// <summary>
+        /// Informations de regroupement/Transferts
+        /// </summary>
+        RegroupementsTransfertsDocuments = 1 << 3,
+
+        /// <summary>
+        /// Informations GRC
+        /// </summary>
+        InformationsGRC = 1 << 4,
+
+        /// <summary>
+        /// Informations accises
+        /// </summary>
+        InformationsAccises = 1 << 5,
+
+        /// <summary>
+        /// Informations EDI
+        /// </summary>
+        InformationsEDI = 1 << 6,
+
+        /// <summary>
+        /// Valeurs des zones libres
+        /// </summary>
+        ValeursZonesLibres = 1 << 7,
+
+        /// <summary>
+        /// Coordonnées bancaires
+        /// </summary>
+        ComptesBancaires = 1 << 8,
+
+        /// <summary>
+        /// Informations relatives a la forme des documents
+        /// </summary>
+        FormesDocuments = 1 << 9,
+
+        /// <summary>
+        /// BlocNotes is 1 &lt;&lt; 10 = 1024 here but 16384 in
+        /// InfosAChargerClientFournisseurListeEnum, so values cannot be cast between these enums.
+        /// None is 1, a real bit, so None | InformationsFacturation = 3, and
+        /// default(InfosAChargerFournisseurEnum), 0, matches no member.
+        /// </summary>
+        BlocNotes = 1 << 10,
+
+        /// <summary>
+        /// Informations TPV
+        /// </summary>
+        Tpv = 1 << 11,
+
+        /// <summary>
+        /// Informations sur la livraison
+        /// </summary>
+        Livraison = 1 << 12
+    }
+}

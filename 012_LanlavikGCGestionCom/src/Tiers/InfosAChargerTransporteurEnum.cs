@@ -1,0 +1,24 @@
+using System;
+
+namespace Lanlavik.GC.GestionCom.Tiers
+{
+    /// <summary>
+    /// Informations supplémentaires déjà chargées dans <see cref="ITiersGC"/>
+    /// à charger pour un ou plusieurs tiers client ou fournisseur.
+    /// </summary>
+    [Flags]
+    public enum InfosAChargerTransporteurEnum
+    {
+        /// <summary>
+        /// Permet de spécifier qu'on ne chargera pas les coordonnées.
+        /// Dans les retours de recherche les coordonnées sont toujours dans les tiers.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// Informations sur le transporteur
+        /// </summary>
+        Transporteur = 1,
+
+    }
+}

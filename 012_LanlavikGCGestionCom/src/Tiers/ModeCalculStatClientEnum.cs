@@ -1,0 +1,30 @@
+using System;
+using Lanlavik.Resources;
+using Lanlavik.Data;
+
+namespace Lanlavik.GC.GestionCom.Tiers
+{
+    /// <summary>
+    /// Enum énumérant les modes de calculs des stats d'un client (stat par année ou par catégorie)
+    /// </summary>
+    public enum ModeCalculStatClientEnum
+    {
+        /// <summary>
+        /// Aucune édition de stats client
+        /// </summary>
+        [EnumValueDescription("NONE", "NONE")]
+        None = 0,
+
+        /// <summary>
+        /// Mode de calcul des stats clients par année
+        /// </summary>
+        [EnumValueDescription("ANNEE", "ANNEE")]
+        Annee = 1,
+
+        /// <summary>
+        /// Mode de calcul des stats clients par "catégorie" définie par l'utilisateur
+        /// </summary>
+        [EnumValueDescription("EXCOM", "EXCOM")]
+        ExCom = 2
+    }
+}

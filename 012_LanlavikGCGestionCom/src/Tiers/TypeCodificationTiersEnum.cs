@@ -1,0 +1,30 @@
+using System;
+using Lanlavik.Resources;
+using Lanlavik.Data;
+
+namespace Lanlavik.GC.GestionCom.Tiers
+{
+	/// <summary>
+	/// Enum des types de codification des tiers
+	/// </summary>
+	public enum TypeCodificationTiersEnum
+	{
+		/// <summary>
+		/// Pays Aucune codification
+		/// </summary>
+		[EnumValueDescription("NONE", "NONE")]
+		None = 0,
+
+		/// <summary>
+		/// Pays Codification automatique
+		/// </summary>
+		[EnumValueDescription("AUTO", "AUTO")]
+		Auto  = 1,
+
+		/// <summary>
+		/// Pays codification libre
+		/// </summary>
+		[EnumValueDescription("LIBRE", "LIBRE")]
+		Libre = 2
+	}
+}

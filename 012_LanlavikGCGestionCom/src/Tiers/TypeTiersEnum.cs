@@ -1,0 +1,92 @@
+using System;
+using Lanlavik.Resources;
+using Lanlavik.Data;
+using Lanlavik.Data.Enums;
+
+namespace Lanlavik.GC.GestionCom.Tiers
+{
+	/// <summary>
+	/// Ce paramètre permet de déterminer la hiérarchie lors du choix d'un tiers présent dans un document commercial
+	/// </summary>
+	public enum TypeTiersEnum
+	{
+        /// <summary>
+        /// Aucun tiers
+        /// </summary>
+        [EnumValueDescription("NONE", "NONE")]
+        None = 0,
+
+        /// <summary>
+        /// Client
+        /// </summary>
+		[EnumValueDescription("CLI", "CLI")]
+		Cli = 1,
+
+        /// <summary>
+        /// Fournisseur
+        /// </summary>
+        [EnumValueDescription("FOUR", "FOUR")]
+		Four = 2,
+
+        /// <summary>
+        /// Bureau douane
+        /// </summary>
+        [EnumValueDescription("BUREA", "BUREA")]
+		BureauDouane = 3,
+
+        /// <summary>
+        /// Collaborateur
+        /// </summary>
+        [EnumValueDescription("COLLA", "COLLA")]
+		Collaborateur = 4,
+
+        /// <summary>
+        /// Représentant
+        /// </summary>
+        [EnumValueDescription("REPRE", "REPRE")]
+		Representant = 5,
+
+        /// <summary>
+        /// Représentant fiscal
+        /// </summary>
+        [EnumValueDescription("REPFI", "REPFI")]
+		RepresentantFiscal = 6,
+
+        /// <summary>
+        /// Transporteur
+        /// </summary>
+        [EnumValueDescription("TRANS", "TRANS")]
+		Transporteur = 7,
+
+        /// <summary>
+        /// Vendeur
+        /// </summary>
+        [EnumValueDescription("VENDE", "VENDE")]
+		Vendeur = 8,
+
+        /// <summary>
+        /// Dépot
+        /// </summary>
+        [EnumValueDescription("DEPOT", "DEPOT")]
+		Depot   = 9,
+
+        /// <summary>
+        /// Contact
+        /// </summary>
+        [EnumValueDescription("CONTACT", "CONTACT")]
+		Contact = 10,
+
+        /// <summary>
+        /// Famille
+        /// </summary>
+        [EnumValueDescription("FAMTIERS", "FAMTIERS")]
+		FamilleTiers = 11,
+
+        /// <summary>
+        /// Apporteur
+        /// </summary>
+        [EnumValueDescription("APPORTEUR", "APPORTEUR")]
+		Apporteur = 12
+		
+	}
+}

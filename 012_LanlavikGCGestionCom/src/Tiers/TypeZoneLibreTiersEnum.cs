@@ -1,0 +1,42 @@
+using System;
+using Lanlavik.Resources;
+using Lanlavik.Data;
+
+namespace Lanlavik.GC.GestionCom.Tiers
+{
+    /// <summary>
+    /// Enum indiquant le type de la zone libre
+    /// </summary>
+    public enum TypeZoneLibreTiersEnum
+    {
+        /// <summary>
+        /// Type aucun
+        /// </summary>
+        [EnumValueDescription("NONE", "NONE")]
+        None = 0,
+
+        /// <summary>
+        /// Type liste
+        /// </summary>
+        [EnumValueDescription("LISTE", "LISTE")]
+        Liste = 1,
+
+        /// <summary>
+        /// Type alphanum
+        /// </summary>
+        [EnumValueDescription("ALPHA", "ALPHA")]
+        Alpha = 2,
+
+        /// <summary>
+        /// Type numérypque
+        /// </summary>
+        [EnumValueDescription("NUM", "NUM")]
+        Num = 3,
+
+        /// <summary>
+        /// Type date
+        /// </summary>
+        [EnumValueDescription("DATE", "DATE")]
+        Date = 4
+    }
+}

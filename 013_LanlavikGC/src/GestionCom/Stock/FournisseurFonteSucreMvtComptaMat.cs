@@ -1,0 +1,19 @@
+using System;
+using Lanlavik;
+using Lanlavik.GC.ComptaMat.Declarations;
+using Lanlavik.GC.ComptaMat.Parametre;
+using Lanlavik.Data;
+using Lanlavik.GC.ComptaMat.Rules;
+using Lanlavik.GC.GestionCom.Produits;
+using Lanlavik.GC.Gamma.External;
+using Lanlavik.GC.ComptaMat.Rules.Transformations;
+
+namespace Lanlavik.GC.GestionCom.Stock
+{
+    /// <summary>
+    /// Fournisseur de données pour les mouvements de comptabilité matières liés aux mouvements de fonte de sucre.
+    /// </summary>
+    public class FournisseurFonteSucreMvtComptaMat : FournisseurAncetreMvtBase
+    {
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using Lanlavik.Data;
+using Lanlavik.GC.GestionCom.Stock.DAL;
+
+namespace Lanlavik.GC.GestionCom.Stock
+{
+	public static class MvtStockInstructionService
+	{
+		/// <summary>
+		/// sauvegarde un mouvement de stock instruction en base
+		/// </summary>
+		/// <param name="mvtStockInstruction">le mouvement de stock instruction à sauvegarder</param>
+		/// <returns>résultat du service</returns>
+		public static BusinessResult SauverMvtStockInstruction(MvtStockInstruction mvtStockInstruction)
+		{
+			BusinessResult result = null;
+			// With no id, nothing is written and an empty, successful result is returned. Callers
+			// such as SauverOrdreFabrication get success without a database write.
+			if (GuidHelper.IsNullOrEmpty(mvtStockInstruction.Id))
+			{
+				result = new BusinessResult();
+			}
+			else
+			{
+				// Only instructions that already carry an id reach the data layer.
+				result = MvtStockInstructionDAL.SauverMvtStockInstruction(mvtStockInstruction);
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// supprime en base de donnée le mouvement de stock instruction ayant l'identifiant passé en paramètre
+		/// </summary>
+		/// <param name="mvtStockInstructionId">ide le mouvement de stock instruction à supprimer</param>
+		/// <returns>le résultat du service</returns>
+		public static BusinessResult SupprimerMvtStockInstruction(Guid mvtStockInstructionId)
+		{
+			// No existence check is made here, so the outcome for an unknown id is decided by the
+			// data layer.
+			return MvtStockInstructionDAL.SupprimerMvtStockInstruction(mvtStockInstructionId);
+		}
+
+		/// <summary>
+		/// charge un mouvement de stock instruction à partir de son identifiant
+		/// </summary>
+		/// <param name="mvtStockInstructionId">identifiant du mouvement de stock instruction</param>
+		/// <returns>le mouvement de stock instructions</returns>
+		public static BusinessResult<MvtStockInstruction> ChargerMvtStockInstructionParId(Guid mvtStockInstructionId)
+		{
+			return MvtStockInstructionDAL.ChargerMvtStockInstructionParId(mvtStockInstructionId);
+		}
+	}
+}

@@ -1,0 +1,61 @@
+using Lanlavik.GC.Common;
+using Lanlavik.GC.GestionCom.Tiers;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Lanlavik.GC.GestionCom.Parametre
+{
+    /// <summary>
+    /// Logique d'interaction pour ParamGenTiersStat.xaml
+    /// </summary>
+    public partial class ParamGenTiersStat : UIFormGC
+    {
+        #region InitializeModule
+
+        /// <summary>
+        /// Créée le UIItemModuleManager selon le module
+        /// Créée le set d Etat selon le module
+        /// </summary>
+        private void InitializeModule()
+        {
+            // Statistics settings cover customers and suppliers alike.
+            Module = new ParamGenTiersModule(TypeTiersEnum.ClientEtFournisseur);
+        }
+        #endregion
+
+        #region Property
+
+        /// <summary>
+        /// Property exposé en public par la propriété <see cref="UIFormBase.InternalModule" /> qui est en protected.
+        /// Permet de définir l'interface des méthodes de la forme accessible en dehors de la forme.
+        /// </summary>
+        public ParamGenTiersModule Module
+        {
+            get
+            {
+                // The cast throws if InternalModule holds another module type.
+                return (ParamGenTiersModule)InternalModule;
+            }            
+            set
+            {
+                InternalModule = value;
+            }
+        }
+
+        #endregion Property
+
+        #region Constructeur
+        /// <summary>
+        /// Constructeur
+        /// </summary>
+        public ParamGenTiersStat()
+        {
+            InitializeComponent();
+            // The module is created after InitializeComponent, so bindings only resolve once it is
+            // assigned.
+            InitializeModule();
+        }
+        #endregion
+
+    }
+}

@@ -1,0 +1,15 @@
+using Lanlavik.Windows.Controls;
+
+namespace Lanlavik.GC.GestionCom.Tiers.SaisieTransporteur
+{
+   public partial class TransporteurTarifControl
+   {
+      public TransporteurTarifControl()
+      {
+         // The wait status is shown before the component tree is built, so it covers the control's
+         // construction.
+         Wait.ShowWaitStatus();
+         InitializeComponent();
+      }
+   }
+}
