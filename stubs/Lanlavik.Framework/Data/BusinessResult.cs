@@ -1,0 +1,209 @@
+// Stand-in for the maker's framework (Lanlavik.Data): the result of a business operation, which
+// collects violations (errors and warnings) and is a success only while it holds no error.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.Data
+{
+    public enum BusinessViolationLevel
+    {
+        None,
+        Warning,
+        Error,
+    }
+
+    [DataContract]
+    public partial class BusinessViolation
+    {
+        [DataMember] public int ErrorKind { get; set; }
+        [DataMember] public BusinessViolationLevel Level { get; set; }
+        [DataMember] public string Message { get; set; }
+        [DataMember] public string PropertyName { get; set; }
+
+        public override string ToString()
+        {
+            return Message;
+        }
+    }
+
+    [CollectionDataContract]
+    public partial class RuleViolationCollection : List<BusinessViolation>
+    {
+        internal BusinessResult Owner { get; set; }
+
+        public BusinessViolation Add(int errorKind, BusinessViolationLevel level, string message, params object[] args)
+        {
+            var violation = new BusinessViolation
+            {
+                ErrorKind = errorKind,
+                Level = level,
+                Message = args != null && args.Length > 0 && message != null ? string.Format(message, args) : message,
+            };
+            Add(violation);
+            return violation;
+        }
+
+        public new void Add(BusinessViolation violation)
+        {
+            base.Add(violation);
+            if (Owner != null && Owner.Parent != null)
+            {
+                Owner.Parent.Violations.Add(violation);
+            }
+        }
+
+        public void Merge(IEnumerable<BusinessViolation> violations)
+        {
+            foreach (var violation in violations.ToList())
+            {
+                Add(violation);
+            }
+        }
+    }
+
+    /// <summary>The results kept per entity; each one's violations also count in its owner.</summary>
+    public partial class EntitiesResults
+    {
+        private readonly BusinessResult _owner;
+        private readonly Dictionary<object, BusinessResult> _results = new Dictionary<object, BusinessResult>();
+
+        internal EntitiesResults(BusinessResult owner)
+        {
+            _owner = owner;
+        }
+
+        public BusinessResult this[object entity]
+        {
+            get
+            {
+                BusinessResult result;
+                if (!_results.TryGetValue(entity, out result))
+                {
+                    result = new BusinessResult { Parent = _owner };
+                    _results.Add(entity, result);
+                }
+                return result;
+            }
+        }
+
+        public IEnumerable<object> Keys
+        {
+            get { return _results.Keys; }
+        }
+    }
+
+    [DataContract]
+    [KnownType("KnownTypes")]
+    public partial class BusinessResult
+    {
+        private RuleViolationCollection _violations;
+        private EntitiesResults _entitiesRef;
+
+        public BusinessResult()
+        {
+        }
+
+        internal BusinessResult Parent { get; set; }
+
+        [DataMember]
+        public RuleViolationCollection Violations
+        {
+            get
+            {
+                if (_violations == null)
+                {
+                    _violations = new RuleViolationCollection();
+                }
+                _violations.Owner = this;
+                return _violations;
+            }
+            set { _violations = value; }
+        }
+
+        public EntitiesResults EntitiesRef
+        {
+            get { return _entitiesRef ?? (_entitiesRef = new EntitiesResults(this)); }
+        }
+
+        public bool IsSuccess
+        {
+            get { return !Violations.Any(v => v.Level == BusinessViolationLevel.Error); }
+        }
+
+        public bool IsNotSuccess
+        {
+            get { return !IsSuccess; }
+        }
+
+        public BusinessViolation AddError(int errorKind, string message, params object[] args)
+        {
+            return Violations.Add(errorKind, BusinessViolationLevel.Error, message, args);
+        }
+
+        public BusinessViolation AddError<T>(Expression<Func<T>> property, int errorKind, string message, params object[] args)
+        {
+            var violation = AddError(errorKind, message, args);
+            violation.PropertyName = PropertyName(property);
+            return violation;
+        }
+
+        public BusinessViolation AddWarning(int errorKind, string message, params object[] args)
+        {
+            return Violations.Add(errorKind, BusinessViolationLevel.Warning, message, args);
+        }
+
+        public BusinessViolation AddWarning<T>(Expression<Func<T>> property, int errorKind, string message, params object[] args)
+        {
+            var violation = AddWarning(errorKind, message, args);
+            violation.PropertyName = PropertyName(property);
+            return violation;
+        }
+
+        public bool HasViolations(int errorKind)
+        {
+            return Violations.Any(v => v.ErrorKind == errorKind);
+        }
+
+        /// <summary>Adds the other result's violations to this one; returns this one.</summary>
+        public BusinessResult Merge(BusinessResult other)
+        {
+            if (other != null && !ReferenceEquals(other, this))
+            {
+                Violations.Merge(other.Violations);
+            }
+            return this;
+        }
+
+        private static string PropertyName(LambdaExpression property)
+        {
+            var member = property.Body as MemberExpression;
+            if (member == null && property.Body is UnaryExpression unary)
+            {
+                member = unary.Operand as MemberExpression;
+            }
+            return member != null ? member.Member.Name : null;
+        }
+
+        private static IEnumerable<Type> KnownTypes()
+        {
+            return KnownResultTypes;
+        }
+
+        /// <summary>Value types that a service hands back inside a BusinessResult&lt;T&gt;.</summary>
+        public static readonly List<Type> KnownResultTypes = new List<Type>();
+    }
+
+    [DataContract]
+    public partial class BusinessResult<T> : BusinessResult
+    {
+        public BusinessResult()
+        {
+        }
+
+        [DataMember]
+        public T Value { get; set; }
+    }
+}
