@@ -12,6 +12,7 @@ namespace Lanlavik.Data.FormatState { }
 namespace Lanlavik.Resources { }
 namespace Lanlavik.CFGIP.General.Tiers { }
 namespace Lanlavik.CFGIP.General.Pdv.Entities { }
+namespace Lanlavik.Common { }
 namespace Lanlavik.Data.DAO { }
 namespace Lanlavik.Data.DAO.Synchronization { }
 namespace Lanlavik.Data.RequetesProxyCache { }

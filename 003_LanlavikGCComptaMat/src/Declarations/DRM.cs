@@ -2,7 +2,6 @@ using System;
 
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.ComptaMat.Common;
 using Lanlavik.GC.ComptaMat.Ecriture;
 using System.Runtime.Serialization;
 

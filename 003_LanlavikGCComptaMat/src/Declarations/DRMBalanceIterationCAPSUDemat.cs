@@ -7,7 +7,6 @@ using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.ComptaMat.Stock;
 using Lanlavik.GC.ComptaMat.Ecriture;
 using Lanlavik.Data;
-using Lanlavik.GC.ComptaMat.Common;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 
 namespace Lanlavik.GC.ComptaMat.Declarations

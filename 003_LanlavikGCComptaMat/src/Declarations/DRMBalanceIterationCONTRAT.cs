@@ -2,7 +2,6 @@ using System;
 
 using System.Runtime.Serialization;
 using Lanlavik.Data;
-using Lanlavik.GC.ComptaMat.Common;
 
 namespace Lanlavik.GC.ComptaMat.Declarations
 {

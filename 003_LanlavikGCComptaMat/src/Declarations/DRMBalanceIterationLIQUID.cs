@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 
 using Lanlavik.GC.Common;
 using Lanlavik.Data;
-using Lanlavik.GC.ComptaMat.Common;
 using Lanlavik.GC.ComptaMat.Parametre;
 
 

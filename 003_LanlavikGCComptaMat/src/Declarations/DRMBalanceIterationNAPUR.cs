@@ -4,7 +4,6 @@ using Lanlavik.GC.ComptaMat.Ecriture;
 using Lanlavik.GC.Common;
 using System.Runtime.Serialization;
 using Lanlavik.Data;
-using Lanlavik.GC.ComptaMat.Common;
 
 
 namespace Lanlavik.GC.ComptaMat.Declarations

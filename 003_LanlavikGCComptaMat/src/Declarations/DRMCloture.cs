@@ -5,7 +5,6 @@ using System.IO;
 using System.Runtime.Serialization;
 
 using Lanlavik.GC.Common;
-using Lanlavik.GC.ComptaMat.Common;
 using Lanlavik.GC.ComptaMat.TiersTransaction;
 using Lanlavik.GC.ComptaMat.Ecriture;
 using Lanlavik.GC.ComptaMat.Stock;

@@ -2,7 +2,6 @@ using System;
 
 using Lanlavik.GC.Common;
 
-using Lanlavik.GC.ComptaMat.Common;
 using Lanlavik.GC.ComptaMat.Parametre;
 using System.Runtime.Serialization;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
