@@ -1,5 +1,5 @@
 // Compiled into every project: the namespaces that the project's files open in a using line but
-// take no type from (the maker's framework, and one of the GC's own). Declaring them here lets
+// take no type from (the maker's framework, and some of the GC's own). Declaring them here lets
 // those using lines compile without inventing types for them.
 namespace CommunCFGIP { }
 namespace CFGIP.Entites { }
@@ -20,3 +20,5 @@ namespace Lanlavik.Progiciel.Data { }
 namespace Lanlavik.Progiciel.Data.Treatment { }
 namespace Lanlavik.ServiceModel.Streaming { }
 namespace Lanlavik.GC.Interface { }
+namespace Lanlavik.GC.Gamma.Entities { }
+namespace Lanlavik.GC.Parameters { }

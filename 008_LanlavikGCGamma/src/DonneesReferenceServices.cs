@@ -157,7 +157,7 @@ namespace Lanlavik.GC.Gamma
                     }
 
                     BusinessResult br2;
-                    Dictionary<string, string> taxationsProduits = this.ChargerListe(TypeDonneeReference.TaxationProduit, out br2);
+                    Dictionary<string, string> taxationsProduits = this.ChargerListe(TypeDonneeReference.CodeProduiAccise, out br2);
                     foreach (string prod in produitsAutorises)
                     {
                         ProduitAccise prodTemp = new ProduitAccise() { Code = prod };

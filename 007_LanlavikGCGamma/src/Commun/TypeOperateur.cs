@@ -41,6 +41,15 @@ namespace Lanlavik.GC.Gamma.Commun
         /// Autre
         /// </summary>
         [EnumValueDescription("Autre", "Autre")]
-        Autre
+        Autre,
+
+        /// <summary>
+        /// Types d'opérateur que donne le service de la douane sur un numéro d'accise
+        /// </summary>
+        TypeReceptionnaire,
+        TypeDestinataireEnregistre,
+        TypeExpediteurEnregistre,
+        TypeTraderANuage,
+        TypeEntrepotaire
     }
 }

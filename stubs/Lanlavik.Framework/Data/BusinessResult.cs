@@ -13,6 +13,8 @@ namespace Lanlavik.Data
         None,
         Warning,
         Error,
+        /// <summary>The same level as Error, under the name some callers use.</summary>
+        ERREUR = Error,
     }
 
     [DataContract]

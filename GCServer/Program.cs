@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.ServiceModel;
+using System.ServiceModel.Description;
+using System.Threading;
+using Lanlavik.GC.Gamma;
+using Lanlavik.Progiciel.Data;
+using Lanlavik.ServiceModel;
+
+namespace Lanlavik.GC.Server
+{
+    /// <summary>
+    /// Démarrage du serveur GC : héberge en WCF chaque service des parties construites, à son contrat,
+    /// jusqu'à l'arrêt (Ctrl+C).
+    /// </summary>
+    public static class GCServer
+    {
+        /// <summary>
+        /// Les services hébergés, une ligne chacun.
+        /// </summary>
+        public static readonly Type[] Services =
+        {
+            typeof(MFR815Services),
+            typeof(MFR815DSAServices),
+            typeof(MFR1004Services),
+            typeof(MFR1004DSAServices),
+            typeof(DonneesReferenceServices),
+        };
+
+        public static int Main()
+        {
+            List<ServiceHost> hotes = Demarrer(int.Parse(ConfigurationManager.AppSettings["GCServer.Port"]));
+            foreach (ServiceHost hote in hotes)
+            {
+                Console.WriteLine(hote.Description.Endpoints[0].Address.Uri);
+            }
+            Console.WriteLine("Serveur GC démarré (Ctrl+C pour arrêter)");
+            ManualResetEvent arret = new ManualResetEvent(false);
+            Console.CancelKeyPress += (s, e) => { e.Cancel = true; arret.Set(); };
+            arret.WaitOne();
+            hotes.ForEach(h => h.Close());
+            return 0;
+        }
+
+        /// <summary>
+        /// Passe la chaîne de connexion de la configuration à l'accès aux données et ouvre chaque service
+        /// en BasicHttpBinding à http://GCServer.Adresse:port/contrat.
+        /// </summary>
+        public static List<ServiceHost> Demarrer(int port)
+        {
+            Connect.ConnectionString = ConfigurationManager.ConnectionStrings["GC"].ConnectionString;
+            string adresse = ConfigurationManager.AppSettings["GCServer.Adresse"];
+            List<ServiceHost> hotes = new List<ServiceHost>();
+            foreach (Type service in Services)
+            {
+                Type contrat = Contrat(service);
+                ServiceHost hote = new ServiceHost(service);
+                hote.AddServiceEndpoint(contrat, new BasicHttpBinding(), new Uri("http://" + adresse + ":" + port + "/" + contrat.Name));
+                // Le client reçoit le message de l'erreur du serveur (base de données injoignable...).
+                hote.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
+                hote.Open();
+                hotes.Add(hote);
+            }
+            return hotes;
+        }
+
+        /// <summary>
+        /// Le contrat [ServiceContract] du service, celui dont aucun autre de ses contrats n'hérite.
+        /// </summary>
+        private static Type Contrat(Type service)
+        {
+            Type[] contrats = service.GetInterfaces().Where(i => i.IsDefined(typeof(ServiceContractAttribute), false)).ToArray();
+            return contrats.Single(c => !contrats.Any(autre => autre != c && c.IsAssignableFrom(autre)));
+        }
+    }
+}
