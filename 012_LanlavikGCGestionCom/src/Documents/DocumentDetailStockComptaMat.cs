@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 
 namespace Lanlavik.GC.GestionCom.Documents
 {

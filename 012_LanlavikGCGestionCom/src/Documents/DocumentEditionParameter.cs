@@ -1,7 +1,7 @@
 using System;
 using System.ServiceModel;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.ComptaMat.Stock.Interop;
 using Lanlavik.ServiceModel.Streaming;
 

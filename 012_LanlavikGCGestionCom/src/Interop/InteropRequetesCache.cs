@@ -12,7 +12,7 @@ namespace Lanlavik.GC.GestionCom.Interop
     /// Extends RequetesCacheBase with the article query cache list.
     /// </summary>
     [DataContract]
-    public class InteropRequetesCache : RequetesCacheBase
+    public class InteropRequetesCache : Common.RequetesCacheBase
     {
         #region Attributs privés
 

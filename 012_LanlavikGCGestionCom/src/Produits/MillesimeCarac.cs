@@ -1,9 +1,8 @@
 using System;
-using Lanlavik.GC.GestionCom.Emballage;
 using Lanlavik.GC.GestionCom.Stock;
 using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Parametre;
-using Lanlavik.GC.GestionCom.Common;
+using Lanlavik.GC.Common;
 using System.Runtime.Serialization;
 using Lanlavik.GC.GestionCom.Reception;
 using Lanlavik.GC.GestionCom.Order;

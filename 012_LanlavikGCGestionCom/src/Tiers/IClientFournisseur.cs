@@ -1,4 +1,4 @@
-using Lanlavik.GC.GestionCom.Common;
+using Lanlavik.GC.Common;
 using Lanlavik.CFGIP.General.Contact;
 using Lanlavik.CFGIP.General.Tiers;
 using Lanlavik.CFGIP.General.Parametres.Tiers;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.GestionCom.Common;
 using Lanlavik.CFGIP.General.Tiers;
 using Lanlavik.CFGIP.General.Contact;
 using Lanlavik.GC.GestionCom.Import.Connecteurs;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Lanlavik.GC.GestionCom.Common;
 using Lanlavik.GC.Common;
 
 namespace Lanlavik.GC.GestionCom.Tiers

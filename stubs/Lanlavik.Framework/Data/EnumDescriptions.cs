@@ -1,11 +1,12 @@
 // Stand-in for the maker's framework (Lanlavik.Data): the attributes that describe enums and
-// their values for display, and the key marker of entities.
+// their values for display, the names of the resource files that hold the descriptions
+// (Lanlavik.Resources), and the key marker of entities.
 using System;
 
-namespace Lanlavik.Data
+namespace Lanlavik.Resources
 {
     /// <summary>Names of the resource files that hold enum descriptions.</summary>
-    public static class ResourcesSource
+    public static partial class ResourcesSource
     {
         public const string Common = "Common";
         public const string Fichiers_AssemblyInfo = "Fichiers_AssemblyInfo";
@@ -14,9 +15,12 @@ namespace Lanlavik.Data
         public const string Tool_GestionCom = "Tool_GestionCom";
         public const string User = "User";
     }
+}
 
+namespace Lanlavik.Data
+{
     [AttributeUsage(AttributeTargets.Enum)]
-    public class EnumDescriptionAttribute : Attribute
+    public partial class EnumDescriptionAttribute : Attribute
     {
         public EnumDescriptionAttribute() { }
 
@@ -29,7 +33,7 @@ namespace Lanlavik.Data
     }
 
     [AttributeUsage(AttributeTargets.Field)]
-    public class EnumValueDescriptionAttribute : Attribute
+    public partial class EnumValueDescriptionAttribute : Attribute
     {
         public EnumValueDescriptionAttribute() { }
 
@@ -65,7 +69,7 @@ namespace Lanlavik.Data
 
     /// <summary>Marks the property that identifies an entity.</summary>
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
-    public class KeyAttribute : Attribute
+    public partial class KeyAttribute : Attribute
     {
     }
 }

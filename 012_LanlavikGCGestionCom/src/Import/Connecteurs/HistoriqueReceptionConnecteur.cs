@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 
 using Lanlavik.Data;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 
 namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-using Lanlavik.GC.GestionCom.Documents.DocumentCst;
+using static Lanlavik.GC.GestionCom.Documents.DocumentCst;
 
 namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 {

@@ -1,0 +1,46 @@
+// Stand-in for the maker's CFGIP framework (Lanlavik.CFGIP.General.Tiers and
+// Lanlavik.CFGIP.General.Parametres.Tiers): the shared third-party entities (address, contact
+// details, natural person, bank account, contact) and parameters (title, kind of name) that the
+// GestionCom entities hold.
+using System.Runtime.Serialization;
+
+namespace Lanlavik.CFGIP.General.Tiers
+{
+    [DataContract]
+    public partial class Adresse
+    {
+    }
+
+    [DataContract]
+    public partial class Coordonnees
+    {
+    }
+
+    [DataContract]
+    public partial class PersonnePhysique
+    {
+    }
+
+    [DataContract]
+    public partial class CompteBancaire
+    {
+    }
+
+    [DataContract]
+    public partial class ContactTiers
+    {
+    }
+}
+
+namespace Lanlavik.CFGIP.General.Parametres.Tiers
+{
+    [DataContract]
+    public partial class Titre
+    {
+    }
+
+    /// <summary>Whether a third party is a person or a company; the values come with their callers.</summary>
+    public enum TypeDenomination
+    {
+    }
+}
