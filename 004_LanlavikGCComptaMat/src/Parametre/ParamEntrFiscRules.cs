@@ -1,6 +1,6 @@
 namespace Lanlavik.GC.ComptaMat.Parametre
 {
-    using Lanlavik.Requires;
+    using static Lanlavik.Requires;
     using Lanlavik.GC.ComptaMat.Parametre;
 
     /// <summary>
