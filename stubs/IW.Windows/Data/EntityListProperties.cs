@@ -1,0 +1,109 @@
+// Stands in for the maker's list and reference descriptions (EntityListProperty, EntityReferenceProperty,
+// EntityListPrimitiveProperty) and its ListView<TView>: the view of an entity's list holds one item view
+// per entity of the list (built once per view), the view of a reference wraps the referenced entity.
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using Lanlavik.Windows.Data.Internal;
+
+namespace Lanlavik.Windows.Data
+{
+    public partial class ListView<TView> : ObservableCollection<TView>
+    {
+        public ListView() { }
+        public ListView(IEnumerable<TView> views) : base(views) { }
+
+        internal System.Func<TView> NewItem;
+
+        /// <summary>Adds a new item (a new entity in the list the view shows) and returns its view.</summary>
+        public TView Add()
+        {
+            if (NewItem == null) throw new System.NotSupportedException("This list view builds no new item.");
+            var view = NewItem();
+            Add(view);
+            return view;
+        }
+    }
+}
+
+namespace Lanlavik.Windows.Data.PropertyDescription
+{
+    internal static class EntityMember
+    {
+        internal static object Get(object entity, string name)
+        {
+            return entity == null ? null : entity.GetType().GetProperty(name).GetValue(entity, null);
+        }
+
+        internal static TItemView Wrap<TItem, TItemView>(TItem item) where TItem : class where TItemView : EntityViewBase<TItem>, new()
+        {
+            return item == null ? null : new TItemView { Entity = item };
+        }
+    }
+
+    public partial class EntityListProperty<TEntity, TView, TItem, TItemView> : ViewProperty<ListView<TItemView>>
+        where TEntity : class where TView : EntityViewBase<TEntity> where TItem : class where TItemView : EntityViewBase<TItem>, new()
+    {
+        public EntityListProperty(string name) : base(name) { }
+
+        protected internal override ListView<TItemView> Read(object view)
+        {
+            var v = (TView)view;
+            object cached;
+            if (v.ViewValues.TryGetValue(Name, out cached) && ((KeyValuePair<object, ListView<TItemView>>)cached).Key == (object)v.Entity)
+                return ((KeyValuePair<object, ListView<TItemView>>)cached).Value;
+            var items = EntityMember.Get(v.Entity, Name) as IEnumerable;
+            var list = new ListView<TItemView>(items == null ? Enumerable.Empty<TItemView>()
+                : items.Cast<TItem>().Select(EntityMember.Wrap<TItem, TItemView>));
+            var entityList = items as IList;
+            if (entityList != null)
+                list.NewItem = () =>
+                {
+                    var item = (TItem)System.Activator.CreateInstance(typeof(TItem));
+                    entityList.Add(item);
+                    return EntityMember.Wrap<TItem, TItemView>(item);
+                };
+            v.ViewValues[Name] = new KeyValuePair<object, ListView<TItemView>>(v.Entity, list);
+            return list;
+        }
+
+        protected internal override void Write(object view, ListView<TItemView> value)
+        {
+            throw new System.NotSupportedException("The list of a view is read-only.");
+        }
+    }
+
+    public partial class EntityReferenceProperty<TEntity, TView, TRef, TRefView> : ViewProperty<TRefView>
+        where TEntity : class where TView : EntityViewBase<TEntity> where TRef : class where TRefView : EntityViewBase<TRef>, new()
+    {
+        public EntityReferenceProperty(string name) : base(name) { }
+
+        protected internal override TRefView Read(object view)
+        {
+            return EntityMember.Wrap<TRef, TRefView>(EntityMember.Get(((TView)view).Entity, Name) as TRef);
+        }
+
+        protected internal override void Write(object view, TRefView value)
+        {
+            var v = (TView)view;
+            v.Entity.GetType().GetProperty(Name).SetValue(v.Entity, value == null ? null : value.Entity, null);
+            v.OnPropertyChanged(Name);
+        }
+    }
+
+    public partial class EntityListPrimitiveProperty<TEntity, TView, T> : ViewProperty<IList<T>>
+        where TEntity : class where TView : EntityViewBase<TEntity>
+    {
+        public EntityListPrimitiveProperty(string name) : base(name) { }
+
+        protected internal override IList<T> Read(object view) { return EntityMember.Get(((TView)view).Entity, Name) as IList<T>; }
+
+        protected internal override void Write(object view, IList<T> value)
+        {
+            var v = (TView)view;
+            v.Entity.GetType().GetProperty(Name).SetValue(v.Entity, value, null);
+            v.OnPropertyChanged(Name);
+        }
+    }
+}

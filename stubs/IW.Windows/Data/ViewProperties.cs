@@ -1,0 +1,129 @@
+// Stands in for the maker's described properties (Lanlavik.Windows.Data.PropertyDescription): static
+// descriptions of a view's properties, which read and write the value (on the entity, or on the view)
+// and raise Changing (cancellable) and Changed around each write.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Controls;
+using Lanlavik.Windows.Data.Internal;
+
+namespace Lanlavik.Windows.Data.PropertyDescription
+{
+    [Flags]
+    public enum ViewPropertyOptions { None = 0, Designable = 1, Validating = 2 }
+
+    public abstract partial class PropertyBase
+    {
+        protected PropertyBase(string name) { Name = name; }
+        public string Name { get; private set; }
+        public int MaxLength { get; set; }
+        public string FormatText { get; set; }
+        public bool FixedDecimal { get; set; }
+        public string FilterChar { get; set; }
+        public CharacterCasing CharacterCasing { get; set; }
+    }
+
+    public abstract partial class ViewProperty<T> : PropertyBase
+    {
+        protected ViewProperty(string name) : base(name) { }
+        protected internal abstract T Read(object view);
+        protected internal abstract void Write(object view, T value);
+    }
+
+    public abstract partial class UpdatableProperty<TEntity, TView, T> : ViewProperty<T>
+        where TEntity : class where TView : ViewBase<TEntity>
+    {
+        protected UpdatableProperty(string name) : base(name) { }
+
+        public event EventHandler<UpdatablePropertyChangingEventArgs<TEntity, TView, T>> Changing;
+        public event EventHandler<UpdatablePropertyChangedEventArgs<TEntity, TView, T>> Changed;
+
+        protected abstract T Load(TView view);
+        protected abstract void Store(TView view, T value);
+
+        protected internal override T Read(object view) { return Load((TView)view); }
+
+        protected internal override void Write(object view, T value)
+        {
+            var v = (TView)view;
+            var current = Load(v);
+            if (EqualityComparer<T>.Default.Equals(current, value)) return;
+            var changing = new UpdatablePropertyChangingEventArgs<TEntity, TView, T>(v, this, current, value);
+            if (Changing != null) Changing(this, changing);
+            if (changing.CancelValue) return;
+            Store(v, changing.ProposedValue);
+            v.OnPropertyChanged(Name);
+            if (Changed != null) Changed(this, new UpdatablePropertyChangedEventArgs<TEntity, TView, T>(v, this, current, changing.ProposedValue));
+        }
+    }
+
+    /// <summary>A property of the entity, read and written by name on the view's entity.</summary>
+    public partial class EntityValueProperty<TEntity, TView, T> : UpdatableProperty<TEntity, TView, T>
+        where TEntity : class where TView : ViewBase<TEntity>
+    {
+        public EntityValueProperty(string name) : base(name) { }
+
+        private PropertyInfo Info { get { return typeof(TEntity).GetProperty(Name); } }
+
+        private static TEntity EntityOf(TView view)
+        {
+            var ev = view as EntityViewBase<TEntity>;
+            return ev == null ? null : ev.Entity;
+        }
+
+        protected override T Load(TView view)
+        {
+            var entity = EntityOf(view);
+            return entity == null ? default(T) : (T)Info.GetValue(entity, null);
+        }
+
+        protected override void Store(TView view, T value)
+        {
+            var entity = EntityOf(view);
+            if (entity == null) throw new InvalidOperationException("The view has no entity.");
+            Info.SetValue(entity, value, null);
+        }
+    }
+
+    /// <summary>A value kept on the view itself (not on the entity).</summary>
+    public partial class ViewValueProperty<TEntity, TView, T> : UpdatableProperty<TEntity, TView, T>
+        where TEntity : class where TView : ViewBase<TEntity>
+    {
+        public ViewValueProperty(string name) : this(name, ViewPropertyOptions.None) { }
+        public ViewValueProperty(string name, ViewPropertyOptions options) : base(name) { Options = options; }
+        public ViewPropertyOptions Options { get; private set; }
+
+        protected override T Load(TView view)
+        {
+            object value;
+            return view.ViewValues.TryGetValue(Name, out value) ? (T)value : default(T);
+        }
+
+        protected override void Store(TView view, T value) { view.ViewValues[Name] = value; }
+    }
+
+    public partial class UpdatablePropertyChangingEventArgs<TEntity, TView, T> : EventArgs
+        where TEntity : class where TView : ViewBase<TEntity>
+    {
+        public UpdatablePropertyChangingEventArgs(TView view, PropertyBase property, T currentValue, T proposedValue)
+        { EntityView = view; Property = property; CurrentValue = currentValue; ProposedValue = proposedValue; }
+        public TView EntityView { get; private set; }
+        public PropertyBase Property { get; private set; }
+        public T CurrentValue { get; private set; }
+        public T ProposedValue { get; set; }
+        /// <summary>Set to keep the current value.</summary>
+        public bool CancelValue { get; set; }
+        public bool Handled { get; set; }
+    }
+
+    public partial class UpdatablePropertyChangedEventArgs<TEntity, TView, T> : EventArgs
+        where TEntity : class where TView : ViewBase<TEntity>
+    {
+        public UpdatablePropertyChangedEventArgs(TView view, PropertyBase property, T oldValue, T value)
+        { EntityView = view; Property = property; OldValue = oldValue; Value = value; }
+        public TView EntityView { get; private set; }
+        public PropertyBase Property { get; private set; }
+        public T OldValue { get; private set; }
+        public T Value { get; private set; }
+    }
+}
