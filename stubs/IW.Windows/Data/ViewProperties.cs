@@ -38,6 +38,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         public event EventHandler<UpdatablePropertyChangingEventArgs<TEntity, TView, T>> Changing;
         public event EventHandler<UpdatablePropertyChangedEventArgs<TEntity, TView, T>> Changed;
 
+        /// <summary>The result of the last change tried (a change whose result holds an error is refused).</summary>
+        public Lanlavik.Data.BusinessResult LastChangeResult { get; private set; }
+
         protected abstract T Load(TView view);
         protected abstract void Store(TView view, T value);
 
@@ -50,7 +53,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             if (EqualityComparer<T>.Default.Equals(current, value)) return;
             var changing = new UpdatablePropertyChangingEventArgs<TEntity, TView, T>(v, this, current, value);
             if (Changing != null) Changing(this, changing);
-            if (changing.CancelValue) return;
+            if (changing.CancelValue || changing.BusinessResult.IsNotSuccess) { LastChangeResult = changing.BusinessResult; return; }
+            LastChangeResult = changing.BusinessResult;
             Store(v, changing.ProposedValue);
             v.OnPropertyChanged(Name);
             if (Changed != null) Changed(this, new UpdatablePropertyChangedEventArgs<TEntity, TView, T>(v, this, current, changing.ProposedValue));
@@ -114,6 +118,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         /// <summary>Set to keep the current value.</summary>
         public bool CancelValue { get; set; }
         public bool Handled { get; set; }
+        /// <summary>Violations of the proposed value; any error refuses the change.</summary>
+        public Lanlavik.Data.BusinessResult BusinessResult { get; } = new Lanlavik.Data.BusinessResult();
     }
 
     public partial class UpdatablePropertyChangedEventArgs<TEntity, TView, T> : EventArgs

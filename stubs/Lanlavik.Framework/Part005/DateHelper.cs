@@ -1,0 +1,14 @@
+// Stands in for the maker's date helper (Lanlavik.Data.DateHelper): date comparisons.
+using System;
+
+namespace Lanlavik.Data
+{
+    public static partial class DateHelper
+    {
+        /// <summary>True when both dates are the same instant.</summary>
+        public static bool IsEqualTo(DateTime date, DateTime other)
+        {
+            return date == other;
+        }
+    }
+}
