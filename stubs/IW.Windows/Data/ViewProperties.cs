@@ -20,7 +20,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         public string FormatText { get; set; }
         public bool FixedDecimal { get; set; }
         public string FilterChar { get; set; }
-        public CharacterCasing CharacterCasing { get; set; }
+        // Kept as an int so that the view classes load where WPF is absent (tests under Mono).
+        private int _characterCasing;
+        public CharacterCasing CharacterCasing { get { return (CharacterCasing)_characterCasing; } set { _characterCasing = (int)value; } }
     }
 
     public abstract partial class ViewProperty<T> : PropertyBase
