@@ -50,3 +50,4 @@ namespace Lanlavik.Tools { }
 namespace Lanlavik.Tools.Data { }
 namespace Tools.IP { }
 namespace Tools.IP.GC { }
+namespace Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie.Laboratoire { }

@@ -15,6 +15,10 @@ namespace Lanlavik.Data
         Error,
         /// <summary>The same level as Error, under the name some callers use.</summary>
         ERREUR = Error,
+        /// <summary>A business rule broken; it blocks like an error.</summary>
+        Job = Error,
+        /// <summary>A violation that stops the operation; it blocks like an error.</summary>
+        Blocking = Error,
     }
 
     [DataContract]

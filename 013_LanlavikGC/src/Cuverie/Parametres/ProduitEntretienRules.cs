@@ -6,8 +6,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using Lanlavik.GC.Cuverie.BusinessErrorResCuverie;
-using Lanlavik.GC.Common.BusinessErrorResCommon;
-using Lanlavik.GC.Common.BusinessErrorKindsCommon;
+using static Lanlavik.GC.Common.BusinessErrorResCommon;
+using static Lanlavik.GC.Common.BusinessErrorKindsCommon;
 
 namespace Lanlavik.GC.Cuverie.Parametres
 {

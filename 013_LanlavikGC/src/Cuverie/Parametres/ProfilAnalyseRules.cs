@@ -1,7 +1,7 @@
 using System;
 using System.Linq.Expressions;
 using Lanlavik.Data;
-using Lanlavik.GC.Common.BusinessErrorKindsCommon;
+using static Lanlavik.GC.Common.BusinessErrorKindsCommon;
 using Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie.Laboratoire;
 
 namespace Lanlavik.GC.Cuverie.Parametres

@@ -1,0 +1,50 @@
+// Missing from the first commit, written from its callers: a barrel, its model, its dates of making and purchase and the number of wines it held.
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.Cuverie.Parametres
+{
+    [DataContract]
+    public partial class Barrique : IContenant
+    {
+        [DataMember]
+        public Guid Id { get; set; }
+
+        [DataMember]
+        public string Code { get; set; }
+
+        [DataMember]
+        public Guid? EntrepriseId { get; set; }
+
+        [DataMember]
+        public Guid? LieuId { get; set; }
+
+        [DataMember]
+        public decimal Capacite { get; set; }
+
+        [DataMember]
+        public DateTime? DtPremUti { get; set; }
+
+        [DataMember]
+        public DateTime? DtReforme { get; set; }
+
+        [DataMember]
+        public bool Stockage { get; set; }
+
+        [DataMember]
+        public bool Vinification { get; set; }
+
+        [DataMember]
+        public Guid? ModeleBarriqueId { get; set; }
+
+        [DataMember]
+        public DateTime? DtFabrication { get; set; }
+
+        [DataMember]
+        public DateTime? DtAchat { get; set; }
+
+        [DataMember]
+        public int? NbPassagesVins { get; set; }
+    }
+}

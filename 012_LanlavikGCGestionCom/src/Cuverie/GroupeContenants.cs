@@ -1,0 +1,26 @@
+// Missing from the first commit, written from its callers: a group of containers.
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.Cuverie.Parametres
+{
+    [DataContract]
+    public partial class GroupeContenants
+    {
+        [DataMember]
+        public Guid Id { get; set; }
+
+        [DataMember]
+        public string Code { get; set; }
+
+        [DataMember]
+        public Guid? EntrepriseId { get; set; }
+
+        [DataMember]
+        public Guid? LieuId { get; set; }
+
+        [DataMember]
+        public TypeContenantEnum TypeContenantId { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+// Missing from the first commit, written from its callers: the kind of a measure profile.
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.Cuverie.Parametres
+{
+    public enum TypeProfilMesuresEnum
+    {
+        TPAN,
+        ProfilDegustation,
+        ProfilFermentation,
+        ProfilCourbes,
+    }
+}
