@@ -16,10 +16,10 @@ namespace Lanlavik.GC.Cuverie.PlansCaves
         /// 00, so transparent. AspectEstValeursDefauts compares against these same constants, so
         /// changing one changes both.
         /// </summary>
-        private const StyleLigneEnum StyleLigneContourDefaut = StyleLigneEnum.LignePleine;
+        private const StyleLigneEnum StyleLigneContourDefaut = StyleLigneEnum.Solid;
         private const int EpaisseurContourDefaut = 1;
         private const string CouleurRemplissageDefaut = "#00FFFFFF";
-        private const MotifRemplissageEnum MotifRemplissageDefaut = MotifRemplissageEnum.RemplissageUni;
+        private const MotifRemplissageEnum MotifRemplissageDefaut = MotifRemplissageEnum.None;
         private const string CouleurMotifRemplissageDefaut = "#FF000000";
         
         /// <summary>
