@@ -67,3 +67,4 @@ namespace Lanlavik.Windows.Lookups { }
 namespace Lanlavik.Windows.Lookups.Internal { }
 namespace Lanlavik.Windows.Rights { }
 namespace Lanlavik.Windows.Validation { }
+namespace Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie.Laboratoire { }

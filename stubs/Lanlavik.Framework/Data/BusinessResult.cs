@@ -17,6 +17,10 @@ namespace Lanlavik.Data
         ERREUR = Error,
         /// <summary>A blocking error: counts as Error (the result is not a success).</summary>
         FatalError = Error,
+        /// <summary>A business rule broken; it blocks like an error.</summary>
+        Job = Error,
+        /// <summary>A violation that stops the operation; it blocks like an error.</summary>
+        Blocking = Error,
     }
 
     [DataContract]
