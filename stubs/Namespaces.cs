@@ -20,3 +20,15 @@ namespace Lanlavik.Progiciel.Data { }
 namespace Lanlavik.Progiciel.Data.Treatment { }
 namespace Lanlavik.ServiceModel.Streaming { }
 namespace Lanlavik.GC.Interface { }
+namespace Lanlavik.Data.Client { }
+namespace Lanlavik.Data.Internal { }
+namespace Lanlavik.Data.Messaging { }
+namespace Lanlavik.Linq { }
+namespace Lanlavik.Windows.Droits { }
+namespace Lanlavik.Application.Client { }
+namespace Lanlavik.GC.Common.Interop.Delegates { }
+namespace Lanlavik.GC.Common.Resources { }
+namespace Lanlavik.GC.Common.Rules { }
+namespace Lanlavik.GC.Reporting.External { }
+namespace Lanlavik.GC.UIContracts { }
+namespace GC.Common.Rules { }

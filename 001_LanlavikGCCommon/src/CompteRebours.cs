@@ -160,6 +160,7 @@ namespace Lanlavik.GC.Common
         #endregion IDisposable
     }
 
+#if SECONDE_CHANGED_EVENT_ARGS_OTP // Left out: SecondeChangedEventArgs.cs holds the class that is built (its SecondesRestantes is what callers read).
     /// <summary>Classe qui stocke les informations sur le temps écoulé lors du décompte OTP.</summary>
     public class SecondeChangedEventArgs : EventArgs, IDisposable
     {
@@ -190,4 +191,5 @@ namespace Lanlavik.GC.Common
 
         #endregion IDisposable
     }
+#endif
 }

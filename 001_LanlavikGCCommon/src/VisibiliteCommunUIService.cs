@@ -1,3 +1,4 @@
+using Lanlavik.Data;
 using Lanlavik.ServiceModel;
 using System.Collections.Generic;
 using Lanlavik.GC.Common;

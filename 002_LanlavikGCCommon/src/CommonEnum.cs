@@ -359,10 +359,12 @@ namespace Lanlavik.GC.Common
     public enum VisibiliteCommunEnum
     {
         /// <summary>
-        /// Only member, with value 0, so any default VisibiliteCommunEnum is Societe.
+        /// Value 0, so any default VisibiliteCommunEnum is Societe.
         /// </summary>
         [EnumMember]
-        Societe = 0x0
+        Societe = 0x0,
+        [EnumMember]
+        Cordees = 0x1
     }
 
     [DataContract]
@@ -379,6 +381,8 @@ namespace Lanlavik.GC.Common
         [EnumMember]
         SaisieAvecArtAssocie = 0x02,
         [EnumMember]
-        DeclarationDRM = 0x04
+        DeclarationDRM = 0x04,
+        [EnumMember]
+        Base = 0x08
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Lanlavik.ApplicationResources;
+using static Lanlavik.ApplicationResources;
 using Lanlavik.CFGIP.Common;
 using Lanlavik.CFGIP.General.Parametres.Droits;
 using Lanlavik.ComponentModel;
@@ -8,7 +8,7 @@ using Lanlavik.Rights;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Rights;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.Windows.Droits;
 using Lanlavik.Data;
 using ModulesNonLibres = Lanlavik.GC.Common.CommonCst.Protection2013.ModulesNonLibres;
@@ -305,7 +305,7 @@ namespace Lanlavik.GC.Common.Droits
             // extensions manager. A feature that a module rule allows can still be refused here. A
             // code that matches no module branch above stays false, because result starts false
             // and the && keeps it false.
-            return result && Lanlavik.GC.Common.DroitsExtensionsManager.EstDroitDisponible(fonctionnalite.Code);
+            return result && DroitsExtensionsManager.EstDroitDisponible(fonctionnalite.Code);
         }
 
         /// <summary>
@@ -1475,8 +1475,8 @@ namespace Lanlavik.GC.Common.Droits
         /// </returns>
         private static bool DroitsParametresStocksGamma()
         {
-            if (String.Equals(InfosDossierUIContext.DefaultContext.PaysSocieteCourante,Pays.Pays_France[Pays.Code_Iso2], StringComparison.OrdinalIgnoreCase) 
-                || String.Equals(InfosDossierUIContext.DefaultContext.PaysSocieteCourante,Pays.Pays_Espagne[Pays.Code_Iso2], StringComparison.OrdinalIgnoreCase))
+            if (String.Equals(InfosDossierUIContext.DefaultContext.PaysSocieteCourante,CommonCst.Pays.Pays_France[CommonCst.Pays.Code_Iso2], StringComparison.OrdinalIgnoreCase) 
+                || String.Equals(InfosDossierUIContext.DefaultContext.PaysSocieteCourante,CommonCst.Pays.Pays_Espagne[CommonCst.Pays.Code_Iso2], StringComparison.OrdinalIgnoreCase))
             {
                 if(InfosDossierUIContext.DefaultContext.PossedeModuleExpeditionsActif && InfosAppliUIContext.DefaultContext.EstLogicielViticole && InfosDossierUIContext.DefaultContext.EstSurUnSiteCentral)
                 {

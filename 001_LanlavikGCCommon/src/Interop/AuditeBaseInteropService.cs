@@ -5,6 +5,7 @@ using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Runtime.InteropServices;
 using Lanlavik.Runtime.InteropServices.Serialization;
+using Lanlavik.ServiceModel;
 using System;
 using System.Collections.Generic;
 using FieldInfos = Lanlavik.GC.Common.com.telrevel.auditeur;

@@ -29,6 +29,7 @@ using System.Text;
 
 namespace Lanlavik.GC.Common.Interop
 {
+    using Application = Lanlavik.Progiciel.Windows.Application; // Lanlavik.Application is a namespace
 	public class DossierInteropService : InteropServiceBase
 	{
 		#region Attributes
@@ -222,7 +223,7 @@ namespace Lanlavik.GC.Common.Interop
 			}
 			if (string.Equals(e.Command, "AjouterRapportTraitementSauvegardeDossier", StringComparison.OrdinalIgnoreCase))
 			{
-				var treatment = JournalRules.CreerEvenementJournal(contexteJournal.Value, e.Arguments, CommonCst.GCTreatmentTypeEnum.SauvegardeManuelle);
+				var treatment = JournalRules.CreerEvenementJournal(contexteJournal.Value, e.Arguments, CommonCst.GCTreatmentTypeEnum.SauvegardeDossier);
 				e.BusinessResult = ServiceProviderHelper<IJournalService>.Instance.AjouterTreatmentReport(treatment, contexteJournal.Value);
 				return;
 			}
@@ -247,13 +248,13 @@ namespace Lanlavik.GC.Common.Interop
 			}
 			if (string.Equals(e.Command, "AjouterRapportTraitementErreurSynchroSD", StringComparison.OrdinalIgnoreCase))
 			{
-				var treatment = JournalRules.CreerEvenementJournal(contexteJournal.Value, e.Arguments, Lanlavik.ApplicationResources.Instance.GetString("Common.Journal.ErreurIntegrationCentral"), CommonCst.GCTreatmentTypeEnum.ErreurSynchroHorsGC, DateTime.Now);
+				var treatment = JournalRules.CreerEvenementJournal(contexteJournal.Value, e.Arguments, Lanlavik.ApplicationResources.Instance.GetString("Common.Journal.ErreurIntegrationCentral"), CommonCst.GCTreatmentTypeEnum.IntegrationSD, DateTime.Now);
 				e.BusinessResult = ServiceProviderHelper<IJournalService>.Instance.AjouterTreatmentReport(treatment, contexteJournal.Value);
 				return;
 			}
 			if (string.Equals(e.Command, "AjouterRapportTraitementUtilitaireDocumentDouble", StringComparison.OrdinalIgnoreCase))
 			{
-				var treatment = JournalRules.CreerEvenementJournal(contexteJournal.Value, Lanlavik.ApplicationResources.Instance.GetString("Common.Journal.ReparationDocumentDouble"), e.Arguments, CommonCst.GCTreatmentTypeEnum.ReparationDocumentsDoublesGC);
+				var treatment = JournalRules.CreerEvenementJournal(contexteJournal.Value, Lanlavik.ApplicationResources.Instance.GetString("Common.Journal.ReparationDocumentDouble"), e.Arguments, CommonCst.GCTreatmentTypeEnum.UtilitaireDocumentDouble);
 				e.BusinessResult = ServiceProviderHelper<IJournalService>.Instance.AjouterTreatmentReport(treatment, contexteJournal.Value);
 				return;
 			}

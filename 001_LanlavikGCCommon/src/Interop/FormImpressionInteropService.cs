@@ -68,7 +68,7 @@ namespace Lanlavik.GC.Common.Interop
             gestionErreurs = new BusinessResult();
             FormImpressionCollectionContainer cnd;
             // Lire le flux .xml
-            this.InteropHelper.DeserialiseString<FormImpressionCollectionContainer>(this.ExecuteToNativeWorld(CommandChargerListeFormesImpressionBinaire, typeForme), out cnd);
+            InteropHelper.DeserialiseString<FormImpressionCollectionContainer>(this.ExecuteToNativeWorld(CommandChargerListeFormesImpressionBinaire, typeForme), out cnd);
             // gestionErreurs is always returned empty; errors from the native call are not
             // collected into it.
             return cnd.Items;

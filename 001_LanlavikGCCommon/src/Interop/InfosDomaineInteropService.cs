@@ -80,7 +80,7 @@ namespace Lanlavik.GC.Common.Interop
             InfosDomaine infosDomaine;
 
             // Sends an empty argument; ChargerInfosDomaine needs no parameter on the native side.
-            base.InteropHelper.DeserialiseString(this.ExecuteToNativeWorld(CommandChargerInfosDomaine, ""), out infosDomaine);
+            InteropHelper.DeserialiseString(this.ExecuteToNativeWorld(CommandChargerInfosDomaine, ""), out infosDomaine);
 			// A null or empty Guid coming back from the native side is turned into a real null, so
 			// .NET code can test for null only.
 			if (GuidHelper.IsNullOrEmpty(infosDomaine.EntrFiscId)) 

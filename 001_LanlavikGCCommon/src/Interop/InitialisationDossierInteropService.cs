@@ -116,7 +116,7 @@ namespace Lanlavik.GC.Common.Interop
         public void FusionnerComptaParadox(FusionComptaParadoxInterop fusionComptaParadox)
         {
             // The fusion settings go to the native side as a serialized string.
-            this.ExecuteToNativeWorld(CommandFusionnerComptaParadox, this.InteropHelper.SerializerObjet(fusionComptaParadox));            
+            this.ExecuteToNativeWorld(CommandFusionnerComptaParadox, InteropHelper.SerializerObjet(fusionComptaParadox));            
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace Lanlavik.GC.Common.Interop
         {
             // Converts the .NET folder information to its interop form before serializing it,
             // because the native side expects the interop layout.
-            this.ExecuteToNativeWorld(CommandRecodifierDossierInit, this.InteropHelper.SerializerObjet(InitialisationDossierRules.InfoNouveauDossierVersInitialisationDossierInterop(infoNouveauDossier)));
+            this.ExecuteToNativeWorld(CommandRecodifierDossierInit, InteropHelper.SerializerObjet(InitialisationDossierRules.InfoNouveauDossierVersInitialisationDossierInterop(infoNouveauDossier)));
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace Lanlavik.GC.Common.Interop
         /// <param name="fusionComptaParadox">Paramètrage pour la fusion des tables client, fichiers, tris</param>
         public void LancerTraitementsApresFusionDotNet(FusionComptaParadoxInterop fusionComptaParadox)
         {
-            this.ExecuteToNativeWorld(CommandLancerTraitementsApresFusionDotNet, this.InteropHelper.SerializerObjet(fusionComptaParadox));            
+            this.ExecuteToNativeWorld(CommandLancerTraitementsApresFusionDotNet, InteropHelper.SerializerObjet(fusionComptaParadox));            
         }
         #endregion
     }

@@ -12,6 +12,7 @@ using Lanlavik.GC.Common;
 
 namespace Lanlavik.GC.Common.Interop
 {
+    using Application = Lanlavik.Progiciel.Windows.Application; // Lanlavik.Application is a namespace
     /// <summary>
     /// Classe d'interopérabilité vers IntegrerMaj
     /// </summary>

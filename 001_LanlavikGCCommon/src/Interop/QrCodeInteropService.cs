@@ -91,7 +91,7 @@ namespace Lanlavik.GC.Common.Interop
                 QrCodeParametre param;
                 // The native side sends the text to encode and the output path as one serialized
                 // parameter object.
-                this.InteropHelper.DeserialiseString<QrCodeParametre>(e.Arguments, out param);
+                InteropHelper.DeserialiseString<QrCodeParametre>(e.Arguments, out param);
 				GenererQrCode(param.ChaineACodifier, param.CheminGeneration);
             }
         }

@@ -86,7 +86,7 @@ namespace Lanlavik.GC.Common.Interop
 		{
 			// With no table selected, the native side is not called and the result counts as a
 			// success.
-			if (tablesARepliquer == ReplicationTableInteropEnum.AucuneTrieuse)
+			if (tablesARepliquer == ReplicationTableInteropEnum.None)
 			{
 				return true;
 			}

@@ -40,6 +40,7 @@ namespace Lanlavik.Data
             {
                 ErrorKind = errorKind,
                 Level = level,
+                Arguments = args,
                 Message = args != null && args.Length > 0 && message != null ? string.Format(message, args) : message,
             };
             Add(violation);

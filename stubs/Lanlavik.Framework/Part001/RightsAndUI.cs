@@ -1,0 +1,276 @@
+// Stand-in for the maker's framework (Lanlavik, Lanlavik.Rights, Lanlavik.Windows*): the rights of
+// the application's functions, the application's resource strings, and the dialogs that show
+// messages, business violations, lookups and forms (Windows Forms message boxes here).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using Lanlavik.ComponentModel;
+using Lanlavik.Data;
+
+namespace Lanlavik.Rights
+{
+    public enum RightType
+    {
+        None,
+        Read,
+        Allow,
+        Activation,
+    }
+}
+
+namespace Lanlavik.Windows.Rights
+{
+    using Lanlavik.Rights;
+
+    public partial class Function
+    {
+        public string Id { get; set; }
+        public RightType RightType { get; set; }
+    }
+
+    /// <summary>The application's functions (menu entries, actions) and the right given on each.</summary>
+    public partial class FunctionManager
+    {
+        private static readonly FunctionManager _instance = new FunctionManager();
+        private readonly Dictionary<string, Function> _functions = new Dictionary<string, Function>();
+
+        public static FunctionManager Instance
+        {
+            get { return _instance; }
+        }
+
+        public bool ContainFunction(string id)
+        {
+            lock (_functions)
+            {
+                return id != null && _functions.ContainsKey(id);
+            }
+        }
+
+        public Function GetFunction(string id)
+        {
+            lock (_functions)
+            {
+                Function function;
+                return id != null && _functions.TryGetValue(id, out function) ? function : null;
+            }
+        }
+
+        public void AddFunction(Function function)
+        {
+            Requires.NotNull(function, "function");
+            lock (_functions)
+            {
+                _functions[function.Id] = function;
+            }
+        }
+
+        public void Clear()
+        {
+            lock (_functions)
+            {
+                _functions.Clear();
+            }
+        }
+    }
+}
+
+namespace Lanlavik.Windows
+{
+    public enum DialogResult
+    {
+        None,
+        OK,
+        Cancel,
+        Abort,
+        Retry,
+        Ignore,
+        Yes,
+        No,
+    }
+
+    /// <summary>The user's rights, read again once invalidated.</summary>
+    public partial class DroitManager
+    {
+        private static readonly DroitManager _instance = new DroitManager();
+
+        public static DroitManager Instance
+        {
+            get { return _instance; }
+        }
+
+        /// <summary>Forgets the rights given to the functions, until they are given again.</summary>
+        public void InvaliderDonnees()
+        {
+            Lanlavik.Windows.Rights.FunctionManager.Instance.Clear();
+        }
+    }
+
+    public static partial class DialogBox
+    {
+        public static void Warning(string message)
+        {
+            System.Windows.Forms.MessageBox.Show(message, null, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+        }
+    }
+
+    /// <summary>A proxy that opens a form of a UI library, found by its type name.</summary>
+    public abstract partial class UIFormProxyBase
+    {
+        /// <summary>The form's assembly-qualified type name.</summary>
+        protected abstract string FormTypeName { get; }
+
+        /// <summary>Builds the form with these arguments, shows it modally and gives its result.</summary>
+        public object ShowDialog(params object[] arguments)
+        {
+            var formType = Type.GetType(FormTypeName, false);
+            if (formType == null)
+            {
+                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
+            }
+            var form = Activator.CreateInstance(formType, arguments);
+            return formType.GetMethod("ShowDialog", Type.EmptyTypes).Invoke(form, null);
+        }
+
+        /// <summary>The dialog result of what ShowDialog gave (a DialogResult, or true/false/null).</summary>
+        public DialogResult GetSpecificDialogResult(object result)
+        {
+            if (result is bool)
+            {
+                return (bool)result ? DialogResult.OK : DialogResult.Cancel;
+            }
+            DialogResult dialogResult;
+            return result != null && Enum.TryParse(result.ToString(), out dialogResult) ? dialogResult : DialogResult.None;
+        }
+    }
+
+    public static partial class UIFormProxy<T> where T : UIFormProxyBase, new()
+    {
+        private static readonly T _instance = new T();
+
+        public static T Instance
+        {
+            get { return _instance; }
+        }
+    }
+}
+
+namespace Lanlavik.Windows.Data
+{
+    public static partial class UIBusinessResultHelper
+    {
+        /// <summary>Shows the violations of the result, if it holds any (only its errors when onlyErrors).</summary>
+        public static void ShowViolations(BusinessResult result, bool onlyErrors)
+        {
+            if (result == null)
+            {
+                return;
+            }
+            var shown = result.Violations.Where(v => !onlyErrors || v.Level == BusinessViolationLevel.Error).ToList();
+            if (shown.Count == 0)
+            {
+                return;
+            }
+            var icon = result.IsSuccess ? System.Windows.Forms.MessageBoxIcon.Warning : System.Windows.Forms.MessageBoxIcon.Error;
+            System.Windows.Forms.MessageBox.Show(string.Join(Environment.NewLine, shown.Select(v => v.Message)), null, System.Windows.Forms.MessageBoxButtons.OK, icon);
+        }
+
+        public static void ShowViolations(this BusinessResult result)
+        {
+            ShowViolations(result, false);
+        }
+    }
+}
+
+namespace Lanlavik.Windows.Controls
+{
+    using Lanlavik.Windows;
+
+    /// <summary>
+    /// Opens the lookup (a selection list) of a kind of data. Each kind's lookup is registered by
+    /// the UI that provides it.
+    /// </summary>
+    public partial class LookupHelper
+    {
+        private static readonly Dictionary<string, Func<LookupHelper, DialogResult>> Lookups = new Dictionary<string, Func<LookupHelper, DialogResult>>();
+
+        public string KindId { get; set; }
+        public bool IsMultiSelection { get; set; }
+        public List<string> SelectedKeys { get; set; }
+
+        public static LookupHelper CreateHelper()
+        {
+            return new LookupHelper();
+        }
+
+        public static void Register(string kindId, Func<LookupHelper, DialogResult> lookup)
+        {
+            lock (Lookups)
+            {
+                Lookups[kindId] = lookup;
+            }
+        }
+
+        public T InstanceFor<T>(IObjectDescription<T> description) where T : class
+        {
+            return ObjectContext.Resolve(description);
+        }
+
+        public DialogResult ShowDialog()
+        {
+            Func<LookupHelper, DialogResult> lookup;
+            lock (Lookups)
+            {
+                if (KindId == null || !Lookups.TryGetValue(KindId, out lookup))
+                {
+                    throw new InvalidOperationException("No lookup is registered for the kind " + KindId + ".");
+                }
+            }
+            return lookup(this);
+        }
+    }
+}
+
+namespace Lanlavik
+{
+    /// <summary>
+    /// The application's resource strings, looked up in the resource managers added to it; a name
+    /// found in none of them is given back as it is.
+    /// </summary>
+    public partial class ApplicationResources
+    {
+        private static readonly ApplicationResources _instance = new ApplicationResources();
+        private readonly List<ResourceManager> _managers = new List<ResourceManager>();
+
+        public static ApplicationResources Instance
+        {
+            get { return _instance; }
+        }
+
+        public void AddResourceManager(ResourceManager manager)
+        {
+            lock (_managers)
+            {
+                _managers.Add(manager);
+            }
+        }
+
+        public string GetString(string name)
+        {
+            lock (_managers)
+            {
+                foreach (var manager in _managers)
+                {
+                    var value = manager.GetString(name);
+                    if (value != null)
+                    {
+                        return value;
+                    }
+                }
+            }
+            return name;
+        }
+    }
+}
