@@ -60,6 +60,20 @@ namespace Lanlavik.Configuration
 
         public ParameterSectionBase Owner { get; private set; }
 
+        /// <summary>A setting's value; a null or a value of the setting's type (nullable types too).</summary>
+        public override object this[string propertyName]
+        {
+            get { return base[propertyName]; }
+            set
+            {
+                lock (this)
+                {
+                    var loaded = base[propertyName];
+                    PropertyValues[propertyName].PropertyValue = value;
+                }
+            }
+        }
+
         private static SettingsProvider ProviderFor(MemberInfo member)
         {
             var attribute = (SettingsProviderAttribute)Attribute.GetCustomAttribute(member, typeof(SettingsProviderAttribute));
