@@ -68,3 +68,15 @@ namespace Lanlavik.Windows.Lookups.Internal { }
 namespace Lanlavik.Windows.Rights { }
 namespace Lanlavik.Windows.Validation { }
 namespace Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie.Laboratoire { }
+namespace Lanlavik.Data.Client { }
+namespace Lanlavik.Data.Internal { }
+namespace Lanlavik.Data.Messaging { }
+namespace Lanlavik.Linq { }
+namespace Lanlavik.Windows.Droits { }
+namespace Lanlavik.Application.Client { }
+namespace Lanlavik.GC.Common.Interop.Delegates { }
+namespace Lanlavik.GC.Common.Resources { }
+namespace Lanlavik.GC.Common.Rules { }
+namespace Lanlavik.GC.Reporting.External { }
+namespace Lanlavik.GC.UIContracts { }
+namespace GC.Common.Rules { }

@@ -1,7 +1,7 @@
-// Stands in for the maker's date helper (Lanlavik.Data.DateHelper): date comparisons.
+// Stands in for the maker's date helper (Lanlavik.DateHelper): date comparisons.
 using System;
 
-namespace Lanlavik.Data
+namespace Lanlavik
 {
     public static partial class DateHelper
     {

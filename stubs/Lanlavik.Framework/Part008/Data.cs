@@ -68,17 +68,3 @@ namespace Lanlavik.Progiciel.ServiceModel
     }
 }
 
-namespace Lanlavik
-{
-    public static partial class Requires
-    {
-        /// <summary>Throws ArgumentNullException when value is null.</summary>
-        public static void NotNull(object value, string parameterName)
-        {
-            if (value == null)
-            {
-                throw new ArgumentNullException(parameterName);
-            }
-        }
-    }
-}

@@ -13,23 +13,6 @@ namespace Lanlavik.ServiceModel
     public partial class ClientContextBase
     {
     }
-
-    /// <summary>Gives channels to the services of the client endpoint named in the configuration.</summary>
-    public partial class ServiceProvider
-    {
-        private readonly string _endpointConfigurationName;
-
-        public ServiceProvider(string endpointConfigurationName, Configuration.ConfigurationType configurationType, ClientContextBase context)
-        {
-            _endpointConfigurationName = endpointConfigurationName;
-        }
-
-        /// <summary>A channel to T, from the client endpoint of that name in the application's configuration.</summary>
-        public T GetService<T>()
-        {
-            return new ChannelFactory<T>(_endpointConfigurationName).CreateChannel();
-        }
-    }
 }
 
 namespace Lanlavik.ServiceModel.Configuration

@@ -8,19 +8,6 @@ using System.Reflection;
 
 namespace Lanlavik
 {
-    public static partial class GuidHelper
-    {
-        public static bool IsNullOrEmpty(this Guid? value)
-        {
-            return !value.HasValue || value.Value == Guid.Empty;
-        }
-
-        public static bool IsEqual(this Guid? value, Guid? other)
-        {
-            return value == other;
-        }
-    }
-
     public static partial class StringHelper
     {
         public static bool IsNullOrEmpty(this string value)
