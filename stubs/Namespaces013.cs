@@ -9,7 +9,6 @@ namespace IW.Data.Business { }
 namespace IW.Data.Common { }
 namespace Lanlavik.ADL { }
 namespace Lanlavik.ADL.Sql { }
-namespace Lanlavik.ApplicationResources { }
 namespace Lanlavik.CFGIP.Common { }
 namespace Lanlavik.CFGIP.Common.Entities { }
 namespace Lanlavik.CFGIP.General.Data.Commun { }
@@ -24,7 +23,6 @@ namespace Lanlavik.CFGIP.General.UserSession { }
 namespace Lanlavik.CFGIP.GeneralRules.Utils { }
 namespace Lanlavik.Common.Entities.Parametres { }
 namespace Lanlavik.Common.Messages { }
-namespace Lanlavik.Compta.External.Periodes.Exercices { }
 namespace Lanlavik.Converter { }
 namespace Lanlavik.Data.Business { }
 namespace Lanlavik.Data.BusinessRules { }

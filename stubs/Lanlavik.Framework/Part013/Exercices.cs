@@ -1,0 +1,21 @@
+// Stand-in for the maker's accounting product (Lanlavik.Compta.External.Periodes.Exercices): the
+// accounting year as the GC's rules read it.
+using System;
+
+namespace Lanlavik.Compta.External.Periodes.Exercices
+{
+    public enum EtatExerciceV1
+    {
+        Ouvert,
+        Cloture,
+    }
+
+    public partial class ExerciceV1
+    {
+        public Guid Id { get; set; }
+        public Guid EntrepriseId { get; set; }
+        public DateTime DtDeb { get; set; }
+        public DateTime DtFin { get; set; }
+        public EtatExerciceV1 Etat { get; set; }
+    }
+}
