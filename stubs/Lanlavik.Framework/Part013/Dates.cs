@@ -44,6 +44,8 @@ namespace Lanlavik
 
     public static partial class LanlavikExtensions
     {
+        public static bool IsGreaterThan(this DateTime a, DateTime? b, DateComparisonType type) { return DateHelper.IsGreaterThan(a, b, type); }
+
         public static bool IsLessThan(this DateTime a, DateTime? b, DateComparisonType type) { return DateHelper.IsLessThan(a, b, type); }
 
         public static bool IsLessThanOrEqualTo(this DateTime a, DateTime? b, DateComparisonType type) { return DateHelper.IsLessThanOrEqualTo(a, b, type); }
