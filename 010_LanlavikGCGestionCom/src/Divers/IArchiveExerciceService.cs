@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.ServiceModel;
 using Lanlavik.Data;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.GestionCom.Divers

@@ -1,5 +1,5 @@
 using Lanlavik.Data;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.ServiceModel;
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using Lanlavik.Data;
 using Lanlavik.GC.GestionCom.Tiers.FicheInformation;
 using Lanlavik.ServiceModel;
 using System;

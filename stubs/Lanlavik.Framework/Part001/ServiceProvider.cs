@@ -15,6 +15,7 @@ namespace Lanlavik.ServiceModel
     public partial class ServiceProvider
     {
         private static readonly ServiceProvider _instance = new ServiceProvider();
+        private static Uri _serverAddress;
         private readonly Dictionary<Type, object> _channels = new Dictionary<Type, object>();
         private readonly string _endpointConfigurationName;
 
@@ -33,13 +34,15 @@ namespace Lanlavik.ServiceModel
             get { return _instance; }
         }
 
+        /// <summary>The GC server's address from the settings, unless one was set.</summary>
         public static Uri ServerAddress
         {
             get
             {
-                return new Uri("http://" + (ConfigurationManager.AppSettings["GCServer.Adresse"] ?? "127.0.0.1") + ":"
+                return _serverAddress ?? new Uri("http://" + (ConfigurationManager.AppSettings["GCServer.Adresse"] ?? "127.0.0.1") + ":"
                     + (ConfigurationManager.AppSettings["GCServer.Port"] ?? "8008") + "/");
             }
+            set { _serverAddress = value; }
         }
 
         public static Uri AddressOf(Type contract)
@@ -47,25 +50,37 @@ namespace Lanlavik.ServiceModel
             return new Uri(ServerAddress, contract.Name);
         }
 
+        /// <summary>The generated proxy of T where one is loaded (see Part010), else the channel to T.</summary>
         public T GetService<T>() where T : class
         {
+            T proxy = GeneratedProxy<T>();
+            if (proxy != null)
+            {
+                return proxy;
+            }
             lock (_channels)
             {
                 object channel;
                 if (!_channels.TryGetValue(typeof(T), out channel) || ((ICommunicationObject)channel).State == CommunicationState.Faulted)
                 {
-                    var binding = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue };
-                    channel = _endpointConfigurationName != null
-                        ? new ChannelFactory<T>(_endpointConfigurationName).CreateChannel()
-                        : new ChannelFactory<T>(binding, new EndpointAddress(AddressOf(typeof(T)))).CreateChannel();
+                    channel = CreateChannel<T>(_endpointConfigurationName);
                     _channels[typeof(T)] = channel;
                 }
                 return (T)channel;
             }
         }
+
+        /// <summary>A new channel to T, from the client endpoint of that name, or else at AddressOf(T).</summary>
+        internal static T CreateChannel<T>(string endpointConfigurationName)
+        {
+            var binding = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue };
+            return endpointConfigurationName != null
+                ? new ChannelFactory<T>(endpointConfigurationName).CreateChannel()
+                : new ChannelFactory<T>(binding, new EndpointAddress(AddressOf(typeof(T)))).CreateChannel();
+        }
     }
 
-    public static partial class ServiceProviderHelper<T> where T : class
+    public partial class ServiceProviderHelper<T> where T : class
     {
         public static T Instance
         {
