@@ -1,7 +1,5 @@
-using System;
-using System.Collections.Generic;
 using System.ServiceModel;
-using Lanlavik.Data;
+using Lanlavik.GC.Common;
 using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.GestionCom.Tiers
@@ -11,9 +9,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
     /// </summary>
     [ServiceContract]
     [StandardFaults]
-    public interface ITypeFacturationPortService : IServiceBase
+    public interface ITypeFacturationPortService : ICodeResourceServiceBase<TypeFacturationPort>, IServiceBase
     {
-        [OperationContract]
-        List<TypeFacturationPort> ChargerCodesResources(out BusinessResult br);
     }
 }

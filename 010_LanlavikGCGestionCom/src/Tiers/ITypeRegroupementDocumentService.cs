@@ -1,7 +1,5 @@
-using System;
-using System.Collections.Generic;
 using System.ServiceModel;
-using Lanlavik.Data;
+using Lanlavik.GC.Common;
 using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.GestionCom.Tiers
@@ -11,9 +9,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
     /// </summary>
     [ServiceContract]
     [StandardFaults]
-    public interface ITypeRegroupementDocumentService : IServiceBase
+    public interface ITypeRegroupementDocumentService : ICodeResourceServiceBase<TypeRegroupementDocument>, IServiceBase
     {
-        [OperationContract]
-        List<TypeRegroupementDocument> ChargerCodesResources(out BusinessResult br);
     }
 }

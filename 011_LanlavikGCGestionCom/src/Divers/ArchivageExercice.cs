@@ -10,7 +10,7 @@ using Lanlavik.ServiceModel.Runtime;
 using Lanlavik.ServiceModel.Entity;
 using Lanlavik.ServiceModel.Runtime.Proxies;
 using Lanlavik.ServiceModel.Streaming;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Divers;
 
 #endregion

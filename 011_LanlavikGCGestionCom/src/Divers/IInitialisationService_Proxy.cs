@@ -9,7 +9,7 @@ using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Runtime;
 using Lanlavik.ServiceModel.Entity;
 using Lanlavik.ServiceModel.Runtime.Proxies;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Divers;
 #endregion
 

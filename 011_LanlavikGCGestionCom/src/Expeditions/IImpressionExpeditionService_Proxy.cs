@@ -4,7 +4,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
     using System.Collections.Generic;
     using System.Data;
     using System.Runtime.CompilerServices;
-    using Lanlavik.GC.Common.RGIterationCst;
+    using static Lanlavik.GC.Common.RGIterationCst;
     using Lanlavik.Data;
     using Lanlavik.ServiceModel;
     using Lanlavik.ServiceModel.Runtime.Proxies;

@@ -68,7 +68,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <param name="code">Code produit</param>
         /// <param name="businessResult">Objet contenant une erreur technique ou fonctionnelle</param>
         /// <returns>Un objet de type Produit</returns>
-        public virtual Lanlavik.GC.GestionCom.Entities.Produit ChargerProduitParCode(string code, out Lanlavik.Data.BusinessResult businessResult)
+        public virtual Lanlavik.GC.GestionCom.Produits.Produit ChargerProduitParCode(string code, out Lanlavik.Data.BusinessResult businessResult)
         {
             // The retry pattern is the same as in every other method. Hooks wrap all attempts, and
             // OnExceptionCall decides each retry.
@@ -103,7 +103,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <param name="produitId">Id produit</param>
         /// <param name="businessResult">Objet contenant une erreur technique ou fonctionnelle</param>
         /// <returns>Un objet de type Produit</returns>
-        public virtual Lanlavik.GC.GestionCom.Entities.Produit ChargerProduitParId(System.Guid produitId, out Lanlavik.Data.BusinessResult businessResult)
+        public virtual Lanlavik.GC.GestionCom.Produits.Produit ChargerProduitParId(System.Guid produitId, out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same retry pattern, with the out result set only by a successful inner call.
             this.BeforeCall("ChargerProduitParId");
@@ -167,7 +167,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <param name="produit">Objet contenant les données du produit à ajouter</param>
         /// <param name="produitId">Id du produit rajouté</param>
         /// <param name="businessResult">Objet contenant une erreur technique ou fonctionnelle</param>
-        public virtual void AjouterProduit(Lanlavik.GC.GestionCom.Entities.Produit produit, out System.Guid produitId, out Lanlavik.Data.BusinessResult businessResult)
+        public virtual void AjouterProduit(Lanlavik.GC.GestionCom.Produits.Produit produit, out System.Guid produitId, out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same pattern. Both out values come from the last attempt, which is the one that
             // succeeded.
@@ -204,7 +204,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// </summary>
         /// <param name="produit">Données du produit à Modifier</param>
         /// <param name="businessResult">Objet contenant une erreur technique ou fonctionnelle</param>
-        public virtual void ModifierProduitParCodeProduit(Lanlavik.GC.GestionCom.Entities.Produit produit, out Lanlavik.Data.BusinessResult businessResult)
+        public virtual void ModifierProduitParCodeProduit(Lanlavik.GC.GestionCom.Produits.Produit produit, out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same pattern for the update by product code.
             this.BeforeCall("ModifierProduitParCodeProduit");
@@ -272,7 +272,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <param name="typeCapsuleListe">Liste des types capsules à charger</param>
         /// <param name="businessResult">Objet contenant une erreur technique ou fonctionnelle</param>
         /// <returns>Liste des types capsule demandé</returns>
-        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Entities.Capsule> ChargerListeCapsule(Lanlavik.GC.GestionCom.Entities.CapsuleListeCst.TypeCapsuleListeEnum typeCapsuleListe, out Lanlavik.Data.BusinessResult businessResult)
+        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Produits.Capsule> ChargerListeCapsule(Lanlavik.GC.GestionCom.Produits.CapsuleListeCst.TypeCapsuleListeEnum typeCapsuleListe, out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same pattern. The enum value selects which capsule types are loaded.
             this.BeforeCall("ChargerListeCapsule");
@@ -301,7 +301,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <summary>
         /// Loads the list of bulk product families with the same retry pattern.
         /// </summary>
-        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Entities.FamArtListe> ChargerListeProduitVrac(out Lanlavik.Data.BusinessResult businessResult)
+        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Produits.FamArtListe> ChargerListeProduitVrac(out Lanlavik.Data.BusinessResult businessResult)
         {
             this.BeforeCall("ChargerListeProduitVrac");
             try
@@ -331,7 +331,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// </summary>
         /// <param name="businessResult">Objet contenant une erreur technique ou fonctionnelle</param>
         /// <returns>Liste des conditionnements</returns>
-        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Entities.Conditionnement> ChargerListeConditionnement(out Lanlavik.Data.BusinessResult businessResult)
+        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Produits.Conditionnement> ChargerListeConditionnement(out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same pattern, with no input besides the out result.
             this.BeforeCall("ChargerListeConditionnement");
@@ -363,7 +363,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <param name="listeId">Liste des Id des conditionnements à récupérer</param>
         /// <param name="businessResult">Objet contenant une erreur technique ou fonctionnelle</param>
         /// <returns>Liste des conditionnements</returns>
-        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Entities.Conditionnement> ChargerListeConditionnementParId(System.Collections.Generic.List<System.Guid> listeId, out Lanlavik.Data.BusinessResult businessResult)
+        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Produits.Conditionnement> ChargerListeConditionnementParId(System.Collections.Generic.List<System.Guid> listeId, out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same pattern. The id list is forwarded unchanged.
             this.BeforeCall("ChargerListeConditionnementParId");
@@ -395,7 +395,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <param name="condiId">Id du conditionnement recherché</param>
         /// <param name="businessResult">Objet contenant une erreur technique ou fonctionnelle</param>
         /// <returns>Un conditionnement</returns>
-        public virtual Lanlavik.GC.GestionCom.Entities.Conditionnement ChargerConditionnementParId(System.Guid condiId, out Lanlavik.Data.BusinessResult businessResult)
+        public virtual Lanlavik.GC.GestionCom.Produits.Conditionnement ChargerConditionnementParId(System.Guid condiId, out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same pattern for a single packaging looked up by id.
             this.BeforeCall("ChargerConditionnementParId");
@@ -427,7 +427,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <param name="code">Code du conditionnement recherché</param>
         /// <param name="businessResult">Objet contenant une erreur technique ou fonctionnelle</param>
         /// <returns>Un conditionnement</returns>
-        public virtual Lanlavik.GC.GestionCom.Entities.Conditionnement ChargerConditionnementCode(string code, out Lanlavik.Data.BusinessResult businessResult)
+        public virtual Lanlavik.GC.GestionCom.Produits.Conditionnement ChargerConditionnementCode(string code, out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same pattern for a single packaging looked up by code.
             this.BeforeCall("ChargerConditionnementCode");
@@ -459,7 +459,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <param name="embalId">Id du AlcFspEmbal à charger</param>
         /// <param name="businessResult">Objet contenant une erreur technique ou fonctionnelle</param>
         /// <returns>Un AlcFspEmbal</returns>
-        public virtual Lanlavik.GC.GestionCom.Entities.Emballage ChargerEmballageParId(System.Guid embalId, out Lanlavik.Data.BusinessResult businessResult)
+        public virtual Lanlavik.GC.GestionCom.Produits.Emballage ChargerEmballageParId(System.Guid embalId, out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same pattern for a single container looked up by id.
             this.BeforeCall("ChargerEmballageParId");
@@ -490,7 +490,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// </summary>
         /// <param name="businessResult">Objet contenant une erreur technique ou fonctionnelle</param>
         /// <returns>Liste des AlcFspEmbal trouvés</returns>
-        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Entities.Emballage> ChargerListeEmballage(out Lanlavik.Data.BusinessResult businessResult)
+        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Produits.Emballage> ChargerListeEmballage(out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same pattern for the full container list.
             this.BeforeCall("ChargerListeEmballage");
@@ -522,7 +522,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <param name="listePaletteId">Liste des Id de palette à charger</param>
         /// <param name="businessResult">Objet contenant une erreur technique ou fonctionnelle</param>
         /// <returns>Liste des palettes</returns>
-        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Entities.Palette> ChargerListePaletteParId(System.Collections.Generic.List<System.Guid> listePaletteId, out Lanlavik.Data.BusinessResult businessResult)
+        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Produits.Palette> ChargerListePaletteParId(System.Collections.Generic.List<System.Guid> listePaletteId, out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same pattern. The list of pallet ids is forwarded unchanged.
             this.BeforeCall("ChargerListePaletteParId");
@@ -553,7 +553,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// </summary>
         /// <param name="businessResult">Objet contenant une erreur technique ou fonctionnelle</param>
         /// <returns>Liste des palettes</returns>
-        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Entities.Palette> ChargerListePalette(out Lanlavik.Data.BusinessResult businessResult)
+        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Produits.Palette> ChargerListePalette(out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same pattern for the full pallet list.
             this.BeforeCall("ChargerListePalette");
@@ -746,7 +746,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// Toutes erreurs techniques ou fonctionnelles sont enregistrées dans cette variable.
         /// </param>
         /// <returns>Une capsule</returns>
-        public virtual Lanlavik.GC.GestionCom.Entities.Capsule ChargerCapsuleParId(System.Guid capsuleId, out Lanlavik.Data.BusinessResult businessResult)
+        public virtual Lanlavik.GC.GestionCom.Produits.Capsule ChargerCapsuleParId(System.Guid capsuleId, out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same pattern for a single capsule looked up by id.
             this.BeforeCall("ChargerCapsuleParId");
@@ -775,7 +775,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <summary>
         /// Liste des produits correspondant à la recherche
         /// </summary>
-        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Entities.Produit> DonnerListeProduitSuivantCodeRecherche(string recherche, out Lanlavik.Data.BusinessResult businessResult)
+        public virtual System.Collections.Generic.List<Lanlavik.GC.GestionCom.Produits.Produit> DonnerListeProduitSuivantCodeRecherche(string recherche, out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same pattern. The search string is forwarded as given.
             this.BeforeCall("DonnerListeProduitSuivantCodeRecherche");
@@ -807,7 +807,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <param name="famProduitId">Id de la famille produit en remontée</param>
         /// <param name="businessResult">Business result contenant les messages remontés de la méthode</param>
         /// <returns>Un produit avec toutes ses infos</returns>
-        public virtual Lanlavik.GC.GestionCom.Entities.Produit ChargerProduitSuivantFamPdtId(System.Guid famProduitId, out Lanlavik.Data.BusinessResult businessResult)
+        public virtual Lanlavik.GC.GestionCom.Produits.Produit ChargerProduitSuivantFamPdtId(System.Guid famProduitId, out Lanlavik.Data.BusinessResult businessResult)
         {
             // Same pattern for the product of a product family.
             this.BeforeCall("ChargerProduitSuivantFamPdtId");
@@ -837,7 +837,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// Renvoyer la liste des produits préférentiels
         /// </summary>
         /// <returns>Liste de produits préférentiels</returns>
-        public virtual Lanlavik.Data.BusinessResult<System.Collections.Generic.List<Lanlavik.GC.GestionCom.Entities.ProduitPreferentiel>> ChargerListeProduitPreferentiel()
+        public virtual Lanlavik.Data.BusinessResult<System.Collections.Generic.List<Lanlavik.GC.GestionCom.Produits.ProduitPreferentiel>> ChargerListeProduitPreferentiel()
         {
             // Same pattern, with the result wrapped in a business result.
             this.BeforeCall("ChargerListeProduitPreferentiel");
@@ -895,7 +895,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <summary>
         /// Charger une paletteStd par son Id.
         /// </summary>
-        public virtual Lanlavik.GC.GestionCom.Entities.PaletteStd ChargerPaletteStdParId(System.Guid paletteStdId, out Lanlavik.Data.BusinessResult br)
+        public virtual Lanlavik.GC.GestionCom.Produits.PaletteStd ChargerPaletteStdParId(System.Guid paletteStdId, out Lanlavik.Data.BusinessResult br)
         {
             // Same pattern for a standard pallet looked up by id.
             this.BeforeCall("ChargerPaletteStdParId");
@@ -982,7 +982,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <summary>
         ///  Permet de réimpacter le stock suite à un changement de famille d'un produit
         /// </summary>
-        public virtual Lanlavik.Data.BusinessResult ImpacterStockSuiteChangementFamilleProduit(System.Collections.Generic.List<Lanlavik.GC.GestionCom.Entities.ProduitBase> listeProduitBase)
+        public virtual Lanlavik.Data.BusinessResult ImpacterStockSuiteChangementFamilleProduit(System.Collections.Generic.List<Lanlavik.GC.GestionCom.Produits.ProduitBase> listeProduitBase)
         {
             // Same pattern, returning the business result directly.
             this.BeforeCall("ImpacterStockSuiteChangementFamilleProduit");

@@ -20,7 +20,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// The accounting period argument travels with the blend in the same request and is resent
         /// with it on every retry.
         /// </summary>
-        public virtual Data.BusinessResult<Coupage> Sauver(Coupage coupage, GC.Common.ExoComptaMat exoComptaSocieNegociant)
+        public virtual Data.BusinessResult<Coupage> Sauver(Coupage coupage, Lanlavik.GC.Common.ExoComptaMat exoComptaSocieNegociant)
         {
             this.BeforeCall("Sauver");
             int retryIndex = 0;

@@ -21,7 +21,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// All four arguments, including the tank-software flag and the disgorgement settings, go
         /// in one request and are resent together on retry.
         /// </summary>
-        public virtual Data.BusinessResult<Degorgement> SauverDegorgement(Degorgement degorgement, GC.Common.ExoComptaMat exoComptaSocieNegociant, bool estLogicielCuve, GC.Cuverie.Parametres.ParamDegorgement paramDegorgement)
+        public virtual Data.BusinessResult<Degorgement> SauverDegorgement(Degorgement degorgement, Lanlavik.GC.Common.ExoComptaMat exoComptaSocieNegociant, bool estLogicielCuve, Lanlavik.GC.Cuverie.Parametres.ParamDegorgement paramDegorgement)
         {
             this.BeforeCall("SauverDegorgement");
             int retryIndex = 0;
@@ -51,7 +51,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>
         /// The delete also needs the accounting period, which is forwarded unchanged.
         /// </summary>
-        public virtual Data.BusinessResult SupprimerDegorgement(Guid degorgementId, GC.Common.ExoComptaMat exoComptaSocieNegociant)
+        public virtual Data.BusinessResult SupprimerDegorgement(Guid degorgementId, Lanlavik.GC.Common.ExoComptaMat exoComptaSocieNegociant)
         {
             this.BeforeCall("SupprimerDegorgement");
             int retryIndex = 0;

@@ -152,7 +152,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 			}
 		}
 
-		public virtual bool EstPossibleSupprimerInventaire(Lanlavik.GC.Common.Business.Stock.Inventaire inventaire, out Lanlavik.Data.BusinessResult br)
+		public virtual bool EstPossibleSupprimerInventaire(Lanlavik.GC.GestionCom.Stock.Inventaire inventaire, out Lanlavik.Data.BusinessResult br)
 		{
 			BeforeCall("EstPossibleSupprimerInventaire");
 			try
@@ -208,7 +208,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 			}
 		}
 
-		public virtual InventaireDetail ChargerLigneInventairePosterieure(DateTime dt, Lanlavik.GC.Common.Business.Stock.Stock stockMvtStockDetail, Guid? idMvtStockExclu, bool inventaireValorise, out Lanlavik.Data.BusinessResult businessResult)
+		public virtual InventaireDetail ChargerLigneInventairePosterieure(DateTime dt, Lanlavik.GC.GestionCom.Stock.Stock stockMvtStockDetail, Guid? idMvtStockExclu, bool inventaireValorise, out Lanlavik.Data.BusinessResult businessResult)
 		{
 			BeforeCall("ChargerLigneInventairePosterieure");
 			try

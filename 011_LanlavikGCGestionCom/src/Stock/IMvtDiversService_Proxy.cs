@@ -16,7 +16,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 		}
 		#region IMvtDiversService Members
 
-		public virtual void Sauver(Lanlavik.GC.Common.Business.Stock.Divers mvtDiversASauver, Lanlavik.GC.Common.ExoComptaMat exoComptaSocieNegociant, out Guid? idNouvMvtDivers, out Lanlavik.Data.BusinessResult gestionErreurs, bool aSynchroniser)
+		public virtual void Sauver(Lanlavik.GC.GestionCom.Stock.Divers mvtDiversASauver, Lanlavik.GC.Common.ExoComptaMat exoComptaSocieNegociant, out Guid? idNouvMvtDivers, out Lanlavik.Data.BusinessResult gestionErreurs, bool aSynchroniser)
 		{
 			BeforeCall("Sauver");
 			try
@@ -50,7 +50,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 			}
 		}
 
-		public virtual Lanlavik.GC.Common.Business.Stock.Divers ChargerParId(Guid mvtDiversId, out Lanlavik.Data.BusinessResult gestionErreurs)
+		public virtual Lanlavik.GC.GestionCom.Stock.Divers ChargerParId(Guid mvtDiversId, out Lanlavik.Data.BusinessResult gestionErreurs)
 		{
 			BeforeCall("ChargerParId");
 			try

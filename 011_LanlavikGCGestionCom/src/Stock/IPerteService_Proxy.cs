@@ -7,7 +7,6 @@ using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Entities;
 using Lanlavik.GC.ComptaMat.Liaison;
-using Lanlavik.GC.Data;
 using Lanlavik.GC.GestionCom.Entities.Stock;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Runtime.Proxies;
@@ -31,7 +30,7 @@ public IPerteService_Proxy(string endpointConfigurationName, string wcfFileConfi
 /// Saves a loss. If the call is retried, the whole request is sent again with the same arguments,
 /// flags included. NrPiece and gestionErreurs come only from the attempt that succeeds.
 /// </summary>
-public virtual void Sauver(Lanlavik.GC.GestionCom.Entities.Stock.Perte perteASauver, Lanlavik.GC.Common.ExoComptaMat exoComptaSocieNegociant, out int NrPiece, bool modificationDepuisMiseBt, bool modificationDepuisDegorgement, bool estASynchroniser, out Lanlavik.Data.BusinessResult gestionErreurs)
+public virtual void Sauver(Lanlavik.GC.GestionCom.Stock.Perte perteASauver, Lanlavik.GC.Common.ExoComptaMat exoComptaSocieNegociant, out int NrPiece, bool modificationDepuisMiseBt, bool modificationDepuisDegorgement, bool estASynchroniser, out Lanlavik.Data.BusinessResult gestionErreurs)
         {
             // BeforeCall and AfterCall receive the method name as a plain string, so renaming the
             // method does not update it. Keep the two strings identical to each other and to the
@@ -79,12 +78,12 @@ public virtual void Sauver(Lanlavik.GC.GestionCom.Entities.Stock.Perte perteASau
 /// Loads a loss by id. It uses the same retry frame: the result is returned from inside the loop,
 /// so ret is never read before it is assigned.
 /// </summary>
-public virtual Lanlavik.GC.GestionCom.Entities.Stock.Perte ChargerParId(System.Guid perteId, out Lanlavik.Data.BusinessResult gestionErreurs)
+public virtual Lanlavik.GC.GestionCom.Stock.Perte ChargerParId(System.Guid perteId, out Lanlavik.Data.BusinessResult gestionErreurs)
         {
             this.BeforeCall("ChargerParId");
             try
             {
-                Lanlavik.GC.GestionCom.Entities.Stock.Perte ret;
+                Lanlavik.GC.GestionCom.Stock.Perte ret;
                 for (int i_retries = 0; ; i_retries = i_retries + 1)
                 {
                     try
@@ -145,7 +144,7 @@ public virtual void SupprimerParId(System.Guid perteId, bool suppressionDepuisMi
 /// Saves the loss that derives from a MisesBt. Failures reported in the BusinessResult are returned
 /// normally and do not trigger a retry; only thrown exceptions do.
 /// </summary>
-public virtual Lanlavik.Data.BusinessResult SauverPerteIssueMiseBt(Lanlavik.GC.GestionCom.Entities.Stock.MisesBt miseBt, Lanlavik.GC.Common.ExoComptaMat exoComptaSocieNegociant)
+public virtual Lanlavik.Data.BusinessResult SauverPerteIssueMiseBt(Lanlavik.GC.GestionCom.Stock.MisesBt miseBt, Lanlavik.GC.Common.ExoComptaMat exoComptaSocieNegociant)
         {
             this.BeforeCall("SauverPerteIssueMiseBt");
             try
@@ -179,7 +178,7 @@ public virtual Lanlavik.Data.BusinessResult SauverPerteIssueMiseBt(Lanlavik.GC.G
 /// Deletes every loss derived from the given MisesBt. It follows the same retry and hook rules as
 /// the other members.
 /// </summary>
-public virtual Lanlavik.Data.BusinessResult SupprimerPertesIssuesMiseBt(Lanlavik.GC.GestionCom.Entities.Stock.MisesBt miseBt)
+public virtual Lanlavik.Data.BusinessResult SupprimerPertesIssuesMiseBt(Lanlavik.GC.GestionCom.Stock.MisesBt miseBt)
         {
             this.BeforeCall("SupprimerPertesIssuesMiseBt");
             try
@@ -213,12 +212,12 @@ public virtual Lanlavik.Data.BusinessResult SupprimerPertesIssuesMiseBt(Lanlavik
 /// Loads the full list of losses. Any failure information travels inside the BusinessResult; only
 /// exceptions reach OnExceptionCall.
 /// </summary>
-public virtual Lanlavik.Data.BusinessResult<List<Lanlavik.GC.GestionCom.Entities.Stock.Perte>> ChargerPertes()
+public virtual Lanlavik.Data.BusinessResult<List<Lanlavik.GC.GestionCom.Stock.Perte>> ChargerPertes()
         {
             this.BeforeCall("ChargerPertes");
             try
             {
-                Lanlavik.Data.BusinessResult<List<Lanlavik.GC.GestionCom.Entities.Stock.Perte>> ret;
+                Lanlavik.Data.BusinessResult<List<Lanlavik.GC.GestionCom.Stock.Perte>> ret;
                 for (int i_retries = 0; ; i_retries = i_retries + 1)
                 {
                     try

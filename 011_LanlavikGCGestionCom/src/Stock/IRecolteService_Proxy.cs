@@ -7,7 +7,6 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Entities;
 using Lanlavik.GC.ComptaMat.Entities;
 using Lanlavik.GC.ComptaMat.Liaison;
-using Lanlavik.GC.Data;
 using Lanlavik.GC.GestionCom.Entities.Stock;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Runtime.Proxies;
@@ -29,14 +28,14 @@ public IRecolteService_Proxy(string endpointConfigurationName, string wcfFileCon
 /// Loads a harvest by id. businessResult comes from the successful attempt only; if all attempts
 /// fail, the method throws and returns nothing.
 /// </summary>
-public virtual Lanlavik.GC.GestionCom.Entities.Stock.Recolte ChargerRecolteParId(System.Guid Id, out Lanlavik.Data.BusinessResult businessResult)
+public virtual Lanlavik.GC.GestionCom.Stock.Recolte ChargerRecolteParId(System.Guid Id, out Lanlavik.Data.BusinessResult businessResult)
         {
             // The hook name is a string literal. It must keep matching the method name and the
             // AfterCall literal below.
             this.BeforeCall("ChargerRecolteParId");
             try
             {
-                Lanlavik.GC.GestionCom.Entities.Stock.Recolte ret;
+                Lanlavik.GC.GestionCom.Stock.Recolte ret;
                 // The loop exits only through return or a rethrow. i_retries counts earlier failed
                 // attempts and is passed to OnExceptionCall.
                 for (int i_retries = 0; ; i_retries = i_retries + 1)
@@ -105,7 +104,7 @@ public virtual void SupprimerRecolteParId(System.Guid Id, out Lanlavik.Data.Busi
 /// Saves a harvest. NrPiece is taken from the attempt that succeeds, and a retry resends the full
 /// entity.
 /// </summary>
-public virtual void SauverRecolte(Lanlavik.GC.GestionCom.Entities.Stock.Recolte recolteASauver, Lanlavik.GC.Common.ExoComptaMat exoComptaSocieNegociant, out int NrPiece, out Lanlavik.Data.BusinessResult businessResult)
+public virtual void SauverRecolte(Lanlavik.GC.GestionCom.Stock.Recolte recolteASauver, Lanlavik.GC.Common.ExoComptaMat exoComptaSocieNegociant, out int NrPiece, out Lanlavik.Data.BusinessResult businessResult)
         {
             this.BeforeCall("SauverRecolte");
             try
@@ -138,7 +137,7 @@ public virtual void SauverRecolte(Lanlavik.GC.GestionCom.Entities.Stock.Recolte 
 /// Updates an existing harvest. Business-level errors come back in the returned BusinessResult and
 /// are not retried.
 /// </summary>
-public virtual Lanlavik.Data.BusinessResult ModifierRecolte(Lanlavik.GC.GestionCom.Entities.Stock.Recolte recolteAModifier, Lanlavik.GC.Common.ExoComptaMat exoComptaSocieNegociant)
+public virtual Lanlavik.Data.BusinessResult ModifierRecolte(Lanlavik.GC.GestionCom.Stock.Recolte recolteAModifier, Lanlavik.GC.Common.ExoComptaMat exoComptaSocieNegociant)
         {
             this.BeforeCall("ModifierRecolte");
             try
@@ -172,12 +171,12 @@ public virtual Lanlavik.Data.BusinessResult ModifierRecolte(Lanlavik.GC.GestionC
 /// Returns the volume unit of the latest harvest. The retry frame is the same as in the other
 /// members.
 /// </summary>
-public virtual Lanlavik.GC.GestionCom.Entities.StockCst.UnitesVolEnum DerniereRecolteUniteVol(out Lanlavik.Data.BusinessResult businessResult)
+public virtual Lanlavik.GC.GestionCom.Stock.StockCst.UnitesVolEnum DerniereRecolteUniteVol(out Lanlavik.Data.BusinessResult businessResult)
         {
             this.BeforeCall("DerniereRecolteUniteVol");
             try
             {
-                Lanlavik.GC.GestionCom.Entities.StockCst.UnitesVolEnum ret;
+                Lanlavik.GC.GestionCom.Stock.StockCst.UnitesVolEnum ret;
                 for (int i_retries = 0; ; i_retries = i_retries + 1)
                 {
                     try

@@ -31,14 +31,14 @@ public ISaisieRecolteService_Proxy(string endpointConfigurationName, string wcfF
 /// Loads a harvest by id through the entry service. Hooks run once per call, and retries are
 /// decided by OnExceptionCall.
 /// </summary>
-public virtual Lanlavik.GC.GestionCom.Entities.Stock.Recolte ChargerRecolteParId(System.Guid Id, out Lanlavik.Data.BusinessResult businessResult)
+public virtual Lanlavik.GC.GestionCom.Stock.Recolte ChargerRecolteParId(System.Guid Id, out Lanlavik.Data.BusinessResult businessResult)
         {
             // The literal must match the method name and its AfterCall counterpart. Another proxy
             // uses the same string for its own method.
             this.BeforeCall("ChargerRecolteParId");
             try
             {
-                Lanlavik.GC.GestionCom.Entities.Stock.Recolte ret;
+                Lanlavik.GC.GestionCom.Stock.Recolte ret;
                 // There is no fixed retry limit here. Every exception goes to OnExceptionCall with
                 // the number of failed attempts so far.
                 for (int i_retries = 0; ; i_retries = i_retries + 1)
@@ -107,7 +107,7 @@ public virtual void SupprimerRecolteParId(System.Guid Id, out Lanlavik.Data.Busi
 /// Saves a harvest entry. NrPiece and businessResult are set by the attempt that succeeds; on final
 /// failure, the method throws instead.
 /// </summary>
-public virtual void SauverRecolte(Lanlavik.GC.GestionCom.Entities.Stock.Recolte RecolteASauver, Lanlavik.GC.Common.ExoComptaMat exoComptaNegociant, out int NrPiece, out Lanlavik.Data.BusinessResult businessResult)
+public virtual void SauverRecolte(Lanlavik.GC.GestionCom.Stock.Recolte RecolteASauver, Lanlavik.GC.Common.ExoComptaMat exoComptaNegociant, out int NrPiece, out Lanlavik.Data.BusinessResult businessResult)
         {
             this.BeforeCall("SauverRecolte");
             try
@@ -176,12 +176,12 @@ public virtual void InitialiserParametres(out bool ExisteVinAlcDifferentVDT, out
 /// Builds a new harvest entry for a depot, company and date. uniteSaisie may be null, and it is
 /// forwarded unchanged.
 /// </summary>
-public virtual Lanlavik.Data.BusinessResult<Lanlavik.GC.GestionCom.Entities.Stock.Recolte> InitialiserSaisieRecolte(System.Guid depotId, System.Guid societeId, System.DateTime dtRecolte, Nullable<Lanlavik.GC.GestionCom.Entities.StockCst.UnitesVolEnum> uniteSaisie)
+public virtual Lanlavik.Data.BusinessResult<Lanlavik.GC.GestionCom.Stock.Recolte> InitialiserSaisieRecolte(System.Guid depotId, System.Guid societeId, System.DateTime dtRecolte, Nullable<Lanlavik.GC.GestionCom.Stock.StockCst.UnitesVolEnum> uniteSaisie)
         {
             this.BeforeCall("InitialiserSaisieRecolte");
             try
             {
-                Lanlavik.Data.BusinessResult<Lanlavik.GC.GestionCom.Entities.Stock.Recolte> ret;
+                Lanlavik.Data.BusinessResult<Lanlavik.GC.GestionCom.Stock.Recolte> ret;
                 for (int i_retries = 0; ; i_retries = i_retries + 1)
                 {
                     try

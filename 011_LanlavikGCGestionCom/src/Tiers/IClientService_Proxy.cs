@@ -46,7 +46,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// <param name="clientId"></param>
 			/// <param name="infosACharger"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<System.Tuple<ClientSaisie, InformationsRetourClientFournisseur>> ChargerClientParId(System.Guid clientId, Lanlavik.GC.GestionCom.Client.Entities.InfosAChargerClientEnum infosACharger) {
+			public virtual BusinessResult<System.Tuple<ClientSaisie, InformationsRetourClientFournisseur>> ChargerClientParId(System.Guid clientId, Lanlavik.GC.GestionCom.Tiers.InfosAChargerClientEnum infosACharger) {
 				// BeforeCall runs outside the try, so if it throws, neither the service call nor
 				// AfterCall runs. Keep it ahead of the try so the hooks stay paired: AfterCall
 				// only runs when BeforeCall completed.
@@ -188,7 +188,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// <param name="documentId"></param>
 			/// <param name="infosACharger"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<System.Tuple<ClientSaisie, InformationsRetourClientFournisseur>> ChargerClientParDocumentId(System.Guid documentId, Lanlavik.GC.GestionCom.Client.Entities.InfosAChargerClientEnum infosACharger) {
+			public virtual BusinessResult<System.Tuple<ClientSaisie, InformationsRetourClientFournisseur>> ChargerClientParDocumentId(System.Guid documentId, Lanlavik.GC.GestionCom.Tiers.InfosAChargerClientEnum infosACharger) {
 				// Same pattern as ChargerClientParId, keyed by a document id instead of a client
 				// id.
 				this.BeforeCall("ChargerClientParDocumentId");
@@ -230,7 +230,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// <param name="code"></param>
 			/// <param name="infosACharger"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<System.Tuple<ClientSaisie, InformationsRetourClientFournisseur>> ChargerClientParCode(System.String code, Lanlavik.GC.GestionCom.Client.Entities.InfosAChargerClientEnum infosACharger) {
+			public virtual BusinessResult<System.Tuple<ClientSaisie, InformationsRetourClientFournisseur>> ChargerClientParCode(System.String code, Lanlavik.GC.GestionCom.Tiers.InfosAChargerClientEnum infosACharger) {
 				// Same hooks and retry loop as ChargerClientParId.
 				this.BeforeCall("ChargerClientParCode");
 		try
@@ -273,7 +273,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// <param name="codeClient"></param>
 			/// <param name="infosACharger"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<System.Tuple<ClientSaisie, InformationsRetourClientFournisseur>> ChargerClientPrecedent(string codeClient, Lanlavik.GC.GestionCom.Client.Entities.InfosAChargerClientEnum infosACharger) {
+			public virtual BusinessResult<System.Tuple<ClientSaisie, InformationsRetourClientFournisseur>> ChargerClientPrecedent(string codeClient, Lanlavik.GC.GestionCom.Tiers.InfosAChargerClientEnum infosACharger) {
 				// Same hooks and retry loop as ChargerClientParId.
 				this.BeforeCall("ChargerClientPrecedent");
 		try
@@ -316,7 +316,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// <param name="codeClient"></param>
 			/// <param name="infosACharger"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<System.Tuple<ClientSaisie, InformationsRetourClientFournisseur>> ChargerClientSuivant(string codeClient, Lanlavik.GC.GestionCom.Client.Entities.InfosAChargerClientEnum infosACharger) {
+			public virtual BusinessResult<System.Tuple<ClientSaisie, InformationsRetourClientFournisseur>> ChargerClientSuivant(string codeClient, Lanlavik.GC.GestionCom.Tiers.InfosAChargerClientEnum infosACharger) {
 				// Same hooks and retry loop as ChargerClientParId.
 				this.BeforeCall("ChargerClientSuivant");
 		try
@@ -358,7 +358,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// </summary>
 			/// <param name="infosACharger"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<System.Tuple<ClientSaisie, InformationsRetourClientFournisseur>> ChargerDernierClient(Lanlavik.GC.GestionCom.Client.Entities.InfosAChargerClientEnum infosACharger) {
+			public virtual BusinessResult<System.Tuple<ClientSaisie, InformationsRetourClientFournisseur>> ChargerDernierClient(Lanlavik.GC.GestionCom.Tiers.InfosAChargerClientEnum infosACharger) {
 				// Same hooks and retry loop as ChargerClientParId. Only the load options are sent.
 				this.BeforeCall("ChargerDernierClient");
 		try
@@ -398,7 +398,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// </summary>
 			/// <param name="clientId"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<Lanlavik.GC.Common.Entities.InformationsAccises> ChargerInformationsAccisesParClientId(System.Guid clientId) {
+			public virtual BusinessResult<Lanlavik.GC.GestionCom.Tiers.InformationsAccises> ChargerInformationsAccisesParClientId(System.Guid clientId) {
 				// Same hooks and retry loop as ChargerClientParId. The hook name must match the
 				// one in AfterCall below.
 				this.BeforeCall("ChargerInformationsAccisesParClientId");
@@ -439,7 +439,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// </summary>
 			/// <param name="clientId"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<Lanlavik.GC.Common.Entities.InformationsComptables> ChargerInformationsComptablesParClientId(System.Guid clientId) {
+			public virtual BusinessResult<Lanlavik.GC.GestionCom.Tiers.InformationsComptables> ChargerInformationsComptablesParClientId(System.Guid clientId) {
 				// Same hooks and retry loop as ChargerClientParId.
 				this.BeforeCall("ChargerInformationsComptablesParClientId");
 		try
@@ -479,7 +479,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// </summary>
 			/// <param name="clientId"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<Lanlavik.GC.GestionCom.Client.Entities.InformationsEDI> ChargerInformationsEDIParClientId(System.Guid clientId) {
+			public virtual BusinessResult<Lanlavik.GC.GestionCom.Tiers.InformationsEDI> ChargerInformationsEDIParClientId(System.Guid clientId) {
 				// Same hooks and retry loop as ChargerClientParId.
 				this.BeforeCall("ChargerInformationsEDIParClientId");
 		try
@@ -519,7 +519,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// </summary>
 			/// <param name="clientId"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<Lanlavik.GC.GestionCom.Client.Entities.InformationsFacturation> ChargerInformationsFacturationParClientId(System.Guid clientId) {
+			public virtual BusinessResult<Lanlavik.GC.GestionCom.Tiers.InformationsFacturation> ChargerInformationsFacturationParClientId(System.Guid clientId) {
 				// Same hooks and retry loop as ChargerClientParId.
 				this.BeforeCall("ChargerInformationsFacturationParClientId");
 		try
@@ -559,7 +559,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// </summary>
 			/// <param name="clientId"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<Lanlavik.GC.GestionCom.Client.Entities.InformationsGRC> ChargerInformationsGRCParClientId(System.Guid clientId) {
+			public virtual BusinessResult<Lanlavik.GC.GestionCom.Tiers.InformationsGRC> ChargerInformationsGRCParClientId(System.Guid clientId) {
 				// Same hooks and retry loop as ChargerClientParId.
 				this.BeforeCall("ChargerInformationsGRCParClientId");
 		try
@@ -599,7 +599,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// </summary>
 			/// <param name="clientId"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<Lanlavik.GC.Common.Entities.ListeValeursZonesLibresTiers> ChargerListeValeursZonesLibresParClientId(System.Guid clientId) {
+			public virtual BusinessResult<Lanlavik.GC.GestionCom.Tiers.ListeValeursZonesLibresTiers> ChargerListeValeursZonesLibresParClientId(System.Guid clientId) {
 				// Same hooks and retry loop as ChargerClientParId.
 				this.BeforeCall("ChargerListeValeursZonesLibresParClientId");
 		try
@@ -639,7 +639,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// </summary>
 			/// <param name="infosACharger"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<System.Tuple<ClientSaisie, InformationsRetourClientFournisseur>> ChargerPremierClient(Lanlavik.GC.GestionCom.Client.Entities.InfosAChargerClientEnum infosACharger) {
+			public virtual BusinessResult<System.Tuple<ClientSaisie, InformationsRetourClientFournisseur>> ChargerPremierClient(Lanlavik.GC.GestionCom.Tiers.InfosAChargerClientEnum infosACharger) {
 				// Same hooks and retry loop as ChargerClientParId. Only the load options are sent.
 				this.BeforeCall("ChargerPremierClient");
 		try
@@ -679,7 +679,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// </summary>
 			/// <param name="clientId"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<Lanlavik.GC.GestionCom.Client.Entities.RegroupementsTransfertsDocuments> ChargerRegroupementsTransfertsDocumentsParClientId(System.Guid clientId) {
+			public virtual BusinessResult<Lanlavik.GC.GestionCom.Tiers.RegroupementsTransfertsDocuments> ChargerRegroupementsTransfertsDocumentsParClientId(System.Guid clientId) {
 				// Same hooks and retry loop as ChargerClientParId.
 				this.BeforeCall("ChargerRegroupementsTransfertsDocumentsParClientId");
 		try
@@ -843,7 +843,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// <param name="clientASauver"></param>
 			/// <param name="estSiteCentral"></param>
 			/// <returns></returns>
-			public virtual BusinessResult SauverClient(Lanlavik.GC.GestionCom.Client.Entities.ClientSaisie clientASauver, bool estSiteCentral) {
+			public virtual BusinessResult SauverClient(Lanlavik.GC.GestionCom.Tiers.ClientSaisie clientASauver, bool estSiteCentral) {
 				// Same hooks and retry loop as ChargerClientParId.
 				this.BeforeCall("SauverClient");
 		try
@@ -1058,7 +1058,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			/// <param name="listeTiersCode"></param>
 			/// <param name="connecteurId"></param>
 			/// <returns></returns>
-			public virtual BusinessResult<List<Lanlavik.GC.Common.Entities.InfosClientDocumentConnecteur>> ChargerListesInfosClientDocumentConnecteurParCode(List<string> listeTiersCode, System.Guid? connecteurId) {
+			public virtual BusinessResult<List<Lanlavik.GC.GestionCom.Tiers.InfosClientDocumentConnecteur>> ChargerListesInfosClientDocumentConnecteurParCode(List<string> listeTiersCode, System.Guid? connecteurId) {
 				// Same hooks and retry loop as ChargerClientParId.
 				this.BeforeCall("ChargerListesInfosClientDocumentConnecteurParCode");
 		try

@@ -16,7 +16,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// The call is re-sent unchanged on retry, so the service must tolerate receiving the same
         /// status refresh more than once.
         /// </summary>
-        public virtual Lanlavik.Data.BusinessResult<bool> ActualiserStatutReceptionsPrestashop(Lanlavik.GC.GestionCom.Import.BONomade.Connecteur connecteur, bool possedeModuleImportClientsUniquement, bool possedeModuleBonLivraisonOuCommande)
+        public virtual Lanlavik.Data.BusinessResult<bool> ActualiserStatutReceptionsPrestashop(Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur connecteur, bool possedeModuleImportClientsUniquement, bool possedeModuleBonLivraisonOuCommande)
         {
             this.BeforeCall("ActualiserStatutReceptionsPrestashop");
             try
