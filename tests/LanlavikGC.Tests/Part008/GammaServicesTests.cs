@@ -32,6 +32,11 @@ namespace LanlavikGC.Tests.Part008
             _hotes = GCServer.Demarrer(_port);
         }
 
+        public int Port
+        {
+            get { return _port; }
+        }
+
         public T Canal<T>()
         {
             string adresse = "http://" + ConfigurationManager.AppSettings["GCServer.Adresse"] + ":" + _port + "/" + typeof(T).Name;
@@ -44,7 +49,14 @@ namespace LanlavikGC.Tests.Part008
         }
     }
 
-    public class GammaServicesTests : IClassFixture<GCServerEnCours>
+    /// <summary>The tests that call the GC server start: one server for all, one test at a time.</summary>
+    [CollectionDefinition("GCServer")]
+    public class GCServerCollection : ICollectionFixture<GCServerEnCours>
+    {
+    }
+
+    [Collection("GCServer")]
+    public class GammaServicesTests
     {
         private readonly GCServerEnCours _serveur;
 
