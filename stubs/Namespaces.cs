@@ -152,7 +152,6 @@ namespace Lanlavik.GC.Common.Contracts.GestionTiers { }
 namespace Lanlavik.GC.Common.Dao { }
 namespace Lanlavik.GC.Common.DefDossierParticulier { }
 namespace Lanlavik.GC.Common.DossierSauvegardeRestoration { }
-namespace Lanlavik.GC.Common.Entities { }
 namespace Lanlavik.GC.Common.Entities.Documents { }
 namespace Lanlavik.GC.Common.Entities.GestionTiers { }
 namespace Lanlavik.GC.Common.Entities.Messages { }
@@ -169,7 +168,6 @@ namespace Lanlavik.GC.Common.RechercheMem { }
 namespace Lanlavik.GC.Common.Rules.Utilisateurs { }
 namespace Lanlavik.GC.Common.SaisieDesigner { }
 namespace Lanlavik.GC.Common.Security { }
-namespace Lanlavik.GC.Common.UI { }
 namespace Lanlavik.GC.Common.UIContracts { }
 namespace Lanlavik.GC.Common.UIEntities { }
 namespace Lanlavik.GC.Common.UIEntities.Documents { }
@@ -183,18 +181,15 @@ namespace Lanlavik.GC.Configuration { }
 namespace Lanlavik.GC.Contracts { }
 namespace Lanlavik.GC.Contracts.Reglements { }
 namespace Lanlavik.GC.Contracts.Synchronisation { }
-namespace Lanlavik.GC.Cuverie.Entities { }
 namespace Lanlavik.GC.Entities { }
 namespace Lanlavik.GC.Entities.Documents { }
 namespace Lanlavik.GC.Entities.Gestion { }
 namespace Lanlavik.GC.Entities.Synchronisation { }
 namespace Lanlavik.GC.GestionCom.Achats { }
 namespace Lanlavik.GC.GestionCom.Admin.FideliteCarte { }
-namespace Lanlavik.GC.GestionCom.Articles { }
 namespace Lanlavik.GC.GestionCom.ArticlesComposition { }
 namespace Lanlavik.GC.GestionCom.BoutonsTactiles { }
 namespace Lanlavik.GC.GestionCom.CaisseDossier { }
-namespace Lanlavik.GC.GestionCom.Clients { }
 namespace Lanlavik.GC.GestionCom.Contacts { }
 namespace Lanlavik.GC.GestionCom.Contracts { }
 namespace Lanlavik.GC.GestionCom.DOM { }
@@ -203,7 +198,6 @@ namespace Lanlavik.GC.GestionCom.DocCommerciaux { }
 namespace Lanlavik.GC.GestionCom.Documents.Avancement { }
 namespace Lanlavik.GC.GestionCom.Documents.Avoirs { }
 namespace Lanlavik.GC.GestionCom.Documents.Reglements { }
-namespace Lanlavik.GC.GestionCom.Entities { }
 namespace Lanlavik.GC.GestionCom.Entities.Webservices { }
 namespace Lanlavik.GC.GestionCom.EntitiesGen { }
 namespace Lanlavik.GC.GestionCom.EntitiesSpecialisation.Documents { }
@@ -212,7 +206,6 @@ namespace Lanlavik.GC.GestionCom.Familles { }
 namespace Lanlavik.GC.GestionCom.Familles.Parametrage { }
 namespace Lanlavik.GC.GestionCom.FlagStock { }
 namespace Lanlavik.GC.GestionCom.FlagStock.Interop { }
-namespace Lanlavik.GC.GestionCom.GRC.Agenda { }
 namespace Lanlavik.GC.GestionCom.GenImpressions { }
 namespace Lanlavik.GC.GestionCom.Generator { }
 namespace Lanlavik.GC.GestionCom.GestionAvancee { }
@@ -222,14 +215,12 @@ namespace Lanlavik.GC.GestionCom.Interop.Contract { }
 namespace Lanlavik.GC.GestionCom.Interop.Properties { }
 namespace Lanlavik.GC.GestionCom.Mise { }
 namespace Lanlavik.GC.GestionCom.Paiement { }
-namespace Lanlavik.GC.GestionCom.Parametre.Mail { }
 namespace Lanlavik.GC.GestionCom.Parametre.Paiement { }
 namespace Lanlavik.GC.GestionCom.Parametre.Signature { }
 namespace Lanlavik.GC.GestionCom.PlanTarifaire { }
 namespace Lanlavik.GC.GestionCom.Planning { }
 namespace Lanlavik.GC.GestionCom.PointDeVenteLocal { }
 namespace Lanlavik.GC.GestionCom.References { }
-namespace Lanlavik.GC.GestionCom.Remises { }
 namespace Lanlavik.GC.GestionCom.Reports { }
 namespace Lanlavik.GC.GestionCom.Rules { }
 namespace Lanlavik.GC.GestionCom.Services.Webservices.Clients { }
@@ -248,7 +239,6 @@ namespace Lanlavik.GC.GestionCom.UIEntities.Localisation { }
 namespace Lanlavik.GC.GestionCom.UIEntities.Reglements { }
 namespace Lanlavik.GC.GestionCom.UIEntities.Synchronisation { }
 namespace Lanlavik.GC.GestionCom.UIEntities.Validation { }
-namespace Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees { }
 namespace Lanlavik.GC.GestionCom.Variables { }
 namespace Lanlavik.GC.GestionCom.Vente { }
 namespace Lanlavik.GC.GestionCom.Vente.Fidelite { }
