@@ -27,6 +27,13 @@ namespace Lanlavik.GC.Server
             typeof(MFR1004Services),
             typeof(MFR1004DSAServices),
             typeof(DonneesReferenceServices),
+            typeof(GestionCom.Compta.TypeComptaEcritureQteService),
+            typeof(GestionCom.Tiers.ClientChorusProService),
+            typeof(GestionCom.Tiers.FoiresSalonsService),
+            typeof(GestionCom.Tiers.ParamMailGRCService),
+            typeof(GestionCom.Tiers.ParamMailGRCTPVService),
+            typeof(GestionCom.Tiers.ProfilCommercialService),
+            typeof(GestionCom.Utilitaires.PurgeDonnees.PurgeMvtMetiersServiceOneWay),
         };
 
         public static int Main()

@@ -22,5 +22,13 @@ namespace Lanlavik.GC.Common
         {
             return ServiceContext.Current.Country;
         }
+
+        /// <summary>
+        /// retourner le domaine (dossier) de l'appel en cours
+        /// </summary>
+        public static int RenvoyerDomaine()
+        {
+            return ServiceContext.Current.DomainId;
+        }
     }
 }

@@ -45,6 +45,12 @@ namespace Lanlavik.GC.Common
             return new DataAccessCommand(new SqlCommand(commandText, connexionCourante));
         }
 
+        /// <summary>Une commande SQL sur la connexion et la transaction de la session, son texte donné ensuite.</summary>
+        public DataAccessCommand CreateSqlCommand()
+        {
+            return CreateSqlCommand(null);
+        }
+
         /// <summary>Valide le travail de la session (à la sortie de la session la plus externe).</summary>
         public void Complete()
         {

@@ -3,7 +3,7 @@ using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Divers;
 using Lanlavik.GC.Common.Divers.Integrite;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.GestionCom.Divers.DAL;
 using Lanlavik.GC.GestionCom.Divers.Integrite;
 using Lanlavik.GC.GestionCom.Documents;

@@ -12,7 +12,7 @@ using Lanlavik.GC.Common.Divers;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.GC.Common.Divers.Rules;
 using Lanlavik.GC.Common.Initialisation.Rules;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.Progiciel.Data;
 using Lanlavik.Runtime.Reflection;
 using Lanlavik.ServiceModel;

@@ -4,7 +4,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.GestionCom.Expeditions.DAL;
 using Lanlavik.GC.Common;
 using Lanlavik.ServiceModel;
-using Lanlavik.GC.Common.RGIterationCst;
+using static Lanlavik.GC.Common.RGIterationCst;
 using Lanlavik.GC.GestionCom;
 using System.Data;
 using Lanlavik.GC.GestionCom.Dossiers;

@@ -1,7 +1,7 @@
 using Lanlavik.Data;
 using Lanlavik.GC.GestionCom.Expeditions.DAL;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.RGIterationCst;
+using static Lanlavik.GC.Common.RGIterationCst;
 using Lanlavik.ServiceModel;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,7 @@ using System;
 using Lanlavik.Data;
 using Lanlavik.GC.GestionCom.Expeditions.DAL;
 using Lanlavik.ServiceModel;
-using Lanlavik.GC.Common.RGIterationCst;
+using static Lanlavik.GC.Common.RGIterationCst;
 
 
 namespace Lanlavik.GC.GestionCom.Expeditions

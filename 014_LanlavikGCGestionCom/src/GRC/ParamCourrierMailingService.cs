@@ -9,7 +9,7 @@ using Lanlavik.GC.BusinessRules;
 using Lanlavik.GC.GestionCom.BusinessRules;
 using Lanlavik.GC.Common.BusinessRule;
 using System.Linq.Expressions;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.GestionCom.GRC.DAL;
 
 

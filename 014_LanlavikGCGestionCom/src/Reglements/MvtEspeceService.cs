@@ -1,6 +1,6 @@
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.GestionCom.Divers;
 using Lanlavik.GC.GestionCom.Divers.Integrite;
 using Lanlavik.GC.GestionCom.Reglements.DAL;

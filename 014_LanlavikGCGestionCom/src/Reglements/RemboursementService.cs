@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Domaine.Reglement;
 using Lanlavik.GC.GestionCom.Divers;
 using Lanlavik.GC.GestionCom.Divers.Integrite;

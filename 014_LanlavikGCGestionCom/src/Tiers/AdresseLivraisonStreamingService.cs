@@ -5,7 +5,7 @@ using System.Runtime.Serialization;
 using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.Requires;
+using static Lanlavik.Requires;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Streaming;
 

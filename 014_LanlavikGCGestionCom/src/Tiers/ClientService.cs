@@ -4,7 +4,7 @@ using Lanlavik.CFGIP.Common.StreamingSQL;
 using Lanlavik.CFGIP.General.Parametres.Tiers;
 using Lanlavik.CFGIP.General.Tiers;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.GestionCom.Import.Connecteurs;
 using Lanlavik.GC.GestionCom.Tiers.DAL;
 using Lanlavik.ServiceModel;

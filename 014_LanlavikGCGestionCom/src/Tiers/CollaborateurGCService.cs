@@ -12,7 +12,7 @@ using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.GestionCom.Tiers.DAL;
 using Lanlavik.Security;
 using Lanlavik.ServiceModel;
-using Lanlavik.GC.Common.BusinessErrorKindsCommon;
+using static Lanlavik.GC.Common.BusinessErrorKindsCommon;
 using Lanlavik.GC.GestionCom.Utilitaires;
 using Lanlavik.CFGIP.General.Parametres.Tiers;
 using Lanlavik.GC.GestionCom.Rules;

@@ -7,7 +7,7 @@ using Lanlavik.CFGIP.General.Tiers;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.GestionCom.BeanCommuns;
 using Lanlavik.GC.GestionCom.Stock;

@@ -3,7 +3,7 @@ using Lanlavik.CFGIP.General.Services;
 using Lanlavik.CFGIP.General.Tiers;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Entreprises;
 using Lanlavik.GC.Common.Services;
 using Lanlavik.GC.Common.Tiers;

@@ -1,7 +1,7 @@
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Divers.Archive.Meta;
-using Lanlavik.GC.GestionCom.Documents.DocumentCst;
+using static Lanlavik.GC.GestionCom.Documents.DocumentCst;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel;
 using System;

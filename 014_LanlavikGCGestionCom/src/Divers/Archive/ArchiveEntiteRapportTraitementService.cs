@@ -2,7 +2,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
 {
     using Lanlavik.Data;
     using Lanlavik.GC.Common;
-    using Lanlavik.GC.Common.CommonCst;
+    using static Lanlavik.GC.Common.CommonCst;
     using Lanlavik.GC.GestionCom.Divers.Archive.DAL;
     using Lanlavik.GC.GestionCom.Divers.Archive.Meta;
     using Lanlavik.Progiciel.Data.Treatment;

@@ -1,6 +1,6 @@
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.DAL;
 using System;
 using System.Collections.Generic;

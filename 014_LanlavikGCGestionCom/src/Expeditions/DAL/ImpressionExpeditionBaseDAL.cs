@@ -9,7 +9,7 @@ using Lanlavik.GC.Common.Services;
 using Lanlavik.GC.ComptaMat.Entities;
 using Lanlavik.GC.ComptaMat.Parametre.DAL;
 using Lanlavik.GC.ComptaMat.Parametre.DAL.ParametresSQL;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.GestionCom.Entities;
 using Lanlavik.GC.GestionCom.Produits.DAL;
 using Lanlavik.GC.GestionCom.Produits;

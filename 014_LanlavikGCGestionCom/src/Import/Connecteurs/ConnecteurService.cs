@@ -11,7 +11,7 @@ using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.GC.GestionCom.UniversMateriels.DAL;
 using Lanlavik.GC.GestionCom.UniversMateriels.DAL.DatasMaterielsVue;
 using Lanlavik.GC.GestionCom.UniversMateriels.Rules;
-using Lanlavik.Requires;
+using static Lanlavik.Requires;
 using Lanlavik.ServiceModel;
 
 

@@ -11,7 +11,7 @@ using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.ComptaMat;
 using Lanlavik.GC.ComptaMat.Parametre.DAL;
 using Lanlavik.GC.ComptaMat.Parametre.DAL.ParametresSQL;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.GestionCom.Stock.DAL;
 using Lanlavik.GC.GestionCom.Stock.DAL.ParametresSQLStock;
 

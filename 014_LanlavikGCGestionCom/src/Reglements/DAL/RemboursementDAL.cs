@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.Common.Domaine.Reglement;
 

@@ -1,7 +1,7 @@
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.GestionCom.Divers.DAL;
 using Lanlavik.GC.GestionCom.Entities;

@@ -11,7 +11,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.Common.SqlUtil;
 using Lanlavik.GC.GestionCom.Tiers;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 
 #endregion
 

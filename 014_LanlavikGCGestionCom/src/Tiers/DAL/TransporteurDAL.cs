@@ -2,7 +2,7 @@ using Lanlavik.CFGIP.General.Entities;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Entities;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,7 @@ using System;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.Data.Common;
 
 namespace Lanlavik.GC.GestionCom.Import.Connecteurs.DAL
