@@ -230,3 +230,4 @@ namespace Lanlavik.Tool.Zip { }
 namespace Lanlavik.Tools.IW.GC { }
 namespace LanlavikGC.GestionCom.Note.Traitements { }
 namespace Tools.IW.GC { }
+namespace Lanlavik.GC.GestionCom.Articles { }

@@ -83,17 +83,17 @@ namespace Lanlavik.GC.GestionCom.Documents
 
         /// <summary>
         /// Builds the flags for the related data a line must have loaded for the given fields. An
-        /// empty list gives Aucun. Lot needs Produit. Prices, free zones and the long designation
-        /// need DocLigneInformation.
+        /// empty list gives None. Lot needs DocumentProduit. Prices, free zones and the long designation
+        /// need DocumentDetailInformation.
         /// </summary>
         public static DocumentDetailChargementEnum ChargementEnum(List<RGChampBase> champs)
         {
-            DocumentDetailChargementEnum chargementEnum = DocumentDetailChargementEnum.Aucun;
+            DocumentDetailChargementEnum chargementEnum = DocumentDetailChargementEnum.None;
             foreach (RGChampBase champ in champs)
             {
                 if (String.Equals(champ.NomId, DocliBaseRGChampCst.Lot, StringComparison.OrdinalIgnoreCase))
                 {
-                    chargementEnum |= DocumentDetailChargementEnum.Produit;
+                    chargementEnum |= DocumentDetailChargementEnum.DocumentProduit;
                 }
                 else if (String.Equals(champ.NomId, DocliBaseRGChampCst.PuHt, StringComparison.OrdinalIgnoreCase) || String.Equals(champ.NomId, DocliBaseRGChampCst.PuTtc, StringComparison.OrdinalIgnoreCase)
                          || String.Equals(champ.NomId, DocliBaseRGChampCst.ZlListe1, StringComparison.OrdinalIgnoreCase)
@@ -101,11 +101,11 @@ namespace Lanlavik.GC.GestionCom.Documents
                          || String.Equals(champ.NomId, DocliBaseRGChampCst.ZlListe2, StringComparison.OrdinalIgnoreCase)
                          || String.Equals(champ.NomId, DocliBaseRGChampCst.ZlListe2Libelle, StringComparison.OrdinalIgnoreCase))
                 {
-                    chargementEnum |= DocumentDetailChargementEnum.DocLigneInformation;
+                    chargementEnum |= DocumentDetailChargementEnum.DocumentDetailInformation;
                 }
                 else if (String.Equals(champ.NomId, DocliBaseRGChampCst.DesignationLongue, StringComparison.OrdinalIgnoreCase))
                 {
-                    chargementEnum |= DocumentDetailChargementEnum.DocLigneInformation;
+                    chargementEnum |= DocumentDetailChargementEnum.DocumentDetailInformation;
                 }
             }
 
