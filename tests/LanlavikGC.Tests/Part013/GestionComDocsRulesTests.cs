@@ -1,4 +1,8 @@
+using System;
+using Lanlavik.Data;
 using Lanlavik.GC.GestionCom;
+using Lanlavik.GC.GestionCom.Concerto;
+using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Documents;
 using Lanlavik.GC.GestionCom.Interop;
 using Lanlavik.GC.GestionCom.Tiers;
@@ -6,7 +10,7 @@ using Xunit;
 
 namespace LanlavikGC.Tests.Part013
 {
-    public class DocumentsRulesTests
+    public class GestionComDocsRulesTests
     {
         [Fact]
         public void ChorusProBuyerReferenceIsRefusedOnlyWhenTooLong()
@@ -26,6 +30,25 @@ namespace LanlavikGC.Tests.Part013
             var sansClient = ChorusProTransformation.DonnerEnvoiChorusProParam(new DocumentModaleEnvoiChorusProEntite { ClientId = "inconnu" });
             Assert.True(sansClient.HasViolations(BusinessErrorKindsGestionCom.ChorusPro.IdentificationClientInvalide));
             Assert.Null(sansClient.Value);
+        }
+
+        [Fact]
+        public void PreferredTillProductNeedsLabelAndProduct()
+        {
+            Assert.True(ProduitPreferentielRules.Valider(new ProduitPreferentiel { LibelleTPV = "Rouge", ProduitId = Guid.NewGuid() }).IsSuccess);
+            var vide = ProduitPreferentielRules.Valider(new ProduitPreferentiel { LibelleTPV = " " });
+            Assert.True(vide.HasViolations(BusinessErrorKindsGestionCom.ParamGenCaisse.ProduitObligatoire));
+            Assert.False(vide.IsSuccess);
+        }
+
+        [Fact]
+        public void ConcertoSettingsReportEveryMissingValue()
+        {
+            var br = new BusinessResult();
+            Assert.False(ParamConcertoRules.Valider(new ParamConcerto { NrRessortissant = "R1" }, br));
+            Assert.True(br.HasViolations(BusinessErrorKindsGestionCom.ParamConcerto.OperateurObligatoire));
+            Assert.True(br.HasViolations(BusinessErrorKindsGestionCom.ParamConcerto.CertificatObligatoire));
+            Assert.False(br.HasViolations(BusinessErrorKindsGestionCom.ParamConcerto.NrRessortissantObligatoire));
         }
     }
 }
