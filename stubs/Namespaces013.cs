@@ -79,6 +79,7 @@ namespace Lanlavik.GC.Common.Transactions { }
 namespace Lanlavik.GC.Common.Vente { }
 namespace Lanlavik.GC.ComptaMat.AccessInterfaces { }
 namespace Lanlavik.GC.ComptaMat.Business { }
+namespace Lanlavik.GC.ComptaMat.BusinessErrorKindsCommon { }
 namespace Lanlavik.GC.ComptaMat.ClassifDrm { }
 namespace Lanlavik.GC.ComptaMat.ClotureExercice.Parametre { }
 namespace Lanlavik.GC.ComptaMat.Collections { }

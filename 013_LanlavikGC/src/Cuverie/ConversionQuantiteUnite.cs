@@ -43,7 +43,7 @@ namespace Lanlavik.GC.Cuverie
         public static void ConvertirQuantites(object entite, ParamUniteContenu paramUniteContenu)
         {
             // Nothing to do in litres, which also avoids the reflection cost.
-            if (paramUniteContenu.UniteContenu == UniteContenuEnum.LITRE)
+            if (paramUniteContenu.UniteContenu == UniteContenuEnum.Litre)
                 return;
 
             PropertyInfo[] proprietes = entite.GetType().GetProperties();
@@ -64,7 +64,7 @@ namespace Lanlavik.GC.Cuverie
 
         public static void ConvertirQuantites(IEnumerable listeEntites, ParamUniteContenu paramUniteContenu)
         {
-            if (paramUniteContenu.UniteContenu == UniteContenuEnum.LITRE)
+            if (paramUniteContenu.UniteContenu == UniteContenuEnum.Litre)
                 return;
 
             foreach (var item in listeEntites)
@@ -78,7 +78,7 @@ namespace Lanlavik.GC.Cuverie
         /// </summary>
         public static void ConvertirQuantitesEnLitres(object entite, ParamUniteContenu paramUniteContenu)
         {
-            if (paramUniteContenu.UniteContenu == UniteContenuEnum.LITRE)
+            if (paramUniteContenu.UniteContenu == UniteContenuEnum.Litre)
                 return;
 
             PropertyInfo[] proprietes = entite.GetType().GetProperties();
@@ -97,7 +97,7 @@ namespace Lanlavik.GC.Cuverie
 
         public static void ConvertirQuantitesEnLitres(IEnumerable listeEntites, ParamUniteContenu paramUniteContenu)
         {
-            if (paramUniteContenu.UniteContenu == UniteContenuEnum.LITRE)
+            if (paramUniteContenu.UniteContenu == UniteContenuEnum.Litre)
                 return;
 
             foreach (var item in listeEntites)

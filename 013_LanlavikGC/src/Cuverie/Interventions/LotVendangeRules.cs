@@ -1,6 +1,6 @@
 namespace Lanlavik.GC.Cuverie.Interventions
 {
-    using Lanlavik.GC.Common.BusinessErrorKindsCommon;
+    using static Lanlavik.GC.Common.BusinessErrorKindsCommon;
     using Lanlavik.GC.Cuverie.Parametres;
     using Lanlavik.Data;
     using System;
