@@ -190,7 +190,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             [EnumValueDescription("Définitive", "Definitive")]
             [EnumMember()]
-            Definitive = 1
+            Definitive = 1,
+            [EnumValueDescription("SeulVins", "SeulVins")]
+            SeulVins,
         }
 
         public enum SensEcritureDRM
@@ -246,7 +248,31 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             JustifMvtCapsuleES = 1024,
 
             [EnumMember]
-            AideDRMDemat = 2048
+            AideDRMDemat = 2048,
+            [EnumMember]
+            [EnumValueDescription("BalanceDouane", "BalanceDouane")]
+            BalanceDouane,
+            [EnumMember]
+            [EnumValueDescription("BalanceDéclarant", "BalanceDéclarant")]
+            BalanceDéclarant,
+            [EnumMember]
+            [EnumValueDescription("BalanceDéclarantBalanceDouane", "BalanceDéclarantBalanceDouane")]
+            BalanceDéclarantBalanceDouane,
+            [EnumMember]
+            [EnumValueDescription("DocumentCommercialDetail", "DocumentCommercialDetail")]
+            DocumentCommercialDetail,
+            [EnumMember]
+            [EnumValueDescription("JustificatifES", "JustificatifES")]
+            JustificatifES,
+            [EnumMember]
+            [EnumValueDescription("ListeBilan", "ListeBilan")]
+            ListeBilan,
+            [EnumMember]
+            [EnumValueDescription("RapportoirPoire", "RapportoirPoire")]
+            RapportoirPoire,
+            [EnumMember]
+            [EnumValueDescription("TSA", "TSA")]
+            TSA,
         }
 
         /// <summary>
@@ -343,7 +369,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             [EnumValueDescription("MvtVinBloque", "4BQMVT")]
             [EnumMember()]
-            MvtVinBloque
+            MvtVinBloque,
+            [EnumValueDescription("ClotureCRD", "ClotureCRD")]
+            ClotureCRD,
+            [EnumValueDescription("DepotCRD", "DepotCRD")]
+            DepotCRD,
+            [EnumValueDescription("Ecriture", "Ecriture")]
+            Ecriture,
         }
     }
 }

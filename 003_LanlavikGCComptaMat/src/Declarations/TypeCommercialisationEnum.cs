@@ -21,6 +21,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         ///<remarks>"Commercialisable"</remarks>
         [EnumMember]
         [EnumValueDescription("Commercialisable", 2)]
-        Commercialisable
+        Commercialisable,
+        [EnumMember]
+        [EnumValueDescription("ConsommableDefinitivementComptaMat", "ConsommableDefinitivementComptaMat")]
+        ConsommableDefinitivementComptaMat,
     }
 }

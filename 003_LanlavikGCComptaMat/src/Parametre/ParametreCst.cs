@@ -1368,6 +1368,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumValueDescription("Blocage", "HLDEG")]
             HLDEG,
+            [EnumValueDescription("Hl", "Hl")]
+            Hl,
+            [EnumValueDescription("L", "L")]
+            L,
         }
         #endregion
 
@@ -1440,6 +1444,36 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("Autre", "AUTRE")]
             Autre,
+            [EnumMember]
+            [EnumValueDescription("Acquit", "Acquit")]
+            Acquit,
+            [EnumMember]
+            [EnumValueDescription("AcquittePaye", "AcquittePaye")]
+            AcquittePaye,
+            [EnumMember]
+            [EnumValueDescription("Direct", "Direct")]
+            Direct,
+            [EnumMember]
+            [EnumValueDescription("General", "General")]
+            General,
+            [EnumMember]
+            [EnumValueDescription("RetourImp", "RetourImp")]
+            RetourImp,
+            [EnumMember]
+            [EnumValueDescription("SIN", "SIN")]
+            SIN,
+            [EnumMember]
+            [EnumValueDescription("SortieCRC", "SortieCRC")]
+            SortieCRC,
+            [EnumMember]
+            [EnumValueDescription("SortieDepot", "SortieDepot")]
+            SortieDepot,
+            [EnumMember]
+            [EnumValueDescription("Sous", "Sous")]
+            Sous,
+            [EnumMember]
+            [EnumValueDescription("VinQPC", "VinQPC")]
+            VinQPC,
         };
         #endregion
 
@@ -1472,7 +1506,19 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("COM", "COM")]
-            COM
+            COM,
+            [EnumMember]
+            [EnumValueDescription("EnlevementSVCSite", "EnlevementSVCSite")]
+            EnlevementSVCSite,
+            [EnumMember]
+            [EnumValueDescription("EnlevementSvcTransporteur", "EnlevementSvcTransporteur")]
+            EnlevementSvcTransporteur,
+            [EnumMember]
+            [EnumValueDescription("Paye", "Paye")]
+            Paye,
+            [EnumMember]
+            [EnumValueDescription("RemiseDirecte", "RemiseDirecte")]
+            RemiseDirecte,
         };
         #endregion
 
@@ -2028,7 +2074,76 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("RECOO", "RECOO")]
-            ReintegrationCooperative
+            ReintegrationCooperative,
+            [EnumMember]
+            [EnumValueDescription("CompensationDRM", "CompensationDRM")]
+            CompensationDRM,
+            [EnumMember]
+            [EnumValueDescription("CreationAchatLogé", "CreationAchatLogé")]
+            CreationAchatLogé,
+            [EnumMember]
+            [EnumValueDescription("Depot", "Depot")]
+            Depot,
+            [EnumMember]
+            [EnumValueDescription("EntreeCompensationDRM", "EntreeCompensationDRM")]
+            EntreeCompensationDRM,
+            [EnumMember]
+            [EnumValueDescription("EntréeSursisdetaxationtransfertObt", "EntréeSursisdetaxationtransfertObt")]
+            EntréeSursisdetaxationtransfertObt,
+            [EnumMember]
+            [EnumValueDescription("EntréeTransfertInterneccessionetAchat", "EntréeTransfertInterneccessionetAchat")]
+            EntréeTransfertInterneccessionetAchat,
+            [EnumMember]
+            [EnumValueDescription("ModifConditionnementBulk", "ModifConditionnementBulk")]
+            ModifConditionnementBulk,
+            [EnumMember]
+            [EnumValueDescription("PertesNonReconduites", "PertesNonReconduites")]
+            PertesNonReconduites,
+            [EnumMember]
+            [EnumValueDescription("SortieCapsulesitePreneur", "SortieCapsulesitePreneur")]
+            SortieCapsulesitePreneur,
+            [EnumMember]
+            [EnumValueDescription("TransfertEntreRegistreOuvert", "TransfertEntreRegistreOuvert")]
+            TransfertEntreRegistreOuvert,
+            [EnumMember]
+            [EnumValueDescription("TransfertSVCEnlevementRCAsurSite", "TransfertSVCEnlevementRCAsurSite")]
+            TransfertSVCEnlevementRCAsurSite,
+            [EnumMember]
+            [EnumValueDescription("TransfertSVCEnlevementsurSite", "TransfertSVCEnlevementsurSite")]
+            TransfertSVCEnlevementsurSite,
+            [EnumMember]
+            [EnumValueDescription("Vente", "Vente")]
+            Vente,
+            [EnumMember]
+            [EnumValueDescription("VenteCapsulée", "VenteCapsulée")]
+            VenteCapsulée,
+            [EnumMember]
+            [EnumValueDescription("VenteCapsuléeB", "VenteCapsuléeB")]
+            VenteCapsuléeB,
+            [EnumMember]
+            [EnumValueDescription("VenteCapsuleeLoge", "VenteCapsuleeLoge")]
+            VenteCapsuleeLoge,
+            [EnumMember]
+            [EnumValueDescription("VenteCapsuleeLogeB", "VenteCapsuleeLogeB")]
+            VenteCapsuleeLogeB,
+            [EnumMember]
+            [EnumValueDescription("VenteCapsuleeVrac", "VenteCapsuleeVrac")]
+            VenteCapsuleeVrac,
+            [EnumMember]
+            [EnumValueDescription("VenteCapsuleeVracB", "VenteCapsuleeVracB")]
+            VenteCapsuleeVracB,
+            [EnumMember]
+            [EnumValueDescription("VenteEnVrac", "VenteEnVrac")]
+            VenteEnVrac,
+            [EnumMember]
+            [EnumValueDescription("VenteEnVracB", "VenteEnVracB")]
+            VenteEnVracB,
+            [EnumMember]
+            [EnumValueDescription("VidangesAutres", "VidangesAutres")]
+            VidangesAutres,
+            [EnumMember]
+            [EnumValueDescription("VidangesAutres2", "VidangesAutres2")]
+            VidangesAutres2,
         };
         #endregion
 
@@ -2288,7 +2403,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("Autre", "AUTRE")]
-            Autre
+            Autre,
+            [EnumMember]
+            [EnumValueDescription("Mensuelle", "Mensuelle")]
+            Mensuelle,
+            [EnumMember]
+            [EnumValueDescription("LimiteDetention", "LimiteDetention")]
+            LimiteDetention,
         }
         #endregion
 
@@ -2420,7 +2541,25 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("Bourbes", "BOURB")]
-            Bourbes
+            Bourbes,
+            [EnumMember]
+            [EnumValueDescription("Armagnac", "Armagnac")]
+            Armagnac,
+            [EnumMember]
+            [EnumValueDescription("CHAMPAGNE", "CHAMPAGNE")]
+            CHAMPAGNE,
+            [EnumMember]
+            [EnumValueDescription("ChampagneRevolution", "ChampagneRevolution")]
+            ChampagneRevolution,
+            [EnumMember]
+            [EnumValueDescription("Cognac", "Cognac")]
+            Cognac,
+            [EnumMember]
+            [EnumValueDescription("CremantAlsace", "CremantAlsace")]
+            CremantAlsace,
+            [EnumMember]
+            [EnumValueDescription("Rhum", "Rhum")]
+            Rhum,
         }
         #endregion
 
@@ -2597,7 +2736,28 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("ModificationAcidite", "MODAC")]
-            ModificationAcidite
+            ModificationAcidite,
+            [EnumMember]
+            [EnumValueDescription("AutreRegistreEL", "AutreRegistreEL")]
+            AutreRegistreEL,
+            [EnumMember]
+            [EnumValueDescription("EntréeEnComptaMatièreOenologique", "EntréeEnComptaMatièreOenologique")]
+            EntréeEnComptaMatièreOenologique,
+            [EnumMember]
+            [EnumValueDescription("RegistreBouteilles", "RegistreBouteilles")]
+            RegistreBouteilles,
+            [EnumMember]
+            [EnumValueDescription("RegistreBouteillesManuel", "RegistreBouteillesManuel")]
+            RegistreBouteillesManuel,
+            [EnumMember]
+            [EnumValueDescription("RegistreEnLigne", "RegistreEnLigne")]
+            RegistreEnLigne,
+            [EnumMember]
+            [EnumValueDescription("RegistreGénéral", "RegistreGénéral")]
+            RegistreGénéral,
+            [EnumMember]
+            [EnumValueDescription("RegistreManuel", "RegistreManuel")]
+            RegistreManuel,
         }
         #endregion
 
@@ -2650,7 +2810,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumValueDescription("NegociantVinificateur", "V")]
             [EnumMember]
-            NegociantVinificateur
+            NegociantVinificateur,
+            [EnumMember]
+            [EnumValueDescription("AucunStatutDeclarant", "AucunStatutDeclarant")]
+            AucunStatutDeclarant,
         };
         #endregion
 
@@ -2683,7 +2846,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("SansStatut", "AUCUN")]
-            SansStatut
+            SansStatut,
+            [EnumMember]
+            [EnumValueDescription("AvecNumero", "AvecNumero")]
+            AvecNumero,
         };
         #endregion
 
@@ -2790,7 +2956,28 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("NEUTR", "NEUTR")]
-            Neutre
+            Neutre,
+            [EnumMember]
+            [EnumValueDescription("BanaleAgree", "BanaleAgree")]
+            BanaleAgree,
+            [EnumMember]
+            [EnumValueDescription("CapsuleVolontaire", "CapsuleVolontaire")]
+            CapsuleVolontaire,
+            [EnumMember]
+            [EnumValueDescription("HorsAgree", "HorsAgree")]
+            HorsAgree,
+            [EnumMember]
+            [EnumValueDescription("Non", "Non")]
+            Non,
+            [EnumMember]
+            [EnumValueDescription("PersonnaliseeHorsVc", "PersonnaliseeHorsVc")]
+            PersonnaliseeHorsVc,
+            [EnumMember]
+            [EnumValueDescription("PersonnaliseeVPacle", "PersonnaliseeVPacle")]
+            PersonnaliseeVPacle,
+            [EnumMember]
+            [EnumValueDescription("VolontairePerso", "VolontairePerso")]
+            VolontairePerso,
         };
         #endregion
 
@@ -2811,7 +2998,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("Vrac", "VRAC")]
-            Vrac
+            Vrac,
+            [EnumMember]
+            [EnumValueDescription("CIEC", "CIEC")]
+            CIEC,
+            [EnumMember]
+            [EnumValueDescription("CITE", "CITE")]
+            CITE,
         }
         #endregion
 
@@ -2917,7 +3110,19 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumValueDescription("CHAMP", "CHAMP")]
             [EnumMember]
-            CHAMP
+            CHAMP,
+            [EnumMember]
+            [EnumValueDescription("DRM", "DRM")]
+            DRM,
+            [EnumMember]
+            [EnumValueDescription("Espagne", "Espagne")]
+            Espagne,
+            [EnumMember]
+            [EnumValueDescription("EspagneLink", "EspagneLink")]
+            EspagneLink,
+            [EnumMember]
+            [EnumValueDescription("France", "France")]
+            France,
         }
         #endregion
 
@@ -3070,7 +3275,22 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("DSAEX", "DSAEX")]
-            DSAEX
+            DSAEX,
+            [EnumMember]
+            [EnumValueDescription("Acquitte", "Acquitte")]
+            Acquitte,
+            [EnumMember]
+            [EnumValueDescription("ESEspagne", "ESEspagne")]
+            ESEspagne,
+            [EnumMember]
+            [EnumValueDescription("ESInterne", "ESInterne")]
+            ESInterne,
+            [EnumMember]
+            [EnumValueDescription("SIN", "SIN")]
+            SIN,
+            [EnumMember]
+            [EnumValueDescription("Sous", "Sous")]
+            Sous,
         }
         #endregion
 

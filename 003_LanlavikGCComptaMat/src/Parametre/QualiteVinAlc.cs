@@ -32,7 +32,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         /// Vin de table (Vin de France en 2009)
         /// </summary>
         [EnumValueDescription("","VDT")]
-        VDT
+        VDT,
+        [EnumValueDescription("ObligatoireCepage", "ObligatoireCepage")]
+        ObligatoireCepage,
     }
 
     #endregion

@@ -23,6 +23,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         /// </summary>
         [EnumValueDescription("","Aucun")]
         Aucun,
+        [EnumValueDescription("GrandeBrasserie", "GrandeBrasserie")]
+        GrandeBrasserie,
+        [EnumValueDescription("PetitesOuMoyennes", "PetitesOuMoyennes")]
+        PetitesOuMoyennes,
+        [EnumValueDescription("PlusGrandeQue28004", "PlusGrandeQue28004")]
+        PlusGrandeQue28004,
     }
 
     #endregion

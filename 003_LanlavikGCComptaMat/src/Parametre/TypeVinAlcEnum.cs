@@ -197,7 +197,21 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         /// Vin destiné à l'élaboration
         /// </summary>
         [EnumValueDescription("", 31)]
-        VinDestineALElaboration
+        VinDestineALElaboration,
+        [EnumValueDescription("VinDoux_PourEffervescent", "VinDoux_PourEffervescent")]
+        VinDoux_PourEffervescent,
+        [EnumValueDescription("EauDeVie", "EauDeVie")]
+        EauDeVie,
+        [EnumValueDescription("APEforAlcool28", "APEforAlcool28")]
+        APEforAlcool28,
+        [EnumValueDescription("AperitifALaGentiane", "AperitifALaGentiane")]
+        AperitifALaGentiane,
+        [EnumValueDescription("Apte_A_Titre_Masse_Volumique_20_Inf_0_97", "Apte_A_Titre_Masse_Volumique_20_Inf_0_97")]
+        Apte_A_Titre_Masse_Volumique_20_Inf_0_97,
+        [EnumValueDescription("Whiskey", "Whiskey")]
+        Whiskey,
+        [EnumValueDescription("AutreVinFermente", "AutreVinFermente")]
+        AutreVinFermente,
     }
     #endregion
 }

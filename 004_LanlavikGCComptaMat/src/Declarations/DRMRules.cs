@@ -70,11 +70,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 		{
 			if (AnnualisationVin(periodicitePaieTaxe))
 			{
-				if (periodicitePaieTaxe == ParametreCst.PeriodicitePaieTaxeEnum.Annuel)
+				if (periodicitePaieTaxe == ParametreCst.PeriodicitePaieTaxeEnum.ACIVI)
 				{
 					return new DateTime(moisDeclaration.Year, 01, 1);
 				}
-				else if (periodicitePaieTaxe == ParametreCst.PeriodicitePaieTaxeEnum.Campagne)
+				else if (periodicitePaieTaxe == ParametreCst.PeriodicitePaieTaxeEnum.ACMPG)
 				{
 					// Campaign year runs August to July: a declaration from August onward belongs
 					// to the campaign starting that August, earlier months to the one started the
@@ -97,7 +97,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 		/// </summary>
 		public static bool AnnualisationVin(ParametreCst.PeriodicitePaieTaxeEnum periodicitePaieTaxe)
 		{
-			return periodicitePaieTaxe == ParametreCst.PeriodicitePaieTaxeEnum.Annuel || periodicitePaieTaxe == ParametreCst.PeriodicitePaieTaxeEnum.Campagne;
+			return periodicitePaieTaxe == ParametreCst.PeriodicitePaieTaxeEnum.ACIVI || periodicitePaieTaxe == ParametreCst.PeriodicitePaieTaxeEnum.ACMPG;
 		}
 
 		/// <summary>
@@ -107,13 +107,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 		{
 			if (AnnualisationVin(periodicitePaieTaxe))
 			{
-				if (periodicitePaieTaxe == ParametreCst.PeriodicitePaieTaxeEnum.Annuel)
+				if (periodicitePaieTaxe == ParametreCst.PeriodicitePaieTaxeEnum.ACIVI)
 				{
 					// The annualised wine duty is paid only on the last month of its period:
 					// December for calendar-year periodicity, August for campaign periodicity.
 					return moisDeclaration.Month == 12;
 				}
-				else if (periodicitePaieTaxe == ParametreCst.PeriodicitePaieTaxeEnum.Campagne)
+				else if (periodicitePaieTaxe == ParametreCst.PeriodicitePaieTaxeEnum.ACMPG)
 				{
 					return moisDeclaration.Month == 08;
 				}
@@ -129,7 +129,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 		/// </summary>
 		public static bool AnnualisationSucre(ParametreCst.PeriodPaieTaxeSucreEnum periodPaieTaxeSucre)
 		{
-			return periodPaieTaxeSucre == ParametreCst.PeriodPaieTaxeSucreEnum.Annuel || periodPaieTaxeSucre == ParametreCst.PeriodPaieTaxeSucreEnum.Campagne;
+			return periodPaieTaxeSucre == ParametreCst.PeriodPaieTaxeSucreEnum.AAC || periodPaieTaxeSucre == ParametreCst.PeriodPaieTaxeSucreEnum.ACV;
 		}
 
 		/// <summary>
@@ -139,11 +139,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 		{
 			if (AnnualisationSucre(periodPaieTaxeSucre))
 			{
-				if (periodPaieTaxeSucre == ParametreCst.PeriodPaieTaxeSucreEnum.Annuel)
+				if (periodPaieTaxeSucre == ParametreCst.PeriodPaieTaxeSucreEnum.AAC)
 				{
 					return new DateTime(moisDeclaration.Year, 01, 1);
 				}
-				else if (periodPaieTaxeSucre == ParametreCst.PeriodPaieTaxeSucreEnum.Campagne)
+				else if (periodPaieTaxeSucre == ParametreCst.PeriodPaieTaxeSucreEnum.ACV)
 				{
 					if (moisDeclaration.Month >= 08)
 					{
@@ -163,11 +163,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 		{
 			if (AnnualisationSucre(periodPaieTaxeSucre))
 			{
-				if (periodPaieTaxeSucre == ParametreCst.PeriodPaieTaxeSucreEnum.Annuel)
+				if (periodPaieTaxeSucre == ParametreCst.PeriodPaieTaxeSucreEnum.AAC)
 				{
 					return moisDeclaration.Month == 12;
 				}
-				else if (periodPaieTaxeSucre == ParametreCst.PeriodPaieTaxeSucreEnum.Campagne)
+				else if (periodPaieTaxeSucre == ParametreCst.PeriodPaieTaxeSucreEnum.ACV)
 				{
 					// Mirrors the wine rule: the campaign payment month is August, the same month
 					// PremierMoisTaxeAnnualiseSucre returns as the period start.
@@ -310,7 +310,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
 				// Any unrecognised periodicity falls back to the wine campaign (August–July).
 				default:
-				case ParametreCst.PeriodiciteCampagneEnum.Campagne:
+				case ParametreCst.PeriodiciteCampagneEnum.CampagneViticole:
 					DefinirPeriodeCampagnePourCampagneViticole(dt, out dtDebut, out dtFin);
 					break;
 			}
@@ -490,7 +490,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 		{
 			Requires.NotNull(entrFisc, nameof(entrFisc));
 
-			if (entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.Recolteur)
+			if (entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.Recoltant)
 			{
 				// Only a harvester can be excluded. A missing fiscal parameter counts as not
 				// dematerialised, and the Champagne region comparison ignores case.
@@ -1100,21 +1100,21 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 		{
 			if (string.Equals(categPdtImposableId, ParametreCst.CategPdtImposableCode.Tranquille, StringComparison.OrdinalIgnoreCase))
 			{
-				return DeclarationCst.ImpressionDRMInfoTypeVinEnum.Tranquille;
+				return DeclarationCst.ImpressionDRMInfoTypeVinEnum.VinTranquille;
 			}
 			else if (string.Equals(categPdtImposableId, ParametreCst.CategPdtImposableCode.Mousseux, StringComparison.OrdinalIgnoreCase))
 			{
-				return DeclarationCst.ImpressionDRMInfoTypeVinEnum.Mousseux;
+				return DeclarationCst.ImpressionDRMInfoTypeVinEnum.VinMousseux;
 			}
 			else if (string.Equals(categPdtImposableId, ParametreCst.CategPdtImposableCode.VDN, StringComparison.OrdinalIgnoreCase))
 			{
-				return DeclarationCst.ImpressionDRMInfoTypeVinEnum.VDN;
+				return DeclarationCst.ImpressionDRMInfoTypeVinEnum.VinDouxNaturel;
 			}
 			else if (string.Equals(categPdtImposableId, ParametreCst.CategPdtImposableCode.AlcSup22, StringComparison.OrdinalIgnoreCase) ||
 					string.Equals(categPdtImposableId, ParametreCst.CategPdtImposableCode.AlcSup25, StringComparison.OrdinalIgnoreCase) ||
 					string.Equals(categPdtImposableId, ParametreCst.CategPdtImposableCode.Premix, StringComparison.OrdinalIgnoreCase))
 			{
-				return DeclarationCst.ImpressionDRMInfoTypeVinEnum.AlcoolNeutre;
+				return DeclarationCst.ImpressionDRMInfoTypeVinEnum.Alcool;
 			}
 			else if (string.Equals(categPdtImposableId, ParametreCst.CategPdtImposableCode.CPH, StringComparison.OrdinalIgnoreCase))
 			{
@@ -1130,11 +1130,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 			}
 			else if (string.Equals(categPdtImposableId, ParametreCst.CategPdtImposableCode.PETRA, StringComparison.OrdinalIgnoreCase))
 			{
-				return DeclarationCst.ImpressionDRMInfoTypeVinEnum.Petra;
+				return DeclarationCst.ImpressionDRMInfoTypeVinEnum.PetillantRaisin;
 			}
 			else if (string.Equals(categPdtImposableId, ParametreCst.CategPdtImposableCode.Intermediaire, StringComparison.OrdinalIgnoreCase))
 			{
-				return DeclarationCst.ImpressionDRMInfoTypeVinEnum.Intermediaire;
+				return DeclarationCst.ImpressionDRMInfoTypeVinEnum.ProduitIntermediaire;
 			}
 			else if (string.Equals(categPdtImposableId, ParametreCst.CategPdtImposableCode.BiereInf28, StringComparison.OrdinalIgnoreCase))
 			{
@@ -1166,18 +1166,18 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
 			// Exactly one type flag is set to yes for a known type; a null type sets every flag to
 			// no.
-			iterationBALAN.TypeAlcool = infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.AlcoolNeutre ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
-			iterationBALAN.TypeVinTranquille = infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.Tranquille ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
-			iterationBALAN.TypeVinMousseux = infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.Mousseux ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
-			iterationBALAN.TypeVinDouxNaturel = infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.VDN ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
+			iterationBALAN.TypeAlcool = infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.Alcool ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
+			iterationBALAN.TypeVinTranquille = infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.VinTranquille ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
+			iterationBALAN.TypeVinMousseux = infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.VinMousseux ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
+			iterationBALAN.TypeVinDouxNaturel = infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.VinDouxNaturel ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
 			iterationBALAN.TypeRhumAntilles = infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.Rhum ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
-			iterationBALAN.TypeProduitIntermediaire = infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.Intermediaire ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
+			iterationBALAN.TypeProduitIntermediaire = infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.ProduitIntermediaire ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
 			// CPH, pear, mead and Petra share the single sparkling-CPH flag.
 			iterationBALAN.TypeCPHPetillant =
 				(infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.CPH
 				|| infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.Poire
 				|| infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.Hydromel
-				|| infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.Petra) ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
+				|| infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.PetillantRaisin) ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
 			iterationBALAN.TypeBiereInf28 = infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.BiereInf28 ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
 			iterationBALAN.TypeBiereSup28 = infoVinAlc == DeclarationCst.ImpressionDRMInfoTypeVinEnum.BiereSup28 ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
 		}
@@ -1480,7 +1480,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 				iterationBALAN != null &&
 				string.Equals(iterationBALAN.Relogement, CommonCst.CODE_OUI, StringComparison.OrdinalIgnoreCase) &&
 				string.Equals(iterationBALAN.Sens, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Entree), StringComparison.OrdinalIgnoreCase) &&
-				string.Equals(iterationBALAN.TypeMvtProduit, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.Vinalcool), StringComparison.OrdinalIgnoreCase) &&
+				string.Equals(iterationBALAN.TypeMvtProduit, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.VinAlc), StringComparison.OrdinalIgnoreCase) &&
 				(string.Equals(iterationBALAN.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.ModifConditionnementBulk), StringComparison.OrdinalIgnoreCase)
 				|| string.Equals(iterationBALAN.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.Depot), StringComparison.OrdinalIgnoreCase))
 				&& string.IsNullOrEmpty(iterationBALAN.RefTitre);
@@ -1640,7 +1640,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 					// Only wine/alcohol lines of a stopped VinAlc are removed; derived-product
 					// lines with the same id stay.
 					listeIterationBaln.RemoveAll(v => GuidHelper.IsEqual(v.VinAlcId, vinAlcArreteId)
-											&& string.Equals(v.TypeMvtProduit, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.Vinalcool), StringComparison.OrdinalIgnoreCase));
+											&& string.Equals(v.TypeMvtProduit, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.VinAlc), StringComparison.OrdinalIgnoreCase));
 				}
 			}
 		}
@@ -1679,7 +1679,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 				{
 					foreach (DRMBalanceIterationBALAN Iteration in listeIterationBALAN)
 					{
-						if (string.Equals(Iteration.TypeMvtProduit, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.Vinalcool), StringComparison.OrdinalIgnoreCase))
+						if (string.Equals(Iteration.TypeMvtProduit, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.VinAlc), StringComparison.OrdinalIgnoreCase))
 						{
 							// A line whose wine is filtered out gets 0 (IndexOf -1 plus 1). A null
 							// VinAlcId throws on the cast.
@@ -1770,13 +1770,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
 					switch (droitBase)
 					{
-						case ParametreCst.DroitsTaxesDouaneBaseEnum.Vol:
+						case ParametreCst.DroitsTaxesDouaneBaseEnum.HL:
 							// Volume bases are divided by 100 and Hl multiplied by 10. Example:
 							// volumeAP 50 with base Hl adds 500.
 							droitLiquideEncours.Volume += (Convert.ToDecimal(volumeEff / 100));
 							break;
 
-						case ParametreCst.DroitsTaxesDouaneBaseEnum.Volap:
+						case ParametreCst.DroitsTaxesDouaneBaseEnum.HLALC:
 							droitLiquideEncours.Volume += Convert.ToDecimal(volumeAP / 100);
 							break;
 

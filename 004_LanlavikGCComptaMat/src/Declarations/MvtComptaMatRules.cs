@@ -1,6 +1,7 @@
 using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Parametre;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -105,7 +106,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
                 // The type comparison ignores case here, whereas the capsule and derived-product
                 // branch below compares ordinally.
-                if (string.Equals(ligne.TypeMvtId, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.ProduitVinAlc), StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(ligne.TypeMvtId, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.VinAlc), StringComparison.OrdinalIgnoreCase))
                 {
                     ControlerInternalMvtVinAlc(mvtComptaMat, ligne, dicoVinAlc, listeLibelleFiscal, listeLigneAExclureControlerDegre,
                                                paramControleEntrFisc, paramContexte, businessResult);
@@ -341,7 +342,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             if (string.Equals(ligne.EtatFiscalLogeId, EtatFiscalLogeCode.SousCRD, StringComparison.OrdinalIgnoreCase))
             {
                 if (string.Equals(ligne.DetentionDroitId, DetentionDroitCode.Suspendu, StringComparison.OrdinalIgnoreCase)
-                    && EnumHelper.Parse(ligne.TypeCapsuleId, out valueTypeCapsuleEnum) && valueTypeCapsuleEnum == TypeCapsuleEnum.Banac)
+                    && EnumHelper.Parse(ligne.TypeCapsuleId, out valueTypeCapsuleEnum) && valueTypeCapsuleEnum == TypeCapsuleEnum.BanaliseeAcquitte)
                 {
                     businessResult.AddError(BusinessErrorKindsComptaMat.DRMDematerialiseeChampagne.CompensationCRDBanacNonGereCivc,
                                             BusinessErrorResComptaMat.DRMDematerialiseeChampagne.CompensationCRDBanacNonGereCivc);
@@ -356,7 +357,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                 // 74.99. Without such a match the NonCRD error is raised.
                 if (string.Equals(ligne.MvtComptaMatNatureId, EnumHelper.GetDataValue(MvtComptaMatNature.EntreeCompensationDRM), StringComparison.OrdinalIgnoreCase)
                     && mvtComptaMat.Details.Exists(l => GuidHelper.IsEqual(l.ProduitId, ligne.ProduitId) && string.Equals(l.DetentionDroitId, DetentionDroitCode.Acquitte, StringComparison.OrdinalIgnoreCase)
-                                                        && string.Equals(l.MvtComptaMatSensId, EnumHelper.GetDataValue(MvtComptaMatSens.Entrée), StringComparison.OrdinalIgnoreCase)
+                                                        && string.Equals(l.MvtComptaMatSensId, EnumHelper.GetDataValue(MvtComptaMatSens.Entree), StringComparison.OrdinalIgnoreCase)
                                                         && l.Volume == ligne.Volume))
                 {
                     estCompenseCRD = true;
@@ -431,7 +432,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             // The expiry and acquitted-sale checks apply only to VinAlc lines that are not
             // transfers between open registers.
-            if (!ligne.MvtComptaMatNatureId.Equals(EnumHelper.GetDataValue(MvtComptaMatNature.TransfertEntreRegistreOuvert), StringComparison.OrdinalIgnoreCase) && ligne.TypeMvtId.Equals(EnumHelper.GetDataValue(MvtComptaMatType.ProduitVinAlc), StringComparison.OrdinalIgnoreCase)
+            if (!ligne.MvtComptaMatNatureId.Equals(EnumHelper.GetDataValue(MvtComptaMatNature.TransfertEntreRegistreOuvert), StringComparison.OrdinalIgnoreCase) && ligne.TypeMvtId.Equals(EnumHelper.GetDataValue(MvtComptaMatType.VinAlc), StringComparison.OrdinalIgnoreCase)
                 && vinAlc != null)
             {
                 #region Date de fin d'utilisation
@@ -439,7 +440,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                 if (DRMRules.EstDtFinUtilisationDepasseeComptaMat(ligne.Dt, vinAlc.ListeVinAlcEntrFisc, ligne.EntrFiscId))
                 {
                     string libelleVinAlc = vinAlc.Code;
-                    if (ligne.TypeMvtId.Equals(EnumHelper.GetDataValue(MvtComptaMatType.ProduitVinAlc),
+                    if (ligne.TypeMvtId.Equals(EnumHelper.GetDataValue(MvtComptaMatType.VinAlc),
                                                StringComparison.OrdinalIgnoreCase))
                     {
                         // The movement reference is appended to the product code so the message
@@ -476,7 +477,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             // A non-commercialisable line must carry a lot number. The product code can be null in
             // the message.
-            if (ligne.TypeCommercialisation == TypeCommercialisationEnum.NonCommercialisableComptaMat
+            if (ligne.TypeCommercialisation == TypeCommercialisationEnum.NonCommercialisable
                 && string.IsNullOrEmpty(ligne.NrLot))
             {
                 businessResult.AddError(() => ligne.NrLot, BusinessErrorKindsComptaMat.MvtComptaMatDetail.EcritureNonCommercialisableSansLot,
@@ -556,9 +557,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             // A VCI product must be in bulk. Any other container, including an empty one, is an
             // error.
-            if (string.Equals(ligne.TypeMvtId, EnumHelper.GetDataValue(MvtComptaMatType.ProduitVinAlc), StringComparison.OrdinalIgnoreCase)
+            if (string.Equals(ligne.TypeMvtId, EnumHelper.GetDataValue(MvtComptaMatType.VinAlc), StringComparison.OrdinalIgnoreCase)
                 && vinAlc.EstFamilleVCI
-                && !string.Equals(ligne.TypeContenantId, EnumHelper.GetDataValue(ParametreCst.TypeContenant.EnVrac), StringComparison.OrdinalIgnoreCase))
+                && !string.Equals(ligne.TypeContenantId, EnumHelper.GetDataValue(ParametreCst.TypeContenant.Vrac), StringComparison.OrdinalIgnoreCase))
             {
                 businessResult.AddError(BusinessErrorKindsComptaMat.MvtComptaMat.VCILogeInterdit,
                     BusinessErrorResComptaMat.MvtComptaMat.VCILogeInterditFmt,
@@ -585,7 +586,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                 // open registers.
                 if (VinAlcRules.EstChampagne(vinAlc.InaoAppelationId.GetValueOrDefault())
                     && !string.Equals(ligne.MvtComptaMatNatureId, EnumHelper.GetDataValue(MvtComptaMatNature.TransfertEntreRegistreOuvert), StringComparison.OrdinalIgnoreCase)
-                    && string.Equals(ligne.TypeContenantId, EnumHelper.GetDataValue(TypeContenant.EnVrac), StringComparison.OrdinalIgnoreCase))
+                    && string.Equals(ligne.TypeContenantId, EnumHelper.GetDataValue(TypeContenant.Vrac), StringComparison.OrdinalIgnoreCase))
                 {
                     businessResult.AddError(BusinessErrorKindsComptaMat.VinAlc.ChampagneVracInterdit,
                               BusinessErrorResComptaMat.VinAlc.ChampagneVracInterdit);
@@ -705,7 +706,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         /// <param name="ligne"></param>
         private static void ControlerInternalMvtComptaMatType(MvtComptaMat mvtComptaMat, Lanlavik.Data.BusinessResult businessResult, MvtComptaMatDetail ligne)
         {
-            if (string.Equals(ligne.TypeMvtId, EnumHelper.GetDataValue(MvtComptaMatType.ProduitDérivé), StringComparison.Ordinal))
+            if (string.Equals(ligne.TypeMvtId, EnumHelper.GetDataValue(MvtComptaMatType.ProduitDerive), StringComparison.Ordinal))
             {
                 #region Produit dérivé
 
@@ -775,7 +776,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                     // Bulk raw-material spirits at exactly 100 degrees skip the label check. Any
                     // other degree still goes through it.
                     if (VinAlcRules.EstLibelleFiscalMatierePremiere(VinAlcRules.DonnerLibelleMatieresPremieresAlcoolsSpiritueux(vinAlc.DematLibelleFiscal))
-                        && Equals(ligne.TypeContenantId, EnumHelper.GetDataValue(TypeContenant.EnVrac)) && ligne.Degre == 100)
+                        && Equals(ligne.TypeContenantId, EnumHelper.GetDataValue(TypeContenant.Vrac)) && ligne.Degre == 100)
                     {
                         return;
                     }
@@ -786,7 +787,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         }
 
         /// <summary>
-        /// Valider quelques incohérences sur le capsulage du produit, et voir si le mouvement est bien en rapport avec le statut du déclarat, pour les mouvements <see cref="ParametreCst.TypeCapsuleEnum.Banac"/>
+        /// Valider quelques incohérences sur le capsulage du produit, et voir si le mouvement est bien en rapport avec le statut du déclarat, pour les mouvements <see cref="ParametreCst.TypeCapsuleEnum.BanaliseeAcquitte"/>
         /// </summary>
         /// <param name="mvtComptaMat">Mvt global</param>
         /// <param name="businessResult"><see cref="Lanlavik.Data.BusinessResult"/></param>
@@ -824,9 +825,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             }
 
             // Test sur les mouvements en Suppr Bouchon et sur le type du déclarant
-            if (!string.IsNullOrEmpty(ligne.TypeCapsuleId) && ligne.Quantite != 0 && EnumHelper.GetValueOfEnum<TypeCapsuleEnum>(ligne.TypeCapsuleId) == TypeCapsuleEnum.Banac)
+            if (!string.IsNullOrEmpty(ligne.TypeCapsuleId) && ligne.Quantite != 0 && EnumHelper.GetValueOfEnum<TypeCapsuleEnum>(ligne.TypeCapsuleId) == TypeCapsuleEnum.BanaliseeAcquitte)
             {
-                if (statutDeclarant != StatutDeclarantEnum.Producteur)
+                if (statutDeclarant != StatutDeclarantEnum.Recoltant)
                 {
                     businessResult.AddError(() => ligne, BusinessErrorKindsComptaMat.MvtComptaMat.NegociantBanacInterdit,
                                             BusinessErrorResComptaMat.MvtComptaMat.NegociantBanacInterdit);
@@ -889,7 +890,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                 {
                     businessResult.Merge(ControlerMouvementNegatifInterdit(paramControlerMouvementDocument.DicEstMouvementNegatifInterdit, ligne, mvtComptaMat.PieceReference));
                 }
-                else if (string.Equals(ligne.TypeMvtId, EnumHelper.GetDataValue(MvtComptaMatType.ProduitVinAlc), StringComparison.OrdinalIgnoreCase)
+                else if (string.Equals(ligne.TypeMvtId, EnumHelper.GetDataValue(MvtComptaMatType.VinAlc), StringComparison.OrdinalIgnoreCase)
                     && (ligne.Quantite < 0 || ligne.Volume < 0))
                 {
                     businessResult.Merge(ControlerMouvementNegatifInterdit(paramControlerMouvementDocument.DicEstMouvementNegatifInterdit, ligne, mvtComptaMat.PieceReference));
@@ -899,7 +900,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
                 #region Mouvement suspendu avec CRD Tiers
 
-                if (string.Equals(ligne.TypeMvtId, EnumHelper.GetDataValue(MvtComptaMatType.ProduitVinAlc), StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(ligne.TypeMvtId, EnumHelper.GetDataValue(MvtComptaMatType.VinAlc), StringComparison.OrdinalIgnoreCase))
                 {
                     businessResult.Merge(VerifierSuspCRDTiersInterdit(paramControlerMouvementDocument.DicEstMouvementSuspenduAvecCRDTiersInterdit, ligne, mvtComptaMat.PieceReference));
                 }
@@ -908,7 +909,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
                 #region Mouvement avec quantité décimale pour un loge
 
-                if (string.Equals(ligne.TypeMvtId, EnumHelper.GetDataValue(MvtComptaMatType.ProduitVinAlc), StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(ligne.TypeMvtId, EnumHelper.GetDataValue(MvtComptaMatType.VinAlc), StringComparison.OrdinalIgnoreCase))
                 {
                     businessResult.Merge(VerifierSiEntreFiscAutoriseMvtsAvecQteDecimalPourLoge(dicoCodeProduit, paramControlerMouvementDocument.DicEstMouvementLogeDecimalInterdit, ligne));
                 }
@@ -917,7 +918,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
                 #region Vente en vrac produit alcool
 
-                if (string.Equals(ligne.TypeMvtId, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.ProduitVinAlc), StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(ligne.TypeMvtId, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.VinAlc), StringComparison.OrdinalIgnoreCase))
                 {
                     businessResult.Merge(ControlerInternalDocumentVinAlcVracAlcool(ligne, dicoVinAlc));
                 }
@@ -1031,7 +1032,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             Lanlavik.Data.BusinessResult businessresult = new Lanlavik.Data.BusinessResult();
 
             // uniquement en vrac
-            if (!string.Equals(ligne.TypeContenantId, EnumHelper.GetDataValue(ParametreCst.TypeContenant.EnVrac), StringComparison.OrdinalIgnoreCase))
+            if (!string.Equals(ligne.TypeContenantId, EnumHelper.GetDataValue(ParametreCst.TypeContenant.Vrac), StringComparison.OrdinalIgnoreCase))
             {
                 return businessresult;
             }
@@ -1267,7 +1268,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         {
             // && binds tighter than ||, so the Sortie direction constrains only VidangesAutres.
             // PertesDiverses and the RCA sale natures count as going out whatever the direction.
-            return string.Equals(natureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.PertesDiverses), StringComparison.Ordinal)
+            return string.Equals(natureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.PerteDivers), StringComparison.Ordinal)
                 || string.Equals(natureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.VidangesAutres), StringComparison.Ordinal) && string.Equals(sensEcritureDRM, EnumHelper.GetDataValue(DeclarationCst.SensEcritureDRM.Sortie), StringComparison.Ordinal)
                 || EstVenteRCA(natureMvt);
         }
@@ -1283,12 +1284,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         {
             // This holds when the line has no DAA/DSAEx circulation, is not under CRD, and carries
             // none of the three capsule types. A null capsule code passes.
-            return !string.Equals(modeCirculationCode, EnumHelper.GetDataValue(ParametreCst.ModeCirculation.CirculationDAA), StringComparison.Ordinal)
-                   && !string.Equals(modeCirculationCode, EnumHelper.GetDataValue(ParametreCst.ModeCirculation.CirculationDSAEx), StringComparison.Ordinal)
+            return !string.Equals(modeCirculationCode, EnumHelper.GetDataValue(ParametreCst.ModeCirculation.DAA), StringComparison.Ordinal)
+                   && !string.Equals(modeCirculationCode, EnumHelper.GetDataValue(ParametreCst.ModeCirculation.DSAEx), StringComparison.Ordinal)
                    && !string.Equals(etatFiscalLogeCode, EtatFiscalLogeCode.SousCRD, StringComparison.Ordinal)
-                   && !string.Equals(typeCapsuleCode, EnumHelper.GetDataValue(TypeCapsuleEnum.Banal), StringComparison.OrdinalIgnoreCase)
+                   && !string.Equals(typeCapsuleCode, EnumHelper.GetDataValue(TypeCapsuleEnum.Banalisee), StringComparison.OrdinalIgnoreCase)
                    && !string.Equals(typeCapsuleCode, EnumHelper.GetDataValue(TypeCapsuleEnum.VolontairePerso), StringComparison.OrdinalIgnoreCase)
-                   && !string.Equals(typeCapsuleCode, EnumHelper.GetDataValue(TypeCapsuleEnum.Banac), StringComparison.OrdinalIgnoreCase);
+                   && !string.Equals(typeCapsuleCode, EnumHelper.GetDataValue(TypeCapsuleEnum.BanaliseeAcquitte), StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
@@ -1316,9 +1317,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         {
             // The direction that makes a vendange taxable depends on the region setting: entry
             // when paid at the vendange, exit when paid at declaration.
-            return string.Equals(natureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.Vendange), StringComparison.Ordinal)
-                   && ((paieTaxeAchVenteVendange == ParametreCst.PaieTaxeAchVenteVendangeEnum.ALaVendange && string.Equals(sensEcritureDRM, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Entrée), StringComparison.Ordinal))
-                   || (paieTaxeAchVenteVendange == ParametreCst.PaieTaxeAchVenteVendangeEnum.ALaDeclaration && string.Equals(sensEcritureDRM, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Sortie), StringComparison.Ordinal)));
+            return string.Equals(natureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.Recolte), StringComparison.Ordinal)
+                   && ((paieTaxeAchVenteVendange == ParametreCst.PaieTaxeAchVenteVendangeEnum.ACH && string.Equals(sensEcritureDRM, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Entree), StringComparison.Ordinal))
+                   || (paieTaxeAchVenteVendange == ParametreCst.PaieTaxeAchVenteVendangeEnum.VEN && string.Equals(sensEcritureDRM, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Sortie), StringComparison.Ordinal)));
         }
 
         /// <summary>
@@ -1410,16 +1411,16 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             taxable = estDocumentSortie
            && string.Equals(etatFiscalLogeCode, EtatFiscalLogeCode.SousCRD, StringComparison.Ordinal)
            && string.Equals(detentionDroitId, DetentionDroitCode.Suspendu, StringComparison.Ordinal)
-           && !string.Equals(modeCirculationCode, EnumHelper.GetDataValue(ParametreCst.ModeCirculation.CirculationDAA), StringComparison.Ordinal)
-           && !string.Equals(modeCirculationCode, EnumHelper.GetDataValue(ParametreCst.ModeCirculation.CirculationDSAEx), StringComparison.Ordinal)
-           && (entrFisc.ModePaieCapsBanal == ParametreCst.ModePaieCapsEnum.EnlevementSvcTransporteur && string.Equals(typeCapsuleCode, EnumHelper.GetDataValue(ParametreCst.TypeCapsuleEnum.Banal), StringComparison.Ordinal)
+           && !string.Equals(modeCirculationCode, EnumHelper.GetDataValue(ParametreCst.ModeCirculation.DAA), StringComparison.Ordinal)
+           && !string.Equals(modeCirculationCode, EnumHelper.GetDataValue(ParametreCst.ModeCirculation.DSAEx), StringComparison.Ordinal)
+           && (entrFisc.ModePaieCapsBanal == ParametreCst.ModePaieCapsEnum.EnlevementSvcTransporteur && string.Equals(typeCapsuleCode, EnumHelper.GetDataValue(ParametreCst.TypeCapsuleEnum.Banalisee), StringComparison.Ordinal)
                 || entrFisc.ModePaieCapsPerso == ParametreCst.ModePaieCapsEnum.EnlevementSvcTransporteur && string.Equals(typeCapsuleCode, EnumHelper.GetDataValue(ParametreCst.TypeCapsuleEnum.VolontairePerso), StringComparison.Ordinal));
 
             if (!taxable)
             {
                 taxable = string.Equals(natureMvtCode, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.TransfertSVCEnlevementRCAsurSite), StringComparison.Ordinal)
                           && string.Equals(sensEcritureDRMCode, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Sortie), StringComparison.Ordinal)
-                          && (entrFisc.ModePaieCapsBanal == ParametreCst.ModePaieCapsEnum.EnlevementSVCSite && string.Equals(typeCapsuleCode, EnumHelper.GetDataValue(ParametreCst.TypeCapsuleEnum.Banal), StringComparison.Ordinal)
+                          && (entrFisc.ModePaieCapsBanal == ParametreCst.ModePaieCapsEnum.EnlevementSVCSite && string.Equals(typeCapsuleCode, EnumHelper.GetDataValue(ParametreCst.TypeCapsuleEnum.Banalisee), StringComparison.Ordinal)
                               || entrFisc.ModePaieCapsPerso == ParametreCst.ModePaieCapsEnum.EnlevementSVCSite && string.Equals(typeCapsuleCode, EnumHelper.GetDataValue(ParametreCst.TypeCapsuleEnum.VolontairePerso), StringComparison.Ordinal));
             }
 
@@ -1435,8 +1436,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             if (!taxable)
             {
-                taxable = estDocumentSortie && string.Equals(modeCirculationCode, EnumHelper.GetDataValue(ParametreCst.ModeCirculation.CirculationDSA), StringComparison.Ordinal)
-                          && !string.Equals(typeCapsuleCode, EnumHelper.GetDataValue(ParametreCst.TypeCapsuleEnum.Banac), StringComparison.Ordinal);
+                taxable = estDocumentSortie && string.Equals(modeCirculationCode, EnumHelper.GetDataValue(ParametreCst.ModeCirculation.DSA), StringComparison.Ordinal)
+                          && !string.Equals(typeCapsuleCode, EnumHelper.GetDataValue(ParametreCst.TypeCapsuleEnum.BanaliseeAcquitte), StringComparison.Ordinal);
             }
 
             if (!taxable)
@@ -1506,7 +1507,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             {
                 var natureMouvement = EnumHelper.GetValueOfEnum<MvtComptaMatNature>(ligne.MvtComptaMatNatureId);
 
-                return natureMouvement != MvtComptaMatNature.PertesDiverses &&
+                return natureMouvement != MvtComptaMatNature.PerteDivers &&
                        natureMouvement != MvtComptaMatNature.VidangesAutres &&
                        natureMouvement != MvtComptaMatNature.VidangesAutres2 &&
                        natureMouvement != MvtComptaMatNature.PertesNonReconduites;
@@ -1522,7 +1523,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         /// <returns>booleen</returns>
         public static bool EstMouvementTypeVinAlcool(string typeMvt)
         {
-            return string.Equals(typeMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.ProduitVinAlc), StringComparison.OrdinalIgnoreCase);
+            return string.Equals(typeMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.VinAlc), StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
@@ -1557,13 +1558,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             switch (typeCommercialisationLot)
             {
-                case TypeCommercialisationEnum.CommercialisableComptaMat:
+                case TypeCommercialisationEnum.Commercialisable:
                 {
-                    businessResult.Value = TypeCommercialisationEnum.CommercialisableComptaMat;
+                    businessResult.Value = TypeCommercialisationEnum.Commercialisable;
 
                     break;
                 }
-                case TypeCommercialisationEnum.NonCommercialisableComptaMat:
+                case TypeCommercialisationEnum.NonCommercialisable:
                 {
                     // Vérifie avant tout que l'on en est pas à la date d'inventaire client (où le lot devient commercialisable)
                     if (DateTime.Compare(VinAlcRules.DonnerDtReferenceCommercialisableDepuisDtTirageComptaMat(dtTirage.Value), dt) > 0)
@@ -1578,7 +1579,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                         }
                         else
                         {
-                            businessResult.Value = TypeCommercialisationEnum.NonCommercialisableComptaMat;
+                            businessResult.Value = TypeCommercialisationEnum.NonCommercialisable;
                         }
                     }
                     // On n'est pas une date d'inventaire client
@@ -1631,18 +1632,18 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             switch (typeCommercialisationLot)
             {
-                case TypeCommercialisationEnum.CommercialisableComptaMat:
+                case TypeCommercialisationEnum.Commercialisable:
                 {
-                    businessResult.Value = TypeCommercialisationEnum.CommercialisableComptaMat;
+                    businessResult.Value = TypeCommercialisationEnum.Commercialisable;
 
                     break;
                 }
-                case TypeCommercialisationEnum.NonCommercialisableComptaMat:
+                case TypeCommercialisationEnum.NonCommercialisable:
                 {
                     // Vérifie avant tout que l'on en est pas à la date d'inventaire client (où le lot devient commercialisable)
                     if (DateTime.Compare(VinAlcRules.DonnerDtReferenceCommercialisableDepuisDtTirageComptaMat(dtTirage.Value), dtInventaire) > 0)
                     {
-                        businessResult.Value = TypeCommercialisationEnum.NonCommercialisableComptaMat;
+                        businessResult.Value = TypeCommercialisationEnum.NonCommercialisable;
                     }
                     else
                     {
@@ -1675,7 +1676,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         public static ParametreCst.TypeContenant DonnerTypeContenant(bool estLoge)
         {
             if (!estLoge)
-                return ParametreCst.TypeContenant.EnVrac;
+                return ParametreCst.TypeContenant.Vrac;
             return ParametreCst.TypeContenant.Loge;
         }
 

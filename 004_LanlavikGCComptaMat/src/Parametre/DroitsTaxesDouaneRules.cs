@@ -94,7 +94,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 		/// </summary>
 		public static TypeBrasserie DonnerTypeBrasseriePourCodeCategPdtImposable(string codeCategPdtImposable)
 		{
-			TypeBrasserie retour = TypeBrasserie.Inconnue;
+			TypeBrasserie retour = TypeBrasserie.Aucun;
 			if (string.Equals(codeCategPdtImposable, ParametreCst.CategPdtImposableCode.Bieresup28, StringComparison.OrdinalIgnoreCase))
 			{
 				retour = TypeBrasserie.PlusGrandeQue28004;

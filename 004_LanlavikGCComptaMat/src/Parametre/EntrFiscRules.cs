@@ -70,10 +70,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 			// A forced apposition exit overrides the payment mode for every capsule type except
 			// VPacle, which still falls through to PaiementCapsule and gets null.
 			if ((entrFisc.CapsCRDForce)
-				&& (entrFisc.TypeSortieForceCRD == ParametreCst.TypeSortieCRD.SortieApposition)
+				&& (entrFisc.TypeSortieForceCRD == ParametreCst.TypeSortieCRD.Apposition)
 				&& (typeCapsule != ParametreCst.TypeCapsuleEnum.PersonnaliseeVPacle))
 			{
-				return ParametreCst.ModePaieCapsEnum.Apposition;
+				return ParametreCst.ModePaieCapsEnum.APP;
 			}
 
 			return PaiementCapsule(typeCapsule, entrFisc);
@@ -263,11 +263,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 			// kind in use is paid by apposition.
 			bool afficherColonneDetention
 				= existeVinAlcPaiementMiseBouteille
-					|| entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.NEGOCIANT
-					|| entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.NEGOCIANTVINIFICATEUR
-					|| (entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.RECOLTANT
-						&& ((entrFisc.CapsBanalUtilisee && PaiementCapsule(ParametreCst.TypeCapsuleEnum.BanaleAgree, entrFisc) == ParametreCst.ModePaieCapsEnum.Apposition)
-							|| (entrFisc.CapsPersoUtilisee && PaiementCapsule(ParametreCst.TypeCapsuleEnum.PersonnaliseeHorsVc, entrFisc) == ParametreCst.ModePaieCapsEnum.Apposition))
+					|| entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.Negociant
+					|| entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.NegociantVinificateur
+					|| (entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.Recoltant
+						&& ((entrFisc.CapsBanalUtilisee && PaiementCapsule(ParametreCst.TypeCapsuleEnum.BanaleAgree, entrFisc) == ParametreCst.ModePaieCapsEnum.APP)
+							|| (entrFisc.CapsPersoUtilisee && PaiementCapsule(ParametreCst.TypeCapsuleEnum.PersonnaliseeHorsVc, entrFisc) == ParametreCst.ModePaieCapsEnum.APP))
 					   );
 			return afficherColonneDetention;
 		}
@@ -296,7 +296,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 			// Every status other than RECOLTANT falls back to the detention-limit period.
 			switch (statutEntrFisc)
 			{
-				case ParametreCst.StatutDeclarantEnum.RECOLTANT:
+				case ParametreCst.StatutDeclarantEnum.Recoltant:
 					return ParametreCst.PeriodiciteCampagneEnum.Mensuelle;
 			}
 			return ParametreCst.PeriodiciteCampagneEnum.LimiteDetention;
@@ -352,14 +352,14 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 
 		public static bool EstEntrepotFiscalRecoltant(ParametreCst.StatutDeclarantEnum statutDeclarant)
 		{
-			return statutDeclarant == ParametreCst.StatutDeclarantEnum.RECOLTANT;
+			return statutDeclarant == ParametreCst.StatutDeclarantEnum.Recoltant;
 		}
 
 		public static bool EstEntrepotFiscalNegociantOuNegociantVinificateurOuRecoltantApposition(EntrFisc entrFisc)
 		{
 			Requires.NotNull(entrFisc, "entrFisc");
-			return entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.NEGOCIANT
-				|| entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.NEGOCIANTVINIFICATEUR
+			return entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.Negociant
+				|| entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.NegociantVinificateur
 				|| (EstEntrepotFiscalRecoltant(entrFisc.StatutDeclarant) && EstEntrepotFiscalModePaieCapsApposition(entrFisc));
 		}
 
@@ -368,8 +368,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 			Requires.NotNull(entrFisc, "entrFisc");
 			// Either capsule kind paid by apposition is enough; whether that kind is in use is not
 			// checked, unlike AfficherColonneDetention.
-			return entrFisc.ModePaieCapsPerso == ParametreCst.ModePaieCapsEnum.Apposition
-							|| entrFisc.ModePaieCapsBanal == ParametreCst.ModePaieCapsEnum.Apposition;
+			return entrFisc.ModePaieCapsPerso == ParametreCst.ModePaieCapsEnum.APP
+							|| entrFisc.ModePaieCapsBanal == ParametreCst.ModePaieCapsEnum.APP;
 		}
 	}
 }

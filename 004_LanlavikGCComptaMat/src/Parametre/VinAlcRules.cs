@@ -10,7 +10,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.Declarations;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 using static Lanlavik.Math;
-using static Lanlavik.GC.ComptaMat.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.ComptaMat;
 
 namespace Lanlavik.GC.ComptaMat.Parametre
@@ -879,15 +879,15 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             {
                 switch (vinAlc.AnneeLiberation)
                 {
-                    case AnneeLibVinAlcEnum.Egale:
+                    case AnneeLibVinAlcEnum.AnneeRecolte:
                         // new DateTime throws if the day does not exist in that month and year.
                         // ControlerVinAlc only validates the day/month against the current year.
                         dateLib = new DateTime(anneeRecolte, vinAlc.DtMoisLib, vinAlc.DtJourLib);
                         break;
-                    case AnneeLibVinAlcEnum.EgaleP1:
+                    case AnneeLibVinAlcEnum.AnneeRecoltePlus1:
                         dateLib = new DateTime(anneeRecolte + 1, vinAlc.DtMoisLib, vinAlc.DtJourLib);
                         break;
-                    case AnneeLibVinAlcEnum.EgaleP2:
+                    case AnneeLibVinAlcEnum.AnneeRecoltePlus2:
                         dateLib = new DateTime(anneeRecolte + 2, vinAlc.DtMoisLib, vinAlc.DtJourLib);
                         break;
                 }
@@ -1306,12 +1306,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             switch (EnumHelper.GetValueOfEnum<TypeVinAlcEnum>(typeVinAlcId.Value))
             {
                 case TypeVinAlcEnum.VinTranquille:
-                case TypeVinAlcEnum.VinBase_PourEffervescent:
-                case TypeVinAlcEnum.VinPaille:
-                case TypeVinAlcEnum.VinSelecGrainsNobles:
+                case TypeVinAlcEnum.VinBasePourEfferv:
+                case TypeVinAlcEnum.VinDePaille:
+                case TypeVinAlcEnum.VinSelecGrainNoble:
                 case TypeVinAlcEnum.VinTrieesSuccessives:
                 case TypeVinAlcEnum.VinVendangesTardives:
-                case TypeVinAlcEnum.Surmaturation:
+                case TypeVinAlcEnum.VinDeRaisinSurmuri:
                 case TypeVinAlcEnum.VinPrimeur:
                 case TypeVinAlcEnum.VinSurLie:
                 case TypeVinAlcEnum.AutreVin:
@@ -1329,7 +1329,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                     }
                     break;
                 case TypeVinAlcEnum.VinMousseux:
-                case TypeVinAlcEnum.VinMousseuxMethTradition:
+                case TypeVinAlcEnum.VinMousseuxMethodeTrad:
                 case TypeVinAlcEnum.VinMousseuxCremant:
                 case TypeVinAlcEnum.VinPetillant:
                     if (string.Equals(couleurId, CouleurCode.Blanc, StringComparison.OrdinalIgnoreCase))
@@ -1346,7 +1346,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                     }
                     break;
                 case TypeVinAlcEnum.VinDoux_PourEffervescent:
-                case TypeVinAlcEnum.VinLiqueux:
+                case TypeVinAlcEnum.VinLiqueur:
                     if (string.Equals(couleurId, CouleurCode.Blanc, StringComparison.OrdinalIgnoreCase))
                     {
                         codeINAO = CodeINAO.VinSansIGLiqueurBlanc;
@@ -1382,7 +1382,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                     listeLibelleFiscauxPossible.Add(VinAlcLibelleFiscauxCst.BIERE_SUP_18_BRASSERIE_TAUX_NORMAL);
                     listeLibelleFiscauxPossible.Add(VinAlcLibelleFiscauxCst.BIERE_SUP_2_8_BRASSERIE_TAUX_NORMAL_PREMIX);
                     break;
-                case TypeBrasserie.PetiteBrasserie:
+                case TypeBrasserie.PetitesBrasseries:
                     listeLibelleFiscauxPossible.Add(VinAlcLibelleFiscauxCst.BIERE_PETITE_BRASSERIE_SUP_18);
                     listeLibelleFiscauxPossible.Add(VinAlcLibelleFiscauxCst.BIERE_PETITE_BRASSERIE_SUP_2_8);
                     listeLibelleFiscauxPossible.Add(VinAlcLibelleFiscauxCst.BIERE_PETITE_BRASSERIE_SUP_2_8_PREMIX);
@@ -1537,31 +1537,31 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             {
                 switch (libelleFiscal.TypeOperateurComparaisonMinArith)
                 {
-                    case TypeOperateurComparaisonArith.Egal:
+                    case TypeOperateurComparaisonArith.EGAL:
                         estDegreCorrect = vinAlcIntervalleDegre.DegreMin == libelleFiscal.DegreMin;
                         break;
 
-                    case TypeOperateurComparaisonArith.Superieur:
+                    case TypeOperateurComparaisonArith.SUP:
                         estDegreCorrect = vinAlcIntervalleDegre.DegreMin > libelleFiscal.DegreMin;
                         break;
 
-                    case TypeOperateurComparaisonArith.SuperieurOuEgal:
+                    case TypeOperateurComparaisonArith.SUPEG:
                         estDegreCorrect = vinAlcIntervalleDegre.DegreMin >= libelleFiscal.DegreMin;
                         break;
 
-                    case TypeOperateurComparaisonArith.Inferieur:
+                    case TypeOperateurComparaisonArith.INF:
                         estDegreCorrect = vinAlcIntervalleDegre.DegreMin < libelleFiscal.DegreMin;
                         break;
 
-                    case TypeOperateurComparaisonArith.InferieurOuEgal:
+                    case TypeOperateurComparaisonArith.INFEG:
                         estDegreCorrect = vinAlcIntervalleDegre.DegreMin <= libelleFiscal.DegreMin;
                         break;
 
-                    case TypeOperateurComparaisonArith.Différent:
+                    case TypeOperateurComparaisonArith.DIFF:
                         estDegreCorrect = vinAlcIntervalleDegre.DegreMin != libelleFiscal.DegreMin;
                         break;
 
-                    default: // TypeOperateurComparaisonArith.Aucun:
+                    default: // TypeOperateurComparaisonArith.AUCUN:
                         estDegreCorrect = true;
                         break;
                 }
@@ -1573,31 +1573,31 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                 {
                     switch (libelleFiscal.TypeOperateurComparaisonMaxArith)
                     {
-                        case TypeOperateurComparaisonArith.Egal:
+                        case TypeOperateurComparaisonArith.EGAL:
                             estDegreCorrect = vinAlcIntervalleDegre.DegreMax == libelleFiscal.DegreMax;
                             break;
 
-                        case TypeOperateurComparaisonArith.Superieur:
+                        case TypeOperateurComparaisonArith.SUP:
                             estDegreCorrect = vinAlcIntervalleDegre.DegreMax > libelleFiscal.DegreMax;
                             break;
 
-                        case TypeOperateurComparaisonArith.SuperieurOuEgal:
+                        case TypeOperateurComparaisonArith.SUPEG:
                             estDegreCorrect = vinAlcIntervalleDegre.DegreMax >= libelleFiscal.DegreMax;
                             break;
 
-                        case TypeOperateurComparaisonArith.Inferieur:
+                        case TypeOperateurComparaisonArith.INF:
                             estDegreCorrect = vinAlcIntervalleDegre.DegreMax < libelleFiscal.DegreMax;
                             break;
 
-                        case TypeOperateurComparaisonArith.InferieurOuEgal:
+                        case TypeOperateurComparaisonArith.INFEG:
                             estDegreCorrect = vinAlcIntervalleDegre.DegreMax <= libelleFiscal.DegreMax;
                             break;
 
-                        case TypeOperateurComparaisonArith.Différent:
+                        case TypeOperateurComparaisonArith.DIFF:
                             estDegreCorrect = vinAlcIntervalleDegre.DegreMax != libelleFiscal.DegreMax;
                             break;
 
-                        default: // TypeOperateurComparaisonArith.Aucun:
+                        default: // TypeOperateurComparaisonArith.AUCUN:
                             estDegreCorrect = true;
                             break;
                     }
@@ -1624,14 +1624,14 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             {
                 // Both bounds shown, except when the min operator is "equal", which falls to the
                 // max-only message. Without a max operator, the min-only message is used.
-                if (libelleFiscal.TypeOperateurComparaisonMaxArith != null && libelleFiscal.TypeOperateurComparaisonMaxArith != TypeOperateurComparaisonArith.Aucun
-                    && libelleFiscal.TypeOperateurComparaisonMinArith != null && libelleFiscal.TypeOperateurComparaisonMinArith != TypeOperateurComparaisonArith.Aucun && libelleFiscal.TypeOperateurComparaisonMinArith != TypeOperateurComparaisonArith.Egal)
+                if (libelleFiscal.TypeOperateurComparaisonMaxArith != null && libelleFiscal.TypeOperateurComparaisonMaxArith != TypeOperateurComparaisonArith.AUCUN
+                    && libelleFiscal.TypeOperateurComparaisonMinArith != null && libelleFiscal.TypeOperateurComparaisonMinArith != TypeOperateurComparaisonArith.AUCUN && libelleFiscal.TypeOperateurComparaisonMinArith != TypeOperateurComparaisonArith.EGAL)
                 {
                     businessResult.AddError(() => vinAlc.DematLibelleFiscal, BusinessErrorKindsComptaMat.VinAlc.DegreArticlesIncorrectPourLibelleFiscalIntervalle, BusinessErrorResComptaMat.VinAlc.DegreArticlesIncorrectPourLibelleFiscalIntervalle,
                         EnumHelper.GetResourceString(libelleFiscal.TypeOperateurComparaisonMinArith.Value), libelleFiscal.DegreMin,
                         EnumHelper.GetResourceString(libelleFiscal.TypeOperateurComparaisonMaxArith.Value), libelleFiscal.DegreMax);
                 }
-                else if (libelleFiscal.TypeOperateurComparaisonMaxArith != null && libelleFiscal.TypeOperateurComparaisonMaxArith != TypeOperateurComparaisonArith.Aucun)
+                else if (libelleFiscal.TypeOperateurComparaisonMaxArith != null && libelleFiscal.TypeOperateurComparaisonMaxArith != TypeOperateurComparaisonArith.AUCUN)
                 {
                     businessResult.AddError(() => vinAlc.DematLibelleFiscal, BusinessErrorKindsComptaMat.VinAlc.DegreArticlesIncorrectPourLibelleFiscal, BusinessErrorResComptaMat.VinAlc.DegreArticlesIncorrectPourLibelleFiscal,
                         EnumHelper.GetResourceString(libelleFiscal.TypeOperateurComparaisonMaxArith.Value), libelleFiscal.DegreMax);
@@ -1676,26 +1676,26 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                 switch (EnumHelper.GetValueOfEnum<TypeVinAlcEnum>(typeVinAlcId.Value))
                 {
                     case TypeVinAlcEnum.VinTranquille:
-                    case TypeVinAlcEnum.VinBase_PourEffervescent:
-                    case TypeVinAlcEnum.VinPaille:
-                    case TypeVinAlcEnum.VinSelecGrainsNobles:
+                    case TypeVinAlcEnum.VinBasePourEfferv:
+                    case TypeVinAlcEnum.VinDePaille:
+                    case TypeVinAlcEnum.VinSelecGrainNoble:
                     case TypeVinAlcEnum.VinTrieesSuccessives:
                     case TypeVinAlcEnum.VinVendangesTardives:
-                    case TypeVinAlcEnum.Surmaturation:
+                    case TypeVinAlcEnum.VinDeRaisinSurmuri:
                     case TypeVinAlcEnum.VinPrimeur:
                     case TypeVinAlcEnum.VinSurLie:
                     case TypeVinAlcEnum.AutreVin:
-                    case TypeVinAlcEnum.VinDestineElaboration:
+                    case TypeVinAlcEnum.VinDestineALElaboration:
                         libelleFiscal = DonnerLibelleFiscalPourVinTranquille(qualiteId, droitsTaxes, gestionCepage, codePays);
                         break;
                     case TypeVinAlcEnum.VinMousseux:
-                    case TypeVinAlcEnum.VinMousseuxMethTradition:
+                    case TypeVinAlcEnum.VinMousseuxMethodeTrad:
                     case TypeVinAlcEnum.VinMousseuxCremant:
                     case TypeVinAlcEnum.VinPetillant:
                         libelleFiscal = DonnerLibelleFiscalPourVinMousseux(qualiteId, droitsTaxes, gestionCepage, codePays);
                         break;
                     case TypeVinAlcEnum.VinDoux_PourEffervescent:
-                    case TypeVinAlcEnum.VinLiqueux:
+                    case TypeVinAlcEnum.VinLiqueur:
                         libelleFiscal = DonnerLibelleFiscalPourVinDoux(qualiteId, droitsTaxes);
                         break;
                     case TypeVinAlcEnum.AutreVinFermente:
@@ -1771,7 +1771,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                             libelleFiscal = VinAlcLibelleFiscauxCst.VTIGIGP;
                         }
                         break;
-                    case QualiteVinAlc.SansIndication:
+                    case QualiteVinAlc.VDT:
                         if (EstVinEtranger(paysId))
                         {
                             libelleFiscal = VinAlcLibelleFiscauxCst.VTETRANGERS;
@@ -1841,7 +1841,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                         libelleFiscal = VinAlcLibelleFiscauxCst.VMIGIGP;
                     }
                     break;
-                case QualiteVinAlc.SansIndication:
+                case QualiteVinAlc.VDT:
                     if (EstVinEtranger(paysId))
                     {
                         libelleFiscal = VinAlcLibelleFiscauxCst.VMETRANGERS;
@@ -1926,7 +1926,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             var libelleFiscal = (string)null;
             var isPremix = EstPremix(droitsTaxes);
 
-            if (EnumHelper.GetValueOfEnum<QualiteVinAlc>(qualiteId) == QualiteVinAlc.SansIndication)
+            if (EnumHelper.GetValueOfEnum<QualiteVinAlc>(qualiteId) == QualiteVinAlc.VDT)
             {
                 if (droitsTaxes.Exists(d => string.Equals(d.DroitsTaxesDouaneTypeId, ParametreCst.DroitsTaxesDouaneTypeCode.CIRCULATION, StringComparison.CurrentCulture) && string.Equals(d.CategPdtImposableId, ParametreCst.CategPdtImposableCode.Tranquille, StringComparison.CurrentCulture)))
                 {
@@ -2144,13 +2144,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                     {
                         businessResult.EntitiesRef[mvtComptaMatDetail].Violations.Add(BusinessErrorKindsComptaMat.VinAlc.DegreArticleFiscalIncorrect,
                             BusinessViolationLevel.Error, BusinessErrorResComptaMat.VinAlc.DegreArticleFiscalIncorrect, mvtComptaMatDetail.Degre.ToString(CultureInfo.InvariantCulture), mvtComptaMatDetail.Reference,
-                            Lanlavik.Data.EnumHelper.GetResourceString(TypeOperateurComparaisonArith.Superieur), DematerialisationCst.DegreFixe.DegreMinVDNSup18.ToString(CultureInfo.InvariantCulture));
+                            Lanlavik.Data.EnumHelper.GetResourceString(TypeOperateurComparaisonArith.SUP), DematerialisationCst.DegreFixe.DegreMinVDNSup18.ToString(CultureInfo.InvariantCulture));
                     }
                     else if (mvtComptaMatDetail.Degre > DematerialisationCst.DegreFixe.DegreMaxVDNSup18)
                     {
                         businessResult.EntitiesRef[mvtComptaMatDetail].Violations.Add(BusinessErrorKindsComptaMat.VinAlc.DegreArticleFiscalIncorrect,
                             BusinessViolationLevel.Error, BusinessErrorResComptaMat.VinAlc.DegreArticleFiscalIncorrect, mvtComptaMatDetail.Degre.ToString(CultureInfo.InvariantCulture), mvtComptaMatDetail.Reference,
-                            Lanlavik.Data.EnumHelper.GetResourceString(TypeOperateurComparaisonArith.Inferieur), DematerialisationCst.DegreFixe.DegreMaxVDNSup18.ToString(CultureInfo.InvariantCulture));
+                            Lanlavik.Data.EnumHelper.GetResourceString(TypeOperateurComparaisonArith.INF), DematerialisationCst.DegreFixe.DegreMaxVDNSup18.ToString(CultureInfo.InvariantCulture));
                     }
                 }
                 else if (string.Equals(libelleFiscalId, VinAlcLibelleFiscauxCst.VDNVDLAOPINF18, StringComparison.OrdinalIgnoreCase) || string.Equals(libelleFiscalId, VinAlcLibelleFiscauxCst.AUTRES_PI_INF_18, StringComparison.OrdinalIgnoreCase))
@@ -2159,13 +2159,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                     {
                         businessResult.EntitiesRef[mvtComptaMatDetail].Violations.Add(BusinessErrorKindsComptaMat.VinAlc.DegreArticleFiscalIncorrect,
                             BusinessViolationLevel.Error, BusinessErrorResComptaMat.VinAlc.DegreArticleFiscalIncorrect, mvtComptaMatDetail.Degre.ToString(CultureInfo.InvariantCulture), mvtComptaMatDetail.Reference,
-                            Lanlavik.Data.EnumHelper.GetResourceString(TypeOperateurComparaisonArith.Superieur), DematerialisationCst.DegreFixe.DegreMinVDNInf18.ToString(CultureInfo.InvariantCulture));
+                            Lanlavik.Data.EnumHelper.GetResourceString(TypeOperateurComparaisonArith.SUP), DematerialisationCst.DegreFixe.DegreMinVDNInf18.ToString(CultureInfo.InvariantCulture));
                     }
                     else if (mvtComptaMatDetail.Degre > DematerialisationCst.DegreFixe.DegreMaxVDNInf18)
                     {
                         businessResult.EntitiesRef[mvtComptaMatDetail].Violations.Add(BusinessErrorKindsComptaMat.VinAlc.DegreArticleFiscalIncorrect,
                             BusinessViolationLevel.Error, BusinessErrorResComptaMat.VinAlc.DegreArticleFiscalIncorrect, mvtComptaMatDetail.Degre.ToString(CultureInfo.InvariantCulture), mvtComptaMatDetail.Reference,
-                            Lanlavik.Data.EnumHelper.GetResourceString(TypeOperateurComparaisonArith.Inferieur), DematerialisationCst.DegreFixe.DegreMaxVDNInf18.ToString(CultureInfo.InvariantCulture));
+                            Lanlavik.Data.EnumHelper.GetResourceString(TypeOperateurComparaisonArith.INF), DematerialisationCst.DegreFixe.DegreMaxVDNInf18.ToString(CultureInfo.InvariantCulture));
                     }
                 }
             }
@@ -2181,27 +2181,27 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 
             switch (typeOperateur)
             {
-                case TypeOperateurComparaisonArith.Superieur:
+                case TypeOperateurComparaisonArith.SUP:
                     comparaisonDegreOk = degre > degreReference;
                     break;
 
-                case TypeOperateurComparaisonArith.SuperieurOuEgal:
+                case TypeOperateurComparaisonArith.SUPEG:
                     comparaisonDegreOk = degre >= degreReference;
                     break;
 
-                case TypeOperateurComparaisonArith.Egal:
+                case TypeOperateurComparaisonArith.EGAL:
                     comparaisonDegreOk = degre == degreReference;
                     break;
 
-                case TypeOperateurComparaisonArith.InferieurOuEgal:
+                case TypeOperateurComparaisonArith.INFEG:
                     comparaisonDegreOk = degre <= degreReference;
                     break;
 
-                case TypeOperateurComparaisonArith.Inferieur:
+                case TypeOperateurComparaisonArith.INF:
                     comparaisonDegreOk = degre < degreReference;
                     break;
 
-                case TypeOperateurComparaisonArith.Aucun:
+                case TypeOperateurComparaisonArith.AUCUN:
                     comparaisonDegreOk = true;
                     break;
             }

@@ -21,6 +21,8 @@ namespace Lanlavik.Data
         Job = Error,
         /// <summary>A violation that stops the operation; it blocks like an error.</summary>
         Blocking = Error,
+        /// <summary>Information for the user: neither a warning nor an error.</summary>
+        Message,
     }
 
     [DataContract]

@@ -36,7 +36,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             {
                 // For entries the third candidate is null, so that declarant status has no DRA
                 // entry code. Exits do have one.
-                if (ligne.Sens.Equals(ParametreCst.MvtComptaMatSens.Entrée.GetDataValue(), StringComparison.OrdinalIgnoreCase))
+                if (ligne.Sens.Equals(ParametreCst.MvtComptaMatSens.Entree.GetDataValue(), StringComparison.OrdinalIgnoreCase))
                 {
                     return DonnerBaliseUnitaireRNV(statutDeclarant, CodeBaliseEnum.Operation_Unitaire_DRA_En_Suspension_de_Droit_EXP_Entrée, CodeBaliseEnum.Operation_Unitaire_DRA_En_Suspension_de_Droit_EXPA_Entrée, null);
                 }
@@ -321,7 +321,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // Both natures share this branch. Entry lines use indicator 80 and exit lines use
                 // indicator 134.
                 case ParametreCst.MvtComptaMatNature.TravailAFacon_TIERS_FINAL_OU_REQUERANT_AVEC_CACHE://il y a pas de cache pour les sorties en travail à façon
-                    if (ParametreCst.MvtComptaMatSens.Entrée.GetDataValue().Equals(ligne.Sens, StringComparison.OrdinalIgnoreCase))
+                    if (ParametreCst.MvtComptaMatSens.Entree.GetDataValue().Equals(ligne.Sens, StringComparison.OrdinalIgnoreCase))
                     {
                         return DonnerBaliseUnitaireRNV(statutDeclarant, CodeBaliseEnum.Operation_Unitaire_80_En_Suspension_de_Droit, CodeBaliseEnum.Operation_Unitaire_80_En_Suspension_de_Droit_EXPDistillation, null);
                     }
@@ -597,7 +597,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             // Any Sens value that is not "Entrée" (compared case-insensitively) is routed to the
             // exit logic. Sens must not be null, because Equals is called on it.
-            if (ligne.Sens.Equals(ParametreCst.MvtComptaMatSens.Entrée.GetDataValue(), StringComparison.OrdinalIgnoreCase))
+            if (ligne.Sens.Equals(ParametreCst.MvtComptaMatSens.Entree.GetDataValue(), StringComparison.OrdinalIgnoreCase))
             {
                 return DonnerBaliseOperationUnitaireEntree(ligne, nature, estVinReserve, estFamilleVCI, estVinDeBase, estVinEffervescent, estAlcool, statutDeclarant);
             }

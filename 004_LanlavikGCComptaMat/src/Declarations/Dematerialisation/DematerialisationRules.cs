@@ -346,7 +346,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             if (DematerialisationRules.EstLibelleFiscalDegreSaisissable(libelleFiscalId))
             {
                 // The container type is compared case-insensitively with the bulk data value.
-                bool estContenantEnVrac = string.Equals(typeContenant, EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.EnVrac), StringComparison.OrdinalIgnoreCase);
+                bool estContenantEnVrac = string.Equals(typeContenant, EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.Vrac), StringComparison.OrdinalIgnoreCase);
                 // En vrac, le degré n'est repris que hors matières premières
                 if (estContenantEnVrac)
                 {
@@ -1975,7 +1975,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // vinAlc is required only for harvest movements; other movement types accept null.
                 Requires.NotNull(vinAlc, "vinAlc");
                 // si le conteneur est de type en-vrac on ne tiens compte des TTAV
-                if (string.Equals(iteration.TypeContenant, EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.EnVrac), StringComparison.OrdinalIgnoreCase) && !string.IsNullOrEmpty(VinAlcRules.DonnerLibelleMatieresPremieresAlcoolsSpiritueux(vinAlc.DematLibelleFiscal)))
+                if (string.Equals(iteration.TypeContenant, EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.Vrac), StringComparison.OrdinalIgnoreCase) && !string.IsNullOrEmpty(VinAlcRules.DonnerLibelleMatieresPremieresAlcoolsSpiritueux(vinAlc.DematLibelleFiscal)))
                 {
                     // For harvest in bulk with a raw-material label, the pure-alcohol volume is
                     // used instead of the effective volume. It is divided by 100 unless litres are
@@ -2018,7 +2018,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // vinAlc is required only for harvest movements; other types never read it.
                 Requires.NotNull(vinAlc, "vinAlc");
                 // si le conteneur est de type en-vrac on ne tiens compte des TTAV
-                if (string.Equals(iteration.TypeContenant, EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.EnVrac), StringComparison.OrdinalIgnoreCase) && !string.IsNullOrEmpty(VinAlcRules.DonnerLibelleMatieresPremieresAlcoolsSpiritueux(vinAlc.DematLibelleFiscal)))
+                if (string.Equals(iteration.TypeContenant, EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.Vrac), StringComparison.OrdinalIgnoreCase) && !string.IsNullOrEmpty(VinAlcRules.DonnerLibelleMatieresPremieresAlcoolsSpiritueux(vinAlc.DematLibelleFiscal)))
                 {
                     // Same rule as for entries: a bulk raw-material harvest uses the pure-alcohol
                     // volume, divided by 100 unless litres are asked for.
@@ -2431,7 +2431,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             // Bulk raw-material VinAlcs take both the label and the fiscal code from the matching
             // CIEL entry; with no match, the base label and fiscal label stay.
-            if (!string.IsNullOrEmpty(libelleMatieresPremieres) && string.Equals(iteration.TypeContenant, EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.EnVrac), StringComparison.Ordinal))
+            if (!string.IsNullOrEmpty(libelleMatieresPremieres) && string.Equals(iteration.TypeContenant, EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.Vrac), StringComparison.Ordinal))
             {
 
                 // listeLibellesCiel is read only on this path, so it may be null when the VinAlc
