@@ -1,0 +1,9 @@
+using Lanlavik.Windows;
+
+namespace Lanlavik.GC.Common
+{
+    /// <summary>Base form of the GC screens.</summary>
+    public partial class UIFormGC : UIForm
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// Stands in for the maker's module of a custom screen (Lanlavik.Windows.Data.UICustomModule<TEntity>):
+// a view over one entity of the screen's own, made new with the module.
+namespace Lanlavik.Windows.Data
+{
+    public partial class UICustomModule<TEntity> : EntityViewBase<TEntity> where TEntity : class, new()
+    {
+        public UICustomModule() { Entity = new TEntity(); }
+    }
+}

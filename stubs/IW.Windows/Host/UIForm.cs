@@ -1,0 +1,74 @@
+// Stands in for the maker's form base (Lanlavik.Windows.UIForm, assembly IW.Windows) and its dialog
+// host: a form shows its module (its DataContext) and opens in a modal window with the asked buttons.
+using System.Windows;
+using System.Windows.Controls;
+using Lanlavik.Windows.Host;
+
+namespace Lanlavik.Windows.Host
+{
+    public enum DialogHostButton { Ok, OkCancel, YesNo, YesNoCancel, Close }
+
+    /// <summary>Builds the module of a form.</summary>
+    public static partial class UIModuleFactory
+    {
+        public static T CreateModule<T>() where T : new() { return new T(); }
+    }
+}
+
+namespace Lanlavik.Windows
+{
+    public partial class UIForm : UserControl
+    {
+        private object _module;
+        private Window _host;
+
+        /// <summary>The form's module; the form's bindings read it.</summary>
+        protected object InternalModule
+        {
+            get { return _module; }
+            set { _module = value; DataContext = value; }
+        }
+
+        /// <summary>Shows the form in a modal window with these buttons; gives the button used.</summary>
+        public DialogResult ShowDialog(DialogHostButton buttons)
+        {
+            var result = DialogResult.Cancel;
+            var bar = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
+            foreach (var choice in Choices(buttons))
+            {
+                var chosen = choice;
+                var button = new Button { Content = chosen.ToString(), IsDefault = chosen == DialogResult.OK || chosen == DialogResult.Yes, IsCancel = chosen == DialogResult.Cancel };
+                button.Click += (s, e) => { result = chosen; _host.Close(); };
+                bar.Children.Add(button);
+            }
+            var panel = new DockPanel();
+            DockPanel.SetDock(bar, Dock.Bottom);
+            panel.Children.Add(bar);
+            panel.Children.Add(this);
+            _host = new Window { Content = panel, SizeToContent = SizeToContent.WidthAndHeight, WindowStartupLocation = WindowStartupLocation.CenterOwner };
+            _host.ShowDialog();
+            panel.Children.Remove(this);
+            _host = null;
+            return result;
+        }
+
+        /// <summary>Closes the window the form is shown in.</summary>
+        public void Close()
+        {
+            var window = _host ?? Window.GetWindow(this);
+            if (window != null) window.Close();
+        }
+
+        private static DialogResult[] Choices(DialogHostButton buttons)
+        {
+            switch (buttons)
+            {
+                case DialogHostButton.Ok: return new[] { DialogResult.OK };
+                case DialogHostButton.OkCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
+                case DialogHostButton.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
+                case DialogHostButton.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
+                default: return new[] { DialogResult.Cancel };
+            }
+        }
+    }
+}
