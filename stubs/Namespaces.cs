@@ -271,3 +271,4 @@ namespace Lanlavik.Windows.Progression { }
 namespace Lanlavik.Windows.Tools.Reflection { }
 namespace Lanlavik.Wpf { }
 namespace Lanlavik.Windows.Accessibility { }
+namespace Lanlavik.Windows.Accessibility { }
