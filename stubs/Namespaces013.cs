@@ -106,6 +106,10 @@ namespace Lanlavik.GC.ComptaMat.Rules.MvtComptaMat { }
 namespace Lanlavik.GC.ComptaMat.Rules.Parametres { }
 namespace Lanlavik.GC.ComptaMat.Rules.Transformations { }
 namespace Lanlavik.GC.ComptaMat.Stock.Entities { }
+namespace Lanlavik.GC.Cuverie.Entities { }
+namespace Lanlavik.GC.Cuverie.Entities.Common { }
+namespace Lanlavik.GC.Cuverie.Parametres.Views { }
+namespace Lanlavik.GC.Cuverie.Traçabilite { }
 namespace Lanlavik.GC.ExternalEntities.Common { }
 namespace Lanlavik.GC.GINCP { }
 namespace Lanlavik.GC.Gamma.Declarations { }

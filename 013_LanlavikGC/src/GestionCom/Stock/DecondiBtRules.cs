@@ -1,7 +1,7 @@
 using System;
 
 using Lanlavik.Data;
-using Lanlavik.Requires;
+using static Lanlavik.Requires;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Entities;
 using Lanlavik.GC.GestionCom.Entities;

@@ -280,7 +280,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     // This assumes the provider returns an additional-product record for every
                     // additional-tank product id.
                     if (fournisseurDonnees.PdtAdditionnelUtilise(produit.Id).TypePdtAdditionnel
-                            == Cuverie.Parametres.TypePdtAdditionnelEnum.jusMCR)
+                            == Cuverie.Parametres.TypePdtAdditionnelEnum.MCR)
                     {
                         // Produit lié
                         sortieMCRDetail.ProduitDeriveId = EnumHelper.GetDataValue<Parametre.ParametreCst.ProduitDerive>(Parametre.ParametreCst.ProduitDerive.JusMCRVItemisation);
@@ -340,7 +340,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 {
                     entreeBVDDetail.ProduitId = produit.Id;
                     if (fournisseurDonnees.PdtAdditionnelUtilise(produit.Id).TypePdtAdditionnel
-                            == Cuverie.Parametres.TypePdtAdditionnelEnum.jusMCR)
+                            == Cuverie.Parametres.TypePdtAdditionnelEnum.MCR)
                     {
                         // Produit lié
                         entreeBVDDetail.ProduitDeriveId = EnumHelper.GetDataValue<Parametre.ParametreCst.ProduitDerive>(Parametre.ParametreCst.ProduitDerive.JusMCRVItemisation);

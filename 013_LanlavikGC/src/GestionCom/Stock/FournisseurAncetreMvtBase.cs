@@ -12,7 +12,7 @@ using Lanlavik.Ioc;
 using System.Globalization;
 using System.Collections.Concurrent;
 using Lanlavik.GC.Outils.TableGen;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.Common.Nomenclature;
 using Lanlavik.GC.ComptaMat.Parametre.Compta.ElementsType;
 using Lanlavik.GC.GestionCom.Parametre;

@@ -1,5 +1,5 @@
 using Lanlavik.Data.Internal;
-using Lanlavik.Requires;
+using static Lanlavik.Requires;
 using System;
 using Lanlavik.GC.GestionCom.Entities;
 using Lanlavik.Data;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using Lanlavik.GC.GestionCom.Stock.ImpressionHabillageRg;
+using static Lanlavik.GC.GestionCom.Stock.ImpressionHabillageRg;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 
-using Lanlavik.GC.GestionCom.Stock.ImpressionMisesBtRG;
+using static Lanlavik.GC.GestionCom.Stock.ImpressionMisesBtRG;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {

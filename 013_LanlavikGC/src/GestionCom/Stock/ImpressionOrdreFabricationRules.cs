@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Lanlavik.GC.GestionCom.Stock.ImpressionOrdreFabricationRG;
+using static Lanlavik.GC.GestionCom.Stock.ImpressionOrdreFabricationRG;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {

@@ -7,7 +7,7 @@ namespace Lanlavik.GC.GestionCom.Stock
     using Lanlavik.GC.ComptaMat.Declarations;
     using Lanlavik.GC.ComptaMat.Parametre;
     using Lanlavik.GC.GestionCom.Produits;
-    using Lanlavik.GC.GestionCom.Produits.Lot;
+    using static Lanlavik.GC.GestionCom.Produits.Lot;
     using Lanlavik.GC.LibComptaMat;
     using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 

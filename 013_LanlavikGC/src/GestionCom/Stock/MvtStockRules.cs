@@ -1,6 +1,6 @@
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.BusinessErrorKindsCommon;
+using static Lanlavik.GC.Common.BusinessErrorKindsCommon;
 using Lanlavik.GC.Common.MessageServices;
 using Lanlavik.GC.ComptaMat.Declarations;
 using Lanlavik.GC.ComptaMat.Parametre;
