@@ -27,6 +27,9 @@ namespace Lanlavik.GC.Server
             typeof(MFR1004Services),
             typeof(MFR1004DSAServices),
             typeof(DonneesReferenceServices),
+            typeof(Lanlavik.GC.Cuverie.PlansCaves.PlanCaveService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.BatimentService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.CritereMesureService),
         };
 
         public static int Main()

@@ -22,6 +22,7 @@ namespace Lanlavik.GC.Common
 
         public GCDataAccessSession(BusinessResult br, Type appelant)
         {
+            BusinessResult = br;
             transaction = new TransactionScope(TransactionScopeOption.Required);
             if (connexionCourante == null)
             {
@@ -38,6 +39,9 @@ namespace Lanlavik.GC.Common
                 }
             }
         }
+
+        /// <summary>Le résultat de l'appelant, où la session note les erreurs de ses commandes.</summary>
+        public BusinessResult BusinessResult { get; private set; }
 
         /// <summary>Une commande SQL sur la connexion et la transaction de la session.</summary>
         public DataAccessCommand CreateSqlCommand(string commandText)

@@ -25,5 +25,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
         [DataMember]
         public DateTime? DtReforme { get; set; }
+
+        [DataMember]
+        public string Observations { get; set; }
     }
 }

@@ -10,5 +10,8 @@ namespace Lanlavik.GC.Cuverie.PlansCaves
     {
         [DataMember]
         public Guid Id { get; set; }
+
+        [DataMember]
+        public List<Figure> Figures { get; set; } = new List<Figure>();
     }
 }

@@ -18,10 +18,16 @@ namespace Lanlavik.GC.Cuverie.Parametres
         public string Libelle { get; set; }
 
         [DataMember]
+        public string DonneeSystemeId { get; set; }
+
+        [DataMember]
+        public Guid? UniteMesureId { get; set; }
+
+        [DataMember]
         public TypeCritereMesureEnum TypeCritereMesureId { get; set; }
 
         [DataMember]
-        public bool EstCalculable { get; set; }
+        public bool? EstCalculable { get; set; }
 
         [DataMember]
         public double? Delta { get; set; }

@@ -13,5 +13,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
         [DataMember]
         public TypeCritereMesureEnum? TypeCritereMesureId { get; set; }
+
+        [DataMember]
+        public TypeMesureEnum? TypeMesureId { get; set; }
     }
 }

@@ -11,5 +11,22 @@ namespace Lanlavik.GC.Cuverie.Parametres
         CriteresGustatifs,
         CriteresOlfactifs,
         CriteresVisuels,
+        CriteresDegustation,
+        AnalyseChimie,
+        AnalyseTechnologique,
+    }
+}
+
+namespace Lanlavik.GC.Cuverie.Parametres
+{
+    /// <summary>
+    /// Kind of measure (analysis or tasting) of a criterion type (Cuverie.TypeCritereMesure.TypeMesureId), a set
+    /// of flags that a criteria filter combines (part 006 AnalyseService, CritereMesureDAL).
+    /// </summary>
+    [Flags]
+    public enum TypeMesureEnum
+    {
+        Analytique = 1,
+        Degustatoire = 2,
     }
 }

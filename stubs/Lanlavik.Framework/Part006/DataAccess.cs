@@ -1,6 +1,7 @@
 // Stand-in for the maker's framework (Lanlavik.Data.SqlClient.DataAccessCommand, DataAccessReaderResult):
-// a SQL command of a data-access session and the rows it reads, over System.Data.SqlClient.
+// a SQL command of a data-access session and the rows it reads (an IDataReader), over System.Data.SqlClient.
 using System;
+using System.Data;
 using System.Data.SqlClient;
 
 namespace Lanlavik.Data.SqlClient
@@ -37,9 +38,22 @@ namespace Lanlavik.Data.SqlClient
             return new DataAccessReaderResult(command.ExecuteReader());
         }
 
-        public int ExecuteNonQuery()
+        /// <summary>
+        /// Set while a caller takes charge of the command's SQL errors: an error it handles (returns true for)
+        /// makes ExecuteNonQuery report 0 rows instead of throwing.
+        /// </summary>
+        public Func<SqlException, bool> SqlErrorHandler { get; set; }
+
+        public DataAccessNonQueryResult ExecuteNonQuery()
         {
-            return command.ExecuteNonQuery();
+            try
+            {
+                return new DataAccessNonQueryResult { CommandResult = command.ExecuteNonQuery() };
+            }
+            catch (SqlException ex) when (SqlErrorHandler != null && SqlErrorHandler(ex))
+            {
+                return new DataAccessNonQueryResult();
+            }
         }
 
         public object ExecuteScalar()
@@ -53,8 +67,14 @@ namespace Lanlavik.Data.SqlClient
         }
     }
 
+    /// <summary>What a command that reads no rows did: the number of rows it changed.</summary>
+    public partial class DataAccessNonQueryResult
+    {
+        public int CommandResult { get; set; }
+    }
+
     /// <summary>The rows a command reads, column values read by name.</summary>
-    public partial class DataAccessReaderResult : IDisposable
+    public partial class DataAccessReaderResult : IDataReader
     {
         private readonly SqlDataReader reader;
 
@@ -110,5 +130,36 @@ namespace Lanlavik.Data.SqlClient
         {
             reader.Dispose();
         }
+
+        public object this[int i] { get { return reader[i]; } }
+        public int Depth { get { return reader.Depth; } }
+        public bool IsClosed { get { return reader.IsClosed; } }
+        public int RecordsAffected { get { return reader.RecordsAffected; } }
+        public int FieldCount { get { return reader.FieldCount; } }
+        public void Close() { reader.Close(); }
+        public DataTable GetSchemaTable() { return reader.GetSchemaTable(); }
+        public bool NextResult() { return reader.NextResult(); }
+        public bool GetBoolean(int i) { return reader.GetBoolean(i); }
+        public byte GetByte(int i) { return reader.GetByte(i); }
+        public long GetBytes(int i, long fieldOffset, byte[] buffer, int bufferoffset, int length) { return reader.GetBytes(i, fieldOffset, buffer, bufferoffset, length); }
+        public char GetChar(int i) { return reader.GetChar(i); }
+        public long GetChars(int i, long fieldoffset, char[] buffer, int bufferoffset, int length) { return reader.GetChars(i, fieldoffset, buffer, bufferoffset, length); }
+        public IDataReader GetData(int i) { return reader.GetData(i); }
+        public string GetDataTypeName(int i) { return reader.GetDataTypeName(i); }
+        public DateTime GetDateTime(int i) { return reader.GetDateTime(i); }
+        public decimal GetDecimal(int i) { return reader.GetDecimal(i); }
+        public double GetDouble(int i) { return reader.GetDouble(i); }
+        public Type GetFieldType(int i) { return reader.GetFieldType(i); }
+        public float GetFloat(int i) { return reader.GetFloat(i); }
+        public Guid GetGuid(int i) { return reader.GetGuid(i); }
+        public short GetInt16(int i) { return reader.GetInt16(i); }
+        public int GetInt32(int i) { return reader.GetInt32(i); }
+        public long GetInt64(int i) { return reader.GetInt64(i); }
+        public string GetName(int i) { return reader.GetName(i); }
+        public int GetOrdinal(string name) { return reader.GetOrdinal(name); }
+        public string GetString(int i) { return reader.GetString(i); }
+        public object GetValue(int i) { return reader.GetValue(i); }
+        public int GetValues(object[] values) { return reader.GetValues(values); }
+        public bool IsDBNull(int i) { return reader.IsDBNull(i); }
     }
 }
