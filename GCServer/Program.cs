@@ -30,6 +30,12 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.PlansCaves.PlanCaveService),
             typeof(Lanlavik.GC.Cuverie.Parametres.BatimentService),
             typeof(Lanlavik.GC.Cuverie.Parametres.CritereMesureService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.CepageService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.FournisseurInterprofessionService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ModeleBarriqueService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ParamCampagneService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ParcelleService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ProfilCourbesService),
         };
 
         public static int Main()

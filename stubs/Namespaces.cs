@@ -270,3 +270,4 @@ namespace Lanlavik.Windows.ObjectPickers { }
 namespace Lanlavik.Windows.Progression { }
 namespace Lanlavik.Windows.Tools.Reflection { }
 namespace Lanlavik.Wpf { }
+namespace Lanlavik.Data.Rules { }

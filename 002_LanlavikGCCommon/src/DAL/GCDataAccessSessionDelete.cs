@@ -18,6 +18,12 @@ namespace Lanlavik.GC.Common
 
         private readonly DataAccessCommand commande;
 
+        /// <summary>Une suppression dont l'erreur ne nomme pas la ligne.</summary>
+        public GCDataAccessSessionDelete(GCDataAccessSession session, DataAccessCommand commande)
+            : this(session, commande, null, null, Guid.Empty)
+        {
+        }
+
         public GCDataAccessSessionDelete(GCDataAccessSession session, DataAccessCommand commande, string schema, string table, Guid id)
         {
             this.commande = commande;

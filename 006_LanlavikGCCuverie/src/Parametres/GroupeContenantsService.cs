@@ -9,7 +9,7 @@ using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Cuverie.Parametres.DAL;
 using Lanlavik.ServiceModel;
-using Lanlavik.GC.Common.BusinessErrorKindsCommon;
+using static Lanlavik.GC.Common.BusinessErrorKindsCommon;
 
 namespace Lanlavik.GC.Cuverie.Parametres
 {

@@ -86,7 +86,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
             {
                 // A duplicate label is recorded as an error on the Libelle property, which stops
                 // the save.
-                br.EntitiesRef[profilCourbes].PropertiesRef["Libelle"].Violations.Add(Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja, BusinessViolationLevel.error, BusinessErrorResCuverie.ErreursCommunesCV.LibelleExisteDeja, profilCourbes.Libelle);
+                br.EntitiesRef[profilCourbes].PropertiesRef["Libelle"].Violations.Add(Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja, BusinessViolationLevel.Error, BusinessErrorResCuverie.ErreursCommunesCV.LibelleExisteDeja, profilCourbes.Libelle);
             }
         }
     }

@@ -1,12 +1,10 @@
 // Missing from the first commit, written from its implementation (part 006 CritereMesureService.cs): the WCF contract
 // that the service implements and the GC server start hosts.
 using Lanlavik.Data;
-using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
 using Lanlavik.ServiceModel;
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.ServiceModel;
 
 namespace Lanlavik.GC.Cuverie.Parametres

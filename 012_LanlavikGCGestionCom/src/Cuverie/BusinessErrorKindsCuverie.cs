@@ -64,6 +64,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie
     {
         private static readonly int PlageBase = Plages.Base(6);
         public static readonly int DateReformeInferieureDatePlantation = BusinessErrorKinds.GetNewId(PlageBase, 1);
+        public static readonly int DateReformeInferieureDateUtilisationLotVendange = BusinessErrorKinds.GetNewId(PlageBase, 2);
     }
 
     public static class Entretiens

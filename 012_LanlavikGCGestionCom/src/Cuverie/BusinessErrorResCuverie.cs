@@ -72,6 +72,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
     {
         public static readonly string CepageObligatoire = "Cuverie.Erreur.Encepagement.CepageObligatoire";
         public static readonly string DateReformeInferieureDatePlantation = "Cuverie.Erreur.Encepagement.DateReformeInferieureDatePlantation";
+        public static readonly string DateReformeInferieureDateUtilisationLotVendange = "Cuverie.Erreur.Encepagement.DateReformeInferieureDateUtilisationLotVendange";
     }
     public static class Entretiens
     {

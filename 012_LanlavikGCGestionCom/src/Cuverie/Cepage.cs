@@ -19,5 +19,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
         [DataMember]
         public string TypeRaisinId { get; set; }
+
+        [DataMember]
+        public int? CepageRefId { get; set; }
     }
 }

@@ -22,5 +22,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
         [DataMember]
         public double? ValeurMax { get; set; }
+
+        [DataMember]
+        public string Couleur { get; set; }
     }
 }

@@ -19,5 +19,14 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
         [DataMember]
         public DateTime? DtReforme { get; set; }
+
+        [DataMember]
+        public Guid? FamPdtId { get; set; }
+
+        [DataMember]
+        public Guid ParcelleId { get; set; }
+
+        [DataMember]
+        public double? Surface { get; set; }
     }
 }

@@ -21,6 +21,24 @@ namespace Lanlavik.GC.Cuverie.Parametres
         public decimal? Capacite { get; set; }
 
         [DataMember]
-        public bool FondBrule { get; set; }
+        public bool? FondBrule { get; set; }
+
+        [DataMember]
+        public Guid? FournisseurId { get; set; }
+
+        [DataMember]
+        public string Observations { get; set; }
+
+        [DataMember]
+        public Guid? OrigineBoisId { get; set; }
+
+        [DataMember]
+        public Guid? TypeBoisId { get; set; }
+
+        [DataMember]
+        public Guid? TypeChauffeId { get; set; }
+
+        [DataMember]
+        public Guid? TypeGrainId { get; set; }
     }
 }

@@ -16,5 +16,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
         [DataMember]
         public DateTime? DateFinPeriodeVendange { get; set; }
+
+        [DataMember]
+        public int MoisDebut { get; set; }
     }
 }

@@ -19,5 +19,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
         [DataMember]
         public List<Encepagement> Encepagements { get; set; } = new List<Encepagement>();
+
+        [DataMember]
+        public Guid? ApporteurId { get; set; }
     }
 }

@@ -44,15 +44,15 @@ namespace Lanlavik.Data.SqlClient
         /// </summary>
         public Func<SqlException, bool> SqlErrorHandler { get; set; }
 
-        public DataAccessNonQueryResult ExecuteNonQuery()
+        public DataAccessCommandResult ExecuteNonQuery()
         {
             try
             {
-                return new DataAccessNonQueryResult { CommandResult = command.ExecuteNonQuery() };
+                return new DataAccessCommandResult { CommandResult = command.ExecuteNonQuery() };
             }
             catch (SqlException ex) when (SqlErrorHandler != null && SqlErrorHandler(ex))
             {
-                return new DataAccessNonQueryResult();
+                return new DataAccessCommandResult();
             }
         }
 
@@ -68,7 +68,7 @@ namespace Lanlavik.Data.SqlClient
     }
 
     /// <summary>What a command that reads no rows did: the number of rows it changed.</summary>
-    public partial class DataAccessNonQueryResult
+    public partial class DataAccessCommandResult
     {
         public int CommandResult { get; set; }
     }

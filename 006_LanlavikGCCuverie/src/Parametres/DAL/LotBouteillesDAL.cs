@@ -4,7 +4,7 @@ using Lanlavik.GC.Cuverie;
 using Lanlavik.GC.Common.DAL;
 using System;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.DAL;
 using System.Data;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Data;
 using Lanlavik.GC.Common;
 using System.Linq;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 
 namespace Lanlavik.GC.Cuverie.Parametres.DAL
 {

@@ -3,7 +3,7 @@ using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Cuverie;
 using Lanlavik.GC.Cuverie.Parametres.DAL;
-using Lanlavik.GC.Common.DAL.ParametresSQLCommun;
+using static Lanlavik.GC.Common.DAL.ParametresSQLCommun;
 using Lanlavik.GC.Common.Parametres;
 
 namespace Lanlavik.GC.Cuverie.Parametres.DAL

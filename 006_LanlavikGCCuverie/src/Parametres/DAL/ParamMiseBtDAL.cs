@@ -2,7 +2,7 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Cuverie;
-using Lanlavik.GC.Common.DAL.ParametresSQLCommun;
+using static Lanlavik.GC.Common.DAL.ParametresSQLCommun;
 using Lanlavik.GC.Cuverie.Parametres.DAL;
 
 namespace Lanlavik.GC.Cuverie.Parametres.DAL

@@ -5,7 +5,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Cuverie;
 using Lanlavik.GC.Cuverie.Parametres.DAL;
 using Lanlavik.GC.Cuverie.DAL.ParametresSQLCommun;
-using Lanlavik.GC.Common.DAL.ParametresSQLCommun;
+using static Lanlavik.GC.Common.DAL.ParametresSQLCommun;
 
 
 namespace Lanlavik.GC.Cuverie.Parametres.DAL

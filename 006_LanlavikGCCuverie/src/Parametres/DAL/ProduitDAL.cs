@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Cuverie;
 
 namespace Lanlavik.GC.Cuverie.Parametres.DAL
