@@ -17,7 +17,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         [OperationContract]
         System.Collections.Generic.List<ProfilCourbes> ChargerProfilsCourbes(out BusinessResult br);
 
-        [OperationContract]
+        [OperationContract(IsOneWay = true)]
         void SauverProfilCourbesOneWay(ProfilCourbes profilCourbes);
     }
 }
