@@ -20,6 +20,7 @@ namespace Lanlavik.GC.Common
             /// </summary>
             public static readonly string VolumeUtiliseNegatifRes = "GestionCom.Stock.SaisieMisesBt.MsgRenseignerVolUtilise";
             public static readonly string CodeObligatoire = "Common.Erreur.ErreursCommunes.CodeObligatoire";
+            public static readonly string DonneeObligatoire = "Common.Erreur.ErreursCommunes.DonneeObligatoire";
             /// <summary>
             /// The key segment starts with a lowercase "l", unlike the field name and its
             /// neighbours. Lookups compare the exact text, so the resource entry must keep this
