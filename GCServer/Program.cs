@@ -61,6 +61,13 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Parametres.TypeVendangeService),
             typeof(Lanlavik.GC.Cuverie.Parametres.UniteMesureService),
             typeof(Lanlavik.GC.Cuverie.Parametres.UniteUtilPdtOenoService),
+            typeof(GestionCom.Compta.TypeComptaEcritureQteService),
+            typeof(GestionCom.Tiers.ClientChorusProService),
+            typeof(GestionCom.Tiers.FoiresSalonsService),
+            typeof(GestionCom.Tiers.ParamMailGRCService),
+            typeof(GestionCom.Tiers.ParamMailGRCTPVService),
+            typeof(GestionCom.Tiers.ProfilCommercialService),
+            typeof(GestionCom.Utilitaires.PurgeDonnees.PurgeMvtMetiersServiceOneWay),
         };
 
         public static int Main()
