@@ -1764,9 +1764,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 						listeLiquidation.Add(droitLiquideEncours);
 					}
 
-					// An unknown base code leaves droitBase at its previous value and is not
+					// An unknown base code sets droitBase to the enum's default and is not
 					// reported here.
-					EnumHelper.Parse(droitLiquideEncours.DroitTaxeDouaneBaseId, ref droitBase);
+					EnumHelper.Parse(droitLiquideEncours.DroitTaxeDouaneBaseId, out droitBase);
 
 					switch (droitBase)
 					{

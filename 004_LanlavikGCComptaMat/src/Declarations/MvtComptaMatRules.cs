@@ -300,10 +300,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             // The product counts as Champagne-type for Champagne, EstRosesDeRiceys or
             // EstCoteauxChampenois appellations, but only in a Loge container. A missing
-            // appellation id is tested as Guid.Empty.
+            // appellation id is tested as 0.
             typeProduitChampenois.Value = (estAppelationChampagne.Value
-                                           || VinAlcRules.EstRosesDeRiceys(vinAlc.InaoAppelationId ?? Guid.Empty)
-                                           || VinAlcRules.EstCoteauxChampenois(vinAlc.InaoAppelationId ?? Guid.Empty))
+                                           || VinAlcRules.EstRosesDeRiceys(vinAlc.InaoAppelationId ?? 0)
+                                           || VinAlcRules.EstCoteauxChampenois(vinAlc.InaoAppelationId ?? 0))
                                           && string.Equals(ligne.TypeContenantId, EnumHelper.GetDataValue(ParametreCst.TypeContenant.Loge), StringComparison.OrdinalIgnoreCase);
             return typeProduitChampenois;
         }
@@ -315,7 +315,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         {
             var businessResult = new Lanlavik.Data.BusinessResult();
 
-            Requires.NotNull(mvtComptaMat, () => mvtComptaMat);
+            Requires.NotNull(mvtComptaMat, nameof(mvtComptaMat));
 
             // This check applies only to a document marked with compensation, on the cellar
             // register, whose portal resolves to DRM. Every other document returns an empty

@@ -25,7 +25,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             {
                 // If parsing fails the enum keeps its default value, which is handled by the
                 // default branch and then decided from the fiscal state alone.
-                EnumHelper.Parse<ParametreCst.TypeTitreMvtEnum>(TypeTitreMvtId, ref TypeTitreMvt);
+                EnumHelper.Parse<ParametreCst.TypeTitreMvtEnum>(TypeTitreMvtId, out TypeTitreMvt);
                 switch (TypeTitreMvt)
                 {
                     case ParametreCst.TypeTitreMvtEnum.Acquitte:

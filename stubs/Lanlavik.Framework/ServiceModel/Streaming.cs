@@ -16,7 +16,7 @@ namespace Lanlavik.ServiceModel.Streaming
     public partial class StreamParameters
     {
         [MessageBodyMember]
-        public Stream Stream { get; set; }
+        public Stream InStream { get; set; }
     }
 
     [MessageContract]

@@ -1832,6 +1832,23 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 		/// all existing members unchanged.
 		/// </summary>
 		[global::Lanlavik.Data.EnumValueDescription("IL-DS-CAPSSTOCK")]
-		InterloireBis_StockCapsule
+		InterloireBis_StockCapsule,
+		/// <summary>Stock and total tags that DRMRules.EstBaliseStock names; the files give no other code for them.</summary>
+		[global::Lanlavik.Data.EnumValueDescription("STOCBV")]
+		STOCBV,
+		[global::Lanlavik.Data.EnumValueDescription("STOCAP")]
+		STOCAP,
+		[global::Lanlavik.Data.EnumValueDescription("TOTSV")]
+		TOTSV,
+		[global::Lanlavik.Data.EnumValueDescription("TOTAP")]
+		TOTAP,
+		[global::Lanlavik.Data.EnumValueDescription("STOTBV")]
+		STOTBV,
+		[global::Lanlavik.Data.EnumValueDescription("STOTAP")]
+		STOTAP,
+		[global::Lanlavik.Data.EnumValueDescription("STOTSUR")]
+		STOTSUR,
+		[global::Lanlavik.Data.EnumValueDescription("STOCSUR")]
+		STOCSUR
 	}
 }

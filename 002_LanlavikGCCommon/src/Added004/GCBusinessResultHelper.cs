@@ -1,0 +1,20 @@
+// Missing from the first commit: the GC's helper on business results (the member that part 004's
+// rules call; partial so that members written for other callers merge with it).
+using System;
+using Lanlavik.Data;
+
+namespace Lanlavik.GC.Common
+{
+    public static partial class GCBusinessResultHelper
+    {
+        /// <summary>Removes from the result, and from its per-entity results, the violations that match.</summary>
+        public static void RetirerViolations(BusinessResult businessResult, Func<BusinessViolation, bool> critere)
+        {
+            businessResult.Violations.RemoveAll(violation => critere(violation));
+            foreach (object entite in businessResult.EntitiesRef.Keys)
+            {
+                RetirerViolations(businessResult.EntitiesRef[entite], critere);
+            }
+        }
+    }
+}
