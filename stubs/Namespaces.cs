@@ -272,3 +272,10 @@ namespace Lanlavik.Windows.Tools.Reflection { }
 namespace Lanlavik.Wpf { }
 namespace Lanlavik.Windows.Accessibility { }
 namespace Lanlavik.Data.Rules { }
+namespace Lanlavik.GC.BaseMen { }
+namespace Lanlavik.GC.Common.Contact { }
+namespace Lanlavik.GC.ComptaMat.LibelleCiel { }
+namespace Lanlavik.GC.ComptaMat.Resources { }
+namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.RequeteesBalance { }
+namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Struct { }
+namespace Tools.IW.GC { }

@@ -3123,6 +3123,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("France", "France")]
             France,
+            /// <summary>Helix portals served by the Bourgogne manager (DematerialisationRules.InstancierDRMDematManager, EstPortailHelix).</summary>
+            [EnumMember]
+            [EnumValueDescription("DigitalDECOPE", "DigitalDECOPE")]
+            DigitalDECOPE,
+            [EnumMember]
+            [EnumValueDescription("DigitalDREM", "DigitalDREM")]
+            DigitalDREM,
         }
         #endregion
 

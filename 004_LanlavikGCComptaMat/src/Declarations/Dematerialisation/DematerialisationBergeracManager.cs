@@ -4,7 +4,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bergerac;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Actualys;
 using Lanlavik.GC.ComptaMat.Parametre;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 {

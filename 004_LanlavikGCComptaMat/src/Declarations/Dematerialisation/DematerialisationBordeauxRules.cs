@@ -1871,7 +1871,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 				dematBordeaux.DeclarationRecapitulative.CompteCRD.Add(value);
 			}
 
-			DematerialisationXMLRules.AjouterCentilisation(value, iteration, dicBalisesIterationsCAPSUDemat, TypeDRMPortailDemat.Bordeaux, rapportErreur, estControleParametres);
+			DematerialisationXMLRules.AjouterCentilisation(value, iteration, dicBalisesIterationsCAPSUDemat, TypeDRMPortailDemat.BORDE, rapportErreur, estControleParametres);
 		}
 		#endregion
 

@@ -116,26 +116,26 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 {
                     // This group must stay in step with EstSuspendusEntrees, for the same sorting
                     // reason.
-                    listeCodeBalise.Add(CodeBaliseEnum.REC);
-                    listeCodeBalise.Add(CodeBaliseEnum.BALAN);
-                    listeCodeBalise.Add(CodeBaliseEnum.BLIVI);
-                    listeCodeBalise.Add(CodeBaliseEnum.BLCID);
-                    listeCodeBalise.Add(CodeBaliseEnum.BLIVR);
-                    listeCodeBalise.Add(CodeBaliseEnum.RAFOM);
-                    listeCodeBalise.Add(CodeBaliseEnum.BRLIE);
-                    listeCodeBalise.Add(CodeBaliseEnum.BBOURB);
-                    listeCodeBalise.Add(CodeBaliseEnum.MOUTU);
-                    listeCodeBalise.Add(CodeBaliseEnum.DSTI);
-                    listeCodeBalise.Add(CodeBaliseEnum.TOUAI);
-                    listeCodeBalise.Add(CodeBaliseEnum.BCIVR);
-                    listeCodeBalise.Add(CodeBaliseEnum.BCIV);
-                    listeCodeBalise.Add(CodeBaliseEnum.BCIC);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_VolumeProduit);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_AchatReintegration);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_AutresEntreesSuspendu);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_RepliEntree);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_Manipulation);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_IntégrationVCI);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_ReplacementSuspension);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_EmbouteillageEntree);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_RelogementEntree);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_TravailAFaconEntree);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_DistillationEntree);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_CapsuleAchat);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_CapsuleRetour);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_CapsuleExcedent);
                 }
 
                 if (acquittes)
                 {
-                    listeCodeBalise.Add(CodeBaliseEnum.ENTRE);
-                    listeCodeBalise.Add(CodeBaliseEnum.ENTDIVER);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_Achat);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_AutresEntreesAquitte);
                 }
             }
 
@@ -145,31 +145,31 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 {
                     // This group must stay in step with EstSuspendusSorties, because
                     // TrierCodesBalise uses that method to classify the same codes.
-                    listeCodeBalise.Add(CodeBaliseEnum.EXP);
-                    listeCodeBalise.Add(CodeBaliseEnum.DEV);
-                    listeCodeBalise.Add(CodeBaliseEnum.SLIVI);
-                    listeCodeBalise.Add(CodeBaliseEnum.SLCID);
-                    listeCodeBalise.Add(CodeBaliseEnum.SLIVR);
-                    listeCodeBalise.Add(CodeBaliseEnum.CONSO);
-                    listeCodeBalise.Add(CodeBaliseEnum.ECH);
-                    listeCodeBalise.Add(CodeBaliseEnum.DIST);
-                    listeCodeBalise.Add(CodeBaliseEnum.SBOURB);
-                    listeCodeBalise.Add(CodeBaliseEnum.TRAN);
-                    listeCodeBalise.Add(CodeBaliseEnum.DSTC);
-                    listeCodeBalise.Add(CodeBaliseEnum.MANQ);
-                    listeCodeBalise.Add(CodeBaliseEnum.APBRUT);
-                    listeCodeBalise.Add(CodeBaliseEnum.SCIVR);
-                    listeCodeBalise.Add(CodeBaliseEnum.SLAIES);
-                    listeCodeBalise.Add(CodeBaliseEnum.SCIC);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_VentreFranceCRDSuspendu);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_VentreFranceCDRAcquitte);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_SortieDefinitive);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_ConsoDegustation);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_AutresSortiesSuspendu);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_RepliSortie);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_Fabrication);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_RevendicationVCI);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_MouvementInterne);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_EmbouteillageSortie);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_RelogementSortie);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_TravailAFaconSortie);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_DistillationSortie);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_CapsuleUtilisation);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_CapsuleDestruction);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_CapsuleManquant);
                 }
 
                 if (acquittes)
                 {
                     // Contains COREPRI, which is classified by EstAcquittesSorties; keep both
                     // lists aligned.
-                    listeCodeBalise.Add(CodeBaliseEnum.COREPRI);
-                    listeCodeBalise.Add(CodeBaliseEnum.SORTI);
-                    listeCodeBalise.Add(CodeBaliseEnum.SORDIVER);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_Ventes);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_Replacement);
+                    listeCodeBalise.Add(CodeBaliseEnum.CielViti_AutresSortiesAcquitte);
                 }
             }
 
@@ -455,22 +455,22 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // suspended exit list in DonnerListeCodeBalise must also be added here.
             switch (codeBalise)
             {
-                case CodeBaliseEnum.EXP:
-                case CodeBaliseEnum.DEV:
-                case CodeBaliseEnum.SLIVI:
-                case CodeBaliseEnum.SLCID:
-                case CodeBaliseEnum.SLIVR:
-                case CodeBaliseEnum.CONSO:
-                case CodeBaliseEnum.ECH:
-                case CodeBaliseEnum.DIST:
-                case CodeBaliseEnum.SBOURB:
-                case CodeBaliseEnum.TRAN:
-                case CodeBaliseEnum.DSTC:
-                case CodeBaliseEnum.MANQ:
-                case CodeBaliseEnum.APBRUT:
-                case CodeBaliseEnum.SLAIES:
-                case CodeBaliseEnum.SCIVR:
-                case CodeBaliseEnum.SCIC:
+                case CodeBaliseEnum.CielViti_VentreFranceCRDSuspendu:
+                case CodeBaliseEnum.CielViti_VentreFranceCDRAcquitte:
+                case CodeBaliseEnum.CielViti_SortieDefinitive:
+                case CodeBaliseEnum.CielViti_ConsoDegustation:
+                case CodeBaliseEnum.CielViti_AutresSortiesSuspendu:
+                case CodeBaliseEnum.CielViti_RepliSortie:
+                case CodeBaliseEnum.CielViti_Fabrication:
+                case CodeBaliseEnum.CielViti_RevendicationVCI:
+                case CodeBaliseEnum.CielViti_MouvementInterne:
+                case CodeBaliseEnum.CielViti_EmbouteillageSortie:
+                case CodeBaliseEnum.CielViti_RelogementSortie:
+                case CodeBaliseEnum.CielViti_TravailAFaconSortie:
+                case CodeBaliseEnum.CielViti_DistillationSortie:
+                case CodeBaliseEnum.CielViti_CapsuleDestruction:
+                case CodeBaliseEnum.CielViti_CapsuleUtilisation:
+                case CodeBaliseEnum.CielViti_CapsuleManquant:
                     return true;
 
                 default:
@@ -488,9 +488,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // Only these three codes count as paid exits.
             switch (codeBalise)
             {
-                case CodeBaliseEnum.COREPRI:
-                case CodeBaliseEnum.SORTI:
-                case CodeBaliseEnum.SORDIVER:
+                case CodeBaliseEnum.CielViti_Ventes:
+                case CodeBaliseEnum.CielViti_Replacement:
+                case CodeBaliseEnum.CielViti_AutresSortiesAcquitte:
                     return true;
 
                 default:
@@ -508,20 +508,20 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // This mirrors the suspended entry group built in DonnerListeCodeBalise.
             switch (codeBalise)
             {
-                case CodeBaliseEnum.REC:
-                case CodeBaliseEnum.BALAN:
-                case CodeBaliseEnum.BLIVI:
-                case CodeBaliseEnum.BLCID:
-                case CodeBaliseEnum.BLIVR:
-                case CodeBaliseEnum.RAFOM:
-                case CodeBaliseEnum.BRLIE:
-                case CodeBaliseEnum.BBOURB:
-                case CodeBaliseEnum.MOUTU:
-                case CodeBaliseEnum.DSTI:
-                case CodeBaliseEnum.TOUAI:
-                case CodeBaliseEnum.BCIVR:
-                case CodeBaliseEnum.BCIV:
-                case CodeBaliseEnum.BCIC:
+                case CodeBaliseEnum.CielViti_VolumeProduit:
+                case CodeBaliseEnum.CielViti_AchatReintegration:
+                case CodeBaliseEnum.CielViti_AutresEntreesSuspendu:
+                case CodeBaliseEnum.CielViti_RepliEntree:
+                case CodeBaliseEnum.CielViti_Manipulation:
+                case CodeBaliseEnum.CielViti_IntégrationVCI:
+                case CodeBaliseEnum.CielViti_ReplacementSuspension:
+                case CodeBaliseEnum.CielViti_EmbouteillageEntree:
+                case CodeBaliseEnum.CielViti_RelogementEntree:
+                case CodeBaliseEnum.CielViti_TravailAFaconEntree:
+                case CodeBaliseEnum.CielViti_DistillationEntree:
+                case CodeBaliseEnum.CielViti_CapsuleAchat:
+                case CodeBaliseEnum.CielViti_CapsuleRetour:
+                case CodeBaliseEnum.CielViti_CapsuleExcedent:
                     return true;
 
                 default:
@@ -539,8 +539,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // Only these two codes count as paid entries. Any other value returns false.
             switch (codeBalise)
             {
-                case CodeBaliseEnum.ENTRE:
-                case CodeBaliseEnum.ENTDIVER:
+                case CodeBaliseEnum.CielViti_Achat:
+                case CodeBaliseEnum.CielViti_AutresEntreesAquitte:
                     return true;
 
                 default:

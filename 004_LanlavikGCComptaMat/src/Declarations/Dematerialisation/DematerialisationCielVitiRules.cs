@@ -460,7 +460,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                                        DeclarationCst.NatureLigneDRMBalance.Stock))
                 {
                     produitDroitsSuspendus.BalanceStock.StockDebutPeriode += iteration.VolEffEntree;
-                    iteration.CodeBalise = CodeBaliseEnum.IB;
+                    iteration.CodeBalise = CodeBaliseEnum.CielViti_StockSuspendu;
                 }
                 produitDroitsSuspendus.BalanceStock.StockFinPeriode =
                     DematerialisationRules.MettreAJourStockFin(
@@ -542,7 +542,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
                 DematerialisationXMLRules.AjouterCentilisation(compteCrd, iterationCapsu,
                                                                dicBalisesIterationsCAPSUDemat,
-                                                               ParametreDeclarationCst.TypeDRMPortailDemat.CIELViti,
+                                                               ParametreDeclarationCst.TypeDRMPortailDemat.PROCV,
                                                                rapportErreur, estControleParametres);
             }
             // One CRD account per type and category pair, added once after the loop.
@@ -652,7 +652,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 produitDroitsAcquittes.BalanceStock.StockDebutPeriode
                     += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
                 // Opening stock lines are tagged DI.
-                iteration.CodeBalise = CodeBaliseEnum.DI;
+                iteration.CodeBalise = CodeBaliseEnum.CielViti_StockAcquitte;
             }
 
             produitDroitsAcquittes.BalanceStock.StockFinPeriode =
@@ -686,7 +686,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
                 droitsAcquittes.EntreesPeriode.AutresEntreesSpecified = true;
                 // Tag DN, other entries without duty.
-                iteration.CodeBalise = CodeBaliseEnum.DN;
+                iteration.CodeBalise = CodeBaliseEnum.CielViti_AutresEntreesAquitte;
             }
             else
             {
@@ -695,7 +695,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 if (MvtComptaMatNatureRules.EstRelogementSaisiDansMouvementDivers(iteration))
                 {
                     // Mantis 8560 - Mouvements liés au relogement à ne pas prendre en compte
-                    iteration.CodeBalise = CodeBaliseEnum.Undefined;
+                    iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                 }
                 else
                 {
@@ -703,7 +703,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                         DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
                     droitsAcquittes.EntreesPeriode.AchatsSpecified = true;
                     // Every other duty-paid entry counts as a purchase (DM).
-                    iteration.CodeBalise = CodeBaliseEnum.DM;
+                    iteration.CodeBalise = CodeBaliseEnum.CielViti_Achat;
                 }
             }
         }
@@ -733,7 +733,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 droitsAcquittes.SortiesPeriode.ReplacementSuspension +=
                     DematerialisationRules.DonnerVolumeSortie(iteration, vinAlc);
                 droitsAcquittes.SortiesPeriode.ReplacementSuspensionSpecified = true;
-                iteration.CodeBalise = CodeBaliseEnum.DQ;
+                iteration.CodeBalise = CodeBaliseEnum.CielViti_Replacement;
             }
             else
             {
@@ -747,21 +747,21 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     droitsAcquittes.SortiesPeriode.AutresSorties +=
                         DematerialisationRules.DonnerVolumeSortie(iteration, vinAlc);
                     droitsAcquittes.SortiesPeriode.AutresSortiesSpecified = true;
-                    iteration.CodeBalise = CodeBaliseEnum.DP;
+                    iteration.CodeBalise = CodeBaliseEnum.CielViti_AutresSortiesAcquitte;
                 }
                 else
                 {
                     if (MvtComptaMatNatureRules.EstRelogementSaisiDansMouvementDivers(iteration))
                     {
                         // Mantis 8560 - Mouvements liés au relogement à ne pas prendre en compte
-                        iteration.CodeBalise = CodeBaliseEnum.Undefined;
+                        iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                     }
                     else
                     {
                         // Any remaining duty-paid exit counts as a sale (DO).
                         droitsAcquittes.SortiesPeriode.Ventes += DematerialisationRules.DonnerVolumeSortie(iteration, vinAlc);
                         droitsAcquittes.SortiesPeriode.VentesSpecified = true;
-                        iteration.CodeBalise = CodeBaliseEnum.DO;
+                        iteration.CodeBalise = CodeBaliseEnum.CielViti_Ventes;
                     }
                 }
             }
@@ -833,7 +833,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             {
                 produitDroitsSuspendus.BalanceStock.StockDebutPeriode
                     += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
-                iteration.CodeBalise = CodeBaliseEnum.IB;
+                iteration.CodeBalise = CodeBaliseEnum.CielViti_StockSuspendu;
             }
 
             produitDroitsSuspendus.BalanceStock.StockFinPeriode =
@@ -971,7 +971,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             else
             {
                 // Ne doit pas avoir de code balise, considéré comme commentaire
-                iteration.CodeBalise = CodeBaliseEnum.Undefined;
+                iteration.CodeBalise = CodeBaliseEnum.Inconnu;
             }
         }
 
@@ -1199,7 +1199,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             else
             {
                 // Ne doit pas avoir de code balise, considéré comme commentaire
-                iteration.CodeBalise = CodeBaliseEnum.Undefined;
+                iteration.CodeBalise = CodeBaliseEnum.Inconnu;
             }
         }
 
@@ -1387,7 +1387,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // RG_177991_012
             droitsSuspendus.EntreesPeriode.VolumeProduit += iteration.VolEffEntree;
             droitsSuspendus.EntreesPeriode.VolumeProduitSpecified = true;
-            iteration.CodeBalise = CodeBaliseEnum.IM;
+            iteration.CodeBalise = CodeBaliseEnum.CielViti_VolumeProduit;
         }
 
         /// <summary>
@@ -1414,7 +1414,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 += iteration.VolEffSortie;
             droitsSuspendus.SortiesPeriode.SortiesSansPaiementDroits
                                             .SortiesDefinitivesSpecified = true;
-            iteration.CodeBalise = CodeBaliseEnum.IN;
+            iteration.CodeBalise = CodeBaliseEnum.CielViti_SortieDefinitive;
         }
 
         private static bool EstSortieSansPaiementDeDroits(DRMBalanceIterationBALAN iteration)
@@ -1957,7 +1957,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum DonnerSortiesDefinitiveDroitsSuspendus()
         {
-            return CodeBaliseEnum.IN;
+            return CodeBaliseEnum.CielViti_SortieDefinitive;
         }
 
         /// <summary>
@@ -1966,7 +1966,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum DonnerConsoFamilialeDegustationDroitsSuspendus()
         {
-            return CodeBaliseEnum.IO;
+            return CodeBaliseEnum.CielViti_ConsoDegustation;
         }
 
         /// <summary>
@@ -1975,7 +1975,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum DonnerAutresSortiesDroitsSuspendus()
         {
-            return CodeBaliseEnum.IP;
+            return CodeBaliseEnum.CielViti_AutresSortiesSuspendu;
         }
 
         /// <summary>
@@ -1984,7 +1984,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum DonnerEmbouteillageSortiesDroitsSuspendus()
         {
-            return CodeBaliseEnum.IX;
+            return CodeBaliseEnum.CielViti_EmbouteillageSortie;
         }
 
         /// <summary>
@@ -1993,7 +1993,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum DonnerRelogementSortiesDroitsSuspendus()
         {
-            return CodeBaliseEnum.IU;
+            return CodeBaliseEnum.CielViti_RelogementSortie;
         }
 
         /// <summary>
@@ -2002,7 +2002,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum DonnerTravailAFaconSortiesDroitsSuspendus()
         {
-            return CodeBaliseEnum.IV;
+            return CodeBaliseEnum.CielViti_TravailAFaconSortie;
         }
 
         /// <summary>
@@ -2011,7 +2011,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum DonnerDistillationAFaconSortiesDroitsSuspendus()
         {
-            return CodeBaliseEnum.IW;
+            return CodeBaliseEnum.CielViti_DistillationSortie;
         }
 
         /// <summary>
@@ -2020,7 +2020,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum DonnerReplisDeclassementSortiesDroitsSuspendus()
         {
-            return CodeBaliseEnum.IQ;
+            return CodeBaliseEnum.CielViti_RepliSortie;
         }
 
         /// <summary>
@@ -2029,7 +2029,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum DonnerFabricationAutresProduitsDroitsSuspendus()
         {
-            return CodeBaliseEnum.IR;
+            return CodeBaliseEnum.CielViti_Fabrication;
         }
 
         /// <summary>
@@ -2038,7 +2038,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum DonnerRevendicationVCIDroitsSuspendus()
         {
-            return CodeBaliseEnum.IS;
+            return CodeBaliseEnum.CielViti_RevendicationVCI;
         }
 
         /// <summary>
@@ -2047,7 +2047,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum DonnerAutresMouvementsInternesDroitsSuspendus()
         {
-            return CodeBaliseEnum.IT;
+            return CodeBaliseEnum.CielViti_MouvementInterne;
         }
 
         /// <summary>
@@ -2056,7 +2056,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum DonnerVenteFranceCRDDroitsSuspendus()
         {
-            return CodeBaliseEnum.IH;
+            return CodeBaliseEnum.CielViti_VentreFranceCRDSuspendu;
         }
 
         /// <summary>
@@ -2065,7 +2065,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum DonnerVentesFranceCRDDroitsAcquittes()
         {
-            return CodeBaliseEnum.IY;
+            return CodeBaliseEnum.CielViti_VentreFranceCDRAcquitte;
         }
 
         /// <summary>
@@ -2074,7 +2074,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum? DonnerAutresEntreesDroitsSuspendus()
         {
-            return CodeBaliseEnum.IC;
+            return CodeBaliseEnum.CielViti_AutresEntreesSuspendu;
         }
 
         /// <summary>
@@ -2083,7 +2083,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum? DonnerReplacementDroitsSuspendus()
         {
-            return CodeBaliseEnum.IG;
+            return CodeBaliseEnum.CielViti_ReplacementSuspension;
         }
 
         /// <summary>
@@ -2092,7 +2092,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum? DonnerManipulationsDroitsSuspendus()
         {
-            return CodeBaliseEnum.IE;
+            return CodeBaliseEnum.CielViti_Manipulation;
         }
 
         /// <summary>
@@ -2101,7 +2101,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum? DonnerIntegrationVCIDroitsSuspendus()
         {
-            return CodeBaliseEnum.IF;
+            return CodeBaliseEnum.CielViti_IntégrationVCI;
         }
 
         /// <summary>
@@ -2110,7 +2110,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum? DonnerRepliDeclassementDroitsSuspendus()
         {
-            return CodeBaliseEnum.ID;
+            return CodeBaliseEnum.CielViti_RepliEntree;
         }
         /// <summary>
         /// Donner code balise relogement
@@ -2118,7 +2118,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum? DonnerRelogementEntreesDroitsSuspendus()
         {
-            return CodeBaliseEnum.IJ;
+            return CodeBaliseEnum.CielViti_RelogementEntree;
         }
         /// <summary>
         /// Donner code balise Distilation a facon
@@ -2126,7 +2126,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum? DonnerDistillationAFaconDroitsSuspendus()
         {
-            return CodeBaliseEnum.IL;
+            return CodeBaliseEnum.CielViti_DistillationEntree;
         }
         /// <summary>
         /// Donner code balise travail a facon
@@ -2134,7 +2134,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum? DonnerTravailAFaconDroitsSuspendus()
         {
-            return CodeBaliseEnum.IK;
+            return CodeBaliseEnum.CielViti_TravailAFaconEntree;
         }
 
         /// <summary>
@@ -2143,7 +2143,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum? DonnerEmbouteillageEntreesDroitsSuspendus()
         {
-            return CodeBaliseEnum.II;
+            return CodeBaliseEnum.CielViti_EmbouteillageEntree;
         }
 
         /// <summary>
@@ -2152,7 +2152,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum? DonnerAchatsReintegrationDroitsSuspendus()
         {
-            return CodeBaliseEnum.IA;
+            return CodeBaliseEnum.CielViti_AchatReintegration;
         }
 
         /// <summary>
@@ -2161,7 +2161,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Code balise</returns>
         private static CodeBaliseEnum? DonnerVolumeProduitDroitsSuspendus()
         {
-            return CodeBaliseEnum.IM;
+            return CodeBaliseEnum.CielViti_VolumeProduit;
         }
 
         /// <summary>

@@ -164,45 +164,45 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// group to appear. All false gives an empty list. The order here is the declaration order
         /// within each group.
         /// </summary>
-        public override List<Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum> DonnerListeCodeBalise(bool acquittes, bool suspendus, bool entree, bool sortie)
+        public override List<CodeBaliseEnum> DonnerListeCodeBalise(bool acquittes, bool suspendus, bool entree, bool sortie)
         {
-            List<Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum> Declarationlist = new List<Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum>();
+            List<CodeBaliseEnum> Declarationlist = new List<CodeBaliseEnum>();
             // Non-short-circuit & on bools; the result equals && since both operands are plain
             // parameters.
             if (acquittes & entree)
             {
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Déclaration_sans_Mouvement_Entrée);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Début_Mouvement_Entrée_Acquittées);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_AchatsDroitsAcquittes);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_AutresEntreesDroitsAcquittes);
             }
             if (acquittes & sortie)
             {
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.DébutMouvementSortieAcquittées);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Export_Acquittées);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Autre_Ventes);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_VentesDroitsAcquittes);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_ReplacementSuspensionDroitsAcquittes);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_AutresSortiesDroitsAcquittes);
             }
             if (suspendus & entree)
             {
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Réfaction_Manquant_Constaté_Suspendues);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Excédent_manquant_constaté);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Manquant_non_constaté);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Entrée_SuspendressansNR);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Entrée_SuspendresAvecNR);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.SuspendreChgmtdeProprièté);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Remplissagesfutsusp);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Soutiragesfutsusp);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_VolumeProduitDroitsSuspendus);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_EntreesDroitsSuspendus);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_TravailAFaconDroitsSuspendus);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_ReplacementSuspensionDroitsSuspendus);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_AutresEntreesDroitsSuspendus);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_AchatsCapsules);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_RetoursCapsules);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_ExcedentsCapsules);
             }
             if (suspendus & sortie)
             {
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Début_Mouvement_Sortie_suspendus);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Partirrepèresuspendue);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.ConditionnementProduitAutorisé);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Sortie_suspendres_sans_NR);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Sortie_suspendues_avec_NR);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Excédent_constatésurstockspoolsuspendu);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.Annulation_reduction_excédent);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.ExpéditionVenteSusAcquis);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.ExportsuspendueAvecacquittée);
-                Declarationlist.Add(Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum.ExportSuspenduesAvecActionsoulesAcquits);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_TravailAFaconSortieDroitsSuspendus);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_SortiesAvecPaiementDroitsSuspendus);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_SortiesDefinitivesDroitsSuspendus);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_FabricationAutreProduitDroitsSuspendus);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_LiesVinsDistillesDroitsSuspendus);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_AutresSortiesDroitsSuspendus);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_SortiesExonerationDroitsDroitsSuspendus);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_UtilisationsCapsules);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_DestructionsCapsules);
+                Declarationlist.Add(CodeBaliseEnum.Douanes_ManquantsCapsules);
             }
 
             return Declarationlist;
@@ -211,7 +211,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// Sorts codes into four groups by status and direction and turns each into its resource
         /// label. A code in none of the four sets is silently dropped; duplicates are kept.
         /// </summary>
-        public override List<string> TrierCodesBalise(List<Lanlavik.GC.ComptaMat.Declarations.CodeBaliseEnum> listeATrier)
+        public override List<string> TrierCodesBalise(List<CodeBaliseEnum> listeATrier)
         {
             Lanlavik.Requires.NotNull(listeATrier, "listeATrier");
             List<string> ListeAcquittesEntrees = new List<string>();
@@ -253,42 +253,42 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// </summary>
         private static bool VerifierSuspendusSorties(CodeBaliseEnum Code)
         {
-            return Code == CodeBaliseEnum.Début_Mouvement_Sortie_suspendus
-                || Code == CodeBaliseEnum.Partirrepèresuspendue
-                || Code == CodeBaliseEnum.ConditionnementProduitAutorisé
-                || Code == CodeBaliseEnum.Sortie_suspendres_sans_NR
-                || Code == CodeBaliseEnum.Sortie_suspendues_avec_NR
-                || Code == CodeBaliseEnum.Excédent_constatésurstockspoolsuspendu
-                || Code == CodeBaliseEnum.Annulation_reduction_excédent
-                || Code == CodeBaliseEnum.ExpéditionVenteSusAcquis
-                || Code == CodeBaliseEnum.ExportsuspendueAvecacquittée
-                || Code == CodeBaliseEnum.ExportSuspenduesAvecActionsoulesAcquits;
+            return Code == CodeBaliseEnum.Douanes_TravailAFaconSortieDroitsSuspendus
+                || Code == CodeBaliseEnum.Douanes_SortiesAvecPaiementDroitsSuspendus
+                || Code == CodeBaliseEnum.Douanes_SortiesDefinitivesDroitsSuspendus
+                || Code == CodeBaliseEnum.Douanes_FabricationAutreProduitDroitsSuspendus
+                || Code == CodeBaliseEnum.Douanes_LiesVinsDistillesDroitsSuspendus
+                || Code == CodeBaliseEnum.Douanes_AutresSortiesDroitsSuspendus
+                || Code == CodeBaliseEnum.Douanes_SortiesExonerationDroitsDroitsSuspendus
+                || Code == CodeBaliseEnum.Douanes_UtilisationsCapsules
+                || Code == CodeBaliseEnum.Douanes_DestructionsCapsules
+                || Code == CodeBaliseEnum.Douanes_ManquantsCapsules;
         }
 
         private static bool VerifierAcquittesSorties(CodeBaliseEnum Code)
         {
-            return Code == CodeBaliseEnum.Export_Acquittées
-            || Code == CodeBaliseEnum.DébutMouvementSortieAcquittées
-            || Code == CodeBaliseEnum.Autre_Ventes;
+            return Code == CodeBaliseEnum.Douanes_ReplacementSuspensionDroitsAcquittes
+            || Code == CodeBaliseEnum.Douanes_VentesDroitsAcquittes
+            || Code == CodeBaliseEnum.Douanes_AutresSortiesDroitsAcquittes;
         }
 
         private static bool VerifierSuspendusEntrees(CodeBaliseEnum Code)
         {
-            return Code == CodeBaliseEnum.Réfaction_Manquant_Constaté_Suspendues
-            || Code == CodeBaliseEnum.Excédent_manquant_constaté
-            || Code == CodeBaliseEnum.Manquant_non_constaté
-            || Code == CodeBaliseEnum.Entrée_SuspendresAvecNR
-            || Code == CodeBaliseEnum.Entrée_SuspendressansNR
-            || Code == CodeBaliseEnum.SuspendreChgmtdeProprièté
-            || Code == CodeBaliseEnum.Remplissagesfutsusp
-            || Code == CodeBaliseEnum.Soutiragesfutsusp
+            return Code == CodeBaliseEnum.Douanes_VolumeProduitDroitsSuspendus
+            || Code == CodeBaliseEnum.Douanes_EntreesDroitsSuspendus
+            || Code == CodeBaliseEnum.Douanes_TravailAFaconDroitsSuspendus
+            || Code == CodeBaliseEnum.Douanes_AutresEntreesDroitsSuspendus
+            || Code == CodeBaliseEnum.Douanes_ReplacementSuspensionDroitsSuspendus
+            || Code == CodeBaliseEnum.Douanes_AchatsCapsules
+            || Code == CodeBaliseEnum.Douanes_RetoursCapsules
+            || Code == CodeBaliseEnum.Douanes_ExcedentsCapsules
             ;
         }
 
         private static bool VerifierAcquittesEntrees(CodeBaliseEnum Code)
         {
-            return Code == CodeBaliseEnum.Déclaration_sans_Mouvement_Entrée
-                || Code == CodeBaliseEnum.Début_Mouvement_Entrée_Acquittées;
+            return Code == CodeBaliseEnum.Douanes_AchatsDroitsAcquittes
+                || Code == CodeBaliseEnum.Douanes_AutresEntreesDroitsAcquittes;
         }
 
         internal override string NomFichierXsd

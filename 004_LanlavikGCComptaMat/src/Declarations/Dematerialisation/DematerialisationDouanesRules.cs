@@ -382,7 +382,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // Stock lines feed only the opening stock. Movement lines feed the entry and exit
                 // tags.
                 balanceDroitsSuspendusVinAlc.BalanceStock.StockDebutPeriode += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
-                iteration.CodeBalise = CodeBaliseEnum.StockChaiLiquidesNonMoussuxControleLog_RCDEActif;
+                iteration.CodeBalise = CodeBaliseEnum.Douanes_StockDroitsSuspendus;
             }
 
             // Every line updates the running end stock, including stock lines and lines whose
@@ -412,7 +412,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             {
                 droitsSuspendus.EntreesPeriode.VolumeProduit += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
                 droitsSuspendus.EntreesPeriode.VolumeProduitSpecified = true;
-                iteration.CodeBalise = CodeBaliseEnum.VolumeProduitsEssentiellementIssusCalculation;
+                iteration.CodeBalise = CodeBaliseEnum.Douanes_VolumeProduitDroitsSuspendus;
             }
             else if (EstReplacementSuspension(iteration))
             {
@@ -436,25 +436,25 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     // month only add their volume to it.
                     droitsSuspendus.EntreesPeriode.Replacements.ReplacementSuspension.Add(replacementAjout);
                 }
-                iteration.CodeBalise = CodeBaliseEnum.VolumeReplacementsuspension;
+                iteration.CodeBalise = CodeBaliseEnum.Douanes_ReplacementSuspensionDroitsSuspendus;
             }
             else if (EstAutreEntree(iteration))
             {
                 droitsSuspendus.EntreesPeriode.AutresEntrees += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
                 droitsSuspendus.EntreesPeriode.AutresEntreesSpecified = true;
-                iteration.CodeBalise = CodeBaliseEnum.VolumeAutresEntrees;
+                iteration.CodeBalise = CodeBaliseEnum.Douanes_AutresEntreesDroitsSuspendus;
             }
             else if (string.Equals(iteration.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.RetourATravailAFacon), StringComparison.OrdinalIgnoreCase) || string.Equals(iteration.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.SortieChaiTravailAFacon), StringComparison.OrdinalIgnoreCase) || string.Equals(iteration.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.EnvoiATravailAFacon), StringComparison.OrdinalIgnoreCase) || string.Equals(iteration.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.ReceptionDeTravailAFacon), StringComparison.OrdinalIgnoreCase))
             {
                 droitsSuspendus.EntreesPeriode.TravailAFacon += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
                 droitsSuspendus.EntreesPeriode.TravailAFaconSpecified = true;
-                iteration.CodeBalise = CodeBaliseEnum.VolumeTravailFacon;
+                iteration.CodeBalise = CodeBaliseEnum.Douanes_TravailAFaconDroitsSuspendus;
             }
             else
             {
                 droitsSuspendus.EntreesPeriode.EntreeDroitsSuspendus += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
                 droitsSuspendus.EntreesPeriode.EntreeDroitsSuspendusSpecified = true;
-                iteration.CodeBalise = CodeBaliseEnum.VolumeEntreeRegime;
+                iteration.CodeBalise = CodeBaliseEnum.Douanes_EntreesDroitsSuspendus;
             }
             // Traitement dans les conditions spécifiques UNIQUEMENT
             DematerialisationRules.TraitementsPostAjoutsMouvements(dicBalisesIterations, iteration, rapportErreur, estControleParametres);
@@ -487,7 +487,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
                 droitsSuspendus.SortiesPeriode.SortiesAvecPaiementDroits.SortiesAvecPaiementAnneeCourante += DematerialisationRules.DonnerVolumeSortie(iteration, vinAlc);
                 droitsSuspendus.SortiesPeriode.SortiesAvecPaiementDroits.SortiesAvecPaiementAnneeCouranteSpecified = true;
-                iteration.CodeBalise = CodeBaliseEnum.VolumeSortiesavecpaiementdroits;
+                iteration.CodeBalise = CodeBaliseEnum.Douanes_SortiesAvecPaiementDroitsSuspendus;
             }
             else if (string.Equals(iteration.SortieTaxable, CommonCst.CODE_NON, StringComparison.OrdinalIgnoreCase))
             {
@@ -503,7 +503,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     // Travail à façon
                     droitsSuspendus.SortiesPeriode.SortiesSansPaiementDroits.TravailAFacon += DematerialisationRules.DonnerVolumeSortie(iteration, vinAlc);
                     droitsSuspendus.SortiesPeriode.SortiesSansPaiementDroits.TravailAFaconSpecified = true;
-                    iteration.CodeBalise = CodeBaliseEnum.VolumeSortiesAvecTravailaFacon;
+                    iteration.CodeBalise = CodeBaliseEnum.Douanes_TravailAFaconSortieDroitsSuspendus;
                 }
                 else if (string.Equals(iteration.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.AjoutIngredients), StringComparison.OrdinalIgnoreCase)
                     || string.Equals(iteration.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.Coupage), StringComparison.OrdinalIgnoreCase)
@@ -512,7 +512,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     // Fabrication autre produit
                     droitsSuspendus.SortiesPeriode.SortiesSansPaiementDroits.FabricationAutreProduit += DematerialisationRules.DonnerVolumeSortie(iteration, vinAlc);
                     droitsSuspendus.SortiesPeriode.SortiesSansPaiementDroits.FabricationAutreProduitSpecified = true;
-                    iteration.CodeBalise = CodeBaliseEnum.VolSortiesProduitVendu;
+                    iteration.CodeBalise = CodeBaliseEnum.Douanes_FabricationAutreProduitDroitsSuspendus;
                 }
                 else if (string.Equals(iteration.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.Primeur), StringComparison.OrdinalIgnoreCase)
                     || string.Equals(iteration.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.PrimeurAutorisationdemiseaLaconso), StringComparison.OrdinalIgnoreCase)
@@ -523,7 +523,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     // Lie de vins distillés
                     droitsSuspendus.SortiesPeriode.SortiesSansPaiementDroits.LiesVinsDistilles += DematerialisationRules.DonnerVolumeSortie(iteration, vinAlc);
                     droitsSuspendus.SortiesPeriode.SortiesSansPaiementDroits.LiesVinsDistillesSpecified = true;
-                    iteration.CodeBalise = CodeBaliseEnum.VolumeLiesVinsDistilles;
+                    iteration.CodeBalise = CodeBaliseEnum.Douanes_LiesVinsDistillesDroitsSuspendus;
                 }
                 else if (object.Equals(iteration.ModeCircu, ParametreCst.ModeCirculation.DansEtablissement)
                       && string.Equals(iteration.Distillerie, CommonCst.CODE_NON, StringComparison.OrdinalIgnoreCase)
@@ -534,21 +534,21 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     droitsSuspendus.SortiesPeriode.SortiesSansPaiementDroits.SortiesDefinitives += DematerialisationRules.DonnerVolumeSortie(iteration,
                                                                                                                  vinAlc);
                     droitsSuspendus.SortiesPeriode.SortiesSansPaiementDroits.SortiesDefinitivesSpecified = true;
-                    iteration.CodeBalise = CodeBaliseEnum.VolumeSortiesDefinitives;
+                    iteration.CodeBalise = CodeBaliseEnum.Douanes_SortiesDefinitivesDroitsSuspendus;
                 }
                 else if (EstAutreSortie(iteration))
                 {
                     // Autres sorties
                     droitsSuspendus.SortiesPeriode.SortiesSansPaiementDroits.AutresSorties += DematerialisationRules.DonnerVolumeSortie(iteration, vinAlc);
                     droitsSuspendus.SortiesPeriode.SortiesSansPaiementDroits.AutresSortiesSpecified = true;
-                    iteration.CodeBalise = CodeBaliseEnum.VolumeAutresSorties;
+                    iteration.CodeBalise = CodeBaliseEnum.Douanes_AutresSortiesDroitsSuspendus;
                 }
                 else
                 {
                     // Sorties en exonération de droits
                     droitsSuspendus.SortiesPeriode.SortiesSansPaiementDroits.SortiesExonerationDroits += DematerialisationRules.DonnerVolumeSortie(iteration, vinAlc);
                     droitsSuspendus.SortiesPeriode.SortiesSansPaiementDroits.SortiesExonerationDroitsSpecified = true;
-                    iteration.CodeBalise = CodeBaliseEnum.VolumeSortieExonerationimpots;
+                    iteration.CodeBalise = CodeBaliseEnum.Douanes_SortiesExonerationDroitsDroitsSuspendus;
                 }
             }
             // Traitement dans les conditions spécifiques UNIQUEMENT
@@ -634,7 +634,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             else if (object.Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.Stock))
             {
                 balanceDroitsAcquittesVinAlc.BalanceStock.StockDebutPeriode += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
-                iteration.CodeBalise = CodeBaliseEnum.StockChaiLiquidesNonMoussuxControleLog_RCDeInactif;
+                iteration.CodeBalise = CodeBaliseEnum.Douanes_StockDroitsAcquittes;
             }
 
             balanceDroitsAcquittesVinAlc.BalanceStock.StockFinPeriode = DematerialisationRules.MettreAJourStockFin(iteration, balanceDroitsAcquittesVinAlc.BalanceStock.StockFinPeriode, vinAlc);
@@ -662,14 +662,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             {
                 droitsAcquittes.EntreesPeriode.AutresEntrees += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
                 droitsAcquittes.EntreesPeriode.AutresEntreesSpecified = true;
-                iteration.CodeBalise = CodeBaliseEnum.VolAutreEntree;
+                iteration.CodeBalise = CodeBaliseEnum.Douanes_AutresEntreesDroitsAcquittes;
             }
             else
             {
                 // Achats et acquisitions en suspension de droits
                 droitsAcquittes.EntreesPeriode.Achats += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
                 droitsAcquittes.EntreesPeriode.AchatsSpecified = true;
-                iteration.CodeBalise = CodeBaliseEnum.EntreeDroitsAcquittesChaiFiscalVolume;
+                iteration.CodeBalise = CodeBaliseEnum.Douanes_AchatsDroitsAcquittes;
             }
             // Traitement dans les conditions spécifiques UNIQUEMENT
             DematerialisationRules.TraitementsPostAjoutsMouvements(dicBalisesIterations, iteration, rapportErreur, estControleParametres);
@@ -697,19 +697,19 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             {
                 droitsAcquittes.SortiesPeriode.AutresSorties += DematerialisationRules.DonnerVolumeSortie(iteration, vinAlc);
                 droitsAcquittes.SortiesPeriode.AutresSortiesSpecified = true;
-                iteration.CodeBalise = CodeBaliseEnum.VolumeAutresSortiesAcquitees;
+                iteration.CodeBalise = CodeBaliseEnum.Douanes_AutresSortiesDroitsAcquittes;
             }
             else if (string.Equals(iteration.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.ReplacementsuspensionProduit), StringComparison.OrdinalIgnoreCase) || string.Equals(iteration.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.ReplacementsuspensionEmballage), StringComparison.OrdinalIgnoreCase))
             {
                 droitsAcquittes.SortiesPeriode.ReplacementSuspension += DematerialisationRules.DonnerVolumeSortie(iteration, vinAlc);
                 droitsAcquittes.SortiesPeriode.ReplacementsuspensionSpecified = true;
-                iteration.CodeBalise = CodeBaliseEnum.VolumeReplacementAcquittee;
+                iteration.CodeBalise = CodeBaliseEnum.Douanes_ReplacementSuspensionDroitsAcquittes;
             }
             else
             {
                 droitsAcquittes.SortiesPeriode.Ventes += DematerialisationRules.DonnerVolumeSortie(iteration, vinAlc);
                 droitsAcquittes.SortiesPeriode.VentesSpecified = true;
-                iteration.CodeBalise = CodeBaliseEnum.VolumeVente;
+                iteration.CodeBalise = CodeBaliseEnum.Douanes_VentesDroitsAcquittes;
             }
             // Traitement dans les conditions spécifiques UNIQUEMENT
             DematerialisationRules.TraitementsPostAjoutsMouvements(dicBalisesIterations, iteration, rapportErreur, estControleParametres);
@@ -800,7 +800,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 dematDouanes.CompteCRD.Add(balanceCRD);
             }
 
-            DematerialisationXMLRules.AjouterCentilisation(balanceCRD, iteration, dicBalisesIterationCAPSUDemat, ParametreCst.TypeDRMPortailDemat.Douanes, rapportErreur, estControleParametres);
+            DematerialisationXMLRules.AjouterCentilisation(balanceCRD, iteration, dicBalisesIterationCAPSUDemat, ParametreCst.TypeDRMPortailDemat.PRODO, rapportErreur, estControleParametres);
         }
 
         /// <summary>
@@ -858,11 +858,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // On traite les produits de type "stock" (sans mouvement)
                 if (string.Equals(iteration.DetentionDroit, ParametreCst.DetentionDroitCode.Acquitte, StringComparison.OrdinalIgnoreCase))
                 {
-                    iteration.CodeBalise = CodeBaliseEnum.StockChaiLiquidesNonMoussuxControleLog_RCDeInactif;
+                    iteration.CodeBalise = CodeBaliseEnum.Douanes_StockDroitsAcquittes;
                 }
                 else
                 {
-                    iteration.CodeBalise = CodeBaliseEnum.StockChaiLiquidesNonMoussuxControleLog_RCDEActif;
+                    iteration.CodeBalise = CodeBaliseEnum.Douanes_StockDroitsSuspendus;
                 }
             }
             // On ignore tout hormis les "Stock"
@@ -871,7 +871,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // Movements of these products are reported as not carried onto the declaration.
                 // They are tagged so that they can be traced.
                 DematerialisationRules.CompleterRapportErreurDepuisIterationBALAN(iteration, rapportErreur, ApplicationResources.Instance.GetString("ComptaMat.Declarations.RapportErreurDematerialisation.MouvementNonReprisSurDRM"), false);
-                iteration.CodeBalise = CodeBaliseEnum.NonReprisSurDRMCIELCommentaire;
+                iteration.CodeBalise = CodeBaliseEnum.Inconnu;
             }
         }
 

@@ -180,5 +180,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // it.
             return resR;
         }
+
+        /// <inheritdoc />
+        public override void RenseignerLibelleCielSurContratAchat(List<DRMBalanceIterationCONTRAT> iterationCONTRAT)
+        {
+            DematerialisationRules.RenseignerLibelleCielSurContratAchat(iterationCONTRAT, DictionnaireLibelleCielParMvtComptaDetailId);
+        }
     }
 }

@@ -196,7 +196,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             var ret = new BusinessResult<DRMDematVinAlcActualys>();
             ret.Value = new DRMDematVinAlcActualys();
 
-            var dematVinAlc = fournisseurDonnees.DonnerVinAlcActualys(ParametreCst.TypeDRMPortailDemat.Intersud, vinAlc.DematCodeINAO);
+            var dematVinAlc = fournisseurDonnees.DonnerVinAlcActualys(ParametreCst.TypeDRMPortailDemat.INSUD, vinAlc.DematCodeINAO);
             ret.Merge(dematVinAlc);
             if (!ret.IsSuccess)
             {
@@ -214,7 +214,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     !dematCodeINAO.Equals("4R999") &&
                     !dematCodeINAO.Equals("4S999"))
                 {
-                    dematVinAlc = fournisseurDonnees.DonnerVinAlcActualys(ParametreCst.TypeDRMPortailDemat.Intersud, dematCodeINAO);
+                    dematVinAlc = fournisseurDonnees.DonnerVinAlcActualys(ParametreCst.TypeDRMPortailDemat.INSUD, dematCodeINAO);
                 }
             }
             ret.Merge(dematVinAlc);
@@ -402,7 +402,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             Requires.NotNull(vinAlc, "vinAlc");
             var ret = new BusinessResult<string>();
 
-            var drmDematCodeInao = fournisseurDonnees.DonnerListeDrmDematCodeInaoRegroupement(ParametreCst.TypeDRMPortailDemat.Intersud);
+            var drmDematCodeInao = fournisseurDonnees.DonnerListeDrmDematCodeInaoRegroupement(ParametreCst.TypeDRMPortailDemat.INSUD);
             ret.Merge(drmDematCodeInao);
             // If the grouping table fails to load or is empty, the raw DematCodeINAO is used. Any
             // error merged into the result is still kept.

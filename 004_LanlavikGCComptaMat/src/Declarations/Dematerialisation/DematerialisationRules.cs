@@ -67,7 +67,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             {
                 // Tuples marked PasDeDemat are skipped entirely: no manager is created for them
                 // and their VinAlcs are not checked.
-                if (Couple.Item1 != ParametreCst.TypeDRMPortailDemat.PasDeDemat)
+                if (Couple.Item1 != ParametreCst.TypeDRMPortailDemat.None)
                 {
                     // The manager receives the negation of the tuple's third item, so a tuple
                     // built with true yields a manager created with false, and the reverse.
@@ -118,7 +118,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 switch (portailDematDRM)
                 {
                     //DRM@DED de la douane
-                    case ParametreCst.TypeDRMPortailDemat.Douane:
+                    case ParametreCst.TypeDRMPortailDemat.PRODO:
                         {
                             dematManagerDRM = new DematerialisationDouanesManager();
                             break;
@@ -126,19 +126,19 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
                     // France Littoral Aquitaine dite BORDEAUX
                  
-                    case ParametreCst.TypeDRMPortailDemat.Bordeau:
+                    case ParametreCst.TypeDRMPortailDemat.BORDE:
                         {
                             dematManagerDRM = new DematerialisationBordeauxManager();
                             break;
                         }
                     // France Litoral Interloire
-                    case ParametreCst.TypeDRMPortailDemat.ValDeLoire:
+                    case ParametreCst.TypeDRMPortailDemat.LOIRE:
                         {
                             dematManagerDRM = new DematerialisationInterloireManager();
                             break;
                         }
                     // France Bourgogne
-                    case ParametreCst.TypeDRMPortailDemat.Bourgogne:
+                    case ParametreCst.TypeDRMPortailDemat.BOURG:
                     // Bourgogne, DigitalDECOPE and DigitalDREM share one manager class, and only
                     // that manager receives the declarant status and the first-DRM flag.
                     case ParametreCst.TypeDRMPortailDemat.DigitalDECOPE:
@@ -149,25 +149,25 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                         }
 
                     //Rhône Alpes, Midi Pyrénées, Languedoc Roussillon, Vallée du Rhone Provence
-                    case ParametreCst.TypeDRMPortailDemat.RhoneProvence:
+                    case ParametreCst.TypeDRMPortailDemat.RHOPR:
                         {
                             dematManagerDRM = new DematerialisationRhoneProvenceManager();
                             break;
                         }
                     // Alsace
-                    case ParametreCst.TypeDRMPortailDemat.Alsace:
+                    case ParametreCst.TypeDRMPortailDemat.ALSAC:
                         {
                             dematManagerDRM = new DematerialisationAlsaceManager();
                             break;
                         }
                     //Languedoc Roussillon dite INTERSUD
-                    case ParametreCst.TypeDRMPortailDemat.Intersud:
+                    case ParametreCst.TypeDRMPortailDemat.INSUD:
                         {
                             dematManagerDRM = new DematerialisationIntersudManager();
                             break;
                         }
                     // Sud Ouest Armagnac
-                    case ParametreCst.TypeDRMPortailDemat.SudOuestArmagnac:
+                    case ParametreCst.TypeDRMPortailDemat.SUDOA:
                         {
                             dematManagerDRM = new DematerialisationSudOuestArmagnacManager();
                             break;
@@ -175,14 +175,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                         }
 
                     // Centre
-                    case ParametreCst.TypeDRMPortailDemat.Centre:
+                    case ParametreCst.TypeDRMPortailDemat.CENTR:
                         {
                             dematManagerDRM = new DematerialisationCentreManager();
                             break;
 
                         }
                     // Bergerac
-                    case ParametreCst.TypeDRMPortailDemat.Bergerac:
+                    case ParametreCst.TypeDRMPortailDemat.BERGE:
                         {
                             dematManagerDRM = new DematerialisationBergeracManager();
                             break;
@@ -190,7 +190,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                         }
 
                     // CVB dite BEAUJOLAIS
-                    case ParametreCst.TypeDRMPortailDemat.CVB:                      
+                    case ParametreCst.TypeDRMPortailDemat.BEAUJ:                      
                         {
                             dematManagerDRM = new DematerialisationBeaujolaisManager();
                             break;
@@ -198,14 +198,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                         }
 
                     // CielVit
-                    case ParametreCst.TypeDRMPortailDemat.CielVit:
+                    case ParametreCst.TypeDRMPortailDemat.PROCV:
                     {
                         dematManagerDRM = new DematerialisationCielVitiManager();
                         break;
                     }
 
                     //Portail CIVC
-                    case ParametreCst.TypeDRMPortailDemat.CIVC:
+                    case ParametreCst.TypeDRMPortailDemat.CHAMP:
                         {
                             dematManagerDRM = new DematerialisationChampagneManager();
                             break;
@@ -236,21 +236,21 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             // This list must match the cases of InstancierDRMDematManager; a portal accepted here
             // but missing there throws NotImplementedException.
-            return portailDematDRM == ParametreCst.TypeDRMPortailDemat.Douane
-                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.Bordeau
-                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.ValDeLoire
-                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.Bourgogne
+            return portailDematDRM == ParametreCst.TypeDRMPortailDemat.PRODO
+                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.BORDE
+                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.LOIRE
+                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.BOURG
                 || portailDematDRM == ParametreCst.TypeDRMPortailDemat.DigitalDREM
                 || portailDematDRM == ParametreCst.TypeDRMPortailDemat.DigitalDECOPE
-                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.RhoneProvence
-                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.Alsace
-                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.Intersud
-                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.SudOuestArmagnac
-                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.Centre
-                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.Bergerac
-                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.CVB
-                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.CIVC
-                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.CielVit;
+                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.RHOPR
+                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.ALSAC
+                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.INSUD
+                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.SUDOA
+                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.CENTR
+                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.BERGE
+                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.BEAUJ
+                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.CHAMP
+                || portailDematDRM == ParametreCst.TypeDRMPortailDemat.PROCV;
         }
         #endregion Instantiations
 
@@ -481,52 +481,52 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // ainsi que pour d'autres balises listées ci-dessous
 
             //Mouvement Divers
-            if (iterationBALAN.CodeBalise == CodeBaliseEnum.B_167
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_142
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_147
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_148
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_178
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_799
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_813
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_801
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_235
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_242
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_234
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_268
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_270
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_285
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_305
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_306
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_321
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_328
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_320
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_369
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_385
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_365
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_416
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_428
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_412
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_459
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_477
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_455
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_613
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_570
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_584
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_599
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_603
-                || iterationBALAN.AvecCompensation && (iterationBALAN.CodeBalise == CodeBaliseEnum.B_4 || iterationBALAN.CodeBalise == CodeBaliseEnum.B_10)
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_2 || iterationBALAN.CodeBalise == CodeBaliseEnum.B_11
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_5 || iterationBALAN.CodeBalise == CodeBaliseEnum.B_16
-                || iterationBALAN.AvecCompensation && (iterationBALAN.CodeBalise == CodeBaliseEnum.B_34 || iterationBALAN.CodeBalise == CodeBaliseEnum.B_30)
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_28 || iterationBALAN.CodeBalise == CodeBaliseEnum.B_31
-                || iterationBALAN.CodeBalise == CodeBaliseEnum.B_35 || iterationBALAN.CodeBalise == CodeBaliseEnum.B_48
+            if (iterationBALAN.CodeBalise == CodeBaliseEnum.InterLoire_Manquants
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.InterLoire_ExcedentsInventaire
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.InterLoire_Replacement
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.InterLoire_ReplacementAcquitte
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.InterLoire_Reintegration_Vrac
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.InterLoireBis_Excedents
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.InterLoireBis_Destruction
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.InterLoireBis_Replacement
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.RhoneProvence_Excedents
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.RhoneProvence_Pertes
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.RhoneProvence_Replacement
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Alsace_Replacement
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Alsace_Excedent
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Alsace_Pertes
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Alsace_AutresEntrees
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Alsace_AutresSorties
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.InterSud_Excedents
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.InterSud_Pertes
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.InterSud_Replacement
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.SudOuestArmagnac_Excedents
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.SudOuestArmagnac_Manquant
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.SudOuestArmagnac_Replacement
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Centre_Excedents
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Centre_Manquants
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Centre_Replacement
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Bergerac_Excedents
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Bergerac_Manquants
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Bergerac_Replacement
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Beaujolais_Replacement
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Beaujolais_Excedents
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Beaujolais_Manquants
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Beaujolais_ExcedentsDroitsAcquittes
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Beaujolais_ManquantsDroitsAcquittes
+                || iterationBALAN.AvecCompensation && (iterationBALAN.CodeBalise == CodeBaliseEnum.Douanes_ReplacementSuspensionDroitsAcquittes || iterationBALAN.CodeBalise == CodeBaliseEnum.Douanes_ReplacementSuspensionDroitsSuspendus)
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Douanes_AutresEntreesDroitsAcquittes || iterationBALAN.CodeBalise == CodeBaliseEnum.Douanes_AutresEntreesDroitsSuspendus
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Douanes_AutresSortiesDroitsAcquittes || iterationBALAN.CodeBalise == CodeBaliseEnum.Douanes_AutresSortiesDroitsSuspendus
+                || iterationBALAN.AvecCompensation && (iterationBALAN.CodeBalise == CodeBaliseEnum.Bordeaux_ReplacementDroitsSuspendus || iterationBALAN.CodeBalise == CodeBaliseEnum.Bordeaux_ReplacementDroitsAcquittes)
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Bordeaux_AutresEntreesDroitsAcquittes || iterationBALAN.CodeBalise == CodeBaliseEnum.Bordeaux_AutresSortiesDroitsAcquittes
+                || iterationBALAN.CodeBalise == CodeBaliseEnum.Bordeaux_AutresEntreesDroitsSuspendus || iterationBALAN.CodeBalise == CodeBaliseEnum.Bordeaux_AutresSortiesDroitsSuspendus
                 )
             {
                 // A blank or whitespace-only observation counts as missing.
                 if (StringHelperGc.IsNullOrEmptyWithTrim(iterationBALAN.Observations))
                 {
                     // Pour la balise 48, certaines natures de mouvement ne requièrent pas d'observation
-                    if (iterationBALAN.CodeBalise != CodeBaliseEnum.B_48
+                    if (iterationBALAN.CodeBalise != CodeBaliseEnum.Bordeaux_AutresSortiesDroitsSuspendus
                         || (!string.Equals(iterationBALAN.NatureMvt, EnumHelper.GetDataValue<ParametreCst.MvtComptaMatNature>(ParametreCst.MvtComptaMatNature.ChangementRegimeImposition), StringComparison.Ordinal)
                             && !string.Equals(iterationBALAN.NatureMvt, EnumHelper.GetDataValue<ParametreCst.MvtComptaMatNature>(ParametreCst.MvtComptaMatNature.Vente), StringComparison.Ordinal)
                             && !string.Equals(iterationBALAN.NatureMvt, EnumHelper.GetDataValue<ParametreCst.MvtComptaMatNature>(ParametreCst.MvtComptaMatNature.VenteDirecte), StringComparison.Ordinal)))
@@ -546,7 +546,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             // BNA marks a movement with no known tag; it is reported but still added to the
             // dictionary by the caller.
-            if (iterationBALAN.CodeBalise == CodeBaliseEnum.BNA)
+            if (iterationBALAN.CodeBalise == CodeBaliseEnum.Inconnu)
             {
                 CompleterRapportErreurDepuisIterationBALAN(iterationBALAN,
                     rapportErreur,
@@ -598,7 +598,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
         private static void ControlerCodeBaliseInconnu(DRMBalanceIterationCAPSUDemat iterationCAPSUDemat, RapportErreurDematerialisation rapportErreur, bool estControleParametres)
         {
-            if (iterationCAPSUDemat.CodeBalise == CodeBaliseEnum.BNA)
+            if (iterationCAPSUDemat.CodeBalise == CodeBaliseEnum.Inconnu)
             {
                 CompleterRapportErreur(rapportErreur,
                     !estControleParametres,
@@ -615,7 +615,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             List<DRMBalanceIterationCAPSUDemat> iterationsBALAN = new List<DRMBalanceIterationCAPSUDemat>();
             // Ignorer les lignes dont la balise est inconnue
-            if (iteration.CodeBalise == CodeBaliseEnum.BNA)
+            if (iteration.CodeBalise == CodeBaliseEnum.Inconnu)
             {
                 return;
             }
@@ -1644,7 +1644,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 if (iterationBalan.NatureLigne == DeclarationCst.NatureLigneDRMBalance.Facture)
                 {
                     // Lines with no tag, with the BNA tag or without a detail id are not saved.
-                    if (iterationBalan.CodeBalise != null && iterationBalan.CodeBalise != CodeBaliseEnum.BNA && !GuidHelper.IsNullOrEmpty(iterationBalan.MvtComptaMatDetailId))
+                    if (iterationBalan.CodeBalise != null && iterationBalan.CodeBalise != CodeBaliseEnum.Inconnu && !GuidHelper.IsNullOrEmpty(iterationBalan.MvtComptaMatDetailId))
                     {
                         // A detail id is appended for each line without checking for duplicates,
                         // so the same id can appear twice under one tag.
@@ -1653,7 +1653,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                         else
                             dicoCodeBalise1ASauver.Add(iterationBalan.CodeBalise.Value, new List<Guid> { iterationBalan.MvtComptaMatDetailId.Value});
                     }
-                    if (iterationBalan.CodeBalise2 != null && iterationBalan.CodeBalise2 != CodeBaliseEnum.BNA && !GuidHelper.IsNullOrEmpty(iterationBalan.MvtComptaMatDetailId))
+                    if (iterationBalan.CodeBalise2 != null && iterationBalan.CodeBalise2 != CodeBaliseEnum.Inconnu && !GuidHelper.IsNullOrEmpty(iterationBalan.MvtComptaMatDetailId))
                     {
                         if (dicoCodeBalise2ASauver.ContainsKey(iterationBalan.CodeBalise2.Value))
                             dicoCodeBalise2ASauver[iterationBalan.CodeBalise2.Value].Add(iterationBalan.MvtComptaMatDetailId.Value);
@@ -1676,45 +1676,45 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             string secFormDRM = string.Empty;
             switch (typeDRMPortailDemat)
             {
-                case ParametreCst.TypeDRMPortailDemat.ValDeLoire:
+                case ParametreCst.TypeDRMPortailDemat.LOIRE:
                     secFormDRM = DematerialisationCst.FormDRMDemat.ValDeLoire;
                     break;
-                case ParametreCst.TypeDRMPortailDemat.Douane:
+                case ParametreCst.TypeDRMPortailDemat.PRODO:
                     secFormDRM = DematerialisationCst.FormDRMDemat.Douane;
                     break;
-                case ParametreCst.TypeDRMPortailDemat.Bordeau:
+                case ParametreCst.TypeDRMPortailDemat.BORDE:
                     secFormDRM = DematerialisationCst.FormDRMDemat.Bordeaux;
                     break;
-                case ParametreCst.TypeDRMPortailDemat.Bourgogne:
+                case ParametreCst.TypeDRMPortailDemat.BOURG:
                 case ParametreCst.TypeDRMPortailDemat.DigitalDECOPE:
                 case ParametreCst.TypeDRMPortailDemat.DigitalDREM:
                     secFormDRM = DematerialisationCst.FormDRMDemat.Bourgogne;
                     break;
-                case ParametreCst.TypeDRMPortailDemat.RhoneProvence:
+                case ParametreCst.TypeDRMPortailDemat.RHOPR:
                     secFormDRM = DematerialisationCst.FormDRMDemat.RhoneProvence;
                     break;
-                case ParametreCst.TypeDRMPortailDemat.Alsace:
+                case ParametreCst.TypeDRMPortailDemat.ALSAC:
                     secFormDRM = DematerialisationCst.FormDRMDemat.Alsace;
                     break;
-                case ParametreCst.TypeDRMPortailDemat.Intersud:
+                case ParametreCst.TypeDRMPortailDemat.INSUD:
                     secFormDRM = DematerialisationCst.FormDRMDemat.Intersud;
                     break;
-                case ParametreCst.TypeDRMPortailDemat.SudOuestArmagnac:
+                case ParametreCst.TypeDRMPortailDemat.SUDOA:
                     secFormDRM = DematerialisationCst.FormDRMDemat.SudOuestArmagnac;
                     break;
-                case ParametreCst.TypeDRMPortailDemat.Centre:
+                case ParametreCst.TypeDRMPortailDemat.CENTR:
                     secFormDRM = DematerialisationCst.FormDRMDemat.Centre;
                     break;
-                case ParametreCst.TypeDRMPortailDemat.Bergerac:
+                case ParametreCst.TypeDRMPortailDemat.BERGE:
                     secFormDRM = DematerialisationCst.FormDRMDemat.Bergerac;
                     break;
-                case ParametreCst.TypeDRMPortailDemat.CVB:
+                case ParametreCst.TypeDRMPortailDemat.BEAUJ:
                     secFormDRM = DematerialisationCst.FormDRMDemat.Beaujolais;
                     break;
-                case ParametreCst.TypeDRMPortailDemat.CielVit:
+                case ParametreCst.TypeDRMPortailDemat.PROCV:
                     secFormDRM = DematerialisationCst.FormDRMDemat.CielViti;
                     break;
-                case ParametreCst.TypeDRMPortailDemat.CIVC:
+                case ParametreCst.TypeDRMPortailDemat.CHAMP:
                     secFormDRM = DematerialisationCst.FormDRMDemat.Champagne;
                     break;
                 // A portal without a form, including PasDeDemat, gives an empty string.
@@ -1836,11 +1836,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                             // and CielVit otherwise, whatever portal is configured.
                             if (entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.ChefDEntrepBrLa)
                             {
-                                portail = ParametreCst.TypeDRMPortailDemat.Douane;
+                                portail = ParametreCst.TypeDRMPortailDemat.PRODO;
                             }
                             else
                             {
-                                portail = ParametreCst.TypeDRMPortailDemat.CielVit;
+                                portail = ParametreCst.TypeDRMPortailDemat.PROCV;
                             }
 
                             //On récupère le manager spécifique pour les produits ( = Non Interprofession )
@@ -2036,12 +2036,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <param name="portailDematDRM"></param>
         public static bool EstPortailActualys(ParametreCst.TypeDRMPortailDemat portailDematDRM)
         {
-            return portailDematDRM == ParametreCst.TypeDRMPortailDemat.RhoneProvence
-                    || portailDematDRM == ParametreCst.TypeDRMPortailDemat.Alsace
-                    || portailDematDRM == ParametreCst.TypeDRMPortailDemat.Intersud
-                    || portailDematDRM == ParametreCst.TypeDRMPortailDemat.SudOuestArmagnac
-                    || portailDematDRM == ParametreCst.TypeDRMPortailDemat.Centre
-                    || portailDematDRM == ParametreCst.TypeDRMPortailDemat.Bergerac;
+            return portailDematDRM == ParametreCst.TypeDRMPortailDemat.RHOPR
+                    || portailDematDRM == ParametreCst.TypeDRMPortailDemat.ALSAC
+                    || portailDematDRM == ParametreCst.TypeDRMPortailDemat.INSUD
+                    || portailDematDRM == ParametreCst.TypeDRMPortailDemat.SUDOA
+                    || portailDematDRM == ParametreCst.TypeDRMPortailDemat.CENTR
+                    || portailDematDRM == ParametreCst.TypeDRMPortailDemat.BERGE;
         }
 
         /// <summary>
@@ -2051,8 +2051,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns></returns>
         public static bool EstPortailFranceLink(ParametreCst.TypeDRMPortailDemat portailDematDRM)
         {
-            return portailDematDRM == ParametreCst.TypeDRMPortailDemat.CVB
-                    || portailDematDRM == ParametreCst.TypeDRMPortailDemat.ValDeLoire;
+            return portailDematDRM == ParametreCst.TypeDRMPortailDemat.BEAUJ
+                    || portailDematDRM == ParametreCst.TypeDRMPortailDemat.LOIRE;
         }
         /// <summary>
         /// Permet de savoir si le paramétrage de la région corresponenda à l'utilisation web service sur Actualys ou France Link
@@ -2139,7 +2139,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             switch (portailDematDRM)
             {
-                case ParametreCst.TypeDRMPortailDemat.Bourgogne:
+                case ParametreCst.TypeDRMPortailDemat.BOURG:
                 case ParametreCst.TypeDRMPortailDemat.DigitalDREM:
                     return true;
             }
@@ -2335,7 +2335,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             BusinessResult br = new BusinessResult();
             // Only dematerialised balances are checked; otherwise any portal, including
             // PasDeDemat, is accepted.
-            if (estBalanceDemat && portailDematEdition == ParametreCst.TypeDRMPortailDemat.PasDeDemat)
+            if (estBalanceDemat && portailDematEdition == ParametreCst.TypeDRMPortailDemat.None)
             {
                 br.AddError(() => portailDematEdition, BusinessErrorKindsComptaMat.ParamRegion.PortailObligatoire, BusinessErrorResComptaMat.ImpressionDRM.PortailObligatoireEditionDemat);
             }
