@@ -2398,7 +2398,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                                                     DematerialisationRules.EstPortailFranceLink(x.PortailDematDRM) ||
                                                     x.PortailDematDRM == TypeDRMPortailDemat.EspagneLink).Any())))
                     {
-                        var resultatLibellePersonnaliseXML = DematerialisationXMLRules.RecupererLibellePersonnalise(vinAlc, fournisseur);
+                        var resultatLibellePersonnaliseXML = DematerialisationCielVitiRules.RecupererLibellePersonnalise(vinAlc, fournisseur);
                         businessResult.Merge(resultatLibellePersonnaliseXML);
                         if (businessResult.IsSuccess)
                         {

@@ -176,7 +176,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 					}
 					else
 					{
-						BusinessResult<string> resultLibelleCielPersonnalise = DematerialisationXMLRules.RecupererLibellePersonnalise(vinEtAlcool, four);
+						BusinessResult<string> resultLibelleCielPersonnalise = DematerialisationCielVitiRules.RecupererLibellePersonnalise(vinEtAlcool, four);
 						resultatMetier.Merge(resultLibelleCielPersonnalise);
 						if (resultLibelleCielPersonnalise.IsSuccess && resultLibelleCielPersonnalise.Value != null)
 						{
@@ -391,7 +391,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
 			StockReserveProduit stockReserveProduit = new StockReserveProduit
 			{
-				CodeInao = DematerialisationRules.FormaterCodeINAO(DematerialisationXMLRules.DonnerCodeInao(vinAlc))
+				CodeInao = DematerialisationRules.FormaterCodeINAO(DematerialisationCielVitiRules.DonnerCodeInao(vinAlc))
 			};
 
 			// Without an INAO code the volume is not sent to the portal. It is reported as
@@ -486,7 +486,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 					BalanceStocks = new DroitsSuspendusBalanceStocks(),
 					LibellePersonnalise = iteration.LibelleCIEL
 				};
-				droitsSuspendusProduit.CodeInao = DematerialisationRules.FormaterCodeINAO(DematerialisationXMLRules.DonnerCodeInao(vinAlc));
+				droitsSuspendusProduit.CodeInao = DematerialisationRules.FormaterCodeINAO(DematerialisationCielVitiRules.DonnerCodeInao(vinAlc));
 				if (string.IsNullOrEmpty(droitsSuspendusProduit.CodeInao))
 				{
 					droitsSuspendusProduit.LibelleFiscal = DonnerLibelleFiscal(vinAlc, iteration.TypeContenant.GetValueOfEnum<TypeContenant>());
@@ -500,7 +500,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 				}
 				else
 				{
-					droitsSuspendusProduit.CodeInao = DematerialisationRules.FormaterCodeINAO(DematerialisationXMLRules.DonnerCodeInao(vinAlc));
+					droitsSuspendusProduit.CodeInao = DematerialisationRules.FormaterCodeINAO(DematerialisationCielVitiRules.DonnerCodeInao(vinAlc));
 					droitsSuspendusProduit.CodeInaoSpecified = true;
 				}
 
@@ -2583,7 +2583,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 				// product TAV appended. When nothing matches, vinAlc stays null and is passed on
 				// as null to the volume helpers.
 				VinAlc vinAlc = listeVinAlc.Find(v => (!string.IsNullOrEmpty(produitDroitsSuspendus.CodeInao)
-					&& string.Equals(DematerialisationRules.FormaterCodeINAO(DematerialisationXMLRules.DonnerCodeInao(v)), produitDroitsSuspendus.CodeInao, StringComparison.Ordinal)
+					&& string.Equals(DematerialisationRules.FormaterCodeINAO(DematerialisationCielVitiRules.DonnerCodeInao(v)), produitDroitsSuspendus.CodeInao, StringComparison.Ordinal)
 					|| (!string.IsNullOrEmpty(produitDroitsSuspendus.LibelleFiscal) && string.Equals(DonnerLibelleFiscal(v, typeContenant), produitDroitsSuspendus.LibelleFiscal, StringComparison.Ordinal)))
 					&& (string.Equals(produitDroitsSuspendus.LibellePersonnalise, v.DematLibelleCiel, StringComparison.Ordinal)
 					|| (produitDroitsSuspendus.TAVSpecified && string.Equals(produitDroitsSuspendus.LibellePersonnalise, DematerialisationRules.ConcatenerLibelleCielEtDegre(v.DematLibelleCiel, Convert.ToDouble(produitDroitsSuspendus.TAV)), StringComparison.Ordinal))));
