@@ -8,16 +8,26 @@ namespace Lanlavik.GC.GestionCom.Reglements
         /// <summary>Kind of payment of a payment mode.</summary>
         public enum TypeReglementEnum
         {
+            Especes,
         }
 
         /// <summary>Direction of a cash movement at the point of sale.</summary>
         public enum SensMvtEspece
         {
+            Entree,
+            Sortie,
         }
 
         /// <summary>Kind of cash movement at the point of sale.</summary>
         public enum TypeMvtEspece
         {
+        }
+
+        /// <summary>Codes of the payment modes that the rules test for; "Aucun" is the no-payment entry
+        /// of the till (its code is its name, as for an enum value without a code).</summary>
+        public static class ModeReglementCode
+        {
+            public const string Aucun = "Aucun";
         }
 
         /// <summary>Kind of image resource of a coin or note.</summary>

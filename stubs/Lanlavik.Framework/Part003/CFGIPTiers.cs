@@ -42,5 +42,8 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
     /// <summary>Whether a third party is a person or a company; the values come with their callers.</summary>
     public enum TypeDenomination
     {
+        PersonnePhysique,
+        Entreprise,
+        Association,
     }
 }

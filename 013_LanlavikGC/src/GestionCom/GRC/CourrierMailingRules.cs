@@ -25,7 +25,7 @@ namespace Lanlavik.GC.GestionCom.GRC {
             if (possedeModuleGRC)
             {
                 // DM 54100 : Changer le label à "gérer" plutôt que de "créer" Action/Prospection.
-                if (typeTiers == TypeTiersEnum.Client)
+                if (typeTiers == TypeTiersEnum.Cli)
                 {
                     dicoRetour[3] += ApplicationResources.Instance.GetString("GestionCom.GRC.SaisieCourrierMailing.GRC");
                 }

@@ -39,7 +39,7 @@ namespace Lanlavik.GC.GestionCom.Reglements
                 // error. The empty string is still returned.
                 if (string.IsNullOrEmpty(result))
                 {
-                    br.EntitiesRef[modeReglement].Violations.Add<BusinessErrorKindsGestionCom.ModeReglement>(BusinessErrorKindsGestionCom.ModeReglement.ModeReglementCompteAssocie, BusinessViolationLevel.Error, BusinessErrorResGestionCom.ModeReglement.ModeReglementCompteAssocie);
+                    br.EntitiesRef[modeReglement].Violations.Add(BusinessErrorKindsGestionCom.ModeReglement.ModeReglementCompteAssocie, BusinessViolationLevel.Error, BusinessErrorResGestionCom.ModeReglement.ModeReglementCompteAssocie);
                 }
             }
             return result;

@@ -72,11 +72,11 @@ namespace Lanlavik.GC.GestionCom.Reglements
 			// are marked to be replayed there.
 			if (estSurUnSiteCentral)
 			{
-				remb.EtatSynchroId = CommonCst.EtatSynchro.Synchronise;
+				remb.EtatSynchroId = CommonCst.EtatSynchro.Envoye;
 			}
 			else
 			{
-				remb.EtatSynchroId = CommonCst.EtatSynchro.ARejouer;
+				remb.EtatSynchroId = CommonCst.EtatSynchro.AEnvoyer;
 			}
 		}
 	}

@@ -30,7 +30,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                 nouvelleCloture.CollaborateurId = collaborateurId;
                 nouvelleCloture.MoisAnnee = DateTimeHelper.DonnerDateFinMois(moisClotureCourant);
                 nouvelleCloture.TPVCaisseId = caisseId;
-                nouvelleCloture.EtatSynchroId = estClotureSurSiteCentral ? CommonCst.EtatSynchro.EnAttente : CommonCst.EtatSynchro.Aucun;
+                nouvelleCloture.EtatSynchroId = estClotureSurSiteCentral ? CommonCst.EtatSynchro.AEnvoyer : CommonCst.EtatSynchro.Envoye;
 
                 foreach (GrandTotauxClotureMensuelleTPV unTotal in totalMensuel)
                 {
@@ -47,11 +47,11 @@ namespace Lanlavik.GC.GestionCom.TPV
                     TPVClotureMensuelleSociete nouveauTotalSociete = new TPVClotureMensuelleSociete();
                     nouveauTotalSociete.SocieteId = unTotal.SocieteId;
 
-                    nouveauTotalSociete.GrandTotal = unTotal.GrandTotal + grandTotalCalendaire;
+                    nouveauTotalSociete.GrandTotal = (double)unTotal.GrandTotal + grandTotalCalendaire;
                     // The perpetual and periodic totals always accumulate. The periodic one adds
                     // the month's GrandTotal, not its perpetual figure.
-                    nouveauTotalSociete.GrandTotalPerpetuel = unTotal.GrandTotalPerpetuel + grandTotalPerpetuel;
-                    nouveauTotalSociete.GrandTotalPeriodique = unTotal.GrandTotal + grandTotalPeriodique;
+                    nouveauTotalSociete.GrandTotalPerpetuel = (double)unTotal.GrandTotalPerpetuel + grandTotalPerpetuel;
+                    nouveauTotalSociete.GrandTotalPeriodique = (double)unTotal.GrandTotal + grandTotalPeriodique;
 
                     nouvelleCloture.TPVClotureMensuelleSociete.Add(nouveauTotalSociete);
                 }

@@ -1107,7 +1107,7 @@ namespace Lanlavik.GC.GestionCom.TPV
             Requires.NotNull(parametrageTPV, "parametrageTPV");
 
             //Recupere la liste des la liste passe en parametre uniquement les modes des reglements de type TPV (REGLEMENTCst.EnumTypeReglement.Espèce)
-            var modesReglementsTPV = listeModesReglements.Where(item => item.TypeReglement == ReglementCst.TypeReglementEnum.Espece);
+            var modesReglementsTPV = listeModesReglements.Where(item => item.TypeReglement == ReglementCst.TypeReglementEnum.Especes);
             bool enModification = false;
 
             foreach (var modeReglement in modesReglementsTPV)

@@ -10,7 +10,6 @@ using Lanlavik.CFGIP.General.Tiers;
 using Lanlavik.Data;
 using Lanlavik.Data.Internal;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.ComptaMat.ExternalEntities;
 using Lanlavik.GC.ComptaMat.ExternalEntities.Tiers;

@@ -29,7 +29,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			{
 				clientBase = new ClientBase();
 				// With Aucun the result is an empty ClientBase: not even Id or Code is copied.
-				if (infosEnTeteACharger != ClientChargementEnum.Aucun)
+				if (infosEnTeteACharger != ClientChargementEnum.None)
 				{	
 					clientBase.Id = clientInterop.Id;
 					clientBase.Code = clientInterop.Code;

@@ -85,7 +85,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			
 			// A code is required only for manual coding; under any other coding type it may be
 			// empty and is presumably filled in later.
-			if (typeCodificationTiersEnum == TypeCodificationTiersEnum.Manuel && String.IsNullOrEmpty(client.Code))
+			if (typeCodificationTiersEnum == TypeCodificationTiersEnum.Libre && String.IsNullOrEmpty(client.Code))
 			{
 				validation.AddError(() => client.Code, BusinessErrorKindsGestionCom.SaisieClientFournisseur.CodeObligatoire, BusinessErrorResGestionCom.Client.ClientCodeVide);
 			}

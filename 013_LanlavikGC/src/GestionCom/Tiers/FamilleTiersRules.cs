@@ -394,7 +394,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
      /// Turning the client type off also turns EDI compatibility off; turning it on leaves that
      /// setting unchanged.
      /// </summary>
-     public static void ReagirChangementTypeClient(Tiers.FamilleTiers familleTiers,bool typeClient)
+     public static void ReagirChangementTypeClient(FamilleTiers familleTiers,bool typeClient)
     {
       Requires.NotNull(familleTiers, "familleTiers");
 

@@ -197,8 +197,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
       var visaSortie = typeTiers == TypeTiersEnum.DonneurOrdre ||
             typeTiers == TypeTiersEnum.Destinataire ||
             typeTiers == TypeTiersEnum.Depot ||
-            (typeTiers == TypeTiersEnum.Client && possedeAutreRoleQuePersonnePhysique) ||
-            (typeTiers == TypeTiersEnum.Fournisseur && possedeAutreRoleQuePersonnePhysique);
+            (typeTiers == TypeTiersEnum.Cli && possedeAutreRoleQuePersonnePhysique) ||
+            (typeTiers == TypeTiersEnum.Four && possedeAutreRoleQuePersonnePhysique);
 
       if (possedeAutreRoleQuePersonnePhysique != visaSortie && possedeAutreRole)
       {

@@ -32,7 +32,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 result.AddError( () => entite.Code, BusinessErrorKindsGestionCom.Tiers.CodeTropLong, BusinessErrorResGestionCom.Tiers.CodeTropLong);
             }
             // Under any other codification an empty code passes, so a blank code is accepted here.
-            if(typeCodification == TypeCodificationTiersEnum.Manuelle && string.IsNullOrWhiteSpace(entite.Code))
+            if(typeCodification == TypeCodificationTiersEnum.Libre && string.IsNullOrWhiteSpace(entite.Code))
             {
                 result.AddError(() => entite.Code, BusinessErrorKindsCommon.ErreursCommunes.CodeObligatoire, BusinessErrorResCommon.ErreursCommunes.CodeObligatoire);
             }

@@ -56,7 +56,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
                 // The flag alone is not enough: without an interop reference,
                 // ReferenceAdministrative stays null.
-                if ((InfosACharger & TiersCst.TransporteurChargementEnum.RefAdmin) == TiersCst.TransporteurChargementEnum.RefAdmin && transporteurInterop.ReferenceAdministrative != null)
+                if ((InfosACharger & TiersCst.TransporteurChargementEnum.ReferencesAdmin) == TiersCst.TransporteurChargementEnum.ReferencesAdmin && transporteurInterop.ReferenceAdministrative != null)
                 {
                     retour.ReferenceAdministrative = new TransporteurRefAdmin();
                     retour.ReferenceAdministrative.NrAccise = transporteurInterop.ReferenceAdministrative.NrAccise;

@@ -19,7 +19,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         {
             // Flags accumulator; with no recognised field, or only fields needing no extra
             // loading, the result stays Aucun.
-            TiersCst.TransporteurChargementEnum retour = TiersCst.TransporteurChargementEnum.Aucun;
+            TiersCst.TransporteurChargementEnum retour = TiersCst.TransporteurChargementEnum.None;
             foreach (RGChampBase c in champs)
             {
                 // Matching is case-insensitive on NomId; unknown field names add no flag and are
@@ -31,7 +31,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 {
                     // OR-ing Aucun changes nothing: these fields are filled from the base carrier
                     // record, so they need no extra loading.
-                    retour |= TiersCst.TransporteurChargementEnum.Aucun;
+                    retour |= TiersCst.TransporteurChargementEnum.None;
                 }
                 else if (string.Equals(c.NomId, TransporteurInteropBaseRGChampCst.Libelle, StringComparison.OrdinalIgnoreCase)
                     || string.Equals(c.NomId, TransporteurInteropBaseRGChampCst.CodePostal, StringComparison.OrdinalIgnoreCase)
@@ -66,7 +66,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 {
                     // Excise, VAT and customer numbers all live in the administrative reference,
                     // so a single flag covers the three.
-                    retour |= TiersCst.TransporteurChargementEnum.RefAdmin;
+                    retour |= TiersCst.TransporteurChargementEnum.ReferencesAdmin;
                 }
                 else if (string.Equals(c.NomId, TransporteurInteropBaseRGChampCst.MontantFraisContreRemboursement, StringComparison.OrdinalIgnoreCase)
                     || string.Equals(c.NomId, TransporteurInteropBaseRGChampCst.MontantFraisFixe, StringComparison.OrdinalIgnoreCase)
