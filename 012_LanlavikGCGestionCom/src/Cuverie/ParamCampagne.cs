@@ -16,5 +16,9 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
         [DataMember]
         public DateTime? DateFinPeriodeVendange { get; set; }
+
+        /// <summary>The month (1-12) a campaign starts.</summary>
+        [DataMember]
+        public int MoisDebut { get; set; }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the maker's framework (Lanlavik.Data.DataReaderHelper): column values of the row a reader
-// stands on, read by name, a database null giving null (or the default given).
+// stands on, read by name (an enum from its stored number), a database null giving null (or the default given).
 using System;
 using System.Data;
 using Lanlavik.Data.SqlClient;
@@ -28,7 +28,7 @@ namespace Lanlavik.Data
                 return defaut;
             }
             Type type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
-            return (T)(value.GetType() == type ? value : Convert.ChangeType(value, type));
+            return (T)(value.GetType() == type ? value : type.IsEnum ? Enum.ToObject(type, value) : Convert.ChangeType(value, type));
         }
     }
 }

@@ -1,32 +1,7 @@
-// Stand-in for the maker's CFGIP framework (Lanlavik.CFGIP.General.Tiers): the platform's client and
-// supplier records that the GC's client and supplier point to, and the members of its third-party
-// entities that the GestionCom rules read and write.
+// Stand-in for the maker's CFGIP framework (Lanlavik.CFGIP.General.Tiers): the members of its
+// third-party entities that the GestionCom rules read and write.
 using System;
-using System.Collections.Generic;
 using System.Runtime.Serialization;
-
-namespace Lanlavik.CFGIP.General.Tiers
-{
-    [DataContract]
-    public partial class ClientCFGIP
-    {
-        [DataMember] public Guid TiersId { get; set; }
-        [DataMember] public string Code { get; set; }
-        [DataMember] public bool VisibleDansLesListes { get; set; }
-        [DataMember] public string NumeroCompte { get; set; }
-        [DataMember] public List<string> ListeNumeroCompte { get; set; }
-    }
-
-    [DataContract]
-    public partial class FournisseurCFGIP
-    {
-        [DataMember] public Guid TiersId { get; set; }
-        [DataMember] public string Code { get; set; }
-        [DataMember] public bool VisibleDansLesListes { get; set; }
-        [DataMember] public string NumeroCompte { get; set; }
-        [DataMember] public List<string> ListeNumeroCompte { get; set; }
-    }
-}
 
 namespace Lanlavik.CFGIP.General.Tiers
 {

@@ -1,7 +1,8 @@
-// Stand-in for the maker's framework (namespace Lanlavik): date helpers the rules call.
+// Missing from the first commit: the member of the GC's date helper that the till's monthly
+// closing calls (partial, with DateTimeHelper.cs).
 using System;
 
-namespace Lanlavik
+namespace Lanlavik.GC.Common
 {
     public static partial class DateTimeHelper
     {
