@@ -279,3 +279,5 @@ namespace Lanlavik.GC.ComptaMat.Resources { }
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.RequeteesBalance { }
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Struct { }
 namespace Tools.IW.GC { }
+namespace Lanlavik.Tools.IW { }
+namespace Lanlavik.Data.I18n { }

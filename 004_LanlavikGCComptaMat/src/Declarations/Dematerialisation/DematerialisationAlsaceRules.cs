@@ -43,7 +43,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 {
                     codeINAO = DematerialisationActualysRules.DonnerCodeINAOPourVinSansIG(vinAlc);
                 }
-                var resultDRMDematVinAlcActualys = fournisseurDonnees.DonnerVinAlcActualys(ParametreCst.TypeDRMPortailDemat.DRM_Alsace, codeINAO);
+                var resultDRMDematVinAlcActualys = fournisseurDonnees.DonnerVinAlcActualys(ParametreCst.TypeDRMPortailDemat.ALSAC, codeINAO);
                 result.Merge(resultDRMDematVinAlcActualys);
                 // When both lookups find nothing, Value stays null, and any messages merged from
                 // the provider are still returned.
@@ -90,7 +90,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 }
                 // This replaces result entirely, so nothing merged earlier is kept. Nothing is
                 // merged before this point on this path.
-                result = fournisseurDonnees.DonnerAutreProduitActualys(ParametreCst.TypeDRMPortailDemat.DRM_Alsace, refArticle);
+                result = fournisseurDonnees.DonnerAutreProduitActualys(ParametreCst.TypeDRMPortailDemat.ALSAC, refArticle);
             }
 
             return result;
@@ -366,7 +366,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                         centilisation = string.Format(CultureInfo.CurrentUICulture, "{0:0.#}", (iteration.Centilisation * 100));
                         uniteVolume = DRMDematActualysCst.UniteVolume.Centilitre;
                         break;
-                    case TypeConditionnementEnum.BIB:
+                    case TypeConditionnementEnum.BagInBox:
                         typeConditionnement = DRMDematAlsaceCst.TypeConditionnement.BIB;
                         // BIB volumes stay in litres with up to three decimals. For example 3
                         // gives "3" and 1.5 gives "1.5", or "1,5" under a French UI culture.

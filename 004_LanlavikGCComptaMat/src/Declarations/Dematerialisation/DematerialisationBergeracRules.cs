@@ -64,7 +64,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
 				// codeAo may be the shortened Périgord base or the no-IG code, not the raw
 				// DematCodeINAO.
-				BusinessResult<DRMDematVinAlcActualys> resultatVinAlc = fournisseurDonnees.DonnerVinAlcActualys(ParametreCst.TypeDRMPortailDemat.Actualys, codeAo);
+				BusinessResult<DRMDematVinAlcActualys> resultatVinAlc = fournisseurDonnees.DonnerVinAlcActualys(ParametreCst.TypeDRMPortailDemat.BERGE, codeAo);
 				resultat.Merge(resultatVinAlc);
 
 				// Si on ne trouve pas le code appélation on test la variante vinAlc.DematCodeINAO
@@ -111,7 +111,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
 				// This branch replaces the result with the provider's result instead of merging
 				// into it.
-				resultat = fournisseurDonnees.DonnerAutreProduitActualys(ParametreCst.TypeDRMPortailDemat.Actualys, libelleFiscal);
+				resultat = fournisseurDonnees.DonnerAutreProduitActualys(ParametreCst.TypeDRMPortailDemat.BERGE, libelleFiscal);
 			}
 
 			return resultat;
@@ -238,7 +238,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 					return DRMDematActualysCst.CentilisationCapsule.CL_600;
 				}
 			}
-			else if (iteration.TypeConditionnement == TypeConditionnementEnum.BIB)
+			else if (iteration.TypeConditionnement == TypeConditionnementEnum.BagInBox)
 			{
 				if (centilisationCapsule == 1.5)
 				{

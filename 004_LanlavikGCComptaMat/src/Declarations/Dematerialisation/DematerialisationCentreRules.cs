@@ -38,7 +38,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     codeINAO = DematerialisationActualysRules.DonnerCodeINAOPourVinSansIG(vinAlc);
                 }
 
-                var resultatActualys = fournisseurDonnees.DonnerVinAlcActualys(ParametreCst.TypeDRMPortailDemat.DRMSimple, codeINAO);
+                var resultatActualys = fournisseurDonnees.DonnerVinAlcActualys(ParametreCst.TypeDRMPortailDemat.CENTR, codeINAO);
                 resultat.Merge(resultatActualys);
 
                 // When the portal has no product for this code, the code's variant label is looked
@@ -81,7 +81,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
                 // This branch replaces the result built above rather than merging into it, so only
                 // this provider call's messages are returned.
-                resultat = fournisseurDonnees.DonnerAutreProduitActualys(ParametreCst.TypeDRMPortailDemat.DRMSimple, libelleFiscal);
+                resultat = fournisseurDonnees.DonnerAutreProduitActualys(ParametreCst.TypeDRMPortailDemat.CENTR, libelleFiscal);
             }
 
             return resultat;

@@ -207,7 +207,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             dematDouaneVinAlc.Observations = DematerialisationRules.CompleterObservations(dematDouaneVinAlc.Observations, iteration.Observations);
 
             // Mouvement depuis une opération DRM
-            if (Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.Operation))
+            if (Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.MvtVin))
             {
                 if (DematerialisationRules.EstEntree(iteration))
                 {
@@ -220,7 +220,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 DematerialisationRules.TraitementsPostAjoutsMouvements(dicBalisesIterations, iteration, rapportErreur, estControleParametres);
             }
             // Stock début de période
-            else if (Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.StockDebutPeriode))
+            else if (Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.StkVin))
             {
                 // Opening stock adds up across every opening line sharing the label, e.g. 12.5 HL
                 // + 3 HL gives 15.5 HL.
@@ -261,7 +261,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             }
 
             // Mouvement depuis une opération DRM
-            if (Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.Operation))
+            if (Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.MvtVin))
             {
                 if (DematerialisationRules.EstEntree(iteration))
                 {
@@ -275,7 +275,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             }
             // Stock début de période
-            else if (Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.StockDebutPeriode))
+            else if (Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.StkVin))
             {
                 dematDouaneVinAlc.BalanceStock.StockDebutPeriode += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
                 iteration.CodeBalise = CodeBaliseEnum.E659;

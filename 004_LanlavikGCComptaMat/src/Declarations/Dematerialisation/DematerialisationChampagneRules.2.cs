@@ -40,7 +40,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 		private static bool EstMouvementDiversChgtCompte(DRMBalanceIterationBALAN ligne) {
 			// Movement-nature tests compare ignoring case, so stored natures may differ in case
 			// from the parameter values; a null nature simply never matches.
-			return string.Equals(ligne.NatureMvt, ParametreCst.MvtComptaMatNature.ChgtGenre.DataValue(), StringComparison.OrdinalIgnoreCase);
+			return string.Equals(ligne.NatureMvt, ParametreCst.MvtComptaMatNature.ChgtGenre.GetDataValue(), StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>
@@ -49,7 +49,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 		/// <param name="ligne">Ligne d'itération</param>
 		/// <returns>Vrai pour un mouvement de mise en bouteille</returns>
 		private static bool EstMiseBt(DRMBalanceIterationBALAN ligne) {
-			return string.Equals(ligne.NatureMvt, ParametreCst.MvtComptaMatNature.MiseBt.DataValue(), StringComparison.OrdinalIgnoreCase);
+			return string.Equals(ligne.NatureMvt, ParametreCst.MvtComptaMatNature.MiseBT.GetDataValue(), StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>
@@ -58,7 +58,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 		/// <param name="iteration">Ligne d'itération</param>
 		/// <returns>Vrai pour un mouvement d'Achat 5%</returns>
 		private static bool EstAchat5Pourcent(DRMBalanceIterationBALAN iteration) {
-			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.MvtAchat5Pourcent.DataValue(), StringComparison.OrdinalIgnoreCase);
+			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.Achat5Pourcent.GetDataValue(), StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>
@@ -67,7 +67,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 		/// <param name="iteration">Ligne d'itération</param>
 		/// <returns>Vrai pour un mouvement de coupage</returns>
 		private static bool EstCoupage(DRMBalanceIterationBALAN iteration) {
-			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.Coupage.DataValue(), StringComparison.OrdinalIgnoreCase);
+			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.Coupage.GetDataValue(), StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>
@@ -76,7 +76,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 		/// <param name="iteration">Ligne d'itération</param>
 		/// <returns>Vrai pour un mouvement de Dégorgement</returns>
 		private static bool EstDegorgement(DRMBalanceIterationBALAN iteration) {
-			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.Degorgement.DataValue(), StringComparison.OrdinalIgnoreCase);
+			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.Degorgement.GetDataValue(), StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>
@@ -86,7 +86,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 		/// <returns>Vrai pour un mouvement de Chaptalisation</returns>
 		private static bool EstChaptalisation(DRMBalanceIterationBALAN iteration) {
 			// This test matches the Vinage movement nature, not a distinct chaptalisation nature.
-			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.Vinage.DataValue(), StringComparison.OrdinalIgnoreCase);
+			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.Vinage.GetDataValue(), StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>
@@ -95,7 +95,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 		/// <param name="iteration">Ligne d'itération</param>
 		/// <returns>Vrai pour un mouvement d'apposition</returns>
 		private static bool EstApposition(DRMBalanceIterationBALAN iteration) {
-			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.Apposition.DataValue(), StringComparison.OrdinalIgnoreCase);
+			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.Apposition.GetDataValue(), StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>
@@ -105,8 +105,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 		/// <returns>Vrai pour un mouvement de tirage / retirage</returns>
 		private static bool EstTirage(DRMBalanceIterationBALAN iteration) {
 			// Tirage and retirage on lattes count as the same movement for this test.
-			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.MvtTirageSurLattes.DataValue(), StringComparison.OrdinalIgnoreCase)
-				|| string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.MvtRetirageSurLattes.DataValue(), StringComparison.OrdinalIgnoreCase);
+			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.MvtTirageSurLattes.GetDataValue(), StringComparison.OrdinalIgnoreCase)
+				|| string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.MvtRetirageSurLattes.GetDataValue(), StringComparison.OrdinalIgnoreCase);
 
 		}
 
@@ -119,10 +119,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 			// TypeMvtProduit is compared ignoring case, but the derived product code is compared
 			// exactly, so a code in another case is not a liqueur here; the product code must not
 			// be null, or Equals throws.
-			return string.Equals(iteration.TypeMvtProduit, ParametreCst.MvtComptaMatType.ProduitDerive.DataValue(), StringComparison.OrdinalIgnoreCase)
-				&& (iteration.ProduitDerive.Equals(ParametreCst.ProduitDerive.Liqueur.DataValue(), StringComparison.Ordinal)
-				|| iteration.ProduitDerive.Equals(ParametreCst.ProduitDerive.LiqueurExpeditionGA.DataValue(), StringComparison.Ordinal)
-				|| iteration.ProduitDerive.Equals(ParametreCst.ProduitDerive.LiqueurExpeditionPN.DataValue(), StringComparison.Ordinal));
+			return string.Equals(iteration.TypeMvtProduit, ParametreCst.MvtComptaMatType.ProduitDerive.GetDataValue(), StringComparison.OrdinalIgnoreCase)
+				&& (iteration.ProduitDerive.Equals(ParametreCst.ProduitDerive.Liqueur.GetDataValue(), StringComparison.Ordinal)
+				|| iteration.ProduitDerive.Equals(ParametreCst.ProduitDerive.LiqueurExpeditionGA.GetDataValue(), StringComparison.Ordinal)
+				|| iteration.ProduitDerive.Equals(ParametreCst.ProduitDerive.LiqueurExpeditionPN.GetDataValue(), StringComparison.Ordinal));
 		}
 
 		/// <summary>
@@ -131,7 +131,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 		/// <param name="iteration">Ligne d'itération</param>
 		/// <returns>Vrai pour un mouvement de déconditionnement</returns>
 		private static bool EstDeconditionnement(DRMBalanceIterationBALAN iteration) {
-			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.MvtDeconditionnement.DataValue(), StringComparison.OrdinalIgnoreCase);
+			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.DecondiBt.GetDataValue(), StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>
@@ -140,7 +140,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 		/// <param name="iteration">Ligne d'itération</param>
 		/// <returns>Vrai pour un mouvement de fonte sucre</returns>
 		private static bool EstFonteSucre(DRMBalanceIterationBALAN iteration) {
-			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.SupprpRSSucreFondu.DataValue(), StringComparison.OrdinalIgnoreCase);
+			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.SupprpRSSucreFondu.GetDataValue(), StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>
@@ -151,8 +151,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 		private static bool EstPerteCasse(DRMBalanceIterationBALAN iteration) {
 			// Mortality losses count here as well as breakage, so a bulk mortality loss matches
 			// both this test and EstPerteCercle.
-			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.PerteCasse.DataValue(), StringComparison.OrdinalIgnoreCase)
-				|| string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.PerteMortalite.DataValue(), StringComparison.OrdinalIgnoreCase);
+			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.PerteCasse.GetDataValue(), StringComparison.OrdinalIgnoreCase)
+				|| string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.PerteMortalite.GetDataValue(), StringComparison.OrdinalIgnoreCase);
 
 		}
 
@@ -164,7 +164,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 		private static bool EstPerteCercle(DRMBalanceIterationBALAN iteration) {
 			// Only bulk mortality losses match; bulk breakage losses do not.
 			return EstVrac(iteration) &&
-			       string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.PerteMortalite.DataValue(), StringComparison.OrdinalIgnoreCase);
+			       string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.PerteMortalite.GetDataValue(), StringComparison.OrdinalIgnoreCase);
 
 		}
 
@@ -184,7 +184,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 		/// <param name="iteration">Ligne d'itération</param>
 		/// <returns>Vrai pour une mutage</returns>
 		private static bool EstMutage(DRMBalanceIterationBALAN iteration) {
-			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.Mutage.DataValue(), StringComparison.OrdinalIgnoreCase);
+			return string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.Mutage.GetDataValue(), StringComparison.OrdinalIgnoreCase);
 
 		}
 
@@ -206,11 +206,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 			// The line must be a derived product, and the product code must be one of the five
 			// listed by-products, compared ignoring case.
 			return EstProduitDerive(iteration) &&
-				   (string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.MarcAgriculturalise.DataValue(), StringComparison.OrdinalIgnoreCase) ||
-				   string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.Lie.DataValue(), StringComparison.OrdinalIgnoreCase) ||
-				   string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.Borcs.DataValue(), StringComparison.OrdinalIgnoreCase) ||
-				   string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.Brisures.DataValue(), StringComparison.OrdinalIgnoreCase) ||
-				   string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.Bouilles.DataValue(), StringComparison.OrdinalIgnoreCase)
+				   (string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.MarcAgriculturalise.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
+				   string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.Lie.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
+				   string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.Borcs.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
+				   string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.Brisures.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
+				   string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.Bouilles.GetDataValue(), StringComparison.OrdinalIgnoreCase)
 				);
 		}
 
@@ -227,7 +227,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 			if (EstVinAlc(iteration)) {
 				bool vrac = EstVrac(iteration);
 
-				iteration.TypeRegistreESChampagne = TypeRegistreES.CHAMPAGNE_AUTRE.DataValue();
+				iteration.TypeRegistreESChampagne = TypeRegistreES.CHAMPAGNE_AUTRE.GetDataValue();
 
 				// A line with no wine or alcohol identifier keeps the "other" category.
 				if (iteration.VinAlcId != null) {
@@ -238,16 +238,16 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 						// The bulk rules can return null when nothing matches, and the default is
 						// then kept; the bottled rules always return a value.
 						if (typeRSE != null) {
-							iteration.TypeRegistreESChampagne = typeRSE.Value.DataValue();
+							iteration.TypeRegistreESChampagne = typeRSE.Value.GetDataValue();
 						}
 					}
 					else if (Convert.ToInt32(iteration.TypeVinAlc, System.Globalization.CultureInfo.CurrentCulture) == TypeVinAlcCode.AUTRE_Alcool22) {
-						iteration.TypeRegistreESChampagne = TypeRegistreES.CHAMPAGNE_ALCOOL22.DataValue();
+						iteration.TypeRegistreESChampagne = TypeRegistreES.Alcools.GetDataValue();
 					}
 				}
 			}
 			else if (EstProduitDerive(iteration)) {
-				iteration.TypeRegistreESChampagne = DonnerBaliseRegistreESProduitDerive(iteration).DataValue();
+				iteration.TypeRegistreESChampagne = DonnerBaliseRegistreESProduitDerive(iteration).GetDataValue();
 			}
 		}
 
@@ -286,22 +286,22 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 			// The order of checks decides the category when several could match: appellation
 			// checks come before the strong-alcohol test on the type code.
 			if (EstChampagne(iteration)) {
-				return TypeRegistreES.CHAMPAGNE_VIN;
+				return TypeRegistreES.AOCCercles;
 			}
 			if (EstCoteauxChampenois(iteration)) {
-				return TypeRegistreES.COTEAUX_CHAMPENOIS_VIN;
+				return TypeRegistreES.CoteauxCercles;
 			}
 			if (EstRosesRiceys(iteration)) {
-				return TypeRegistreES.ROSE_DE_RICEYS_VIN_AC;
+				return TypeRegistreES.RoseCercles;
 			}
 			if (EstRatafia(iteration)) {
-				return TypeRegistreES.CHAMPAGNE_RATAFIA;
+				return TypeRegistreES.Ratafia;
 			}
 			// Strong alcohols, whether subject to the security label or with that still
 			// undetermined, go to the alcohol-22 category in both bulk and bottled stock.
 			if (VinAlcRules.EstAlcoolFortIndetermineVignetteSecu(Convert.ToInt32(iteration.TypeVinAlc, System.Globalization.CultureInfo.CurrentCulture))
 				|| VinAlcRules.EstAlcoolFortSoumisVignetteSecu(Convert.ToInt32(iteration.TypeVinAlc, System.Globalization.CultureInfo.CurrentCulture))) {
-				return TypeRegistreES.CHAMPAGNE_ALCOOL22;
+				return TypeRegistreES.Alcools;
 			}
 
 			// Null tells the caller that no bulk category applies, so the caller's default stays.
@@ -318,23 +318,23 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 			// neither of the two values falls through to the later checks and ends up "other"
 			// unless they match.
 			if (EstChampagne(iteration) && iteration.TypeCommercialisation == TypeCommercialisationEnum.Commercialisable) {
-				return TypeRegistreES.CHAMPAGNE_LOGE_COMMERCIALISABLES;
+				return TypeRegistreES.AOCBouteillesCommercialisables;
 			}
 			if (EstChampagne(iteration) && iteration.TypeCommercialisation == TypeCommercialisationEnum.NonCommercialisable) {
-				return TypeRegistreES.CHAMPAGNE_LOGE_NON_COMMERCIALISABLES;
+				return TypeRegistreES.AOCBouteillesNonCommercialisables;
 			}
 			if (EstCoteauxChampenois(iteration)) {
-				return TypeRegistreES.COTEAUX_CHAMPENOIS_BOUTEILLE;
+				return TypeRegistreES.CoteauxBouteilles;
 			}
 			if (EstRosesRiceys(iteration)) {
-				return TypeRegistreES.ROSE_DE_RICEYS_BOUTEILLE;
+				return TypeRegistreES.RoseBouteilles;
 			}
 			if (EstRatafia(iteration)) {
-				return TypeRegistreES.CHAMPAGNE_RATAFIA;
+				return TypeRegistreES.Ratafia;
 			}
 			if (VinAlcRules.EstAlcoolFortIndetermineVignetteSecu(Convert.ToInt32(iteration.TypeVinAlc, System.Globalization.CultureInfo.CurrentCulture))
 				|| VinAlcRules.EstAlcoolFortSoumisVignetteSecu(Convert.ToInt32(iteration.TypeVinAlc, System.Globalization.CultureInfo.CurrentCulture))) {
-				return TypeRegistreES.CHAMPAGNE_ALCOOL22;
+				return TypeRegistreES.Alcools;
 			}
 
 			// Bottled stock that matches nothing is reported as "other", which matches the
@@ -453,13 +453,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation {
 			// rather than emitting an empty section.
 			if (balanceStockCielViti.EntreesPeriode.Replacements != null && !balanceStockCielViti.EntreesPeriode.Replacements.Replacements.IsNullOrEmpty()) {
 				balanceStockCivc.EntreesPeriode.Replacements = new ReplacementsChampagne();
-				balanceStockCivc.EntreesPeriode.Replacements.ReplacementSuspension = new System.Collections.Generic.List<Replacement>();
+				balanceStockCivc.EntreesPeriode.Replacements.ReplacementSuspension = new System.Collections.Generic.List<Champagne.Replacement>();
 
 				// Only year, month and volume are copied; each source replacement gives exactly
 				// one new Champagne entry, in the same order, duplicates included.
 				foreach (var replacementCielViti in balanceStockCielViti.EntreesPeriode.Replacements.Replacements) {
 					balanceStockCivc.EntreesPeriode.Replacements.ReplacementSuspension.Add(
-						new Replacement() {
+						new Champagne.Replacement() {
 							Annee = replacementCielViti.Annee,
 							Mois = replacementCielViti.Mois,
 							Volume = replacementCielViti.Volume

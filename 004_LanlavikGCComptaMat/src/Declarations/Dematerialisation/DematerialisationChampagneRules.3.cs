@@ -73,7 +73,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
 			if (balanceStockCielViti.SortiesPeriode.SortiesSansPaiementDroits.MouvementsTemporaires != null)
 			{
-				balanceStockCivc.SortiesPeriode.SortiesSansPaiementDroits.MouvementsTemporaires = new MouvementsTemporaires();
+				balanceStockCivc.SortiesPeriode.SortiesSansPaiementDroits.MouvementsTemporaires = new Champagne.MouvementsTemporaires();
 				if (balanceStockCielViti.SortiesPeriode.SortiesSansPaiementDroits.MouvementsTemporaires.DistillationAFaconSpecified)
 				{
 					balanceStockCivc.SortiesPeriode.SortiesSansPaiementDroits.MouvementsTemporaires.DistillationAFaconSpecified = true;

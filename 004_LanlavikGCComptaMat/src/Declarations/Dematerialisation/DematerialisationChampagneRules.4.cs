@@ -16,8 +16,8 @@ using Lanlavik.GC.Tools.IW.Procedure.ArgumentProcedure;
 using Tools.IW.GC;
 
 using DRMDematChampagneCst = Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne.DRMDematChampagneCst;
-using ErreurDematerialisation = Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne.ErreurDematerialisation;
-using RapportErreurDematerialisation = Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne.RapportErreurDematerialisation;
+using ErreurDematerialisation = Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.ErreurDematerialisation;
+using RapportErreurDematerialisation = Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.RapportErreurDematerialisation;
 using MvtComptaMatSens = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatSens;
 
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation

@@ -4,11 +4,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
     using System.Collections.Generic;
 
     using Lanlavik.Data;
-    using Lanlavik.GC.ComptaMat.Declarations.DeclarationCst;
+    using static Lanlavik.GC.ComptaMat.Declarations.DeclarationCst;
     using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne;
     using Lanlavik.GC.ComptaMat.Declarations.PuissanceCalcul;
     using Lanlavik.GC.ComptaMat.Parametre;
-    using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+    using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+    using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
+    using ProduitDerive = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.ProduitDerive;
     using Lanlavik.GC.ComptaMat.StockCalcul.PuissanceCalcul;
 
     public static partial class DematerialisationChampagneRules
@@ -348,7 +350,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 TypeCapsuleEnum typeCapsule = 0;
                 if (EnumHelper.Parse<TypeCapsuleEnum>(iteration.TypeCapsule, out typeCapsule))
                 {
-                    leTypeCapsule = EnumHelper.GetResourceString<TypeCapsuleEnum>(typeCapsule);
+                    leTypeCapsule = EnumHelper.GetResourceString(typeCapsule);
                 }
 
                 result.AddError(BusinessErrorKindsComptaMat.DRMDematerialiseeChampagne.ErreurGenerationCodeProduit, BusinessErrorResComptaMat.DRMDematerialiseeChampagne.ErreurGenerationCodeCapsule, leTypeCapsule, iteration.Couleur, iteration.Centilisation, EnumHelper.GetDataValue(iteration.TypeConditionnement));

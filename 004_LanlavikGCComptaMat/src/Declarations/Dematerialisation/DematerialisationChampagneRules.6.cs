@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 {
@@ -478,7 +478,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                         break;
 
                     // Non ventilé.
-                    case DRMDematChampagneCst.DestinationVentilationEnum.NonVentile:
+                    case DRMDematChampagneCst.DestinationVentilationEnum.Aucune:
                         // Exits that are not split go to VentilationAutre, so the four totals
                         // together add up to all the ventilated exits.
                         operation.VentilationAutre += iteration.VolEffSortie;

@@ -42,10 +42,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                         return DRMDematChampagneCst.DestinationVentilationEnum.France;
                     case ParametreCst.MvtComptaMatNature.VenteHorsCEEFret:
                     case ParametreCst.MvtComptaMatNature.VentePaysTiersHorsAchatLocal:
-                        return DRMDematChampagneCst.DestinationVentilationEnum.PaysTiers;
+                        return DRMDematChampagneCst.DestinationVentilationEnum.HorsUE;
                     case ParametreCst.MvtComptaMatNature.VenteAlIntracommunautaireFret:
                     case ParametreCst.MvtComptaMatNature.VenteCaveACaveCEE:
-                        return DRMDematChampagneCst.DestinationVentilationEnum.UnionEurope;
+                        return DRMDematChampagneCst.DestinationVentilationEnum.UE;
                     default:
                         break;
                 }
@@ -78,10 +78,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // the EU is classed by its status on that date.
                 if (PaysRules.EstPaysUE(paysTaxation.Value, iteration.Dt))
                 {
-                    return DRMDematChampagneCst.DestinationVentilationEnum.UnionEurope;
+                    return DRMDematChampagneCst.DestinationVentilationEnum.UE;
                 }
 
-                return DRMDematChampagneCst.DestinationVentilationEnum.PaysTiers;
+                return DRMDematChampagneCst.DestinationVentilationEnum.HorsUE;
             }
         }
 
@@ -108,11 +108,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             // Only stock lines and movement lines are added to the balance. Other line natures
             // still get their input/output register tag set below.
-            if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.StockMatieres)
+            if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.StkVin)
             {
                 operation.Merge(TraiterLignePCStock(produitChampagne, iteration));
             }
-            else if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.Mouvement)
+            else if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.MvtVin)
             {
                 operation.Merge(TraiterLignePCMvt(produitChampagne, iteration, rapportErreur, estControleParametres, fournisseurDonnees));
             }
@@ -379,7 +379,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // product code otherwise, so a derived product and a wine sharing a code stay
                 // separate.
                 string produit = iteration.TypeMvtProduit.Equals(ParametreCst.MvtComptaMatType.ProduitDerive.GetDataValue(), StringComparison.Ordinal) ? iteration.ProduitDerive : iteration.ProduitCode;
-                if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.Mouvement)
+                if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.MvtVin)
                 {
                     ErreurDematerialisation erreurDematerialisation = new ErreurDematerialisation();
                     erreurDematerialisation.Bloquant = true;
@@ -392,7 +392,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 }
                 else
                 {
-                    if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.StockMatieres)
+                    if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.StkVin)
                     {
                         // The quantity is merged into the result before it is added, so a failed
                         // quantity calculation still shows up in the returned result.

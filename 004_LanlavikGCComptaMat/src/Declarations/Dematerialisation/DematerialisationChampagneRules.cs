@@ -4,7 +4,9 @@ using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne;
 using Lanlavik.GC.ComptaMat.Parametre;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
+using ProduitDerive = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.ProduitDerive;
 
 
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
@@ -14,13 +16,6 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
     /// </summary>
     public static partial class DematerialisationChampagneRules
     {
-        /// <summary>
-        /// Cache keyed by a decimal container size, holding a capsule centilisation code. It is not
-        /// read or filled by any method in this part of the class.
-        /// </summary>
-        private static Dictionary<decimal, string> _dicoCapsuleContenantCentillisationCode;
-
-
         private static bool EstSortieVersComptePlus15Mois(DRMBalanceIterationBALAN iteration)
         {
             return string.Equals(iteration.NatureMvt, MvtComptaMatNature.TransfertCompte.GetDataValue(), StringComparison.OrdinalIgnoreCase) &&
