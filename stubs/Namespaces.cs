@@ -6,7 +6,6 @@ namespace CFGIP.Entites { }
 namespace IW { }
 namespace IW.Data { }
 namespace IW.Data.Entities { }
-namespace Lanlavik.IW.ServiceModel.Serialization { }
 namespace Lanlavik.IWDBFramework { }
 namespace Lanlavik.Data.FormatState { }
 namespace Lanlavik.Resources { }
@@ -24,9 +23,7 @@ namespace Lanlavik.GC.Interface { }
 namespace Lanlavik.GC.Gamma.Entities { }
 namespace Lanlavik.GC.Parameters { }
 namespace IW.Common.Constantes { }
-namespace Lanlavik.IW.Data.Common { }
 namespace IW.Data.Criteria { }
-namespace Lanlavik.IW.Data.Database { }
 namespace IW.SvcDc { }
 namespace IpTools.BusinessRuleEngine { }
 namespace IpTools.EFSerializer.Attributes { }
@@ -44,7 +41,6 @@ namespace Lanlavik.Data.Paradox { }
 namespace Lanlavik.Data.Utils { }
 namespace Lanlavik.Gamme.Entities.Business { }
 namespace Lanlavik.IP.GC.General.Entities { }
-namespace Lanlavik.IW.Information { }
 namespace Lanlavik.ServiceSilverlightPerdirection { }
 namespace Lanlavik.Tools { }
 namespace Lanlavik.Tools.Data { }

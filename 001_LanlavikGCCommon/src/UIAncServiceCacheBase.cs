@@ -25,7 +25,21 @@ namespace Lanlavik.GC.Common
             get { return InstanceFor(GetCacheDescription()); }
         }
 
-        protected abstract TEntity ChargerElement(TTechnicalKey key, out BusinessResult br);
+        /// <summary>
+        /// Loads one element; a service overrides this one or ChargerElement(TTechnicalKey).
+        /// </summary>
+        protected virtual TEntity ChargerElement(TTechnicalKey key, out BusinessResult br)
+        {
+            var result = ChargerElement(key);
+            br = new BusinessResult();
+            br.Merge(result);
+            return result.Value;
+        }
+
+        protected virtual BusinessResult<TEntity> ChargerElement(TTechnicalKey key)
+        {
+            throw new NotImplementedException(GetType().Name + " loads no single element.");
+        }
 
         /// <summary>
         /// A cached element is returned with an empty result; otherwise it is loaded, and kept only

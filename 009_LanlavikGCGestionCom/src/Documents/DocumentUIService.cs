@@ -154,15 +154,15 @@ namespace Lanlavik.GC.GestionCom.Documents
                 // below then fills the blocks it owns.
                 listeDocumentBase = ServiceProviderHelper<IDocumentService>.Instance.ChargerListeDocumentBaseParId(listeId, infosEnTeteACharger, infosDetailACharger, out br);
                 //Les infos de stock compta mat viennent d'être chargées par le service, on ne les recharge pas via l'interop
-                if ((infosEnTeteACharger & DocumentChargementEnum.DocumentStockComptaMatBase) == DocumentChargementEnum.DocumentStockComptaMatBase)
+                if ((infosEnTeteACharger & DocumentChargementEnum.DocumentStockComptaMat) == DocumentChargementEnum.DocumentStockComptaMat)
                 {
                     // The stock block is cleared from the flags so the interop pass does not load
                     // it a second time; XOR is only safe because the bit was just tested as set.
-                    infosEnTeteACharger ^= DocumentChargementEnum.DocumentStockComptaMatBase;
+                    infosEnTeteACharger ^= DocumentChargementEnum.DocumentStockComptaMat;
                 }
             }
             //1.b) Présent en cache, avec les infos de stock compta mat à charger
-            else if ((infosEnTeteACharger & DocumentChargementEnum.DocumentStockComptaMatBase) == DocumentChargementEnum.DocumentStockComptaMatBase)
+            else if ((infosEnTeteACharger & DocumentChargementEnum.DocumentStockComptaMat) == DocumentChargementEnum.DocumentStockComptaMat)
             {
                 // Cached documents still need a server call when the stock block is requested,
                 // because the stock block comes from this call as well.
@@ -177,7 +177,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                     listeDocumentBase.Add(documentBaseCache);
                 }
                 //Infos déjà chargées par le service, on ne les prend pas une nouvelle fois
-                infosEnTeteACharger ^= DocumentChargementEnum.DocumentStockComptaMatBase;
+                infosEnTeteACharger ^= DocumentChargementEnum.DocumentStockComptaMat;
             }
             //1.c) Présent en cache et mêmes infos que demandées
             else
@@ -216,33 +216,33 @@ namespace Lanlavik.GC.GestionCom.Documents
                     {
                         #region 2.2.1 - Transfert des détails d'entête
                         //Entête interop à compléter
-                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentAdresseFacturationBase) == DocumentChargementEnum.DocumentAdresseFacturationBase)
+                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentAdresseFacturation) == DocumentChargementEnum.DocumentAdresseFacturation)
                             document.AdresseFacturation = documentInterop.AdresseFacturation;
 
-                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentAdresseLivraisonBase) == DocumentChargementEnum.DocumentAdresseLivraisonBase)
+                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentAdresseLivraison) == DocumentChargementEnum.DocumentAdresseLivraison)
                             document.AdresseLivraison = documentInterop.AdresseLivraison;
 
-                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentInformationBase) == DocumentChargementEnum.DocumentInformationBase)
+                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentInformations) == DocumentChargementEnum.DocumentInformations)
                             document.DocumentInformation = documentInterop.DocumentInformation;
 
-                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentSyntheseBase) == DocumentChargementEnum.DocumentSyntheseBase)
+                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentSynthese) == DocumentChargementEnum.DocumentSynthese)
                             document.DocumentSynthese = documentInterop.DocumentSynthese;
 
-                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentTiersBase) ==
-                           DocumentChargementEnum.DocumentTiersBase)
+                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentTiers) ==
+                           DocumentChargementEnum.DocumentTiers)
                             document.DocumentTiers = documentInterop.DocumentTiers;
 
-                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentLivraisonBase) == DocumentChargementEnum.DocumentLivraisonBase)
+                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentLivraison) == DocumentChargementEnum.DocumentLivraison)
                             document.DocumentLivraison = documentInterop.DocumentLivraison;
 
-                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentInformationEDIBase) == DocumentChargementEnum.DocumentInformationEDIBase)
+                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentInformationEDI) == DocumentChargementEnum.DocumentInformationEDI)
                             document.DocumentInformationEDI = documentInterop.DocumentInformationEDI;
                         #endregion
 
                         #region 2.2.2 - Transfert des détails de ligne
                         // Detail lists are created empty before transfer so that the interop lines
                         // always have a list to be added into.
-                        if (infosDetailACharger != DocumentDetailChargementEnum.Rien)
+                        if (infosDetailACharger != DocumentDetailChargementEnum.None)
                         {
                             if (document.Lignes == null)
                             {
@@ -349,7 +349,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                     //Si on demande les infos simples, on les ramène TOUJOURS car l'interop rapatrie un document le +à jour possible
                     //Même chose pour TypeLigne, car on peut avoir des infos mises à jour après l'aboutissement. Par ex: il manquait les infos de
                     //prise en charge, mais le document a changé suite à la validation (CR->BLV par ex, le TypeLigne change et se met à jour)
-                    transfertInfosSimple = (infosDetailACharger & DocumentDetailChargementEnum.Base) == DocumentDetailChargementEnum.Base;
+                    transfertInfosSimple = (infosDetailACharger & DocumentDetailChargementEnum.DocumentDetailBase) == DocumentDetailChargementEnum.DocumentDetailBase;
                 }
 
                 if (transfertInfosSimple)
@@ -361,32 +361,32 @@ namespace Lanlavik.GC.GestionCom.Documents
                     ligneCible.TypeLigne = ligneInterop.TypeLigne;
                 }
 
-                if ((infosDetailACharger & DocumentDetailChargementEnum.Historique) == DocumentDetailChargementEnum.Historique)
+                if ((infosDetailACharger & DocumentDetailChargementEnum.DocumentDetailHistorique) == DocumentDetailChargementEnum.DocumentDetailHistorique)
                 {
                     ligneCible.DocumentDetailHistorique = ligneInterop.DocumentDetailHistorique;
                 }
 
-                if ((infosDetailACharger & DocumentDetailChargementEnum.Information) == DocumentDetailChargementEnum.Information)
+                if ((infosDetailACharger & DocumentDetailChargementEnum.DocumentDetailInformation) == DocumentDetailChargementEnum.DocumentDetailInformation)
                 {
                     ligneCible.DocumentDetailInformation = ligneInterop.DocumentDetailInformation;
                 }
 
-                if ((infosDetailACharger & DocumentDetailChargementEnum.StockComptaMatDetail) == DocumentDetailChargementEnum.StockComptaMatDetail)
+                if ((infosDetailACharger & DocumentDetailChargementEnum.DocumentDetailStockComptaMat) == DocumentDetailChargementEnum.DocumentDetailStockComptaMat)
                 {
                     ligneCible.DocumentDetailStockComptaMat = ligneInterop.DocumentDetailStockComptaMat;
                 }
 
-                if ((infosDetailACharger & DocumentDetailChargementEnum.Synthese) == DocumentDetailChargementEnum.Synthese)
+                if ((infosDetailACharger & DocumentDetailChargementEnum.DocumentDetailSynthese) == DocumentDetailChargementEnum.DocumentDetailSynthese)
                 {
                     ligneCible.DocumentDetailSynthese = ligneInterop.DocumentDetailSynthese;
                 }
 
-                if ((infosDetailACharger & DocumentDetailChargementEnum.Produit) == DocumentDetailChargementEnum.Produit)
+                if ((infosDetailACharger & DocumentDetailChargementEnum.DocumentProduit) == DocumentDetailChargementEnum.DocumentProduit)
                 {
                     ligneCible.Produit = ligneInterop.Produit;
                 }
 
-                if ((infosDetailACharger & DocumentDetailChargementEnum.ArticlesAssocies) == DocumentDetailChargementEnum.ArticlesAssocies)
+                if ((infosDetailACharger & DocumentDetailChargementEnum.DocumentDetailArticlesAssocies) == DocumentDetailChargementEnum.DocumentDetailArticlesAssocies)
                 {
                     if (ligneCible.ArticlesAssocies == null)
                     {
@@ -525,24 +525,24 @@ namespace Lanlavik.GC.GestionCom.Documents
         private static void CompleterDocumentBase(DocumentBase documentACompleter, DocumentBase documentAAjouter, DocumentChargementEnum infosEnteteAAjouter, DocumentDetailChargementEnum infosDetailsAAjouter)
         {
             //Entête interop à compléter
-            if ((infosEnteteAAjouter & DocumentChargementEnum.DocumentAdresseFacturationBase) == DocumentChargementEnum.DocumentAdresseFacturationBase)
+            if ((infosEnteteAAjouter & DocumentChargementEnum.DocumentAdresseFacturation) == DocumentChargementEnum.DocumentAdresseFacturation)
                 documentACompleter.AdresseFacturation = documentAAjouter.AdresseFacturation;
 
-            if ((infosEnteteAAjouter & DocumentChargementEnum.DocumentAdresseLivraisonBase) == DocumentChargementEnum.DocumentAdresseLivraisonBase)
+            if ((infosEnteteAAjouter & DocumentChargementEnum.DocumentAdresseLivraison) == DocumentChargementEnum.DocumentAdresseLivraison)
                 documentACompleter.AdresseLivraison = documentAAjouter.AdresseLivraison;
 
-            if ((infosEnteteAAjouter & DocumentChargementEnum.DocumentInformationBase) == DocumentChargementEnum.DocumentInformationBase)
+            if ((infosEnteteAAjouter & DocumentChargementEnum.DocumentInformations) == DocumentChargementEnum.DocumentInformations)
                 documentACompleter.DocumentInformation = documentAAjouter.DocumentInformation;
 
-            if ((infosEnteteAAjouter & DocumentChargementEnum.DocumentStockComptaMatBase) ==
-                DocumentChargementEnum.DocumentStockComptaMatBase)
+            if ((infosEnteteAAjouter & DocumentChargementEnum.DocumentStockComptaMat) ==
+                DocumentChargementEnum.DocumentStockComptaMat)
                 documentACompleter.DocumentStockComptaMat = documentAAjouter.DocumentStockComptaMat;
 
-            if ((infosEnteteAAjouter & DocumentChargementEnum.DocumentSyntheseBase) == DocumentChargementEnum.DocumentSyntheseBase)
+            if ((infosEnteteAAjouter & DocumentChargementEnum.DocumentSynthese) == DocumentChargementEnum.DocumentSynthese)
                 documentACompleter.DocumentSynthese = documentAAjouter.DocumentSynthese;
 
-            if ((infosEnteteAAjouter & DocumentChargementEnum.DocumentTiersBase) ==
-               DocumentChargementEnum.DocumentTiersBase)
+            if ((infosEnteteAAjouter & DocumentChargementEnum.DocumentTiers) ==
+               DocumentChargementEnum.DocumentTiers)
                 documentACompleter.DocumentTiers = documentAAjouter.DocumentTiers;
 
             //Détails interop à compléter
@@ -575,25 +575,25 @@ namespace Lanlavik.GC.GestionCom.Documents
                 // added here.
                 DocumentDetailBase documentDetailAAjouter = listeDocumentDetailAAjouter.First(c => GuidHelper.IsEqual(c.Id, documentDetailACompleter.Id));
 
-                if ((infosDetailsAAjouter & DocumentDetailChargementEnum.ArticlesAssocies) == DocumentDetailChargementEnum.ArticlesAssocies)
+                if ((infosDetailsAAjouter & DocumentDetailChargementEnum.DocumentDetailArticlesAssocies) == DocumentDetailChargementEnum.DocumentDetailArticlesAssocies)
                     documentDetailACompleter.ArticlesAssocies = documentDetailAAjouter.ArticlesAssocies;
 
-                if ((infosDetailsAAjouter & DocumentDetailChargementEnum.Historique) == DocumentDetailChargementEnum.Historique)
+                if ((infosDetailsAAjouter & DocumentDetailChargementEnum.DocumentDetailHistorique) == DocumentDetailChargementEnum.DocumentDetailHistorique)
                     documentDetailACompleter.DocumentDetailHistorique = documentDetailAAjouter.DocumentDetailHistorique;
 
-                if ((infosDetailsAAjouter & DocumentDetailChargementEnum.Information) == DocumentDetailChargementEnum.Information)
+                if ((infosDetailsAAjouter & DocumentDetailChargementEnum.DocumentDetailInformation) == DocumentDetailChargementEnum.DocumentDetailInformation)
                     documentDetailACompleter.DocumentDetailInformation = documentDetailAAjouter.DocumentDetailInformation;
 
-                if ((infosDetailsAAjouter & DocumentDetailChargementEnum.StockComptaMatDetail) == DocumentDetailChargementEnum.StockComptaMatDetail)
+                if ((infosDetailsAAjouter & DocumentDetailChargementEnum.DocumentDetailStockComptaMat) == DocumentDetailChargementEnum.DocumentDetailStockComptaMat)
                     documentDetailACompleter.DocumentDetailStockComptaMat = documentDetailAAjouter.DocumentDetailStockComptaMat;
 
-                if ((infosDetailsAAjouter & DocumentDetailChargementEnum.Synthese) == DocumentDetailChargementEnum.Synthese)
+                if ((infosDetailsAAjouter & DocumentDetailChargementEnum.DocumentDetailSynthese) == DocumentDetailChargementEnum.DocumentDetailSynthese)
                     documentDetailACompleter.DocumentDetailSynthese = documentDetailAAjouter.DocumentDetailSynthese;
 
-                if ((infosDetailsAAjouter & DocumentDetailChargementEnum.Produit) == DocumentDetailChargementEnum.Produit)
+                if ((infosDetailsAAjouter & DocumentDetailChargementEnum.DocumentProduit) == DocumentDetailChargementEnum.DocumentProduit)
                     documentDetailACompleter.Produit = documentDetailAAjouter.Produit;
 
-                if ((infosDetailsAAjouter & DocumentDetailChargementEnum.ArticlesAssocies) == DocumentDetailChargementEnum.ArticlesAssocies)
+                if ((infosDetailsAAjouter & DocumentDetailChargementEnum.DocumentDetailArticlesAssocies) == DocumentDetailChargementEnum.DocumentDetailArticlesAssocies)
                 {
                     TransfererLigneArticleAssocieIterop(documentDetailACompleter.ArticlesAssocies, documentDetailAAjouter.ArticlesAssocies);
                 }
@@ -610,48 +610,48 @@ namespace Lanlavik.GC.GestionCom.Documents
         {
             // A block counts as missing only when it is requested and its property is null, so
             // invalidating means setting it back to null.
-            DocumentChargementEnum infosAChargerManquantes = DocumentChargementEnum.Rien;
+            DocumentChargementEnum infosAChargerManquantes = DocumentChargementEnum.None;
 
-            if ((infosACharger & DocumentChargementEnum.DocumentAdresseFacturationBase) == DocumentChargementEnum.DocumentAdresseFacturationBase
+            if ((infosACharger & DocumentChargementEnum.DocumentAdresseFacturation) == DocumentChargementEnum.DocumentAdresseFacturation
                     && documentBase.AdresseFacturation == null)
             {
-                infosAChargerManquantes |= DocumentChargementEnum.DocumentAdresseFacturationBase;
+                infosAChargerManquantes |= DocumentChargementEnum.DocumentAdresseFacturation;
             }
 
-            if ((infosACharger & DocumentChargementEnum.DocumentAdresseLivraisonBase) == DocumentChargementEnum.DocumentAdresseLivraisonBase
+            if ((infosACharger & DocumentChargementEnum.DocumentAdresseLivraison) == DocumentChargementEnum.DocumentAdresseLivraison
                     && documentBase.AdresseLivraison == null)
             {
-                infosAChargerManquantes |= DocumentChargementEnum.DocumentAdresseLivraisonBase;
+                infosAChargerManquantes |= DocumentChargementEnum.DocumentAdresseLivraison;
             }
 
-            if ((infosACharger & DocumentChargementEnum.DocumentInformationBase) == DocumentChargementEnum.DocumentInformationBase
+            if ((infosACharger & DocumentChargementEnum.DocumentInformations) == DocumentChargementEnum.DocumentInformations
                     && documentBase.DocumentInformation == null)
             {
-                infosAChargerManquantes |= DocumentChargementEnum.DocumentInformationBase;
+                infosAChargerManquantes |= DocumentChargementEnum.DocumentInformations;
             }
 
-            if ((infosACharger & DocumentChargementEnum.DocumentStockComptaMatBase) == DocumentChargementEnum.DocumentStockComptaMatBase
+            if ((infosACharger & DocumentChargementEnum.DocumentStockComptaMat) == DocumentChargementEnum.DocumentStockComptaMat
                     && documentBase.DocumentStockComptaMat == null)
             {
-                infosAChargerManquantes |= DocumentChargementEnum.DocumentStockComptaMatBase;
+                infosAChargerManquantes |= DocumentChargementEnum.DocumentStockComptaMat;
             }
 
-            if ((infosACharger & DocumentChargementEnum.DocumentSyntheseBase) == DocumentChargementEnum.DocumentSyntheseBase
+            if ((infosACharger & DocumentChargementEnum.DocumentSynthese) == DocumentChargementEnum.DocumentSynthese
                     && documentBase.DocumentSynthese == null)
             {
-                infosAChargerManquantes |= DocumentChargementEnum.DocumentSyntheseBase;
+                infosAChargerManquantes |= DocumentChargementEnum.DocumentSynthese;
             }
 
-            if ((infosACharger & DocumentChargementEnum.DocumentTiersBase) == DocumentChargementEnum.DocumentTiersBase
+            if ((infosACharger & DocumentChargementEnum.DocumentTiers) == DocumentChargementEnum.DocumentTiers
                     && documentBase.DocumentTiers == null)
             {
-                infosAChargerManquantes |= DocumentChargementEnum.DocumentTiersBase;
+                infosAChargerManquantes |= DocumentChargementEnum.DocumentTiers;
             }
 
-            if ((infosACharger & DocumentChargementEnum.DocumentInformationEDIBase) == DocumentChargementEnum.DocumentInformationEDIBase
+            if ((infosACharger & DocumentChargementEnum.DocumentInformationEDI) == DocumentChargementEnum.DocumentInformationEDI
                     && documentBase.DocumentInformationEDI == null)
             {
-                infosAChargerManquantes |= DocumentChargementEnum.DocumentInformationEDIBase;
+                infosAChargerManquantes |= DocumentChargementEnum.DocumentInformationEDI;
             }
 
             return infosAChargerManquantes;
@@ -665,47 +665,47 @@ namespace Lanlavik.GC.GestionCom.Documents
         /// <returns></returns>
         private static DocumentDetailChargementEnum DonnerInfosManquantesDetail(List<DocumentDetailBase> listeDocumentDetailBase, DocumentDetailChargementEnum infosACharger)
         {
-            DocumentDetailChargementEnum infosAChargerManquantes = DocumentDetailChargementEnum.Rien;
+            DocumentDetailChargementEnum infosAChargerManquantes = DocumentDetailChargementEnum.None;
             // Each flag is set once any single line lacks the block, so the result is the union
             // over all lines.
             if (listeDocumentDetailBase != null)
             {
                 foreach (DocumentDetailBase documentDetailBase in listeDocumentDetailBase)
                 {
-                    if ((infosACharger & DocumentDetailChargementEnum.ArticlesAssocies) == DocumentDetailChargementEnum.ArticlesAssocies
+                    if ((infosACharger & DocumentDetailChargementEnum.DocumentDetailArticlesAssocies) == DocumentDetailChargementEnum.DocumentDetailArticlesAssocies
                             && documentDetailBase.ArticlesAssocies == null)
                     {
-                        infosAChargerManquantes |= DocumentDetailChargementEnum.ArticlesAssocies;
+                        infosAChargerManquantes |= DocumentDetailChargementEnum.DocumentDetailArticlesAssocies;
                     }
 
-                    if ((infosACharger & DocumentDetailChargementEnum.Historique) == DocumentDetailChargementEnum.Historique
+                    if ((infosACharger & DocumentDetailChargementEnum.DocumentDetailHistorique) == DocumentDetailChargementEnum.DocumentDetailHistorique
                             && documentDetailBase.DocumentDetailHistorique == null)
                     {
-                        infosAChargerManquantes |= DocumentDetailChargementEnum.Historique;
+                        infosAChargerManquantes |= DocumentDetailChargementEnum.DocumentDetailHistorique;
                     }
 
-                    if ((infosACharger & DocumentDetailChargementEnum.Information) == DocumentDetailChargementEnum.Information
+                    if ((infosACharger & DocumentDetailChargementEnum.DocumentDetailInformation) == DocumentDetailChargementEnum.DocumentDetailInformation
                             && documentDetailBase.DocumentDetailInformation == null)
                     {
-                        infosAChargerManquantes |= DocumentDetailChargementEnum.Information;
+                        infosAChargerManquantes |= DocumentDetailChargementEnum.DocumentDetailInformation;
                     }
 
-                    if ((infosACharger & DocumentDetailChargementEnum.StockComptaMatDetail) == DocumentDetailChargementEnum.StockComptaMatDetail
+                    if ((infosACharger & DocumentDetailChargementEnum.DocumentDetailStockComptaMat) == DocumentDetailChargementEnum.DocumentDetailStockComptaMat
                             && documentDetailBase.DocumentDetailStockComptaMat == null)
                     {
-                        infosAChargerManquantes |= DocumentDetailChargementEnum.StockComptaMatDetail;
+                        infosAChargerManquantes |= DocumentDetailChargementEnum.DocumentDetailStockComptaMat;
                     }
 
-                    if ((infosACharger & DocumentDetailChargementEnum.Synthese) == DocumentDetailChargementEnum.Synthese
+                    if ((infosACharger & DocumentDetailChargementEnum.DocumentDetailSynthese) == DocumentDetailChargementEnum.DocumentDetailSynthese
                             && documentDetailBase.DocumentDetailSynthese == null)
                     {
-                        infosAChargerManquantes |= DocumentDetailChargementEnum.Synthese;
+                        infosAChargerManquantes |= DocumentDetailChargementEnum.DocumentDetailSynthese;
                     }
 
-                    if ((infosACharger & DocumentDetailChargementEnum.Produit) == DocumentDetailChargementEnum.Produit
+                    if ((infosACharger & DocumentDetailChargementEnum.DocumentProduit) == DocumentDetailChargementEnum.DocumentProduit
                             && documentDetailBase.Produit == null)
                     {
-                        infosAChargerManquantes |= DocumentDetailChargementEnum.Produit;
+                        infosAChargerManquantes |= DocumentDetailChargementEnum.DocumentProduit;
                     }
                 }
             }
@@ -720,7 +720,7 @@ namespace Lanlavik.GC.GestionCom.Documents
 
         private static DocumentChargementEnum RenvoyerInfosEnTeteACharger(Dictionary<Guid, DocumentChargementEnum> dicInfos)
         {
-            DocumentChargementEnum infosEnTeteAChargerRenvoyees = DocumentChargementEnum.Rien;
+            DocumentChargementEnum infosEnTeteAChargerRenvoyees = DocumentChargementEnum.None;
             // Combines the flags of every document, for example Adresse from one and Tiers from
             // another gives Adresse | Tiers.
             foreach (DocumentChargementEnum value in dicInfos.Values.AsEnumerable().ToList())
@@ -733,7 +733,7 @@ namespace Lanlavik.GC.GestionCom.Documents
 
         private static DocumentDetailChargementEnum RenvoyerInfosDetailACharger(Dictionary<Guid, DocumentDetailChargementEnum> dicInfos)
         {
-            DocumentDetailChargementEnum infosDetailAChargerRenvoyees = DocumentDetailChargementEnum.Rien;
+            DocumentDetailChargementEnum infosDetailAChargerRenvoyees = DocumentDetailChargementEnum.None;
             foreach (DocumentDetailChargementEnum value in dicInfos.Values.AsEnumerable().ToList())
             {
                 infosDetailAChargerRenvoyees |= value;
@@ -780,28 +780,28 @@ namespace Lanlavik.GC.GestionCom.Documents
             if (this.Cache.TryGetByTechnicalKey(key, out documentBase))
             {
                 //Entête interop à compléter
-                if ((infosEnTeteASupprimer & DocumentChargementEnum.DocumentAdresseFacturationBase) == DocumentChargementEnum.DocumentAdresseFacturationBase)
+                if ((infosEnTeteASupprimer & DocumentChargementEnum.DocumentAdresseFacturation) == DocumentChargementEnum.DocumentAdresseFacturation)
                     documentBase.AdresseFacturation = null;
 
-                if ((infosEnTeteASupprimer & DocumentChargementEnum.DocumentAdresseLivraisonBase) == DocumentChargementEnum.DocumentAdresseLivraisonBase)
+                if ((infosEnTeteASupprimer & DocumentChargementEnum.DocumentAdresseLivraison) == DocumentChargementEnum.DocumentAdresseLivraison)
                     documentBase.AdresseLivraison = null;
 
-                if ((infosEnTeteASupprimer & DocumentChargementEnum.DocumentInformationBase) == DocumentChargementEnum.DocumentInformationBase)
+                if ((infosEnTeteASupprimer & DocumentChargementEnum.DocumentInformations) == DocumentChargementEnum.DocumentInformations)
                     documentBase.DocumentInformation = null;
 
-                if ((infosEnTeteASupprimer & DocumentChargementEnum.DocumentStockComptaMatBase) ==
-                    DocumentChargementEnum.DocumentStockComptaMatBase)
+                if ((infosEnTeteASupprimer & DocumentChargementEnum.DocumentStockComptaMat) ==
+                    DocumentChargementEnum.DocumentStockComptaMat)
                     documentBase.DocumentStockComptaMat = null;
 
-                if ((infosEnTeteASupprimer & DocumentChargementEnum.DocumentSyntheseBase) == DocumentChargementEnum.DocumentSyntheseBase)
+                if ((infosEnTeteASupprimer & DocumentChargementEnum.DocumentSynthese) == DocumentChargementEnum.DocumentSynthese)
                     documentBase.DocumentSynthese = null;
 
-                if ((infosEnTeteASupprimer & DocumentChargementEnum.DocumentTiersBase) ==
-                   DocumentChargementEnum.DocumentTiersBase)
+                if ((infosEnTeteASupprimer & DocumentChargementEnum.DocumentTiers) ==
+                   DocumentChargementEnum.DocumentTiers)
                     documentBase.DocumentTiers = null;
 
                 //Détails interop à compléter
-                if (infosDetailASupprimer != DocumentDetailChargementEnum.Rien)
+                if (infosDetailASupprimer != DocumentDetailChargementEnum.None)
                 {
                     InvaliderElementDetail(documentBase.Lignes, infosDetailASupprimer);
                     InvaliderElementDetail(documentBase.Ports, infosDetailASupprimer);
@@ -822,22 +822,22 @@ namespace Lanlavik.GC.GestionCom.Documents
 
             foreach (DocumentDetailBase documentDetail in listeDocumentDetail)
             {
-                if ((infosDetailASupprimer & DocumentDetailChargementEnum.ArticlesAssocies) == DocumentDetailChargementEnum.ArticlesAssocies)
+                if ((infosDetailASupprimer & DocumentDetailChargementEnum.DocumentDetailArticlesAssocies) == DocumentDetailChargementEnum.DocumentDetailArticlesAssocies)
                     documentDetail.ArticlesAssocies = null;
 
-                if ((infosDetailASupprimer & DocumentDetailChargementEnum.Information) == DocumentDetailChargementEnum.Information)
+                if ((infosDetailASupprimer & DocumentDetailChargementEnum.DocumentDetailInformation) == DocumentDetailChargementEnum.DocumentDetailInformation)
                     documentDetail.DocumentDetailInformation = null;
 
-                if ((infosDetailASupprimer & DocumentDetailChargementEnum.Historique) == DocumentDetailChargementEnum.Historique)
+                if ((infosDetailASupprimer & DocumentDetailChargementEnum.DocumentDetailHistorique) == DocumentDetailChargementEnum.DocumentDetailHistorique)
                     documentDetail.DocumentDetailHistorique = null;
 
-                if ((infosDetailASupprimer & DocumentDetailChargementEnum.StockComptaMatDetail) == DocumentDetailChargementEnum.StockComptaMatDetail)
+                if ((infosDetailASupprimer & DocumentDetailChargementEnum.DocumentDetailStockComptaMat) == DocumentDetailChargementEnum.DocumentDetailStockComptaMat)
                     documentDetail.DocumentDetailStockComptaMat = null;
 
-                if ((infosDetailASupprimer & DocumentDetailChargementEnum.Synthese) == DocumentDetailChargementEnum.Synthese)
+                if ((infosDetailASupprimer & DocumentDetailChargementEnum.DocumentDetailSynthese) == DocumentDetailChargementEnum.DocumentDetailSynthese)
                     documentDetail.DocumentDetailSynthese = null;
 
-                if ((infosDetailASupprimer & DocumentDetailChargementEnum.Produit) == DocumentDetailChargementEnum.Produit)
+                if ((infosDetailASupprimer & DocumentDetailChargementEnum.DocumentProduit) == DocumentDetailChargementEnum.DocumentProduit)
                     documentDetail.Produit = null;
             }
         }

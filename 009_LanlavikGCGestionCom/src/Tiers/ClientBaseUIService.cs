@@ -39,12 +39,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // A cache miss loads every header group except CLIENT, because
             // ChargerClientsBaseAppelService always copies the base fields whatever flags are
             // passed.
-            ClientChargementEnum infosEnTeteACharger = ClientChargementEnum.CLIENT | ClientChargementEnum.FACTURATION |
-                                                       ClientChargementEnum.LIVRAISON |
-                                                       ClientChargementEnum.ADRESSE_FACTURATION |
-                                                       ClientChargementEnum.ADRESSE_LIVRAISON |
-                                                       ClientChargementEnum.ZONELIBRE |
-                                                       ClientChargementEnum.EDI | ClientChargementEnum.DIVERS;
+            ClientChargementEnum infosEnTeteACharger = ClientChargementEnum.Base | ClientChargementEnum.Facturation |
+                                                       ClientChargementEnum.Livraison |
+                                                       ClientChargementEnum.AdresseFacturation |
+                                                       ClientChargementEnum.AdresseLivraison |
+                                                       ClientChargementEnum.ZoneLibre |
+                                                       ClientChargementEnum.EDI | ClientChargementEnum.Divers;
             // Goes through the same hit-or-complete path as a public call, so a client already
             // cached but missing groups gets completed instead of reloaded.
             return DonnerClientBaseParId(key, infosEnTeteACharger, out br);
@@ -108,32 +108,32 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// </summary>
         private static void CompleterClientBase(ClientBase clientACompleter, ClientBase clientAAjouter, ClientChargementEnum infosEnteteAAjouter)
         {
-            if ((infosEnteteAAjouter & ClientChargementEnum.CLIENT) == ClientChargementEnum.CLIENT)
+            if ((infosEnteteAAjouter & ClientChargementEnum.Base) == ClientChargementEnum.Base)
             {
                 TransfererBase(clientACompleter, clientAAjouter);
             }
 
-            if ((infosEnteteAAjouter & ClientChargementEnum.FACTURATION) == ClientChargementEnum.FACTURATION)
+            if ((infosEnteteAAjouter & ClientChargementEnum.Facturation) == ClientChargementEnum.Facturation)
             {
                 clientACompleter.Facturation = clientAAjouter.Facturation;
             }
 
-            if ((infosEnteteAAjouter & ClientChargementEnum.ADRESSE_FACTURATION) == ClientChargementEnum.ADRESSE_FACTURATION)
+            if ((infosEnteteAAjouter & ClientChargementEnum.AdresseFacturation) == ClientChargementEnum.AdresseFacturation)
             {
                 clientACompleter.AdresseFacturation = clientAAjouter.AdresseFacturation;
             }
 
-            if ((infosEnteteAAjouter & ClientChargementEnum.LIVRAISON) == ClientChargementEnum.LIVRAISON)
+            if ((infosEnteteAAjouter & ClientChargementEnum.Livraison) == ClientChargementEnum.Livraison)
             {
                 clientACompleter.Livraison = clientAAjouter.Livraison;
             }
 
-            if ((infosEnteteAAjouter & ClientChargementEnum.ADRESSE_LIVRAISON) == ClientChargementEnum.ADRESSE_LIVRAISON)
+            if ((infosEnteteAAjouter & ClientChargementEnum.AdresseLivraison) == ClientChargementEnum.AdresseLivraison)
             {
                 clientACompleter.AdresseLivraison = clientAAjouter.AdresseLivraison;
             }
 
-            if ((infosEnteteAAjouter & ClientChargementEnum.ZONELIBRE) == ClientChargementEnum.ZONELIBRE)
+            if ((infosEnteteAAjouter & ClientChargementEnum.ZoneLibre) == ClientChargementEnum.ZoneLibre)
             {
                 clientACompleter.ZoneLibre = clientAAjouter.ZoneLibre;
             }
@@ -143,7 +143,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 clientACompleter.EDI = clientAAjouter.EDI;
             }
 
-            if ((infosEnteteAAjouter & ClientChargementEnum.DIVERS) == ClientChargementEnum.DIVERS)
+            if ((infosEnteteAAjouter & ClientChargementEnum.Divers) == ClientChargementEnum.Divers)
             {
                 clientACompleter.Divers = clientAAjouter.Divers;
             }
@@ -151,40 +151,40 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         private static ClientChargementEnum DonnerInfosManquantesEntete(ClientBase clientBase, ClientChargementEnum infosACharger)
         {
-            ClientChargementEnum infosManquantes = ClientChargementEnum.AUCUN;
+            ClientChargementEnum infosManquantes = ClientChargementEnum.None;
             // CLIENT is flagged as missing only when it was NOT requested and Code is null, the
             // reverse of the other groups; a Code nulled by InvaliderElement(CLIENT) is therefore
             // refetched only on calls that leave CLIENT out.
-            if (((infosACharger & ClientChargementEnum.CLIENT) == 0) && clientBase.Code == null)
+            if (((infosACharger & ClientChargementEnum.Base) == 0) && clientBase.Code == null)
             {
-                infosManquantes |= ClientChargementEnum.CLIENT;
+                infosManquantes |= ClientChargementEnum.Base;
             }
 
             // A group counts as missing only when it was requested and its property is null, so a
             // group the server returned as null is asked for again on every call.
-            if (((infosACharger & ClientChargementEnum.FACTURATION) == ClientChargementEnum.FACTURATION) && clientBase.Facturation == null)
+            if (((infosACharger & ClientChargementEnum.Facturation) == ClientChargementEnum.Facturation) && clientBase.Facturation == null)
             {
-                infosManquantes |= ClientChargementEnum.FACTURATION;
+                infosManquantes |= ClientChargementEnum.Facturation;
             }
 
-            if (((infosACharger & ClientChargementEnum.ADRESSE_FACTURATION) == ClientChargementEnum.ADRESSE_FACTURATION) && clientBase.AdresseFacturation == null)
+            if (((infosACharger & ClientChargementEnum.AdresseFacturation) == ClientChargementEnum.AdresseFacturation) && clientBase.AdresseFacturation == null)
             {
-                infosManquantes |= ClientChargementEnum.ADRESSE_FACTURATION;
+                infosManquantes |= ClientChargementEnum.AdresseFacturation;
             }
 
-            if (((infosACharger & ClientChargementEnum.LIVRAISON) == ClientChargementEnum.LIVRAISON) && clientBase.Livraison == null)
+            if (((infosACharger & ClientChargementEnum.Livraison) == ClientChargementEnum.Livraison) && clientBase.Livraison == null)
             {
-                infosManquantes |= ClientChargementEnum.LIVRAISON;
+                infosManquantes |= ClientChargementEnum.Livraison;
             }
 
-            if (((infosACharger & ClientChargementEnum.ADRESSE_LIVRAISON) == ClientChargementEnum.ADRESSE_LIVRAISON) && clientBase.AdresseLivraison == null)
+            if (((infosACharger & ClientChargementEnum.AdresseLivraison) == ClientChargementEnum.AdresseLivraison) && clientBase.AdresseLivraison == null)
             {
-                infosManquantes |= ClientChargementEnum.ADRESSE_LIVRAISON;
+                infosManquantes |= ClientChargementEnum.AdresseLivraison;
             }
 
-            if (((infosACharger & ClientChargementEnum.ZONELIBRE) == ClientChargementEnum.ZONELIBRE) && clientBase.ZoneLibre == null)
+            if (((infosACharger & ClientChargementEnum.ZoneLibre) == ClientChargementEnum.ZoneLibre) && clientBase.ZoneLibre == null)
             {
-                infosManquantes |= ClientChargementEnum.ZONELIBRE;
+                infosManquantes |= ClientChargementEnum.ZoneLibre;
             }
 
             if (((infosACharger & ClientChargementEnum.EDI) == ClientChargementEnum.EDI) && clientBase.EDI == null)
@@ -192,9 +192,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 infosManquantes |= ClientChargementEnum.EDI;
             }
 
-            if (((infosACharger & ClientChargementEnum.DIVERS) == ClientChargementEnum.DIVERS) && clientBase.Divers == null)
+            if (((infosACharger & ClientChargementEnum.Divers) == ClientChargementEnum.Divers) && clientBase.Divers == null)
             {
-                infosManquantes |= ClientChargementEnum.DIVERS;
+                infosManquantes |= ClientChargementEnum.Divers;
             }
 
             return infosManquantes;
@@ -249,27 +249,27 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
                     // Base fields are always copied, whatever flags were requested.
                     TransfererBase(clientACompleter, clientChargé);
-                    if ((infosEnTeteACharger & ClientChargementEnum.FACTURATION) == ClientChargementEnum.FACTURATION)
+                    if ((infosEnTeteACharger & ClientChargementEnum.Facturation) == ClientChargementEnum.Facturation)
                     {
                         clientACompleter.Facturation = clientChargé.Facturation;
                     }
 
-                    if ((infosEnTeteACharger & ClientChargementEnum.ADRESSE_FACTURATION) == ClientChargementEnum.ADRESSE_FACTURATION)
+                    if ((infosEnTeteACharger & ClientChargementEnum.AdresseFacturation) == ClientChargementEnum.AdresseFacturation)
                     {
                         clientACompleter.AdresseFacturation = clientChargé.AdresseFacturation;
                     }
 
-                    if ((infosEnTeteACharger & ClientChargementEnum.LIVRAISON) == ClientChargementEnum.LIVRAISON)
+                    if ((infosEnTeteACharger & ClientChargementEnum.Livraison) == ClientChargementEnum.Livraison)
                     {
                         clientACompleter.Livraison = clientChargé.Livraison;
                     }
 
-                    if ((infosEnTeteACharger & ClientChargementEnum.ADRESSE_LIVRAISON) == ClientChargementEnum.ADRESSE_LIVRAISON)
+                    if ((infosEnTeteACharger & ClientChargementEnum.AdresseLivraison) == ClientChargementEnum.AdresseLivraison)
                     {
                         clientACompleter.AdresseLivraison = clientChargé.AdresseLivraison;
                     }
 
-                    if ((infosEnTeteACharger & ClientChargementEnum.ZONELIBRE) == ClientChargementEnum.ZONELIBRE)
+                    if ((infosEnTeteACharger & ClientChargementEnum.ZoneLibre) == ClientChargementEnum.ZoneLibre)
                     {
                         clientACompleter.ZoneLibre = clientChargé.ZoneLibre;
                     }
@@ -279,7 +279,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                         clientACompleter.EDI = clientChargé.EDI;
                     }
 
-                    if ((infosEnTeteACharger & ClientChargementEnum.DIVERS) == ClientChargementEnum.DIVERS)
+                    if ((infosEnTeteACharger & ClientChargementEnum.Divers) == ClientChargementEnum.Divers)
                     {
                         clientACompleter.Divers = clientChargé.Divers;
                     }
@@ -407,7 +407,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// <returns>ClientChargementEnum.</returns>
         private static ClientChargementEnum RenvoyerInfosEnTeteACharger(Dictionary<Guid, ClientChargementEnum> dicInfos)
         {
-            ClientChargementEnum infosEnTeteACharger = ClientChargementEnum.AUCUN;
+            ClientChargementEnum infosEnTeteACharger = ClientChargementEnum.None;
 
             foreach (ClientChargementEnum infosACharger in dicInfos.Values.AsEnumerable().ToList())
             {
@@ -442,34 +442,34 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // A key not in the cache is ignored.
             if (Cache.TryGetByTechnicalKey(key, out clientRecherche))
             {
-                if ((infosEnTeteASupprimer & ClientChargementEnum.CLIENT) == ClientChargementEnum.CLIENT)
+                if ((infosEnTeteASupprimer & ClientChargementEnum.Base) == ClientChargementEnum.Base)
                 {
                     // Clearing Code marks the base part as not loaded for
                     // DonnerInfosManquantesEntete.
                     clientRecherche.Code = null;
                 }
 
-                if ((infosEnTeteASupprimer & ClientChargementEnum.FACTURATION) == ClientChargementEnum.FACTURATION)
+                if ((infosEnTeteASupprimer & ClientChargementEnum.Facturation) == ClientChargementEnum.Facturation)
                 {
                     clientRecherche.Facturation = null;
                 }
 
-                if ((infosEnTeteASupprimer & ClientChargementEnum.ADRESSE_FACTURATION) == ClientChargementEnum.ADRESSE_FACTURATION)
+                if ((infosEnTeteASupprimer & ClientChargementEnum.AdresseFacturation) == ClientChargementEnum.AdresseFacturation)
                 {
                     clientRecherche.AdresseFacturation = null;
                 }
 
-                if ((infosEnTeteASupprimer & ClientChargementEnum.LIVRAISON) == ClientChargementEnum.LIVRAISON)
+                if ((infosEnTeteASupprimer & ClientChargementEnum.Livraison) == ClientChargementEnum.Livraison)
                 {
                     clientRecherche.Livraison = null;
                 }
 
-                if ((infosEnTeteASupprimer & ClientChargementEnum.ADRESSE_LIVRAISON) == ClientChargementEnum.ADRESSE_LIVRAISON)
+                if ((infosEnTeteASupprimer & ClientChargementEnum.AdresseLivraison) == ClientChargementEnum.AdresseLivraison)
                 {
                     clientRecherche.AdresseLivraison = null;
                 }
 
-                if ((infosEnTeteASupprimer & ClientChargementEnum.ZONELIBRE) == ClientChargementEnum.ZONELIBRE)
+                if ((infosEnTeteASupprimer & ClientChargementEnum.ZoneLibre) == ClientChargementEnum.ZoneLibre)
                 {
                     clientRecherche.ZoneLibre = null;
                 }
@@ -479,7 +479,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     clientRecherche.EDI = null;
                 }
 
-                if ((infosEnTeteASupprimer & ClientChargementEnum.DIVERS) == ClientChargementEnum.DIVERS)
+                if ((infosEnTeteASupprimer & ClientChargementEnum.Divers) == ClientChargementEnum.Divers)
                 {
                     clientRecherche.Divers = null;
                 }

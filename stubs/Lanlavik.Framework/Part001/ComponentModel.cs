@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Lanlavik.ComponentModel
 {
-    /// <summary>Lifetime of a shared object. Here every scope lives as long as the process.</summary>
+    /// <summary>Lifetime of a shared object. Here every scope but PerResolve lives as long as the process.</summary>
     public enum ObjectScope
     {
         Process,
@@ -17,6 +17,16 @@ namespace Lanlavik.ComponentModel
         Session,
         DomainClient,
         ApplicationService,
+        Business,
+        Connection,
+        DataProvider,
+        Dossier,
+        Entreprise,
+        Norm,
+        Singleton,
+        Transaction,
+        /// <summary>Not shared: every request builds a new instance.</summary>
+        PerResolve,
     }
 
     public interface IObjectDescription<out T> where T : class
@@ -108,6 +118,10 @@ namespace Lanlavik.ComponentModel
             if (reference != null)
             {
                 return Resolve(reference.Target);
+            }
+            if (description.Scope == ObjectScope.PerResolve)
+            {
+                return description.CreateInstance();
             }
             lock (Instances)
             {
