@@ -15,7 +15,7 @@ using Lanlavik.GC.GestionCom.Compta;
 using Lanlavik.GC.GestionCom.Contracts;
 using Lanlavik.GC.GestionCom.Entities;
 using Lanlavik.GC.Common.ExternalServices;
-using Lanlavik.GuidHelper;
+using static Lanlavik.GuidHelper;
 using Entities = Lanlavik.GC.GestionCom.Entities;
 using Lanlavik.GC.GestionCom.UIContracts;
 

@@ -1146,7 +1146,7 @@ namespace Lanlavik.GC.GestionCom.Interop
         /// </summary>
         /// <param name="adresseInterop">Adresse Olecom</param>
         /// <param name="adresseACompleter">Adresse GC de destination</param>
-        private static void RenseignerAdresseDocument(DocumentAdresseCFGIPInterop adresseInterop, IW.Tiers.Adresse adresseACompleter)
+        private static void RenseignerAdresseDocument(DocumentAdresseCFGIPInterop adresseInterop, IW::Tiers.Adresse adresseACompleter)
         {
             // Copies the native address fields into the GC address one by one; the native postal
             // code of the distribution office maps to CodePostalBureauDistrib.
@@ -1168,9 +1168,9 @@ namespace Lanlavik.GC.GestionCom.Interop
         /// </summary>
         /// <param name="documentId">Document de facturation.</param>
         /// <returns>Renvoi de l'adresse</returns>
-        public BusinessResult<IW.Tiers.Adresse> ChargerAdresseFacturationDocument(Guid documentId)
+        public BusinessResult<IW::Tiers.Adresse> ChargerAdresseFacturationDocument(Guid documentId)
         {
-            BusinessResult<IW.Tiers.Adresse> retour = new BusinessResult<IW.Tiers.Adresse>();
+            BusinessResult<IW::Tiers.Adresse> retour = new BusinessResult<IW::Tiers.Adresse>();
 
             BusinessResult brC;
             string resultat = ExecuteToNativeWorld(CommandChargerAdrFacCFGIPDocument, documentId.ToString(), out brC);
@@ -1184,7 +1184,7 @@ namespace Lanlavik.GC.GestionCom.Interop
 
                 if (adresseRetour != null)
                 {
-                    retour.Value = new IW.Tiers.Adresse();
+                    retour.Value = new IW::Tiers.Adresse();
                     RenseignerAdresseDocument(adresseRetour, retour.Value); 
                 }
             }
@@ -1197,9 +1197,9 @@ namespace Lanlavik.GC.GestionCom.Interop
         /// </summary>
         /// <param name="documentId">Document de facturation.</param>
         /// <returns>Renvoi de l'adresse</returns>
-        public BusinessResult<IW.Tiers.Adresse> ChargerAdresseLivraisonDocument(Guid documentId)
+        public BusinessResult<IW::Tiers.Adresse> ChargerAdresseLivraisonDocument(Guid documentId)
         {
-            BusinessResult<IW.Tiers.Adresse> retour = new BusinessResult<IW.Tiers.Adresse>();
+            BusinessResult<IW::Tiers.Adresse> retour = new BusinessResult<IW::Tiers.Adresse>();
 
             BusinessResult brC;
             string resultat = ExecuteToNativeWorld(CommandChargerAdrLivCFGIPDocument, documentId.ToString(), out brC);
@@ -1212,7 +1212,7 @@ namespace Lanlavik.GC.GestionCom.Interop
 
                 if (adresseRetour != null)
                 {
-                    retour.Value = new IW.Tiers.Adresse();
+                    retour.Value = new IW::Tiers.Adresse();
                     RenseignerAdresseDocument(adresseRetour, retour.Value);  
                 }
             }

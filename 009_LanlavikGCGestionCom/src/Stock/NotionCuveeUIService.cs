@@ -5,7 +5,7 @@ using Lanlavik.Data;
 using Lanlavik.ServiceModel;
 using Lanlavik.GC.GestionCom.UIEntities;
 using System.Linq;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {

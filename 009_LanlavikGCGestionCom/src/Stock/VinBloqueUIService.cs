@@ -1,5 +1,6 @@
 using System;
 
+using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using System.Collections.Generic;

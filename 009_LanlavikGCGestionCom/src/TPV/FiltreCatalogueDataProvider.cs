@@ -8,7 +8,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.ServiceModel;
 using Lanlavik.GC.GestionCom.Produits.FamilleArticle;
 using Lanlavik.GC.ComptaMat.Parametre;
-using Lanlavik.GC.GestionCom.Produits.ProduitCst;
+using static Lanlavik.GC.GestionCom.Produits.ProduitCst;
 
 namespace Lanlavik.GC.GestionCom.TPV
 {

@@ -153,23 +153,6 @@ namespace Lanlavik.ComponentModel
         }
     }
 
-    /// <summary>Base of the client-side providers of business data.</summary>
-    public abstract partial class BusinessDataProviderBase : IObjectProviderOwner
-    {
-        public T InstanceFor<T>(IObjectDescription<T> description) where T : class
-        {
-            return ObjectContext.Resolve(description);
-        }
-    }
-
-    public partial class BusinessDataProviderDescription<T> : ObjectDescription<T> where T : class, new()
-    {
-        public BusinessDataProviderDescription(ObjectScope scope)
-            : base(scope)
-        {
-        }
-    }
-
     /// <summary>Relays a notification to every subscriber.</summary>
     public partial class UINotifier<TEventArgs> where TEventArgs : EventArgs
     {
@@ -205,6 +188,29 @@ namespace Lanlavik
             {
                 throw new ArgumentNullException(parameterName);
             }
+        }
+    }
+}
+
+// Framework namespace Lanlavik.Data (callers write Lanlavik.Data.BusinessDataProviderBase).
+namespace Lanlavik.Data
+{
+    using Lanlavik.ComponentModel;
+
+    /// <summary>Base of the client-side providers of business data.</summary>
+    public abstract partial class BusinessDataProviderBase : IObjectProviderOwner
+    {
+        public T InstanceFor<T>(IObjectDescription<T> description) where T : class
+        {
+            return ObjectContext.Resolve(description);
+        }
+    }
+
+    public partial class BusinessDataProviderDescription<T> : ObjectDescription<T> where T : class, new()
+    {
+        public BusinessDataProviderDescription(ObjectScope scope)
+            : base(scope)
+        {
         }
     }
 }

@@ -37,6 +37,12 @@ namespace Lanlavik.ComponentModel
         }
     }
 
+}
+
+namespace Lanlavik.Data
+{
+    using Lanlavik.ComponentModel;
+
     public abstract partial class BusinessDataProviderBase
     {
         public T InstanceFor<T>() where T : class, new()
