@@ -60,7 +60,8 @@ namespace Lanlavik.Data
         {
             if (typeof(TTechnicalKey) == typeof(EntityKey))
             {
-                return (TTechnicalKey)(object)new EntityKey(KeyProperties.Select(p => p.GetValue(entity, null)).ToArray());
+                // The same key as EntityKey.Create, so that a key built by a caller finds the entity.
+                return (TTechnicalKey)(object)EntityKey.Create(entity);
             }
             if (KeyProperties.Length == 0)
             {
