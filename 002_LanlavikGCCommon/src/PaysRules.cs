@@ -16,5 +16,14 @@ namespace Lanlavik.GC.Common
             return pays.DateEntreeUE.HasValue && pays.DateEntreeUE.Value.Date <= date.Date
                 && (!pays.DatesortieUE.HasValue || date.Date < pays.DatesortieUE.Value.Date);
         }
+
+        /// <summary>
+        /// True when the code is one of France's ISO codes (alpha-2, alpha-3 or numeric), whatever
+        /// its case.
+        /// </summary>
+        public static bool EstCodeIsoFrance(string codePays)
+        {
+            return Array.Exists(CommonCst.Pays.Pays_France, code => string.Equals(code, codePays, StringComparison.OrdinalIgnoreCase));
+        }
     }
 }

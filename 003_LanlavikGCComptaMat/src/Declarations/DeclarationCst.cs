@@ -376,6 +376,31 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             DepotCRD,
             [EnumValueDescription("Ecriture", "Ecriture")]
             Ecriture,
+            // e-declarations (p004core): the line natures the demat rules name; the files give no other code for them.
+            [EnumValueDescription("Racine", "Racine")]
+            [EnumMember()]
+            Racine,
+            [EnumValueDescription("Facture", "Facture")]
+            [EnumMember()]
+            Facture,
+            [EnumValueDescription("SousTotal", "SousTotal")]
+            [EnumMember()]
+            SousTotal,
+            [EnumValueDescription("Total", "Total")]
+            [EnumMember()]
+            Total,
+            [EnumValueDescription("SousLie", "SousLie")]
+            [EnumMember()]
+            SousLie,
+            [EnumValueDescription("Automatique", "Automatique")]
+            [EnumMember()]
+            Automatique,
+            [EnumValueDescription("NonValeeNonMouvemente", "NonValeeNonMouvemente")]
+            [EnumMember()]
+            NonValeeNonMouvemente,
+            [EnumValueDescription("Dontsortienregime", "Dontsortienregime")]
+            [EnumMember()]
+            Dontsortienregime,
         }
     }
 }

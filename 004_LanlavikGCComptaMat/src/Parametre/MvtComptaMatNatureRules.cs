@@ -4,9 +4,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
     using Lanlavik.Data;
     using Lanlavik.GC.ComptaMat.Declarations;
     using Lanlavik.GC.Common;
-    using Lanlavik.Requires;
+    using static Lanlavik.Requires;
 
-    using ParametreCst = Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 
     /// <summary>
     /// Règle de la nature des mouvements d'échange avec l'extérieur.

@@ -1849,6 +1849,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 		[global::Lanlavik.Data.EnumValueDescription("STOTSUR")]
 		STOTSUR,
 		[global::Lanlavik.Data.EnumValueDescription("STOCSUR")]
-		STOCSUR
+		STOCSUR,
+		// Actualys (p004core): the generic movement tag a line takes before its characterisation.
+		[global::Lanlavik.Data.EnumValueDescription("Mouvement")]
+		Mouvement
 	}
 }

@@ -984,14 +984,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             // A stock-start iteration raises both start and end. The end is then adjusted by each
             // later movement, for example start 100, in 20, out 30 gives end 90.
-            if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.StockDebut)
+            if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.StkVin)
             {
                 stock.StockDebut += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
                 stock.StockFin += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
 
                 iteration.CodeBalise = dematerialisationActualys.DonnerBaliseStock(iteration.DetentionDroit);
             }
-            else if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.Mouvement)
+            else if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.MvtVin)
             {
                 string typeMouvement = string.Empty;
                 string categorieMvt = string.Empty;
@@ -1091,13 +1091,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             // Each dictionary value is a running end stock: the start stock, plus inputs, minus
             // outputs. A non-zero value is reported after completion.
-            if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.StockDebut)
+            if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.StkVin)
             {
                 dico[libelle] += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
 
                 iteration.CodeBalise = dematerialisationActualys.DonnerBaliseStock(iteration.DetentionDroit);
             }
-            else if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.Mouvement)
+            else if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.MvtVin)
             {
                 // On force le numéro de balise à mouvement inventaire afin de pouvoir préciser le type d'inventaire via la caractérisation
                 iteration.CodeBalise = CodeBaliseEnum.Mouvement;
@@ -1536,7 +1536,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             {
                 var ligne = DonnerLigneCRD(couleur, categorieFiscale, centilisation, typeDRM, drmDematActualys);
 
-                if (iteration.NatureLigne == DeclarationCst.NatureLigneItérationCAPSUDematEnum.StockDebut)
+                if (iteration.NatureLigne == DeclarationCst.NatureLigneItérationCAPSUDematEnum.Stock)
                 {
                     // A stock-start iteration raises both start and end, and returns early. It is
                     // therefore not added to the balise-iteration index.
@@ -1776,7 +1776,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
                 string nature;
 
-                if (iteration.NatureLigne == DeclarationCst.NatureLigneItérationCAPSUDematEnum.StockDebut)
+                if (iteration.NatureLigne == DeclarationCst.NatureLigneItérationCAPSUDematEnum.Stock)
                 {
                     nature = "Stock";
                 }
@@ -1955,18 +1955,18 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             // The document type depends on the warehouse's validation system. Other systems, or
             // PSF with other title types, give an empty type, and the title is then dropped.
-            if (entrFisc.SystemeValidationTitre == ParametreCst.SystValidationTitreEnum.Thumbprint)
+            if (entrFisc.SystemeValidationTitre == ParametreCst.SystValidationTitreEnum.MachineATimbrer)
             {
                 return DRMDematActualysCst.TypeDocument.Empreinte;
             }
-            else if (entrFisc.SystemeValidationTitre == ParametreCst.SystValidationTitreEnum.PSF)
+            else if (entrFisc.SystemeValidationTitre == ParametreCst.SystValidationTitreEnum.PreValide)
             {
                 if (string.Equals(iteration.TitreType, ParametreCst.TypeTitreMvtEnum.DAA.GetDataValue(), StringComparison.OrdinalIgnoreCase))
                 {
                     return DRMDematActualysCst.TypeDocument.DaaDac;
                 }
                 else if (string.Equals(iteration.TitreType, ParametreCst.TypeTitreMvtEnum.DSA.GetDataValue(), StringComparison.OrdinalIgnoreCase)
-                         || string.Equals(iteration.TitreType, ParametreCst.TypeTitreMvtEnum.Inconnu.GetDataValue(), StringComparison.OrdinalIgnoreCase))
+                         || string.Equals(iteration.TitreType, ParametreCst.TypeTitreMvtEnum.Aucun.GetDataValue(), StringComparison.OrdinalIgnoreCase))
                 {
                     return DRMDematActualysCst.TypeDocument.DsaDsac;
                 }
@@ -2394,7 +2394,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 {
                     NatureMvt = ParametreCst.MvtComptaMatNature.Inventaire.GetDataValue(),
                     SortieTaxable = CommonCst.CODE_NON,
-                    NatureLigne = DeclarationCst.NatureLigneDRMBalance.Mouvement,
+                    NatureLigne = DeclarationCst.NatureLigneDRMBalance.MvtVin,
                     TypeMvtProduit = ParametreCst.MvtComptaMatType.VinAlc.GetDataValue()
                 };
 

@@ -362,7 +362,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             bool estControleParametres)
         {
             // Ne pas traiter les balises sans degré
-            if ((iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.Stock
+            if ((iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.StkVin
                  && DematerialisationRules.EstLibelleFiscalDegreSaisissable(vinAlc.DematLibelleFiscal) && iteration.Degre == 0)
                 || iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.Automatique
                 || iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.NonValeeNonMouvemente
@@ -441,7 +441,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     mouvementsBalances.DroitsSuspendus.Add(produitDroitsSuspendus);
                 }
                 if (object.Equals(iteration.NatureLigne,
-                                  DeclarationCst.NatureLigneDRMBalance.Mouvement))
+                                  DeclarationCst.NatureLigneDRMBalance.MvtVin))
                 {
                     if (DematerialisationRules.EstEntree(iteration))
                     {
@@ -457,7 +457,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     DematerialisationRules.TraitementsPostAjoutsMouvements(dicBalisesIterations, iteration, rapportErreur, estControleParametres);
                 }
                 else if (object.Equals(iteration.NatureLigne,
-                                       DeclarationCst.NatureLigneDRMBalance.Stock))
+                                       DeclarationCst.NatureLigneDRMBalance.StkVin))
                 {
                     produitDroitsSuspendus.BalanceStock.StockDebutPeriode += iteration.VolEffEntree;
                     iteration.CodeBalise = CodeBaliseEnum.CielViti_StockSuspendu;
@@ -473,7 +473,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     ParametreDeclarationCst.ProduitDerive.VinansDetenusDansEntrepotsFiscaux.GetDataValue(),
                     StringComparison.OrdinalIgnoreCase);
 
-                if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.Stock)
+                if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.StkVin)
                 {
                     DematerialisationRules.CompleterRapportErreurDepuisIterationBALAN(iteration, rapportErreur, DematerialisationRules.ObtenirRessourceRapportErreurDematerialisation("ProduitNonGere"), estBloquant);
                 }
@@ -630,7 +630,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // Movement lines update entries or exits and tag grouping; stock lines only add to
             // opening stock. Both then update the end stock.
             if (object.Equals(iteration.NatureLigne,
-                              DeclarationCst.NatureLigneDRMBalance.Mouvement))
+                              DeclarationCst.NatureLigneDRMBalance.MvtVin))
             {
                 //==== START_CIELVITI_V1.1.2 ====
                 if (DematerialisationRules.EstEntree(iteration))
@@ -647,7 +647,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 DematerialisationRules.TraitementsPostAjoutsMouvements(dicBalisesIterations, iteration, rapportErreur, estControleParametres);
             }
             else if (object.Equals(iteration.NatureLigne,
-                                   DeclarationCst.NatureLigneDRMBalance.Stock))
+                                   DeclarationCst.NatureLigneDRMBalance.StkVin))
             {
                 produitDroitsAcquittes.BalanceStock.StockDebutPeriode
                     += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
@@ -814,7 +814,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             }
 
             if (object.Equals(iteration.NatureLigne,
-                              DeclarationCst.NatureLigneDRMBalance.Mouvement))
+                              DeclarationCst.NatureLigneDRMBalance.MvtVin))
             {
                 if (DematerialisationRules.EstEntree(iteration))
                 {
@@ -829,7 +829,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 DematerialisationRules.TraitementsPostAjoutsMouvements(dicBalisesIterations, iteration, rapportErreur, estControleParametres);
             }
             else if (object.Equals(iteration.NatureLigne,
-                                   DeclarationCst.NatureLigneDRMBalance.Stock))
+                                   DeclarationCst.NatureLigneDRMBalance.StkVin))
             {
                 produitDroitsSuspendus.BalanceStock.StockDebutPeriode
                     += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
@@ -2181,7 +2181,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             if (string.Equals(vinEtAlcool.DematLibelleFiscal,
                              VinAlcLibelleFiscauxCst.BOISSONS_FERMENTEES_AUTRES_PREMIX, StringComparison.OrdinalIgnoreCase) &&
                  object.Equals(iterationBALAN.NatureLigne,
-                               DeclarationCst.NatureLigneDRMBalance.Mouvement) &&
+                               DeclarationCst.NatureLigneDRMBalance.MvtVin) &&
                  iterationBALAN.Degre == 0)
             {
                 // The last flag is !estControleParametres, so these are blocking during generation

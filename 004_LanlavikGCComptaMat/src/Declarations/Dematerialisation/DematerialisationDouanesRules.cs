@@ -195,7 +195,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // The zero-degree premix check applies only to movement lines. Stock lines of the same
             // label are dropped later in TraiterVinAlc.
             if (string.Equals(vinEtAlcool.DematLibelleFiscal, VinAlcLibelleFiscauxCst.BOISSONS_FERMENTEES_AUTRES_PREMIX, StringComparison.OrdinalIgnoreCase) &&
-                object.Equals(iterationBALAN.NatureLigne, DeclarationCst.NatureLigneDRMBalance.Mouvement) &&
+                object.Equals(iterationBALAN.NatureLigne, DeclarationCst.NatureLigneDRMBalance.MvtVin) &&
                 iterationBALAN.Degre == 0d)
             {
                 DematerialisationRules.CompleterRapportErreurDepuisIterationBALAN(iterationBALAN, rapportErreur,
@@ -206,7 +206,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             // This bottled beer check in suspension passes true whatever the mode. The premix and
             // observation checks pass the negation of estControleParametres instead.
-            if (object.Equals(iterationBALAN.NatureLigne, DeclarationCst.NatureLigneDRMBalance.Mouvement) &&
+            if (object.Equals(iterationBALAN.NatureLigne, DeclarationCst.NatureLigneDRMBalance.MvtVin) &&
                 vinEtAlcool.TypeVinAlcId == ParametreCst.TypeVinAlcCode.Biere && vinEtAlcool.EstPaiementMiseBt &&
                 string.Equals(iterationBALAN.TypeContenant, EnumHelper.GetDataValue(ParametreCst.TypeContenant.Bouteille),
                               StringComparison.Ordinal) &&
@@ -267,7 +267,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             // A stock line with a zero degree, for a fiscal label whose degree is entered by hand,
             // is dropped completely. It adds nothing to opening or closing stock and gets no tag.
-            if (object.Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.Stock) && DematerialisationRules.EstLibelleFiscalDegreSaisissable(vinAlc.DematLibelleFiscal) && iteration.Degre == 0)
+            if (object.Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.StkVin) && DematerialisationRules.EstLibelleFiscalDegreSaisissable(vinAlc.DematLibelleFiscal) && iteration.Degre == 0)
             {	// Stock : Bière, Boissons fermentées non dénommées ou Boissons fermentées Autres
                 return;
             }
@@ -363,7 +363,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // line.
             balanceDroitsSuspendusVinAlc.Observations = DematerialisationRules.CompleterObservations(balanceDroitsSuspendusVinAlc.Observations, iteration.Observations);
 
-            if (object.Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.Mouvement))
+            if (object.Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.MvtVin))
             {
                 if (string.Equals(iteration.Sens, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Sortie), StringComparison.OrdinalIgnoreCase))
                 {
@@ -377,7 +377,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                         estControleParametres, vinAlc);
                 }
             }
-            else if (object.Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.Stock))
+            else if (object.Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.StkVin))
             {
                 // Stock lines feed only the opening stock. Movement lines feed the entry and exit
                 // tags.
@@ -616,7 +616,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             // Only Entree and Sortie directions are placed. Other directions still reach the end
             // stock update below.
-            if (object.Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.Mouvement))
+            if (object.Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.MvtVin))
             {
                 if (string.Equals(iteration.Sens, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Entree), StringComparison.OrdinalIgnoreCase))
                 {
@@ -631,7 +631,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                                                   estControleParametres, vinAlc);
                 }
             }
-            else if (object.Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.Stock))
+            else if (object.Equals(iteration.NatureLigne, DeclarationCst.NatureLigneDRMBalance.StkVin))
             {
                 balanceDroitsAcquittesVinAlc.BalanceStock.StockDebutPeriode += DematerialisationRules.DonnerVolumeEntree(iteration, vinAlc);
                 iteration.CodeBalise = CodeBaliseEnum.Douanes_StockDroitsAcquittes;
@@ -851,7 +851,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             }
             // A stock line is reported as an ignored product, but it still gets a stock tag that
             // depends on its duty status.
-            if (iteration.NatureLigne == (DeclarationCst.NatureLigneDRMBalance.Stock))
+            if (iteration.NatureLigne == (DeclarationCst.NatureLigneDRMBalance.StkVin))
             {
                 DematerialisationRules.CompleterRapportErreurDepuisIterationBALAN(iteration, rapportErreur, ApplicationResources.Instance.GetString("ComptaMat.Declarations.RapportErreurDematerialisation.ProduitIgnore"), false);
 

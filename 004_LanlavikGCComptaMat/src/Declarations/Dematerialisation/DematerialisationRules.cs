@@ -1005,7 +1005,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             String referenceErreur;
             ParametreCst.MvtComptaMatNature mvtComptaMatNature;
-            if (iteration.NatureLigne == DeclarationCst.NatureLigneItérationCAPSUDematEnum.PremièreLigneMvt)
+            if (iteration.NatureLigne == DeclarationCst.NatureLigneItérationCAPSUDematEnum.Stock)
             {
                 // The first capsule line is a stock line and shows the fixed text "Stock".
                 referenceErreur = "Stock";
@@ -1306,15 +1306,15 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 Centilisation = mvtComptaMatDetail.Centilisation,
                 Couleur = mvtComptaMatDetail.CouleurCapsuleId,
                 NatureLigne = string.Equals(mvtComptaMatDetail.MvtComptaMatNatureId, ParametreCst.STOCK, StringComparison.OrdinalIgnoreCase)
-                                  ? DeclarationCst.NatureLigneItérationCAPSUDematEnum.PremièreLigneMvt
-                                  : DeclarationCst.NatureLigneItérationCAPSUDematEnum.LigneMvt,
+                                  ? DeclarationCst.NatureLigneItérationCAPSUDematEnum.Stock
+                                  : DeclarationCst.NatureLigneItérationCAPSUDematEnum.Mouvement,
                 NatureMvt = mvtComptaMatDetail.MvtComptaMatNatureId,
                 Quantite = Convert.ToInt32(mvtComptaMatDetail.Quantite),
                 Sens = EnumHelper.GetValueOfEnum<ParametreCst.MvtComptaMatSens>(mvtComptaMatDetail.MvtComptaMatSensId),
                 TypeCapsule = mvtComptaMatDetail.TypeCapsuleId,
                 TypePaiement = EntrFiscRules.PaiementCapsule(EnumHelper.GetValueOfEnum<ParametreCst.TypeCapsuleEnum>(mvtComptaMatDetail.TypeCapsuleId), entrFisc).Value,
                 TypeConditionnement = mvtComptaMatDetail.TypeConditionnementId != null
-                 ? mvtComptaMatDetail.TypeConditionnementId.Value : TypeConditionnementEnum.Normal
+                 ? mvtComptaMatDetail.TypeConditionnementId.Value : TypeConditionnementEnum.Bouteille
 
             };
 

@@ -13,10 +13,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
     /// Rules shared by the XML declaration formats (customs, CIEL Viti, Bordeaux...), written from
     /// their callers. The INAO code and the personalised label of a wine stand in
     /// <see cref="DematerialisationCielVitiRules"/>; the capsule account, accompanying document and
-    /// non-discharge members (AjouterCentilisation, AjouterDocumentAccompagnement,
-    /// AjouterReleverNonApurement, ConstruireLibelleCapsule) are still to be written.
+    /// non-discharge members stand in DematerialisationXMLRules.Capsules.cs.
     /// </summary>
-    internal static class DematerialisationXMLRules
+    internal static partial class DematerialisationXMLRules
     {
         /// <summary>
         /// Fiscal category of a capsule line, from its colour; null when the colour is of no
