@@ -67,6 +67,8 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.ParamMailGRCService),
             typeof(GestionCom.Tiers.ParamMailGRCTPVService),
             typeof(GestionCom.Tiers.ProfilCommercialService),
+            typeof(GestionCom.Agenda.Planning.ParamPlanningService),
+            typeof(GestionCom.GRC.ParamCourrierMailingService),
             typeof(GestionCom.Utilitaires.PurgeDonnees.PurgeMvtMetiersServiceOneWay),
         };
 

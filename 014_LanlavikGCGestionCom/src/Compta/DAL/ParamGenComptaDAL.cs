@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using Lanlavik.GC.Common.DAL;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
+using Lanlavik.GC.Common;
 
 namespace Lanlavik.GC.GestionCom.Compta.DAL
 {

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using Lanlavik.Data.SqlClient;
+using Lanlavik.Progiciel.Data.SqlClient;
+
+namespace Lanlavik.GC.Common.DAL
+{
+    /// <summary>
+    /// Paramètres table (listes de valeurs) des requêtes GC : chaque valeur devient une ligne (DomainId, Value) portant
+    /// le domaine du service, que la requête joint sur la table de ce domaine.
+    /// </summary>
+    public static class SQLHelperGC
+    {
+        public static DataAccessTableParameterDomainGuid AlimenterSqlParameterpourJointureTypeTableDomainGuid(IEnumerable<Guid> liste, string nom)
+        {
+            return Alimenter(new DataAccessTableParameterDomainGuid(nom), liste);
+        }
+
+        public static DataAccessTableParameterDomainInt AlimenterSqlParameterpourJointureTypeTableDomainInt(IEnumerable<int> liste, string nom)
+        {
+            return Alimenter(new DataAccessTableParameterDomainInt(nom), liste);
+        }
+
+        public static DataAccessTableParameterDomainString AlimenterSqlParameterpourJointureTypeTableDomainString(IEnumerable<string> liste, string nom)
+        {
+            return Alimenter(new DataAccessTableParameterDomainString(nom), liste);
+        }
+
+        /// <summary>Ajoute à la commande le paramètre table de ce nom portant les identifiants.</summary>
+        public static void AlimenterSqlDataRecordTypeTableDomainGuid(IEnumerable<Guid> liste, string nom, DataAccessCommand commande)
+        {
+            commande.SetParam(AlimenterSqlParameterpourJointureTypeTableDomainGuid(liste, nom));
+        }
+
+        /// <summary>Ajoute à la commande le paramètre table de ce nom portant les entiers.</summary>
+        public static void AlimenterSqlDataRecordTypeTableDomainInt(IEnumerable<int> liste, string nom, DataAccessCommand commande)
+        {
+            commande.SetParam(AlimenterSqlParameterpourJointureTypeTableDomainInt(liste, nom));
+        }
+
+        private static TParam Alimenter<TParam, T>(TParam parametre, IEnumerable<T> liste) where TParam : DataAccessTableParameterDomain<T>
+        {
+            int domaine = GCService.RenvoyerDomaine();
+            foreach (T valeur in liste)
+            {
+                parametre.AddLine(domaine, valeur);
+            }
+            return parametre;
+        }
+    }
+}
