@@ -38,6 +38,35 @@ namespace Lanlavik.GC.Common.DAL
             commande.SetParam(AlimenterSqlParameterpourJointureTypeTableDomainInt(liste, nom));
         }
 
+        /// <summary>
+        /// Ajoute à la commande le paramètre table de ce nom (table SQL TypeTable, colonne Id, et DomainId portant le
+        /// domaine du service quand inclureDomaine), une ligne par valeur, que la requête joint sur sa colonne Id.
+        /// </summary>
+        public static void AlimenterSqlParameterPourJointureTypeTable<T>(IEnumerable<T> liste, DataAccessCommand commande, string nom, bool inclureDomaine)
+        {
+            TableIds<T> table = new TableIds<T>(nom, inclureDomaine);
+            foreach (T valeur in liste)
+            {
+                if (inclureDomaine)
+                {
+                    table.Table.Rows.Add(GCService.RenvoyerDomaine(), valeur);
+                }
+                else
+                {
+                    table.Table.Rows.Add(valeur);
+                }
+            }
+            commande.SetParam(table);
+        }
+
+        private sealed class TableIds<T> : DataAccessTableParameterBase
+        {
+            public TableIds(string nom, bool inclureDomaine)
+                : base(nom, "TypeTable" + (inclureDomaine ? "Domain" : string.Empty) + typeof(T).Name + "Id", inclureDomaine ? new[] { Column<int>("DomainId"), Column<T>("Id") } : new[] { Column<T>("Id") })
+            {
+            }
+        }
+
         private static TParam Alimenter<TParam, T>(TParam parametre, IEnumerable<T> liste) where TParam : DataAccessTableParameterDomain<T>
         {
             int domaine = GCService.RenvoyerDomaine();
