@@ -15,3 +15,5 @@ namespace Lanlavik.GC.ComptaMat.StockCalcul.PuissanceCalcul { }
 namespace Lanlavik.GC.ComptaMat.Tiers { }
 namespace Lanlavik.GC.Tools.IW.Common.Rules { }
 namespace Lanlavik.GC.Tools.IW.Procedure.ArgumentProcedure { }
+// Bordeaux e-declaration rules:
+namespace Lanlavik.GC.ComptaMat.Entities { }

@@ -4,11 +4,13 @@ using System.Globalization;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.ComptaMat.BusinessErrorKindsComptaMat;
+using static Lanlavik.GC.ComptaMat.BusinessErrorKindsComptaMat;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bordeaux;
 using Lanlavik.GC.ComptaMat.Entities;
 using Lanlavik.GC.ComptaMat.Parametre;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using EntrFisc = Lanlavik.GC.ComptaMat.Parametre.EntrFisc;
+using VinAlc = Lanlavik.GC.ComptaMat.Parametre.VinAlc;
 
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 {
@@ -553,7 +555,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 			else if (iteration.NatureLigne == DeclarationCst.NatureLigneDRMBalance.StockInitial)
 			{
 				droitsSuspendusProduit.BalanceStocks.StockDebutPeriode += DonnerVolumeEntree(iteration, vinAlc);
-				iteration.CodeBalise = CodeBaliseEnum.C66;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_StockDroitsSuspendus;
 			}
 
 			// The end stock is updated for every line, whatever its nature.
@@ -654,13 +656,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 			{
 				droitsSuspendusBalanceStocks.EntreesPeriode.VolumeProduit += DonnerVolumeEntree(iteration, vinAlc);
 				droitsSuspendusBalanceStocks.EntreesPeriode.VolumeProduitSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C32;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_VolumeProduitDroitsSuspendus;
 			}
 			else if (EstRachatReintegrations(iteration))
 			{
 				droitsSuspendusBalanceStocks.EntreesPeriode.AchatsReintegrations += DonnerVolumeEntree(iteration, vinAlc);
 				droitsSuspendusBalanceStocks.EntreesPeriode.AchatsReintegrationsSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C33;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_AchatsReintegrationDroitsSuspendus;
 			}
 			else if (EstReplacementSuspension(iteration))
 			{
@@ -688,13 +690,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 					droitsSuspendusBalanceStocks.EntreesPeriode.Replacements.ReplacementSuspension.Add(replacementSuspension);
 				}
 
-				iteration.CodeBalise = CodeBaliseEnum.C34;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_ReplacementDroitsSuspendus;
 			}
 			else if (EstAutreEntree(iteration))
 			{
 				droitsSuspendusBalanceStocks.EntreesPeriode.AutresEntrees += DonnerVolumeEntree(iteration, vinAlc);
 				droitsSuspendusBalanceStocks.EntreesPeriode.AutresEntreesSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C35;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_AutresEntreesDroitsSuspendus;
 			}
 			else if (EstRetourEmbouteillage(iteration) ||
 				EstRetourElaborationOuAutreTravailAFacon(iteration) ||
@@ -722,7 +724,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 			else
 			{
 				// Entries that match no rule get C0, so the balise checks can pick them out.
-				iteration.CodeBalise = CodeBaliseEnum.C0;
+				iteration.CodeBalise = CodeBaliseEnum.Inconnu;
 			}
 		}
 
@@ -746,7 +748,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
 			droitsSuspendusBalanceStocks.EntreesPeriode.MouvementsTemporaires.TravailAFacon += DonnerVolumeEntree(iteration, vinAlc);
 			droitsSuspendusBalanceStocks.EntreesPeriode.MouvementsTemporaires.TravailAFaconSpecified = true;
-			iteration.CodeBalise = CodeBaliseEnum.C38;
+			iteration.CodeBalise = CodeBaliseEnum.Bordeaux_TravailAFaconDroitsSuspendus;
 		}
 
 		/// <summary>
@@ -802,25 +804,25 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 			{
 				mouvementsTemporaires.Embouteillage += DonnerVolumeEntree(iteration, vinAlc);
 				mouvementsTemporaires.EmbouteillageSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C36;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_EmbouteillageEntreesDroitsSuspendus;
 			}
 			else if (EstRetourElaborationOuAutreTravailAFacon(iteration))
 			{
 				mouvementsTemporaires.TravailAFacon += DonnerVolumeEntree(iteration, vinAlc);
 				mouvementsTemporaires.TravailAFaconSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C38;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_TravailAFaconDroitsSuspendus;
 			}
 			else if (EstRetourDistillation(iteration))
 			{
 				mouvementsTemporaires.DistillationAFacon += DonnerVolumeEntree(iteration, vinAlc);
 				mouvementsTemporaires.DistillationAFaconSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C39;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_DistillationAFaconDroitsSuspendus;
 			}
 			else if (EstRetourDAARelogement(iteration))
 			{
 				mouvementsTemporaires.Relogement += DonnerVolumeEntree(iteration, vinAlc);
 				mouvementsTemporaires.RelogementSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C37;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_RelogementEntreesDroitsSuspendus;
 			}
 		}
 
@@ -938,7 +940,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 				}
 
 				mouvementsInternes.RepliDeclaTransfChgtAppellationDetailSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C40;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_RepliDeclassementDroitsSuspendus;
 			}
 			else if (EstChangementDeCompteOuRevendication(iteration))
 			{
@@ -946,19 +948,19 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 				mouvementsInternes.ReplisDeclassementTransfertChangementAppellationSpecified = true;
 				AjouterReplisDeclassementTransfertChangementAppellationDetail(mouvementsInternes, DonnerVolumeEntree(iteration, vinAlc), TypeMvtRepDecTraType.CHANGEMENT_COMPTE_APPELLATION);
 				mouvementsInternes.RepliDeclaTransfChgtAppellationDetailSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C40;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_RepliDeclassementDroitsSuspendus;
 			}
 			else if (EstMutageOuReductionOuTirageOuManipulation(iteration.NatureMvt))
 			{
 				mouvementsInternes.Manipulations += DonnerVolumeEntree(iteration, vinAlc);
 				mouvementsInternes.ManipulationsSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C41;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_ManipulationsDroitsSuspendus;
 			}
 			else if (EstEntreeIntegrationVCI(iteration))
 			{
 				mouvementsInternes.IntegrationVCIAgree += DonnerVolumeEntree(iteration, vinAlc);
 				mouvementsInternes.IntegrationVCIAgreeSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C42;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_IntegrationVCIDroitsSuspendus;
 			}
 		}
 
@@ -1093,7 +1095,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 						droitsSuspendusBalanceStocks.SortiesPeriode.VentesFranceCRDSuspendus.AnneeCourante += DonnerVolumeSortie(iteration, vinAlc);
 
 						// Balise 43
-						iteration.CodeBalise = CodeBaliseEnum.C43;
+						iteration.CodeBalise = CodeBaliseEnum.Bordeaux_VenteFranceCRDDroitsSuspendus;
 
 						// Balise 63
 						AjouterVenteFranceCRDDetail(iteration, droitsSuspendusBalanceStocks, dernierJourDRM, vinAlc, rapportErreur, estControleParametres);
@@ -1118,13 +1120,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 						droitsSuspendusBalanceStocks.SortiesPeriode.VentesFranceCRDAcquittes += DonnerVolumeSortie(iteration, vinAlc);
 						droitsSuspendusBalanceStocks.SortiesPeriode.VentesFranceCRDAcquittesSpecified = true;
 						// Balise 44
-						iteration.CodeBalise = CodeBaliseEnum.C44;
+						iteration.CodeBalise = CodeBaliseEnum.Bordeaux_VentesFranceCRDDroitsAcquittes;
 						return;
 					}
 				}
 
 				// Autre entrée non listée précedemment qui ne passe dans aucune condition jusqu'à présent.
-				iteration.CodeBalise = CodeBaliseEnum.C0;
+				iteration.CodeBalise = CodeBaliseEnum.Inconnu;
 			}
 		}
 
@@ -1145,7 +1147,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 			droitsSuspendusBalanceStocks.SortiesPeriode.VentesFranceCRDAcquittesSpecified = true;
 
 			// Balise 44
-			iteration.CodeBalise = CodeBaliseEnum.C44;
+			iteration.CodeBalise = CodeBaliseEnum.Bordeaux_VentesFranceCRDDroitsAcquittes;
 		}
 
 		/// <summary>
@@ -1206,7 +1208,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 			ventesCrdSuspendus.Volume += DonnerVolumeSortie(iteration, vinAlc);
 
 			// Balise 63
-			iteration.CodeBalise = CodeBaliseEnum.C63;
+			iteration.CodeBalise = CodeBaliseEnum.Bordeaux_VenteFranceCRDDetailDroitsSuspendus;
 		}
 
 		/// <summary>
@@ -1251,7 +1253,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 				droitsSuspendusSortiesSansPaiementDroits.ConsommationFamilialeDegustation += DonnerVolumeSortie(iteration, vinAlc);
 				droitsSuspendusSortiesSansPaiementDroits.ConsommationFamilialeDegustationSpecified = true;
 				// Balise 47
-				iteration.CodeBalise = CodeBaliseEnum.C47;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_ConsoFamilialeDegustationDroitsSuspendus;
 			}
 			else if (EstEnvoiEmbouteillage(iteration) || EstEnvoiTravailAFacon(iteration) || EstEnvoiDistillation(iteration) || EstEnvoiRelogement(iteration))
 			{
@@ -1279,14 +1281,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 				droitsSuspendusSortiesSansPaiementDroits.AutresSorties += DonnerVolumeSortie(iteration, vinAlc);
 				droitsSuspendusSortiesSansPaiementDroits.AutresSortiesSpecified = true;
 				// Balise 48
-				iteration.CodeBalise = CodeBaliseEnum.C48;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_AutresSortiesDroitsSuspendus;
 			}
 			else if (EstDroitsSuspendusSortieDefinitive(iteration))
 			{
 				droitsSuspendusSortiesSansPaiementDroits.SortiesDefinitives += DonnerVolumeSortie(iteration, vinAlc);
 				droitsSuspendusSortiesSansPaiementDroits.SortiesDefinitivesSpecified = true;
 				// C46 is replaced by C64 in the detail call below.
-				iteration.CodeBalise = CodeBaliseEnum.C46;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_SortiesDefinitiveDroitsSuspendus;
 				AjouterSortiesDefinitivesDetail(iteration, droitsSuspendusSortiesSansPaiementDroits, vinAlc, rapportErreur, estControleParametres);
 			}
 		}
@@ -1303,25 +1305,25 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 			{
 				mouvementsTemporaires.Embouteillage += DonnerVolumeSortie(iteration, vinAlc);
 				mouvementsTemporaires.EmbouteillageSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C49;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_EmbouteillageSortiesDroitsSuspendus;
 			}
 			else if (EstEnvoiTravailAFacon(iteration))
 			{
 				mouvementsTemporaires.TravailAFacon += DonnerVolumeSortie(iteration, vinAlc);
 				mouvementsTemporaires.TravailAFaconSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C51;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_TravailAFaconSortiesDroitsSuspendus;
 			}
 			else if (EstEnvoiDistillation(iteration))
 			{
 				mouvementsTemporaires.DistillationAFacon += DonnerVolumeSortie(iteration, vinAlc);
 				mouvementsTemporaires.DistillationAFaconSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C52;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_DistillationAFaconSortiesDroitsSuspendus;
 			}
 			else if (EstEnvoiRelogement(iteration))
 			{
 				mouvementsTemporaires.Relogement += DonnerVolumeSortie(iteration, vinAlc);
 				mouvementsTemporaires.RelogementSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C50;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_RelogementSortiesDroitsSuspendus;
 			}
 		}
 
@@ -1349,7 +1351,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 				}
 
 				mouvementsInternes.RepliDeclaTransfChgtAppellationDetailSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C53;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_ReplisDeclassementSortiesDroitsSuspendus;
 			}
 			else if (EstChangementDeCompteOuRevendication(iteration))
 			{
@@ -1357,25 +1359,25 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 				mouvementsInternes.ReplisDeclassementTransfertChangementAppellationSpecified = true;
 				AjouterReplisDeclassementTransfertChangementAppellationDetail(mouvementsInternes, DonnerVolumeSortie(iteration, vinAlc), TypeMvtRepDecTraType.CHANGEMENT_COMPTE_APPELLATION);
 				mouvementsInternes.RepliDeclaTransfChgtAppellationDetailSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C53;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_ReplisDeclassementSortiesDroitsSuspendus;
 			}
 			else if (EstMutageOuFabrication(iteration))
 			{
 				mouvementsInternes.FabricationAutreProduit += DonnerVolumeSortie(iteration, vinAlc);
 				mouvementsInternes.FabricationAutreProduitSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C54;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_FabricationAutresProduitsDroitsSuspendus;
 			}
 			else if (EstSortieRevendicationVCI(iteration))
 			{
 				mouvementsInternes.RevendicationVCI += DonnerVolumeSortie(iteration, vinAlc);
 				mouvementsInternes.RevendicationVCISpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C55;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_RevendicationVCIDroitsSuspendus;
 			}
 			else if (EstAutresMouvementsInternes(iteration.NatureMvt))
 			{
 				mouvementsInternes.AutresMouvementsInternes += DonnerVolumeSortie(iteration, vinAlc);
 				mouvementsInternes.AutresMouvementsInternesSpecified = true;
-				iteration.CodeBalise = CodeBaliseEnum.C56;
+				iteration.CodeBalise = CodeBaliseEnum.Bordeaux_AutresMouvementsInternesDroitsSuspendus;
 			}
 		}
 
@@ -1549,7 +1551,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 			// lines on both sides.
 			foreach (KeyValuePair<CodeBaliseEnum?, List<DRMBalanceIterationBALAN>> balise in dicBalisesIterations)
 			{
-				if (balise.Key == CodeBaliseEnum.C40)
+				if (balise.Key == CodeBaliseEnum.Bordeaux_RepliDeclassementDroitsSuspendus)
 				{
 					foreach (DRMBalanceIterationBALAN iteration in balise.Value)
 					{
@@ -1570,7 +1572,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 						}
 					}
 				}
-				else if (balise.Key == CodeBaliseEnum.C53)
+				else if (balise.Key == CodeBaliseEnum.Bordeaux_ReplisDeclassementSortiesDroitsSuspendus)
 				{
 					foreach (DRMBalanceIterationBALAN iteration in balise.Value)
 					{
@@ -1694,7 +1696,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 					droitsSuspendusProduit.BalanceStocks.StockDebutPeriode += iteration.VolEffEntree;
 
 					// Balise 66
-					iteration.CodeBalise = CodeBaliseEnum.C66;
+					iteration.CodeBalise = CodeBaliseEnum.Bordeaux_StockDroitsSuspendus;
 				}
 
 				droitsSuspendusProduit.BalanceStocks.StockFinPeriode = DematerialisationRules.MettreAJourStockFin(
@@ -1757,7 +1759,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
 			droitsSuspendusBalanceStocks.EntreesPeriode.VolumeProduit += iteration.VolEffEntree;
 			droitsSuspendusBalanceStocks.EntreesPeriode.VolumeProduitSpecified = true;
-			iteration.CodeBalise = CodeBaliseEnum.C32;
+			iteration.CodeBalise = CodeBaliseEnum.Bordeaux_VolumeProduitDroitsSuspendus;
 		}
 
 		/// <summary>
@@ -1781,7 +1783,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 			droitsSuspendusBalanceStocks.SortiesPeriode.SortiesSansPaiementDroits.AutresSortiesSpecified = true;
 
 			// Balise 48
-			iteration.CodeBalise = CodeBaliseEnum.C48;
+			iteration.CodeBalise = CodeBaliseEnum.Bordeaux_AutresSortiesDroitsSuspendus;
 			// The text is appended to the line's observations. The caller then copies it into the
 			// product.
 			iteration.Observations = DematerialisationRules.CompleterObservations(iteration.Observations, "Envoi en distillerie");
@@ -1826,7 +1828,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 			sortiesDefinitives.Volume += DonnerVolumeSortie(iteration, vinAlc);
 
 			// Balise 64
-			iteration.CodeBalise = CodeBaliseEnum.C64;
+			iteration.CodeBalise = CodeBaliseEnum.Bordeaux_SortiesDefinitiveDetailDroitsSuspendus;
 		}
 		#endregion
 

@@ -5,6 +5,7 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Interloire;
+using TypeCapsule = Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Interloire.TypeCapsule;
 
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 {
@@ -236,16 +237,16 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>Le type de capsule si le libelle de couleur courant est référencé par ITM</returns>
         private TypeCapsule? DonnerTypeCapsule()
         {
-            // The colour alone sets the capsule type. Still-wine colours give Item1 and sparkling
-            // colours give Item0. A colour that matches neither gives null and is reported as
+            // The colour alone sets the capsule type. Still-wine colours give T and sparkling
+            // colours give M. A colour that matches neither gives null and is reported as
             // unreferenced.
             if (FiscaliteCapsuleRules.EstCapsuleVinTranquille(IterationCAPSUCourante.Couleur))
             {
-                return TypeCapsule.Item1;
+                return TypeCapsule.T;
             }
             if (FiscaliteCapsuleRules.EstCapsuleVinMousseux(IterationCAPSUCourante.Couleur))
             {
-                return TypeCapsule.Item0;
+                return TypeCapsule.M;
             }
             
             return null;
@@ -531,29 +532,29 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// </summary>
         private static Dictionary<double, Centilisation> dictionnaireAssociationCentilisationBouteille = new Dictionary<double, Centilisation>()
         {
-            { 0.100, Centilisation.Item0 },
-            { 0.125, Centilisation.Item1 },
-            { 0.187, Centilisation.Item2 },
-            { 0.200, Centilisation.Item3 },
-            { 0.250, Centilisation.Item4 },
-            { 0.350, Centilisation.Item5 },
-            { 0.375, Centilisation.Item6 },
-            { 0.500, Centilisation.Item7 },
-            { 0.620, Centilisation.Item8 },
-            { 0.700, Centilisation.Item9 },
-            { 0.750, Centilisation.Item10 },
-            { 0.990, Centilisation.Item11 },
-            { 1.000, Centilisation.Item12 },
-            { 1.500, Centilisation.Item13 },
-            { 1.750, Centilisation.Item14 },
-            { 2.000, Centilisation.Item15 },
-            { 2.250, Centilisation.Item16 },
-            { 3.000, Centilisation.Item17 },
-            { 5.000, Centilisation.Item18 },
-            { 5.500, Centilisation.Item19 },
-            { 6.000, Centilisation.Item20 },
-            { 8.000, Centilisation.Item21 },
-            { 10.00, Centilisation.Item22 }
+            { 0.100, Centilisation.CL_10 },
+            { 0.125, Centilisation.CL_12_5 },
+            { 0.187, Centilisation.CL_18_7 },
+            { 0.200, Centilisation.CL_20 },
+            { 0.250, Centilisation.CL_25 },
+            { 0.350, Centilisation.CL_35 },
+            { 0.375, Centilisation.CL_37_5 },
+            { 0.500, Centilisation.CL_50 },
+            { 0.620, Centilisation.CL_62 },
+            { 0.700, Centilisation.CL_70 },
+            { 0.750, Centilisation.CL_75 },
+            { 0.990, Centilisation.CL_99 },
+            { 1.000, Centilisation.CL_100 },
+            { 1.500, Centilisation.CL_150 },
+            { 1.750, Centilisation.CL_175 },
+            { 2.000, Centilisation.CL_200 },
+            { 2.250, Centilisation.CL_225 },
+            { 3.000, Centilisation.CL_300 },
+            { 5.000, Centilisation.CL_500 },
+            { 5.500, Centilisation.CL_550 },
+            { 6.000, Centilisation.CL_600 },
+            { 8.000, Centilisation.CL_800 },
+            { 10.00, Centilisation.CL_1000 }
         };
 
         /// <summary>
@@ -561,25 +562,25 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// </summary>
         private static Dictionary<double, Centilisation> dictionnaireAssociationCentilisationBIB = new Dictionary<double, Centilisation>()
         {
-            { 1.500, Centilisation.Item23 },
-            { 2.000, Centilisation.Item24 },
-            { 2.250, Centilisation.Item25 },
-            { 2.500, Centilisation.Item26 },
-            { 3.000, Centilisation.Item27 },
-            { 4.000, Centilisation.Item28 },
-            { 5.000, Centilisation.Item29 },
-            { 5.500, Centilisation.Item30 },
-            { 6.000, Centilisation.Item31 },
-            { 8.000, Centilisation.Item32 },
-            { 10.00, Centilisation.Item33 },
-            { 15.00, Centilisation.Item34 },
-            { 20.00, Centilisation.Item35 },
-            { 21.00, Centilisation.Item36 },
-            { 22.00, Centilisation.Item37 },
-            { 25.00, Centilisation.Item38 },
-            { 30.00, Centilisation.Item39 },
-            { 32.00, Centilisation.Item40 },
-            { 33.00, Centilisation.Item41 }
+            { 1.500, Centilisation.BIB_150 },
+            { 2.000, Centilisation.BIB_200 },
+            { 2.250, Centilisation.BIB_225 },
+            { 2.500, Centilisation.BIB_250 },
+            { 3.000, Centilisation.BIB_300 },
+            { 4.000, Centilisation.BIB_400 },
+            { 5.000, Centilisation.BIB_500 },
+            { 5.500, Centilisation.BIB_550 },
+            { 6.000, Centilisation.BIB_600 },
+            { 8.000, Centilisation.BIB_800 },
+            { 10.00, Centilisation.BIB_1000 },
+            { 15.00, Centilisation.BIB_1500 },
+            { 20.00, Centilisation.BIB_2000 },
+            { 21.00, Centilisation.BIB_2100 },
+            { 22.00, Centilisation.BIB_2200 },
+            { 25.00, Centilisation.BIB_2500 },
+            { 30.00, Centilisation.BIB_3000 },
+            { 32.00, Centilisation.BIB_3200 },
+            { 33.00, Centilisation.BIB_3300 }
         };
 
         #endregion

@@ -8,7 +8,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Interloire;
 using Lanlavik.GC.ComptaMat.Parametre;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 {
@@ -444,9 +444,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 IterationBALANCourante.CodeBalise = CodeBaliseEnum.ivVinAlc_StkInitial;
             }
 
-            // Lines that routing left on CodeBaliseEnum.Aucun do not move the suspended end stock.
+            // Lines that routing left on CodeBaliseEnum.Inconnu do not move the suspended end stock.
             // The duty-paid branch updates it unconditionally.
-            if(IterationBALANCourante.CodeBalise != CodeBaliseEnum.Aucun)
+            if(IterationBALANCourante.CodeBalise != CodeBaliseEnum.Inconnu)
             {
                 vinsAlcSuspendus.StockFinPeriode = DematerialisationRules.MettreAJourStockFin(IterationBALANCourante, vinsAlcSuspendus.StockFinPeriode, VinAlc);
             }
@@ -760,7 +760,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             }
             else
             {
-                IterationBALANCourante.CodeBalise = CodeBaliseEnum.Aucun;
+                IterationBALANCourante.CodeBalise = CodeBaliseEnum.Inconnu;
             }
         }
 
@@ -1018,7 +1018,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             }
             else
             {
-                IterationBALANCourante.CodeBalise = CodeBaliseEnum.Aucun;
+                IterationBALANCourante.CodeBalise = CodeBaliseEnum.Inconnu;
             }
         }
 
@@ -1173,12 +1173,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 }
                 else
                 {
-                    IterationBALANCourante.CodeBalise = CodeBaliseEnum.Aucun;
+                    IterationBALANCourante.CodeBalise = CodeBaliseEnum.Inconnu;
                 }
             }
             else
             {
-                IterationBALANCourante.CodeBalise = CodeBaliseEnum.Aucun;
+                IterationBALANCourante.CodeBalise = CodeBaliseEnum.Inconnu;
             }
         }
 

@@ -861,7 +861,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             // Reached only when Sens is neither an entry nor an exit. CodeBalise is reset so that
             // no earlier tag is left on the iteration.
-            iteration.CodeBalise = CodeBaliseEnum.AUCUNE_BALISE;
+            iteration.CodeBalise = CodeBaliseEnum.Inconnu;
             return string.Empty;
         }
 
@@ -901,7 +901,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     }
                     else
                     {
-                        iteration.CodeBalise = CodeBaliseEnum.AUCUNE_BALISE;
+                        iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                         return string.Empty;
                     }
                 }
@@ -930,7 +930,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     }
                     else
                     {
-                        iteration.CodeBalise = CodeBaliseEnum.AUCUNE_BALISE;
+                        iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                         return string.Empty;
                     }
                 }
@@ -1041,7 +1041,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             }
             else
             {
-                iteration.CodeBalise = CodeBaliseEnum.AUCUNE_BALISE;
+                iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                 return string.Empty;
             }
         }
@@ -1221,7 +1221,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             }
             else
             {
-                iteration.CodeBalise = CodeBaliseEnum.AUCUNE_BALISE;
+                iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                 return string.Empty;
             }
         }
@@ -1373,7 +1373,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             }
             else if (MvtComptaMatNatureRules.EstRelogementSaisiDansMouvementDivers(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.AUCUNE_BALISE;
+                iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                 return string.Empty;
             }
             else
@@ -1404,7 +1404,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             }
             else if (MvtComptaMatNatureRules.EstRelogementSaisiDansMouvementDivers(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.AUCUNE_BALISE;
+                iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                 return string.Empty;
             }
             else

@@ -38,29 +38,29 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 {
                     // Capsule purchases are also filed under Entree_PropreCru (see
                     // DonnerBaliseAchatCapsule), so removing it here drops capsule purchases too.
-                    listeCodeBalise.Add(CodeBaliseEnum.Entree_PropreCru);
-                    listeCodeBalise.Add(CodeBaliseEnum.Entree_AutreDepot);
-                    listeCodeBalise.Add(CodeBaliseEnum.Entree_RetourRistourne);
-                    listeCodeBalise.Add(CodeBaliseEnum.Entree_RetourPreMiseConsommationLibre);
-                    listeCodeBalise.Add(CodeBaliseEnum.Entree_Cote);
-                    listeCodeBalise.Add(CodeBaliseEnum.Entree_Vrac);
-                    listeCodeBalise.Add(CodeBaliseEnum.Entree_Fut);
-                    listeCodeBalise.Add(CodeBaliseEnum.Entree_Bouteille);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_Achats);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_Recolte);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_EntreeRepli);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_EntreeDeclassement);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_Manipulation);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_EntreeVCI);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_EntreeRelogement);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_EntreeEmbouteillage);
                     // Entree_Autre below is also where capsule surpluses and suspended
                     // rounding-gap entries go, so removing it drops those movements as well.
-                    listeCodeBalise.Add(CodeBaliseEnum.Entree_Viennoisferme);
-                    listeCodeBalise.Add(CodeBaliseEnum.Entree_Manquant);
-                    listeCodeBalise.Add(CodeBaliseEnum.Entree_Excedent);
-                    listeCodeBalise.Add(CodeBaliseEnum.Entree_Autre);
-                    listeCodeBalise.Add(CodeBaliseEnum.Entree_Capsule);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_EntreeDistillation);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_EntreeTravailAFacon);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_Replacement);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_Excedents);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_RetoursCapsules);
                 }
 
                 // Only two tags cover duty-paid entries. They must match VerifierAcquittesEntrees
                 // and the tag returned by DonnerBaliseEntreeEcartArrondi for non-suspended stock.
                 if (acquittes)
                 {
-                    listeCodeBalise.Add(CodeBaliseEnum.Acquittements_Excedent);
-                    listeCodeBalise.Add(CodeBaliseEnum.Acquittements_EcartArrondi);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_AchatsDroitsAcquittes);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_EntreeAutresDroitsAcquittes);
                 }
             }
 
@@ -71,36 +71,36 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // Sortie_Utilisation and Sortie_Manquante are the capsule exit tags.
                 if (suspendus)
                 {
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_AchatIndividuel);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_AchatLotAleatoire);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_AchatPromoLot);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_AchatLotPortefeuilleAssocatif);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_AchatAutreCouverture);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_Prestation);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_PrestationViennoiserie);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_PrestationDistillation);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_BonfAideDistillation);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_IntersuspenduRistournes);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_IntersuspenduPreMiseConsommationLibre);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_RetourRistournes);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_RetourPreMiseConsommationLibre);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_Manquant);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_Excedent);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_Autre);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_Detruite);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_Degustation);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_Utilisation);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_Manquante);
-                    listeCodeBalise.Add(CodeBaliseEnum.Sortie_Export);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_Vrac);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_VenteExport);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_VenteFacture);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_VenteFranceCRD);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_VenteFranceCRDAcquittes);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_Degustation);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_Pertes);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_SortieDeclassement);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_SortieRepli);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_Mutage);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_SortieVCI);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_Autres);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_SortieRelogement);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_SortieDistillation);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_SortieEmbouteillage);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_SortieTravailAFacon);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_Destruction);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_Lies);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_UtilisationCapsules);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_ManquantsCapsules);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_VracExport);
                 }
 
                 // Must match VerifierAcquittesSorties. Acquittements_Autres is also the tag for
                 // non-suspended rounding-gap exits.
                 if (acquittes)
                 {
-                    listeCodeBalise.Add(CodeBaliseEnum.Acquittements_Manquant);
-                    listeCodeBalise.Add(CodeBaliseEnum.Acquittements_Disparu);
-                    listeCodeBalise.Add(CodeBaliseEnum.Acquittements_Autres);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_CRD);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_ReplacementDroitsAcquittes);
+                    listeCodeBalise.Add(CodeBaliseEnum.RhoneProvence_SortieAutresDroitsAcquittes);
                 }
             }
 
@@ -116,19 +116,19 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             // This is the same set as the suspended entry tags in DonnerListeCodeBalise. Any tag
             // added there has to be added here too.
-            return codeBalise == CodeBaliseEnum.Entree_PropreCru
-                || codeBalise == CodeBaliseEnum.Entree_AutreDepot
-                || codeBalise == CodeBaliseEnum.Entree_RetourRistourne
-                || codeBalise == CodeBaliseEnum.Entree_RetourPreMiseConsommationLibre
-                || codeBalise == CodeBaliseEnum.Entree_Cote
-                || codeBalise == CodeBaliseEnum.Entree_Vrac
-                || codeBalise == CodeBaliseEnum.Entree_Fut
-                || codeBalise == CodeBaliseEnum.Entree_Bouteille
-                || codeBalise == CodeBaliseEnum.Entree_Viennoisferme
-                || codeBalise == CodeBaliseEnum.Entree_Manquant
-                || codeBalise == CodeBaliseEnum.Entree_Excedent
-                || codeBalise == CodeBaliseEnum.Entree_Autre
-                || codeBalise == CodeBaliseEnum.Entree_Capsule;
+            return codeBalise == CodeBaliseEnum.RhoneProvence_Achats
+                || codeBalise == CodeBaliseEnum.RhoneProvence_Recolte
+                || codeBalise == CodeBaliseEnum.RhoneProvence_EntreeRepli
+                || codeBalise == CodeBaliseEnum.RhoneProvence_EntreeDeclassement
+                || codeBalise == CodeBaliseEnum.RhoneProvence_Manipulation
+                || codeBalise == CodeBaliseEnum.RhoneProvence_EntreeVCI
+                || codeBalise == CodeBaliseEnum.RhoneProvence_EntreeRelogement
+                || codeBalise == CodeBaliseEnum.RhoneProvence_EntreeEmbouteillage
+                || codeBalise == CodeBaliseEnum.RhoneProvence_EntreeDistillation
+                || codeBalise == CodeBaliseEnum.RhoneProvence_EntreeTravailAFacon
+                || codeBalise == CodeBaliseEnum.RhoneProvence_Replacement
+                || codeBalise == CodeBaliseEnum.RhoneProvence_Excedents
+                || codeBalise == CodeBaliseEnum.RhoneProvence_RetoursCapsules;
         }
 
         /// <summary>
@@ -140,27 +140,27 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             // This is the same set as the suspended exit tags in DonnerListeCodeBalise. Keep the
             // two lists identical.
-            return codeBalise == CodeBaliseEnum.Sortie_AchatIndividuel
-                || codeBalise == CodeBaliseEnum.Sortie_AchatLotAleatoire
-                || codeBalise == CodeBaliseEnum.Sortie_AchatPromoLot
-                || codeBalise == CodeBaliseEnum.Sortie_AchatLotPortefeuilleAssocatif
-                || codeBalise == CodeBaliseEnum.Sortie_AchatAutreCouverture
-                || codeBalise == CodeBaliseEnum.Sortie_Prestation
-                || codeBalise == CodeBaliseEnum.Sortie_PrestationViennoiserie
-                || codeBalise == CodeBaliseEnum.Sortie_PrestationDistillation
-                || codeBalise == CodeBaliseEnum.Sortie_BonfAideDistillation
-                || codeBalise == CodeBaliseEnum.Sortie_IntersuspenduRistournes
-                || codeBalise == CodeBaliseEnum.Sortie_IntersuspenduPreMiseConsommationLibre
-                || codeBalise == CodeBaliseEnum.Sortie_RetourRistournes
-                || codeBalise == CodeBaliseEnum.Sortie_RetourPreMiseConsommationLibre
-                || codeBalise == CodeBaliseEnum.Sortie_Manquant
-                || codeBalise == CodeBaliseEnum.Sortie_Excedent
-                || codeBalise == CodeBaliseEnum.Sortie_Autre
-                || codeBalise == CodeBaliseEnum.Sortie_Detruite
-                || codeBalise == CodeBaliseEnum.Sortie_Degustation
-                || codeBalise == CodeBaliseEnum.Sortie_Utilisation
-                || codeBalise == CodeBaliseEnum.Sortie_Manquante
-                || codeBalise == CodeBaliseEnum.Sortie_Export;
+            return codeBalise == CodeBaliseEnum.RhoneProvence_Vrac
+                || codeBalise == CodeBaliseEnum.RhoneProvence_VenteExport
+                || codeBalise == CodeBaliseEnum.RhoneProvence_VenteFacture
+                || codeBalise == CodeBaliseEnum.RhoneProvence_VenteFranceCRD
+                || codeBalise == CodeBaliseEnum.RhoneProvence_VenteFranceCRDAcquittes
+                || codeBalise == CodeBaliseEnum.RhoneProvence_Degustation
+                || codeBalise == CodeBaliseEnum.RhoneProvence_Pertes
+                || codeBalise == CodeBaliseEnum.RhoneProvence_SortieDeclassement
+                || codeBalise == CodeBaliseEnum.RhoneProvence_SortieRepli
+                || codeBalise == CodeBaliseEnum.RhoneProvence_Mutage
+                || codeBalise == CodeBaliseEnum.RhoneProvence_SortieVCI
+                || codeBalise == CodeBaliseEnum.RhoneProvence_Autres
+                || codeBalise == CodeBaliseEnum.RhoneProvence_SortieRelogement
+                || codeBalise == CodeBaliseEnum.RhoneProvence_SortieDistillation
+                || codeBalise == CodeBaliseEnum.RhoneProvence_SortieEmbouteillage
+                || codeBalise == CodeBaliseEnum.RhoneProvence_SortieTravailAFacon
+                || codeBalise == CodeBaliseEnum.RhoneProvence_Destruction
+                || codeBalise == CodeBaliseEnum.RhoneProvence_Lies
+                || codeBalise == CodeBaliseEnum.RhoneProvence_UtilisationCapsules
+                || codeBalise == CodeBaliseEnum.RhoneProvence_ManquantsCapsules
+                || codeBalise == CodeBaliseEnum.RhoneProvence_VracExport;
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         public override bool VerifierAcquittesEntrees(CodeBaliseEnum codeBalise)
         {
             // Matches the duty-paid entry block of DonnerListeCodeBalise.
-            return codeBalise == CodeBaliseEnum.Acquittements_Excedent || codeBalise == CodeBaliseEnum.Acquittements_EcartArrondi;
+            return codeBalise == CodeBaliseEnum.RhoneProvence_AchatsDroitsAcquittes || codeBalise == CodeBaliseEnum.RhoneProvence_EntreeAutresDroitsAcquittes;
         }
 
         /// <summary>
@@ -182,7 +182,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         public override bool VerifierAcquittesSorties(CodeBaliseEnum codeBalise)
         {
             // Matches the duty-paid exit block of DonnerListeCodeBalise.
-            return codeBalise == CodeBaliseEnum.Acquittements_Manquant || codeBalise == CodeBaliseEnum.Acquittements_Disparu || codeBalise == CodeBaliseEnum.Acquittements_Autres;
+            return codeBalise == CodeBaliseEnum.RhoneProvence_CRD || codeBalise == CodeBaliseEnum.RhoneProvence_ReplacementDroitsAcquittes || codeBalise == CodeBaliseEnum.RhoneProvence_SortieAutresDroitsAcquittes;
         }
 
         /// <summary>
@@ -515,7 +515,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         public override bool EstPaysExportRenseigne(CodeBaliseEnum codeBalise)
         {
             // Only these two exit tags carry an export country. Every other tag leaves it empty.
-            return codeBalise == CodeBaliseEnum.Sortie_AchatLotAleatoire || codeBalise == CodeBaliseEnum.Sortie_Export;
+            return codeBalise == CodeBaliseEnum.RhoneProvence_VenteExport || codeBalise == CodeBaliseEnum.RhoneProvence_VracExport;
         }
 
         /// <summary>
@@ -527,7 +527,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         public override bool EstCompensationRenseigne(CodeBaliseEnum codeBalise)
         {
             // Only excess entries carry compensation.
-            return codeBalise == CodeBaliseEnum.Entree_Excedent;
+            return codeBalise == CodeBaliseEnum.RhoneProvence_Replacement;
         }
 
         /// <summary>
@@ -552,7 +552,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         public override bool EstLigneComplementContratAchatNecessaire(CodeBaliseEnum codeBalise)
         {
             // Only individual purchase exits get the extra contract line.
-            return codeBalise == CodeBaliseEnum.Sortie_AchatIndividuel;
+            return codeBalise == CodeBaliseEnum.RhoneProvence_Vrac;
         }
 
         /// <summary>
@@ -563,7 +563,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             // Capsule purchases share a tag with wine entries. Changing the tag here also means
             // changing the entry list.
-            return CodeBaliseEnum.Entree_PropreCru;
+            return CodeBaliseEnum.RhoneProvence_Achats;
         }
 
         /// <summary>
@@ -573,7 +573,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         public override CodeBaliseEnum DonnerBaliseRetourCapsule()
         {
             // Entree_Capsule is reserved for capsule returns, not for purchases.
-            return CodeBaliseEnum.Entree_Capsule;
+            return CodeBaliseEnum.RhoneProvence_RetoursCapsules;
         }
 
         /// <summary>
@@ -584,7 +584,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             // Capsule surpluses go to Entree_Autre, not to Entree_Excedent, so they never trigger
             // the compensation field in EstCompensationRenseigne.
-            return CodeBaliseEnum.Entree_Autre;
+            return CodeBaliseEnum.RhoneProvence_Excedents;
         }
 
         /// <summary>
@@ -593,7 +593,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns></returns>
         public override CodeBaliseEnum DonnerBaliseDestructionCapsule()
         {
-            return CodeBaliseEnum.Sortie_Detruite;
+            return CodeBaliseEnum.RhoneProvence_Destruction;
         }
 
         /// <summary>
@@ -602,7 +602,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns></returns>
         public override CodeBaliseEnum DonnerBaliseUtilisationCapsule()
         {
-            return CodeBaliseEnum.Sortie_Utilisation;
+            return CodeBaliseEnum.RhoneProvence_UtilisationCapsules;
         }
 
         /// <summary>
@@ -611,7 +611,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns></returns>
         public override CodeBaliseEnum DonnerBaliseManquantCapsule()
         {
-            return CodeBaliseEnum.Sortie_Manquante;
+            return CodeBaliseEnum.RhoneProvence_ManquantsCapsules;
         }
 
         /// <summary>
@@ -625,9 +625,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // duty-paid stock. The result is never null, even though the return type is nullable.
             if (string.Equals(detentionDroit, ParametreCst.DetentionDroitCode.Suspendu, StringComparison.OrdinalIgnoreCase))
             {
-                return CodeBaliseEnum.Stock_Suspendus;
+                return CodeBaliseEnum.RhoneProvence_StockSuspendu;
             }
-            return CodeBaliseEnum.Stock_Acquittes;
+            return CodeBaliseEnum.RhoneProvence_StockAcquitte;
         }
 
         /// <summary>
@@ -637,7 +637,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         public override CodeBaliseEnum DonnerBaliseStockCapsule()
         {
             // Capsule stock uses its own tag, whatever the duty status.
-            return CodeBaliseEnum.Stock_Autres;
+            return CodeBaliseEnum.RhoneProvence_StockCapsule;
         }
 
         /// <summary>
@@ -652,9 +652,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // Acquittements_EcartArrondi.
             if (string.Equals(detentionDroit, ParametreCst.DetentionDroitCode.Suspendu, StringComparison.OrdinalIgnoreCase))
             {
-                return CodeBaliseEnum.Entree_Autre;
+                return CodeBaliseEnum.RhoneProvence_Excedents;
             }
-            return CodeBaliseEnum.Acquittements_EcartArrondi;
+            return CodeBaliseEnum.RhoneProvence_EntreeAutresDroitsAcquittes;
         }
 
         /// <summary>
@@ -668,9 +668,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // including null, goes to Acquittements_Autres. Both tags are in the exit list.
             if (string.Equals(detentionDroit, ParametreCst.DetentionDroitCode.Suspendu, StringComparison.OrdinalIgnoreCase))
             {
-                return CodeBaliseEnum.Sortie_PrestationViennoiserie;
+                return CodeBaliseEnum.RhoneProvence_Pertes;
             }
-            return CodeBaliseEnum.Acquittements_Autres;
+            return CodeBaliseEnum.RhoneProvence_SortieAutresDroitsAcquittes;
         }
 
         /// <summary>

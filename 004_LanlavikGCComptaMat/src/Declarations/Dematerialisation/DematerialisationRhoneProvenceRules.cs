@@ -610,17 +610,17 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     // get no movement type and CodeBalise Aucun.
                     if (DematerialisationActualysRules.EstEntreeRecolteLiesDRA(iteration, estMvtRecolte))
                     {
-                        iteration.CodeBalise = CodeBaliseEnum.Ligne225;
+                        iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Recolte;
                         return DRMDematActualysCst.TypeMouvement.Recolte;
                     }
                     else if (MvtComptaMatNatureRules.EstPerteLies(iteration))
                     {
-                        iteration.CodeBalise = CodeBaliseEnum.Ligne227;
+                        iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_EntreeDeclassement;
                         return DRMDematActualysCst.TypeMouvement.Declassement;
                     }
                     else
                     {
-                        iteration.CodeBalise = CodeBaliseEnum.Aucun;
+                        iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                         return string.Empty;
                     }
                 }
@@ -631,12 +631,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     if (string.Equals(iteration.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.MouvementDivers), StringComparison.OrdinalIgnoreCase))
                     {
                         iteration.Observations = DRMDematRhoneProvenceCst.ObsEnvoiDistillerie;
-                        iteration.CodeBalise = CodeBaliseEnum.Ligne252;
+                        iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Destruction;
                         return DRMDematActualysCst.TypeMouvement.Autres;
                     }
                     else
                     {
-                        iteration.CodeBalise = CodeBaliseEnum.Aucun;
+                        iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                         return string.Empty;
                     }
                 }
@@ -645,12 +645,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             {
                 if (string.Equals(iteration.Sens, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Entree), StringComparison.OrdinalIgnoreCase))
                 {
-                    iteration.CodeBalise = CodeBaliseEnum.Ligne255;
+                    iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_EntreeAutresDroitsAcquittes;
                     return DRMDematActualysCst.TypeMouvement.Autres;
                 }
                 else if (string.Equals(iteration.Sens, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Sortie), StringComparison.OrdinalIgnoreCase))
                 {
-                    iteration.CodeBalise = CodeBaliseEnum.Ligne258;
+                    iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_SortieAutresDroitsAcquittes;
                     return DRMDematActualysCst.TypeMouvement.Autres;
                 }
             }
@@ -672,68 +672,68 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // holds.
             if (EstAchat(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne224;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Achats;
                 return DRMDematActualysCst.TypeMouvement.Achat;
             }
             else if (DematerialisationActualysRules.EstRecolteAchat5PRevendication(iteration) ||
                      DematerialisationRules.EstMiseBtDecondiBtAlcool(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne225;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Recolte;
                 return DRMDematActualysCst.TypeMouvement.Recolte;
             }
             else if (DematerialisationActualysRules.EstRepliChgtCompte(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne226;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_EntreeRepli;
                 return DRMDematActualysCst.TypeMouvement.Repli;
             }
             else if (MvtComptaMatNatureRules.EstDeclassement(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne227;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_EntreeDeclassement;
                 return DRMDematActualysCst.TypeMouvement.Declassement;
             }
             else if (EstManipulation(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne228;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Manipulation;
                 return DRMDematActualysCst.TypeMouvement.EntreeManipulation;
             }
             else if (MvtComptaMatNatureRules.EstEntreeMouvementVCI(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne229;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_EntreeVCI;
                 return DRMDematActualysCst.TypeMouvement.VCI;
             }
             else if (MvtComptaMatNatureRules.EstRelogement(iteration) || MvtComptaMatNatureRules.EstRelogementSaisiDansMouvementDivers(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne230;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_EntreeRelogement;
                 return DRMDematActualysCst.TypeMouvement.Mouvement;
             }
             else if (MvtComptaMatNatureRules.EstEntreeTravailAFaconEmbou(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne231;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_EntreeEmbouteillage;
                 return DRMDematActualysCst.TypeMouvement.Embouteillage;
             }
             else if (MvtComptaMatNatureRules.EstEntreeTravailAFaconDistil(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne232;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_EntreeDistillation;
                 return DRMDematActualysCst.TypeMouvement.Distillation;
             }
             else if (DematerialisationActualysRules.EstEntreeTravailAFaconHorsEmbouDistil(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne233;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_EntreeTravailAFacon;
                 return DRMDematActualysCst.TypeMouvement.Travail;
             }
             else if (DematerialisationActualysRules.EstReintegrationAvecCompensation(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne234;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Replacement;
                 return DRMDematActualysCst.TypeMouvement.CRD;
             }
             else if (MvtComptaMatNatureRules.EstInventaireDouane(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne235;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Excedents;
                 return DRMDematRhoneProvenceCst.TypeMouvement.Excedent;
             }
             else
             {
-                iteration.CodeBalise = CodeBaliseEnum.Aucun;
+                iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                 return string.Empty;
             }
         }
@@ -780,42 +780,42 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             }
             else if (EstVenteFacture(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne238;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_VenteFacture;
                 return DRMDematActualysCst.TypeMouvement.Factures;
             }
             else if (EstVenteFranceCRD(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne239;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_VenteFranceCRD;
                 return DRMDematActualysCst.TypeMouvement.CRD;
             }
             else if (EstVenteFranceCRDAcquitte(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne240;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_VenteFranceCRDAcquittes;
                 return DRMDematActualysCst.TypeMouvement.CRDAcquittes;
             }
             else if (EstDegustation(iteration) && !DematerialisationRules.EstSortieSaisieMetierAvecTitreMvt(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne241;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Degustation;
                 return DRMDematActualysCst.TypeMouvement.Consommation;
             }
             else if (MvtComptaMatNatureRules.EstInventairePerteDouane(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne242;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Pertes;
                 return DRMDematActualysCst.TypeMouvement.Pertes;
             }
             else if (MvtComptaMatNatureRules.EstDeclassement(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne243;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_SortieDeclassement;
                 return DRMDematActualysCst.TypeMouvement.Declassement;
             }
             else if (DematerialisationActualysRules.EstRepliChgtCompte(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne244;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_SortieRepli;
                 return DRMDematActualysCst.TypeMouvement.Repli;
             }
             else if (EstSortieMutage(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne245;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Mutage;
                 return DRMDematActualysCst.TypeMouvement.Mutage;
             }
             else if (MvtComptaMatNatureRules.EstSortieMouvementVCI(iteration))
@@ -825,55 +825,55 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 if (MvtComptaMatNatureRules.EstDestructionVCI(iteration))
                 {
                     iteration.Observations = DRMDematRhoneProvenceCst.ObsDestructionVCI;
-                    iteration.CodeBalise = CodeBaliseEnum.Ligne252;
+                    iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Destruction;
                     return DRMDematActualysCst.TypeMouvement.Autres;
                 }
                 else 
                 {
-                    iteration.CodeBalise = CodeBaliseEnum.Ligne246;
+                    iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_SortieVCI;
                     return DRMDematActualysCst.TypeMouvement.VCI;
                 }
             }
             else if (EstSortieAutres(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne247;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Autres;
                 return DRMDematActualysCst.TypeMouvement.AutresInterne;
             }
             else if ((MvtComptaMatNatureRules.EstRelogement(iteration) && string.Equals(iteration.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.Transfert), StringComparison.OrdinalIgnoreCase)) ||
                       MvtComptaMatNatureRules.EstRelogementSaisiDansMouvementDivers(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne248;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_SortieRelogement;
                 return DRMDematActualysCst.TypeMouvement.Mouvement;
             }
             else if (MvtComptaMatNatureRules.EstSortieTravailAFaconDistil(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne249;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_SortieDistillation;
                 return DRMDematActualysCst.TypeMouvement.Distillation;
             }
             else if (MvtComptaMatNatureRules.EstSortieTravailAFaconEmbou(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne250;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_SortieEmbouteillage;
                 return DRMDematActualysCst.TypeMouvement.Embouteillage;
             }
             else if (DematerialisationActualysRules.EstSortieTravailAFaconHorsEmbouDistil(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne251;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_SortieTravailAFacon;
                 return DRMDematActualysCst.TypeMouvement.Travail;
             }
             else if (EstDestruction(iteration))
             {
                 iteration.Observations = DRMDematRhoneProvenceCst.ObsEnvoiDistillerie;
-                iteration.CodeBalise = CodeBaliseEnum.Ligne252;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Destruction;
                 return DRMDematActualysCst.TypeMouvement.Autres;
             }
             else if (MvtComptaMatNatureRules.EstPerteLies(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne253;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Lies;
                 return DRMDematActualysCst.TypeMouvement.Lies;
             }
             else
             {
-                iteration.CodeBalise = CodeBaliseEnum.Aucun;
+                iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                 return string.Empty;
             }
         }
@@ -884,22 +884,22 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // and a purchase contract number is a bulk sale even when it leaves in a tank.
             if (EstSortieVrac(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne236;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_Vrac;
                 return DRMDematActualysCst.TypeMouvement.VenteVrac;
             }
             else if (EstVenteExport(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne237;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_VenteExport;
                 return DRMDematActualysCst.TypeMouvement.Export;
             }
             else if (EstVenteVracExport(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne262;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_VracExport;
                 return DRMDematActualysCst.TypeMouvement.VracExport;
             }
             else
             {
-                iteration.CodeBalise = CodeBaliseEnum.Aucun;
+                iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                 return string.Empty;
             }
         }
@@ -1022,19 +1022,19 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             if (MvtComptaMatNatureRules.EstAchat(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne254;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_AchatsDroitsAcquittes;
                 return DRMDematActualysCst.TypeMouvement.Achat;
             }
             else if (MvtComptaMatNatureRules.EstRelogementSaisiDansMouvementDivers(iteration))
             {
                 // A relocation entered as a miscellaneous movement produces no line in duty-paid
                 // entries or exits.
-                iteration.CodeBalise = CodeBaliseEnum.Aucun;
+                iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                 return string.Empty;
             }
             else
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne255;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_EntreeAutresDroitsAcquittes;
                 return DRMDematActualysCst.TypeMouvement.Autres;
             }
         }
@@ -1050,22 +1050,22 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             if (MvtComptaMatNatureRules.EstVente(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne256;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_CRD;
                 return DRMDematActualysCst.TypeMouvement.CRD;
             }
             else if (MvtComptaMatNatureRules.EstReintegration(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne257;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_ReplacementDroitsAcquittes;
                 return DRMDematActualysCst.TypeMouvement.Replacement;
             }
             else if (MvtComptaMatNatureRules.EstRelogementSaisiDansMouvementDivers(iteration))
             {
-                iteration.CodeBalise = CodeBaliseEnum.Aucun;
+                iteration.CodeBalise = CodeBaliseEnum.Inconnu;
                 return string.Empty;
             }
             else
             {
-                iteration.CodeBalise = CodeBaliseEnum.Ligne258;
+                iteration.CodeBalise = CodeBaliseEnum.RhoneProvence_SortieAutresDroitsAcquittes;
                 return DRMDematActualysCst.TypeMouvement.Autres;
             }
         }
