@@ -1,7 +1,7 @@
 using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Beaujolais;
 using Lanlavik.GC.ComptaMat.Parametre;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.DB;
 using System.Collections.Generic;
 using System;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Lanlavik.Data;
-using Lanlavik.GC.ComptaMat.Common.Entities;
 using Lanlavik.GC.ComptaMat.CommonEntities.AbstractEntities;
 using Lanlavik.GC.ComptaMat.Declarations.Balance;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Beaujolais;

@@ -5,7 +5,7 @@ using System.Text;
 
 using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Parametre;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Beaujolais;
 
 using LigneBalise = Lanlavik.GC.ComptaMat.Declarations.DRMBalanceIterationBALAN;

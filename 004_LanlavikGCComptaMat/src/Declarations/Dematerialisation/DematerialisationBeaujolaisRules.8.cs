@@ -3,7 +3,8 @@ using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Beaujolais;
 using Lanlavik.GC.ComptaMat.Parametre;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using TypeCapsule = Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Beaujolais.TypeCapsule;
 
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 {

@@ -3,6 +3,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.Parametre;
 using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
 
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 {

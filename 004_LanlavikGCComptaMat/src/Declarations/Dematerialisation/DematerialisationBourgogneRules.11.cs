@@ -7,8 +7,6 @@ using Lanlavik.GC.ComptaMat.Operations;
 using Lanlavik.GC.ComptaMat.Operations.Entities;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.ComptaMat.Parametre.Entities;
-using Lanlavik.GC.ComptaMat.Produit;
-using Lanlavik.GC.ComptaMat.Produit.Entities;
 using Lanlavik.GC.ComptaMat.Stock;
 using Lanlavik.GC.ComptaMat.Stock.Entities;
 using Lanlavik.GC.ComptaMat.Tiers.Entities;

@@ -1,5 +1,5 @@
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 {
