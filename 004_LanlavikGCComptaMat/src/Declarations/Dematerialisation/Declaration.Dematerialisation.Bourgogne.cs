@@ -357,7 +357,7 @@ namespace  Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // Only wine and derived-product lines get detail; other movement types still
                 // receive the base account line built above.
                 if (string.Equals(ligne.TypeMvtProduit, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.VIN_AB), StringComparison.OrdinalIgnoreCase)
-                    || string.Equals(ligne.TypeMvtProduit, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.PRODUIT_DERIVE), StringComparison.OrdinalIgnoreCase))
+                    || string.Equals(ligne.TypeMvtProduit, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatType.ProduitDerive), StringComparison.OrdinalIgnoreCase))
                 {
                     result.Merge(AjouterVinAlcOuPdtDerive(ligne, drmDematVinCompte.Value, dicoOperationBinaire, estControleParametres, dtFinDeclaration,
                                                           nbDecimalesTav, nbDecimalesVolumes, entrFisc, rapportErreur, fournisseurDonnees));

@@ -2,6 +2,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Beaujolais;
 using Lanlavik.GC.ComptaMat.Parametre;
 using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
 using Lanlavik.GC.DB;
 using System.Collections.Generic;
 using System;

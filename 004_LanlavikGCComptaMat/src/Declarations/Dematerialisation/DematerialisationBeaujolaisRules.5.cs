@@ -209,11 +209,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // inflow 40, outflow 150 gives -10, which later raises the negative-stock warning.
                 // Stock lines presumably carry an inflow sense so they are added here too; a line
                 // with neither sense leaves the closing stock unchanged.
-                if (iteration.Sens == ParametreCst.MvtComptaMatSens.ENTREE)
+                if (iteration.Sens == ParametreCst.MvtComptaMatSens.Entree)
                 {
                     centilisationCapsule.StockFinPeriode += iteration.Quantite;
                 }
-                else if (iteration.Sens == ParametreCst.MvtComptaMatSens.SORTIE)
+                else if (iteration.Sens == ParametreCst.MvtComptaMatSens.Sortie)
                 {
                     centilisationCapsule.StockFinPeriode -= iteration.Quantite;
                 }
@@ -245,7 +245,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// </summary>
         private static void AjouterMouvementCapsule(DRMBalanceIterationCAPSUDemat iteration, Beaujolais.EchangeBeaujolaisCRDCentilisation echangeBeaujolaisCRDCentilisation)
         {
-            if (iteration.Sens == ParametreCst.MvtComptaMatSens.ENTREE)
+            if (iteration.Sens == ParametreCst.MvtComptaMatSens.Entree)
             {
                 if (echangeBeaujolaisCRDCentilisation.EntreesCapsules == null)
                 {
@@ -253,7 +253,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 }
                 AjouterMouvementEntreesCapsule(iteration, echangeBeaujolaisCRDCentilisation.EntreesCapsules);
             }
-            else if (iteration.Sens == ParametreCst.MvtComptaMatSens.SORTIE)
+            else if (iteration.Sens == ParametreCst.MvtComptaMatSens.Sortie)
             {
                 if (echangeBeaujolaisCRDCentilisation.SortiesCapsules == null)
                 {

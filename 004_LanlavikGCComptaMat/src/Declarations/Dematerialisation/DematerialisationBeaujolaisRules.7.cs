@@ -6,6 +6,7 @@ using System.Text;
 using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Parametre;
 using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Beaujolais;
 
 using LigneBalise = Lanlavik.GC.ComptaMat.Declarations.DRMBalanceIterationBALAN;

@@ -4,6 +4,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Beaujolais;
 using Lanlavik.GC.ComptaMat.Parametre;
 using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
 using TypeCapsule = Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Beaujolais.TypeCapsule;
 
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation

@@ -4,6 +4,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.Parametre;
 using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
+using ProduitDerive = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.ProduitDerive;
 
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 {

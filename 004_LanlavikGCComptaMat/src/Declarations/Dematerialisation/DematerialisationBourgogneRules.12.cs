@@ -10,6 +10,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
     using System.Globalization;
     using System.Xml.Serialization;
     using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+    using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
 
     public static partial class DematerialisationBourgogneRules
     {
@@ -93,7 +94,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // The && binds tighter than ||: this holds for a bottle or bag-in-box line under CRD
             // fiscal state, or for any FFS/CFS direct-export operation, or for ERAC whatever the
             // packaging or fiscal state.
-            if ((operation.Conditionnement == Dematerialisation.Bourgogne.Conditionnement.Bouteille || operation.Conditionnement == Dematerialisation.Bourgogne.Conditionnement.Bag_in_box)
+            if ((operation.Conditionnement == Dematerialisation.Bourgogne.Conditionnement.BOUTEILLE || operation.Conditionnement == Dematerialisation.Bourgogne.Conditionnement.Bag_in_box)
             && string.Equals(ligne.EtatFiscal, ParametreCst.EtatFiscalLogeCode.SousCRD, StringComparison.OrdinalIgnoreCase) || (estOracleManuelFFS || estOracleManuelCFS || EstOperationIdentique(statutDeclarant, operation.TypeOperation, null, Dematerialisation.Bourgogne.TypeOperation.AgreementRecoltantERAC)))
             {
                 // An ERAC line using third-party CRD is marked as not using its own capsules, and

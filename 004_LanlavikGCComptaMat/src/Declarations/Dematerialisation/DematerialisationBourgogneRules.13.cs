@@ -30,7 +30,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                         operation.TypeJustificatif = Declarations.Dematerialisation.Bourgogne.TypeJustificatif.DCSD;
                         operation.TypeJustificatifSpecified = true;
                         break;
-                    case Parametre.ParametreCst.ModeCirculation.ACQUIT:
+                    case Parametre.ParametreCst.ModeCirculation.Acquit:
                         operation.TypeJustificatif = Declarations.Dematerialisation.Bourgogne.TypeJustificatif.DSA;
                         operation.TypeJustificatifSpecified = true;
                         break;
@@ -66,11 +66,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                         // are both emitted as specified.
                         operation.TypeJustificatifSpecified = true;
                         break; 
-                    case Parametre.ParametreCst.ModeCirculation.AUTRE:
+                    case Parametre.ParametreCst.ModeCirculation.Autre:
                         break;
                 }
 
-                // ModeCirculation.AUTRE and any unlisted mode leave TypeJustificatif unset and
+                // ModeCirculation.Autre and any unlisted mode leave TypeJustificatif unset and
                 // TypeJustificatifSpecified false, yet the reference is still computed from
                 // whatever TypeJustificatif already holds, so DonnerRefeRenceJustificatif must
                 // cope with an unspecified type.

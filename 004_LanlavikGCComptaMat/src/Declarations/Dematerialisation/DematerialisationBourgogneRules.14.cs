@@ -251,7 +251,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 case CodeBaliseEnum.ENR_INV2_08:
                 case CodeBaliseEnum.ENR_INV2_01:
                 case CodeBaliseEnum.ENR_INV3_15:
-                    return TypeOperationBinaire.transfert;
+                    return TypeOperationBinaire.TRANSFERT;
                 default:
                     // The error message combines the tag's resource id with the line's nature code
                     // so the faulty movement can be found.
@@ -419,7 +419,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     operationBinaire.TypeOperation = typeOperationBinaire.Value;
                     // For transfers the volume is summed from inbound lines below. For every other
                     // type the volume is set once from the line that opens the pair.
-                    if(operationBinaire.TypeOperation != TypeOperationBinaire.transfert)
+                    if(operationBinaire.TypeOperation != TypeOperationBinaire.TRANSFERT)
                     {
                         operationBinaire.Volume = ConvertirVolumeBalance(ligne, vinAlcResult.Value);
                         // A non-transfer binary operation under acquitted duties is reported. Here
@@ -445,7 +445,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 result.Merge(RenseignerProduitType(operationBinaire.ProduitDestination, ligne, nbDecimalesTav, entrFisc.StatutDeclarant, rapportErreur, fournisseurDonnees));
                 //voir si je suis en transfert = 
                 //on ajoute le volume a l'existant
-                if (operationBinaire.TypeOperation == TypeOperationBinaire.transfert)
+                if (operationBinaire.TypeOperation == TypeOperationBinaire.TRANSFERT)
                 {
                     // Adds to the existing volume, so several inbound lines paired to one transfer
                     // add up. For example, 10 and 5 give a transfer volume of 15.
@@ -589,7 +589,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 uneDRM.Cautionnement.CautionA = string.Empty;
                 if (entrFisc.DispenseCaution)
                 {
-                    uneDRM.Cautionnement.TypeCaution = TypeCautionType.Dispense;
+                    uneDRM.Cautionnement.TypeCaution = TypeCautionType.DISPENSE;
                 }
                 else
                 {

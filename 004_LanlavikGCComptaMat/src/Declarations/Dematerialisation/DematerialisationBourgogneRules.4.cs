@@ -6,6 +6,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne;
 using Lanlavik.GC.ComptaMat.Parametre;
 using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
 using static Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.DematerialisationRules;
 
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
@@ -270,7 +271,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 List<DRMDematVinDRMOperationBinaire> listeRepli = null;
                 // FindAll returns a separate list, which lets the loop remove items from
                 // OperationsBinaires without changing the list being iterated.
-                listeRepli = demat.DRMDematVinDRM.DetentionEnSuspension.OperationsBinaires.FindAll(x => x.TypeOperation == TypeOperationBinaire.Repli);
+                listeRepli = demat.DRMDematVinDRM.DetentionEnSuspension.OperationsBinaires.FindAll(x => x.TypeOperation == TypeOperationBinaire.REPLI);
                 if (listeRepli != null)
                 {
                     foreach (DRMDematVinDRMOperationBinaire repli in listeRepli)

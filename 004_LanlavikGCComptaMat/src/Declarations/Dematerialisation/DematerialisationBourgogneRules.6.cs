@@ -68,7 +68,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // The bottle count is derived only for packaged goods with a known size, which
                 // also avoids dividing by zero. Example: volume 7.5 with centilisation 0.75 gives
                 // 10. The value is made positive because the volume may be signed.
-                if (operationUnitaire.Conditionnement != Conditionnement.Vrac && operationUnitaire.Centilisation != decimal.Zero)
+                if (operationUnitaire.Conditionnement != Conditionnement.VRAC && operationUnitaire.Centilisation != decimal.Zero)
                 {
                     // The count is computed from the volume already rounded on the previous line,
                     // not from the raw volume.
@@ -334,7 +334,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             bool toutesUnitesMouvementEstLibelleLitre = true;
 
             // Recherche de 'vol' en entrée de la balance
-            if (string.Equals(iteration.Sens, ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue(), StringComparison.OrdinalIgnoreCase))
+            if (string.Equals(iteration.Sens, ParametreCst.MvtComptaMatSens.Entree.GetDataValue(), StringComparison.OrdinalIgnoreCase))
             {
                 return DematerialisationRules.DonnerVolumeEntree(iteration, estVinSPiritueux, toutesUnitesMouvementEstLibelleLitre, vinAlc);
             }
@@ -507,7 +507,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         private static bool EstMouvementCapsuleAchat(ParametreCst.MvtComptaMatNature nature, DRMBalanceIterationCAPSUDemat ligne)
         {
             // A category change counts as a purchase only on its entry side.
-            return nature == ParametreCst.MvtComptaMatNature.Achat || nature == ParametreCst.MvtComptaMatNature.RentreeDistillation || nature == ParametreCst.MvtComptaMatNature.EntreeCapsuleSuitEnlevement || (nature == ParametreCst.MvtComptaMatNature.EntreeCapsuleChangementCat && ligne.Sens == ParametreCst.MvtComptaMatSens.ENTREE);
+            return nature == ParametreCst.MvtComptaMatNature.Achat || nature == ParametreCst.MvtComptaMatNature.RentreeDistillation || nature == ParametreCst.MvtComptaMatNature.EntreeCapsuleSuitEnlevement || (nature == ParametreCst.MvtComptaMatNature.EntreeCapsuleChangementCat && ligne.Sens == ParametreCst.MvtComptaMatSens.Entree);
         }
 
         /// <summary>
@@ -519,7 +519,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         private static bool EstMouvementCapsuleRetour(ParametreCst.MvtComptaMatNature nature, DRMBalanceIterationCAPSUDemat ligne)
         {
             // A category-change exit counts as a return only when its quantity is negative.
-            return nature == ParametreCst.MvtComptaMatNature.Casse || nature == ParametreCst.MvtComptaMatNature.PerteCapsule || nature == ParametreCst.MvtComptaMatNature.Abime || nature == ParametreCst.MvtComptaMatNature.Vol || nature == ParametreCst.MvtComptaMatNature.RetourCapsuleNonConsommee || nature == ParametreCst.MvtComptaMatNature.RetourCapsuleFournisseur || (nature == ParametreCst.MvtComptaMatNature.SortieCapsuleChangementCat && ligne.Sens == ParametreCst.MvtComptaMatSens.SORTIE && ligne.Quantite < 0) || (nature == ParametreCst.MvtComptaMatNature.ExpeditionVinCommandeYVB && ligne.Sens == ParametreCst.MvtComptaMatSens.ENTREE);
+            return nature == ParametreCst.MvtComptaMatNature.Casse || nature == ParametreCst.MvtComptaMatNature.PerteCapsule || nature == ParametreCst.MvtComptaMatNature.Abime || nature == ParametreCst.MvtComptaMatNature.Vol || nature == ParametreCst.MvtComptaMatNature.RetourCapsuleNonConsommee || nature == ParametreCst.MvtComptaMatNature.RetourCapsuleFournisseur || (nature == ParametreCst.MvtComptaMatNature.SortieCapsuleChangementCat && ligne.Sens == ParametreCst.MvtComptaMatSens.Sortie && ligne.Quantite < 0) || (nature == ParametreCst.MvtComptaMatNature.ExpeditionVinCommandeYVB && ligne.Sens == ParametreCst.MvtComptaMatSens.Entree);
         }
 
         /// <summary>
@@ -533,7 +533,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // Every exit that is neither a destruction nor an inventory falls here. This includes
             // natures that the return test also accepts, so which test the caller runs first
             // matters.
-            return ligne.Sens == ParametreCst.MvtComptaMatSens.SORTIE && !EstMouvementCapsuleDestruction(nature) && !EstMouvementCapsuleInventaire(nature);
+            return ligne.Sens == ParametreCst.MvtComptaMatSens.Sortie && !EstMouvementCapsuleDestruction(nature) && !EstMouvementCapsuleInventaire(nature);
         }
 
         /// <summary>
@@ -567,7 +567,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // applied. Example: a shortage of 3 followed by an entry of 5 gives a net of 2, stored
             // as an excess of 2 and a shortage of 0.
             decimal resultat = (decimal)(ligneDematResultat.Excedent - ligneDematResultat.Manquant);
-            if (ligneACumuler.Sens == ParametreCst.MvtComptaMatSens.ENTREE)
+            if (ligneACumuler.Sens == ParametreCst.MvtComptaMatSens.Entree)
             {
                 resultat += ligneACumuler.Quantite;
             }

@@ -403,12 +403,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // whether the line is an entry or an exit.
             if (string.Equals(ligne.Sens, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Credit), StringComparison.OrdinalIgnoreCase))
             {
-                operation.CategorieOperation = CategorieOperation.Sortie;
+                operation.CategorieOperation = CategorieOperation.SORTIE;
                 operation.Volume = ConvertirVolumeBalance(ligne, vinAlc);
             }
             else
             {
-                operation.CategorieOperation = CategorieOperation.Entree;
+                operation.CategorieOperation = CategorieOperation.ENTREE;
                 operation.Volume = ConvertirVolumeBalance(ligne, vinAlc);
             }
 
@@ -443,7 +443,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     }
                     else
                     {
-                        operation.Conditionnement = Conditionnement.Vrac;
+                        operation.Conditionnement = Conditionnement.VRAC;
                     }
                 }
                 else
@@ -455,7 +455,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             }
             else
             {
-                operation.Conditionnement = Conditionnement.Vrac;
+                operation.Conditionnement = Conditionnement.VRAC;
             }
 
             // Pre-inventory lines in a suspended or liquid inventory context are always declared
@@ -463,13 +463,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             if (string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.InvAvant), StringComparison.OrdinalIgnoreCase) && EstContexteOperationInventaireSusp(operation.TypeOperation, entrFisc.StatutDeclarant))
             {
                 operation.Centilisation = 1;
-                operation.Conditionnement = Conditionnement.Vrac;
+                operation.Conditionnement = Conditionnement.VRAC;
             }
             else
             {
                 operation.Centilisation = Math.Round(Math.RoundKind.Round, ligne.Centilisation, nbDecimalesVolumes);
                 // Bulk operations always declare a size of 1, after rounding.
-                if (operation.Conditionnement == Conditionnement.Vrac)
+                if (operation.Conditionnement == Conditionnement.VRAC)
                 {
                     operation.Centilisation = 1;
                 }

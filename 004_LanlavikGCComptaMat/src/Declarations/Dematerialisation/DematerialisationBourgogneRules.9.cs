@@ -127,7 +127,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 								Bourgogne.TypeOperation.Log_Apurt_Vinif_Degust_Distil_Cadeau_T48_Vin_accidents__T144_Vin_accidents,
 								Bourgogne.TypeOperation.Sortie_Apurement_de_deficit_Autres).Value;
 						}
-						operationUnitaireExistanteARegrouper.CategorieOperation = Bourgogne.CategorieOperation.Sortie;
+						operationUnitaireExistanteARegrouper.CategorieOperation = Bourgogne.CategorieOperation.SORTIE;
 					}
 					else
 					{
@@ -145,7 +145,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 								Bourgogne.TypeOperation.Sortie_dans_le_VCI_T58_Vin_accidents__T77_Vin_accidents,
 								Bourgogne.TypeOperation.Entree_Apurement_de_surplus_Autres).Value;
 						}
-						operationUnitaireExistanteARegrouper.CategorieOperation = Bourgogne.CategorieOperation.Entrée;
+						operationUnitaireExistanteARegrouper.CategorieOperation = Bourgogne.CategorieOperation.ENTREE;
 					}
 					// Volume is stored unsigned; the direction now lives only in the type and the
 					// category set just above.
