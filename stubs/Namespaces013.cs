@@ -224,7 +224,6 @@ namespace Lanlavik.IO { }
 namespace Lanlavik.IP.Data { }
 namespace Lanlavik.Ioc { }
 namespace Lanlavik.Java { }
-namespace Lanlavik.Math.Text { }
 namespace Lanlavik.Net { }
 namespace Lanlavik.ResourceInterfaces { }
 namespace Lanlavik.Rights { }

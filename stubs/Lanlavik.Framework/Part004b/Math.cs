@@ -10,7 +10,7 @@ namespace Lanlavik
         public enum RoundKind
         {
             Default, Standard, Normal, Commercial, Arithmetic, Jurisprudence, Round, Nearest,
-            Mathematician, ToNearest, Up, ArrondiSuperieur, Ceiling, Floor, Truncate
+            Mathematician, ToNearest, Up, ArrondiSuperieur, Ceiling, Floor, Truncate, Wine, Round_Good_Usual
         }
 
         public static decimal Round(RoundKind kind, decimal value, int decimals)

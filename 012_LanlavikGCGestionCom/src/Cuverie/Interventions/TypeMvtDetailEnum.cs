@@ -20,6 +20,15 @@ namespace Lanlavik.GC.Cuverie.Interventions
         Destination_Materiel,
         Sortie_Externe,
         Entree_Externe,
-        Perte
+        Perte,
+        VinBase,
+        Liqueur,
+        LiqueurObtenue,
+        [EnumValueDescription("LotOrigine", "DGLOR")]
+        LotOrigine,
+        [EnumValueDescription("LotObtenu", "DGLOB")]
+        LotObtenu,
+        BSD,
+        Soutirage
     }
 }

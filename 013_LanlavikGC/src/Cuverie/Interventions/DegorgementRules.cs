@@ -5,6 +5,7 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Cuverie.Parametres;
+using Lanlavik.GC.GestionCom.Stock;
 
 namespace Lanlavik.GC.Cuverie.Interventions
 {

@@ -2,7 +2,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
 {
     using Lanlavik.GC.Cuverie.BusinessErrorResCuverie;
     using Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie;
-    using Lanlavik.GC.Common.BusinessErrorKindsCommon;
+    using static Lanlavik.GC.Common.BusinessErrorKindsCommon;
     using Lanlavik.GC.Cuverie;
     using Lanlavik.Data;
     using System;

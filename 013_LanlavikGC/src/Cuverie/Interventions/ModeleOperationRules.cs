@@ -3,7 +3,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
     using Lanlavik.Data;
     using Lanlavik.GC.Cuverie.BusinessErrorResCuverie;
     using Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie;
-    using Lanlavik.GC.Common.BusinessErrorKindsCommon;
+    using static Lanlavik.GC.Common.BusinessErrorKindsCommon;
     using Lanlavik.GC.Cuverie;
     using System;
     using System.Diagnostics.CodeAnalysis;

@@ -19,7 +19,6 @@ using Lanlavik.GC.Tool;
 using Lanlavik.GC.TwinnConsign.Business;
 using Lanlavik.Data;
 using Lanlavik.Data.BusinessRules;
-using Lanlavik.Math.Text;
 using Lanlavik.Tool;
 using Lanlavik.Tool.Correspondance;
 using Lanlavik.Tool.String.Csv;
