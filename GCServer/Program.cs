@@ -34,6 +34,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Parametres.FournisseurInterprofessionService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ModeleBarriqueService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ParamCampagneService),
+            typeof(Lanlavik.GC.Cuverie.Interventions.ModeleInterventionService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ParcelleService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ProfilCourbesService),
             typeof(Lanlavik.GC.Cuverie.Parametres.CahierChargesService),

@@ -7,6 +7,8 @@ namespace Lanlavik.GC.Common.Services { }
 namespace Lanlavik.GC.Cuverie.Analyses.DAL { }
 namespace Lanlavik.GC.Cuverie.DAL.ParametresSQLCommun { }
 namespace Lanlavik.GC.Cuverie.Interventions.DAL { }
+namespace Lanlavik.GC.Cuverie.Contracts.DAL { }
+namespace Lanlavik.GC.Cuverie.Exceptions { }
 namespace Lanlavik.GC.Cuverie.Shared.CuverieCommon { }
 namespace Lanlavik.GC.Cuverie.Shared.CuverieShared { }
 namespace Lanlavik.GC.Cuverie.Shared.Parametres { }

@@ -118,6 +118,12 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie
         public static readonly int DateReformeSuperieureDateAchat = BusinessErrorKinds.GetNewId(PlageBase, 1);
     }
 
+    public static class ModelesInterventions
+    {
+        private static readonly int PlageBase = Plages.Base(17);
+        public static readonly int DateReformeInferieureDateDerniereUtilisation = BusinessErrorKinds.GetNewId(PlageBase, 1);
+    }
+
     public static class ModelesOperations
     {
         private static readonly int PlageBase = Plages.Base(12);

@@ -171,6 +171,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
     }
     public static class ModelesInterventions
     {
+        public static readonly string DateReformeInferieureDateDerniereUtilisation = "Cuverie.Erreur.ModelesInterventions.DateReformeInferieureDateDerniereUtilisation";
         public static readonly string TypeMvtObligatoire = "Cuverie.Erreur.ModelesInterventions.TypeMvtObligatoire";
     }
     public static class ModelesOperations
