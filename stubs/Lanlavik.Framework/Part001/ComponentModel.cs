@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Lanlavik.ComponentModel
 {
-    /// <summary>Lifetime of a shared object. Here every scope lives as long as the process.</summary>
+    /// <summary>Lifetime of a shared object. Here every scope but PerResolve lives as long as the process.</summary>
     public enum ObjectScope
     {
         Process,
@@ -17,6 +17,16 @@ namespace Lanlavik.ComponentModel
         Session,
         DomainClient,
         ApplicationService,
+        Business,
+        Connection,
+        DataProvider,
+        Dossier,
+        Entreprise,
+        Norm,
+        Singleton,
+        Transaction,
+        /// <summary>Not shared: every request builds a new instance.</summary>
+        PerResolve,
     }
 
     public interface IObjectDescription<out T> where T : class
@@ -109,6 +119,10 @@ namespace Lanlavik.ComponentModel
             {
                 return Resolve(reference.Target);
             }
+            if (description.Scope == ObjectScope.PerResolve)
+            {
+                return description.CreateInstance();
+            }
             lock (Instances)
             {
                 object instance;
@@ -136,23 +150,6 @@ namespace Lanlavik.ComponentModel
                 }
                 return result;
             }
-        }
-    }
-
-    /// <summary>Base of the client-side providers of business data.</summary>
-    public abstract partial class BusinessDataProviderBase : IObjectProviderOwner
-    {
-        public T InstanceFor<T>(IObjectDescription<T> description) where T : class
-        {
-            return ObjectContext.Resolve(description);
-        }
-    }
-
-    public partial class BusinessDataProviderDescription<T> : ObjectDescription<T> where T : class, new()
-    {
-        public BusinessDataProviderDescription(ObjectScope scope)
-            : base(scope)
-        {
         }
     }
 
@@ -191,6 +188,29 @@ namespace Lanlavik
             {
                 throw new ArgumentNullException(parameterName);
             }
+        }
+    }
+}
+
+// Framework namespace Lanlavik.Data (callers write Lanlavik.Data.BusinessDataProviderBase).
+namespace Lanlavik.Data
+{
+    using Lanlavik.ComponentModel;
+
+    /// <summary>Base of the client-side providers of business data.</summary>
+    public abstract partial class BusinessDataProviderBase : IObjectProviderOwner
+    {
+        public T InstanceFor<T>(IObjectDescription<T> description) where T : class
+        {
+            return ObjectContext.Resolve(description);
+        }
+    }
+
+    public partial class BusinessDataProviderDescription<T> : ObjectDescription<T> where T : class, new()
+    {
+        public BusinessDataProviderDescription(ObjectScope scope)
+            : base(scope)
+        {
         }
     }
 }
