@@ -224,7 +224,6 @@ namespace Lanlavik.IO { }
 namespace Lanlavik.IP.Data { }
 namespace Lanlavik.Ioc { }
 namespace Lanlavik.Java { }
-namespace Lanlavik.Math.Text { }
 namespace Lanlavik.Net { }
 namespace Lanlavik.ResourceInterfaces { }
 namespace Lanlavik.Rights { }
@@ -236,3 +235,6 @@ namespace Lanlavik.Tools.IW.GC { }
 namespace LanlavikGC.GestionCom.Note.Traitements { }
 namespace Tools.IW.GC { }
 namespace Lanlavik.GC.GestionCom.Articles { }
+namespace CO.ExternalEntities { }
+// ProduitRules names it in an alias (using ParametreRules = ...) that nothing uses.
+namespace Lanlavik.GC.ComptaMat.Parametre.ParametreRules { }

@@ -88,6 +88,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
     {
         public static readonly string CodeExisteDeja = "Cuverie.Erreur.ErreursCommunesCV.CodeExisteDeja";
         public static readonly string CodeObligatoire = "Cuverie.Erreur.ErreursCommunesCV.CodeObligatoire";
+        public static readonly string TypeProduitObligatoire = "Cuverie.Erreur.ErreursCommunesCV.TypeProduitObligatoire";
         public static readonly string ContenantObligatoire = "Cuverie.Erreur.ErreursCommunesCV.ContenantObligatoire";
         public static readonly string DateObligatoire = "Cuverie.Erreur.ErreursCommunesCV.DateObligatoire";
         public static readonly string DateReformeDoitEtreSuperieureADatePremUti = "Cuverie.Erreur.ErreursCommunesCV.DateReformeDoitEtreSuperieureADatePremUti";

@@ -138,7 +138,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
             // returns null.
             if (String.Equals(typeProduit, CuverieCst.TypeProduit.VIN, StringComparison.OrdinalIgnoreCase))
             {
-                return ComptaMat.Parametre.ParametreCst.MvtComptaMatType.valVin.GetDataValue();
+                return ComptaMat.Parametre.ParametreCst.MvtComptaMatType.VinAlc.GetDataValue();
             }
             else if (String.Equals(typeProduit, CuverieCst.TypeProduit.MOUT, StringComparison.OrdinalIgnoreCase) ||
                     String.Equals(typeProduit, CuverieCst.TypeProduit.RAIS, StringComparison.OrdinalIgnoreCase) ||
@@ -147,7 +147,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
                     String.Equals(typeProduit, CuverieCst.TypeProduit.DPLC, StringComparison.OrdinalIgnoreCase) ||
                     String.Equals(typeProduit, CuverieCst.TypeProduit.RBCH, StringComparison.OrdinalIgnoreCase))
             {
-                return ComptaMat.Parametre.ParametreCst.MvtComptaMatType.valMvt.GetDataValue();
+                return ComptaMat.Parametre.ParametreCst.MvtComptaMatType.ProduitDerive.GetDataValue();
             }
             else
             {
@@ -164,27 +164,27 @@ namespace Lanlavik.GC.Cuverie.Parametres
         {
             if (String.Equals(typeProduit, CuverieCst.TypeProduit.MOUT, StringComparison.OrdinalIgnoreCase))
             {
-                return ComptaMat.Parametre.ParametreCst.ProduitDerive.valMoutImmobilise.GetDataValue();
+                return ComptaMat.Parametre.ParametreCst.ProduitDerive.Mout.GetDataValue();
             }
             else if (String.Equals(typeProduit, CuverieCst.TypeProduit.RAIS, StringComparison.OrdinalIgnoreCase))
             {
-                return ComptaMat.Parametre.ParametreCst.ProduitDerive.valRaisinImmobilise.GetDataValue();
+                return ComptaMat.Parametre.ParametreCst.ProduitDerive.Raisin.GetDataValue();
             }
             else if (String.Equals(typeProduit, CuverieCst.TypeProduit.LIES, StringComparison.OrdinalIgnoreCase))
             {
-                return ComptaMat.Parametre.ParametreCst.ProduitDerive.valLies.GetDataValue();
+                return ComptaMat.Parametre.ParametreCst.ProduitDerive.Lie.GetDataValue();
             }
             else if (String.Equals(typeProduit, CuverieCst.TypeProduit.LIQTI, StringComparison.OrdinalIgnoreCase))
             {
-                return ComptaMat.Parametre.ParametreCst.ProduitDerive.valLiqueurTirageImmobilise.GetDataValue();
+                return ComptaMat.Parametre.ParametreCst.ProduitDerive.LiqueurTirage.GetDataValue();
             }
             else if (String.Equals(typeProduit, CuverieCst.TypeProduit.DPLC, StringComparison.OrdinalIgnoreCase))
             {
-                return ComptaMat.Parametre.ParametreCst.ProduitDerive.valDemiBlanc.GetDataValue();
+                return ComptaMat.Parametre.ParametreCst.ProduitDerive.DPLC.GetDataValue();
             }
             else if (String.Equals(typeProduit, CuverieCst.TypeProduit.RBCH, StringComparison.OrdinalIgnoreCase))
             {
-                return ComptaMat.Parametre.ParametreCst.ProduitDerive.valLiquideSpecifique.GetDataValue();
+                return ComptaMat.Parametre.ParametreCst.ProduitDerive.Rebeche.GetDataValue();
             }
             else
             {

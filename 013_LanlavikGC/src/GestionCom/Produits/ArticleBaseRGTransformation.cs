@@ -312,10 +312,10 @@ namespace Lanlavik.GC.GestionCom.Produits
         public static ProduitBaseChargementEnum ChargementEnum(List<RGChampBase> champs)
         {
             // Starts with no loading and ORs in one flag per family of requested fields. For
-            // example, LibLong plus ZlNum1 plus ImagePetite gives DetailsComplementaire |
-            // DetailsLibres | DetailsImage. Fields that match no family add nothing, and an empty
-            // list returns Aucun.
-            ProduitBaseChargementEnum chargement = ProduitBaseChargementEnum.Aucun;
+            // example, LibLong plus ZlNum1 plus ImagePetite gives ProduitComplementIterop |
+            // ProduitZonesLibres | ProduitImage. Fields that match no family add nothing, and an empty
+            // list returns None.
+            ProduitBaseChargementEnum chargement = ProduitBaseChargementEnum.None;
             Requires.NotNull(champs, "champs");
 
             // Each field here must match the properties read in the RenvoyerValeur overloads. A
@@ -333,7 +333,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                     || String.Equals(champ.NomId, ArticleBaseRGChampCst.TareDynamique, StringComparison.OrdinalIgnoreCase)
                 )
                 {
-                    chargement |= ProduitBaseChargementEnum.DetailsComplementaire;
+                    chargement |= ProduitBaseChargementEnum.ProduitComplementIterop;
                 }
                 else if (String.Equals(champ.NomId, ArticleBaseRGChampCst.ZlAlpha1, StringComparison.OrdinalIgnoreCase)
                     || String.Equals(champ.NomId, ArticleBaseRGChampCst.ZlAlpha2, StringComparison.OrdinalIgnoreCase)
@@ -351,21 +351,21 @@ namespace Lanlavik.GC.GestionCom.Produits
                     || String.Equals(champ.NomId, ArticleBaseRGChampCst.ZlDate2, StringComparison.OrdinalIgnoreCase)
                     )
                 {
-                    chargement |= ProduitBaseChargementEnum.DetailsLibres;
+                    chargement |= ProduitBaseChargementEnum.ProduitZonesLibres;
                 }
                 else if (String.Equals(champ.NomId, ArticleBaseRGChampCst.ImagePetite, StringComparison.OrdinalIgnoreCase)
                     || String.Equals(champ.NomId, ArticleBaseRGChampCst.ImageMoyenne, StringComparison.OrdinalIgnoreCase)
                     || String.Equals(champ.NomId, ArticleBaseRGChampCst.ImageReelle, StringComparison.OrdinalIgnoreCase)
                     )
                 {
-                    chargement |= ProduitBaseChargementEnum.DetailsImage;
+                    chargement |= ProduitBaseChargementEnum.ProduitImage;
                 }
                 else if (String.Equals(champ.NomId, ArticleBaseRGChampCst.Description, StringComparison.OrdinalIgnoreCase)
                 || String.Equals(champ.NomId, ArticleBaseRGChampCst.DescriptionDetaillee, StringComparison.OrdinalIgnoreCase)
                 || String.Equals(champ.NomId, ArticleBaseRGChampCst.Conseil, StringComparison.OrdinalIgnoreCase)
                 )
                 {
-                    chargement |= ProduitBaseChargementEnum.DetailsDescriptions;
+                    chargement |= ProduitBaseChargementEnum.ProduitDescription;
                 }
             }
 

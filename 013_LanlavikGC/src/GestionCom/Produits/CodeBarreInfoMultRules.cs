@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Linq;
 using Lanlavik.GC.Common;
+using Lanlavik.Data;
 using Lanlavik.GC.GestionCom.Articles;
 
 namespace Lanlavik.GC.GestionCom.Produits
@@ -114,16 +115,16 @@ namespace Lanlavik.GC.GestionCom.Produits
             {
                 switch (description.TypeElementDescription)
                 {
-                    case CodeBarreInfoMultTypeElementDescriptionEnum.NONE:
+                    case CodeBarreInfoMultTypeElementDescriptionEnum.none:
                         break;
-                    case CodeBarreInfoMultTypeElementDescriptionEnum.CODE_ARTICLE:
+                    case CodeBarreInfoMultTypeElementDescriptionEnum.CodeArticle:
                         if (codeArticlePoidsPrix == null)
                             codeArticlePoidsPrix = new CodeArticlePoidsPrix();
                         // IndexDebut is 1-based. Substring throws when the element goes past the
                         // end of the string.
                         codeArticlePoidsPrix.CodeArticle = chaineADecoder.Substring(description.IndexDebut - 1, description.Longueur);
                         break;
-                    case CodeBarreInfoMultTypeElementDescriptionEnum.POIDS:
+                    case CodeBarreInfoMultTypeElementDescriptionEnum.Poids:
                         if (codeArticlePoidsPrix == null)
                             codeArticlePoidsPrix = new CodeArticlePoidsPrix();
                         double poids;
@@ -140,7 +141,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                             br.AddError(BusinessErrorKindsGestionCom.CodeBarreInfoMult.PoidsIncorrect, BusinessErrorResGestionCom.CodeBarreInfoMult.PoidsIncorrect);
                         }
                         break;
-                    case CodeBarreInfoMultTypeElementDescriptionEnum.PRIX:
+                    case CodeBarreInfoMultTypeElementDescriptionEnum.Prix:
                         if (codeArticlePoidsPrix == null)
                             codeArticlePoidsPrix = new CodeArticlePoidsPrix();
                         decimal prix;

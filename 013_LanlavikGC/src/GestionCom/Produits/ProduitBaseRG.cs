@@ -339,11 +339,11 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// </summary>
         /// <param name="champs">Liste de champs de produit</param>
         /// <returns>Série ProduitBaseChargementEnum en fonction des produits passés en paramètre.
-        /// ProduitBaseChargementEnum.PRODUITBASE_UNIQUEMENT Indique que la liste passée en paramètre est vide</returns>
+        /// ProduitBaseChargementEnum.None Indique que la liste passée en paramètre est vide</returns>
         public static ProduitBaseChargementEnum ChargementEnum(System.Collections.Generic.List<Lanlavik.GC.Common.RGChampBase> champs)
         {
-            // An empty list keeps PRODUITBASE_UNIQUEMENT, meaning only the base product is loaded.
-            ProduitBaseChargementEnum enumRetour = ProduitBaseChargementEnum.PRODUITBASE_UNIQUEMENT;
+            // An empty list keeps None, meaning only the base product is loaded.
+            ProduitBaseChargementEnum enumRetour = ProduitBaseChargementEnum.None;
 
             Lanlavik.Requires.NotNull(champs, "champs");
 
@@ -366,7 +366,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                                  ProduitBaseRGChampCst.TypeProduitParadox,
                                  System.StringComparison.OrdinalIgnoreCase))
                 {
-                    enumRetour = ProduitBaseChargementEnum.PRODUITBASE_UNIQUEMENT;
+                    enumRetour = ProduitBaseChargementEnum.None;
                 }
                 else if (string.Equals(champProduitTemp.NomId,
                                  ProduitBaseRGChampCst.Car1,
@@ -396,7 +396,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                                  ProduitBaseRGChampCst.Car9,
                                  System.StringComparison.OrdinalIgnoreCase))
                 {
-                    enumRetour = ProduitBaseChargementEnum.PRODUITCARAC;
+                    enumRetour = ProduitBaseChargementEnum.ProduitCaracteristique;
                 }
                 else if (System.String.Equals(champProduitTemp.NomId,
                                  ProduitBaseRGChampCst.CodeAbrege,
@@ -408,7 +408,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                                  ProduitBaseRGChampCst.StructureON,
                                  System.StringComparison.OrdinalIgnoreCase))
                 {
-                    enumRetour = ProduitBaseChargementEnum.PRODUITIDENTIFICATION;
+                    enumRetour = ProduitBaseChargementEnum.ProduitIdentification;
                 }
                 else if (System.String.Equals(champProduitTemp.NomId,
                                  ProduitBaseRGChampCst.Tare,
@@ -432,7 +432,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                 {
                     // Cubage selects PRODUITINFOS here although the row-filling methods never
                     // write a value for it.
-                    enumRetour = ProduitBaseChargementEnum.PRODUITINFOS;
+                    enumRetour = ProduitBaseChargementEnum.ProduitInfos;
                 }
 
                 #endregion
@@ -486,7 +486,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             article.Condi = condiCode;
 
             if (produit.ProduitInfos != null && produit.ProduitInfos.Volume.HasValue)
-            { article.Volume = (double)produit.ProduitInfos.Volume; }
+            { article.Volume = (decimal)produit.ProduitInfos.Volume; }
 
             // Visibility codes: 0 visible, 1 hidden, and 2 unusable. Unusable takes priority over
             // the visible flag because it is assigned afterwards.

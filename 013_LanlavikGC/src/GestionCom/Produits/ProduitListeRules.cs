@@ -43,7 +43,7 @@ namespace Lanlavik.GC.GestionCom.Produits
 
             // Règle de gestion : Sur la liste des produits, on affiche par défaut tous les produits commerciaux (articles commercialisables et non commercialisables)
             pdt.TypeProduitListe
-                = ProduitListeCst.TypeProduitListeEnum.Commercialises;
+                = ProduitListeCst.TypeProduitListeEnum.Commercial;
 
             // An existing characteristic filter is reused and its nine criteria blanked, so
             // callers holding a reference to it see the reset.
@@ -100,11 +100,11 @@ namespace Lanlavik.GC.GestionCom.Produits
             produitListeFilter.ConditionnementId = null;
             // Tous les produits commerciaux sont listés par défaut
             produitListeFilter.TypeProduitListe
-                = ProduitListeCst.TypeProduitListeEnum.Commercialises;
+                = ProduitListeCst.TypeProduitListeEnum.Commercial;
             // Le filtre sur la famille de produit est jamais actif, on peut donc transférer tous les articles des produits de même famille de produit
             // même si la famille ne sera pas conservée au transfert.
             produitListeFilter.FiltreFamille
-                = ProduitListeCst.FiltreFamille.Inactif;
+                = ProduitListeCst.FiltreFamille.PasDeFiltre;
 
             // With no Vin/Alc, the filter keeps the defaults set above: all commercial products,
             // family filter off.
