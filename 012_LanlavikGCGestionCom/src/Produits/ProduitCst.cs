@@ -1,6 +1,7 @@
 // Missing from the first commit: the product constants that the GestionCom entities type their
-// properties with. Only the enums this part's entities name are declared; their values (and the
-// codes they stand for) come with the parts that read them.
+// properties with. The members are the names their callers (parts 009, 013, 014, 015) use; no file
+// shows their stored codes (EnumHelper.GetDataValue, PdxStruc.TypeElement), so each name is its code.
+// Spellings of the same notion are one member (characteristic N: Caracteristique1..9).
 namespace Lanlavik.GC.GestionCom.Produits
 {
     public static partial class ProduitCst
@@ -8,11 +9,96 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <summary>Notion that an element of a product code composition stands for.</summary>
         public enum CompoCodeNotion
         {
+            Aucun,
+            Caracteristique1,
+            Caracteristique2,
+            Caracteristique3,
+            Caracteristique4,
+            Caracteristique5,
+            Caracteristique6,
+            Caracteristique7,
+            Caracteristique8,
+            Caracteristique9,
+            Famille,
+            FamilleComm,
+            ContientFamille,
+            CpArticleFamilleVinAlc,
+            CCArticle,
+            Produit,
+            TypeArticle,
+            Cuvee,
+            Millesime,
+            Annee,
+            Date,
+            Chrono,
+            Lot,
+            Conditionnement,
+            CondiProduit,
+            CondiSite,
+            Emballage,
+            EmballageAchat,
+            MvtStockConditionnement,
+            Couleur,
+            Aspect,
+            Cepage,
+            Classe,
+            Espece,
+            Genre,
+            Nuance,
+            Taille,
+            Modele,
+            Molette,
+            Presentation,
+            Etiquetage,
+            AuxilTechni,
+            QualiteTraiteInto,
+            ReproductionBovine,
+            ElevageMax,
+            Section,
+            ZoneGeo,
+            OriginePrincipale,
+            OriginePrincipale2,
+            OriginePrincipale3,
+            PremierDescriptif,
+            DeuxiemeDescriptif,
+            TroisiemeDescriptif,
+            CategorieSaisie,
+            EstPublieBalance,
+            TAXGEST_FAMILLE,
+            NONUTILISE,
         }
 
         /// <summary>Where a bill of materials is taken out.</summary>
         public enum NomencSortie
         {
+            Conditionnement,
+            Unitaire,
+            Multi,
+            MultiContenance,
+            Mixte,
+            Contenance,
+            Lot,
+            ProduitFini,
+            ProduitPrepare,
+            ProduitOeno,
+            Traitement,
+            Degorgement,
+            Destruction,
+            Ensachage,
+            NomencHabillage,
+            POUR_HABILLAGE,
+            TAVin,
+            TYPE_PRODUIT,
+            Client,
+            FicheTiers,
+            Transporteur,
+            Gestion,
+            Saisie,
+            SaisiePg,
+            SaisieMyPlanning,
+            SortieDepotExpedition,
+            SortieReceptionCde,
+            SortieStockDiv,
         }
     }
 }

@@ -97,5 +97,20 @@ namespace LanlavikGC.Tests.Part013
             Assert.Equal(new[] { vin, lies }, ProduitLookupFilterRules.FiltrerListeProduits(liste, new ProduitLookupFilter { MasquerRaisins = true }));
             Assert.Equal(new[] { lies }, ProduitLookupFilterRules.FiltrerListeProduits(liste, new ProduitLookupFilter { FiltrerSurLies = true }));
         }
+
+        [Fact]
+        public void BlendBecomesACompositionCharacteristicAndNeedsACodeOfTheSetLength()
+        {
+            var cuvee = new Lanlavik.GC.GestionCom.Stock.Cuvee { Id = Guid.NewGuid(), Code = "AB", Libelle = "Cuvée" };
+            var caracs = new List<ProduitCarac>();
+            Lanlavik.GC.GestionCom.Stock.CuveeRules.TransformerListeCuveeVersListeProduitCarac(new[] { cuvee }, caracs);
+            Assert.Equal(ProduitCst.CompoCodeNotion.Cuvee, caracs.Single().Objet);
+
+            var br = new BusinessResult();
+            Lanlavik.GC.GestionCom.Stock.CuveeRules.ControlerCuvee(cuvee, "cuvée", 2, br);
+            Assert.True(br.IsSuccess);
+            Lanlavik.GC.GestionCom.Stock.CuveeRules.ControlerCuvee(cuvee, "cuvée", 3, br);
+            Assert.True(br.HasViolations(BusinessErrorKindsGestionCom.Cuvee.LongeurCaractIncorrecte));
+        }
     }
 }

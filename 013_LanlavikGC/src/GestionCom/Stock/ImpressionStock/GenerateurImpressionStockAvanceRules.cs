@@ -284,39 +284,39 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
 			case "Car1LibMvt":
 				// The label is looked up from the code in the dictionary. An unmatched code gives
 				// an empty label.
-				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Car1, iterationArticle.DonneesEtatAvance.Car1Code);
+				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Caracteristique1, iterationArticle.DonneesEtatAvance.Car1Code);
 				break;
 			case "Car2Lib":
 			case "Car2LibMvt":
-				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Car2, iterationArticle.DonneesEtatAvance.Car2Code);
+				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Caracteristique2, iterationArticle.DonneesEtatAvance.Car2Code);
 				break;
 			case "Car3Lib":
 			case "Car3LibMvt":
-				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Car3, iterationArticle.DonneesEtatAvance.Car3Code);
+				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Caracteristique3, iterationArticle.DonneesEtatAvance.Car3Code);
 				break;
 			case "Car4Lib":
 			case "Car4LibMvt":
-				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Car4, iterationArticle.DonneesEtatAvance.Car4Code);
+				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Caracteristique4, iterationArticle.DonneesEtatAvance.Car4Code);
 				break;
 			case "Car5Lib":
 			case "Car5LibMvt":
-				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Car5, iterationArticle.DonneesEtatAvance.Car5Code);
+				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Caracteristique5, iterationArticle.DonneesEtatAvance.Car5Code);
 				break;
 			case "Car6Lib":
 			case "Car6LibMvt":
-				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Car6, iterationArticle.DonneesEtatAvance.Car6Code);
+				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Caracteristique6, iterationArticle.DonneesEtatAvance.Car6Code);
 				break;
 			case "Car7Lib":
 			case "Car7LibMvt":
-				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Car7, iterationArticle.DonneesEtatAvance.Car7Code);
+				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Caracteristique7, iterationArticle.DonneesEtatAvance.Car7Code);
 				break;
 			case "Car8Lib":
 			case "Car8LibMvt":
-				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Car8, iterationArticle.DonneesEtatAvance.Car8Code);
+				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Caracteristique8, iterationArticle.DonneesEtatAvance.Car8Code);
 				break;
 			case "Car9Lib":
 			case "Car9LibMvt":
-				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Car9, iterationArticle.DonneesEtatAvance.Car9Code);
+				obj = DonnerLibelleProduitCarac(dicoListElement, ProduitCst.CompoCodeNotion.Caracteristique9, iterationArticle.DonneesEtatAvance.Car9Code);
 				break;
 			case "NatureMvtLibMvt":
 				obj = iterationArticle.DonneesEtatAvance.NatureMvtLibMvt;
