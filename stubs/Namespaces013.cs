@@ -235,3 +235,6 @@ namespace Lanlavik.Tools.IW.GC { }
 namespace LanlavikGC.GestionCom.Note.Traitements { }
 namespace Tools.IW.GC { }
 namespace Lanlavik.GC.GestionCom.Articles { }
+namespace CO.ExternalEntities { }
+// ProduitRules names it in an alias (using ParametreRules = ...) that nothing uses.
+namespace Lanlavik.GC.ComptaMat.Parametre.ParametreRules { }
