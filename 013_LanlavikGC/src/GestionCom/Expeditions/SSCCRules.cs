@@ -241,9 +241,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             // binds before ||, giving the two separate cases.
             if (!string.IsNullOrEmpty(client.EDI.GLNFacturation) &&
                 (doc.TypeDocument == DocumentCst.TypeDocumentEnum.Facture ||
-                 doc.TypeDocument == DocumentCst.TypeDocumentEnum.AvoirFac) ||
+                 doc.TypeDocument == DocumentCst.TypeDocumentEnum.Avoir) ||
                 (!string.IsNullOrEmpty(client.EDI.GLNLivraison) &&
-                 doc.TypeDocument == DocumentCst.TypeDocumentEnum.BonDeLivraison))
+                 doc.TypeDocument == DocumentCst.TypeDocumentEnum.Livraison))
             {
                 return true;
             }
