@@ -28,6 +28,7 @@ namespace Lanlavik.GC.Server
             typeof(MFR1004DSAServices),
             typeof(DonneesReferenceServices),
             typeof(Lanlavik.GC.Cuverie.PlansCaves.PlanCaveService),
+            typeof(Lanlavik.GC.Cuverie.Import.ImportDonneesService),
             typeof(Lanlavik.GC.Cuverie.Parametres.BatimentService),
             typeof(Lanlavik.GC.Cuverie.Parametres.CritereMesureService),
             typeof(Lanlavik.GC.Cuverie.Parametres.CepageService),
