@@ -29,7 +29,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Divers;
 using Lanlavik.GC.Common.Droits;
 using Lanlavik.GC.Common.Interop;
-using Lanlavik.GC.Common.Journal;
+using static Lanlavik.GC.Common.Journal;
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.GestionCom.ArchiveExerciceExporter;
 using Lanlavik.GC.GestionCom.ArchiveExerciceImporter;

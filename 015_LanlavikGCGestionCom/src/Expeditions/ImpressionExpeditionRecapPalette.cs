@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.RGIterationCst;
+using static Lanlavik.GC.Common.RGIterationCst;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.GC.GestionCom.Articles;
 using Lanlavik.GC.GestionCom.Produits;

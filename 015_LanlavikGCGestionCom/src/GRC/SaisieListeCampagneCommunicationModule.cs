@@ -34,7 +34,7 @@ using Lanlavik.Progiciel.Data.Licence;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Droits;
 using Lanlavik.GC.Common.Tiers;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.GC.GestionCom.CommandeVente;
 using Lanlavik.GC.GestionCom.Facture;

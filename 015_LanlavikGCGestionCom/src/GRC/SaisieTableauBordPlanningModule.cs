@@ -31,7 +31,7 @@ using Lanlavik.GC.GestionCom.Expedition;
 using Lanlavik.GC.GestionCom.Expedition.Internal;
 using Lanlavik.GC.GestionCom.EIP.Internal;
 using Lanlavik.GC.GestionCom.GRC;
-using Lanlavik.GC.GestionCom.GRC.CourrierMailing;
+using static Lanlavik.GC.GestionCom.GRC.CourrierMailing;
 using Lanlavik.GC.GestionCom.GRC.Internal;
 using Lanlavik.GC.GestionCom.GRC.SaisieTableauBordPlanning;
 using Lanlavik.GC.GestionCom.GRC.UIRules;

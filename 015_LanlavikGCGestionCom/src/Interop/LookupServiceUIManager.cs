@@ -8,7 +8,7 @@ using Lanlavik.Compta.External.Common;
 using Lanlavik.Compta.External.ComptaGenerale.TVAs;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.ExternalServices;
 using Lanlavik.GC.Common.Interop;
 using Lanlavik.GC.Common.Tiers;

@@ -21,7 +21,7 @@ using GC.Common.Contracts;
 using GC.GestionCom.Contracts;
 using Lanlavik.Windows.Reporting.PropertyDescription;
 using Lanlavik.GC.GestionCom.Stock.Lookup;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.UI.Detention;
 using Lanlavik.GC.GestionCom.Stock.ConsultStock.DetailDepot;
 using Lanlavik.GC.GestionCom.Stock.Regroupement;

@@ -20,7 +20,7 @@ namespace Lanlavik.GC.GestionCom.Stock
     using Lanlavik.GC.GestionCom.Interop;
     using Lanlavik.GC.GestionCom.Interop.Retour;
     using Lanlavik.GC.GestionCom.Interop.Envoi;
-    using Lanlavik.Windows.DialogBox;
+    using static Lanlavik.Windows.DialogBox;
     using System.Windows;
     using System.ServiceModel;
 	using Lanlavik.GC.GestionCom.Lookup;

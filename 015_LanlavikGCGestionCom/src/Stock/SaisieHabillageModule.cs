@@ -1,4 +1,4 @@
-using Lanlavik.ApplicationResources;
+using static Lanlavik.ApplicationResources;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Data.PropertyDescription;
@@ -34,7 +34,7 @@ using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Produits.FamilleArticle;
 using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.GC.GestionCom.Stock;
-using Lanlavik.GC.GestionCom.VisibiliteGestionCom;
+using static Lanlavik.GC.GestionCom.VisibiliteGestionCom;
 using Lanlavik.GC.GestionCom.Produits.FamilleArticle.Services;
 using Lanlavik.GC.Cuverie;
 using Lanlavik.GC.Cuverie.Entities.Services;

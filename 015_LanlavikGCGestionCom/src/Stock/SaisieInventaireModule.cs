@@ -4,7 +4,7 @@ using Lanlavik.ComponentModel;
 using System.Windows;
 using Lanlavik.Documents.Data.Design;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Droits;
 using Lanlavik.GC.Common.Editions;
 using Lanlavik.GC.Common.Entities;

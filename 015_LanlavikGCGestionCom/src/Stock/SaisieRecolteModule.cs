@@ -19,7 +19,7 @@ using Lanlavik.GC.GestionCom.Interop;
 using Lanlavik.GC.GestionCom.Parametre;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Produits.FamilleArticle;
-using Lanlavik.GC.GestionCom.Produits.ProduitCst;
+using static Lanlavik.GC.GestionCom.Produits.ProduitCst;
 using Lanlavik.GC.GestionCom.Stock.SaisieRecolte;
 using Lanlavik.GC.Produits.Parametre;
 using Lanlavik.GestionCom.Stock;

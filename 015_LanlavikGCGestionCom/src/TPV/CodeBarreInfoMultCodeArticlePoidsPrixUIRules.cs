@@ -2,7 +2,7 @@ using System;
 using System.Linq.Expressions;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.GestionCom;
 
 namespace Lanlavik.GC.GestionCom.TPV

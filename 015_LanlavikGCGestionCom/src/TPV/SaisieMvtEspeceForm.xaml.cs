@@ -3,7 +3,7 @@ using System.Linq;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Droits;
 using Lanlavik.GC.Common.Lookup;
 using Lanlavik.GC.Common.Protection;

@@ -32,7 +32,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 	using Lanlavik.GC.Common.Droits;
     using System.Diagnostics.CodeAnalysis;
     using Lanlavik.GC.GestionCom.Client;
-    using Lanlavik.GC.Common.CommonCst;
+    using static Lanlavik.GC.Common.CommonCst;
     using Lanlavik.ServiceModel;
     using Lanlavik.Windows.Prototype.CFGIP;
     using Lanlavik.Windows.Controls.EntityPicker;

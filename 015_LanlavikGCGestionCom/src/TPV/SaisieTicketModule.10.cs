@@ -10,7 +10,7 @@ using Lanlavik.Windows.Data.UI;
 using Lanlavik.Windows.Data.ViewAttribute;
 
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Divers;
 using Lanlavik.GC.GestionCom.Documents;
 using Lanlavik.GC.GestionCom.Documents.SaisieDocumentVente;

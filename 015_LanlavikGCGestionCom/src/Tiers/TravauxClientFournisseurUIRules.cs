@@ -8,7 +8,7 @@ using Lanlavik.RulesEngine;
 using Lanlavik.GC.Common.UI.Tiers;
 using Lanlavik.GC.UILookup;
 using Lanlavik.Windows;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common;
 
 namespace Lanlavik.GC.GestionCom.Tiers

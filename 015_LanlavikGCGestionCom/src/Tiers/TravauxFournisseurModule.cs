@@ -14,7 +14,7 @@ using Lanlavik.Data.PropertyDescription;
 using Lanlavik.Data.Resources;
 using Lanlavik.Data.ResultModel.Models.Internal;
 using Lanlavik.GC.Common.Controles.ExtendedDataGridWithDynamicColumn;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Droits;
 using Lanlavik.GC.Common.Interop;
 using Lanlavik.GC.Common.Transversal.UIEntities.Internal;

@@ -56,11 +56,16 @@ namespace Lanlavik.Windows.Data
     {
         private TEntity _entity;
 
-        /// <summary>The entity shown; setting it refreshes every bound property.</summary>
+        /// <summary>The entity shown; setting it refreshes every bound property and raises the view's Initialized.</summary>
         public TEntity Entity
         {
             get { return _entity; }
-            set { _entity = value; OnPropertyChanged(string.Empty); }
+            set
+            {
+                _entity = value;
+                OnPropertyChanged(string.Empty);
+                if (value != null) EntityInstanceProperty<TEntity, EntityViewBase<TEntity>>.RaiseInitialized(this);
+            }
         }
 
         /// <summary>The entity being edited (the one the view holds).</summary>

@@ -7,7 +7,7 @@ namespace Lanlavik.GC.GestionCom.Divers.ConsultationListeArchiveExercice
     using Lanlavik.Data.Queries;
     using Lanlavik.Data.Querying;
     using Lanlavik.GC.Common;
-    using Lanlavik.GC.Common.CommonCst;
+    using static Lanlavik.GC.Common.CommonCst;
     using Lanlavik.GC.Common.Immo;
     using Lanlavik.GC.Common.Tiers;
     using Lanlavik.GC.Common.UIEntities.Taxation;

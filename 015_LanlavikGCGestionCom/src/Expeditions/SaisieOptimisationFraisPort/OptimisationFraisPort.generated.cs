@@ -23,7 +23,7 @@ using Lanlavik.GC.GestionCom.Entities.Enumerations;
 using Lanlavik.GC.GestionCom.Enumerations;
 using Lanlavik.GC.GestionCom.Praticiens;
 using Lanlavik.GC.GestionCom.Tiers;
-using Lanlavik.GC.GestionCom.Tiers.Client;
+using static Lanlavik.GC.GestionCom.Tiers.Client;
 using Lanlavik.GC.GestionCom.Tiers.Enumerations;
 using Lanlavik.GC.GestionCom.Expeditions.Commande;
 using Lanlavik.GC.GestionCom.Expeditions.Bordereau;

@@ -1,7 +1,7 @@
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Lookup;
-using Lanlavik.GC.GestionCom.GRC.Rappel;
+using static Lanlavik.GC.GestionCom.GRC.Rappel;
 using Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Lookups;

@@ -6,7 +6,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe
     using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Windows.Data.Internal;
     using System.Linq.Expressions;
-    using Lanlavik.GC.Common.CommonCst;
+    using static Lanlavik.GC.Common.CommonCst;
 
     /// <summary>
     /// Entity view for the PieceJointe entity. 

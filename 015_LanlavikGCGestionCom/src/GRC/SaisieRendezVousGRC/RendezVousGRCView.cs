@@ -2,7 +2,7 @@ using Lanlavik.CFGIP.Bases.UI.UIEntities;
 using Lanlavik.CFGIP.General.Tiers;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.GestionCom.GRC.UIRules;
 using Lanlavik.GC.GestionCom.GRC.Views;
 using Lanlavik.GC.GestionCom.Tiers;

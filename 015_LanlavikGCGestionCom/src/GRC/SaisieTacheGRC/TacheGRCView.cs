@@ -8,8 +8,8 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
     using Lanlavik.GC.GestionCom.GRC.SaisieEvenementGRC;
     using Lanlavik.GC.GestionCom.GRC.UIRules;
     using Lanlavik.GC.GestionCom.GRC.Views;
-    using Lanlavik.GC.Common.CommonCst;
-    using Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom;
+    using static Lanlavik.GC.Common.CommonCst;
+    using static Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom;
     using Lanlavik.Common;
 
     /// <summary>

@@ -18,7 +18,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Globalization;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Input;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.Windows.InputBox;
 using Lanlavik.GC.GestionCom.Documents;
 using Lanlavik.Windows.Controls;

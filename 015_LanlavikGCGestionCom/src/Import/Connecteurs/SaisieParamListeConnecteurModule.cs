@@ -9,7 +9,7 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.UI.Library;
-using Lanlavik.GC.GestionCom.BusinessErrorResGestionCom;
+using static Lanlavik.GC.GestionCom.BusinessErrorResGestionCom;
 using Lanlavik.Windows.Documents;
 using Lanlavik.GC.Common.Droits;
 using Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur;

@@ -12,13 +12,13 @@ using Lanlavik.GC.GestionCom.Parametre;
 using Lanlavik.Rights;
 using Lanlavik.GC.GestionCom.Common;
 using Lanlavik.GC.GestionCom.Contracts;
-using Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom.Tiers;
+using static Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom.Tiers;
 using Lanlavik.GC.GestionCom.RulesGestionCom;
 using Lanlavik.GC.GestionCom.Client;
 using Lanlavik.Data;
-using Lanlavik.GC.GestionCom.BusinessErrorResGestionCom;
-using Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom;
-using Lanlavik.GC.GestionCom.BusinessErrorResGestionCom.Tiers;
+using static Lanlavik.GC.GestionCom.BusinessErrorResGestionCom;
+using static Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom;
+using static Lanlavik.GC.GestionCom.BusinessErrorResGestionCom.Tiers;
 using Lanlavik.GC.GestionCom.RulesGestionCom.Tiers;
 
 namespace Lanlavik.GC.GestionCom.Parametre.ParamGenTiers

@@ -7,7 +7,7 @@ using Lanlavik.Windows;
 using System.Resources;
 
 using Lanlavik.GC.GestionCom.Entities;
-using Lanlavik.GC.GestionCom.Stock.StockCst;
+using static Lanlavik.GC.GestionCom.Stock.StockCst;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.Common;
 namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock

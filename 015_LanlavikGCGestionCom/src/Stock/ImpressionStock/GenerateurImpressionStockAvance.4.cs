@@ -10,7 +10,7 @@ using Lanlavik.GC.GestionCom.Lookup;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Stock.ImpressionStock;
 using Lanlavik.GC.GestionCom.Tiers;
-using Lanlavik.GC.GestionCom.VisibiliteGestionCom;
+using static Lanlavik.GC.GestionCom.VisibiliteGestionCom;
 using Lanlavik.Windows;
 
 namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock

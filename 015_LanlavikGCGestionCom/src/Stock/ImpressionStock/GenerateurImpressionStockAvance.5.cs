@@ -5,7 +5,7 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
     using Lanlavik.GC.GestionCom.Interop;
     using Lanlavik.GC.GestionCom.Produits;
     using Lanlavik.GC.GestionCom.Stock.Impressions;
-    using Lanlavik.GC.GestionCom.Stock.StockCst;
+    using static Lanlavik.GC.GestionCom.Stock.StockCst;
     using Lanlavik.GC.GestionCom.Tiers;
     using Lanlavik.ServiceModel;
     using Lanlavik.Windows;

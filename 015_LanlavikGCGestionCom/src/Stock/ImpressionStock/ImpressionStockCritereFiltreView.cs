@@ -23,7 +23,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.UI;
 using Lanlavik.GC.GestionCom.Stock;
 using Lanlavik.GC.GestionCom.Stock.Views;
-using Lanlavik.GC.GestionCom.Stock.StockCst;
+using static Lanlavik.GC.GestionCom.Stock.StockCst;
 
 namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
 

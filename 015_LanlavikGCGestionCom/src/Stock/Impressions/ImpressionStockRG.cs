@@ -29,8 +29,8 @@ namespace Lanlavik.GC.GestionCom.Stock.Impressions
 	using Lanlavik.GC.GestionCom.Produits;
 
 	using Lanlavik.GC.ComptaMat.Parametre;
-	using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
-	using Lanlavik.GC.GestionCom.Stock.StockCst;
+	using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+	using static Lanlavik.GC.GestionCom.Stock.StockCst;
 	#region Classe ImpressionStockRG
 
 	/// <summary>

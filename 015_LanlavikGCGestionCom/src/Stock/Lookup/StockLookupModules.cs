@@ -13,7 +13,7 @@ using Lanlavik.Windows.Prototype.CFGIP.Resources;
 using Lanlavik.Windows.Specialized;
 using Lanlavik.Windows.Specialized.Input;
 using System.Linq;
-using Lanlavik.GC.GestionCom.Stock.Inventaire;
+using static Lanlavik.GC.GestionCom.Stock.Inventaire;
 using Lanlavik.GC.GestionCom.Stock.Interne;
 using Lanlavik.GC.GestionCom.Stock.Parametre;
 using Lanlavik.GC.GestionCom.Stock.Utilitaire;

@@ -5,7 +5,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieFabrication
     using Lanlavik.GC.Common;
     using Lanlavik.Data;
     using Lanlavik.Windows.Data;
-    using Lanlavik.Windows.DialogBox;
+    using static Lanlavik.Windows.DialogBox;
     using Lanlavik.GC.ComptaMat.Parametre;
     using Lanlavik.Windows.Data.PropertyDescription;
     using System.Collections.Generic;

@@ -15,7 +15,7 @@ using Lanlavik.GC.Common.Parametre;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Stock;
-using Lanlavik.GC.GestionCom.Stock.Habillage;
+using static Lanlavik.GC.GestionCom.Stock.Habillage;
 using Lanlavik.GC.GestionCom.Stock.Habillage.Exceptions;
 using Lanlavik.Windows.Controls;
 

@@ -7,7 +7,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieMvtEspece
     using Lanlavik.Data.Query;
     using Lanlavik.GC;
     using Lanlavik.GC.Common;
-    using Lanlavik.GC.Common.CommonCst;
+    using static Lanlavik.GC.Common.CommonCst;
     using Lanlavik.GC.Common.DossierConfig;
     using Lanlavik.GC.Common.Element;
     using Lanlavik.GC.Common.Facturable;

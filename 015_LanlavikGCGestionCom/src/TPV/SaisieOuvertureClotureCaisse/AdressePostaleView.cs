@@ -1,7 +1,7 @@
 using System;
 
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;

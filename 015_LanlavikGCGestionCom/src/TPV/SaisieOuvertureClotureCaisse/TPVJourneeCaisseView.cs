@@ -1,4 +1,4 @@
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.GestionCom.Reglements;
 using Lanlavik.Windows.Data;

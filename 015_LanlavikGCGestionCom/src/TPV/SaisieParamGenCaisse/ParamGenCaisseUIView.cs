@@ -21,10 +21,10 @@ using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.GestionCom.Balance;
 using Lanlavik.GC.GestionCom.Compta;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
-using Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom;
+using static Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom;
 using Lanlavik.Progiciel.Windows;
 using Lanlavik.ServiceModel;
 

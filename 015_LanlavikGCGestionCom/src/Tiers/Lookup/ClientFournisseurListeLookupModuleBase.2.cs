@@ -10,7 +10,7 @@ using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Data;
 using Lanlavik.Data;
 using Lanlavik.Data.AdvancedFilter;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Controles.ExtendedDataGridWithDynamicColumn;
 using Lanlavik.Data.FormatState;
 using System.Linq;

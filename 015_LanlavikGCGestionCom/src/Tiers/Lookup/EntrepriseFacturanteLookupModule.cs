@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Lookup;
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.GestionCom.Stock;

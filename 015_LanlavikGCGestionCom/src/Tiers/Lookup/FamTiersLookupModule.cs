@@ -12,7 +12,7 @@ using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.Windows.Input;
 using System.Windows;
 using Lanlavik.GC.Common;
-using Lanlavik.Windows.Controls.Lookup;
+using static Lanlavik.Windows.Controls.Lookup;
 using Lanlavik.Wait;
 using System.Windows.Input;
 using Lanlavik.GC.Lookup;

@@ -7,7 +7,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.GRC.Views;
 using Lanlavik.GC.GestionCom.Parametre;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Controls.Lookup;
+using static Lanlavik.Windows.Controls.Lookup;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Lookups;

@@ -8,7 +8,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Parametre;
 using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Controls.Lookup;
+using static Lanlavik.Windows.Controls.Lookup;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Lookups;

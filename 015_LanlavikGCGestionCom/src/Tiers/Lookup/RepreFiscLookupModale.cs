@@ -13,7 +13,7 @@ using Lanlavik.Windows.Input;
 using System.Windows;
 using System.Windows.Input;
 using Lanlavik.GC.Common;
-using Lanlavik.Windows.Controls.Lookup;
+using static Lanlavik.Windows.Controls.Lookup;
 
 namespace Lanlavik.GC.GestionCom.Tiers.Lookup
 {

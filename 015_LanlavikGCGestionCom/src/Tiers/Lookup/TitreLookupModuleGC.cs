@@ -5,7 +5,7 @@ using Lanlavik.CFGIP.General.Parametres.Tiers.Lookup;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Parametre;
 using Lanlavik.Windows;
-using Lanlavik.Windows.Controls.Lookup;
+using static Lanlavik.Windows.Controls.Lookup;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;

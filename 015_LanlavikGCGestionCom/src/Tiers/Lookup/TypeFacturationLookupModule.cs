@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Lanlavik.GC.GestionCom.Tiers;
-using Lanlavik.GC.GestionCom.Tiers.TiersCst;
+using static Lanlavik.GC.GestionCom.Tiers.TiersCst;
 using Lanlavik.Windows.Lookups;
 
 namespace Lanlavik.GC.GestionCom.Tiers.Lookup

@@ -1,5 +1,5 @@
 using Lanlavik.Data;
-using Lanlavik.GC.GestionCom.Tiers.TiersCst;
+using static Lanlavik.GC.GestionCom.Tiers.TiersCst;
 using Lanlavik.ComponentModel;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Divers;

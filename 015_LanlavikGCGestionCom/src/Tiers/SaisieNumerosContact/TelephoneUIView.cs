@@ -6,7 +6,7 @@ using Lanlavik.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.GC.Common;
 using Lanlavik.Rights;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using System.ComponentModel.Composition;
 
 namespace Lanlavik.GC.GestionCom.Tiers.SaisieNumerosContact

@@ -11,7 +11,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.CFGIP.General.Tiers;
 using Lanlavik.Data.Business;
 using Lanlavik.Rights;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.CFGIP.General.Parametres.Tiers;
 using Lanlavik.ComponentModel;

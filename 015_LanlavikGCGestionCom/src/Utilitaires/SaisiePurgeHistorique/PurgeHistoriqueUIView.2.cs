@@ -17,7 +17,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires.SaisiePurgeHistorique
     using Lanlavik.Data;
     using Lanlavik.Data.BackgroundTask;
     using Lanlavik.GC.Common;
-    using Lanlavik.GC.Common.AideContextuelle;
+    using static Lanlavik.GC.Common.AideContextuelle;
     using Lanlavik.GC.Common.Divers;
     using Lanlavik.GC.Common.Interop;
     using Lanlavik.GC.Common.Parametrages;

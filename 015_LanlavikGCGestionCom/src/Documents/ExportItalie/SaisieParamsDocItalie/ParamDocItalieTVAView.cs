@@ -9,13 +9,13 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie
     using System.Collections;
     using System.ComponentModel;
     using Lanlavik.Windows.Data;
-    using Lanlavik.Windows.Controls.Lookup;
+    using static Lanlavik.Windows.Controls.Lookup;
     using Lanlavik.Data;
     using Lanlavik.Windows.Lookup;
     using Lanlavik.Exceptions;
     using Lanlavik.Windows;
     using Lanlavik.ComponentModel;
-    using Lanlavik.ApplicationResources;
+    using static Lanlavik.ApplicationResources;
     using Lanlavik.Windows.Controls;
     using Lanlavik.Windows.Threading;
     using Lanlavik.Windows.Wizard;

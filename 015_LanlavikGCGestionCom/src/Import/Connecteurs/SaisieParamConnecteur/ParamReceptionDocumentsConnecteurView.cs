@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.GestionCom.Documents.DocumentCst;
+using static Lanlavik.GC.GestionCom.Documents.DocumentCst;
 using Lanlavik.GC.GestionCom.Stock;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
