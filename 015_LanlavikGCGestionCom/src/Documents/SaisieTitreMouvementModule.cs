@@ -1854,7 +1854,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                                 {
                                     // DG XML MFR815
                                     MFR815 messageMFR815 = TitreMouvementGammaUIService.CreerMFR815(e.EntityView.CurrentItem);
-                                    fichierGenere = ServiceProviderHelper<IMFR815Services>.Instance.CreerFichierDTIPlus(messageMFR815, ref resultTemp);
+                                    fichierGenere = ServiceProviderHelper<IMFR815Services>.Instance.CreerFichierDTIPlus(messageMFR815, out resultTemp);
                                     break;
                                 }
 
@@ -1862,7 +1862,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                                 {
                                     // DG XML MFR815DSA
                                     MFR815DSA messageMFR815DSA = TitreMouvementGammaUIService.CreerMFR815DSA(e.EntityView.CurrentItem);
-                                    fichierGenere = ServiceProviderHelper<IMFR815DSAServices>.Instance.CreerFichierDTIPlus(messageMFR815DSA, ref resultTemp);
+                                    fichierGenere = ServiceProviderHelper<IMFR815DSAServices>.Instance.CreerFichierDTIPlus(messageMFR815DSA, out resultTemp);
                                     break;
                                 }
 
@@ -1870,7 +1870,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                                 {
                                     // DG XML MFR1004
                                     MFR1004 messageMFR1004 = TitreMouvementGammaUIService.CreerMFR1004(e.EntityView.CurrentItem);
-                                    fichierGenere = ServiceProviderHelper<IMFR1004Services>.Instance.CreerFichierDTIPlus(messageMFR1004, ref resultTemp);
+                                    fichierGenere = ServiceProviderHelper<IMFR1004Services>.Instance.CreerFichierDTIPlus(messageMFR1004, out resultTemp);
                                     break;
                                 }
 
@@ -1878,7 +1878,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                                 {
                                     // DG XML MFR1004DSA
                                     MFR1004DSA messageMFR1004DSA = TitreMouvementGammaUIService.CreerMFR1004DSA(e.EntityView.CurrentItem);
-                                    fichierGenere = ServiceProviderHelper<IMFR1004DSAServices>.Instance.CreerFichierDTIPlus(messageMFR1004DSA, ref resultTemp);
+                                    fichierGenere = ServiceProviderHelper<IMFR1004DSAServices>.Instance.CreerFichierDTIPlus(messageMFR1004DSA, out resultTemp);
                                     break;
                                 }
                         }

@@ -17,6 +17,15 @@ namespace Lanlavik.Rights
         Read,
         Allow,
         Activation,
+        // The names the screens give the same rights (a screen element's right: hidden, read-only or writable).
+        NoAccess = None,
+        Hidden = None,
+        Invisible = None,
+        ReadOnly = Read,
+        ReadWrite = Allow,
+        Write = Allow,
+        NotReadOnly = Allow,
+        ModificationAccess = Allow,
     }
 }
 
