@@ -72,6 +72,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
     {
         public static readonly string CepageObligatoire = "Cuverie.Erreur.Encepagement.CepageObligatoire";
         public static readonly string DateReformeInferieureDatePlantation = "Cuverie.Erreur.Encepagement.DateReformeInferieureDatePlantation";
+        public static readonly string DateReformeInferieureDateUtilisationLotVendange = "Cuverie.Erreur.Encepagement.DateReformeInferieureDateUtilisationLotVendange";
     }
     public static class Entretiens
     {
@@ -87,6 +88,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
     {
         public static readonly string CodeExisteDeja = "Cuverie.Erreur.ErreursCommunesCV.CodeExisteDeja";
         public static readonly string CodeObligatoire = "Cuverie.Erreur.ErreursCommunesCV.CodeObligatoire";
+        public static readonly string TypeProduitObligatoire = "Cuverie.Erreur.ErreursCommunesCV.TypeProduitObligatoire";
         public static readonly string ContenantObligatoire = "Cuverie.Erreur.ErreursCommunesCV.ContenantObligatoire";
         public static readonly string DateObligatoire = "Cuverie.Erreur.ErreursCommunesCV.DateObligatoire";
         public static readonly string DateReformeDoitEtreSuperieureADatePremUti = "Cuverie.Erreur.ErreursCommunesCV.DateReformeDoitEtreSuperieureADatePremUti";
@@ -170,6 +172,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
     }
     public static class ModelesInterventions
     {
+        public static readonly string DateReformeInferieureDateDerniereUtilisation = "Cuverie.Erreur.ModelesInterventions.DateReformeInferieureDateDerniereUtilisation";
         public static readonly string TypeMvtObligatoire = "Cuverie.Erreur.ModelesInterventions.TypeMvtObligatoire";
     }
     public static class ModelesOperations
