@@ -21,6 +21,8 @@ namespace Lanlavik.GC.GestionCom.Reglements
         /// <summary>Kind of cash movement at the point of sale.</summary>
         public enum TypeMvtEspece
         {
+            Classique,
+            Reglement,
         }
 
         /// <summary>Codes of the payment modes that the rules test for; "Aucun" is the no-payment entry

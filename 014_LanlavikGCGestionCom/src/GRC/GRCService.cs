@@ -59,9 +59,9 @@ namespace Lanlavik.GC.GestionCom.GRC
 				case GRCTypeEvenementEnum.Tache:
 					br.Merge(GRCEvenementDAL.SupprimerTache(relationId));
 					break;
-				case GRCTypeEvenementEnum.Email:
+				case GRCTypeEvenementEnum.EMail:
 				case GRCTypeEvenementEnum.Courrier:
-				case GRCTypeEvenementEnum.Notes:
+				case GRCTypeEvenementEnum.Autre:
 					br.Merge(GRCEvenementDAL.SupprimerAutre(relationId));
 					break;
 			}

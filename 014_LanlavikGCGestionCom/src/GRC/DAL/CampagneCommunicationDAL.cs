@@ -138,7 +138,7 @@ FROM GCGestCom.CampagneCommunication CA {0}";
 
                 if (filtre.CampagnesNonEnvoyees)
                 {
-                    command.SetParam("ETAPEENVOYEE", EtapeCreationEnum.Envoi.GetDataValue());
+                    command.SetParam("ETAPEENVOYEE", EtapeCreationEnum.Envoyee.GetDataValue());
                 }
 
                 if (filtre.CanalEnvoi.HasValue)

@@ -315,7 +315,7 @@ namespace Lanlavik.GC.GestionCom.Reglements.DAL
 			mvtEspece.CaisseId = LectureEtConversionDonnees.LitDataReader<Guid>(dataReader, "TPVCaisseId", Guid.Empty); 
 			mvtEspece.JourneeCaisseId = LectureEtConversionDonnees.LitDataReader<Guid>(dataReader, "TPVJourneeCaisseId", Guid.Empty); 
 			mvtEspece.SocieteId = LectureEtConversionDonnees.LitDataReader<Guid>(dataReader, "SocieteId", Guid.Empty); 
-			mvtEspece.SensId = LectureEtConversionDonnees.LitDataReaderEnum<ReglementCst.SensMvtEspece>(dataReader, "TPVMvtEspeceSensId", ReglementCst.SensMvtEspece.Credit); 
+			mvtEspece.SensId = LectureEtConversionDonnees.LitDataReaderEnum<ReglementCst.SensMvtEspece>(dataReader, "TPVMvtEspeceSensId", ReglementCst.SensMvtEspece.Sortie); 
 			mvtEspece.Libelle = LectureEtConversionDonnees.LitDataReader<string>(dataReader, "Libelle", null);
 			mvtEspece.CollaborateurId = LectureEtConversionDonnees.LitDataReader<Guid>(dataReader, "CollaborateurTiersId", Guid.Empty); 
 			mvtEspece.TypeMvtEspeceId = LectureEtConversionDonnees.LitDataReaderEnum<ReglementCst.TypeMvtEspece>(dataReader, "TypeMvtEspeceId", ReglementCst.TypeMvtEspece.Classique); 
@@ -337,7 +337,7 @@ namespace Lanlavik.GC.GestionCom.Reglements.DAL
 								" WHERE DomaineId = @DOMAINEID" +
 								" AND TPVCategorieMvtEspeceId = @CATEGORIEID";
 
-			using (GCDataAccessSession dataAccessSession = new GCDataAccessSession(br, typeof(ParamGenCaisseDAL)))
+			using (GCDataAccessSession dataAccessSession = new GCDataAccessSession(br, typeof(MvtEspeceDAL)))
 			{
 				using (DataAccessCommand command = dataAccessSession.CreateSqlCommand(requeteSql))
 				{

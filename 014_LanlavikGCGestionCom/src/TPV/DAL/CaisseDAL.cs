@@ -206,12 +206,12 @@ namespace Lanlavik.GC.GestionCom.TPV.DAL
             if (((DataAccessReader) dataAccessReaderResult).Read())
             {
               // An unreadable direction falls back to a cash receipt, so the amount is subtracted.
-              ReglementCst.SensMvtEspece mvtEspece = LectureEtConversionDonnees.LitDataReaderEnum<ReglementCst.SensMvtEspece>((IDataRecord) dataAccessReaderResult, "TPVMvtEspeceSensId", ReglementCst.SensMvtEspece.Encaissement);
+              ReglementCst.SensMvtEspece mvtEspece = LectureEtConversionDonnees.LitDataReaderEnum<ReglementCst.SensMvtEspece>((IDataRecord) dataAccessReaderResult, "TPVMvtEspeceSensId", ReglementCst.SensMvtEspece.Entree);
               mtTheorique = LectureEtConversionDonnees.LitDataReader<decimal>((IDataRecord) dataAccessReaderResult, "Mt", 0M);
               // Computes the expected amount from the counted amount by undoing the one settlement
               // movement of the day. For a counted 200 and a movement of 50: a cash receipt gives
               // 200 - 50 = 150, and any other direction gives 200 + 50 = 250.
-              if (mvtEspece == ReglementCst.SensMvtEspece.Encaissement)
+              if (mvtEspece == ReglementCst.SensMvtEspece.Entree)
                 mtTheorique = mtConstate - mtTheorique;
               else
                 mtTheorique = mtConstate + mtTheorique;
@@ -1006,7 +1006,7 @@ namespace Lanlavik.GC.GestionCom.TPV.DAL
           // The period starts at whichever is later, the fiscal year start or the register's first
           // closing. For example, a fiscal year starting 1 January with a first closing on 1 March
           // starts the sum in March, because no earlier month can anchor the chain.
-          sqlCommand.SetParam("@DATEDEBUT", (object) (DateHelper.ComparesDates(exercice.DtDebut, new DateTime?(dtPremierCloture), DateComparisonType.AnneeEtMoisEtJourEtHeure) > 0 ? exercice.DtDebut : dtPremierCloture));
+          sqlCommand.SetParam("@DATEDEBUT", (object) (DateHelper.ComparesDates(exercice.DtDebut, new DateTime?(dtPremierCloture), DateComparisonType.DateTime) > 0 ? exercice.DtDebut : dtPremierCloture));
           sqlCommand.SetParam("@DATEFINEXERCICE", (object) exercice.DtFin);
           sqlCommand.ExecuteReader();
         }

@@ -1,0 +1,19 @@
+using System;
+using System.Data;
+using Lanlavik.Data;
+
+namespace Lanlavik.GC.Common.DAL
+{
+    public static partial class LectureEtConversionDonnees
+    {
+        /// <summary>
+        /// Lit la colonne champ, code d'une valeur de T (EnumValueDescription) ; valeurParDefaut si elle est nulle ou inconnue
+        /// </summary>
+        public static T LitDataReaderEnum<T>(IDataRecord reader, string champ, T valeurParDefaut) where T : struct
+        {
+            string code = LitDataReader<string>(reader, champ, null);
+            T valeur;
+            return code != null && EnumHelper.Parse(code.Trim(), out valeur) ? valeur : valeurParDefaut;
+        }
+    }
+}
