@@ -11,7 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using TiersCst = Lanlavik.GC.Common.Tiers.TiersCst;
+using TiersCst = Lanlavik.GC.GestionCom.Tiers.TiersCst;
 
 namespace Lanlavik.GC.GestionCom.Tiers
 {
@@ -1072,7 +1072,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// Only the first form of the requested document type is changed. If the tiers has no such
         /// form, nothing happens.
         /// </summary>
-        private static void AffecterFormePapier(IClientFournisseurSaisie clientFournisseur, MajGroupeeClientFournisseurDetail proprieteAMettreAJour, Lanlavik.GC.Common.Tiers.TiersCst.TypeFormeDocumentEnum typeDoc)
+        private static void AffecterFormePapier(IClientFournisseurSaisie clientFournisseur, MajGroupeeClientFournisseurDetail proprieteAMettreAJour, Lanlavik.GC.GestionCom.Tiers.TiersCst.TypeFormeDocumentEnum typeDoc)
         {
             var forme = clientFournisseur.ListeFormesDocuments.FormesDocuments.FirstOrDefault(x => x.TypeFormeDocument == typeDoc);
             if (forme is not null)
@@ -1081,7 +1081,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             }
         }
 
-        private static void AffecterFormeMail(IClientFournisseurSaisie clientFournisseur, MajGroupeeClientFournisseurDetail proprieteAMettreAJour, Lanlavik.GC.Common.Tiers.TiersCst.TypeFormeDocumentEnum typeDoc)
+        private static void AffecterFormeMail(IClientFournisseurSaisie clientFournisseur, MajGroupeeClientFournisseurDetail proprieteAMettreAJour, Lanlavik.GC.GestionCom.Tiers.TiersCst.TypeFormeDocumentEnum typeDoc)
         {
             var forme = clientFournisseur.ListeFormesDocuments.FormesDocuments.FirstOrDefault(x => x.TypeFormeDocument == typeDoc);
             if (forme is not null)
@@ -1090,7 +1090,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             }
         }
 
-        private static void AffecterFormeModeleMailId(IClientFournisseurSaisie clientFournisseur, MajGroupeeClientFournisseurDetail proprieteAMettreAJour, Lanlavik.GC.Common.Tiers.TiersCst.TypeFormeDocumentEnum typeDoc)
+        private static void AffecterFormeModeleMailId(IClientFournisseurSaisie clientFournisseur, MajGroupeeClientFournisseurDetail proprieteAMettreAJour, Lanlavik.GC.GestionCom.Tiers.TiersCst.TypeFormeDocumentEnum typeDoc)
         {
             var forme = clientFournisseur.ListeFormesDocuments.FormesDocuments.FirstOrDefault(x => x.TypeFormeDocument == typeDoc);
             if (forme is not null)
@@ -1099,7 +1099,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             }
         }
 
-        private static void AffecterNbExemplaire(IClientFournisseurSaisie clientFournisseur, MajGroupeeClientFournisseurDetail proprieteAMettreAJour, Lanlavik.GC.Common.Tiers.TiersCst.TypeFormeDocumentEnum typeDoc)
+        private static void AffecterNbExemplaire(IClientFournisseurSaisie clientFournisseur, MajGroupeeClientFournisseurDetail proprieteAMettreAJour, Lanlavik.GC.GestionCom.Tiers.TiersCst.TypeFormeDocumentEnum typeDoc)
         {
             var forme = clientFournisseur.ListeFormesDocuments.FormesDocuments.FirstOrDefault(x => x.TypeFormeDocument == typeDoc);
             if (forme is not null)

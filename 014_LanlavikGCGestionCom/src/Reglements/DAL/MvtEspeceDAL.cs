@@ -307,7 +307,7 @@ namespace Lanlavik.GC.GestionCom.Reglements.DAL
 			TPVMvtEspece mvtEspece = new TPVMvtEspece();
 
 			// Missing columns fall back to the defaults given here: Dt falls back to the current
-			// time, the direction to Credit and the type to Classique. Quantity, VAT rate,
+			// time, the direction to Sortie and the type to Classique. Quantity, VAT rate,
 			// category and comment are not read.
 			mvtEspece.Id = LectureEtConversionDonnees.LitDataReader<Guid>(dataReader, "Id", Guid.Empty); 
 			mvtEspece.Montant = LectureEtConversionDonnees.LitDataReader<decimal>(dataReader, "Mt", Decimal.Zero);
