@@ -1,0 +1,42 @@
+// Missing from the first commit, written from its callers (part 013's Analyses rules, part 006's AnalyseDAL): a laboratory analysis, its sample and result dates and its measurement groups.
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.Cuverie.Analyses
+{
+    [DataContract]
+    public partial class Analyse
+    {
+        [DataMember]
+        public Guid Id { get; set; }
+
+        [DataMember]
+        public Guid EntrepriseId { get; set; }
+
+        [DataMember]
+        public Guid? PrestataireId { get; set; }
+
+        [DataMember]
+        public Guid? ProfilMesuresId { get; set; }
+
+        [DataMember]
+        public DateTime DtEchantillon { get; set; }
+
+        [DataMember]
+        public DateTime DtResultat { get; set; }
+
+        [DataMember]
+        public DateTime DtHeureSaisie { get; set; }
+
+        [DataMember]
+        public string Observations { get; set; }
+
+        [DataMember]
+        public Guid? RemplissageId { get; set; }
+
+        [DataMember]
+        public List<GroupeMesures> GroupesMesures { get { return _groupesMesures ?? (_groupesMesures = new List<GroupeMesures>()); } set { _groupesMesures = value; } }
+        private List<GroupeMesures> _groupesMesures;
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Lanlavik.Data;
+using ResCV = Lanlavik.GC.Cuverie.BusinessErrorResCuverie;
+using KindsCV = Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie;
+using Lanlavik.GC.Cuverie.Analyses;
+using Xunit;
+
+namespace LanlavikGC.Tests.Part013c
+{
+    public class CuverieAnalysesRulesTests
+    {
+        [Fact]
+        public void AnAnalysisNeedsAResultAfterItsSampleAndGroupsWithAContentAndAMeasure()
+        {
+            var analyse = new Analyse();
+            AnalyseRules.Initialiser(analyse);
+            var groupe = new GroupeMesures { ContenuId = Guid.NewGuid() };
+            groupe.Mesures.Add(new Mesure { CritereMesureId = Guid.NewGuid() });
+            analyse.GroupesMesures.Add(groupe);
+            var br = new BusinessResult();
+            AnalyseRules.Controler(analyse, br);
+            Assert.True(br.IsSuccess);
+
+            analyse.DtResultat = analyse.DtEchantillon.AddDays(-1);
+            var sansContenu = new GroupeMesures();
+            analyse.GroupesMesures.Add(sansContenu);
+            br = new BusinessResult();
+            AnalyseRules.Controler(analyse, br);
+            var erreurs = br.EntitiesRef[analyse].PropertiesRef["GroupesMesures"].EntityChildRef[sansContenu].PropertiesRef["ContenuId"].Violations;
+            Assert.Equal(new[] { ResCV.ErreursCommunesCV.ContenantObligatoire, ResCV.GroupesMesures.DoitAvoirUneMesure },
+                erreurs.Select(v => v.Message).ToArray());
+            Assert.Contains(br.Violations, v => v.ErrorKind == KindsCV.Analyses.DtResultatPosterieurOuEgalDtEchantillon);
+            Assert.False(br.IsSuccess);
+        }
+
+        [Fact]
+        public void HistoryGroupingsGetOneMeasurePerCriterionInOrderWithPlaceholdersForMissingOnes()
+        {
+            Guid degre = Guid.NewGuid(), ph = Guid.NewGuid(), autre = Guid.NewGuid();
+            var regroupement = new RegroupementMesureHistoriques { ContenuId = Guid.NewGuid() };
+            regroupement.MesureHistoriques.Add(new MesureHistorique { CritereMesureId = ph, ValeurNumerique = 3.4 });
+            regroupement.MesureHistoriques.Add(new MesureHistorique { CritereMesureId = autre });
+            var ordre = new SortedList<int, Guid> { { 1, degre }, { 2, ph } };
+
+            var copie = RegroupementMesureHistoriquesRules.DonnerListeRegroupementsMesureHistoriquesAvecMesuresFactices(new[] { regroupement }, ordre).Single();
+            Assert.Equal(new[] { degre, ph }, copie.MesureHistoriques.Select(m => m.CritereMesureId).ToArray());
+            Assert.Equal(TypeMesureHistoriqueEnum.Factice, copie.MesureHistoriques[0].TypeMesureHistorique);
+            Assert.Equal(3.4, copie.MesureHistoriques[1].ValeurNumerique);
+            Assert.Equal(2, regroupement.MesureHistoriques.Count);
+        }
+    }
+}
