@@ -91,19 +91,19 @@ namespace Lanlavik.GC.GestionCom.Interop
 	        }
 	    }
 
-	    public BusinessResult<List<ActionCommerciale>> ChargerListeActionCom()
+	    public BusinessResult<List<Lanlavik.GC.GestionCom.Tiers.ActionCommerciale>> ChargerListeActionCom()
 		{
 			var natif = ExecuteToNativeWorld("ChargerListeActionsCom", string.Empty);
 			var result = SerializeHelper.Deserialize<ActionComInteropCollectionContainer>(natif);
 			
-			var liste = new List<ActionCommerciale>();
+			var liste = new List<Lanlavik.GC.GestionCom.Tiers.ActionCommerciale>();
 
 			foreach (ActionComInterop actionCom in result.Items)
 			{
-				liste.Add(new ActionCommerciale { Nr = actionCom.Nr, Libelle = actionCom.Libelle });
+				liste.Add(new Lanlavik.GC.GestionCom.Tiers.ActionCommerciale { Nr = actionCom.Nr, Libelle = actionCom.Libelle });
 			}
 
-			return new BusinessResult<List<ActionCommerciale>> { Value = liste };
+			return new BusinessResult<List<Lanlavik.GC.GestionCom.Tiers.ActionCommerciale>> { Value = liste };
 		}
 
 		public void AjouterRelationTiers(IEnumerable<string> codesTiers, RelationTiersMail relation, IEnumerable<string> fichiers)

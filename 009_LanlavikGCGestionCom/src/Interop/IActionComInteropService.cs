@@ -16,7 +16,7 @@ namespace Lanlavik.GC.GestionCom.Interop {
 		/// </summary>
 		/// <returns>La liste des actions commerciales.</returns>
 		[OperationContract]
-		BusinessResult<List<ActionCommerciale>> ChargerListeActionCom();
+		BusinessResult<List<Lanlavik.GC.GestionCom.Tiers.ActionCommerciale>> ChargerListeActionCom();
 		/// <summary>
 		/// Ajoute une liaison entre une action commerciale et des mails depuuis la messagerie.
 		/// </summary>

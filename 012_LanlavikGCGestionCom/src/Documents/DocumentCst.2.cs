@@ -73,6 +73,13 @@ namespace Lanlavik.GC.GestionCom.Documents
         /// </summary>
         [EnumMember]
         DocumentInformationEDI = 256,
+
+        /// <summary>
+        /// Demande du chargement de toutes les informations du document
+        /// </summary>
+        [EnumMember]
+        Tout = DocumentBase | DocumentTiers | DocumentStockComptaMat | DocumentSynthese | DocumentInformations |
+            DocumentAdresseFacturation | DocumentAdresseLivraison | DocumentLivraison | DocumentInformationEDI,
     }
 
     /// <summary>
@@ -197,6 +204,13 @@ namespace Lanlavik.GC.GestionCom.Documents
         /// </summary>
         [EnumMember]
         DocumentProduit = 64,
+
+        /// <summary>
+        /// Demande du chargement de toutes les informations du document détail
+        /// </summary>
+        [EnumMember]
+        Tout = DocumentDetailBase | DocumentDetailHistorique | DocumentDetailInformation | DocumentDetailArticlesAssocies |
+            DocumentDetailSynthese | DocumentDetailStockComptaMat | DocumentProduit,
     }
 
     /// <summary>

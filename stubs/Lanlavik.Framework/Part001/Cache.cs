@@ -72,7 +72,12 @@ namespace Lanlavik.Data
 
         public void Add(TEntity entity)
         {
-            var key = TechnicalKeyOf(entity);
+            Add(TechnicalKeyOf(entity), entity);
+        }
+
+        /// <summary>Adds the entity under the key given by the caller.</summary>
+        public void Add(TTechnicalKey key, TEntity entity)
+        {
             lock (_entities)
             {
                 if (!_entities.ContainsKey(key))
@@ -96,6 +101,27 @@ namespace Lanlavik.Data
             lock (_entities)
             {
                 return _entities.ContainsKey(key);
+            }
+        }
+
+        /// <summary>The keys of the entities held, in the order they were added.</summary>
+        public List<TTechnicalKey> TechnicalKeys
+        {
+            get
+            {
+                lock (_entities)
+                {
+                    return _keys.ToList();
+                }
+            }
+        }
+
+        /// <summary>The entity of this key; a key not held throws KeyNotFoundException.</summary>
+        public TEntity GetByTechnicalKey(TTechnicalKey key)
+        {
+            lock (_entities)
+            {
+                return _entities[key];
             }
         }
 

@@ -99,6 +99,13 @@ namespace Lanlavik.Progiciel.ServiceModel
         [DataMember] public string Message { get; set; }
     }
 
+}
+
+// The callers reach the external services' result in Lanlavik.Data.
+namespace Lanlavik.Data
+{
+    using Lanlavik.Progiciel.ServiceModel;
+
     /// <summary>The result of an external service (V2): its violations, and whether it succeeded.</summary>
     [DataContract]
     public partial class SimpleBusinessResultV2
