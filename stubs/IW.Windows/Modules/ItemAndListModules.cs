@@ -1,0 +1,195 @@
+// Stands in for the maker's module layer (Lanlavik.Windows.Data: ItemOfEntity, ListOfEntities, ExecutedEventArgs,
+// GetCommandBindingsEventArgs, CurrentItemChangeEventArgs, UIItemModule<TEntity,TView>, UIListModule<TEntity,TView>
+// and their managers): an item module holds one entity view; a list module holds a ListView of its entities'
+// views and a current item; the manager raises the screen's command events to the module's handlers.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Input;
+using Lanlavik.Windows.Data.Internal;
+
+namespace Lanlavik.Windows.Data
+{
+    /// <summary>The entity scope of an item module's own values.</summary>
+    public partial class ItemOfEntity<TEntity> where TEntity : class { }
+
+    /// <summary>The entity scope of a list module's own values.</summary>
+    public partial class ListOfEntities<TEntity> where TEntity : class { }
+
+    /// <summary>A screen command run by the module; Success tells the manager the command went through.</summary>
+    public partial class ExecutedEventArgs : EventArgs
+    {
+        public ExecutedEventArgs() { Success = true; }
+        public bool Success { get; set; }
+    }
+
+    /// <summary>Asks the module for the command bindings of its screen.</summary>
+    public partial class GetCommandBindingsEventArgs : EventArgs
+    {
+        public GetCommandBindingsEventArgs() { CommandBindings = new CommandBindingCollection(); }
+        public CommandBindingCollection CommandBindings { get; private set; }
+    }
+
+    /// <summary>The current item of a list is about to change.</summary>
+    public partial class CurrentItemChangeEventArgs<TView> : EventArgs
+    {
+        public CurrentItemChangeEventArgs(TView oldItem, TView newItem) { OldCurrentItem = oldItem; NewCurrentItem = newItem; }
+        public TView OldCurrentItem { get; private set; }
+        public TView NewCurrentItem { get; private set; }
+        public bool Cancel { get; set; }
+    }
+
+    /// <summary>Raises a module's command events; a command succeeds when every handler left Success set.</summary>
+    public partial class ModuleManager
+    {
+        public event EventHandler<ExecutedEventArgs> FirstExecuted, LoadExecuted, SaveExecuted, AfterSaveExecuted,
+            CancelExecuted, NextExecuted, FinishExecuted, DeleteCurrentItem;
+        public event EventHandler<GetCommandBindingsEventArgs> NeedCommandBindings;
+
+        internal object Owner;
+
+        internal static bool Raise(object sender, EventHandler<ExecutedEventArgs> handler)
+        {
+            var e = new ExecutedEventArgs();
+            if (handler != null) handler(sender, e);
+            return e.Success;
+        }
+
+        public bool First() { return Raise(Owner, FirstExecuted); }
+        public bool Load() { return Raise(Owner, LoadExecuted); }
+        public bool Save() { return Raise(Owner, SaveExecuted) && Raise(Owner, AfterSaveExecuted); }
+        public bool Cancel() { return Raise(Owner, CancelExecuted); }
+        public bool Next() { return Raise(Owner, NextExecuted); }
+        public bool Finish() { return Raise(Owner, FinishExecuted); }
+        public bool Delete() { return Raise(Owner, DeleteCurrentItem); }
+
+        /// <summary>The command bindings the module's handlers give for its screen.</summary>
+        public CommandBindingCollection GetCommandBindings()
+        {
+            var e = new GetCommandBindingsEventArgs();
+            var handler = NeedCommandBindings;
+            if (handler != null) handler(Owner, e);
+            return e.CommandBindings;
+        }
+
+        /// <summary>Runs the command's own handlers (the default behaviour of the command).</summary>
+        public void LoadExecutedDefault(object sender) { Raise(sender, LoadExecuted); }
+        public void SaveExecutedDefault(object sender) { Raise(sender, SaveExecuted); }
+        public void CancelExecutedDefault(object sender) { Raise(sender, CancelExecuted); }
+    }
+
+    /// <summary>An item module: one entity view, its current item.</summary>
+    public abstract partial class UIItemModule<TEntity, TView> : ViewBase<ItemOfEntity<TEntity>>
+        where TEntity : class where TView : EntityViewBase<TEntity>, new()
+    {
+        protected UIItemModule() { Manager = new ItemModuleManager(this); CurrentItem = new TView(); }
+
+        public ItemModuleManager Manager { get; private set; }
+
+        /// <summary>The view of the entity edited.</summary>
+        public TView CurrentItem { get; private set; }
+
+        /// <summary>The entity edited; setting it shows it in the current item.</summary>
+        public TEntity CurrentEntity
+        {
+            get { return CurrentItem.Entity; }
+            set { CurrentItem.Entity = value; OnPropertyChanged("CurrentItem"); OnPropertyChanged("CurrentEntity"); }
+        }
+
+        /// <summary>Called once the module is built and shown: loads the first item.</summary>
+        public virtual void OnInitialized() { }
+
+        public T InstanceFor<T>() where T : class, new() { return Lanlavik.Windows.Data.ModuleInstances.For<T>(); }
+
+        public partial class ItemModuleManager : ModuleManager
+        {
+            internal ItemModuleManager(UIItemModule<TEntity, TView> module) { Owner = module; }
+            public void MoveCurrentToFirst() { First(); }
+        }
+    }
+
+    /// <summary>A list module: the views of its entities and the current one.</summary>
+    public abstract partial class UIListModule<TEntity, TView> : ViewBase<ListOfEntities<TEntity>>
+        where TEntity : class, new() where TView : EntityViewBase<TEntity>, new()
+    {
+        private TView _currentItem;
+
+        protected UIListModule()
+        {
+            Manager = new ListModuleManager(this);
+            CurrentItems = new ListView<TView>();
+            CurrentItems.NewItem = () => new TView { Entity = new TEntity() };
+        }
+
+        public ListModuleManager Manager { get; private set; }
+
+        public ListView<TView> CurrentItems { get; private set; }
+
+        public event EventHandler<CurrentItemChangeEventArgs<TView>> CurrentItemChanging;
+
+        /// <summary>The item chosen in the list; a handler may refuse the change.</summary>
+        public TView CurrentItem
+        {
+            get { return _currentItem; }
+            set
+            {
+                if (ReferenceEquals(value, _currentItem)) return;
+                var e = new CurrentItemChangeEventArgs<TView>(_currentItem, value);
+                var handler = CurrentItemChanging;
+                if (handler != null) handler(this, e);
+                if (e.Cancel) return;
+                _currentItem = value;
+                OnPropertyChanged("CurrentItem");
+            }
+        }
+
+        /// <summary>Shows these entities, one view each; the first becomes current.</summary>
+        public void SetEntities(IEnumerable<TEntity> entities)
+        {
+            CurrentItems.Clear();
+            foreach (var entity in entities ?? Enumerable.Empty<TEntity>()) CurrentItems.Add(new TView { Entity = entity });
+            CurrentItem = CurrentItems.FirstOrDefault();
+        }
+
+        public IEnumerable<TEntity> Entities { get { return CurrentItems.Select(v => v.Entity); } }
+
+        public virtual void OnInitialized() { }
+
+        public T InstanceFor<T>() where T : class, new() { return ModuleInstances.For<T>(); }
+
+        public partial class ListModuleManager : ModuleManager
+        {
+            private readonly UIListModule<TEntity, TView> _module;
+            internal ListModuleManager(UIListModule<TEntity, TView> module) { _module = module; Owner = module; }
+
+            /// <summary>Adds a new entity to the list and makes it current.</summary>
+            public TView Add()
+            {
+                var view = _module.CurrentItems.Add();
+                _module.CurrentItem = view;
+                return view;
+            }
+
+            /// <summary>Makes this view the current item.</summary>
+            public void MoveCurrentTo(TView view) { _module.CurrentItem = view; }
+
+            public void MoveCurrentToFirst() { _module.CurrentItem = _module.CurrentItems.FirstOrDefault(); }
+        }
+    }
+
+    /// <summary>The UI services a module asks for: one instance per type for the application.</summary>
+    public static partial class ModuleInstances
+    {
+        private static readonly Dictionary<Type, object> Instances = new Dictionary<Type, object>();
+
+        public static T For<T>() where T : class, new()
+        {
+            lock (Instances)
+            {
+                object instance;
+                if (!Instances.TryGetValue(typeof(T), out instance)) Instances[typeof(T)] = instance = new T();
+                return (T)instance;
+            }
+        }
+    }
+}
