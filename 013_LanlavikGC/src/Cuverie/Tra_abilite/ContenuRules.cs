@@ -24,7 +24,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                 ContenantId = contenantId,
                 DtCreation = dtCreation,
                 QuantiteInitiale = 0,
-                TypeContenu = TypeContenuEnum.CONTENUINITIAL,
+                TypeContenu = TypeContenuEnum.ContenuInitial,
                 UniteId = uniteId
             };
         }
@@ -35,7 +35,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         public static void InitialiserContenuDansUnContenant(Contenu contenu, DateTime dtCreation, DateTime? heureCreation, Guid contenantId, Guid uniteId, List<TempsPassage> listeTempsPassage)
         {
             contenu.Id = Guid.NewGuid();
-            contenu.TypeContenu = TypeContenuEnum.CONTENANT;
+            contenu.TypeContenu = TypeContenuEnum.Contenant;
 
             contenu.DtCreation = dtCreation;
             contenu.HeureCreation = heureCreation;
@@ -48,7 +48,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         public static void InitialiserContenuPerte(Contenu contenu, DateTime dtCreation, DateTime? heureCreation, Guid uniteId)
         {
             contenu.Id = Guid.NewGuid();
-            contenu.TypeContenu = TypeContenuEnum.PERTE;
+            contenu.TypeContenu = TypeContenuEnum.Perte;
 
             contenu.DtCreation = dtCreation;
             contenu.HeureCreation = heureCreation;
@@ -59,7 +59,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         {
             contenu.Id = Guid.NewGuid();
 
-            contenu.TypeContenu = TypeContenuEnum.SORTIE;
+            contenu.TypeContenu = TypeContenuEnum.Sortie;
 
             contenu.DtCreation = dtCreation;
             contenu.HeureCreation = heureCreation;
@@ -69,7 +69,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         public static void InitialiserContenuLotVendange(Contenu contenu, DateTime dtCreation, DateTime? heureCreation, Guid uniteId)
         {
             contenu.Id = Guid.NewGuid();
-            contenu.TypeContenu = TypeContenuEnum.LOTVENDANGE;
+            contenu.TypeContenu = TypeContenuEnum.LotVendange;
 
             contenu.DtCreation = dtCreation;
             contenu.HeureCreation = heureCreation;
@@ -79,7 +79,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         public static void InitialiserContenuInventaireDepart(Contenu contenu, DateTime dtCreation, DateTime? heureCreation, Guid uniteId)
         {
             contenu.Id = Guid.NewGuid();
-            contenu.TypeContenu = TypeContenuEnum.INVENTAIREDEPART;
+            contenu.TypeContenu = TypeContenuEnum.InventaireDepart;
 
             contenu.DtCreation = dtCreation;
             contenu.HeureCreation = heureCreation;
@@ -89,7 +89,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         public static void InitialiserContenuRemplissage(Contenu contenu, DateTime dtCreation, DateTime? heureCreation, Guid uniteId)
         {
             contenu.Id = Guid.NewGuid();
-            contenu.TypeContenu = TypeContenuEnum.REMPLISSAGE;
+            contenu.TypeContenu = TypeContenuEnum.Remplissage;
 
             contenu.DtCreation = dtCreation;
             contenu.HeureCreation = heureCreation;
@@ -99,7 +99,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         public static void InitialiserContenuApport(Contenu contenu, DateTime dtCreation, DateTime? heureCreation, Guid uniteId)
         {
             contenu.Id = Guid.NewGuid();
-            contenu.TypeContenu = TypeContenuEnum.APPORT;
+            contenu.TypeContenu = TypeContenuEnum.Apport;
 
             contenu.DtCreation = dtCreation;
             contenu.HeureCreation = heureCreation;
@@ -109,7 +109,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         public static void InitialiserContenuEntreeStock(Contenu contenu, DateTime dtCreation, DateTime? heureCreation, Guid uniteId)
         {
             contenu.Id = Guid.NewGuid();
-            contenu.TypeContenu = TypeContenuEnum.ENTREESTOCK;
+            contenu.TypeContenu = TypeContenuEnum.EntreeStock;
 
             contenu.DtCreation = dtCreation;
             contenu.HeureCreation = heureCreation;
@@ -176,7 +176,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         public static IEnumerable<Contenu> ExtraireContenusPouvantAvoirDesOperations(IEnumerable<Contenu> listeContenus)
         {
             return from contenu in listeContenus
-                   where contenu.TypeContenu == TypeContenuEnum.CONTENANT
+                   where contenu.TypeContenu == TypeContenuEnum.Contenant
                    select contenu;
         }
 
@@ -186,14 +186,14 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         public static IEnumerable<Contenu> ExtraireContenusPouvantAvoirDesEntretiens(IEnumerable<Contenu> listeContenus)
         {
             return from contenu in listeContenus
-                   where contenu.TypeContenu == TypeContenuEnum.CONTENANT || contenu.TypeContenu == TypeContenuEnum.CONTENUINITIAL
+                   where contenu.TypeContenu == TypeContenuEnum.Contenant || contenu.TypeContenu == TypeContenuEnum.ContenuInitial
                    select contenu;
         }
 
         public static IEnumerable<Contenu> ExtraireContenusPouvantAvoirDesAnalyses(IEnumerable<Contenu> listeContenus)
         {
             return from contenu in listeContenus
-                   where contenu.TypeContenu == TypeContenuEnum.CONTENANT
+                   where contenu.TypeContenu == TypeContenuEnum.Contenant
                    select contenu;
         }
     }

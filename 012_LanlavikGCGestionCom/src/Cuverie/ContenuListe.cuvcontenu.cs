@@ -1,0 +1,36 @@
+// Members of the listed content read by ContenuRules.TransformerContenuListeEnContenu (same as Contenu's).
+using Lanlavik.GC.Cuverie.Traçabilite;
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.Cuverie.Inventaire
+{
+    public partial class ContenuListe
+    {
+        private List<TempsPassage> _tempsPassages = new List<TempsPassage>();
+
+        [DataMember] public Guid? ContenantId { get; set; }
+        [DataMember] public DateTime DtCreation { get; set; }
+        [DataMember] public DateTime? HeureCreation { get; set; }
+        [DataMember] public Guid? ProduitId { get; set; }
+        [DataMember] public Guid? MillesimeId { get; set; }
+        [DataMember] public decimal QuantiteInitiale { get; set; }
+        [DataMember] public decimal QuantiteEcartTotale { get; set; }
+        [DataMember] public double? Prix { get; set; }
+        [DataMember] public TypeContenuEnum TypeContenu { get; set; }
+        [DataMember] public Guid UniteId { get; set; }
+        [DataMember] public Guid? ZoneLibre1Id { get; set; }
+        [DataMember] public Guid? ZoneLibre2Id { get; set; }
+        [DataMember] public Guid? ZoneLibre3Id { get; set; }
+        [DataMember] public Guid? ZoneLibre4Id { get; set; }
+        [DataMember] public Guid? ZoneLibre5Id { get; set; }
+
+        [DataMember]
+        public List<TempsPassage> TempsPassages
+        {
+            get { return _tempsPassages ?? (_tempsPassages = new List<TempsPassage>()); }
+            set { _tempsPassages = value; }
+        }
+    }
+}
