@@ -72,6 +72,12 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Agenda.Planning.ParamPlanningService),
             typeof(GestionCom.GRC.ParamCourrierMailingService),
             typeof(GestionCom.Utilitaires.PurgeDonnees.PurgeMvtMetiersServiceOneWay),
+            typeof(GestionCom.Stock.ProduitReferenceChaptalisationService),
+            typeof(GestionCom.Stock.QuantiteReferentielChaptalisationService),
+            typeof(GestionCom.Tiers.FamilleTiersService),
+            typeof(GestionCom.Tiers.FonctionInterlocuteurService),
+            typeof(GestionCom.Tiers.TaxeGazoleService),
+            typeof(GestionCom.Tiers.TypeMessInstService),
         };
 
         public static int Main()
