@@ -24,5 +24,55 @@ namespace Lanlavik.GC.Common.DAL
         {
             get { return new SqlParameter("@LANGUEID", SqlDbType.NVarChar); }
         }
+
+        /// <summary>
+        /// Paramètres SQL du domaine (dossier)
+        /// </summary>
+        public static class Domaine
+        {
+            /// <summary>
+            /// Identifiant du domaine (GCService.RenvoyerDomaine)
+            /// </summary>
+            public static SqlParameter DomaineId
+            {
+                get { return new SqlParameter("@DOMAINEID", SqlDbType.Int); }
+            }
+        }
+
+        /// <summary>
+        /// Paramètres SQL de la société
+        /// </summary>
+        public static class Societe
+        {
+            /// <summary>
+            /// Identifiant de la société
+            /// </summary>
+            public static SqlParameter SocieteId
+            {
+                get { return new SqlParameter("@SOCIETEID", SqlDbType.UniqueIdentifier); }
+            }
+        }
+
+        /// <summary>
+        /// Paramètres SQL communs à plusieurs tables
+        /// </summary>
+        public static class Commun
+        {
+            public static SqlParameter Date
+            {
+                get { return new SqlParameter("@DATE", SqlDbType.DateTime); }
+            }
+        }
+
+        /// <summary>
+        /// Paramètres SQL de l'état de synchronisation (CommonCst.EtatSynchro)
+        /// </summary>
+        public static class EtatSynchro
+        {
+            public static SqlParameter EtatSynchroId
+            {
+                get { return new SqlParameter("@ETATSYNCHROID", SqlDbType.Char); }
+            }
+        }
     }
 }
