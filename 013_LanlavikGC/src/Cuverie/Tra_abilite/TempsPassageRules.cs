@@ -24,7 +24,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
             BusinessResult br = new BusinessResult();
 
             // MAJ de l'historique des temps passages
-            BusinessResult<List<Intervention>> brListeInterventions = tempsPassageDataProvider.ChargerInterventionsOrdonneesParDate(InterventionInfosAChargerEnum.Stocks);
+            BusinessResult<List<Intervention>> brListeInterventions = tempsPassageDataProvider.ChargerInterventionsOrdonneesParDate(InterventionInfosAChargerEnum.InfosPrincipales | InterventionInfosAChargerEnum.InfosMouvementOuIntervention);
             // If loading fails, the result is returned before anything is recalculated or saved.
             br.Merge(brListeInterventions);
             if (!br.IsSuccess)

@@ -135,7 +135,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
             // Harvest inputs and operations are only gathered walking downward; outgoing movements
             // only walking upward. Switching the direction of a walk changes which lists get
             // filled.
-            if (infoVisiteur.SensParcours == SensParcours.Descendant) // En descendant on a la liste des conteanants, des mouvements de vendange en entrées
+            if (infoVisiteur.SensParcours == SensParcours.VersFils) // En descendant on a la liste des conteanants, des mouvements de vendange en entrées
             {
                 // Si le mouvement pere est une vendange alors on ajoute son ID mouvement à la liste.
                 if (arc.ContenuPere.Contenu.TypeContenu == TypeContenuEnum.Vendange
@@ -170,7 +170,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
             ContenantDateDebutDateFin contenantDateDebutDateFin; //déclaration d'une variable qui contiendra les retours de la mthode TryGetValue()
 
             //On cherche la date de début et la date de fin, pour chaque contenant, pendant laquelle le contenu fils était dans ce contenant.
-            if (infoVisiteur.SensParcours == SensParcours.Descendant //déclenchement de la méthode uniquement dans le sens descendant 
+            if (infoVisiteur.SensParcours == SensParcours.VersFils //déclenchement de la méthode uniquement dans le sens descendant 
                 && ContenantDateDebutDateFinParContenuId.TryGetValue(arc.ContenuFils.Contenu.Id, out contenantDateDebutDateFin) == false)// le contenu fils n'a pas encore été vu == ne contient pas d'information 
             {
                 // Le contenant n'a pas encore été traité, on l'ajoute au dictionnaire.
@@ -226,7 +226,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
             Requires.NotNull(infoVisiteur, "infoVisiteur");
 
             // Dans le cas du sens descendant, s'il y a un MvtContent en père. C'est peut être un contenant remplis pendant une opérations particulières.
-            if (infoVisiteur.SensParcours == SensParcours.Descendant && contenu.ArcsContenusPeres.Count == 1)
+            if (infoVisiteur.SensParcours == SensParcours.VersFils && contenu.ArcsContenusPeres.Count == 1)
             {
                 if (contenu.ArcsContenusPeres[0].ContenuPere.Contenu.TypeContenu == TypeContenuEnum.Vendange ||
                     contenu.ArcsContenusPeres[0].ContenuPere.Contenu.TypeContenu == TypeContenuEnum.Prevision ||

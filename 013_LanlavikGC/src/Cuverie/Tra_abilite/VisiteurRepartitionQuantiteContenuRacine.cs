@@ -154,7 +154,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         public void VisiterArcPrefixe(ArbreArc arc, InfoVisiteurTraçabilite infoVisiteur)
         {
             Requires.NotNull(infoVisiteur, "infoVisiteur");
-            if (infoVisiteur.SensParcours == SensParcours.Ascendant)
+            if (infoVisiteur.SensParcours == SensParcours.VersPere)
             {
                 VisiterArcPrefixeParcoursAscendant(arc);
             }

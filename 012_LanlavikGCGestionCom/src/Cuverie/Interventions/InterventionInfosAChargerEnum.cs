@@ -1,0 +1,20 @@
+// Missing from the first commit, written from its callers (InterventionDAL and InterventionService,
+// which test these flags): what to load with an intervention. No file shows the values; they are
+// flags, Tout being all of them.
+using System;
+
+namespace Lanlavik.GC.Cuverie.Interventions
+{
+    [Flags]
+    public enum InterventionInfosAChargerEnum
+    {
+        Aucune = 0,
+        InfosPrincipales = 1,
+        InfosMouvementOuIntervention = 2,
+        OperationsAssociees = 4,
+        DetailOperationNumOpe = 8,
+        AvecOperationsAvantEtApresMouvement = 16,
+        AvecListeContenus = 32,
+        Tout = InfosPrincipales | InfosMouvementOuIntervention | OperationsAssociees | DetailOperationNumOpe | AvecOperationsAvantEtApresMouvement | AvecListeContenus,
+    }
+}
