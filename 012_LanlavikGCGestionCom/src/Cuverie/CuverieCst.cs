@@ -59,6 +59,8 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
     public static class NbDecimales
     {
         public const int FORMAT_PAR_DEFAUT = 2;
+        public const int ZERO_DECIMALE = 0;
+        public const int DEUX_DECIMALES = 2;
         public const int QUATRE_DECIMALES = 4;
         public const int SIX_DECIMALES = 6;
     }

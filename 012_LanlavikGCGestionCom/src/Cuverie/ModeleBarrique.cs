@@ -18,7 +18,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         public string Designation { get; set; }
 
         [DataMember]
-        public decimal? Capacite { get; set; }
+        public decimal Capacite { get; set; }
 
         [DataMember]
         public bool? FondBrule { get; set; }

@@ -15,5 +15,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
         LotBouteilles,
         LotBouteillesDegorgees,
         GroupeContenants,
+        CiterneLie, // no file shows its code
+        Bassin, // no file shows its code
+        TireVin, // no file shows its code
     }
 }

@@ -10,7 +10,8 @@ namespace Lanlavik
         public enum RoundKind
         {
             Default, Standard, Normal, Commercial, Arithmetic, Jurisprudence, Round, Nearest,
-            Mathematician, ToNearest, Up, ArrondiSuperieur, Ceiling, Floor, Truncate, Wine, Round_Good_Usual
+            Mathematician, ToNearest, Up, ArrondiSuperieur, Ceiling, Floor, Truncate, Wine, Round_Good_Usual,
+            RoundNearest, MidpointAwayFromZero, RoundFloor, RoundDown, RoundUp
         }
 
         public static decimal Round(RoundKind kind, decimal value, int decimals)
@@ -18,8 +19,11 @@ namespace Lanlavik
             decimal facteur = (decimal)SM.Pow(10, decimals);
             switch (kind)
             {
-                case RoundKind.Floor: return SM.Floor(value * facteur) / facteur;
+                case RoundKind.Floor:
+                case RoundKind.RoundFloor:
+                case RoundKind.RoundDown: return SM.Floor(value * facteur) / facteur;
                 case RoundKind.Up:
+                case RoundKind.RoundUp:
                 case RoundKind.ArrondiSuperieur:
                 case RoundKind.Ceiling: return SM.Ceiling(value * facteur) / facteur;
                 case RoundKind.Truncate: return SM.Truncate(value * facteur) / facteur;

@@ -6,7 +6,7 @@ namespace Lanlavik
     public static partial class DateHelper
     {
         /// <summary>True when both dates are the same instant.</summary>
-        public static bool IsEqualTo(DateTime date, DateTime other)
+        public static bool IsEqualTo(this DateTime date, DateTime other)
         {
             return date == other;
         }

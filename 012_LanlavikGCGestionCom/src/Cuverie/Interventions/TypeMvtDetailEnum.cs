@@ -28,7 +28,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
         LotOrigine,
         [EnumValueDescription("LotObtenu", "DGLOB")]
         LotObtenu,
-        BSD,
-        Soutirage
+        BVD,
+        Soutirage,
+        RetourDoseuse, // no file shows its code
     }
 }

@@ -1,4 +1,4 @@
-// Missing from the first commit, written from its callers (IContenuRules): what a content and a listed
+// Missing from the first commit, written from its callers (IContenuRules, TraçabiliteRules): what a content and a listed
 // content share (quantities, price, free zones, passage times).
 using System;
 using System.Collections.Generic;
@@ -7,6 +7,8 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
 {
     public interface IContenu
     {
+        Guid Id { get; }
+        DateTime DtCreation { get; }
         decimal QuantiteInitiale { get; set; }
         decimal QuantiteEcartTotale { get; set; }
         decimal QuantiteMvtStockTotale { get; set; }

@@ -19,6 +19,8 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         BasculeLongue,
         [EnumValueDescription("Apport", "APPOR")]
         Apport,
-        EntreeStock
+        EntreeStock,
+        FonteSucre, // no file shows its code
+        Sucre, // no file shows its code
     }
 }

@@ -36,9 +36,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
             {
                 degorgement.LotObtenu = new MvtDetail { TypeMvtDetail = TypeMvtDetailEnum.LotObtenu };
             }
-            // The BVD detail is typed BSD.
-            degorgement.BVD = new MvtDetail { TypeMvtDetail = TypeMvtDetailEnum.BSD };
-            degorgement.RetourDoseuse = new MvtDetail { TypeMvtDetail = TypeMvtDetailEnum.Soutirage };
+            degorgement.BVD = new MvtDetail { TypeMvtDetail = TypeMvtDetailEnum.BVD };
+            degorgement.RetourDoseuse = new MvtDetail { TypeMvtDetail = TypeMvtDetailEnum.RetourDoseuse };
 
             degorgement.Fournitures.Add(new DegorgementFourniture());
         }

@@ -10,7 +10,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         /// Calcule la quantité d'un contenu
         /// </summary>
         /// <param name="contenu"></param>
-        public static decimal CalculerQuantiteCourante(IContenu contenu)
+        public static decimal CalculerQuantiteCourante(this IContenu contenu)
         {
             // Current quantity is the initial quantity plus the total of discrepancies and stock
             // moves, so negative discrepancies or moves reduce it.
@@ -159,19 +159,19 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                         tempsJoursDestination.NbreJours = nbJoursCalcule;
                     }
                     //Initialisation du flag d'existence
-                    if (tempsPassageOrigine.TypeContenant == TypeContenantEnum.CiterneLieId)
+                    if (tempsPassageOrigine.TypeContenant == TypeContenantEnum.CiterneLie)
                     {
                         citerneLiePresente = true;
                     }
-                    if (tempsPassageOrigine.TypeContenant == TypeContenantEnum.BarriqueId)
+                    if (tempsPassageOrigine.TypeContenant == TypeContenantEnum.Barrique)
                     {
                         barriquePresente = true;
                     }
-                    if (tempsPassageOrigine.TypeContenant == TypeContenantEnum.CuveId)
+                    if (tempsPassageOrigine.TypeContenant == TypeContenantEnum.Cuve)
                     {
                         cuvePresente = true;
                     }
-                    if (tempsPassageOrigine.TypeContenant == TypeContenantEnum.BassinId)
+                    if (tempsPassageOrigine.TypeContenant == TypeContenantEnum.Bassin)
                     {
                         bassinPresent = true;
                     }
@@ -185,10 +185,10 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                         //Cas spécial des temps passages 0 = null du même type que le contenant origine, on ne traite que les temps passages d'avant
                         //Qu'on ne retrouve pas dans le contenu d'origine (cf.Algo vieillissement bassin)
                         //Gestion de l'existence des flags
-                        if ((tempsPassageDestination.TypeContenant == TypeContenantEnum.BarriqueId && !barriquePresente)
-                            || (tempsPassageDestination.TypeContenant == TypeContenantEnum.CiterneLieId && !citerneLiePresente)
-                            || (tempsPassageDestination.TypeContenant == TypeContenantEnum.CuveId && !cuvePresente)
-                            || (tempsPassageDestination.TypeContenant == TypeContenantEnum.BassinId && !bassinPresent))
+                        if ((tempsPassageDestination.TypeContenant == TypeContenantEnum.Barrique && !barriquePresente)
+                            || (tempsPassageDestination.TypeContenant == TypeContenantEnum.CiterneLie && !citerneLiePresente)
+                            || (tempsPassageDestination.TypeContenant == TypeContenantEnum.Cuve && !cuvePresente)
+                            || (tempsPassageDestination.TypeContenant == TypeContenantEnum.Bassin && !bassinPresent))
                         {
                             // With no prior or already added quantity the ratio would be 0, so the
                             // entry is left unchanged instead of being zeroed.
@@ -234,9 +234,9 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                 TempsPassage tempsPassage;
                 //Le type pile n'apporte pas de temps même s'il est générateur (attention à synchro avec client)
                 //J'oblige à faire du barrique dans ce cas
-                if (typeContenant == TypeContenantEnum.PileBarriquesId)
+                if (typeContenant == TypeContenantEnum.PileBarriques)
                 {
-                    tempsPassage = listeTemps.Find(delegate(TempsPassage t) { return t.TypeContenant == TypeContenantEnum.BarriqueId; });
+                    tempsPassage = listeTemps.Find(delegate(TempsPassage t) { return t.TypeContenant == TypeContenantEnum.Barrique; });
                 }
                 else
                 {
@@ -248,9 +248,9 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                     var tempsPassageAAjouter = new TempsPassage { TypeContenant = typeContenant, NbreJours = nbJours };
                     //Le type pile n'apporte pas de temps même s'il est générateur (attention à synchro avec client)
                     //J'oblige à faire du barrique
-                    if (typeContenant == TypeContenantEnum.PileBarriquesId)
+                    if (typeContenant == TypeContenantEnum.PileBarriques)
                     {
-                        tempsPassageAAjouter.TypeContenant = TypeContenantEnum.BarriqueId;
+                        tempsPassageAAjouter.TypeContenant = TypeContenantEnum.Barrique;
                     }
                     listeTemps.Add(tempsPassageAAjouter);
                 }

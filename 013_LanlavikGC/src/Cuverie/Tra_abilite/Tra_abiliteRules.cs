@@ -2154,7 +2154,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                         }
 
                         listeContenusDansGroupe.Add(groupeContenant.Id, groupeContenant);
-                        quantiteTotaleGroupe = quantiteTotaleGroupe + ContenuListeRules.CalculerQuantiteCourante(groupeContenant);
+                        quantiteTotaleGroupe = quantiteTotaleGroupe + IContenuRules.CalculerQuantiteCourante(groupeContenant);
                         capaciteRestanteGroupe = capaciteRestanteGroupe + groupeContenant.CalculerCapaciteRestante();
                     }
 
@@ -2224,7 +2224,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
 
                 // On calcul la part que représente le contenu / initialContenu au global pour avoir la part que représente l'origine
                 // Car la quantité actuelle du contenu ne tient pas compte des ecart antérieurs (car les ecarts fonctionnent par groupe et non par contenu Id)
-                decimal quantiteInitialement = ContenuListeRules.CalculerQuantiteCourante(contenu);
+                decimal quantiteInitialement = IContenuRules.CalculerQuantiteCourante(contenu);
                 decimal capaciteInitialement = contenu.CalculerCapaciteRestante();
                 decimal creux = 0;
 
@@ -2335,7 +2335,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                     }
 
                     // Il faut impérativement un creux si le contenant est un fût
-                    if (contenu.ContenantListe.TypeContenant == TypeContenantEnum.Fût)
+                    if (contenu.ContenantListe.TypeContenant == TypeContenantEnum.Barrique)
                     {
                         md.Ecart.Creux = MvtDetailRules.CalculerCreux(contenu.ContenantListe.Hauteur, contenu.ContenantListe.Capacite, creux);
                     }
@@ -2363,7 +2363,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                 foreach (MvtDetail mvtDetail in listeMvtDetailsDuGroupe)
                 {
                     ContenuListe contenu = listeContenusDuGroupe[mvtDetail.ContenuAvantMvtId.Value];
-                    decimal quantiteInitiale = ContenuListeRules.CalculerQuantiteCourante(contenu);
+                    decimal quantiteInitiale = IContenuRules.CalculerQuantiteCourante(contenu);
                     decimal capaciteInitiale = contenu.CalculerCapaciteRestante();
 
                     switch (mvtDetail.TypeMvtDetail)
