@@ -3,7 +3,7 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.DAL;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 
 namespace Lanlavik.GC.Cuverie.Traçabilite.DAL
 {

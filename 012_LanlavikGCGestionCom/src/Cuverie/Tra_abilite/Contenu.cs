@@ -15,7 +15,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         [DataMember] public Guid? ContenantId { get; set; }
         [DataMember] public DateTime DtCreation { get; set; }
         [DataMember] public DateTime? HeureCreation { get; set; }
-        [DataMember] public DateTime DateModification { get; set; }
+        [DataMember] public DateTime? DateModification { get; set; }
         [DataMember] public Guid? ProduitId { get; set; }
         [DataMember] public Guid? MillesimeId { get; set; }
         [DataMember] public decimal QuantiteInitiale { get; set; }
