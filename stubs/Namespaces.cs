@@ -277,3 +277,4 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Struct { }
 namespace Tools.IW.GC { }
 namespace Lanlavik.Tools.IW { }
 namespace Lanlavik.Data.I18n { }
+namespace Lanlavik.Data.BusinessLogic { }

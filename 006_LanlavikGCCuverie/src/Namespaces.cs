@@ -14,3 +14,4 @@ namespace Lanlavik.GC.Cuverie.Shared.CuverieShared { }
 namespace Lanlavik.GC.Cuverie.Shared.Parametres { }
 namespace Lanlavik.GC.Cuverie.Traçabilite.DAL { }
 namespace Lanlavik.GC.PersAGV { }
+namespace Lanlavik.GC.Common.Business { }

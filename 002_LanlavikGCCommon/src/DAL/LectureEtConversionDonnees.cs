@@ -12,7 +12,7 @@ namespace Lanlavik.GC.Common.DAL
         /// <summary>
         /// Lit la colonne champ de la ligne courante, convertie en T ; valeurParDefaut si elle est nulle
         /// </summary>
-        public static T LitDataReader<T>(IDataRecord reader, string champ, T valeurParDefaut)
+        public static T LitDataReader<T>(this IDataRecord reader, string champ, T valeurParDefaut)
         {
             object valeur = reader[champ];
             if (valeur == null || valeur is DBNull)

@@ -11,7 +11,7 @@ namespace Lanlavik.GC.Common.DAL
     /// </summary>
     public static class SQLHelperGC
     {
-        public static DataAccessTableParameterDomainGuid AlimenterSqlParameterpourJointureTypeTableDomainGuid(IEnumerable<Guid> liste, string nom)
+        public static DataAccessTableParameterDomainGuid AlimenterSqlParameterpourJointureTypeTableDomainGuid(this IEnumerable<Guid> liste, string nom)
         {
             return Alimenter(new DataAccessTableParameterDomainGuid(nom), liste);
         }
@@ -42,7 +42,7 @@ namespace Lanlavik.GC.Common.DAL
         /// Ajoute à la commande le paramètre table de ce nom (table SQL TypeTable, colonne Id, et DomainId portant le
         /// domaine du service quand inclureDomaine), une ligne par valeur, que la requête joint sur sa colonne Id.
         /// </summary>
-        public static void AlimenterSqlParameterPourJointureTypeTable<T>(IEnumerable<T> liste, DataAccessCommand commande, string nom, bool inclureDomaine)
+        public static void AlimenterSqlParameterPourJointureTypeTable<T>(IEnumerable<T> liste, DataAccessCommand commande, string nom, bool inclureDomaine = false)
         {
             TableIds<T> table = new TableIds<T>(nom, inclureDomaine);
             foreach (T valeur in liste)

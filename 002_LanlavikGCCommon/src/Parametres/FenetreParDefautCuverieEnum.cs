@@ -13,5 +13,10 @@ namespace Lanlavik.GC.Common.Parametres
         None = 0,
         InventaireListe = 1,
         InventairePlan = 2,
+        // The windows that part 006's ParamGeneralDAL maps the stored codes 0, 1 and 2 to (no file shows these
+        // members' own values).
+        Bilan = 3,
+        Statistiques = 4,
+        BilanParCuve = 5,
     }
 }

@@ -41,7 +41,7 @@ namespace Lanlavik.GC.Cuverie.Entretiens
                     case CibleEntretienEnum.Batiment:
                         bRes.Merge(ChargerEntretienBatiment(bRes.Value));
                         break;
-                    case CibleEntretienEnum.Contenant:
+                    case CibleEntretienEnum.Contenu:
                         bRes.Merge(ChargerEntretienContenant(bRes.Value));
                         break;
                     case CibleEntretienEnum.Materiel:

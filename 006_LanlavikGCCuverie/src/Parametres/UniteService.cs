@@ -17,7 +17,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         /// <summary>
         /// ChargerUniteParDonneeSystemeId.
         /// </summary>
-        public Entities.Unite ChargerUniteParDonneeSystemeId(string donneeSystemeId, out BusinessResult br)
+        public Unite ChargerUniteParDonneeSystemeId(string donneeSystemeId, out BusinessResult br)
         {
             br = new BusinessResult();
 
@@ -27,7 +27,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         /// <summary>
         /// ChargerUnites.
         /// </summary>
-        public List<Entities.Unite> ChargerUnites(out BusinessResult br)
+        public List<Unite> ChargerUnites(out BusinessResult br)
         {
             br = new BusinessResult();
 
@@ -37,7 +37,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         /// <summary>
         /// SauverUnites.
         /// </summary>
-        public void SauverUnites(IList<Entities.Unite> unitesAjoutees, IList<Entities.Unite> unitesModifiees, IList<Guid> unitesSupprimees, out BusinessResult br)
+        public void SauverUnites(IList<Unite> unitesAjoutees, IList<Unite> unitesModifiees, IList<Guid> unitesSupprimees, out BusinessResult br)
         {
             br = new BusinessResult();
 
@@ -77,7 +77,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         /// <summary>
         /// Controle les unites.
         /// </summary>
-        private void Controler(IEnumerable<Entities.Unite> unitesAjoutees, IEnumerable<Entities.Unite> unitesModifiees, BusinessResult br)
+        private void Controler(IEnumerable<Unite> unitesAjoutees, IEnumerable<Unite> unitesModifiees, BusinessResult br)
         {
             BusinessResult brLocal;
             // The stored units are loaded once and shared by the label and weight checks.
@@ -102,7 +102,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         /// <param name="unitesAControler">unitesAControler.</param>
         /// <param name="unitesEnBase">unitesEnBase.</param>
         /// <param name="br">br.</param>
-        private void ControlerPoids(IEnumerable<Entities.Unite> unitesAControler, IEnumerable<Entities.Unite> unitesEnBase, BusinessResult br)
+        private void ControlerPoids(IEnumerable<Unite> unitesAControler, IEnumerable<Unite> unitesEnBase, BusinessResult br)
         {
             BusinessResult brLocal = new BusinessResult();
             bool utiliseeParLotVendange;
@@ -159,7 +159,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         /// <param name="unitesModifiees">unitesModifiees.</param>
         /// <param name="unitesEnBase">unitesEnBase.</param>
         /// <param name="br">br.</param>
-        private void ControlerUniciteLibelle(IEnumerable<Entities.Unite> unitesAjoutees, IEnumerable<Entities.Unite> unitesModifiees, IEnumerable<Entities.Unite> unitesEnBase, BusinessResult br)
+        private void ControlerUniciteLibelle(IEnumerable<Unite> unitesAjoutees, IEnumerable<Unite> unitesModifiees, IEnumerable<Unite> unitesEnBase, BusinessResult br)
         {
             foreach (var uniteAControler in unitesAjoutees)
             {

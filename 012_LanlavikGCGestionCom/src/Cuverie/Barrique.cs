@@ -30,10 +30,10 @@ namespace Lanlavik.GC.Cuverie.Parametres
         public DateTime? DtReforme { get; set; }
 
         [DataMember]
-        public bool Stockage { get; set; }
+        public bool? Stockage { get; set; }
 
         [DataMember]
-        public bool Vinification { get; set; }
+        public bool? Vinification { get; set; }
 
         [DataMember]
         public Guid? ModeleBarriqueId { get; set; }
@@ -46,5 +46,20 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
         [DataMember]
         public int? NbPassagesVins { get; set; }
+
+        [DataMember]
+        public Guid? BatimentId { get; set; }
+
+        [DataMember]
+        public string EtatOrigineId { get; set; }
+
+        [DataMember]
+        public Guid? FournisseurId { get; set; }
+
+        [DataMember]
+        public string Observations { get; set; }
+
+        [DataMember]
+        public bool EstSurUnPlan { get; set; }
     }
 }

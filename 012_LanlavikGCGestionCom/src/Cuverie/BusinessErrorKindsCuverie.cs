@@ -116,6 +116,9 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie
     {
         private static readonly int PlageBase = Plages.Base(11);
         public static readonly int DateReformeSuperieureDateAchat = BusinessErrorKinds.GetNewId(PlageBase, 1);
+        public static readonly int DateReformeInferieureDateDerniereUtilisation = BusinessErrorKinds.GetNewId(PlageBase, 2);
+        public static readonly int TypeMaterielNonModifiable = BusinessErrorKinds.GetNewId(PlageBase, 3);
+        public static readonly int UtiliseDansModeleIntervention = BusinessErrorKinds.GetNewId(PlageBase, 4);
     }
 
     public static class ModelesInterventions
@@ -153,5 +156,11 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie
     {
         private static readonly int PlageBase = Plages.Base(16);
         public static readonly int ImpossibleTraiterApportPlusTard = BusinessErrorKinds.GetNewId(PlageBase, 1);
+    }
+
+    public static class Unites
+    {
+        private static readonly int PlageBase = Plages.Base(18);
+        public static readonly int UtiliseeParLotVendange = BusinessErrorKinds.GetNewId(PlageBase, 1);
     }
 }

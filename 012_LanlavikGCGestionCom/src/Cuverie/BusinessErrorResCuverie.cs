@@ -18,6 +18,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
         public static readonly string CapaciteDoitEtrePositive = "Cuverie.Erreur.Contenants.CapaciteDoitEtrePositive";
         public static readonly string CapaciteObligatoire = "Cuverie.Erreur.Contenants.CapaciteObligatoire";
         public static readonly string CodeObligatoire = "Cuverie.Erreur.Contenants.CodeObligatoire";
+        public static readonly string CodeExisteDeja = "Cuverie.Erreur.Contenants.CodeExisteDeja";
         public static readonly string DatePremUtiObligatoire = "Cuverie.Erreur.Contenants.DatePremUtiObligatoire";
         public static readonly string DateReformeDoitEtreSuperieureADateAchat = "Cuverie.Erreur.Contenants.DateReformeDoitEtreSuperieureADateAchat";
         public static readonly string DateReformeDoitEtreSuperieureADateFabrication = "Cuverie.Erreur.Contenants.DateReformeDoitEtreSuperieureADateFabrication";
@@ -111,6 +112,12 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
         public static readonly string NumInterprofessionObligatoire = "Cuverie.Erreur.FournisseurInterprofession.NumInterprofessionObligatoire";
         public static readonly string NumeroExisteDeja = "Cuverie.Erreur.FournisseurInterprofession.NumeroExisteDeja";
     }
+    public static class GroupesContenants
+    {
+        public static readonly string EntrepriseNonModifiableCarGroupeContenantsUtilise = "Cuverie.Erreur.GroupesContenants.EntrepriseNonModifiableCarGroupeContenantsUtilise";
+        public static readonly string LieuNonModifiableCarGroupeContenantsUtilise = "Cuverie.Erreur.GroupesContenants.LieuNonModifiableCarGroupeContenantsUtilise";
+        public static readonly string TypeContenantNonModifiableCarGroupeContenantsUtilise = "Cuverie.Erreur.GroupesContenants.TypeContenantNonModifiableCarGroupeContenantsUtilise";
+    }
     public static class GroupesMesures
     {
         public static readonly string DoitAvoirUneMesure = "Cuverie.Erreur.GroupesMesures.DoitAvoirUneMesure";
@@ -169,6 +176,12 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
     {
         public static readonly string DateReformeSuperieureDateAchat = "Cuverie.Erreur.Materiels.DateReformeSuperieureDateAchat";
         public static readonly string TypeMaterielObligatoire = "Cuverie.Erreur.Materiels.TypeMaterielObligatoire";
+        public static readonly string DateReformeInferieureDateDerniereUtilisationPourEntretien = "Cuverie.Erreur.Materiels.DateReformeInferieureDateDerniereUtilisationPourEntretien";
+        public static readonly string DateReformeInferieureDateDernierEntretien = "Cuverie.Erreur.Materiels.DateReformeInferieureDateDernierEntretien";
+        public static readonly string DateReformeInferieureDateDerniereUtilisationPourOperation = "Cuverie.Erreur.Materiels.DateReformeInferieureDateDerniereUtilisationPourOperation";
+        public static readonly string DateReformeInferieureDateDerniereUtilisationPourLotVendange = "Cuverie.Erreur.Materiels.DateReformeInferieureDateDerniereUtilisationPourLotVendange";
+        public static readonly string TypeMaterielNonModifiable = "Cuverie.Erreur.Materiels.TypeMaterielNonModifiable";
+        public static readonly string UtiliseDansModeleIntervention = "Cuverie.Erreur.Materiels.UtiliseDansModeleIntervention";
     }
     public static class ModelesInterventions
     {
@@ -232,5 +245,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
         public static readonly string CoeffObligatoire = "Cuverie.Erreur.Unites.CoeffObligatoire";
         public static readonly string CoeffSuperieurZero = "Cuverie.Erreur.Unites.CoeffSuperieurZero";
         public static readonly string PoidsSuperieurZero = "Cuverie.Erreur.Unites.PoidsSuperieurZero";
+        public static readonly string UtiliseeParLotVendange = "Cuverie.Erreur.Unites.UtiliseeParLotVendange";
+        public static readonly string UtiliseeParLotVendangeValeurOriginePoidsVide = "Cuverie.Erreur.Unites.UtiliseeParLotVendangeValeurOriginePoidsVide";
     }
 }

@@ -19,5 +19,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         ZONE_LIBRE4,
         [Lanlavik.Data.EnumValueDescription("ZL5", "ZL5")]
         ZONE_LIBRE5,
+        /// <summary>Any category (a lookup filter value: no category filter); no file shows its code.</summary>
+        TypeZoneLibre,
     }
 }

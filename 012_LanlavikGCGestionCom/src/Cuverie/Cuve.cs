@@ -30,15 +30,36 @@ namespace Lanlavik.GC.Cuverie.Parametres
         public DateTime? DtReforme { get; set; }
 
         [DataMember]
-        public bool Stockage { get; set; }
+        public bool? Stockage { get; set; }
 
         [DataMember]
-        public bool Vinification { get; set; }
+        public bool? Vinification { get; set; }
 
         [DataMember]
         public Guid? TypeCuveId { get; set; }
 
         [DataMember]
         public int? Hauteur { get; set; }
+
+        [DataMember]
+        public Guid? BatimentId { get; set; }
+
+        [DataMember]
+        public string EtatOrigineId { get; set; }
+
+        [DataMember]
+        public Guid? FournisseurId { get; set; }
+
+        [DataMember]
+        public string Observations { get; set; }
+
+        [DataMember]
+        public bool EstSurUnPlan { get; set; }
+
+        [DataMember]
+        public Guid? ModeleCuveId { get; set; }
+
+        [DataMember]
+        public Guid? TypeFroidId { get; set; }
     }
 }

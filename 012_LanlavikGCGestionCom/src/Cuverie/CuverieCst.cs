@@ -40,6 +40,8 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
     public static class TypeMateriel
     {
         public static readonly string CAVE = "CAVE";
+        /// <summary>No file shows this code: the name stands for it.</summary>
+        public static readonly string VENDANGE = "VENDANGE";
     }
 
     public static class ProfilCourbes

@@ -6,7 +6,7 @@ using System.Runtime.Serialization;
 namespace Lanlavik.GC.Cuverie.Parametres
 {
     [DataContract]
-    public partial class GroupeContenants
+    public partial class GroupeContenants : IContenantBase
     {
         [DataMember]
         public Guid Id { get; set; }
@@ -22,5 +22,11 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
         [DataMember]
         public TypeContenantEnum TypeContenantId { get; set; }
+
+        [DataMember]
+        public string Observations { get; set; }
+
+        [DataMember]
+        public bool EstSurUnPlan { get; set; }
     }
 }

@@ -28,5 +28,14 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
         [DataMember]
         public DateTime? DtReforme { get; set; }
+
+        [DataMember]
+        public Guid? FournisseurId { get; set; }
+
+        [DataMember]
+        public string Marque { get; set; }
+
+        [DataMember]
+        public string Observations { get; set; }
     }
 }

@@ -15,5 +15,9 @@ namespace Lanlavik.GC.Cuverie.Parametres
         LotBouteilles,
         LotBouteillesDegorgees,
         GroupeContenants,
+        /// <summary>No file shows its code nor its meaning (a container kind a group may hold, besides vats).</summary>
+        PRM,
+        /// <summary>Every kind (a lookup filter value); no file shows its code.</summary>
+        TOUS,
     }
 }

@@ -23,6 +23,8 @@ namespace Lanlavik.Data
         Blocking = Error,
         /// <summary>Information for the user: neither a warning nor an error.</summary>
         Message,
+        /// <summary>The same level as Warning, under the name some callers use.</summary>
+        BusinessWarning = Warning,
     }
 
     [DataContract]
@@ -51,6 +53,7 @@ namespace Lanlavik.Data
                 ErrorKind = errorKind,
                 Level = level,
                 Arguments = args,
+                IdResource = message,
                 Message = args != null && args.Length > 0 && message != null ? string.Format(message, args) : message,
             };
             Add(violation);

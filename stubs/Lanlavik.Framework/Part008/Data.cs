@@ -36,9 +36,9 @@ namespace Lanlavik.Data.SqlClient
     public static partial class SqlParameterHelper
     {
         /// <summary>A parameter of that name holding value (DBNull for null).</summary>
-        public static SqlParameter GetParameter(string name, object value)
+        public static SqlParameter GetParameter(string parameterName, object parameterValue)
         {
-            return new SqlParameter(name, value ?? DBNull.Value);
+            return new SqlParameter(parameterName, parameterValue ?? DBNull.Value);
         }
     }
 }

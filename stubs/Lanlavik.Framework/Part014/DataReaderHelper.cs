@@ -1,5 +1,5 @@
 // Stand-in for the maker's framework (Lanlavik.Data.DataReaderHelper): column values of the row a reader
-// stands on, read by name (an enum from its stored number), a database null giving null (or the default given).
+// stands on, read by name (on any data record also as extension methods) (an enum from its stored number), a database null giving null (or the default given).
 using System;
 using System.Data;
 using Lanlavik.Data.SqlClient;
@@ -9,15 +9,15 @@ namespace Lanlavik.Data
     public static partial class DataReaderHelper
     {
         public static string GetStringValue(DataAccessReaderResult reader, string name) { return GetValue<string>(reader[name], null); }
-        public static string GetStringValue(IDataRecord reader, string name) { return GetValue<string>(reader[name], null); }
+        public static string GetStringValue(this IDataRecord reader, string name) { return GetValue<string>(reader[name], null); }
         public static Guid GetGuidValue(DataAccessReaderResult reader, string name) { return GetValue(reader[name], Guid.Empty); }
-        public static Guid GetGuidValue(IDataRecord reader, string name) { return GetValue(reader[name], Guid.Empty); }
+        public static Guid GetGuidValue(this IDataRecord reader, string name) { return GetValue(reader[name], Guid.Empty); }
         public static T GetValue<T>(DataAccessReaderResult reader, string name) { return GetValue(reader[name], default(T)); }
-        public static T GetValue<T>(IDataRecord reader, string name) { return GetValue(reader[name], default(T)); }
+        public static T GetValue<T>(this IDataRecord reader, string name) { return GetValue(reader[name], default(T)); }
         public static T GetValue<T>(DataAccessReaderResult reader, string name, T defaut) { return GetValue(reader[name], defaut); }
         public static T GetValue<T>(IDataRecord reader, string name, T defaut) { return GetValue(reader[name], defaut); }
         public static T? GetNullableValue<T>(DataAccessReaderResult reader, string name) where T : struct { return GetValue<T?>(reader[name], null); }
-        public static T? GetNullableValue<T>(IDataRecord reader, string name) where T : struct { return GetValue<T?>(reader[name], null); }
+        public static T? GetNullableValue<T>(this IDataRecord reader, string name) where T : struct { return GetValue<T?>(reader[name], null); }
         public static T GetEnumValue<T>(DataAccessReaderResult reader, string name) { return (T)Enum.ToObject(typeof(T), reader[name]); }
         public static T GetEnumValue<T>(IDataRecord reader, string name) { return (T)Enum.ToObject(typeof(T), reader[name]); }
 

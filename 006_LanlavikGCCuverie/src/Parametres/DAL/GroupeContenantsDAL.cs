@@ -142,7 +142,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.DAL
                     {
                         // The type value comes from the enum's data value, not from user text, and
                         // is inlined as a quoted literal.
-                        if (filtre.TypeContenantId == TypeContenantEnum.CUV || filtre.TypeContenantId == TypeContenantEnum.PRM)
+                        if (filtre.TypeContenantId == TypeContenantEnum.Cuve || filtre.TypeContenantId == TypeContenantEnum.PRM)
                         {
                             where.AppendFormat(" AND TypeContenantId = '{0}'", EnumHelper.GetDataValue<TypeContenantEnum>(filtre.TypeContenantId));
                         }

@@ -4,7 +4,7 @@ using System.Globalization;
 using Lanlavik.Data;
 using Lanlavik.GC.Common.Business;
 using Lanlavik.GC.Common.DAL;
-using Lanlavik.GC.DAL;
+using Lanlavik.GC.Common;
 
 namespace Lanlavik.GC.Cuverie.Parametres.DAL
 {

@@ -115,14 +115,14 @@ namespace Lanlavik.GC.Cuverie.Entretiens
             // collections are not checked, and a target not listed here adds no error.
             switch (cible)
             {
-                case CibleEntretienEnum.Batiments:
+                case CibleEntretienEnum.Batiment:
                     if (!entretien.Batiments.Any())
                     {
                         br.AddError(() => entretien.Batiments, Common.BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire,
                             BusinessErrorResCuverie.Entretiens.AuMoinsUnElement);
                     }
                     break;
-                case CibleEntretienEnum.ContenuGroupeContenant:
+                case CibleEntretienEnum.Contenu:
                     if (!entretien.ContenuGroupeContenant.Any())
                     {
                         br.AddError(() => entretien.ContenuGroupeContenant, Common.BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire,
@@ -250,7 +250,7 @@ namespace Lanlavik.GC.Cuverie.Entretiens
             // result is Matieres.
             if (entretien.ContenuGroupeContenant.Any())
             {
-                return CibleEntretienEnum.ContenuGroupeContenant;
+                return CibleEntretienEnum.Contenu;
             }
 
             if (entretien.Materiels.Any())
@@ -260,7 +260,7 @@ namespace Lanlavik.GC.Cuverie.Entretiens
 
             if (entretien.Batiments.Any())
             {
-                return CibleEntretienEnum.Batiments;
+                return CibleEntretienEnum.Batiment;
             }
 
             return CibleEntretienEnum.Matieres;

@@ -1,0 +1,20 @@
+// Missing from the first commit, written from its callers (part 006 ParamEntretienDAL and services).
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.GC.Cuverie.Parametres
+{
+    [DataContract]
+    public partial class ParamEntretien
+    {
+        private List<ParamDepotDestockageEntreprise> listeDepotDestockageEntreprise = new List<ParamDepotDestockageEntreprise>();
+
+        [DataMember]
+        public List<ParamDepotDestockageEntreprise> ListeDepotDestockageEntreprise
+        {
+            get { return listeDepotDestockageEntreprise ?? (listeDepotDestockageEntreprise = new List<ParamDepotDestockageEntreprise>()); }
+            set { listeDepotDestockageEntreprise = value; }
+        }
+    }
+}
