@@ -239,7 +239,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             /// plusieurs unités de vente pour les manutentioner et les transporter commodément.
             /// </summary>
             [EnumValueDescription("UniteTransporteur", ResourcesSource.GestionCom, "UT")]
-            UniteTransporteur
+            UniteTransporteur,
+            // No file shows its code.
+            [EnumValueDescription("nonRenseigne", ResourcesSource.GestionCom, "nonRenseigne")]
+            nonRenseigne
         }
 
         /// <summary>

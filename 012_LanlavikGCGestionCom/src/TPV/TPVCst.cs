@@ -104,7 +104,11 @@ namespace Lanlavik.GC.GestionCom.TPV
             Quantite = 1,
             PrixUnitaire = 2,
             Remise = 3,
-            Montant = 4
+            Montant = 4,
+            // The areas below: no file shows their values.
+            ListeArticles,
+            FondCaisse,
+            Client
         }
         /// <summary>
         /// ZCaisseMensuel = 3 adds a monthly Z report to the daily X and Z reports.
@@ -132,6 +136,15 @@ namespace Lanlavik.GC.GestionCom.TPV
             Remise = 2,
             [EnumValueDescription("Montant", Resources.ResourcesSource.User, "MONTA"), EnumMember()]
             Montant = 3,
+            // The stops below: no file shows their codes.
+            [EnumValueDescription("Ouverture", Resources.ResourcesSource.User, "Ouverture"), EnumMember()]
+            Ouverture,
+            [EnumValueDescription("FondCaisse", Resources.ResourcesSource.User, "FondCaisse"), EnumMember()]
+            FondCaisse,
+            [EnumValueDescription("Client", Resources.ResourcesSource.User, "Client"), EnumMember()]
+            Client,
+            [EnumValueDescription("Destockage", Resources.ResourcesSource.User, "Destockage"), EnumMember()]
+            Destockage,
         }
 
         /// <summary>
@@ -212,6 +225,9 @@ namespace Lanlavik.GC.GestionCom.TPV
             Apport = 1,
             [EnumValueDescription("Sortie", "SORT"), EnumMember()]
             Sortie = 2,
+            // No file shows its code.
+            [EnumValueDescription("Piece", "Piece"), EnumMember()]
+            Piece,
         }
         #endregion
 

@@ -86,7 +86,13 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// Apporteur
         /// </summary>
         [EnumValueDescription("APPORTEUR", "APPORTEUR")]
-		Apporteur = 12
+		Apporteur = 12,
+
+        // The roles below: no file shows their codes.
+        [EnumValueDescription("DonneurOrdre", "DonneurOrdre")]
+		DonneurOrdre,
+        [EnumValueDescription("Destinataire", "Destinataire")]
+		Destinataire
 		
 	}
 }

@@ -45,5 +45,12 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         PersonnePhysique,
         Entreprise,
         Association,
+        // The kinds of a company (EntrepriseDescription.TypeEntreprise): a company known by its
+        // trade name, or a sole trader known by a person's name; the other names are the same kinds.
+        Societe,
+        EntrepriseIndividuelle,
+        RaisonSociale = Societe,
+        TypeEntrepriseMorale = Societe,
+        Nom = EntrepriseIndividuelle,
     }
 }

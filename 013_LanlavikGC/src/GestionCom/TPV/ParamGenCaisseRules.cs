@@ -1142,7 +1142,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         {
             Requires.NotNull(paramGenCaisse, "paramGenCaisse");
 
-            return paramGenCaisse.TypeCategTarifaire == TPVCst.TypeCategTarifaireEnum.Unique;
+            return paramGenCaisse.TypeCategTarifaire == TPVCst.TypeCategTarifaireEnum.UniqueTPV;
         }
 
         /// <summary>

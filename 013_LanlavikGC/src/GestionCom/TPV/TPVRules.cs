@@ -348,7 +348,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static bool EstPeseeManuelle(IDocDetail docDetail)
         {
             Requires.NotNull(docDetail, "docDetail");
-            return docDetail.TypePeseeId == ModeFonctionnementBalanceEnum.Manuelle;
+            return docDetail.TypePeseeId == ModeFonctionnementBalanceEnum.Manuel;
         }
 
         #endregion
@@ -429,10 +429,10 @@ namespace Lanlavik.GC.GestionCom.TPV
 
             switch (paramGenCaisse.TypeCategTarifaire)
             {
-                case TPVCst.TypeCategTarifaireEnum.ParametreGeneral:
+                case TPVCst.TypeCategTarifaireEnum.UniqueTPV:
                     categorieTarifaire = paramGenCaisse.CategTarifaireCode;
                     break;
-                case TPVCst.TypeCategTarifaireEnum.CatTarifClient:
+                case TPVCst.TypeCategTarifaireEnum.Client:
                     if (client != null)
                     {
                         categorieTarifaire = client.CategorieTarifaire;
@@ -502,7 +502,7 @@ namespace Lanlavik.GC.GestionCom.TPV
             {
                 // Payment modes whose accounting type is none are left out, so they are never sent
                 // for accounting.
-                if (modeReglement.TypeComptabilisation != TPVCst.TypeComptabilisationEnum.Aucune)
+                if (modeReglement.TypeComptabilisation != TPVCst.TypeComptabilisationEnum.Aucun)
                 {
                     listeModeTypeCompta.Items.Add(
                         new TPVModeRgltTypeCompta

@@ -572,7 +572,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 // and its wording depends on whether the tiers is a client or a supplier.
                 if (aSupprimerGRCEvenement)
                 {
-                    if (typeTiers == TypeTiersEnum.Client)
+                    if (typeTiers == TypeTiersEnum.Cli)
                     {
                         messages += ApplicationResources.Instance.GetString("GestionCom.Tiers.Erreur.ClientFournisseur.SuppressionClientGRCEvenement") + System.Environment.NewLine;
                     }
@@ -664,11 +664,11 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
             // For any tiers type other than client or supplier, the centralising account is left
             // unchanged.
-            if (typeTiers == TypeTiersEnum.Client)
+            if (typeTiers == TypeTiersEnum.Cli)
             {
                 clientFournisseurUI.InformationsComptables.CompteCentralisateur = familleTiers.CompteClient;
             }
-            else if (typeTiers == TypeTiersEnum.Fournisseur)
+            else if (typeTiers == TypeTiersEnum.Four)
             {
                 clientFournisseurUI.InformationsComptables.CompteCentralisateur = familleTiers.CompteFournisseur;
             }
@@ -764,7 +764,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // InitialiserClientFournisseurSaisie dereferences infosTiers and familleTiers before
             // the Requires checks below run, so a null argument fails there with a
             // NullReferenceException, not the Requires error.
-            InitialiserClientFournisseurSaisie(client, infosTiers, familleTiers, idPaysTaxation, typeDenominationOrigine, TypeTiersEnum.Client, fonctionChargementRepresentant);
+            InitialiserClientFournisseurSaisie(client, infosTiers, familleTiers, idPaysTaxation, typeDenominationOrigine, TypeTiersEnum.Cli, fonctionChargementRepresentant);
 
             Requires.NotNull(familleTiers, "familleTiers");
             Requires.NotNull(infosTiers, "infosTiers");
@@ -987,7 +987,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         {
             FournisseurSaisie fournisseur = new FournisseurSaisie();
 
-            InitialiserClientFournisseurSaisie(fournisseur, infosTiers, familleTiers, idPaysTaxation, typeDenominationOrigine, TypeTiersEnum.Fournisseur, fonctionChargementRepresentant);
+            InitialiserClientFournisseurSaisie(fournisseur, infosTiers, familleTiers, idPaysTaxation, typeDenominationOrigine, TypeTiersEnum.Four, fonctionChargementRepresentant);
 
             Requires.NotNull(familleTiers, "familleTiers");
             Requires.NotNull(infosTiers, "infosTiers");

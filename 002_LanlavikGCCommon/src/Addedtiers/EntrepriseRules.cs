@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using Lanlavik.CFGIP.General.Tiers;
+
+namespace Lanlavik.GC.Common.Tiers
+{
+    /// <summary>Rules on a third party's company (its CFGIP entity): a new company, its excise number, its SIRET.</summary>
+    public static class EntrepriseRules
+    {
+        /// <summary>
+        /// Gives a new company its identifier, contact details, export identity (same identifier),
+        /// a description dated today with an empty head-office address, as PersonnePhysiqueRules
+        /// does for a person.
+        /// </summary>
+        public static void Initialiser(Entreprise entrepriseAInitialiser)
+        {
+            entrepriseAInitialiser.Id = Guid.NewGuid();
+            entrepriseAInitialiser.Coordonnees = new Coordonnees { Id = Guid.NewGuid() };
+            entrepriseAInitialiser.TiersExport = new TiersExport { Id = entrepriseAInitialiser.Id };
+            entrepriseAInitialiser.Description = new EntrepriseDescription { EntrepriseId = entrepriseAInitialiser.Id, DateDescription = DateTime.Today };
+            entrepriseAInitialiser.Description.AdresseSiegeSocial = new Adresse { Id = Guid.NewGuid() };
+        }
+
+        /// <summary>An excise number: two letters (the country) followed by eleven letters or digits.</summary>
+        public static bool VerifierFormatNumeroAccise(string numeroAccise)
+        {
+            return numeroAccise != null && Regex.IsMatch(numeroAccise, "^[A-Za-z]{2}[0-9A-Za-z]{11}$");
+        }
+
+        /// <summary>The SIRET: the SIREN followed by the establishment's NIC.</summary>
+        public static string DonnerSiret(string siren, string nic)
+        {
+            return string.Concat(siren, nic);
+        }
+    }
+
+    /// <summary>Rules on the invoicing company (the user's own company).</summary>
+    public static class EntrepriseFacturanteRules
+    {
+        public static string DonnerSiret(EntrepriseFacturante entrepriseFacturante)
+        {
+            return EntrepriseRules.DonnerSiret(entrepriseFacturante.Dossier.Entreprise.Siren, entrepriseFacturante.Etablissement?.Nic);
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using Lanlavik.CFGIP.General.Parametres.Tiers;
+using Lanlavik.CFGIP.General.Tiers;
+using Lanlavik.GC.GestionCom;
+using Lanlavik.GC.GestionCom.Tiers;
+using Lanlavik.GC.GestionCom.TPV;
+using Xunit;
+
+namespace LanlavikGC.Tests.Part013
+{
+    public class TiersTPVRulesTests
+    {
+        [Fact]
+        public void TillStopGivesItsFocusArea()
+        {
+            Assert.Equal(TPVCst.ZoneFocusEnum.FondCaisse, TPVRules.DonnerZoneFocusSuivantArretObligatoire(TPVCst.TypeArretObligatoireEnum.FondCaisse));
+            Assert.Equal(TPVCst.ZoneFocusEnum.Quantite, TPVRules.DonnerZoneFocusSuivantArretObligatoire(TPVCst.TypeArretObligatoireEnum.Destockage));
+        }
+
+        [Fact]
+        public void PersonBecomesCompanyUnderItsUsageName()
+        {
+            var personne = new PersonnePhysique { Id = Guid.NewGuid(), Prenom = "Jean", Coordonnees = new Coordonnees(), Description = new PersonnePhysiqueDescription { NomUsage = "DUPONT", Adresse = new Adresse() } };
+            var entreprise = EntreprisePersonnePhysiqueTransformation.PersonnePhysiqueVersEntreprise(personne, TypeDenomination.Societe);
+            Assert.Equal("DUPONT", entreprise.Description.Denomination);
+            Assert.Same(personne.Coordonnees, entreprise.Coordonnees);
+            Assert.Null(personne.Prenom);
+        }
+
+        [Fact]
+        public void TitleNeedsACodeUnusedByAnother()
+        {
+            Assert.True(TitreRules.ValiderUnTitre(new Titre { Libelle = "Monsieur" }).HasViolations(BusinessErrorKindsGestionCom.TitresTiers.CodeObligatoire));
+            var existants = new List<Titre> { new Titre { Id = Guid.NewGuid(), Code = "M" } };
+            Assert.True(TitreRules.Valider(new Titre { Id = Guid.NewGuid(), Code = " m " }, existants).HasViolations(BusinessErrorKindsGestionCom.TitresTiers.CodeDejaUtilise));
+        }
+
+        [Fact]
+        public void CarrierExciseNumberMustBeWellFormed()
+        {
+            var transporteur = new Transporteur { NrAccise = "FR12" };
+            Assert.True(TransporteurRules.VerifierNumeroAcciseTransporteur(transporteur).HasViolations(BusinessErrorKindsGestionCom.Tiers.TiersNumeroAcciseIncorrect));
+        }
+    }
+}
