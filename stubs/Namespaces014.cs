@@ -179,3 +179,4 @@ namespace Tools.IW.GC { }
 namespace Tools.IW.GC.Logging { }
 namespace Tools.Transac.GC { }
 namespace Lanlavik.Data.Cache { }
+namespace Lanlavik.Fwk.DataAccess.SqlClient { }

@@ -49,7 +49,7 @@ namespace Lanlavik.Data
 
     public static partial class EnumExtensions
     {
-        public static string GetDataValue<T>(this T value) where T : struct
+        public static string GetDataValue<T>(this T value)
         {
             return EnumHelper.GetDataValue(value);
         }

@@ -26,18 +26,21 @@ namespace Lanlavik.Rights
         Write = Allow,
         NotReadOnly = Allow,
         ModificationAccess = Allow,
+        Both = Allow,
+    }
+
+    // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
+    public partial class Function
+    {
+        public string Id { get; set; }
+        public RightType RightType { get; set; }
+        public string Label { get; set; }
     }
 }
 
 namespace Lanlavik.Windows.Rights
 {
     using Lanlavik.Rights;
-
-    public partial class Function
-    {
-        public string Id { get; set; }
-        public RightType RightType { get; set; }
-    }
 
     /// <summary>The application's functions (menu entries, actions) and the right given on each.</summary>
     public partial class FunctionManager

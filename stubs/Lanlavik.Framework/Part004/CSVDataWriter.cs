@@ -37,16 +37,20 @@ namespace Lanlavik.Data
 
         private void WriteLine(object[] fields)
         {
-            _writer.WriteLine(string.Join(FieldSeparator.ToString(), fields.Select(f => Quote(Convert.ToString(f, _culture)))));
+            _writer.WriteLine(string.Join(FieldSeparator.ToString(), fields.Select(f => Quote(Convert.ToString(f, _culture), f is string))));
         }
 
-        private string Quote(string field)
+        private string Quote(string field, bool isString)
         {
             if (field == null)
             {
                 return string.Empty;
             }
-            return field.IndexOfAny(new[] { FieldSeparator, '"', '\r', '\n' }) >= 0 ? "\"" + field.Replace("\"", "\"\"") + "\"" : field;
+            string d = TextFieldDelimitor.ToString();
+            bool quote = TextFieldDelimitorCondition == TextFieldDelimitorWritingCondition.Always
+                || (TextFieldDelimitorCondition == TextFieldDelimitorWritingCondition.OnString && isString)
+                || field.IndexOfAny(new[] { FieldSeparator, TextFieldDelimitor, '\r', '\n' }) >= 0;
+            return quote ? d + field.Replace(d, d + d) + d : field;
         }
 
         public void Dispose()

@@ -20,6 +20,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// </summary>
         [EnumMember]
         [EnumValueDescription("TRAIT", "TRAIT")]
-        Traitee
+        Traitee,
+
+        // No file shows this member's code: its name stands for it.
+        [EnumMember]
+        [EnumValueDescription("File", "File")]
+        File
     }
 }

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.IO;
 using Lanlavik.Progiciel.Data;
 
@@ -145,9 +145,9 @@ namespace Lanlavik.GC.GestionCom.Divers
 
             switch (origineArchive.Value)
             {
-                case OrigineArchiveEnum.Manuelle:
+                case OrigineArchiveEnum.Utilisateur:
                     return "MANU";
-                case OrigineArchiveEnum.Automatique:
+                case OrigineArchiveEnum.Cloture:
                     return "AUTO";
                 // Any other origin has no name prefix and is rejected.
                 default:

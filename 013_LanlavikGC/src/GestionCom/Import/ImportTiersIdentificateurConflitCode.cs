@@ -69,7 +69,7 @@ namespace Lanlavik.GC.GestionCom.Import
         {
             // Conflit si on souhaite créer une famille avec un code identique à un code tiers existant (type indifférent)
             IdentifierConflitsTypesTiersACreerAvecAutreTypeTiers(_donneesAnnexesACreer.DicoFamilleTiersParCode,
-                                                                     _donneesAnnexesPreexistantes.ListeCodeTiers, TypeTiersEnum.FamilleTiers, TypeTiersEnum.Client,
+                                                                     _donneesAnnexesPreexistantes.ListeCodeTiers, TypeTiersEnum.FamilleTiers, TypeTiersEnum.Cli,
                                                                      true);
             // Conflit si on souhaite créer une famille avec un code identique à un code transporteur existant
             IdentifierConflitsTypesTiersACreerAvecAutreTypeTiers(_donneesAnnexesACreer.DicoFamilleTiersParCode,
@@ -93,7 +93,7 @@ namespace Lanlavik.GC.GestionCom.Import
         {
             // Conflit si on souhaite créer un transporteur avec un code identique à un code tiers existant (type indifférent)
             IdentifierConflitsTypesTiersACreerAvecAutreTypeTiers(_donneesAnnexesACreer.DicoTransporteurParCode,
-                                                                     _donneesAnnexesPreexistantes.ListeCodeTiers, TypeTiersEnum.Transporteur, TypeTiersEnum.Client,
+                                                                     _donneesAnnexesPreexistantes.ListeCodeTiers, TypeTiersEnum.Transporteur, TypeTiersEnum.Cli,
                                                                      true);
             // Conflit si on souhaite créer un transporteur avec un code identique à un code famille existant
             IdentifierConflitsTypesTiersACreerAvecAutreTypeTiers(_donneesAnnexesACreer.DicoTransporteurParCode,
@@ -117,7 +117,7 @@ namespace Lanlavik.GC.GestionCom.Import
         {
             // Conflit si on souhaite créer un représentant avec un code identique à un code tiers existant (type indifférent)
             IdentifierConflitsTypesTiersACreerAvecAutreTypeTiers(_donneesAnnexesACreer.DicoRepresentantParCode,
-                                                                     _donneesAnnexesPreexistantes.ListeCodeTiers, TypeTiersEnum.Representant, TypeTiersEnum.Client,
+                                                                     _donneesAnnexesPreexistantes.ListeCodeTiers, TypeTiersEnum.Representant, TypeTiersEnum.Cli,
                                                                      true);
             // Conflit si on souhaite créer un représentant avec un code identique à un code famille existant
             IdentifierConflitsTypesTiersACreerAvecAutreTypeTiers(_donneesAnnexesACreer.DicoRepresentantParCode,
@@ -140,7 +140,7 @@ namespace Lanlavik.GC.GestionCom.Import
         {
             // Conflit si on souhaite créer un dépôt avec un code identique à un code tiers existant (type indifférent)
             IdentifierConflitsTypesTiersACreerAvecAutreTypeTiers(_donneesAnnexesACreer.DicoDepotParCode,
-                                                                     _donneesAnnexesPreexistantes.ListeCodeTiers, TypeTiersEnum.Depot, TypeTiersEnum.Client,
+                                                                     _donneesAnnexesPreexistantes.ListeCodeTiers, TypeTiersEnum.Depot, TypeTiersEnum.Cli,
                                                                      true);
             // Conflit si on souhaite créer un dépôt avec un code identique à un code famille existant
             IdentifierConflitsTypesTiersACreerAvecAutreTypeTiers(_donneesAnnexesACreer.DicoDepotParCode,

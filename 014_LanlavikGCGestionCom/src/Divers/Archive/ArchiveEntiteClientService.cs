@@ -15,7 +15,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
     #region Déclaration des propriétés
     internal override string NomArchive
     {
-      get { return EnumHelper.GetDataValue<FichierArchiveEnum>(FichierArchiveEnum.ArchiveEntiteClient); }
+      get { return EnumHelper.GetDataValue<FichierArchiveEnum>(FichierArchiveEnum.Client); }
     }
     #endregion
     
@@ -28,7 +28,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
       resultListeLignes.Merge(resultLigne);
       if (resultListeLignes.IsSuccess)
       {
-        resultListeLignes.Value = new List<string[]> { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.ArchiveEntiteClient) };
+        resultListeLignes.Value = new List<string[]> { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.Client) };
         resultListeLignes.Value.AddRange(resultLigne.Value);
       }
      

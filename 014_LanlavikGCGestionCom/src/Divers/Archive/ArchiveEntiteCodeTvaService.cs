@@ -20,7 +20,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
     #region Déclaration des propriétés
     internal override string NomArchive
     {
-      get { return EnumHelper.GetDataValue<FichierArchiveEnum>(FichierArchiveEnum.ArchiveEntiteCodeTva); }
+      get { return EnumHelper.GetDataValue<FichierArchiveEnum>(FichierArchiveEnum.CodeTva); }
     }
     #endregion
     
@@ -52,7 +52,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
       //On rempli la liste de taux existant des codes TVA avec le taux principal
       //Ainsi la liste des taux contiennent toutes les infos pour afficher les codes comptable facilement
 
-      resultListeLignes.Value = new List<string[]> { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.ArchiveEntiteCodeTva) };
+      resultListeLignes.Value = new List<string[]> { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.CodeTva) };
       
       var dictionaryCompte = new Dictionary<Guid, Compta.External.ComptaGenerale.ParametresGeneraux.Comptes.CompteV1>();
       

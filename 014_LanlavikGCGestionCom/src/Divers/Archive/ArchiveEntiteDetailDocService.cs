@@ -15,7 +15,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
     #region Déclaration des propriétés
     internal override string NomArchive
     {
-      get { return EnumHelper.GetDataValue<FichierArchiveEnum>(FichierArchiveEnum.ArchiveEntiteDetailDoc); }
+      get { return EnumHelper.GetDataValue<FichierArchiveEnum>(FichierArchiveEnum.DetailDoc); }
     }
     #endregion
     
@@ -28,7 +28,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
       resultListeLignes.Merge(resultLigne);
       if (resultListeLignes.IsSuccess)
       {
-        resultListeLignes.Value = new List<string[]> { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.ArchiveEntiteDetailDoc) };
+        resultListeLignes.Value = new List<string[]> { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.DetailDoc) };
         resultListeLignes.Value.AddRange(resultLigne.Value);
       }
      

@@ -15,7 +15,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
     #region Déclaration des propriétés
     internal override string NomArchive
     {
-      get { return EnumHelper.GetDataValue<FichierArchiveEnum>(FichierArchiveEnum.ArchiveEntiteHistoEtatDoc); }
+      get { return EnumHelper.GetDataValue<FichierArchiveEnum>(FichierArchiveEnum.HistoEtatDoc); }
     }
     #endregion
     
@@ -28,7 +28,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
       resultListeLignes.Merge(resultLigne);
       if (resultListeLignes.IsSuccess)
       {
-        resultListeLignes.Value = new List<string[]> { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.ArchiveEntiteHistoEtatDoc) };
+        resultListeLignes.Value = new List<string[]> { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.HistoEtatDoc) };
         resultListeLignes.Value.AddRange(resultLigne.Value);
       }
      

@@ -13,7 +13,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
         {
             get
             {
-                return EnumHelper.GetDataValue(FichierArchiveEnum.ArchiveEntiteHistoOpeSPDocDetail);
+                return EnumHelper.GetDataValue(FichierArchiveEnum.HistoOpeSPDocDetail);
             }
         }
 
@@ -24,7 +24,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
             bResult.Merge(brDAL);
             if (bResult.IsSuccess)
             {
-                bResult.Value = new List<string[]>() { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.ArchiveEntiteHistoOpeSPDocDetail) };
+                bResult.Value = new List<string[]>() { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.HistoOpeSPDocDetail) };
                 bResult.Value.AddRange(brDAL.Value);
             }
             return bResult;

@@ -13,7 +13,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
         {
             get
             {
-                return EnumHelper.GetDataValue(FichierArchiveEnum.ArchiveEntiteHistoOpeSPDoc);
+                return EnumHelper.GetDataValue(FichierArchiveEnum.HistoOpeSPDoc);
             }
         }
 
@@ -24,7 +24,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
             bResult.Merge(brDAL);
             if (bResult.IsSuccess)
             {
-                bResult.Value = new List<string[]>() { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.ArchiveEntiteHistoOpeSPDoc) };
+                bResult.Value = new List<string[]>() { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.HistoOpeSPDoc) };
                 bResult.Value.AddRange(brDAL.Value);
             }
             return bResult;

@@ -13,7 +13,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
         {
             get
             {
-                return EnumHelper.GetDataValue(FichierArchiveEnum.ArchiveEntiteModRg);
+                return EnumHelper.GetDataValue(FichierArchiveEnum.ModRg);
             }
         }
 
@@ -24,7 +24,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
             bResult.Merge(brDAL);
             if (bResult.IsSuccess)
             {
-                bResult.Value = new List<string[]>() { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.ArchiveEntiteModRg) };
+                bResult.Value = new List<string[]>() { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.ModRg) };
                 bResult.Value.AddRange(brDAL.Value);
             }
             return bResult;

@@ -13,7 +13,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
         {
             get
             {
-                return EnumHelper.GetDataValue(FichierArchiveEnum.ArchiveEntiteMvtfa);
+                return EnumHelper.GetDataValue(FichierArchiveEnum.Mvtfa);
             }
         }
 
@@ -24,7 +24,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
             bResult.Merge(brDAL);
             if (bResult.IsSuccess)
             {
-                bResult.Value = new List<string[]>() { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.ArchiveEntiteMvtfa) };
+                bResult.Value = new List<string[]>() { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.Mvtfa) };
                 bResult.Value.AddRange(brDAL.Value);
             }
             return bResult;

@@ -23,7 +23,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
         {
             get
             {
-                return EnumHelper.GetDataValue(FichierArchiveEnum.ArchiveEntiteRapportTraitement);
+                return EnumHelper.GetDataValue(FichierArchiveEnum.RapportTraitements);
             }
         }
 
@@ -66,7 +66,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
             if (bResult.IsSuccess)
             {
                 var trrep = (TreatmentReportResponse)new DataContractSerializer(typeof(TreatmentReportResponse)).ReadObject(brTreatment.Stream);
-                bResult.Value = new List<string[]>() { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.ArchiveEntiteRapportTraitement) };
+                bResult.Value = new List<string[]>() { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.RapportTraitements) };
                 if (!trrep.TreatmentReports.IsNullOrEmpty())
                 {
                     bResult.Value.AddRange(trrep.TreatmentReports.Select(treatmentReport => new[] 

@@ -13,7 +13,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
         {
             get
             {
-                return EnumHelper.GetDataValue(FichierArchiveEnum.ArchiveEntiteReglement);
+                return EnumHelper.GetDataValue(FichierArchiveEnum.Reglement);
             }
         }
 
@@ -24,7 +24,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
             bResult.Merge(brDAL);
             if (bResult.IsSuccess)
             {
-                bResult.Value = new List<string[]>() { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.ArchiveEntiteReglement) };
+                bResult.Value = new List<string[]>() { ArchiveDescriptionHelper.DonnerEnteteColonne(FichierArchiveEnum.Reglement) };
                 bResult.Value.AddRange(brDAL.Value);
             }
             return bResult;

@@ -373,10 +373,10 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
                 },
                 SpecialValues = new List<SpecialValueSet>
                 {
-                    CreerSpecialValueSet(_correspondanceTypeDocOrigine, TypeDocumentEnum.CommandeClient),
-                    CreerSpecialValueSet(_correspondanceTypeDoc, TypeDocumentEnum.FactureClient | TypeDocumentEnum.FactureProforma),
+                    CreerSpecialValueSet(_correspondanceTypeDocOrigine, TypeDocumentEnum.Commande),
+                    CreerSpecialValueSet(_correspondanceTypeDoc, TypeDocumentEnum.Facture | TypeDocumentEnum.Proforma),
                     CreerSpecialValueSet<SensFacturationEnum>(_correspondanceAchatVente),
-                    CreerSpecialValueSet<TypeFacturationEnum>(_correspondanceHtTtc, new[] { TypeFacturationEnum.HorsTaxes, TypeFacturationEnum.TaxeInclus }),
+                    CreerSpecialValueSet<TypeFacturationEnum>(_correspondanceHtTtc, new[] { TypeFacturationEnum.HT, TypeFacturationEnum.TTC }),
                     CreerSpecialValueSet<LieuTaxationEnum>(_correspondanceLieuTaxation),
                     CreerSpecialValueSet<TypeDocumentDetailEnum>(_correspondanceTypeLigne),
                     CreerSpecialValueSet<TypeReglementEnum>(_correspondanceTypeRg),

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 using Lanlavik.CFGIP.General.Parametres.Tiers;
 using Lanlavik.Data;
-using Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom;
+using static Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom;
 using Lanlavik.GC.GestionCom.Import.Connecteurs.Karnott;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Service.Parametre;

@@ -5,7 +5,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
     using System.Globalization;
     using System.IO;
     using System.Linq;
-    using Lanlavik.ApplicationResources;
+    using static Lanlavik.ApplicationResources;
     using Lanlavik.CFGIP.GeneralRules.Utils;
     using Lanlavik.Data;
     using Lanlavik.Data.Internal;
@@ -20,7 +20,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
     using Lanlavik.GC.GestionCom.Stock;
     using Lanlavik.GC.GestionCom.Tiers;
     using Lanlavik.GC.GestionCom.Import;
-    using Lanlavik.GC.GestionCom.Tiers.TiersRules;
+    using static Lanlavik.GC.GestionCom.Tiers.TiersRules;
 
     /// <summary>
     /// Classe statique des règles portant sur la réception des données dans un document
