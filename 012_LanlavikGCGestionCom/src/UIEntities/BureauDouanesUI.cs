@@ -1,0 +1,13 @@
+// GC's own UI entity (Lanlavik GC client): the data that the BureauDouanes screen edits, written from what its view and
+// callers in part 015 read and write.
+using System;
+using System.Collections.Generic;
+
+namespace Lanlavik.GC.GestionCom.Tiers.SaisieBureauDouanes
+{
+    public partial class BureauDouanesUI
+    {
+        public string Commentaire { get; set; }
+        public BureauDouanes Tiers { get; set; }
+    }
+}

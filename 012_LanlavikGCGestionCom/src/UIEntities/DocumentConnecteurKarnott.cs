@@ -1,0 +1,17 @@
+// GC's own UI entity (Lanlavik GC client): the data that the DocumentConnecteurKarnott screen edits, written from what its view and
+// callers in part 015 read and write.
+using System;
+using System.Collections.Generic;
+
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRecapitulatifReceptionConnecteur
+{
+    public partial class DocumentConnecteurKarnott
+    {
+        public string LibelleDocument { get; set; }
+        public int? EquipmentSessionId { get; set; }
+        public int? EquipmentId { get; set; }
+        public Guid Id { get; set; }
+        public DateTime? FromDate { get; set; }
+        public DateTime? ToDate { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+// GC's own UI entity (Lanlavik GC client): the data that the Email screen edits, written from what its view and
+// callers in part 015 read and write.
+using System;
+using System.Collections.Generic;
+using Lanlavik.GC.Common;
+
+namespace Lanlavik.GC.GestionCom.Tiers.SaisieEmailsContact
+{
+    public partial class EmailUI
+    {
+        public Email Email { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+// GC's own UI entity (Lanlavik GC client): the data that the FiltreCatalogue screen edits, written from what its view and
+// callers in part 015 read and write.
+using System;
+using System.Collections.Generic;
+
+namespace Lanlavik.GC.GestionCom.TPV.Catalogue
+{
+    public partial class FiltreCatalogueUI
+    {
+        public bool? EstVisible { get; set; }
+        public string LibelleFiltreSelectionne { get; set; }
+        public FiltreCatalogue FiltreCatalogue { get; set; }
+    }
+}

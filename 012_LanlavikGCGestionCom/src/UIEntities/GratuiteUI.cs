@@ -1,0 +1,14 @@
+// GC's own UI entity (Lanlavik GC client): the data that the Gratuite screen edits, written from what its view and
+// callers in part 015 read and write.
+using System;
+using System.Collections.Generic;
+
+namespace Lanlavik.GC.GestionCom.Documents.SaisieGratuite
+{
+    public partial class GratuiteUI
+    {
+        public string Code { get; set; }
+        public string Libelle { get; set; }
+        public Gratuite Gratuite { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+// GC's own UI entity (Lanlavik GC client): the data that the ParamNouvelleEntrepriseFacturante screen edits, written from what its view and
+// callers in part 015 read and write.
+using System;
+using System.Collections.Generic;
+
+namespace Lanlavik.GC.GestionCom.Tiers
+{
+    public partial class ParamNouvelleEntrepriseFacturanteUI
+    {
+        public string CodeNouvelleEntreprise { get; set; }
+        public System.Guid Id { get; set; }
+        public ParamNouvelleEntrepriseFacturante ParametresEntreprise { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+// GC's own UI entity (Lanlavik GC client): the data that the TrancheQuantiteTarifTransporteur screen edits, written from what its view and
+// callers in part 015 read and write.
+using System;
+using System.Collections.Generic;
+
+namespace Lanlavik.GC.GestionCom.Tiers.SaisieTransporteur
+{
+    public partial class TrancheQuantiteTarifTransporteurUI
+    {
+        public Nullable<bool> Forfait { get; set; }
+        public Nullable<double> Quantite { get; set; }
+        public List<TarifsTransporteurUI> TarifsTransporteur { get; set; } = new List<TarifsTransporteurUI>();
+    }
+}

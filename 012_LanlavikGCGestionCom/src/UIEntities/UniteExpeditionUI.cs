@@ -1,0 +1,13 @@
+// GC's own UI entity (Lanlavik GC client): the data that the UniteExpedition screen edits, written from what its view and
+// callers in part 015 read and write.
+using System;
+using System.Collections.Generic;
+
+namespace Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort
+{
+    public partial class UniteExpeditionUI
+    {
+        public ExpeditionCst.UniteTransportEnum Code { get; set; }
+        public Nullable<double> Quantite { get; set; }
+    }
+}
