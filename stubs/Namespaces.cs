@@ -279,3 +279,4 @@ namespace Lanlavik.Tools.IW { }
 namespace Lanlavik.Data.I18n { }
 namespace Lanlavik.DAL { }
 namespace LanlavikTranslationHelper { }
+namespace Lanlavik.Data.BusinessLogic { }
