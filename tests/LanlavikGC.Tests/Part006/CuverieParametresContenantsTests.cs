@@ -47,5 +47,15 @@ namespace LanlavikGC.Tests.Part006
             var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => groupes.ChargerContenantsIdsAppartenantAUnGroupeEnDate(DateTime.Today, TypeContenantEnum.Cuve, out br));
             Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
         }
+
+        /// <summary>The equipment kinds (a code/resource list) are read with their labels in the client's language, which stops at the SQL Server connection.</summary>
+        [Fact]
+        public void Job_EquipmentKindsLoadStopsAtTheDatabaseConnection()
+        {
+            ITypeMaterielService types = _serveur.Canal<ITypeMaterielService>();
+            BusinessResult br;
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => types.ChargerCodesResources(out br));
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
     }
 }
