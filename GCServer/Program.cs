@@ -78,6 +78,9 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.FonctionInterlocuteurService),
             typeof(GestionCom.Tiers.TaxeGazoleService),
             typeof(GestionCom.Tiers.TypeMessInstService),
+            typeof(GestionCom.Tiers.FonctionCollaborateurService),
+            typeof(GestionCom.Tiers.TypeFacturationPortService),
+            typeof(GestionCom.Tiers.TypeRegroupementDocumentService),
         };
 
         public static int Main()

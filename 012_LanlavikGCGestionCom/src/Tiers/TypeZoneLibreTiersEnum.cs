@@ -37,6 +37,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// Type date
         /// </summary>
         [EnumValueDescription("DATE", "DATE")]
-        Date = 4
+        Date = 4,
+
+        // No file shows its code.
+        [EnumValueDescription("Personnalisable", "Personnalisable")]
+        Personnalisable
     }
 }

@@ -131,7 +131,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
             // Any value other than Fournisseur, including unexpected ones, is linked as a
             // customer.
-            if (typeClient == TypeTiersEnum.Fournisseur)
+            if (typeClient == TypeTiersEnum.Four)
             {
                 result.Merge(AdresseLivraisonDAL.AjouterFournisseurAdresseLivraison(adresseLivraison.Adresse.Id, tiersId, adresseLivraison.AdresseParDefaut, adresseLivraison.EstAdresseFacturation));
             }

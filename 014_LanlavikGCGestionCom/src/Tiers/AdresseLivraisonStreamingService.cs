@@ -62,7 +62,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     {
                         brOut = GestionCom.Tiers.DAL.AdresseLivraisonDAL.ChargerListeAdressesLivraisons(parametre.TiersId);
                     }
-                    else if (parametre.TypeTiers == TypeTiersEnum.Fournisseur)
+                    else if (parametre.TypeTiers == TypeTiersEnum.Four)
                     {
                         brOut = GestionCom.Tiers.DAL.AdresseLivraisonDAL.ChargerListeAdressesLivraisonsFournisseur(parametre.TiersId);
                     }

@@ -1140,7 +1140,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 {
                     // The free-zone settings apply to all clients, so they are loaded once, and
                     // each client's values are then loaded one by one.
-                    BusinessResult<ParamGenTiers> brParamGenTiers = new ParamGenTiersService().ChargerParamGenTiersEtZonesLibres(TypeTiersEnum.Client);
+                    BusinessResult<ParamGenTiers> brParamGenTiers = new ParamGenTiersService().ChargerParamGenTiersEtZonesLibres(TypeTiersEnum.Cli);
                     brClientSaisie.Merge(brParamGenTiers);
 
                     if (brClientSaisie.IsSuccess && brParamGenTiers.Value != null)
@@ -1228,7 +1228,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
             AdressesLivraisonChargerParameters adressesLivraisonChargerParameters = new AdressesLivraisonChargerParameters();
             adressesLivraisonChargerParameters.TiersId = clientId;
-            adressesLivraisonChargerParameters.TypeTiers = TypeTiersEnum.Client;
+            adressesLivraisonChargerParameters.TypeTiers = TypeTiersEnum.Cli;
 
             AdressesLivraisonChargerStreamResponse response = adresseLivraisonStreamingService.ChargerAdressesLivraisonsParTiersId(adressesLivraisonChargerParameters);
             // The stream is deserialized before Br is checked, so a response that carries no

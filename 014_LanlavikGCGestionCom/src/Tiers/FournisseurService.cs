@@ -329,7 +329,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			AdresseLivraisonStreamingService adresseLivraisonStreamingService = new AdresseLivraisonStreamingService();
 			AdressesLivraisonChargerParameters parameters = new AdressesLivraisonChargerParameters();
 			parameters.TiersId = fournisseurId;
-			parameters.TypeTiers = TypeTiersEnum.Fournisseur;
+			parameters.TypeTiers = TypeTiersEnum.Four;
 			AdressesLivraisonChargerStreamResponse response = adresseLivraisonStreamingService.ChargerAdressesLivraisonsParTiersId(parameters);
 			DataContractSerializer serializer = new DataContractSerializer(typeof(List<AdresseLivraison>));
 			// The stream is read before the response status is checked, so a failed call must
@@ -345,7 +345,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 		private void ChargerZonesLibres(Guid fournisseurId, BusinessResult<FournisseurSaisie> br)
 		{
 			ParamGenTiersService paramGenTiersService = new ParamGenTiersService();
-			BusinessResult<ParamGenTiers> brListeZonesLibres = paramGenTiersService.ChargerParamGenTiersEtZonesLibres(TypeTiersEnum.Fournisseur);
+			BusinessResult<ParamGenTiers> brListeZonesLibres = paramGenTiersService.ChargerParamGenTiersEtZonesLibres(TypeTiersEnum.Four);
 			br.Merge(brListeZonesLibres);
 			// Free zones are first built from the settings so every defined zone appears, then
 			// filled with this supplier's stored values.
@@ -840,7 +840,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 				stream.Position = 0;
 				parameters.InStream = stream;
 				parameters.TiersId = four.Id;
-				parameters.TypeTiers = TypeTiersEnum.Fournisseur;
+				parameters.TypeTiers = TypeTiersEnum.Four;
 				AdressesLivraisonSauverResponse response = adresseServices.SauverAdressesLivraisons(parameters);
 				br.Merge(response.Br);
 			}
@@ -1402,7 +1402,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 				}
 
 				// Suppr des adresses de livraison
-				BusinessResult brSupprimerAdresseLivraison = AdresseLivraisonService.SupprimerAdressesLivraison(fournisseurId, TypeTiersEnum.Fournisseur);
+				BusinessResult brSupprimerAdresseLivraison = AdresseLivraisonService.SupprimerAdressesLivraison(fournisseurId, TypeTiersEnum.Four);
 				br.Merge(brSupprimerAdresseLivraison);
 				if (!br.IsSuccess)
 				{

@@ -285,7 +285,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // its company id, so the matching entity must be set by this point.
             Guid tiersId = client.TypeDenomination == TypeDenomination.Personne ? client.PersonnePhysique.Id : client.Entreprise.Id;
 
-            result.Merge(AdresseLivraisonService.SauverAdressesLivraisonsSansStreaming(new List<AdresseLivraison> { AdresseLivraisonRules.CreerAdresseLivraisonAvecAdresseFacturante(client) }, tiersId, TypeTiersEnum.Client));
+            result.Merge(AdresseLivraisonService.SauverAdressesLivraisonsSansStreaming(new List<AdresseLivraison> { AdresseLivraisonRules.CreerAdresseLivraisonAvecAdresseFacturante(client) }, tiersId, TypeTiersEnum.Cli));
 
             return result;
         }

@@ -59,7 +59,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
             String cleZoneDeSaisieFiltre = CommonCst.EtatFenetreZoneDeSaisieFiltreKey;
 
-            BusinessResult<List<TiersZoneLibre>> brListe = new ParamGenTiersService().ChargerListeTiersZonesLibres(TypeTiersEnum.Client);
+            BusinessResult<List<TiersZoneLibre>> brListe = new ParamGenTiersService().ChargerListeTiersZonesLibres(TypeTiersEnum.Cli);
             br.Merge(brListe);
             // If the client free zones cannot be loaded, nothing is converted or saved, and only
             // the load errors are returned.
@@ -140,7 +140,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         {
             var brFiltre = new BusinessResult<TravauxClientFournisseurFiltre>();
 
-            TravauxClientFournisseurFiltre resultat = TravauxClientFournisseurRules.InitialiserFiltre(TypeTiersEnum.Client);
+            TravauxClientFournisseurFiltre resultat = TravauxClientFournisseurRules.InitialiserFiltre(TypeTiersEnum.Cli);
 
             // These three start as null, meaning no restriction. The paired checkbox handlers rely
             // on null being the starting point. If InitialiserFiltre's defaults were kept instead,
@@ -775,7 +775,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         private static Boolean AlimenterFiltreZoneLibreAlpha(Dictionary<Guid, List<String>> listeZonesLibres, List<TiersZoneLibre> listeZoneLibre, Int32 index, String valeur)
         {
-            return AlimenterFiltreZoneLibre(listeZonesLibres, listeZoneLibre, TypeZoneLibreTiersEnum.Texte, index, valeur);
+            return AlimenterFiltreZoneLibre(listeZonesLibres, listeZoneLibre, TypeZoneLibreTiersEnum.Alpha, index, valeur);
         }
 
         private static Boolean AlimenterFiltreZoneLibreDate(Dictionary<Guid, List<DateTime>> listeZonesLibres, List<TiersZoneLibre> listeZoneLibre, Int32 index, DateTime valeur)
@@ -785,7 +785,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         private static Boolean AlimenterFiltreZoneLibreNum(Dictionary<Guid, List<Decimal>> listeZonesLibres, List<TiersZoneLibre> listeZoneLibre, Int32 index, Decimal valeur)
         {
-            return AlimenterFiltreZoneLibre(listeZonesLibres, listeZoneLibre, TypeZoneLibreTiersEnum.Numerique, index, valeur);
+            return AlimenterFiltreZoneLibre(listeZonesLibres, listeZoneLibre, TypeZoneLibreTiersEnum.Num, index, valeur);
         }
 
         private static Boolean AlimenterFiltreZoneLibreListe(Dictionary<Guid, List<Guid>> listeZonesLibres, List<TiersZoneLibre> listeZoneLibre, Int32 index, IEnumerable<String> listeValeur)

@@ -48,11 +48,11 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 // Récupérer les infos à charger (client ou fournisseur):
                 InfosAChargerClientEnum infosAChargerClient = InfosAChargerClientEnum.AucuneInfo;
                 InfosAChargerFournisseurEnum infosAChargerFournisseur = InfosAChargerFournisseurEnum.AucuneInfo;
-                if (typeTiers == TypeTiersEnum.Client)
+                if (typeTiers == TypeTiersEnum.Cli)
                 {
                     infosAChargerClient = ConstruireInfosAChargerClient(listeMajGroupeeTiers);
                 }
-                else if (typeTiers == TypeTiersEnum.Fournisseur)
+                else if (typeTiers == TypeTiersEnum.Four)
                 {
                     infosAChargerFournisseur = ConstruireInfosAChargerFournisseur(listeMajGroupeeTiers);
                 }
@@ -75,7 +75,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     }
                 }
 
-                if (typeTiers == TypeTiersEnum.Client)
+                if (typeTiers == TypeTiersEnum.Cli)
                 {
                     foreach (Guid clientId in listeTiersId)
                     {
@@ -87,7 +87,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                         brRetour.Value.Add(clientId);
                     }
                 }
-                else if (typeTiers == TypeTiersEnum.Fournisseur)
+                else if (typeTiers == TypeTiersEnum.Four)
                 {
                     foreach (Guid fournisseurId in listeTiersId)
                     {
@@ -160,7 +160,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             if (infosAChargerFournisseur.HasFlag(InfosAChargerFournisseurEnum.AdressesLivraison))
             {
                 BusinessResult brSauvegarderAdresseLivraison = AdresseLivraisonService.SauverAdressesLivraisonsSansStreaming(brMiseAJour.Value.AdressesLivraison,
-                                                                                                                             brMiseAJour.Value.Id, TypeTiersEnum.Fournisseur);
+                                                                                                                             brMiseAJour.Value.Id, TypeTiersEnum.Four);
                 brRetour.Merge(brSauvegarderAdresseLivraison);
                 if (!brRetour.IsSuccess)
                 {
@@ -227,7 +227,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 if (infosAChargerClient.HasFlag(InfosAChargerClientEnum.AdressesLivraison))
                 {
                     BusinessResult brSauvegarderAdresseLivraison = AdresseLivraisonService.SauverAdressesLivraisonsSansStreaming(brMiseAJour.Value.AdressesLivraison,
-                                                                                                                                 brMiseAJour.Value.Id, TypeTiersEnum.Client);
+                                                                                                                                 brMiseAJour.Value.Id, TypeTiersEnum.Cli);
                     brRetour.Merge(brSauvegarderAdresseLivraison);
                     if (!brRetour.IsSuccess)
                     {
@@ -1122,7 +1122,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 {
                     switch (valeurZoneLibreTiers.TypeZoneLibre)
                     {
-                        case TypeZoneLibreTiersEnum.Texte: valeurZoneLibreTiers.ValeurTexte = proprieteAMettreAJour.ValeurString;
+                        case TypeZoneLibreTiersEnum.Alpha: valeurZoneLibreTiers.ValeurTexte = proprieteAMettreAJour.ValeurString;
                             break;
 
                         case TypeZoneLibreTiersEnum.Date: valeurZoneLibreTiers.ValeurDate = proprieteAMettreAJour.ValeurDt;
@@ -1131,7 +1131,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                         case TypeZoneLibreTiersEnum.Liste: valeurZoneLibreTiers.ValeurListeId = proprieteAMettreAJour.ValeurGuid;
                             break;
 
-                        case TypeZoneLibreTiersEnum.Numerique:
+                        case TypeZoneLibreTiersEnum.Num:
                             // No number clears the value.
                             if (proprieteAMettreAJour.ValeurNum.HasValue)
                             {

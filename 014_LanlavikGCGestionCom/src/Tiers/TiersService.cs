@@ -468,7 +468,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // failure at any stage leaves every subscription unchanged.
             using (GCDataAccessSession session = new GCDataAccessSession(finalBr, typeof(TiersService)))
             {
-                if (typeTiers == TypeTiersEnum.Client)
+                if (typeTiers == TypeTiersEnum.Cli)
                 {
                     var getClientBeanRes = ClientDAL.ChargerListeClientsADesabonnerAvecEmails(listeEmails);
                     finalBr.Merge(getClientBeanRes);
@@ -480,7 +480,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                         finalBr.Merge(resClient);
                     }
                 }
-                else if (typeTiers == TypeTiersEnum.Fournisseur)
+                else if (typeTiers == TypeTiersEnum.Four)
                 {
                     var getFournisseurComBeanRes = FournisseurDAL.ChargerListeFournisseursADesabonnerAvecEmails(listeEmails);
                     finalBr.Merge(getFournisseurComBeanRes);
@@ -653,12 +653,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
             {
                 if (resClient.Value.Count > 0)
                 {
-                    finalBR.Value.Add(TypeTiersEnum.Client, resClient.Value);
+                    finalBR.Value.Add(TypeTiersEnum.Cli, resClient.Value);
                 }
 
                 if (resFournisseur.Value.Count > 0)
                 {
-                    finalBR.Value.Add(TypeTiersEnum.Fournisseur, resFournisseur.Value);
+                    finalBR.Value.Add(TypeTiersEnum.Four, resFournisseur.Value);
                 }
 
                 if (resFamilleTiers.Value.Count > 0)

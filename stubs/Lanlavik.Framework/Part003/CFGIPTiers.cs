@@ -52,5 +52,11 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         RaisonSociale = Societe,
         TypeEntrepriseMorale = Societe,
         Nom = EntrepriseIndividuelle,
+        // Other names the callers give the same kinds.
+        Physique = PersonnePhysique,
+        ePersonnePhysique = PersonnePhysique,
+        PERSONNE_PHYSIQUE = PersonnePhysique,
+        eEntreprise = Entreprise,
+        eAssociation = Association,
     }
 }

@@ -85,6 +85,7 @@ namespace Lanlavik.CFGIP.General.Tiers
         [DataMember] public string TelephoneFixe { get; set; }
         [DataMember] public string TelephonePortable { get; set; }
         [DataMember] public string TelephoneFax { get; set; }
+        [DataMember] public string SiteWeb { get; set; }
     }
 
     public partial class ContactTiers

@@ -33,8 +33,14 @@ namespace Lanlavik
 
     public partial class ApplicationResources
     {
-        /// <summary>The text of a key; the resource managers are asked for the given culture.</summary>
-        public string GetStringByLanguage(string name, CultureInfo culture)
+        /// <summary>The text of a key, the resource managers being asked for the given culture, formatted with the values.</summary>
+        public string GetStringByLanguage(string name, CultureInfo culture, params object[] args)
+        {
+            string texte = TexteParLangue(name, culture);
+            return args == null || args.Length == 0 ? texte : string.Format(culture, texte, args);
+        }
+
+        private string TexteParLangue(string name, CultureInfo culture)
         {
             lock (_managers)
             {
@@ -66,5 +72,16 @@ namespace Lanlavik.Diagnostics
     public static partial class Trace
     {
         public static void WriteLine(string message) { System.Diagnostics.Trace.WriteLine(message); }
+    }
+}
+
+namespace Lanlavik.Data.SqlClient
+{
+    /// <summary>The outcome of a command run without reading rows; callers hold it in a using block (it holds nothing to release).</summary>
+    public partial class DataAccessCommandResult : IDisposable
+    {
+        public void Dispose()
+        {
+        }
     }
 }

@@ -42,5 +42,21 @@ namespace LanlavikGC.Tests.Part013
             var transporteur = new Transporteur { NrAccise = "FR12" };
             Assert.True(TransporteurRules.VerifierNumeroAcciseTransporteur(transporteur).HasViolations(BusinessErrorKindsGestionCom.Tiers.TiersNumeroAcciseIncorrect));
         }
+
+        [Fact]
+        public void PersonCodeTakesTheCleanedNameThenFirstName()
+        {
+            var personne = new PersonnePhysique { Prenom = "Jérôme", Description = new PersonnePhysiqueDescription { NomUsage = "de Lâtour" } };
+            Assert.Equal("LATJE", PersonnePhysiqueRules.GenererCodePersonnePhysique(personne, 2, 3, 6, new List<string> { "DE" }));
+            personne.Prenom = " ";
+            Assert.Equal("LATOUR", PersonnePhysiqueRules.GenererCodePersonnePhysique(personne, 2, 3, 6, new List<string> { "DE" }));
+        }
+
+        [Fact]
+        public void IbanKeyIsComputedFromCountryAndAccount()
+        {
+            Assert.Equal("76", Lanlavik.GC.GestionCom.Tiers.CompteBancaireRules.CalculerCleIBAN("FR7630006000011234567890189"));
+            Assert.Equal(string.Empty, Lanlavik.GC.GestionCom.Tiers.CompteBancaireRules.CalculerCleIBAN("FR7"));
+        }
     }
 }

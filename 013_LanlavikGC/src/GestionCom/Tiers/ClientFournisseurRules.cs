@@ -435,19 +435,19 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 // earlier value.
                 switch (valeurZoneLibreTiers.TypeZoneLibre)
                 {
-                    case TypeZoneLibreTiersEnum.ZoneListe:
+                    case TypeZoneLibreTiersEnum.Liste:
                         valeurZoneLibreTiers.ValeurListeId = listeValeurZoneLibreClient.Where(valeur => GuidHelper.IsEqual(valeur.ZoneLibreId, valeurZoneLibreTiers.ZoneLibreId)).Select(valeur => valeur.ValeurListeId).FirstOrDefault();
                         break;
 
-                    case TypeZoneLibreTiersEnum.ZoneTexte:
+                    case TypeZoneLibreTiersEnum.Alpha:
                         valeurZoneLibreTiers.ValeurTexte = listeValeurZoneLibreClient.Where(valeur => GuidHelper.IsEqual(valeur.ZoneLibreId, valeurZoneLibreTiers.ZoneLibreId)).Select(valeur => valeur.ValeurTexte).FirstOrDefault();
                         break;
 
-                    case TypeZoneLibreTiersEnum.ZoneValeurNumerique:
+                    case TypeZoneLibreTiersEnum.Num:
                         valeurZoneLibreTiers.ValeurNumerique = listeValeurZoneLibreClient.Where(valeur => GuidHelper.IsEqual(valeur.ZoneLibreId, valeurZoneLibreTiers.ZoneLibreId)).Select(valeur => valeur.ValeurNumerique).FirstOrDefault();
                         break;
 
-                    case TypeZoneLibreTiersEnum.ZoneValeurDate:
+                    case TypeZoneLibreTiersEnum.Date:
                         valeurZoneLibreTiers.ValeurDate = listeValeurZoneLibreClient.Where(valeur => GuidHelper.IsEqual(valeur.ZoneLibreId, valeurZoneLibreTiers.ZoneLibreId)).Select(valeur => valeur.ValeurDate).FirstOrDefault();
                         break;
                 }
@@ -848,7 +848,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             clientFournisseurSaisie.Inutilisable = infosTiers.Inutilisable;
             clientFournisseurSaisie.Visibilite = infosTiers.Visibilite;
             clientFournisseurSaisie.TypeDenomination = typeDenominationOrigine;
-            clientFournisseurSaisie.LivrerAAdresseFact = GestionMultiAdressesEnum.LivrerAdresseFacturation;
+            clientFournisseurSaisie.LivrerAAdresseFact = GestionMultiAdressesEnum.AdresseFacturation;
             clientFournisseurSaisie.FamilleTiersId = familleTiers.Id;
             clientFournisseurSaisie.Etablissement = new Etablissement();
             EtablissementRules.Initialiser(clientFournisseurSaisie.Etablissement);

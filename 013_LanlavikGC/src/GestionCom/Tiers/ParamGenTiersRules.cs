@@ -287,11 +287,11 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 // A custom zone allows no entries, and any type not listed here also gives 0.
                 case TypeZoneLibreTiersEnum.Personnalisable:
                     return 0;
-                case TypeZoneLibreTiersEnum.Texte:
+                case TypeZoneLibreTiersEnum.Alpha:
                     return 6;
-                case TypeZoneLibreTiersEnum.Combo:
+                case TypeZoneLibreTiersEnum.Liste:
                     return 4;
-                case TypeZoneLibreTiersEnum.Numerique:
+                case TypeZoneLibreTiersEnum.Num:
                     return 4;
                 case TypeZoneLibreTiersEnum.Date:
                     return 2;

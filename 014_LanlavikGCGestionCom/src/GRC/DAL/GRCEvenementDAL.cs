@@ -380,11 +380,11 @@ namespace Lanlavik.GC.GestionCom.GRC.DAL
             // any other TypeTiersEnum value, no join is added, the alias VFC is undefined, and the
             // query cannot run.
             string querySQL = "SELECT \r\n                                                    VT.DomaineId,\r\n                                                    VT.Id,\r\n                                                    VFC.Code,\r\n                                                    PP.Prenom,\r\n                                                    PPD.NomUsage as Nom,\r\n                                                    PPD.AdresseId as Adresse,\r\n                                                    VT.CoordonneesId\r\n                                                FROM CFGIP.VueTiers VT ";
-            if (typeTiers == TypeTiersEnum.Fournisseur)
+            if (typeTiers == TypeTiersEnum.Four)
             {
                 querySQL += "INNER JOIN CFGIP.VueFournisseur VFC ON VFC.DomaineId = VT.DomaineId AND VFC.TiersId = VT.Id ";
             }
-            else if (typeTiers == TypeTiersEnum.Client)
+            else if (typeTiers == TypeTiersEnum.Cli)
             {
                 querySQL += "INNER JOIN CFGIP.VueClient VFC ON VFC.DomaineId = VT.DomaineId AND VFC.TiersId = VT.Id ";
             }
@@ -404,11 +404,11 @@ namespace Lanlavik.GC.GestionCom.GRC.DAL
             // For a company, the name shown is its denomination, or its Nom field when the
             // denomination is NULL.
             string querySQL = "select \r\n                                            VT.DomaineId,\r\n                                            VT.Id,\r\n                                            VFC.Code,\r\n                                            ENTD.Prenom,\r\n                                        CASE WHEN ENTD.Denomination IS NOT NULL THEN ENTD.Denomination \r\n                                            WHEN ENTD.Denomination IS NULL THEN ENTD.Nom \r\n                                            END as Nom,\r\n                                            ENTD.SiegeSocialId as Adresse,\r\n                                            VT.CoordonneesId\r\n                                        FROM CFGIP.VueTiers VT ";
-            if (typeTiers == TypeTiersEnum.Fournisseur)
+            if (typeTiers == TypeTiersEnum.Four)
             {
                 querySQL += "INNER JOIN CFGIP.VueFournisseur VFC ON VFC.DomaineId = VT.DomaineId AND VFC.TiersId = VT.Id ";
             }
-            else if (typeTiers == TypeTiersEnum.Client)
+            else if (typeTiers == TypeTiersEnum.Cli)
             {
                 querySQL += "INNER JOIN CFGIP.VueClient VFC ON VFC.DomaineId = VT.DomaineId AND VFC.TiersId = VT.Id ";
             }

@@ -369,13 +369,13 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
             StringBuilder requete = new StringBuilder();
             // Client is tested before Fournisseur, so a tiers flagged as both returns only its
             // client addresses; with neither flag the query text stays empty.
-            if (typeTiers.HasFlag(TypeTiersEnum.Client))
+            if (typeTiers.HasFlag(TypeTiersEnum.Cli))
             {
                 requete.Append("SELECT AdresseLivraisonId FROM GCGestCom.ClientAdresseLivraison ");
                 requete.Append("WHERE DomaineId = @DOMAINEID ");
                 requete.Append("AND clientId = @TIERSID ");
             }
-            else if (typeTiers.HasFlag(TypeTiersEnum.Fournisseur))
+            else if (typeTiers.HasFlag(TypeTiersEnum.Four))
             {
                 requete.Append("SELECT AdresseLivraisonId FROM GCGestCom.FournisseurAdresseLivraison ");
                 requete.Append("WHERE DomaineId = @DOMAINEID ");
@@ -518,7 +518,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
 
             // Client is tested before Fournisseur, so a value carrying both flags deletes only the
             // client links; with neither flag the query text stays empty.
-            if (typeTiers.HasFlag(TypeTiersEnum.Client))
+            if (typeTiers.HasFlag(TypeTiersEnum.Cli))
             {
                 requete.Append("DELETE FROM GCGestCom.ClientAdresseLivraison ");
                 requete.Append("WHERE DomaineId = @DOMAINEID ");
@@ -528,7 +528,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                 // and tiers id, while the DELETE itself runs inside its using block.
                 table = CommonCst.TablesGC.GCGestCom.ClientAdresseLivraison;
             }
-            else if (typeTiers.HasFlag(TypeTiersEnum.Fournisseur))
+            else if (typeTiers.HasFlag(TypeTiersEnum.Four))
             {
                 requete.Append("DELETE FROM GCGestCom.FournisseurAdresseLivraison ");
                 requete.Append("WHERE DomaineId = @DOMAINEID ");

@@ -51,16 +51,16 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                         case TypeZoneLibreTiersEnum.Liste:
                             cmd.SetParam("VALEURID", zoneLibreTiers.ValeurListeId);
                             break;
-                        case TypeZoneLibreTiersEnum.Texte:
+                        case TypeZoneLibreTiersEnum.Alpha:
                             cmd.SetParam("VALEUR", zoneLibreTiers.ValeurTexte);
                             break;
-                        case TypeZoneLibreTiersEnum.Numerique:
+                        case TypeZoneLibreTiersEnum.Num:
                             cmd.SetParam("VALEUR", zoneLibreTiers.ValeurNumerique);
                             break;
                         case TypeZoneLibreTiersEnum.Date:
                             cmd.SetParam("VALEUR", zoneLibreTiers.ValeurDate);
                             break;
-                        case TypeZoneLibreTiersEnum.AucunTypeDeValeur:
+                        case TypeZoneLibreTiersEnum.None:
                             break;
                     }
 

@@ -447,7 +447,7 @@ C.TypeStatutMvtAcciseId, C.EstSoumisDSAExo FROM GCGestCom.Client C
                 Code = uneListeDeResultats.GetStringValue("Code"),
                 Email = uneListeDeResultats.GetStringValue("Email"),
                 Nom = uneListeDeResultats.GetStringValue("Nom"),
-                TypeTiers = TypeTiersEnum.Client
+                TypeTiers = TypeTiersEnum.Cli
               };
 
               lstTiersCommunOdyssey.Add(unTiersCommun);

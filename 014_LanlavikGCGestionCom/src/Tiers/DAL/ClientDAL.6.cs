@@ -143,7 +143,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                                 PrenomFacturation = reader.GetStringValue("PrenomFacturation"),
                                 TitreFacturation = reader.GetStringValue("TitreFacturation"),
                                 NomCommercial = reader.GetStringValue("NomCommercial"),
-                                TypeTiers = TypeTiersEnum.Client
+                                TypeTiers = TypeTiersEnum.Cli
                             };
                             lstClient.Add(client);
                         }

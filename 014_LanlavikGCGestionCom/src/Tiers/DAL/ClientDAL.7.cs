@@ -535,25 +535,25 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
             {
                 // List fields reference a value id, so this branch binds @VALEURID. The other
                 // three bind @VALEUR, and the caller must set the matching name.
-                case TypeZoneLibreTiersEnum.ZONE_LISTE:
+                case TypeZoneLibreTiersEnum.Liste:
                     requete.Append(" GCGestCom.ClientZoneLibreListe ");
                     requete.Append("( DomaineId, ClientId, TiersZoneLibreId, ValeurId) ");
                     requete.Append("VALUES ");
                     requete.Append("( @DOMAINEID, @CLIENTID, @TIERSZONELIBREID, @VALEURID) ");
                     break;
-                case TypeZoneLibreTiersEnum.ZONE_ALPHA:
+                case TypeZoneLibreTiersEnum.Alpha:
                     requete.Append(" GCGestCom.ClientZoneLibreTexte ");
                     requete.Append("( DomaineId, ClientId, TiersZoneLibreId, Valeur) ");
                     requete.Append("VALUES ");
                     requete.Append("( @DOMAINEID, @CLIENTID, @TIERSZONELIBREID, @VALEUR) ");
                     break;
-                case TypeZoneLibreTiersEnum.ZONE_NUMERIQUE:
+                case TypeZoneLibreTiersEnum.Num:
                     requete.Append(" GCGestCom.ClientZoneLibreNumerique ");
                     requete.Append("( DomaineId, ClientId, TiersZoneLibreId, Valeur) ");
                     requete.Append("VALUES ");
                     requete.Append("( @DOMAINEID, @CLIENTID, @TIERSZONELIBREID, @VALEUR) ");
                     break;
-                case TypeZoneLibreTiersEnum.ZONE_DATE:
+                case TypeZoneLibreTiersEnum.Date:
                     requete.Append(" GCGestCom.ClientZoneLibreDate ");
                     requete.Append("( DomaineId, ClientId, TiersZoneLibreId, Valeur) ");
                     requete.Append("VALUES ");

@@ -131,15 +131,15 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
             client.ParrainId = DataReaderHelper.GetNullableValue<Guid>(p_DataReader, "ParrainId");
             client.ComiteEntrepriseId = DataReaderHelper.GetNullableValue<Guid>(p_DataReader, "ComiteEntrepriseId");
             // The boolean column is turned into the two-value address management mode: true means
-            // delivery goes to the billing address (Globale), false means each delivery address is
-            // handled on its own (Detaillee).
+            // delivery goes to the billing address (AdresseFacturation), false means each delivery address is
+            // handled on its own (GestionMultiAdresses).
             if (DataReaderHelper.GetValue<bool>(p_DataReader, "LivrerAAdrFac"))
             {
-                client.LivrerAAdresseFact = GestionMultiAdressesEnum.Globale;
+                client.LivrerAAdresseFact = GestionMultiAdressesEnum.AdresseFacturation;
             }
             else
             {
-                client.LivrerAAdresseFact = GestionMultiAdressesEnum.Detaillee;
+                client.LivrerAAdresseFact = GestionMultiAdressesEnum.GestionMultiAdresses;
             }
 
             client.ValeursExpedToutesAdrLivr = DataReaderHelper.GetValue<bool>(p_DataReader, "ValeursExpedToutesAdrLiv");
@@ -201,11 +201,11 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     zoneLibreDansTiers.ValeurListeId = DataReaderHelper.GetGuidValue(reader, "ValeurId");
                     break;
                 
-                case TypeZoneLibreTiersEnum.AlphaNumerique:
+                case TypeZoneLibreTiersEnum.Alpha:
                     zoneLibreDansTiers.ValeurTexte = DataReaderHelper.GetStringValue(reader, "Valeur");
                     break;
                 
-                case TypeZoneLibreTiersEnum.Numerique:
+                case TypeZoneLibreTiersEnum.Num:
                     // Numeric and date fields read the shared "Valeur" column as nullable, so an
                     // empty value gives null rather than 0 or DateTime.MinValue.
                     zoneLibreDansTiers.ValeurNumerique = DataReaderHelper.GetNullableValue<decimal>(reader, "Valeur");
@@ -577,7 +577,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
             client.Email = DataReaderHelper.GetStringValue(dataReader, "Email");
             // The tiers type is always set to Client here, whatever the reader holds, since this
             // reader only serves customers.
-            client.TypeTiers = TypeTiersEnum.Client;
+            client.TypeTiers = TypeTiersEnum.Cli;
 
             return client;
         }

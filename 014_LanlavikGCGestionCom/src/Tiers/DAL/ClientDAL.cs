@@ -99,7 +99,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     cmd.SetParam("ACTIF", !client.Inutilisable);
                     // Only LivrerAdrFacturation maps to true. Every other GestionMultiAdressesEnum
                     // value stores false.
-                    if (client.LivrerAAdresseFact == GestionMultiAdressesEnum.LivrerAdrFacturation)
+                    if (client.LivrerAAdresseFact == GestionMultiAdressesEnum.AdresseFacturation)
                     {
                         cmd.SetParam("LIVRERAADRFAC", true);
                     }
@@ -217,7 +217,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     cmd.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
                     cmd.SetParam("FAMILLETIERSID", client.FamilleTiersId);
                     cmd.SetParam("ACTIF", !client.Inutilisable);
-                    if (client.LivrerAAdresseFact == GestionMultiAdressesEnum.LivrerAdrFacturation)
+                    if (client.LivrerAAdresseFact == GestionMultiAdressesEnum.AdresseFacturation)
                         cmd.SetParam("LIVRERAADRFAC", true);
                     else
                         cmd.SetParam("LIVRERAADRFAC", false);

@@ -139,7 +139,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
             // The right is stored as its data value from EnumHelper, the same form the loader
             // turns back into the enum.
             command.SetParam("@Droit",
-                             EnumHelper.GetDataValue(CommonCst.DroitSaisieCollaborateurEnum.Consulter));
+                             EnumHelper.GetDataValue(CommonCst.DroitSaisieCollaborateurEnum.ConsultationSeulement));
 
             return command;
         }

@@ -194,9 +194,9 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     commande.SetParam("ACTIF", !fournisseurASauver.Inutilisable);
                     commande.SetParam("AUTOLIQUIDATION", fournisseurASauver.InformationsComptables.AutoLiquidation);
                     commande.SetParam("CONSIGNESTOUTESADRLIV", fournisseurASauver.ConsignesToutesAdrLivr);
-                    // The model uses a yes/no enum but the column is a bit: only Oui maps to true,
+                    // The column is a bit: only AdresseFacturation maps to true,
                     // and every other value, including any added later, is stored as false.
-                    if (fournisseurASauver.LivrerAAdresseFact == GestionMultiAdressesEnum.Oui)
+                    if (fournisseurASauver.LivrerAAdresseFact == GestionMultiAdressesEnum.AdresseFacturation)
                     {
                         commande.SetParam("LIVRERAADRFAC", true);
                     }
@@ -265,15 +265,15 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
             fournisseur.PersonnePhysique.Id = DataReaderHelper.GetGuidValue(dataReader, "Id");
             fournisseur.FamilleTiersId = DataReaderHelper.GetGuidValue(dataReader, "FamilleTiersId");
             fournisseur.Visibilite = DataReaderHelper.GetValue<bool>(dataReader, "VisibleDansLesListes");
-            // The reverse of the insert mapping: a true bit becomes Oui and false becomes Non, so
-            // a value other than Oui or Non never survives a round trip.
+            // The reverse of the insert mapping: a true bit becomes AdresseFacturation and false GestionMultiAdresses, so
+            // a value other than these two never survives a round trip.
             if (DataReaderHelper.GetValue<bool>(dataReader, "LivrerAAdrFac"))
             {
-                fournisseur.LivrerAAdresseFact = GestionMultiAdressesEnum.Oui;
+                fournisseur.LivrerAAdresseFact = GestionMultiAdressesEnum.AdresseFacturation;
             }
             else
             {
-                fournisseur.LivrerAAdresseFact = GestionMultiAdressesEnum.Non;
+                fournisseur.LivrerAAdresseFact = GestionMultiAdressesEnum.GestionMultiAdresses;
             }
             fournisseur.ValeursExpedToutesAdrLivr = DataReaderHelper.GetValue<bool>(dataReader, "ValeursExpedToutesAdrLiv");
             fournisseur.RemarquesToutesAdrLivr = DataReaderHelper.GetValue<bool>(dataReader, "RemarquesToutesAdrLiv");

@@ -47,16 +47,16 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                         case TypeZoneLibreTiersEnum.Liste:
                             command.SetParam("VALEURID", zoneLibreTiers.ValeurListeId);
                             break;
-                        case TypeZoneLibreTiersEnum.Libre:
+                        case TypeZoneLibreTiersEnum.Alpha:
                             command.SetParam("VALEUR", zoneLibreTiers.ValeurTexte);
                             break;
-                        case TypeZoneLibreTiersEnum.Numerique:
+                        case TypeZoneLibreTiersEnum.Num:
                             command.SetParam("VALEUR", zoneLibreTiers.ValeurNumerique);
                             break;
                         case TypeZoneLibreTiersEnum.Date:
                             command.SetParam("VALEUR", zoneLibreTiers.ValeurDate);
                             break;
-                        case TypeZoneLibreTiersEnum.Aucun:
+                        case TypeZoneLibreTiersEnum.None:
                             break;
                         default:
                             break;
@@ -87,14 +87,14 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     requete.Append("( @DOMAINEID, @FOURNISSEURID, @TIERSZONELIBREID, @VALEURID) ");
                     break;
 
-                case TypeZoneLibreTiersEnum.Libre:
+                case TypeZoneLibreTiersEnum.Alpha:
                     requete.Append(" GCGestCom.FournisseurZoneLibreTexte ");
                     requete.Append("( DomaineId, FournisseurId, TiersZoneLibreId, Valeur) ");
                     requete.Append("VALUES ");
                     requete.Append("( @DOMAINEID, @FOURNISSEURID, @TIERSZONELIBREID, @VALEUR) ");
                     break;
 
-                case TypeZoneLibreTiersEnum.Numerique:
+                case TypeZoneLibreTiersEnum.Num:
                     requete.Append(" GCGestCom.FournisseurZoneLibreNumerique ");
                     requete.Append("( DomaineId, FournisseurId, TiersZoneLibreId, Valeur) ");
                     requete.Append("VALUES ");
@@ -108,7 +108,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     requete.Append("( @DOMAINEID, @FOURNISSEURID, @TIERSZONELIBREID, @VALEUR) ");
                     break;
 
-                case TypeZoneLibreTiersEnum.Aucun:
+                case TypeZoneLibreTiersEnum.None:
                     break;
 
                 default:
@@ -176,9 +176,9 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     // Actif stores the inverse of Inutilisable. A supplier flagged unusable is
                     // written with Actif = false.
                     command.SetParam("ACTIF", !fournisseurASauver.Inutilisable);
-                    // Only the LivrerAAdresse value sets LivrerAAdrFac to true. Every other
+                    // Only the AdresseFacturation value sets LivrerAAdrFac to true. Every other
                     // GestionMultiAdressesEnum value writes false.
-                    if (fournisseurASauver.LivrerAAdresseFact == GestionMultiAdressesEnum.LivrerAAdresse)
+                    if (fournisseurASauver.LivrerAAdresseFact == GestionMultiAdressesEnum.AdresseFacturation)
                         command.SetParam("LIVRERAADRFAC", true);
                     else
                         command.SetParam("LIVRERAADRFAC", false);

@@ -268,7 +268,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     dataAccessCommand.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
 
                     // Alimenter le paramètre de type table
-                    SQLHelperGC.AlimenterSqlParameterPourJointureTypeTable(listeTiersId, dataAccessCommand, "@TIERSID");
+                    SQLHelperGC.AlimenterSqlParameterPourJointureTypeTable(listeTiersId, dataAccessCommand, "@TIERSID", false);
 
                     using (DataAccessReaderResult dataAccessReaderResult = dataAccessCommand.ExecuteReader())
                     {
@@ -312,7 +312,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     dataAccessCommand.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
 
                     // Alimenter le paramètre de type table
-                    SQLHelperGC.AlimenterSqlParameterPourJointureTypeTable(listeTiersId, dataAccessCommand, "@TIERSID");
+                    SQLHelperGC.AlimenterSqlParameterPourJointureTypeTable(listeTiersId, dataAccessCommand, "@TIERSID", false);
 
                     using (DataAccessReaderResult dataAccessReaderResult = dataAccessCommand.ExecuteReader())
                     {
@@ -368,7 +368,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     dataAccessCommand.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
 
                     // Alimenter le paramètre de type table
-                    SQLHelperGC.AlimenterSqlParameterPourJointureTypeTable(listeTiersId, dataAccessCommand, "@TIERSID");
+                    SQLHelperGC.AlimenterSqlParameterPourJointureTypeTable(listeTiersId, dataAccessCommand, "@TIERSID", false);
 
                     using (DataAccessReaderResult dataAccessReaderResult = dataAccessCommand.ExecuteReader())
                     {
@@ -413,7 +413,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     dataAccessCommand.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
 
                     // Alimenter le paramètre de type table
-                    SQLHelperGC.AlimenterSqlParameterPourJointureTypeTable(listeTiersId, dataAccessCommand, "@TIERSID");
+                    SQLHelperGC.AlimenterSqlParameterPourJointureTypeTable(listeTiersId, dataAccessCommand, "@TIERSID", false);
 
                     using (DataAccessReaderResult dataAccessReaderResult = dataAccessCommand.ExecuteReader())
                     {

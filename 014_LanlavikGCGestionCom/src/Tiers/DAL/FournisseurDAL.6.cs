@@ -96,7 +96,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                                 Code = DataReaderHelper.GetStringValue(reader, "Code"),
                                 Email = DataReaderHelper.GetStringValue(reader, "Email"),
                                 Nom = DataReaderHelper.GetStringValue(reader, "Nom"),
-                                TypeTiers = TypeTiersEnum.Fournisseur
+                                TypeTiers = TypeTiersEnum.Four
                             };
                             listeClientsOdyssey.Add(remiseClientTarif);
                         }
@@ -167,7 +167,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                                 PrenomFacturation = DataReaderHelper.GetStringValue(reader, "PrenomFacturation"),
                                 TitreFacturation = DataReaderHelper.GetStringValue(reader, "TitreFacturation"),
                                 NomCommercial = DataReaderHelper.GetStringValue(reader, "NomCommercial"),
-                                TypeTiers = TypeTiersEnum.Fournisseur
+                                TypeTiers = TypeTiersEnum.Four
                             };
                             listeFourisseurOdyssey.Add(remiseClientTarif);
                         }

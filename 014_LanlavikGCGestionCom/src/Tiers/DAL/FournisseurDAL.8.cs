@@ -112,7 +112,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
 				TelFixe = DataReaderHelper.GetStringValue(dataReader, "TelephoneFixe"),
 				TelMobile = DataReaderHelper.GetStringValue(dataReader, "TelephonePortable"),
 				Email = DataReaderHelper.GetStringValue(dataReader, "Email"),
-				TypeTiers = TypeTiersEnum.Fournisseur,
+				TypeTiers = TypeTiersEnum.Four,
 			};
 		}
 

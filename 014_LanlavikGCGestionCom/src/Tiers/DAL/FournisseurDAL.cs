@@ -24,19 +24,19 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                 MySql.Append("SELECT TOP 1 TiersId FROM CFGIP.VueFournisseur CFGIP ");
                 MySql.Append("INNER JOIN GCGestCom.Fournisseur Fournisseur ON Fournisseur.DomaineId = CFGIP.DomaineId AND CFGIP.TiersId = Fournisseur.Id ");
                 // Each case appends the WHERE and ORDER BY clauses. TOP 1 then picks the nearest
-                // code in the chosen direction: Asc gives the smallest code above the current one,
-                // and Desc gives the largest code below it.
+                // code in the chosen direction: Suivant gives the smallest code above the current one,
+                // and Precedent gives the largest code below it.
                 switch (navigationSensEnum)
                 {
-                    case GcNavigationSensEnum.Asc:
+                    case GcNavigationSensEnum.Suivant:
                         // Strict comparison keeps the current supplier out of the result. If no
                         // code follows, no row is read and the method returns Guid.Empty instead
                         // of wrapping to the first supplier.
                         MySql.Append("WHERE CFGIP.DomaineId = @DOMAINEID "
                                       + " AND Code > @CODEFOURNISSEUR AND Fournisseur.Actif = 1 AND VisibleDansLesListes = 1 ORDER BY Code ASC ");
                         break;
-                    case GcNavigationSensEnum.Desc:
-                        // This mirrors the Asc case. ORDER BY Code DESC combined with TOP 1 gives
+                    case GcNavigationSensEnum.Precedent:
+                        // This mirrors the Suivant case. ORDER BY Code DESC combined with TOP 1 gives
                         // the code just before the current one, not the lowest code.
                         MySql.Append("WHERE CFGIP.DomaineId = @DOMAINEID "
                                               + " AND Code < @CODEFOURNISSEUR AND Fournisseur.Actif = 1 AND VisibleDansLesListes = 1 ORDER BY Code DESC ");
@@ -531,7 +531,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                         results.Value = new List<ValeurZoneLibreTiers>();
                         while (reader.Read())
                         {
-                            results.Value.Add(CreationZoneLibreAPartirDataReader(reader, TypeZoneLibreTiersEnum.SaisieTypeDate));
+                            results.Value.Add(CreationZoneLibreAPartirDataReader(reader, TypeZoneLibreTiersEnum.Date));
                         }
                     }
 
@@ -562,15 +562,15 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                 case TypeZoneLibreTiersEnum.Liste:
                     zoneLibreDate.ValeurListeId = DataReaderHelper.GetGuidValue(reader, "ValeurId");
                     break;
-                case TypeZoneLibreTiersEnum.Alphanumerique:
+                case TypeZoneLibreTiersEnum.Alpha:
                     zoneLibreDate.ValeurTexte = DataReaderHelper.GetStringValue(reader, "Valeur");
                     break;
-                case TypeZoneLibreTiersEnum.Numerique:
+                case TypeZoneLibreTiersEnum.Num:
                     // The value is read as nullable, so a NULL in the database stays null instead
                     // of becoming 0.
                     zoneLibreDate.ValeurNumerique = DataReaderHelper.GetNullableValue<decimal>(reader, "Valeur");
                     break;
-                case TypeZoneLibreTiersEnum.SaisieTypeDate:
+                case TypeZoneLibreTiersEnum.Date:
                     // The value is read as nullable, so a NULL in the database stays null instead
                     // of becoming a default date.
                     zoneLibreDate.ValeurDate = DataReaderHelper.GetNullableValue<DateTime>(reader, "Valeur");
@@ -607,7 +607,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                         results.Value = new List<ValeurZoneLibreTiers>();
                         while (reader.Read())
                         {
-                            results.Value.Add(CreationZoneLibreAPartirDataReader(reader, TypeZoneLibreTiersEnum.Alphanumerique));
+                            results.Value.Add(CreationZoneLibreAPartirDataReader(reader, TypeZoneLibreTiersEnum.Alpha));
                         }
                     }
 
@@ -644,7 +644,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                         results.Value = new List<ValeurZoneLibreTiers>();
                         while (reader.Read())
                         {
-                            results.Value.Add(CreationZoneLibreAPartirDataReader(reader, TypeZoneLibreTiersEnum.Numerique));
+                            results.Value.Add(CreationZoneLibreAPartirDataReader(reader, TypeZoneLibreTiersEnum.Num));
                         }
                     }
 

@@ -359,7 +359,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
         public static BusinessResult<List<TiersZoneLibre>> ChargerListeTiersZoneLibre(TypeTiersEnum typeTiers)
         {
             // Loads the free fields of one tiers type for the current domain, then the value lists
-            // of those of type ListeBase.
+            // of those of type Liste.
             BusinessResult<List<TiersZoneLibre>> result = new BusinessResult<List<TiersZoneLibre>>();
             result.Value = new List<TiersZoneLibre>();
 
@@ -398,9 +398,9 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                 //on charge ensuite les différentes valeur des listes de bases associe à cella zone
                 foreach (TiersZoneLibre zone in result.Value)
                 {
-                   // Only ListeBase zones own a list of values; other zone types keep an empty
+                   // Only Liste zones own a list of values; other zone types keep an empty
                    // ValeurZoneLibre.
-                   if (zone.TypeZoneLibre == TypeZoneLibreTiersEnum.ListeBase)
+                   if (zone.TypeZoneLibre == TypeZoneLibreTiersEnum.Liste)
                     {
                         BusinessResult<List<TiersZoneLibreListeValeur>> resultChargerListes= ChargerListeTiersZoneLibreListeValeur(zone.Id);
                         // The values are added before the merge; on failure the loop stops and the

@@ -242,9 +242,9 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
             // requested.
             sqlCmdText.Append("SELECT id ");
 
-            // Without the Base flag only Id is selected, and the reader step must skip the other
+            // Without the Transporteur flag only Id is selected, and the reader step must skip the other
             // columns to match.
-            if (infosACharger.HasFlag(InfosAChargerTransporteurEnum.Base))
+            if (infosACharger.HasFlag(InfosAChargerTransporteurEnum.Transporteur))
             {
                 sqlCmdText.Append(",Code, CodeFormeBT, NbExemplaireBT, LivraisonParNousMeme, VisibleDansLesListes, Actif ");
                 sqlCmdText.Append(",NrAccise, NrClient ");
@@ -310,7 +310,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
             transporteur.Id = DataReaderHelper.GetGuidValue(reader, "Id");
             // Must use the same flag test as ObtenirCommandChargementTransporteur; reading a
             // column that was not selected would fail.
-            if (infosACharger.HasFlag(InfosAChargerTransporteurEnum.Base))
+            if (infosACharger.HasFlag(InfosAChargerTransporteurEnum.Transporteur))
             {
                 transporteur.Code = DataReaderHelper.GetStringValue(reader, "Code");
                 transporteur.CodeFormeBT = DataReaderHelper.GetStringValue(reader, "CodeFormeBT");
