@@ -78,6 +78,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.FonctionInterlocuteurService),
             typeof(GestionCom.Tiers.TaxeGazoleService),
             typeof(GestionCom.Tiers.TypeMessInstService),
+            typeof(GestionCom.Concerto.ParamConcertoService),
         };
 
         public static int Main()
