@@ -102,6 +102,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.FonctionCollaborateurService),
             typeof(GestionCom.Tiers.TypeFacturationPortService),
             typeof(GestionCom.Tiers.TypeRegroupementDocumentService),
+            typeof(GestionCom.Concerto.ParamConcertoService),
         };
 
         public static int Main()
