@@ -6,5 +6,8 @@ namespace Lanlavik.GC.Common
     public abstract partial class UIItemModuleGC<TEntity, TView> : UIItemModule<TEntity, TView>
         where TEntity : class where TView : EntityViewBase<TEntity>, new()
     {
+        protected UIItemModuleGC() { }
+
+        protected UIItemModuleGC(UIModuleOption[] options) : base(options) { }
     }
 }

@@ -36,10 +36,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         }
     }
 
-    public partial class EntityInstancePropertyInitializedEventArgs<TEntity, TView> : EventArgs
+    public partial class EntityInstancePropertyInitializedEventArgs<TEntity, TView> : EntityInstancePropertyBaseEventArgs<TEntity, TView>
         where TEntity : class where TView : ViewBase<TEntity>
     {
         public EntityInstancePropertyInitializedEventArgs(TView view) { EntityView = view; }
-        public TView EntityView { get; private set; }
     }
 }

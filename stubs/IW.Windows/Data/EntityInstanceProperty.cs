@@ -26,19 +26,17 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         }
     }
 
-    public partial class EntityInstancePropertySetDefaultValuesEventArgs<TEntity, TView> : EventArgs
+    public partial class EntityInstancePropertySetDefaultValuesEventArgs<TEntity, TView> : EntityInstancePropertyBaseEventArgs<TEntity, TView>
         where TEntity : class where TView : ViewBase<TEntity>
     {
         public EntityInstancePropertySetDefaultValuesEventArgs(TView view, TEntity newEntity) { EntityView = view; NewEntity = newEntity; }
-        public TView EntityView { get; private set; }
         public TEntity NewEntity { get; private set; }
     }
 
-    public partial class EntityInstancePropertyValidatingEventArgs<TEntity, TView> : EventArgs
+    public partial class EntityInstancePropertyValidatingEventArgs<TEntity, TView> : EntityInstancePropertyBaseEventArgs<TEntity, TView>
         where TEntity : class where TView : ViewBase<TEntity>
     {
         public EntityInstancePropertyValidatingEventArgs(TView view, BusinessResult result) { EntityView = view; BusinessResult = result; }
-        public TView EntityView { get; private set; }
         public BusinessResult BusinessResult { get; private set; }
         public bool Handled { get; set; }
     }

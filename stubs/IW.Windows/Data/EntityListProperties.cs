@@ -36,9 +36,13 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             return entity == null ? null : entity.GetType().GetProperty(name).GetValue(entity, null);
         }
 
-        internal static TItemView Wrap<TItem, TItemView>(TItem item) where TItem : class where TItemView : EntityViewBase<TItem>, new()
+        internal static TItemView Wrap<TItem, TItemView>(TItem item, object parent) where TItem : class where TItemView : EntityViewBase<TItem>, new()
         {
-            return item == null ? null : new TItemView { Entity = item };
+            if (item == null) return null;
+            var view = new TItemView();
+            view.ParentView = parent;
+            view.Entity = item;
+            return view;
         }
     }
 
@@ -55,14 +59,17 @@ namespace Lanlavik.Windows.Data.PropertyDescription
                 return ((KeyValuePair<object, ListView<TItemView>>)cached).Value;
             var items = EntityMember.Get(v.Entity, Name) as IEnumerable;
             var list = new ListView<TItemView>(items == null ? Enumerable.Empty<TItemView>()
-                : items.Cast<TItem>().Select(EntityMember.Wrap<TItem, TItemView>));
+                : items.Cast<TItem>().Select(i => EntityMember.Wrap<TItem, TItemView>(i, v)));
             var entityList = items as IList;
             if (entityList != null)
                 list.NewItem = () =>
                 {
                     var item = (TItem)System.Activator.CreateInstance(typeof(TItem));
                     entityList.Add(item);
-                    return EntityMember.Wrap<TItem, TItemView>(item);
+                    var itemView = new TItemView { ParentView = v };
+                    itemView.MarkAsNew();
+                    itemView.Entity = item;
+                    return itemView;
                 };
             v.ViewValues[Name] = new KeyValuePair<object, ListView<TItemView>>(v.Entity, list);
             return list;
@@ -81,7 +88,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
 
         protected internal override TRefView Read(object view)
         {
-            return EntityMember.Wrap<TRef, TRefView>(EntityMember.Get(((TView)view).Entity, Name) as TRef);
+            return EntityMember.Wrap<TRef, TRefView>(EntityMember.Get(((TView)view).Entity, Name) as TRef, view);
         }
 
         protected internal override void Write(object view, TRefView value)

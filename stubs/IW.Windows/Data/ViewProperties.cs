@@ -10,9 +10,9 @@ using Lanlavik.Windows.Data.Internal;
 namespace Lanlavik.Windows.Data.PropertyDescription
 {
     [Flags]
-    public enum ViewPropertyOptions { None = 0, Designable = 1, Validating = 2 }
+    public enum ViewPropertyOptions { None = 0, Designable = 1, Validating = 2, NotSerialized = 4, Internal = 8 }
 
-    public abstract partial class PropertyBase
+    public abstract partial class PropertyBase : InputPropertyDescriptor
     {
         protected PropertyBase(string name) { Name = name; }
         public string Name { get; private set; }
@@ -25,17 +25,17 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         public CharacterCasing CharacterCasing { get { return (CharacterCasing)_characterCasing; } set { _characterCasing = (int)value; } }
     }
 
-    public abstract partial class ViewProperty<T> : PropertyBase
+    public abstract partial class ViewProperty<T> : PropertyBase, IInputPropertyDescriptor<T>
     {
         protected ViewProperty(string name) : base(name) { }
         protected internal abstract T Read(object view);
         protected internal abstract void Write(object view, T value);
     }
 
-    public abstract partial class UpdatableProperty<TEntity, TView, T> : ViewProperty<T>
+    public abstract partial class UpdatablePropertyDescriptor<TEntity, TView, T> : ValuePropertyDescriptor<TEntity, TView, T>
         where TEntity : class where TView : ViewBase<TEntity>
     {
-        protected UpdatableProperty(string name) : base(name) { }
+        protected UpdatablePropertyDescriptor(string name) : base(name) { }
 
         public event EventHandler<UpdatablePropertyChangingEventArgs<TEntity, TView, T>> Changing;
         public event EventHandler<UpdatablePropertyChangedEventArgs<TEntity, TView, T>> Changed;
@@ -64,7 +64,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     }
 
     /// <summary>A property of the entity, read and written by name on the view's entity.</summary>
-    public partial class EntityValueProperty<TEntity, TView, T> : UpdatableProperty<TEntity, TView, T>
+    public partial class EntityValueProperty<TEntity, TView, T> : UpdatablePropertyDescriptor<TEntity, TView, T>
         where TEntity : class where TView : ViewBase<TEntity>
     {
         public EntityValueProperty(string name) : base(name) { }
@@ -92,7 +92,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     }
 
     /// <summary>A value kept on the view itself (not on the entity).</summary>
-    public partial class ViewValueProperty<TEntity, TView, T> : UpdatableProperty<TEntity, TView, T>
+    public partial class ViewValueProperty<TEntity, TView, T> : UpdatablePropertyDescriptor<TEntity, TView, T>
         where TEntity : class where TView : ViewBase<TEntity>
     {
         public ViewValueProperty(string name) : this(name, ViewPropertyOptions.None) { }
@@ -108,14 +108,12 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         protected override void Store(TView view, T value) { view.ViewValues[Name] = value; }
     }
 
-    public partial class UpdatablePropertyChangingEventArgs<TEntity, TView, T> : EventArgs
+    public partial class UpdatablePropertyChangingEventArgs<TEntity, TView, T> : InputPropertyDescriptorEventArgs<TEntity, TView, T>
         where TEntity : class where TView : ViewBase<TEntity>
     {
         public UpdatablePropertyChangingEventArgs(TView view, PropertyBase property, T currentValue, T proposedValue)
         { EntityView = view; Property = property; CurrentValue = currentValue; ProposedValue = proposedValue; }
-        public TView EntityView { get; private set; }
         public PropertyBase Property { get; private set; }
-        public T CurrentValue { get; private set; }
         public T ProposedValue { get; set; }
         /// <summary>Set to keep the current value.</summary>
         public bool CancelValue { get; set; }
@@ -124,12 +122,11 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         public Lanlavik.Data.BusinessResult BusinessResult { get; } = new Lanlavik.Data.BusinessResult();
     }
 
-    public partial class UpdatablePropertyChangedEventArgs<TEntity, TView, T> : EventArgs
+    public partial class UpdatablePropertyChangedEventArgs<TEntity, TView, T> : InputPropertyDescriptorEventArgs<TEntity, TView, T>
         where TEntity : class where TView : ViewBase<TEntity>
     {
         public UpdatablePropertyChangedEventArgs(TView view, PropertyBase property, T oldValue, T value)
-        { EntityView = view; Property = property; OldValue = oldValue; Value = value; }
-        public TView EntityView { get; private set; }
+        { EntityView = view; Property = property; OldValue = oldValue; Value = value; CurrentValue = value; }
         public PropertyBase Property { get; private set; }
         public T OldValue { get; private set; }
         public T Value { get; private set; }

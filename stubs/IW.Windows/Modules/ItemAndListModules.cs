@@ -82,7 +82,7 @@ namespace Lanlavik.Windows.Data
     public abstract partial class UIItemModule<TEntity, TView> : ViewBase<ItemOfEntity<TEntity>>
         where TEntity : class where TView : EntityViewBase<TEntity>, new()
     {
-        protected UIItemModule() { Manager = new ItemModuleManager(this); CurrentItem = new TView(); }
+        protected UIItemModule() { Manager = new ItemModuleManager(this); CurrentItem = new TView { Module = this }; }
 
         public ItemModuleManager Manager { get; private set; }
 
@@ -103,7 +103,7 @@ namespace Lanlavik.Windows.Data
 
         public partial class ItemModuleManager : ModuleManager
         {
-            internal ItemModuleManager(UIItemModule<TEntity, TView> module) { Owner = module; }
+            protected internal ItemModuleManager(UIItemModule<TEntity, TView> module) { Owner = module; }
             public void MoveCurrentToFirst() { First(); }
         }
     }
@@ -118,7 +118,7 @@ namespace Lanlavik.Windows.Data
         {
             Manager = new ListModuleManager(this);
             CurrentItems = new ListView<TView>();
-            CurrentItems.NewItem = () => new TView { Entity = new TEntity() };
+            CurrentItems.NewItem = NewView;
         }
 
         public ListModuleManager Manager { get; private set; }
@@ -147,7 +147,7 @@ namespace Lanlavik.Windows.Data
         public void SetEntities(IEnumerable<TEntity> entities)
         {
             CurrentItems.Clear();
-            foreach (var entity in entities ?? Enumerable.Empty<TEntity>()) CurrentItems.Add(new TView { Entity = entity });
+            foreach (var entity in entities ?? Enumerable.Empty<TEntity>()) CurrentItems.Add(new TView { Module = this, Entity = entity });
             CurrentItem = CurrentItems.FirstOrDefault();
         }
 
@@ -177,19 +177,12 @@ namespace Lanlavik.Windows.Data
         }
     }
 
-    /// <summary>The UI services a module asks for: one instance per type for the application.</summary>
+    /// <summary>The UI services a module asks for: the shared instance of each type (the one of its DefaultDescription, if any).</summary>
     public static partial class ModuleInstances
     {
-        private static readonly Dictionary<Type, object> Instances = new Dictionary<Type, object>();
-
         public static T For<T>() where T : class, new()
         {
-            lock (Instances)
-            {
-                object instance;
-                if (!Instances.TryGetValue(typeof(T), out instance)) Instances[typeof(T)] = instance = new T();
-                return (T)instance;
-            }
+            return Lanlavik.ComponentModel.ObjectContext.ResolveType<T>();
         }
     }
 }
