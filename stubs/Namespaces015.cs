@@ -62,3 +62,4 @@ namespace Lanlavik.Windows.Runtime.InteropServices { }
 namespace Lanlavik.Windows.Support.Agenda { }
 namespace Lanlavik.Windows.Triggers { }
 namespace Lanlavik.Windows.Utilities { }
+namespace Lanlavik.WinSystem { }

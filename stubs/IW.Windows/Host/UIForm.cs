@@ -38,7 +38,7 @@ namespace Lanlavik.Windows
             {
                 var chosen = choice;
                 var button = new Button { Content = chosen.ToString(), IsDefault = chosen == DialogResult.OK || chosen == DialogResult.Yes, IsCancel = chosen == DialogResult.Cancel };
-                button.Click += (s, e) => { result = chosen; _host.Close(); };
+                button.Click += (s, e) => { var answer = OnDialogButtonClick(chosen); if (answer == DialogResult.None) return; result = answer; _host.Close(); };
                 bar.Children.Add(button);
             }
             var panel = new DockPanel();

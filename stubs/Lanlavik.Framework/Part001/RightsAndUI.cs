@@ -98,6 +98,10 @@ namespace Lanlavik.Windows
         Ignore,
         Yes,
         No,
+        // The same result as OK, under the spelling most files use.
+        Ok = OK,
+        // No file shows its code.
+        Send,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
@@ -171,7 +175,7 @@ namespace Lanlavik.Windows.Data
     public static partial class UIBusinessResultHelper
     {
         /// <summary>Shows the violations of the result, if it holds any (only its errors when onlyErrors).</summary>
-        public static void ShowViolations(BusinessResult result, bool onlyErrors)
+        public static void ShowViolations(this BusinessResult result, bool onlyErrors)
         {
             if (result == null)
             {

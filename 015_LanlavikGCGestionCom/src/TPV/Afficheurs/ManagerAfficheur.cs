@@ -400,7 +400,7 @@ namespace Lanlavik.GC.GestionCom.TPV.Afficheurs
             sbLigneSup.Append(' ');
 
             // montant et devise
-            string montantChaine = montantTTCTicket.Value.ToString(StringFormatHelperGC.FormatTextMonetaire(devise), CultureInfo.CurrentCulture);
+            string montantChaine = montantTTCTicket.Value.ToString(StringFormatHelperGC.FormatTextMonetaire(devise, false), CultureInfo.CurrentCulture);
             // montantTTCTicket must have a value, because .Value above throws
             // InvalidOperationException on null. The alignment below assumes the currency symbol
             // is one char.
