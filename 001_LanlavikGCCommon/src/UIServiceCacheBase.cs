@@ -9,7 +9,7 @@ namespace Lanlavik.GC.Common
     /// </summary>
     public abstract class UIServiceCacheBase<TSelf, TTechnicalKey, TEntity>
         : UIAncServiceCacheBase<TSelf, TTechnicalKey, TEntity>, MIBEVIOServiceCacheBase<TTechnicalKey, TEntity>
-        where TSelf : UIServiceCacheBase<TSelf, TTechnicalKey, TEntity>, new()
+        where TSelf : UIAncServiceCacheBase<TSelf, TTechnicalKey, TEntity>, new()
         where TEntity : class
     {
         #region Constructeur

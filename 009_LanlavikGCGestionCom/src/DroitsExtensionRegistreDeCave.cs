@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
+using Lanlavik.GC.Common.Droits;
 using Lanlavik.GC.GestionCom.Stock;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;

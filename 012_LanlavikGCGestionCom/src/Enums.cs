@@ -175,7 +175,11 @@ namespace Lanlavik.GC.GestionCom.Compta
         /// distinct value.
         /// </summary>
         [EnumValueDescription("Tout")]
-        Tout = 4
+        Tout = 4,
+
+        // No file shows its code (the mixed VAT code of the accounting product).
+        [EnumValueDescription("TVAReelle")]
+        TVAReelle = 8
     }
 
     /// <summary>
@@ -222,7 +226,25 @@ namespace Lanlavik.GC.GestionCom.Compta
         Caisse,
 
         [EnumValueDescription("Cooperative")]
-        Cooperative
+        Cooperative,
+
+        // The members below: no file shows their codes (the accounting product's journal types).
+        [EnumValueDescription("Avis")]
+        Avis,
+        [EnumValueDescription("Bordereau")]
+        Bordereau,
+        [EnumValueDescription("CPC")]
+        CPC,
+        [EnumValueDescription("Immobilisation")]
+        Immobilisation,
+        [EnumValueDescription("OperationCourante")]
+        OperationCourante,
+        [EnumValueDescription("PaimentTIP")]
+        PaimentTIP,
+        [EnumValueDescription("Relance")]
+        Relance,
+        [EnumValueDescription("Reapprovisionnement")]
+        Reapprovisionnement
     }
 
     /// <summary>
@@ -243,6 +265,19 @@ namespace Lanlavik.GC.GestionCom.Compta
 
         [EnumValueDescription("", "ge")]
         ge = 4,
+
+        // The members below: no file shows their codes.
+        [EnumValueDescription("", "CompteTiersClient")]
+        CompteTiersClient = 8,
+
+        [EnumValueDescription("", "CompteTiersFournisseur")]
+        CompteTiersFournisseur = 16,
+
+        [EnumValueDescription("", "Tous")]
+        Tous = au | ce | ge | CompteTiersClient | CompteTiersFournisseur,
+
+        [EnumValueDescription("", "ToutesCompta")]
+        ToutesCompta = Tous,
     }
 
     /// <summary>
@@ -389,6 +424,10 @@ namespace Lanlavik.GC.GestionCom.Compta
         /// Prendre en compte tous les comptes
         /// </summary>
         Tout = 67108864,
+
+        // The members below: no file shows their values.
+        IntervalleCompteGene = 134217728,
+        PROVISION_CONGE = 268435456,
     }
 
     /// <summary>

@@ -278,8 +278,8 @@ namespace Lanlavik.GC.GestionCom.Compta
         {
             // TypeCompte is a flags enum, and "no filter" means all three account families are
             // requested together.
-            return criteres.IntervalleCompte == IntervalleCompteEnum.TousComptes &&
-                criteres.TypeCompte.HasFlag(TypeCompte.CompteGeneral) &&
+            return criteres.IntervalleCompte == IntervalleCompteEnum.Tout &&
+                criteres.TypeCompte.HasFlag(TypeCompte.ge) &&
                 criteres.TypeCompte.HasFlag(TypeCompte.CompteTiersClient) &&
                 criteres.TypeCompte.HasFlag(TypeCompte.CompteTiersFournisseur);
         }
@@ -372,7 +372,7 @@ namespace Lanlavik.GC.GestionCom.Compta
                     compte.TypeCompte = TypeCompte.CompteTiersFournisseur;
                     break;
                 case TypeCompteV1.NonDefini:
-                    compte.TypeCompte = TypeCompte.CompteGeneral;
+                    compte.TypeCompte = TypeCompte.ge;
                     break;
             }
 
@@ -452,7 +452,7 @@ namespace Lanlavik.GC.GestionCom.Compta
         public BusinessResult<bool> TesterAppartenanceCompteAIntervalle(IntervalleCompteEnum intervalle, string compteATester)
         {
             var businessResultat = new BusinessResult<bool>();
-            if (IntervalleCompteEnum.TousComptes == intervalle)
+            if (IntervalleCompteEnum.Tout == intervalle)
             {
                 businessResultat.Value = true;
                 return businessResultat;

@@ -45,58 +45,58 @@ namespace Lanlavik.GC.GestionCom.Compta
             // not matter, only that no two starts collide.
             var myDictionnaire = new Dictionary<string, string>().AsEnumerable(); 
             // key is a flags value, so several classes can be combined. Broad and narrow classes,
-            // such as CLASSE_4 with CLASSE_47, yield separate overlapping ranges with different
+            // such as Classe4 with Classe47, yield separate overlapping ranges with different
             // starts, and both are kept.
-            if (key.HasFlag(IntervalleCompteEnum.CLASSE_411a418))
+            if (key.HasFlag(IntervalleCompteEnum.Classe411a418))
             {
                 myDictionnaire = myDictionnaire.Concat(new Dictionary<string, string>
                 {
                     {"4110000000","4189999999"}
                 });
             }
-            if (key.HasFlag(IntervalleCompteEnum.CLASSE_419))
+            if (key.HasFlag(IntervalleCompteEnum.Classe419))
             {
                 myDictionnaire = myDictionnaire.Concat(new Dictionary<string, string>
                 {
                     {"4190000000","4199999999"}
                 });
             }
-            if (key.HasFlag(IntervalleCompteEnum.CLASSE_5))
+            if (key.HasFlag(IntervalleCompteEnum.Classe5))
             {
                 myDictionnaire = myDictionnaire.Concat(new Dictionary<string, string>
                 {
                     {"5000000000","5999999999"}
                 });
             }
-            if (key.HasFlag(IntervalleCompteEnum.CLASSE_6))
+            if (key.HasFlag(IntervalleCompteEnum.Classe6))
             {
                 myDictionnaire = myDictionnaire.Concat(new Dictionary<string, string>
                 {
                     {"6000000000","6999999999"}
                 });
             }
-            if (key.HasFlag(IntervalleCompteEnum.CLASSE_7))
+            if (key.HasFlag(IntervalleCompteEnum.Classe7))
             {
                 myDictionnaire = myDictionnaire.Concat(new Dictionary<string, string>
                 {
                     {"7000000000","7999999999"}
                 });
             }
-            if (key.HasFlag(IntervalleCompteEnum.CLASSE_4))
+            if (key.HasFlag(IntervalleCompteEnum.Classe4))
             {
                 myDictionnaire = myDictionnaire.Concat(new Dictionary<string, string>
                 {
                     {"4000000000","4999999999"}
                 });
             }
-            if (key.HasFlag(IntervalleCompteEnum.CLASSE_47))
+            if (key.HasFlag(IntervalleCompteEnum.Classe47))
             {
                 myDictionnaire = myDictionnaire.Concat(new Dictionary<string, string>
                 {
                     {"4700000000","4799999999"}
                 });
             }
-            if (key.HasFlag(IntervalleCompteEnum.CLASSE_401a408))
+            if (key.HasFlag(IntervalleCompteEnum.Classe401a408))
             {
                 myDictionnaire = myDictionnaire.Concat(new Dictionary<string, string>
                 {
@@ -104,8 +104,8 @@ namespace Lanlavik.GC.GestionCom.Compta
                 });
             }
             // This flag adds selected sub-ranges of classes 6 and 7, not the whole classes. It can
-            // be combined with CLASSE_6 or CLASSE_7 because no start values coincide.
-            if (key.HasFlag(IntervalleCompteEnum.CLASSE_6_et_7))
+            // be combined with Classe6 or Classe7 because no start values coincide.
+            if (key.HasFlag(IntervalleCompteEnum.Classe6et7))
             {
                 myDictionnaire = myDictionnaire.Concat(new Dictionary<string, string>
                 {
@@ -117,7 +117,7 @@ namespace Lanlavik.GC.GestionCom.Compta
                     {"6700000000","6799999999"}
                 });
             }
-            if (key.HasFlag(IntervalleCompteEnum.CLASSE_409))
+            if (key.HasFlag(IntervalleCompteEnum.Classe409))
             {
                 myDictionnaire = myDictionnaire.Concat(new Dictionary<string, string>
                 {
@@ -146,11 +146,11 @@ namespace Lanlavik.GC.GestionCom.Compta
                     {"7717000000", "7717999999"}
                 });
             }
-            if (key.HasFlag(IntervalleCompteEnum.PAIE_PREV_CHO))
+            if (key.HasFlag(IntervalleCompteEnum.Intervalle16))
             {
                 // The first argument is the interval number known to the general-ledger service
                 // for this category. The flag is used only as the cache key.
-                tmpResult = DonnerIntervalle(16, IntervalleCompteEnum.PAIE_PREV_CHO);
+                tmpResult = DonnerIntervalle(16, IntervalleCompteEnum.Intervalle16);
                 result.Merge(tmpResult);
                 // IsSuccess is tested on the accumulated result, not on tmpResult. After one
                 // payroll fetch fails, every later category is still requested and merged, but
@@ -161,117 +161,117 @@ namespace Lanlavik.GC.GestionCom.Compta
                     myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
                 }
             }
-            if (key.HasFlag(IntervalleCompteEnum.PAIE_PREV_RETRAITE))
+            if (key.HasFlag(IntervalleCompteEnum.Intervalle15))
             {
-                tmpResult = DonnerIntervalle(15, IntervalleCompteEnum.PAIE_PREV_RETRAITE);
+                tmpResult = DonnerIntervalle(15, IntervalleCompteEnum.Intervalle15);
                 result.Merge(tmpResult);
                 if (result.IsSuccess)
                 {
                     myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
                 }
             }
-            if (key.HasFlag(IntervalleCompteEnum.PAIE_CP_ACQUIS))
+            if (key.HasFlag(IntervalleCompteEnum.Intervalle132))
             {
-                tmpResult = DonnerIntervalle(132, IntervalleCompteEnum.PAIE_CP_ACQUIS);
+                tmpResult = DonnerIntervalle(132, IntervalleCompteEnum.Intervalle132);
                 result.Merge(tmpResult);
                 if (result.IsSuccess)
                 {
                     myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
                 }
             }
-            if (key.HasFlag(IntervalleCompteEnum.PAIE_CP_UTILISES))
+            if (key.HasFlag(IntervalleCompteEnum.Intervalle133))
             {
-                tmpResult = DonnerIntervalle(133, IntervalleCompteEnum.PAIE_CP_UTILISES);
+                tmpResult = DonnerIntervalle(133, IntervalleCompteEnum.Intervalle133);
                 result.Merge(tmpResult);
                 if (result.IsSuccess)
                 {
                     myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
                 }
             }
-            if (key.HasFlag(IntervalleCompteEnum.PAIE_CP_RACHAT))
+            if (key.HasFlag(IntervalleCompteEnum.Intervalle134))
             {
-                tmpResult = DonnerIntervalle(134, IntervalleCompteEnum.PAIE_CP_RACHAT);
+                tmpResult = DonnerIntervalle(134, IntervalleCompteEnum.Intervalle134);
                 result.Merge(tmpResult);
                 if (result.IsSuccess)
                 {
                     myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
                 }
             }
-            if (key.HasFlag(IntervalleCompteEnum.PAIE_CP_CEDES))
+            if (key.HasFlag(IntervalleCompteEnum.Intervalle135))
             {
-                tmpResult = DonnerIntervalle(135, IntervalleCompteEnum.PAIE_CP_CEDES);
+                tmpResult = DonnerIntervalle(135, IntervalleCompteEnum.Intervalle135);
                 result.Merge(tmpResult);
                 if (result.IsSuccess)
                 {
                     myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
                 }
             }
-            if (key.HasFlag(IntervalleCompteEnum.PAIE_JOURS_AN))
+            if (key.HasFlag(IntervalleCompteEnum.Intervalle128))
             {
-                tmpResult = DonnerIntervalle(128, IntervalleCompteEnum.PAIE_JOURS_AN);
+                tmpResult = DonnerIntervalle(128, IntervalleCompteEnum.Intervalle128);
                 result.Merge(tmpResult);
                 if (result.IsSuccess)
                 {
                     myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
                 }
             }
-            if (key.HasFlag(IntervalleCompteEnum.PAIE_JOURS_UTILISES))
+            if (key.HasFlag(IntervalleCompteEnum.Intervalle129))
             {
-                tmpResult = DonnerIntervalle(129, IntervalleCompteEnum.PAIE_JOURS_UTILISES);
+                tmpResult = DonnerIntervalle(129, IntervalleCompteEnum.Intervalle129);
                 result.Merge(tmpResult);
                 if (result.IsSuccess)
                 {
                     myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
                 }
             }
-            if (key.HasFlag(IntervalleCompteEnum.PAIE_JOURS_RACHAT))
+            if (key.HasFlag(IntervalleCompteEnum.Intervalle130))
             {
-                tmpResult = DonnerIntervalle(130, IntervalleCompteEnum.PAIE_JOURS_RACHAT);
+                tmpResult = DonnerIntervalle(130, IntervalleCompteEnum.Intervalle130);
                 result.Merge(tmpResult);
                 if (result.IsSuccess)
                 {
                     myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
                 }
             }
-            if (key.HasFlag(IntervalleCompteEnum.PAIE_GEN_BRUT))
+            if (key.HasFlag(IntervalleCompteEnum.Intervalle1))
             {
-                tmpResult = DonnerIntervalle(1, IntervalleCompteEnum.PAIE_GEN_BRUT);
+                tmpResult = DonnerIntervalle(1, IntervalleCompteEnum.Intervalle1);
                 result.Merge(tmpResult);
                 if (result.IsSuccess)
                 {
                     myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
                 }
             }
-            if (key.HasFlag(IntervalleCompteEnum.PAIE_COM_INTERVIENNANTS))
+            if (key.HasFlag(IntervalleCompteEnum.Intervalle5))
             {
-                tmpResult = DonnerIntervalle(5, IntervalleCompteEnum.PAIE_COM_INTERVIENNANTS);
+                tmpResult = DonnerIntervalle(5, IntervalleCompteEnum.Intervalle5);
                 result.Merge(tmpResult);
                 if (result.IsSuccess)
                 {
                     myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
                 }
             }
-            if (key.HasFlag(IntervalleCompteEnum.PAIE_CHAR_PATRO))
+            if (key.HasFlag(IntervalleCompteEnum.Intervalle7))
             {
-                tmpResult = DonnerIntervalle(7, IntervalleCompteEnum.PAIE_CHAR_PATRO);
+                tmpResult = DonnerIntervalle(7, IntervalleCompteEnum.Intervalle7);
                 result.Merge(tmpResult);
                 if (result.IsSuccess)
                 {
                     myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
                 }
             }
-            if (key.HasFlag(IntervalleCompteEnum.PAIE_IMP_PREL_SOURCE))
+            if (key.HasFlag(IntervalleCompteEnum.Intervalle8))
             {
-                tmpResult = DonnerIntervalle(8, IntervalleCompteEnum.PAIE_IMP_PREL_SOURCE);
+                tmpResult = DonnerIntervalle(8, IntervalleCompteEnum.Intervalle8);
                 result.Merge(tmpResult);
                 if (result.IsSuccess)
                 {
                     myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
                 }
             }
-            if (key.HasFlag(IntervalleCompteEnum.PAIE_REP_CP_PASSE))
+            if (key.HasFlag(IntervalleCompteEnum.Intervalle24))
             {
-                tmpResult = DonnerIntervalle(24, IntervalleCompteEnum.PAIE_REP_CP_PASSE );
+                tmpResult = DonnerIntervalle(24, IntervalleCompteEnum.Intervalle24 );
                 result.Merge(tmpResult);
                 if (result.IsSuccess)
                 {

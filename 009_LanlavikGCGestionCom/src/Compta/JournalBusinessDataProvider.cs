@@ -221,7 +221,7 @@ namespace Lanlavik.GC.GestionCom.Compta
                     journal.TypeJournal = TypeJournal.Avis;
                     break;
                 case TypeJournalV1.OD:
-                    journal.TypeJournal = TypeJournal.OD;
+                    journal.TypeJournal = TypeJournal.OperationsDiverses;
                     break;
                 case TypeJournalV1.Aucun:
                     journal.TypeJournal = TypeJournal.Aucun;

@@ -138,8 +138,8 @@ namespace Lanlavik.GC.GestionCom.Compta {
 		private BusinessResult<Cache<string, TaxeValeurAjoutee>> DonneCacheTvaSociete(CriteresListeTva criteres) {
 			BusinessResult<Cache<string, TaxeValeurAjoutee>> result = new BusinessResult<Cache<string, TaxeValeurAjoutee>>();
 			
-			if (!InfosDossierUIContext.DefaultContext.PossedeLicenceTortaLia) {
-				result.AddError(BusinessErrorKindsGestionCom.ListeParamComptable.LicenceTortaLiaNonActivee, BusinessErrorResGestionCom.ListeParamComptable.TvaLicenceTortaLiaNonActivee);
+			if (!InfosDossierUIContext.DefaultContext.PossedeLicenceIsaCompta) {
+				result.AddError(BusinessErrorKindsGestionCom.ListeParamComptable.LicenceIsaComptaNonActivee, BusinessErrorResGestionCom.ListeParamComptable.TvaLicenceIsaComptaNonActivee);
 				return result;
 			}
 
@@ -196,7 +196,7 @@ namespace Lanlavik.GC.GestionCom.Compta {
 		private static bool TesterAppartenanceTvaATypeTVA(TypeTVA typeTVACriteres, TypeTVA typeTVAATester) {
 			// TutsTVA in the criteria accepts every type, including a VAT whose type was never set
 			// by the mapping switch.
-			if (typeTVACriteres == TypeTVA.TutsTVA) {
+			if (typeTVACriteres == TypeTVA.Tout) {
 				return true;
 			}
 			return typeTVACriteres == typeTVAATester;
@@ -267,11 +267,11 @@ namespace Lanlavik.GC.GestionCom.Compta {
 			switch (tvav1.TypeCode) {
 				// Any other type code leaves TypeTVA at its default value.
 				case TypeCodeTvaV1.TVAAchat: {
-					result.Identification.TypeTVA = TypeTVA.TVAAchat;
+					result.Identification.TypeTVA = TypeTVA.Achat;
 					break;
 				}
 				case TypeCodeTvaV1.TVAVente: {
-					result.Identification.TypeTVA = TypeTVA.TVAVente;
+					result.Identification.TypeTVA = TypeTVA.Vente;
 					break;
 				}
 				case TypeCodeTvaV1.TVAMixte: {

@@ -11,6 +11,7 @@ using Lanlavik.GC.GestionCom.Divers;
 using Lanlavik.GC.Common.Divers.Integrite;
 using Lanlavik.GC.Common.Interop;
 using Lanlavik.IO;
+using Lanlavik.Runtime.InteropServices;
 using Lanlavik.Runtime.InteropServices.Serialization;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Configuration;

@@ -32,11 +32,11 @@ namespace Lanlavik.GC.GestionCom.Tiers
 		public BusinessResult<IEnumerable<FamilleTiers>> DonnerListeFiltre(TypeTiersEnum typeTiers)
 		{
 			BusinessResult<IEnumerable<FamilleTiers>> business = base.DonnerListe();
-			if (typeTiers == TypeTiersEnum.Client)
+			if (typeTiers == TypeTiersEnum.Cli)
 			{
 				business.Value = business.Value.Where((FamilleTiers x) => x.FamilleClient);
 			}
-			else if (typeTiers == TypeTiersEnum.Fournisseur)
+			else if (typeTiers == TypeTiersEnum.Four)
 			{
 				business.Value = business.Value.Where((FamilleTiers x) => x.FamilleFournisseur);
 			}

@@ -6,7 +6,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.Common.UI;
 using Lanlavik.ServiceModel;
-using InfosAChargerTransporteurEnum = Lanlavik.GC.Common.Tiers.InfosAChargerTransporteurEnum;
+using InfosAChargerTransporteurEnum = Lanlavik.GC.GestionCom.Tiers.InfosAChargerTransporteurEnum;
 
 namespace Lanlavik.GC.GestionCom.Tiers
 {

@@ -20,5 +20,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// </summary>
         Transporteur = 1,
 
+        // No file shows its value: every part of the carrier.
+        Tous = -1,
+
     }
 }

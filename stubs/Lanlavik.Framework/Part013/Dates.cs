@@ -12,6 +12,7 @@ namespace Lanlavik
         DateOnly,
         Day,
         DayMonthYear,
+        Days,
     }
 
     public static partial class DateHelper

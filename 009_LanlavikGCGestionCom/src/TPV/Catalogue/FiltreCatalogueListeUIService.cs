@@ -2,6 +2,7 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Produits;
+using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
 using System;
 using System.Collections.Generic;

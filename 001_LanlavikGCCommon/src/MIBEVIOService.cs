@@ -1,0 +1,9 @@
+namespace Lanlavik.GC.Common
+{
+    /// <summary>
+    /// Contrat sous lequel les services UI de GestionCom sont exportés (MEF).
+    /// </summary>
+    public interface MIBEVIOService
+    {
+    }
+}
