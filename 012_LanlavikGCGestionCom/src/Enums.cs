@@ -144,6 +144,28 @@ namespace Lanlavik.GC.GestionCom
         /// </summary>
         [EnumMember]
         NomencMultipleDegorgementClient = 16,
+
+        // The members below: no file shows their values (the multiple bill-of-materials settings per output kind).
+        [EnumMember]
+        NomenclatureMultipleFicheTiers = 17,
+        [EnumMember]
+        NomenclatureMultipleFicheTiersClient = 18,
+        [EnumMember]
+        NomenclatureMultipleMouvementStock = 19,
+        [EnumMember]
+        NomenclatureMultipleMouvementStockClient = 20,
+        [EnumMember]
+        NomenclatureMultiplePiece = 21,
+        [EnumMember]
+        NomenclatureMultiplePieceClient = 22,
+        [EnumMember]
+        NomenclatureMultipleTiersPG = 23,
+        [EnumMember]
+        NomenclatureMultipleTiersPGClient = 24,
+        [EnumMember]
+        NomenclatureMultipleMyPlanning = 25,
+        [EnumMember]
+        NomenclatureMultipleMyPlanningClient = 26,
     }
 }
 

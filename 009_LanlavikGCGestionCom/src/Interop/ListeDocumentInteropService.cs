@@ -51,12 +51,12 @@ namespace Lanlavik.GC.GestionCom.Interop
             string donnees = "";
             // Each origin opens its own native list; the checks are exclusive because the enum
             // holds a single value.
-            if (typeDocACharger == ParametreCst.OrigineExpeEnum.Ventes)
+            if (typeDocACharger == ParametreCst.OrigineExpeEnum.Vente)
             {
                 donnees = ExecuteToNativeWorld(CommandOuvrirListeDocument, "");    
             }
 
-            if (typeDocACharger == ParametreCst.OrigineExpeEnum.AchatsVente)
+            if (typeDocACharger == ParametreCst.OrigineExpeEnum.Achat)
             {
                 donnees = ExecuteToNativeWorld(CommandOuvrirListeDocumentAc, "");    
             }

@@ -71,15 +71,6 @@ namespace Lanlavik.Data
             return value is Enum ? value.GetType().Name + "_" + value : value.ToString();
         }
     }
-
-    /// <summary>Reads objects written in the XML of the data contracts.</summary>
-    public static partial class SoapFormater
-    {
-        public static void Deserialize<T>(Stream stream, out T value)
-        {
-            value = (T)new DataContractSerializer(typeof(T)).ReadObject(stream);
-        }
-    }
 }
 
 namespace Lanlavik.Diagnostics
