@@ -19,7 +19,7 @@ namespace Lanlavik.GC.Common.Interop
             objet = SerializeHelper.Deserialize<T>(xml);
         }
 
-        public static StringCollectionContainer2 IEnumerableStringToStringCollectionContainer2(IEnumerable<string> chaines)
+        public static StringCollectionContainer2 IEnumerableStringToStringCollectionContainer2(this IEnumerable<string> chaines)
         {
             var container = new StringCollectionContainer2();
             container.Items.AddRange(chaines.Select(chaine => new StringContainer2 { Valeur = chaine }));

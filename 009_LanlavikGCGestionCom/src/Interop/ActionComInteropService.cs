@@ -139,11 +139,11 @@ namespace Lanlavik.GC.GestionCom.Interop
 
         public void SynchroniserEvenement(Guid idEvenement, GRCTypeEvenementEnum typeEvenement)
         {
-            // Rdv and Tache each have a dedicated command; Temoignage, Appel and Mail share the
+            // RendezVous and Tache each have a dedicated command; Temoignage, Appel and EMail share the
             // generic one. Any other type sends nothing.
             switch (typeEvenement)
             {
-                case GRCTypeEvenementEnum.Rdv:
+                case GRCTypeEvenementEnum.RendezVous:
                     ExecuteToNativeWorld(CommandSynchroniserEvenementRdv, idEvenement.ToString());
                     break;
                 case GRCTypeEvenementEnum.Tache:
@@ -151,7 +151,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     break;
                 case GRCTypeEvenementEnum.Temoignage:
                 case GRCTypeEvenementEnum.Appel:
-                case GRCTypeEvenementEnum.Mail:
+                case GRCTypeEvenementEnum.EMail:
                     ExecuteToNativeWorld(CommandSynchroniserEvenementAutre, idEvenement.ToString());
                     break;
             }

@@ -42,6 +42,15 @@ namespace Lanlavik.GC.GestionCom.GRC
         /// </summary>
         [EnumMember]
         [EnumValueDescription("Courrier", "COURRIER")]
-        Courrier
+        Courrier,
+
+        // The members below: no file shows their codes.
+        [EnumMember]
+        [EnumValueDescription("Temoignage", "Temoignage")]
+        Temoignage,
+
+        [EnumMember]
+        [EnumValueDescription("Appel", "Appel")]
+        Appel
     }
 }
