@@ -40,3 +40,4 @@ namespace Lanlavik.GC.ComptaMat.Tiers.Entities { }
 namespace Lanlavik.GC.DB { }
 namespace Lanlavik.GC.Declaration.CommonEntities { }
 namespace Lanlavik.ServiceModel.Demande { }
+namespace Lanlavik.IW { }

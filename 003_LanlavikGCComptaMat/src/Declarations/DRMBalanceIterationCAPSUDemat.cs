@@ -47,7 +47,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         }
 
         [DataMember]
-        public TypeConditionnementEnum TypeConditionnement
+        public TypeConditionnementEnum? TypeConditionnement
         {
             get;
             set;

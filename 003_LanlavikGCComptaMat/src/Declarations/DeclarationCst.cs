@@ -90,7 +90,17 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             [EnumValueDescription("ANNUE", "ANNUE")]
             [EnumMember()]
-            Annuel = 2
+            Annuel = 2,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumValueDescription("Mensuelle", "Mensuelle")]
+            [EnumMember()]
+            Mensuelle = 3,
+            [EnumValueDescription("Trimestrielle", "Trimestrielle")]
+            [EnumMember()]
+            Trimestrielle = 4,
+            [EnumValueDescription("Semestrielle", "Semestrielle")]
+            [EnumMember()]
+            Semestrielle = 5,
 
         }
 
@@ -106,7 +116,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             [EnumValueDescription("TRIME", "TRIME")]
             [EnumMember()]
-            Trimestriel = 1
+            Trimestriel = 1,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumValueDescription("Mensuelle", "Mensuelle")]
+            [EnumMember()]
+            Mensuelle = 2,
+            [EnumValueDescription("Trimestrielle", "Trimestrielle")]
+            [EnumMember()]
+            Trimestrielle = 3,
         }
 
         /// <summary>
@@ -171,7 +188,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             Stock,
 
             [EnumMember]
-            Mouvement
+            Mouvement,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            STK,
+            [EnumMember]
+            Initial,
+            [EnumMember]
+            Mouvemente,
         }
 
         /// <summary>
@@ -193,6 +217,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             Definitive = 1,
             [EnumValueDescription("SeulVins", "SeulVins")]
             SeulVins,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumValueDescription("Statistique", "Statistique")]
+            Statistique,
         }
 
         public enum SensEcritureDRM
@@ -401,6 +428,43 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             [EnumValueDescription("Dontsortienregime", "Dontsortienregime")]
             [EnumMember()]
             Dontsortienregime,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumValueDescription("DroitSuspendu", "DroitSuspendu")]
+            [EnumMember()]
+            DroitSuspendu,
+            [EnumValueDescription("StockInitial", "StockInitial")]
+            [EnumMember()]
+            StockInitial,
+            [EnumValueDescription("Stock", "Stock")]
+            [EnumMember()]
+            Stock,
+            [EnumValueDescription("EnCoursDestination", "EnCoursDestination")]
+            [EnumMember()]
+            EnCoursDestination,
+            [EnumValueDescription("EnInstanceDAcquitt", "EnInstanceDAcquitt")]
+            [EnumMember()]
+            EnInstanceDAcquitt,
+            [EnumValueDescription("ResultatCalcul", "ResultatCalcul")]
+            [EnumMember()]
+            ResultatCalcul,
+            [EnumValueDescription("LigneMvt", "LigneMvt")]
+            [EnumMember()]
+            LigneMvt,
+            [EnumValueDescription("LigneStockDepart", "LigneStockDepart")]
+            [EnumMember()]
+            LigneStockDepart,
+            [EnumValueDescription("ArticleVinAlcool", "ArticleVinAlcool")]
+            [EnumMember()]
+            ArticleVinAlcool,
+            [EnumValueDescription("StockEntreeVinAlc", "StockEntreeVinAlc")]
+            [EnumMember()]
+            StockEntreeVinAlc,
+            [EnumValueDescription("LigneSortie", "LigneSortie")]
+            [EnumMember()]
+            LigneSortie,
+            [EnumValueDescription("LigneEntree", "LigneEntree")]
+            [EnumMember()]
+            LigneEntree,
         }
     }
 }

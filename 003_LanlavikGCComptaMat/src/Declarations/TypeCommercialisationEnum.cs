@@ -25,5 +25,15 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         [EnumMember]
         [EnumValueDescription("ConsommableDefinitivementComptaMat", "ConsommableDefinitivementComptaMat")]
         ConsommableDefinitivementComptaMat,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        [EnumValueDescription("CommercialisationVertMoins15Mois", "CommercialisationVertMoins15Mois")]
+        CommercialisationVertMoins15Mois,
+        [EnumMember]
+        [EnumValueDescription("Expedition", "Expedition")]
+        Expedition,
+        [EnumMember]
+        [EnumValueDescription("Vente", "Vente")]
+        Vente,
     }
 }

@@ -16,6 +16,19 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         BagInBox = 1,
         ///<remarks>"Vrac"</remarks>
         [EnumValueDescription("VRAC", "VRAC")]
-        Vrac = 2
+        Vrac = 2,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumValueDescription("Lie", "Lie")]
+        Lie = 3,
+        [EnumValueDescription("Sac", "Sac")]
+        Sac = 4,
+        [EnumValueDescription("Godet", "Godet")]
+        Godet = 5,
+        [EnumValueDescription("Cubitainer", "Cubitainer")]
+        Cubitainer = 6,
+        [EnumValueDescription("BIBERON", "BIBERON")]
+        BIBERON = 7,
+        [EnumValueDescription("Normal", "Normal")]
+        Normal = 8,
     }
 }

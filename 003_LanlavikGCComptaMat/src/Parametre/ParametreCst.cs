@@ -607,6 +607,19 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 
         #region ParamRegionCode
         /// <summary>
+        /// The numbers (INSEE codes) of the departments whose production communes decide the GAMMA
+        /// sending mode (CommuneProduction.Departement).
+        /// </summary>
+        public static class Departement
+        {
+            public static readonly string CHARENTE = "16";
+            public static readonly string CHARENTE_MARITIME = "17";
+            public static readonly string GERS = "32";
+            public static readonly string LANDES = "40";
+            public static readonly string LOT_ET_GARONNE = "47";
+        }
+
+        /// <summary>
         /// ParamRegionCode
         /// </summary>
         public static class ParamRegionCode
@@ -1474,6 +1487,166 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("VinQPC", "VinQPC")]
             VinQPC,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            [EnumValueDescription("Vrac", "Vrac")]
+            Vrac,
+            [EnumMember]
+            [EnumValueDescription("AvecAcquittementDAA", "AvecAcquittementDAA")]
+            AvecAcquittementDAA,
+            [EnumMember]
+            [EnumValueDescription("R52", "R52")]
+            R52,
+            [EnumMember]
+            [EnumValueDescription("SoumisAcciseDroitPaye", "SoumisAcciseDroitPaye")]
+            SoumisAcciseDroitPaye,
+            [EnumMember]
+            [EnumValueDescription("R51", "R51")]
+            R51,
+            [EnumMember]
+            [EnumValueDescription("R81", "R81")]
+            R81,
+            [EnumMember]
+            [EnumValueDescription("Perso", "Perso")]
+            Perso,
+            [EnumMember]
+            [EnumValueDescription("MiseAConsommationEnFR", "MiseAConsommationEnFR")]
+            MiseAConsommationEnFR,
+            [EnumMember]
+            [EnumValueDescription("CommercialisationFR", "CommercialisationFR")]
+            CommercialisationFR,
+            [EnumMember]
+            [EnumValueDescription("DAI", "DAI")]
+            DAI,
+            [EnumMember]
+            [EnumValueDescription("DominanteVin", "DominanteVin")]
+            DominanteVin,
+            [EnumMember]
+            [EnumValueDescription("Acquitte", "Acquitte")]
+            Acquitte,
+            [EnumMember]
+            [EnumValueDescription("Detaillant", "Detaillant")]
+            Detaillant,
+            [EnumMember]
+            [EnumValueDescription("NormalPriv", "NormalPriv")]
+            NormalPriv,
+            [EnumMember]
+            [EnumValueDescription("Bouteille", "Bouteille")]
+            Bouteille,
+            [EnumMember]
+            [EnumValueDescription("Expedition", "Expedition")]
+            Expedition,
+            [EnumMember]
+            [EnumValueDescription("CRDP", "CRDP")]
+            CRDP,
+            [EnumMember]
+            [EnumValueDescription("DansEtablissement", "DansEtablissement")]
+            DansEtablissement,
+            [EnumMember]
+            [EnumValueDescription("ConsommationParticulier", "ConsommationParticulier")]
+            ConsommationParticulier,
+            [EnumMember]
+            [EnumValueDescription("Facture", "Facture")]
+            Facture,
+            [EnumMember]
+            [EnumValueDescription("ModeLogePapier", "ModeLogePapier")]
+            ModeLogePapier,
+            [EnumMember]
+            [EnumValueDescription("EXO", "EXO")]
+            EXO,
+            [EnumMember]
+            [EnumValueDescription("DAERev", "DAERev")]
+            DAERev,
+            [EnumMember]
+            [EnumValueDescription("NormalPub", "NormalPub")]
+            NormalPub,
+            [EnumMember]
+            [EnumValueDescription("CircuitReduit", "CircuitReduit")]
+            CircuitReduit,
+            [EnumMember]
+            [EnumValueDescription("CRDDonneEnregistree", "CRDDonneEnregistree")]
+            CRDDonneEnregistree,
+            [EnumMember]
+            [EnumValueDescription("AvecVisaCRD", "AvecVisaCRD")]
+            AvecVisaCRD,
+            [EnumMember]
+            [EnumValueDescription("Normal", "Normal")]
+            Normal,
+            [EnumMember]
+            [EnumValueDescription("ExpeditionVrac", "ExpeditionVrac")]
+            ExpeditionVrac,
+            [EnumMember]
+            [EnumValueDescription("ExpeditionBouteille", "ExpeditionBouteille")]
+            ExpeditionBouteille,
+            [EnumMember]
+            [EnumValueDescription("R53", "R53")]
+            R53,
+            [EnumMember]
+            [EnumValueDescription("AccompagneTitreMvt", "AccompagneTitreMvt")]
+            AccompagneTitreMvt,
+            [EnumMember]
+            [EnumValueDescription("ReprendSortieEuropeAvecTitreMvt", "ReprendSortieEuropeAvecTitreMvt")]
+            ReprendSortieEuropeAvecTitreMvt,
+            [EnumMember]
+            [EnumValueDescription("ListeOrangeAvecTitreMvt", "ListeOrangeAvecTitreMvt")]
+            ListeOrangeAvecTitreMvt,
+            [EnumMember]
+            [EnumValueDescription("APETOII", "APETOII")]
+            APETOII,
+            [EnumMember]
+            [EnumValueDescription("DAC", "DAC")]
+            DAC,
+            [EnumMember]
+            [EnumValueDescription("SIMPLE", "SIMPLE")]
+            SIMPLE,
+            [EnumMember]
+            [EnumValueDescription("ALAlmba", "ALAlmba")]
+            ALAlmba,
+            [EnumMember]
+            [EnumValueDescription("Empotage", "Empotage")]
+            Empotage,
+            [EnumMember]
+            [EnumValueDescription("CommercialisationRistourneFR", "CommercialisationRistourneFR")]
+            CommercialisationRistourneFR,
+            [EnumMember]
+            [EnumValueDescription("CommercialisationRemunerationFR", "CommercialisationRemunerationFR")]
+            CommercialisationRemunerationFR,
+            [EnumMember]
+            [EnumValueDescription("CommercialisationHorsFR", "CommercialisationHorsFR")]
+            CommercialisationHorsFR,
+            [EnumMember]
+            [EnumValueDescription("Lies_a_expedier", "Lies_a_expedier")]
+            Lies_a_expedier,
+            [EnumMember]
+            [EnumValueDescription("AcciseHorsExport", "AcciseHorsExport")]
+            AcciseHorsExport,
+            [EnumMember]
+            [EnumValueDescription("ExportQuitus", "ExportQuitus")]
+            ExportQuitus,
+            [EnumMember]
+            [EnumValueDescription("Dca", "Dca")]
+            Dca,
+            [EnumMember]
+            [EnumValueDescription("AvecAcquittementDSA", "AvecAcquittementDSA")]
+            AvecAcquittementDSA,
+            [EnumMember]
+            [EnumValueDescription("SansAcquittementDAA", "SansAcquittementDAA")]
+            SansAcquittementDAA,
+            [EnumMember]
+            [EnumValueDescription("ModeLogeCrdaMesureAnticipee", "ModeLogeCrdaMesureAnticipee")]
+            ModeLogeCrdaMesureAnticipee,
+            [EnumMember]
+            [EnumValueDescription("RelDSA", "RelDSA")]
+            RelDSA,
+            [EnumMember]
+            [EnumValueDescription("VinatierFrancaisPetitesDistilleries", "VinatierFrancaisPetitesDistilleries")]
+            VinatierFrancaisPetitesDistilleries,
+            [EnumMember]
+            [EnumValueDescription("NonSoumisAccise", "NonSoumisAccise")]
+            NonSoumisAccise,
+            [EnumMember]
+            [EnumValueDescription("SoumisAcciseJustifiee", "SoumisAcciseJustifiee")]
+            SoumisAcciseJustifiee,
         };
         #endregion
 
@@ -1519,6 +1692,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("RemiseDirecte", "RemiseDirecte")]
             RemiseDirecte,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            [EnumValueDescription("ACQUIT_CHEZVIT", "ACQUIT_CHEZVIT")]
+            ACQUIT_CHEZVIT,
+            [EnumMember]
+            [EnumValueDescription("Commercialisation", "Commercialisation")]
+            Commercialisation,
         };
         #endregion
 
@@ -2144,6 +2324,1189 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("VidangesAutres2", "VidangesAutres2")]
             VidangesAutres2,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            [EnumValueDescription("Perte", "Perte")]
+            Perte,
+            [EnumMember]
+            [EnumValueDescription("AutreEntreeSansPaiementDroit", "AutreEntreeSansPaiementDroit")]
+            AutreEntreeSansPaiementDroit,
+            [EnumMember]
+            [EnumValueDescription("VentUE", "VentUE")]
+            VentUE,
+            [EnumMember]
+            [EnumValueDescription("ManquantSurPlace", "ManquantSurPlace")]
+            ManquantSurPlace,
+            [EnumMember]
+            [EnumValueDescription("RevendicationCIVL", "RevendicationCIVL")]
+            RevendicationCIVL,
+            [EnumMember]
+            [EnumValueDescription("Commercialisation", "Commercialisation")]
+            Commercialisation,
+            [EnumMember]
+            [EnumValueDescription("Destruction", "Destruction")]
+            Destruction,
+            [EnumMember]
+            [EnumValueDescription("TransfertA", "TransfertA")]
+            TransfertA,
+            [EnumMember]
+            [EnumValueDescription("RecoltePrDistilAchat5P", "RecoltePrDistilAchat5P")]
+            RecoltePrDistilAchat5P,
+            [EnumMember]
+            [EnumValueDescription("MouvementDivers", "MouvementDivers")]
+            MouvementDivers,
+            [EnumMember]
+            [EnumValueDescription("TravailFacon", "TravailFacon")]
+            TravailFacon,
+            [EnumMember]
+            [EnumValueDescription("AchatVinEnDroit", "AchatVinEnDroit")]
+            AchatVinEnDroit,
+            [EnumMember]
+            [EnumValueDescription("TransAutreApp", "TransAutreApp")]
+            TransAutreApp,
+            [EnumMember]
+            [EnumValueDescription("ExpeditionLogementOuContenantProprietaireSans", "ExpeditionLogementOuContenantProprietaireSans")]
+            ExpeditionLogementOuContenantProprietaireSans,
+            [EnumMember]
+            [EnumValueDescription("TransfertAuxAcquitS", "TransfertAuxAcquitS")]
+            TransfertAuxAcquitS,
+            [EnumMember]
+            [EnumValueDescription("ConstatInventaireStockPhysique", "ConstatInventaireStockPhysique")]
+            ConstatInventaireStockPhysique,
+            [EnumMember]
+            [EnumValueDescription("RecoltePrDistilRevendication", "RecoltePrDistilRevendication")]
+            RecoltePrDistilRevendication,
+            [EnumMember]
+            [EnumValueDescription("RecoltePrVinif5bisRevendication", "RecoltePrVinif5bisRevendication")]
+            RecoltePrVinif5bisRevendication,
+            [EnumMember]
+            [EnumValueDescription("RelogementProduit", "RelogementProduit")]
+            RelogementProduit,
+            [EnumMember]
+            [EnumValueDescription("Circulation", "Circulation")]
+            Circulation,
+            [EnumMember]
+            [EnumValueDescription("Vinage", "Vinage")]
+            Vinage,
+            [EnumMember]
+            [EnumValueDescription("MiseBouteille", "MiseBouteille")]
+            MiseBouteille,
+            [EnumMember]
+            [EnumValueDescription("MouvementAvecTransformation", "MouvementAvecTransformation")]
+            MouvementAvecTransformation,
+            [EnumMember]
+            [EnumValueDescription("Coulant", "Coulant")]
+            Coulant,
+            [EnumMember]
+            [EnumValueDescription("INVENTAIRE_MOD2", "INVENTAIRE_MOD2")]
+            INVENTAIRE_MOD2,
+            [EnumMember]
+            [EnumValueDescription("VCIPrelevement", "VCIPrelevement")]
+            VCIPrelevement,
+            [EnumMember]
+            [EnumValueDescription("VCIRajoutANSA", "VCIRajoutANSA")]
+            VCIRajoutANSA,
+            [EnumMember]
+            [EnumValueDescription("VCIRenouvellementJugeBraguet", "VCIRenouvellementJugeBraguet")]
+            VCIRenouvellementJugeBraguet,
+            [EnumMember]
+            [EnumValueDescription("VCIRenouvellementConstitue", "VCIRenouvellementConstitue")]
+            VCIRenouvellementConstitue,
+            [EnumMember]
+            [EnumValueDescription("VCIRajoutCourant", "VCIRajoutCourant")]
+            VCIRajoutCourant,
+            [EnumMember]
+            [EnumValueDescription("VCIRenouvellement", "VCIRenouvellement")]
+            VCIRenouvellement,
+            [EnumMember]
+            [EnumValueDescription("MouvementDiversManipulation", "MouvementDiversManipulation")]
+            MouvementDiversManipulation,
+            [EnumMember]
+            [EnumValueDescription("TravailAFacon_RETOUR_DISTILLATION", "TravailAFacon_RETOUR_DISTILLATION")]
+            TravailAFacon_RETOUR_DISTILLATION,
+            [EnumMember]
+            [EnumValueDescription("TravailAFacon_RETOUR_ELABORATION_VIN_EFFERVESCENT", "TravailAFacon_RETOUR_ELABORATION_VIN_EFFERVESCENT")]
+            TravailAFacon_RETOUR_ELABORATION_VIN_EFFERVESCENT,
+            [EnumMember]
+            [EnumValueDescription("TravailAFacon_RETOUR_VINIFICATION", "TravailAFacon_RETOUR_VINIFICATION")]
+            TravailAFacon_RETOUR_VINIFICATION,
+            [EnumMember]
+            [EnumValueDescription("TravailAFacon_RETOUR_AUTRE_TRAVAIL_A_FACON", "TravailAFacon_RETOUR_AUTRE_TRAVAIL_A_FACON")]
+            TravailAFacon_RETOUR_AUTRE_TRAVAIL_A_FACON,
+            [EnumMember]
+            [EnumValueDescription("SortiePourAutoconsommation", "SortiePourAutoconsommation")]
+            SortiePourAutoconsommation,
+            [EnumMember]
+            [EnumValueDescription("FabricationDistillationDistillatActualise", "FabricationDistillationDistillatActualise")]
+            FabricationDistillationDistillatActualise,
+            [EnumMember]
+            [EnumValueDescription("EntreeParticulierVinSuspendu", "EntreeParticulierVinSuspendu")]
+            EntreeParticulierVinSuspendu,
+            [EnumMember]
+            [EnumValueDescription("DeficitInventaire", "DeficitInventaire")]
+            DeficitInventaire,
+            [EnumMember]
+            [EnumValueDescription("TrfeChatIntialïséActionnaire", "TrfeChatIntialïséActionnaire")]
+            TrfeChatIntialïséActionnaire,
+            [EnumMember]
+            [EnumValueDescription("EntréeVrgTransferEntitédéclarant", "EntréeVrgTransferEntitédéclarant")]
+            EntréeVrgTransferEntitédéclarant,
+            [EnumMember]
+            [EnumValueDescription("AchatvrgeCithareprisemouMob", "AchatvrgeCithareprisemouMob")]
+            AchatvrgeCithareprisemouMob,
+            [EnumMember]
+            [EnumValueDescription("VinSansDroitsPayesAchat", "VinSansDroitsPayesAchat")]
+            VinSansDroitsPayesAchat,
+            [EnumMember]
+            [EnumValueDescription("VinSansDroitsPaye__AchatVinSansDroitsPaye", "VinSansDroitsPaye__AchatVinSansDroitsPaye")]
+            VinSansDroitsPaye__AchatVinSansDroitsPaye,
+            [EnumMember]
+            [EnumValueDescription("ReintTransportInterneTotalAvecRechargement", "ReintTransportInterneTotalAvecRechargement")]
+            ReintTransportInterneTotalAvecRechargement,
+            [EnumMember]
+            [EnumValueDescription("ReintTransportInterneAvecRechargement", "ReintTransportInterneAvecRechargement")]
+            ReintTransportInterneAvecRechargement,
+            [EnumMember]
+            [EnumValueDescription("Autre_mouvement", "Autre_mouvement")]
+            Autre_mouvement,
+            [EnumMember]
+            [EnumValueDescription("PerteMortalite", "PerteMortalite")]
+            PerteMortalite,
+            [EnumMember]
+            [EnumValueDescription("VentNic", "VentNic")]
+            VentNic,
+            [EnumMember]
+            [EnumValueDescription("Transfertnic", "Transfertnic")]
+            Transfertnic,
+            [EnumMember]
+            [EnumValueDescription("Entree", "Entree")]
+            Entree,
+            [EnumMember]
+            [EnumValueDescription("TransfertCompte", "TransfertCompte")]
+            TransfertCompte,
+            [EnumMember]
+            [EnumValueDescription("TransfertSite", "TransfertSite")]
+            TransfertSite,
+            [EnumMember]
+            [EnumValueDescription("RepliSus", "RepliSus")]
+            RepliSus,
+            [EnumMember]
+            [EnumValueDescription("DiversSortieModShSus", "DiversSortieModShSus")]
+            DiversSortieModShSus,
+            [EnumMember]
+            [EnumValueDescription("TransfertChangementClassificationPaiementProduit", "TransfertChangementClassificationPaiementProduit")]
+            TransfertChangementClassificationPaiementProduit,
+            [EnumMember]
+            [EnumValueDescription("ConditionnementPresentationDifferente", "ConditionnementPresentationDifferente")]
+            ConditionnementPresentationDifferente,
+            [EnumMember]
+            [EnumValueDescription("MutageVinsDoux", "MutageVinsDoux")]
+            MutageVinsDoux,
+            [EnumMember]
+            [EnumValueDescription("FabricationAvecProductionAlcool", "FabricationAvecProductionAlcool")]
+            FabricationAvecProductionAlcool,
+            [EnumMember]
+            [EnumValueDescription("RevendicationAdg", "RevendicationAdg")]
+            RevendicationAdg,
+            [EnumMember]
+            [EnumValueDescription("MouvementsDiversAcquittes", "MouvementsDiversAcquittes")]
+            MouvementsDiversAcquittes,
+            [EnumMember]
+            [EnumValueDescription("MouvementsDiversSuspendus", "MouvementsDiversSuspendus")]
+            MouvementsDiversSuspendus,
+            [EnumMember]
+            [EnumValueDescription("DestructionDeVinSansCirculation", "DestructionDeVinSansCirculation")]
+            DestructionDeVinSansCirculation,
+            [EnumMember]
+            [EnumValueDescription("AjoutIngredients", "AjoutIngredients")]
+            AjoutIngredients,
+            [EnumMember]
+            [EnumValueDescription("Melange", "Melange")]
+            Melange,
+            [EnumMember]
+            [EnumValueDescription("RetourATravailAFacon", "RetourATravailAFacon")]
+            RetourATravailAFacon,
+            [EnumMember]
+            [EnumValueDescription("EnvoiATravailAFacon", "EnvoiATravailAFacon")]
+            EnvoiATravailAFacon,
+            [EnumMember]
+            [EnumValueDescription("ReceptionDeTravailAFacon", "ReceptionDeTravailAFacon")]
+            ReceptionDeTravailAFacon,
+            [EnumMember]
+            [EnumValueDescription("DestructionSurPredecaveDeBoisson", "DestructionSurPredecaveDeBoisson")]
+            DestructionSurPredecaveDeBoisson,
+            [EnumMember]
+            [EnumValueDescription("ReplacementsuspensionProduit", "ReplacementsuspensionProduit")]
+            ReplacementsuspensionProduit,
+            [EnumMember]
+            [EnumValueDescription("ReplacementsuspensionEmballage", "ReplacementsuspensionEmballage")]
+            ReplacementsuspensionEmballage,
+            [EnumMember]
+            [EnumValueDescription("ManipulationCommerciale", "ManipulationCommerciale")]
+            ManipulationCommerciale,
+            [EnumMember]
+            [EnumValueDescription("EntreeTravailAFaconDistil", "EntreeTravailAFaconDistil")]
+            EntreeTravailAFaconDistil,
+            [EnumMember]
+            [EnumValueDescription("EntreeTravailAFaconEmbou", "EntreeTravailAFaconEmbou")]
+            EntreeTravailAFaconEmbou,
+            [EnumMember]
+            [EnumValueDescription("SortieTravailAFaconDistil", "SortieTravailAFaconDistil")]
+            SortieTravailAFaconDistil,
+            [EnumMember]
+            [EnumValueDescription("SortieTravailAFaconEmbou", "SortieTravailAFaconEmbou")]
+            SortieTravailAFaconEmbou,
+            [EnumMember]
+            [EnumValueDescription("EvaporationCreation", "EvaporationCreation")]
+            EvaporationCreation,
+            [EnumMember]
+            [EnumValueDescription("J_EnVCI", "J_EnVCI")]
+            J_EnVCI,
+            [EnumMember]
+            [EnumValueDescription("K_deVCI", "K_deVCI")]
+            K_deVCI,
+            [EnumMember]
+            [EnumValueDescription("L_VCIenVCI", "L_VCIenVCI")]
+            L_VCIenVCI,
+            [EnumMember]
+            [EnumValueDescription("AchatTVA", "AchatTVA")]
+            AchatTVA,
+            [EnumMember]
+            [EnumValueDescription("ChgtCompteFournisseur", "ChgtCompteFournisseur")]
+            ChgtCompteFournisseur,
+            [EnumMember]
+            [EnumValueDescription("ChgtCompteFournisseurDI", "ChgtCompteFournisseurDI")]
+            ChgtCompteFournisseurDI,
+            [EnumMember]
+            [EnumValueDescription("InternChantierEntree", "InternChantierEntree")]
+            InternChantierEntree,
+            [EnumMember]
+            [EnumValueDescription("ReintegrationSortieOrigine", "ReintegrationSortieOrigine")]
+            ReintegrationSortieOrigine,
+            [EnumMember]
+            [EnumValueDescription("ReintegrationSortieAvecCompTaxee", "ReintegrationSortieAvecCompTaxee")]
+            ReintegrationSortieAvecCompTaxee,
+            [EnumMember]
+            [EnumValueDescription("ReintegrationSortieSansCompTaxee", "ReintegrationSortieSansCompTaxee")]
+            ReintegrationSortieSansCompTaxee,
+            [EnumMember]
+            [EnumValueDescription("CoupageEntreeRetour", "CoupageEntreeRetour")]
+            CoupageEntreeRetour,
+            [EnumMember]
+            [EnumValueDescription("FabricationAChaud", "FabricationAChaud")]
+            FabricationAChaud,
+            [EnumMember]
+            [EnumValueDescription("RecoltePrVinif5bisAchat5P", "RecoltePrVinif5bisAchat5P")]
+            RecoltePrVinif5bisAchat5P,
+            [EnumMember]
+            [EnumValueDescription("DestructionVCI", "DestructionVCI")]
+            DestructionVCI,
+            [EnumMember]
+            [EnumValueDescription("SortieTaxable", "SortieTaxable")]
+            SortieTaxable,
+            [EnumMember]
+            [EnumValueDescription("ReintegrationASortie", "ReintegrationASortie")]
+            ReintegrationASortie,
+            [EnumMember]
+            [EnumValueDescription("DegustationDemonstration", "DegustationDemonstration")]
+            DegustationDemonstration,
+            [EnumMember]
+            [EnumValueDescription("ReechantillonageDemonstration", "ReechantillonageDemonstration")]
+            ReechantillonageDemonstration,
+            [EnumMember]
+            [EnumValueDescription("ImportTAF", "ImportTAF")]
+            ImportTAF,
+            [EnumMember]
+            [EnumValueDescription("Import", "Import")]
+            Import,
+            [EnumMember]
+            [EnumValueDescription("Correction", "Correction")]
+            Correction,
+            [EnumMember]
+            [EnumValueDescription("MelangeMport", "MelangeMport")]
+            MelangeMport,
+            [EnumMember]
+            [EnumValueDescription("ConditionneFini", "ConditionneFini")]
+            ConditionneFini,
+            [EnumMember]
+            [EnumValueDescription("PertesApresMvt", "PertesApresMvt")]
+            PertesApresMvt,
+            [EnumMember]
+            [EnumValueDescription("ProduitFini", "ProduitFini")]
+            ProduitFini,
+            [EnumMember]
+            [EnumValueDescription("TransfoCPetVPF", "TransfoCPetVPF")]
+            TransfoCPetVPF,
+            [EnumMember]
+            [EnumValueDescription("DiversSortie", "DiversSortie")]
+            DiversSortie,
+            [EnumMember]
+            [EnumValueDescription("CONSOMMATION_ACQUITTES", "CONSOMMATION_ACQUITTES")]
+            CONSOMMATION_ACQUITTES,
+            [EnumMember]
+            [EnumValueDescription("CONSOMMATION_ACQUITTES_ETHYLOTEST", "CONSOMMATION_ACQUITTES_ETHYLOTEST")]
+            CONSOMMATION_ACQUITTES_ETHYLOTEST,
+            [EnumMember]
+            [EnumValueDescription("ACHATS", "ACHATS")]
+            ACHATS,
+            [EnumMember]
+            [EnumValueDescription("CESSION", "CESSION")]
+            CESSION,
+            [EnumMember]
+            [EnumValueDescription("MUTATIONS_INTERNES", "MUTATIONS_INTERNES")]
+            MUTATIONS_INTERNES,
+            [EnumMember]
+            [EnumValueDescription("EXCEDENT", "EXCEDENT")]
+            EXCEDENT,
+            [EnumMember]
+            [EnumValueDescription("DIVERS_ENTREES", "DIVERS_ENTREES")]
+            DIVERS_ENTREES,
+            [EnumMember]
+            [EnumValueDescription("DIVERS_ENTREES_PARITE", "DIVERS_ENTREES_PARITE")]
+            DIVERS_ENTREES_PARITE,
+            [EnumMember]
+            [EnumValueDescription("DIVERS_ENTREES_RESERVE_MDR", "DIVERS_ENTREES_RESERVE_MDR")]
+            DIVERS_ENTREES_RESERVE_MDR,
+            [EnumMember]
+            [EnumValueDescription("DESTRUCTION_PERTE_ACCIDENT_MANQUANT", "DESTRUCTION_PERTE_ACCIDENT_MANQUANT")]
+            DESTRUCTION_PERTE_ACCIDENT_MANQUANT,
+            [EnumMember]
+            [EnumValueDescription("CHANGEMENT_DENOMINATION", "CHANGEMENT_DENOMINATION")]
+            CHANGEMENT_DENOMINATION,
+            [EnumMember]
+            [EnumValueDescription("STOCK_INITIAL", "STOCK_INITIAL")]
+            STOCK_INITIAL,
+            [EnumMember]
+            [EnumValueDescription("BRASSAGE", "BRASSAGE")]
+            BRASSAGE,
+            [EnumMember]
+            [EnumValueDescription("MAJORATION", "MAJORATION")]
+            MAJORATION,
+            [EnumMember]
+            [EnumValueDescription("EXPEDITION", "EXPEDITION")]
+            EXPEDITION,
+            [EnumMember]
+            [EnumValueDescription("EXPJETABUE", "EXPJETABUE")]
+            EXPJETABUE,
+            [EnumMember]
+            [EnumValueDescription("LIVRAISON", "LIVRAISON")]
+            LIVRAISON,
+            [EnumMember]
+            [EnumValueDescription("SORTIEALCOOL", "SORTIEALCOOL")]
+            SORTIEALCOOL,
+            [EnumMember]
+            [EnumValueDescription("PERTE", "PERTE")]
+            PERTE,
+            [EnumMember]
+            [EnumValueDescription("FILTRAGE", "FILTRAGE")]
+            FILTRAGE,
+            [EnumMember]
+            [EnumValueDescription("ENTREE", "ENTREE")]
+            ENTREE,
+            [EnumMember]
+            [EnumValueDescription("PERTEALCOOL", "PERTEALCOOL")]
+            PERTEALCOOL,
+            [EnumMember]
+            [EnumValueDescription("DBTVENTE", "DBTVENTE")]
+            DBTVENTE,
+            [EnumMember]
+            [EnumValueDescription("ManipulationSortie", "ManipulationSortie")]
+            ManipulationSortie,
+            [EnumMember]
+            [EnumValueDescription("ManipulationInterneSortie", "ManipulationInterneSortie")]
+            ManipulationInterneSortie,
+            [EnumMember]
+            [EnumValueDescription("ManipulationInterneEntree", "ManipulationInterneEntree")]
+            ManipulationInterneEntree,
+            [EnumMember]
+            [EnumValueDescription("AchatVendange", "AchatVendange")]
+            AchatVendange,
+            [EnumMember]
+            [EnumValueDescription("DistillationUsageIndustrielLiesBourbes", "DistillationUsageIndustrielLiesBourbes")]
+            DistillationUsageIndustrielLiesBourbes,
+            [EnumMember]
+            [EnumValueDescription("TransfertComptaMat", "TransfertComptaMat")]
+            TransfertComptaMat,
+            [EnumMember]
+            [EnumValueDescription("DistillationUsageIndustriel", "DistillationUsageIndustriel")]
+            DistillationUsageIndustriel,
+            [EnumMember]
+            [EnumValueDescription("VenteVin", "VenteVin")]
+            VenteVin,
+            [EnumMember]
+            [EnumValueDescription("VenteVinSortiManuel", "VenteVinSortiManuel")]
+            VenteVinSortiManuel,
+            [EnumMember]
+            [EnumValueDescription("TravailAFacon_ENVOI_DISTILATTION", "TravailAFacon_ENVOI_DISTILATTION")]
+            TravailAFacon_ENVOI_DISTILATTION,
+            [EnumMember]
+            [EnumValueDescription("TravailAFacon_ENVOI_ELABORATION_VIN_EFFERVESCENT", "TravailAFacon_ENVOI_ELABORATION_VIN_EFFERVESCENT")]
+            TravailAFacon_ENVOI_ELABORATION_VIN_EFFERVESCENT,
+            [EnumMember]
+            [EnumValueDescription("TravailAFacon_ENVOI_VINIFICATION", "TravailAFacon_ENVOI_VINIFICATION")]
+            TravailAFacon_ENVOI_VINIFICATION,
+            [EnumMember]
+            [EnumValueDescription("TravailAFacon_ENVOI_AUTRE_TRAVAIL_A_FACON", "TravailAFacon_ENVOI_AUTRE_TRAVAIL_A_FACON")]
+            TravailAFacon_ENVOI_AUTRE_TRAVAIL_A_FACON,
+            [EnumMember]
+            [EnumValueDescription("TravailAFacon_TIERS_INITIAL_OU_EFFECTUEUR", "TravailAFacon_TIERS_INITIAL_OU_EFFECTUEUR")]
+            TravailAFacon_TIERS_INITIAL_OU_EFFECTUEUR,
+            [EnumMember]
+            [EnumValueDescription("TravailAFacon_TIERS_FINAL_OU_REQUERRANT", "TravailAFacon_TIERS_FINAL_OU_REQUERRANT")]
+            TravailAFacon_TIERS_FINAL_OU_REQUERRANT,
+            [EnumMember]
+            [EnumValueDescription("TravailAFacon_NORMAL", "TravailAFacon_NORMAL")]
+            TravailAFacon_NORMAL,
+            [EnumMember]
+            [EnumValueDescription("TravailAFacon_TIERS_FINAL_OU_REQUERANT_AVEC_CACHE", "TravailAFacon_TIERS_FINAL_OU_REQUERANT_AVEC_CACHE")]
+            TravailAFacon_TIERS_FINAL_OU_REQUERANT_AVEC_CACHE,
+            [EnumMember]
+            [EnumValueDescription("MiseSC", "MiseSC")]
+            MiseSC,
+            [EnumMember]
+            [EnumValueDescription("AcquittementMinor", "AcquittementMinor")]
+            AcquittementMinor,
+            [EnumMember]
+            [EnumValueDescription("LibralisationParDistillation", "LibralisationParDistillation")]
+            LibralisationParDistillation,
+            [EnumMember]
+            [EnumValueDescription("LibralisationParVinaigre", "LibralisationParVinaigre")]
+            LibralisationParVinaigre,
+            [EnumMember]
+            [EnumValueDescription("LibralisationParBrulage", "LibralisationParBrulage")]
+            LibralisationParBrulage,
+            [EnumMember]
+            [EnumValueDescription("LibralisationParEthanolFDS", "LibralisationParEthanolFDS")]
+            LibralisationParEthanolFDS,
+            [EnumMember]
+            [EnumValueDescription("LibralisationParEthanolEDS", "LibralisationParEthanolEDS")]
+            LibralisationParEthanolEDS,
+            [EnumMember]
+            [EnumValueDescription("ElaborationConformeAHygiene", "ElaborationConformeAHygiene")]
+            ElaborationConformeAHygiene,
+            [EnumMember]
+            [EnumValueDescription("ElaborationNonConformeAHygiene", "ElaborationNonConformeAHygiene")]
+            ElaborationNonConformeAHygiene,
+            [EnumMember]
+            [EnumValueDescription("IrrigationDefriche", "IrrigationDefriche")]
+            IrrigationDefriche,
+            [EnumMember]
+            [EnumValueDescription("IrrigationRetiree", "IrrigationRetiree")]
+            IrrigationRetiree,
+            [EnumMember]
+            [EnumValueDescription("EntreeAutresMatieresLieesParalcolVomiEnCoursDeTransfo", "EntreeAutresMatieresLieesParalcolVomiEnCoursDeTransfo")]
+            EntreeAutresMatieresLieesParalcolVomiEnCoursDeTransfo,
+            [EnumMember]
+            [EnumValueDescription("EntreeAutresMatieresLieesParalcolVersEnCoursDeTransfo", "EntreeAutresMatieresLieesParalcolVersEnCoursDeTransfo")]
+            EntreeAutresMatieresLieesParalcolVersEnCoursDeTransfo,
+            [EnumMember]
+            [EnumValueDescription("EntreeasDESAPporte", "EntreeasDESAPporte")]
+            EntreeasDESAPporte,
+            [EnumMember]
+            [EnumValueDescription("EntreeasDESAPorteBIOUKAMERIQUE", "EntreeasDESAPorteBIOUKAMERIQUE")]
+            EntreeasDESAPorteBIOUKAMERIQUE,
+            [EnumMember]
+            [EnumValueDescription("MiseSCParallcolVin", "MiseSCParallcolVin")]
+            MiseSCParallcolVin,
+            [EnumMember]
+            [EnumValueDescription("EntreeDSA", "EntreeDSA")]
+            EntreeDSA,
+            [EnumMember]
+            [EnumValueDescription("ReplisDetention", "ReplisDetention")]
+            ReplisDetention,
+            [EnumMember]
+            [EnumValueDescription("DeclassementDetention", "DeclassementDetention")]
+            DeclassementDetention,
+            [EnumMember]
+            [EnumValueDescription("ErreurDetention", "ErreurDetention")]
+            ErreurDetention,
+            [EnumMember]
+            [EnumValueDescription("RegTransDetention", "RegTransDetention")]
+            RegTransDetention,
+            [EnumMember]
+            [EnumValueDescription("DebitDeplcDetention", "DebitDeplcDetention")]
+            DebitDeplcDetention,
+            [EnumMember]
+            [EnumValueDescription("ConconsoDetention", "ConconsoDetention")]
+            ConconsoDetention,
+            [EnumMember]
+            [EnumValueDescription("Repenti", "Repenti")]
+            Repenti,
+            [EnumMember]
+            [EnumValueDescription("RentreeDistillation", "RentreeDistillation")]
+            RentreeDistillation,
+            [EnumMember]
+            [EnumValueDescription("EntreeCapsuleSuitEnlevement", "EntreeCapsuleSuitEnlevement")]
+            EntreeCapsuleSuitEnlevement,
+            [EnumMember]
+            [EnumValueDescription("EntreeCapsuleChangementCat", "EntreeCapsuleChangementCat")]
+            EntreeCapsuleChangementCat,
+            [EnumMember]
+            [EnumValueDescription("PerteCapsule", "PerteCapsule")]
+            PerteCapsule,
+            [EnumMember]
+            [EnumValueDescription("Abime", "Abime")]
+            Abime,
+            [EnumMember]
+            [EnumValueDescription("Vol", "Vol")]
+            Vol,
+            [EnumMember]
+            [EnumValueDescription("RetourCapsuleNonConsommee", "RetourCapsuleNonConsommee")]
+            RetourCapsuleNonConsommee,
+            [EnumMember]
+            [EnumValueDescription("RetourCapsuleFournisseur", "RetourCapsuleFournisseur")]
+            RetourCapsuleFournisseur,
+            [EnumMember]
+            [EnumValueDescription("SortieCapsuleChangementCat", "SortieCapsuleChangementCat")]
+            SortieCapsuleChangementCat,
+            [EnumMember]
+            [EnumValueDescription("ExpeditionVinCommandeYVB", "ExpeditionVinCommandeYVB")]
+            ExpeditionVinCommandeYVB,
+            [EnumMember]
+            [EnumValueDescription("Casse", "Casse")]
+            Casse,
+            [EnumMember]
+            [EnumValueDescription("InventaireCrd", "InventaireCrd")]
+            InventaireCrd,
+            [EnumMember]
+            [EnumValueDescription("DestructionCapsule", "DestructionCapsule")]
+            DestructionCapsule,
+            [EnumMember]
+            [EnumValueDescription("InvAvant", "InvAvant")]
+            InvAvant,
+            [EnumMember]
+            [EnumValueDescription("EntreeProduit", "EntreeProduit")]
+            EntreeProduit,
+            [EnumMember]
+            [EnumValueDescription("RetourProduit", "RetourProduit")]
+            RetourProduit,
+            [EnumMember]
+            [EnumValueDescription("AchatVinSuspendu", "AchatVinSuspendu")]
+            AchatVinSuspendu,
+            [EnumMember]
+            [EnumValueDescription("RetourTravailFacon", "RetourTravailFacon")]
+            RetourTravailFacon,
+            [EnumMember]
+            [EnumValueDescription("AchatTravailFacon", "AchatTravailFacon")]
+            AchatTravailFacon,
+            [EnumMember]
+            [EnumValueDescription("TrfrAchatFilieresoeuvre", "TrfrAchatFilieresoeuvre")]
+            TrfrAchatFilieresoeuvre,
+            [EnumMember]
+            [EnumValueDescription("TRCAchatFilieresoeuvre", "TRCAchatFilieresoeuvre")]
+            TRCAchatFilieresoeuvre,
+            [EnumMember]
+            [EnumValueDescription("RetourDeTRF", "RetourDeTRF")]
+            RetourDeTRF,
+            [EnumMember]
+            [EnumValueDescription("TRFachatenTrait", "TRFachatenTrait")]
+            TRFachatenTrait,
+            [EnumMember]
+            [EnumValueDescription("AchatOeuvreTRF", "AchatOeuvreTRF")]
+            AchatOeuvreTRF,
+            [EnumMember]
+            [EnumValueDescription("TrfeChatIntialïsé", "TrfeChatIntialïsé")]
+            TrfeChatIntialïsé,
+            [EnumMember]
+            [EnumValueDescription("AchatPourPriseMousseCithareRestituée", "AchatPourPriseMousseCithareRestituée")]
+            AchatPourPriseMousseCithareRestituée,
+            [EnumMember]
+            [EnumValueDescription("PerteCoulage", "PerteCoulage")]
+            PerteCoulage,
+            [EnumMember]
+            [EnumValueDescription("PerteCoulageMobilise", "PerteCoulageMobilise")]
+            PerteCoulageMobilise,
+            [EnumMember]
+            [EnumValueDescription("TransportInterne", "TransportInterne")]
+            TransportInterne,
+            [EnumMember]
+            [EnumValueDescription("ProductionDeFirst", "ProductionDeFirst")]
+            ProductionDeFirst,
+            [EnumMember]
+            [EnumValueDescription("PrisemoussecithareMob", "PrisemoussecithareMob")]
+            PrisemoussecithareMob,
+            [EnumMember]
+            [EnumValueDescription("MouvementDiversdeManipulation", "MouvementDiversdeManipulation")]
+            MouvementDiversdeManipulation,
+            [EnumMember]
+            [EnumValueDescription("ContreEcritureAchat", "ContreEcritureAchat")]
+            ContreEcritureAchat,
+            [EnumMember]
+            [EnumValueDescription("DonationOuVenteALaMetairie", "DonationOuVenteALaMetairie")]
+            DonationOuVenteALaMetairie,
+            [EnumMember]
+            [EnumValueDescription("CreationEntiteRectificationRecoltes", "CreationEntiteRectificationRecoltes")]
+            CreationEntiteRectificationRecoltes,
+            [EnumMember]
+            [EnumValueDescription("DegustationPro", "DegustationPro")]
+            DegustationPro,
+            [EnumMember]
+            [EnumValueDescription("ActualisationDistillation", "ActualisationDistillation")]
+            ActualisationDistillation,
+            [EnumMember]
+            [EnumValueDescription("SorPDRec", "SorPDRec")]
+            SorPDRec,
+            [EnumMember]
+            [EnumValueDescription("SortieRelogement", "SortieRelogement")]
+            SortieRelogement,
+            [EnumMember]
+            [EnumValueDescription("SortieVCI", "SortieVCI")]
+            SortieVCI,
+            [EnumMember]
+            [EnumValueDescription("Utilisation_interne_non_taxable", "Utilisation_interne_non_taxable")]
+            Utilisation_interne_non_taxable,
+            [EnumMember]
+            [EnumValueDescription("Utilisation_experimentation", "Utilisation_experimentation")]
+            Utilisation_experimentation,
+            [EnumMember]
+            [EnumValueDescription("Utilisation_personnelle_non_taxable", "Utilisation_personnelle_non_taxable")]
+            Utilisation_personnelle_non_taxable,
+            [EnumMember]
+            [EnumValueDescription("Autre_usage", "Autre_usage")]
+            Autre_usage,
+            [EnumMember]
+            [EnumValueDescription("Manquant_destruction_usage_familial", "Manquant_destruction_usage_familial")]
+            Manquant_destruction_usage_familial,
+            [EnumMember]
+            [EnumValueDescription("Consommation_familiale", "Consommation_familiale")]
+            Consommation_familiale,
+            [EnumMember]
+            [EnumValueDescription("Entree_coop_achat", "Entree_coop_achat")]
+            Entree_coop_achat,
+            [EnumMember]
+            [EnumValueDescription("Entree_pertes_sinistres_destruction", "Entree_pertes_sinistres_destruction")]
+            Entree_pertes_sinistres_destruction,
+            [EnumMember]
+            [EnumValueDescription("Retour_premise_degustation", "Retour_premise_degustation")]
+            Retour_premise_degustation,
+            [EnumMember]
+            [EnumValueDescription("Retour_marchandise", "Retour_marchandise")]
+            Retour_marchandise,
+            [EnumMember]
+            [EnumValueDescription("MvtTirageSurLattes", "MvtTirageSurLattes")]
+            MvtTirageSurLattes,
+            [EnumMember]
+            [EnumValueDescription("MvtRetirageSurLattes", "MvtRetirageSurLattes")]
+            MvtRetirageSurLattes,
+            [EnumMember]
+            [EnumValueDescription("SupprpRSSucreFondu", "SupprpRSSucreFondu")]
+            SupprpRSSucreFondu,
+            [EnumMember]
+            [EnumValueDescription("ChgtGenre", "ChgtGenre")]
+            ChgtGenre,
+            [EnumMember]
+            [EnumValueDescription("Achat2", "Achat2")]
+            Achat2,
+            [EnumMember]
+            [EnumValueDescription("AchatDirect", "AchatDirect")]
+            AchatDirect,
+            [EnumMember]
+            [EnumValueDescription("CapsulesCoop", "CapsulesCoop")]
+            CapsulesCoop,
+            [EnumMember]
+            [EnumValueDescription("ReintegrationMaladie", "ReintegrationMaladie")]
+            ReintegrationMaladie,
+            [EnumMember]
+            [EnumValueDescription("EcartInventaire", "EcartInventaire")]
+            EcartInventaire,
+            [EnumMember]
+            [EnumValueDescription("VenteSurMarcheFranceConsommationInterne", "VenteSurMarcheFranceConsommationInterne")]
+            VenteSurMarcheFranceConsommationInterne,
+            [EnumMember]
+            [EnumValueDescription("VenteSurMarcheFranceDegustationsGratuites", "VenteSurMarcheFranceDegustationsGratuites")]
+            VenteSurMarcheFranceDegustationsGratuites,
+            [EnumMember]
+            [EnumValueDescription("VenteSurMarcheFranceEchantillons", "VenteSurMarcheFranceEchantillons")]
+            VenteSurMarcheFranceEchantillons,
+            [EnumMember]
+            [EnumValueDescription("VenteCaveACaveFR", "VenteCaveACaveFR")]
+            VenteCaveACaveFR,
+            [EnumMember]
+            [EnumValueDescription("VenteHorsCEEFret", "VenteHorsCEEFret")]
+            VenteHorsCEEFret,
+            [EnumMember]
+            [EnumValueDescription("VentePaysTiersHorsAchatLocal", "VentePaysTiersHorsAchatLocal")]
+            VentePaysTiersHorsAchatLocal,
+            [EnumMember]
+            [EnumValueDescription("VenteAlIntracommunautaireFret", "VenteAlIntracommunautaireFret")]
+            VenteAlIntracommunautaireFret,
+            [EnumMember]
+            [EnumValueDescription("VenteCaveACaveCEE", "VenteCaveACaveCEE")]
+            VenteCaveACaveCEE,
+            [EnumMember]
+            [EnumValueDescription("Transfertnicteme", "Transfertnicteme")]
+            Transfertnicteme,
+            [EnumMember]
+            [EnumValueDescription("VentAutreFranceNicDom", "VentAutreFranceNicDom")]
+            VentAutreFranceNicDom,
+            [EnumMember]
+            [EnumValueDescription("GardeChezCeluiProprietaire", "GardeChezCeluiProprietaire")]
+            GardeChezCeluiProprietaire,
+            [EnumMember]
+            [EnumValueDescription("TransAutreSite", "TransAutreSite")]
+            TransAutreSite,
+            [EnumMember]
+            [EnumValueDescription("ExportDom", "ExportDom")]
+            ExportDom,
+            [EnumMember]
+            [EnumValueDescription("Export", "Export")]
+            Export,
+            [EnumMember]
+            [EnumValueDescription("ServAlaMachine", "ServAlaMachine")]
+            ServAlaMachine,
+            [EnumMember]
+            [EnumValueDescription("LiqPrise", "LiqPrise")]
+            LiqPrise,
+            [EnumMember]
+            [EnumValueDescription("Fabricationentree", "Fabricationentree")]
+            Fabricationentree,
+            [EnumMember]
+            [EnumValueDescription("DiversEntreeFabricLiqueur", "DiversEntreeFabricLiqueur")]
+            DiversEntreeFabricLiqueur,
+            [EnumMember]
+            [EnumValueDescription("DegustationSurPlace", "DegustationSurPlace")]
+            DegustationSurPlace,
+            [EnumMember]
+            [EnumValueDescription("ConsommationFamiliale", "ConsommationFamiliale")]
+            ConsommationFamiliale,
+            [EnumMember]
+            [EnumValueDescription("AttenteMiseEnBouteille", "AttenteMiseEnBouteille")]
+            AttenteMiseEnBouteille,
+            [EnumMember]
+            [EnumValueDescription("ExpeditionTransfertTransfo", "ExpeditionTransfertTransfo")]
+            ExpeditionTransfertTransfo,
+            [EnumMember]
+            [EnumValueDescription("ExpeditionTransfertExpediteur", "ExpeditionTransfertExpediteur")]
+            ExpeditionTransfertExpediteur,
+            [EnumMember]
+            [EnumValueDescription("ExpeditionAlambic", "ExpeditionAlambic")]
+            ExpeditionAlambic,
+            [EnumMember]
+            [EnumValueDescription("FabricationSansProductionAlcool", "FabricationSansProductionAlcool")]
+            FabricationSansProductionAlcool,
+            [EnumMember]
+            [EnumValueDescription("PrestationDeServices", "PrestationDeServices")]
+            PrestationDeServices,
+            [EnumMember]
+            [EnumValueDescription("CoupageOuvrageDestructionDVC", "CoupageOuvrageDestructionDVC")]
+            CoupageOuvrageDestructionDVC,
+            [EnumMember]
+            [EnumValueDescription("DetruitE", "DetruitE")]
+            DetruitE,
+            [EnumMember]
+            [EnumValueDescription("CreationCheptel", "CreationCheptel")]
+            CreationCheptel,
+            [EnumMember]
+            [EnumValueDescription("RegularisationCheptel", "RegularisationCheptel")]
+            RegularisationCheptel,
+            [EnumMember]
+            [EnumValueDescription("ElevageTaxeSurAlcool", "ElevageTaxeSurAlcool")]
+            ElevageTaxeSurAlcool,
+            [EnumMember]
+            [EnumValueDescription("ManqueALiberer", "ManqueALiberer")]
+            ManqueALiberer,
+            [EnumMember]
+            [EnumValueDescription("MouvementsDivers", "MouvementsDivers")]
+            MouvementsDivers,
+            [EnumMember]
+            [EnumValueDescription("ReductionTirageTransformation", "ReductionTirageTransformation")]
+            ReductionTirageTransformation,
+            [EnumMember]
+            [EnumValueDescription("GestionManipulationsCommercialisation", "GestionManipulationsCommercialisation")]
+            GestionManipulationsCommercialisation,
+            [EnumMember]
+            [EnumValueDescription("GestionManipulationsProgresVins", "GestionManipulationsProgresVins")]
+            GestionManipulationsProgresVins,
+            [EnumMember]
+            [EnumValueDescription("TransfertChangementAttributionCompte", "TransfertChangementAttributionCompte")]
+            TransfertChangementAttributionCompte,
+            [EnumMember]
+            [EnumValueDescription("TransfertChangementClassificationPasDePaiement", "TransfertChangementClassificationPasDePaiement")]
+            TransfertChangementClassificationPasDePaiement,
+            [EnumMember]
+            [EnumValueDescription("RetourAlambic", "RetourAlambic")]
+            RetourAlambic,
+            [EnumMember]
+            [EnumValueDescription("RetourTransfertTransfo", "RetourTransfertTransfo")]
+            RetourTransfertTransfo,
+            [EnumMember]
+            [EnumValueDescription("RetourTransfertElaborateur", "RetourTransfertElaborateur")]
+            RetourTransfertElaborateur,
+            [EnumMember]
+            [EnumValueDescription("RetourMiseEnBouteille", "RetourMiseEnBouteille")]
+            RetourMiseEnBouteille,
+            [EnumMember]
+            [EnumValueDescription("ReceptionVinangue", "ReceptionVinangue")]
+            ReceptionVinangue,
+            [EnumMember]
+            [EnumValueDescription("ReceptionAchat", "ReceptionAchat")]
+            ReceptionAchat,
+            [EnumMember]
+            [EnumValueDescription("Manquant", "Manquant")]
+            Manquant,
+            [EnumMember]
+            [EnumValueDescription("ProductionRaisonDesExcedents", "ProductionRaisonDesExcedents")]
+            ProductionRaisonDesExcedents,
+            [EnumMember]
+            [EnumValueDescription("RecepRetourDegustationWeb", "RecepRetourDegustationWeb")]
+            RecepRetourDegustationWeb,
+            [EnumMember]
+            [EnumValueDescription("PiedDeCuve", "PiedDeCuve")]
+            PiedDeCuve,
+            [EnumMember]
+            [EnumValueDescription("RecepDegustationDirecteWeb", "RecepDegustationDirecteWeb")]
+            RecepDegustationDirecteWeb,
+            [EnumMember]
+            [EnumValueDescription("RecepLotsSontInvendable", "RecepLotsSontInvendable")]
+            RecepLotsSontInvendable,
+            [EnumMember]
+            [EnumValueDescription("RecepLotsPertesAlcoolFortInferieure3Degres", "RecepLotsPertesAlcoolFortInferieure3Degres")]
+            RecepLotsPertesAlcoolFortInferieure3Degres,
+            [EnumMember]
+            [EnumValueDescription("CompensationAuthentique", "CompensationAuthentique")]
+            CompensationAuthentique,
+            [EnumMember]
+            [EnumValueDescription("ExemptionDroitsTabour", "ExemptionDroitsTabour")]
+            ExemptionDroitsTabour,
+            [EnumMember]
+            [EnumValueDescription("Remouillage", "Remouillage")]
+            Remouillage,
+            [EnumMember]
+            [EnumValueDescription("ChaiEntreeTravailAFaon", "ChaiEntreeTravailAFaon")]
+            ChaiEntreeTravailAFaon,
+            [EnumMember]
+            [EnumValueDescription("Fermentation", "Fermentation")]
+            Fermentation,
+            [EnumMember]
+            [EnumValueDescription("TransformationBoissonsPreemballees", "TransformationBoissonsPreemballees")]
+            TransformationBoissonsPreemballees,
+            [EnumMember]
+            [EnumValueDescription("SortieChaiTravailAFacon", "SortieChaiTravailAFacon")]
+            SortieChaiTravailAFacon,
+            [EnumMember]
+            [EnumValueDescription("ChaiSortieTravailAFacon", "ChaiSortieTravailAFacon")]
+            ChaiSortieTravailAFacon,
+            [EnumMember]
+            [EnumValueDescription("Primeur", "Primeur")]
+            Primeur,
+            [EnumMember]
+            [EnumValueDescription("PrimeurAutorisationdemiseaLaconso", "PrimeurAutorisationdemiseaLaconso")]
+            PrimeurAutorisationdemiseaLaconso,
+            [EnumMember]
+            [EnumValueDescription("TravailAFacon", "TravailAFacon")]
+            TravailAFacon,
+            [EnumMember]
+            [EnumValueDescription("RetourDuVinAprèsEssai", "RetourDuVinAprèsEssai")]
+            RetourDuVinAprèsEssai,
+            [EnumMember]
+            [EnumValueDescription("RetourVinDansCuve", "RetourVinDansCuve")]
+            RetourVinDansCuve,
+            [EnumMember]
+            [EnumValueDescription("RetourDuVinAprèsEssaiEB", "RetourDuVinAprèsEssaiEB")]
+            RetourDuVinAprèsEssaiEB,
+            [EnumMember]
+            [EnumValueDescription("RetourVrac", "RetourVrac")]
+            RetourVrac,
+            [EnumMember]
+            [EnumValueDescription("RetourDeGardeVrac", "RetourDeGardeVrac")]
+            RetourDeGardeVrac,
+            [EnumMember]
+            [EnumValueDescription("RetourDeGardeEB", "RetourDeGardeEB")]
+            RetourDeGardeEB,
+            [EnumMember]
+            [EnumValueDescription("RetourDeGardeCubi", "RetourDeGardeCubi")]
+            RetourDeGardeCubi,
+            [EnumMember]
+            [EnumValueDescription("Derobage", "Derobage")]
+            Derobage,
+            [EnumMember]
+            [EnumValueDescription("MvtInterEtablissementTaxeAvance", "MvtInterEtablissementTaxeAvance")]
+            MvtInterEtablissementTaxeAvance,
+            [EnumMember]
+            [EnumValueDescription("MvtIntraEtablissementTaxeAvance", "MvtIntraEtablissementTaxeAvance")]
+            MvtIntraEtablissementTaxeAvance,
+            [EnumMember]
+            [EnumValueDescription("MvtSerieIntraZone", "MvtSerieIntraZone")]
+            MvtSerieIntraZone,
+            [EnumMember]
+            [EnumValueDescription("Devinage", "Devinage")]
+            Devinage,
+            [EnumMember]
+            [EnumValueDescription("DeconditionnementBouteille", "DeconditionnementBouteille")]
+            DeconditionnementBouteille,
+            [EnumMember]
+            [EnumValueDescription("LiqueurFabricationVente", "LiqueurFabricationVente")]
+            LiqueurFabricationVente,
+            [EnumMember]
+            [EnumValueDescription("Distillation", "Distillation")]
+            Distillation,
+            [EnumMember]
+            [EnumValueDescription("Diverses", "Diverses")]
+            Diverses,
+            [EnumMember]
+            [EnumValueDescription("ControleRecouvAutoliq", "ControleRecouvAutoliq")]
+            ControleRecouvAutoliq,
+            [EnumMember]
+            [EnumValueDescription("AchatNonReproposableDeContratRectifie", "AchatNonReproposableDeContratRectifie")]
+            AchatNonReproposableDeContratRectifie,
+            [EnumMember]
+            [EnumValueDescription("DuplicataDAccompagnementDigital", "DuplicataDAccompagnementDigital")]
+            DuplicataDAccompagnementDigital,
+            [EnumMember]
+            [EnumValueDescription("MiseEnOeuvre", "MiseEnOeuvre")]
+            MiseEnOeuvre,
+            [EnumMember]
+            [EnumValueDescription("MiseEnOeuvreEnVenteAssembl", "MiseEnOeuvreEnVenteAssembl")]
+            MiseEnOeuvreEnVenteAssembl,
+            [EnumMember]
+            [EnumValueDescription("MiseBouteilles", "MiseBouteilles")]
+            MiseBouteilles,
+            [EnumMember]
+            [EnumValueDescription("MiseConditionsUnitaires", "MiseConditionsUnitaires")]
+            MiseConditionsUnitaires,
+            [EnumMember]
+            [EnumValueDescription("ReinjectionDistilleAvecCRD", "ReinjectionDistilleAvecCRD")]
+            ReinjectionDistilleAvecCRD,
+            [EnumMember]
+            [EnumValueDescription("ChangementRegimeImposition", "ChangementRegimeImposition")]
+            ChangementRegimeImposition,
+            [EnumMember]
+            [EnumValueDescription("VenteDirecte", "VenteDirecte")]
+            VenteDirecte,
+            [EnumMember]
+            [EnumValueDescription("TransfertCession", "TransfertCession")]
+            TransfertCession,
+            [EnumMember]
+            [EnumValueDescription("RelogementDSA", "RelogementDSA")]
+            RelogementDSA,
+            [EnumMember]
+            [EnumValueDescription("Demanipulation", "Demanipulation")]
+            Demanipulation,
+            [EnumMember]
+            [EnumValueDescription("Remanipulation", "Remanipulation")]
+            Remanipulation,
+            [EnumMember]
+            [EnumValueDescription("Soutirage", "Soutirage")]
+            Soutirage,
+            [EnumMember]
+            [EnumValueDescription("ManipulationChaud", "ManipulationChaud")]
+            ManipulationChaud,
+            [EnumMember]
+            [EnumValueDescription("Ouillage", "Ouillage")]
+            Ouillage,
+            [EnumMember]
+            [EnumValueDescription("MouvementDiversPertes", "MouvementDiversPertes")]
+            MouvementDiversPertes,
+            [EnumMember]
+            [EnumValueDescription("PertesFabrication", "PertesFabrication")]
+            PertesFabrication,
+            [EnumMember]
+            [EnumValueDescription("ConversionProduitDerive", "ConversionProduitDerive")]
+            ConversionProduitDerive,
+            [EnumMember]
+            [EnumValueDescription("TransfertRecolte", "TransfertRecolte")]
+            TransfertRecolte,
+            [EnumMember]
+            [EnumValueDescription("InventaireDouane", "InventaireDouane")]
+            InventaireDouane,
+            [EnumMember]
+            [EnumValueDescription("InventairePerteDouane", "InventairePerteDouane")]
+            InventairePerteDouane,
+            [EnumMember]
+            [EnumValueDescription("ReintegrationManipulation", "ReintegrationManipulation")]
+            ReintegrationManipulation,
+            [EnumMember]
+            [EnumValueDescription("EntreeChangementCompteDistil", "EntreeChangementCompteDistil")]
+            EntreeChangementCompteDistil,
+            [EnumMember]
+            [EnumValueDescription("EntreeChangementCompteEmbou", "EntreeChangementCompteEmbou")]
+            EntreeChangementCompteEmbou,
+            [EnumMember]
+            [EnumValueDescription("SortieChangementCompteDistil", "SortieChangementCompteDistil")]
+            SortieChangementCompteDistil,
+            [EnumMember]
+            [EnumValueDescription("SortieChangementCompteEmbou", "SortieChangementCompteEmbou")]
+            SortieChangementCompteEmbou,
+            [EnumMember]
+            [EnumValueDescription("AchatVCI", "AchatVCI")]
+            AchatVCI,
+            [EnumMember]
+            [EnumValueDescription("VenteAssimilee", "VenteAssimilee")]
+            VenteAssimilee,
+            [EnumMember]
+            [EnumValueDescription("InventaireVCIAchat", "InventaireVCIAchat")]
+            InventaireVCIAchat,
+            [EnumMember]
+            [EnumValueDescription("AchatMousseuxEpargne", "AchatMousseuxEpargne")]
+            AchatMousseuxEpargne,
+            [EnumMember]
+            [EnumValueDescription("AchatPouvoirAlcool", "AchatPouvoirAlcool")]
+            AchatPouvoirAlcool,
+            [EnumMember]
+            [EnumValueDescription("ChgntCpte", "ChgntCpte")]
+            ChgntCpte,
+            [EnumMember]
+            [EnumValueDescription("Distil", "Distil")]
+            Distil,
+            [EnumMember]
+            [EnumValueDescription("ApourtBoisDeChauffePerte", "ApourtBoisDeChauffePerte")]
+            ApourtBoisDeChauffePerte,
+            [EnumMember]
+            [EnumValueDescription("InventaireVCIPerte", "InventaireVCIPerte")]
+            InventaireVCIPerte,
+            [EnumMember]
+            [EnumValueDescription("MutagePerte", "MutagePerte")]
+            MutagePerte,
+            [EnumMember]
+            [EnumValueDescription("InventaireNonDouanePerte", "InventaireNonDouanePerte")]
+            InventaireNonDouanePerte,
+            [EnumMember]
+            [EnumValueDescription("CoupagePerte", "CoupagePerte")]
+            CoupagePerte,
+            [EnumMember]
+            [EnumValueDescription("InventaireDouanePerte", "InventaireDouanePerte")]
+            InventaireDouanePerte,
+            [EnumMember]
+            [EnumValueDescription("AnalysePerte", "AnalysePerte")]
+            AnalysePerte,
+            [EnumMember]
+            [EnumValueDescription("DiversManipulation", "DiversManipulation")]
+            DiversManipulation,
+            [EnumMember]
+            [EnumValueDescription("MouvementsDiverses", "MouvementsDiverses")]
+            MouvementsDiverses,
+            [EnumMember]
+            [EnumValueDescription("ReductionTitre", "ReductionTitre")]
+            ReductionTitre,
+            [EnumMember]
+            [EnumValueDescription("Tirage", "Tirage")]
+            Tirage,
+            [EnumMember]
+            [EnumValueDescription("VenteVinEnVrac", "VenteVinEnVrac")]
+            VenteVinEnVrac,
+            [EnumMember]
+            [EnumValueDescription("DeclassementCoteControle", "DeclassementCoteControle")]
+            DeclassementCoteControle,
+            [EnumMember]
+            [EnumValueDescription("ChangementAOC", "ChangementAOC")]
+            ChangementAOC,
+            [EnumMember]
+            [EnumValueDescription("AutreEntree", "AutreEntree")]
+            AutreEntree,
+            [EnumMember]
+            [EnumValueDescription("EnvoiEnDistillerie", "EnvoiEnDistillerie")]
+            EnvoiEnDistillerie,
+            [EnumMember]
+            [EnumValueDescription("AchatVinEnVrac", "AchatVinEnVrac")]
+            AchatVinEnVrac,
+            [EnumMember]
+            [EnumValueDescription("ReclamationVCI", "ReclamationVCI")]
+            ReclamationVCI,
+            [EnumMember]
+            [EnumValueDescription("IntegrationVCI", "IntegrationVCI")]
+            IntegrationVCI,
+            [EnumMember]
+            [EnumValueDescription("TriageDesRacb", "TriageDesRacb")]
+            TriageDesRacb,
+            [EnumMember]
+            [EnumValueDescription("ModificationTitre", "ModificationTitre")]
+            ModificationTitre,
+            [EnumMember]
+            [EnumValueDescription("DistributionGratuite", "DistributionGratuite")]
+            DistributionGratuite,
+            [EnumMember]
+            [EnumValueDescription("QuittanceCession", "QuittanceCession")]
+            QuittanceCession,
+            [EnumMember]
+            [EnumValueDescription("PriseMousse", "PriseMousse")]
+            PriseMousse,
+            [EnumMember]
+            [EnumValueDescription("ReductionGrain", "ReductionGrain")]
+            ReductionGrain,
+            [EnumMember]
+            [EnumValueDescription("ReductionMut", "ReductionMut")]
+            ReductionMut,
+            [EnumMember]
+            [EnumValueDescription("VenteInteretsPrives", "VenteInteretsPrives")]
+            VenteInteretsPrives,
+            [EnumMember]
+            [EnumValueDescription("EnvoiFab", "EnvoiFab")]
+            EnvoiFab,
+            [EnumMember]
+            [EnumValueDescription("EnvoiElaboration", "EnvoiElaboration")]
+            EnvoiElaboration,
+            [EnumMember]
+            [EnumValueDescription("ExportFabComVin", "ExportFabComVin")]
+            ExportFabComVin,
+            [EnumMember]
+            [EnumValueDescription("ExportVin", "ExportVin")]
+            ExportVin,
+            [EnumMember]
+            [EnumValueDescription("ProduitIntermediaire", "ProduitIntermediaire")]
+            ProduitIntermediaire,
+            [EnumMember]
+            [EnumValueDescription("ExportAutres", "ExportAutres")]
+            ExportAutres,
+            [EnumMember]
+            [EnumValueDescription("ExportAlcools", "ExportAlcools")]
+            ExportAlcools,
+            [EnumMember]
+            [EnumValueDescription("ExportSpiritueux", "ExportSpiritueux")]
+            ExportSpiritueux,
+            [EnumMember]
+            [EnumValueDescription("EnvoiConsommation", "EnvoiConsommation")]
+            EnvoiConsommation,
+            [EnumMember]
+            [EnumValueDescription("EnlevementChezProducteur", "EnlevementChezProducteur")]
+            EnlevementChezProducteur,
+            [EnumMember]
+            [EnumValueDescription("ConsommationFamille", "ConsommationFamille")]
+            ConsommationFamille,
+            [EnumMember]
+            [EnumValueDescription("ConsommationDegustation", "ConsommationDegustation")]
+            ConsommationDegustation,
+            [EnumMember]
+            [EnumValueDescription("ManquantInventaire", "ManquantInventaire")]
+            ManquantInventaire,
+            [EnumMember]
+            [EnumValueDescription("RachatChezProducteur", "RachatChezProducteur")]
+            RachatChezProducteur,
+            [EnumMember]
+            [EnumValueDescription("AchatLivraison", "AchatLivraison")]
+            AchatLivraison,
+            [EnumMember]
+            [EnumValueDescription("Production", "Production")]
+            Production,
+            [EnumMember]
+            [EnumValueDescription("ProductionAssemblage", "ProductionAssemblage")]
+            ProductionAssemblage,
+            [EnumMember]
+            [EnumValueDescription("RacbRetanbret", "RacbRetanbret")]
+            RacbRetanbret,
+            [EnumMember]
+            [EnumValueDescription("ProductionMarc", "ProductionMarc")]
+            ProductionMarc,
+            [EnumMember]
+            [EnumValueDescription("ProductionDiverse", "ProductionDiverse")]
+            ProductionDiverse,
+            [EnumMember]
+            [EnumValueDescription("RetourElaboration", "RetourElaboration")]
+            RetourElaboration,
+            [EnumMember]
+            [EnumValueDescription("RetourAutres", "RetourAutres")]
+            RetourAutres,
+            [EnumMember]
+            [EnumValueDescription("Lies", "Lies")]
+            Lies,
+            [EnumMember]
+            [EnumValueDescription("MouvementVCI", "MouvementVCI")]
+            MouvementVCI,
+            [EnumMember]
+            [EnumValueDescription("ReceptionVCI", "ReceptionVCI")]
+            ReceptionVCI,
+            [EnumMember]
+            [EnumValueDescription("VinHuileux", "VinHuileux")]
+            VinHuileux,
         };
         #endregion
 
@@ -2164,7 +3527,23 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("Sortie", "S")]
-            Sortie
+            Sortie,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            [EnumValueDescription("Credit", "Credit")]
+            Credit,
+            [EnumMember]
+            [EnumValueDescription("Debit", "Debit")]
+            Debit,
+            [EnumMember]
+            [EnumValueDescription("Entrant", "Entrant")]
+            Entrant,
+            [EnumMember]
+            [EnumValueDescription("Sortant", "Sortant")]
+            Sortant,
+            [EnumMember]
+            [EnumValueDescription("EntreeDetenteur", "EntreeDetenteur")]
+            EntreeDetenteur,
         };
         #endregion
 
@@ -2197,7 +3576,83 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("ProduitOenologique", "PO")]
-            ProduitOenologique
+            ProduitOenologique,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            [EnumValueDescription("Vin", "Vin")]
+            Vin,
+            [EnumMember]
+            [EnumValueDescription("Produit", "Produit")]
+            Produit,
+            [EnumMember]
+            [EnumValueDescription("Stock", "Stock")]
+            Stock,
+            [EnumMember]
+            [EnumValueDescription("VinAlcoolise", "VinAlcoolise")]
+            VinAlcoolise,
+            [EnumMember]
+            [EnumValueDescription("Recolte", "Recolte")]
+            Recolte,
+            [EnumMember]
+            [EnumValueDescription("Achat", "Achat")]
+            Achat,
+            [EnumMember]
+            [EnumValueDescription("GestionProduitDerive", "GestionProduitDerive")]
+            GestionProduitDerive,
+            [EnumMember]
+            [EnumValueDescription("EnCours", "EnCours")]
+            EnCours,
+            [EnumMember]
+            [EnumValueDescription("Embouteillage", "Embouteillage")]
+            Embouteillage,
+            [EnumMember]
+            [EnumValueDescription("Detention", "Detention")]
+            Detention,
+            [EnumMember]
+            [EnumValueDescription("VIN_AB", "VIN_AB")]
+            VIN_AB,
+            [EnumMember]
+            [EnumValueDescription("VINAC", "VINAC")]
+            VINAC,
+            [EnumMember]
+            [EnumValueDescription("PRODA", "PRODA")]
+            PRODA,
+            [EnumMember]
+            [EnumValueDescription("Animation", "Animation")]
+            Animation,
+            [EnumMember]
+            [EnumValueDescription("PRODUIT", "PRODUIT")]
+            PRODUIT,
+            [EnumMember]
+            [EnumValueDescription("TQ", "TQ")]
+            TQ,
+            [EnumMember]
+            [EnumValueDescription("Vente", "Vente")]
+            Vente,
+            [EnumMember]
+            [EnumValueDescription("GestionVin", "GestionVin")]
+            GestionVin,
+            [EnumMember]
+            [EnumValueDescription("NonDefini", "NonDefini")]
+            NonDefini,
+            [EnumMember]
+            [EnumValueDescription("Bottle", "Bottle")]
+            Bottle,
+            [EnumMember]
+            [EnumValueDescription("Vinaic", "Vinaic")]
+            Vinaic,
+            [EnumMember]
+            [EnumValueDescription("ProduitActivite", "ProduitActivite")]
+            ProduitActivite,
+            [EnumMember]
+            [EnumValueDescription("AutreProduit", "AutreProduit")]
+            AutreProduit,
+            [EnumMember]
+            [EnumValueDescription("VIN", "VIN")]
+            VIN,
+            [EnumMember]
+            [EnumValueDescription("Alcool", "Alcool")]
+            Alcool,
         };
         #endregion
 
@@ -2410,6 +3865,16 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("LimiteDetention", "LimiteDetention")]
             LimiteDetention,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            [EnumValueDescription("Annuelle", "Annuelle")]
+            Annuelle,
+            [EnumMember]
+            [EnumValueDescription("Evin", "Evin")]
+            Evin,
+            [EnumMember]
+            [EnumValueDescription("PersoJJ", "PersoJJ")]
+            PersoJJ,
         }
         #endregion
 
@@ -2560,6 +4025,184 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("Rhum", "Rhum")]
             Rhum,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            [EnumValueDescription("DraBlanc", "DraBlanc")]
+            DraBlanc,
+            [EnumMember]
+            [EnumValueDescription("DraRouge", "DraRouge")]
+            DraRouge,
+            [EnumMember]
+            [EnumValueDescription("Rebeches", "Rebeches")]
+            Rebeches,
+            [EnumMember]
+            [EnumValueDescription("Petillant", "Petillant")]
+            Petillant,
+            [EnumMember]
+            [EnumValueDescription("PAE", "PAE")]
+            PAE,
+            [EnumMember]
+            [EnumValueDescription("PAEV", "PAEV")]
+            PAEV,
+            [EnumMember]
+            [EnumValueDescription("ALCOOL", "ALCOOL")]
+            ALCOOL,
+            [EnumMember]
+            [EnumValueDescription("DRA_MARC_RAISINS", "DRA_MARC_RAISINS")]
+            DRA_MARC_RAISINS,
+            [EnumMember]
+            [EnumValueDescription("DRA_LIES", "DRA_LIES")]
+            DRA_LIES,
+            [EnumMember]
+            [EnumValueDescription("DPLCBlancs", "DPLCBlancs")]
+            DPLCBlancs,
+            [EnumMember]
+            [EnumValueDescription("DPLCRouges", "DPLCRouges")]
+            DPLCRouges,
+            [EnumMember]
+            [EnumValueDescription("MareBlanc", "MareBlanc")]
+            MareBlanc,
+            [EnumMember]
+            [EnumValueDescription("MareRouge", "MareRouge")]
+            MareRouge,
+            [EnumMember]
+            [EnumValueDescription("DRA", "DRA")]
+            DRA,
+            [EnumMember]
+            [EnumValueDescription("Medium", "Medium")]
+            Medium,
+            [EnumMember]
+            [EnumValueDescription("VinTranquille", "VinTranquille")]
+            VinTranquille,
+            [EnumMember]
+            [EnumValueDescription("LiesBourbesBlancs", "LiesBourbesBlancs")]
+            LiesBourbesBlancs,
+            [EnumMember]
+            [EnumValueDescription("Liqueur", "Liqueur")]
+            Liqueur,
+            [EnumMember]
+            [EnumValueDescription("LiqueurExpeditionGA", "LiqueurExpeditionGA")]
+            LiqueurExpeditionGA,
+            [EnumMember]
+            [EnumValueDescription("LiqueurExpeditionPN", "LiqueurExpeditionPN")]
+            LiqueurExpeditionPN,
+            [EnumMember]
+            [EnumValueDescription("DrcA", "DrcA")]
+            DrcA,
+            [EnumMember]
+            [EnumValueDescription("DrcAclc", "DrcAclc")]
+            DrcAclc,
+            [EnumMember]
+            [EnumValueDescription("Pertes", "Pertes")]
+            Pertes,
+            [EnumMember]
+            [EnumValueDescription("LiesBourbe", "LiesBourbe")]
+            LiesBourbe,
+            [EnumMember]
+            [EnumValueDescription("BourbeSansMoutVinique", "BourbeSansMoutVinique")]
+            BourbeSansMoutVinique,
+            [EnumMember]
+            [EnumValueDescription("DeCantine", "DeCantine")]
+            DeCantine,
+            [EnumMember]
+            [EnumValueDescription("FOD", "FOD")]
+            FOD,
+            [EnumMember]
+            [EnumValueDescription("RhumAgricoleBlanc", "RhumAgricoleBlanc")]
+            RhumAgricoleBlanc,
+            [EnumMember]
+            [EnumValueDescription("EsprotRegionalMedicinale", "EsprotRegionalMedicinale")]
+            EsprotRegionalMedicinale,
+            [EnumMember]
+            [EnumValueDescription("EsprotRegionalPerlimpinpin", "EsprotRegionalPerlimpinpin")]
+            EsprotRegionalPerlimpinpin,
+            [EnumMember]
+            [EnumValueDescription("EsprotRegionalNoixAndInfusion", "EsprotRegionalNoixAndInfusion")]
+            EsprotRegionalNoixAndInfusion,
+            [EnumMember]
+            [EnumValueDescription("EsprotRegionalFleurFruitPlante", "EsprotRegionalFleurFruitPlante")]
+            EsprotRegionalFleurFruitPlante,
+            [EnumMember]
+            [EnumValueDescription("EsprotRegionalGingembre", "EsprotRegionalGingembre")]
+            EsprotRegionalGingembre,
+            [EnumMember]
+            [EnumValueDescription("EsprotRegionalAnise", "EsprotRegionalAnise")]
+            EsprotRegionalAnise,
+            [EnumMember]
+            [EnumValueDescription("BrandeVin", "BrandeVin")]
+            BrandeVin,
+            [EnumMember]
+            [EnumValueDescription("VinMarcLies", "VinMarcLies")]
+            VinMarcLies,
+            [EnumMember]
+            [EnumValueDescription("VinLie", "VinLie")]
+            VinLie,
+            [EnumMember]
+            [EnumValueDescription("VinDoux", "VinDoux")]
+            VinDoux,
+            [EnumMember]
+            [EnumValueDescription("Mistelle", "Mistelle")]
+            Mistelle,
+            [EnumMember]
+            [EnumValueDescription("ProduitDeLaVigneEnCours", "ProduitDeLaVigneEnCours")]
+            ProduitDeLaVigneEnCours,
+            [EnumMember]
+            [EnumValueDescription("MarcAgriculturalise", "MarcAgriculturalise")]
+            MarcAgriculturalise,
+            [EnumMember]
+            [EnumValueDescription("Borcs", "Borcs")]
+            Borcs,
+            [EnumMember]
+            [EnumValueDescription("Brisures", "Brisures")]
+            Brisures,
+            [EnumMember]
+            [EnumValueDescription("Bouilles", "Bouilles")]
+            Bouilles,
+            [EnumMember]
+            [EnumValueDescription("Appellation", "Appellation")]
+            Appellation,
+            [EnumMember]
+            [EnumValueDescription("ProduitDeposePriseMousse", "ProduitDeposePriseMousse")]
+            ProduitDeposePriseMousse,
+            [EnumMember]
+            [EnumValueDescription("ProduitDeposeEliminationTirage", "ProduitDeposeEliminationTirage")]
+            ProduitDeposeEliminationTirage,
+            [EnumMember]
+            [EnumValueDescription("ProduitDeposePriseMousseDemiMuselet", "ProduitDeposePriseMousseDemiMuselet")]
+            ProduitDeposePriseMousseDemiMuselet,
+            [EnumMember]
+            [EnumValueDescription("ProduitFlotage", "ProduitFlotage")]
+            ProduitFlotage,
+            [EnumMember]
+            [EnumValueDescription("ProduitRemueuseVolee", "ProduitRemueuseVolee")]
+            ProduitRemueuseVolee,
+            [EnumMember]
+            [EnumValueDescription("RebechesNonAlc", "RebechesNonAlc")]
+            RebechesNonAlc,
+            [EnumMember]
+            [EnumValueDescription("VinansDetenusParDistillateursDaa", "VinansDetenusParDistillateursDaa")]
+            VinansDetenusParDistillateursDaa,
+            [EnumMember]
+            [EnumValueDescription("PrestationPrestationPeriode", "PrestationPrestationPeriode")]
+            PrestationPrestationPeriode,
+            [EnumMember]
+            [EnumValueDescription("MarcInteressantEuxAlcooliques", "MarcInteressantEuxAlcooliques")]
+            MarcInteressantEuxAlcooliques,
+            [EnumMember]
+            [EnumValueDescription("VinansDetenusDansEntrepotsFiscaux", "VinansDetenusDansEntrepotsFiscaux")]
+            VinansDetenusDansEntrepotsFiscaux,
+            [EnumMember]
+            [EnumValueDescription("JpDRAB", "JpDRAB")]
+            JpDRAB,
+            [EnumMember]
+            [EnumValueDescription("JpDRAR", "JpDRAR")]
+            JpDRAR,
+            [EnumMember]
+            [EnumValueDescription("JpDRAL", "JpDRAL")]
+            JpDRAL,
+            [EnumMember]
+            [EnumValueDescription("DL", "DL")]
+            DL,
         }
         #endregion
 
@@ -2758,6 +4401,22 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("RegistreManuel", "RegistreManuel")]
             RegistreManuel,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            [EnumValueDescription("Embout", "Embout")]
+            Embout,
+            [EnumMember]
+            [EnumValueDescription("CharbonVegetalOenologique", "CharbonVegetalOenologique")]
+            CharbonVegetalOenologique,
+            [EnumMember]
+            [EnumValueDescription("Acidite", "Acidite")]
+            Acidite,
+            [EnumMember]
+            [EnumValueDescription("SucreFerme", "SucreFerme")]
+            SucreFerme,
+            [EnumMember]
+            [EnumValueDescription("Bouillon", "Bouillon")]
+            Bouillon,
         }
         #endregion
 
@@ -2814,6 +4473,76 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("AucunStatutDeclarant", "AucunStatutDeclarant")]
             AucunStatutDeclarant,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            [EnumValueDescription("NE", "NE")]
+            NE,
+            [EnumMember]
+            [EnumValueDescription("SimpleDistillationViticole", "SimpleDistillationViticole")]
+            SimpleDistillationViticole,
+            [EnumMember]
+            [EnumValueDescription("DoubleDistillationViticole", "DoubleDistillationViticole")]
+            DoubleDistillationViticole,
+            [EnumMember]
+            [EnumValueDescription("ViticoleVinificateur", "ViticoleVinificateur")]
+            ViticoleVinificateur,
+            [EnumMember]
+            [EnumValueDescription("RoutierNego", "RoutierNego")]
+            RoutierNego,
+            [EnumMember]
+            [EnumValueDescription("Redevable", "Redevable")]
+            Redevable,
+            [EnumMember]
+            [EnumValueDescription("NM", "NM")]
+            NM,
+            [EnumMember]
+            [EnumValueDescription("NegociantPur", "NegociantPur")]
+            NegociantPur,
+            [EnumMember]
+            [EnumValueDescription("RecoltantCooperateur", "RecoltantCooperateur")]
+            RecoltantCooperateur,
+            [EnumMember]
+            [EnumValueDescription("Normal", "Normal")]
+            Normal,
+            [EnumMember]
+            [EnumValueDescription("Negoce", "Negoce")]
+            Negoce,
+            [EnumMember]
+            [EnumValueDescription("Detenteur", "Detenteur")]
+            Detenteur,
+            [EnumMember]
+            [EnumValueDescription("E", "E")]
+            E,
+            [EnumMember]
+            [EnumValueDescription("ViticulteurNegociant", "ViticulteurNegociant")]
+            ViticulteurNegociant,
+            [EnumMember]
+            [EnumValueDescription("Entrepositaire", "Entrepositaire")]
+            Entrepositaire,
+            [EnumMember]
+            [EnumValueDescription("Groupement", "Groupement")]
+            Groupement,
+            [EnumMember]
+            [EnumValueDescription("Administrateur", "Administrateur")]
+            Administrateur,
+            [EnumMember]
+            [EnumValueDescription("MainLevee", "MainLevee")]
+            MainLevee,
+            [EnumMember]
+            [EnumValueDescription("Lanlavik", "Lanlavik")]
+            Lanlavik,
+            [EnumMember]
+            [EnumValueDescription("DeclarantOccasionnelCommercialisation", "DeclarantOccasionnelCommercialisation")]
+            DeclarantOccasionnelCommercialisation,
+            [EnumMember]
+            [EnumValueDescription("ChefDEntrepBrLa", "ChefDEntrepBrLa")]
+            ChefDEntrepBrLa,
+            [EnumMember]
+            [EnumValueDescription("Vinificateur", "Vinificateur")]
+            Vinificateur,
+            [EnumMember]
+            [EnumValueDescription("RecoltantNegociant", "RecoltantNegociant")]
+            RecoltantNegociant,
         };
         #endregion
 
@@ -2882,7 +4611,17 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("RecetteLocale", "R")]
-            RecetteLocale
+            RecetteLocale,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            [EnumValueDescription("ImputationDirecte", "ImputationDirecte")]
+            ImputationDirecte,
+            [EnumMember]
+            [EnumValueDescription("Creation", "Creation")]
+            Creation,
+            [EnumMember]
+            [EnumValueDescription("Reception", "Reception")]
+            Reception,
         }
         #endregion
 
@@ -2978,6 +4717,76 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("VolontairePerso", "VolontairePerso")]
             VolontairePerso,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            [EnumValueDescription("Acquitte_Interpro", "Acquitte_Interpro")]
+            Acquitte_Interpro,
+            [EnumMember]
+            [EnumValueDescription("CapsuleFiscale", "CapsuleFiscale")]
+            CapsuleFiscale,
+            [EnumMember]
+            [EnumValueDescription("StoppageVin", "StoppageVin")]
+            StoppageVin,
+            [EnumMember]
+            [EnumValueDescription("MousseuxCollectif", "MousseuxCollectif")]
+            MousseuxCollectif,
+            [EnumMember]
+            [EnumValueDescription("CapsuleCollectiveMousseuse", "CapsuleCollectiveMousseuse")]
+            CapsuleCollectiveMousseuse,
+            [EnumMember]
+            [EnumValueDescription("CapsulesCollectivesNonMousseuse", "CapsulesCollectivesNonMousseuse")]
+            CapsulesCollectivesNonMousseuse,
+            [EnumMember]
+            [EnumValueDescription("CapsulesPersonnaliseesMousseuse", "CapsulesPersonnaliseesMousseuse")]
+            CapsulesPersonnaliseesMousseuse,
+            [EnumMember]
+            [EnumValueDescription("Driveway", "Driveway")]
+            Driveway,
+            [EnumMember]
+            [EnumValueDescription("VinTranquille", "VinTranquille")]
+            VinTranquille,
+            [EnumMember]
+            [EnumValueDescription("VinMousseux", "VinMousseux")]
+            VinMousseux,
+            [EnumMember]
+            [EnumValueDescription("VinMousseauxaroma", "VinMousseauxaroma")]
+            VinMousseauxaroma,
+            [EnumMember]
+            [EnumValueDescription("CAPSULE", "CAPSULE")]
+            CAPSULE,
+            [EnumMember]
+            [EnumValueDescription("CapsuleductrageDuCIVC", "CapsuleductrageDuCIVC")]
+            CapsuleductrageDuCIVC,
+            [EnumMember]
+            [EnumValueDescription("CapsuleDeCongé", "CapsuleDeCongé")]
+            CapsuleDeCongé,
+            [EnumMember]
+            [EnumValueDescription("Expedition", "Expedition")]
+            Expedition,
+            [EnumMember]
+            [EnumValueDescription("Cremants", "Cremants")]
+            Cremants,
+            [EnumMember]
+            [EnumValueDescription("Mousseux", "Mousseux")]
+            Mousseux,
+            [EnumMember]
+            [EnumValueDescription("Autre", "Autre")]
+            Autre,
+            [EnumMember]
+            [EnumValueDescription("Belge", "Belge")]
+            Belge,
+            [EnumMember]
+            [EnumValueDescription("Francaise", "Francaise")]
+            Francaise,
+            [EnumMember]
+            [EnumValueDescription("Douane", "Douane")]
+            Douane,
+            [EnumMember]
+            [EnumValueDescription("CollecSite", "CollecSite")]
+            CollecSite,
+            [EnumMember]
+            [EnumValueDescription("Collect", "Collect")]
+            Collect,
         };
         #endregion
 
@@ -3005,6 +4814,61 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("CITE", "CITE")]
             CITE,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            [EnumValueDescription("Alcool", "Alcool")]
+            Alcool,
+            [EnumMember]
+            [EnumValueDescription("CONTENANT", "CONTENANT")]
+            CONTENANT,
+            [EnumMember]
+            [EnumValueDescription("NonDefini", "NonDefini")]
+            NonDefini,
+            [EnumMember]
+            [EnumValueDescription("CUVE", "CUVE")]
+            CUVE,
+            [EnumMember]
+            [EnumValueDescription("CERCLE", "CERCLE")]
+            CERCLE,
+            [EnumMember]
+            [EnumValueDescription("AlcoolSpiritueux", "AlcoolSpiritueux")]
+            AlcoolSpiritueux,
+            [EnumMember]
+            [EnumValueDescription("Citerne", "Citerne")]
+            Citerne,
+            [EnumMember]
+            [EnumValueDescription("FUT", "FUT")]
+            FUT,
+            [EnumMember]
+            [EnumValueDescription("FUTAILLE", "FUTAILLE")]
+            FUTAILLE,
+            [EnumMember]
+            [EnumValueDescription("Fût", "Fût")]
+            Fût,
+            [EnumMember]
+            [EnumValueDescription("Encours", "Encours")]
+            Encours,
+            [EnumMember]
+            [EnumValueDescription("Bulk", "Bulk")]
+            Bulk,
+            [EnumMember]
+            [EnumValueDescription("ProduitsNonAlcooliques", "ProduitsNonAlcooliques")]
+            ProduitsNonAlcooliques,
+            [EnumMember]
+            [EnumValueDescription("BOX", "BOX")]
+            BOX,
+            [EnumMember]
+            [EnumValueDescription("Pipe", "Pipe")]
+            Pipe,
+            [EnumMember]
+            [EnumValueDescription("Bouteille", "Bouteille")]
+            Bouteille,
+            [EnumMember]
+            [EnumValueDescription("Cuve", "Cuve")]
+            Cuve,
+            [EnumMember]
+            [EnumValueDescription("Cuverie", "Cuverie")]
+            Cuverie,
         }
         #endregion
 
@@ -3130,6 +4994,61 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("DigitalDREM", "DigitalDREM")]
             DigitalDREM,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            [EnumValueDescription("P5", "P5")]
+            P5,
+            [EnumMember]
+            [EnumValueDescription("Idtd64", "Idtd64")]
+            Idtd64,
+            [EnumMember]
+            [EnumValueDescription("Actualys", "Actualys")]
+            Actualys,
+            [EnumMember]
+            [EnumValueDescription("Copilote_IFV", "Copilote_IFV")]
+            Copilote_IFV,
+            [EnumMember]
+            [EnumValueDescription("LaRochelleLocalValidationEtPublication", "LaRochelleLocalValidationEtPublication")]
+            LaRochelleLocalValidationEtPublication,
+            [EnumMember]
+            [EnumValueDescription("GeCentralEnregistrement", "GeCentralEnregistrement")]
+            GeCentralEnregistrement,
+            [EnumMember]
+            [EnumValueDescription("GeLocalValidationEtPublication", "GeLocalValidationEtPublication")]
+            GeLocalValidationEtPublication,
+            [EnumMember]
+            [EnumValueDescription("BoCentralEnregistrement", "BoCentralEnregistrement")]
+            BoCentralEnregistrement,
+            [EnumMember]
+            [EnumValueDescription("Bourgogne_Champagne", "Bourgogne_Champagne")]
+            Bourgogne_Champagne,
+            [EnumMember]
+            [EnumValueDescription("Helix_DRM", "Helix_DRM")]
+            Helix_DRM,
+            [EnumMember]
+            [EnumValueDescription("Helix_XML_ALIM", "Helix_XML_ALIM")]
+            Helix_XML_ALIM,
+            [EnumMember]
+            [EnumValueDescription("Helix_XML", "Helix_XML")]
+            Helix_XML,
+            [EnumMember]
+            [EnumValueDescription("Ivitis", "Ivitis")]
+            Ivitis,
+            [EnumMember]
+            [EnumValueDescription("Dida", "Dida")]
+            Dida,
+            [EnumMember]
+            [EnumValueDescription("Copav", "Copav")]
+            Copav,
+            [EnumMember]
+            [EnumValueDescription("Declarvins", "Declarvins")]
+            Declarvins,
+            [EnumMember]
+            [EnumValueDescription("Edilib", "Edilib")]
+            Edilib,
+            [EnumMember]
+            [EnumValueDescription("VisioVin", "VisioVin")]
+            VisioVin,
         }
         #endregion
 
@@ -3298,6 +5217,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("Sous", "Sous")]
             Sous,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumMember]
+            [EnumValueDescription("DSADSAC", "DSADSAC")]
+            DSADSAC,
+            [EnumMember]
+            [EnumValueDescription("INT", "INT")]
+            INT,
         }
         #endregion
 
@@ -3326,7 +5252,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// AUTRE
             /// </summary>
             [EnumValueDescription("AUTRE", "AUTRE")]
-            Autre
+            Autre,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumValueDescription("TitreFabricationAlcool", "TitreFabricationAlcool")]
+            TitreFabricationAlcool,
+            [EnumValueDescription("Relogement", "Relogement")]
+            Relogement,
         }
         #endregion
 
@@ -3347,7 +5278,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// <summary>
             ///Equivalent 75cl
             /// </summary>
-            Equivalent75
+            Equivalent75,
+            // No file shows these members' codes: their names stand as their codes.
+            EnLitre,
+            EnEq75,
+            EnHlitre,
         }
 
         #endregion

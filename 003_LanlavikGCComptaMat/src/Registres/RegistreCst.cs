@@ -106,6 +106,35 @@ namespace Lanlavik.GC.ComptaMat.Registres
             [EnumValueDescription("ESCHAMP", "ESCHAMP")]
             TypesESChampagne = AOCCercles + AOCBouteillesNonCommercialisables + AOCBouteillesCommercialisables + AOCMillesime + CoteauxCercles
                        + CoteauxBouteilles + RoseCercles + RoseBouteilles + Ratafia + Alcools + SousProduits + CRD,
+            // No file shows these members' codes: their names stand as their codes; each takes the next free bit.
+            [EnumValueDescription("RegistreESSousProduit", "RegistreESSousProduit")]
+            RegistreESSousProduit = 1 << 15,
+            [EnumValueDescription("CHAMPAGNE_AUTRE", "CHAMPAGNE_AUTRE")]
+            CHAMPAGNE_AUTRE = 1 << 16,
+            [EnumValueDescription("RegistreESAlcool", "RegistreESAlcool")]
+            RegistreESAlcool = 1 << 17,
+            [EnumValueDescription("RegistreESCRDBtlVide", "RegistreESCRDBtlVide")]
+            RegistreESCRDBtlVide = 1 << 18,
+            [EnumValueDescription("RegistreESCRD", "RegistreESCRD")]
+            RegistreESCRD = 1 << 19,
+            [EnumValueDescription("RegistreESBTExp", "RegistreESBTExp")]
+            RegistreESBTExp = 1 << 20,
+            [EnumValueDescription("RegistreESBTVent", "RegistreESBTVent")]
+            RegistreESBTVent = 1 << 21,
+            [EnumValueDescription("RegistreESVCoteauxChamp", "RegistreESVCoteauxChamp")]
+            RegistreESVCoteauxChamp = 1 << 22,
+            [EnumValueDescription("RegistreESBTCoteauxChamp", "RegistreESBTCoteauxChamp")]
+            RegistreESBTCoteauxChamp = 1 << 23,
+            [EnumValueDescription("RegistreESVRoseRiceys", "RegistreESVRoseRiceys")]
+            RegistreESVRoseRiceys = 1 << 24,
+            [EnumValueDescription("RegistreESBTRoseRiceys", "RegistreESBTRoseRiceys")]
+            RegistreESBTRoseRiceys = 1 << 25,
+            [EnumValueDescription("RegistreESRatafia", "RegistreESRatafia")]
+            RegistreESRatafia = 1 << 26,
+            [EnumValueDescription("PRODUIT_CHAMPAGNE_LIQUEUR_EXPEDITION", "PRODUIT_CHAMPAGNE_LIQUEUR_EXPEDITION")]
+            PRODUIT_CHAMPAGNE_LIQUEUR_EXPEDITION = 1 << 27,
+            [EnumValueDescription("RegistreESChampMillesime", "RegistreESChampMillesime")]
+            RegistreESChampMillesime = 1 << 28,
         }
 
         /// <summary>

@@ -483,7 +483,7 @@ namespace Lanlavik.GC.ComptaMat.Registres
             // SucreFerme and Bouillon, and any registre not listed, give an empty resource name.
             switch (typeRegistre)
             {
-                case ParametreCst.Registre.ES:
+                case ParametreCst.Registre.EntreeSortie:
                     result = ImpressionRegistreRules.ImpressionREGISTRERESX + ".TitreFormES";
                     break;
                 case ParametreCst.Registre.Embout:

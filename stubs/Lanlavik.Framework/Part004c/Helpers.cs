@@ -26,12 +26,21 @@ namespace Lanlavik.Data
 {
     public static partial class CloneableManager
     {
-        /// <summary>A new object holding a deep copy of the source's public properties.</summary>
-        public static T DeepCopy<T>(T source) where T : class, new()
+        /// <summary>A new object holding a deep copy of the source's public properties (an array: a new
+        /// array of copied items).</summary>
+        public static T DeepCopy<T>(this T source) where T : class
         {
-            var copy = new T();
-            DeepCopy(source, copy);
-            return copy;
+            var array = source as Array;
+            if (array == null)
+            {
+                return (T)Copy(source);
+            }
+            var copy = (Array)array.Clone();
+            for (int i = 0; i < copy.Length; i++)
+            {
+                copy.SetValue(Copy(array.GetValue(i)), i);
+            }
+            return (T)(object)copy;
         }
     }
 

@@ -45,7 +45,22 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// Capsules collectives en droits acquittés
         /// </summary>
         [EnumMember]
-        COLLECTIVES_DROITS_ACQUITTES
+        COLLECTIVES_DROITS_ACQUITTES,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        BanaliseesAchat,
+        [EnumMember]
+        Plastique,
+        [EnumMember]
+        Metal,
+        [EnumMember]
+        Bouchon,
+        [EnumMember]
+        CapsuleductrageDuCIVC,
+        [EnumMember]
+        CapsuleDeCongé,
+        [EnumMember]
+        CapsuleFiscale,
     }
     #endregion
 }

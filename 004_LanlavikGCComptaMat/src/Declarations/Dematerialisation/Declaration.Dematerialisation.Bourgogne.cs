@@ -104,7 +104,7 @@ namespace  Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // The parse runs after the nature has been swapped to the reserve nature, so the
                 // unit operation is typed by the matched registry entry rather than by the line's
                 // own nature.
-                EnumHelper.Parse(balan.NatureMvt, ref natureMvt);
+                EnumHelper.Parse(balan.NatureMvt, out natureMvt);
 
                 // On complete le bloc detention (il peut y en avoir plusieurs avec des droits different
                 b.Merge(AjouterOperationUnitaire(balan, natureMvt, drmDematVinCompte.Value, estControleParametres, dtFinDeclaration, nbDecimalesTav, nbDecimalesVolumes,
@@ -142,7 +142,7 @@ namespace  Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             BusinessResult b = new BusinessResult();
 
             // On regarde si il s'agit d'un transfert ou d'une perte
-            if (null != listeLignesBalan.Find((l) => string.Equals(l.Sens, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.S), StringComparison.OrdinalIgnoreCase)))
+            if (null != listeLignesBalan.Find((l) => string.Equals(l.Sens, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Sortie), StringComparison.OrdinalIgnoreCase)))
             {
                 foreach (DRMBalanceIterationBALAN balan in listeLignesBalan)
                 {
@@ -258,7 +258,7 @@ namespace  Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                             err.CodeArticle = balan.ProduitCode;
                             err.RaisonRejet = ObtenirRessourceErreur("ChangementCompteEtDetentionDifferente");
 
-                            if (string.Equals(balan.Sens, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.E), StringComparison.OrdinalIgnoreCase))
+                            if (string.Equals(balan.Sens, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Entree), StringComparison.OrdinalIgnoreCase))
                                 err.Volume = balan.VolEffEntree;
                             else
                                 err.Volume = balan.VolEffSortie;
@@ -284,7 +284,7 @@ namespace  Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
                         // Only the incoming direction adds to entries; every other direction
                         // counts as output.
-                        if (string.Equals(balan.Sens, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.E), StringComparison.OrdinalIgnoreCase))
+                        if (string.Equals(balan.Sens, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Entree), StringComparison.OrdinalIgnoreCase))
                         {
                             entree += ConvertirVolumeBalance(balan, vinAlc);
                         }

@@ -1678,7 +1678,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // bought becomes "other".
             if (status.HasValue)
             {
-                if (status.Value == TypeCapsuleEnum.Personnalisees)
+                if (status.Value == TypeCapsuleEnum.PERSONNALISEES)
                 {
                     return DRMDematActualysCst.TypeDRM.Personnalisees;
                 }

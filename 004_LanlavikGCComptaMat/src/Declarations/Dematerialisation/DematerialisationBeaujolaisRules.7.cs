@@ -600,7 +600,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // Opening stock, harvest, blending and increase movements keep the document reference
             // carried on the line.
             if (string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.STOCK_INITIAL), StringComparison.OrdinalIgnoreCase)
-                || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.RECOLTE), StringComparison.OrdinalIgnoreCase)
+                || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.Recolte), StringComparison.OrdinalIgnoreCase)
                 || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.BRASSAGE), StringComparison.OrdinalIgnoreCase)
                 || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.MAJORATION), StringComparison.OrdinalIgnoreCase))
             {
@@ -608,7 +608,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             }
             else if (string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.EXPEDITION), StringComparison.OrdinalIgnoreCase)
                 || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.EXPJETABUE), StringComparison.OrdinalIgnoreCase)
-                || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.SORTIE), StringComparison.OrdinalIgnoreCase)
+                || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.Sortie), StringComparison.OrdinalIgnoreCase)
                 || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.LIVRAISON), StringComparison.OrdinalIgnoreCase)
                 || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.SORTIEALCOOL), StringComparison.OrdinalIgnoreCase)
                 || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.PERTE), StringComparison.OrdinalIgnoreCase)
@@ -616,7 +616,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.ENTREE), StringComparison.OrdinalIgnoreCase)
                 || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.PERTEALCOOL), StringComparison.OrdinalIgnoreCase)
                 || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.DBTVENTE), StringComparison.OrdinalIgnoreCase)
-                || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.DECLASSEMENT), StringComparison.OrdinalIgnoreCase)
+                || string.Equals(ligne.NatureMvt, EnumHelper.GetDataValue(MvtComptaMatNature.Declassement), StringComparison.OrdinalIgnoreCase)
                 )
             {
                 // recherche sur la refpiece du titre

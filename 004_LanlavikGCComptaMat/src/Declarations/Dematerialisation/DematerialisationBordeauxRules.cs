@@ -9,6 +9,8 @@ using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bordeaux;
 using Lanlavik.GC.ComptaMat.Entities;
 using Lanlavik.GC.ComptaMat.Parametre;
 using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
+using ProduitDerive = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.ProduitDerive;
 using EntrFisc = Lanlavik.GC.ComptaMat.Parametre.EntrFisc;
 using VinAlc = Lanlavik.GC.ComptaMat.Parametre.VinAlc;
 
@@ -673,7 +675,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
 				// Replacements are grouped by year and month of the acquittal date, both kept as
 				// invariant strings. DateAcquittement must have a value here, or .Value throws.
-				Replacement replacement = droitsSuspendusBalanceStocks.EntreesPeriode.Replacements.ReplacementSuspension.FirstOrDefault(x => string.Equals(x.Annee, iteration.DateAcquittement.Value.Year.ToString(CultureInfo.InvariantCulture), StringComparison.Ordinal)
+				Bordeaux.Replacement replacement = droitsSuspendusBalanceStocks.EntreesPeriode.Replacements.ReplacementSuspension.FirstOrDefault(x => string.Equals(x.Annee, iteration.DateAcquittement.Value.Year.ToString(CultureInfo.InvariantCulture), StringComparison.Ordinal)
 					&& string.Equals(x.Mois, iteration.DateAcquittement.Value.Month.ToString(CultureInfo.InvariantCulture), StringComparison.Ordinal));
 				if (replacement != null)
 				{
@@ -681,7 +683,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 				}
 				else
 				{
-					Replacement replacementSuspension = new Replacement
+					Bordeaux.Replacement replacementSuspension = new Bordeaux.Replacement
 					{
 						Annee = iteration.DateAcquittement.Value.Year.ToString(CultureInfo.InvariantCulture),
 						Mois = iteration.DateAcquittement.Value.Month.ToString(CultureInfo.InvariantCulture),
@@ -2262,7 +2264,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
 				if (entreesPeriode.Replacements != null)
 				{
-					foreach (Replacement replySuspension in entreesPeriode.Replacements.ReplacementSuspension)
+					foreach (Bordeaux.Replacement replySuspension in entreesPeriode.Replacements.ReplacementSuspension)
 					{
 						replySuspension.Volume = DematerialisationRules.FormaterVolumes(replySuspension.Volume, nbDecimalesVolume);
 						stockFinCalculeViaBalises += replySuspension.Volume;

@@ -19,7 +19,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// négociant kinds uses the récoltant code. A null code for the chosen status gives NONE,
         /// not another status's code.
         /// </summary>
-        private static CodeBaliseEnum DonnerBaliseUnitaireRNV(StatutDeclarantEnum statutDeclarant, CodeBaliseEnum? codeBaliseRecoltant, CodeBaliseEnum? codeBaliseNegociantVinificateur, CodeBaliseEnum? codeBaliseNegociant)
+        private static CodeBaliseEnum DonnerBaliseUnitaireRNV(StatutDeclarantEnum statutDeclarant, CodeBaliseEnum? codeBaliseRecoltant, CodeBaliseEnum? codeBaliseNegociantVinificateur = null, CodeBaliseEnum? codeBaliseNegociant = null)
         {
             if (statutDeclarant == StatutDeclarantEnum.Negociant)
             {
@@ -41,15 +41,15 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // TypeCapsule.Value is read without a null check, so callers must only call this when
             // TypeCapsule has a value; RenseignerCapsuleCRD checks this first. A capsule type
             // outside the three cases leaves TypeCapsuleCrd unchanged.
-            if (ligne.TypeCapsule.Value == TypeCapsuleEnum.Belge)
+            if (ligne.TypeCapsule.Value == ParametreCst.TypeCapsuleEnum.Belge)
             {
                 operation.TypeCapsuleCrd = Dematerialisation.Bourgogne.TypeCapsuleCrd.Belge;
             }
-            else if (ligne.TypeCapsule.Value == TypeCapsuleEnum.Francaise)
+            else if (ligne.TypeCapsule.Value == ParametreCst.TypeCapsuleEnum.Francaise)
             {
                 operation.TypeCapsuleCrd = Dematerialisation.Bourgogne.TypeCapsuleCrd.Française;
             }
-            else if (ligne.TypeCapsule.Value == TypeCapsuleEnum.Douane)
+            else if (ligne.TypeCapsule.Value == ParametreCst.TypeCapsuleEnum.Douane)
             {
                 operation.TypeCapsuleCrd = Dematerialisation.Bourgogne.TypeCapsuleCrd.Douane;
             }

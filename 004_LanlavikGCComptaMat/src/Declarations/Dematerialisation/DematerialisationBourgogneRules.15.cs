@@ -478,7 +478,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     // The degree is first formatted to nbDecimalesTav decimals and then parsed
                     // back with the current culture. Formatting and parsing must use the same
                     // culture, or the decimal separator would change the value read back.
-                    produitType.DegreAlcoolique = System.Convert.ToDecimal(DematerialisationRules.FormaterTAV((decimal)ligne.DegreDemat, nbDecimalesTav), CultureInfo.CurrentCulture);
+                    produitType.DegreAlcoolique = System.Convert.ToDecimal(DematerialisationRules.FormaterTAV((double)ligne.DegreDemat, nbDecimalesTav), CultureInfo.CurrentCulture);
                 }
 
                 // Correction du code produit selon le type de contenant

@@ -182,7 +182,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// Lie maps to AvecMarchandise and Sac maps to SansMarchandise. Any other value also falls
         /// back to AvecMarchandise.
         /// </summary>
-        private static TypeConditionnement DonnerTypeConditionnementPourTypeConditionnementEnum(TypeConditionnementEnum typeConditionnementEnum)
+        private static TypeConditionnement DonnerTypeConditionnementPourTypeConditionnementEnum(TypeConditionnementEnum? typeConditionnementEnum)
         {
             switch (typeConditionnementEnum)
             {

@@ -241,7 +241,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
         #region DonnerTypeOperation
 
-        private static TypeOperation? DonnerTypeOperation(ParametreCst.StatutDeclarantEnum statutDeclarant, TypeOperation? typeOperationRecoltant, TypeOperation? typeOperationNegociantViniticateur, TypeOperation? typeOperationNegociantPur)
+        private static TypeOperation? DonnerTypeOperation(ParametreCst.StatutDeclarantEnum statutDeclarant, TypeOperation? typeOperationRecoltant, TypeOperation? typeOperationNegociantViniticateur = null, TypeOperation? typeOperationNegociantPur = null)
         {
             TypeOperation? typeOperationExprtXml = null;
             // Any other status returns null, meaning no operation type applies.
@@ -268,7 +268,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <summary>
         /// Vérifier si le type d'opération correspond à ce qui est défini dans le paramétrage : opération identique ou inverse
         /// </summary>
-        private static bool EstOperationIdentique(ParametreCst.StatutDeclarantEnum statutDeclarant, TypeOperation typeOperationAComparer, TypeOperation? typeOperationRecoltant, TypeOperation? typeOperationNegociantVinificateur, TypeOperation? typeOperationNegociantPur)
+        private static bool EstOperationIdentique(ParametreCst.StatutDeclarantEnum statutDeclarant, TypeOperation typeOperationAComparer, TypeOperation? typeOperationRecoltant, TypeOperation? typeOperationNegociantVinificateur = null, TypeOperation? typeOperationNegociantPur = null)
         {
             // Unlike DonnerTypeOperation, every status other than the two tested ones is compared
             // against the pure-trader setting.

@@ -461,7 +461,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             else if (MvtComptaMatNatureRules.EstAchat(iteration))
             {
                 // Si le titre de mouvement est CRD
-                if (object.Equals(iteration.ModeCircu, ParametreCst.ModeCirculation.Crd))
+                if (object.Equals(iteration.ModeCircu, ParametreCst.ModeCirculation.CRD))
                 {
                     iteration.CodeBalise = CodeBaliseEnum.AchatTitreCRD; // 414
                     return DRMDematActualysCst.TypeMouvement.AchatCRD;
@@ -589,7 +589,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // A bulk private exit is a taxable exit with a DSA or ALAlmba movement document whose
             // stock is not held under CRD. ModeCircu is compared with object.Equals, so a null
             // value never matches.
-            if ((object.Equals(iteration.ModeCircu, ParametreCst.ModeCirculation.Dsa) || object.Equals(iteration.ModeCircu, ParametreCst.ModeCirculation.ALAlmba)) && string.Equals(iteration.SortieTaxable, CommonCst.CODE_OUI, StringComparison.OrdinalIgnoreCase) && !string.Equals(iteration.EtatFiscal, ParametreCst.EtatFiscalLogeCode.SousCRD, StringComparison.OrdinalIgnoreCase))
+            if ((object.Equals(iteration.ModeCircu, ParametreCst.ModeCirculation.DSA) || object.Equals(iteration.ModeCircu, ParametreCst.ModeCirculation.ALAlmba)) && string.Equals(iteration.SortieTaxable, CommonCst.CODE_OUI, StringComparison.OrdinalIgnoreCase) && !string.Equals(iteration.EtatFiscal, ParametreCst.EtatFiscalLogeCode.SousCRD, StringComparison.OrdinalIgnoreCase))
             {
                 return true;
             }

@@ -2,7 +2,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 {
     using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne;
 
-    using TypeCapsuleEnum = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.TypeCapsuleEnum;
+    using TypeCapsuleEnumParam = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.TypeCapsuleEnum;
 
     public static partial class DematerialisationChampagneRules
     {
@@ -401,12 +401,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // Duty-paid capsule releases split on capsule type. Crémant and mousseux capsules take
             // the standard code, and Autre takes the "other shipment" code. Any other capsule type
             // matches neither test and continues to the tests below.
-            if (EstSortieDSACRD(iteration) && EstCommercialisable(iteration) && (iteration.TypeCapsule == TypeCapsuleEnum.Cremants || iteration.TypeCapsule == TypeCapsuleEnum.Mousseux))
+            if (EstSortieDSACRD(iteration) && EstCommercialisable(iteration) && (iteration.TypeCapsule == TypeCapsuleEnumParam.Cremants || iteration.TypeCapsule == TypeCapsuleEnumParam.Mousseux))
             {
                 return new System.Tuple<DRMDematChampagneCst.OperationSuffixe, CodeBaliseEnum>(DRMDematChampagneCst.OperationSuffixe.SortieLogeMiseEnDsaCrd, CodeBaliseEnum.ChampagneSortieLogeMiseDsaCrd);
             }
 
-            if (EstSortieDSACRD(iteration) && EstCommercialisable(iteration) && iteration.TypeCapsule == TypeCapsuleEnum.Autre)
+            if (EstSortieDSACRD(iteration) && EstCommercialisable(iteration) && iteration.TypeCapsule == TypeCapsuleEnumParam.Autre)
             {
                 return new System.Tuple<DRMDematChampagneCst.OperationSuffixe, CodeBaliseEnum>(DRMDematChampagneCst.OperationSuffixe.SortieLogeMiseEnDsaCrdSelonEnvoiAutre, CodeBaliseEnum.ChampagneSortieLogeMiseDsaCrdSelonEnvoiAutre);
             }

@@ -250,7 +250,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 string.Equals(iteration.SortieTaxable, CommonCst.CODE_OUI, StringComparison.OrdinalIgnoreCase))
             {
                 //#39715
-                if (iteration.TypeCapsule != null && (TypeCapsuleEnum.Perso == iteration.TypeCapsule) &&
+                if (iteration.TypeCapsule != null && (ParametreCst.TypeCapsuleEnum.Personnalisee == iteration.TypeCapsule) &&
                     iteration.ModeCircu == ModeCirculation.CRD &&
                     (string.Equals(iteration.NatureMvt, MvtComptaMatNature.TransfertSite.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
                     string.Equals(iteration.NatureMvt, MvtComptaMatNature.VentUE.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
@@ -272,7 +272,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             bool ret = false;
 
             if (string.Equals(iteration.EtatFiscal, EtatFiscalLogeCode.SousCRD, StringComparison.OrdinalIgnoreCase) &&
-                iteration.TypeCapsule != null && (iteration.TypeCapsule == TypeCapsuleEnum.CollecSite || (iteration.TypeCapsule == TypeCapsuleEnum.Collect)))
+                iteration.TypeCapsule != null && (iteration.TypeCapsule == ParametreCst.TypeCapsuleEnum.CollecSite || (iteration.TypeCapsule == ParametreCst.TypeCapsuleEnum.Collect)))
             {
                 if (string.Equals(iteration.SortieTaxable, CommonCst.CODE_NON, StringComparison.OrdinalIgnoreCase) && iteration.ModeCircu == ModeCirculation.CRD &&
                     (string.Equals(iteration.NatureMvt, MvtComptaMatNature.TransfertSite.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||

@@ -154,14 +154,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // set the precision of strength and volumes.
             DematerialisationInterloireRules regleAppliquer = new DematerialisationInterloireRules(fournisseurDonnees: fournisseurDonnees,
                                                                                entrFiscId: entrFiscId,
-                                                                               estControleParametres: estControleParametres,
-                                                                               iterationsBALAN: iterationsBALAN,
-                                                                               iterationsCAPSUDemat: iterationsCAPSUDemat,
-                                                                               iterationsNAPUR: iterationsNAPUR,
+                                                                               activationDematerialisation: estControleParametres,
+                                                                               iterationBALAN: iterationsBALAN,
+                                                                               iterationCAPSU: iterationsCAPSUDemat,
+                                                                               iterationNAPUR: iterationsNAPUR,
                                                                                rapportErreur: rapportErreur,
-                                                                               dtFinDeclaration: dtFinDeclaration,
-                                                                               nbDecimalesTav: NbDecimalesTav,
-                                                                               nbDecimalesVolumes: NbDecimalesVolumes);
+                                                                               dateDeclaration: dtFinDeclaration,
+                                                                               nbDecimalesTAV: NbDecimalesTav,
+                                                                               nbDecimales: NbDecimalesVolumes);
             // The exchange document must be fully built before its errors are read and before it
             // is serialised.
             regleAppliquer.ConstruireDematInterloire();

@@ -9,6 +9,8 @@ using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Interloire;
 using Lanlavik.GC.ComptaMat.Parametre;
 using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
+using ProduitDerive = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.ProduitDerive;
 
 namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 {
@@ -776,7 +778,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     MvtComptaMatNatureRules.EstRevendication(IterationBALANCourante.NatureMvt) ||
                     MvtComptaMatNatureRules.EstFabrication(IterationBALANCourante.NatureMvt) ||
                     DematerialisationRules.EstMiseBtDecondiBtAlcool(IterationBALANCourante) ||
-                    GCEnumHelper.IsDataValueEqual(IterationBALANCourante.NatureMvt, MvtComptaMatNature.VinHuileux));
+                    EnumHelper.IsDataValueEqual(IterationBALANCourante.NatureMvt, MvtComptaMatNature.VinHuileux));
         }
 
         private void AjouterEntreeManipulation(EchangeInterloireSuspEntrees entreesVinSuspendus)
@@ -1126,7 +1128,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
         private bool EstEntreeVCI()
         {
-            return (GCEnumHelper.IsDataValueEqual(IterationBALANCourante.NatureMvt, MvtComptaMatNature.MouvementVCI) || GCEnumHelper.IsDataValueEqual(IterationBALANCourante.NatureMvt, MvtComptaMatNature.ReceptionVCI));
+            return (EnumHelper.IsDataValueEqual(IterationBALANCourante.NatureMvt, MvtComptaMatNature.MouvementVCI) || EnumHelper.IsDataValueEqual(IterationBALANCourante.NatureMvt, MvtComptaMatNature.ReceptionVCI));
         }
 
         /// <summary>

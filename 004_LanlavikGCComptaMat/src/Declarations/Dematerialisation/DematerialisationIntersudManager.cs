@@ -789,7 +789,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 			var retVal = new BusinessResult();
 
 			//VERIFIER QUE LE DECLARANT N'EST PAS UN NEGOCIANT OU UN NEGOCIANT VINIFICATEUR
-			if (entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.Negociant || entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.NEGOCIANT_VINIFICATEUR)
+			if (entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.Negociant || entrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.NegociantVinificateur)
 			{
 				// The error uses a resource key rather than a message object, so the text shown
 				// comes from resource lookup.

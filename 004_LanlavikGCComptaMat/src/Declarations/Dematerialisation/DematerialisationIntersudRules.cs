@@ -704,7 +704,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // empty, and so always raises the centilisation error.
             double centilisation = Convert.ToDouble(iteration.Centilisation);
 
-            if (iteration.TypeConditionnement == TypeConditionnementEnum.BOUTEILLE)
+            if (iteration.TypeConditionnement == TypeConditionnementEnum.Bouteille)
             {
                 return DonnerCentilisationCapsuleBT(centilisation);
             }
@@ -1313,7 +1313,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>True si l'itération est une vente France avec ou sans CRD</returns>
         private static bool EstVenteFranceCRD(DRMBalanceIterationBALAN iteration)
         {
-            return (Equals(iteration.ModeCircu, ParametreCst.ModeCirculation.Crd)
+            return (Equals(iteration.ModeCircu, ParametreCst.ModeCirculation.CRD)
                     || Equals(iteration.ModeCircu, ParametreCst.ModeCirculation.Facture))
                    && (string.Equals(iteration.SortieTaxable, CommonCst.CODE_OUI, StringComparison.OrdinalIgnoreCase)
                        && string.Equals(iteration.EtatFiscal, ParametreCst.EtatFiscalLogeCode.SousCRD, StringComparison.OrdinalIgnoreCase))

@@ -415,7 +415,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     result = "CL_" + (centilisation * 100).ToString();
                 }
             }
-            else if (iteration.TypeConditionnement == TypeConditionnementEnum.BIB)
+            else if (iteration.TypeConditionnement == TypeConditionnementEnum.BagInBox)
             {
                 if (centilisation == 2.25)
                 {

@@ -1030,8 +1030,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             DateTime? dateMouvement,
             string reference,
             string raisonRejet,
-            decimal? volume,
-            string sens,
+            decimal? volume = null,
+            string sens = null,
             string idRaisonRejet = null)
         {
             Requires.NotNull(rapportErreur, "rapportErreur");
@@ -1614,7 +1614,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 {
                     return DematerialisationRules.CodeInaoDRABlanc;
                 }
-                if (string.Equals(codeProduitDeriveId, EnumHelper.GetDataValue<ParametreCst.ProduitDerive>(ParametreCst.ProduitDerive.Lies), StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(codeProduitDeriveId, EnumHelper.GetDataValue<ParametreCst.ProduitDerive>(ParametreCst.ProduitDerive.Lie), StringComparison.OrdinalIgnoreCase))
                 {
                     // Lees have a separate code for FranceLink portals.
                     if (estDRMFranceLink)

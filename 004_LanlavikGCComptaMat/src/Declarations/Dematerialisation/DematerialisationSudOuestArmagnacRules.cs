@@ -392,7 +392,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 centilisationML *= 100;
                 return DRMDematSudOuestArmagnacCst.Contenant.Bouteille + " " + centilisationML.ToString() + " cl";
             }
-            else if (iteration.TypeConditionnement == TypeConditionnementEnum.Bib)
+            else if (iteration.TypeConditionnement == TypeConditionnementEnum.BagInBox)
             {
                 return DRMDematSudOuestArmagnacCst.Contenant.Bib + " " + centilisationML.ToString() + " l";
             }

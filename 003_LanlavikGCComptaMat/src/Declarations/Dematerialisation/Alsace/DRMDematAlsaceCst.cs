@@ -8,6 +8,51 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Alsace
     public static class DRMDematAlsaceCst
     {
 
+        /// <summary>
+        /// The report tag of each Alsace movement, one of the AL block of CodeBaliseEnum (the names ending
+        /// in 1 are the duty-paid ones). AucunType is the untyped Inconnu.
+        /// </summary>
+        public static class CodeBalise
+        {
+            public const CodeBaliseEnum AucunType = CodeBaliseEnum.Inconnu;
+            public const CodeBaliseEnum EntreeRecolte = CodeBaliseEnum.Alsace_Recolte;
+            public const CodeBaliseEnum EntreeAchat = CodeBaliseEnum.Alsace_AchatNonCrd;
+            public const CodeBaliseEnum EntreeExcedentInventaire = CodeBaliseEnum.Alsace_Excedent;
+            public const CodeBaliseEnum EntreeRepli = CodeBaliseEnum.Alsace_Repli;
+            public const CodeBaliseEnum EntreeRetourTravAFaconEmbou = CodeBaliseEnum.Alsace_RetourEmbouteillage;
+            public const CodeBaliseEnum EntreeRetourTravAFacon = CodeBaliseEnum.Alsace_RetourTravAFacon;
+            public const CodeBaliseEnum EntreeManipulation = CodeBaliseEnum.Alsace_RetourManipulation;
+            public const CodeBaliseEnum EntreeVCI = CodeBaliseEnum.Alsace_EntreeVCI;
+            public const CodeBaliseEnum EntreeAutre = CodeBaliseEnum.Alsace_AutresEntrees;
+            public const CodeBaliseEnum EntreeRelogement = CodeBaliseEnum.Alsace_RetourRelogement;
+            public const CodeBaliseEnum EntreeRetourMarchandiseTaxee = CodeBaliseEnum.Alsace_Replacement;
+            public const CodeBaliseEnum EntreeRetourMarchandiseNonTaxee = CodeBaliseEnum.Alsace_Reintegration;
+            public const CodeBaliseEnum EntreeReintegration = CodeBaliseEnum.Alsace_ReintegrationAcquitte;
+            public const CodeBaliseEnum EntreeAchat1 = CodeBaliseEnum.Alsace_Achat;
+            public const CodeBaliseEnum SortieVenteFranceCRD = CodeBaliseEnum.Alsace_VenteFrCrd;
+            public const CodeBaliseEnum SortieExportTaxe = CodeBaliseEnum.Alsace_VenteExportTaxe;
+            public const CodeBaliseEnum SortieVenteExo = CodeBaliseEnum.Alsace_VenteExo;
+            public const CodeBaliseEnum SortieDegustation = CodeBaliseEnum.Alsace_Degustation;
+            public const CodeBaliseEnum SortieRepli = CodeBaliseEnum.Alsace_RepliSortie;
+            public const CodeBaliseEnum SortieLies = CodeBaliseEnum.Alsace_Lies;
+            public const CodeBaliseEnum SortieCasses = CodeBaliseEnum.Alsace_Pertes;
+            public const CodeBaliseEnum SortieEmbouteillage = CodeBaliseEnum.Alsace_Embouteillage;
+            public const CodeBaliseEnum SortieTravAFaçon = CodeBaliseEnum.Alsace_TravailFacon;
+            public const CodeBaliseEnum SortieManip = CodeBaliseEnum.Alsace_Manipulation;
+            public const CodeBaliseEnum SortieVCI = CodeBaliseEnum.Alsace_SortieVCI;
+            public const CodeBaliseEnum SortieAutre = CodeBaliseEnum.Alsace_AutresSorties;
+            public const CodeBaliseEnum SortieRelogement = CodeBaliseEnum.Alsace_Relogement;
+            public const CodeBaliseEnum SortieVenteVrac = CodeBaliseEnum.Alsace_Vrac;
+            public const CodeBaliseEnum SortieBouteilleNue = CodeBaliseEnum.Alsace_BouteilleNue;
+            public const CodeBaliseEnum SortieExport = CodeBaliseEnum.Alsace_VenteExport;
+            public const CodeBaliseEnum SortieDpalcIndust = CodeBaliseEnum.Alsace_UsageIndustriel;
+            public const CodeBaliseEnum SortieRebeches = CodeBaliseEnum.Alsace_Rebeches;
+            public const CodeBaliseEnum SortieDegustation1 = CodeBaliseEnum.Alsace_DegustationAcquitte;
+            public const CodeBaliseEnum SortieCasses1 = CodeBaliseEnum.Alsace_PerteAcquitte;
+            public const CodeBaliseEnum SortieVenteFranceCRD1 = CodeBaliseEnum.Alsace_VenteFrCrdAcquitte;
+            public const CodeBaliseEnum SortieExport1 = CodeBaliseEnum.Alsace_VenteExportAcquitte;
+        }
+
         public static class WebService
         {
             public static readonly String LibelleWebService = "CIVA";

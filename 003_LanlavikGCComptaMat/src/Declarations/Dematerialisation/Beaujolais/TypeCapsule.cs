@@ -41,6 +41,27 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Beaujolais
         [EnumMember] BIB_2000,
         [EnumMember] BIB_3000,
         [EnumMember] VRAC_1,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember] VRAC,
+        [EnumMember] Vrac,
+        [EnumMember] C20,
+        [EnumMember] C25,
+        [EnumMember] C33,
+        [EnumMember] C37_5,
+        [EnumMember] C50,
+        [EnumMember] C70,
+        [EnumMember] C75,
+        [EnumMember] L,
+        [EnumMember] C150,
+        [EnumMember] C300,
+        [EnumMember] C500,
+        [EnumMember] C600,
+        [EnumMember] C900,
+        [EnumMember] C1000,
+        [EnumMember] C1500,
+        [EnumMember] C2000,
+        [EnumMember] C3000,
+        [EnumMember] ALCOOL_PUR,
     }
 
     /// <summary>
@@ -57,7 +78,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Beaujolais
         [EnumMember]
         DSA,    //Document simplifié accompagnateur
         [EnumMember]
-        DAA     //document administratif accompagnateur
+        DAA,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        LIEE,
+        [EnumMember]
+        DAS,
+        [EnumMember]
+        AUTRE,     //document administratif accompagnateur
     }
 
     /// <summary>
@@ -73,7 +101,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Beaujolais
         M, //Capsules métalliques
 
         [EnumMember]
-        T //Capsules Plastiques
+        T,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        Mousseux,
+        [EnumMember]
+        Tranquille, //Capsules Plastiques
     }
 
     /// <summary>
@@ -88,7 +121,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Beaujolais
         [EnumMember]
         COLLECTIVES_DROITS_SUSPENDUS,
         [EnumMember]
-        COLLECTIVES_DROITS_ACQUITTES
+        COLLECTIVES_DROITS_ACQUITTES,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        CategorieA,
+        [EnumMember]
+        CategorieB,
     }
     #endregion
 }

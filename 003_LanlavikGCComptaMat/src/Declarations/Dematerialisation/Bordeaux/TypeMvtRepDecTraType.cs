@@ -14,6 +14,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bordeaux
         /// </summary>
         REPLI,
         DECLASSEMENT,
-        TRANSFERT_CHANGEMENT_APPELLATION
+        TRANSFERT_CHANGEMENT_APPELLATION,
+        // No file shows these members' codes: their names stand as their codes.
+        CHANGEMENT_COMPTE_APPELLATION,
     }
 }

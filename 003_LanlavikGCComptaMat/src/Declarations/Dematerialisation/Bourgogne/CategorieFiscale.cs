@@ -14,6 +14,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne
         VIN_TRANQUILLE,
         VIN_MOUSSEUX,
         PRODUIT_INTERMEDIAIRE,
-        ALCOOL
+        ALCOOL,
+        // No file shows these members' codes: their names stand as their codes.
+        CollectionVinTranquille,
+        CollectionVinMousseux,
+        CollectionProduitsIntermediaires,
+        CollectionCognacArmagnacAlcools,
     }
 }

@@ -12,6 +12,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne
     public enum CategorieOperation
     {
         ENTREE,
-        SORTIE
+        SORTIE,
+        // No file shows these members' codes: their names stand as their codes.
+        Catégorie1,
+        Catégorie2,
     }
 }

@@ -18,7 +18,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne
         [EnumMember]
         BOUTEILLE,
         [EnumMember]
-        BIB
+        BIB,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        AvecMarchandise,
+        [EnumMember]
+        SansMarchandise,
     }
 
     /// <summary>
@@ -33,6 +38,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne
         [EnumMember]
         BOUTEILLE,
         [EnumMember]
-        BIB
+        BIB,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        Bag_in_box,
+        [EnumMember]
+        AvecMarchandise,
+        [EnumMember]
+        SansMarchandise,
     }
 }

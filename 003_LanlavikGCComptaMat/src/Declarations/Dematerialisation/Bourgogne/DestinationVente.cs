@@ -12,6 +12,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne
     {
         FRANCE,
         UE,
-        AUTRES_PAYS
+        AUTRES_PAYS,
+        // No file shows these members' codes: their names stand as their codes.
+        En_France,
+        Union_européenne,
+        Hors_union_européenne,
     }
 }

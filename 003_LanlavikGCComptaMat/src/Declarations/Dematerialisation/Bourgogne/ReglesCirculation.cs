@@ -11,6 +11,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne
     public enum ReglesCirculation
     {
         DROITS_A_ACQUITTER,
-        EXONERATION_DE_DROITS
+        EXONERATION_DE_DROITS,
+        // No file shows these members' codes: their names stand as their codes.
+        A,
+        B,
     }
 }

@@ -19,7 +19,20 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne
         [EnumMember]
         COLLECTIVES_DROITS_SUSPENDUS,
         [EnumMember]
-        PERSONNALISEES
+        PERSONNALISEES,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        Belge,
+        [EnumMember]
+        Française,
+        [EnumMember]
+        MousseuxCollectif,
+        [EnumMember]
+        MousseuxIndividuel,
+        [EnumMember]
+        Douane,
+        [EnumMember]
+        StoppageVin,
     }
     #endregion
 }

@@ -15,7 +15,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne
         [EnumMember]
         DROITS_SUSPENDUS,
         [EnumMember]
-        DROITS_ACQUITTES
+        DROITS_ACQUITTES,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        Suspendu,
+        [EnumMember]
+        DetentionSuspension,
+        [EnumMember]
+        DetentionAcquitte,
     }
 
     /// <summary>
@@ -28,6 +35,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne
         [EnumMember]
         DISPENSE,
         [EnumMember]
-        CREDIT_DE_LIQUIDATION
+        CREDIT_DE_LIQUIDATION,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        Non_dispense,
     }
 }

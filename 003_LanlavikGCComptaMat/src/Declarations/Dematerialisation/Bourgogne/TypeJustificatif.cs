@@ -19,7 +19,22 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne
         [EnumMember]
         CRD,
         [EnumMember]
-        FACTURE_HORS_CRD
+        FACTURE_HORS_CRD,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        Ricard,
+        [EnumMember]
+        DSA,
+        [EnumMember]
+        None,
+        [EnumMember]
+        CC,
+        [EnumMember]
+        DCSD,
+        [EnumMember]
+        EAD,
+        [EnumMember]
+        Autre,
     }
 
     [Serializable]
@@ -31,6 +46,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne
         /// documents not yet discharged.
         /// </summary>
         [EnumMember]
-        DAE_DAA_DAC
+        DAE_DAA_DAC,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        DAA,
     }
 }

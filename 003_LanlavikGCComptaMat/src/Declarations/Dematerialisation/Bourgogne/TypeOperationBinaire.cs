@@ -22,7 +22,16 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bourgogne
         [EnumMember]
         TRANSFERT,
         [EnumMember]
-        RENONCEMENT
+        RENONCEMENT,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        autodeclassement,
+        [EnumMember]
+        autorepli_retrait,
+        [EnumMember]
+        autorepli_vinif,
+        [EnumMember]
+        perte_liee,
     }
 
     #endregion

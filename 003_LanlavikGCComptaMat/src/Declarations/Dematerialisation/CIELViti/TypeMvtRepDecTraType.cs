@@ -14,6 +14,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.CIELViti
         /// </summary>
         REPLI,
         DECLASSEMENT,
-        TRANSFERT_CHANGEMENT_APPELLATION
+        TRANSFERT_CHANGEMENT_APPELLATION,
+        // No file shows these members' codes: their names stand as their codes.
+        ChAfPro,
+        ChAfSp,
+        ChCompte,
     }
 }

@@ -19,5 +19,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne
         /// </summary>
         [EnumMember]
         Equivalent75,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        Litre,
+        [EnumMember]
+        Bouteille,
+        [EnumMember]
+        BouteilleEquivalente75,
+        [EnumMember]
+        Caisse,
     }
 }

@@ -511,6 +511,243 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne{
             /// </summary>
             [EnumValueDescription((string)null, "INCON")]
             Inconnu = 63,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumValueDescription((string)null, "AucunSuffixe")]
+            AucunSuffixe = 64,
+            [EnumValueDescription((string)null, "None")]
+            None = 65,
+            [EnumValueDescription((string)null, "AcquisitionControleRammanageAutreContenant")]
+            AcquisitionControleRammanageAutreContenant = 66,
+            [EnumValueDescription((string)null, "Inconnue")]
+            Inconnue = 67,
+            [EnumValueDescription((string)null, "CercleReserveVinAutre")]
+            CercleReserveVinAutre = 68,
+            [EnumValueDescription((string)null, "InventaireManquantEntree")]
+            InventaireManquantEntree = 69,
+            [EnumValueDescription((string)null, "InventaireManquantSortie")]
+            InventaireManquantSortie = 70,
+            [EnumValueDescription((string)null, "AutresCommentaires")]
+            AutresCommentaires = 71,
+            [EnumValueDescription((string)null, "AutresObservations")]
+            AutresObservations = 72,
+            [EnumValueDescription((string)null, "SortieCercleBouteillePerte")]
+            SortieCercleBouteillePerte = 73,
+            [EnumValueDescription((string)null, "SorCRDSusAutAppChaCH")]
+            SorCRDSusAutAppChaCH = 74,
+            [EnumValueDescription((string)null, "SousProduitAchatsAutre")]
+            SousProduitAchatsAutre = 75,
+            [EnumValueDescription((string)null, "CercleLiqueurNonConformeAutre")]
+            CercleLiqueurNonConformeAutre = 76,
+            [EnumValueDescription((string)null, "Unknown")]
+            Unknown = 77,
+            [EnumValueDescription((string)null, "SousProduitUtilisationProducteurAutre")]
+            SousProduitUtilisationProducteurAutre = 78,
+            [EnumValueDescription((string)null, "CercleLiqueurEntretienProdactuAutre")]
+            CercleLiqueurEntretienProdactuAutre = 79,
+            [EnumValueDescription((string)null, "PasDeSuffixe")]
+            PasDeSuffixe = 80,
+            [EnumValueDescription((string)null, "EcartFinitionCollage")]
+            EcartFinitionCollage = 81,
+            [EnumValueDescription((string)null, "InventaireReserveEntree")]
+            InventaireReserveEntree = 82,
+            [EnumValueDescription((string)null, "CapsuleInventaire")]
+            CapsuleInventaire = 83,
+            [EnumValueDescription((string)null, "CapsuleDestock")]
+            CapsuleDestock = 84,
+            [EnumValueDescription((string)null, "ExpedientCircuitGeneCercleChampagne")]
+            ExpedientCircuitGeneCercleChampagne = 85,
+            [EnumValueDescription((string)null, "MiseExpositionControle")]
+            MiseExpositionControle = 86,
+            [EnumValueDescription((string)null, "EntreeCercleReglustrage")]
+            EntreeCercleReglustrage = 87,
+            [EnumValueDescription((string)null, "EntreeCerclesReintegrationCooperative")]
+            EntreeCerclesReintegrationCooperative = 88,
+            [EnumValueDescription((string)null, "EntreeCercleRetourTravailFacon")]
+            EntreeCercleRetourTravailFacon = 89,
+            [EnumValueDescription((string)null, "SortieTravailFacon")]
+            SortieTravailFacon = 90,
+            [EnumValueDescription((string)null, "PerCasAutAppChaCH")]
+            PerCasAutAppChaCH = 91,
+            [EnumValueDescription((string)null, "ConFamDegAutAppChaCH")]
+            ConFamDegAutAppChaCH = 92,
+            [EnumValueDescription((string)null, "RepSusAutAppChaCH")]
+            RepSusAutAppChaCH = 93,
+            [EnumValueDescription((string)null, "RelSerSeuAutAppChaCH")]
+            RelSerSeuAutAppChaCH = 94,
+            [EnumValueDescription((string)null, "AutreMvtAutAppChaCH")]
+            AutreMvtAutAppChaCH = 95,
+            [EnumValueDescription((string)null, "ReleEntSAutAppChaCH")]
+            ReleEntSAutAppChaCH = 96,
+            [EnumValueDescription((string)null, "RetMarAutAppChaCH")]
+            RetMarAutAppChaCH = 97,
+            [EnumValueDescription((string)null, "AcqEncAutAppChaCH")]
+            AcqEncAutAppChaCH = 98,
+            [EnumValueDescription((string)null, "AcqAutAppChaCH")]
+            AcqAutAppChaCH = 99,
+            [EnumValueDescription((string)null, "SorSusEncAutAppChaCH")]
+            SorSusEncAutAppChaCH = 100,
+            [EnumValueDescription((string)null, "SorEnCerAutAppChaCH")]
+            SorEnCerAutAppChaCH = 101,
+            [EnumValueDescription((string)null, "SorTirVraAutAppChaCH")]
+            SorTirVraAutAppChaCH = 102,
+            [EnumValueDescription((string)null, "SorDeDAeDAAAutAppChaCH")]
+            SorDeDAeDAAAutAppChaCH = 103,
+            [EnumValueDescription((string)null, "SorDeDSAAutAppChaCH")]
+            SorDeDSAAutAppChaCH = 104,
+            [EnumValueDescription((string)null, "SorDSACRDAutAppChaCH")]
+            SorDSACRDAutAppChaCH = 105,
+            [EnumValueDescription((string)null, "VTNTsSeTitreMvtAutAppChaCH")]
+            VTNTsSeTitreMvtAutAppChaCH = 106,
+            [EnumValueDescription((string)null, "VteVracAutAppChaCH")]
+            VteVracAutAppChaCH = 107,
+            [EnumValueDescription((string)null, "SorLiesSouAutAppChaCH")]
+            SorLiesSouAutAppChaCH = 108,
+            [EnumValueDescription((string)null, "CapsulesAchatsAutre")]
+            CapsulesAchatsAutre = 109,
+            [EnumValueDescription((string)null, "CercleReserveImpropreAutre")]
+            CercleReserveImpropreAutre = 110,
+            [EnumValueDescription((string)null, "CapsulesUtilisationAutre")]
+            CapsulesUtilisationAutre = 111,
+            [EnumValueDescription((string)null, "CercleVinPetillantAutre")]
+            CercleVinPetillantAutre = 112,
+            [EnumValueDescription((string)null, "CapsulesExcedentAutre")]
+            CapsulesExcedentAutre = 113,
+            [EnumValueDescription((string)null, "CapsulesManquantAutre")]
+            CapsulesManquantAutre = 114,
+            [EnumValueDescription((string)null, "CercleReserveExcedentAutre")]
+            CercleReserveExcedentAutre = 115,
+            [EnumValueDescription((string)null, "AlcoolisationAvecAcquittement")]
+            AlcoolisationAvecAcquittement = 116,
+            [EnumValueDescription((string)null, "CapsuleAchat")]
+            CapsuleAchat = 117,
+            [EnumValueDescription((string)null, "InventaireNonRepertorieSortie")]
+            InventaireNonRepertorieSortie = 118,
+            [EnumValueDescription((string)null, "InventaireSupCEE")]
+            InventaireSupCEE = 119,
+            [EnumValueDescription((string)null, "InventaireSupHUE")]
+            InventaireSupHUE = 120,
+            [EnumValueDescription((string)null, "InventaireReservePartielle")]
+            InventaireReservePartielle = 121,
+            [EnumValueDescription((string)null, "CapsuleReintegration")]
+            CapsuleReintegration = 122,
+            [EnumValueDescription((string)null, "IncorporationVinliqueur")]
+            IncorporationVinliqueur = 123,
+            [EnumValueDescription((string)null, "PAMAcquitte")]
+            PAMAcquitte = 124,
+            [EnumValueDescription((string)null, "Alcoolisation")]
+            Alcoolisation = 125,
+            [EnumValueDescription((string)null, "IncorporationCreme")]
+            IncorporationCreme = 126,
+            [EnumValueDescription((string)null, "IncorporationJus")]
+            IncorporationJus = 127,
+            [EnumValueDescription((string)null, "IncorporationMarc")]
+            IncorporationMarc = 128,
+            [EnumValueDescription((string)null, "IncorporationMistelle")]
+            IncorporationMistelle = 129,
+            [EnumValueDescription((string)null, "VolumeUG")]
+            VolumeUG = 130,
+            [EnumValueDescription((string)null, "ExpedientCircuitGeneBouteilleChampagne")]
+            ExpedientCircuitGeneBouteilleChampagne = 131,
+            [EnumValueDescription((string)null, "ExpedientCircuitGeneMagnumChampagne")]
+            ExpedientCircuitGeneMagnumChampagne = 132,
+            [EnumValueDescription((string)null, "ExpedientCircuitGeneAutreContenantChampagne")]
+            ExpedientCircuitGeneAutreContenantChampagne = 133,
+            [EnumValueDescription((string)null, "SortieRebechesMutage")]
+            SortieRebechesMutage = 134,
+            [EnumValueDescription((string)null, "SortieRebechesVinification")]
+            SortieRebechesVinification = 135,
+            [EnumValueDescription((string)null, "Liqueur")]
+            Liqueur = 136,
+            [EnumValueDescription((string)null, "EntreeRebechesMutees")]
+            EntreeRebechesMutees = 137,
+            [EnumValueDescription((string)null, "FabricationLiqueur")]
+            FabricationLiqueur = 138,
+            [EnumValueDescription((string)null, "AchatParticulierCercle")]
+            AchatParticulierCercle = 139,
+            [EnumValueDescription((string)null, "ChangementAppellationCercle")]
+            ChangementAppellationCercle = 140,
+            [EnumValueDescription((string)null, "RecolteCercle")]
+            RecolteCercle = 141,
+            [EnumValueDescription((string)null, "RelogementAchatCercle")]
+            RelogementAchatCercle = 142,
+            [EnumValueDescription((string)null, "ReceptionCercle")]
+            ReceptionCercle = 143,
+            [EnumValueDescription((string)null, "Achat5Pourcent")]
+            Achat5Pourcent = 144,
+            [EnumValueDescription((string)null, "TravailFaionAACercle")]
+            TravailFaionAACercle = 145,
+            [EnumValueDescription((string)null, "ReintegrationCoop")]
+            ReintegrationCoop = 146,
+            [EnumValueDescription((string)null, "EntreesRetourDeMarchandise")]
+            EntreesRetourDeMarchandise = 147,
+            [EnumValueDescription((string)null, "EntreeLogeMiseATirageBouteillesTravail")]
+            EntreeLogeMiseATirageBouteillesTravail = 148,
+            [EnumValueDescription((string)null, "EntreeTransvasage")]
+            EntreeTransvasage = 149,
+            [EnumValueDescription((string)null, "EntreeVersComptePlus15Mois")]
+            EntreeVersComptePlus15Mois = 150,
+            [EnumValueDescription((string)null, "EntreeLogeMiseATirageBouteillesTravailAutreAppellation")]
+            EntreeLogeMiseATirageBouteillesTravailAutreAppellation = 151,
+            [EnumValueDescription((string)null, "EntreeLogeMiseEnBouteilles")]
+            EntreeLogeMiseEnBouteilles = 152,
+            [EnumValueDescription((string)null, "SortiesDeclassementChangementAppelation")]
+            SortiesDeclassementChangementAppelation = 153,
+            [EnumValueDescription((string)null, "EntreeCercleChaptalisationReserve")]
+            EntreeCercleChaptalisationReserve = 154,
+            [EnumValueDescription((string)null, "SortieRelogement")]
+            SortieRelogement = 155,
+            [EnumValueDescription((string)null, "SortieReglustrage")]
+            SortieReglustrage = 156,
+            [EnumValueDescription((string)null, "SortieLiesSoutiragePourReserve")]
+            SortieLiesSoutiragePourReserve = 157,
+            [EnumValueDescription((string)null, "SortieLiesSoutiragePourAssemblage")]
+            SortieLiesSoutiragePourAssemblage = 158,
+            [EnumValueDescription((string)null, "EntreeCercleChaptalisation")]
+            EntreeCercleChaptalisation = 159,
+            [EnumValueDescription((string)null, "SortieVersCerleDisponible")]
+            SortieVersCerleDisponible = 160,
+            [EnumValueDescription((string)null, "VenteEnVinsClairs")]
+            VenteEnVinsClairs = 161,
+            [EnumValueDescription((string)null, "SortieLogeConsoFamilialeVisiteOuDegustation")]
+            SortieLogeConsoFamilialeVisiteOuDegustation = 162,
+            [EnumValueDescription((string)null, "SortieLogeRelogement")]
+            SortieLogeRelogement = 163,
+            [EnumValueDescription((string)null, "EntreeCercleDegorgement")]
+            EntreeCercleDegorgement = 164,
+            [EnumValueDescription((string)null, "VenteColisEnBouteillesEnNegoce")]
+            VenteColisEnBouteillesEnNegoce = 165,
+            [EnumValueDescription((string)null, "SortieLogeMiseAttirage")]
+            SortieLogeMiseAttirage = 166,
+            [EnumValueDescription((string)null, "SortieLogeDegordordement")]
+            SortieLogeDegordordement = 167,
+            [EnumValueDescription((string)null, "SortieLogeTransvasage")]
+            SortieLogeTransvasage = 168,
+            [EnumValueDescription((string)null, "SortieLogeMiseCrdCollective")]
+            SortieLogeMiseCrdCollective = 169,
+            [EnumValueDescription((string)null, "SortieLogeMiseCrdPersoSuspendu")]
+            SortieLogeMiseCrdPersoSuspendu = 170,
+            [EnumValueDescription((string)null, "EntreeCercleChangementDeCompte")]
+            EntreeCercleChangementDeCompte = 171,
+            [EnumValueDescription((string)null, "SortieLogeMiseEnDAEDAA")]
+            SortieLogeMiseEnDAEDAA = 172,
+            [EnumValueDescription((string)null, "SortieLogeMiseEnDsaNonCrd")]
+            SortieLogeMiseEnDsaNonCrd = 173,
+            [EnumValueDescription((string)null, "SortieLogeMiseEnDsaCrd")]
+            SortieLogeMiseEnDsaCrd = 174,
+            [EnumValueDescription((string)null, "SortieLogeMiseEnDsaCrdSelonEnvoiAutre")]
+            SortieLogeMiseEnDsaCrdSelonEnvoiAutre = 175,
+            [EnumValueDescription((string)null, "SortieLogeVenteDirecteConsommateurEtSansCrdDsaOuMisenDaeDaa")]
+            SortieLogeVenteDirecteConsommateurEtSansCrdDsaOuMisenDaeDaa = 176,
+            [EnumValueDescription((string)null, "EntreeCercleRecolte")]
+            EntreeCercleRecolte = 177,
+            [EnumValueDescription((string)null, "EntreeCercleRemiseVrac")]
+            EntreeCercleRemiseVrac = 178,
+            [EnumValueDescription((string)null, "EntreeCercleRelogement")]
+            EntreeCercleRelogement = 179,
+            [EnumValueDescription((string)null, "EntreeCercleAssemblageChampagneRoseVrac")]
+            EntreeCercleAssemblageChampagneRoseVrac = 180,
+            [EnumValueDescription((string)null, "EntreeCercleAchat5Pourcent")]
+            EntreeCercleAchat5Pourcent = 181,
         }
 
         #endregion

@@ -34,7 +34,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Interloire
         /// Adds a personalised fiscal kind that the Beaujolais FiscaliteCapsule lacks.
         /// </summary>
         [EnumMember]
-        COLLECTIVES_DROITS_PERSONNALISES
+        COLLECTIVES_DROITS_PERSONNALISES,
+        // No file shows these members' codes: their names stand as their codes.
+        [EnumMember]
+        Item065,
+        [EnumMember]
+        Item150,
+        [EnumMember]
+        Item330,
     }
     #endregion
 }

@@ -1,0 +1,76 @@
+// Stands in for members of the maker's framework that part 004's e-declaration rules call: the SIRET
+// of a CFGIP establishment, a business result's violations of one kind, the localized text of an
+// enum value, the emptiness check of EnumerableHelper, RTF to plain text, and the removal of a text's occurrences from a string.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.CFGIP.General.Tiers
+{
+    public partial class Etablissement
+    {
+        /// <summary>The establishment's SIRET number.</summary>
+        [DataMember] public string Siret { get; set; }
+    }
+}
+
+namespace Lanlavik
+{
+    public static partial class EnumerableHelper
+    {
+        /// <summary>True for null or for a sequence (or string) with no item.</summary>
+        public static bool IsEmpty(IEnumerable values)
+        {
+            return Data.EnumerableHelper.IsEmpty(values);
+        }
+    }
+}
+
+namespace Lanlavik.Data
+{
+    public partial class BusinessResult
+    {
+        /// <summary>The violations of this kind, in a list of their own (the result may be changed while it is read).</summary>
+        public List<BusinessViolation> AllViolations(int errorKind)
+        {
+            return Violations.Where(v => v.ErrorKind == errorKind).ToList();
+        }
+    }
+
+    public static partial class EnumExtensions
+    {
+        public static string GetResourceString<T>(this T value) where T : struct
+        {
+            return ((Enum)(object)value).GetResourceString();
+        }
+    }
+
+    public static partial class EnumerableHelper
+    {
+        /// <summary>True for null or for a sequence (or string) with no item.</summary>
+        public static bool IsEmpty(IEnumerable values)
+        {
+            return values == null || !values.Cast<object>().Any();
+        }
+    }
+
+    public static partial class RTFHelper
+    {
+        /// <summary>Plain text of an RTF text (a non-RTF text is returned as is).</summary>
+        public static string RTFToText(string rtf)
+        {
+            return RTFToTextWithLineTags(rtf);
+        }
+    }
+
+    public static partial class StringExtensions
+    {
+        /// <summary>The text with every occurrence of pattern removed.</summary>
+        public static string RemoveTextPatternOccurences(this string text, string pattern)
+        {
+            return string.IsNullOrEmpty(pattern) ? text : text.Replace(pattern, string.Empty);
+        }
+    }
+}
