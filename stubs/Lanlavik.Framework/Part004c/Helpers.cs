@@ -28,7 +28,7 @@ namespace Lanlavik.Data
     {
         /// <summary>A new object holding a deep copy of the source's public properties (an array: a new
         /// array of copied items).</summary>
-        public static T DeepCopy<T>(this T source) where T : class
+        public static T DeepCopy<T>(T source) where T : class
         {
             var array = source as Array;
             if (array == null)

@@ -1,20 +1,9 @@
-// Stands in for members of the maker's framework that part 004's e-declaration rules call: the SIRET
-// of a CFGIP establishment, a business result's violations of one kind, the localized text of an
-// enum value, the emptiness check of EnumerableHelper, RTF to plain text, and the removal of a text's occurrences from a string.
+// Stands in for members of the maker's framework that part 004's e-declaration rules call: a business
+// result's violations of one kind, the emptiness check of EnumerableHelper, RTF to plain text, and the removal of a text's occurrences from a string.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.Serialization;
-
-namespace Lanlavik.CFGIP.General.Tiers
-{
-    public partial class Etablissement
-    {
-        /// <summary>The establishment's SIRET number.</summary>
-        [DataMember] public string Siret { get; set; }
-    }
-}
 
 namespace Lanlavik
 {
@@ -36,14 +25,6 @@ namespace Lanlavik.Data
         public List<BusinessViolation> AllViolations(int errorKind)
         {
             return Violations.Where(v => v.ErrorKind == errorKind).ToList();
-        }
-    }
-
-    public static partial class EnumExtensions
-    {
-        public static string GetResourceString<T>(this T value) where T : struct
-        {
-            return ((Enum)(object)value).GetResourceString();
         }
     }
 
