@@ -75,6 +75,10 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Parametres.ParamDegorgementService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ParamImportCorrespDepotsService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ZoneLibreService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.EtatOrigineService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.TypeMaterielService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.TypeProduitService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.TypeRaisinService),
             typeof(Lanlavik.GC.Cuverie.Parametres.TypeProduitEntretienService),
             typeof(Lanlavik.GC.Cuverie.Parametres.TypeRemplissageService),
             typeof(Lanlavik.GC.Cuverie.Parametres.TypeVendangeService),
@@ -95,6 +99,10 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.FonctionInterlocuteurService),
             typeof(GestionCom.Tiers.TaxeGazoleService),
             typeof(GestionCom.Tiers.TypeMessInstService),
+            typeof(GestionCom.Tiers.FonctionCollaborateurService),
+            typeof(GestionCom.Tiers.TypeFacturationPortService),
+            typeof(GestionCom.Tiers.TypeRegroupementDocumentService),
+            typeof(GestionCom.Concerto.ParamConcertoService),
         };
 
         public static int Main()
