@@ -53,6 +53,8 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
     /// <summary>Number formats of quantities.</summary>
     public static class FormatTextDecimal
     {
+        public static readonly string ZERO_DECIMALES = "0";
+        public static readonly string DEUX_DECIMALES = "0.00";
         public static readonly string QUATRE_DECIMALES = "0.0000";
         public static readonly string SIX_DECIMALES = "0.000000";
     }
@@ -61,6 +63,7 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
     public static class NbDecimales
     {
         public const int FORMAT_PAR_DEFAUT = 2;
+        public const int DEUX_DECIMALES = 2;
         public const int QUATRE_DECIMALES = 4;
         public const int SIX_DECIMALES = 6;
     }

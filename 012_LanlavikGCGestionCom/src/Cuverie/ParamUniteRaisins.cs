@@ -22,5 +22,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
         [DataMember]
         public int NbDecimales { get; set; }
+
+        [DataMember]
+        public Guid UniteId { get; set; }
     }
 }

@@ -11,5 +11,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         ProfilDegustation,
         ProfilFermentation,
         ProfilCourbes,
+        /// <summary>No kind (a lookup filter value); no file shows its code.</summary>
+        Aucun,
     }
 }

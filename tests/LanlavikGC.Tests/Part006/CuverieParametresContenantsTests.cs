@@ -57,5 +57,15 @@ namespace LanlavikGC.Tests.Part006
             var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => types.ChargerCodesResources(out br));
             Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
         }
+
+        /// <summary>Loading the measure profiles through the hosted service stops at the SQL Server connection.</summary>
+        [Fact]
+        public void Job_MeasureProfilesLoadStopsAtTheDatabaseConnection()
+        {
+            IProfilMesuresService profils = _serveur.Canal<IProfilMesuresService>();
+            BusinessResult br;
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => profils.ChargerProfilsMesures(out br));
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
     }
 }

@@ -64,7 +64,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.DAL
             if (br.IsSuccess && paramUniteContenu != null)
             {
                 // Display fields are filled only after a row was read and the session went well.
-                paramUniteContenu.UniteContenu = Lanlavik.GC.Cuverie.Rules.Parametres.UniteContenuRules.ConvertirUniteContenu(paramUniteContenu.CodeUniteContenu);
+                paramUniteContenu.UniteContenu = Lanlavik.GC.Cuverie.Parametres.UniteContenuRules.ConvertirUniteContenu(paramUniteContenu.CodeUniteContenu);
                 // Hectolitres show six decimals and every other unit four: 1 L is 0.01 hL, so hL
                 // needs two more digits for the same precision.
                 if (paramUniteContenu.UniteContenu == UniteContenuEnum.Hectolitre)

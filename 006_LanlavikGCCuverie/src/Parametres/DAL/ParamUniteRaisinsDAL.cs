@@ -62,7 +62,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.DAL
                 paramUniteRaisins.UniteRaisins = UniteRaisinsRules.ConvertirUniteRaisins(paramUniteRaisins.CodeUniteRaisins);
                 // Kg is shown with zero decimals; every other unit is treated as litres with two
                 // decimals, so a new unit kind would silently get the litre label.
-                if (paramUniteRaisins.UniteRaisins == UniteContenuEnum.Kg)
+                if (paramUniteRaisins.UniteRaisins == UniteContenuEnum.Kilogramme)
                 {
                     paramUniteRaisins.FormatQuantiteRaisins = CuverieCst.FormatTextDecimal.ZERO_DECIMALES;
                     paramUniteRaisins.LibelleUniteRaisins = ApplicationResources.Instance.GetString("Cuverie.Divers.UniteContenuKg");  
