@@ -96,6 +96,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.FonctionCollaborateurService),
             typeof(GestionCom.Tiers.TypeFacturationPortService),
             typeof(GestionCom.Tiers.TypeRegroupementDocumentService),
+            typeof(GestionCom.Tiers.ParamGenTiersService),
         };
 
         public static int Main()

@@ -25,6 +25,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// Mode de calcul des stats clients par "catégorie" définie par l'utilisateur
         /// </summary>
         [EnumValueDescription("EXCOM", "EXCOM")]
-        ExCom = 2
+        ExCom = 2,
+
+        // No file shows its code.
+        [EnumValueDescription("CalculesAPartirCAHT", "CalculesAPartirCAHT")]
+        CalculesAPartirCAHT
     }
 }

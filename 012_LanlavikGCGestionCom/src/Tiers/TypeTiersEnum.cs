@@ -92,7 +92,11 @@ namespace Lanlavik.GC.GestionCom.Tiers
         [EnumValueDescription("DonneurOrdre", "DonneurOrdre")]
 		DonneurOrdre,
         [EnumValueDescription("Destinataire", "Destinataire")]
-		Destinataire
+		Destinataire,
+        [EnumValueDescription("Tiers", "Tiers")]
+		Tiers,
+        [EnumValueDescription("Individu", "Individu")]
+		Individu
 		
 	}
 }

@@ -58,5 +58,15 @@ namespace LanlavikGC.Tests.Part013
             Assert.Equal("76", Lanlavik.GC.GestionCom.Tiers.CompteBancaireRules.CalculerCleIBAN("FR7630006000011234567890189"));
             Assert.Equal(string.Empty, Lanlavik.GC.GestionCom.Tiers.CompteBancaireRules.CalculerCleIBAN("FR7"));
         }
+
+        [Fact]
+        public void ThirdPartySettingsStartWithAutomaticCodes()
+        {
+            var param = new ParamGenTiers();
+            ParamGenTiersRules.Initialiser(param);
+            Assert.Equal(TypeCodificationTiersEnum.Auto, param.TypeCodification);
+            Assert.Equal(6, ParamGenTiersRules.DonnerNbMaxZoneLibre(TypeZoneLibreTiersEnum.Alpha));
+            Assert.Equal(0, ParamGenTiersRules.DonnerNbMaxZoneLibre(TypeZoneLibreTiersEnum.Personnalisable));
+        }
     }
 }

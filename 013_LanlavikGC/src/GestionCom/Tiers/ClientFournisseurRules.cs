@@ -146,7 +146,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
             // The accounting account is mandatory only when tiers coding is in use; with
             // TypeCodificationTiersEnum.Aucune it may stay empty.
-            if (paramGenTiers.TypeCodification != TypeCodificationTiersEnum.Aucune && string.IsNullOrEmpty(informationsComptables.CompteComptable))
+            if (paramGenTiers.TypeCodification != TypeCodificationTiersEnum.None && string.IsNullOrEmpty(informationsComptables.CompteComptable))
             {
                 br.AddError(() => informationsComptables.CompteComptable, BusinessErrorKindsGestionCom.SaisieClientFournisseur.CompteComptableObligatoire, BusinessErrorResGestionCom.ClientFournisseur.CompteComptableObligatoire);
             }

@@ -25,7 +25,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // ControllerNbDeCaracteresCodificationAuto.
             paramGenTierAInitialiser.NbCaracteresNom = 3;
             paramGenTierAInitialiser.NbCaracteresPrenom = 2;
-            paramGenTierAInitialiser.TypeCodification = TypeCodificationTiersEnum.APartirDesNomEtPrenom;
+            paramGenTierAInitialiser.TypeCodification = TypeCodificationTiersEnum.Auto;
             paramGenTierAInitialiser.ModeCalculStat = ModeCalculStatClientEnum.CalculesAPartirCAHT;
         }
 
