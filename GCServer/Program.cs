@@ -27,6 +27,8 @@ namespace Lanlavik.GC.Server
             typeof(MFR1004Services),
             typeof(MFR1004DSAServices),
             typeof(DonneesReferenceServices),
+            typeof(Lanlavik.GC.Cuverie.Traçabilite.ArcService),
+            typeof(Lanlavik.GC.Cuverie.Traçabilite.TempsPassageService),
             typeof(Lanlavik.GC.Cuverie.PlansCaves.PlanCaveService),
             typeof(Lanlavik.GC.Cuverie.Import.ImportDonneesService),
             typeof(Lanlavik.GC.Cuverie.Parametres.BatimentService),
@@ -73,6 +75,10 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Parametres.ParamDegorgementService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ParamImportCorrespDepotsService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ZoneLibreService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.EtatOrigineService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.TypeMaterielService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.TypeProduitService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.TypeRaisinService),
             typeof(Lanlavik.GC.Cuverie.Parametres.TypeProduitEntretienService),
             typeof(Lanlavik.GC.Cuverie.Parametres.TypeRemplissageService),
             typeof(Lanlavik.GC.Cuverie.Parametres.TypeVendangeService),
@@ -97,6 +103,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.TypeFacturationPortService),
             typeof(GestionCom.Tiers.TypeRegroupementDocumentService),
             typeof(GestionCom.Tiers.ParamGenTiersService),
+            typeof(GestionCom.Concerto.ParamConcertoService),
         };
 
         public static int Main()
