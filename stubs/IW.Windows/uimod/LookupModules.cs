@@ -126,7 +126,8 @@ namespace Lanlavik.Windows.Lookups.Internal
 
         protected abstract IEnumerable<TEntity> LoadEntities();
         protected abstract TEntity KeyToEntity(TKey key);
-        protected abstract string ViewToText(TView view);
+        /// <summary>The text shown for an item: the entity's own text unless the module says otherwise.</summary>
+        protected virtual string ViewToText(TView view) { return view == null || view.Entity == null ? string.Empty : view.Entity.ToString(); }
 
         /// <summary>The key of an entity: its property named Id, else Code, of the key's type.</summary>
         protected virtual TKey EntityToKey(TEntity entity)

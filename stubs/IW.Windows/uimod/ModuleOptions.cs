@@ -8,10 +8,13 @@ using Lanlavik.Windows.Data.Internal;
 
 namespace Lanlavik.Windows.Data
 {
-    public sealed partial class UIModuleOption
+    public partial class UIModuleOption
     {
-        public UIModuleOption(string name) { Name = name; }
+        public UIModuleOption(string name) : this(name, true) { }
+        public UIModuleOption(string name, bool isImmutable) { Name = name; IsImmutable = isImmutable; }
         public string Name { get; private set; }
+        /// <summary>False for an option whose values the module may change (an option carrying data).</summary>
+        public bool IsImmutable { get; private set; }
         public override string ToString() { return Name; }
     }
 
