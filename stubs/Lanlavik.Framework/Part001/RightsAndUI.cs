@@ -26,18 +26,21 @@ namespace Lanlavik.Rights
         Write = Allow,
         NotReadOnly = Allow,
         ModificationAccess = Allow,
+        Both = Allow,
+    }
+
+    // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
+    public partial class Function
+    {
+        public string Id { get; set; }
+        public RightType RightType { get; set; }
+        public string Label { get; set; }
     }
 }
 
 namespace Lanlavik.Windows.Rights
 {
     using Lanlavik.Rights;
-
-    public partial class Function
-    {
-        public string Id { get; set; }
-        public RightType RightType { get; set; }
-    }
 
     /// <summary>The application's functions (menu entries, actions) and the right given on each.</summary>
     public partial class FunctionManager
@@ -98,6 +101,10 @@ namespace Lanlavik.Windows
         Ignore,
         Yes,
         No,
+        // The same result as OK, under the spelling most files use.
+        Ok = OK,
+        // No file shows its code.
+        Send,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
@@ -171,7 +178,7 @@ namespace Lanlavik.Windows.Data
     public static partial class UIBusinessResultHelper
     {
         /// <summary>Shows the violations of the result, if it holds any (only its errors when onlyErrors).</summary>
-        public static void ShowViolations(BusinessResult result, bool onlyErrors)
+        public static void ShowViolations(this BusinessResult result, bool onlyErrors)
         {
             if (result == null)
             {
