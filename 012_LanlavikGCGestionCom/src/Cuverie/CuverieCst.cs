@@ -40,6 +40,8 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
     public static class TypeMateriel
     {
         public static readonly string CAVE = "CAVE";
+        /// <summary>No file shows this code: the name stands for it.</summary>
+        public static readonly string VENDANGE = "VENDANGE";
     }
 
     public static class ProfilCourbes
@@ -59,6 +61,8 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
     public static class NbDecimales
     {
         public const int FORMAT_PAR_DEFAUT = 2;
+        public const int ZERO_DECIMALE = 0;
+        public const int DEUX_DECIMALES = 2;
         public const int QUATRE_DECIMALES = 4;
         public const int SIX_DECIMALES = 6;
     }
