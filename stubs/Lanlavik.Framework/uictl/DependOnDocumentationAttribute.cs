@@ -1,0 +1,18 @@
+// Stand-in for the maker's view-property documentation attribute (see below).
+using System;
+using System.Runtime.Serialization;
+
+namespace Lanlavik.Windows.Data.PropertyDescription
+{
+    /// <summary>
+    /// Stands in for the maker's DependOnDocumentationAttribute: marks a view property as depending on the
+    /// properties that a documentation entry (a text naming them) describes.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property, AllowMultiple = true)]
+    public partial class DependOnDocumentationAttribute : Attribute
+    {
+        public DependOnDocumentationAttribute(string documentation) { Documentation = documentation; }
+
+        public string Documentation { get; private set; }
+    }
+}
