@@ -5,11 +5,13 @@ using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 using Lanlavik.GC.ComptaMat.Registres;
+using Lanlavik.GC.ComptaMat.Declarations;
 
 namespace Lanlavik.GC.GestionCom.Stock.Dematerialisation
 {
     public partial class ImpressionAideDRMDematUI
     {
+        public MotifEditionDRM MotifEditionDRM { get; set; }
         public Nullable<bool> AfficherBalisesInterprof { get; set; }
         public Nullable<bool> CapsulesSelectionnes { get; set; }
         public List<EntityKey> ListeArticle { get; set; }
