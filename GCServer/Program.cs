@@ -79,6 +79,10 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Parametres.TypeMaterielService),
             typeof(Lanlavik.GC.Cuverie.Parametres.TypeProduitService),
             typeof(Lanlavik.GC.Cuverie.Parametres.TypeRaisinService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ProfilMesuresService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ParamUniteContenuService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ParamUniteRaisinsService),
+            typeof(Lanlavik.GC.Cuverie.SynchronisationERP.ParamSynchroERPService),
             typeof(Lanlavik.GC.Cuverie.Parametres.TypeProduitEntretienService),
             typeof(Lanlavik.GC.Cuverie.Parametres.TypeRemplissageService),
             typeof(Lanlavik.GC.Cuverie.Parametres.TypeVendangeService),
@@ -102,6 +106,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.FonctionCollaborateurService),
             typeof(GestionCom.Tiers.TypeFacturationPortService),
             typeof(GestionCom.Tiers.TypeRegroupementDocumentService),
+            typeof(GestionCom.Tiers.ParamGenTiersService),
             typeof(GestionCom.Concerto.ParamConcertoService),
         };
 

@@ -53,6 +53,8 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
     /// <summary>Number formats of quantities.</summary>
     public static class FormatTextDecimal
     {
+        public static readonly string ZERO_DECIMALES = "0";
+        public static readonly string DEUX_DECIMALES = "0.00";
         public static readonly string QUATRE_DECIMALES = "0.0000";
         public static readonly string SIX_DECIMALES = "0.000000";
     }

@@ -1,4 +1,4 @@
-// Stand-in for the maker's view-property documentation attribute (see below).
+// Stand-in for the maker's framework: the documentation dependency attribute of view properties.
 using System;
 using System.Runtime.Serialization;
 
@@ -16,3 +16,4 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         public string Documentation { get; private set; }
     }
 }
+// Stand-in for the maker's view-property documentation attribute (see below).
