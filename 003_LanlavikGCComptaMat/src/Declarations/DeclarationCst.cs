@@ -92,15 +92,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             [EnumMember()]
             Annuel = 2,
             // No file shows these members' codes: their names stand as their codes.
-            [EnumValueDescription("Mensuelle", "Mensuelle")]
-            [EnumMember()]
-            Mensuelle = 3,
-            [EnumValueDescription("Trimestrielle", "Trimestrielle")]
-            [EnumMember()]
-            Trimestrielle = 4,
             [EnumValueDescription("Semestrielle", "Semestrielle")]
             [EnumMember()]
-            Semestrielle = 5,
+            Semestrielle = 3,
 
         }
 
@@ -116,14 +110,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             [EnumValueDescription("TRIME", "TRIME")]
             [EnumMember()]
-            Trimestriel = 1,
-            // No file shows these members' codes: their names stand as their codes.
-            [EnumValueDescription("Mensuelle", "Mensuelle")]
-            [EnumMember()]
-            Mensuelle = 2,
-            [EnumValueDescription("Trimestrielle", "Trimestrielle")]
-            [EnumMember()]
-            Trimestrielle = 3,
+            Trimestriel = 1
         }
 
         /// <summary>

@@ -4033,9 +4033,6 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("DraRouge", "DraRouge")]
             DraRouge,
             [EnumMember]
-            [EnumValueDescription("Rebeches", "Rebeches")]
-            Rebeches,
-            [EnumMember]
             [EnumValueDescription("Petillant", "Petillant")]
             Petillant,
             [EnumMember]

@@ -25,10 +25,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             DeclarationCst.TypeRegistreAgriEsp typeRegistreAgri;
             // Any customs cadence other than monthly is handled as quarterly, on a plain annual
             // season.
-            if (typeRegistreDouane == DeclarationCst.TypeRegistreDouaneEsp.Mensuelle)
-                typeRegistreAgri = DeclarationCst.TypeRegistreAgriEsp.Mensuelle;
+            if (typeRegistreDouane == DeclarationCst.TypeRegistreDouaneEsp.Mensuel)
+                typeRegistreAgri = DeclarationCst.TypeRegistreAgriEsp.Mensuel;
             else
-                typeRegistreAgri = DeclarationCst.TypeRegistreAgriEsp.Trimestrielle;
+                typeRegistreAgri = DeclarationCst.TypeRegistreAgriEsp.Trimestriel;
 
             return DonnerDtFinDeclaration(dtReference, typeRegistreAgri, ParametreCst.PeriodiciteCampagneEnum.Annuelle, null, null);
         }
@@ -45,13 +45,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         public static DateTime DonnerDtFinDeclaration(DateTime dtReference, DeclarationCst.TypeRegistreAgriEsp typeRegistreAgri, ParametreCst.PeriodiciteCampagneEnum periodiciteCampagne, int? moisDebutCampagne, ExoComptaSocie exoComptaSocie)
         {
             DateTime dtFinDeclaration;
-            if (typeRegistreAgri == DeclarationCst.TypeRegistreAgriEsp.Mensuelle)
+            if (typeRegistreAgri == DeclarationCst.TypeRegistreAgriEsp.Mensuel)
             {
                 // Monthly: the end date is the last day of the reference month, for example 29
                 // February in a leap year.
                 dtFinDeclaration = new DateTime(dtReference.Year, dtReference.Month, DateTime.DaysInMonth(dtReference.Year, dtReference.Month));
             }
-            else if (typeRegistreAgri == DeclarationCst.TypeRegistreAgriEsp.Trimestrielle)
+            else if (typeRegistreAgri == DeclarationCst.TypeRegistreAgriEsp.Trimestriel)
             {
                 int month = dtReference.Month;
                 int moisFinDeTrimestre = 0;
@@ -166,13 +166,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             if (typeEdition != DeclarationCst.TypeEditionDRMEnum.Statistique)
                 dateString = ConstruireDateExport(date);
 
-            if (typeRegDouane == DeclarationCst.TypeRegistreDouaneEsp.Mensuelle)
+            if (typeRegDouane == DeclarationCst.TypeRegistreDouaneEsp.Mensuel)
             {
                 // For example, closing in March 2024 gives "_3M". The number is the calendar
                 // month, not the month within the season.
                 period = "_" + dateCloture.Month.ToString(System.Globalization.CultureInfo.InvariantCulture) + "M";
             }
-            else if (typeRegDouane == DeclarationCst.TypeRegistreDouaneEsp.Trimestrielle)
+            else if (typeRegDouane == DeclarationCst.TypeRegistreDouaneEsp.Trimestriel)
             {
                 // The quarter is counted from the season start month. For example, with a start in
                 // September and closing in November: (11-9)/3 + 1 = 1, giving "_1T". Closing in
@@ -212,7 +212,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             if (typeEdition != DeclarationCst.TypeEditionDRMEnum.Statistique)
                 dateString = ConstruireDateExport(date);
 
-            if (typeRegAgri == DeclarationCst.TypeRegistreAgriEsp.Mensuelle)
+            if (typeRegAgri == DeclarationCst.TypeRegistreAgriEsp.Mensuel)
             {
                 if (dateCloture.Month >= moisDebut)
                 {
@@ -225,7 +225,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                     period = "_M" + (dateCloture.Month + 13 - moisDebut).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
-            else if (typeRegAgri == DeclarationCst.TypeRegistreAgriEsp.Trimestrielle)
+            else if (typeRegAgri == DeclarationCst.TypeRegistreAgriEsp.Trimestriel)
             {
                 // The quarter is counted the same way as in the customs name, but the label is
                 // written as "_T" followed by the number.
@@ -276,10 +276,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             String libellePeriodicite = String.Empty;
             switch (periodicite)
             {
-                case DeclarationCst.TypeRegistreDouaneEsp.Mensuelle:
+                case DeclarationCst.TypeRegistreDouaneEsp.Mensuel:
                     libellePeriodicite = dateCloture.ToString(" yyyy MMMM", culture);
                     break;
-                case DeclarationCst.TypeRegistreDouaneEsp.Trimestrielle:
+                case DeclarationCst.TypeRegistreDouaneEsp.Trimestriel:
                     // Customs quarters always count from January, so they are calendar quarters.
                     int numTrim = RenvoieNumeroTrimestre(dateCloture, 1);
                     // The first quarter uses its own ordinal resource. Later quarters use the
@@ -314,10 +314,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             String libellePeriodicite = String.Empty;
             switch (periodicite)
             {
-                case DeclarationCst.TypeRegistreAgriEsp.Mensuelle:
+                case DeclarationCst.TypeRegistreAgriEsp.Mensuel:
                     libellePeriodicite = dateCloture.ToString(" yyyy MMMM", culture);
                     break;
-                case DeclarationCst.TypeRegistreAgriEsp.Trimestrielle:
+                case DeclarationCst.TypeRegistreAgriEsp.Trimestriel:
                     // Agriculture quarters count from the season start month, not from January.
                     int numTrim = RenvoieNumeroTrimestre(dateCloture,moisDebut);
                     if (numTrim == 1)

@@ -1880,8 +1880,6 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 		BE0M,
 		[global::Lanlavik.Data.EnumValueDescription("BE0K")]
 		BE0K,
-		[global::Lanlavik.Data.EnumValueDescription("Inconnue")]
-		Inconnue,
 		[global::Lanlavik.Data.EnumValueDescription("AV_ARTICLE24")]
 		AV_ARTICLE24,
 		[global::Lanlavik.Data.EnumValueDescription("ED_AUTRES")]

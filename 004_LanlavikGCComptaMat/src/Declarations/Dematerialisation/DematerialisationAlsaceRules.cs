@@ -244,7 +244,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 return DRMDematAlsaceCst.AppellationPD.DPLC;
             }
 
-            if (string.Equals(produitDerive, ParametreCst.ProduitDerive.Rebeches.GetDataValue()))
+            if (string.Equals(produitDerive, ParametreCst.ProduitDerive.Rebeche.GetDataValue()))
             {
                 return DRMDematAlsaceCst.AppellationPD.Rebeches;
             }
@@ -268,7 +268,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             if (string.Equals(produitDerive, ParametreCst.ProduitDerive.Lie.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
                 string.Equals(produitDerive, ParametreCst.ProduitDerive.DraBlanc.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
                 string.Equals(produitDerive, ParametreCst.ProduitDerive.DraRouge.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
-                string.Equals(produitDerive, ParametreCst.ProduitDerive.Rebeches.GetDataValue(), StringComparison.OrdinalIgnoreCase))
+                string.Equals(produitDerive, ParametreCst.ProduitDerive.Rebeche.GetDataValue(), StringComparison.OrdinalIgnoreCase))
             {
                 return DRMDematAlsaceCst.Genre.Tranquille;
             }
@@ -328,7 +328,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 return DRMDematAlsaceCst.LibelleCompletPD.DRAR;
             }
 
-            if (string.Equals(produitDerive, ParametreCst.ProduitDerive.Rebeches.GetDataValue()))
+            if (string.Equals(produitDerive, ParametreCst.ProduitDerive.Rebeche.GetDataValue()))
             {
                 return DRMDematAlsaceCst.LibelleCompletPD.Rebeches;
             }
@@ -915,7 +915,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     // Other suspended entries of lees or rebeches are manipulations. DRA entries
                     // that are not harvests get no category.
                     if (string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.Lie.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
-                                 string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.Rebeches.GetDataValue(), StringComparison.OrdinalIgnoreCase))
+                                 string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.Rebeche.GetDataValue(), StringComparison.OrdinalIgnoreCase))
                     {
                         iteration.CodeBalise = DRMDematAlsaceCst.CodeBalise.EntreeManipulation;
                         return DRMDematAlsaceCst.TypeMouvement.Manipulations;
@@ -930,7 +930,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                         return DRMDematActualysCst.TypeMouvement.UsageIndustriel;
                     }
 
-                    if (string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.Rebeches.GetDataValue(), StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(iteration.ProduitDerive, ParametreCst.ProduitDerive.Rebeche.GetDataValue(), StringComparison.OrdinalIgnoreCase))
                     {
                         // A Coulant exit of rebeches or lees is reported as a fallback, not under
                         // its own by-product category.

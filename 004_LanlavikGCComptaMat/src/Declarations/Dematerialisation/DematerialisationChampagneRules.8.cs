@@ -331,7 +331,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             // Nothing matched: the unknown suffix and unknown tag are returned, not an error, so
             // the caller has to check for them.
-            return new Tuple<DRMDematChampagneCst.OperationSuffixe, CodeBaliseEnum>(DRMDematChampagneCst.OperationSuffixe.Inconnue,CodeBaliseEnum.Inconnue);
+            return new Tuple<DRMDematChampagneCst.OperationSuffixe, CodeBaliseEnum>(DRMDematChampagneCst.OperationSuffixe.Inconnu,CodeBaliseEnum.Inconnu);
         }
 
         /// <summary>
@@ -371,7 +371,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 return DonnerSuffixeOperationEtBaliseSuspenduEntreesProduitderiveLiqueur(iteration);
             }
 
-            return new Tuple<DRMDematChampagneCst.OperationSuffixe, CodeBaliseEnum>(DRMDematChampagneCst.OperationSuffixe.Inconnue, CodeBaliseEnum.Inconnue);
+            return new Tuple<DRMDematChampagneCst.OperationSuffixe, CodeBaliseEnum>(DRMDematChampagneCst.OperationSuffixe.Inconnu, CodeBaliseEnum.Inconnu);
         }
 
         /// <summary>
@@ -387,7 +387,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 return new Tuple<DRMDematChampagneCst.OperationSuffixe, CodeBaliseEnum>(DRMDematChampagneCst.OperationSuffixe.FabricationLiqueur, CodeBaliseEnum.v_er_iu_evenementliqueur_liqueur);
             }
 
-            return new Tuple<DRMDematChampagneCst.OperationSuffixe, CodeBaliseEnum>(DRMDematChampagneCst.OperationSuffixe.Inconnue, CodeBaliseEnum.Inconnue);
+            return new Tuple<DRMDematChampagneCst.OperationSuffixe, CodeBaliseEnum>(DRMDematChampagneCst.OperationSuffixe.Inconnu, CodeBaliseEnum.Inconnu);
         }   
 
         /// <summary>
@@ -443,7 +443,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             // No known nature of movement matched, so the unknown pair is returned for the caller
             // to handle.
-            return new Tuple<DRMDematChampagneCst.OperationSuffixe, CodeBaliseEnum>(DRMDematChampagneCst.OperationSuffixe.Inconnue, CodeBaliseEnum.Inconnue);
+            return new Tuple<DRMDematChampagneCst.OperationSuffixe, CodeBaliseEnum>(DRMDematChampagneCst.OperationSuffixe.Inconnu, CodeBaliseEnum.Inconnu);
         }
 
 

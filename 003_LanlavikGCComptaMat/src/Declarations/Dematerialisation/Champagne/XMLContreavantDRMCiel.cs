@@ -518,236 +518,234 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne{
             None = 65,
             [EnumValueDescription((string)null, "AcquisitionControleRammanageAutreContenant")]
             AcquisitionControleRammanageAutreContenant = 66,
-            [EnumValueDescription((string)null, "Inconnue")]
-            Inconnue = 67,
             [EnumValueDescription((string)null, "CercleReserveVinAutre")]
-            CercleReserveVinAutre = 68,
+            CercleReserveVinAutre = 67,
             [EnumValueDescription((string)null, "InventaireManquantEntree")]
-            InventaireManquantEntree = 69,
+            InventaireManquantEntree = 68,
             [EnumValueDescription((string)null, "InventaireManquantSortie")]
-            InventaireManquantSortie = 70,
+            InventaireManquantSortie = 69,
             [EnumValueDescription((string)null, "AutresCommentaires")]
-            AutresCommentaires = 71,
+            AutresCommentaires = 70,
             [EnumValueDescription((string)null, "AutresObservations")]
-            AutresObservations = 72,
+            AutresObservations = 71,
             [EnumValueDescription((string)null, "SortieCercleBouteillePerte")]
-            SortieCercleBouteillePerte = 73,
+            SortieCercleBouteillePerte = 72,
             [EnumValueDescription((string)null, "SorCRDSusAutAppChaCH")]
-            SorCRDSusAutAppChaCH = 74,
+            SorCRDSusAutAppChaCH = 73,
             [EnumValueDescription((string)null, "SousProduitAchatsAutre")]
-            SousProduitAchatsAutre = 75,
+            SousProduitAchatsAutre = 74,
             [EnumValueDescription((string)null, "CercleLiqueurNonConformeAutre")]
-            CercleLiqueurNonConformeAutre = 76,
+            CercleLiqueurNonConformeAutre = 75,
             [EnumValueDescription((string)null, "Unknown")]
-            Unknown = 77,
+            Unknown = 76,
             [EnumValueDescription((string)null, "SousProduitUtilisationProducteurAutre")]
-            SousProduitUtilisationProducteurAutre = 78,
+            SousProduitUtilisationProducteurAutre = 77,
             [EnumValueDescription((string)null, "CercleLiqueurEntretienProdactuAutre")]
-            CercleLiqueurEntretienProdactuAutre = 79,
+            CercleLiqueurEntretienProdactuAutre = 78,
             [EnumValueDescription((string)null, "PasDeSuffixe")]
-            PasDeSuffixe = 80,
+            PasDeSuffixe = 79,
             [EnumValueDescription((string)null, "EcartFinitionCollage")]
-            EcartFinitionCollage = 81,
+            EcartFinitionCollage = 80,
             [EnumValueDescription((string)null, "InventaireReserveEntree")]
-            InventaireReserveEntree = 82,
+            InventaireReserveEntree = 81,
             [EnumValueDescription((string)null, "CapsuleInventaire")]
-            CapsuleInventaire = 83,
+            CapsuleInventaire = 82,
             [EnumValueDescription((string)null, "CapsuleDestock")]
-            CapsuleDestock = 84,
+            CapsuleDestock = 83,
             [EnumValueDescription((string)null, "ExpedientCircuitGeneCercleChampagne")]
-            ExpedientCircuitGeneCercleChampagne = 85,
+            ExpedientCircuitGeneCercleChampagne = 84,
             [EnumValueDescription((string)null, "MiseExpositionControle")]
-            MiseExpositionControle = 86,
+            MiseExpositionControle = 85,
             [EnumValueDescription((string)null, "EntreeCercleReglustrage")]
-            EntreeCercleReglustrage = 87,
+            EntreeCercleReglustrage = 86,
             [EnumValueDescription((string)null, "EntreeCerclesReintegrationCooperative")]
-            EntreeCerclesReintegrationCooperative = 88,
+            EntreeCerclesReintegrationCooperative = 87,
             [EnumValueDescription((string)null, "EntreeCercleRetourTravailFacon")]
-            EntreeCercleRetourTravailFacon = 89,
+            EntreeCercleRetourTravailFacon = 88,
             [EnumValueDescription((string)null, "SortieTravailFacon")]
-            SortieTravailFacon = 90,
+            SortieTravailFacon = 89,
             [EnumValueDescription((string)null, "PerCasAutAppChaCH")]
-            PerCasAutAppChaCH = 91,
+            PerCasAutAppChaCH = 90,
             [EnumValueDescription((string)null, "ConFamDegAutAppChaCH")]
-            ConFamDegAutAppChaCH = 92,
+            ConFamDegAutAppChaCH = 91,
             [EnumValueDescription((string)null, "RepSusAutAppChaCH")]
-            RepSusAutAppChaCH = 93,
+            RepSusAutAppChaCH = 92,
             [EnumValueDescription((string)null, "RelSerSeuAutAppChaCH")]
-            RelSerSeuAutAppChaCH = 94,
+            RelSerSeuAutAppChaCH = 93,
             [EnumValueDescription((string)null, "AutreMvtAutAppChaCH")]
-            AutreMvtAutAppChaCH = 95,
+            AutreMvtAutAppChaCH = 94,
             [EnumValueDescription((string)null, "ReleEntSAutAppChaCH")]
-            ReleEntSAutAppChaCH = 96,
+            ReleEntSAutAppChaCH = 95,
             [EnumValueDescription((string)null, "RetMarAutAppChaCH")]
-            RetMarAutAppChaCH = 97,
+            RetMarAutAppChaCH = 96,
             [EnumValueDescription((string)null, "AcqEncAutAppChaCH")]
-            AcqEncAutAppChaCH = 98,
+            AcqEncAutAppChaCH = 97,
             [EnumValueDescription((string)null, "AcqAutAppChaCH")]
-            AcqAutAppChaCH = 99,
+            AcqAutAppChaCH = 98,
             [EnumValueDescription((string)null, "SorSusEncAutAppChaCH")]
-            SorSusEncAutAppChaCH = 100,
+            SorSusEncAutAppChaCH = 99,
             [EnumValueDescription((string)null, "SorEnCerAutAppChaCH")]
-            SorEnCerAutAppChaCH = 101,
+            SorEnCerAutAppChaCH = 100,
             [EnumValueDescription((string)null, "SorTirVraAutAppChaCH")]
-            SorTirVraAutAppChaCH = 102,
+            SorTirVraAutAppChaCH = 101,
             [EnumValueDescription((string)null, "SorDeDAeDAAAutAppChaCH")]
-            SorDeDAeDAAAutAppChaCH = 103,
+            SorDeDAeDAAAutAppChaCH = 102,
             [EnumValueDescription((string)null, "SorDeDSAAutAppChaCH")]
-            SorDeDSAAutAppChaCH = 104,
+            SorDeDSAAutAppChaCH = 103,
             [EnumValueDescription((string)null, "SorDSACRDAutAppChaCH")]
-            SorDSACRDAutAppChaCH = 105,
+            SorDSACRDAutAppChaCH = 104,
             [EnumValueDescription((string)null, "VTNTsSeTitreMvtAutAppChaCH")]
-            VTNTsSeTitreMvtAutAppChaCH = 106,
+            VTNTsSeTitreMvtAutAppChaCH = 105,
             [EnumValueDescription((string)null, "VteVracAutAppChaCH")]
-            VteVracAutAppChaCH = 107,
+            VteVracAutAppChaCH = 106,
             [EnumValueDescription((string)null, "SorLiesSouAutAppChaCH")]
-            SorLiesSouAutAppChaCH = 108,
+            SorLiesSouAutAppChaCH = 107,
             [EnumValueDescription((string)null, "CapsulesAchatsAutre")]
-            CapsulesAchatsAutre = 109,
+            CapsulesAchatsAutre = 108,
             [EnumValueDescription((string)null, "CercleReserveImpropreAutre")]
-            CercleReserveImpropreAutre = 110,
+            CercleReserveImpropreAutre = 109,
             [EnumValueDescription((string)null, "CapsulesUtilisationAutre")]
-            CapsulesUtilisationAutre = 111,
+            CapsulesUtilisationAutre = 110,
             [EnumValueDescription((string)null, "CercleVinPetillantAutre")]
-            CercleVinPetillantAutre = 112,
+            CercleVinPetillantAutre = 111,
             [EnumValueDescription((string)null, "CapsulesExcedentAutre")]
-            CapsulesExcedentAutre = 113,
+            CapsulesExcedentAutre = 112,
             [EnumValueDescription((string)null, "CapsulesManquantAutre")]
-            CapsulesManquantAutre = 114,
+            CapsulesManquantAutre = 113,
             [EnumValueDescription((string)null, "CercleReserveExcedentAutre")]
-            CercleReserveExcedentAutre = 115,
+            CercleReserveExcedentAutre = 114,
             [EnumValueDescription((string)null, "AlcoolisationAvecAcquittement")]
-            AlcoolisationAvecAcquittement = 116,
+            AlcoolisationAvecAcquittement = 115,
             [EnumValueDescription((string)null, "CapsuleAchat")]
-            CapsuleAchat = 117,
+            CapsuleAchat = 116,
             [EnumValueDescription((string)null, "InventaireNonRepertorieSortie")]
-            InventaireNonRepertorieSortie = 118,
+            InventaireNonRepertorieSortie = 117,
             [EnumValueDescription((string)null, "InventaireSupCEE")]
-            InventaireSupCEE = 119,
+            InventaireSupCEE = 118,
             [EnumValueDescription((string)null, "InventaireSupHUE")]
-            InventaireSupHUE = 120,
+            InventaireSupHUE = 119,
             [EnumValueDescription((string)null, "InventaireReservePartielle")]
-            InventaireReservePartielle = 121,
+            InventaireReservePartielle = 120,
             [EnumValueDescription((string)null, "CapsuleReintegration")]
-            CapsuleReintegration = 122,
+            CapsuleReintegration = 121,
             [EnumValueDescription((string)null, "IncorporationVinliqueur")]
-            IncorporationVinliqueur = 123,
+            IncorporationVinliqueur = 122,
             [EnumValueDescription((string)null, "PAMAcquitte")]
-            PAMAcquitte = 124,
+            PAMAcquitte = 123,
             [EnumValueDescription((string)null, "Alcoolisation")]
-            Alcoolisation = 125,
+            Alcoolisation = 124,
             [EnumValueDescription((string)null, "IncorporationCreme")]
-            IncorporationCreme = 126,
+            IncorporationCreme = 125,
             [EnumValueDescription((string)null, "IncorporationJus")]
-            IncorporationJus = 127,
+            IncorporationJus = 126,
             [EnumValueDescription((string)null, "IncorporationMarc")]
-            IncorporationMarc = 128,
+            IncorporationMarc = 127,
             [EnumValueDescription((string)null, "IncorporationMistelle")]
-            IncorporationMistelle = 129,
+            IncorporationMistelle = 128,
             [EnumValueDescription((string)null, "VolumeUG")]
-            VolumeUG = 130,
+            VolumeUG = 129,
             [EnumValueDescription((string)null, "ExpedientCircuitGeneBouteilleChampagne")]
-            ExpedientCircuitGeneBouteilleChampagne = 131,
+            ExpedientCircuitGeneBouteilleChampagne = 130,
             [EnumValueDescription((string)null, "ExpedientCircuitGeneMagnumChampagne")]
-            ExpedientCircuitGeneMagnumChampagne = 132,
+            ExpedientCircuitGeneMagnumChampagne = 131,
             [EnumValueDescription((string)null, "ExpedientCircuitGeneAutreContenantChampagne")]
-            ExpedientCircuitGeneAutreContenantChampagne = 133,
+            ExpedientCircuitGeneAutreContenantChampagne = 132,
             [EnumValueDescription((string)null, "SortieRebechesMutage")]
-            SortieRebechesMutage = 134,
+            SortieRebechesMutage = 133,
             [EnumValueDescription((string)null, "SortieRebechesVinification")]
-            SortieRebechesVinification = 135,
+            SortieRebechesVinification = 134,
             [EnumValueDescription((string)null, "Liqueur")]
-            Liqueur = 136,
+            Liqueur = 135,
             [EnumValueDescription((string)null, "EntreeRebechesMutees")]
-            EntreeRebechesMutees = 137,
+            EntreeRebechesMutees = 136,
             [EnumValueDescription((string)null, "FabricationLiqueur")]
-            FabricationLiqueur = 138,
+            FabricationLiqueur = 137,
             [EnumValueDescription((string)null, "AchatParticulierCercle")]
-            AchatParticulierCercle = 139,
+            AchatParticulierCercle = 138,
             [EnumValueDescription((string)null, "ChangementAppellationCercle")]
-            ChangementAppellationCercle = 140,
+            ChangementAppellationCercle = 139,
             [EnumValueDescription((string)null, "RecolteCercle")]
-            RecolteCercle = 141,
+            RecolteCercle = 140,
             [EnumValueDescription((string)null, "RelogementAchatCercle")]
-            RelogementAchatCercle = 142,
+            RelogementAchatCercle = 141,
             [EnumValueDescription((string)null, "ReceptionCercle")]
-            ReceptionCercle = 143,
+            ReceptionCercle = 142,
             [EnumValueDescription((string)null, "Achat5Pourcent")]
-            Achat5Pourcent = 144,
+            Achat5Pourcent = 143,
             [EnumValueDescription((string)null, "TravailFaionAACercle")]
-            TravailFaionAACercle = 145,
+            TravailFaionAACercle = 144,
             [EnumValueDescription((string)null, "ReintegrationCoop")]
-            ReintegrationCoop = 146,
+            ReintegrationCoop = 145,
             [EnumValueDescription((string)null, "EntreesRetourDeMarchandise")]
-            EntreesRetourDeMarchandise = 147,
+            EntreesRetourDeMarchandise = 146,
             [EnumValueDescription((string)null, "EntreeLogeMiseATirageBouteillesTravail")]
-            EntreeLogeMiseATirageBouteillesTravail = 148,
+            EntreeLogeMiseATirageBouteillesTravail = 147,
             [EnumValueDescription((string)null, "EntreeTransvasage")]
-            EntreeTransvasage = 149,
+            EntreeTransvasage = 148,
             [EnumValueDescription((string)null, "EntreeVersComptePlus15Mois")]
-            EntreeVersComptePlus15Mois = 150,
+            EntreeVersComptePlus15Mois = 149,
             [EnumValueDescription((string)null, "EntreeLogeMiseATirageBouteillesTravailAutreAppellation")]
-            EntreeLogeMiseATirageBouteillesTravailAutreAppellation = 151,
+            EntreeLogeMiseATirageBouteillesTravailAutreAppellation = 150,
             [EnumValueDescription((string)null, "EntreeLogeMiseEnBouteilles")]
-            EntreeLogeMiseEnBouteilles = 152,
+            EntreeLogeMiseEnBouteilles = 151,
             [EnumValueDescription((string)null, "SortiesDeclassementChangementAppelation")]
-            SortiesDeclassementChangementAppelation = 153,
+            SortiesDeclassementChangementAppelation = 152,
             [EnumValueDescription((string)null, "EntreeCercleChaptalisationReserve")]
-            EntreeCercleChaptalisationReserve = 154,
+            EntreeCercleChaptalisationReserve = 153,
             [EnumValueDescription((string)null, "SortieRelogement")]
-            SortieRelogement = 155,
+            SortieRelogement = 154,
             [EnumValueDescription((string)null, "SortieReglustrage")]
-            SortieReglustrage = 156,
+            SortieReglustrage = 155,
             [EnumValueDescription((string)null, "SortieLiesSoutiragePourReserve")]
-            SortieLiesSoutiragePourReserve = 157,
+            SortieLiesSoutiragePourReserve = 156,
             [EnumValueDescription((string)null, "SortieLiesSoutiragePourAssemblage")]
-            SortieLiesSoutiragePourAssemblage = 158,
+            SortieLiesSoutiragePourAssemblage = 157,
             [EnumValueDescription((string)null, "EntreeCercleChaptalisation")]
-            EntreeCercleChaptalisation = 159,
+            EntreeCercleChaptalisation = 158,
             [EnumValueDescription((string)null, "SortieVersCerleDisponible")]
-            SortieVersCerleDisponible = 160,
+            SortieVersCerleDisponible = 159,
             [EnumValueDescription((string)null, "VenteEnVinsClairs")]
-            VenteEnVinsClairs = 161,
+            VenteEnVinsClairs = 160,
             [EnumValueDescription((string)null, "SortieLogeConsoFamilialeVisiteOuDegustation")]
-            SortieLogeConsoFamilialeVisiteOuDegustation = 162,
+            SortieLogeConsoFamilialeVisiteOuDegustation = 161,
             [EnumValueDescription((string)null, "SortieLogeRelogement")]
-            SortieLogeRelogement = 163,
+            SortieLogeRelogement = 162,
             [EnumValueDescription((string)null, "EntreeCercleDegorgement")]
-            EntreeCercleDegorgement = 164,
+            EntreeCercleDegorgement = 163,
             [EnumValueDescription((string)null, "VenteColisEnBouteillesEnNegoce")]
-            VenteColisEnBouteillesEnNegoce = 165,
+            VenteColisEnBouteillesEnNegoce = 164,
             [EnumValueDescription((string)null, "SortieLogeMiseAttirage")]
-            SortieLogeMiseAttirage = 166,
+            SortieLogeMiseAttirage = 165,
             [EnumValueDescription((string)null, "SortieLogeDegordordement")]
-            SortieLogeDegordordement = 167,
+            SortieLogeDegordordement = 166,
             [EnumValueDescription((string)null, "SortieLogeTransvasage")]
-            SortieLogeTransvasage = 168,
+            SortieLogeTransvasage = 167,
             [EnumValueDescription((string)null, "SortieLogeMiseCrdCollective")]
-            SortieLogeMiseCrdCollective = 169,
+            SortieLogeMiseCrdCollective = 168,
             [EnumValueDescription((string)null, "SortieLogeMiseCrdPersoSuspendu")]
-            SortieLogeMiseCrdPersoSuspendu = 170,
+            SortieLogeMiseCrdPersoSuspendu = 169,
             [EnumValueDescription((string)null, "EntreeCercleChangementDeCompte")]
-            EntreeCercleChangementDeCompte = 171,
+            EntreeCercleChangementDeCompte = 170,
             [EnumValueDescription((string)null, "SortieLogeMiseEnDAEDAA")]
-            SortieLogeMiseEnDAEDAA = 172,
+            SortieLogeMiseEnDAEDAA = 171,
             [EnumValueDescription((string)null, "SortieLogeMiseEnDsaNonCrd")]
-            SortieLogeMiseEnDsaNonCrd = 173,
+            SortieLogeMiseEnDsaNonCrd = 172,
             [EnumValueDescription((string)null, "SortieLogeMiseEnDsaCrd")]
-            SortieLogeMiseEnDsaCrd = 174,
+            SortieLogeMiseEnDsaCrd = 173,
             [EnumValueDescription((string)null, "SortieLogeMiseEnDsaCrdSelonEnvoiAutre")]
-            SortieLogeMiseEnDsaCrdSelonEnvoiAutre = 175,
+            SortieLogeMiseEnDsaCrdSelonEnvoiAutre = 174,
             [EnumValueDescription((string)null, "SortieLogeVenteDirecteConsommateurEtSansCrdDsaOuMisenDaeDaa")]
-            SortieLogeVenteDirecteConsommateurEtSansCrdDsaOuMisenDaeDaa = 176,
+            SortieLogeVenteDirecteConsommateurEtSansCrdDsaOuMisenDaeDaa = 175,
             [EnumValueDescription((string)null, "EntreeCercleRecolte")]
-            EntreeCercleRecolte = 177,
+            EntreeCercleRecolte = 176,
             [EnumValueDescription((string)null, "EntreeCercleRemiseVrac")]
-            EntreeCercleRemiseVrac = 178,
+            EntreeCercleRemiseVrac = 177,
             [EnumValueDescription((string)null, "EntreeCercleRelogement")]
-            EntreeCercleRelogement = 179,
+            EntreeCercleRelogement = 178,
             [EnumValueDescription((string)null, "EntreeCercleAssemblageChampagneRoseVrac")]
-            EntreeCercleAssemblageChampagneRoseVrac = 180,
+            EntreeCercleAssemblageChampagneRoseVrac = 179,
             [EnumValueDescription((string)null, "EntreeCercleAchat5Pourcent")]
-            EntreeCercleAchat5Pourcent = 181,
+            EntreeCercleAchat5Pourcent = 180,
         }
 
         #endregion
