@@ -27,6 +27,8 @@ namespace Lanlavik.GC.Server
             typeof(MFR1004Services),
             typeof(MFR1004DSAServices),
             typeof(DonneesReferenceServices),
+            typeof(Lanlavik.GC.Cuverie.Traçabilite.ArcService),
+            typeof(Lanlavik.GC.Cuverie.Traçabilite.TempsPassageService),
             typeof(Lanlavik.GC.Cuverie.PlansCaves.PlanCaveService),
             typeof(Lanlavik.GC.Cuverie.Import.ImportDonneesService),
             typeof(Lanlavik.GC.Cuverie.Parametres.BatimentService),
@@ -101,6 +103,10 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.FonctionInterlocuteurService),
             typeof(GestionCom.Tiers.TaxeGazoleService),
             typeof(GestionCom.Tiers.TypeMessInstService),
+            typeof(GestionCom.Tiers.FonctionCollaborateurService),
+            typeof(GestionCom.Tiers.TypeFacturationPortService),
+            typeof(GestionCom.Tiers.TypeRegroupementDocumentService),
+            typeof(GestionCom.Concerto.ParamConcertoService),
         };
 
         public static int Main()

@@ -19,5 +19,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
         PRM,
         /// <summary>Every kind (a lookup filter value); no file shows its code.</summary>
         TOUS,
+        CiterneLie, // no file shows its code
+        Bassin, // no file shows its code
+        TireVin, // no file shows its code
     }
 }
