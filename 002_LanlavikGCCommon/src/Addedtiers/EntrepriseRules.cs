@@ -44,3 +44,16 @@ namespace Lanlavik.GC.Common.Tiers
         }
     }
 }
+
+namespace Lanlavik.GC.Common.Tiers
+{
+    /// <summary>Rules on a company's description.</summary>
+    public static class EntrepriseDescriptionRules
+    {
+        /// <summary>The name a company goes by: a legal entity its trading name, any other kind its surname.</summary>
+        public static string DonnerNom(EntrepriseDescription description)
+        {
+            return description.TypeEntreprise == Lanlavik.CFGIP.General.Parametres.Tiers.TypeDenomination.TypeEntrepriseMorale ? description.Denomination : description.Nom;
+        }
+    }
+}

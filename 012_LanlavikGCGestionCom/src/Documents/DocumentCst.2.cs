@@ -80,6 +80,10 @@ namespace Lanlavik.GC.GestionCom.Documents
         [EnumMember]
         Tout = DocumentBase | DocumentTiers | DocumentStockComptaMat | DocumentSynthese | DocumentInformations |
             DocumentAdresseFacturation | DocumentAdresseLivraison | DocumentLivraison | DocumentInformationEDI,
+
+        // No file shows its code: the document's lines.
+        [EnumMember]
+        DocumentDetails = 512,
     }
 
     /// <summary>
@@ -149,6 +153,10 @@ namespace Lanlavik.GC.GestionCom.Documents
         /// </summary>
         [EnumMember]
         DocumentInformationEDI = 9,
+
+        // No file shows its code: the document's lines.
+        [EnumMember]
+        DocumentDetails = 10,
     }
 
     /// <summary>
@@ -278,5 +286,7 @@ namespace Lanlavik.GC.GestionCom.Documents
     {
         Achat = 1,
         Vente = 2,
+        // No file shows its code.
+        MouvementStock = 4,
     }
 }

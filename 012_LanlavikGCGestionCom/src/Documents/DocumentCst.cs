@@ -419,6 +419,15 @@ namespace Lanlavik.GC.GestionCom.Documents
             TransfertDepot = 262144,
             [EnumValueDescription("TK", "TK")]
             Ticket = 524288,
+            // The members below: no file shows their codes (their names stand as codes).
+            [EnumValueDescription("FactureInverse", "FactureInverse")]
+            FactureInverse = 1048576,
+            [EnumValueDescription("BonReintegration", "BonReintegration")]
+            BonReintegration = 2097152,
+            [EnumValueDescription("Casse", "Casse")]
+            Casse = 4194304,
+            [EnumValueDescription("VentevracFiscal", "VentevracFiscal")]
+            VentevracFiscal = 8388608,
         }
 
 

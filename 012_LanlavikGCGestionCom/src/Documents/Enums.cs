@@ -45,6 +45,15 @@ namespace Lanlavik.GC.GestionCom.Documents
 
     [EnumMember]
     [EnumValueDescription("ArticleTiers", "ARTTI")]
-    ArticleTiers = 1 << 1
+    ArticleTiers = 1 << 1,
+
+    // The two members below: no file shows their codes (their names stand as codes).
+    [EnumMember]
+    [EnumValueDescription("Accise", "Accise")]
+    Accise = 1 << 2,
+
+    [EnumMember]
+    [EnumValueDescription("Redevance", "Redevance")]
+    Redevance = 1 << 3
   }
 }

@@ -70,7 +70,10 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember]
 			AssocieAUneFamilleAutreArticle = (1 << 2),
 			[EnumMember]
-			AssocieAUneFamilleVinAlcEffervescent = (1 << 3)
+			AssocieAUneFamilleVinAlcEffervescent = (1 << 3),
+			// No file shows its code.
+			[EnumMember]
+			Actif = (1 << 4)
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -84,7 +87,10 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember]
 			AvecConditionnement = (1 << 1),
 			[EnumMember]
-			SansConditionnement = (1 << 2)
+			SansConditionnement = (1 << 2),
+			// No file shows its code.
+			[EnumMember]
+			Actif = (1 << 3)
 		}
 
 		/// <summary>

@@ -1375,7 +1375,14 @@ namespace Lanlavik.GC.GestionCom.Stock
             CommandeAchat = 2,
             /// <summary>Stock de réservation de vente</summary>
             [EnumValueDescription("ReservationVente", "RESVT")]
-            ReservationVente = 3
+            ReservationVente = 3,
+            // The three members below: no file shows their codes (their names stand as codes).
+            [EnumValueDescription("AchatEnAttente", "AchatEnAttente")]
+            AchatEnAttente = 4,
+            [EnumValueDescription("VenteEnAttente", "VenteEnAttente")]
+            VenteEnAttente = 5,
+            [EnumValueDescription("TransfertEnAttente", "TransfertEnAttente")]
+            TransfertEnAttente = 6
         }
         #endregion TypeStockQte
 

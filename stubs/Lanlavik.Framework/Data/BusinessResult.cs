@@ -25,6 +25,7 @@ namespace Lanlavik.Data
         Message,
         /// <summary>The same level as Warning, under the name some callers use.</summary>
         BusinessWarning = Warning,
+        ValidationWarning = Warning,
     }
 
     [DataContract]

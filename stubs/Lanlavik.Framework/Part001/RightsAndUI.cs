@@ -27,6 +27,8 @@ namespace Lanlavik.Rights
         NotReadOnly = Allow,
         ModificationAccess = Allow,
         Both = Allow,
+        Accessible = Allow,
+        NonModifiable = Read,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

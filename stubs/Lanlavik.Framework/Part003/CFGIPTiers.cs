@@ -58,5 +58,7 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         PERSONNE_PHYSIQUE = PersonnePhysique,
         eEntreprise = Entreprise,
         eAssociation = Association,
+        Personne_Physique = PersonnePhysique,
+        Personne_Morale = Entreprise,
     }
 }

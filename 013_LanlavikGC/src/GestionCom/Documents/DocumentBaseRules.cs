@@ -25,7 +25,7 @@ namespace Lanlavik.GC.GestionCom.Documents
             {
                 // Only real document lines with information and a non-zero unit quantity count, so
                 // ports, rebates and deposit lines add nothing. An unknown unit code gives 0.
-                if (DocLigne.TypeLigne == DocumentCst.TypeDocumentDetailEnum.DocLigne
+                if (DocLigne.TypeLigne == DocumentCst.TypeDocumentDetailEnum.Ligne
                     && DocLigne.DocumentDetailInformation != null
                     && DocLigne.DocumentDetailInformation.QuantiteUnitaire != 0)
                 {
@@ -80,13 +80,13 @@ namespace Lanlavik.GC.GestionCom.Documents
 
             foreach (DocumentDetailBase docLigne in listeDocumentDetailBases)
             {
-                if (docLigne.TypeLigne == DocumentCst.TypeDocumentDetailEnum.DocLigne
+                if (docLigne.TypeLigne == DocumentCst.TypeDocumentDetailEnum.Ligne
                     && docLigne.DocumentDetailSynthese != null)
                 {
-                    // Aucun or an unknown mode adds nothing, so the total stays zero.
+                    // None or an unknown mode adds nothing, so the total stays zero.
                     switch (modeFacturation)
                     {
-                        case DocumentCst.TypeFacturationEnum.Aucun:
+                        case DocumentCst.TypeFacturationEnum.None:
                             break;
                         case DocumentCst.TypeFacturationEnum.HT:
                             montantTotal += docLigne.DocumentDetailSynthese.MontantHT;
@@ -233,7 +233,7 @@ namespace Lanlavik.GC.GestionCom.Documents
         /// </summary>
         /// <param name="unDocument"></param>
         /// <returns></returns>
-        public static IEnumerable<DocumentDetailBase> DonnerTousDocumentDetailBase(DocumentBase unDocument)
+        public static IEnumerable<DocumentDetailBase> DonnerTousDocumentDetailBase(this DocumentBase unDocument)
         {
             Requires.NotNull(unDocument, nameof(unDocument));
             // Union removes duplicates, so a line instance present in two collections appears
@@ -247,7 +247,7 @@ namespace Lanlavik.GC.GestionCom.Documents
         /// </summary>
         /// <param name="lesDocuments"></param>
         /// <returns></returns>
-        public static IEnumerable<DocumentDetailBase> DonnerTousDocumentDetailBase(IEnumerable<DocumentBase> lesDocuments)
+        public static IEnumerable<DocumentDetailBase> DonnerTousDocumentDetailBase(this IEnumerable<DocumentBase> lesDocuments)
         {
             // Null entries are filtered out of each collection before merging. The result is
             // deferred, so lesDocuments is enumerated once for each collection when it is read.

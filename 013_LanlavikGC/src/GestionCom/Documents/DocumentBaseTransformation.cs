@@ -73,7 +73,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                         {
                             document.DocumentTiers = DocumentTiersInteropVersDocumentTiers(documentInterop.DocumentTiers);
                         }
-                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentInformation) == DocumentChargementEnum.DocumentInformation)
+                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentInformations) == DocumentChargementEnum.DocumentInformations)
                         {
                             document.DocumentInformation = DocumentInformationInteropVersDocumentInformation(documentInterop.DocumentInformation);
                         }
@@ -82,14 +82,14 @@ namespace Lanlavik.GC.GestionCom.Documents
                         {
                             document.DocumentSynthese = DocumentSyntheseInteropVersDocumentSynthese(documentInterop.DocumentSynthese);
                         }
-                        if ((infosEnTeteACharger & DocumentChargementEnum.AdresseFacturation)
-                            == DocumentChargementEnum.AdresseFacturation)
+                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentAdresseFacturation)
+                            == DocumentChargementEnum.DocumentAdresseFacturation)
                         {
                             document.AdresseFacturation = DocumentAdresseInteropVersDocumentAdresse(documentInterop.AdresseFacturation);
                         }
 
-                        if ((infosEnTeteACharger & DocumentChargementEnum.AdresseLivraison)
-                            == DocumentChargementEnum.AdresseLivraison)
+                        if ((infosEnTeteACharger & DocumentChargementEnum.DocumentAdresseLivraison)
+                            == DocumentChargementEnum.DocumentAdresseLivraison)
                         {
                             document.AdresseLivraison = DocumentAdresseInteropVersDocumentAdresse(documentInterop.AdresseLivraison);
                         }
@@ -437,34 +437,34 @@ namespace Lanlavik.GC.GestionCom.Documents
 
                 // Each optional part is converted only when its whole flag is present in the mask.
                 // Parts left out stay null, except ArticlesAssocies, which is filled in place.
-                if ((infosDetailACharger & DocumentDetailChargementEnum.Historique) == DocumentDetailChargementEnum.Historique)
+                if ((infosDetailACharger & DocumentDetailChargementEnum.DocumentDetailHistorique) == DocumentDetailChargementEnum.DocumentDetailHistorique)
                 {
                     documentDetailBase.DocumentDetailHistorique = DocumentDetailHistoriqueInteropVersDocumentDetailHistorique(documentDetailBaseInterop.DocumentDetailHistorique);
                 }
 
-                if ((infosDetailACharger & DocumentDetailChargementEnum.Information) == DocumentDetailChargementEnum.Information)
+                if ((infosDetailACharger & DocumentDetailChargementEnum.DocumentDetailInformation) == DocumentDetailChargementEnum.DocumentDetailInformation)
                 {
                     documentDetailBase.DocumentDetailInformation = DocumentDetailInformationInteropVersDocumentDetailInformation(documentDetailBaseInterop.DocumentDetailInformation);
                 }
 
-                if ((infosDetailACharger & DocumentDetailChargementEnum.Synthese) == DocumentDetailChargementEnum.Synthese)
+                if ((infosDetailACharger & DocumentDetailChargementEnum.DocumentDetailSynthese) == DocumentDetailChargementEnum.DocumentDetailSynthese)
                 {
                     documentDetailBase.DocumentDetailSynthese = DocumentDetailSyntheseInteropVersDocumentDetailSynthese(documentDetailBaseInterop.DocumentDetailSynthese);
                 }
 
-                if ((infosDetailACharger & DocumentDetailChargementEnum.Produit) == DocumentDetailChargementEnum.Produit)
+                if ((infosDetailACharger & DocumentDetailChargementEnum.DocumentProduit) == DocumentDetailChargementEnum.DocumentProduit)
                 {
                     documentDetailBase.Produit = DocumentDetailStockProduitInteropVersDocumentDetailStockProduit(documentDetailBaseInterop.DocumentDetailProduit);
                 }
 
-                if ((infosDetailACharger & DocumentDetailChargementEnum.ComptaMat) == DocumentDetailChargementEnum.ComptaMat)
+                if ((infosDetailACharger & DocumentDetailChargementEnum.DocumentDetailStockComptaMat) == DocumentDetailChargementEnum.DocumentDetailStockComptaMat)
                 {
                     documentDetailBase.DocumentDetailStockComptaMat = DocumentDetailStockComptaMatInteropVersDocumentDetailStockComptaMat(documentDetailBaseInterop.DocumentDetailStockComptaMat);
                 }
 
                 // Associated articles are appended straight into the line, not returned, so the
                 // list exists (possibly empty) whenever this flag is set.
-                if ((infosDetailACharger & DocumentDetailChargementEnum.ArticleAssocie) == DocumentDetailChargementEnum.ArticleAssocie)
+                if ((infosDetailACharger & DocumentDetailChargementEnum.DocumentDetailArticlesAssocies) == DocumentDetailChargementEnum.DocumentDetailArticlesAssocies)
                 {
                     DocumentDetailStockProduitInteropVersDocumentDetailArticleAssocie(
                         documentDetailBaseInterop.ArticlesAssocies,
@@ -682,57 +682,57 @@ namespace Lanlavik.GC.GestionCom.Documents
             // the interop side always receives at least one option.
             if (infoACharger == 0)
             {
-                liste.Add(DocumentDetailChargementInteropEnum.Rien);
+                liste.Add(DocumentDetailChargementInteropEnum.DocumentDetailNone);
             }
             else
             {
                 // Base
-                if ((infoACharger & DocumentDetailChargementEnum.Base) == DocumentDetailChargementEnum.Base)
+                if ((infoACharger & DocumentDetailChargementEnum.DocumentDetailBase) == DocumentDetailChargementEnum.DocumentDetailBase)
                 {
-                    liste.Add(DocumentDetailChargementInteropEnum.Base);
-                    infoACharger = infoACharger ^ DocumentDetailChargementEnum.Base;
+                    liste.Add(DocumentDetailChargementInteropEnum.DocumentDetailBase);
+                    infoACharger = infoACharger ^ DocumentDetailChargementEnum.DocumentDetailBase;
                 }
 
                 // Article Associe
-                if ((infoACharger & DocumentDetailChargementEnum.ArticleAssocie) == DocumentDetailChargementEnum.ArticleAssocie)
+                if ((infoACharger & DocumentDetailChargementEnum.DocumentDetailArticlesAssocies) == DocumentDetailChargementEnum.DocumentDetailArticlesAssocies)
                 {
-                    liste.Add(DocumentDetailChargementInteropEnum.ArticleAssocie);
-                    infoACharger = infoACharger ^ DocumentDetailChargementEnum.ArticleAssocie;
+                    liste.Add(DocumentDetailChargementInteropEnum.DocumentDetailArticlesAssocies);
+                    infoACharger = infoACharger ^ DocumentDetailChargementEnum.DocumentDetailArticlesAssocies;
                 }
 
                 // Historique
-                if ((infoACharger & DocumentDetailChargementEnum.Historique) == DocumentDetailChargementEnum.Historique)
+                if ((infoACharger & DocumentDetailChargementEnum.DocumentDetailHistorique) == DocumentDetailChargementEnum.DocumentDetailHistorique)
                 {
-                    liste.Add(DocumentDetailChargementInteropEnum.Historique);
-                    infoACharger = infoACharger ^ DocumentDetailChargementEnum.Historique;
+                    liste.Add(DocumentDetailChargementInteropEnum.DocumentDetailHistorique);
+                    infoACharger = infoACharger ^ DocumentDetailChargementEnum.DocumentDetailHistorique;
                 }
 
                 // Information
-                if ((infoACharger & DocumentDetailChargementEnum.Information) == DocumentDetailChargementEnum.Information)
+                if ((infoACharger & DocumentDetailChargementEnum.DocumentDetailInformation) == DocumentDetailChargementEnum.DocumentDetailInformation)
                 {
-                    liste.Add(DocumentDetailChargementInteropEnum.Information);
-                    infoACharger = infoACharger ^ DocumentDetailChargementEnum.Information;
+                    liste.Add(DocumentDetailChargementInteropEnum.DocumentDetailInformation);
+                    infoACharger = infoACharger ^ DocumentDetailChargementEnum.DocumentDetailInformation;
                 }
 
                 // ComptaMat
-                if ((infoACharger & DocumentDetailChargementEnum.ComptaMat) == DocumentDetailChargementEnum.ComptaMat)
+                if ((infoACharger & DocumentDetailChargementEnum.DocumentDetailStockComptaMat) == DocumentDetailChargementEnum.DocumentDetailStockComptaMat)
                 {
-                    liste.Add(DocumentDetailChargementInteropEnum.ComptaMat);
-                    infoACharger = infoACharger ^ DocumentDetailChargementEnum.ComptaMat;
+                    liste.Add(DocumentDetailChargementInteropEnum.DocumentDetailStockComptaMat);
+                    infoACharger = infoACharger ^ DocumentDetailChargementEnum.DocumentDetailStockComptaMat;
                 }
 
                 // Synthese
-                if ((infoACharger & DocumentDetailChargementEnum.Synthese) == DocumentDetailChargementEnum.Synthese)
+                if ((infoACharger & DocumentDetailChargementEnum.DocumentDetailSynthese) == DocumentDetailChargementEnum.DocumentDetailSynthese)
                 {
-                    liste.Add(DocumentDetailChargementInteropEnum.Synthese);
-                    infoACharger = infoACharger ^ DocumentDetailChargementEnum.Synthese;
+                    liste.Add(DocumentDetailChargementInteropEnum.DocumentDetailSynthese);
+                    infoACharger = infoACharger ^ DocumentDetailChargementEnum.DocumentDetailSynthese;
                 }
 
                 // Produit
-                if ((infoACharger & DocumentDetailChargementEnum.Produit) == DocumentDetailChargementEnum.Produit)
+                if ((infoACharger & DocumentDetailChargementEnum.DocumentProduit) == DocumentDetailChargementEnum.DocumentProduit)
                 {
-                    liste.Add(DocumentDetailChargementInteropEnum.Produit);
-                    infoACharger = infoACharger ^ DocumentDetailChargementEnum.Produit;
+                    liste.Add(DocumentDetailChargementInteropEnum.DocumentDetailProduit);
+                    infoACharger = infoACharger ^ DocumentDetailChargementEnum.DocumentProduit;
                 }
             }
             return liste;
@@ -749,36 +749,36 @@ namespace Lanlavik.GC.GestionCom.Documents
             // An empty mask is sent as the single Rien entry, never as an empty list.
             if (infoACharger == 0)
             {
-                liste.Add(DocumentChargementInteropEnum.Rien);
+                liste.Add(DocumentChargementInteropEnum.DocumentNone);
             }
             else
             {
                 // AdresseFacturation
-                if ((infoACharger & DocumentChargementEnum.AdresseFacturation) == DocumentChargementEnum.AdresseFacturation)
+                if ((infoACharger & DocumentChargementEnum.DocumentAdresseFacturation) == DocumentChargementEnum.DocumentAdresseFacturation)
                 {
-                    liste.Add(DocumentChargementInteropEnum.AdresseFacturation);
-                    infoACharger = infoACharger ^ DocumentChargementEnum.AdresseFacturation;
+                    liste.Add(DocumentChargementInteropEnum.DocumentAdresseFacturation);
+                    infoACharger = infoACharger ^ DocumentChargementEnum.DocumentAdresseFacturation;
                 }
 
                 // AdresseLivraison
-                if ((infoACharger & DocumentChargementEnum.AdresseLivraison) == DocumentChargementEnum.AdresseLivraison)
+                if ((infoACharger & DocumentChargementEnum.DocumentAdresseLivraison) == DocumentChargementEnum.DocumentAdresseLivraison)
                 {
-                    liste.Add(DocumentChargementInteropEnum.AdresseLivraison);
-                    infoACharger = infoACharger ^ DocumentChargementEnum.AdresseLivraison;
+                    liste.Add(DocumentChargementInteropEnum.DocumentAdresseLivraison);
+                    infoACharger = infoACharger ^ DocumentChargementEnum.DocumentAdresseLivraison;
                 }
 
                 // Document
-                if ((infoACharger & DocumentChargementEnum.Document) == DocumentChargementEnum.Document)
+                if ((infoACharger & DocumentChargementEnum.DocumentBase) == DocumentChargementEnum.DocumentBase)
                 {
-                    liste.Add(DocumentChargementInteropEnum.Document);
-                    infoACharger = infoACharger ^ DocumentChargementEnum.Document;
+                    liste.Add(DocumentChargementInteropEnum.DocumentBase);
+                    infoACharger = infoACharger ^ DocumentChargementEnum.DocumentBase;
                 }
 
                 // Document Information
-                if ((infoACharger & DocumentChargementEnum.DocumentInformation) == DocumentChargementEnum.DocumentInformation)
+                if ((infoACharger & DocumentChargementEnum.DocumentInformations) == DocumentChargementEnum.DocumentInformations)
                 {
-                    liste.Add(DocumentChargementInteropEnum.DocumentInformation);
-                    infoACharger = infoACharger ^ DocumentChargementEnum.DocumentInformation;
+                    liste.Add(DocumentChargementInteropEnum.DocumentInformations);
+                    infoACharger = infoACharger ^ DocumentChargementEnum.DocumentInformations;
                 }
 
                 // Document Livraison

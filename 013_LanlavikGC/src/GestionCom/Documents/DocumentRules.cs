@@ -32,8 +32,8 @@ namespace Lanlavik.GC.GestionCom.Documents
                     return typeDocument;
                 }
             }
-            // An unknown or null string gives Datas, not an exception.
-            return DocumentCst.TypeDocumentEnum.Datas;
+            // An unknown or null string gives Inconnu, not an exception.
+            return DocumentCst.TypeDocumentEnum.Inconnu;
         }
 
         /// <summary>
@@ -228,11 +228,11 @@ namespace Lanlavik.GC.GestionCom.Documents
                 switch (typeDocument)
                 {
                     //Cas des Bons Receptions partiels
-                    case DocumentCst.TypeDocumentEnum.BonReception:
+                    case DocumentCst.TypeDocumentEnum.LivraisonAchat:
                         return StockCst.TypeStockQte.AchatEnAttente;
-                    case DocumentCst.TypeDocumentEnum.BonLivraison:
+                    case DocumentCst.TypeDocumentEnum.Livraison:
                         return StockCst.TypeStockQte.VenteEnAttente;
-                    case DocumentCst.TypeDocumentEnum.BonTransfert:
+                    case DocumentCst.TypeDocumentEnum.TransfertDepot:
                         return StockCst.TypeStockQte.TransfertEnAttente;
                 }
             }

@@ -1,6 +1,6 @@
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.ComptaMat.Declarations;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.Cuverie.CuverieCst;
@@ -17,7 +17,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 
 namespace Lanlavik.GC.GestionCom.Documents
 {
@@ -535,10 +535,5 @@ namespace Lanlavik.GC.GestionCom.Documents
 
         #endregion
 
-        private enum TypeEcritureLigneCapsule
-        {
-            LigneArticleCapsule = 0,
-            LigneProduitSousCrd = 1,
-        }
     }
 }

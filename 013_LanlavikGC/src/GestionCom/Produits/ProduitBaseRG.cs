@@ -616,7 +616,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// </summary>
         /// <param name="produit">Le produit à vérifier</param>
         /// <returns>Vrai si il est remisable quantitativement, Faux sinon.</returns>
-        public static bool EstProduitRemisableQuantitativement(ProduitBase produit)
+        public static bool EstProduitRemisableQuantitativement(this ProduitBase produit)
         {
             bool estRemisable = false;
 

@@ -288,7 +288,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             {
                 businessResult.AddError(() => produit,
                     BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire,
-                        BusinessErrorResCuverie.ErreursCommunesCV.GestionStockObligatoire);
+                        GC.Cuverie.BusinessErrorResCuverie.ErreursCommunesCV.GestionStockObligatoire);
             }
 
             return businessResult;
@@ -310,22 +310,22 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// Retourne le type de conditionnement pour la fonctionnalité Echange de bouteilles
         /// </summary>
         /// <param name="conditionnement">Entité conditionnement</param>
-        /// <returns>le type de conditionnement avec la valeur Bib, Loge ou Aucun</returns>
+        /// <returns>le type de conditionnement avec la valeur BagInBox, Bouteille ou Vrac</returns>
         public static TypeConditionnementEnum DonnerTypeConditionnement(Conditionnement conditionnement)
         {
-            // Only packaging held in bond (Loge) can be Bib; a non-Loge packaging returns Aucun
+            // Only packaging held in bond (Loge) can be BagInBox; a non-Loge packaging returns Vrac
             // even if EstBib is set.
             if (conditionnement.Loge)
             {
                 if (conditionnement.EstBib)
                 {
-                    return TypeConditionnementEnum.Bib;
+                    return TypeConditionnementEnum.BagInBox;
                 }
 
-                return TypeConditionnementEnum.Loge;
+                return TypeConditionnementEnum.Bouteille;
             }
 
-            return TypeConditionnementEnum.Aucun;
+            return TypeConditionnementEnum.Vrac;
         }
 
         /// <summary>
@@ -372,9 +372,9 @@ namespace Lanlavik.GC.GestionCom.Produits
             // the Loge type.
             if (condi.Loge == false)
             {
-                return ParametreCst.TypeContenant.TypeContenantNonLoge;
+                return ParametreCst.TypeContenant.Vrac;
             }
-            return ParametreCst.TypeContenant.TypeContenantLoge;
+            return ParametreCst.TypeContenant.Loge;
         }
 
         /// <summary>
