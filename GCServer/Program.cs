@@ -88,6 +88,8 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Parametres.TypeVendangeService),
             typeof(Lanlavik.GC.Cuverie.Parametres.UniteMesureService),
             typeof(Lanlavik.GC.Cuverie.Parametres.UniteUtilPdtOenoService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ParamChaptalisationService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ParamFonteSucreService),
             typeof(GestionCom.Compta.TypeComptaEcritureQteService),
             typeof(GestionCom.Tiers.ClientChorusProService),
             typeof(GestionCom.Tiers.FoiresSalonsService),

@@ -516,7 +516,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                 return br;
             }
 
-            Divers mvtDivers;
+            GestionCom.Stock.Divers mvtDivers;
             string commentaire = GenererCommentaireMvtDivers(intervention);
             InterventionTransformation.InterventionVersEnteteMvtDivers(out mvtDivers, intervention, commentaire, numero);
 
@@ -637,7 +637,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         /// <param name="mvtDiversARenvoyer"></param>
         /// <returns></returns>
         private static BusinessResult ModifierOperationsMouvementsDivers(
-            Intervention intervention, Divers mvtDiversARenvoyer)
+            Intervention intervention, GestionCom.Stock.Divers mvtDiversARenvoyer)
         {
             BusinessResult br = new BusinessResult();
 

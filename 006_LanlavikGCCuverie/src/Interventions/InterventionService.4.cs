@@ -26,7 +26,7 @@ using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Contract;
 using Lanlavik.ServiceModel.Entities;
 using Lanlavik.ServiceModel.Security;
-using Lanlavik.StringHelper;
+using static Lanlavik.StringHelper;
 using IW;
 using IW.Common.Devises;
 using IW.Common.Formatting.Numbers;

@@ -377,7 +377,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         /// on obtient l'unité de stock qui aurait du être utilisé lors d'une sortie de stock
         /// </summary>
         private static BusinessResult AjouterPdtAdditionnelDansDetailsMouvementDivers(List<LotPdtAdditionnel> listeProduitsAdditionnels,
-                                                              Divers mvtDiversARenvoyer,
+                                                              GestionCom.Stock.Divers mvtDiversARenvoyer,
                                                               bool genererVolume,
                                                               bool estMvtComptaMat)
         {
@@ -415,7 +415,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
             return br;
         }
 
-        private BusinessResult AjouterProduitListeEtDepotDansDetailsMouvementDivers(Intervention intervention, Divers mvtDiversARenvoyer)
+        private BusinessResult AjouterProduitListeEtDepotDansDetailsMouvementDivers(Intervention intervention, GestionCom.Stock.Divers mvtDiversARenvoyer)
         {
             BusinessResult br = new BusinessResult();
             BusinessResult brTemp;
@@ -491,7 +491,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
             return br;
         }
 
-        private static BusinessResult AjouterFournituresDansDetailsMouvementDivers(Intervention intervention, Divers mvtDiversARenvoyer)
+        private static BusinessResult AjouterFournituresDansDetailsMouvementDivers(Intervention intervention, GestionCom.Stock.Divers mvtDiversARenvoyer)
         {
             BusinessResult br = new BusinessResult();
             BusinessResult brTemp;
@@ -511,7 +511,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
             return br;
         }
 
-        private static BusinessResult AjouterDetailsMouvementDivers(Operation operation, Divers mvtDiversARenvoyer)
+        private static BusinessResult AjouterDetailsMouvementDivers(Operation operation, GestionCom.Stock.Divers mvtDiversARenvoyer)
         {
             BusinessResult br = new BusinessResult();
 

@@ -9,7 +9,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
     using Lanlavik.Data.SqlClient;
     using Lanlavik.Diagnostics;
     using Lanlavik.GC.Common;
-    using Lanlavik.GC.Common.CommonCst;
+    using static Lanlavik.GC.Common.CommonCst;
     using Lanlavik.GC.Common.Constantes;
     using Lanlavik.GC.Common.Verifications;
     using Lanlavik.GC.Common.Verifications.Erreurs;

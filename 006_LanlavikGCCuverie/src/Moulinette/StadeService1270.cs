@@ -1,5 +1,5 @@
 using Lanlavik.Data;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.Moulinette;
 using Lanlavik.ServiceModel;
 using System;

@@ -3,6 +3,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.Cuverie.Interventions;
 using Lanlavik.GC.Cuverie.Interventions.DAL;
 using Lanlavik.ServiceModel;
+using Lanlavik.GC.GestionCom.Stock;
 
 namespace Lanlavik.GC.Cuverie.Parametres
 {

@@ -3,7 +3,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace Lanlavik.GC.Cuverie
+namespace Lanlavik.GC.Cuverie.Parametres
 {
     [DataContract]
     public partial class Produit

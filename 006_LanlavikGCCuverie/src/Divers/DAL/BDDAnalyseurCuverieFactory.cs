@@ -1,4 +1,4 @@
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.DAL;
 
 namespace Lanlavik.GC.Cuverie.Divers.DAL

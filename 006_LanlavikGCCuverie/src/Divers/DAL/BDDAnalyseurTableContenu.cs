@@ -5,7 +5,7 @@ using System.Transactions;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.Cuverie.Inventaire.DAL;
 using Lanlavik.GC.Cuverie.Traçabilite.DAL;

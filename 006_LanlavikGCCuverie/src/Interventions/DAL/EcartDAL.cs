@@ -7,8 +7,8 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.DAL;
-using Lanlavik.GC.Common.CommonCst;
-using Lanlavik.GC.Common.DAL.ParametresSQLCommun;
+using static Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.DAL.ParametresSQLCommun;
 using Lanlavik.GC.Cuverie;
 
 namespace Lanlavik.GC.Cuverie.Interventions.DAL

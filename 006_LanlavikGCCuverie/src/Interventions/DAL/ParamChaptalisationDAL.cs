@@ -16,6 +16,7 @@ using Lanlavik.GC.Cuverie.Inventaire.DAL;
 using Lanlavik.GC.Cuverie.SISEDA.Vinification.Chaptalisation.DAL;
 using Lanlavik.GC.Cuverie.Parametres.DAL;
 using Lanlavik.GC.Common.SaisiesMetier;
+using Lanlavik.GC.GestionCom.Stock;
  
 namespace Lanlavik.GC.Cuverie.Interventions.DAL
 {

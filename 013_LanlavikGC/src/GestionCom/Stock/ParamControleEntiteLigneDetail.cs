@@ -34,7 +34,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>
         /// Gets or sets Produit
         /// </summary>
-        public Produit Produit { get; set; }
+        public GestionCom.Produits.Produit Produit { get; set; }
 
         /// <summary>
         /// Gets or sets information sur la capsule actuelle
