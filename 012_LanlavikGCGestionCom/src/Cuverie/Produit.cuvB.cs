@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-namespace Lanlavik.GC.Cuverie.Parametres
+namespace Lanlavik.GC.Cuverie
 {
     public partial class Produit
     {

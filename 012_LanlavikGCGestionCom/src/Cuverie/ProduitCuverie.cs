@@ -3,7 +3,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace Lanlavik.GC.Cuverie.Parametres
+namespace Lanlavik.GC.Cuverie
 {
     [DataContract]
     public partial class Produit

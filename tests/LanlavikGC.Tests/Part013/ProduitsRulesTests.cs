@@ -7,7 +7,7 @@ using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.GC.GestionCom.Produits;
 using Xunit;
-using CuvProduit = Lanlavik.GC.Cuverie.Parametres.Produit;
+using CuvProduit = Lanlavik.GC.Cuverie.Produit;
 
 namespace LanlavikGC.Tests.Part013
 {
