@@ -1,10 +1,12 @@
-// Missing from the first commit, written from its implementation (part 006 ContenuService.cs): the WCF
-// contract that the service implements and the GC server start hosts.
-using Lanlavik.Data;
-using Lanlavik.GC.Cuverie.Parametres;
+// Missing from the first commit, written from its implementation (part 006 src/Tra_abilite/ContenuService.cs): the WCF contract
+// that the service implements and the GC server start hosts.
 using Lanlavik.ServiceModel;
 using System;
 using System.Collections.Generic;
+using Lanlavik.Data;
+using Lanlavik.GC.Common;
+using Lanlavik.GC.Cuverie.Parametres;
+using Lanlavik.Progiciel.ServiceModel;
 using System.ServiceModel;
 
 namespace Lanlavik.GC.Cuverie.Traçabilite

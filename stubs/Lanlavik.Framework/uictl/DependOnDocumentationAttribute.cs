@@ -16,3 +16,4 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         public string Documentation { get; private set; }
     }
 }
+// Stand-in for the maker's view-property documentation attribute (see below).

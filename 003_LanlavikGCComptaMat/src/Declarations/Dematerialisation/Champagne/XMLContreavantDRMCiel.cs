@@ -511,6 +511,241 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne{
             /// </summary>
             [EnumValueDescription((string)null, "INCON")]
             Inconnu = 63,
+            // No file shows these members' codes: their names stand as their codes.
+            [EnumValueDescription((string)null, "AucunSuffixe")]
+            AucunSuffixe = 64,
+            [EnumValueDescription((string)null, "None")]
+            None = 65,
+            [EnumValueDescription((string)null, "AcquisitionControleRammanageAutreContenant")]
+            AcquisitionControleRammanageAutreContenant = 66,
+            [EnumValueDescription((string)null, "CercleReserveVinAutre")]
+            CercleReserveVinAutre = 67,
+            [EnumValueDescription((string)null, "InventaireManquantEntree")]
+            InventaireManquantEntree = 68,
+            [EnumValueDescription((string)null, "InventaireManquantSortie")]
+            InventaireManquantSortie = 69,
+            [EnumValueDescription((string)null, "AutresCommentaires")]
+            AutresCommentaires = 70,
+            [EnumValueDescription((string)null, "AutresObservations")]
+            AutresObservations = 71,
+            [EnumValueDescription((string)null, "SortieCercleBouteillePerte")]
+            SortieCercleBouteillePerte = 72,
+            [EnumValueDescription((string)null, "SorCRDSusAutAppChaCH")]
+            SorCRDSusAutAppChaCH = 73,
+            [EnumValueDescription((string)null, "SousProduitAchatsAutre")]
+            SousProduitAchatsAutre = 74,
+            [EnumValueDescription((string)null, "CercleLiqueurNonConformeAutre")]
+            CercleLiqueurNonConformeAutre = 75,
+            [EnumValueDescription((string)null, "Unknown")]
+            Unknown = 76,
+            [EnumValueDescription((string)null, "SousProduitUtilisationProducteurAutre")]
+            SousProduitUtilisationProducteurAutre = 77,
+            [EnumValueDescription((string)null, "CercleLiqueurEntretienProdactuAutre")]
+            CercleLiqueurEntretienProdactuAutre = 78,
+            [EnumValueDescription((string)null, "PasDeSuffixe")]
+            PasDeSuffixe = 79,
+            [EnumValueDescription((string)null, "EcartFinitionCollage")]
+            EcartFinitionCollage = 80,
+            [EnumValueDescription((string)null, "InventaireReserveEntree")]
+            InventaireReserveEntree = 81,
+            [EnumValueDescription((string)null, "CapsuleInventaire")]
+            CapsuleInventaire = 82,
+            [EnumValueDescription((string)null, "CapsuleDestock")]
+            CapsuleDestock = 83,
+            [EnumValueDescription((string)null, "ExpedientCircuitGeneCercleChampagne")]
+            ExpedientCircuitGeneCercleChampagne = 84,
+            [EnumValueDescription((string)null, "MiseExpositionControle")]
+            MiseExpositionControle = 85,
+            [EnumValueDescription((string)null, "EntreeCercleReglustrage")]
+            EntreeCercleReglustrage = 86,
+            [EnumValueDescription((string)null, "EntreeCerclesReintegrationCooperative")]
+            EntreeCerclesReintegrationCooperative = 87,
+            [EnumValueDescription((string)null, "EntreeCercleRetourTravailFacon")]
+            EntreeCercleRetourTravailFacon = 88,
+            [EnumValueDescription((string)null, "SortieTravailFacon")]
+            SortieTravailFacon = 89,
+            [EnumValueDescription((string)null, "PerCasAutAppChaCH")]
+            PerCasAutAppChaCH = 90,
+            [EnumValueDescription((string)null, "ConFamDegAutAppChaCH")]
+            ConFamDegAutAppChaCH = 91,
+            [EnumValueDescription((string)null, "RepSusAutAppChaCH")]
+            RepSusAutAppChaCH = 92,
+            [EnumValueDescription((string)null, "RelSerSeuAutAppChaCH")]
+            RelSerSeuAutAppChaCH = 93,
+            [EnumValueDescription((string)null, "AutreMvtAutAppChaCH")]
+            AutreMvtAutAppChaCH = 94,
+            [EnumValueDescription((string)null, "ReleEntSAutAppChaCH")]
+            ReleEntSAutAppChaCH = 95,
+            [EnumValueDescription((string)null, "RetMarAutAppChaCH")]
+            RetMarAutAppChaCH = 96,
+            [EnumValueDescription((string)null, "AcqEncAutAppChaCH")]
+            AcqEncAutAppChaCH = 97,
+            [EnumValueDescription((string)null, "AcqAutAppChaCH")]
+            AcqAutAppChaCH = 98,
+            [EnumValueDescription((string)null, "SorSusEncAutAppChaCH")]
+            SorSusEncAutAppChaCH = 99,
+            [EnumValueDescription((string)null, "SorEnCerAutAppChaCH")]
+            SorEnCerAutAppChaCH = 100,
+            [EnumValueDescription((string)null, "SorTirVraAutAppChaCH")]
+            SorTirVraAutAppChaCH = 101,
+            [EnumValueDescription((string)null, "SorDeDAeDAAAutAppChaCH")]
+            SorDeDAeDAAAutAppChaCH = 102,
+            [EnumValueDescription((string)null, "SorDeDSAAutAppChaCH")]
+            SorDeDSAAutAppChaCH = 103,
+            [EnumValueDescription((string)null, "SorDSACRDAutAppChaCH")]
+            SorDSACRDAutAppChaCH = 104,
+            [EnumValueDescription((string)null, "VTNTsSeTitreMvtAutAppChaCH")]
+            VTNTsSeTitreMvtAutAppChaCH = 105,
+            [EnumValueDescription((string)null, "VteVracAutAppChaCH")]
+            VteVracAutAppChaCH = 106,
+            [EnumValueDescription((string)null, "SorLiesSouAutAppChaCH")]
+            SorLiesSouAutAppChaCH = 107,
+            [EnumValueDescription((string)null, "CapsulesAchatsAutre")]
+            CapsulesAchatsAutre = 108,
+            [EnumValueDescription((string)null, "CercleReserveImpropreAutre")]
+            CercleReserveImpropreAutre = 109,
+            [EnumValueDescription((string)null, "CapsulesUtilisationAutre")]
+            CapsulesUtilisationAutre = 110,
+            [EnumValueDescription((string)null, "CercleVinPetillantAutre")]
+            CercleVinPetillantAutre = 111,
+            [EnumValueDescription((string)null, "CapsulesExcedentAutre")]
+            CapsulesExcedentAutre = 112,
+            [EnumValueDescription((string)null, "CapsulesManquantAutre")]
+            CapsulesManquantAutre = 113,
+            [EnumValueDescription((string)null, "CercleReserveExcedentAutre")]
+            CercleReserveExcedentAutre = 114,
+            [EnumValueDescription((string)null, "AlcoolisationAvecAcquittement")]
+            AlcoolisationAvecAcquittement = 115,
+            [EnumValueDescription((string)null, "CapsuleAchat")]
+            CapsuleAchat = 116,
+            [EnumValueDescription((string)null, "InventaireNonRepertorieSortie")]
+            InventaireNonRepertorieSortie = 117,
+            [EnumValueDescription((string)null, "InventaireSupCEE")]
+            InventaireSupCEE = 118,
+            [EnumValueDescription((string)null, "InventaireSupHUE")]
+            InventaireSupHUE = 119,
+            [EnumValueDescription((string)null, "InventaireReservePartielle")]
+            InventaireReservePartielle = 120,
+            [EnumValueDescription((string)null, "CapsuleReintegration")]
+            CapsuleReintegration = 121,
+            [EnumValueDescription((string)null, "IncorporationVinliqueur")]
+            IncorporationVinliqueur = 122,
+            [EnumValueDescription((string)null, "PAMAcquitte")]
+            PAMAcquitte = 123,
+            [EnumValueDescription((string)null, "Alcoolisation")]
+            Alcoolisation = 124,
+            [EnumValueDescription((string)null, "IncorporationCreme")]
+            IncorporationCreme = 125,
+            [EnumValueDescription((string)null, "IncorporationJus")]
+            IncorporationJus = 126,
+            [EnumValueDescription((string)null, "IncorporationMarc")]
+            IncorporationMarc = 127,
+            [EnumValueDescription((string)null, "IncorporationMistelle")]
+            IncorporationMistelle = 128,
+            [EnumValueDescription((string)null, "VolumeUG")]
+            VolumeUG = 129,
+            [EnumValueDescription((string)null, "ExpedientCircuitGeneBouteilleChampagne")]
+            ExpedientCircuitGeneBouteilleChampagne = 130,
+            [EnumValueDescription((string)null, "ExpedientCircuitGeneMagnumChampagne")]
+            ExpedientCircuitGeneMagnumChampagne = 131,
+            [EnumValueDescription((string)null, "ExpedientCircuitGeneAutreContenantChampagne")]
+            ExpedientCircuitGeneAutreContenantChampagne = 132,
+            [EnumValueDescription((string)null, "SortieRebechesMutage")]
+            SortieRebechesMutage = 133,
+            [EnumValueDescription((string)null, "SortieRebechesVinification")]
+            SortieRebechesVinification = 134,
+            [EnumValueDescription((string)null, "Liqueur")]
+            Liqueur = 135,
+            [EnumValueDescription((string)null, "EntreeRebechesMutees")]
+            EntreeRebechesMutees = 136,
+            [EnumValueDescription((string)null, "FabricationLiqueur")]
+            FabricationLiqueur = 137,
+            [EnumValueDescription((string)null, "AchatParticulierCercle")]
+            AchatParticulierCercle = 138,
+            [EnumValueDescription((string)null, "ChangementAppellationCercle")]
+            ChangementAppellationCercle = 139,
+            [EnumValueDescription((string)null, "RecolteCercle")]
+            RecolteCercle = 140,
+            [EnumValueDescription((string)null, "RelogementAchatCercle")]
+            RelogementAchatCercle = 141,
+            [EnumValueDescription((string)null, "ReceptionCercle")]
+            ReceptionCercle = 142,
+            [EnumValueDescription((string)null, "Achat5Pourcent")]
+            Achat5Pourcent = 143,
+            [EnumValueDescription((string)null, "TravailFaionAACercle")]
+            TravailFaionAACercle = 144,
+            [EnumValueDescription((string)null, "ReintegrationCoop")]
+            ReintegrationCoop = 145,
+            [EnumValueDescription((string)null, "EntreesRetourDeMarchandise")]
+            EntreesRetourDeMarchandise = 146,
+            [EnumValueDescription((string)null, "EntreeLogeMiseATirageBouteillesTravail")]
+            EntreeLogeMiseATirageBouteillesTravail = 147,
+            [EnumValueDescription((string)null, "EntreeTransvasage")]
+            EntreeTransvasage = 148,
+            [EnumValueDescription((string)null, "EntreeVersComptePlus15Mois")]
+            EntreeVersComptePlus15Mois = 149,
+            [EnumValueDescription((string)null, "EntreeLogeMiseATirageBouteillesTravailAutreAppellation")]
+            EntreeLogeMiseATirageBouteillesTravailAutreAppellation = 150,
+            [EnumValueDescription((string)null, "EntreeLogeMiseEnBouteilles")]
+            EntreeLogeMiseEnBouteilles = 151,
+            [EnumValueDescription((string)null, "SortiesDeclassementChangementAppelation")]
+            SortiesDeclassementChangementAppelation = 152,
+            [EnumValueDescription((string)null, "EntreeCercleChaptalisationReserve")]
+            EntreeCercleChaptalisationReserve = 153,
+            [EnumValueDescription((string)null, "SortieRelogement")]
+            SortieRelogement = 154,
+            [EnumValueDescription((string)null, "SortieReglustrage")]
+            SortieReglustrage = 155,
+            [EnumValueDescription((string)null, "SortieLiesSoutiragePourReserve")]
+            SortieLiesSoutiragePourReserve = 156,
+            [EnumValueDescription((string)null, "SortieLiesSoutiragePourAssemblage")]
+            SortieLiesSoutiragePourAssemblage = 157,
+            [EnumValueDescription((string)null, "EntreeCercleChaptalisation")]
+            EntreeCercleChaptalisation = 158,
+            [EnumValueDescription((string)null, "SortieVersCerleDisponible")]
+            SortieVersCerleDisponible = 159,
+            [EnumValueDescription((string)null, "VenteEnVinsClairs")]
+            VenteEnVinsClairs = 160,
+            [EnumValueDescription((string)null, "SortieLogeConsoFamilialeVisiteOuDegustation")]
+            SortieLogeConsoFamilialeVisiteOuDegustation = 161,
+            [EnumValueDescription((string)null, "SortieLogeRelogement")]
+            SortieLogeRelogement = 162,
+            [EnumValueDescription((string)null, "EntreeCercleDegorgement")]
+            EntreeCercleDegorgement = 163,
+            [EnumValueDescription((string)null, "VenteColisEnBouteillesEnNegoce")]
+            VenteColisEnBouteillesEnNegoce = 164,
+            [EnumValueDescription((string)null, "SortieLogeMiseAttirage")]
+            SortieLogeMiseAttirage = 165,
+            [EnumValueDescription((string)null, "SortieLogeDegordordement")]
+            SortieLogeDegordordement = 166,
+            [EnumValueDescription((string)null, "SortieLogeTransvasage")]
+            SortieLogeTransvasage = 167,
+            [EnumValueDescription((string)null, "SortieLogeMiseCrdCollective")]
+            SortieLogeMiseCrdCollective = 168,
+            [EnumValueDescription((string)null, "SortieLogeMiseCrdPersoSuspendu")]
+            SortieLogeMiseCrdPersoSuspendu = 169,
+            [EnumValueDescription((string)null, "EntreeCercleChangementDeCompte")]
+            EntreeCercleChangementDeCompte = 170,
+            [EnumValueDescription((string)null, "SortieLogeMiseEnDAEDAA")]
+            SortieLogeMiseEnDAEDAA = 171,
+            [EnumValueDescription((string)null, "SortieLogeMiseEnDsaNonCrd")]
+            SortieLogeMiseEnDsaNonCrd = 172,
+            [EnumValueDescription((string)null, "SortieLogeMiseEnDsaCrd")]
+            SortieLogeMiseEnDsaCrd = 173,
+            [EnumValueDescription((string)null, "SortieLogeMiseEnDsaCrdSelonEnvoiAutre")]
+            SortieLogeMiseEnDsaCrdSelonEnvoiAutre = 174,
+            [EnumValueDescription((string)null, "SortieLogeVenteDirecteConsommateurEtSansCrdDsaOuMisenDaeDaa")]
+            SortieLogeVenteDirecteConsommateurEtSansCrdDsaOuMisenDaeDaa = 175,
+            [EnumValueDescription((string)null, "EntreeCercleRecolte")]
+            EntreeCercleRecolte = 176,
+            [EnumValueDescription((string)null, "EntreeCercleRemiseVrac")]
+            EntreeCercleRemiseVrac = 177,
+            [EnumValueDescription((string)null, "EntreeCercleRelogement")]
+            EntreeCercleRelogement = 178,
+            [EnumValueDescription((string)null, "EntreeCercleAssemblageChampagneRoseVrac")]
+            EntreeCercleAssemblageChampagneRoseVrac = 179,
+            [EnumValueDescription((string)null, "EntreeCercleAchat5Pourcent")]
+            EntreeCercleAchat5Pourcent = 180,
         }
 
         #endregion
