@@ -238,3 +238,4 @@ namespace Lanlavik.GC.GestionCom.Articles { }
 namespace CO.ExternalEntities { }
 // ProduitRules names it in an alias (using ParametreRules = ...) that nothing uses.
 namespace Lanlavik.GC.ComptaMat.Parametre.ParametreRules { }
+namespace Lanlavik.CFGIP.BusinessFramework { }

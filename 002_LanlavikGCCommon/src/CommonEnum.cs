@@ -19,6 +19,8 @@ namespace Lanlavik.GC.Common
         None = 0,
         GC = 1,
         Cuve = 2,
+        // Appended: no file shows its value (FonteSucreRules reads it); the next power of two.
+        GC_COMPTAMAT = 4,
     }
 
     /// <summary>

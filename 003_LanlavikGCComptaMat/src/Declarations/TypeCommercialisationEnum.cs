@@ -35,5 +35,15 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         [EnumMember]
         [EnumValueDescription("Vente", "Vente")]
         Vente,
+        // Appended: no file shows the code of the member(s) below; the name stands as the code.
+        [EnumMember]
+        [EnumValueDescription("Immediate", "Immediate")]
+        Immediate,
+        [EnumMember]
+        [EnumValueDescription("Differee", "Differee")]
+        Differee,
+        [EnumMember]
+        [EnumValueDescription("Interdite", "Interdite")]
+        Interdite
     }
 }

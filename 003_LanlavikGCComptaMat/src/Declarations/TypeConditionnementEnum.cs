@@ -30,5 +30,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         BIBERON = 7,
         [EnumValueDescription("Normal", "Normal")]
         Normal = 8,
+        // Appended: no file shows the code of the member(s) below; the name stands as the code.
+        [EnumValueDescription("Loge", "Loge")]
+        Loge,
+        [EnumValueDescription("Aucun", "Aucun")]
+        Aucun
     }
 }

@@ -1699,6 +1699,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("Commercialisation", "Commercialisation")]
             Commercialisation,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("PaiementDroit", "PaiementDroit")]
+            PaiementDroit,
+            [EnumMember]
+            [EnumValueDescription("CapsuleEnLivv", "CapsuleEnLivv")]
+            CapsuleEnLivv
         };
         #endregion
 
@@ -3507,6 +3514,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("VinHuileux", "VinHuileux")]
             VinHuileux,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("SuppVin", "SuppVin")]
+            SuppVin
         };
         #endregion
 
@@ -3653,6 +3664,16 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("Alcool", "Alcool")]
             Alcool,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("Detail", "Detail")]
+            Detail,
+            [EnumMember]
+            [EnumValueDescription("Im", "Im")]
+            Im,
+            [EnumMember]
+            [EnumValueDescription("OP", "OP")]
+            OP
         };
         #endregion
 
@@ -4200,6 +4221,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("DL", "DL")]
             DL,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("RaisonnementAchatVente", "RaisonnementAchatVente")]
+            RaisonnementAchatVente,
+            [EnumMember]
+            [EnumValueDescription("Retombé", "Retombé")]
+            Retombé
         }
         #endregion
 
@@ -4414,6 +4442,19 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("Bouillon", "Bouillon")]
             Bouillon,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("RC1", "RC1")]
+            RC1,
+            [EnumMember]
+            [EnumValueDescription("JE", "JE")]
+            JE,
+            [EnumMember]
+            [EnumValueDescription("JA", "JA")]
+            JA,
+            [EnumMember]
+            [EnumValueDescription("EdC", "EdC")]
+            EdC
         }
         #endregion
 
@@ -4438,7 +4479,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// <summary>
             /// Normale
             /// </summary>
-            Normale
+            Normale,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("Avant", "Avant")]
+            Avant
         }
         #endregion
 
@@ -4540,6 +4585,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("RecoltantNegociant", "RecoltantNegociant")]
             RecoltantNegociant,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("Collectif", "Collectif")]
+            Collectif
         };
         #endregion
 
@@ -4784,6 +4833,19 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("Collect", "Collect")]
             Collect,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("CapsuleFournisseurBanale", "CapsuleFournisseurBanale")]
+            CapsuleFournisseurBanale,
+            [EnumMember]
+            [EnumValueDescription("CapsuleFournisseurPersonnalisee", "CapsuleFournisseurPersonnalisee")]
+            CapsuleFournisseurPersonnalisee,
+            [EnumMember]
+            [EnumValueDescription("CapsuleClientPersonnalisee", "CapsuleClientPersonnalisee")]
+            CapsuleClientPersonnalisee,
+            [EnumMember]
+            [EnumValueDescription("CapsuleSortie", "CapsuleSortie")]
+            CapsuleSortie
         };
         #endregion
 
@@ -4866,6 +4928,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("Cuverie", "Cuverie")]
             Cuverie,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("Aucun", "Aucun")]
+            Aucun
         }
         #endregion
 
@@ -5046,6 +5112,16 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("VisioVin", "VisioVin")]
             VisioVin,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("REG_BOURGOGNE_NV", "REG_BOURGOGNE_NV")]
+            REG_BOURGOGNE_NV,
+            [EnumMember]
+            [EnumValueDescription("REG_GRAND_EST_CHAMPAGNE", "REG_GRAND_EST_CHAMPAGNE")]
+            REG_GRAND_EST_CHAMPAGNE,
+            [EnumMember]
+            [EnumValueDescription("REG_GRAND_EST_ALSACE", "REG_GRAND_EST_ALSACE")]
+            REG_GRAND_EST_ALSACE
         }
         #endregion
 
@@ -5221,6 +5297,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("INT", "INT")]
             INT,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("SortieAcquitte", "SortieAcquitte")]
+            SortieAcquitte,
+            [EnumMember]
+            [EnumValueDescription("SortieApposition", "SortieApposition")]
+            SortieApposition
         }
         #endregion
 

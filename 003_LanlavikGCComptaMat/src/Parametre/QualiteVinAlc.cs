@@ -35,6 +35,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         VDT,
         [EnumValueDescription("ObligatoireCepage", "ObligatoireCepage")]
         ObligatoireCepage,
+        // Appended: no file shows the codes of ALC and VIN (RecolteRules reads them); the name stands as the code.
+        [EnumValueDescription("ALC", "ALC")]
+        ALC,
+        [EnumValueDescription("VIN", "VIN")]
+        VIN,
     }
 
     #endregion

@@ -212,6 +212,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         Whiskey,
         [EnumValueDescription("AutreVinFermente", "AutreVinFermente")]
         AutreVinFermente,
+        // Appended: no file shows the code of MD_Mutage (RecolteRules reads it); the name stands as the code.
+        [EnumValueDescription("MD_Mutage", "MD_Mutage")]
+        MD_Mutage,
     }
     #endregion
 }

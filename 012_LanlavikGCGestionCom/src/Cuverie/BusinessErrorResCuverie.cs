@@ -200,6 +200,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
         public static readonly string VolumeEntreObligatoire = "Cuverie.Erreur.MvtDetails.VolumeEntreObligatoire";
         public static readonly string VolumeSortiDoitEtrePositif = "Cuverie.Erreur.MvtDetails.VolumeSortiDoitEtrePositif";
         public static readonly string VolumeSortiObligatoire = "Cuverie.Erreur.MvtDetails.VolumeSortiObligatoire";
+        public static readonly string ProduitObligatoire = "Cuverie.Erreur.MvtDetails.ProduitObligatoire";
     }
     public static class Operations
     {

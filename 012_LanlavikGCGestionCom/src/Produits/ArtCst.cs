@@ -168,7 +168,16 @@ namespace Lanlavik.GC.GestionCom.Produits
             /// Capsule Liste Banalisée Acquittée.
             /// </summary>
             [EnumMember]
-            BanaliseeAcquitte = 0x08
+            BanaliseeAcquitte = 0x08,
+            // Appended: no file shows the flag values of the members below (CapsuleRules reads them).
+            [EnumMember]
+            CapsuleFournisseurBanale = (1 << 4),
+            [EnumMember]
+            CapsuleFournisseurPersonnalisee = (1 << 5),
+            [EnumMember]
+            CapsuleClientPersonnalisee = (1 << 6),
+            [EnumMember]
+            CapsuleSortie = (1 << 7)
         }
     }
 }

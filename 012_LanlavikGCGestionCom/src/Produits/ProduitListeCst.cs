@@ -195,7 +195,16 @@ namespace Lanlavik.GC.GestionCom.Produits
 			/// (TYPE = V) ou ( (TYPE = R) et (produit BVD) )
 			/// </summary>
 			[EnumMember]
-			ProduitVinAlcoolOuDeriveBVD = (1 << 21)
+			ProduitVinAlcoolOuDeriveBVD = (1 << 21),
+			// Appended: no file shows the flag values of the four members below (StockRules reads them).
+			[EnumMember]
+			Negoce = (1 << 22),
+			[EnumMember]
+			Vracs = (1 << 23),
+			[EnumMember]
+			Elabores = (1 << 24),
+			[EnumMember]
+			Condis = (1 << 25)
 		}
 	}
 

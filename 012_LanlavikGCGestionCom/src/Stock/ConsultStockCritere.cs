@@ -22,6 +22,10 @@ namespace Lanlavik.GC.GestionCom.Stock
         Carac9,
         CouleurVin,
         Produit,
-        Lot
+        Lot,
+        // Appended: no file shows a code for the three members below (StockRules, ConsultStockRules read them).
+        Tire,
+        Emplacement,
+        Contenant
     }
 }

@@ -64,5 +64,10 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// Produits d'entretien
         /// </summary>
         ProduitEntretien,
+
+        // Appended: no file shows a code for the two members below (StockRules reads them).
+        Tous,
+
+        Unique,
     }
 }

@@ -93,7 +93,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             OrdreFabrication = 4,
             Degorgement = 5,
             Mutage = 6,
-            Reconditionnement = 7
+            Reconditionnement = 7,
+            // Appended: no file shows its value (ReconditionnementRules reads it); the next number.
+            StockConsommation = 8
         }
         #endregion
 

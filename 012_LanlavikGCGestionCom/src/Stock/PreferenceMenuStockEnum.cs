@@ -16,6 +16,11 @@ namespace Lanlavik.GC.GestionCom.Stock
         [EnumValueDescription("RecoltantCooperateur", 0)]
         RecoltantCooperateur,
         [EnumValueDescription("RecoltantManipulant", 1)]
-        RecoltantManipulant
+        RecoltantManipulant,
+        // Appended: no file shows the codes of the two members below (ParamMenuStockRules reads them); they take the next numbers.
+        [EnumValueDescription("VisibiliteParDefaut", 2)]
+        VisibiliteParDefaut,
+        [EnumValueDescription("VisibiliteParMenus", 3)]
+        VisibiliteParMenus
     }
 }

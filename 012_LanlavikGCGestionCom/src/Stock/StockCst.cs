@@ -327,7 +327,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             DocVente = 2,
             /// <summary>Document d'achat</summary>
             [EnumMember]
-            DocAchat = 4
+            DocAchat = 4,
+            // Appended: no file shows its value (ImpressionStockRules reads it); the next flag.
+            [EnumMember]
+            AvecTypeChgamtOigCommercialisation = 8
         }
         #endregion AvecSelectionEnum
 
@@ -396,7 +399,14 @@ namespace Lanlavik.GC.GestionCom.Stock
             Libelle,
             /// <summary>Le code et le libellé dans l'edition</summary>
             [EnumValueDescription("CodeLibelle", "COLIB")]
-            CodeLibelle
+            CodeLibelle,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("CommercialEtTechnique", "CommercialEtTechnique")]
+            CommercialEtTechnique,
+            [EnumValueDescription("Commercial", "Commercial")]
+            Commercial,
+            [EnumValueDescription("Technique", "Technique")]
+            Technique
         }
         #endregion ChoixLibelleEditionEnum
 
@@ -467,7 +477,12 @@ namespace Lanlavik.GC.GestionCom.Stock
             ConsoFam,
             /// <summary>Mvt de dégustation</summary>
             [EnumValueDescription("Degust", Lanlavik.Resources.ResourcesSource.Gamma, "DEGUS")]
-            Degustation
+            Degustation,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("ProduitFini", "ProduitFini")]
+            ProduitFini,
+            [EnumValueDescription("MatiereSeche", "MatiereSeche")]
+            MatiereSeche
         }
         #endregion DegustFamTypeSortie
 
@@ -480,7 +495,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Selection</summary>
             Inclure = 0,
             /// <summary>Exclusion</summary>
-            Exclure
+            Exclure,
+            // Appended: no file shows its value (ImpressionStockRules reads it).
+            EditionStandard
         }
         #endregion EditionJournalStockAvanceTypeSelection
 
@@ -1083,7 +1100,27 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Commercialisable : Produit fabriqué éligible à la vente</summary>
             [EnumValueDescription("Commercialisable", (int)TypeCommercialisation.Commercialisable)]
             [EnumMember]
-            Commercialisable = 2
+            Commercialisable = 2,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("Immediat", (int)TypeCommercialisation.Immediat)]
+            [EnumMember]
+            Immediat = 3,
+            [EnumValueDescription("Differe", (int)TypeCommercialisation.Differe)]
+            [EnumMember]
+            Differe = 4,
+            [EnumValueDescription("Interdit", (int)TypeCommercialisation.Interdit)]
+            [EnumMember]
+            Interdit = 5,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("RecoltantManipulant", (int)TypeCommercialisation.RecoltantManipulant)]
+            [EnumMember]
+            RecoltantManipulant = 6,
+            [EnumValueDescription("Interne", (int)TypeCommercialisation.Interne)]
+            [EnumMember]
+            Interne = 7,
+            [EnumValueDescription("Externe", (int)TypeCommercialisation.Externe)]
+            [EnumMember]
+            Externe = 8
         }
         #endregion
 
@@ -1276,7 +1313,11 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             /// <summary>Perte sur infraction douane</summary>
             [EnumValueDescription("Douane", "DOUAN")]
-            Douane
+            Douane,
+
+            // Appended: no file shows its code (PerteRules reads it); the name stands as the code.
+            [EnumValueDescription("VenteParDistillation", "VenteParDistillation")]
+            VenteParDistillation
             #endregion Variables
         }
         #endregion TypePerteEnum
@@ -1354,6 +1395,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// </summary>
             [EnumValueDescription("Declassement", "DECLA")]
             Declassement = 1,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("AutreArticle", "AutreArticle")]
+            AutreArticle,
+            [EnumValueDescription("MemeArticle", "MemeArticle")]
+            MemeArticle
         }
         #endregion TypeSortieDeclaRepliEnum
 
@@ -1431,7 +1477,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             PrixRevientMvt,
             /// <summary>Prix revient actuel de l'article</summary>
             [EnumValueDescription("PrixRevient", "PXREV")]
-            PrixRevient
+            PrixRevient,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("Achat", "Achat")]
+            Achat
         }
         #endregion ValorisationEnum
 
@@ -1456,7 +1505,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             EnQuantite,
             /// <summary>Volume en L</summary>
             [EnumValueDescription("EnLitre", "LITRE")]
-            EnLitre
+            EnLitre,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("UniteStock", "UniteStock")]
+            UniteStock
         }
         #endregion VolAExprimerEnum
     }

@@ -25,6 +25,12 @@ namespace Lanlavik.Data
         Message,
         /// <summary>The same level as Warning, under the name some callers use.</summary>
         BusinessWarning = Warning,
+        /// <summary>Inconsistent data: it blocks like an error.</summary>
+        Inconsistency = Error,
+        /// <summary>A critical violation: it blocks like an error.</summary>
+        Critique = Error,
+        /// <summary>A warning raised by a validation: the same level as Warning.</summary>
+        ValidationWarning = Warning,
     }
 
     [DataContract]

@@ -27,6 +27,11 @@ namespace Lanlavik.Rights
         NotReadOnly = Allow,
         ModificationAccess = Allow,
         Both = Allow,
+        // Names the stock and product rules give the same rights.
+        Accessible = Allow,
+        Modify = Allow,
+        Mandatory = Allow,
+        NonModifiable = Read,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

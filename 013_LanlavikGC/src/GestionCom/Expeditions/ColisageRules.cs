@@ -911,7 +911,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         private static ElementAColiser ConvertirDocumentDetailEnElementAColiser(DocumentDetailBase ligneDeDoc, List<ProduitBase> produits, List<FamArt> familles, List<DocumentDetailBase> lignesDoc)
         {
             // Only article lines are turned into elements. Any other line type gives null.
-            if (ligneDeDoc.TypeLigne == DocumentCst.TypeDocumentDetailEnum.Article)
+            if (ligneDeDoc.TypeLigne == DocumentCst.TypeDocumentDetailEnum.Ligne)
             {
                 // produit
                 ProduitBase pdt = RecupererProduitDepuisListe(produits, ligneDeDoc.Produit.ProduitId);

@@ -178,11 +178,11 @@ namespace Lanlavik.GC.GestionCom.Produits
             // come out of this method.
             if (capsule.EstBib)
             {
-                return TypeConditionnementEnum.Bib;
+                return TypeConditionnementEnum.BagInBox;
             }
             else
             {
-                return TypeConditionnementEnum.BouteilleOuDemi;
+                return TypeConditionnementEnum.Bouteille;
             }
         }
 

@@ -288,7 +288,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             {
                 businessResult.AddError(() => produit,
                     BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire,
-                        BusinessErrorResCuverie.ErreursCommunesCV.GestionStockObligatoire);
+                        Cuverie.BusinessErrorResCuverie.ErreursCommunesCV.GestionStockObligatoire);
             }
 
             return businessResult;
@@ -319,7 +319,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             {
                 if (conditionnement.EstBib)
                 {
-                    return TypeConditionnementEnum.Bib;
+                    return TypeConditionnementEnum.BagInBox;
                 }
 
                 return TypeConditionnementEnum.Loge;
@@ -372,9 +372,9 @@ namespace Lanlavik.GC.GestionCom.Produits
             // the Loge type.
             if (condi.Loge == false)
             {
-                return ParametreCst.TypeContenant.TypeContenantNonLoge;
+                return ParametreCst.TypeContenant.Vrac;
             }
-            return ParametreCst.TypeContenant.TypeContenantLoge;
+            return ParametreCst.TypeContenant.Loge;
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             achatAInitialiser.Dt = dateTravail;
             achatAInitialiser.DtSysteme = DateTime.Now;
             achatAInitialiser.Commentaire = string.Empty;
-            achatAInitialiser.UniteVolume = StockCst.UnitesVolEnum.Hl;
+            achatAInitialiser.UniteVolume = StockCst.UnitesVolEnum.HL;
         }
 
         public static BusinessResult ControlerAchatCinqPourcent(AchatCinqPourcent achatCinqPourcent)

@@ -210,7 +210,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <param name="degustFamId">Identifiant technique du détail d'une dégusation fabrications spéciales</param>
         /// <param name="typeSortie">Type de sorite du détail d'une dégustation</param>
         /// <param name="emplacement">Emplacement par défaut (peut être null)</param>
-        public static void InitialiserDegustFamDetail(DegustFamDetail degustFamDetail, Guid degustFamId, StockCst.DegustFamTypeSortie typeSortie, Stock.EmplacementDepotDefaut emplacement)
+        public static void InitialiserDegustFamDetail(DegustFamDetail degustFamDetail, Guid degustFamId, StockCst.DegustFamTypeSortie typeSortie, EmplacementDepotDefaut emplacement)
         {
             //Requires
             Lanlavik.Requires.NotNull(degustFamDetail, nameof(degustFamDetail));
@@ -265,7 +265,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         gestionErreurs.AddError<Guid?>(() => detail.CapsuleId, BusinessErrorKindsGestionCom.DegustFam.CapsVracIncompatible, BusinessErrorResGestionCom.DegustFam.CapsVracIncompatible);
                     }
                 }
-                else if (capsuleUtilise.TypeDeCapsule == ParametreCst.TypeCapsuleEnum.Neutra)
+                else if (capsuleUtilise.TypeDeCapsule == ParametreCst.TypeCapsuleEnum.Neutre)
                 {
                     // Au plus une des deux conditions suivantes est vérifiée (risque d'erreurs ou d'avertissements).
                     if (condiLoge)
@@ -291,7 +291,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         gestionErreurs.AddError<Guid?>(() => detail.CapsuleId, BusinessErrorKindsGestionCom.DegustFam.CapsVracIncompatible, BusinessErrorResGestionCom.DegustFam.CapsVracIncompatible);
                     }
                 }
-                else if (capsuleUtilise.TypeDeCapsule == ParametreCst.TypeCapsuleEnum.Neutra)
+                else if (capsuleUtilise.TypeDeCapsule == ParametreCst.TypeCapsuleEnum.Neutre)
                 {
                     if (!condiLoge)
                     {

@@ -26,7 +26,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             return new EnteteMvtListe
             {
                 Id = intervention.Id,
-                AppliOrigineSaisie = ERPApplicationEnum.GC_GC,
+                AppliOrigineSaisie = ERPApplicationEnum.GC,
                 Dt = intervention.Dt,
                 NrPiece = intervention.Nr,
                 Libelle = intervention.Observations

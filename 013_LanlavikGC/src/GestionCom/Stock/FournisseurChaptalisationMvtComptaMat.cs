@@ -3,7 +3,7 @@ using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.ComptaMat.Rules.Declarations;
 using Lanlavik.GC.Gamma;
 using Lanlavik.GC.GestionCom.Produits;
-using Lanlavik.GC.GestionCom.Produits.LotRules;
+using static Lanlavik.GC.GestionCom.Produits.LotRules;
 using System;
 
 

@@ -27,7 +27,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             var datesStr = string.Empty;
             var datesAFormater = new List<string>();
 
-            if (typeEditionAvanceeStock == StockCst.TypeEditionAvanceeStockEnum.Stock)
+            if (typeEditionAvanceeStock == StockCst.TypeEditionAvanceeStockEnum.EtatStock)
             {
                 titre = "TitreEtat";
             }

@@ -117,7 +117,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                             // Outside bulk wine or spirit, a count at zero on a line whose stock
                             // unit differs from the product's is flagged so the whole remaining
                             // stock is regularised.
-                            if (StringHelperGc.CompareNullable(mvtStockDetail.UniteStockId, produit.UniteStockId) != 0)
+                            if (Common.StringHelperGc.CompareNullable(mvtStockDetail.UniteStockId, produit.UniteStockId) != 0)
                             {
                                 if (ligneInventaire.EstPriseEnCompte && ligneInventaire.QtInventaire == 0D)
                                 {

@@ -104,7 +104,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         {
                             // Bulk wine or spirit: a batch is demanded only for net quantities
                             // without a batch, and only when the product family is known.
-                            if (famArt != null && mvtStockDetail.TypeStockQteId == StockCst.TypeStockQte.Net && GuidHelper.IsNullOrEmpty(mvtStockDetail.LotId))
+                            if (famArt != null && mvtStockDetail.TypeStockQteId == StockCst.TypeStockQte.Physique && GuidHelper.IsNullOrEmpty(mvtStockDetail.LotId))
                             {
                                 Conditionnement condi = fournisseurDonnees.CondiUtilise(mvtStockDetail.CondiId);
 
@@ -143,7 +143,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                             Depot depotStock = fournisseurDonnees.DepotUtilise(mvtStockDetail.DepotId);
 
-                            if (mvtStockDetail.TypeStockQteId == StockCst.TypeStockQte.Net && GuidHelper.IsNullOrEmpty(mvtStockDetail.LotId))
+                            if (mvtStockDetail.TypeStockQteId == StockCst.TypeStockQte.Physique && GuidHelper.IsNullOrEmpty(mvtStockDetail.LotId))
                             {
                                 // Same precedence as above: GestionStockLot always demands a
                                 // batch, and IndicationLot demands one only outside an inventory.
@@ -240,7 +240,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                             // The RCA and saleability checks apply only to net quantities outside
                             // a stock inventory.
-                            if (!string.Equals(mvtStock.MvtStockNatureId, StockCst.MvtStockNatureCode.Inventaire, StringComparison.OrdinalIgnoreCase) && mvtStockDetail.TypeStockQteId == StockCst.TypeStockQte.Net)
+                            if (!string.Equals(mvtStock.MvtStockNatureId, StockCst.MvtStockNatureCode.Inventaire, StringComparison.OrdinalIgnoreCase) && mvtStockDetail.TypeStockQteId == StockCst.TypeStockQte.Physique)
                             {
                                 Produits.Lot lotMouvement = fournisseurDonnees.LotUtilise(mvtStockDetail.LotId);
 

@@ -28,7 +28,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 NomencConsoEnum.SaisieMetier.Fabrication,
                 societeId,
                 depotId,
-                NomencConsoEnum.TypeChgtMultiNomenclatures.PasDeChangement,
+                NomencConsoEnum.TypeChgtMultiNomenclatures.PasDeChargement,
                 false,
                 false,
                 false,
@@ -547,8 +547,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 result.AddError(
                     () => ordreFabrication.Dt,
-                    BusinessErrorKindsCommon.ErreursCommunes.DateObligatoire,
-                    BusinessErrorResCommon.ErreursCommunes.DateObligatoire);
+                    Common.BusinessErrorKindsCommon.ErreursCommunes.DateObligatoire,
+                    Common.BusinessErrorResCommon.ErreursCommunes.DateObligatoire);
             }
 
             // Contrôler le dépot

@@ -461,7 +461,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         public static bool EstColonneLotVisible(FamArt famArt)
         {
             // A null family hides the column.
-            return famArt != null && famArt.EstLotObligatoirePourVrac();
+            return famArt != null && LotRules.EstLotObligatoirePourVrac(famArt);
         }
 
         /// <summary> Indique si la colonne manipulation est visible. </summary>

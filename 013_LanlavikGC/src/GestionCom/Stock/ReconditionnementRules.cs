@@ -642,7 +642,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             // The consumption header is set up as a stock consumption with no
             // multi-bill-of-materials change, and all the optional flags are off.
-            NomencConsoRules.InitialiserEntite(NomencConsoEnum.SaisieMetier.StockConsommation, societeId, depotId, NomencConsoEnum.TypeChgtMultiNomenclatures.None, false, false, false, false, nomencConso);
+            NomencConsoRules.InitialiserEntite(NomencConsoEnum.SaisieMetier.StockConsommation, societeId, depotId, NomencConsoEnum.TypeChgtMultiNomenclatures.PasDeChargement, false, false, false, false, nomencConso);
 
             return nomencConso;
         }

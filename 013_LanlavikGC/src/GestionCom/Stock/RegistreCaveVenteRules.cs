@@ -18,7 +18,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         /// <param name="justification">Code renseignant le type de mouvement.</param>
         /// <returns>Code d'état fiscal.</returns>
-        public static string DonnerEtatFiscalPourJustification(MvtComptaMatNature justification)
+        public static string DonnerEtatFiscalPourJustification(ParametreCst.MvtComptaMatNature justification)
         {
             // Justifications not listed below return an empty string, which callers receive as the
             // fiscal state; for example TransfertBC gives SousCRD while an unlisted nature gives
@@ -51,7 +51,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <param name="justification">Code correspondant à la justification.</param>
         /// <param name="detail">Détail du registre cave vente.</param>
         /// <returns>Résultat du contrôle.</returns>
-        public static BusinessResult ControlerRegistreCaveVenteDetail(RegistreCaveVenteDetail detail, MvtComptaMatNature? justification)
+        public static BusinessResult ControlerRegistreCaveVenteDetail(RegistreCaveVenteDetail detail, ParametreCst.MvtComptaMatNature? justification)
         {
             BusinessResult result = new BusinessResult();
 
@@ -445,7 +445,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         /// <param name="mvtComptaMatNature">Code de la justification.</param>
         /// <returns>True si le type du titre du mouvement est modifiable.</returns>
-        public static bool EstModifiableTypeTitreMvt(MvtComptaMatNature mvtComptaMatNature)
+        public static bool EstModifiableTypeTitreMvt(ParametreCst.MvtComptaMatNature mvtComptaMatNature)
         {
             // TransfertBC is the only justification handled elsewhere in this class that is absent
             // here, so its document type cannot be changed.

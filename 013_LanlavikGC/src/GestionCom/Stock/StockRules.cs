@@ -69,7 +69,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 // Only the physical stock carries volume and pure-alcohol volume; ordered and
                 // delivered quantities are kept in quantity only.
-                case (StockCst.TypeStockQte.STOCK_PHYSIQUE):
+                case (StockCst.TypeStockQte.Physique):
                     // Any direction other than an entry, including a null or unknown one, is
                     // treated as an exit.
                     if (string.Equals(mvtStockDetail.MvtStockSensId, StockCst.MvtStockSensCode.Entree, StringComparison.OrdinalIgnoreCase))
@@ -91,14 +91,14 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 // Sales order quantities run the other way from physical stock: an entry lowers
                 // QtBCVente and an exit raises it.
-                case (StockCst.TypeStockQte.STOCK_COMMANDE_VENTE):
+                case (StockCst.TypeStockQte.CommandeVente):
                     if (string.Equals(mvtStockDetail.MvtStockSensId, StockCst.MvtStockSensCode.Entree, StringComparison.OrdinalIgnoreCase))
                         stock.QtBCVente -= quantite;
                     else // SENS = Sortie
                         stock.QtBCVente += quantite;
                     break;
 
-                case (StockCst.TypeStockQte.STOCK_COMMANDE_ACHAT):
+                case (StockCst.TypeStockQte.CommandeAchat):
                     if (string.Equals(mvtStockDetail.MvtStockSensId, StockCst.MvtStockSensCode.Entree, StringComparison.OrdinalIgnoreCase))
                         stock.QtBCAchat += quantite;
                     else // SENS = Sortie
@@ -107,7 +107,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 // Delivered sales quantities follow the same reversed rule as sales orders: an
                 // entry lowers QtBRVente and an exit raises it.
-                case (StockCst.TypeStockQte.STOCK_RECEPTION_VENTE):
+                case (StockCst.TypeStockQte.ReservationVente):
                     if (string.Equals(mvtStockDetail.MvtStockSensId, StockCst.MvtStockSensCode.Entree, StringComparison.OrdinalIgnoreCase))
                         stock.QtBRVente -= quantite;
                     else // SENS = Sortie
@@ -555,7 +555,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         {
             // Hectolitre values are divided by 100; for example, 250 gives 2.5. Any other unit is
             // returned unchanged.
-            return uniteVol == StockCst.UnitesVolEnum.Hectolitre ? volAvantConversion / 100 : volAvantConversion;
+            return uniteVol == StockCst.UnitesVolEnum.HL ? volAvantConversion / 100 : volAvantConversion;
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
 		{
 			if (!VinAlcRules.EstINAOVisible(estAppliFrance))
 			{
-				return StockCst.TypeColonneEditionAvanceeVisibiliteEnum.Invisible;
+				return StockCst.TypeColonneEditionAvanceeVisibiliteEnum.NonVisible;
 			}
 			return StockCst.TypeColonneEditionAvanceeVisibiliteEnum.Visible;
 		}
@@ -38,7 +38,7 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
 		{
 			if (!estAppliFrance)
 			{
-				return StockCst.TypeColonneEditionAvanceeVisibiliteEnum.Invisible;
+				return StockCst.TypeColonneEditionAvanceeVisibiliteEnum.NonVisible;
 			}
 			return StockCst.TypeColonneEditionAvanceeVisibiliteEnum.Visible;
 		}
@@ -48,7 +48,7 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
 			// The LAP columns are shown only when both flags are true.
 			if (!(estLogicielViticole && estVisibleComptaMat))
 			{
-				return StockCst.TypeColonneEditionAvanceeVisibiliteEnum.Invisible;
+				return StockCst.TypeColonneEditionAvanceeVisibiliteEnum.NonVisible;
 			}
 			return StockCst.TypeColonneEditionAvanceeVisibiliteEnum.Visible;
 		}
@@ -58,7 +58,7 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
 			Requires.NotNull(infoDossier, "infoDossier");
 			if (!infoDossier.EstRegistreDeCave)
 			{
-				return StockCst.TypeColonneEditionAvanceeVisibiliteEnum.Invisible;
+				return StockCst.TypeColonneEditionAvanceeVisibiliteEnum.NonVisible;
 			}
 			return StockCst.TypeColonneEditionAvanceeVisibiliteEnum.Visible;
 		}
