@@ -29,6 +29,9 @@ namespace Lanlavik.Rights
         Both = Allow,
         Accessible = Allow,
         NonModifiable = Read,
+        // Names the stock and product rules give the same rights.
+        Modify = Allow,
+        Mandatory = Allow,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

@@ -289,6 +289,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                 businessResult.AddError(() => produit,
                     BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire,
                         GC.Cuverie.BusinessErrorResCuverie.ErreursCommunesCV.GestionStockObligatoire);
+                        Cuverie.BusinessErrorResCuverie.ErreursCommunesCV.GestionStockObligatoire);
             }
 
             return businessResult;
