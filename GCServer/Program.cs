@@ -108,6 +108,10 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.TypeRegroupementDocumentService),
             typeof(GestionCom.Tiers.ParamGenTiersService),
             typeof(GestionCom.Concerto.ParamConcertoService),
+            typeof(GestionCom.Documents.DocumentEditionStreamingService),
+            typeof(GestionCom.Documents.GratuiteService),
+            typeof(GestionCom.Produits.CodeBarreInfoMultService),
+            typeof(GestionCom.Produits.LotService),
         };
 
         public static int Main()
