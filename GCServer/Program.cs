@@ -90,6 +90,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Parametres.UniteUtilPdtOenoService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ParamChaptalisationService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ParamFonteSucreService),
+            typeof(Lanlavik.GC.Cuverie.Interventions.EcartService),
             typeof(GestionCom.Compta.TypeComptaEcritureQteService),
             typeof(GestionCom.Tiers.ClientChorusProService),
             typeof(GestionCom.Tiers.FoiresSalonsService),

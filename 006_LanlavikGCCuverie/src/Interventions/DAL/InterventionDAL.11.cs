@@ -9,7 +9,7 @@ using System.Text;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Data.Util;
-using Lanlavik.GC.Cuverie.Common;
+using Lanlavik.GC.Common;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.BoitePostale;
 using Lanlavik.GC.Cuverie.ModeleIntervention.DAL;

@@ -16,7 +16,7 @@ using Lanlavik.GC.Common.Rules.VariantesCommunes;
 using Lanlavik.GC.ComptaMat.Contracts;
 using Lanlavik.GC.ComptaMat.DAL;
 using Lanlavik.GC.ComptaMat.Entities;
-using Lanlavik.GC.Cuverie.Common;
+using Lanlavik.GC.Common;
 using Lanlavik.GC.Cuverie.ErrorMessages;
 using Lanlavik.GC.Cuverie.Rapports.DAL;
 using Lanlavik.GC.GestionCom.DAL;
