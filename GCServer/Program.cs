@@ -108,6 +108,9 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.TypeRegroupementDocumentService),
             typeof(GestionCom.Tiers.ParamGenTiersService),
             typeof(GestionCom.Concerto.ParamConcertoService),
+            typeof(GestionCom.Expeditions.ParamEDISocieteService),
+            typeof(GestionCom.Expeditions.ParamExpedService),
+            typeof(GestionCom.GRC.GRCService),
         };
 
         public static int Main()

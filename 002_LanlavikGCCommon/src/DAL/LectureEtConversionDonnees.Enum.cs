@@ -7,9 +7,9 @@ namespace Lanlavik.GC.Common.DAL
     public static partial class LectureEtConversionDonnees
     {
         /// <summary>
-        /// Lit la colonne champ, code d'une valeur de T (EnumValueDescription) ; valeurParDefaut si elle est nulle ou inconnue
+        /// Lit la colonne champ, code d'une valeur de T (EnumValueDescription ; T peut être nullable) ; valeurParDefaut (par défaut celle de T) si elle est nulle ou inconnue
         /// </summary>
-        public static T LitDataReaderEnum<T>(IDataRecord reader, string champ, T valeurParDefaut) where T : struct
+        public static T LitDataReaderEnum<T>(IDataRecord reader, string champ, T valeurParDefaut = default(T))
         {
             string code = LitDataReader<string>(reader, champ, null);
             T valeur;

@@ -32,6 +32,20 @@ namespace Lanlavik.GC.Common.DAL
             commande.SetParam(AlimenterSqlParameterpourJointureTypeTableDomainGuid(liste, nom));
         }
 
+        /// <summary>
+        /// Ajoute à la commande le paramètre table de ce nom portant les identifiants, sans domaine (liste d'identifiants des
+        /// procédures CFGIP : table de type TypeTableGuid du cadre, colonne Value).
+        /// </summary>
+        public static void AlimenterSqlDataRecordCFGIPGuidList(IEnumerable<Guid> liste, string nom, DataAccessCommand commande)
+        {
+            DataAccessTableParameterGuid table = new DataAccessTableParameterGuid(nom);
+            foreach (Guid valeur in liste)
+            {
+                table.AddLine(valeur);
+            }
+            commande.SetParam(table);
+        }
+
         /// <summary>Ajoute à la commande le paramètre table de ce nom portant les entiers.</summary>
         public static void AlimenterSqlDataRecordTypeTableDomainInt(IEnumerable<int> liste, string nom, DataAccessCommand commande)
         {

@@ -56,9 +56,9 @@ namespace Lanlavik.Data.SqlClient
             }
         }
 
-        public object ExecuteScalar()
+        public DataAccessScalarResult ExecuteScalar()
         {
-            return command.ExecuteScalar();
+            return new DataAccessScalarResult(command.ExecuteScalar());
         }
 
         public void Dispose()
@@ -67,10 +67,9 @@ namespace Lanlavik.Data.SqlClient
         }
     }
 
-    /// <summary>What a command that reads no rows did: the number of rows it changed.</summary>
+    /// <summary>What a command that reads no rows did (CommandResult, the number of rows it changed: tiers2/DataAccessResults.cs).</summary>
     public partial class DataAccessCommandResult
     {
-        public int CommandResult { get; set; }
     }
 
     /// <summary>The rows a command reads, column values read by name.</summary>

@@ -77,11 +77,8 @@ namespace Lanlavik.Diagnostics
 
 namespace Lanlavik.Data.SqlClient
 {
-    /// <summary>The outcome of a command run without reading rows; callers hold it in a using block (it holds nothing to release).</summary>
-    public partial class DataAccessCommandResult : IDisposable
+    /// <summary>The outcome of a command run without reading rows (a DataAccessNonQueryResult, disposable: tiers2/DataAccessResults.cs).</summary>
+    public partial class DataAccessCommandResult
     {
-        public void Dispose()
-        {
-        }
     }
 }

@@ -11,13 +11,13 @@ using Lanlavik.Data;
 using Lanlavik.Data.Internal;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Tiers;
-using Lanlavik.GC.GestionCom.Common.Entities;
+using Lanlavik.GC.Common.Entities;
 using Lanlavik.GC.GestionCom.GRC.Odyssey;
 using Lanlavik.GC.GestionCom.Tiers;
 using System.IO;
-using Lanlavik.GC.GestionCom.Common;
+using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Rules;
-using Lanlavik.GC.GestionCom.Common.Rules;
+using Lanlavik.GC.Common.Rules;
 
 namespace Lanlavik.GC.GestionCom.GRC
 {

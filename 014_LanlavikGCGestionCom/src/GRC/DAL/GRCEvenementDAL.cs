@@ -223,9 +223,9 @@ namespace Lanlavik.GC.GestionCom.GRC.DAL
                 }
                 querySQL += DonnerRequeteSQLEvenementRDV(filtre);
             }
-            // Autre, Courrier and EmailManuel all come from GRCAutre. The narrowing to one of them
+            // Autre, Courrier and EMail all come from GRCAutre. The narrowing to one of them
             // is done inside DonnerRequeteSQLEvenementAutre.
-            if (!filtre.TypeEvenement.HasValue || filtre.TypeEvenement == GRCTypeEvenementEnum.Autre || filtre.TypeEvenement == GRCTypeEvenementEnum.Courrier || filtre.TypeEvenement == GRCTypeEvenementEnum.EmailManuel)
+            if (!filtre.TypeEvenement.HasValue || filtre.TypeEvenement == GRCTypeEvenementEnum.Autre || filtre.TypeEvenement == GRCTypeEvenementEnum.Courrier || filtre.TypeEvenement == GRCTypeEvenementEnum.EMail)
             {
                 if (!filtre.TypeEvenement.HasValue)
                 {
@@ -305,7 +305,7 @@ namespace Lanlavik.GC.GestionCom.GRC.DAL
             {
                 querySQL += "AND A.GRCTypeAutreId = 'AUTRE' ";
             }
-            if (filtre.TypeEvenement == GRCTypeEvenementEnum.EmailManuel)
+            if (filtre.TypeEvenement == GRCTypeEvenementEnum.EMail)
             {
                 querySQL += "AND A.GRCTypeAutreId = 'EMAIL' ";
             }

@@ -272,22 +272,22 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL {
                 var nomTable = AlimenterJointures(JointureProviderClientDocumentFiltre.DonnerJointurePourListeArticle());
                 string nomChamp = null;
                 switch (entite.FiltreSurPropriete.FiltreProprieteDocument) {
-                    case TravauxTiersCritereFiltreDocumentEnum.QtaQte:
+                    case TravauxTiersCritereFiltreDocumentEnum.Quantite:
                         nomChamp = "Qt";
                         break;
-                    case TravauxTiersCritereFiltreDocumentEnum.QtaGrat:
+                    case TravauxTiersCritereFiltreDocumentEnum.Quantite2:
                         nomChamp = "Qt2";
                         break;
-                    case TravauxTiersCritereFiltreDocumentEnum.QtaCond:
+                    case TravauxTiersCritereFiltreDocumentEnum.QuantiteUnitaire:
                         nomChamp = "QtUni";
                         break;
-                    case TravauxTiersCritereFiltreDocumentEnum.CA_HT:
+                    case TravauxTiersCritereFiltreDocumentEnum.CAHT:
                         nomChamp = "MtHt";
                         break;
-                    case TravauxTiersCritereFiltreDocumentEnum.MtTtc:
+                    case TravauxTiersCritereFiltreDocumentEnum.CATTC:
                         nomChamp = "MtTtc";
                         break;
-                    case TravauxTiersCritereFiltreDocumentEnum.MtMarg:
+                    case TravauxTiersCritereFiltreDocumentEnum.Marge:
                         nomChamp = "Marge";
                         break;
                     case TravauxTiersCritereFiltreDocumentEnum.NbColis:
@@ -296,10 +296,10 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL {
                     case TravauxTiersCritereFiltreDocumentEnum.Volume:
                         nomChamp = "Volume";
                         break;
-                    case TravauxTiersCritereFiltreDocumentEnum.MtCom:
+                    case TravauxTiersCritereFiltreDocumentEnum.MontantCom:
                         nomChamp = "MtCommi";
                         break;
-                    case TravauxTiersCritereFiltreDocumentEnum.MtEq75:
+                    case TravauxTiersCritereFiltreDocumentEnum.EquivalentBouteilles:
                         nomChamp = "Eq75";
                         break;
                     default:
@@ -310,10 +310,10 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL {
 
                 string inegalite = null;
                 switch (entite.FiltreSurPropriete.FiltreProprieteSupInf) {
-                    case TravauxTiersComparaisonSupInfEnum.Superieur:
+                    case TravauxTiersComparaisonSupInfEnum.SupOuEgal:
                         inegalite = ">=";
                         break;
-                    case TravauxTiersComparaisonSupInfEnum.Inferieur:
+                    case TravauxTiersComparaisonSupInfEnum.InfOuEgal:
                         inegalite = "<=";
                         break;
                     default:

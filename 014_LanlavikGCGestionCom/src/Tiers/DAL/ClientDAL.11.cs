@@ -103,7 +103,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
           // The subset is tied back to the main query through the Tiers Id, so the rows it selects
           // are third parties.
           filtreArticle.AlimenterJointures(
-            new Jointure(alias, "Id", "[CFGIP].[Tiers]", "Id")
+            new[] { new Jointure(alias, "Id", "[CFGIP].[Tiers]", "Id") }
           );
           filtreArticle.CreerRequeteInternal(sbFiltreArticle, null);
 

@@ -8,7 +8,7 @@ using System.Data.SqlClient;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.GestionCom.Common.DAL;
+using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.GestionCom.Tiers.DAL;
 using Lanlavik.GC.GestionCom.Divers.DAL;
 using Lanlavik.GC.Common.DAL;
@@ -87,7 +87,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                         res.Value = new List<ValeurZoneLibreTiers>();
                         while (reader.Read())
                         {
-                            res.Value.Add(CreationZoneLibreAPartirDataReader(reader, TypeZoneLibreTiersEnum.TexteNumerique));
+                            res.Value.Add(CreationZoneLibreAPartirDataReader(reader, TypeZoneLibreTiersEnum.Num));
                         }
                     }
                     if (res.IsSuccess)
@@ -121,7 +121,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                         res.Value = new List<ValeurZoneLibreTiers>();
                         while (reader.Read())
                         {
-                            res.Value.Add(CreationZoneLibreAPartirDataReader(reader, TypeZoneLibreTiersEnum.TexteAlphaNumérique));
+                            res.Value.Add(CreationZoneLibreAPartirDataReader(reader, TypeZoneLibreTiersEnum.Alpha));
                         }
                     }
                     if (res.IsSuccess)

@@ -20,7 +20,7 @@ using Lanlavik.GC.Common.Entities.Geographie;
 using Lanlavik.GC.Common.Entities.Tiers;
 using Lanlavik.GC.Common.Entities.Tiers.QueryEntity;
 using Lanlavik.GC.Common.Rules;
-using Lanlavik.GC.GestionCom.Common;
+using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Entities;
 #endregion
 

@@ -465,9 +465,9 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
         /// <returns>Résultat.</returns>
         public static BusinessResult<bool> ExisteTiersParNomTable(NomTableTiersEnum eNomTable)
         {
-            // Aucun selects no table at all and would build an empty IN list, so it is refused
+            // None selects no table at all and would build an empty IN list, so it is refused
             // before any SQL is built.
-            if (eNomTable == NomTableTiersEnum.Aucun)
+            if (eNomTable == NomTableTiersEnum.None)
             {
                 throw new ArgumentException("NomTable cannot be empty");
             }
