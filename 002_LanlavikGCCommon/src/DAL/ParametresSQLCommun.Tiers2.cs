@@ -22,7 +22,7 @@ namespace Lanlavik.GC.Common.DAL
         {
             public static SqlParameter TelephoneId { get { return new SqlParameter("@TelephoneId", SqlDbType.UniqueIdentifier); } }
 
-            public static SqlParameter TypeTelephoneId { get { return new SqlParameter("@TypeTelephoneId", SqlDbType.NVarChar); } }
+            public static SqlParameter TypeTelephoneId { get { return new SqlParameter("@TypeTelephoneId", SqlDbType.UniqueIdentifier); } }
 
             public static SqlParameter Numero { get { return new SqlParameter("@Numero", SqlDbType.NVarChar); } }
 

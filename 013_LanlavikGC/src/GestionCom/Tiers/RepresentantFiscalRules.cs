@@ -86,7 +86,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // violation is listed.
             if (brSuppressionAutorisee.HasViolations(BusinessErrorKindsGestionCom.RepresentantFiscal.PossedeDocument))
             {
-                Lanlavik.Data.Internal.BusinessViolation violation = brSuppressionAutorisee.Violations.FirstOrDefault(v => v.ErrorKind == BusinessErrorKindsGestionCom.RepresentantFiscal.PossedeDocument);
+                BusinessViolation violation = brSuppressionAutorisee.Violations.FirstOrDefault(v => v.ErrorKind == BusinessErrorKindsGestionCom.RepresentantFiscal.PossedeDocument);
                 if (violation != null)
                 {
                     erreur += violation.Message + Environment.NewLine;
