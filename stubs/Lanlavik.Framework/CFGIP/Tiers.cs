@@ -8,7 +8,6 @@ namespace Lanlavik.CFGIP.General.Tiers
     [DataContract]
     public partial class Entreprise
     {
-        [DataMember] public Guid Id { get; set; }
     }
 
     [DataContract]

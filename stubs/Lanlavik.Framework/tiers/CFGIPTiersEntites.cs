@@ -11,12 +11,10 @@ namespace Lanlavik.CFGIP.General.Tiers
 {
     public partial class PersonnePhysique
     {
-        [DataMember] public Guid Id { get; set; }
         [DataMember] public string Prenom { get; set; }
         [DataMember] public string NomNaissance { get; set; }
         [DataMember] public string CodeInseeCommuneNaissance { get; set; }
         [DataMember] public PersonnePhysiqueDescription Description { get; set; }
-        [DataMember] public Coordonnees Coordonnees { get; set; }
         [DataMember] public TiersExport TiersExport { get; set; }
         [DataMember] public List<CompteBancaire> ComptesBancaires { get; set; }
     }
@@ -35,7 +33,6 @@ namespace Lanlavik.CFGIP.General.Tiers
     {
         [DataMember] public string Siren { get; set; }
         [DataMember] public string NrTvaIntracommunautaire { get; set; }
-        [DataMember] public Coordonnees Coordonnees { get; set; }
         [DataMember] public TiersExport TiersExport { get; set; }
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for the maker's framework (Lanlavik.CFGIP.General.Tiers entities, Lanlavik.Data enum extensions): the
-// members of the CFGIP third-party entities that the GC's Tiers DALs read and write, and the data values of the
+// third party that companies and natural persons are, the members of the CFGIP third-party entities that the GC's Tiers DALs read and write, and the data values of the
 // flags set in a [Flags] enum value.
 using System;
 using System.Collections.Generic;
@@ -8,6 +8,22 @@ using System.Runtime.Serialization;
 
 namespace Lanlavik.CFGIP.General.Tiers
 {
+    /// <summary>A third party of the directory: what a company and a natural person share (their id, their contact details).</summary>
+    [DataContract]
+    public partial class Tiers
+    {
+        [DataMember] public Guid Id { get; set; }
+        [DataMember] public Coordonnees Coordonnees { get; set; }
+    }
+
+    public partial class Entreprise : Tiers
+    {
+    }
+
+    public partial class PersonnePhysique : Tiers
+    {
+    }
+
     public partial class ContactTiers
     {
         /// <summary>The third party the contact person belongs to.</summary>
