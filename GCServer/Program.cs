@@ -115,6 +115,9 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Documents.GratuiteService),
             typeof(GestionCom.Produits.CodeBarreInfoMultService),
             typeof(GestionCom.Produits.LotService),
+            typeof(GestionCom.Expeditions.ParamEDISocieteService),
+            typeof(GestionCom.Expeditions.ParamExpedService),
+            typeof(GestionCom.GRC.GRCService),
         };
 
         public static int Main()
