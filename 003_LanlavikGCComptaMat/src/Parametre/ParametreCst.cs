@@ -5116,7 +5116,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// <summary>
             /// registre Cave Vente
             /// </summary>
-            RegistreCaveVente
+            RegistreCaveVente,
+            // No file shows its code: the entry mode the justification lookup (part 005) tests.
+            Justification
         }
         #endregion
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 using Lanlavik.GC.ComptaMat.Parametre;
+using Lanlavik.GC.ComptaMat.Declarations.SaisieDRMLibCiel;
 
 namespace Lanlavik.GC.ComptaMat.Declarations
 {

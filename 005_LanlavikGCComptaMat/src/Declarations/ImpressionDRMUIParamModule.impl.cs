@@ -9,7 +9,7 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Core.Extensions;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.BusinessErrorResCommon;
+using static Lanlavik.GC.Common.BusinessErrorResCommon;
 using Lanlavik.GC.Common.Lookup;
 using Lanlavik.GC.ComptaMat.Common;
 using Lanlavik.GC.ComptaMat.Common.BusinessErrorResCompta;

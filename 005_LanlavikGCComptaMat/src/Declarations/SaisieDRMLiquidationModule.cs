@@ -25,7 +25,7 @@ using System.ComponentModel;
 using Lanlavik.GC.ComptaMat.Tiers;
 using Lanlavik.GC.ComptaMat.Model;
 using Lanlavik.Threading.Tasks;
-using Lanlavik.GC.Common.Pays;
+using static Lanlavik.GC.Common.Pays;
 using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Productions;
 using Lanlavik.GC.Cuverie.Model;

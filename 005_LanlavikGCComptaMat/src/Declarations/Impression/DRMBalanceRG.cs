@@ -8,7 +8,7 @@ using Lanlavik.GC.ComptaMat.Declarations;
 using Lanlavik.GC.ComptaMat.Documents;
 using Lanlavik.GC.ComptaMat.Mouvements;
 using Lanlavik.GC.ComptaMat.Parametre;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.ComptaMat.UIEntities;
 using Lanlavik.GC.Cuverie;
 using Lanlavik.GC.GestionCom;

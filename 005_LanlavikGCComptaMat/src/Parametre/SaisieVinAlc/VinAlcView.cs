@@ -8,7 +8,7 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Data.PropertyDescription;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.Pays;
+using static Lanlavik.GC.Common.Pays;
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 using Lanlavik.GC.ComptaMat.Parametre.Lookup;
