@@ -55,7 +55,6 @@ namespace Lanlavik.GC.ComptaMat.Archivage { }
 namespace Lanlavik.GC.ComptaMat.BLL.Impression { }
 namespace Lanlavik.GC.ComptaMat.Client { }
 namespace Lanlavik.GC.ComptaMat.Client.Properties { }
-namespace Lanlavik.GC.ComptaMat.Common.BusinessErrorResCompta { }
 namespace Lanlavik.GC.ComptaMat.Contracts.Client { }
 namespace Lanlavik.GC.ComptaMat.Contracts.EntityViews.Parametre { }
 namespace Lanlavik.GC.ComptaMat.Contracts.Services { }

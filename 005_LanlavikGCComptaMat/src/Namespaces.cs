@@ -8,7 +8,6 @@ namespace Lanlavik.GC.Common.UI { }
 namespace Lanlavik.GC.Common.UI.UserControls.Help { }
 namespace Lanlavik.GC.Common.UIServices { }
 namespace Lanlavik.GC.CommonUI { }
-namespace Lanlavik.GC.ComptaMat.Common.Declarations { }
 namespace Lanlavik.GC.ComptaMat.Entities { }
 namespace Lanlavik.GC.ComptaMat.Parametre.Interfaces.Services { }
 namespace Lanlavik.GC.ComptaMat.Rules { }

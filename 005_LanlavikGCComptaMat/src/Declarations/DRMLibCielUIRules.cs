@@ -91,7 +91,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                     LibelleCielSurPortail = drmLibCielUI.LibelleCielSurPortail,
                     LibelleFiscal = drmLibCielUI.LibelleFiscal,
                     DetentionDroitId = drmLibCielUI.DetentionDroitId,
-                    StockFinMoisPrecedent = drmLibCielUI.StockFinMoisPrecedent,
+                    StockFinMoisPrecedent = drmLibCielUI.StockFinMoisPrecedent.GetValueOrDefault(),
                     Degre = drmLibCielUI.Degre
                 };
 

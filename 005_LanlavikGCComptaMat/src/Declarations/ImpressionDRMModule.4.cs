@@ -8,7 +8,6 @@ using System.Windows.Input;
 
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.ComptaMat.Common;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 using Lanlavik.GC.ComptaMat.Declarations.ImpressionDRM;
 using Lanlavik.GC.ComptaMat.Declarations.RegistreAgri;

@@ -11,8 +11,6 @@ using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using static Lanlavik.GC.Common.BusinessErrorResCommon;
 using Lanlavik.GC.Common.Lookup;
-using Lanlavik.GC.ComptaMat.Common;
-using Lanlavik.GC.ComptaMat.Common.BusinessErrorResCompta;
 using Lanlavik.GC.ComptaMat.Contracts.Client;
 using Lanlavik.GC.ComptaMat.Client;
 using Lanlavik.GC.ComptaMat.Contracts;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.ComptaMat.Common.Declarations;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Data;

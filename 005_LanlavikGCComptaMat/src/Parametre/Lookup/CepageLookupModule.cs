@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.ComptaMat.Common.Declarations;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Data;
 

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.ComptaMat.Common.Declarations;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Data;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using Lanlavik.GC.ComptaMat.Declarations;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.ComptaMat.Common.Declarations;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
 using Lanlavik.Data;

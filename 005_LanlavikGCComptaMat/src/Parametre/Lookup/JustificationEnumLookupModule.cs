@@ -3,7 +3,6 @@ using Lanlavik.Windows.Lookups;
 using System.Collections.Generic;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Declarations;
-using Lanlavik.GC.ComptaMat.Common.Declarations;
 using Lanlavik.GC.ComptaMat.Declarations;
 
 namespace Lanlavik.GC.ComptaMat.Parametre.Lookup

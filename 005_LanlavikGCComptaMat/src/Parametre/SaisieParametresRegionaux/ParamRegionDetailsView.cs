@@ -20,7 +20,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametresRegionaux
 	using Lanlavik.GC.ComptaMat.Rules;
 
 	/// <inheritdoc />
-	public class ParamRegionDetailsView : EntityViewBase<Lanlavik.GC.ComptaMat.Rules.ParamRegionDetails>
+	public class ParamRegionDetailsView : EntityViewBase<Lanlavik.GC.ComptaMat.Parametre.ParamRegionDetails>
 	{
 		
 		/// <summary>
