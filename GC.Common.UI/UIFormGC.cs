@@ -1,4 +1,4 @@
-using Lanlavik.Windows;
+using Lanlavik.Progiciel.Windows;
 
 namespace Lanlavik.GC.Common
 {

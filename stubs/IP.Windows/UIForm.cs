@@ -1,9 +1,7 @@
-// Stands in for the maker's application form (Lanlavik.Progiciel.Windows.UIForm, assembly IP.Windows):
-// the framework form (Lanlavik.Windows.UIForm) as the application's screens use it.
-namespace Lanlavik.Progiciel.Windows
-{
-    public partial class UIForm : Lanlavik.Windows.UIForm { }
-}
+// Stands in for the maker's application form (Lanlavik.Progiciel.Windows.UIForm, assembly IP.Windows): the class
+// is built in IW.Windows (stubs/IW.Windows/Host/UIForm.cs, with its other parts there) and forwarded from here,
+// where the screens' XAML looks for it.
+[assembly: System.Runtime.CompilerServices.TypeForwardedTo(typeof(Lanlavik.Progiciel.Windows.UIForm))]
 
 namespace Lanlavik.Progiciel.Windows.Controls.HelpVideos
 {

@@ -52,8 +52,9 @@ namespace Lanlavik.Windows.Host
     public partial class DialogButtonDescription : Button { }
 }
 
-namespace Lanlavik.Windows
+namespace Lanlavik.Progiciel.Windows
 {
+    using Lanlavik.Windows;
     public partial class UIForm
     {
         private readonly Collection<object> _actions = new Collection<object>();

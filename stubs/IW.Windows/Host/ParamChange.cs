@@ -11,6 +11,11 @@ namespace Lanlavik.Windows
         public ParamChangeEventArgs(object param) { Param = param; }
         public object Param { get; private set; }
     }
+}
+
+namespace Lanlavik.Progiciel.Windows
+{
+    using Lanlavik.Windows;
 
     public partial class UIForm
     {

@@ -1,4 +1,5 @@
-// Stands in for the maker's form base (Lanlavik.Windows.UIForm, assembly IW.Windows) and its dialog
+// Stands in for the maker's form base (Lanlavik.Progiciel.Windows.UIForm: the files' XAML names it in assembly IP.Windows,
+// which forwards it here; no file takes a UIForm from Lanlavik.Windows) and its dialog
 // host: a form shows its module (its DataContext) and opens in a modal window with the asked buttons.
 using System.Windows;
 using System.Windows.Controls;
@@ -15,8 +16,9 @@ namespace Lanlavik.Windows.Host
     }
 }
 
-namespace Lanlavik.Windows
+namespace Lanlavik.Progiciel.Windows
 {
+    using Lanlavik.Windows;
     public partial class UIForm : UserControl
     {
         private object _module;

@@ -37,8 +37,9 @@ namespace Lanlavik.Windows.Host
     public delegate void DialogHostButtonClickEventHandler(object sender, DialogHostButtonClickEventArgs e);
 }
 
-namespace Lanlavik.Windows
+namespace Lanlavik.Progiciel.Windows
 {
+    using Lanlavik.Windows;
     using Lanlavik.Windows.Host;
 
     public partial class UIForm

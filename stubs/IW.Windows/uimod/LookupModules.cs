@@ -1,5 +1,5 @@
 // Stands in for the maker's lookup modules (Lanlavik.Windows.Lookups: UICustomLookupModule, EnumLookupModule,
-// UIValueLookupModule, InitializeTrigger; Lanlavik.Windows.Lookups.Internal: UILookupModuleBase, LookupParamsEmpty,
+// UIValueLookupModule, InitializeTrigger; Lanlavik.Windows.Lookups.Internal: UILookupModuleBase, UILookupModuleEntity, LookupParamsEmpty,
 // the per-source LookupEvents): a lookup module holds its search parameters, the items its LoadEntities gives,
 // and the chosen item; opening it for a source (a property description or a control) first raises that source's
 // Initialize handlers so that they fill the parameters.
@@ -23,9 +23,21 @@ namespace Lanlavik.Windows.Lookups.Internal
     public partial class LookupParamsEmpty { }
 
     /// <summary>The entity scope of a lookup module: its parameters.</summary>
-    public partial class LookupOfEntity<TEntity, TParams> where TEntity : class where TParams : class
+    public partial class UILookupModuleEntity<TEntity, TParams> where TEntity : class where TParams : class
     {
         public TParams Params { get; set; }
+
+        /// <summary>A command of a lookup module, declared inside the module's entity scope.</summary>
+        public partial class ViewCommandProperty<TView> : Lanlavik.Windows.Data.Internal.ViewBase<UILookupModuleEntity<TEntity, TParams>>.ViewCommandProperty<TView>
+            where TView : Lanlavik.Windows.Data.Internal.ViewBase<UILookupModuleEntity<TEntity, TParams>>
+        {
+            public ViewCommandProperty(string name, EventHandler<Lanlavik.Windows.Data.PropertyDescription.ViewCommandExecutedEventArgs<TView>> execute)
+                : base(name, execute) { }
+
+            public ViewCommandProperty(string name, EventHandler<Lanlavik.Windows.Data.PropertyDescription.ViewCommandExecutedEventArgs<TView>> execute,
+                EventHandler<Lanlavik.Windows.Data.PropertyDescription.ViewCommandCanExecuteEventArgs<TView>> canExecute)
+                : base(name, execute, canExecute) { }
+        }
     }
 
     /// <summary>The lookup events of one source (a property description or a control).</summary>
@@ -86,7 +98,7 @@ namespace Lanlavik.Windows.Lookups.Internal
         }
     }
 
-    public abstract partial class UILookupModuleBase<TSelf, TEntity, TView, TKey, TParams, TParamsView> : EntityViewBase<LookupOfEntity<TEntity, TParams>>, IUIModule
+    public abstract partial class UILookupModuleBase<TSelf, TEntity, TView, TKey, TParams, TParamsView> : EntityViewBase<UILookupModuleEntity<TEntity, TParams>>, IUIModule
         where TEntity : class where TView : EntityViewBase<TEntity> where TParams : class, new() where TParamsView : EntityViewBase<TParams>
     {
         private static readonly LookupEventsManager<TParams> _lookupEvents = new LookupEventsManager<TParams>();
@@ -95,7 +107,7 @@ namespace Lanlavik.Windows.Lookups.Internal
         protected UILookupModuleBase()
         {
             Items = new ListView<TView>();
-            Entity = new LookupOfEntity<TEntity, TParams> { Params = new TParams() };
+            Entity = new UILookupModuleEntity<TEntity, TParams> { Params = new TParams() };
             Params = EntityViewFactory.Create<TParamsView, TParams>(Entity.Params, this);
         }
 

@@ -124,7 +124,8 @@ namespace Lanlavik.Windows
         }
     }
 
-    public static partial class DialogBox
+    // Internal: the non-WPF parts (001) see it; the WPF parts see IW.Windows's (stubs/IW.Windows/ui015a/DialogBox.cs).
+    internal static partial class DialogBox
     {
         public static void Warning(string message)
         {
