@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.Divers.ConsultationListeArchiveExercice
+namespace Lanlavik.GC.GestionCom.Divers
 {
     public partial class ArchiveExerciceListeUI
     {

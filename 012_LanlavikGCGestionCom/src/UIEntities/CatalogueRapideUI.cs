@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.TPV;
 
-namespace Lanlavik.GC.GestionCom.TPV.Catalogue
+namespace Lanlavik.GC.GestionCom.TPV
 {
     public partial class CatalogueRapideUI
     {

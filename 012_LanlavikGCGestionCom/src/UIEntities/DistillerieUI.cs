@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.Stock.SaisieDistillerie
+namespace Lanlavik.GC.GestionCom.Stock
 {
     public partial class DistillerieUI
     {

@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRecapitulatifReceptionConnecteur
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 {
     public partial class DocumentConnecteurKarnott
     {

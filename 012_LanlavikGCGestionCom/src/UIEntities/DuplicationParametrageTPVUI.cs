@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.TPV.SaisieDuplicationParametrageTPV
+namespace Lanlavik.GC.GestionCom.TPV
 {
     public partial class DuplicationParametrageTPVUI
     {

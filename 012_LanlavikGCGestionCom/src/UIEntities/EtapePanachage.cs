@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.GC.GestionCom.Expeditions;
 
-namespace Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage
+namespace Lanlavik.GC.GestionCom.Expeditions
 {
     public partial class EtapePanachage
     {

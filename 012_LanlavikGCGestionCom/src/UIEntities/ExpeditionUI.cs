@@ -1,10 +1,10 @@
 // GC's own UI entity (Lanlavik GC client): the data that the Expedition screen edits, written from what its view and
 // callers in part 015 read and write.
 using System;
-using Lanlavik.GC.GestionCom.Expeditions.SelectionExpedition;
+using Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition
+namespace Lanlavik.GC.GestionCom.Expeditions
 {
     public partial class ExpeditionUI
     {

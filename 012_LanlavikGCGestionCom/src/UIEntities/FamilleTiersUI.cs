@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.GestionCom.Documents;
 
-namespace Lanlavik.GC.GestionCom.Tiers.SaisieFamilleTiers
+namespace Lanlavik.GC.GestionCom.Tiers
 {
     public partial class FamilleTiersUI
     {

@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.Tiers.SaisieTransporteur
+namespace Lanlavik.GC.GestionCom.Tiers
 {
     public partial class FraisPortTransporteurUI
     {

@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.Documents.SaisieGratuite
+namespace Lanlavik.GC.GestionCom.Documents
 {
     public partial class GratuiteUI
     {

@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.Documents.TracabiliteDocument
+namespace Lanlavik.GC.GestionCom.Documents
 {
     public partial class HistoriqueOperationListeUI
     {

@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.TPV.SaisieIdentificationTPV
+namespace Lanlavik.GC.GestionCom.TPV
 {
     public partial class IdentificationUI
     {

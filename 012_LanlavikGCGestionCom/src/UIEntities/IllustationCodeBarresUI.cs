@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.TPV.SaisieIllustrationCodeBarres
+namespace Lanlavik.GC.GestionCom.TPV
 {
     public partial class IllustationCodeBarresUI
     {

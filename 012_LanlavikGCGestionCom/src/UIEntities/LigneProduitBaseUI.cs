@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.GC.GestionCom.Produits;
 
-namespace Lanlavik.GC.GestionCom.TPV.Catalogue
+namespace Lanlavik.GC.GestionCom.TPV
 {
     public partial class LigneProduitBaseUI
     {

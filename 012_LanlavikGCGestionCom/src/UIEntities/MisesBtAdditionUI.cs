@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.GC.Common.SaisiesMetier;
 
-namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
+namespace Lanlavik.GC.GestionCom.Stock
 {
     public partial class MisesBtAdditionUI
     {

@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.GRC.Views
+namespace Lanlavik.GC.GestionCom.GRC
 {
     public partial class ParamDuplicationCourrierUI
     {

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.GC.GestionCom.Produits;
 
-namespace Lanlavik.GC.GestionCom.Expeditions.SaisieParamExped
+namespace Lanlavik.GC.GestionCom.Expeditions
 {
     public partial class ParamExpedUI
     {

@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.Agenda.Planning.SaisieParamPlanning
+namespace Lanlavik.GC.GestionCom.Agenda.Planning
 {
     public partial class ParamPlanningUI
     {

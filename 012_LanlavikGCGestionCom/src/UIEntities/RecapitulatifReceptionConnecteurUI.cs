@@ -1,7 +1,6 @@
 // GC's own UI entity (Lanlavik GC client): the data that the RecapitulatifReceptionConnecteur screen edits, written from what its view and
 // callers in part 015 read and write.
 using System;
-using Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRecapitulatifReceptionConnecteur;
 using System.Collections.Generic;
 
 namespace Lanlavik.GC.GestionCom.Import.Connecteurs

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.GC.Common;
 
-namespace Lanlavik.GC.GestionCom.Tiers.SaisieNumerosContact
+namespace Lanlavik.GC.GestionCom.Tiers
 {
     public partial class TelephoneUI
     {

@@ -2,8 +2,9 @@
 // callers in part 015 read and write.
 using System;
 using System.Collections.Generic;
+using Lanlavik.GC.GestionCom.Tiers.SaisieTransporteur;
 
-namespace Lanlavik.GC.GestionCom.Tiers.SaisieTransporteur
+namespace Lanlavik.GC.GestionCom.Tiers
 {
     public partial class TrancheQuantiteTarifTransporteurUI
     {
