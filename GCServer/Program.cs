@@ -118,6 +118,8 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Expeditions.ParamEDISocieteService),
             typeof(GestionCom.Expeditions.ParamExpedService),
             typeof(GestionCom.GRC.GRCService),
+            typeof(GestionCom.Stock.MvtStockMetierService),
+            typeof(GestionCom.Stock.ParamMenuStockService),
         };
 
         public static int Main()

@@ -143,7 +143,6 @@ namespace Lanlavik.GC.GestionCom.Prestashop { }
 namespace Lanlavik.GC.GestionCom.Promotion { }
 namespace Lanlavik.GC.GestionCom.Rules.GRC { }
 namespace Lanlavik.GC.GestionCom.Scripter { }
-namespace Lanlavik.GC.GestionCom.Stock.DAL.ParametresSQLStock { }
 namespace Lanlavik.GC.GestionCom.Stock.Journal { }
 namespace Lanlavik.GC.GestionCom.Tiers.Contracts { }
 namespace Lanlavik.GC.GestionCom.Tiers.DAL.FichePaie.SqlProvider { }

@@ -17,10 +17,13 @@ namespace Lanlavik.GC.GestionCom.Stock
         RecoltantCooperateur,
         [EnumValueDescription("RecoltantManipulant", 1)]
         RecoltantManipulant,
-        // Appended: no file shows the codes of the two members below (ParamMenuStockRules reads them); they take the next numbers.
+        // Appended: no file shows the codes of the members below (ParamMenuStockRules reads them); they take the next numbers.
         [EnumValueDescription("VisibiliteParDefaut", 2)]
         VisibiliteParDefaut,
         [EnumValueDescription("VisibiliteParMenus", 3)]
-        VisibiliteParMenus
+        VisibiliteParMenus,
+        // Appended: no file shows its code (ParamMenuStockService reads it); it takes the next number.
+        [EnumValueDescription("Complet", 4)]
+        Complet
     }
 }

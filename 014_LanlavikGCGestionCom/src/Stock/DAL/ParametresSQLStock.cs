@@ -1,6 +1,6 @@
 using System.Data.SqlClient;
 using System.Data;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 
 namespace Lanlavik.GC.GestionCom.Stock.DAL
 {
