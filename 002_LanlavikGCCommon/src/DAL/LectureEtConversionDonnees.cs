@@ -29,7 +29,7 @@ namespace Lanlavik.GC.Common.DAL
         /// <summary>
         /// Lit la colonne champ en texte ; valeurParDefaut si elle est nulle
         /// </summary>
-        public static string LitDataReaderString(IDataRecord reader, string champ, string valeurParDefaut)
+        public static string LitDataReaderString(this IDataRecord reader, string champ, string valeurParDefaut)
         {
             return LitDataReader(reader, champ, valeurParDefaut);
         }

@@ -30,7 +30,6 @@ namespace Lanlavik.Data
         Inconsistency = Error,
         /// <summary>A critical violation: it blocks like an error.</summary>
         Critique = Error,
-        /// <summary>A warning raised by a validation: the same level as Warning.</summary>
     }
 
     [DataContract]

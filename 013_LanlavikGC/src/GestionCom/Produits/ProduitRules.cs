@@ -288,7 +288,6 @@ namespace Lanlavik.GC.GestionCom.Produits
             {
                 businessResult.AddError(() => produit,
                     BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire,
-                        GC.Cuverie.BusinessErrorResCuverie.ErreursCommunesCV.GestionStockObligatoire);
                         Cuverie.BusinessErrorResCuverie.ErreursCommunesCV.GestionStockObligatoire);
             }
 
