@@ -1,4 +1,3 @@
-using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.TPV;
 using Xunit;
 
@@ -7,20 +6,11 @@ namespace LanlavikGC.Tests.Part009
     public class LienBalanceHelperTests
     {
         [Fact]
-        public void TheScaleLinkNeedsBothTheSettingAndTheModule()
+        public void TheScaleLinkIsOffWithoutTheScaleModule()
         {
-            Assert.False(LienBalanceHelper.EstLienBalanceParametreActif());
-            try
-            {
-                ParametersGC.Default.LienBalance.UtiliserBalance = true;
-                Assert.True(LienBalanceHelper.EstLienBalanceParametreActif());
-                // Without the scale module the link stays off.
-                Assert.False(LienBalanceHelper.EstLienBalanceConnecteeActif());
-            }
-            finally
-            {
-                ParametersGC.Default.LienBalance.UtiliserBalance = false;
-            }
+            // The module is checked first; the settings (shared with Part001's settings test) are not read.
+            Assert.False(LienBalanceHelper.EstLienBalanceModuleActif());
+            Assert.False(LienBalanceHelper.EstLienBalanceConnecteeActif());
         }
     }
 }
