@@ -239,3 +239,4 @@ namespace CO.ExternalEntities { }
 // ProduitRules names it in an alias (using ParametreRules = ...) that nothing uses.
 namespace Lanlavik.GC.ComptaMat.Parametre.ParametreRules { }
 namespace Lanlavik.GC.Cuverie.Documents { }
+namespace Lanlavik.CFGIP.BusinessFramework { }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 using Lanlavik.GC.ComptaMat.Parametre;
+using Lanlavik.GC.ComptaMat.Declarations.SaisieDRMLibCiel;
 
 namespace Lanlavik.GC.ComptaMat.Declarations
 {
@@ -90,7 +91,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                     LibelleCielSurPortail = drmLibCielUI.LibelleCielSurPortail,
                     LibelleFiscal = drmLibCielUI.LibelleFiscal,
                     DetentionDroitId = drmLibCielUI.DetentionDroitId,
-                    StockFinMoisPrecedent = drmLibCielUI.StockFinMoisPrecedent,
+                    StockFinMoisPrecedent = drmLibCielUI.StockFinMoisPrecedent.GetValueOrDefault(),
                     Degre = drmLibCielUI.Degre
                 };
 

@@ -29,6 +29,9 @@ namespace Lanlavik.Rights
         Both = Allow,
         Accessible = Allow,
         NonModifiable = Read,
+        // Names the stock and product rules give the same rights.
+        Modify = Allow,
+        Mandatory = Allow,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -126,7 +129,8 @@ namespace Lanlavik.Windows
         }
     }
 
-    public static partial class DialogBox
+    // Internal: the non-WPF parts (001) see it; the WPF parts see IW.Windows's (stubs/IW.Windows/ui015a/DialogBox.cs).
+    internal static partial class DialogBox
     {
         public static void Warning(string message)
         {
