@@ -35,5 +35,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         [EnumMember]
         [EnumValueDescription("Vente", "Vente")]
         Vente,
+        [EnumMember]
+        [EnumValueDescription("Immediate", "Immediate")]
+        Immediate,
+        [EnumMember]
+        [EnumValueDescription("Differee", "Differee")]
+        Differee,
+        [EnumMember]
+        [EnumValueDescription("Interdite", "Interdite")]
+        Interdite,
     }
 }

@@ -1083,7 +1083,20 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Commercialisable : Produit fabriqué éligible à la vente</summary>
             [EnumValueDescription("Commercialisable", (int)TypeCommercialisation.Commercialisable)]
             [EnumMember]
-            Commercialisable = 2
+            Commercialisable = 2,
+
+            // The lot commercialisation kinds below: no file shows their codes (their names stand as codes).
+            [EnumValueDescription("Immediat", (int)TypeCommercialisation.Immediat)]
+            [EnumMember]
+            Immediat = 3,
+
+            [EnumValueDescription("Differe", (int)TypeCommercialisation.Differe)]
+            [EnumMember]
+            Differe = 4,
+
+            [EnumValueDescription("Interdit", (int)TypeCommercialisation.Interdit)]
+            [EnumMember]
+            Interdit = 5
         }
         #endregion
 

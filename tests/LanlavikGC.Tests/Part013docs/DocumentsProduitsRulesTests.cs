@@ -68,6 +68,16 @@ namespace LanlavikGC.Tests.Part013docs
             Assert.True(GcProduits.ProduitRules.ControlerProduitsCuve(produit, enBase, 0).IsSuccess);
         }
 
+        [Fact]
+        public void DeferredLotsMatchOnlyOnTheSameTirageDay()
+        {
+            var differe = new GcProduits.Lot { TypeCommercialisation = StockCst.TypeCommercialisation.Differe, DtTirage = new DateTime(2024, 3, 1, 8, 0, 0) };
+            Assert.True(GcProduits.LotRules.VerifierDateTirageCompatible(differe, new GcProduits.Lot { TypeCommercialisation = StockCst.TypeCommercialisation.Differe, DtTirage = new DateTime(2024, 3, 1, 18, 0, 0) }));
+            Assert.False(GcProduits.LotRules.VerifierDateTirageCompatible(differe, new GcProduits.Lot { TypeCommercialisation = StockCst.TypeCommercialisation.Differe, DtTirage = new DateTime(2024, 3, 2) }));
+            Assert.True(GcProduits.LotRules.VerifierDateTirageCompatible(differe, new GcProduits.Lot { TypeCommercialisation = StockCst.TypeCommercialisation.Immediat }));
+            Assert.Equal(Lanlavik.GC.ComptaMat.Declarations.TypeCommercialisationEnum.Differee, GcProduits.LotRules.ConvertirTypeCommercialisationComptaMat(StockCst.TypeCommercialisation.Differe));
+        }
+
         private class Fournisseur : IDocumentFacturXDataProvider
         {
             public BusinessResult<string> Devise = new BusinessResult<string> { Value = "EUR" };
