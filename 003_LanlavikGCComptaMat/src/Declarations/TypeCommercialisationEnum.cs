@@ -35,6 +35,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         [EnumMember]
         [EnumValueDescription("Vente", "Vente")]
         Vente,
+        // Appended: no file shows the code of the member(s) below; the name stands as the code.
         [EnumMember]
         [EnumValueDescription("Immediate", "Immediate")]
         Immediate,
@@ -43,6 +44,6 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         Differee,
         [EnumMember]
         [EnumValueDescription("Interdite", "Interdite")]
-        Interdite,
+        Interdite
     }
 }
