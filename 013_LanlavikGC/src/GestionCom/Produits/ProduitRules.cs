@@ -288,7 +288,6 @@ namespace Lanlavik.GC.GestionCom.Produits
             {
                 businessResult.AddError(() => produit,
                     BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire,
-                        Cuverie.BusinessErrorResCuverie.ErreursCommunesCV.GestionStockObligatoire);
             }
 
             return businessResult;
