@@ -1,0 +1,12 @@
+// Missing from the first commit, written from its callers (part 006 InventaireDAL, part 013 ContenuListeLookupFilterRules):
+// how a content list shows container groups: no group filter, containers without their groups, or the group members
+// listed besides their group's line.
+namespace Lanlavik.GC.Cuverie.Inventaire
+{
+    public enum FiltreGroupeContenantEnum
+    {
+        AucunGroupeContenant,
+        ContenantsSansGroupes,
+        AvecGroupe
+    }
+}
