@@ -288,6 +288,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             {
                 businessResult.AddError(() => produit,
                     BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire,
+                        Cuverie.BusinessErrorResCuverie.ErreursCommunesCV.GestionStockObligatoire);
             }
 
             return businessResult;
