@@ -120,6 +120,9 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.GRC.GRCService),
             typeof(GestionCom.Stock.MvtStockMetierService),
             typeof(GestionCom.Stock.ParamMenuStockService),
+            typeof(GestionCom.Stock.OrdreFabricationService),
+            typeof(GestionCom.Stock.OrdreFabricationStreamingService),
+            typeof(GestionCom.Stock.EmplacementService),
         };
 
         public static int Main()

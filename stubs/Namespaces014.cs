@@ -12,6 +12,7 @@ namespace IW.Authentification.Contracts { }
 namespace IW.Contracts { }
 namespace IW.Contracts.GC { }
 namespace IW.Entities { }
+namespace IW.GC.GestionCom.Contracts { }
 namespace IW.Licensing { }
 namespace IW.Logging { }
 namespace IW.ServiceModel.Streaming { }
@@ -36,6 +37,7 @@ namespace Lanlavik.CFGIP.Paiement.Entities { }
 namespace Lanlavik.CFGIP.Services.ModeleMessage { }
 namespace Lanlavik.Common.Services { }
 namespace Lanlavik.Concurrency { }
+namespace Lanlavik.Data.Cache { }
 namespace Lanlavik.Data.Common { }
 namespace Lanlavik.Data.Consts { }
 namespace Lanlavik.Data.Database { }
@@ -46,6 +48,7 @@ namespace Lanlavik.Data.Sql.Type { }
 namespace Lanlavik.Data.SqlClient.Extension { }
 namespace Lanlavik.Data.UnitTesting { }
 namespace Lanlavik.Entities.CollectionsData { }
+namespace Lanlavik.Fwk.DataAccess.SqlClient { }
 namespace Lanlavik.GC.APKEY { }
 namespace Lanlavik.GC.Affaires.Contracts { }
 namespace Lanlavik.GC.BusinessRules { }
@@ -56,6 +59,7 @@ namespace Lanlavik.GC.Common.Configuration { }
 namespace Lanlavik.GC.Common.Consts { }
 namespace Lanlavik.GC.Common.Contract { }
 namespace Lanlavik.GC.Common.Culture { }
+namespace Lanlavik.GC.Common.DAL.SQL { }
 namespace Lanlavik.GC.Common.DTO { }
 namespace Lanlavik.GC.Common.Dal { }
 namespace Lanlavik.GC.Common.Description { }
@@ -143,6 +147,7 @@ namespace Lanlavik.GC.GestionCom.Prestashop { }
 namespace Lanlavik.GC.GestionCom.Promotion { }
 namespace Lanlavik.GC.GestionCom.Rules.GRC { }
 namespace Lanlavik.GC.GestionCom.Scripter { }
+namespace Lanlavik.GC.GestionCom.Stock.EntitiesInternals { }
 namespace Lanlavik.GC.GestionCom.Stock.Journal { }
 namespace Lanlavik.GC.GestionCom.Tiers.Contracts { }
 namespace Lanlavik.GC.GestionCom.Tiers.DAL.FichePaie.SqlProvider { }
@@ -155,6 +160,7 @@ namespace Lanlavik.GC.GestionCom.Tresorerie { }
 namespace Lanlavik.GC.GestionCom.UniversMateriels.DAL { }
 namespace Lanlavik.GC.GestionCom.UniversMateriels.DAL.DatasMaterielsVue { }
 namespace Lanlavik.GC.GestionCom.UniversMateriels.Rules { }
+namespace Lanlavik.GC.Gestioncom.ExternalEntities { }
 namespace Lanlavik.GC.Patrimoine.IPP.GC { }
 namespace Lanlavik.GC.Prestation.Contrats { }
 namespace Lanlavik.GC.Quotas.Contracts { }
@@ -172,10 +178,9 @@ namespace Lanlavik.Licensing { }
 namespace Lanlavik.Progiciel.Data.SqlClient { }
 namespace Lanlavik.Progiciel.Treatment { }
 namespace Lanlavik.Runtime.Reflection { }
+namespace Lanlavik.ServiceModel.Serialization { }
 namespace Lanlavik.Services { }
 namespace Lanlavik.Utils { }
 namespace Tools.IW.GC { }
 namespace Tools.IW.GC.Logging { }
 namespace Tools.Transac.GC { }
-namespace Lanlavik.Data.Cache { }
-namespace Lanlavik.Fwk.DataAccess.SqlClient { }

@@ -9,7 +9,7 @@ using Lanlavik.GC.ComptaMat.Declarations;
 using Lanlavik.GC.ComptaMat.Declarations.DAL;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.ComptaMat.Parametre.DAL;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.Csm.Session;
 using Lanlavik.GC.GestionCom.Declarations;
 using Lanlavik.GC.GestionCom.Produits;

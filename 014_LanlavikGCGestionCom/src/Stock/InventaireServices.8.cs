@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lanlavik.ApplicationResources;
+using static Lanlavik.ApplicationResources;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.Declarations;

@@ -41,7 +41,7 @@ using Lanlavik.GC.ComptaMat.Contracts.Simulation.DonneesEntree;
 using Lanlavik.GC.Cuverie.Interventions.Rules;
 
 using System.Transactions;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.Cuverie.Parametres;
 
 namespace Lanlavik.GC.GestionCom.Stock

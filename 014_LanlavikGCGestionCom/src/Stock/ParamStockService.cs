@@ -2,7 +2,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Divers;
 using Lanlavik.GC.ComptaMat.Parametre;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.GestionCom.Stock.DAL;
 using Lanlavik.GC.GestionCom.Stock.Entities;
 using Lanlavik.Progiciel.Data.Treatment;

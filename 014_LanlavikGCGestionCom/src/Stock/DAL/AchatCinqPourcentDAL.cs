@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.DAL;
 
 namespace Lanlavik.GC.GestionCom.Stock.DAL

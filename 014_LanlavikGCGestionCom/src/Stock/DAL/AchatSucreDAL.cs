@@ -5,7 +5,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.ComptaMat.Rules;
 using Lanlavik.GC.GestionCom.Produits.DAL;
-using Lanlavik.GC.GestionCom.Produits.ProduitCst;
+using static Lanlavik.GC.GestionCom.Produits.ProduitCst;
 using Lanlavik.GC.GestionCom.Tiers.Entities;
 using Lanlavik.GC.GestionCom.Stock.Entities;
 using Lanlavik.GC.GestionCom.Stock.Rules;

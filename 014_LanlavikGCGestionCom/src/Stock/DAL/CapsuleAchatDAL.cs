@@ -7,7 +7,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
     using Lanlavik.GC.ComptaMat.Declarations;
     using Lanlavik.GC.ComptaMat.Parametre;
     using Lanlavik.GC.ComptaMat.Parametre.DAL;
-    using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+    using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
     using Lanlavik.GC.GestionCom.Produits.DAL;
     using Lanlavik.GC.GestionCom.Tiers.DAL;
     using System;

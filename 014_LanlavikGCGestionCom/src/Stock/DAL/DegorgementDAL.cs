@@ -10,7 +10,7 @@ using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.Cuverie.Produits;
 using Lanlavik.GC.ParametreLocalisation;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.Common.SaisiesMetier;
 using Lanlavik.GC.GestionCom.Produits;

@@ -4,7 +4,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
     using Lanlavik.Data.Internal;
     using Lanlavik.Data.SqlClient;
     using Lanlavik.GC.Common;
-    using Lanlavik.GC.Common.CommonCst;
+    using static Lanlavik.GC.Common.CommonCst;
     using Lanlavik.GC.Common.DAL;
     using Lanlavik.GC.GestionCom.Entities;
     using Lanlavik.Progiciel;

@@ -6,7 +6,7 @@ using Lanlavik.GC.GestionCom.Produits;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Lanlavik.GC.Common.CommonCst;
+using static Lanlavik.GC.Common.CommonCst;
 
 namespace Lanlavik.GC.GestionCom.Stock.DAL
 {

@@ -6,7 +6,7 @@ using System.Text;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
-using Lanlavik.GC.Common.BusinessErrorKindsCommon;
+using static Lanlavik.GC.Common.BusinessErrorKindsCommon;
 using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.ComptaMat.Parametre.DAL;
