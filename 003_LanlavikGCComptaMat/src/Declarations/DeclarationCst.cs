@@ -72,6 +72,17 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             SortieAutreQualiteVin = 23,
             [EnumValueDescription("EAQUA", "EAQUA")]
             EntreeAutreQualiteVin = 24,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("Entree", "Entree")]
+            Entree,
+            [EnumValueDescription("Sortie", "Sortie")]
+            Sortie,
+            [EnumValueDescription("Cession", "Cession")]
+            Cession,
+            [EnumValueDescription("SortieCession", "SortieCession")]
+            SortieCession,
+            [EnumValueDescription("Reserve", "Reserve")]
+            Reserve
         }
 
         /// <summary>

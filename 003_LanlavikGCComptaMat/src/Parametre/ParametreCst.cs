@@ -1705,7 +1705,20 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             PaiementDroit,
             [EnumMember]
             [EnumValueDescription("CapsuleEnLivv", "CapsuleEnLivv")]
-            CapsuleEnLivv
+            CapsuleEnLivv,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("Klopfung", "Klopfung")]
+            Klopfung,
+            [EnumMember]
+            [EnumValueDescription("MiseEnBouteille", "MiseEnBouteille")]
+            MiseEnBouteille,
+            [EnumMember]
+            [EnumValueDescription("PaiementEnlevement", "PaiementEnlevement")]
+            PaiementEnlevement,
+            [EnumMember]
+            [EnumValueDescription("Sortie", "Sortie")]
+            Sortie
         };
         #endregion
 
@@ -3517,7 +3530,41 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // Appended: no file shows the code of the member(s) below; the name stands as the code.
             [EnumMember]
             [EnumValueDescription("SuppVin", "SuppVin")]
-            SuppVin
+            SuppVin,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("AchatChai", "AchatChai")]
+            AchatChai,
+            [EnumMember]
+            [EnumValueDescription("ReintegrationChai", "ReintegrationChai")]
+            ReintegrationChai,
+            [EnumMember]
+            [EnumValueDescription("TrfChai", "TrfChai")]
+            TrfChai,
+            [EnumMember]
+            [EnumValueDescription("Ventechai", "Ventechai")]
+            Ventechai,
+            [EnumMember]
+            [EnumValueDescription("Amont_Annulation", "Amont_Annulation")]
+            Amont_Annulation,
+            [EnumMember]
+            [EnumValueDescription("Amont_Destruction", "Amont_Destruction")]
+            Amont_Destruction,
+            [EnumMember]
+            [EnumValueDescription("Amont_Manquants", "Amont_Manquants")]
+            Amont_Manquants,
+            [EnumMember]
+            [EnumValueDescription("Amont_Perte", "Amont_Perte")]
+            Amont_Perte,
+            [EnumMember]
+            [EnumValueDescription("Amont_Surplus", "Amont_Surplus")]
+            Amont_Surplus,
+            [EnumMember]
+            [EnumValueDescription("Amont_Echantillon", "Amont_Echantillon")]
+            Amont_Echantillon,
+            [EnumMember]
+            [EnumValueDescription("Amont_EstomperVolume", "Amont_EstomperVolume")]
+            Amont_EstomperVolume
         };
         #endregion
 
@@ -3673,7 +3720,26 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Im,
             [EnumMember]
             [EnumValueDescription("OP", "OP")]
-            OP
+            OP,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("Normal", "Normal")]
+            Normal,
+            [EnumMember]
+            [EnumValueDescription("Physique", "Physique")]
+            Physique,
+            [EnumMember]
+            [EnumValueDescription("General", "General")]
+            General,
+            [EnumMember]
+            [EnumValueDescription("Transformation", "Transformation")]
+            Transformation,
+            [EnumMember]
+            [EnumValueDescription("_Declar_Production", "_Declar_Production")]
+            _Declar_Production,
+            [EnumMember]
+            [EnumValueDescription("_Traitement_Oeno", "_Traitement_Oeno")]
+            _Traitement_Oeno
         };
         #endregion
 
@@ -3752,6 +3818,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumValueDescription("MVTDIVERS", "MVTDIVERS")]
             MvtDivers,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("Autre", "Autre")]
+            Autre,
+            [EnumValueDescription("Reception", "Reception")]
+            Reception,
+            [EnumValueDescription("Recolte", "Recolte")]
+            Recolte
 
         }
         #endregion
@@ -4227,7 +4300,24 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             RaisonnementAchatVente,
             [EnumMember]
             [EnumValueDescription("Retombé", "Retombé")]
-            Retombé
+            Retombé,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("CollageCuverie", "CollageCuverie")]
+            CollageCuverie,
+            [EnumMember]
+            [EnumValueDescription("CoupageCuverie", "CoupageCuverie")]
+            CoupageCuverie,
+            [EnumMember]
+            [EnumValueDescription("TAVN", "TAVN")]
+            TAVN,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("_Mout_Permesente", "_Mout_Permesente")]
+            _Mout_Permesente,
+            [EnumMember]
+            [EnumValueDescription("_Non_Produit", "_Non_Produit")]
+            _Non_Produit
         }
         #endregion
 
@@ -4454,7 +4544,65 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             JA,
             [EnumMember]
             [EnumValueDescription("EdC", "EdC")]
-            EdC
+            EdC,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("GARP", "GARP")]
+            GARP,
+            [EnumMember]
+            [EnumValueDescription("GP", "GP")]
+            GP,
+            [EnumMember]
+            [EnumValueDescription("MoutMutage", "MoutMutage")]
+            MoutMutage,
+            [EnumMember]
+            [EnumValueDescription("MoutMutage_4eme_gamme", "MoutMutage_4eme_gamme")]
+            MoutMutage_4eme_gamme,
+            [EnumMember]
+            [EnumValueDescription("ConformiteDegommageTartrique", "ConformiteDegommageTartrique")]
+            ConformiteDegommageTartrique,
+            [EnumMember]
+            [EnumValueDescription("Acidification_Desacidification", "Acidification_Desacidification")]
+            Acidification_Desacidification,
+            [EnumMember]
+            [EnumValueDescription("ESLitige", "ESLitige")]
+            ESLitige,
+            [EnumMember]
+            [EnumValueDescription("ReintegrationLitige", "ReintegrationLitige")]
+            ReintegrationLitige,
+            [EnumMember]
+            [EnumValueDescription("Reintegration", "Reintegration")]
+            Reintegration,
+            [EnumMember]
+            [EnumValueDescription("E", "E")]
+            E,
+            [EnumMember]
+            [EnumValueDescription("S", "S")]
+            S,
+            [EnumMember]
+            [EnumValueDescription("Produit", "Produit")]
+            Produit,
+            [EnumMember]
+            [EnumValueDescription("ProduitInverse", "ProduitInverse")]
+            ProduitInverse,
+            [EnumMember]
+            [EnumValueDescription("Reg14", "Reg14")]
+            Reg14,
+            [EnumMember]
+            [EnumValueDescription("Reg15", "Reg15")]
+            Reg15,
+            [EnumMember]
+            [EnumValueDescription("Reg16", "Reg16")]
+            Reg16,
+            [EnumMember]
+            [EnumValueDescription("Reg17", "Reg17")]
+            Reg17,
+            [EnumMember]
+            [EnumValueDescription("Reg18", "Reg18")]
+            Reg18,
+            [EnumMember]
+            [EnumValueDescription("Reg23", "Reg23")]
+            Reg23
         }
         #endregion
 
@@ -4845,7 +4993,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             CapsuleClientPersonnalisee,
             [EnumMember]
             [EnumValueDescription("CapsuleSortie", "CapsuleSortie")]
-            CapsuleSortie
+            CapsuleSortie,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("Dechet", "Dechet")]
+            Dechet
         };
         #endregion
 
@@ -4931,7 +5083,23 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // Appended: no file shows the code of the member(s) below; the name stands as the code.
             [EnumMember]
             [EnumValueDescription("Aucun", "Aucun")]
-            Aucun
+            Aucun,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("Sac", "Sac")]
+            Sac,
+            [EnumMember]
+            [EnumValueDescription("Capsule", "Capsule")]
+            Capsule,
+            [EnumMember]
+            [EnumValueDescription("Carton", "Carton")]
+            Carton,
+            [EnumMember]
+            [EnumValueDescription("Cave", "Cave")]
+            Cave,
+            [EnumMember]
+            [EnumValueDescription("CuveVrac", "CuveVrac")]
+            CuveVrac
         }
         #endregion
 
@@ -5305,7 +5473,32 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             SortieAcquitte,
             [EnumMember]
             [EnumValueDescription("SortieApposition", "SortieApposition")]
-            SortieApposition
+            SortieApposition,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("Etablissement", "Etablissement")]
+            Etablissement,
+            [EnumMember]
+            [EnumValueDescription("Sortie", "Sortie")]
+            Sortie,
+            [EnumMember]
+            [EnumValueDescription("Justificatif", "Justificatif")]
+            Justificatif,
+            [EnumMember]
+            [EnumValueDescription("Declaration", "Declaration")]
+            Declaration,
+            [EnumMember]
+            [EnumValueDescription("AcquitSus", "AcquitSus")]
+            AcquitSus,
+            [EnumMember]
+            [EnumValueDescription("ExportCeeAcciseEu", "ExportCeeAcciseEu")]
+            ExportCeeAcciseEu,
+            [EnumMember]
+            [EnumValueDescription("ExportHorsCeeAccise", "ExportHorsCeeAccise")]
+            ExportHorsCeeAccise,
+            [EnumMember]
+            [EnumValueDescription("LivraisonHorsFranceHorsCe", "LivraisonHorsFranceHorsCe")]
+            LivraisonHorsFranceHorsCe
         }
         #endregion
 
@@ -5340,6 +5533,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             TitreFabricationAlcool,
             [EnumValueDescription("Relogement", "Relogement")]
             Relogement,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("GestionCommerciale", "GestionCommerciale")]
+            GestionCommerciale
         }
         #endregion
 

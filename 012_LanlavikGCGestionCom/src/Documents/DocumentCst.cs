@@ -265,6 +265,9 @@ namespace Lanlavik.GC.GestionCom.Documents
             ProprietaireMarchandise,
             [EnumValueDescription("4", "4")]
             Autre,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("Aucun", "Aucun")]
+            Aucun
         }
 
         
@@ -281,7 +284,16 @@ namespace Lanlavik.GC.GestionCom.Documents
             [EnumValueDescription("ENREG", "ENREG")]
             OE,                        
             [EnumValueDescription("NONEN", "NONEN")]
-            ONE,            
+            ONE,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("Ce", "Ce")]
+            Ce,
+            [EnumValueDescription("HorsCe", "HorsCe")]
+            HorsCe,
+            [EnumValueDescription("HorsTerritoire", "HorsTerritoire")]
+            HorsTerritoire,
+            [EnumValueDescription("Travailleur", "Travailleur")]
+            Travailleur            
         }        
 
         /// <summary>
@@ -296,6 +308,9 @@ namespace Lanlavik.GC.GestionCom.Documents
             Heure,
             [EnumValueDescription("A", "A")]
             Autre,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("Aucun", "Aucun")]
+            Aucun
         }
 
         public static class LieuTaxationCode
@@ -428,6 +443,21 @@ namespace Lanlavik.GC.GestionCom.Documents
             Casse = 4194304,
             [EnumValueDescription("VentevracFiscal", "VentevracFiscal")]
             VentevracFiscal = 8388608,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("BonDemandeArticDest", "BonDemandeArticDest")]
+            BonDemandeArticDest = 16777216,
+            [EnumValueDescription("Production", "Production")]
+            Production = 33554432,
+            [EnumValueDescription("FactureEsp", "FactureEsp")]
+            FactureEsp = 67108864,
+            [EnumValueDescription("DI", "DI")]
+            DI = 134217728,
+            [EnumValueDescription("TE", "TE")]
+            TE = 268435456,
+            [EnumValueDescription("TP", "TP")]
+            TP = 536870912,
+            [EnumValueDescription("IE", "IE")]
+            IE = 1073741824
         }
 
 

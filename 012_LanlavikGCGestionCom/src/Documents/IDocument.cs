@@ -136,6 +136,17 @@ namespace Lanlavik.GC.GestionCom.Documents
         Exportation = 5,
 
         [Lanlavik.Data.EnumValueDescription("7", "7")]
-        DestinationInconnue = 6
+        DestinationInconnue = 6,
+        // Appended: no file shows the code of the member(s) below; the name stands as the code.
+        [Lanlavik.Data.EnumValueDescription("ExportCee", "ExportCee")]
+        ExportCee,
+        [Lanlavik.Data.EnumValueDescription("ExportCeeHorsEurope", "ExportCeeHorsEurope")]
+        ExportCeeHorsEurope,
+        [Lanlavik.Data.EnumValueDescription("LivraisonHorsFrance", "LivraisonHorsFrance")]
+        LivraisonHorsFrance,
+        [Lanlavik.Data.EnumValueDescription("LivraisonHorsCee", "LivraisonHorsCee")]
+        LivraisonHorsCee,
+        [Lanlavik.Data.EnumValueDescription("LivraisonHorsTerritoire", "LivraisonHorsTerritoire")]
+        LivraisonHorsTerritoire
     }
 }

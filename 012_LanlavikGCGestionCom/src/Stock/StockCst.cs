@@ -1120,7 +1120,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             Interne = 7,
             [EnumValueDescription("Externe", (int)TypeCommercialisation.Externe)]
             [EnumMember]
-            Externe = 8
+            Externe = 8,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumMember]
+            [EnumValueDescription("Inconnu", (int)TypeCommercialisation.Inconnu)]
+            Inconnu = 9
         }
         #endregion
 

@@ -15,6 +15,8 @@ namespace Lanlavik.Data
         Error,
         /// <summary>The same level as Error, under the name some callers use.</summary>
         ERREUR = Error,
+        /// <summary>An error raised at once: counts as Error (the result is not a success).</summary>
+        Immediate = Error,
         /// <summary>A blocking error: counts as Error (the result is not a success).</summary>
         FatalError = Error,
         /// <summary>A business rule broken; it blocks like an error.</summary>

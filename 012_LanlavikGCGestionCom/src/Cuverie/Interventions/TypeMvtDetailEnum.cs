@@ -30,6 +30,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
         LotObtenu,
         BVD,
         Soutirage,
-        RetourDoseuse, // no file shows its code
+        RetourDoseuse, // no file shows its code,
+        // Appended: no file shows the code of the member(s) below; the name stands as the code.
+        [EnumValueDescription("EntreeStock", "EntreeStock")]
+        EntreeStock
     }
 }

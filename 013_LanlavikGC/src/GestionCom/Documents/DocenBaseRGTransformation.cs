@@ -781,12 +781,12 @@ namespace Lanlavik.GC.GestionCom.Documents
         {
             // Starts from Aucun and ORs one flag per recognised field. Duplicate fields add
             // nothing, and an empty list returns Aucun.
-            DocumentChargementEnum chargement = DocumentChargementEnum.Aucun;
+            DocumentChargementEnum chargement = DocumentChargementEnum.None;
             foreach (RGChampBase chp in champs)
             {
                 // The document date maps to Livre.
                 if (String.Equals(chp.NomId, DocenBaseRGChampCst.Dt, StringComparison.OrdinalIgnoreCase))
-                    chargement |= DocumentChargementEnum.Livre;
+                    chargement |= DocumentChargementEnum.DocumentLivraison;
 
                 //Juste Informations
                 else if ((String.Equals(chp.NomId, DocenBaseRGChampCst.DtLiv, StringComparison.OrdinalIgnoreCase)) ||
@@ -800,7 +800,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                     (String.Equals(chp.NomId, DocenBaseRGChampCst.Commentaire, StringComparison.OrdinalIgnoreCase)) ||
                     (String.Equals(chp.NomId, DocenBaseRGChampCst.ArticleCommentaire, StringComparison.OrdinalIgnoreCase)) ||
                     (String.Equals(chp.NomId, DocenBaseRGChampCst.CommentaireInterne, StringComparison.OrdinalIgnoreCase)))
-                    chargement |= DocumentChargementEnum.Entete;
+                    chargement |= DocumentChargementEnum.DocumentBase;
 
                 //Juste Synthese
                 else if ((String.Equals(chp.NomId, DocenBaseRGChampCst.NbColis, StringComparison.OrdinalIgnoreCase)) ||
@@ -814,11 +814,11 @@ namespace Lanlavik.GC.GestionCom.Documents
                     (String.Equals(chp.NomId, DocenBaseRGChampCst.MontantTTC, StringComparison.OrdinalIgnoreCase)) ||
                     (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrLivTypePort, StringComparison.OrdinalIgnoreCase)) ||
                     (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrLivTypePortLibelle, StringComparison.OrdinalIgnoreCase)))
-                    chargement |= DocumentChargementEnum.Synthese;
+                    chargement |= DocumentChargementEnum.DocumentSynthese;
 
                 //Juste Transporteur
                 else if (String.Equals(chp.NomId, DocenBaseRGChampCst.TransporteurId, StringComparison.OrdinalIgnoreCase))
-                    chargement |= DocumentChargementEnum.Tiers;
+                    chargement |= DocumentChargementEnum.DocumentTiers;
 
                 //Juste AdresseLivraison
                 else if ((String.Equals(chp.NomId, DocenBaseRGChampCst.AdrLivTitre, StringComparison.OrdinalIgnoreCase)) ||
@@ -837,13 +837,13 @@ namespace Lanlavik.GC.GestionCom.Documents
                     (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrLivTitreLibelle, StringComparison.OrdinalIgnoreCase)) ||
                     (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrLivPaysLibelle, StringComparison.OrdinalIgnoreCase)) ||
                     (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrLivAdresseListe, StringComparison.OrdinalIgnoreCase)))
-                    chargement |= DocumentChargementEnum.AdresseLivraison;
+                    chargement |= DocumentChargementEnum.DocumentAdresseLivraison;
 
                 //Juste AdresseFacturation
                 else if ((String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacAdresseComplete, StringComparison.OrdinalIgnoreCase)) ||
                     (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacTitreLib, StringComparison.OrdinalIgnoreCase)) ||
                     (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacEmail, StringComparison.OrdinalIgnoreCase)))
-                    chargement |= DocumentChargementEnum.AdresseFacturation;
+                    chargement |= DocumentChargementEnum.DocumentAdresseFacturation;
 
                 //Juste DocumentLivraison
                 else if ((String.Equals(chp.NomId, DocenBaseRGChampCst.RemarqueLivraison, StringComparison.OrdinalIgnoreCase)) ||
@@ -852,11 +852,11 @@ namespace Lanlavik.GC.GestionCom.Documents
 
                 //Juste le tiers livré
                 else if ((String.Equals(chp.NomId, DocenBaseRGChampCst.AdrLivTiers, StringComparison.OrdinalIgnoreCase)))
-                    chargement |= DocumentChargementEnum.Tiers;
+                    chargement |= DocumentChargementEnum.DocumentTiers;
 
                 //Divers
                 else if (String.Equals(chp.NomId, DocenBaseRGChampCst.SocieteAdresseSansLeNom, StringComparison.OrdinalIgnoreCase))
-                    chargement |= DocumentChargementEnum.Livre; // pas l'adresse elle-même, mais ce qui est nécessaire pour la déterminer
+                    chargement |= DocumentChargementEnum.DocumentLivraison; // pas l'adresse elle-même, mais ce qui est nécessaire pour la déterminer
             }
             // A combination of flags, one per part the selected fields read.
             return chargement;

@@ -349,7 +349,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                         if (docDetailATransformer.Degre.HasValue)
                             mvtStockDetail.Degre = docDetailATransformer.Degre.Value;
 
-                        ParametreCst.MvtComptaMatSens sensMvt = (string.Equals(sensMvtStock, StockCst.MvtStockSensCode.Entree, StringComparison.Ordinal)) ? (ParametreCst.MvtComptaMatSens.ENTREE) : (ParametreCst.MvtComptaMatSens.SORTIE);
+                        ParametreCst.MvtComptaMatSens sensMvt = (string.Equals(sensMvtStock, StockCst.MvtStockSensCode.Entree, StringComparison.Ordinal)) ? (ParametreCst.MvtComptaMatSens.Entree) : (ParametreCst.MvtComptaMatSens.Sortie);
                         mvtStockDetail.DetentionDroitId = DeterminerDetentionDroit(docATransformer.TypeDocument, sensMvt, docATransformer, docDetailATransformer, fournisseurDonnees);
                         mvtStockDetail.EmbalId = docDetailATransformer.EmballageId;
                         // On a transfer, if the target depot and company have no bonded warehouse,
@@ -475,7 +475,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                             {
                                 // With a bonded warehouse on the source depot, receptions,
                                 // productions and automatic bulk outputs are always synchronised.
-                                if ((docATransformer.TypeDocument == DocumentCst.TypeDocumentEnum.Reception || docATransformer.TypeDocument == DocumentCst.TypeDocumentEnum.Production) || estVracAuto)
+                                if ((docATransformer.TypeDocument == DocumentCst.TypeDocumentEnum.LivraisonAchat || docATransformer.TypeDocument == DocumentCst.TypeDocumentEnum.Production) || estVracAuto)
                                     etatSynchroId = StockCst.EtatSynchroMvtStock.ASync;
                                 else if (DocumentRules.EstTypeDocumentASynchroniserPourControleConditionnement(docATransformer.TypeDocument))
                                     etatSynchroId = DocumentRules.RecupererEtatSynchroIdSuivantConditionnement(condi, docDetailATransformer.Volume);

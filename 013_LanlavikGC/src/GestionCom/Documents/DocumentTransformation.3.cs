@@ -676,8 +676,8 @@ namespace Lanlavik.GC.GestionCom.Documents
                 // Cas des dépôts sans entrepot Esp
                 // Jira Coala 292 (T 6789):
                 // Ajout du controle des dépôts passés ou reçus en mode ESP s'il y a des opérations pendant la période
-                if ((docATransformer.TypeDocument.HasFlag(DocumentCst.TypeDocumentEnum.Reception)
-                        || docATransformer.TypeDocument.HasFlag(DocumentCst.TypeDocumentEnum.LivraisonClient))
+                if ((docATransformer.TypeDocument.HasFlag(DocumentCst.TypeDocumentEnum.LivraisonAchat)
+                        || docATransformer.TypeDocument.HasFlag(DocumentCst.TypeDocumentEnum.Livraison))
                         && entrCourant != null && (entrCourant.EntrepotEsp == null))
                 {
                         // A reception or customer delivery from a warehouse with no Esp warehouse

@@ -84,7 +84,7 @@ using System.Collections.Generic;
                         // Transfert de dépôt vrac en sortie,
                         // on ajoute les documents de transfert
                         if (sensMvtComptaMat == ParametreCst.MvtComptaMatSens.Sortie &&
-                            docATransformer.TypeDocument == DocumentCst.TypeDocumentEnum.BonTransfert)
+                            docATransformer.TypeDocument == DocumentCst.TypeDocumentEnum.TransfertDepot)
                         {
                             // On a transfer note leaving stock, a second, entry-side line is built
                             // for the destination. It is parented to the exit line created just
@@ -338,7 +338,7 @@ using System.Collections.Generic;
             // note, take priority over the sale, purchase and transfer natures. If no test
             // matches, the nature is not set.
             if (DocumentRules.EstTypeDocumentGenerantReintegration(docATransformer.TypeDocument, estPourReintegration) ||
-                (docATransformer.TypeDocument.HasFlag(DocumentCst.TypeDocumentEnum.BonTransfert)
+                (docATransformer.TypeDocument.HasFlag(DocumentCst.TypeDocumentEnum.TransfertDepot)
                 && sensMvtComptaMat == ParametreCst.MvtComptaMatSens.Entree))
             {
                 mvtComptaMatDetail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue<ParametreCst.MvtComptaMatNature>(ParametreCst.MvtComptaMatNature.ReintegrationChai);
@@ -411,8 +411,8 @@ using System.Collections.Generic;
                         if (entrFiscOrigine == null || !GuidHelper.IsEqual(entrFiscDest.Id, entrFiscOrigine.Id))
                         {
                             // cas CRD tiers
-                            if (entrFiscDest.StatutDeclarant == ParametreCst.StatutDeclarantEnum.Entreposeur ||
-                              (entrFiscDest.StatutDeclarant != ParametreCst.StatutDeclarantEnum.Entreposeur && entrFiscOrigine == null))
+                            if (entrFiscDest.StatutDeclarant == ParametreCst.StatutDeclarantEnum.Entrepositaire ||
+                              (entrFiscDest.StatutDeclarant != ParametreCst.StatutDeclarantEnum.Entrepositaire && entrFiscOrigine == null))
                             {
                                 // on vérifie si c'est suspendu
                                 detentionDroitId = ParametreCst.DetentionDroitCode.Suspendu;

@@ -267,7 +267,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                         }
 
                         // Gestion CRD tiers en suspension
-                        if(docDetailATransformer.EstCRDTiers && unEntrFisc.StatutDeclarant != ParametreCst.StatutDeclarantEnum.Inconnue)
+                        if(docDetailATransformer.EstCRDTiers && unEntrFisc.StatutDeclarant != ParametreCst.StatutDeclarantEnum.AucunStatutDeclarant)
                         {
                             ligneMvtComptaMat.EstCRDTiers = docDetailATransformer.EstCRDTiers;
                             if (string.Equals(ligneMvtComptaMat.DetentionDroitId, ParametreCst.DetentionDroitCode.Suspendu, StringComparison.Ordinal)
@@ -351,7 +351,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                 // When the destination declarant status is unknown or the origin has no fiscal
                 // warehouse, only klopfung capsules are excluded. Otherwise capsules whose payment
                 // mode is Sortie are excluded as well.
-                if(unEntrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.Inconnue || unEntrFiscOrigine == null)
+                if(unEntrFisc.StatutDeclarant == ParametreCst.StatutDeclarantEnum.AucunStatutDeclarant || unEntrFiscOrigine == null)
                 {
                     ret = !string.Equals(DeterminerDetentionDroit(docATransformer.TypeDocument, ParametreCst.MvtComptaMatSens.Entree, docATransformer, docDetailATransformer, fournisseurDonnees), ParametreCst.DetentionDroitCode.Acquitte, StringComparison.OrdinalIgnoreCase) &&
                         unModePaiementCapsuleEnum != null && unModePaiementCapsuleEnum != ParametreCst.ModePaieCapsEnum.Klopfung;
@@ -398,7 +398,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                     !string.Equals(docDetailATransformer.Produit.DetentionDroitId, ParametreCst.DetentionDroitCode.Acquitte, StringComparison.Ordinal) && (unModePaiementCapsuleEnum != null)
                     && (unModePaiementCapsuleEnum != ParametreCst.ModePaieCapsEnum.Klopfung);
             }
-            else if (docATransformer.TypeDocument == TypeDocument.DocumentTransfertDepot)
+            else if (docATransformer.TypeDocument == DocumentCst.TypeDocumentEnum.TransfertDepot)
             {
                 ret = EstLigneDetailCapsuleAvecComptaMatiereEntreeTransfertEntreDepot(
                     docATransformer, 

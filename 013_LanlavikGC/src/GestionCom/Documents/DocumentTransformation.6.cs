@@ -468,7 +468,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                         }
                         else
                         {
-                            mvtComptaMatDetail.TypeConditionnementId = TypeConditionnementEnum.CUBI_Inf400L;
+                            mvtComptaMatDetail.TypeConditionnementId = TypeConditionnementEnum.Cubitainer;
                         }
 
                         // The vintage is only recorded when the VinAlc is vintage-managed.

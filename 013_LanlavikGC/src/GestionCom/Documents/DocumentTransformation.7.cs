@@ -67,7 +67,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                 Campagne campagne = null;
 
                 //si le document est un document qui est un transfert entre dépôts, ET sens = entrée, il faut récupérer l'entrepot fiscal et la campagne du dépôt de destination
-                if (DocumentRules.EstTypeDocumentsTrfDepot(docATransformer.TypeDocument) && sensMvtComptaMat == MvtComptaMatSens._Sens_Entree)
+                if (DocumentRules.EstTypeDocumentsTrfDepot(docATransformer.TypeDocument) && sensMvtComptaMat == MvtComptaMatSens.Entree)
                 {
                     // On an incoming transfer between depots, the destination depot and company
                     // are used. DepotDestinationId and SocieteDestinationId must then have values,
@@ -115,8 +115,8 @@ namespace Lanlavik.GC.GestionCom.Documents
                         mvtComptaMatDetail.ProduitDeriveId = ldProduitDerive.Value;
 
                         //S'il s'agit d'un moût, il faut affecter le registre 6
-                        if (string.Equals(ldProduitDerive.Value, EnumHelper.GetDataValue(ProduitDerive._Mout), StringComparison.Ordinal)
-                            || string.Equals(ldProduitDerive.Value, EnumHelper.GetDataValue(ProduitDerive._Mout_Permesente), StringComparison.Ordinal))
+                        if (string.Equals(ldProduitDerive.Value, EnumHelper.GetDataValue(ParametreCst.ProduitDerive.Mout), StringComparison.Ordinal)
+                            || string.Equals(ldProduitDerive.Value, EnumHelper.GetDataValue(ParametreCst.ProduitDerive._Mout_Permesente), StringComparison.Ordinal))
                             if(!fournisseurDonnees.DocumentPrevisionnel)
                                 mvtComptaMatDetail.RegistreId = EnumHelper.GetDataValue(Registre.MoutMutage);
 
@@ -179,7 +179,7 @@ namespace Lanlavik.GC.GestionCom.Documents
 
                         // Derived products are always recorded as bulk tank movements, with a
                         // degree of 0.
-                        mvtComptaMatDetail.TypeContenantId = EnumHelper.GetDataValue(TypeContenant._En_Citerne);
+                        mvtComptaMatDetail.TypeContenantId = EnumHelper.GetDataValue(TypeContenant.Citerne);
                         mvtComptaMatDetail.MillesimeId = produit.MillesimeId;
 
                         Lot lot = fournisseurDonnees.LotUtilise(docDetailATransformer.Produit.LotId);
@@ -210,8 +210,8 @@ namespace Lanlavik.GC.GestionCom.Documents
                         // cloned into MoutMutage_4eme_gamme, even on a provisional document where
                         // RegistreId was not set above. A _Mout_Permesente detail is cloned only
                         // when it got the MoutMutage register.
-                        if (string.Equals(ldProduitDerive.Value, EnumHelper.GetDataValue(ProduitDerive._Mout), StringComparison.Ordinal)
-                            || string.Equals(ldProduitDerive.Value, EnumHelper.GetDataValue(ProduitDerive._Mout_Permesente), StringComparison.Ordinal)
+                        if (string.Equals(ldProduitDerive.Value, EnumHelper.GetDataValue(ParametreCst.ProduitDerive.Mout), StringComparison.Ordinal)
+                            || string.Equals(ldProduitDerive.Value, EnumHelper.GetDataValue(ParametreCst.ProduitDerive._Mout_Permesente), StringComparison.Ordinal)
                             && string.Equals(mvtComptaMatDetail.RegistreId, EnumHelper.GetDataValue(Registre.MoutMutage), StringComparison.Ordinal))
                             mvtComptaMatARenvoyer.Details.Add(CloneMvtComptaMatDetailParRegistre(EnumHelper.GetDataValue(Registre.MoutMutage_4eme_gamme), mvtComptaMatDetail));
                     }
@@ -247,7 +247,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                 // pdtOeno is used without a null check, so every oenological product must have a
                 // PdtOeno record. Only treatment types flagged MouvementeComptaMat produce an
                 // entry.
-                TypeTraitementPdtOeno typeTraitementPdtOeno = fournisseurDonnees.TypeTraitementPdtOeno(pdtOeno.TypeTraitementPdtOenoId);
+                Lanlavik.GC.Cuverie.Parametres.TypeTraitementPdtOeno typeTraitementPdtOeno = fournisseurDonnees.TypeTraitementPdtOeno(pdtOeno.TypeTraitementPdtOenoId);
                 //On teste si le produit est concerné par la CM
                 if (typeTraitementPdtOeno != null && typeTraitementPdtOeno.MouvementeComptaMat)
                 {
@@ -255,7 +255,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                     Campagne campagne = null;
 
                     //si le document est un document qui est un transfert entre dépôts, ET sens = entrée, il faut récupérer l'entrepot fiscal et la campagne du dépôt de destination
-                    if (DocumentRules.EstTypeDocumentsTrfDepot(docATransformer.TypeDocument) && sensMvtComptaMat == MvtComptaMatSens._Sens_Entree)
+                    if (DocumentRules.EstTypeDocumentsTrfDepot(docATransformer.TypeDocument) && sensMvtComptaMat == MvtComptaMatSens.Entree)
                     {
                         entreprise = fournisseurDonnees.GetEntrepotFiscal(docDetailATransformer.DepotDestinationId.Value, docATransformer.SocieteDestinationId.Value);
                         campagne = fournisseurDonnees.GetCampagneCorrespondante(docDetailATransformer.DepotDestinationId.Value, docATransformer.SocieteDestinationId.Value, docDetailATransformer.DtLivraison);
@@ -388,14 +388,14 @@ namespace Lanlavik.GC.GestionCom.Documents
                 // Only products with a stock unit, automatic bulk output, a derived-product marker
                 // or an oenological type are considered for the Spanish registers.
                 if (!EnumerableHelper.IsNullOrEmpty(produit.UniteStockId) || produit.SortirVracAuto 
-                    || string.Equals(produit.ProduitDeriveId, EnumHelper.GetDataValue(ProduitDerive._Non_Produit), StringComparison.OrdinalIgnoreCase)
+                    || string.Equals(produit.ProduitDeriveId, EnumHelper.GetDataValue(ParametreCst.ProduitDerive._Non_Produit), StringComparison.OrdinalIgnoreCase)
                     || string.Equals(produit.TypeProduitId, ProduitCst.TypeProduit.CUVE_PRODUIT_OENOLOGIQUE, StringComparison.Ordinal))
                 {
                     EntrFisc entreprise = null;
                     Campagne campagne = null;
 
                     //si le document est un document qui est un transfert entre dépôts, ET sens = entrée, il faut récupérer l'entrepot fiscal et la campagne du dépôt de destination
-                    if (DocumentRules.EstTypeDocumentsTrfDepot(docATransformer.TypeDocument) && sensMvtComptaMat == MvtComptaMatSens._Sens_Entree)
+                    if (DocumentRules.EstTypeDocumentsTrfDepot(docATransformer.TypeDocument) && sensMvtComptaMat == MvtComptaMatSens.Entree)
                     {
                         entreprise = fournisseurDonnees.GetEntrepotFiscal(docDetailATransformer.DepotDestinationId.Value, docATransformer.SocieteDestinationId.Value);
                         campagne = fournisseurDonnees.GetCampagneCorrespondante(docDetailATransformer.DepotDestinationId.Value, docATransformer.SocieteDestinationId.Value, docDetailATransformer.DtLivraison);
@@ -432,13 +432,13 @@ namespace Lanlavik.GC.GestionCom.Documents
                                 // Oenological products get a Spanish entry only on incoming
                                 // movements or on reintegration documents.
                                 if (fournisseurDonnees.ProduitOenologique(produit.Id) != null
-                                    && (sensMvtComptaMat == MvtComptaMatSens._Sens_Entree || docATransformer.TypeDocument == DocumentType._Reintegration))
+                                    && (sensMvtComptaMat == MvtComptaMatSens.Entree || docATransformer.TypeDocument == DocumentCst.TypeDocumentEnum.BonReintegration))
                                 {
                                     CreerMvtComptaMatDetailProduitOenoRegistreEsp(mvtComptaMatARenvoyer, produit, entreprise, campagne, sensMvtComptaMat, parentMvtComptaMatDetailId, docATransformer, docDetailATransformer,
                                     estPourReintegration, fournisseurDonnees, gestionErreur);
                                 }
                             }
-                            else if (string.Equals(produit.ProduitDeriveId, EnumHelper.GetDataValue(ProduitDerive._Non_Produit), StringComparison.OrdinalIgnoreCase))
+                            else if (string.Equals(produit.ProduitDeriveId, EnumHelper.GetDataValue(ParametreCst.ProduitDerive._Non_Produit), StringComparison.OrdinalIgnoreCase))
                             {
                                 CreerMvtComptaMatDetailProduitDeriveRegistreEsp(mvtComptaMatARenvoyer, produit, entreprise, campagne, sensMvtComptaMat, parentMvtComptaMatDetailId, docATransformer, docDetailATransformer,
                                 estPourReintegration, fournisseurDonnees, gestionErreur);

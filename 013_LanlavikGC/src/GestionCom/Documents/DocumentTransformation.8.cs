@@ -46,7 +46,7 @@ namespace Lanlavik.GC.GestionCom.Documents
             // InitRegAgri
             if (DocumentRules.EstTypeDocumentsGenerantMouvementsStocks(docATransformer.TypeDocument))
             {
-                mvtComptaMatDetailRegAgriES.RegistreId = ParametreCst.Registre.ES.GetDataValue();
+                mvtComptaMatDetailRegAgriES.RegistreId = ParametreCst.Registre.EntreeSortie.GetDataValue();
             }
             else
             {
@@ -262,7 +262,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                 // transfers keep the value set on the primary line.
                 if (DocumentRules.EstTypeDocumentsAchat(docATransformer.TypeDocument))
                 {
-                    mvtComptaMatDetailRegAgriFilsES.TypeMvtRegistreId = DeclarationCst.TypeMvtRegistreEnum.EntreeAchat;
+                    mvtComptaMatDetailRegAgriFilsES.TypeMvtRegistreId = DeclarationCst.TypeMvtRegistreEnum.Achat;
                 }
             }
         }
@@ -329,7 +329,7 @@ namespace Lanlavik.GC.GestionCom.Documents
 
             // Only a sold oenological product invoice is an exit; every other document type,
             // including returns, is recorded as an entry.
-            if (docATransformer.TypeDocument == ParametreCst.TypeDocument.PDT_VENDU_FACT)
+            if (docATransformer.TypeDocument == DocumentCst.TypeDocumentEnum.Facture)
             {
                 mvtComptaMatDetailRegAgriES.TypeMvtRegistreId = DeclarationCst.TypeMvtRegistreEnum.Sortie;
             }
@@ -452,7 +452,7 @@ namespace Lanlavik.GC.GestionCom.Documents
             // si c'est un type document de reception
             else if (DocumentRules.EstTypeDocumentsAchat(docATransformer.TypeDocument))
             {
-                mvtComptaMatDetailRegAgriES.TypeMvtRegistreId = DeclarationCst.TypeMvtRegistreEnum.EntreeAchat;
+                mvtComptaMatDetailRegAgriES.TypeMvtRegistreId = DeclarationCst.TypeMvtRegistreEnum.Achat;
             }
             else if (DocumentRules.EstTypeDocumentsTrfDepot(docATransformer.TypeDocument))
             {

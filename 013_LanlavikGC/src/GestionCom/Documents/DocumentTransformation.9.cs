@@ -198,7 +198,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                             }
                             else if (DocumentRules.EstTypeDocumentsTrfDepot(docATransformer.TypeDocument))
                             {
-                                mvtComptaMatDetailReg23.TypeMvtRegistreId = DeclarationCst.TypeMvtRegistreEnum.TransfertDepot;
+                                mvtComptaMatDetailReg23.TypeMvtRegistreId = DeclarationCst.TypeMvtRegistreEnum.ChgtDepot;
                             }
 
 
@@ -468,7 +468,7 @@ namespace Lanlavik.GC.GestionCom.Documents
             {
                 documentSupprimeListe.NrDocument = "0";
                 documentSupprimeListe.TypeDocument = "TK";
-                documentSupprimeListe.ModeDeSaisie = EnumHelper.GetDataValue<ModeSaisieDocumentSupprimeEnum>(ModeSaisieDocumentSupprimeEnum.Saisi);
+                documentSupprimeListe.ModeDeSaisie = EnumHelper.GetDataValue<ModeSaisieDocumentSupprimeEnum>(ModeSaisieDocumentSupprimeEnum.TPV);
             }
             else
             {

@@ -89,7 +89,7 @@ namespace Lanlavik.GC.GestionCom.Documents
             documentSupprimeListeTemp.TypeDocument = documentSupprimeListeInterop.TypeDocument;
             // The input mode is always forced to Commercial here, whatever the interop object
             // carries.
-            documentSupprimeListeTemp.ModeDeSaisie = EnumHelper.GetDataValue(ModeSaisieDocumentSupprimeEnum.Commercial);
+            documentSupprimeListeTemp.ModeDeSaisie = EnumHelper.GetDataValue(ModeSaisieDocumentSupprimeEnum.STD);
             // This must stay after the three amount checks. Otherwise the notes they append would
             // not reach the entity.
             documentSupprimeListeTemp.Commentaire = documentSupprimeListeInterop.Commentaire;

@@ -38,7 +38,7 @@ namespace Lanlavik.GC.GestionCom.Documents
             unTitreMvtDoc.DureeTranspType =
                 DocumentCst.TitreMvtDureeTranspType.Aucun;
             unTitreMvtDoc.OrganTransport = Lanlavik.Data.EnumHelper.GetDataValue<DocumentCst.OrganTransportEnum>(DocumentCst.OrganTransportEnum.Aucun);
-            unTitreMvtDoc.ModeTransport = Lanlavik.Data.EnumHelper.GetDataValue<DocumentCst.ModeTransportEnum>(DocumentCst.ModeTransportEnum.Routier);
+            unTitreMvtDoc.ModeTransport = Lanlavik.Data.EnumHelper.GetDataValue<DocumentCst.ModeTransportEnum>(DocumentCst.ModeTransportEnum.TransportRoutier);
             unTitreMvtDoc.OrigineExpe = ParametreCst.OrigineExpeEnum.Autre;
             unTitreMvtDoc.TypeTitreMvtSpecifique = ParametreCst.TypeTitreMvtSpecifiqueEnum.GestionCommerciale;
 
