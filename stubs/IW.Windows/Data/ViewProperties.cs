@@ -102,7 +102,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         protected override T Load(TView view)
         {
             object value;
-            return view.ViewValues.TryGetValue(Name, out value) ? (T)value : default(T);
+            return view.ViewValues.TryGetValue(Name, out value) ? (T)value : DefaultValue;
         }
 
         protected override void Store(TView view, T value) { view.ViewValues[Name] = value; }
