@@ -23,6 +23,7 @@ namespace Lanlavik.Progiciel.Windows
     {
         private object _module;
         private Window _host;
+        private DialogResult _result;
 
         /// <summary>The form's module; the form's bindings read it.</summary>
         protected object InternalModule
@@ -34,13 +35,13 @@ namespace Lanlavik.Progiciel.Windows
         /// <summary>Shows the form in a modal window with these buttons; gives the button used.</summary>
         public DialogResult ShowDialog(DialogHostButton buttons)
         {
-            var result = DialogResult.Cancel;
+            _result = DialogResult.Cancel;
             var bar = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
             foreach (var choice in Choices(buttons))
             {
                 var chosen = choice;
                 var button = new Button { Content = chosen.ToString(), IsDefault = chosen == DialogResult.OK || chosen == DialogResult.Yes, IsCancel = chosen == DialogResult.Cancel };
-                button.Click += (s, e) => { var answer = OnDialogButtonClick(chosen); if (answer == DialogResult.None) return; result = answer; _host.Close(); };
+                button.Click += (s, e) => { var answer = OnDialogButtonClick(chosen); if (answer == DialogResult.None) return; _result = answer; _host.Close(); };
                 bar.Children.Add(button);
             }
             var panel = new DockPanel();
@@ -51,7 +52,7 @@ namespace Lanlavik.Progiciel.Windows
             _host.ShowDialog();
             panel.Children.Remove(this);
             _host = null;
-            return result;
+            return _result;
         }
 
         /// <summary>Closes the window the form is shown in.</summary>
