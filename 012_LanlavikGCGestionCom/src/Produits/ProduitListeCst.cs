@@ -70,7 +70,10 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember]
 			AssocieAUneFamilleAutreArticle = (1 << 2),
 			[EnumMember]
-			AssocieAUneFamilleVinAlcEffervescent = (1 << 3)
+			AssocieAUneFamilleVinAlcEffervescent = (1 << 3),
+			// No file shows its code.
+			[EnumMember]
+			Actif = (1 << 4)
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -84,7 +87,10 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember]
 			AvecConditionnement = (1 << 1),
 			[EnumMember]
-			SansConditionnement = (1 << 2)
+			SansConditionnement = (1 << 2),
+			// No file shows its code.
+			[EnumMember]
+			Actif = (1 << 3)
 		}
 
 		/// <summary>
@@ -195,7 +201,16 @@ namespace Lanlavik.GC.GestionCom.Produits
 			/// (TYPE = V) ou ( (TYPE = R) et (produit BVD) )
 			/// </summary>
 			[EnumMember]
-			ProduitVinAlcoolOuDeriveBVD = (1 << 21)
+			ProduitVinAlcoolOuDeriveBVD = (1 << 21),
+			// Appended: no file shows the flag values of the four members below (StockRules reads them).
+			[EnumMember]
+			Negoce = (1 << 22),
+			[EnumMember]
+			Vracs = (1 << 23),
+			[EnumMember]
+			Elabores = (1 << 24),
+			[EnumMember]
+			Condis = (1 << 25)
 		}
 	}
 

@@ -1,6 +1,6 @@
 // Stands in for the maker's input-character filter setting of a described property (Lanlavik.Windows.Controls.FilterCharMode,
-// PropertyBase.FilterCharMode: how the input controls treat the property's FilterChar), a view value's default given at
-// its declaration, and a view's CheckBusinessError: a business error of a kind, with its message taken from the
+// PropertyBase.FilterCharMode: how the input controls treat the property's FilterChar), the entity-scope form of a
+// view value with its default (the default itself: stubs/IW.Windows/p005), and a view's CheckBusinessError: a business error of a kind, with its message taken from the
 // resources (formatted with the arguments), tied to a property when one is named, is shown to the user as a result.
 using System;
 using System.Linq.Expressions;
@@ -22,22 +22,6 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     {
         /// <summary>How the input controls of the property treat its FilterChar.</summary>
         public Lanlavik.Windows.Controls.FilterCharMode FilterCharMode { get; set; }
-    }
-
-    public partial class ViewValueProperty<TEntity, TView, T>
-    {
-        private bool _hasDefault;
-        private T _default;
-
-        /// <summary>A view value that reads as this default until it is set.</summary>
-        public ViewValueProperty(string name, T defaultValue) : this(name, ViewPropertyOptions.None)
-        {
-            _hasDefault = true;
-            _default = defaultValue;
-        }
-
-        /// <summary>The value a view reads before it is set.</summary>
-        internal T DefaultValue { get { return _hasDefault ? _default : default(T); } }
     }
 }
 

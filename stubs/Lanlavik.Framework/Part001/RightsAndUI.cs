@@ -27,6 +27,11 @@ namespace Lanlavik.Rights
         NotReadOnly = Allow,
         ModificationAccess = Allow,
         Both = Allow,
+        Accessible = Allow,
+        NonModifiable = Read,
+        // Names the stock and product rules give the same rights.
+        Modify = Allow,
+        Mandatory = Allow,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
