@@ -15,6 +15,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         public int NbPalettes { get; set; }
         public int? NbPaletteMax { get; set; }
         public decimal Tare { get; set; }
+        public decimal Poids { get; set; }
         public string Commentaire { get; set; }
         public bool EstPaletteStd { get; set; }
         public List<PalettisationDetailUI> Details { get; set; } = new List<PalettisationDetailUI>();
