@@ -72,6 +72,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             SortieAutreQualiteVin = 23,
             [EnumValueDescription("EAQUA", "EAQUA")]
             EntreeAutreQualiteVin = 24,
+            // No file shows these members' codes (InterventionRules names them): their names stand as their codes.
+            [EnumValueDescription("Aucun_mouvement_sur_produit_ES", "Aucun_mouvement_sur_produit_ES")]
+            Aucun_mouvement_sur_produit_ES = 25,
+            [EnumValueDescription("BonneVinification_en_debourbage", "BonneVinification_en_debourbage")]
+            BonneVinification_en_debourbage = 26,
+            [EnumValueDescription("Sortie_de_vin", "Sortie_de_vin")]
+            Sortie_de_vin = 27,
         }
 
         /// <summary>

@@ -94,7 +94,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                     // reaches as deep as the depth limit allowed.
                     contenuArbre = TraçabiliteRules.ConstruireArbre(contenuRacine, br.Value.Contenus, br.Value.Arcs);
                     VisiteurEntretiensContenusVides visiteurEntretien   = new VisiteurEntretiensContenusVides(new EntretienService());
-                    TraçabiliteRules.ParcourirArbreEnProfondeur(visiteurEntretien, contenuArbre, SensParcours.Ascendant);
+                    TraçabiliteRules.ParcourirArbreEnProfondeur(visiteurEntretien, contenuArbre, SensParcours.VersPere);
 
                     //ajout des contenus pères vides qui ont des entretiens
                     foreach (Guid contenuId in visiteurEntretien.ListeContenusPeresVidesAvecEntretienParContenuId.Keys)
@@ -410,7 +410,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                 // root of the tree, and the ancestors are hung above it through the arcs.
                 Arbre arbreAscendant = TraçabiliteRules.ConstruireArbre(traca.Value.Contenus.First(cl => GuidHelper.IsEqual(cl.Id, contenuOrigineId)), traca.Value.Contenus, traca.Value.Arcs);
 
-                TraçabiliteRules.ParcourirArbreEnProfondeur(visiteurContenusAscendantsSignificatifs, arbreAscendant, SensParcours.Ascendant);
+                TraçabiliteRules.ParcourirArbreEnProfondeur(visiteurContenusAscendantsSignificatifs, arbreAscendant, SensParcours.VersPere);
 
                 // Both lists come from the same visitor over the same walk, so the two results
                 // always describe the same ancestry.
@@ -517,7 +517,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         {
             br = new BusinessResult();
             // The called method creates br again, so the value set just above is replaced.
-            return DonnerListeContenusParTypeContenuId(dtDebut, dtFin, TypeContenuEnum.RemplissageCuve, out br);
+            return DonnerListeContenusParTypeContenuId(dtDebut, dtFin, TypeContenuEnum.Remplissage, out br);
         }
 
         /// <summary>

@@ -22,5 +22,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
         CiterneLie, // no file shows its code
         Bassin, // no file shows its code
         TireVin, // no file shows its code
+        UnContenu, // no file shows its code
+        BouteillesNegociant, // no file shows its code
+        BouteillesDomaine, // no file shows its code
     }
 }

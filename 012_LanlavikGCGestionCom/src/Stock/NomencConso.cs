@@ -95,7 +95,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             Mutage = 6,
             Reconditionnement = 7,
             // Appended: no file shows its value (ReconditionnementRules reads it); the next number.
-            StockConsommation = 8
+            StockConsommation = 8,
+            // Appended: no file shows its value (InterventionRules reads it); the next number.
+            CHAI = 9
         }
         #endregion
 

@@ -47,18 +47,13 @@ namespace Lanlavik.Progiciel.ServiceModel
 {
     /// <summary>
     /// Context of the current service call. The calls carry no client culture here, so the
-    /// client's language and country are those of the culture the call runs under.
+    /// client's country is that of the culture the call runs under (the language: ServiceContextBase).
     /// </summary>
     public partial class ServiceContext
     {
-        public static ServiceContext Current
+        public static new ServiceContext Current
         {
             get { return new ServiceContext(); }
-        }
-
-        public CultureInfo Language
-        {
-            get { return CultureInfo.CurrentUICulture; }
         }
 
         public string Country

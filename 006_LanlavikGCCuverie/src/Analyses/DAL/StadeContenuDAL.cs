@@ -7,7 +7,7 @@ using Lanlavik.GC.Conteneurs;
 using Lanlavik.GC.Cuverie;
 using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.Common.DAL;
-using DomaineId = Lanlavik.GC.Common.DAL.ParametresSQLCommun.Domaine.DomaineId;
+using static Lanlavik.GC.Common.DAL.ParametresSQLCommun.Domaine;
 
 namespace Lanlavik.GC.Cuverie.Analyses.DAL
 {

@@ -197,7 +197,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
             interv.DtHeureSaisie = DataReaderHelper.GetValue<DateTime>(dataReader, "DtHeureSaisie");
             interv.MvtComptaMatId = DataReaderHelper.GetNullableValue<Guid>(dataReader, "MvtComptaMatId");
 
-            interv.AppliOrigineSaisie = ERPApplicationEnum.ERPGC; //Ajout d'une intervention dans le fichier dossier Cuverie
+            interv.AppliOrigineSaisie = ERPApplicationEnum.GC; //Ajout d'une intervention dans le fichier dossier Cuverie
 
             return interv;
         }

@@ -169,7 +169,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 }
 
                 // Charger les mouvements details liqueurs
-                List<MvtDetail> listeMvtDetailsSortiesLiqueur  = InterventionDAL.ChargerListeMvtDetailsParMouvementId(miseBtId, TypeMvtDetailEnum.SortieLiqueur, br);
+                List<MvtDetail> listeMvtDetailsSortiesLiqueur  = InterventionDAL.ChargerListeMvtDetailsParMouvementId(miseBtId, TypeMvtDetailEnum.Liqueur, br);
                 if (br.IsSuccess)
                 {
                     miseBt.SortiesLiqueur.AddRange(listeMvtDetailsSortiesLiqueur);

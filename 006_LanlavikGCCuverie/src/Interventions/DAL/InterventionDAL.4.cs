@@ -228,7 +228,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 BusinessResult loadResult = new BusinessResult();
                 // The same loadResult is reused for each detail load; it is merged after every
                 // call, so a failure stops loading right there.
-                IList<MvtDetail> listeDetails = ChargerListeMvtDetailsParMouvementId(chaptalisationId, TypeMvtDetailEnum.VinBaseChaptalisation, loadResult);
+                IList<MvtDetail> listeDetails = ChargerListeMvtDetailsParMouvementId(chaptalisationId, TypeMvtDetailEnum.VinBase, loadResult);
                 br.Merge(loadResult);
                 if (!br.IsSuccess)
                 {
@@ -240,7 +240,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 //Charge la liqueur
                 MvtDetail mvtDetailDefautLiqueur = new MvtDetail();
                 MvtDetailRules.Initialiser(mvtDetailDefautLiqueur);
-                listeDetails = ChargerListeMvtDetailsParMouvementId(chaptalisationId, TypeMvtDetailEnum.LiqueurChaptalisation, loadResult);
+                listeDetails = ChargerListeMvtDetailsParMouvementId(chaptalisationId, TypeMvtDetailEnum.Liqueur, loadResult);
                 br.Merge(loadResult);
                 if (!br.IsSuccess)
                 {
@@ -252,7 +252,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 br.Value.Liqueur = listeDetails.DefaultIfEmpty(mvtDetailDefautLiqueur).First();
 
                 //Charge le vin obtenu
-                listeDetails = ChargerListeMvtDetailsParMouvementId(chaptalisationId, TypeMvtDetailEnum.VinObtenuChaptalisation, loadResult);
+                listeDetails = ChargerListeMvtDetailsParMouvementId(chaptalisationId, TypeMvtDetailEnum.VinObtenu, loadResult);
                 br.Merge(loadResult);
                 if (!br.IsSuccess)
                 {
@@ -514,7 +514,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
 
                 //Recupère MvtLotOrigine
                 BusinessResult brTmp = new BusinessResult();
-                IList<MvtDetail> listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.LotOrigineDegorgement, brTmp);
+                IList<MvtDetail> listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.LotOrigine, brTmp);
                 br.Merge(brTmp);
                 if (!br.IsSuccess)
                 {
@@ -525,7 +525,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 //Recupère liqueur
                 MvtDetail mvtDetailDefaut = new MvtDetail();
                 MvtDetailRules.Initialiser(mvtDetailDefaut);
-                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.LiqueurDegorgement, brTmp);
+                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.Liqueur, brTmp);
                 br.Merge(brTmp);
                 if (!br.IsSuccess)
                 {
@@ -536,7 +536,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 br.Value.Liqueur = listeDetails.DefaultIfEmpty(mvtDetailDefaut).First();
 
                 //Recupère le mvtLotObtenu
-                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.LotObtenuDegorgement, brTmp);
+                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.LotObtenu, brTmp);
                 br.Merge(brTmp);
                 if (!br.IsSuccess)
                 {
@@ -547,7 +547,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 //Recupère le mvtBVD
                 MvtDetail mvtDetailDefautBVD = new MvtDetail();
                 MvtDetailRules.Initialiser(mvtDetailDefautBVD);
-                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.BVDDegorgement, brTmp);
+                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.BVD, brTmp);
                 br.Merge(brTmp);
                 if (!br.IsSuccess)
                 {
@@ -560,7 +560,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 //Recupère le mvtDetail retour doseuse
                 MvtDetail mvtDetailDefautRetour = new MvtDetail();
                 MvtDetailRules.Initialiser(mvtDetailDefautRetour);
-                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.RetourDoseuseDegorgement, brTmp);
+                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.RetourDoseuse, brTmp);
                 br.Merge(brTmp);
                 if (!br.IsSuccess)
                 {

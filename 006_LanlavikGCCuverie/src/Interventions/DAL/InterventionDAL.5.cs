@@ -467,7 +467,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 }
 
                 var resultMvtDetail = new BusinessResult();
-                var vinBase = ChargerListeMvtDetailsParMouvementId(fonteSucreId, TypeMvtDetailEnum.VinBaseFonteSucre, resultMvtDetail);
+                var vinBase = ChargerListeMvtDetailsParMouvementId(fonteSucreId, TypeMvtDetailEnum.VinBase, resultMvtDetail);
                 result.Merge(resultMvtDetail);
 
                 if (!result.IsSuccess)
@@ -480,7 +480,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 result.Value.VinBase = vinBase.FirstOrDefault();
 
                 resultMvtDetail = new BusinessResult();
-                var liqueur = ChargerListeMvtDetailsParMouvementId(fonteSucreId, TypeMvtDetailEnum.LiqueurafonteSucre, resultMvtDetail);
+                var liqueur = ChargerListeMvtDetailsParMouvementId(fonteSucreId, TypeMvtDetailEnum.LiqueurObtenue, resultMvtDetail);
                 result.Merge(resultMvtDetail);
 
                 if (!result.IsSuccess)

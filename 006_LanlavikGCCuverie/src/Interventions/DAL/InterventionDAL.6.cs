@@ -97,7 +97,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
 
 				if (br.IsSuccess && oSortie != null)
 				{
-					var origines = ChargerListeMvtDetailsParMouvementId(sortieId, TypeMvtDetailEnum.Retrait, br);
+					var origines = ChargerListeMvtDetailsParMouvementId(sortieId, TypeMvtDetailEnum.Origine, br);
 					if (br.IsSuccess)
 						oSortie.Origines.AddRange(origines);
 				}
@@ -227,13 +227,13 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
 			{
 				// Origines and Destinations are both read from the movement details of the same
 				// MvtId, split by detail type: Retrait for withdrawals and Mise for placements.
-				var origines = ChargerListeMvtDetailsParMouvementId(transfertId, TypeMvtDetailEnum.Retrait, br);
+				var origines = ChargerListeMvtDetailsParMouvementId(transfertId, TypeMvtDetailEnum.Origine, br);
 				if (br.IsSuccess)
 					transfert.Origines.AddRange(origines);
 
 				if (br.IsSuccess)
 				{
-					var destinations = ChargerListeMvtDetailsParMouvementId(transfertId, TypeMvtDetailEnum.Mise, br);
+					var destinations = ChargerListeMvtDetailsParMouvementId(transfertId, TypeMvtDetailEnum.Destination, br);
 					if (br.IsSuccess)
 						transfert.Destinations.AddRange(destinations);
 				}
@@ -381,7 +381,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
 			};
 			using (GCDataAccessSession oAccessSession = new GCDataAccessSession(br, typeof(InterventionDAL)))
 			{
-				List<MvtDetail> destinations = ChargerListeMvtDetailsParMouvementId(inventaireDepartId, TypeMvtDetailEnum.Mise, br);
+				List<MvtDetail> destinations = ChargerListeMvtDetailsParMouvementId(inventaireDepartId, TypeMvtDetailEnum.Destination, br);
 				if (br.IsSuccess)
 					inventaireDepart.Destinations.AddRange(destinations);
 

@@ -389,14 +389,14 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                     if ((interventionInfosACharger & InterventionInfosAChargerEnum.OperationsAssociees) == InterventionInfosAChargerEnum.OperationsAssociees)
                     {
                         //Opérations associées
-                        List<Operation> operationsAvantList = ChargerListeOperationsParInterventionId(value.Id, MomentOperationEnum.AvantMouvementSurContenantOrigine, br);
+                        List<Operation> operationsAvantList = ChargerListeOperationsParInterventionId(value.Id, MomentOperationEnum.AvantMouvement, br);
                         if (!br.IsSuccess)
                         {
                             return value;
                         }
                         value.OperationsAvantMouvement.AddRange(operationsAvantList);
 
-                        List<Operation> operationsApresList = ChargerListeOperationsParInterventionId(value.Id, MomentOperationEnum.ApresMouvementSurContenantDestination, br);
+                        List<Operation> operationsApresList = ChargerListeOperationsParInterventionId(value.Id, MomentOperationEnum.ApresMouvement, br);
                         if (!br.IsSuccess)
                         {
                             return value;

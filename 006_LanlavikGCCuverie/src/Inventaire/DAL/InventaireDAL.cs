@@ -399,7 +399,7 @@ ORDER BY cn.Code";
                             // Every row of this query comes from an inner join on PileBarriques,
                             // so the type is set directly instead of being derived from the
                             // reader.
-                            contenant.TypeContenant = TypeContenantEnum.PileBarrique;
+                            contenant.TypeContenant = TypeContenantEnum.PileBarriques;
                             contenantsListesParContenusIds.Add(contenu.Id, contenant);
 
                             listeContenus.Add(contenu);
@@ -1449,7 +1449,7 @@ ORDER BY cn.Code";
             if (!GuidHelper.IsNullOrEmpty(DataReaderHelper.GetNullableValue<Guid>(dataReader, "BarriqueContenantId")))
                 return TypeContenantEnum.Barrique;
             if (!GuidHelper.IsNullOrEmpty(DataReaderHelper.GetNullableValue<Guid>(dataReader, "PileBarriquesContenantId")))
-                return TypeContenantEnum.PileBarrique;
+                return TypeContenantEnum.PileBarriques;
             if (!GuidHelper.IsNullOrEmpty(DataReaderHelper.GetNullableValue<Guid>(dataReader, "LotBouteillesContenantId")))
             {
                 var typeLotBouteillesId =

@@ -749,7 +749,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.DAL
 			var brRetour = new BusinessResult<List<ContenuPdtAdditionnel>> { Value = new List<ContenuPdtAdditionnel>() };
 
 			// recuperation de tous les contenus de types vendanges ou apport puis de leur ID sauvegardé
-			var listeIdsContenusVendanges = listeContenus.Where(contenu => (contenu.TypeContenu == TypeContenuEnum.Vendange ||
+			var listeIdsContenusVendanges = listeContenus.Where(contenu => (contenu.TypeContenu == TypeContenuEnum.LotVendange ||
 			                                                                contenu.TypeContenu == TypeContenuEnum.Apport))
 			                                             .Select(contenu => contenu.Id).ToList();
 
@@ -815,7 +815,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.DAL
 				{
 					cmd.SetParam("DomaineId", CVInfos.RenvoyerDomaineId());
 					cmd.SetParam("MvtId", mvtId);
-					cmd.SetParam("TypeContenuIdVendange", TypeContenuEnum.Vendange.GetDataValue());
+					cmd.SetParam("TypeContenuIdVendange", TypeContenuEnum.LotVendange.GetDataValue());
 					cmd.SetParam("TypeContenuIdApport", TypeContenuEnum.Apport.GetDataValue());
 
 					using (DataAccessReaderResult daResult = cmd.ExecuteReader())

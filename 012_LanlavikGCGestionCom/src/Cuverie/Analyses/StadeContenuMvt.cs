@@ -11,7 +11,7 @@ namespace Lanlavik.GC.Cuverie.Analyses
         [DataMember] public Guid Id { get; set; }
         [DataMember] public Guid ContenuId { get; set; }
         [DataMember] public DateTime Dt { get; set; }
-        [DataMember] public Guid? StadeId { get; set; }
+        [DataMember] public Guid StadeId { get; set; }
         [DataMember] public string TypeMvtESId { get; set; }
     }
 }

@@ -16,5 +16,6 @@ namespace Lanlavik.GC.Cuverie.Interventions
         AvecOperationsAvantEtApresMouvement = 16,
         AvecListeContenus = 32,
         Tout = InfosPrincipales | InfosMouvementOuIntervention | OperationsAssociees | DetailOperationNumOpe | AvecOperationsAvantEtApresMouvement | AvecListeContenus,
+        Origine = 64, // no file shows its value
     }
 }

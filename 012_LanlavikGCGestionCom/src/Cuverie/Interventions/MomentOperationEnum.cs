@@ -10,6 +10,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
         [EnumValueDescription("Avant mouvement", "AVANT")]
         AvantMouvement,
         [EnumValueDescription("Après mouvement", "APRES")]
-        ApresMouvement
+        ApresMouvement,
+        InterventionPdtOenologique, // no file shows its code
+        InterventionMouvement, // no file shows its code
     }
 }

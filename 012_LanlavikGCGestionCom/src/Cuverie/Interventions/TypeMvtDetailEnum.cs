@@ -31,5 +31,15 @@ namespace Lanlavik.GC.Cuverie.Interventions
         BVD,
         Soutirage,
         RetourDoseuse, // no file shows its code
+        VinObtenu, // no file shows its code
+        OrigineDecharge, // no file shows its code
+        OrigineTiers, // no file shows its code
+        OrigineEcart, // no file shows its code
+        OrigineCommercial, // no file shows its code
+        OrigineWithoutDestination, // no file shows its code
+        DestinationReprise, // no file shows its code
+        DestinationPerte, // no file shows its code
+        DestinationTiers, // no file shows its code
+        DestinationCommercial, // no file shows its code
     }
 }

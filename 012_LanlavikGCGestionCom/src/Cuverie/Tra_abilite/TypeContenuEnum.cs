@@ -22,5 +22,6 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         EntreeStock,
         FonteSucre, // no file shows its code
         Sucre, // no file shows its code
+        LOTBOUTEILLES, // no file shows its code
     }
 }

@@ -825,7 +825,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
             var consommation = new NomencConso();
             // A consumption entry for the cellar (CHAI) with no multi-nomenclature change; the
             // four false flags are passed as they stand.
-            NomencConsoRules.InitialiserEntite(NomencConsoEnum.SaisieMetier.CHAI, societeId, depotId, NomencConsoEnum.TypeChgtMultiNomenclatures.PasChangement, false, false, false, false, consommation);
+            NomencConsoRules.InitialiserEntite(NomencConsoEnum.SaisieMetier.CHAI, societeId, depotId, NomencConsoEnum.TypeChgtMultiNomenclatures.PasDeChargement, false, false, false, false, consommation);
             return consommation;
         }
 
@@ -923,12 +923,12 @@ namespace Lanlavik.GC.Cuverie.Interventions
             // Product types other than must and grapes produce no register movement for an intake.
             if (CuverieCst.TypeProduit.MOUT.Equals(typeProduit))
             {
-                return DeclarationCst.TypeMvtRegistreEnum.Reception_Moût;
+                return DeclarationCst.TypeMvtRegistreEnum.EntreeMout;
             }
             else if (CuverieCst.TypeProduit.RAIS.Equals(typeProduit))
             {
                 // D. 30749-017081 Le raisin peut être à l'origine d'un apport - web#25664
-                return DeclarationCst.TypeMvtRegistreEnum.Vendanges;
+                return DeclarationCst.TypeMvtRegistreEnum.EntreeRaisin;
             }
             else
             {
