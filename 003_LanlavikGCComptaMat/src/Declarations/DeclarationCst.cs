@@ -82,7 +82,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             [EnumValueDescription("SortieCession", "SortieCession")]
             SortieCession,
             [EnumValueDescription("Reserve", "Reserve")]
-            Reserve
+            Reserve,
+            // No file shows these members' codes (InterventionRules names them): their names stand as their codes.
+            [EnumValueDescription("Aucun_mouvement_sur_produit_ES", "Aucun_mouvement_sur_produit_ES")]
+            Aucun_mouvement_sur_produit_ES = 30,
+            [EnumValueDescription("BonneVinification_en_debourbage", "BonneVinification_en_debourbage")]
+            BonneVinification_en_debourbage = 31,
+            [EnumValueDescription("Sortie_de_vin", "Sortie_de_vin")]
+            Sortie_de_vin = 32
         }
 
         /// <summary>
