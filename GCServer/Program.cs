@@ -30,6 +30,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Traçabilite.ArcService),
             typeof(Lanlavik.GC.Cuverie.Traçabilite.TempsPassageService),
             typeof(Lanlavik.GC.Cuverie.PlansCaves.PlanCaveService),
+            typeof(Lanlavik.GC.Cuverie.Legendes.LegendeService),
             typeof(Lanlavik.GC.Cuverie.Import.ImportDonneesService),
             typeof(Lanlavik.GC.Cuverie.Parametres.BatimentService),
             typeof(Lanlavik.GC.Cuverie.Parametres.CritereMesureService),

@@ -225,31 +225,31 @@ namespace Lanlavik.GC.Cuverie.Legendes.DAL
 
             if (string.Equals(legende.LegendeRefId, CuverieCst.LegendesRef.ZoneLibre1, StringComparison.OrdinalIgnoreCase))
             {
-                RenseignerLibelleLegendeZoneLibre(CategorieZoneLibreEnum.Categorie1, legende, br);
+                RenseignerLibelleLegendeZoneLibre(CategorieZoneLibreEnum.ZONE_LIBRE1, legende, br);
                 return;
             }
 
             if (string.Equals(legende.LegendeRefId, CuverieCst.LegendesRef.ZoneLibre2, StringComparison.OrdinalIgnoreCase))
             {
-                RenseignerLibelleLegendeZoneLibre(CategorieZoneLibreEnum.Categorie2, legende, br);
+                RenseignerLibelleLegendeZoneLibre(CategorieZoneLibreEnum.ZONE_LIBRE2, legende, br);
                 return;
             }
 
             if (string.Equals(legende.LegendeRefId, CuverieCst.LegendesRef.ZoneLibre3, StringComparison.OrdinalIgnoreCase))
             {
-                RenseignerLibelleLegendeZoneLibre(CategorieZoneLibreEnum.Categorie3, legende, br);
+                RenseignerLibelleLegendeZoneLibre(CategorieZoneLibreEnum.ZONE_LIBRE3, legende, br);
                 return;
             }
 
             if (string.Equals(legende.LegendeRefId, CuverieCst.LegendesRef.ZoneLibre4, StringComparison.OrdinalIgnoreCase))
             {
-                RenseignerLibelleLegendeZoneLibre(CategorieZoneLibreEnum.Categorie4, legende, br);
+                RenseignerLibelleLegendeZoneLibre(CategorieZoneLibreEnum.ZONE_LIBRE4, legende, br);
                 return;
             }
 
             if (string.Equals(legende.LegendeRefId, CuverieCst.LegendesRef.ZoneLibre5, StringComparison.OrdinalIgnoreCase))
             {
-                RenseignerLibelleLegendeZoneLibre(CategorieZoneLibreEnum.Categorie5, legende, br);
+                RenseignerLibelleLegendeZoneLibre(CategorieZoneLibreEnum.ZONE_LIBRE5, legende, br);
             }
         }
 
@@ -747,23 +747,23 @@ namespace Lanlavik.GC.Cuverie.Legendes.DAL
             // Cas spécifique des zones libres
             else if (string.Equals(legendeRef.Id, CuverieCst.LegendesRef.ZoneLibre1, StringComparison.OrdinalIgnoreCase))
             {
-                ChargerValeursReferencesCategorieZoneLibre(CategorieZoneLibreEnum.Categorie1, listeValeursRef, br);
+                ChargerValeursReferencesCategorieZoneLibre(CategorieZoneLibreEnum.ZONE_LIBRE1, listeValeursRef, br);
             }
             else if (string.Equals(legendeRef.Id, CuverieCst.LegendesRef.ZoneLibre2, StringComparison.OrdinalIgnoreCase))
             {
-                ChargerValeursReferencesCategorieZoneLibre(CategorieZoneLibreEnum.Categorie2, listeValeursRef, br);
+                ChargerValeursReferencesCategorieZoneLibre(CategorieZoneLibreEnum.ZONE_LIBRE2, listeValeursRef, br);
             }
             else if (string.Equals(legendeRef.Id, CuverieCst.LegendesRef.ZoneLibre3, StringComparison.OrdinalIgnoreCase))
             {
-                ChargerValeursReferencesCategorieZoneLibre(CategorieZoneLibreEnum.Categorie3, listeValeursRef, br);
+                ChargerValeursReferencesCategorieZoneLibre(CategorieZoneLibreEnum.ZONE_LIBRE3, listeValeursRef, br);
             }
             else if (string.Equals(legendeRef.Id, CuverieCst.LegendesRef.ZoneLibre4, StringComparison.OrdinalIgnoreCase))
             {
-                ChargerValeursReferencesCategorieZoneLibre(CategorieZoneLibreEnum.Categorie4, listeValeursRef, br);
+                ChargerValeursReferencesCategorieZoneLibre(CategorieZoneLibreEnum.ZONE_LIBRE4, listeValeursRef, br);
             }
             else if (string.Equals(legendeRef.Id, CuverieCst.LegendesRef.ZoneLibre5, StringComparison.OrdinalIgnoreCase))
             {
-                ChargerValeursReferencesCategorieZoneLibre(CategorieZoneLibreEnum.Categorie5, listeValeursRef, br);
+                ChargerValeursReferencesCategorieZoneLibre(CategorieZoneLibreEnum.ZONE_LIBRE5, listeValeursRef, br);
             }
             else // Sinon on est sur la structure classique portant le nom du référentiel
             {
