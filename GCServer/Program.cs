@@ -118,6 +118,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Expeditions.ParamEDISocieteService),
             typeof(GestionCom.Expeditions.ParamExpedService),
             typeof(GestionCom.GRC.GRCService),
+            typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
         };
 
         public static int Main()

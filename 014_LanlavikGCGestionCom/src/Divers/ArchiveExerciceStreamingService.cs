@@ -18,10 +18,11 @@ namespace Lanlavik.GC.GestionCom.Divers
         public StreamResponse ChargerListeDetail(ArchiveExerciceParameters parameter)
         {
             StreamResponse response = null;
-            // The using block disposes the response only if an exception escapes before ownership
-            // passes to the local returned below; on success the variable is nulled so the using
-            // statement disposes nothing.
-            using (StreamResponse streamResponse = new StreamResponse())
+            // The finally block disposes the response only if an exception escapes before ownership
+            // passes to the local returned below; on success the variable is nulled so it
+            // disposes nothing.
+            StreamResponse streamResponse = new StreamResponse();
+            try
             {
                 streamResponse.Br = new BusinessResult();
                 streamResponse.Stream = new MemoryStream();
@@ -45,10 +46,15 @@ namespace Lanlavik.GC.GestionCom.Divers
                     streamResponse.Stream.Position = 0;
                 }
 
-                // Handing over ownership here and then setting the using variable to null keeps
+                // Handing over ownership here and then setting the variable to null keeps
                 // the response alive for the caller.
                 response = streamResponse;
                 streamResponse = null;
+            }
+            finally
+            {
+                if (streamResponse != null)
+                    streamResponse.Dispose();
             }
 
             return response;

@@ -36,7 +36,7 @@ namespace Lanlavik.GC.GestionCom.Compta
                         ComptaMat.Declarations.DRMRules.ComptaMatSurExoCompta(entrFiscResult.Value
                             .PeriodiciteCampagne))
                     {
-                        Data.BusinessResult<Tiers.EntrepriseFacturante> entrepriseFacturanteResult =
+                        Data.BusinessResult<Common.Tiers.EntrepriseFacturante> entrepriseFacturanteResult =
                             fournisseur.DonnerEntrepriseFacturante(entrepriseFacturanteId);
                         resultat.Merge(entrepriseFacturanteResult);
 
