@@ -121,6 +121,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.GRC.GRCService),
             typeof(GestionCom.Stock.MvtStockMetierService),
             typeof(GestionCom.Stock.ParamMenuStockService),
+            typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
         };
 
         public static int Main()
