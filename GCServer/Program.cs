@@ -30,6 +30,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Traçabilite.ArcService),
             typeof(Lanlavik.GC.Cuverie.Traçabilite.TempsPassageService),
             typeof(Lanlavik.GC.Cuverie.PlansCaves.PlanCaveService),
+            typeof(Lanlavik.GC.Cuverie.Legendes.LegendeService),
             typeof(Lanlavik.GC.Cuverie.Import.ImportDonneesService),
             typeof(Lanlavik.GC.Cuverie.Parametres.BatimentService),
             typeof(Lanlavik.GC.Cuverie.Parametres.CritereMesureService),
@@ -123,6 +124,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.OrdreFabricationService),
             typeof(GestionCom.Stock.OrdreFabricationStreamingService),
             typeof(GestionCom.Stock.EmplacementService),
+            typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
         };
 
         public static int Main()

@@ -72,6 +72,24 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             SortieAutreQualiteVin = 23,
             [EnumValueDescription("EAQUA", "EAQUA")]
             EntreeAutreQualiteVin = 24,
+            // Appended: no file shows the code of the member(s) below; the name stands as the code.
+            [EnumValueDescription("Entree", "Entree")]
+            Entree,
+            [EnumValueDescription("Sortie", "Sortie")]
+            Sortie,
+            [EnumValueDescription("Cession", "Cession")]
+            Cession,
+            [EnumValueDescription("SortieCession", "SortieCession")]
+            SortieCession,
+            [EnumValueDescription("Reserve", "Reserve")]
+            Reserve,
+            // No file shows these members' codes (InterventionRules names them): their names stand as their codes.
+            [EnumValueDescription("Aucun_mouvement_sur_produit_ES", "Aucun_mouvement_sur_produit_ES")]
+            Aucun_mouvement_sur_produit_ES = 30,
+            [EnumValueDescription("BonneVinification_en_debourbage", "BonneVinification_en_debourbage")]
+            BonneVinification_en_debourbage = 31,
+            [EnumValueDescription("Sortie_de_vin", "Sortie_de_vin")]
+            Sortie_de_vin = 32
         }
 
         /// <summary>

@@ -30,6 +30,19 @@ namespace Lanlavik.GC.Cuverie.Interventions
         LotObtenu,
         BVD,
         Soutirage,
-        RetourDoseuse, // no file shows its code
+        RetourDoseuse, // no file shows its code,
+        // Appended: no file shows the code of the member(s) below; the name stands as the code.
+        [EnumValueDescription("EntreeStock", "EntreeStock")]
+        EntreeStock,
+        VinObtenu, // no file shows its code
+        OrigineDecharge, // no file shows its code
+        OrigineTiers, // no file shows its code
+        OrigineEcart, // no file shows its code
+        OrigineCommercial, // no file shows its code
+        OrigineWithoutDestination, // no file shows its code
+        DestinationReprise, // no file shows its code
+        DestinationPerte, // no file shows its code
+        DestinationTiers, // no file shows its code
+        DestinationCommercial, // no file shows its code
     }
 }
