@@ -163,4 +163,22 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie
         private static readonly int PlageBase = Plages.Base(18);
         public static readonly int UtiliseeParLotVendange = BusinessErrorKinds.GetNewId(PlageBase, 1);
     }
+
+    public static class Chaptalisations
+    {
+        private static readonly int PlageBase = Plages.Base(19);
+        public static readonly int CuveVinBaseEtLiqueurIdentique = BusinessErrorKinds.GetNewId(PlageBase, 1);
+        public static readonly int TeneurSucreObligatoire = BusinessErrorKinds.GetNewId(PlageBase, 2);
+        public static readonly int LiqueurObligatoire = BusinessErrorKinds.GetNewId(PlageBase, 3);
+        public static readonly int LotPdtAdditionnelObligatoire = BusinessErrorKinds.GetNewId(PlageBase, 4);
+        public static readonly int VolumeHLGenereObligatoire = BusinessErrorKinds.GetNewId(PlageBase, 5);
+        public static readonly int SocietePdtAdditionnelDifferente = BusinessErrorKinds.GetNewId(PlageBase, 6);
+        public static readonly int DepotSansEntrFisc = BusinessErrorKinds.GetNewId(PlageBase, 7);
+    }
+
+    public static class MvtDetails
+    {
+        private static readonly int PlageBase = Plages.Base(20);
+        public static readonly int QuantiteSuperieureALaCapacite = BusinessErrorKinds.GetNewId(PlageBase, 1);
+    }
 }

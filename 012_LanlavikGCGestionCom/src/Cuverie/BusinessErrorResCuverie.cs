@@ -201,6 +201,17 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
         public static readonly string VolumeSortiDoitEtrePositif = "Cuverie.Erreur.MvtDetails.VolumeSortiDoitEtrePositif";
         public static readonly string VolumeSortiObligatoire = "Cuverie.Erreur.MvtDetails.VolumeSortiObligatoire";
         public static readonly string ProduitObligatoire = "Cuverie.Erreur.MvtDetails.ProduitObligatoire";
+        public static readonly string VolumeFinalDoitEtreInferieurALaCapacite = "Cuverie.Erreur.MvtDetails.VolumeFinalDoitEtreInferieurALaCapacite";
+    }
+    public static class Chaptalisations
+    {
+        public static readonly string CuveVinBaseEtLiqueurIdentique = "Cuverie.Erreur.Chaptalisations.CuveVinBaseEtLiqueurIdentique";
+        public static readonly string TeneurSucreObligatoire = "Cuverie.Erreur.Chaptalisations.TeneurSucreObligatoire";
+        public static readonly string LiqueurObligatoire = "Cuverie.Erreur.Chaptalisations.LiqueurObligatoire";
+        public static readonly string LotPdtAdditionnelObligatoire = "Cuverie.Erreur.Chaptalisations.LotPdtAdditionnelObligatoire";
+        public static readonly string VolumeHLGenereObligatoire = "Cuverie.Erreur.Chaptalisations.VolumeHLGenereObligatoire";
+        public static readonly string SocietePdtAdditionnelDifferente = "Cuverie.Erreur.Chaptalisations.SocietePdtAdditionnelDifferente";
+        public static readonly string DepotSansEntrFisc = "Cuverie.Erreur.Chaptalisations.DepotSansEntrFisc";
     }
     public static class Operations
     {

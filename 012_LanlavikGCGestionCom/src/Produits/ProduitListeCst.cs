@@ -210,7 +210,14 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember]
 			Elabores = (1 << 24),
 			[EnumMember]
-			Condis = (1 << 25)
+			Condis = (1 << 25),
+			// Appended: no file shows the flag values of the three members below (ChaptalisationRules reads them).
+			[EnumMember]
+			PoliceFromFamille = (1 << 26),
+			[EnumMember]
+			PoliceTIV = (1 << 27),
+			[EnumMember]
+			PoliceFiltreTypeProduitSucre = (1 << 28)
 		}
 	}
 

@@ -7,7 +7,7 @@ using System.Runtime.Serialization;
 namespace Lanlavik.GC.Cuverie.Interventions
 {
     [DataContract]
-    public partial class Chaptalisation
+    public partial class Chaptalisation : Lanlavik.GC.Common.SaisiesMetier.IChaptalisation
     {
         /// <summary>Id of the movement (MvtId).</summary>
         [DataMember] public Guid Id { get; set; }

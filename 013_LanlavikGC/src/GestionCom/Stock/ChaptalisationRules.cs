@@ -16,6 +16,8 @@ namespace Lanlavik.GC.GestionCom.Stock
     using System.Collections.Generic;
     using Lanlavik.GC.GestionCom.Etablissements;
     using System.Linq;
+    using BusinessErrorKindsCuverie = Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie;
+    using BusinessErrorResCuverie = Lanlavik.GC.Cuverie.BusinessErrorResCuverie;
 
     /// <summary>
     /// Classe ChaptalisationRules
@@ -534,7 +536,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 case TypeAdditionEnum.Liqueur:
                     return ProduitListeCst.TypeProduitListeEnum.PoliceFromFamille;
-                case TypeAdditionEnum.MoutConcentreRectifie:
+                case TypeAdditionEnum.MCR:
                     return ProduitListeCst.TypeProduitListeEnum.PoliceTIV;
                 case TypeAdditionEnum.Sucre:
                     return ProduitListeCst.TypeProduitListeEnum.PoliceFiltreTypeProduitSucre;
@@ -634,7 +636,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         break;
                     }
 
-                case TypeAdditionEnum.MoutConcentreRectifie:
+                case TypeAdditionEnum.MCR:
                     {
                         if (chaptalisation.TeneurEnSucre == null)
                         {
@@ -749,16 +751,16 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 if (string.Equals(ProduitCst.CodeProduitCst.DRAB, codeCouleur, StringComparison.OrdinalIgnoreCase))
                 {
-                    return CouleurQuantiteReferentielAlcoolChaptalisationEnum.Blanc;
+                    return CouleurQuantiteReferentielAlcoolChaptalisationEnum.BLANC;
                 }
                 else if (string.Equals(ProduitCst.CodeProduitCst.DRAR, codeCouleur, StringComparison.OrdinalIgnoreCase))
                 {
-                    return CouleurQuantiteReferentielAlcoolChaptalisationEnum.Rouge;
+                    return CouleurQuantiteReferentielAlcoolChaptalisationEnum.ROUGE;
                 }
             }
 
-            // Any code other than white or red, including an unresolved one, falls back to rosé.
-            return CouleurQuantiteReferentielAlcoolChaptalisationEnum.Rose;
+            // Any code other than white or red, including an unresolved one (rosé), falls back to AUTRE.
+            return CouleurQuantiteReferentielAlcoolChaptalisationEnum.AUTRE;
         }
     }
 }
