@@ -12,7 +12,7 @@ namespace Lanlavik.GC.Common
     {
         protected UIListModuleGC() { }
 
-        protected UIListModuleGC(UIModuleOption[] options) : base(options) { }
+        protected UIListModuleGC(params UIModuleOption[] options) : base(options) { }
     }
 
     /// <summary>Ce que filtre un module de filtre de liste : l'entité de filtre.</summary>

@@ -8,6 +8,6 @@ namespace Lanlavik.GC.Common
     {
         protected UIItemModuleGC() { }
 
-        protected UIItemModuleGC(UIModuleOption[] options) : base(options) { }
+        protected UIItemModuleGC(params UIModuleOption[] options) : base(options) { }
     }
 }

@@ -29,7 +29,7 @@ namespace Lanlavik.Windows.Data
     {
         private UIModuleOption[] _options = new UIModuleOption[0];
 
-        protected UIItemModule(UIModuleOption[] options) : this() { _options = options ?? new UIModuleOption[0]; }
+        protected UIItemModule(params UIModuleOption[] options) : this() { _options = options ?? new UIModuleOption[0]; }
 
         /// <summary>The options the module was built with.</summary>
         public IEnumerable<UIModuleOption> Options { get { return _options; } }
@@ -44,7 +44,7 @@ namespace Lanlavik.Windows.Data
     {
         private UIModuleOption[] _options = new UIModuleOption[0];
 
-        public UICustomModule(UIModuleOption[] options) : this() { _options = options ?? new UIModuleOption[0]; }
+        public UICustomModule(params UIModuleOption[] options) : this() { _options = options ?? new UIModuleOption[0]; }
 
         public IEnumerable<UIModuleOption> Options { get { return _options; } }
 
@@ -79,7 +79,7 @@ namespace Lanlavik.Windows.Data
     {
         private UIModuleOption[] _options = new UIModuleOption[0];
 
-        protected UIListModule(UIModuleOption[] options) : this() { _options = options ?? new UIModuleOption[0]; }
+        protected UIListModule(params UIModuleOption[] options) : this() { _options = options ?? new UIModuleOption[0]; }
 
         public IEnumerable<UIModuleOption> Options { get { return _options; } }
 

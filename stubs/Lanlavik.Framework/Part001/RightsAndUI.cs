@@ -19,6 +19,7 @@ namespace Lanlavik.Rights
         Activation,
         // The names the screens give the same rights (a screen element's right: hidden, read-only or writable).
         NoAccess = None,
+        NotAccessible = None,
         Hidden = None,
         Invisible = None,
         ReadOnly = Read,
