@@ -3,16 +3,13 @@
 // (Lanlavik.GC.GestionCom.Data, .Common, .SituationTVA...) would hide types of the same name in lower parts.
 namespace CFGIP.BusinessFramework { }
 namespace CFGIP.Common.Entities { }
-namespace IP.Data { }
 namespace IW.Data.Access { }
 namespace IW.Data.Business { }
 namespace IW.Data.Common { }
 namespace Lanlavik.ADL { }
 namespace Lanlavik.ADL.Sql { }
 namespace Lanlavik.CFGIP.Common { }
-namespace Lanlavik.CFGIP.Common.Entities { }
 namespace Lanlavik.CFGIP.General.Data.Commun { }
-namespace Lanlavik.CFGIP.General.Entities { }
 namespace Lanlavik.CFGIP.General.ExternalEntities { }
 namespace Lanlavik.CFGIP.General.Parametres.Repartition { }
 namespace Lanlavik.CFGIP.General.Parametres.Tiers.Entities { }
@@ -32,15 +29,12 @@ namespace Lanlavik.Data.EnumTypes { }
 namespace Lanlavik.Data.Expressions { }
 namespace Lanlavik.Data.GC { }
 namespace Lanlavik.Data.Helpers { }
-namespace Lanlavik.Data.Internal { }
 namespace Lanlavik.Data.Linq { }
 namespace Lanlavik.Data.Lite { }
-namespace Lanlavik.Data.Messaging { }
 namespace Lanlavik.Data.Resources { }
 namespace Lanlavik.Data.SaveMode { }
 namespace Lanlavik.Data.Security { }
 namespace Lanlavik.DbAccess.Criteria { }
-namespace Lanlavik.Diagnostics { }
 namespace Lanlavik.Diverses { }
 namespace Lanlavik.Droits { }
 namespace Lanlavik.Fwx { }
@@ -54,7 +48,6 @@ namespace Lanlavik.GC.Common.Connexion { }
 namespace Lanlavik.GC.Common.DataProviders { }
 namespace Lanlavik.GC.Common.Entites { }
 namespace Lanlavik.GC.Common.Entities.Import { }
-namespace Lanlavik.GC.Common.ExternalEntities { }
 namespace Lanlavik.GC.Common.Gamma { }
 namespace Lanlavik.GC.Common.Gamma.Parametres.Conversion { }
 namespace Lanlavik.GC.Common.General { }
@@ -69,7 +62,6 @@ namespace Lanlavik.GC.Common.Parametre { }
 namespace Lanlavik.GC.Common.Parametres.Divers { }
 namespace Lanlavik.GC.Common.Perfs { }
 namespace Lanlavik.GC.Common.Reprise { }
-namespace Lanlavik.GC.Common.Rules { }
 namespace Lanlavik.GC.Common.Rules.CommonValeurs { }
 namespace Lanlavik.GC.Common.Rules.Internal { }
 namespace Lanlavik.GC.Common.Services { }
@@ -179,7 +171,6 @@ namespace Lanlavik.GC.GestionCom.ProduitsPartenaireNegoce { }
 namespace Lanlavik.GC.GestionCom.Prospection { }
 namespace Lanlavik.GC.GestionCom.Reglement { }
 namespace Lanlavik.GC.GestionCom.Reglement.Cheque { }
-namespace Lanlavik.GC.GestionCom.Rules { }
 namespace Lanlavik.GC.GestionCom.Rules.Articles { }
 namespace Lanlavik.GC.GestionCom.Rules.ModeleTiers { }
 namespace Lanlavik.GC.GestionCom.Rules.Pointages { }
@@ -202,7 +193,6 @@ namespace Lanlavik.GC.GestionCom.Transformation { }
 namespace Lanlavik.GC.GestionCom.Transport { }
 namespace Lanlavik.GC.GestionCom.Transport.Parametre { }
 namespace Lanlavik.GC.GestionCom.Vali { }
-namespace Lanlavik.GC.GestionCom.Vente { }
 namespace Lanlavik.GC.GestionCom.Ventes { }
 namespace Lanlavik.GC.GestionCom.Vinification { }
 namespace Lanlavik.GC.GestionCom.WBS { }
@@ -221,7 +211,6 @@ namespace Lanlavik.Gamma.Common { }
 namespace Lanlavik.Gescom.DataBase.Oracle { }
 namespace Lanlavik.GuidExtensions { }
 namespace Lanlavik.IO { }
-namespace Lanlavik.IP.Data { }
 namespace Lanlavik.Ioc { }
 namespace Lanlavik.Java { }
 namespace Lanlavik.Net { }
@@ -233,7 +222,6 @@ namespace Lanlavik.Tool.String.Csv { }
 namespace Lanlavik.Tool.Zip { }
 namespace Lanlavik.Tools.IW.GC { }
 namespace LanlavikGC.GestionCom.Note.Traitements { }
-namespace Tools.IW.GC { }
 namespace Lanlavik.GC.GestionCom.Articles { }
 namespace CO.ExternalEntities { }
 // ProduitRules names it in an alias (using ParametreRules = ...) that nothing uses.

@@ -181,6 +181,5 @@ namespace Lanlavik.Runtime.Reflection { }
 namespace Lanlavik.ServiceModel.Serialization { }
 namespace Lanlavik.Services { }
 namespace Lanlavik.Utils { }
-namespace Tools.IW.GC { }
 namespace Tools.IW.GC.Logging { }
 namespace Tools.Transac.GC { }

@@ -15,7 +15,6 @@ namespace Lanlavik.Data.Criteria { }
 namespace Lanlavik.Data.Entities { }
 namespace Lanlavik.Data.Query { }
 namespace Lanlavik.Data.Query.SelectCriterias { }
-namespace Lanlavik.Data.Rules { }
 namespace Lanlavik.Data.SchemaDescription { }
 namespace Lanlavik.Entities { }
 namespace Lanlavik.GC.Common.ComptaMat { }

@@ -3,7 +3,6 @@
 // them itself) lets those using lines compile without a reference to a higher part.
 namespace Lanlavik.GC.Common.Data { }
 namespace Lanlavik.GC.Common.Entities { }
-namespace Lanlavik.GC.Common.Rules { }
 namespace Lanlavik.GC.Common.UI { }
 namespace Lanlavik.GC.Common.UI.UserControls.Help { }
 namespace Lanlavik.GC.Common.UIServices { }
