@@ -125,6 +125,10 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.OrdreFabricationStreamingService),
             typeof(GestionCom.Stock.EmplacementService),
             typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
+            typeof(ComptaMat.Declarations.MvtComptaMatService),
+            typeof(ComptaMat.Parametre.CampagneService),
+            typeof(ComptaMat.Parametre.VinAlcService),
+            typeof(ComptaMat.Parametre.ParamRegionService),
         };
 
         public static int Main()

@@ -1143,9 +1143,9 @@ namespace Lanlavik.GC.GestionCom.Documents
                             mvtComptaMatServicePourSuppression = new MvtComptaMatService();
                         }
 
-                        // AjouterEcriture returns the new excise movement id by reference.
+                        // AjouterEcriture returns the new excise movement id in its out parameter.
                         Guid mvtComptaMatId = Guid.Empty;
-                        mvtComptaMatServicePourSuppression.AjouterEcriture(unMvtComptaMat, ref mvtComptaMatId, ref businessResultInterne);
+                        mvtComptaMatServicePourSuppression.AjouterEcriture(unMvtComptaMat, out mvtComptaMatId, out businessResultInterne);
                         businessResult.Merge(businessResultInterne);
                         if (businessResult.IsSuccess)
                         {
