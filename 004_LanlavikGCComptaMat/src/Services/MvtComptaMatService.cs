@@ -92,6 +92,57 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             }
         }
 
+        /// <summary>Vrai si une ligne de mouvement porte ce vin/alcool.</summary>
+        public bool ExisteMvtComptaMatPourVinAlc(Guid vinAlcId, out BusinessResult businessResult)
+        {
+            businessResult = new BusinessResult();
+            bool existe;
+            using (var session = new GCDataAccessSession(businessResult, typeof(MvtComptaMatService)))
+            {
+                existe = MvtComptaMatDAL.ExisteDetailPourVinAlc(session, vinAlcId);
+                if (businessResult.IsSuccess)
+                {
+                    session.Complete();
+                }
+            }
+            return existe;
+        }
+
+        /// <summary>Marque le mouvement annulé (EstAnnule), ses lignes restant en place.</summary>
+        public static BusinessResult MarquerMvtEstAnnule(Guid mvtComptaMatId)
+        {
+            return Executer("UPDATE GCComptaMat.MvtComptaMat SET EstAnnule = 1 WHERE DomaineId = @DOMAINEID AND Id = @MVTCOMPTAMATID", mvtComptaMatId, null);
+        }
+
+        /// <summary>Rattache les lignes du mouvement à la DRM (déclaration récapitulative mensuelle).</summary>
+        public static BusinessResult AffecterDRMMvtComptaMat(Guid drmId, Guid mvtComptaMatId)
+        {
+            return Executer("UPDATE GCComptaMat.MvtComptaMatDetail SET DRMId = @DRMID WHERE DomaineId = @DOMAINEID AND MvtComptaMatId = @MVTCOMPTAMATID", mvtComptaMatId, drmId);
+        }
+
+        private static BusinessResult Executer(string sql, Guid mvtComptaMatId, Guid? drmId)
+        {
+            var businessResult = new BusinessResult();
+            using (var session = new GCDataAccessSession(businessResult, typeof(MvtComptaMatService)))
+            {
+                using (Lanlavik.Data.SqlClient.DataAccessCommand command = session.CreateSqlCommand(sql))
+                {
+                    command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
+                    command.SetParam("MVTCOMPTAMATID", mvtComptaMatId);
+                    if (drmId != null)
+                    {
+                        command.SetParam("DRMID", drmId.Value);
+                    }
+                    command.ExecuteNonQuery();
+                }
+                if (businessResult.IsSuccess)
+                {
+                    session.Complete();
+                }
+            }
+            return businessResult;
+        }
+
         /// <summary>Note sur la ligne si elle est le retour d'un relogement (titre de mouvement de retour).</summary>
         public static BusinessResult MettreAJourInfoRetourRelogement(Guid? mvtComptaMatDetailId, bool estRetourRelogement)
         {
@@ -196,6 +247,17 @@ namespace Lanlavik.GC.ComptaMat.Declarations.DAL
                 command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
                 command.SetParam("MVTCOMPTAMATID", mvtComptaMatId);
                 command.ExecuteNonQuery();
+            }
+        }
+
+        internal static bool ExisteDetailPourVinAlc(DataAccessSession session, Guid vinAlcId)
+        {
+            using (DataAccessCommand command = session.CreateSqlCommand(
+                "SELECT CASE WHEN EXISTS (SELECT 1 FROM GCComptaMat.MvtComptaMatDetail WHERE DomaineId = @DOMAINEID AND VinAlcId = @VINALCID) THEN 1 ELSE 0 END"))
+            {
+                command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
+                command.SetParam("VINALCID", vinAlcId);
+                return command.ExecuteScalar().CommandResultAsInt == 1;
             }
         }
 

@@ -69,6 +69,30 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             return campagne;
         }
 
+        /// <summary>La campagne la plus récente (dernier début) de l'entrepôt fiscal ; Value null s'il n'en a pas.</summary>
+        public BusinessResult<Campagne> ChargerDerniereCampagne(Guid entrFiscId)
+        {
+            var businessResult = new BusinessResult<Campagne>();
+            using (var session = new GCDataAccessSession(businessResult, typeof(CampagneService)))
+            {
+                using (DataAccessCommand command = session.CreateSqlCommand("SELECT TOP 1 " + ComptaMatLectureEcriture.ListeColonnes("C", Colonnes)
+                    + " FROM GCComptaMat.Campagne C WHERE C.DomaineId = @DOMAINEID AND C.EntrFiscId = @ENTRFISCID ORDER BY C.DtDebut DESC"))
+                {
+                    command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
+                    command.SetParam("ENTRFISCID", entrFiscId);
+                    using (DataAccessReaderResult lecteur = command.ExecuteReader())
+                    {
+                        businessResult.Value = lecteur.Read() ? ComptaMatLectureEcriture.Lire<Campagne>(lecteur, Colonnes) : null;
+                    }
+                }
+                if (businessResult.IsSuccess)
+                {
+                    session.Complete();
+                }
+            }
+            return businessResult;
+        }
+
         private static readonly string[] Colonnes = { "Id", "EntrFiscId", "DtDebut", "DtFin", "Cloture" };
 
         private static Campagne Chercher(DataAccessSession session, Guid entrFiscId, DateTime dt)
@@ -117,6 +141,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 
         [OperationContract]
         List<Couleur> ChargerListeCouleur(out BusinessResult businessResult);
+
+        [OperationContract]
+        VinAlc ChargerParId(Guid vinAlcId, out BusinessResult businessResult);
+
+        [OperationContract]
+        bool ExisterVinAlcMillesime(out BusinessResult businessResult);
     }
 
     /// <summary>Service des vins et alcools (GCComptaMat.VinAlc) et de leurs couleurs (GCComptaMat.Couleur).</summary>
@@ -143,6 +173,32 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                 lecteur => ComptaMatLectureEcriture.Lire<VinAlc>(lecteur, Colonnes, NomsColonnes));
         }
 
+        /// <summary>Le vin/alcool de cet id (null s'il n'existe pas).</summary>
+        public VinAlc ChargerParId(Guid vinAlcId, out BusinessResult businessResult)
+        {
+            businessResult = new BusinessResult();
+            List<VinAlc> liste = Lire(businessResult, "SELECT " + ComptaMatLectureEcriture.ListeColonnes("V", Colonnes, NomsColonnes)
+                + " FROM GCComptaMat.VinAlc V WHERE V.DomaineId = @DOMAINEID AND V.Id = @VINALCID",
+                lecteur => ComptaMatLectureEcriture.Lire<VinAlc>(lecteur, Colonnes, NomsColonnes), vinAlcId);
+            return liste.Count == 0 ? null : liste[0];
+        }
+
+        /// <summary>Vrai si un vin/alcool du domaine est millésimé.</summary>
+        public bool ExisterVinAlcMillesime(out BusinessResult businessResult)
+        {
+            businessResult = new BusinessResult();
+            return Lire(businessResult, "SELECT TOP 1 V.Id FROM GCComptaMat.VinAlc V WHERE V.DomaineId = @DOMAINEID AND V.EstMillesime = 1",
+                lecteur => lecteur.GetGuidValue("Id")).Count > 0;
+        }
+
+        /// <summary>Vrai si un vin/alcool du domaine est d'une autre qualité d'alcool que celle-ci.</summary>
+        public bool ExisterDiffVinAlcQualiteAlc(string qualiteAlcId, out BusinessResult businessResult)
+        {
+            businessResult = new BusinessResult();
+            return Lire(businessResult, "SELECT TOP 1 V.Id FROM GCComptaMat.VinAlc V WHERE V.DomaineId = @DOMAINEID AND V.QualiteAlcId <> @QUALITEALCID",
+                lecteur => lecteur.GetGuidValue("Id"), qualiteAlcId).Count > 0;
+        }
+
         /// <summary>Les couleurs, libellées en français comme dans les éditions (IW.GetResourceString).</summary>
         public List<Couleur> ChargerListeCouleur(out BusinessResult businessResult)
         {
@@ -151,7 +207,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                 lecteur => ComptaMatLectureEcriture.Lire<Couleur>(lecteur, new[] { "Id", "Libelle" }));
         }
 
-        private static List<T> Lire<T>(BusinessResult businessResult, string sql, Func<DataAccessReaderResult, T> lire)
+        /// <summary>Les lignes que lit sql ; sa valeur (@VINALCID ou @QUALITEALCID) en paramètre.</summary>
+        private static List<T> Lire<T>(BusinessResult businessResult, string sql, Func<DataAccessReaderResult, T> lire, object valeur = null)
         {
             var liste = new List<T>();
             using (var session = new GCDataAccessSession(businessResult, typeof(VinAlcService)))
@@ -161,6 +218,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                     if (sql.Contains("@DOMAINEID"))
                     {
                         command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
+                    }
+                    if (valeur != null)
+                    {
+                        command.SetParam(valeur is Guid ? "VINALCID" : "QUALITEALCID", valeur);
                     }
                     using (DataAccessReaderResult lecteur = command.ExecuteReader())
                     {
