@@ -124,6 +124,12 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.OrdreFabricationService),
             typeof(GestionCom.Stock.OrdreFabricationStreamingService),
             typeof(GestionCom.Stock.EmplacementService),
+            typeof(GestionCom.Stock.ImpressionDegorgementService),
+            typeof(GestionCom.Stock.ImpressionFonteSucreService),
+            typeof(GestionCom.Stock.ImpressionHabillageService),
+            typeof(GestionCom.Stock.ImpressionMisesBtService),
+            typeof(GestionCom.Stock.RegCaveParamDomaineService),
+            typeof(GestionCom.Stock.StockParamFixeService),
             typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
         };
 

@@ -100,7 +100,6 @@ namespace Lanlavik.GC.ComptaMat.Entities.Enum { }
 namespace Lanlavik.GC.ComptaMat.Entities.Facturation { }
 namespace Lanlavik.GC.ComptaMat.Entities.GestCptesInts { }
 namespace Lanlavik.GC.ComptaMat.Parametre.DAL { }
-namespace Lanlavik.GC.ComptaMat.Parametre.DAL.ParametresSQL { }
 namespace Lanlavik.GC.ComptaMat.Rules { }
 namespace Lanlavik.GC.ComptaMat.Services { }
 namespace Lanlavik.GC.ComptaMat.Services.DAL { }

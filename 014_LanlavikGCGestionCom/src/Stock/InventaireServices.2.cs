@@ -7,7 +7,7 @@ using Lanlavik.GC.ComptaMat.Entities;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.Entities;
 using Lanlavik.GC.GestionCom.Clients;
-using Lanlavik.GC.GestionCom.Common.Rules;
+using Lanlavik.GC.Common.Rules;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Stock.DAL;
 using Lanlavik.GC.Services.DAL;

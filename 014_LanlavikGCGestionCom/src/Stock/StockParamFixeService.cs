@@ -10,6 +10,7 @@ using Lanlavik.GC.Common.Contracts;
 using Lanlavik.GC.ComptaMat.Parametre.DAL;
 using Lanlavik.GC.ComptaMat.Declarations;
 using Lanlavik.GC.GestionCom.Stock.Rules;
+using Lanlavik.GC.GestionCom.Stock.DAL;
 using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.GestionCom.Stock

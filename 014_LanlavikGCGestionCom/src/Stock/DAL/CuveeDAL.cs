@@ -97,7 +97,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                             // Both conditions must hold: the custom label is not empty and the
                             // option is Other. Every other option keeps its translated label, even
                             // when a custom label is set.
-                            if (!string.IsNullOrEmpty(LectureEtConversionDonnees.LitDataReader<string>(dr, "LibNotionCuveePerso", "")) && oNotionCuvee.Id.Equals(StockCst.NotionCuveeCode.Other.GetDataValue(), StringComparison.Ordinal))
+                            if (!string.IsNullOrEmpty(LectureEtConversionDonnees.LitDataReader<string>(dr, "LibNotionCuveePerso", "")) && oNotionCuvee.Id.Equals(StockCst.NotionCuveeCode.Autre.GetDataValue(), StringComparison.Ordinal))
                             {
                                 oNotionCuvee.Libelle = LectureEtConversionDonnees.LitDataReader<string>(dr, "LibNotionCuveePerso", "");
                             }

@@ -8,7 +8,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
     using Lanlavik.GC.Common;
     using Lanlavik.GC.Common.DAL;
     using Lanlavik.GC.ComptaMat.Declarations;
-    using Lanlavik.GC.ComptaMat.Parametre.DAL.ParametresSQL;
+    using static Lanlavik.GC.ComptaMat.Parametre.DAL.ParametresSQL;
     using Lanlavik.GC.GestionCom.Produits;
     using Lanlavik.GC.GestionCom.Produits.DAL;
 

@@ -11,7 +11,7 @@ using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.ComptaMat.ServiceAgents;
 using Lanlavik.GC.ComptaMat.Services;
 using Lanlavik.GC.Cuverie.Parametre;
-using Lanlavik.GC.GestionCom.Common;
+using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.DAL.Parametre;
 using Lanlavik.GC.GestionCom.Entities;
 using Lanlavik.GC.GestionCom.Entities.Stock;

@@ -18,7 +18,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
     using Lanlavik.GC.Common.Entities;
     using Lanlavik.GC.Common.Entities.Commun;
     using Lanlavik.GC.Common.Rules;
-    using Lanlavik.GC.GestionCom.Common;
+    using Lanlavik.GC.Common;
     using Lanlavik.GC.GestionCom.Contrats;
     using Lanlavik.GC.GestionCom.Contracts;
     using Lanlavik.GC.GestionCom.Documents;

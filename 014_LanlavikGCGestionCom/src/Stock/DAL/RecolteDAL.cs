@@ -14,6 +14,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
     using GC.GestionCom.Services;
     using GC.GestionCom.Stock.Declarations;
     using GC.GestionCom.Stock.Entities;
+    using Entities = Lanlavik.GC.GestionCom.Stock;
     using GC.Parametre.DAL;
     using Lanlavik.Data;
     using Lanlavik.Data.SqlClient;

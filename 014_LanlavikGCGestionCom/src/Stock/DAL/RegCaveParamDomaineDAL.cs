@@ -2,7 +2,7 @@ using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.DAL;
-using Lanlavik.GC.GestionCom.Common.Entities;
+using Lanlavik.GC.Common.Entities;
 using System;
 
 namespace Lanlavik.GC.GestionCom.Stock.DAL

@@ -4,7 +4,7 @@ using System.Data;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.ComptaMat.Declarations;
-using Lanlavik.GC.ComptaMat.Parametre.DAL.ParametresSQL;
+using static Lanlavik.GC.ComptaMat.Parametre.DAL.ParametresSQL;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.Gestion.Rules;

@@ -1,0 +1,8 @@
+// GC's synchronisation type that StockDAL.4.cs names in a using alias (GCSynchro = Lanlavik.GC.SynchroBase.GCSynchro);
+// no file reads or writes a member of it.
+namespace Lanlavik.GC.SynchroBase
+{
+    public partial class GCSynchro
+    {
+    }
+}
