@@ -30,6 +30,7 @@ namespace Lanlavik.GC.GestionCom.Stock
     using Lanlavik.Progiciel.ServiceModel;
     using Lanlavik.GC.ComptaMat.Declarations.Declaration;
     using Lanlavik.GC.ComptaMat.Declarations.Declaration.Document;
+    using Produit = Lanlavik.GC.GestionCom.Produits.Produit;
 
     #endregion
 
