@@ -108,6 +108,32 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             return existe;
         }
 
+        /// <summary>La date de la première opération (ligne d'un mouvement non annulé) de l'entrepôt fiscal ; null s'il n'en a pas.</summary>
+        public DateTime? PremiereDt(Guid entrFiscId, out BusinessResult businessResult)
+        {
+            businessResult = new BusinessResult();
+            DateTime? premiereDt;
+            using (var session = new GCDataAccessSession(businessResult, typeof(MvtComptaMatService)))
+            {
+                using (Lanlavik.Data.SqlClient.DataAccessCommand command = session.CreateSqlCommand(
+                    "SELECT MIN(MD.Dt) AS Dt FROM GCComptaMat.MvtComptaMatDetail MD INNER JOIN GCComptaMat.MvtComptaMat M ON M.DomaineId = MD.DomaineId AND M.Id = MD.MvtComptaMatId" +
+                    " WHERE MD.DomaineId = @DOMAINEID AND MD.EntrFiscId = @ENTRFISCID AND M.EstAnnule = 0"))
+                {
+                    command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
+                    command.SetParam("ENTRFISCID", entrFiscId);
+                    using (Lanlavik.Data.SqlClient.DataAccessReaderResult lecteur = command.ExecuteReader())
+                    {
+                        premiereDt = lecteur.Read() ? lecteur.GetNullableValue<DateTime>("Dt") : null;
+                    }
+                }
+                if (businessResult.IsSuccess)
+                {
+                    session.Complete();
+                }
+            }
+            return premiereDt;
+        }
+
         /// <summary>Marque le mouvement annulé (EstAnnule), ses lignes restant en place.</summary>
         public static BusinessResult MarquerMvtEstAnnule(Guid mvtComptaMatId)
         {

@@ -173,6 +173,15 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                 lecteur => ComptaMatLectureEcriture.Lire<VinAlc>(lecteur, Colonnes, NomsColonnes));
         }
 
+        /// <summary>Les vins et alcools du domaine (ChargerListeVinAlc), dans le résultat.</summary>
+        public BusinessResult<List<VinAlc>> ChargerListeVinAlc()
+        {
+            BusinessResult erreurs;
+            var businessResult = new BusinessResult<List<VinAlc>> { Value = ChargerListeVinAlc(out erreurs) };
+            businessResult.Merge(erreurs);
+            return businessResult;
+        }
+
         /// <summary>Le vin/alcool de cet id (null s'il n'existe pas).</summary>
         public VinAlc ChargerParId(Guid vinAlcId, out BusinessResult businessResult)
         {

@@ -39,5 +39,25 @@ namespace LanlavikGC.Tests.Part014
             var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => service.TrouverOuCreerCampagne(Guid.NewGuid(), new DateTime(2026, 3, 1), exercice, out br));
             Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
         }
+
+        // The period TrouverOuCreerCampagne gives a campaign it creates (DRMRules.PeriodeCampagne).
+        [Fact]
+        public void Rule_CampaignOfAWineCampaignWarehouseRunsFromAugustToJuly()
+        {
+            DateTime debut, fin;
+            DRMRules.PeriodeCampagne(ParametreCst.PeriodiciteCampagneEnum.CampagneViticole, new DateTime(2026, 3, 1), null, null, out debut, out fin);
+            Assert.Equal(new DateTime(2025, 8, 1), debut);
+            Assert.Equal(new DateTime(2026, 7, 31), fin);
+        }
+
+        [Fact]
+        public void Rule_CampaignOutsideTheKnownAccountingYearTakesItsMonthsAroundTheDate()
+        {
+            DateTime debut, fin;
+            var exercice = new ExoComptaMat { DtDebut = new DateTime(2024, 7, 1), DtFin = new DateTime(2025, 6, 30) };
+            DRMRules.PeriodeCampagne(ParametreCst.PeriodiciteCampagneEnum.ExerciceComptable, new DateTime(2026, 3, 1), exercice, null, out debut, out fin);
+            Assert.Equal(new DateTime(2025, 7, 1), debut);
+            Assert.Equal(new DateTime(2026, 6, 30), fin);
+        }
     }
 }
