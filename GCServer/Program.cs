@@ -125,6 +125,8 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.OrdreFabricationStreamingService),
             typeof(GestionCom.Stock.EmplacementService),
             typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
+            typeof(GestionCom.Tiers.AdresseLivraisonService),
+            typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
         };
 
         public static int Main()

@@ -31,6 +31,17 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         EDI = 64,
 
-        Divers = 128
+        Divers = 128,
+
+        // The groups below: no file shows their codes (the next free bits).
+        DonnesCommercialesTiers = 256,
+
+        DonnesFinancieresTiers = 512,
+
+        Remarques = 1024,
+
+        Gln = 2048,
+
+        CompteCentralisateur = 4096
     }
 }

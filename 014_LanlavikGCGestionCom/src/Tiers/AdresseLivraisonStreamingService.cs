@@ -58,7 +58,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 {
                     // Only Public and Fournisseur tiers are loaded; any other type keeps the empty
                     // result, and a null list then skips both the loop and the serialization.
-                    if (parametre.TypeTiers == TypeTiersEnum.Public)
+                    if (parametre.TypeTiers == TypeTiersEnum.Cli)
                     {
                         brOut = GestionCom.Tiers.DAL.AdresseLivraisonDAL.ChargerListeAdressesLivraisons(parametre.TiersId);
                     }

@@ -7,6 +7,7 @@ using Lanlavik.CFGIP.General.Tiers.Validation;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
+using CoordonneesService = Lanlavik.GC.Common.CoordonneesService;
 using Lanlavik.GC.Common.Dal;
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.GestionCom.Tiers.DAL;

@@ -13,6 +13,7 @@ using Lanlavik.CFGIP.General.Tiers;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
+using CoordonneesService = Lanlavik.GC.Common.CoordonneesService;
 using Lanlavik.GC.Common.Entities.Transferts;
 using Lanlavik.GC.GestionCom.Entities;
 using Lanlavik.GC.GestionCom.Entities.Utilitaires;

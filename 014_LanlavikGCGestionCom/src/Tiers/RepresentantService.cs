@@ -8,6 +8,7 @@ using Lanlavik.CFGIP.General.Tiers.Validations;
 using Lanlavik.CFGIP.Common.Entities.Validations;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
+using CoordonneesService = Lanlavik.GC.Common.CoordonneesService;
 using Lanlavik.GC.GestionCom.Entities;
 using Lanlavik.GC.GestionCom.Rules;
 using Lanlavik.GC.GestionCom.Tiers.DAL;

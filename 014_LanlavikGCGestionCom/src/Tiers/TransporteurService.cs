@@ -6,6 +6,7 @@ using Lanlavik.CFGIP.General.Tiers;
 using Lanlavik.Data;
 using Lanlavik.Data.Expression;
 using Lanlavik.GC.Common;
+using CoordonneesService = Lanlavik.GC.Common.CoordonneesService;
 using Lanlavik.GC.GestionCom.Utilitaires;
 
 namespace Lanlavik.GC.GestionCom.Tiers

@@ -3,6 +3,7 @@ using Lanlavik.CFGIP.General.Services;
 using Lanlavik.CFGIP.General.Tiers;
 using GC.ComptaMat.Entities;
 using Lanlavik.GC.Common;
+using CoordonneesService = Lanlavik.GC.Common.CoordonneesService;
 using Lanlavik.GC.Common.Services;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;

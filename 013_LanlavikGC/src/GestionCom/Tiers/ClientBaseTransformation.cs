@@ -17,8 +17,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         public static ClientChargementEnum ChargementEnum(List<RGChampBase> champs)
         {
             // The result is a combination of flags; with no fields, or none recognised, it stays
-            // Aucun.
-            ClientChargementEnum client = ClientChargementEnum.Aucun;
+            // None.
+            ClientChargementEnum client = ClientChargementEnum.None;
             foreach (RGChampBase champ in champs)
             {
                 // Each field adds the flag of its group and then moves to the next field, so a
@@ -73,7 +73,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     string.Equals(champ.NomId, ClientInteropBaseRGChampCst.ZlNum4, StringComparison.OrdinalIgnoreCase)
                     )
                 {
-                    client |= ClientChargementEnum.ZonesLibres;
+                    client |= ClientChargementEnum.ZoneLibre;
                     continue;
                 }
 

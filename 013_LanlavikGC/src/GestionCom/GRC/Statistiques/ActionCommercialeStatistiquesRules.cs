@@ -6,6 +6,7 @@ namespace Lanlavik.GC.GestionCom.GRC.Statistiques
     using Lanlavik.Data;
     using Lanlavik.GC.GestionCom.Documents;
     using Lanlavik.GC.GestionCom.Tiers;
+    using ActionCommerciale = Lanlavik.GC.GestionCom.GRC.ActionCommerciale;
 
     /// <summary>
     /// Règles Métier des Statistiques sur les actions commerciales.
