@@ -29,6 +29,13 @@ namespace LanlavikGC.Tests.Part014
         }
 
         [Fact]
+        public void Job_CustomerDeliveryAddressesLoadOpensTheSessionAndReportsTheUnreachableDatabase()
+        {
+            var parametres = new AdressesLivraisonChargerParameters { TiersId = Guid.NewGuid(), TypeTiers = TypeTiersEnum.Cli };
+            Assert.Throws<SqlException>(() => new AdresseLivraisonStreamingService().ChargerAdressesLivraisonsParTiersId(parametres));
+        }
+
+        [Fact]
         public void CustomerReportFieldsAskForTheirLoadGroupsAndIgnoreUnknownFields()
         {
             var champs = new List<RGChampBase>
