@@ -135,6 +135,8 @@ namespace Lanlavik.GC.Server
             typeof(ComptaMat.Parametre.CampagneService),
             typeof(ComptaMat.Parametre.VinAlcService),
             typeof(ComptaMat.Parametre.ParamRegionService),
+            typeof(GestionCom.Tiers.AdresseLivraisonService),
+            typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
         };
 
         public static int Main()
