@@ -228,3 +228,4 @@ namespace CO.ExternalEntities { }
 namespace Lanlavik.GC.ComptaMat.Parametre.ParametreRules { }
 namespace Lanlavik.GC.Cuverie.Documents { }
 namespace Lanlavik.CFGIP.BusinessFramework { }
+namespace Lanlavik.IW { }

@@ -52,6 +52,9 @@ namespace Lanlavik.GC.Common.SaisiesMetier
         /// Aucun
         /// </summary>
         [EnumValueDescriptionAttribute("AUCUN", "AUCUN")]
-        Aucun
+        Aucun,
+         // No file shows the codes of the members below: their names stand as their codes.
+         [EnumValueDescriptionAttribute("PoidsVolume", "PoidsVolume")] PoidsVolume,
+         [EnumValueDescriptionAttribute("Volume", "Volume")] Volume,
     };
 }

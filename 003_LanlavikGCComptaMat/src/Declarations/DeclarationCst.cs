@@ -89,7 +89,15 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             [EnumValueDescription("BonneVinification_en_debourbage", "BonneVinification_en_debourbage")]
             BonneVinification_en_debourbage = 31,
             [EnumValueDescription("Sortie_de_vin", "Sortie_de_vin")]
-            Sortie_de_vin = 32
+            Sortie_de_vin = 32,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("Adoption", "Adoption")] Adoption,
+            [EnumValueDescription("AutresSorties", "AutresSorties")] AutresSorties,
+            [EnumValueDescription("EntradaEspiritusVinosAlcSpirit", "EntradaEspiritusVinosAlcSpirit")] EntradaEspiritusVinosAlcSpirit,
+            [EnumValueDescription("HABILLAGE_AGRI_MVT_ENTREE", "HABILLAGE_AGRI_MVT_ENTREE")] HABILLAGE_AGRI_MVT_ENTREE,
+            [EnumValueDescription("HABILLAGE_AGRI_MVT_SORTIE", "HABILLAGE_AGRI_MVT_SORTIE")] HABILLAGE_AGRI_MVT_SORTIE,
+            [EnumValueDescription("SalidaEspiritusVinosAlcSpirit", "SalidaEspiritusVinosAlcSpirit")] SalidaEspiritusVinosAlcSpirit,
+            [EnumValueDescription("TransfertChai", "TransfertChai")] TransfertChai,
         }
 
         /// <summary>

@@ -44,6 +44,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         Differee,
         [EnumMember]
         [EnumValueDescription("Interdite", "Interdite")]
-        Interdite
+        Interdite,
+        // No file shows the codes of the members below: their names stand as their codes.
+        [EnumMember] [EnumValueDescription("Aucun", "Aucun")] Aucun,
+        [EnumMember] [EnumValueDescription("EntreeCommercialisationAutoTransfert", "EntreeCommercialisationAutoTransfert")] EntreeCommercialisationAutoTransfert,
+        [EnumMember] [EnumValueDescription("Inconnu", "Inconnu")] Inconnu,
+        [EnumMember] [EnumValueDescription("SortieEnCommercialisable", "SortieEnCommercialisable")] SortieEnCommercialisable,
+        [EnumMember] [EnumValueDescription("X20", "X20")] X20,
+        [EnumMember] [EnumValueDescription("X20Transffortag", "X20Transffortag")] X20Transffortag,
     }
 }

@@ -34,6 +34,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         [EnumValueDescription("Loge", "Loge")]
         Loge,
         [EnumValueDescription("Aucun", "Aucun")]
-        Aucun
+        Aucun,
+        // No file shows the codes of the members below: their names stand as their codes.
+        [EnumValueDescription("AuGobelet", "AuGobelet")] AuGobelet,
+        [EnumValueDescription("Contenant", "Contenant")] Contenant,
+        [EnumValueDescription("CubitainerOund30L", "CubitainerOund30L")] CubitainerOund30L,
+        [EnumValueDescription("EnCondition", "EnCondition")] EnCondition,
+        [EnumValueDescription("LogeAConserver", "LogeAConserver")] LogeAConserver,
     }
 }

@@ -23,7 +23,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         /// (gestion des numéros de lots)
         /// </summary>
         [EnumValueDescription("AUTO", "AUTO")]
-        Automatique
+        Automatique,
+        // No file shows the codes of the members below: their names stand as their codes.
+        [EnumValueDescription("ParLot", "ParLot")] ParLot,
     }
 
     #endregion

@@ -1411,7 +1411,15 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("DAISP", "DAISP")]
-            DAISP
+            DAISP,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumMember] [EnumValueDescription("AucuneDansEntpotFisc", "AucuneDansEntpotFisc")] AucuneDansEntpotFisc,
+            [EnumMember] [EnumValueDescription("DansEntrepotFiscalSaufRSC", "DansEntrepotFiscalSaufRSC")] DansEntrepotFiscalSaufRSC,
+            [EnumMember] [EnumValueDescription("Imputables", "Imputables")] Imputables,
+            [EnumMember] [EnumValueDescription("LIGNE_MANUELLE", "LIGNE_MANUELLE")] LIGNE_MANUELLE,
+            [EnumMember] [EnumValueDescription("NonApplicable", "NonApplicable")] NonApplicable,
+            [EnumMember] [EnumValueDescription("NonInscrit", "NonInscrit")] NonInscrit,
+            [EnumMember] [EnumValueDescription("ReelAvantDebou", "ReelAvantDebou")] ReelAvantDebou,
         };
         #endregion
 
@@ -1718,7 +1726,16 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             PaiementEnlevement,
             [EnumMember]
             [EnumValueDescription("Sortie", "Sortie")]
-            Sortie
+            Sortie,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumMember] [EnumValueDescription("Aucun", "Aucun")] Aucun,
+            [EnumMember] [EnumValueDescription("AucunPaiement", "AucunPaiement")] AucunPaiement,
+            [EnumMember] [EnumValueDescription("CapsDegPrAv", "CapsDegPrAv")] CapsDegPrAv,
+            [EnumMember] [EnumValueDescription("CapsDegPrime", "CapsDegPrime")] CapsDegPrime,
+            [EnumMember] [EnumValueDescription("CapsPayees", "CapsPayees")] CapsPayees,
+            [EnumMember] [EnumValueDescription("Livraison", "Livraison")] Livraison,
+            [EnumMember] [EnumValueDescription("MiseEnCave", "MiseEnCave")] MiseEnCave,
+            [EnumMember] [EnumValueDescription("PayeAS", "PayeAS")] PayeAS,
         };
         #endregion
 
@@ -3564,7 +3581,87 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Amont_Echantillon,
             [EnumMember]
             [EnumValueDescription("Amont_EstomperVolume", "Amont_EstomperVolume")]
-            Amont_EstomperVolume
+            Amont_EstomperVolume,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumMember] [EnumValueDescription("AchatCinqPourcent", "AchatCinqPourcent")] AchatCinqPourcent,
+            [EnumMember] [EnumValueDescription("AchatVinCRD", "AchatVinCRD")] AchatVinCRD,
+            [EnumMember] [EnumValueDescription("AlcoolPrisEnChrgPur", "AlcoolPrisEnChrgPur")] AlcoolPrisEnChrgPur,
+            [EnumMember] [EnumValueDescription("AutreArticle", "AutreArticle")] AutreArticle,
+            [EnumMember] [EnumValueDescription("BrisDetachage", "BrisDetachage")] BrisDetachage,
+            [EnumMember] [EnumValueDescription("BrisManutention", "BrisManutention")] BrisManutention,
+            [EnumMember] [EnumValueDescription("BrisSurStock", "BrisSurStock")] BrisSurStock,
+            [EnumMember] [EnumValueDescription("CHANGEMENT_DETENTION", "CHANGEMENT_DETENTION")] CHANGEMENT_DETENTION,
+            [EnumMember] [EnumValueDescription("CONSO", "CONSO")] CONSO,
+            [EnumMember] [EnumValueDescription("CONTRA_P1", "CONTRA_P1")] CONTRA_P1,
+            [EnumMember] [EnumValueDescription("CONTRA_P2", "CONTRA_P2")] CONTRA_P2,
+            [EnumMember] [EnumValueDescription("CSPRO_COMP", "CSPRO_COMP")] CSPRO_COMP,
+            [EnumMember] [EnumValueDescription("CSPRO_DA_PROD_RECOL", "CSPRO_DA_PROD_RECOL")] CSPRO_DA_PROD_RECOL,
+            [EnumMember] [EnumValueDescription("CSPRO_DESTRUCTION", "CSPRO_DESTRUCTION")] CSPRO_DESTRUCTION,
+            [EnumMember] [EnumValueDescription("CSPRO_RECL_APPEL_DESTR", "CSPRO_RECL_APPEL_DESTR")] CSPRO_RECL_APPEL_DESTR,
+            [EnumMember] [EnumValueDescription("CSPRO_RECL_APPEL_REMPL", "CSPRO_RECL_APPEL_REMPL")] CSPRO_RECL_APPEL_REMPL,
+            [EnumMember] [EnumValueDescription("CSPRO_RECL_APPEL_SUB_QUAL", "CSPRO_RECL_APPEL_SUB_QUAL")] CSPRO_RECL_APPEL_SUB_QUAL,
+            [EnumMember] [EnumValueDescription("CSPRO_SUB_QUAL", "CSPRO_SUB_QUAL")] CSPRO_SUB_QUAL,
+            [EnumMember] [EnumValueDescription("CSPRO_VCI", "CSPRO_VCI")] CSPRO_VCI,
+            [EnumMember] [EnumValueDescription("CSPRU_CEP_INTRA_CIRC_FISC", "CSPRU_CEP_INTRA_CIRC_FISC")] CSPRU_CEP_INTRA_CIRC_FISC,
+            [EnumMember] [EnumValueDescription("Capsule", "Capsule")] Capsule,
+            [EnumMember] [EnumValueDescription("CapsuleAchat", "CapsuleAchat")] CapsuleAchat,
+            [EnumMember] [EnumValueDescription("CoupageE", "CoupageE")] CoupageE,
+            [EnumMember] [EnumValueDescription("CoupageRegistreE", "CoupageRegistreE")] CoupageRegistreE,
+            [EnumMember] [EnumValueDescription("Cst11", "Cst11")] Cst11,
+            [EnumMember] [EnumValueDescription("Debouchage", "Debouchage")] Debouchage,
+            [EnumMember] [EnumValueDescription("DistillationEnvoi", "DistillationEnvoi")] DistillationEnvoi,
+            [EnumMember] [EnumValueDescription("DistillationFruit", "DistillationFruit")] DistillationFruit,
+            [EnumMember] [EnumValueDescription("DistillationRetour", "DistillationRetour")] DistillationRetour,
+            [EnumMember] [EnumValueDescription("EmbouteillageEnvoi", "EmbouteillageEnvoi")] EmbouteillageEnvoi,
+            [EnumMember] [EnumValueDescription("EmbouteillageRetour", "EmbouteillageRetour")] EmbouteillageRetour,
+            [EnumMember] [EnumValueDescription("EntreeDist", "EntreeDist")] EntreeDist,
+            [EnumMember] [EnumValueDescription("ExecPrestationTiersEnvoi", "ExecPrestationTiersEnvoi")] ExecPrestationTiersEnvoi,
+            [EnumMember] [EnumValueDescription("FABDEFHAB", "FABDEFHAB")] FABDEFHAB,
+            [EnumMember] [EnumValueDescription("FabricationBoissonRecomposee", "FabricationBoissonRecomposee")] FabricationBoissonRecomposee,
+            [EnumMember] [EnumValueDescription("FabricationSortieFab", "FabricationSortieFab")] FabricationSortieFab,
+            [EnumMember] [EnumValueDescription("HABILLAGE_AGRI", "HABILLAGE_AGRI")] HABILLAGE_AGRI,
+            [EnumMember] [EnumValueDescription("INVENT_VOL_RDU", "INVENT_VOL_RDU")] INVENT_VOL_RDU,
+            [EnumMember] [EnumValueDescription("INVENT_VOL_UM", "INVENT_VOL_UM")] INVENT_VOL_UM,
+            [EnumMember] [EnumValueDescription("LiesAuPrealableDeLaDistillation", "LiesAuPrealableDeLaDistillation")] LiesAuPrealableDeLaDistillation,
+            [EnumMember] [EnumValueDescription("LiquesDouble", "LiquesDouble")] LiquesDouble,
+            [EnumMember] [EnumValueDescription("MCMN", "MCMN")] MCMN,
+            [EnumMember] [EnumValueDescription("ManquantAnalyse", "ManquantAnalyse")] ManquantAnalyse,
+            [EnumMember] [EnumValueDescription("ManquantBris", "ManquantBris")] ManquantBris,
+            [EnumMember] [EnumValueDescription("MiseBoutCondi", "MiseBoutCondi")] MiseBoutCondi,
+            [EnumMember] [EnumValueDescription("NonRenseigne", "NonRenseigne")] NonRenseigne,
+            [EnumMember] [EnumValueDescription("PTECH", "PTECH")] PTECH,
+            [EnumMember] [EnumValueDescription("PerteBDL", "PerteBDL")] PerteBDL,
+            [EnumMember] [EnumValueDescription("PerteProduit", "PerteProduit")] PerteProduit,
+            [EnumMember] [EnumValueDescription("PrestationTiersEnvoi", "PrestationTiersEnvoi")] PrestationTiersEnvoi,
+            [EnumMember] [EnumValueDescription("PrestationTiersRetour", "PrestationTiersRetour")] PrestationTiersRetour,
+            [EnumMember] [EnumValueDescription("ProdAddDouble", "ProdAddDouble")] ProdAddDouble,
+            [EnumMember] [EnumValueDescription("REGULARISATION", "REGULARISATION")] REGULARISATION,
+            [EnumMember] [EnumValueDescription("RETOUR_RELOGEMENT", "RETOUR_RELOGEMENT")] RETOUR_RELOGEMENT,
+            [EnumMember] [EnumValueDescription("ReadmissionConditionneesDouble", "ReadmissionConditionneesDouble")] ReadmissionConditionneesDouble,
+            [EnumMember] [EnumValueDescription("RetourTiers", "RetourTiers")] RetourTiers,
+            [EnumMember] [EnumValueDescription("SINSOL", "SINSOL")] SINSOL,
+            [EnumMember] [EnumValueDescription("SUPTIRLIQ", "SUPTIRLIQ")] SUPTIRLIQ,
+            [EnumMember] [EnumValueDescription("SortieNonCommercialisationBouteille", "SortieNonCommercialisationBouteille")] SortieNonCommercialisationBouteille,
+            [EnumMember] [EnumValueDescription("StockFinMois", "StockFinMois")] StockFinMois,
+            [EnumMember] [EnumValueDescription("Sucre", "Sucre")] Sucre,
+            [EnumMember] [EnumValueDescription("TransfertStockCommercialisable", "TransfertStockCommercialisable")] TransfertStockCommercialisable,
+            [EnumMember] [EnumValueDescription("TransformationEnvoi", "TransformationEnvoi")] TransformationEnvoi,
+            [EnumMember] [EnumValueDescription("TransformationRetour", "TransformationRetour")] TransformationRetour,
+            [EnumMember] [EnumValueDescription("VALORISATION", "VALORISATION")] VALORISATION,
+            [EnumMember] [EnumValueDescription("VSIAjout", "VSIAjout")] VSIAjout,
+            [EnumMember] [EnumValueDescription("VSIRetrait", "VSIRetrait")] VSIRetrait,
+            [EnumMember] [EnumValueDescription("VinAlcExtract", "VinAlcExtract")] VinAlcExtract,
+            [EnumMember] [EnumValueDescription("VinAlcSample", "VinAlcSample")] VinAlcSample,
+            [EnumMember] [EnumValueDescription("Vrac", "Vrac")] Vrac,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumMember] [EnumValueDescription("AffectationCommAutreVin", "AffectationCommAutreVin")] AffectationCommAutreVin,
+            [EnumMember] [EnumValueDescription("EnlevementSansDroit", "EnlevementSansDroit")] EnlevementSansDroit,
+            [EnumMember] [EnumValueDescription("PERTES", "PERTES")] PERTES,
+            [EnumMember] [EnumValueDescription("PerteControleeInventaire", "PerteControleeInventaire")] PerteControleeInventaire,
+            [EnumMember] [EnumValueDescription("RetourSansDroit", "RetourSansDroit")] RetourSansDroit,
+            [EnumMember] [EnumValueDescription("TransfertBC", "TransfertBC")] TransfertBC,
+            [EnumMember] [EnumValueDescription("TransfertCommAutreVin", "TransfertCommAutreVin")] TransfertCommAutreVin,
+            [EnumMember] [EnumValueDescription("TransfertTransporteur", "TransfertTransporteur")] TransfertTransporteur,
         };
         #endregion
 
@@ -3739,7 +3836,41 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             _Declar_Production,
             [EnumMember]
             [EnumValueDescription("_Traitement_Oeno", "_Traitement_Oeno")]
-            _Traitement_Oeno
+            _Traitement_Oeno,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumMember] [EnumValueDescription("Aucun", "Aucun")] Aucun,
+            [EnumMember] [EnumValueDescription("CapsRemuage", "CapsRemuage")] CapsRemuage,
+            [EnumMember] [EnumValueDescription("Capsules", "Capsules")] Capsules,
+            [EnumMember] [EnumValueDescription("Cst00", "Cst00")] Cst00,
+            [EnumMember] [EnumValueDescription("Cst01", "Cst01")] Cst01,
+            [EnumMember] [EnumValueDescription("Degorgement", "Degorgement")] Degorgement,
+            [EnumMember] [EnumValueDescription("Depart", "Depart")] Depart,
+            [EnumMember] [EnumValueDescription("Derive", "Derive")] Derive,
+            [EnumMember] [EnumValueDescription("DerivesVins", "DerivesVins")] DerivesVins,
+            [EnumMember] [EnumValueDescription("Entree", "Entree")] Entree,
+            [EnumMember] [EnumValueDescription("EntreeProduction", "EntreeProduction")] EntreeProduction,
+            [EnumMember] [EnumValueDescription("Fabrication", "Fabrication")] Fabrication,
+            [EnumMember] [EnumValueDescription("LiqEss", "LiqEss")] LiqEss,
+            [EnumMember] [EnumValueDescription("Livre", "Livre")] Livre,
+            [EnumMember] [EnumValueDescription("MUTATION", "MUTATION")] MUTATION,
+            [EnumMember] [EnumValueDescription("MVT_PHYSIQUE", "MVT_PHYSIQUE")] MVT_PHYSIQUE,
+            [EnumMember] [EnumValueDescription("Materiel", "Materiel")] Materiel,
+            [EnumMember] [EnumValueDescription("MvtFiscal", "MvtFiscal")] MvtFiscal,
+            [EnumMember] [EnumValueDescription("MvterManuelleStockCpta", "MvterManuelleStockCpta")] MvterManuelleStockCpta,
+            [EnumMember] [EnumValueDescription("OenoAutre", "OenoAutre")] OenoAutre,
+            [EnumMember] [EnumValueDescription("Principal", "Principal")] Principal,
+            [EnumMember] [EnumValueDescription("Reception", "Reception")] Reception,
+            [EnumMember] [EnumValueDescription("Rectificatif", "Rectificatif")] Rectificatif,
+            [EnumMember] [EnumValueDescription("Regulier", "Regulier")] Regulier,
+            [EnumMember] [EnumValueDescription("Secondaire", "Secondaire")] Secondaire,
+            [EnumMember] [EnumValueDescription("SoldeInitial", "SoldeInitial")] SoldeInitial,
+            [EnumMember] [EnumValueDescription("Sortie", "Sortie")] Sortie,
+            [EnumMember] [EnumValueDescription("TransfertPartiel", "TransfertPartiel")] TransfertPartiel,
+            [EnumMember] [EnumValueDescription("Utilisation", "Utilisation")] Utilisation,
+            [EnumMember] [EnumValueDescription("VINIFICATION", "VINIFICATION")] VINIFICATION,
+            [EnumMember] [EnumValueDescription("Veritable", "Veritable")] Veritable,
+            [EnumMember] [EnumValueDescription("VinAlcThird", "VinAlcThird")] VinAlcThird,
+            [EnumMember] [EnumValueDescription("Vrac", "Vrac")] Vrac,
         };
         #endregion
 
@@ -4317,7 +4448,22 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             _Mout_Permesente,
             [EnumMember]
             [EnumValueDescription("_Non_Produit", "_Non_Produit")]
-            _Non_Produit
+            _Non_Produit,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumMember] [EnumValueDescription("BDL", "BDL")] BDL,
+            [EnumMember] [EnumValueDescription("BlancDistillation", "BlancDistillation")] BlancDistillation,
+            [EnumMember] [EnumValueDescription("Cst05", "Cst05")] Cst05,
+            [EnumMember] [EnumValueDescription("Cst06", "Cst06")] Cst06,
+            [EnumMember] [EnumValueDescription("EauVie", "EauVie")] EauVie,
+            [EnumMember] [EnumValueDescription("JusMCRVItemisation", "JusMCRVItemisation")] JusMCRVItemisation,
+            [EnumMember] [EnumValueDescription("Lies", "Lies")] Lies,
+            [EnumMember] [EnumValueDescription("MARC", "MARC")] MARC,
+            [EnumMember] [EnumValueDescription("MOUT_CONC_RECT", "MOUT_CONC_RECT")] MOUT_CONC_RECT,
+            [EnumMember] [EnumValueDescription("PRA", "PRA")] PRA,
+            [EnumMember] [EnumValueDescription("PoudreParBacteria", "PoudreParBacteria")] PoudreParBacteria,
+            [EnumMember] [EnumValueDescription("PoudreParLevure", "PoudreParLevure")] PoudreParLevure,
+            [EnumMember] [EnumValueDescription("Rebeches", "Rebeches")] Rebeches,
+            [EnumMember] [EnumValueDescription("RougeDistillation", "RougeDistillation")] RougeDistillation,
         }
         #endregion
 
@@ -4602,7 +4748,66 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Reg18,
             [EnumMember]
             [EnumValueDescription("Reg23", "Reg23")]
-            Reg23
+            Reg23,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumMember] [EnumValueDescription("AGRI", "AGRI")] AGRI,
+            [EnumMember] [EnumValueDescription("Aucun", "Aucun")] Aucun,
+            [EnumMember] [EnumValueDescription("Avant", "Avant")] Avant,
+            [EnumMember] [EnumValueDescription("Cave", "Cave")] Cave,
+            [EnumMember] [EnumValueDescription("CaveBVDFut", "CaveBVDFut")] CaveBVDFut,
+            [EnumMember] [EnumValueDescription("CaveMCR", "CaveMCR")] CaveMCR,
+            [EnumMember] [EnumValueDescription("CaveTurbineBVDFut", "CaveTurbineBVDFut")] CaveTurbineBVDFut,
+            [EnumMember] [EnumValueDescription("Charbon", "Charbon")] Charbon,
+            [EnumMember] [EnumValueDescription("ComplementLiqueur", "ComplementLiqueur")] ComplementLiqueur,
+            [EnumMember] [EnumValueDescription("ComplementLiqueurStockAtenu", "ComplementLiqueurStockAtenu")] ComplementLiqueurStockAtenu,
+            [EnumMember] [EnumValueDescription("Cst00", "Cst00")] Cst00,
+            [EnumMember] [EnumValueDescription("Cst06", "Cst06")] Cst06,
+            [EnumMember] [EnumValueDescription("Cst07", "Cst07")] Cst07,
+            [EnumMember] [EnumValueDescription("DeAcidification", "DeAcidification")] DeAcidification,
+            [EnumMember] [EnumValueDescription("DeChampagnisable", "DeChampagnisable")] DeChampagnisable,
+            [EnumMember] [EnumValueDescription("DeConsLiqueurs", "DeConsLiqueurs")] DeConsLiqueurs,
+            [EnumMember] [EnumValueDescription("DeContrôlé", "DeContrôlé")] DeContrôlé,
+            [EnumMember] [EnumValueDescription("DeDétail", "DeDétail")] DeDétail,
+            [EnumMember] [EnumValueDescription("DeReserveBAS", "DeReserveBAS")] DeReserveBAS,
+            [EnumMember] [EnumValueDescription("DeReserveBIB", "DeReserveBIB")] DeReserveBIB,
+            [EnumMember] [EnumValueDescription("DeSucre", "DeSucre")] DeSucre,
+            [EnumMember] [EnumValueDescription("DeTraceBoissonSoutraite", "DeTraceBoissonSoutraite")] DeTraceBoissonSoutraite,
+            [EnumMember] [EnumValueDescription("Degustation", "Degustation")] Degustation,
+            [EnumMember] [EnumValueDescription("ES", "ES")] ES,
+            [EnumMember] [EnumValueDescription("ETAT_SUSPENSIF", "ETAT_SUSPENSIF")] ETAT_SUSPENSIF,
+            [EnumMember] [EnumValueDescription("EmplesAlcoholETDensidad", "EmplesAlcoholETDensidad")] EmplesAlcoholETDensidad,
+            [EnumMember] [EnumValueDescription("EnlevementVinDifferentAOC", "EnlevementVinDifferentAOC")] EnlevementVinDifferentAOC,
+            [EnumMember] [EnumValueDescription("EntrSortInt", "EntrSortInt")] EntrSortInt,
+            [EnumMember] [EnumValueDescription("EntradasAlcoholETDensidad", "EntradasAlcoholETDensidad")] EntradasAlcoholETDensidad,
+            [EnumMember] [EnumValueDescription("EntreesSorties", "EntreesSorties")] EntreesSorties,
+            [EnumMember] [EnumValueDescription("Fractionnement", "Fractionnement")] Fractionnement,
+            [EnumMember] [EnumValueDescription("ITEMS_V", "ITEMS_V")] ITEMS_V,
+            [EnumMember] [EnumValueDescription("InVino", "InVino")] InVino,
+            [EnumMember] [EnumValueDescription("MCR", "MCR")] MCR,
+            [EnumMember] [EnumValueDescription("MISTELLE", "MISTELLE")] MISTELLE,
+            [EnumMember] [EnumValueDescription("MiseEnBouteille", "MiseEnBouteille")] MiseEnBouteille,
+            [EnumMember] [EnumValueDescription("None", "None")] None,
+            [EnumMember] [EnumValueDescription("Normal", "Normal")] Normal,
+            [EnumMember] [EnumValueDescription("PRODUCTION_VIF_ALCOOL_VIF", "PRODUCTION_VIF_ALCOOL_VIF")] PRODUCTION_VIF_ALCOOL_VIF,
+            [EnumMember] [EnumValueDescription("PreparationDesMises", "PreparationDesMises")] PreparationDesMises,
+            [EnumMember] [EnumValueDescription("ProduitPose", "ProduitPose")] ProduitPose,
+            [EnumMember] [EnumValueDescription("RC_ET_RN", "RC_ET_RN")] RC_ET_RN,
+            [EnumMember] [EnumValueDescription("RegAlcoolPur", "RegAlcoolPur")] RegAlcoolPur,
+            [EnumMember] [EnumValueDescription("RegES", "RegES")] RegES,
+            [EnumMember] [EnumValueDescription("RegISProprietaire", "RegISProprietaire")] RegISProprietaire,
+            [EnumMember] [EnumValueDescription("RegISProprietaireMCR", "RegISProprietaireMCR")] RegISProprietaireMCR,
+            [EnumMember] [EnumValueDescription("RegistreCave", "RegistreCave")] RegistreCave,
+            [EnumMember] [EnumValueDescription("RegistreDeCave", "RegistreDeCave")] RegistreDeCave,
+            [EnumMember] [EnumValueDescription("RegistreDetention", "RegistreDetention")] RegistreDetention,
+            [EnumMember] [EnumValueDescription("RegistreDistillerie", "RegistreDistillerie")] RegistreDistillerie,
+            [EnumMember] [EnumValueDescription("RegistreEmbou", "RegistreEmbou")] RegistreEmbou,
+            [EnumMember] [EnumValueDescription("RegistreOeno", "RegistreOeno")] RegistreOeno,
+            [EnumMember] [EnumValueDescription("RegistrePrincipal", "RegistrePrincipal")] RegistrePrincipal,
+            [EnumMember] [EnumValueDescription("RegistreSucre", "RegistreSucre")] RegistreSucre,
+            [EnumMember] [EnumValueDescription("RetourGalata", "RetourGalata")] RetourGalata,
+            [EnumMember] [EnumValueDescription("SUCLI", "SUCLI")] SUCLI,
+            [EnumMember] [EnumValueDescription("Transferts", "Transferts")] Transferts,
+            [EnumMember] [EnumValueDescription("VinAlcoolise", "VinAlcoolise")] VinAlcoolise,
         }
         #endregion
 
@@ -4736,7 +4941,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // Appended: no file shows the code of the member(s) below; the name stands as the code.
             [EnumMember]
             [EnumValueDescription("Collectif", "Collectif")]
-            Collectif
+            Collectif,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumMember] [EnumValueDescription("RecoltantCoAppelant", "RecoltantCoAppelant")] RecoltantCoAppelant,
         };
         #endregion
 
@@ -4997,7 +5204,14 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // Appended: no file shows the code of the member(s) below; the name stands as the code.
             [EnumMember]
             [EnumValueDescription("Dechet", "Dechet")]
-            Dechet
+            Dechet,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumMember] [EnumValueDescription("Agrafe", "Agrafe")] Agrafe,
+            [EnumMember] [EnumValueDescription("Banale", "Banale")] Banale,
+            [EnumMember] [EnumValueDescription("Beret", "Beret")] Beret,
+            [EnumMember] [EnumValueDescription("Bois", "Bois")] Bois,
+            [EnumMember] [EnumValueDescription("Perse", "Perse")] Perse,
+            [EnumMember] [EnumValueDescription("Vis", "Vis")] Vis,
         };
         #endregion
 
@@ -5099,7 +5313,22 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Cave,
             [EnumMember]
             [EnumValueDescription("CuveVrac", "CuveVrac")]
-            CuveVrac
+            CuveVrac,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumMember] [EnumValueDescription("Classique", "Classique")] Classique,
+            [EnumMember] [EnumValueDescription("Conditionnement", "Conditionnement")] Conditionnement,
+            [EnumMember] [EnumValueDescription("Consigne", "Consigne")] Consigne,
+            [EnumMember] [EnumValueDescription("Cst01", "Cst01")] Cst01,
+            [EnumMember] [EnumValueDescription("Deterministe", "Deterministe")] Deterministe,
+            [EnumMember] [EnumValueDescription("EnBouteille", "EnBouteille")] EnBouteille,
+            [EnumMember] [EnumValueDescription("EnFut", "EnFut")] EnFut,
+            [EnumMember] [EnumValueDescription("Entreprise", "Entreprise")] Entreprise,
+            [EnumMember] [EnumValueDescription("G", "G")] G,
+            [EnumMember] [EnumValueDescription("MobileCuve", "MobileCuve")] MobileCuve,
+            [EnumMember] [EnumValueDescription("PACKAGING", "PACKAGING")] PACKAGING,
+            [EnumMember] [EnumValueDescription("Tank", "Tank")] Tank,
+            [EnumMember] [EnumValueDescription("Unite", "Unite")] Unite,
+            [EnumMember] [EnumValueDescription("Volume", "Volume")] Volume,
         }
         #endregion
 
@@ -5289,7 +5518,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             REG_GRAND_EST_CHAMPAGNE,
             [EnumMember]
             [EnumValueDescription("REG_GRAND_EST_ALSACE", "REG_GRAND_EST_ALSACE")]
-            REG_GRAND_EST_ALSACE
+            REG_GRAND_EST_ALSACE,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumMember] [EnumValueDescription("CoupageCremantOuPropriete", "CoupageCremantOuPropriete")] CoupageCremantOuPropriete,
+            [EnumMember] [EnumValueDescription("Helix", "Helix")] Helix,
+            [EnumMember] [EnumValueDescription("SIV", "SIV")] SIV,
         }
         #endregion
 
@@ -5313,7 +5546,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// Revendication
             /// </summary>
             [EnumValueDescription("Revendication", "REVEN")]
-            Revendication
+            Revendication,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("Analyse", "Analyse")] Analyse,
+            [EnumValueDescription("Aucun", "Aucun")] Aucun,
+            [EnumValueDescription("BlocageCompta", "BlocageCompta")] BlocageCompta,
+            [EnumValueDescription("BlocageDRM", "BlocageDRM")] BlocageDRM,
         }
         #endregion
 
@@ -5498,7 +5736,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             ExportHorsCeeAccise,
             [EnumMember]
             [EnumValueDescription("LivraisonHorsFranceHorsCe", "LivraisonHorsFranceHorsCe")]
-            LivraisonHorsFranceHorsCe
+            LivraisonHorsFranceHorsCe,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumMember] [EnumValueDescription("BonDeLivraison", "BonDeLivraison")] BonDeLivraison,
+            [EnumMember] [EnumValueDescription("FactureOuRepositoireComptable", "FactureOuRepositoireComptable")] FactureOuRepositoireComptable,
+            [EnumMember] [EnumValueDescription("Inconnu", "Inconnu")] Inconnu,
         }
         #endregion
 

@@ -25,5 +25,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         UnContenu, // no file shows its code
         BouteillesNegociant, // no file shows its code
         BouteillesDomaine, // no file shows its code
+        // No file shows the codes of the members below: their names stand as their codes.
+        CommeilFaut,
     }
 }

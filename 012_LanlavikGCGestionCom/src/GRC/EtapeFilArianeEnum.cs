@@ -19,6 +19,14 @@ namespace Lanlavik.GC.GestionCom.GRC
         Etape6,
         Etape7,
         Etape8,
-        Etape9
+        Etape9,
+        // No file shows the codes of the members below: their names stand as their codes.
+        FilArianeEtapeAccueil,
+        FilArianeEtapeDatesTirage,
+        FilArianeEtapeFin,
+        FilArianeEtapeSaisieLignesCpgnxDonneesAutresLoges,
+        FilArianeEtapeSaisieLignesCpgnxDonneesAutresVracs,
+        FilArianeEtapeSaisieLignesCpgnxDonneesCommercialisable,
+        FilArianeEtapeSaisieLignesCpgnxDonneesTirage,
     }
 }

@@ -177,7 +177,14 @@ namespace Lanlavik.GC.GestionCom.Produits
             [EnumMember]
             CapsuleClientPersonnalisee = (1 << 6),
             [EnumMember]
-            CapsuleSortie = (1 << 7)
+            CapsuleSortie = (1 << 7),
+            // Appended: no file shows the flag values of the members below (RegistreCaveVenteRules reads them); Tous selects every kind.
+            [EnumMember]
+            RetraitPossibleCapsBanalNeutreOuNeutre = (1 << 8),
+            [EnumMember]
+            RetraitPossibleCapsuleOuverte = (1 << 9),
+            [EnumMember]
+            Tous = Personnalisee | Banalisee | Neutre | BanaliseeAcquitte | CapsuleFournisseurBanale | CapsuleFournisseurPersonnalisee | CapsuleClientPersonnalisee | CapsuleSortie | RetraitPossibleCapsBanalNeutreOuNeutre | RetraitPossibleCapsuleOuverte
         }
     }
 }

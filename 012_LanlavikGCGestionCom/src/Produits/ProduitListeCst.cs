@@ -73,7 +73,13 @@ namespace Lanlavik.GC.GestionCom.Produits
 			AssocieAUneFamilleVinAlcEffervescent = (1 << 3),
 			// No file shows its code.
 			[EnumMember]
-			Actif = (1 << 4)
+			Actif = (1 << 4),
+			// No file shows the codes of the members below: their names stand as their codes.
+			[EnumMember] Avec,
+			[EnumMember] ParContexte,
+			[EnumMember] ParPropriete,
+			[EnumMember] SansProduitsUtilises,
+			[EnumMember] Woin,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -90,7 +96,10 @@ namespace Lanlavik.GC.GestionCom.Produits
 			SansConditionnement = (1 << 2),
 			// No file shows its code.
 			[EnumMember]
-			Actif = (1 << 3)
+			Actif = (1 << 3),
+			// No file shows the codes of the members below: their names stand as their codes.
+			[EnumMember] Article,
+			[EnumMember] Conditionnement,
 		}
 
 		/// <summary>
@@ -217,7 +226,21 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember]
 			PoliceTIV = (1 << 27),
 			[EnumMember]
-			PoliceFiltreTypeProduitSucre = (1 << 28)
+			PoliceFiltreTypeProduitSucre = (1 << 28),
+			// No file shows the codes of the members below: their names stand as their codes.
+			[EnumMember] ArticleProduct,
+			[EnumMember] Liqueur,
+			[EnumMember] ProduitFini,
+			[EnumMember] ProduitFiniHorsPdtUtilises,
+			[EnumMember] ProduitNonMCR,
+			[EnumMember] ProduitsVinicolesLogesCuve,
+			[EnumMember] ProduitsVinicolesNonLoges,
+			[EnumMember] ProduitsVinicolesNonLogesContexteCOM,
+			[EnumMember] ProduitsVinicolesNonLogesContexteERP,
+			[EnumMember] ReferenceInterne,
+			[EnumMember] SansProduitsUtilisesNiLiqueurs,
+			[EnumMember] StockConso,
+			[EnumMember] StockVente,
 		}
 	}
 

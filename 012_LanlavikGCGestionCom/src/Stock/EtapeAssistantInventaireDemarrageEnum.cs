@@ -14,6 +14,12 @@ namespace Lanlavik.GC.GestionCom.Stock
         Commercialisable,
         AutresVracs,
         AutresLoges,
-        Fin
+        Fin,
+        // No file shows the codes of the members below: their names stand as their codes.
+        DatesTirage,
+        SaisieLignesAutresLoges,
+        SaisieLignesAutresVracs,
+        SaisieLignesDateCommercialisable,
+        SaisieLignesDateTirage,
     }
 }

@@ -13,6 +13,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>
         /// Opération Expédition, Retour temporaire ou Terminaison pour le mouvement coopérateur
         /// </summary>
-        MouvementCooperateur
+        MouvementCooperateur,
+        // No file shows the codes of the members below: their names stand as their codes.
+        Reintegration,
     }
 }

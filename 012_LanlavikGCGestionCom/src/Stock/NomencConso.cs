@@ -97,7 +97,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             // Appended: no file shows its value (ReconditionnementRules reads it); the next number.
             StockConsommation = 8,
             // Appended: no file shows its value (InterventionRules reads it); the next number.
-            CHAI = 9
+            CHAI = 9,
+            // No file shows the codes of the members below: their names stand as their codes.
+            ConsommmationMutage,
         }
         #endregion
 
@@ -106,7 +108,10 @@ namespace Lanlavik.GC.GestionCom.Stock
         public enum TypeChgtMultiNomenclatures
         {
             PasDeChargement,
-            ChgtNomenclatureParDefaut
+            ChgtNomenclatureParDefaut,
+            // No file shows the codes of the members below: their names stand as their codes.
+            Consommation,
+            SaisieMetierCorrection,
         }
         #endregion
     }

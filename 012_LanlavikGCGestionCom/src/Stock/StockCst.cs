@@ -308,7 +308,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// Retour
             /// </summary>
             [EnumValueDescription("TypeAchatRetour", Lanlavik.Resources.ResourcesSource.Gamma, "RETOU")]
-            Retour
+            Retour,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("TransfertChai", "TransfertChai")] TransfertChai,
         }
         #endregion AchatAutreArticleTypeAchatEnum
 
@@ -406,7 +408,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Commercial", "Commercial")]
             Commercial,
             [EnumValueDescription("Technique", "Technique")]
-            Technique
+            Technique,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("Court", "Court")] Court,
         }
         #endregion ChoixLibelleEditionEnum
 
@@ -482,7 +486,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("ProduitFini", "ProduitFini")]
             ProduitFini,
             [EnumValueDescription("MatiereSeche", "MatiereSeche")]
-            MatiereSeche
+            MatiereSeche,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("Degust", "Degust")] Degust,
         }
         #endregion DegustFamTypeSortie
 
@@ -571,7 +577,12 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// Nouvel enregistrmeent valo modifiée
             /// </summary>
             [EnumValueDescription("NOUVEAUVALOMODIFIE", 9)]
-            NouvelEnregValoModifie
+            NouvelEnregValoModifie,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("Calculee", "Calculee")] Calculee,
+            [EnumValueDescription("Modifiee", "Modifiee")] Modifiee,
+            [EnumValueDescription("ReMontee", "ReMontee")] ReMontee,
+            [EnumValueDescription("SaisieModifiee", "SaisieModifiee")] SaisieModifiee,
         }
         #endregion EtatRecalculPmpa
 
@@ -952,7 +963,22 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>
             /// Critère 9 article
             /// </summary>
-            Car9
+            Car9,
+            // No file shows the codes of the members below: their names stand as their codes.
+            Article,
+            AucunCritere,
+            Conditionnement,
+            Cuvee,
+            Depot,
+            DetentionDroit,
+            Emplacement,
+            EtatFiscalBt,
+            EtiquetteBarre,
+            FamilleArticle,
+            FamilleLande,
+            Landes,
+            Lot,
+            Millesime,
         }
         #endregion StockCritereRegroupementEnum
 
@@ -975,7 +1001,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             Capsule = 2,
             /// <summary>Ensemble des articles autre</summary>
             [EnumValueDescription("NonVinAlc", "NVA")]
-            NonVinAlc = 4
+            NonVinAlc = 4,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("MatierePalette", "MatierePalette")] MatierePalette,
+            [EnumValueDescription("Vin", "Vin")] Vin,
+            [EnumValueDescription("Vinicole", "Vinicole")] Vinicole,
         }
         #endregion StockTypeArticleEnum
 
@@ -995,7 +1025,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// Retour de travail à façon
             /// </summary>
             [EnumValueDescription("Retour", "RETOU")]
-            Retour
+            Retour,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("Entree", "Entree")] Entree,
+            [EnumValueDescription("Sortie", "Sortie")] Sortie,
         }
         #endregion TravailAFacon
 
@@ -1124,7 +1157,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             // Appended: no file shows the code of the member(s) below; the name stands as the code.
             [EnumMember]
             [EnumValueDescription("Inconnu", (int)TypeCommercialisation.Inconnu)]
-            Inconnu = 9
+            Inconnu = 9,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumMember] CommercialisationRCA,
+            [EnumMember] MisEnMarche,
+            [EnumMember] None,
         }
         #endregion
 
@@ -1166,7 +1203,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             EtatStock = 0,
             /// <summary>Detail des mouvements de stock</summary>
             [EnumValueDescription("DetailMvtStock", "DETAILMVTSTOCK")]
-            DetailMvtStock
+            DetailMvtStock,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("LignesIntervention", "LignesIntervention")] LignesIntervention,
         }
         #endregion TypeEditionAvanceeStockEnum
 
@@ -1227,7 +1266,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             JournalStock,
             /// <summary>Journal de stock valorisé</summary>
             [EnumValueDescription("JournalValStock", "JVALS")]
-            JournalValStock
+            JournalValStock,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("SimplifieLigne", "SimplifieLigne")] SimplifieLigne,
         }
         #endregion TypeEditionSimplifieeStockEnum
 
@@ -1276,6 +1317,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             Douane,
 
             #endregion Variables
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("ControleCompteurVolumetrique", "ControleCompteurVolumetrique")] ControleCompteurVolumetrique,
+            [EnumValueDescription("Estimation", "Estimation")] Estimation,
+            [EnumValueDescription("Exceptionnel", "Exceptionnel")] Exceptionnel,
+            [EnumValueDescription("Physique", "Physique")] Physique,
         }
         #endregion TypeInventaireEnum
 
@@ -1321,8 +1367,16 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             // Appended: no file shows its code (PerteRules reads it); the name stands as the code.
             [EnumValueDescription("VenteParDistillation", "VenteParDistillation")]
-            VenteParDistillation
+            VenteParDistillation,
             #endregion Variables
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("Analyse", "Analyse")] Analyse,
+            [EnumValueDescription("Autre", "Autre")] Autre,
+            [EnumValueDescription("BiereVDI", "BiereVDI")] BiereVDI,
+            [EnumValueDescription("CasseBouteilles", "CasseBouteilles")] CasseBouteilles,
+            [EnumValueDescription("LiesTranches", "LiesTranches")] LiesTranches,
+            [EnumValueDescription("VCIManquant", "VCIManquant")] VCIManquant,
+            [EnumValueDescription("VentesManquantes", "VentesManquantes")] VentesManquantes,
         }
         #endregion TypePerteEnum
 
@@ -1448,7 +1502,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             SommeArticlesAssocies = 0,
             /// <summary>Saisie du prix manuelle</summary>
             [EnumValueDescription("SaisiePrixManuelle", "SAIPR")]
-            SaisiePrixManuelle = 1
+            SaisiePrixManuelle = 1,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("MiseEnBouteille", "MiseEnBouteille")] MiseEnBouteille,
         }
         #endregion TypeValFabricationEnum
 
@@ -1469,7 +1525,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             L,
             /// <summary>Volume alcool pur</summary>
             [EnumValueDescription("", "VolAP")]
-            VolAP
+            VolAP,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("V", "V")] V,
         }
         #endregion
 
@@ -1491,7 +1549,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             PrixRevient,
             // Appended: no file shows the code of the member(s) below; the name stands as the code.
             [EnumValueDescription("Achat", "Achat")]
-            Achat
+            Achat,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("SansValorisation", "SansValorisation")] SansValorisation,
         }
         #endregion ValorisationEnum
 
@@ -1519,7 +1579,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             EnLitre,
             // Appended: no file shows the code of the member(s) below; the name stands as the code.
             [EnumValueDescription("UniteStock", "UniteStock")]
-            UniteStock
+            UniteStock,
+            // No file shows the codes of the members below: their names stand as their codes.
+            [EnumValueDescription("Betteraves", "Betteraves")] Betteraves,
         }
         #endregion VolAExprimerEnum
     }

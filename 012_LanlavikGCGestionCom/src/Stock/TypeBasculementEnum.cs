@@ -21,6 +21,10 @@ namespace Lanlavik.GC.GestionCom.Stock
         TypeBasculementArticleMillesime15Mois = 2,
 
         [EnumValueDescription("TypeBasculementArticleMillesime36Mois", "BASM36")]
-        TypeBasculementArticleMillesime36Mois = 3
+        TypeBasculementArticleMillesime36Mois = 3,
+        // No file shows the codes of the members below: their names stand as their codes.
+        [EnumValueDescription("Commercialisation", "Commercialisation")] Commercialisation,
+        [EnumValueDescription("CommercialisationAvantComptaMatiere", "CommercialisationAvantComptaMatiere")] CommercialisationAvantComptaMatiere,
+        [EnumValueDescription("ComptaMatiere", "ComptaMatiere")] ComptaMatiere,
     }
 }

@@ -11,7 +11,7 @@ namespace Lanlavik
         {
             Default, Standard, Normal, Commercial, Arithmetic, Jurisprudence, Round, Nearest,
             Mathematician, ToNearest, Up, ArrondiSuperieur, Ceiling, Floor, Truncate, Wine, Round_Good_Usual,
-            RoundNearest, MidpointAwayFromZero, RoundFloor, RoundDown, RoundUp
+            RoundNearest, MidpointAwayFromZero, RoundFloor, RoundDown, RoundUp, AwayFromZero, ToLeast
         }
 
         public static decimal Round(RoundKind kind, decimal value, int decimals)
@@ -21,6 +21,7 @@ namespace Lanlavik
             {
                 case RoundKind.Floor:
                 case RoundKind.RoundFloor:
+                case RoundKind.ToLeast:
                 case RoundKind.RoundDown: return SM.Floor(value * facteur) / facteur;
                 case RoundKind.Up:
                 case RoundKind.RoundUp:

@@ -44,5 +44,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         DestinationPerte, // no file shows its code
         DestinationTiers, // no file shows its code
         DestinationCommercial, // no file shows its code
+        // No file shows the codes of the members below: their names stand as their codes.
+        [EnumValueDescription("EntreeLotNouveau", "EntreeLotNouveau")] EntreeLotNouveau,
     }
 }

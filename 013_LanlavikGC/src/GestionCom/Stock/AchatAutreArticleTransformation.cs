@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Globalization;
-using CO = Lanlavik.GC.ComptaMat;
 using Lanlavik.Data;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Declarations;
@@ -18,6 +17,7 @@ using Lanlavik.GC.GestionCom.Transformation;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using CO = Lanlavik.GC.ComptaMat;
 	/// <summary>
 	/// Transformation d'un achat autre article en mouvement de stock.
 	/// </summary>

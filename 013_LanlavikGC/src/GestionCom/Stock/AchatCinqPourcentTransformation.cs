@@ -77,7 +77,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 CampagneId = fournisseurDonnees.CampagneCorrespondante.Id,
                 DetentionDroitId = ParametreCst.DetentionDroitCode.Suspendu,
                 EtatFiscalLogeId = ParametreCst.EtatFiscalLogeCode.Aucun,
-                ProduitDeriveId = ParametreCst.ProduitDerive.Alcool.GetDataValue(),
+                ProduitDeriveId = ParametreCst.ProduitDerive.ALCOOL.GetDataValue(),
                 Volume = RenseignerVolumeAchatCinqPourcent(uniteVolume, achatCinqPourcentDetail.Lies.Value),
                 Centilisation = 1,
                 RegistreId = ParametreCst.Registre.RegistreDeCave.GetDataValue(),

@@ -1,6 +1,5 @@
 using Lanlavik.Data;
 using System;
-using CO = Lanlavik.GC.ComptaMat;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Declarations;
 using Lanlavik.GC.GestionCom.Stock;
@@ -13,6 +12,7 @@ using Lanlavik.GC.GestionCom.Transformation;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using CO = Lanlavik.GC.ComptaMat;
 	/// <summary>
 	/// Transformation d'un achat de sucre en mouvement de stock
 	/// </summary>

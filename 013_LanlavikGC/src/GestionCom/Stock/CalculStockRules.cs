@@ -59,7 +59,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // Initialisation des filtres
                  EntreeSortiePeriode = false,
                  StockJournal = false,
-                 UniteVolume = StockCst.CalculStockUniteEnum.Litre,
+                 UniteVolume = StockCst.CalculStockUniteEnum.L,
                  Filtres  = CreerFiltre(),
             };
             options.Filtres.TypeArticles = typeArticles;

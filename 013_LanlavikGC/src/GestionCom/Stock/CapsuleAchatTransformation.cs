@@ -139,7 +139,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                                 mvtComptaMatDetail.NrLot = lot.NrLot;
                             }
 
-                            mvtComptaMatDetail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entrees.GetDataValue();
+                            mvtComptaMatDetail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
                             // Si le code CategPdtImposable rempli dans la capsuleDetail, on le prend en compte
                             // sinon on conserve la category imposable determiner par la couleur de la capsule
                             if (!StringHelper.IsNullOrEmpty(capsuleDetail.CategPdtImposableCode))

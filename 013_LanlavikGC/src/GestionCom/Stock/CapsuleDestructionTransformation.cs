@@ -130,9 +130,9 @@ namespace Lanlavik.GC.GestionCom.Stock
                 {
                     mvtComptaMatDetail.TypeCapsuleId = ParametreCst.TypeCapsuleEnum.Agrafe.GetDataValue();
                 }
-                else if (capsuleUtilisee.TypeDeCapsule == ParametreCst.TypeCapsuleEnum.Capsule)
+                else if (capsuleUtilisee.TypeDeCapsule == ParametreCst.TypeCapsuleEnum.CAPSULE)
                 {
-                    mvtComptaMatDetail.TypeCapsuleId = ParametreCst.TypeCapsuleEnum.Capsule.GetDataValue();
+                    mvtComptaMatDetail.TypeCapsuleId = ParametreCst.TypeCapsuleEnum.CAPSULE.GetDataValue();
                 }
                 else if (capsuleUtilisee.TypeDeCapsule == ParametreCst.TypeCapsuleEnum.Vis)
                 {
@@ -153,7 +153,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     mvtComptaMatDetail.NrLot = lot.NrLot;
                 }
                 // The direction is an exit, mirroring the purchase entry.
-                mvtComptaMatDetail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Sorties.GetDataValue();
+                mvtComptaMatDetail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Sortie.GetDataValue();
                 mvtComptaMatDetail.TypeConditionnementId = CapsuleRules.DonnerTypeConditionnement(capsuleUtilisee);
 
                 // Ajout du détail dans le MvtComptaMat

@@ -118,7 +118,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 resultat.Merge(brDegre);
                 if (brDegre.HasViolations())
                 {
-                    foreach (Data.Internal.BusinessViolation businessViolation in brDegre.Violations)
+                    foreach (Data.BusinessViolation businessViolation in brDegre.Violations)
                     {
                         if (coupageEnteteOuDetail is Coupage)
                         {

@@ -101,7 +101,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // 15-month destination delay, the reference is 1 June of the following year. After
                 // that date the destination lot must already be an RCA lot; on or before it, the
                 // usual type and bottling-date checks apply.
-                if (entiteATransformer.Dt.CompareTo(lotOrigine.DtTirage.Value.DonnerDtReferenceCommercialisableDepuisDtTirage(vinAlcDestination.NbMoisAvantCommercialisation)) > 0)
+                if (entiteATransformer.Dt.CompareTo(LotRules.DonnerDtReferenceCommercialisableDepuisDtTirage(lotOrigine.DtTirage.Value, vinAlcDestination.NbMoisAvantCommercialisation)) > 0)
                 {
                     if (lotDestination.TypeCommercialisation != StockCst.TypeCommercialisation.CommercialisationRCA)
                     {
@@ -111,7 +111,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                                                 entiteATransformer.Dt.ToShortDateString(),
                                                 vinAlcDestination.NbMoisAvantCommercialisation,
                                                 lotDestination.NrLot,
-                                                lotOrigine.DtTirage.Value.DonnerDtReferenceCommercialisableDepuisDtTirage(vinAlcDestination.NbMoisAvantCommercialisation).ToShortDateString());
+                                                LotRules.DonnerDtReferenceCommercialisableDepuisDtTirage(lotOrigine.DtTirage.Value, vinAlcDestination.NbMoisAvantCommercialisation).ToShortDateString());
                     }
                 }
                 else
@@ -524,7 +524,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // context. An error from the context check aborts the whole movement with null.
                 if (lotOrigine != null)
                 {
-                    var br = produitOrigine.EstProduitContexteChampagneRCA(vinAlcFamArtOrigine, fournisseurDonnees.AppellationRCA(vinAlcFamArtOrigine?.InaoAppelationId), fournisseurDonnees.EstConcerneRegistreDeCave, condiOrigine);
+                    var br = ProduitRules.EstProduitContexteChampagneRCA(produitOrigine, vinAlcFamArtOrigine, fournisseurDonnees.AppellationRCA(vinAlcFamArtOrigine?.InaoAppelationId), fournisseurDonnees.EstConcerneRegistreDeCave, condiOrigine);
                     businessResult.Merge(br);
                     if (!businessResult.IsSuccess)
                     {
@@ -535,7 +535,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     {
                         // The register marketing type comes from the lot's stock marketing type,
                         // its register flag, its number and bottling date, and the operation date.
-                        var retour = MvtComptaMatRules.DonnerTypeCommercialisationComptaMatRCA(lotOrigine.TypeCommercialisation.ConvertirTypeCommercialisationComptaMat(), lotOrigine.EstInscritComptaMatCommercialisation, lotOrigine.NrLot, lotOrigine.DtTirage, entiteATransformer.Dt);
+                        var retour = MvtComptaMatRules.DonnerTypeCommercialisationComptaMatRCA(LotRules.ConvertirTypeCommercialisationComptaMat(lotOrigine.TypeCommercialisation), lotOrigine.EstInscritComptaMatCommercialisation, lotOrigine.NrLot, lotOrigine.DtTirage, entiteATransformer.Dt);
                         businessResult.Merge(retour);
                         mvtDetail.TypeCommercialisation = retour.Value;
                     }
@@ -640,7 +640,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 if (lotDestination != null)
                 {
-                    var br = produitDestination.EstProduitContexteChampagneRCA(vinAlcFamArtDestination, fournisseurDonnees.AppellationRCA(vinAlcFamArtOrigine?.InaoAppelationId), fournisseurDonnees.EstConcerneRegistreDeCave, condiDestination);
+                    var br = ProduitRules.EstProduitContexteChampagneRCA(produitDestination, vinAlcFamArtDestination, fournisseurDonnees.AppellationRCA(vinAlcFamArtOrigine?.InaoAppelationId), fournisseurDonnees.EstConcerneRegistreDeCave, condiDestination);
                     businessResult.Merge(br);
                     if (!businessResult.IsSuccess)
                     {
@@ -649,7 +649,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                     if (br.Value)
                     {
-                        var retour = MvtComptaMatRules.DonnerTypeCommercialisationComptaMatRCA(lotDestination.TypeCommercialisation.ConvertirTypeCommercialisationComptaMat(), lotDestination.EstInscritComptaMatCommercialisation, lotDestination.NrLot, lotDestination.DtTirage, entiteATransformer.Dt);
+                        var retour = MvtComptaMatRules.DonnerTypeCommercialisationComptaMatRCA(LotRules.ConvertirTypeCommercialisationComptaMat(lotDestination.TypeCommercialisation), lotDestination.EstInscritComptaMatCommercialisation, lotDestination.NrLot, lotDestination.DtTirage, entiteATransformer.Dt);
                         businessResult.Merge(retour);
                         mvtDetail.TypeCommercialisation = retour.Value;
                     }

@@ -294,7 +294,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                             mvtComptaMatDetailPdt.TypeCommercialisation = typeCommercialisationComptaMatRCA.Value;
                         }
                     }
-                    mvtComptaMatDetailPdt.MvtComptaMatSensId = EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Out);
+                    mvtComptaMatDetailPdt.MvtComptaMatSensId = EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Sortie);
                     if (degustFamDetail.ProduitDetail.Degre.HasValue)
                     {
                         mvtComptaMatDetailPdt.Degre = degustFamDetail.ProduitDetail.Degre.Value;
@@ -375,7 +375,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                             {
                                 mvtComptaMatDetailPdt.NrLot = lotCapsuleUtilise.NrLot;
                             }
-                            mvtComptaMatDetailPdt.MvtComptaMatSensId = EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Out);
+                            mvtComptaMatDetailPdt.MvtComptaMatSensId = EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Sortie);
                             mvtComptaMatDetailPdt.TypeConditionnementId = CapsuleRules.DonnerTypeConditionnement(capsuleUtilise);
                         }
                     }

@@ -332,7 +332,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         mvtComptaMatDetail.Degre = fabricationATransformer.ProduitFabrique.Degre.Value;
                     if (!fabricationATransformer.ProduitFabrique.MillesimeId.IsNullOrEmpty())
                         mvtComptaMatDetail.MillesimeId = fabricationATransformer.ProduitFabrique.MillesimeId.Value;
-                    mvtComptaMatDetail.TypeContenantId = conditionnement.Loge ? ComptaMat.Parametre.ParametreCst.TypeContenant.Contenant.GetDataValue() : ComptaMat.Parametre.ParametreCst.TypeContenant.Unite.GetDataValue();
+                    mvtComptaMatDetail.TypeContenantId = conditionnement.Loge ? ComptaMat.Parametre.ParametreCst.TypeContenant.CONTENANT.GetDataValue() : ComptaMat.Parametre.ParametreCst.TypeContenant.Unite.GetDataValue();
                     // Il y a forcément un type ici?
                     mvtComptaMatDetail.TypeConditionnementId = ProduitRules.DonnerTypeConditionnement(conditionnement);
 
@@ -422,7 +422,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         mvtComptaMatDetail.Degre = fabricationATransformer.ProduitFabrique.Degre.Value;
                     if (!fabricationATransformer.ProduitFabrique.MillesimeId.IsNullOrEmpty())
                         mvtComptaMatDetail.MillesimeId = fabricationATransformer.ProduitFabrique.MillesimeId.Value;
-                    mvtComptaMatDetail.TypeContenantId = conditionnement.Loge ? ComptaMat.Parametre.ParametreCst.TypeContenant.Contenant.GetDataValue() : ComptaMat.Parametre.ParametreCst.TypeContenant.Unite.GetDataValue();
+                    mvtComptaMatDetail.TypeContenantId = conditionnement.Loge ? ComptaMat.Parametre.ParametreCst.TypeContenant.CONTENANT.GetDataValue() : ComptaMat.Parametre.ParametreCst.TypeContenant.Unite.GetDataValue();
                     // Il y a forcément un type ici?
                     mvtComptaMatDetail.TypeConditionnementId = ProduitRules.DonnerTypeConditionnement(conditionnement);
                     // this.NrLot de mouv est le mm que EntFab
@@ -550,7 +550,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                                     mvtComptaMatDetail.Degre = ligneFournieurService.Degre.Value;
                                 if (!ligneFournieurService.MillesimeId.IsNullOrEmpty())
                                     mvtComptaMatDetail.MillesimeId = ligneFournieurService.MillesimeId.Value;
-                                mvtComptaMatDetail.TypeContenantId = condiFournie.Loge ? ComptaMat.Parametre.ParametreCst.TypeContenant.Contenant.GetDataValue() : ComptaMat.Parametre.ParametreCst.TypeContenant.Unite.GetDataValue();
+                                mvtComptaMatDetail.TypeContenantId = condiFournie.Loge ? ComptaMat.Parametre.ParametreCst.TypeContenant.CONTENANT.GetDataValue() : ComptaMat.Parametre.ParametreCst.TypeContenant.Unite.GetDataValue();
                                 // Il y a forcément un type ici?
                                 mvtComptaMatDetail.TypeConditionnementId = ProduitRules.DonnerTypeConditionnement(condiFournie);
 

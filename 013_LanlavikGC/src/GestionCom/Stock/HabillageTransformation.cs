@@ -176,7 +176,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     if (capsuleUtilise != null)
                     {
                         ParametreCst.ModePaieCapsEnum? modePaiement = EntrFiscRules.PaiementCapsule(capsuleUtilise.TypeDeCapsule, fournisseurDonnees.EntrepotFiscal);
-                        if (modePaiement.HasValue && modePaiement == ParametreCst.ModePaieCapsEnum.Ach)
+                        if (modePaiement.HasValue && modePaiement == ParametreCst.ModePaieCapsEnum.ACH)
                         {
                             // la detention du droit pour le MvtStockDetailEntree est égale à acquitté
                             mvtStockDetailEntree.DetentionDroitId = ParametreCst.DetentionDroitCode.Acquitte;
@@ -337,7 +337,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         // A capsule line is written when either the capsule's payment mode or its
                         // exit mode is Ach. The used and dressed product lines also need the
                         // payment mode itself to be Ach.
-                        if ((modePaiement.HasValue && modePaiement == ParametreCst.ModePaieCapsEnum.Ach) || (modeSortie.HasValue && modeSortie == ParametreCst.ModePaieCapsEnum.Ach))
+                        if ((modePaiement.HasValue && modePaiement == ParametreCst.ModePaieCapsEnum.ACH) || (modeSortie.HasValue && modeSortie == ParametreCst.ModePaieCapsEnum.ACH))
                         {
                             var produitHabille = fournisseurDonnees.ProduitUtilise(habillageDetail.ProduitHabilleId);
                             var produitUtilise = fournisseurDonnees.ProduitUtilise(habillageDetail.ProduitUtiliseId);
@@ -356,7 +356,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                                 mvtComptaMatDetailUtilise.Dt = habillage.Dt;
                                 mvtComptaMatDetailUtilise.RegistreId = ParametreCst.Registre.RC_ET_RN.GetDataValue<ParametreCst.Registre>();
                                 mvtComptaMatDetailUtilise.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Sortie.GetDataValue<ParametreCst.MvtComptaMatSens>();
-                                mvtComptaMatDetailUtilise.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.HABILLAGE.GetDataValue<ParametreCst.MvtComptaMatNature>();
+                                mvtComptaMatDetailUtilise.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.Habillage.GetDataValue<ParametreCst.MvtComptaMatNature>();
                                 mvtComptaMatDetailUtilise.TypeMvtId = ParametreCst.MvtComptaMatType.Achat.GetDataValue<ParametreCst.MvtComptaMatType>();
                                 mvtComptaMatDetailUtilise.VinAlcId = vinAlcUtilise.Id;
                                 // When the dressed product is counted in cases, the capsule count
@@ -389,7 +389,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                                 mvtComptaMatDetailUtilise.CategPdtImposableId = CapsuleRules.RenvoyerCategPdtImposableCapsule(capsuleUtilise.CouleurCapsuleId);
                                 mvtComptaMatDetailUtilise.TypeConditionnementId = CapsuleRules.DonnerTypeConditionnement(capsuleUtilise);
 
-                                if (modePaiement.HasValue && modePaiement == ParametreCst.ModePaieCapsEnum.Ach)
+                                if (modePaiement.HasValue && modePaiement == ParametreCst.ModePaieCapsEnum.ACH)
                                 {
                                     var condiHabille = fournisseurDonnees.CondiUtilise(habillageDetail.CondiHabilleId);
                                     mvtComptaMatDetailUtilise.VinAlcId = vinAlcUtilise.Id;
@@ -413,7 +413,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                                     mvtComptaMatDetailUtilise.Dt = habillage.Dt;
                                     mvtComptaMatDetailUtilise.RegistreId = ParametreCst.Registre.RC_ET_RN.GetDataValue<ParametreCst.Registre>();
                                     mvtComptaMatDetailUtilise.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Sortie.GetDataValue<ParametreCst.MvtComptaMatSens>();
-                                    mvtComptaMatDetailUtilise.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.HABILLAGE.GetDataValue<ParametreCst.MvtComptaMatNature>();
+                                    mvtComptaMatDetailUtilise.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.Habillage.GetDataValue<ParametreCst.MvtComptaMatNature>();
                                     mvtComptaMatDetailUtilise.TypeMvtId = ParametreCst.MvtComptaMatType.Utilisation.GetDataValue<ParametreCst.MvtComptaMatType>();
                                     mvtComptaMatDetailUtilise.VinAlcId = vinAlcUtilise.Id;
                                     mvtComptaMatDetailUtilise.ProduitId = produitUtilise.Id;
@@ -509,7 +509,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                                     mvtComptaMatDetailUtilise.Dt = habillage.Dt;
                                     mvtComptaMatDetailUtilise.RegistreId = ParametreCst.Registre.RC_ET_RN.GetDataValue<ParametreCst.Registre>();
                                     mvtComptaMatDetailUtilise.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue<ParametreCst.MvtComptaMatSens>();
-                                    mvtComptaMatDetailUtilise.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.HABILLAGE.GetDataValue<ParametreCst.MvtComptaMatNature>();
+                                    mvtComptaMatDetailUtilise.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.Habillage.GetDataValue<ParametreCst.MvtComptaMatNature>();
                                     mvtComptaMatDetailUtilise.TypeMvtId = ParametreCst.MvtComptaMatType.Utilisation.GetDataValue<ParametreCst.MvtComptaMatType>();
                                     // The dressed line takes its wine and alcohol type from the
                                     // dressed product, while the other lines use the used
@@ -626,7 +626,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                                     // product.
                                     mvtComptaMatDetailPdtUtilise2.RegistreId = ParametreCst.Registre.PRODUCTION_VIF_ALCOOL_VIF.GetDataValue<ParametreCst.Registre>();
                                     mvtComptaMatDetailPdtUtilise2.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Sortie.GetDataValue<ParametreCst.MvtComptaMatSens>();
-                                    mvtComptaMatDetailPdtUtilise2.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.HABILLAGE.GetDataValue<ParametreCst.MvtComptaMatNature>();
+                                    mvtComptaMatDetailPdtUtilise2.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.Habillage.GetDataValue<ParametreCst.MvtComptaMatNature>();
                                     mvtComptaMatDetailPdtUtilise2.TypeMvtId = ParametreCst.MvtComptaMatType.Utilisation.GetDataValue<ParametreCst.MvtComptaMatType>();
                                     mvtComptaMatDetailPdtUtilise2.VinAlcId = vinAlcUtilise2.Id;
                                     mvtComptaMatDetailPdtUtilise2.ProduitId = produitUtilise2.Id;

@@ -133,7 +133,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             // A null container type counts as "not a container". The comparison ignores case.
             if (ligne[ImpressionDeclarationStockLibelleColonne.StockVinAlcColonne.TypeContenant] != DBNull.Value)
             {
-                estContenant = String.Equals(EnumHelper.GetDataValue(ParametreCst.TypeContenant.Contenants), (string)ligne[ImpressionDeclarationStockLibelleColonne.StockVinAlcColonne.TypeContenant], StringComparison.OrdinalIgnoreCase);
+                estContenant = String.Equals(EnumHelper.GetDataValue(ParametreCst.TypeContenant.CONTENANT), (string)ligne[ImpressionDeclarationStockLibelleColonne.StockVinAlcColonne.TypeContenant], StringComparison.OrdinalIgnoreCase);
             }
 
             TypeCommercialisationEnum typeLigne = TypeCommercialisationEnum.Aucun;
@@ -155,7 +155,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     if (dateTirage.HasValue)
                     {
                         //dateCommerciabilité
-                        if (dateTirage.Value.DonnerDtReferenceCommercialisableDepuisDtTirageComptaMat().CompareTo(dtFinCpg) > 0)
+                        if (VinAlcRules.DonnerDtReferenceCommercialisableDepuisDtTirageComptaMat(dateTirage.Value).CompareTo(dtFinCpg) > 0)
                         {
                             typeLigne = TypeCommercialisationEnum.X20;
                         }
@@ -170,7 +170,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             // Only strong spirits that are subject to, or undetermined for, the security vignette
             // are flagged OUI. A null type id is treated as the type's default value.
             var estSoumisVignetteFiscale = CommonCst.CODE_NON;
-            if (vinAlc.TypeVinAlcId.GetValueOrDefault().EstAlcoolFortIndetermineVignetteSecu() || vinAlc.TypeVinAlcId.GetValueOrDefault().EstAlcoolFortSoumisVignetteSecu())
+            if (VinAlcRules.EstAlcoolFortIndetermineVignetteSecu(vinAlc.TypeVinAlcId.GetValueOrDefault()) || VinAlcRules.EstAlcoolFortSoumisVignetteSecu(vinAlc.TypeVinAlcId.GetValueOrDefault()))
             {
                 estSoumisVignetteFiscale = CommonCst.CODE_OUI;
             }
@@ -442,7 +442,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             return new ImpressionStockOptions
                 {
                     TypeEdition = StockCst.TypeEditionSimplifieeStockEnum.SimplifieLigne,
-                    VolAExprimer = StockCst.VolAExprimerEnum.Litres,
+                    VolAExprimer = StockCst.VolAExprimerEnum.EnLitre,
                     Valorisation = StockCst.ValorisationEnum.SansValorisation,
                     StockArtAExprimer = StockCst.VolAExprimerEnum.Betteraves,
                     TypeEditionAvanceeStock = StockCst.TypeEditionAvanceeStockEnum.LignesIntervention,

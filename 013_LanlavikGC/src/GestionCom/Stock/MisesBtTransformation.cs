@@ -10,6 +10,7 @@ using Lanlavik.GC.Cuverie.Interventions;
 using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Stock;
+using Produit = Lanlavik.GC.GestionCom.Produits.Produit;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
@@ -1119,7 +1120,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         public static Intervention MisesBtVersPerteEmbouteillage(MisesBt miseBt,
                                                                     Dictionary<Guid, decimal> dicRepartitionContenant,
                                                                     out Dictionary<Guid,InfosIntervDetail> dicIntervention,
-                                                                    List<Inventaire.ContenuListe> listeContenu)
+                                                                    List<Cuverie.Inventaire.ContenuListe> listeContenu)
         {
             Requires.NotNull(miseBt, "miseBt");
 
@@ -1150,7 +1151,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>
         /// The out dictionary is always created, even when there is no loss.
         /// </summary>
-        private static Perte MisesBtVersPerte(MisesBt miseBt, Dictionary<Guid, decimal> dicRepartitionContenant, out Dictionary<Guid, InfosIntervDetail> dicIntervention, List<Inventaire.ContenuListe> listeContenu)
+        private static Perte MisesBtVersPerte(MisesBt miseBt, Dictionary<Guid, decimal> dicRepartitionContenant, out Dictionary<Guid, InfosIntervDetail> dicIntervention, List<Cuverie.Inventaire.ContenuListe> listeContenu)
         {
             dicIntervention = new Dictionary<Guid, InfosIntervDetail>();
             var perte = new Perte
@@ -1168,7 +1169,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     && ecart.Volume != decimal.Zero)
                 {
                     decimal quantiteGlobal = 0;
-                    foreach (Inventaire.ContenuListe unContenu in listeContenu)
+                    foreach (Cuverie.Inventaire.ContenuListe unContenu in listeContenu)
                     {
                         var mvtDetail = new MvtDetail
                         {
@@ -1229,8 +1230,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                                                             Dictionary<Guid, LotBouteilles> listeLotBouteilles,
                                                             FournisseurMisesBtMvtComptaMat fournisseur,
                                                             out Dictionary<Guid, InfosIntervDetail> dicIntervention,
-                                                            List<Inventaire.ContenuListe> listeContenu,
-                                                            List<Inventaire.ContenuListe> listeContenuLiqueur, Dictionary<Guid, decimal> dicRepartition)
+                                                            List<Cuverie.Inventaire.ContenuListe> listeContenu,
+                                                            List<Cuverie.Inventaire.ContenuListe> listeContenuLiqueur, Dictionary<Guid, decimal> dicRepartition)
         {
             if (miseBt == null)
             {
@@ -1264,7 +1265,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             return intervention;
         }
 
-        private static MiseBt MisesBtGCVersMiseBtCuve(MisesBt misesBtGc, Dictionary<Guid, LotBouteilles> listeLotBouteilles, FournisseurMisesBtMvtComptaMat fournisseur, out Dictionary<Guid, InfosIntervDetail> dicIntervention, List<Inventaire.ContenuListe> listeContenu, List<Inventaire.ContenuListe> listeContenuLiqueur, Dictionary<Guid, decimal> dicRepartition)
+        private static MiseBt MisesBtGCVersMiseBtCuve(MisesBt misesBtGc, Dictionary<Guid, LotBouteilles> listeLotBouteilles, FournisseurMisesBtMvtComptaMat fournisseur, out Dictionary<Guid, InfosIntervDetail> dicIntervention, List<Cuverie.Inventaire.ContenuListe> listeContenu, List<Cuverie.Inventaire.ContenuListe> listeContenuLiqueur, Dictionary<Guid, decimal> dicRepartition)
         {
             dicIntervention = new Dictionary<Guid, InfosIntervDetail>();
 
@@ -1361,7 +1362,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             return miseBt;
         }
 
-        private static void AjouterOrigineMiseBt(Dictionary<Guid, InfosIntervDetail> dicIntervention, List<Inventaire.ContenuListe> listeContenu, Dictionary<Guid, decimal> dicRepartition, MiseBt miseBt, decimal volumeMiseGlobal, decimal ecartLies)
+        private static void AjouterOrigineMiseBt(Dictionary<Guid, InfosIntervDetail> dicIntervention, List<Cuverie.Inventaire.ContenuListe> listeContenu, Dictionary<Guid, decimal> dicRepartition, MiseBt miseBt, decimal volumeMiseGlobal, decimal ecartLies)
         {
 
             //--------------------------
@@ -1393,7 +1394,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
         #region Alimentation données de répar Vrac
         public static void AlimenterMisesBtGCparMiseBtCuve(MisesBt misesBt,
-                                                            List<Inventaire.ContenuListe> listeContenu,
+                                                            List<Cuverie.Inventaire.ContenuListe> listeContenu,
                                                             MiseBt miseBt)
         {
             Requires.NotNull(misesBt, "misesBt");
@@ -1450,7 +1451,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// The origines take their details from the content before the move, and the destinations
         /// from the content after it.
         /// </summary>
-        public static Dictionary<Guid, InfosIntervDetail> InterventionMisesBtVersDictionnaireInfosInterv(Intervention intervention, MisesBt misesBt, List<Inventaire.ContenuListe> listeContenu)
+        public static Dictionary<Guid, InfosIntervDetail> InterventionMisesBtVersDictionnaireInfosInterv(Intervention intervention, MisesBt misesBt, List<Cuverie.Inventaire.ContenuListe> listeContenu)
         {
             Requires.NotNull(intervention, "intervention");
             Requires.NotNull(misesBt, "misesBt");
@@ -1508,7 +1509,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>
         /// Same as the origine part above, for loss interventions.
         /// </summary>
-        public static Dictionary<Guid, InfosIntervDetail> InterventionPertesVersDictionnaireInfosInterv(Intervention intervention, List<Inventaire.ContenuListe> listeContenu)
+        public static Dictionary<Guid, InfosIntervDetail> InterventionPertesVersDictionnaireInfosInterv(Intervention intervention, List<Cuverie.Inventaire.ContenuListe> listeContenu)
         {
             Requires.NotNull(intervention, "intervention");
 
@@ -1537,7 +1538,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             return dicIntervention;
         }
 
-        private static InfosIntervDetail ValoriserInfosIntervDetailOrigine(MvtDetail mvtDetail, List<Inventaire.ContenuListe> listeContenu)
+        private static InfosIntervDetail ValoriserInfosIntervDetailOrigine(MvtDetail mvtDetail, List<Cuverie.Inventaire.ContenuListe> listeContenu)
         {
             var infosInterv = new InfosIntervDetail { InfoIntervDetail = IntervDetailIdEnum.IntervDetailMvt, IntervDetailId = mvtDetail.Id };
 
@@ -1556,7 +1557,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             return infosInterv;
         }
 
-        private static InfosIntervDetail ValoriserInfosIntervDetailDestination(MvtDetail mvtDetail, MisesBt miseBt, List<Inventaire.ContenuListe> listeContenu, FournisseurMisesBtMvtComptaMat fournisseur)
+        private static InfosIntervDetail ValoriserInfosIntervDetailDestination(MvtDetail mvtDetail, MisesBt miseBt, List<Cuverie.Inventaire.ContenuListe> listeContenu, FournisseurMisesBtMvtComptaMat fournisseur)
         {
             var infosInterv = new InfosIntervDetail
                               {
@@ -1567,7 +1568,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             // Only the contents listed in ListeContenuId are used. Each of their fields is copied
             // only when all those contents share one value.
-            var lesContenus = listeContenu.Join(miseBt.ListeContenuId, contenu => contenu.Id, contenuId => contenuId, (Inventaire.ContenuListe contenu, Guid contenuId) => contenu, new GuidEqualityComparer()).ToList();
+            var lesContenus = listeContenu.Join(miseBt.ListeContenuId, contenu => contenu.Id, contenuId => contenuId, (Cuverie.Inventaire.ContenuListe contenu, Guid contenuId) => contenu, new GuidEqualityComparer()).ToList();
 
             HashSet<Guid> produitsSet = new HashSet<Guid>();
             HashSet<Guid> stadesSet = new HashSet<Guid>();

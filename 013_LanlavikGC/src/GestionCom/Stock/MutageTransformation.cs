@@ -10,6 +10,8 @@ namespace Lanlavik.GC.GestionCom.Stock
     using static Lanlavik.GC.GestionCom.Produits.Lot;
     using Lanlavik.GC.LibComptaMat;
     using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+    using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
+    using ProduitDerive = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.ProduitDerive;
 
     /// <summary>
     /// Fonctions de transformations spécifiques aux mutages
@@ -111,8 +113,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                 var mvtComptaMatDetail = new MvtComptaMatDetail
                 {
                     Id = Guid.NewGuid(),
-                    RegistreId = EnumHelper.GetDataValue(Registre.DETENTION),
-                    MvtComptaMatNatureId = EnumHelper.GetDataValue(MvtComptaMatNature.MUTAGE),
+                    RegistreId = EnumHelper.GetDataValue(Registre.Detention),
+                    MvtComptaMatNatureId = EnumHelper.GetDataValue(MvtComptaMatNature.Mutage),
                     CampagneId = fournisseurDonnees.CampagneCorrespondante.Id,
                     EntrFiscId = fournisseurDonnees.EntrepotFiscal.Id,
                     Dt = mutage.Dt.Date,
@@ -122,9 +124,9 @@ namespace Lanlavik.GC.GestionCom.Stock
                     Degre = mutage.ProduitUtilise.Degre ?? 0,
                     DetentionDroitId = mutage.ProduitUtilise.DetentionDroitId,
                     EtatFiscalLogeId = mutage.ProduitUtilise.EtatFiscalId,
-                    TypeContenantId = EnumHelper.GetDataValue(TypeContenant.VRAC),
-                    TypeConditionnementId = TypeConditionnementEnum.VRAC,
-                    MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.SORTIE)
+                    TypeContenantId = EnumHelper.GetDataValue(TypeContenant.Vrac),
+                    TypeConditionnementId = TypeConditionnementEnum.Vrac,
+                    MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.Sortie)
                 };
                 // The lot number is copied only when the lot id is set and resolves. An unknown
                 // lot leaves NrLot empty instead of failing.
@@ -201,8 +203,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                 {
                     Id = Guid.NewGuid(),
                     RegistreId = EnumHelper.GetDataValue(Registre.ETAT_SUSPENSIF),
-                    MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.SORTIE),
-                    MvtComptaMatNatureId = EnumHelper.GetDataValue(MvtComptaMatNature.MUTAGE),
+                    MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.Sortie),
+                    MvtComptaMatNatureId = EnumHelper.GetDataValue(MvtComptaMatNature.Mutage),
                     CampagneId = fournisseurDonnees.CampagneCorrespondante.Id,
                     EntrFiscId = fournisseurDonnees.EntrepotFiscal.Id,
                     Dt = mutage.Dt.Date,
@@ -212,8 +214,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                     Degre = mutage.ProduitUtilise.Degre ?? 0,
                     DetentionDroitId = mutage.ProduitUtilise.DetentionDroitId,
                     EtatFiscalLogeId = mutage.ProduitUtilise.EtatFiscalId,
-                    TypeContenantId = EnumHelper.GetDataValue(TypeContenant.VRAC),
-                    TypeConditionnementId = TypeConditionnementEnum.VRAC
+                    TypeContenantId = EnumHelper.GetDataValue(TypeContenant.Vrac),
+                    TypeConditionnementId = TypeConditionnementEnum.Vrac
                 };
 
                 if (mutage.ProduitUtilise.LotId.HasValue)
@@ -291,8 +293,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 Id = Guid.NewGuid(),
                 RegistreId = EnumHelper.GetDataValue(Registre.MISTELLE),
-                MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.SORTIE),
-                MvtComptaMatNatureId = EnumHelper.GetDataValue(MvtComptaMatNature.MUTAGE),
+                MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.Sortie),
+                MvtComptaMatNatureId = EnumHelper.GetDataValue(MvtComptaMatNature.Mutage),
                 CampagneId = fournisseurDonnees.CampagneCorrespondante.Id,
                 EntrFiscId = fournisseurDonnees.EntrepotFiscal.Id,
                 Dt = mutage.Dt.Date,
@@ -302,8 +304,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                 Degre = mutage.ProduitUtilise.Degre ?? 0,
                 DetentionDroitId = mutage.ProduitUtilise.DetentionDroitId,
                 EtatFiscalLogeId = mutage.ProduitUtilise.EtatFiscalId,
-                TypeContenantId = EnumHelper.GetDataValue(TypeContenant.VRAC),
-                TypeConditionnementId = TypeConditionnementEnum.VRAC
+                TypeContenantId = EnumHelper.GetDataValue(TypeContenant.Vrac),
+                TypeConditionnementId = TypeConditionnementEnum.Vrac
             };
 
             if (mutage.ProduitUtilise.LotId.HasValue)
@@ -378,14 +380,14 @@ namespace Lanlavik.GC.GestionCom.Stock
                 Volume = mutage.VolumeMout,
                 Quantite = Convert.ToDouble(mutage.VolumeMout, CultureInfo.InvariantCulture),
                 Centilisation = 1,
-                TypeMvtId = EnumHelper.GetDataValue(MvtComptaMatType.TRANSFORMATION),
-                MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.SORTIE),
-                MvtComptaMatNatureId = EnumHelper.GetDataValue(MvtComptaMatNature.MUTAGE),
+                TypeMvtId = EnumHelper.GetDataValue(MvtComptaMatType.Transformation),
+                MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.Sortie),
+                MvtComptaMatNatureId = EnumHelper.GetDataValue(MvtComptaMatNature.Mutage),
                 CampagneId = fournisseurDonnees.CampagneCorrespondante.Id,
                 ProduitDeriveId = produitMouts.ProduitDeriveId,
                 RegistreId = EnumHelper.GetDataValue(Registre.MISTELLE),
-                TypeContenantId = EnumHelper.GetDataValue(TypeContenant.VRAC),
-                TypeConditionnementId = TypeConditionnementEnum.VRAC
+                TypeContenantId = EnumHelper.GetDataValue(TypeContenant.Vrac),
+                TypeConditionnementId = TypeConditionnementEnum.Vrac
             };
             if (mutage.LotMoutId.HasValue)
             {
@@ -397,7 +399,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             mvtComptaMat.Details.Add(mvtComptaMatDetail);
 
             // Dans le cas des mouts, il faut faire un second mouvement pour l'état suspensif
-            if (object.Equals(produitMouts.ProduitDeriveId, EnumHelper.GetDataValue(ProduitDerive.MOUT)))
+            if (object.Equals(produitMouts.ProduitDeriveId, EnumHelper.GetDataValue(ProduitDerive.Mout)))
             {
                 var mvtComptaMatDetailDetention = new MvtComptaMatDetail
                 {
@@ -410,11 +412,11 @@ namespace Lanlavik.GC.GestionCom.Stock
                     Volume = mutage.VolumeMout,
                     Quantite = Convert.ToDouble(mutage.VolumeMout, CultureInfo.InvariantCulture),
                     Centilisation = 1,
-                    TypeMvtId = EnumHelper.GetDataValue(MvtComptaMatType.TRANSFORMATION),
-                    TypeContenantId = EnumHelper.GetDataValue(TypeContenant.VRAC),
-                    TypeConditionnementId = TypeConditionnementEnum.VRAC,
-                    MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.SORTIE),
-                    MvtComptaMatNatureId = EnumHelper.GetDataValue(MvtComptaMatNature.MUTAGE),
+                    TypeMvtId = EnumHelper.GetDataValue(MvtComptaMatType.Transformation),
+                    TypeContenantId = EnumHelper.GetDataValue(TypeContenant.Vrac),
+                    TypeConditionnementId = TypeConditionnementEnum.Vrac,
+                    MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.Sortie),
+                    MvtComptaMatNatureId = EnumHelper.GetDataValue(MvtComptaMatNature.Mutage),
                     CampagneId = fournisseurDonnees.CampagneCorrespondante.Id,
                     ProduitDeriveId = produitMouts.ProduitDeriveId,
                     RegistreId = EnumHelper.GetDataValue(Registre.ETAT_SUSPENSIF)
@@ -452,8 +454,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 Id = Guid.NewGuid(),
                 TypeMvtId = EnumHelper.GetDataValue(MvtComptaMatType.MVT_PHYSIQUE),
-                TypeContenantId = EnumHelper.GetDataValue(TypeContenant.VRAC),
-                TypeConditionnementId = TypeConditionnementEnum.VRAC,
+                TypeContenantId = EnumHelper.GetDataValue(TypeContenant.Vrac),
+                TypeConditionnementId = TypeConditionnementEnum.Vrac,
                 VinAlc = typeVinAlcProduitOrigine,
                 VinAlcId = typeVinAlcProduitOrigine.Id,
                 EntrFiscId = fournisseurDonnees.EntrepotFiscal.Id,
@@ -479,8 +481,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             detailCarteEspece.Degre = mutage.ProduitFabrique.Degre ?? 0;
             detailCarteEspece.CampagneId = fournisseurDonnees.CampagneCorrespondante.Id;
             detailCarteEspece.RegistreId = EnumHelper.GetDataValue(Registre.MISTELLE);
-            detailCarteEspece.MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.ENTREE);
-            detailCarteEspece.MvtComptaMatNatureId = EnumHelper.GetDataValue(MvtComptaMatNature.MUTAGE);
+            detailCarteEspece.MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.Entree);
+            detailCarteEspece.MvtComptaMatNatureId = EnumHelper.GetDataValue(MvtComptaMatNature.Mutage);
             mvtComptaMat.Details.Add(detailCarteEspece);
 
             // Pour le détail pour l'état suspensif
@@ -496,16 +498,16 @@ namespace Lanlavik.GC.GestionCom.Stock
                 DetentionDroitId = mutage.ProduitFabrique.DetentionDroitId,
                 EtatFiscalLogeId = mutage.ProduitFabrique.EtatFiscalId,
                 MillesimeId = mutage.ProduitFabrique.MillesimeId,
-                TypeContenantId = EnumHelper.GetDataValue(TypeContenant.VRAC),
-                TypeConditionnementId = TypeConditionnementEnum.VRAC,
+                TypeContenantId = EnumHelper.GetDataValue(TypeContenant.Vrac),
+                TypeConditionnementId = TypeConditionnementEnum.Vrac,
                 Centilisation = 1,
                 Quantite = Convert.ToDouble(mutage.VolumeAlcoolUtilise + mutage.VolumeMout, CultureInfo.InvariantCulture),
                 Volume = mutage.VolumeAlcoolUtilise + mutage.VolumeMout,
                 Degre = mutage.ProduitFabrique.Degre ?? 0,
                 CampagneId = fournisseurDonnees.CampagneCorrespondante.Id,
                 RegistreId = EnumHelper.GetDataValue(Registre.ETAT_SUSPENSIF),
-                MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.ENTREE),
-                MvtComptaMatNatureId = EnumHelper.GetDataValue(MvtComptaMatNature.MUTAGE),
+                MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.Entree),
+                MvtComptaMatNatureId = EnumHelper.GetDataValue(MvtComptaMatNature.Mutage),
             };
             if (mutage.ProduitFabrique.LotId.HasValue)
             {
@@ -547,10 +549,10 @@ namespace Lanlavik.GC.GestionCom.Stock
                 mvtComptaMatDetailPerteCarteEspece.VinAlcId = typeVinAlcProduitOrigine.Id;
                 mvtComptaMatDetailPerteCarteEspece.VinAlc = typeVinAlcProduitOrigine;
                 mvtComptaMatDetailPerteCarteEspece.ProduitId = mutage.ProduitFabrique.Id;
-                mvtComptaMatDetailPerteCarteEspece.TypeContenantId = EnumHelper.GetDataValue(TypeContenant.VRAC);
-                mvtComptaMatDetailPerteCarteEspece.TypeConditionnementId = TypeConditionnementEnum.VRAC;
+                mvtComptaMatDetailPerteCarteEspece.TypeContenantId = EnumHelper.GetDataValue(TypeContenant.Vrac);
+                mvtComptaMatDetailPerteCarteEspece.TypeConditionnementId = TypeConditionnementEnum.Vrac;
                 mvtComptaMatDetailPerteCarteEspece.MillesimeId = mutage.ProduitFabrique.MillesimeId;
-                mvtComptaMatDetailPerteCarteEspece.MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.SORTIE);
+                mvtComptaMatDetailPerteCarteEspece.MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.Sortie);
                 mvtComptaMatDetailPerteCarteEspece.Centilisation = 1;
                 // The quantity and volume equal the declared losses, with no packaging conversion,
                 // in line with the bulk centilisation of 1.
@@ -574,10 +576,10 @@ namespace Lanlavik.GC.GestionCom.Stock
                 mvtComptaMatDetailPerteRegistreDetention.VinAlcId = typeVinAlcProduitOrigine.Id;
                 mvtComptaMatDetailPerteRegistreDetention.VinAlc = typeVinAlcProduitOrigine;
                 mvtComptaMatDetailPerteRegistreDetention.ProduitId = mutage.ProduitFabrique.Id;
-                mvtComptaMatDetailPerteRegistreDetention.TypeContenantId = EnumHelper.GetDataValue(TypeContenant.VRAC);
-                mvtComptaMatDetailPerteRegistreDetention.TypeConditionnementId = TypeConditionnementEnum.VRAC;
+                mvtComptaMatDetailPerteRegistreDetention.TypeContenantId = EnumHelper.GetDataValue(TypeContenant.Vrac);
+                mvtComptaMatDetailPerteRegistreDetention.TypeConditionnementId = TypeConditionnementEnum.Vrac;
                 mvtComptaMatDetailPerteRegistreDetention.MillesimeId = mutage.ProduitFabrique.MillesimeId;
-                mvtComptaMatDetailPerteRegistreDetention.MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.SORTIE);
+                mvtComptaMatDetailPerteRegistreDetention.MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.Sortie);
                 mvtComptaMatDetailPerteRegistreDetention.Centilisation = 1;
                 mvtComptaMatDetailPerteRegistreDetention.Quantite = Convert.ToDouble(mutage.Pertes, CultureInfo.InvariantCulture);
                 mvtComptaMatDetailPerteRegistreDetention.Volume = mutage.Pertes.Value;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using URequires = Lanlavik.Requires;
-using IW = Lanlavik;
 
 using Lanlavik.GC.ComptaMat;
 using Lanlavik.GC.ComptaMat.Parametre;
@@ -15,6 +14,7 @@ using GcBusErrKey = Lanlavik.GC.GestionCom.BusinessErrorResGestionCom;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using IW = Lanlavik;
     /// <summary>
     /// Règles pour la gestion des mouvements de cuverie.
     /// </summary>
@@ -153,15 +153,15 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             // Only one warning is issued. A closed campaign takes precedence over a closed month,
             // and any other situation adds nothing.
-            if (situationDt == ParametreCst.SituationDt.SituationDt_CampagneCloturee)
+            if (situationDt == ParametreCst.SituationDt.CampagneCloture)
             {
                 businessResult.AddWarning(() => mvtCuvee.Dt, CptMatBusErrKind.Campagne.CampagneCloturee, CptMatBusErrKey.Campagne.CampagneCloturee, mvtCuvee.Dt.ToShortDateString());
             }
-            else if (situationDt == ParametreCst.SituationDt.SituationDt_MoisCloture)
+            else if (situationDt == ParametreCst.SituationDt.MoisCloture)
             {
                 businessResult.AddWarning(() => mvtCuvee.Dt, CptMatBusErrKind.Campagne.MoisCloture, CptMatBusErrKey.Campagne.MoisCloture, mvtCuvee.Dt.ToShortDateString());
             }
-            else if (situationDt == ParametreCst.SituationDt.SituationDt_Hors_Campagne)
+            else if (situationDt == ParametreCst.SituationDt.HorsCampagne)
             {
                 businessResult.AddWarning(() => mvtCuvee.Dt, CptMatBusErrKind.Campagne.HorsCampagne, CptMatBusErrKey.Campagne.HorsCampagne, mvtCuvee.Dt.ToShortDateString());
             }

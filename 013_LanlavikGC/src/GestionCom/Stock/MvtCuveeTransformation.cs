@@ -1,6 +1,5 @@
 using System;
 using URequires = Lanlavik.Requires;
-using IW = Lanlavik;
 
 using MetierCuv = Lanlavik.GC.GestionCom.Stock;
 using Conditionnement = Lanlavik.GC.GestionCom.Produits.Conditionnement;
@@ -10,6 +9,7 @@ using FamArt = Lanlavik.GC.GestionCom.Produits.FamArt;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using IW = Lanlavik;
     /// <summary>
     /// Classe de transformation d'un mouvement de cuverie
     /// </summary>

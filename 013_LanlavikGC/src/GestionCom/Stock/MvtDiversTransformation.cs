@@ -141,7 +141,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     // rectified concentrated must lines leave ProduitId empty here; the
                     // sugar-register copy further down sets it back on the clone.
                     if (mvtComptaMatDetail.MvtComptaMatDetailCuverie == null
-                        && !string.Equals(produitUtilise.ProduitDeriveId, ParametreCst.ProduitDerive.SUCRE.GetDataValue(), StringComparison.OrdinalIgnoreCase)
+                        && !string.Equals(produitUtilise.ProduitDeriveId, ParametreCst.ProduitDerive.Sucre.GetDataValue(), StringComparison.OrdinalIgnoreCase)
                         && !string.Equals(produitUtilise.ProduitDeriveId, ParametreCst.ProduitDerive.MOUT_CONC_RECT.GetDataValue(), StringComparison.OrdinalIgnoreCase))
                     {
                         mvtComptaMatDetail.ProduitId = produitUtilise.Id;
@@ -527,7 +527,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             }
             else if (string.Equals(produitUtilise.TypeProduitId, ProduitCst.TypeProduit.PRODUIT_DERIVE, StringComparison.OrdinalIgnoreCase)
                      && (string.Equals(produitUtilise.Code, ProduitCst.CodeProduitCst.SUCRE, StringComparison.OrdinalIgnoreCase)
-                         || string.Equals(produitUtilise.ProduitDeriveId, ParametreCst.ProduitDerive.SUCRE.GetDataValue(), StringComparison.OrdinalIgnoreCase)
+                         || string.Equals(produitUtilise.ProduitDeriveId, ParametreCst.ProduitDerive.Sucre.GetDataValue(), StringComparison.OrdinalIgnoreCase)
                          || string.Equals(produitUtilise.Code, ProduitCst.CodeProduitCst.MCR, StringComparison.OrdinalIgnoreCase)
                          || string.Equals(produitUtilise.ProduitDeriveId, ParametreCst.ProduitDerive.MOUT_CONC_RECT.GetDataValue(), StringComparison.OrdinalIgnoreCase))
                      || string.Equals(produitUtilise.TypeProduitId, ProduitCst.TypeProduit.CUVE_PRODUIT_OENOLOGIQUE, StringComparison.OrdinalIgnoreCase))

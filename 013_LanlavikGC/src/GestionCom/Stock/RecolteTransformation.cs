@@ -114,9 +114,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             }
 
             // On récupère les produits dérivés.
-            Produit dra_r = fournisseurDonnees.ProduitDeriveUtilise(ParametreCst.ProduitDerive.DRA_R);
-            Produit dra_b = fournisseurDonnees.ProduitDeriveUtilise(ParametreCst.ProduitDerive.DRA_B);
-            Produit produitDeriveLies = fournisseurDonnees.ProduitDeriveUtilise(ParametreCst.ProduitDerive.LIES);
+            Produit dra_r = fournisseurDonnees.ProduitDeriveUtilise(ParametreCst.ProduitDerive.DRAR);
+            Produit dra_b = fournisseurDonnees.ProduitDeriveUtilise(ParametreCst.ProduitDerive.DRAB);
+            Produit produitDeriveLies = fournisseurDonnees.ProduitDeriveUtilise(ParametreCst.ProduitDerive.Lies);
             Produit produitDeriveRebeches = fournisseurDonnees.ProduitDeriveUtilise(ParametreCst.ProduitDerive.MARC);
 
             // On calcule les quantités de DRA basé sur les totaux des produits de la récolte.
@@ -315,7 +315,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             detail.Dt = recolte.Dt;
             detail.DetentionDroitId = ParametreCst.DetentionDroitCode.Suspendu;
             detail.EtatFiscalLogeId = ParametreCst.EtatFiscalLogeCode.Aucun;
-            detail.TypeMvtId = ParametreCst.MvtComptaMatType.SORTIE.GetDataValue();
+            detail.TypeMvtId = ParametreCst.MvtComptaMatType.Sortie.GetDataValue();
             Produit produit = fournisseurDonnees.ProduitUtilise(detailRecolte.DRAProduitId);
 
             if (produit != null)
@@ -329,7 +329,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             detail.TypeContenantId = ParametreCst.TypeContenant.G.GetDataValue();
             detail.RegistreId = ParametreCst.Registre.Cave.GetDataValue();
             detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_DA_PROD_RECOL.GetDataValue();
-            detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+            detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
 
             return detail;
         }
@@ -365,7 +365,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             detailMvtComptaMat.Volume = Convert.ToDecimal(detailMvtComptaMat.Quantite);
             detailMvtComptaMat.MillesimeId = new Nullable<Guid>(millesimeId);
             detailMvtComptaMat.TypeContenantId = ParametreCst.TypeContenant.G.GetDataValue();
-            detailMvtComptaMat.TypeConditionnementId = TypeConditionnementEnum.VRAC;
+            detailMvtComptaMat.TypeConditionnementId = TypeConditionnementEnum.Vrac;
             // The lot number always comes from the lot the reserve is shared from, not from the
             // harvest lot. Callers overwrite it where the harvest lot applies.
             Lot lot = fournisseurDonnees.LotUtilise(detail.LotVCIARepartir);
@@ -377,7 +377,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             detailMvtComptaMat.RegistreId = ParametreCst.Registre.Cave.GetDataValue();
             detailMvtComptaMat.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRU_CEP_INTRA_CIRC_FISC.GetDataValue();
-            detailMvtComptaMat.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+            detailMvtComptaMat.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
 
             return detailMvtComptaMat;
         }
@@ -411,7 +411,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             detailMvtComptaMat.Volume = Convert.ToDecimal(detailMvtComptaMat.Quantite);
             detailMvtComptaMat.MillesimeId = new Nullable<Guid>(millesimeId);
             detailMvtComptaMat.TypeContenantId = ParametreCst.TypeContenant.G.GetDataValue();
-            detailMvtComptaMat.TypeConditionnementId = TypeConditionnementEnum.VRAC;
+            detailMvtComptaMat.TypeConditionnementId = TypeConditionnementEnum.Vrac;
             Lot lot = fournisseurDonnees.LotUtilise(detail.LotVCIARepartir);
 
             if (lot != null)
@@ -423,7 +423,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             // after this call.
             detailMvtComptaMat.RegistreId = ParametreCst.Registre.ITEMS_V.GetDataValue();
             detailMvtComptaMat.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRU_CEP_INTRA_CIRC_FISC.GetDataValue();
-            detailMvtComptaMat.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+            detailMvtComptaMat.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
 
             return detailMvtComptaMat;
         }
@@ -461,14 +461,14 @@ namespace Lanlavik.GC.GestionCom.Stock
                 detail.ProduitId = new Nullable<Guid>(detailRecolte.ProduitId);
                 detail.Reference = (fournisseurDonnees.ProduitUtilise(detailRecolte.ProduitId) != null ? fournisseurDonnees.ProduitUtilise(detailRecolte.ProduitId).Code : string.Empty);
                 detail.Quantite = Convert.ToDouble(RenseignerVolumeRecolte(recolte, detailRecolte.VolVCI));
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
                 detail.Centilisation = decimal.One;
                 detail.Volume = Convert.ToDecimal(detail.Quantite);
                 // This entry takes the harvest vintage as is, even when it is null. It does not
                 // apply the per-product vintage rule used for the main cellar line.
                 detail.MillesimeId = recolte.MillesimeId;
                 detail.TypeContenantId = ParametreCst.TypeContenant.G.GetDataValue();
-                detail.TypeConditionnementId = TypeConditionnementEnum.VRAC;
+                detail.TypeConditionnementId = TypeConditionnementEnum.Vrac;
                 Lot lot = fournisseurDonnees.LotUtilise(detailRecolte.LotId);
 
                 if (lot != null)
@@ -499,14 +499,14 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // next to the one below it that changes to Cave.
                 detail.RegistreId = ParametreCst.Registre.ITEMS_V.GetDataValue();
                 detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_VCI.GetDataValue();
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.SORTIE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Sortie.GetDataValue();
 
                 //                EntrFisc         Campagne       time.Now      Items (Vinif)  suspendu  Aucun        0 - VINIFICATION     CSPRO_RECL_APPEL_REMPL           0 - ENTREE            VCI           Qte       1            Vol              Millesime (recolte) G              Lot  
                 detail = InitialiserMvtComptaMatAppellationVCI(recolte, detailRecolte, detailRecolte.VolVCIRemplacement, recolte.MillesimeId.Value, fournisseurDonnees);
                 mvtComptaMat.Details.Add(detail);
                 detail.RegistreId = ParametreCst.Registre.ITEMS_V.GetDataValue();
                 detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_RECL_APPEL_REMPL.GetDataValue();
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
 
                 //                EntrFisc         Campagne       time.Now      Cave  suspendu  Aucun        0 - VINIFICATION     CSPRO_VCI         0 - ENTREE              VCI           Qte       1            Vol              Millesime (revendication) G              Lot  
                 detail = InitialiserMvtComptaMatAppellationVCI(recolte, detailRecolte, detailRecolte.VolVCIRemplacement, fournisseurDonnees.RevendicationVCIMillesimeId.Value, fournisseurDonnees);
@@ -515,7 +515,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // appellation lines above it.
                 detail.RegistreId = ParametreCst.Registre.Cave.GetDataValue();
                 detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_VCI.GetDataValue();
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
 
                 //      EntrFisc      Campagne    Dt           Registre        DetDrt      EtatFiscaloge        TypeMvt          MvtComptaMatNat            MvtComptaMatSens Ref  Qté   Cenitisation     Vol         Millesimd                TypeContenant    Lot  
                 // Famille VCI : l'entrée est produite avant la sortie.
@@ -531,7 +531,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 detail = InitialiserMvtComptaMatFamilleVCI(recolte, detailRecolte, detailRecolte.VolVCIRemplacement, fournisseurDonnees.RevendicationVCIMillesimeId.Value, fournisseurDonnees);
                 mvtComptaMat.Details.Add(detail);
                 detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_VCI.GetDataValue();
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.SORTIE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Sortie.GetDataValue();
             }
 
             if (detailRecolte.VolVCIComplementRecolte != decimal.Zero)
@@ -545,7 +545,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 detail.RegistreId = ParametreCst.Registre.ITEMS_V.GetDataValue();
                 detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_COMP.GetDataValue();
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.SORTIE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Sortie.GetDataValue();
 
                 //                EntrFisc         Campagne       time.Now      Cave  suspendu  Aucun        0 - VINIFICATION     CSPRO_VCI            ENTREE              VCI           Qte       1            Vol              Millesime (revendication) G              Lot  
                 detail = InitialiserMvtComptaMatAppellationVCI(recolte, detailRecolte, detailRecolte.VolVCIComplementRecolte, fournisseurDonnees.RevendicationVCIMillesimeId.Value, fournisseurDonnees);
@@ -553,7 +553,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 detail.RegistreId = ParametreCst.Registre.Cave.GetDataValue();
                 detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_VCI.GetDataValue();
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
 
                 // Famille VCI
                 //                EntrFisc         Campagne       time.Now      Cave  suspendu  Aucun        0 - VINIFICATION     CSPRO_VCI            SORTIE              VCI           Qte       1            Vol              Millesime (revendication) G              Lot  
@@ -561,7 +561,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 mvtComptaMat.Details.Add(detail);
 
                 detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_VCI.GetDataValue();
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.SORTIE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Sortie.GetDataValue();
             }
 
             if (detailRecolte.VolVCISubstitutionQual != decimal.Zero)
@@ -576,7 +576,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 detail.RegistreId = ParametreCst.Registre.ITEMS_V.GetDataValue();
                 detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_RECL_APPEL_SUB_QUAL.GetDataValue();
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.SORTIE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Sortie.GetDataValue();
 
                 //                EntrFisc         Campagne       time.Now      Cave  suspendu  Aucun        0 - VINIFICATION     CSPRO_VCI            ENTREE              VCI           Qte       1            Vol              Millesime (revendication) G              Lot  
 
@@ -585,7 +585,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 detail.RegistreId = ParametreCst.Registre.Cave.GetDataValue();
                 detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_VCI.GetDataValue();
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
 
                 // Famille VCI
                 //                EntrFisc         Campagne       time.Now      Cave  suspendu  Aucun        0 - VINIFICATION     CSPRO_VCI            SORTIE              VCI           Qte       1            Vol              Millesime (revendication) G              Lot  
@@ -594,7 +594,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 mvtComptaMat.Details.Add(detail);
 
                 detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_VCI.GetDataValue();
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.SORTIE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Sortie.GetDataValue();
             }
 
             if (detailRecolte.VolVCIDestruction != decimal.Zero)
@@ -608,7 +608,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 detail.RegistreId = ParametreCst.Registre.ITEMS_V.GetDataValue();
                 detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_RECL_APPEL_DESTR.GetDataValue();
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.SORTIE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Sortie.GetDataValue();
 
                 // Famille VCI
                 //                EntrFisc         Campagne       time.Now      Cave  suspendu  Aucun       0 - VINIFICATION     CSPRO_RECL_APPEL_DESTR        SORTIE              VCI           Qte       1            Vol            Millesime (revendication) G              Lot  
@@ -617,7 +617,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 mvtComptaMat.Details.Add(detail);
 
                 detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_RECL_APPEL_DESTR.GetDataValue();
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.SORTIE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Sortie.GetDataValue();
 
                 //      EntrFisc      Campagne    Dt           Registre        DetDrt      EtatFiscaloge        TypeMvt          MvtComptaMatNat            MvtComptaMatSens Ref  Qté   Cenitisation     Vol         Millesimd                TypeContenant    Lot  
                 // Produit dérivé DRA initial
@@ -628,7 +628,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 detail.RegistreId = ParametreCst.Registre.Cave.GetDataValue();
                 detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_RECL_APPEL_DESTR.GetDataValue();
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
             }
 
             if (detailRecolte.EstRegularisationVCI && detailRecolte.VolVCIARepartir != decimal.Zero)
@@ -643,7 +643,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 detail.RegistreId = ParametreCst.Registre.ITEMS_V.GetDataValue();
                 detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRU_CEP_INTRA_CIRC_FISC.GetDataValue();
-                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+                detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
 
                 // Famille VCI
                 //                EntrFisc         Campagne       time.Now      Cave  suspendu Aucun        0 - VINIFICATION     CSPRU_CEP_INTRA_CIRC_FISC               ENTREE              VCI           Qte       1            Vol              Millesime (revendication) G              Lot  
@@ -696,7 +696,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     detail.ProduitId = new Nullable<Guid>(detailRecolte.ProduitId);
                     detail.Reference = (fournisseurDonnees.ProduitUtilise(detailRecolte.ProduitId) != null ? fournisseurDonnees.ProduitUtilise(detailRecolte.ProduitId).Code : string.Empty);
                     detail.Quantite = Convert.ToDouble(RenseignerVolumeRecolte(recolteATransformer, detailRecolte.VolEnCave));
-                    detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+                    detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
                     detail.Centilisation = decimal.One;
                     detail.Volume = Convert.ToDecimal(detail.Quantite);
                     // The vintage is copied only when the harvest has one and the product's
@@ -708,7 +708,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         detail.MillesimeId = new Nullable<Guid>(recolteATransformer.MillesimeId.Value);
                     }
                     detail.TypeContenantId = ParametreCst.TypeContenant.G.GetDataValue();
-                    detail.TypeConditionnementId = TypeConditionnementEnum.VRAC;
+                    detail.TypeConditionnementId = TypeConditionnementEnum.Vrac;
                     Lot lot2 = fournisseurDonnees.LotUtilise(detailRecolte.LotId);
 
                     if (lot2 != null)
@@ -732,7 +732,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         detail.RegistreId = ParametreCst.Registre.Cave.GetDataValue();
                         detail.DetentionDroitId = ParametreCst.DetentionDroitCode.Suspendu;
                         detail.EtatFiscalLogeId = ParametreCst.EtatFiscalLogeCode.Aucun;
-                        detail.TypeMvtId = ParametreCst.MvtComptaMatType.SORTIE.GetDataValue();
+                        detail.TypeMvtId = ParametreCst.MvtComptaMatType.Sortie.GetDataValue();
                         detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_DA_PROD_RECOL.GetDataValue();
                         Produit produit2 = fournisseurDonnees.ProduitUtilise(detailRecolte.DRAProduitId);
 
@@ -744,7 +744,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         // product comes from the DRA product.
                         detail.Reference = (fournisseurDonnees.ProduitUtilise(detailRecolte.ProduitId) != null ? fournisseurDonnees.ProduitUtilise(detailRecolte.ProduitId).Code : string.Empty);
                         detail.Quantite = Convert.ToDouble(RenseignerVolumeRecolte(recolteATransformer, (detailRecolte.VolDPLC - detailRecolte.VolVCI + detailRecolte.VolVCISubstitutionQual)));
-                        detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+                        detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
                         detail.Centilisation = decimal.One;
                         detail.Volume = Convert.ToDecimal(detail.Quantite);
                         detail.MillesimeId = recolteATransformer.MillesimeId;
@@ -772,12 +772,12 @@ namespace Lanlavik.GC.GestionCom.Stock
                         detail.ProduitId = new Nullable<Guid>(detailRecolte.ProduitId);
                         detail.Reference = (fournisseurDonnees.ProduitUtilise(detailRecolte.ProduitId) != null ? fournisseurDonnees.ProduitUtilise(detailRecolte.ProduitId).Code : string.Empty);
                         detail.Quantite = Convert.ToDouble(RenseignerVolumeRecolte(recolteATransformer, detailRecolte.VolVSI));
-                        detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+                        detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
                         detail.Centilisation = decimal.One;
                         detail.Volume = Convert.ToDecimal(detail.Quantite);
                         detail.MillesimeId = recolteATransformer.MillesimeId;
                         detail.TypeContenantId = ParametreCst.TypeContenant.G.GetDataValue();
-                        detail.TypeConditionnementId = TypeConditionnementEnum.VRAC;
+                        detail.TypeConditionnementId = TypeConditionnementEnum.Vrac;
                         Lot lot = fournisseurDonnees.LotUtilise(detailRecolte.LotId);
 
                         if (lot != null)
@@ -807,14 +807,14 @@ namespace Lanlavik.GC.GestionCom.Stock
                     detail.RegistreId = ParametreCst.Registre.Cave.GetDataValue();
                     detail.DetentionDroitId = ParametreCst.DetentionDroitCode.Suspendu;
                     detail.EtatFiscalLogeId = ParametreCst.EtatFiscalLogeCode.Aucun;
-                    detail.TypeMvtId = ParametreCst.MvtComptaMatType.SORTIE.GetDataValue();
+                    detail.TypeMvtId = ParametreCst.MvtComptaMatType.Sortie.GetDataValue();
                     detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_DESTRUCTION.GetDataValue();
                     // The lees and pressing lines take their derived product straight from the
                     // constants, not from the configured by-product used on the stock side.
-                    detail.ProduitDeriveId = ParametreCst.ProduitDerive.LIES.GetDataValue();
+                    detail.ProduitDeriveId = ParametreCst.ProduitDerive.Lies.GetDataValue();
                     detail.Reference = fournisseurDonnees.PieceReference;
                     detail.Quantite = Convert.ToDouble(RenseignerVolumeRecolte(recolteATransformer, recolteATransformer.TotalLies));
-                    detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+                    detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
                     detail.Centilisation = decimal.One;
                     detail.Volume = Convert.ToDecimal(detail.Quantite);
                     detail.MillesimeId = recolteATransformer.MillesimeId;
@@ -837,12 +837,12 @@ namespace Lanlavik.GC.GestionCom.Stock
                     detail.RegistreId = ParametreCst.Registre.Cave.GetDataValue();
                     detail.DetentionDroitId = ParametreCst.DetentionDroitCode.Suspendu;
                     detail.EtatFiscalLogeId = ParametreCst.EtatFiscalLogeCode.Aucun;
-                    detail.TypeMvtId = ParametreCst.MvtComptaMatType.SORTIE.GetDataValue();
+                    detail.TypeMvtId = ParametreCst.MvtComptaMatType.Sortie.GetDataValue();
                     detail.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.CSPRO_DA_PROD_RECOL.GetDataValue();
                     detail.ProduitDeriveId = ParametreCst.ProduitDerive.MARC.GetDataValue();
                     detail.Reference = fournisseurDonnees.PieceReference;
                     detail.Quantite = Convert.ToDouble(RenseignerVolumeRecolte(recolteATransformer, recolteATransformer.VolumeRebeches));
-                    detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.ENTREE.GetDataValue();
+                    detail.MvtComptaMatSensId = ParametreCst.MvtComptaMatSens.Entree.GetDataValue();
                     detail.Centilisation = decimal.One;
                     detail.Volume = Convert.ToDecimal(detail.Quantite);
                     detail.MillesimeId = recolteATransformer.MillesimeId;

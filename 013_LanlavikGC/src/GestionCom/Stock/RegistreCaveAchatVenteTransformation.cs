@@ -74,7 +74,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // A movement title number is added to the piece reference only when a title type
                 // is set and is not AUCUN; otherwise the provider's reference is used unchanged.
                 // The detail lines apply the same rule to TypeTitreMvtId.
-                mvtComptaMat.PieceReference = mvtAchatVente.TypeTitreMvtId != null && mvtAchatVente.TypeTitreMvtId != ParametreCst.TypeTitreMvtEnum.AUCUN ?
+                mvtComptaMat.PieceReference = mvtAchatVente.TypeTitreMvtId != null && mvtAchatVente.TypeTitreMvtId != ParametreCst.TypeTitreMvtEnum.Aucun ?
                     MvtComptaMatRules.ConcatenerTitreMvt(fournisseurDonnees.PieceReference, mvtAchatVente.TypeTitreMvtId.GetDataValue(), mvtAchatVente.NrTitreMvt) :
                     fournisseurDonnees.PieceReference;
                 mvtComptaMat.DtReference = mvtAchatVente.Dt;
@@ -111,7 +111,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             VinAlc vinAlc = fournisseurDonnees.VinAlcUtiliseDuProduit(detail.ProduitDetail.Id);
 
             mvtComptaMatDetail.Id = Guid.NewGuid();
-            if (mvtAchatVente.TypeTitreMvtId != null && mvtAchatVente.TypeTitreMvtId != ParametreCst.TypeTitreMvtEnum.AUCUN)
+            if (mvtAchatVente.TypeTitreMvtId != null && mvtAchatVente.TypeTitreMvtId != ParametreCst.TypeTitreMvtEnum.Aucun)
             {
                 mvtComptaMatDetail.TypeTitreMvtId = mvtAchatVente.TypeTitreMvtId.GetDataValue();
             }
@@ -204,7 +204,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // get a container type but no conditioning type.
                 if (string.Equals(mvtComptaMatDetail.TypeMvtId, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatType.Principal.GetDataValue(), StringComparison.OrdinalIgnoreCase))
                 {
-                    mvtComptaMatDetail.TypeConditionnementId = condiUtilise.DonnerTypeConditionnement();
+                    mvtComptaMatDetail.TypeConditionnementId = ProduitRules.DonnerTypeConditionnement(condiUtilise);
                 }
             }
 
@@ -239,7 +239,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             // The RCA test depends on the wine, its INAO appellation, whether the cellar register
             // applies, and the container.
-            var resultTestPdtRCA = produit.EstProduitContexteChampagneRCA(vinAlc, fournisseurDonnees.AppellationRCA(vinAlc.InaoAppelationId), fournisseurDonnees.EstConcerneRegistreDeCave, condiUtilise);
+            var resultTestPdtRCA = ProduitRules.EstProduitContexteChampagneRCA(produit, vinAlc, fournisseurDonnees.AppellationRCA(vinAlc.InaoAppelationId), fournisseurDonnees.EstConcerneRegistreDeCave, condiUtilise);
             result.Merge(resultTestPdtRCA);
 
             if (!result.IsSuccess)
@@ -258,7 +258,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     // The lot's commercial type is converted to the material-accounting form, then
                     // checked against the lot number, the bottling date and the entry date; a
                     // failed check stops the line.
-                    var resultTypeComm = MvtComptaMatRules.DonnerTypeCommercialisationComptaMatRCA(lot.TypeCommercialisation.ConvertirTypeCommercialisationComptaMat(), lot.EstInscritComptaMatCommercialisation, lot.NrLot, lot.DtTirage, dateSaisie);
+                    var resultTypeComm = MvtComptaMatRules.DonnerTypeCommercialisationComptaMatRCA(LotRules.ConvertirTypeCommercialisationComptaMat(lot.TypeCommercialisation), lot.EstInscritComptaMatCommercialisation, lot.NrLot, lot.DtTirage, dateSaisie);
                     result.Merge(resultTypeComm);
 
                     if (!result.IsSuccess)

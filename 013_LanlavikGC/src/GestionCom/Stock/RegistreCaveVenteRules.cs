@@ -4,6 +4,7 @@ using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Parametre;
 using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
 using Lanlavik.GC.GestionCom.Produits;
 
 namespace Lanlavik.GC.GestionCom.Stock

@@ -110,7 +110,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         {
             Requires.NotNull(vinAlc, "vinAlc");
             Requires.NotNull(lotDeTirage, "lotDeTirage");
-            TypeBasculementEnum typeBasculement = TypeBasculementEnum.Aucun;
+            TypeBasculementEnum typeBasculement = TypeBasculementEnum.None;
 
             if (vinAlc.Millesime)
             {

@@ -6,6 +6,7 @@ namespace Lanlavik.GC.GestionCom.Stock
     using System.Collections.Generic;
     using System.Linq;
     using GC.ComptaMat.Parametre;
+    using GC = Lanlavik.GC;
     using GC.GestionCom.Produits;
     using Lanlavik.Data;
 

@@ -363,7 +363,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // A bulk (Loge) packaging maps to the Contenant type and any other to
                 // Conditionnement; no packaging gives null.
                 if (condi.Loge)
-                    return EnumHelper.GetDataValue(ParametreCst.TypeContenant.Contenant);
+                    return EnumHelper.GetDataValue(ParametreCst.TypeContenant.CONTENANT);
                 return EnumHelper.GetDataValue(ParametreCst.TypeContenant.Conditionnement);
             }
             return null;

@@ -19,28 +19,28 @@ namespace Lanlavik.GC.GestionCom.Stock
 		{
 			if (entiteAValider.Volume == 0m)
 			{
-				gestionErreur.EntitiesRef[entiteAValider].PropertiesRef["Volume"].Violations.Add<BusinessErrorKindsGestionCom.VinBloque>(BusinessErrorKindsGestionCom.VinBloque.VolumeZero, BusinessViolationLevel.Error, BusinessErrorResGestionCom.VinBloque.VolumeZero);
+				gestionErreur.EntitiesRef[entiteAValider].PropertiesRef["Volume"].Violations.Add(BusinessErrorKindsGestionCom.VinBloque.VolumeZero, BusinessViolationLevel.Error, BusinessErrorResGestionCom.VinBloque.VolumeZero);
 			}
 			// A vintage is required only when the caller says the product is bulk and
 			// vintage-tracked.
 			if (estProduitVracEtMillesime && Lanlavik.GuidHelper.IsNullOrEmpty(entiteAValider.MillesimeId))
 			{
-				gestionErreur.EntitiesRef[entiteAValider].PropertiesRef["MillesimeId"].Violations.Add<BusinessErrorKindsComptaMat.Millesime>(BusinessErrorKindsComptaMat.Millesime.MillesimeObligatoire, BusinessViolationLevel.Error, BusinessErrorResComptaMat.Millesime.MillesimeObligatoire);
+				gestionErreur.EntitiesRef[entiteAValider].PropertiesRef["MillesimeId"].Violations.Add(BusinessErrorKindsComptaMat.Millesime.MillesimeObligatoire, BusinessViolationLevel.Error, BusinessErrorResComptaMat.Millesime.MillesimeObligatoire);
 			}
 			if (entiteAValider.TypeDeBlocageId == ParametreCst.TypeDeBlocageEnum.BlocageCompta && !entiteAValider.DtEcheance.HasValue)
 			{
-				gestionErreur.EntitiesRef[entiteAValider].PropertiesRef["DtEcheance"].Violations.Add<BusinessErrorKindsGestionCom.VinBloque>(BusinessErrorKindsGestionCom.VinBloque.DtEcheanceObligatoire, BusinessViolationLevel.Error, BusinessErrorResGestionCom.VinBloque.DtEcheanceObligatoire);
+				gestionErreur.EntitiesRef[entiteAValider].PropertiesRef["DtEcheance"].Violations.Add(BusinessErrorKindsGestionCom.VinBloque.DtEcheanceObligatoire, BusinessViolationLevel.Error, BusinessErrorResGestionCom.VinBloque.DtEcheanceObligatoire);
 			}
 			// A block's due date may not be earlier than its own date. Equal dates pass.
 			if (entiteAValider.TypeActionId == ParametreCst.TypeActionEnum.Blocage && entiteAValider.DtEcheance.HasValue && entiteAValider.DtEcheance.Value < entiteAValider.Dt)
 			{
-				gestionErreur.EntitiesRef[entiteAValider].PropertiesRef["DtEcheance"].Violations.Add<BusinessErrorKindsGestionCom.VinBloque>(BusinessErrorKindsGestionCom.VinBloque.DtEcheanceSupDt, BusinessViolationLevel.Error, BusinessErrorResGestionCom.VinBloque.DtEchanceSupDt);
+				gestionErreur.EntitiesRef[entiteAValider].PropertiesRef["DtEcheance"].Violations.Add(BusinessErrorKindsGestionCom.VinBloque.DtEcheanceSupDt, BusinessViolationLevel.Error, BusinessErrorResGestionCom.VinBloque.DtEchanceSupDt);
 			}
 			// For a release the test is reversed: a due date later than the release date is an
 			// error, and it is reported on Dt rather than on DtEcheance.
 			if (entiteAValider.TypeActionId == ParametreCst.TypeActionEnum.Deblocage && entiteAValider.DtEcheance.HasValue && entiteAValider.DtEcheance.Value > entiteAValider.Dt)
 			{
-				gestionErreur.EntitiesRef[entiteAValider].PropertiesRef["Dt"].Violations.Add<BusinessErrorKindsGestionCom.VinBloque>(BusinessErrorKindsGestionCom.VinBloque.DtEcheanceInfDt, BusinessViolationLevel.Error, BusinessErrorResGestionCom.VinBloque.DtEchanceInfDt);
+				gestionErreur.EntitiesRef[entiteAValider].PropertiesRef["Dt"].Violations.Add(BusinessErrorKindsGestionCom.VinBloque.DtEcheanceInfDt, BusinessViolationLevel.Error, BusinessErrorResGestionCom.VinBloque.DtEchanceInfDt);
 			}
 			// A block must name a product. Any other action must instead point to an existing
 			// block through VinBloqueGestComId, with the same error kind.
@@ -48,12 +48,12 @@ namespace Lanlavik.GC.GestionCom.Stock
 			{
 				if (Lanlavik.GuidHelper.IsNullOrEmpty(entiteAValider.ProduitId))
 				{
-					gestionErreur.EntitiesRef[entiteAValider].PropertiesRef["ProduitId"].Violations.Add<BusinessErrorKindsGestionCom.Produit>(BusinessErrorKindsGestionCom.Produit.ProduitObligatoire, BusinessViolationLevel.Error, BusinessErrorResGestionCom.Produit.ProduitObligatoire);
+					gestionErreur.EntitiesRef[entiteAValider].PropertiesRef["ProduitId"].Violations.Add(BusinessErrorKindsGestionCom.Produit.ProduitObligatoire, BusinessViolationLevel.Error, BusinessErrorResGestionCom.Produit.ProduitObligatoire);
 				}
 			}
 			else if (Lanlavik.GuidHelper.IsNullOrEmpty(entiteAValider.VinBloqueGestComId))
 			{
-				gestionErreur.EntitiesRef[entiteAValider].PropertiesRef["VinBloqueGestComId"].Violations.Add<BusinessErrorKindsGestionCom.Produit>(BusinessErrorKindsGestionCom.Produit.ProduitObligatoire, BusinessViolationLevel.Error, BusinessErrorResGestionCom.Produit.ProduitObligatoire);
+				gestionErreur.EntitiesRef[entiteAValider].PropertiesRef["VinBloqueGestComId"].Violations.Add(BusinessErrorKindsGestionCom.Produit.ProduitObligatoire, BusinessViolationLevel.Error, BusinessErrorResGestionCom.Produit.ProduitObligatoire);
 			}
 			// The reference is required only for DRM blocks on a dossier that files DRM online
 			// through the SIV portal.
@@ -75,7 +75,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 		/// </summary>
 		public static void ControlerVinBloquePourDRM(VinBloque entiteAValider, VinBloque entiteAvantModification, ParametreCst.TypeActionEnum typeActionId, ParametreCst.SituationDt situationDt, BusinessResult gestionErreur)
 		{
-			if (situationDt == ParametreCst.SituationDt.Antérieur)
+			if (situationDt == ParametreCst.SituationDt.Avant)
 			{
 				// If any of these fields changed, the error kind follows the entry's current
 				// action: the blocking message for Blocage, otherwise the release message.
@@ -83,16 +83,16 @@ namespace Lanlavik.GC.GestionCom.Stock
 				{
 					if (entiteAValider.TypeActionId == ParametreCst.TypeActionEnum.Blocage)
 					{
-						gestionErreur.EntitiesRef[entiteAValider].Violations.Add<BusinessErrorKindsGestionCom.VinBloque>(BusinessErrorKindsGestionCom.VinBloque.MoisDRMClotureBlocage, BusinessViolationLevel.Error, BusinessErrorResGestionCom.VinBloque.MoisDRMClotureBlocage);
+						gestionErreur.EntitiesRef[entiteAValider].Violations.Add(BusinessErrorKindsGestionCom.VinBloque.MoisDRMClotureBlocage, BusinessViolationLevel.Error, BusinessErrorResGestionCom.VinBloque.MoisDRMClotureBlocage);
 					}
 					else
 					{
-						gestionErreur.EntitiesRef[entiteAValider].Violations.Add<BusinessErrorKindsGestionCom.VinBloque>(BusinessErrorKindsGestionCom.VinBloque.MoisDRMClotureDeblocage, BusinessViolationLevel.Error, BusinessErrorResGestionCom.VinBloque.MoisDRMClotureDeblocage);
+						gestionErreur.EntitiesRef[entiteAValider].Violations.Add(BusinessErrorKindsGestionCom.VinBloque.MoisDRMClotureDeblocage, BusinessViolationLevel.Error, BusinessErrorResGestionCom.VinBloque.MoisDRMClotureDeblocage);
 					}
 				}
 				else if (entiteAValider.TypeActionId == ParametreCst.TypeActionEnum.Deblocage && entiteAValider.DtEcheance != entiteAvantModification.DtEcheance)
 				{
-					gestionErreur.EntitiesRef[entiteAValider].Violations.Add<BusinessErrorKindsGestionCom.VinBloque>(BusinessErrorKindsGestionCom.VinBloque.MoisDRMClotureDeblocage, BusinessViolationLevel.Error, BusinessErrorResGestionCom.VinBloque.MoisDRMClotureDeblocage);
+					gestionErreur.EntitiesRef[entiteAValider].Violations.Add(BusinessErrorKindsGestionCom.VinBloque.MoisDRMClotureDeblocage, BusinessViolationLevel.Error, BusinessErrorResGestionCom.VinBloque.MoisDRMClotureDeblocage);
 				}
 			}
 		}
