@@ -179,6 +179,10 @@ namespace Lanlavik.GC.GestionCom.Stock
         [EnumValueDescription("ReintegrationCooperative", "RECOO")]
         ReintegrationCooperative = 67108864,
 
+        // No file shows its code nor its bit (ImpressionDeclarationStockRules reads it): the name stands as the code, the next free bit as the value.
+        [EnumValueDescription("Commercial", "Commercial")]
+        Commercial = 134217728,
+
         /// <summary>
         /// Tous is the OR of all 27 natures, 134217727 (2^27 - 1), and it carries no description
         /// attribute. A nature added later is not part of Tous until it is added to this list.

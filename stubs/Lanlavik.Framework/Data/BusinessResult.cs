@@ -19,6 +19,8 @@ namespace Lanlavik.Data
         Immediate = Error,
         /// <summary>A blocking error: counts as Error (the result is not a success).</summary>
         FatalError = Error,
+        /// <summary>A fatal error (the inventory rules' name): counts as Error.</summary>
+        Fatal = Error,
         /// <summary>A business rule broken; it blocks like an error.</summary>
         Job = Error,
         /// <summary>A violation that stops the operation; it blocks like an error.</summary>

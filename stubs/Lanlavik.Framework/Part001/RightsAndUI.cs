@@ -33,6 +33,7 @@ namespace Lanlavik.Rights
         // Names the stock and product rules give the same rights.
         Modify = Allow,
         Mandatory = Allow,
+        FullAccess = Allow,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

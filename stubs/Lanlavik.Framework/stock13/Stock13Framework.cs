@@ -1,7 +1,7 @@
 // Stands in for members of the maker's framework that part 013's stock rules call: DateHelper's comparison
 // without a comparison kind (full date and time), and Lanlavik.Data.Linq's FirstOrDefault whose predicate
 // answers with a BusinessResult<bool> (the first item it accepts; a failing answer stops the scan and
-// its errors are returned).
+// its errors are returned); MathHelper's IsDoubleNull/IsDecimalNullOrEmpty extensions and EntitiesResults.Clear.
 using System;
 using System.Collections.Generic;
 
@@ -36,5 +36,26 @@ namespace Lanlavik.Data.Linq
             }
             return result;
         }
+    }
+}
+
+namespace Lanlavik
+{
+    public static partial class MathHelper
+    {
+        /// <summary>True when the quantity is zero (a double has no null).</summary>
+        public static bool IsDoubleNull(this double value) { return value == 0d; }
+
+        /// <summary>True when the value is absent or zero.</summary>
+        public static bool IsDecimalNullOrEmpty(this decimal? value) { return !value.HasValue || value.Value == 0m; }
+    }
+}
+
+namespace Lanlavik.Data
+{
+    public partial class EntitiesResults
+    {
+        /// <summary>Forgets the per-entity results; their violations stay in the owner's.</summary>
+        public void Clear() { _results.Clear(); }
     }
 }
