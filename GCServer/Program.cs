@@ -137,6 +137,8 @@ namespace Lanlavik.GC.Server
             typeof(ComptaMat.Parametre.ParamRegionService),
             typeof(GestionCom.Tiers.AdresseLivraisonService),
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
+            typeof(GestionCom.Documents.ApurementService),
+            typeof(GestionCom.Documents.ExportItalie.ParamsDocItalieService),
         };
 
         public static int Main()

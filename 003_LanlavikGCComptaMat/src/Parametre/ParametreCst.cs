@@ -4808,6 +4808,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("SUCLI", "SUCLI")] SUCLI,
             [EnumMember] [EnumValueDescription("Transferts", "Transferts")] Transferts,
             [EnumMember] [EnumValueDescription("VinAlcoolise", "VinAlcoolise")] VinAlcoolise,
+            // No file shows the code of the member below (the clearance DAL of part 014 reads it): its name stands as its code.
+            [EnumMember] [EnumValueDescription("MVTSSALARIES", "MVTSSALARIES")] MVTSSALARIES,
         }
         #endregion
 
@@ -5741,6 +5743,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("BonDeLivraison", "BonDeLivraison")] BonDeLivraison,
             [EnumMember] [EnumValueDescription("FactureOuRepositoireComptable", "FactureOuRepositoireComptable")] FactureOuRepositoireComptable,
             [EnumMember] [EnumValueDescription("Inconnu", "Inconnu")] Inconnu,
+            // No file shows the code of the member below (the clearance DAL of part 014 reads it): its name stands as its code.
+            [EnumMember] [EnumValueDescription("BON_DE_SORTIE", "BON_DE_SORTIE")] BON_DE_SORTIE,
         }
         #endregion
 

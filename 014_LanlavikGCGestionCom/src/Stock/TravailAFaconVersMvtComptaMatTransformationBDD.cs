@@ -7,8 +7,8 @@ using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.Common.ExchangeObjects.SelecteurEntree;
-using Lanlavik.GC.GestionCom.ComptaMat;
-using Lanlavik.GC.GestionCom.ComptaMat.DAL;
+using Lanlavik.GC.ComptaMat;
+using Lanlavik.GC.ComptaMat.DAL;
 using Lanlavik.GC.GestionCom.Stock.DAL;
 
 namespace Lanlavik.GC.GestionCom.Stock

@@ -1071,19 +1071,19 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
                                 // depending on the target type.
                                 if (DocumentRules.EstTypeDocumentsGenerantMouvementsStocks(documentASauver.TypeDocument))
                                 {
-                                    paramCodeMouvementDestinationId.Value = EnumHelper.GetDataValue(ParametreCst.Registre.ESPRE);
-                                    paramRegAgres.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AGESP);
-                                    paramRegAgrMiseBt.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AGMBP);
-                                    paramRegAgrPratOeNo.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AGPOP);
-                                    paramRegDouane.Value = EnumHelper.GetDataValue(ParametreCst.Registre.CVPFP);
+                                    paramCodeMouvementDestinationId.Value = EnumHelper.GetDataValue(ParametreCst.Registre.EntreeSortiePrevisionnel);
+                                    paramRegAgres.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleESPrevisionnel);
+                                    paramRegAgrMiseBt.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleMiseBtPrevisionnel);
+                                    paramRegAgrPratOeNo.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AgricolePratiqueOenoPrevisionnel);
+                                    paramRegDouane.Value = EnumHelper.GetDataValue(ParametreCst.Registre.ProduitFiniPrevisionnel);
                                 }
                                 else
                                 {
-                                    paramCodeMouvementDestinationId.Value = EnumHelper.GetDataValue(ParametreCst.Registre.ES);
-                                    paramRegAgres.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AGRES);
-                                    paramRegAgrMiseBt.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AGRMB);
-                                    paramRegAgrPratOeNo.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AGRPO);
-                                    paramRegDouane.Value = EnumHelper.GetDataValue(ParametreCst.Registre.CVPF);
+                                    paramCodeMouvementDestinationId.Value = EnumHelper.GetDataValue(ParametreCst.Registre.EntreeSortie);
+                                    paramRegAgres.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleES);
+                                    paramRegAgrMiseBt.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleMiseBt);
+                                    paramRegAgrPratOeNo.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AgricolePratiqueOeno);
+                                    paramRegDouane.Value = EnumHelper.GetDataValue(ParametreCst.Registre.ProduitFini);
                                 }
 
                                 cmd.ExecuteNonQuery();
@@ -1133,19 +1133,19 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
 
                         if (DocumentRules.EstTypeDocumentsGenerantMouvementsStocks(documentASauver.TypeDocument))
                         {
-                            cmd.SetParam(ParametresSQL.Registre.RegistreId.ParameterName, EnumHelper.GetDataValue(ParametreCst.Registre.ESPRE));
-                            cmd.SetParam("@REGAGRES", EnumHelper.GetDataValue(ParametreCst.Registre.AGESP));
-                            cmd.SetParam("@REGAGRMISEBT", EnumHelper.GetDataValue(ParametreCst.Registre.AGMBP));
-                            cmd.SetParam("@REGAGRPRATOENO", EnumHelper.GetDataValue(ParametreCst.Registre.AGPOP));
-                            cmd.SetParam("@REGDOUANEPF", EnumHelper.GetDataValue(ParametreCst.Registre.CVPFP));
+                            cmd.SetParam(ParametresSQL.Registre.RegistreId.ParameterName, EnumHelper.GetDataValue(ParametreCst.Registre.EntreeSortiePrevisionnel));
+                            cmd.SetParam("@REGAGRES", EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleESPrevisionnel));
+                            cmd.SetParam("@REGAGRMISEBT", EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleMiseBtPrevisionnel));
+                            cmd.SetParam("@REGAGRPRATOENO", EnumHelper.GetDataValue(ParametreCst.Registre.AgricolePratiqueOenoPrevisionnel));
+                            cmd.SetParam("@REGDOUANEPF", EnumHelper.GetDataValue(ParametreCst.Registre.ProduitFiniPrevisionnel));
                         }
                         else
                         {
-                            cmd.SetParam(ParametresSQL.Registre.RegistreId.ParameterName, EnumHelper.GetDataValue(ParametreCst.Registre.ES));
-                            cmd.SetParam("@REGAGRES", EnumHelper.GetDataValue(ParametreCst.Registre.AGRES));
-                            cmd.SetParam("@REGAGRMISEBT", EnumHelper.GetDataValue(ParametreCst.Registre.AGRMB));
-                            cmd.SetParam("@REGAGRPRATOENO", EnumHelper.GetDataValue(ParametreCst.Registre.AGRPO));
-                            cmd.SetParam("@REGDOUANEPF", EnumHelper.GetDataValue(ParametreCst.Registre.CVPF));
+                            cmd.SetParam(ParametresSQL.Registre.RegistreId.ParameterName, EnumHelper.GetDataValue(ParametreCst.Registre.EntreeSortie));
+                            cmd.SetParam("@REGAGRES", EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleES));
+                            cmd.SetParam("@REGAGRMISEBT", EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleMiseBt));
+                            cmd.SetParam("@REGAGRPRATOENO", EnumHelper.GetDataValue(ParametreCst.Registre.AgricolePratiqueOeno));
+                            cmd.SetParam("@REGDOUANEPF", EnumHelper.GetDataValue(ParametreCst.Registre.ProduitFini));
                         }
 
                         cmd.SetParam(ParametresSQLDeclarations.MvtComptaMatDetail.Dt.ParameterName, documentASauver.DtLivraison);

@@ -259,37 +259,37 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
                 // the step saves nothing and still succeeds.
                 switch (etapeCreation)
                 {
-                    case EtapeCreationParamDocItalieEnum.Parametres:
+                    case EtapeCreationParamDocItalieEnum.ParamSocietes:
                         if (!EnumerableHelper.IsNullOrEmpty(paramsDocItalie.ListeParamDocItalieSociete))
                             result.Merge(SauverParamDocItalieSociete(paramsDocItalie.ListeParamDocItalieSociete, paramsDocItalie.Id));
                         break;
-                    case EtapeCreationParamDocItalieEnum.Client:
+                    case EtapeCreationParamDocItalieEnum.ParamClients:
                         if (!EnumerableHelper.IsNullOrEmpty(paramsDocItalie.ListeParamDocItalieClient))
                             result.Merge(SauverParamDocItalieClient(paramsDocItalie.ListeParamDocItalieClient, paramsDocItalie.Id, supprimerAncienneValeur));
                         break;
-                    case EtapeCreationParamDocItalieEnum.Commentaire:
+                    case EtapeCreationParamDocItalieEnum.ParamArticles:
                         if (!EnumerableHelper.IsNullOrEmpty(paramsDocItalie.ListeParamDocItalieArticle))
                             result.Merge(SauverParamDocItalieArticle(paramsDocItalie.ListeParamDocItalieArticle, paramsDocItalie.Id, supprimerAncienneValeur));
                         break;
-                    case EtapeCreationParamDocItalieEnum.ModeReglement:
+                    case EtapeCreationParamDocItalieEnum.ParamReglements:
                         if (!EnumerableHelper.IsNullOrEmpty(paramsDocItalie.ListeParamDocItalieReglement))
                             result.Merge(SauverParamDocItalieReglement(paramsDocItalie.ListeParamDocItalieReglement, paramsDocItalie.Id, supprimerAncienneValeur));
                         break;
-                    case EtapeCreationParamDocItalieEnum.Taxe:
+                    case EtapeCreationParamDocItalieEnum.ParamTaxes:
                         if (!EnumerableHelper.IsNullOrEmpty(paramsDocItalie.ListeParamDocItalieTaxe))
                             result.Merge(SauverParamDocItalieTaxe(paramsDocItalie.ListeParamDocItalieTaxe, paramsDocItalie.Id, supprimerAncienneValeur));
                         break;
-                    case EtapeCreationParamDocItalieEnum.TVA:
+                    case EtapeCreationParamDocItalieEnum.ParamTVA:
                         // TVA rows go straight to the DAL with no removal step, so
                         // supprimerAncienneValeur has no effect for this step.
                         if (!EnumerableHelper.IsNullOrEmpty(paramsDocItalie.ListParamDocItalieTVA))
                             result.Merge(ParamsDocItalieDAL.SauverParamDocItalieTVA(paramsDocItalie.ListParamDocItalieTVA, paramsDocItalie.Id));
                         break;
-                    case EtapeCreationParamDocItalieEnum.Mandataire:
+                    case EtapeCreationParamDocItalieEnum.ParamMandataires:
                         if (!EnumerableHelper.IsNullOrEmpty(paramsDocItalie.ListeParamDocItalieMandataire))
                             result.Merge(SauverParamDocItalieDocumentMandataire(paramsDocItalie.ListeParamDocItalieMandataire, paramsDocItalie.Id, supprimerAncienneValeur));
                         break;
-                    case EtapeCreationParamDocItalieEnum.Document:
+                    case EtapeCreationParamDocItalieEnum.ParamDocuments:
                         // Document rows are saved without a removal step, and
                         // supprimerAncienneValeur is not passed on.
                         if (!EnumerableHelper.IsNullOrEmpty(paramsDocItalie.ListeParamDocItalieDocument))
