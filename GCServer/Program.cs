@@ -139,6 +139,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
             typeof(GestionCom.Documents.ApurementService),
             typeof(GestionCom.Documents.ExportItalie.ParamsDocItalieService),
+            typeof(Lanlavik.GC.Common.ProtectionService),
         };
 
         public static int Main()

@@ -42,7 +42,7 @@ namespace Lanlavik.GC.Common.DAL
         /// <summary>
         /// Paramètres SQL de la société
         /// </summary>
-        public static class Societe
+        public static partial class Societe
         {
             /// <summary>
             /// Identifiant de la société

@@ -3955,7 +3955,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("Reception", "Reception")]
             Reception,
             [EnumValueDescription("Recolte", "Recolte")]
-            Recolte
+            Recolte,
+            // No file shows the code of the member below (the movement-title DAL of part 014 reads it): its name stands as its code.
+            [EnumValueDescription("GuideAccompagnementVRAC", "GuideAccompagnementVRAC")]
+            GuideAccompagnementVRAC
 
         }
         #endregion

@@ -457,7 +457,21 @@ namespace Lanlavik.GC.GestionCom.Documents
             [EnumValueDescription("TP", "TP")]
             TP = 536870912,
             [EnumValueDescription("IE", "IE")]
-            IE = 1073741824
+            IE = 1073741824,
+            // No file shows the codes of the members below (the movement-title DAL of part 014 reads them): their names stand as their codes.
+            [EnumValueDescription("Exportation", "Exportation")]
+            Exportation,
+            [EnumValueDescription("ExportationUE", "ExportationUE")]
+            ExportationUE,
+            [EnumValueDescription("ExpeditionReceptionDestUE", "ExpeditionReceptionDestUE")]
+            ExpeditionReceptionDestUE,
+            [EnumValueDescription("ExpeditionReceptionDestUEAvecAcq", "ExpeditionReceptionDestUEAvecAcq")]
+            ExpeditionReceptionDestUEAvecAcq,
+            // No file shows the codes of the members below (the document DAL of part 014 takes them as the default type): their names stand as their codes.
+            [EnumValueDescription("TYPE_DOCUMENT_VENTE", "TYPE_DOCUMENT_VENTE")]
+            TYPE_DOCUMENT_VENTE,
+            [EnumValueDescription("TYPE_DOCUMENT_FACTURE_MATIERE", "TYPE_DOCUMENT_FACTURE_MATIERE")]
+            TYPE_DOCUMENT_FACTURE_MATIERE
         }
 
 

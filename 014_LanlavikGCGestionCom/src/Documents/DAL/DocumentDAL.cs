@@ -2208,7 +2208,7 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
                 #region Charger les documents détails
 
                 // Chargage de listes de documentsDetail dans le document avec la clé de documentId
-                if (listeDocument.Count > 0 && documentDetailChargement != DocumentDetailChargementEnum.AucunChargement)
+                if (listeDocument.Count > 0 && documentDetailChargement != DocumentDetailChargementEnum.None)
                 {
                     // Lines are loaded in a second query filtered by the same Id list, then
                     // attached to their documents in memory.
@@ -2263,12 +2263,12 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
             // under the same flag.
             string sqlSelect = "SELECT D.Id,D.NrDocument,D.TypeDocument,D.SocieteId,D.Dt";
 
-            if ((documentChargement & DocumentChargementEnum.StockComptaMat) == DocumentChargementEnum.StockComptaMat) // StockComptaMat
+            if ((documentChargement & DocumentChargementEnum.DocumentStockComptaMat) == DocumentChargementEnum.DocumentStockComptaMat) // StockComptaMat
             {
                 sqlSelect += ",D.MvtStockId,D.MvtComptaMatId ";
             }
 
-            if ((documentChargement & DocumentChargementEnum.StockComptaMat) == DocumentChargementEnum.StockComptaMat) // StockComptaMat
+            if ((documentChargement & DocumentChargementEnum.DocumentStockComptaMat) == DocumentChargementEnum.DocumentStockComptaMat) // StockComptaMat
             {
                 // Two scalar subqueries become flags. One marks a movement with a typed title
                 // line; the other marks a line that has both a title detail and a DRM, which is
@@ -2314,7 +2314,7 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
             unDocument.SocieteId = LectureEtConversionDonnees.LitDataReader<Guid>(dataReader, "SocieteId", Guid.Empty);
             unDocument.Dt = LectureEtConversionDonnees.LitDataReader<DateTime>(dataReader, "Dt", DateTime.Now);
 
-            if ((documentChargement & DocumentChargementEnum.StockComptaMat) == DocumentChargementEnum.StockComptaMat) // Stock compta Mat
+            if ((documentChargement & DocumentChargementEnum.DocumentStockComptaMat) == DocumentChargementEnum.DocumentStockComptaMat) // Stock compta Mat
             {
                 unDocument.DocumentStockComptaMat = RenvoyerDocumentStockComptaMatAPartirDataReader(dataReader);
             }
@@ -2351,7 +2351,7 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
                 Id = LectureEtConversionDonnees.LitDataReader<Guid>(dataReader, "Id", Guid.Empty),
                 DocumentId = LectureEtConversionDonnees.LitDataReader<Guid>(dataReader, "DocumentId", Guid.Empty),
                 NrLigne = LectureEtConversionDonnees.LitDataReader<int>(dataReader, "NrLigne", 0),
-                TypeLigne = LectureEtConversionDonnees.LitDataReaderEnum<DocumentCst.TypeDocumentDetailEnum>(dataReader, "TypeLigne", DocumentCst.TypeDocumentDetailEnum.TYPE_LIGNE_ARTICLE)
+                TypeLigne = LectureEtConversionDonnees.LitDataReaderEnum<DocumentCst.TypeDocumentDetailEnum>(dataReader, "TypeLigne", DocumentCst.TypeDocumentDetailEnum.Ligne)
             };
         }
 
@@ -2369,28 +2369,28 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
                 // Line types outside the four handled cases are read but dropped.
                 switch (documentDetail.TypeLigne)
                 {
-                    case DocumentCst.TypeDocumentDetailEnum.TYPE_LIGNE_ARTICLE:
+                    case DocumentCst.TypeDocumentDetailEnum.Ligne:
                         documentBaseTrouve = listeDocument.FirstOrDefault(c => GuidHelper.IsEqual(c.Id, documentDetail.DocumentId));
                         if (documentBaseTrouve != null)
                         {
                             documentBaseTrouve.Lignes.Add(documentDetail);
                         }
                         break;
-                    case DocumentCst.TypeDocumentDetailEnum.TYPE_LIGNE_PORT:
+                    case DocumentCst.TypeDocumentDetailEnum.Port:
                         documentBaseTrouve = listeDocument.FirstOrDefault(c => GuidHelper.IsEqual(c.Id, documentDetail.DocumentId));
                         if (documentBaseTrouve != null)
                         {
                             documentBaseTrouve.Ports.Add(documentDetail);
                         }
                         break;
-                    case DocumentCst.TypeDocumentDetailEnum.TYPE_LIGNE_RISTOURNE:
+                    case DocumentCst.TypeDocumentDetailEnum.Ristourne:
                         documentBaseTrouve = listeDocument.FirstOrDefault(c => GuidHelper.IsEqual(c.Id, documentDetail.DocumentId));
                         if (documentBaseTrouve != null)
                         {
                             documentBaseTrouve.Ristournes.Add(documentDetail);
                         }
                         break;
-                    case DocumentCst.TypeDocumentDetailEnum.TYPE_LIGNE_CONSIGNE:
+                    case DocumentCst.TypeDocumentDetailEnum.Consigne:
                         documentBaseTrouve = listeDocument.FirstOrDefault(c => GuidHelper.IsEqual(c.Id, documentDetail.DocumentId));
                         if (documentBaseTrouve != null)
                         {

@@ -1335,7 +1335,7 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
                 NumImmatriculation = LectureEtConversionDonnees.LitDataReader<string>(dataReader, "NrImmat", null),
                 VolAlcPur = LectureEtConversionDonnees.LitDataReader<decimal>(dataReader, "VolAlcPur", decimal.Zero),
                 Volume = LectureEtConversionDonnees.LitDataReader<decimal>(dataReader, "Volume", decimal.Zero),
-                TypeTitreMvtSpecifique = LectureEtConversionDonnees.LitDataReaderEnum<ParametreCst.TypeTitreMvtSpecifiqueEnum>(dataReader, "TypeTitreMvtSpecifique", ParametreCst.TypeTitreMvtSpecifiqueEnum.TitreDeMvtGC),
+                TypeTitreMvtSpecifique = LectureEtConversionDonnees.LitDataReaderEnum<ParametreCst.TypeTitreMvtSpecifiqueEnum>(dataReader, "TypeTitreMvtSpecifique", ParametreCst.TypeTitreMvtSpecifiqueEnum.GestionCommerciale),
                 ModeTransport = LectureEtConversionDonnees.LitDataReader<string>(dataReader, "ModeTransport", null),
                 ModeTransportInfosCompl = LectureEtConversionDonnees.LitDataReader<string>(dataReader, "ModeTranspInfosCompl", null),
                 TypeGarant = LectureEtConversionDonnees.LitDataReader<string>(dataReader, "TypeGarant", null),
@@ -1387,11 +1387,11 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
             // other value it keeps the default from the TitreMouvement constructor.
             if (string.Equals(LectureEtConversionDonnees.LitDataReader<string>(dataReader, "DureeTranspType", "A"), "J", StringComparison.OrdinalIgnoreCase))
             {
-                titreMouvement.DureeTranspType = DocumentCst.TitreMvtDureeTranspType.Jours;
+                titreMouvement.DureeTranspType = DocumentCst.TitreMvtDureeTranspType.Jour;
             }
             else if (string.Equals(LectureEtConversionDonnees.LitDataReader<string>(dataReader, "DureeTranspType", "A"), "H", StringComparison.OrdinalIgnoreCase))
             {
-                titreMouvement.DureeTranspType = DocumentCst.TitreMvtDureeTranspType.Heures;
+                titreMouvement.DureeTranspType = DocumentCst.TitreMvtDureeTranspType.Heure;
             }
 
             return titreMouvement;
