@@ -138,7 +138,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 {
                     MvtComptaMatService mvtComptaMatService = new MvtComptaMatService(); // en local
                     //AJOUTER L'ENTETE
-                    mvtComptaMatService.AjouterEcriture(mvtComptaMatResult.Value, ref mvtComptaMatId, ref check);
+                    mvtComptaMatService.AjouterEcriture(mvtComptaMatResult.Value, out mvtComptaMatId, out check);
                     result.Merge(check);
                     // The new accounting id is copied onto the entry because VersMvtStock below
                     // links the stock movement to it.
@@ -363,7 +363,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 MvtComptaMatService mvtComptaMatService = new MvtComptaMatService(); // en local
                 //AJOUTER L'ENTETE
-                mvtComptaMatService.AjouterEcriture(mvtComptaMatResult.Value, ref mvtComptaMatId, ref check);
+                mvtComptaMatService.AjouterEcriture(mvtComptaMatResult.Value, out mvtComptaMatId, out check);
                 mvtComptaMatResult.Merge(check);
                 // The id assigned by AjouterEcriture is written back onto the entry so the caller
                 // can link the stock movement and the purchase to it.

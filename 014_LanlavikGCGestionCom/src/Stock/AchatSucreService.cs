@@ -104,7 +104,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     if (gestionErreurs.IsSuccess)
                     {
                         // Ajout du MvtComptaMat
-                        MvtComptaMatService.AjouterEcriture(mvtComptaMatValueResult.Value, ref mvtComptaMatId, ref myBusinessResult);
+                        MvtComptaMatService.AjouterEcriture(mvtComptaMatValueResult.Value, out mvtComptaMatId, out myBusinessResult);
                         gestionErreurs.Merge(myBusinessResult);
                     }
                 }
@@ -232,7 +232,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     {
                         //Ajout du nouveau mvtcomptamat.
                         Lanlavik.Data.BusinessResult myBusinessResultEcriture = null;
-                        MvtComptaMatService.AjouterEcriture(mvtComptaMatValueResult.Value, ref mvtComptaMatId, ref myBusinessResultEcriture);
+                        MvtComptaMatService.AjouterEcriture(mvtComptaMatValueResult.Value, out mvtComptaMatId, out myBusinessResultEcriture);
                         gestionErreurs.Merge(myBusinessResultEcriture);
                     }
                 }

@@ -133,7 +133,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         // still created and mvtComptaId stays empty.
                         if (gestionErreurs.IsSuccess && mvtCompta != null)
                         {
-                            this.MvtComptaMatService.AjouterEcriture(mvtCompta, ref mvtComptaId, ref gestionErreurs);
+                            this.MvtComptaMatService.AjouterEcriture(mvtCompta, out mvtComptaId, out gestionErreurs);
                         }
                     }
 
@@ -271,7 +271,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         // A new accounting entry is always written. The old one is deleted further
                         // down rather than edited in place.
                         capsuleDestruction.MvtComptaMatId = mvtCompta.Id;
-                        this.MvtComptaMatService.AjouterEcriture(mvtCompta, ref nouvMvtComptaId, ref gestionErreurs);
+                        this.MvtComptaMatService.AjouterEcriture(mvtCompta, out nouvMvtComptaId, out gestionErreurs);
                     }
                 }
 

@@ -146,7 +146,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                     if (resultatAjout.IsSuccess)
                     {
-                        MvtComptaMatService.AjouterEcriture(mvtComptaMat, ref mvtComptaMatId, ref gestionErreursInsert);
+                        MvtComptaMatService.AjouterEcriture(mvtComptaMat, out mvtComptaMatId, out gestionErreursInsert);
                         resultatAjout.Merge(gestionErreursInsert);
                     }
                 }
@@ -272,7 +272,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         BusinessResult gestionErreursModif = null;
                         // A new accounting entry is always written; mvtComptaMatId starts empty,
                         // so the entry gets a new id rather than updating the old one.
-                        MvtComptaMatService.AjouterEcriture(mvtComptaMat, ref mvtComptaMatId, ref gestionErreursModif);
+                        MvtComptaMatService.AjouterEcriture(mvtComptaMat, out mvtComptaMatId, out gestionErreursModif);
                         resultatModif.Merge(gestionErreursModif);
                     }
                 }

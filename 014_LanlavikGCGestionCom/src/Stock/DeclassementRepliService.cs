@@ -176,7 +176,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 						// mvtComptaMatId stays Empty until this call fills it. The stock movement
 						// built next carries this id, so the order of these two steps cannot be
 						// swapped.
-						MvtComptaMatService.AjouterEcriture(mvtComptaMat, ref mvtComptaMatId, ref busResEcriture);
+						MvtComptaMatService.AjouterEcriture(mvtComptaMat, out mvtComptaMatId, out busResEcriture);
 						gestionErreurs.Merge(busResEcriture);
 					}
 				}
@@ -484,7 +484,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 						BusinessResult busResEcriture = null;
 						// mvtComptaMatId starts as Empty, so this writes a new accounting movement
 						// rather than updating the old one.
-						MvtComptaMatService.AjouterEcriture(mvtComptaMat, ref mvtComptaMatId, ref busResEcriture);
+						MvtComptaMatService.AjouterEcriture(mvtComptaMat, out mvtComptaMatId, out busResEcriture);
 						gestionErreurs.Merge(busResEcriture);
 					}
 				}

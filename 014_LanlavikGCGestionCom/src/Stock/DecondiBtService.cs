@@ -107,7 +107,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 					if (result.IsSuccess)
 					{
 						BusinessResult bizServAjouterEcriture = null;
-						MvtComptaMatService.AjouterEcriture(mvtComptaMat, ref mvtComptaMatId, ref bizServAjouterEcriture);
+						MvtComptaMatService.AjouterEcriture(mvtComptaMat, out mvtComptaMatId, out bizServAjouterEcriture);
 						result.Merge(bizServAjouterEcriture);
 					}
 				}
@@ -238,7 +238,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 						// A new accounting entry is created rather than updated in place. The
 						// previous entry, idComptaMatASupp, is deleted further down once the
 						// operation row points at the new id.
-						MvtComptaMatService.AjouterEcriture(mvtComptaMat, ref mvtComptaMatId, ref bizServAjouterEcriture);
+						MvtComptaMatService.AjouterEcriture(mvtComptaMat, out mvtComptaMatId, out bizServAjouterEcriture);
 						gestionErreurs.Merge(bizServAjouterEcriture);
 					}
 				}

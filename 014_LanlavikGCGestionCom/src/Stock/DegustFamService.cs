@@ -298,7 +298,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 						{
 							// A new ledger entry is written and the old one is deleted further
 							// down, instead of editing it in place.
-							new MvtComptaMatService().AjouterEcriture(mvtComptaMat, ref mvtComptaMatId, ref gestionErreur);
+							new MvtComptaMatService().AjouterEcriture(mvtComptaMat, out mvtComptaMatId, out gestionErreur);
 						}
 
 						// Gestion des détails métiers rattachés

@@ -123,7 +123,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     if (gestionErreurs.IsSuccess && mvtComptaMat.Details.Count > 0)
                     {
                         BusinessResult mvtComptaGestionErreurs;
-                        MvtComptaMatService.AjouterEcriture(mvtComptaMat, ref mvtComptaMatId, out mvtComptaGestionErreurs);
+                        MvtComptaMatService.AjouterEcriture(mvtComptaMat, out mvtComptaMatId, out mvtComptaGestionErreurs);
                         gestionErreurs.Merge(mvtComptaGestionErreurs);
                     }
                 }
@@ -267,7 +267,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     if (gestionErreurs.IsSuccess && mvtComptaMat.Details.Count > 0)
                     {
                         BusinessResult mvtComptaGestionErreurs;
-                        MvtComptaMatService.AjouterEcriture(mvtComptaMat, ref mvtStockId, out mvtComptaGestionErreurs);
+                        MvtComptaMatService.AjouterEcriture(mvtComptaMat, out mvtStockId, out mvtComptaGestionErreurs);
                         gestionErreurs.Merge(mvtComptaGestionErreurs);
                     }
 

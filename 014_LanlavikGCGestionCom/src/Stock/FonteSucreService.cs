@@ -249,7 +249,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 var comptaMatService = new MvtComptaMatService();
                 Guid newMvtComptaMatId = Guid.Empty;
                 BusinessResult boMvtComptaMat = null;
-                comptaMatService.AjouterEcriture(boMvtComptaMatFonteSucre.Value, ref newMvtComptaMatId, ref boMvtComptaMat);
+                comptaMatService.AjouterEcriture(boMvtComptaMatFonteSucre.Value, out newMvtComptaMatId, out boMvtComptaMat);
                 retour.Merge(boMvtComptaMat);
                 if (!retour.IsSuccess)
                 {
@@ -573,7 +573,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 			if (retour.IsSuccess)
 			{
 				var comptaMatSvc = new Lanlavik.GC.ComptaMat.Declarations.MvtComptaMatService();
-				comptaMatSvc.AjouterEcriture(retour.Value, ref newId, ref boLocal);
+				comptaMatSvc.AjouterEcriture(retour.Value, out newId, out boLocal);
 				retour.Merge(boLocal);
 				// The Id is assigned even if the write failed; callers check IsSuccess before
 				// using it.

@@ -402,7 +402,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 			// An accounting movement with no detail lines is never written, and mvtComptaMatId
 			// then stays empty.
 			if(gestionErreurs.IsSuccess && mvtComptaMat.Details.Count > 0) {
-				MvtComptaMatService.AjouterEcriture(mvtComptaMat, ref mvtComptaMatId, ref gestionErreursTmp);
+				MvtComptaMatService.AjouterEcriture(mvtComptaMat, out mvtComptaMatId, out gestionErreursTmp);
 				gestionErreurs.Merge(gestionErreursTmp);
 			}
 			return gestionErreurs;
@@ -483,7 +483,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 					// As in modification, an accounting movement with no detail lines is skipped,
 					// and its id stays empty.
 					if (gestionErreurs.IsSuccess && mvtComptaMatAAjouter.Details.Count > 0) {
-						MvtComptaMatService.AjouterEcriture(mvtComptaMatAAjouter, ref mvtComptaMatId, ref gestionErreursTmp);
+						MvtComptaMatService.AjouterEcriture(mvtComptaMatAAjouter, out mvtComptaMatId, out gestionErreursTmp);
 						gestionErreurs.Merge(gestionErreursTmp);
 					}
 				}

@@ -189,7 +189,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     {
                         // brTemp may already hold the result of loading the old movement. It is
                         // passed by ref and merged again here.
-                        MvtComptaMatService.AjouterEcriture(mvtComptaMat, ref mvtComptaMatId, ref brTemp);
+                        MvtComptaMatService.AjouterEcriture(mvtComptaMat, out mvtComptaMatId, out brTemp);
                         gestionErreurs.Merge(brTemp);
                     }
                 }
@@ -351,7 +351,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         // Starts as null and is filled by AjouterEcriture through ref before being
                         // merged.
                         BusinessResult gestionErreursEcriture = null;
-                        MvtComptaMatService.AjouterEcriture(mvtComptaMat, ref mvtComptaMatId, ref gestionErreursEcriture);
+                        MvtComptaMatService.AjouterEcriture(mvtComptaMat, out mvtComptaMatId, out gestionErreursEcriture);
                         gestionErreurs.Merge(gestionErreursEcriture);
                     }
                 }

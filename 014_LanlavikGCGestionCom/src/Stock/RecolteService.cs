@@ -588,7 +588,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             BusinessResult recSaisieMvtComptaMatErrorResult = null;
             Guid mvtComptaMatInsereId = Guid.Empty;
-            _mvtComptaMatService.AjouterEcriture(mvtComptaMatRecolte, ref mvtComptaMatInsereId, ref recSaisieMvtComptaMatErrorResult);
+            _mvtComptaMatService.AjouterEcriture(mvtComptaMatRecolte, out mvtComptaMatInsereId, out recSaisieMvtComptaMatErrorResult);
             result.Merge(recSaisieMvtComptaMatErrorResult);
             if (!result.IsSuccess)
                 return result;

@@ -430,7 +430,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 {
                     Guid reconditionnementId = Guid.Empty;
                     BusinessResult brSauverMvt = null;
-                    new MvtComptaMatService().AjouterEcriture(brMvtComptaMat.Value, ref reconditionnementId, ref brSauverMvt);
+                    new MvtComptaMatService().AjouterEcriture(brMvtComptaMat.Value, out reconditionnementId, out brSauverMvt);
                     renvoyer.Merge(brSauverMvt);
                     if (!renvoyer.IsSuccess)
                     {

@@ -150,7 +150,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     // The new entry always gets a new id, which is returned through
                     // mvtComptaMatId. The old entry is deleted only later, after the stock
                     // movement and the contract-work record have been made to point at the new id.
-                    _mvtComptaMatService.AjouterEcriture(mvtComptaMatASauver, ref mvtComptaMatId, ref gestionErreursEcriture);
+                    _mvtComptaMatService.AjouterEcriture(mvtComptaMatASauver, out mvtComptaMatId, out gestionErreursEcriture);
                     gestionErreurs.Merge(gestionErreursEcriture);
                     travailAFacon.MvtComptaMatId = mvtComptaMatId;
                 }
@@ -390,7 +390,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             BusinessResult bidon = null;
             if (resultatTransformation.IsSuccess)
             {
-                _mvtComptaMatService.AjouterEcriture(mvtComptaMat, ref mvtComptaMatId, ref bidon);
+                _mvtComptaMatService.AjouterEcriture(mvtComptaMat, out mvtComptaMatId, out bidon);
                 resultatTransformation.Merge(bidon);
             }
 
