@@ -1,4 +1,5 @@
 using Lanlavik.Data;
+using Lanlavik.ServiceModel;
 using Lanlavik.GC.Cuverie.CfgIp;
 using Lanlavik.GC.Cuverie.Inventaire;
 using Lanlavik.GC.Cuverie.Lots.DAL;
@@ -32,7 +33,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
     {
         #region Méthodes privées
 
-        private bool ModifierPourMouvementsDivers(Intervention intervention, Interventions.DTO.DonneesAnnexesIntervention donneesAnnexes, bool resultat, out BusinessResult br)
+        private bool ModifierPourMouvementsDivers(Intervention intervention, DonneesAnnexesIntervention donneesAnnexes, bool resultat, out BusinessResult br)
         {
             br = new BusinessResult();
 
@@ -99,7 +100,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         /// after the disgorging, in the ...ApresEnregistrement step.
         /// </summary>
         private BusinessResult TraitementsModifPertesDegorgementAvantEnregistrement(Intervention intervention, Dictionary<Guid, InfosIntervDetail> dictionnaireInfosMvtDetailParMvtDetailId,
-            out BusinessResult<Intervention> brPerteDegorgement, Cuverie.Interventions.DTO.DonneesAnnexesIntervention donneesAnnexesPerteDegorgement, ref DateTime ancienneDatePerteDegorgement)
+            out BusinessResult<Intervention> brPerteDegorgement, DonneesAnnexesIntervention donneesAnnexesPerteDegorgement, ref DateTime ancienneDatePerteDegorgement)
         {
             var result = new BusinessResult();
 
@@ -143,7 +144,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         }
 
         private BusinessResult TraitementsModifPertesDegorgementApresEnregistrement(Intervention intervention, BusinessResult<Intervention> brPerteDegorgement,
-            Cuverie.Interventions.DTO.DonneesAnnexesIntervention donneesAnnexesPerteDegorgement, DateTime ancienneDatePerteDegorgement)
+            DonneesAnnexesIntervention donneesAnnexesPerteDegorgement, DateTime ancienneDatePerteDegorgement)
         {
             var result = new BusinessResult();
             // Si le degorgement a une perte renseignée

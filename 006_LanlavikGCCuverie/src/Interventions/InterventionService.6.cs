@@ -362,7 +362,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         /// <summary>
         /// Retourne un produit présent dans GC selon son Id
         /// </summary>
-        public BusinessResult<Parametres.Produit> ChargerProduitParId(Guid produitId)
+        public BusinessResult<Cuverie.Produit> ChargerProduitParId(Guid produitId)
         {
             Parametres.ProduitService service = new Parametres.ProduitService();
             return service.ChargerProduitParProduitId(produitId);

@@ -164,7 +164,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
                     // The forward depth-first visit records, for each descendant content, the
                     // share of the root filling's quantity that reached it. Only contents with an
                     // entry in that map are counted below.
-                    TraçabiliteRules.ParcourirArbreEnProfondeur(visiteurStocks, arbreCalculStocksContenus, SensParcours.enAvant);
+                    TraçabiliteRules.ParcourirArbreEnProfondeur(visiteurStocks, arbreCalculStocksContenus, SensParcours.VersFils);
 
                     // Prise en compte des contenus ayant une quantité au jour donné et n'ayant pas été coupés dans les enfants du remplissage
                     foreach (Contenu contenuFils in tracaResult.Value.Contenus.Cast<Contenu>().Where(contenu => contenu.TypeContenu == TypeContenuEnum.Finaux &&

@@ -273,7 +273,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
 						{
 							// Runs even when no initial content was loaded, in which case the
 							// content id cannot be read.
-							br.Merge(contenuService.MettreAJourModeleBarriquePourContenu(contenu.Id, pileBarriques.ModeleBarriqueId));
+							br.Merge(contenuService.MettreAJourModeleBarriquePourContenu(contenu.Id, pileBarriques.ModeleBarriqueId.Value));
 						}
 					}
 				}

@@ -30,7 +30,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie
         public static readonly int DateReformeSuperieureDatePremUti = BusinessErrorKinds.GetNewId(PlageBase, 1);
     }
 
-    public static class Contenants
+    public static partial class Contenants
     {
         private static readonly int PlageBase = Plages.Base(2);
         public static readonly int DateReformeSuperieureDateAchat = BusinessErrorKinds.GetNewId(PlageBase, 1);

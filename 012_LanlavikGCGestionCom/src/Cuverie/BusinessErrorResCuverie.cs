@@ -13,7 +13,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
     {
         public static readonly string RaisinObligatoire = "Cuverie.Erreur.Cepage.RaisinObligatoire";
     }
-    public static class Contenants
+    public static partial class Contenants
     {
         public static readonly string CapaciteDoitEtrePositive = "Cuverie.Erreur.Contenants.CapaciteDoitEtrePositive";
         public static readonly string CapaciteObligatoire = "Cuverie.Erreur.Contenants.CapaciteObligatoire";
@@ -227,7 +227,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
     {
         public static readonly string DoitAvoirEncepagement = "Cuverie.Erreur.Parcelle.DoitAvoirEncepagement";
     }
-    public static class Produit
+    public static partial class Produit
     {
         public static readonly string CouleurDifferenteTypeProduit = "Cuverie.Erreur.Produit.CouleurDifferenteTypeProduit";
         public static readonly string SeuilAlertePositif = "Cuverie.Erreur.Produit.SeuilAlertePositif";

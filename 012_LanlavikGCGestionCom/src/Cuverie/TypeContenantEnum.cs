@@ -1,29 +1,34 @@
-// Missing from the first commit, written from its callers: the kind of a container.
+// Missing from the first commit, written from its callers: the kind of a container. Its callers combine kinds into a set
+// (part 013 ContenantListeLookupFilterRules.ExtraireTypeContenant ORs them, ContenantListeRules tests a kind against the set
+// with &), so each kind is a bit of its own; the data value of a kind is its name (GroupeContenantsDAL), not its number.
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 namespace Lanlavik.GC.Cuverie.Parametres
 {
+    [Flags]
     public enum TypeContenantEnum
     {
-        Cuve,
-        Barrique,
-        PileBarriques,
-        Groupe,
-        GroupeVirtuel,
-        LotBouteilles,
-        LotBouteillesDegorgees,
-        GroupeContenants,
+        Cuve = 1 << 0,
+        Barrique = 1 << 1,
+        PileBarriques = 1 << 2,
+        Groupe = 1 << 3,
+        GroupeVirtuel = 1 << 4,
+        LotBouteilles = 1 << 5,
+        LotBouteillesDegorgees = 1 << 6,
+        GroupeContenants = 1 << 7,
         /// <summary>No file shows its code nor its meaning (a container kind a group may hold, besides vats).</summary>
-        PRM,
+        PRM = 1 << 8,
         /// <summary>Every kind (a lookup filter value); no file shows its code.</summary>
-        TOUS,
-        CiterneLie, // no file shows its code
-        Bassin, // no file shows its code
-        TireVin, // no file shows its code
-        UnContenu, // no file shows its code
-        BouteillesNegociant, // no file shows its code
-        BouteillesDomaine, // no file shows its code
+        TOUS = 1 << 9,
+        CiterneLie = 1 << 10, // no file shows its code
+        Bassin = 1 << 11, // no file shows its code
+        TireVin = 1 << 12, // no file shows its code
+        UnContenu = 1 << 13, // no file shows its code
+        BouteillesNegociant = 1 << 14, // no file shows its code
+        BouteillesDomaine = 1 << 15, // no file shows its code
+        LieuVinification = 1 << 16, // no file shows its code
+        LieuElevage = 1 << 17, // no file shows its code
     }
 }

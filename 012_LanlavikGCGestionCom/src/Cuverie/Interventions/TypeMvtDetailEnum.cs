@@ -44,5 +44,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         DestinationPerte, // no file shows its code
         DestinationTiers, // no file shows its code
         DestinationCommercial, // no file shows its code
+        Remplissage, // no file shows its code
+        Vidange, // no file shows its code
     }
 }

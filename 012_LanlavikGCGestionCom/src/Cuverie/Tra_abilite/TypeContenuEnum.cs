@@ -1,27 +1,42 @@
 // Missing from the first commit, written from its callers (ContenuRules, IContenuRules, ContenuDAL, ArcDAL):
-// the kind of a content. Data codes stand only where the files show them (ArcDAL's SQL: 'REMPL', 'APPOR').
+// the kind of a content. Data codes stand only where the files show them (ArcDAL's SQL: 'REMPL', 'APPOR'). The traceability
+// visitors (VisiteurRepartitionQuantiteContenuRacine) test a kind against a set of kinds (AgregatCumul | Fictif), so each
+// kind is a bit of its own; data values are codes or names, not numbers.
 using Lanlavik.Data;
 
 namespace Lanlavik.GC.Cuverie.Traçabilite
 {
+    [System.Flags]
     public enum TypeContenuEnum
     {
-        Contenant,
-        ContenuInitial,
-        Perte,
-        Sortie,
-        LotVendange,
-        InventaireDepart,
+        Contenant = 1 << 0,
+        ContenuInitial = 1 << 1,
+        Perte = 1 << 2,
+        Sortie = 1 << 3,
+        LotVendange = 1 << 4,
+        InventaireDepart = 1 << 5,
         [EnumValueDescription("Remplissage", "REMPL")]
-        Remplissage,
-        RemplissageInitial,
-        BasculeCourte,
-        BasculeLongue,
+        Remplissage = 1 << 6,
+        RemplissageInitial = 1 << 7,
+        BasculeCourte = 1 << 8,
+        BasculeLongue = 1 << 9,
         [EnumValueDescription("Apport", "APPOR")]
-        Apport,
-        EntreeStock,
-        FonteSucre, // no file shows its code
-        Sucre, // no file shows its code
-        LOTBOUTEILLES, // no file shows its code
+        Apport = 1 << 10,
+        EntreeStock = 1 << 11,
+        FonteSucre = 1 << 12, // no file shows its code
+        Sucre = 1 << 13, // no file shows its code
+        LOTBOUTEILLES = 1 << 14, // no file shows its code
+        AgregatCumul = 1 << 15, // no file shows its code
+        Fictif = 1 << 16, // no file shows its code
+        CapaciteContenant = 1 << 17, // no file shows its code
+        Vendange = 1 << 18, // no file shows its code
+        VendangeCourante = 1 << 19, // no file shows its code
+        VendangeConsolidation = 1 << 20, // no file shows its code
+        Prevision = 1 << 21, // no file shows its code
+        Timbrage = 1 << 22, // no file shows its code
+        Simple = 1 << 23, // no file shows its code
+        Assemblage = 1 << 24, // no file shows its code
+        ContenantVPD = 1 << 25, // no file shows its code
+        Finaux = 1 << 26, // no file shows its code
     }
 }

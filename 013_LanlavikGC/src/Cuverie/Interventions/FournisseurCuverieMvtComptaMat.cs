@@ -11,7 +11,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
     /// </summary>
     public class FournisseurCuverieMvtComptaMat
     {
-        private List<Parametres.Produit> _listeProduit = new List<Parametres.Produit>();
+        private List<Cuverie.Produit> _listeProduit = new List<Cuverie.Produit>();
         private List<VinAlc> _listeVinAlc = new List<VinAlc>();
         private Dictionary<Guid, VinAlc> _dicoVinAlc = new Dictionary<Guid, VinAlc>();
         private List<GestionCom.Produits.Lot> _listeLot = new List<GestionCom.Produits.Lot>();
@@ -20,7 +20,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         private List<Analyses.RegroupementMesureHistoriques> _listeRegroupementMesureHistoriques = new List<Analyses.RegroupementMesureHistoriques>();
         private List<GestionCom.Produits.Conditionnement> _listeConditionnement = new List<GestionCom.Produits.Conditionnement>();
 
-        public List<Parametres.Produit> ListeProduit
+        public List<Cuverie.Produit> ListeProduit
         {
             get { return _listeProduit; }
             private set { _listeProduit = value; }

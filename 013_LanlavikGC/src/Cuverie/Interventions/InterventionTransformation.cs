@@ -1730,7 +1730,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
 
             if (infosOrigine.ContenuUtilise != null)
             {
-                Lanlavik.GC.Cuverie.Parametres.Produit produitUtilise = fournisseurDonnees.ListeProduit.FirstOrDefault(p => GuidHelper.IsEqual(p.Id, infosOrigine.ContenuUtilise.ProduitId));
+                Lanlavik.GC.Cuverie.Produit produitUtilise = fournisseurDonnees.ListeProduit.FirstOrDefault(p => GuidHelper.IsEqual(p.Id, infosOrigine.ContenuUtilise.ProduitId));
                 if (produitUtilise == null)
                 {
                     return listeMvt;
@@ -1874,7 +1874,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
             return fournisseurDonnees.ListeContenu.Find(c => GuidHelper.IsEqual(c.GroupeContenantsId, groupeContenantId) && GuidHelper.IsEqual(c.ContenantId, contenuAvantMvt.ContenantId) && !GuidHelper.IsEqual(c.Id, contenuAvantMvt.Id));
         }
 
-        private static void RenseignerCommunMvtComptaMatDetail(Lanlavik.GC.ComptaMat.Declarations.MvtComptaMatDetail mvtComptaMatDetail, Intervention intervention, ContenuListe contenuListe, Lanlavik.GC.Cuverie.Parametres.Produit produitUtilise, Guid? lotId, FournisseurCuverieMvtComptaMat fournisseurDonnees)
+        private static void RenseignerCommunMvtComptaMatDetail(Lanlavik.GC.ComptaMat.Declarations.MvtComptaMatDetail mvtComptaMatDetail, Intervention intervention, ContenuListe contenuListe, Lanlavik.GC.Cuverie.Produit produitUtilise, Guid? lotId, FournisseurCuverieMvtComptaMat fournisseurDonnees)
         {
             mvtComptaMatDetail.Id = Guid.NewGuid();
             mvtComptaMatDetail.Dt = intervention.Dt;

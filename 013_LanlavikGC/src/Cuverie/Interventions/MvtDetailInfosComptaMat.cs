@@ -17,7 +17,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
 
         public Inventaire.ContenuListe ContenuUtilise { get; set; }
 
-        public Parametres.Produit ProduitUtilise { get; set; }
+        public Cuverie.Produit ProduitUtilise { get; set; }
 
         public VinAlc VinAlcUtilise { get; set; }
 

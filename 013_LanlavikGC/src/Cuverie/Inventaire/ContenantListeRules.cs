@@ -125,7 +125,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
                 Id = groupe.Id,
                 Code = groupe.Code,
                 Capacite = decimal.Zero,
-                EntrepriseId = groupe.EntrepriseId,
+                EntrepriseId = groupe.EntrepriseId.GetValueOrDefault(),
                 TypeContenant = groupe.TypeContenantId
             };
 
