@@ -92,6 +92,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Parametres.ParamChaptalisationService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ParamFonteSucreService),
             typeof(Lanlavik.GC.Cuverie.Interventions.EcartService),
+            typeof(Lanlavik.GC.Cuverie.Interventions.ImpressionInterventionService),
             typeof(GestionCom.Compta.TypeComptaEcritureQteService),
             typeof(GestionCom.Tiers.ClientChorusProService),
             typeof(GestionCom.Tiers.FoiresSalonsService),

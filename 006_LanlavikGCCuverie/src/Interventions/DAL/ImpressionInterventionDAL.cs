@@ -252,11 +252,11 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                     // Server parameter names are case-insensitive, so one parameter serves both.
                     command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLCommun.Domaine.DomaineId.ParameterName, CVInfos.RenvoyerDomaineId()));
                     command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.Intervention.Id.ParameterName, interventionId));
-                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.MvtDetail.TypeMvtDetailId.ParameterName, TypeMvtDetailEnum.ORIGI.GetDataValue()));
+                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.MvtDetail.TypeMvtDetailId.ParameterName, TypeMvtDetailEnum.Origine.GetDataValue()));
                     // The same moment value feeds both the TOP 1 subquery and the WHERE clause. A
                     // detail that covers a group of containers therefore still gives one row,
                     // built from one of its contents.
-                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.MvtDetailContenu.MomentMvtDetailContenuId.ParameterName, MomentMvtDetailContenuEnum.AVANT.GetDataValue()));
+                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.MvtDetailContenu.MomentMvtDetailContenuId.ParameterName, MomentMvtDetailContenuEnum.Encours.GetDataValue()));
                     // @DATE is required by the description subquery. The product and vintage shown
                     // are those valid at the intervention date, not the current ones.
                     command.SetParam("@DATE", result.Value);
@@ -357,8 +357,8 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                     command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.Intervention.Id.ParameterName, interventionId));
                     // DESTI and APRES must stay paired. With AVANT, the destination content would
                     // not yet match the contents recorded after the blend.
-                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.MvtDetail.TypeMvtDetailId.ParameterName, TypeMvtDetailEnum.DESTI.GetDataValue()));
-                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.MvtDetailContenu.MomentMvtDetailContenuId.ParameterName, MomentMvtDetailContenuEnum.APRES.GetDataValue()));
+                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.MvtDetail.TypeMvtDetailId.ParameterName, TypeMvtDetailEnum.Destination.GetDataValue()));
+                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.MvtDetailContenu.MomentMvtDetailContenuId.ParameterName, MomentMvtDetailContenuEnum.Resultat.GetDataValue()));
                     // Without @DATE, the dated description subquery fails and the whole query
                     // errors.
                     command.SetParam("@DATE", result.Value);
@@ -547,7 +547,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                     command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.Intervention.Id.ParameterName, interventionId));
                     // The moment value is used both in the TOP 1 subquery and in the WHERE clause,
                     // so the two stay consistent.
-                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.MvtDetailContenu.MomentMvtDetailContenuId.ParameterName, MomentMvtDetailContenuEnum.APRES.GetDataValue()));
+                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.MvtDetailContenu.MomentMvtDetailContenuId.ParameterName, MomentMvtDetailContenuEnum.Resultat.GetDataValue()));
                     // @DATE selects the description valid at the intervention date.
                     command.SetParam("@DATE", result.Value);
                     using (DataAccessReaderResult reader = command.ExecuteReader())
@@ -633,7 +633,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                     command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLCommun.Commun_ObtientParam_LangueId.ParameterName, GCService.RenvoyerLangueClient()));
                     command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.Intervention.Id.ParameterName, interventionId));
                     // APRES: the contents as they stand after the outflow.
-                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.MvtDetailContenu.MomentMvtDetailContenuId.ParameterName, MomentMvtDetailContenuEnum.APRES.GetDataValue()));
+                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.MvtDetailContenu.MomentMvtDetailContenuId.ParameterName, MomentMvtDetailContenuEnum.Resultat.GetDataValue()));
                     command.SetParam("@DATE", result.Value);
                     using (DataAccessReaderResult reader = command.ExecuteReader())
                     {
@@ -678,7 +678,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                            "JOIN Cuverie.MvtDetail mvtD on mvt.DomaineId = mvtD.DomaineId AND mvtD.MvtId = mvt.Id " +
                            "JOIN Cuverie.MvtDetailContenu mdc on mvt.DomaineId = mdc.DomaineId AND mvtD.Id = mdc.MvtDetailId " +
                            "WHERE interv.Id = @Id " +
-                           "AND mdc.MomentMvtDetailContenuId = '" + MomentMvtDetailContenuEnum.APRES.GetDataValue() + "' " + // APRES
+                           "AND mdc.MomentMvtDetailContenuId = '" + MomentMvtDetailContenuEnum.Resultat.GetDataValue() + "' " + // APRES
                            "AND interv.DomaineId = @DomaineId";
 
             // Outflow header: TOP(1) with no ORDER BY, so one of the outflow movements is chosen.
@@ -769,7 +769,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                     command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.Intervention.Id.ParameterName, interventionId));
                     // Without the TOP 1 subquery used elsewhere, a detail linked to several
                     // contents gives one row per content.
-                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.MvtDetailContenu.MomentMvtDetailContenuId.ParameterName, MomentMvtDetailContenuEnum.APRES.GetDataValue()));
+                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.MvtDetailContenu.MomentMvtDetailContenuId.ParameterName, MomentMvtDetailContenuEnum.Resultat.GetDataValue()));
                     // @DATE picks the description valid at the intervention date.
                     command.SetParam("@DATE", result.Value);
                     using (DataAccessReaderResult reader = command.ExecuteReader())
@@ -807,11 +807,11 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
 
             #region On retourne les bonnes valeurs selon si on est en origine ou pas
             // On vérifie qu'on est en origine
-            var typeMvtDetail = estEnOrigine ? "mvtD.TypeMvtDetailId = '" + TypeMvtDetailEnum.ORIGI.GetDataValue() + "' " : "mvtD.TypeMvtDetailId <> '" + TypeMvtDetailEnum.ORIGI.GetDataValue() + "' ";
+            var typeMvtDetail = estEnOrigine ? "mvtD.TypeMvtDetailId = '" + TypeMvtDetailEnum.Origine.GetDataValue() + "' " : "mvtD.TypeMvtDetailId <> '" + TypeMvtDetailEnum.Origine.GetDataValue() + "' ";
             // Origin lines use the content before the movement (AVANT). The other lines use it
             // after (APRES). The detail-type filter is ORIGI for origin, and anything other than
             // ORIGI otherwise.
-            MomentMvtDetailContenuEnum momentMvtDetailContenuId = estEnOrigine ? MomentMvtDetailContenuEnum.AVANT : MomentMvtDetailContenuEnum.APRES;
+            MomentMvtDetailContenuEnum momentMvtDetailContenuId = estEnOrigine ? MomentMvtDetailContenuEnum.Encours : MomentMvtDetailContenuEnum.Resultat;
             #endregion On retourne les bonnes valeurs selon si on est en origine ou pas
 
             #region Récupérer la date de l'intervention
@@ -931,7 +931,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                                  "LEFT JOIN GCComptaMat.Millesime mi on infos.DomaineId = mi.DomaineId AND infos.MillesimeId = mi.Id " +
                                  "JOIN Cuverie.Contenant ca on C.DomaineId = ca.DomaineId AND C.ContenantId = ca.Id " + _jointuresAvancees +
                                  "WHERE interv.Id = @Id " +
-                                 "AND mdc.MomentMvtDetailContenuId = '" + MomentMvtDetailContenuEnum.APRES.GetDataValue() + "' " +
+                                 "AND mdc.MomentMvtDetailContenuId = '" + MomentMvtDetailContenuEnum.Resultat.GetDataValue() + "' " +
                                  "AND interv.DomaineId = @DomaineId ORDER BY ca.Code ASC";
 
             // One row per filling detail, with its filling type and juice type. The APRES moment
@@ -1100,7 +1100,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                     command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.Intervention.Id.ParameterName, interventionId));
                     // The moment-of-operation filter takes the value of the AVANT member of the
                     // detail-content moment enum.
-                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.Operation.MomentOperationId.ParameterName, MomentMvtDetailContenuEnum.AVANT.GetDataValue()));
+                    command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.Operation.MomentOperationId.ParameterName, MomentMvtDetailContenuEnum.Encours.GetDataValue()));
                     // @DATE serves the description subquery. Because that subquery is INNER JOINed
                     // after LEFT JOINs, a detail whose content has no description at that date is
                     // dropped.
@@ -1142,7 +1142,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
 
             #region On retourne les bonnes valeurs selon si on est en origine ou pas
             // On vérifie qu'on est en origine
-            var typeMvtDetail = estEnOrigine ? "ope.MomentOperationId = '" + MomentMvtDetailContenuEnum.AVANT.GetDataValue() + "'" : "ope.MomentOperationId <> '" + MomentMvtDetailContenuEnum.AVANT.GetDataValue() + "'";
+            var typeMvtDetail = estEnOrigine ? "ope.MomentOperationId = '" + MomentMvtDetailContenuEnum.Encours.GetDataValue() + "'" : "ope.MomentOperationId <> '" + MomentMvtDetailContenuEnum.Encours.GetDataValue() + "'";
             #endregion On retourne les bonnes valeurs selon si on est en origine ou pas
 
             #region Récupérer la date de l'intervention
@@ -1257,7 +1257,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                         "LEFT JOIN GCGestCom.Depot d on ope.DomaineId = d.DomaineId AND ope.DepotDestockageId = d.Id " +
                         "LEFT JOIN Cuverie.Materiel mat on ope.DomaineId = mat.DomaineId AND ope.MaterielId = mat.Id " +
                         "WHERE ope.InterventionId = @Id AND opeD.DomaineId = @DomaineId " +
-                        "AND ope.MomentOperationId = '" + MomentMvtDetailContenuEnum.AVANT.GetDataValue() + "'";
+                        "AND ope.MomentOperationId = '" + MomentMvtDetailContenuEnum.Encours.GetDataValue() + "'";
 
             // Operations with no movement: TOP(1) with no ORDER BY returns a single AVANT
             // operation detail. Nothing here depends on the date.
@@ -1414,7 +1414,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                     {
                         // The lot is a LEFT JOIN and the depot is an INNER JOIN. An additive
                         // movement without a depot is not listed.
-                        dt = reader.ConvertDataReaderToDataTable("TableSucre");
+                        dt = DataTableRules.ConvertDataReaderToDataTable(reader, "TableSucre");
                     }
                 }
 
@@ -1504,7 +1504,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                     {
                         // Product, container and depot are INNER JOINs. A content missing any of
                         // them drops its line.
-                        dt1 = reader.ConvertDataReaderToDataTable("TableFonteSucre");
+                        dt1 = DataTableRules.ConvertDataReaderToDataTable(reader, "TableFonteSucre");
                     }
                 }
 
@@ -1583,7 +1583,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
 
                     using (DataAccessReaderResult reader = cmd.ExecuteReader())
                     {
-                        dt1 = reader.ConvertDataReaderToDataTable("TablePdtObtenu");
+                        dt1 = DataTableRules.ConvertDataReaderToDataTable(reader, "TablePdtObtenu");
                     }
                 }
 
@@ -1678,16 +1678,16 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                     cmd.Parameters.Add(SqlParameterHelper.GetParameter("@DATE", dt));
                     // DGLOR is also written as a literal in the Rang CASE. The bound value and
                     // that literal must stay equal.
-                    cmd.SetParam("DGLOR", TypeMvtDetailEnum.DGLOR.GetDataValue());
-                    cmd.SetParam("DGLOB", TypeMvtDetailEnum.DGLOB.GetDataValue());
+                    cmd.SetParam("DGLOR", TypeMvtDetailEnum.LotOrigine.GetDataValue());
+                    cmd.SetParam("DGLOB", TypeMvtDetailEnum.LotObtenu.GetDataValue());
                     cmd.SetParam("DGLIQ", TypeMvtDetailEnum.DGLIQ.GetDataValue());
-                    cmd.SetParam("DGBVD", TypeMvtDetailEnum.DGBVD.GetDataValue());
-                    cmd.SetParam("DGRET", TypeMvtDetailEnum.DGRET.GetDataValue());
+                    cmd.SetParam("DGBVD", TypeMvtDetailEnum.BVD.GetDataValue());
+                    cmd.SetParam("DGRET", TypeMvtDetailEnum.RetourDoseuse.GetDataValue());
                     cmd.SetParam("INTERVENTIONID", interventionId);
 
                     using (DataAccessReaderResult reader = cmd.ExecuteReader())
                     {
-                        dt1 = reader.ConvertDataReaderToDataTable("TableDegorment");
+                        dt1 = DataTableRules.ConvertDataReaderToDataTable(reader, "TableDegorment");
                     }
                 }
                 // PerteVol starts as a null decimal in SQL and is filled here. Every row receives
@@ -1790,16 +1790,16 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 {
                     cmd.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
                     cmd.SetParam("@INTERVENTIONID", interventionId);
-                    cmd.SetParam("@MOMENTMVTDETAILAVANT", MomentMvtDetailContenuEnum.AVANT.GetDataValue());
-                    cmd.SetParam("@TYPEMVTDETAILORIGINE", TypeMvtDetailEnum.ORIGI.GetDataValue());
-                    cmd.SetParam("@MOMENTMVTDETAILAPRES", MomentMvtDetailContenuEnum.APRES.GetDataValue());
-                    cmd.SetParam("@TYPEMVTDETAILDESTINATION", TypeMvtDetailEnum.DESTI.GetDataValue());
+                    cmd.SetParam("@MOMENTMVTDETAILAVANT", MomentMvtDetailContenuEnum.Encours.GetDataValue());
+                    cmd.SetParam("@TYPEMVTDETAILORIGINE", TypeMvtDetailEnum.Origine.GetDataValue());
+                    cmd.SetParam("@MOMENTMVTDETAILAPRES", MomentMvtDetailContenuEnum.Resultat.GetDataValue());
+                    cmd.SetParam("@TYPEMVTDETAILDESTINATION", TypeMvtDetailEnum.Destination.GetDataValue());
                     // LIQUE is used only in the presence flag, not as a row filter.
-                    cmd.SetParam("@TYPEMVTDETAILIQUEUR", TypeMvtDetailEnum.LIQUE.GetDataValue());
+                    cmd.SetParam("@TYPEMVTDETAILIQUEUR", TypeMvtDetailEnum.Liqueur.GetDataValue());
 
                     using (DataAccessReaderResult reader = cmd.ExecuteReader())
                     {
-                        dt = reader.ConvertDataReaderToDataTable("TableChaptalisation");
+                        dt = DataTableRules.ConvertDataReaderToDataTable(reader, "TableChaptalisation");
                     }
                 }
 
@@ -1867,7 +1867,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                     using (DataAccessReaderResult reader = cmd.ExecuteReader())
                     {
                         // LibLot always comes back as a null varchar column.
-                        dt = reader.ConvertDataReaderToDataTable("TableSucreLiqueur");
+                        dt = DataTableRules.ConvertDataReaderToDataTable(reader, "TableSucreLiqueur");
                     }
                 }
 
@@ -2003,7 +2003,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
 
                     using (DataAccessReaderResult reader = cmd.ExecuteReader())
                     {
-                        dt = reader.ConvertDataReaderToDataTable("TableMCR");
+                        dt = DataTableRules.ConvertDataReaderToDataTable(reader, "TableMCR");
                     }
                 }
 
@@ -2067,7 +2067,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
 
                     using (DataAccessReaderResult reader = cmd.ExecuteReader())
                     {
-                        dt = reader.ConvertDataReaderToDataTable("TableMatiereSeche");
+                        dt = DataTableRules.ConvertDataReaderToDataTable(reader, "TableMatiereSeche");
                     }
                 }
 

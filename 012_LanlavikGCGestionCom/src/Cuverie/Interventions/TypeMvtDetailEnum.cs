@@ -22,15 +22,18 @@ namespace Lanlavik.GC.Cuverie.Interventions
         Entree_Externe,
         Perte,
         VinBase,
+        [EnumValueDescription("Liqueur", "LIQUE")] // the code ImpressionInterventionDAL names it by
         Liqueur,
         LiqueurObtenue,
         [EnumValueDescription("LotOrigine", "DGLOR")]
         LotOrigine,
         [EnumValueDescription("LotObtenu", "DGLOB")]
         LotObtenu,
+        [EnumValueDescription("BVD", "DGBVD")] // the code ImpressionInterventionDAL names it by
         BVD,
         Soutirage,
-        RetourDoseuse, // no file shows its code,
+        [EnumValueDescription("RetourDoseuse", "DGRET")] // the code ImpressionInterventionDAL names it by
+        RetourDoseuse,
         // Appended: no file shows the code of the member(s) below; the name stands as the code.
         [EnumValueDescription("EntreeStock", "EntreeStock")]
         EntreeStock,
@@ -46,5 +49,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         DestinationCommercial, // no file shows its code
         Remplissage, // no file shows its code
         Vidange, // no file shows its code
+        [EnumValueDescription("DGLIQ", "DGLIQ")] // the degorging liqueur, as ImpressionInterventionDAL names it
+        DGLIQ,
     }
 }
