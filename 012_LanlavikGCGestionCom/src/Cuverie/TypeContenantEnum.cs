@@ -30,5 +30,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         BouteillesDomaine = 1 << 15, // no file shows its code
         LieuVinification = 1 << 16, // no file shows its code
         LieuElevage = 1 << 17, // no file shows its code
+        // No file shows the codes of the members below: their names stand as their codes.
+        CommeilFaut = 1 << 18,
     }
 }

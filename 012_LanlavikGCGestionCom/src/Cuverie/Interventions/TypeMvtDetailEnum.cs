@@ -51,5 +51,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         Vidange, // no file shows its code
         [EnumValueDescription("DGLIQ", "DGLIQ")] // the degorging liqueur, as ImpressionInterventionDAL names it
         DGLIQ,
+        // No file shows the codes of the members below: their names stand as their codes.
+        [EnumValueDescription("EntreeLotNouveau", "EntreeLotNouveau")] EntreeLotNouveau,
     }
 }
