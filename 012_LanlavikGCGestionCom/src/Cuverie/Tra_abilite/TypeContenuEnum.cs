@@ -23,5 +23,8 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         FonteSucre, // no file shows its code
         Sucre, // no file shows its code
         LOTBOUTEILLES, // no file shows its code
+        Cuve, // no file shows its code
+        Bac, // no file shows its code
+        Canon, // no file shows its code
     }
 }
