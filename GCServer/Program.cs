@@ -125,6 +125,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.OrdreFabricationStreamingService),
             typeof(GestionCom.Stock.EmplacementService),
             typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),
         };
 
         public static int Main()

@@ -242,7 +242,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
 						TypeProfilMesuresEnum typeProfilMesures = profilMesureImporte.TypeProfilMesuresId;
 						// A profile whose lines had warnings is still saved when its type is
 						// Analyses, keeping only the criteria that were found.
-						if (!ligneResultat.HasViolations() || typeProfilMesures.Equals(TypeProfilMesuresEnum.Analyses))
+						if (!ligneResultat.HasViolations() || typeProfilMesures.Equals(TypeProfilMesuresEnum.TPAN))
 						{
 							profilMesureImporte.Id = System.Guid.NewGuid();
 

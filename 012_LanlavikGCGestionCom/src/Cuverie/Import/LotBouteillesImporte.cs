@@ -1,0 +1,28 @@
+// Missing from the first commit, written from its callers (part 013's import rules, part 006's import services):
+// a row read from an import file, a LotBouteilles with the line number and the codes of what it refers to.
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Lanlavik.GC.Cuverie.Parametres;
+
+namespace Lanlavik.GC.Cuverie.Parametres.Import
+{
+    [DataContract]
+    public partial class LotBouteillesImporte : LotBouteilles
+    {
+        [DataMember]
+        public int NumeroLigne { get; set; }
+
+        [DataMember]
+        public string EntrepriseCode { get; set; }
+
+        [DataMember]
+        public string LieuCode { get; set; }
+
+        [DataMember]
+        public string NumeroLotCode { get; set; }
+
+        [DataMember]
+        public string CondiBtCode { get; set; }
+    }
+}
