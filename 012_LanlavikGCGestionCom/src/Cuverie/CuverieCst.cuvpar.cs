@@ -6,7 +6,7 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
     {
         // no file shows this value; chosen: notes from 0 to 20
         public const double NoteMin = 0;
-        // no file shows this value; chosen: notes from 0 to 20
+        // the cellar book prints a tasting note as "n / 20" (CahierCaveRules)
         public const double NoteMax = 20;
     }
 
