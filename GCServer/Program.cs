@@ -134,6 +134,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.AdresseLivraisonService),
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),
+            typeof(Lanlavik.GC.Cuverie.Analyses.ImpressionDegustationService),
         };
 
         public static int Main()
