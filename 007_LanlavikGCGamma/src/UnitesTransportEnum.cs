@@ -49,6 +49,10 @@ namespace Lanlavik.GC.Gamma
         /// </summary>
         [XmlEnum(Name = "5")]
         [EnumValueDescription("InstallationFixe", "5")]
-        InstallationFixe
+        InstallationFixe,
+        // no file shows its code
+        [XmlEnum(Name = "CC")]
+        [EnumValueDescription("CC", "CC")]
+        CC
     }
 }

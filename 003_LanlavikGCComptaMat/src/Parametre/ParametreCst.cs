@@ -5498,7 +5498,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             ExportHorsCeeAccise,
             [EnumMember]
             [EnumValueDescription("LivraisonHorsFranceHorsCe", "LivraisonHorsFranceHorsCe")]
-            LivraisonHorsFranceHorsCe
+            LivraisonHorsFranceHorsCe,
+            // no file shows its code
+            [EnumMember]
+            [EnumValueDescription("EntreeBlocageP058CoupageOuEntreeBlocageTresorerie", "EntreeBlocageP058CoupageOuEntreeBlocageTresorerie")]
+            EntreeBlocageP058CoupageOuEntreeBlocageTresorerie
         }
         #endregion
 

@@ -457,7 +457,10 @@ namespace Lanlavik.GC.GestionCom.Documents
             [EnumValueDescription("TP", "TP")]
             TP = 536870912,
             [EnumValueDescription("IE", "IE")]
-            IE = 1073741824
+            IE = 1073741824,
+            // no file shows its code; the last free flag bit
+            [EnumValueDescription("Acompte", "Acompte")]
+            Acompte = int.MinValue
         }
 
 
@@ -509,6 +512,9 @@ namespace Lanlavik.GC.GestionCom.Documents
             Ticket = 0,
             [EnumValueDescription("CLIEN", "CLIEN")]
             CodeClientPassage,
+            // no file shows its code
+            [EnumValueDescription("Detail", "Detail")]
+            Detail
         }
     }
 }

@@ -147,6 +147,9 @@ namespace Lanlavik.GC.GestionCom.Documents
         [Lanlavik.Data.EnumValueDescription("LivraisonHorsCee", "LivraisonHorsCee")]
         LivraisonHorsCee,
         [Lanlavik.Data.EnumValueDescription("LivraisonHorsTerritoire", "LivraisonHorsTerritoire")]
-        LivraisonHorsTerritoire
+        LivraisonHorsTerritoire,
+        // no file shows its code
+        [Lanlavik.Data.EnumValueDescription("Vrac", "Vrac")]
+        Vrac
     }
 }

@@ -24,6 +24,9 @@ namespace Lanlavik.GC.GestionCom.TPV
         /// Caractéristiques
         /// </summary>
         [EnumValueDescription("Carac", "Carac")]
-        Caracteristiques = 2
+        Caracteristiques = 2,
+        // no file shows its code
+        [EnumValueDescription("Libelle", "Libelle")]
+        Libelle
     }
 }

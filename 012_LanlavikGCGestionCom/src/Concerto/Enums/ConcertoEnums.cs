@@ -45,6 +45,22 @@ namespace Lanlavik.GC.GestionCom.Concerto.Enums
         [XmlEnum("MUTFR")]
         [EnumValueDescription("Mutations France diverses", "MUTFR")]
         MUTFR,
+        // no file shows its code
+        [XmlEnum("Divers")]
+        [EnumValueDescription("Divers", "Divers")]
+        Divers,
+        [XmlEnum("Normal")]
+        [EnumValueDescription("Normal", "Normal")]
+        Normal,
+        [XmlEnum("Mutation")]
+        [EnumValueDescription("Mutation", "Mutation")]
+        Mutation,
+        [XmlEnum("MarcheInterieur")]
+        [EnumValueDescription("MarcheInterieur", "MarcheInterieur")]
+        MarcheInterieur,
+        [XmlEnum("Collectif")]
+        [EnumValueDescription("Collectif", "Collectif")]
+        Collectif
     }
 
     #endregion
@@ -97,6 +113,25 @@ namespace Lanlavik.GC.GestionCom.Concerto.Enums
         [XmlEnum("MUTATION/FR/AQ/0")]
         [EnumValueDescription("MUTATION/FR/AQ/0", "MUTATION/FR/AQ/0")]
         MUTATION_FR_AQ_0,
+        // no file shows its code
+        [XmlEnum("DMP")]
+        [EnumValueDescription("DMP", "DMP")]
+        DMP,
+        [XmlEnum("Export")]
+        [EnumValueDescription("Export", "Export")]
+        Export,
+        [XmlEnum("VitiVinicole")]
+        [EnumValueDescription("VitiVinicole", "VitiVinicole")]
+        VitiVinicole,
+        [XmlEnum("DAA")]
+        [EnumValueDescription("DAA", "DAA")]
+        DAA,
+        [XmlEnum("VersLaMetropole")]
+        [EnumValueDescription("VersLaMetropole", "VersLaMetropole")]
+        VersLaMetropole,
+        [XmlEnum("VersLaCirco")]
+        [EnumValueDescription("VersLaCirco", "VersLaCirco")]
+        VersLaCirco
     }
 
     #endregion
@@ -142,6 +177,16 @@ namespace Lanlavik.GC.GestionCom.Concerto.Enums
         [XmlEnum("DIV")]
         [EnumValueDescription("DIV", "Divers")]
         Divers,
+        // no file shows its code
+        [XmlEnum("BRSVinicole")]
+        [EnumValueDescription("BRSVinicole", "BRSVinicole")]
+        BRSVinicole,
+        [XmlEnum("BRSViti")]
+        [EnumValueDescription("BRSViti", "BRSViti")]
+        BRSViti,
+        [XmlEnum("FMV")]
+        [EnumValueDescription("FMV", "FMV")]
+        FMV
     }
 
     #endregion

@@ -24,7 +24,12 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
     ParamReglements,
     ParamSocietes,
     ParamTaxes,
-    ParamTVA
+    ParamTVA,
+    // no file shows its code
+    ParamArticleCommentaire,
+    ParamDocumentAGenererAuMandataire,
+    ListeDocumentAGenerer,
+    ParamSocieteEtape1
   }
 
   #endregion AIT_PARAM_XML_ITALIE
@@ -109,7 +114,10 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
     MP22 = 21,
 
     [EnumMember][EnumValueDescription("MP23", "MP23")]
-    MP23 = 22
+    MP23 = 22,
+    // no file shows its code
+    [EnumMember][EnumValueDescription("PP2", "PP2")]
+    PP2
   }
 
   /// <summary>
@@ -153,6 +161,13 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
     // ATTENTION ! - Valeur masquée dans le lookup - La saisir uniquement par le bouton de génération en masse
     [EnumMember][EnumValueDescription("NONGE", "NONGE", VisibleInLookup = false)]
     NONGE = 3,
+    // no file shows its code
+    [EnumMember][EnumValueDescription("JamaisGenerer", "JamaisGenerer")]
+    JamaisGenerer,
+    [EnumMember][EnumValueDescription("ResendreEtErreurEnteteEn3", "ResendreEtErreurEnteteEn3")]
+    ResendreEtErreurEnteteEn3,
+    [EnumMember][EnumValueDescription("ExporterImagesDejaEnvoyees", "ExporterImagesDejaEnvoyees")]
+    ExporterImagesDejaEnvoyees
   }
 
   /// <summary>
@@ -324,7 +339,18 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
     Y = 26,
 
     [EnumMember][EnumValueDescription("Z", "Z")]
-    Z = 27
+    Z = 27,
+    // no file shows its code
+    [EnumMember][EnumValueDescription("Art18_Ordinaria", "Art18_Ordinaria")]
+    Art18_Ordinaria,
+    [EnumMember][EnumValueDescription("Art17_Retribative", "Art17_Retribative")]
+    Art17_Retribative,
+    [EnumMember][EnumValueDescription("Art17_Consulenza", "Art17_Consulenza")]
+    Art17_Consulenza,
+    [EnumMember][EnumValueDescription("Art16_Pensioni", "Art16_Pensioni")]
+    Art16_Pensioni,
+    [EnumMember][EnumValueDescription("AltriRedditi_PF", "AltriRedditi_PF")]
+    AltriRedditi_PF
   }
 
   /// <summary>
@@ -426,6 +452,45 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
     // ATTENTION ! - Valeur masquée dans le lookup - La saisir uniquement par le bouton de génération en masse
     [EnumMember][EnumValueDescription("AU", "AU", VisibleInLookup = false)]
     AU = 18,
+    // no file shows its code
+    [EnumMember][EnumValueDescription("Rien", "Rien")]
+    Rien,
+    [EnumMember][EnumValueDescription("ActiveInvoice", "ActiveInvoice")]
+    ActiveInvoice,
+    [EnumMember][EnumValueDescription("ActiveNote", "ActiveNote")]
+    ActiveNote,
+    [EnumMember][EnumValueDescription("ActiveInvoiceIntegration", "ActiveInvoiceIntegration")]
+    ActiveInvoiceIntegration,
+    [EnumMember][EnumValueDescription("ActiveNoteIntegration", "ActiveNoteIntegration")]
+    ActiveNoteIntegration,
+    [EnumMember][EnumValueDescription("SelfInvoice", "SelfInvoice")]
+    SelfInvoice,
+    [EnumMember][EnumValueDescription("SelfInvoiceReverseCharge", "SelfInvoiceReverseCharge")]
+    SelfInvoiceReverseCharge,
+    [EnumMember][EnumValueDescription("SelfInvoiceIntegration", "SelfInvoiceIntegration")]
+    SelfInvoiceIntegration,
+    [EnumMember][EnumValueDescription("Receipt", "Receipt")]
+    Receipt,
+    [EnumMember][EnumValueDescription("PaSocialData", "PaSocialData")]
+    PaSocialData,
+    [EnumMember][EnumValueDescription("PaSchedule", "PaSchedule")]
+    PaSchedule,
+    [EnumMember][EnumValueDescription("PaProfile", "PaProfile")]
+    PaProfile,
+    [EnumMember][EnumValueDescription("PaPersonStatus", "PaPersonStatus")]
+    PaPersonStatus,
+    [EnumMember][EnumValueDescription("PaPersonFile", "PaPersonFile")]
+    PaPersonFile,
+    [EnumMember][EnumValueDescription("PaPayrollRun", "PaPayrollRun")]
+    PaPayrollRun,
+    [EnumMember][EnumValueDescription("PaPayrollResult", "PaPayrollResult")]
+    PaPayrollResult,
+    [EnumMember][EnumValueDescription("PaPayrollNote", "PaPayrollNote")]
+    PaPayrollNote,
+    [EnumMember][EnumValueDescription("HTGeneric", "HTGeneric")]
+    HTGeneric,
+    [EnumMember][EnumValueDescription("BarCode", "BarCode")]
+    BarCode
   }
 
   /// <summary>
@@ -561,7 +626,10 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
     N68 = 22,
 
     [EnumMember][EnumValueDescription("N69", "N69")]
-    N69 = 23
+    N69 = 23,
+    // no file shows its code
+    [EnumMember][EnumValueDescription("Rien", "Rien")]
+    Rien
   }
 
   /// <summary>
@@ -658,7 +726,22 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
     RT06 = 5,
 
     [EnumMember][EnumValueDescription("CPR", "CPR")]
-    CPR = 6
+    CPR = 6,
+    // no file shows its code
+    [EnumMember][EnumValueDescription("NON", "NON")]
+    NON,
+    [EnumMember][EnumValueDescription("IMPONIBILE", "IMPONIBILE")]
+    IMPONIBILE,
+    [EnumMember][EnumValueDescription("IMPOSTA", "IMPOSTA")]
+    IMPOSTA,
+    [EnumMember][EnumValueDescription("RITENUTA", "RITENUTA")]
+    RITENUTA,
+    [EnumMember][EnumValueDescription("SANZIONI", "SANZIONI")]
+    SANZIONI,
+    [EnumMember][EnumValueDescription("INTERESSI", "INTERESSI")]
+    INTERESSI,
+    [EnumMember][EnumValueDescription("ALTRO", "ALTRO")]
+    ALTRO
   }
   #endregion ExportItalie - Fichier XML
 }

@@ -6,6 +6,7 @@ using Lanlavik.GC.Gamma;
 using Lanlavik.Data;
 using System;
 using System.Collections.Generic;
+using TypeDestinationEnum = Lanlavik.GC.GestionCom.Documents.TypeDestinationEnum;
 
 namespace Lanlavik.GC.GestionCom.Concerto
 {
@@ -22,15 +23,15 @@ namespace Lanlavik.GC.GestionCom.Concerto
 				// In the national branch, only a bulk (Vrac) exit gives VenteFRMI0; a non-bulk
 				// exit gives VenteFRAQ0.
 				if (typeTitre == ParametreCst.TypeTitreMvtEnum.Sortie && typeDestination == TypeDestinationEnum.Vrac)
-					return TypeScenarioConcertoEnum.VenteFRMI0;
+					return TypeScenarioConcertoEnum.VENTE_FR_MI_0;
 
 				if (typeTitre != ParametreCst.TypeTitreMvtEnum.EntreeBlocageP058CoupageOuEntreeBlocageTresorerie)
 				{
-					return TypeScenarioConcertoEnum.VenteFRAQ0;
+					return TypeScenarioConcertoEnum.VENTE_FR_AQ_0;
 				}
 				else
 				{
-					return TypeScenarioConcertoEnum.MutationFRAQ0;
+					return TypeScenarioConcertoEnum.MUTATION_FR_AQ_0;
 				}
 			}
 
@@ -40,15 +41,15 @@ namespace Lanlavik.GC.GestionCom.Concerto
 			{
 				if (typeTitre == ParametreCst.TypeTitreMvtEnum.Sortie)
 				{
-					return TypeScenarioConcertoEnum.VenteUEMI0;
+					return TypeScenarioConcertoEnum.VENTE_UE_MI_0;
 				}
 				else if (typeTitre != ParametreCst.TypeTitreMvtEnum.EntreeBlocageP058CoupageOuEntreeBlocageTresorerie)
 				{
-					return TypeScenarioConcertoEnum.VenteUEAQ0;
+					return TypeScenarioConcertoEnum.VENTE_UE_AQ_0;
 				}
 				else
 				{
-					return TypeScenarioConcertoEnum.VenteUEMI0;
+					return TypeScenarioConcertoEnum.VENTE_UE_MI_0;
 				}
 			}
 
@@ -58,11 +59,11 @@ namespace Lanlavik.GC.GestionCom.Concerto
 			{
 				if (typeTitre == ParametreCst.TypeTitreMvtEnum.Sortie)
 				{
-					return TypeScenarioConcertoEnum.VenteEXMI0;
+					return TypeScenarioConcertoEnum.VENTE_EX_MI_0;
 				}
 				else if (typeTitre == ParametreCst.TypeTitreMvtEnum.EntreeBlocageP058CoupageOuEntreeBlocageTresorerie)
 				{
-					return TypeScenarioConcertoEnum.VenteEXMI0;
+					return TypeScenarioConcertoEnum.VENTE_EX_MI_0;
 				}
 			}
 
@@ -116,24 +117,24 @@ namespace Lanlavik.GC.GestionCom.Concerto
 			var typeVente = TypeMouvementEnum.Divers;
 			switch (typeScenario)
 			{
-				case TypeScenarioConcertoEnum.MutationFRAQ0:
+				case TypeScenarioConcertoEnum.MUTATION_FR_AQ_0:
 					typeVente = TypeMouvementEnum.Mutation;
 					break;
 
-				case TypeScenarioConcertoEnum.VenteEXMI0:
-				case TypeScenarioConcertoEnum.VenteUEMI0:
+				case TypeScenarioConcertoEnum.VENTE_EX_MI_0:
+				case TypeScenarioConcertoEnum.VENTE_UE_MI_0:
 					typeVente = TypeMouvementEnum.MarcheInterieur;
 					break;
 
-				case TypeScenarioConcertoEnum.VenteFRAQ0:
+				case TypeScenarioConcertoEnum.VENTE_FR_AQ_0:
 					typeVente = TypeMouvementEnum.Normal;
 					break;
 
-				case TypeScenarioConcertoEnum.VenteFRMI0:
+				case TypeScenarioConcertoEnum.VENTE_FR_MI_0:
 					typeVente = TypeMouvementEnum.Divers;
 					break;
 
-				case TypeScenarioConcertoEnum.VenteUEAQ0:
+				case TypeScenarioConcertoEnum.VENTE_UE_AQ_0:
 					typeVente = TypeMouvementEnum.Collectif;
 					break;
 			}
@@ -154,22 +155,22 @@ namespace Lanlavik.GC.GestionCom.Concerto
 			// Détermination des subtilités de règles à appliquer grâce au scénario déclaratoire
 			switch (dca.TypeScenario)
 			{
-				case TypeScenarioConcertoEnum.VenteFRAQ0:
+				case TypeScenarioConcertoEnum.VENTE_FR_AQ_0:
 					rules = new VenteFrAq0Rules();
 					break;
-				case TypeScenarioConcertoEnum.VenteFRMI0:
+				case TypeScenarioConcertoEnum.VENTE_FR_MI_0:
 					rules = new VenteFrMi0Rules();
 					break;
-				case TypeScenarioConcertoEnum.VenteUEAQ0:
+				case TypeScenarioConcertoEnum.VENTE_UE_AQ_0:
 					rules = new VenteUeAq0Rules();
 					break;
-				case TypeScenarioConcertoEnum.VenteUEMI0:
+				case TypeScenarioConcertoEnum.VENTE_UE_MI_0:
 					rules = new VenteUeMi0Rules();
 					break;
-				case TypeScenarioConcertoEnum.VenteEXMI0:
+				case TypeScenarioConcertoEnum.VENTE_EX_MI_0:
 					rules = new VenteExMi0Rules();
 					break;
-				case TypeScenarioConcertoEnum.MutationFRAQ0:
+				case TypeScenarioConcertoEnum.MUTATION_FR_AQ_0:
 					rules = new MutationFrAq0Rules();
 					break;
 				default:

@@ -247,7 +247,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
 
             // Sub-steps are read in list order, so the first one still in the initial state counts
             // as current; when all have started or finished, null is returned.
-            return (from x in listeSousEtape where x.Etat == TreatmentState.Initial select x).FirstOrDefault();
+            return (from x in listeSousEtape where x.Etat == TreatmentState.NotStarted select x).FirstOrDefault();
         }
 
         /// <summary>
@@ -330,11 +330,11 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
             string typeArticleLibelle = string.Empty;
             // Any other article type leaves the label empty, which the formatted message then
             // shows as blank.
-            if (typeArticle == StockCst.StockTypeArticleEnum.VinAlcoolCuvee)
+            if (typeArticle == StockCst.StockTypeArticleEnum.VinAlc)
             {
                 typeArticleLibelle = ApplicationResources.Instance.GetString("GestionCom.Utilitaires.SaisiePurgeHistoriqueForm.VinsEtAlcools");
             }
-            else if (typeArticle == StockCst.StockTypeArticleEnum.Autres)
+            else if (typeArticle == StockCst.StockTypeArticleEnum.NonVinAlc)
             {
                 typeArticleLibelle = ApplicationResources.Instance.GetString("GestionCom.Utilitaires.SaisiePurgeHistoriqueForm.AutresArticles");
             }
@@ -343,7 +343,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
 
             // The duty status is only appended for wines and spirits; an unrecognised code appends
             // empty parentheses.
-            if (typeArticle == StockCst.StockTypeArticleEnum.VinAlcoolCuvee)
+            if (typeArticle == StockCst.StockTypeArticleEnum.VinAlc)
             {
                 string detentionDroitLibelle = string.Empty;
 

@@ -13,7 +13,7 @@ using Lanlavik.GC.ComptaMat.Parametre.DAL;
 using Lanlavik.GC.ComptaMat.Parametre.DAL.ParametresSQL;
 using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.GestionCom.Stock.DAL;
-using Lanlavik.GC.GestionCom.Stock.DAL.ParametresSQLStock;
+using static Lanlavik.GC.GestionCom.Stock.DAL.ParametresSQLStock;
 
 namespace Lanlavik.GC.GestionCom.Produits.DAL
 {

@@ -379,33 +379,33 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
                     return resultatAction;
                 }
             }
-            if (doitToutContrôler || etapeCreationParamDocItalie == EtapeCreationParamDocItalieEnum.ParamReglement)
+            if (doitToutContrôler || etapeCreationParamDocItalie == EtapeCreationParamDocItalieEnum.ParamReglements)
             {
                 resultatAction.Merge(ControlerParamModeReglement(paramsDocItalieAControler.ListeParamDocItalieReglement));
 
                 if (!resultatAction.IsSuccess)
                 {
-                    resultatAction.Value = EtapeCreationParamDocItalieEnum.ParamReglement;
+                    resultatAction.Value = EtapeCreationParamDocItalieEnum.ParamReglements;
                     return resultatAction;
                 }
             }
-            if (doitToutContrôler || etapeCreationParamDocItalie == EtapeCreationParamDocItalieEnum.ParamCodeTVA)
+            if (doitToutContrôler || etapeCreationParamDocItalie == EtapeCreationParamDocItalieEnum.ParamTVA)
             {
                 resultatAction.Merge(ControlerListeParamDocItalieTVA(paramsDocItalieAControler.ListParamDocItalieTVA, listeTVA));
 
                 if (!resultatAction.IsSuccess)
                 {
-                    resultatAction.Value = EtapeCreationParamDocItalieEnum.ParamCodeTVA;
+                    resultatAction.Value = EtapeCreationParamDocItalieEnum.ParamTVA;
                     return resultatAction;
                 }
             }
-            if (doitToutContrôler || etapeCreationParamDocItalie == EtapeCreationParamDocItalieEnum.ParamTaxe)
+            if (doitToutContrôler || etapeCreationParamDocItalie == EtapeCreationParamDocItalieEnum.ParamTaxes)
             {
                 resultatAction.Merge(ControlerParamTaxe(paramsDocItalieAControler.ListeParamDocItalieTaxe, listeTaxeAControler));
 
                 if (!resultatAction.IsSuccess)
                 {
-                    resultatAction.Value = EtapeCreationParamDocItalieEnum.ParamTaxe;
+                    resultatAction.Value = EtapeCreationParamDocItalieEnum.ParamTaxes;
                     return resultatAction;
                 }
             }
@@ -462,13 +462,13 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
                     return resultatAction;
                 }
             }
-            if (doitToutContrôler || etapeCreationParamDocItalie == EtapeCreationParamDocItalieEnum.ParamClient)
+            if (doitToutContrôler || etapeCreationParamDocItalie == EtapeCreationParamDocItalieEnum.ParamClients)
             {
                 resultatAction.Merge(ControlerParamClient(paramsDocItalieAControler.ListeParamDocItalieClient, listeClientAControler));
 
                 if (!resultatAction.IsSuccess)
                 {
-                    resultatAction.Value = EtapeCreationParamDocItalieEnum.ParamClient;
+                    resultatAction.Value = EtapeCreationParamDocItalieEnum.ParamClients;
                     return resultatAction;
                 }
             }
@@ -1329,8 +1329,8 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
                                      }
                                      return false;
                                  })
-                    && docBase.TypeDocument != DocumentType.Devis
-                    && docBase.TypeDocument != DocumentType.Acompte)
+                    && docBase.TypeDocument != DocumentCst.TypeDocumentEnum.Devis
+                    && docBase.TypeDocument != DocumentCst.TypeDocumentEnum.Acompte)
                 {
                     return true;
                 }
@@ -1571,25 +1571,25 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
             else
             {
                 listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.Rien);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N2_1);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N2_2);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N3_1);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N3_2);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N3_3);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N3_4);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N3_5);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N3_6);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N21);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N22);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N31);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N32);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N33);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N34);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N35);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N36);
                 listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N3);
                 listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N4);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N6_1);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N6_2);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N6_3);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N6_4);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N6_5);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N6_6);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N6_7);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N6_8);
-                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N6_9);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N61);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N62);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N63);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N64);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N65);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N66);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N67);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N68);
+                listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N69);
                 listeItaTypeNatureTVA.Add(ITATypeNatureTVAEnum.N6);
             }
 
