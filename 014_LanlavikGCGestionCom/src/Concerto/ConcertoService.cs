@@ -303,22 +303,22 @@ namespace Lanlavik.GC.GestionCom.Concerto
                     string idRecherche = "";
                     if (envMode == "PROD")
                     {
-                        if (wsInvoque == ConcertoWebServiceEnum.Cognac)
+                        if (wsInvoque == ConcertoWebServiceEnum.COGNAC)
                         {
                             idRecherche = "CognacProd";
                         }
-                        else if (wsInvoque == ConcertoWebServiceEnum.Armagnac)
+                        else if (wsInvoque == ConcertoWebServiceEnum.ARMAGNAC)
                         {
                             idRecherche = "ArmagnacProd";
                         }
                     }
                     else
                     {
-                        if (wsInvoque == ConcertoWebServiceEnum.Cognac)
+                        if (wsInvoque == ConcertoWebServiceEnum.COGNAC)
                         {
                             idRecherche = "CognacTest";
                         }
-                        else if (wsInvoque == ConcertoWebServiceEnum.Armagnac)
+                        else if (wsInvoque == ConcertoWebServiceEnum.ARMAGNAC)
                         {
                             idRecherche = "ArmagnacTest";
                         }

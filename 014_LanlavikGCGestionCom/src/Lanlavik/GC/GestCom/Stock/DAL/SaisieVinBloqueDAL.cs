@@ -49,7 +49,7 @@ namespace Lanlavik.GC.GestCom.Stock.DAL
                 // balance over all existing entries with the same company, depot, product,
                 // vintage, due date and blocking type. An existing entry gets its own volume minus
                 // the releases that point to it.
-                if ((typeActionId == TypeActionEnum.Bloquer) && GuidHelper.IsNullOrEmpty(Id))
+                if ((typeActionId == TypeActionEnum.Blocage) && GuidHelper.IsNullOrEmpty(Id))
                 {
                     // SQL "= NULL" is never true, so a missing vintage or due date must be matched
                     // with IS NULL. Only then do rows without them count.
@@ -63,7 +63,7 @@ namespace Lanlavik.GC.GestCom.Stock.DAL
                     sql = " SELECT ISNULL((VolumeBloque.Volume - VolumeDebloque.Volume), VolumeBloque.Volume) as Volume " + "FROM ( SELECT SUM(Volume) as Volume, DomaineId, SocieteId, DepotId, ProduitId, MillesimeId, DtEcheance, TypeDeBlocageId " +
                           " FROM " + TablesGC.GCGestCom.VinBloque +
                           " WHERE DomaineId=@DOMAINEID " +
-                          " AND TypeActionId = '" + EnumHelper.GetDataValue(TypeActionEnum.Bloquer) + "'" +
+                          " AND TypeActionId = '" + EnumHelper.GetDataValue(TypeActionEnum.Blocage) + "'" +
                           " AND SocieteId=@SOCIETEID " +
                           " AND DepotId=@DEPOTID " +
                           " AND ProduitId=@PRODUITID " +
@@ -73,7 +73,7 @@ namespace Lanlavik.GC.GestCom.Stock.DAL
                           " LEFT JOIN ( SELECT ISNULL(SUM(Volume),0) as Volume, DomaineId, SocieteId, DepotId, ProduitId, MillesimeId, DtEcheance, TypeDeBlocageId " +
                           "  FROM " + TablesGC.GCGestCom.VinBloque +
                           "  WHERE DomaineId=@DOMAINEID " +
-                          "  AND TypeActionId = '" + EnumHelper.GetDataValue(TypeActionEnum.Debloquer) + "'" +
+                          "  AND TypeActionId = '" + EnumHelper.GetDataValue(TypeActionEnum.Deblocage) + "'" +
                           "  AND SocieteId=@SOCIETEID " +
                           "  AND DepotId=@DEPOTID " +
                           "  AND ProduitId=@PRODUITID " +
@@ -168,8 +168,8 @@ namespace Lanlavik.GC.GestCom.Stock.DAL
 
                             // Any stored value other than the Bloquer value, including a missing
                             // one, is read as Debloquer.
-                            string typeActionIdStr = EnumHelper.GetDataValue(LectureEtConversionDonnees.LitDataReaderEnum(results, "TypeActionId", TypeActionEnum.Debloquer));
-                            vinBloque.TypeActionId = typeActionIdStr == EnumHelper.GetDataValue(TypeActionEnum.Bloquer) ? TypeActionEnum.Bloquer : TypeActionEnum.Debloquer;
+                            string typeActionIdStr = EnumHelper.GetDataValue(LectureEtConversionDonnees.LitDataReaderEnum(results, "TypeActionId", TypeActionEnum.Deblocage));
+                            vinBloque.TypeActionId = typeActionIdStr == EnumHelper.GetDataValue(TypeActionEnum.Blocage) ? TypeActionEnum.Blocage : TypeActionEnum.Deblocage;
                             vinBloqueListe.Add(vinBloque);
                         }
                     }
@@ -279,10 +279,10 @@ namespace Lanlavik.GC.GestCom.Stock.DAL
                     " sum(VinBloqueSolde.Volume) as SoldeBloque, TypeDeBlocageId, DS.EntrFiscId " +
                     "FROM " +
                     "   (select DepotId, SocieteId, TypeDeBlocageId, MillesimeId, DtEcheance , VinBloqueGestComId as Id, ProduitId , (volume*-1) as Volume, DomaineId from " + TablesGC.GCGestCom.VinBloque +
-                    "      where TypeActionId='" + EnumHelper.GetDataValue(TypeActionEnum.Debloquer) + "'" +
+                    "      where TypeActionId='" + EnumHelper.GetDataValue(TypeActionEnum.Deblocage) + "'" +
                     "      union all " +
                     "      select DepotId, SocieteId, TypeDeBlocageId, MillesimeId , DtEcheance, Id , ProduitId , Volume, DomaineId from " + TablesGC.GCGestCom.VinBloque +
-                    "      where TypeActionId='" + EnumHelper.GetDataValue(TypeActionEnum.Bloquer) + "') VinBloqueSolde " +
+                    "      where TypeActionId='" + EnumHelper.GetDataValue(TypeActionEnum.Blocage) + "') VinBloqueSolde " +
                     "   LEFT JOIN GCComptaMat.Millesime M ON VinBloqueSolde.DomaineId=M.DomaineId AND VinBloqueSolde.MillesimeId = M.Id " +
                     "   LEFT JOIN GCGestCom.DepotSociete DS ON VinBloqueSolde.DomaineId=DS.DomaineId AND VinBloqueSolde.DepotId = DS.DepotId AND VinBloqueSolde.SocieteId = DS.SocieteId " +
                     "   , GCGestCom.Produit P " +
@@ -484,7 +484,7 @@ namespace Lanlavik.GC.GestCom.Stock.DAL
             vinBloque.MillesimeId = LectureEtConversionDonnees.LitDataReader(dataReader, "MillesimeId", (Guid?)null);
             vinBloque.ProduitId = LectureEtConversionDonnees.LitDataReader(dataReader, "ProduitId", Guid.Empty);
             vinBloque.TypeDeBlocageId = LectureEtConversionDonnees.LitDataReaderEnum(dataReader, "TypeDeBlocageId", TypeDeBlocageEnum.Organisme);
-            vinBloque.TypeActionId = LectureEtConversionDonnees.LitDataReaderEnum(dataReader, "TypeActionId", TypeActionEnum.Debloquer);
+            vinBloque.TypeActionId = LectureEtConversionDonnees.LitDataReaderEnum(dataReader, "TypeActionId", TypeActionEnum.Deblocage);
             vinBloque.Dt = LectureEtConversionDonnees.LitDataReader(dataReader, "Dt", DateTime.Now);
             vinBloque.DtEcheance = LectureEtConversionDonnees.LitDataReader(dataReader, "DtEcheance", (DateTime?)null);
             vinBloque.Volume = LectureEtConversionDonnees.LitDataReader(dataReader, "Volume", decimal.Zero);
