@@ -8,7 +8,7 @@ using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.Common.Services;
 using Lanlavik.GC.ComptaMat.Entities;
 using Lanlavik.GC.ComptaMat.Parametre.DAL;
-using Lanlavik.GC.ComptaMat.Parametre.DAL.ParametresSQL;
+using static Lanlavik.GC.ComptaMat.Parametre.DAL.ParametresSQL;
 using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.GestionCom.Entities;
 using Lanlavik.GC.GestionCom.Produits.DAL;
@@ -250,8 +250,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions.DAL
         {
             // Parameter names carry the value as a suffix, so each comparison value has its own
             // parameter. The CASE below must use exactly these names.
-            SQLParameterHelper.SqlParameterAjouter(ParametresSQLExpeditions.EXPColisage.RegroupementCondi.ParameterName + "_" + RegrpCondi.Conditionnement.GetDataValue(),
-                                                  RegrpCondi.Conditionnement.GetDataValue(), parametresSql);
+            SQLParameterHelper.SqlParameterAjouter(ParametresSQLExpeditions.EXPColisage.RegroupementCondi.ParameterName + "_" + RegrpCondi.Code.GetDataValue(),
+                                                  RegrpCondi.Code.GetDataValue(), parametresSql);
             SQLParameterHelper.SqlParameterAjouter(ParametresSQLExpeditions.EXPColisage.RegroupementCondi.ParameterName + "_" + RegrpCondi.Volume.GetDataValue(),
                                                   RegrpCondi.Volume.GetDataValue(), parametresSql);
 
@@ -259,7 +259,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.DAL
             // consistent with the Code column.
             return " CASE " + aliasColisage + ".RegroupementCondi "
 
-                    + " WHEN " + ParametresSQLExpeditions.EXPColisage.RegroupementCondi.ParameterName + "_" + RegrpCondi.Conditionnement.GetDataValue()
+                    + " WHEN " + ParametresSQLExpeditions.EXPColisage.RegroupementCondi.ParameterName + "_" + RegrpCondi.Code.GetDataValue()
                     + " THEN " + aliasConditionnement + ".Code "
 
                     + " WHEN " + ParametresSQLExpeditions.EXPColisage.RegroupementCondi.ParameterName + "_" + RegrpCondi.Volume.GetDataValue()
@@ -274,14 +274,14 @@ namespace Lanlavik.GC.GestionCom.Expeditions.DAL
         /// </summary>
         public static string ChampCalculColisageEmbal(string aliasColisage, string aliasEmballageColis, string aliasTempColisageEmbalQuantite, IDataParameterCollection parametresSql)
         {
-            SQLParameterHelper.SqlParameterAjouter(ParametresSQLExpeditions.EXPColisage.RegroupementEmbal.ParameterName + "_" + RegrpEmballage.Emballage.GetDataValue(),
-                                                   RegrpEmballage.Emballage.GetDataValue(), parametresSql);
+            SQLParameterHelper.SqlParameterAjouter(ParametresSQLExpeditions.EXPColisage.RegroupementEmbal.ParameterName + "_" + RegrpEmballage.Code.GetDataValue(),
+                                                   RegrpEmballage.Code.GetDataValue(), parametresSql);
             SQLParameterHelper.SqlParameterAjouter(ParametresSQLExpeditions.EXPColisage.RegroupementEmbal.ParameterName + "_" + RegrpEmballage.Quantite.GetDataValue(),
                                                   RegrpEmballage.Quantite.GetDataValue(), parametresSql);
 
             return " CASE " + aliasColisage + ".RegroupementEmbal "
 
-                    + " WHEN " + ParametresSQLExpeditions.EXPColisage.RegroupementEmbal.ParameterName + "_" + RegrpEmballage.Emballage.GetDataValue()
+                    + " WHEN " + ParametresSQLExpeditions.EXPColisage.RegroupementEmbal.ParameterName + "_" + RegrpEmballage.Code.GetDataValue()
                     + " THEN " + aliasEmballageColis + ".Code "
 
                     + " WHEN " + ParametresSQLExpeditions.EXPColisage.RegroupementEmbal.ParameterName + "_" + RegrpEmballage.Quantite.GetDataValue()

@@ -10,7 +10,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.ComptaMat;
 using Lanlavik.GC.ComptaMat.Parametre.DAL;
-using Lanlavik.GC.ComptaMat.Parametre.DAL.ParametresSQL;
+using static Lanlavik.GC.ComptaMat.Parametre.DAL.ParametresSQL;
 using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.GestionCom.Stock.DAL;
 using static Lanlavik.GC.GestionCom.Stock.DAL.ParametresSQLStock;
