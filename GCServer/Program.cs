@@ -131,6 +131,8 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.RegCaveParamDomaineService),
             typeof(GestionCom.Stock.StockParamFixeService),
             typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
+            typeof(GestionCom.Tiers.AdresseLivraisonService),
+            typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
         };
 
         public static int Main()
