@@ -131,6 +131,10 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.RegCaveParamDomaineService),
             typeof(GestionCom.Stock.StockParamFixeService),
             typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
+            typeof(ComptaMat.Declarations.MvtComptaMatService),
+            typeof(ComptaMat.Parametre.CampagneService),
+            typeof(ComptaMat.Parametre.VinAlcService),
+            typeof(ComptaMat.Parametre.ParamRegionService),
             typeof(GestionCom.Tiers.AdresseLivraisonService),
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
         };
