@@ -42,6 +42,12 @@ namespace Lanlavik.GC.Common.Tiers
         {
             return EntrepriseRules.DonnerSiret(entrepriseFacturante.Dossier.Entreprise.Siren, entrepriseFacturante.Etablissement?.Nic);
         }
+
+        /// <summary>The name the company goes by (that of its folder's company description).</summary>
+        public static string DonnerRaisonSociale(EntrepriseFacturante entrepriseFacturante)
+        {
+            return EntrepriseDescriptionRules.DonnerNom(entrepriseFacturante.Dossier.Entreprise.Description);
+        }
     }
 }
 

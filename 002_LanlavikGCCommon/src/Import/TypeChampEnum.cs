@@ -29,6 +29,11 @@ namespace Lanlavik.GC.Common.Import
         AdresseLivraison = 17,
         BlocNotes = 18,
         RemarquesLivraison=19,
-        ZoneLibreListeLibelle = 20
+        ZoneLibreListeLibelle = 20,
+        // The four below: named by the import of third parties (part 013); no file shows their codes.
+        CodePaysAlpha2 = 21,
+        CodePaysAlpha3 = 22,
+        DepliageRubriqueLibre = 23,
+        FournisseurRemarques1 = 24
     }
 }

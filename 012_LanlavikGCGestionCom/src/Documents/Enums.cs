@@ -54,6 +54,11 @@ namespace Lanlavik.GC.GestionCom.Documents
 
     [EnumMember]
     [EnumValueDescription("Redevance", "Redevance")]
-    Redevance = 1 << 3
+    Redevance = 1 << 3,
+
+    // Named by the import of third parties (part 013); no file shows its code.
+    [EnumMember]
+    [EnumValueDescription("Pourcentage", "Pourcentage")]
+    Pourcentage = 1 << 4
   }
 }

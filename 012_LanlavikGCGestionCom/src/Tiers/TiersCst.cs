@@ -98,7 +98,14 @@ namespace Lanlavik.GC.GestionCom.Tiers
             /// TTC
             /// </summary>
             [EnumValueDescription("TTC", "T"), EnumMember]
-            TTC = 1
+            TTC = 1,
+            // The three below: named by the import of third parties (part 013); no file shows their codes.
+            [EnumValueDescription("DetailFamille", "DetailFamille"), EnumMember]
+            DetailFamille,
+            [EnumValueDescription("TotalClient", "TotalClient"), EnumMember]
+            TotalClient,
+            [EnumValueDescription("Annuel", "Annuel"), EnumMember]
+            Annuel
         }
 
         /// <summary>

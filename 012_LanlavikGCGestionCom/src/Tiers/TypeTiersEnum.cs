@@ -96,7 +96,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
         [EnumValueDescription("Tiers", "Tiers")]
 		Tiers,
         [EnumValueDescription("Individu", "Individu")]
-		Individu
+		Individu,
+        // The two below: named by the import of third parties (part 013); no file shows their codes.
+        [EnumValueDescription("Prescripteur", "Prescripteur")]
+		Prescripteur,
+        [EnumValueDescription("ClientFournisseur", "ClientFournisseur")]
+		ClientFournisseur
 		
 	}
 }

@@ -52,6 +52,7 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         RaisonSociale = Societe,
         TypeEntrepriseMorale = Societe,
         Nom = EntrepriseIndividuelle,
+        Denomination = Societe,
         // Other names the callers give the same kinds.
         Physique = PersonnePhysique,
         ePersonnePhysique = PersonnePhysique,
@@ -60,5 +61,7 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         eAssociation = Association,
         Personne_Physique = PersonnePhysique,
         Personne_Morale = Entreprise,
+        // A kind not known (the import of third parties gives it to a code it does not read).
+        Inconnu = -1,
     }
 }

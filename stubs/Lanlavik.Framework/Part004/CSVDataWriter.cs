@@ -56,6 +56,10 @@ namespace Lanlavik.Data
         public void Dispose()
         {
             _writer.Flush();
+            if (_fichierOuvert)
+            {
+                _writer.Dispose();
+            }
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Lanlavik.Data
     public partial class CSVDataReader : IDisposable
     {
         private readonly TextReader _reader;
-        private readonly string _separateur;
+        private string _separateur;
 
         public CSVDataReader(TextReader reader, CultureInfo culture)
         {

@@ -242,7 +242,7 @@ namespace Lanlavik.GC.GestionCom.Import
 			switch (typeTiers)
 			{
 
-				case TypeTiersEnum.Client:
+				case TypeTiersEnum.Cli:
 					return ApplicationResources.Instance.GetString("GestionCom.Import.Tiers.Erreur.AssistantImportTiers.Client");
 				case TypeTiersEnum.Representant:
 					return ApplicationResources.Instance.GetString("GestionCom.Import.Tiers.Erreur.AssistantImportTiers.Representant");

@@ -243,7 +243,7 @@ namespace Lanlavik.GC.GestionCom.Import
             // Only these three types are cast, so any other type skips the delivery addresses. The
             // cast throws InvalidCastException if an object of one of these types is not a
             // ClientFournisseurAImporter.
-            if (tiers.TypeTiers == TypeTiersEnum.Client || tiers.TypeTiers == TypeTiersEnum.Fournisseur || tiers.TypeTiers == TypeTiersEnum.Apporteur)
+            if (tiers.TypeTiers == TypeTiersEnum.Cli || tiers.TypeTiers == TypeTiersEnum.Four || tiers.TypeTiers == TypeTiersEnum.Apporteur)
             {
                 TraiterTelFaxMailParDefautLivraison(importTiersDonneesAnnexes, (ClientFournisseurAImporter)tiers);
             }

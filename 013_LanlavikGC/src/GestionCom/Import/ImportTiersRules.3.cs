@@ -106,7 +106,7 @@ namespace Lanlavik.GC.GestionCom.Import
         {
             if (columnDest.TypeChamp == TypeChampEnum.CodePaysAlpha3 ||
                 columnDest.TypeChamp == TypeChampEnum.CodePaysAlpha2 ||
-                columnDest.TypeChamp == TypeChampEnum.Aucun)
+                columnDest.TypeChamp == TypeChampEnum.None)
                 return true;
             return false;
         }
@@ -373,7 +373,7 @@ namespace Lanlavik.GC.GestionCom.Import
         private static BusinessResult TraiterImportSituationTva(ClientFournisseurAImporter clientFournisseur, string valeurAModifier, ImportTiersAnnexes importTiersAnnexes, string paysAppli)
         {
 
-            SituationTVA situationTva;
+            Divers.SituationTVA situationTva;
             // A known code stores the code itself. An unknown, non-empty code creates a new
             // situation, and an empty value leaves the field unchanged.
             if (importTiersAnnexes.DicoSituationTVAParCode.TryGetValue(valeurAModifier, out situationTva))

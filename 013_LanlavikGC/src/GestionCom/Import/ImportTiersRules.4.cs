@@ -289,7 +289,7 @@ namespace Lanlavik.GC.GestionCom.Import
                     // computed as a percentage of the amount including tax.
                     representant.ParamCommi.VersementCommissionId = TiersCst.VersementCommission.IdSurLesVentes;
                     representant.ParamCommi.BaseCalculCommissionId = TiersCst.BaseCalculCommission.IdPourcentageSurMontantTTC;
-                    representant.TypeDenomination = TypeDenomination.NomPrenom;
+                    representant.TypeDenomination = TypeDenomination.PersonnePhysique;
 
                     // attribution du représentant pour le tier
                     importTiersDonneesAnnexes.DicoRepresentantParCode.Add(representant.Code, representant);
@@ -874,7 +874,7 @@ namespace Lanlavik.GC.GestionCom.Import
             // other status flags, which reset it.
             if (String.Equals(valeurAModifier, CommonCst.CODE_OUI, StringComparison.OrdinalIgnoreCase))
             {
-                clientFournisseur.InformationsAccises.StatutMvtProduitSoumisAccises = StatutMvtProduitSoumisAccisesEnum.AucunStatut;
+                clientFournisseur.InformationsAccises.StatutMvtProduitSoumisAccises = StatutMvtProduitSoumisAccisesEnum.Aucun;
             }
 
             return new BusinessResult();
@@ -895,11 +895,11 @@ namespace Lanlavik.GC.GestionCom.Import
             // another.
             if (String.Equals(valeurAModifier, CommonCst.CODE_OUI, StringComparison.OrdinalIgnoreCase))
             {
-                clientFournisseur.InformationsAccises.StatutMvtProduitSoumisAccises = StatutMvtProduitSoumisAccisesEnum.EntrepositaireAgree;
+                clientFournisseur.InformationsAccises.StatutMvtProduitSoumisAccises = StatutMvtProduitSoumisAccisesEnum.Entrepositaire;
             }
             else
             {
-                clientFournisseur.InformationsAccises.StatutMvtProduitSoumisAccises = StatutMvtProduitSoumisAccisesEnum.AucunStatut;
+                clientFournisseur.InformationsAccises.StatutMvtProduitSoumisAccises = StatutMvtProduitSoumisAccisesEnum.Aucun;
             }
 
             return new BusinessResult();
@@ -923,7 +923,7 @@ namespace Lanlavik.GC.GestionCom.Import
             }
             else
             {
-                clientFournisseur.InformationsAccises.StatutMvtProduitSoumisAccises = StatutMvtProduitSoumisAccisesEnum.AucunStatut;
+                clientFournisseur.InformationsAccises.StatutMvtProduitSoumisAccises = StatutMvtProduitSoumisAccisesEnum.Aucun;
             }
 
             return new BusinessResult();
@@ -947,7 +947,7 @@ namespace Lanlavik.GC.GestionCom.Import
             }
             else
             {
-                clientFournisseur.InformationsAccises.StatutMvtProduitSoumisAccises = StatutMvtProduitSoumisAccisesEnum.AucunStatut;
+                clientFournisseur.InformationsAccises.StatutMvtProduitSoumisAccises = StatutMvtProduitSoumisAccisesEnum.Aucun;
             }
 
             return new BusinessResult();

@@ -213,7 +213,7 @@ namespace Lanlavik.GC.GestionCom.Import
 			// The number goes to the export data of the natural person or the company, depending
 			// on the denomination type already set. The denomination column therefore has to be
 			// processed before this one.
-			if (clientFournisseur.TypeDenomination == TypeDenomination.PersPhysique)
+			if (clientFournisseur.TypeDenomination == TypeDenomination.PersonnePhysique)
 			{
 				clientFournisseur.PersonnePhysique.TiersExport.NrIdentification = valeurAModifier;
 			}
@@ -550,7 +550,7 @@ namespace Lanlavik.GC.GestionCom.Import
 		private static void InitialiserClientFournisseur(ClientFournisseurAImporter clientFournisseur)
 		{
 			// New records deliver to the billing address by default.
-			clientFournisseur.LivrerAAdresseFact = GestionMultiAdressesEnum.Oui;
+			clientFournisseur.LivrerAAdresseFact = GestionMultiAdressesEnum.GestionMultiAdresses;
 			clientFournisseur.Etablissement = new Etablissement();
 			EtablissementRules.Initialiser(clientFournisseur.Etablissement);
 			clientFournisseur.InformationsAccises = new InformationsAccises();

@@ -9,9 +9,10 @@ using Lanlavik.GC.Common.Entities;
 using Lanlavik.GC.Common.Rules;
 using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.GC.GestionCom.Rules;
-using Lanlavik.GC.GestionCom.Data;
+// Namespaces declared nowhere; declaring Lanlavik.GC.GestionCom.Data would hide Lanlavik.Data for "Data.X" names in 013:
+// using Lanlavik.GC.GestionCom.Data;
 using Lanlavik.GC.GestionCom.Divers;
-using Lanlavik.GC.GestionCom.Encours;
+// using Lanlavik.GC.GestionCom.Encours;
 using Lanlavik.CFGIP.General.Tiers;
 using Lanlavik.GC.GestionCom.Rules.ModeleTiers;
 using Lanlavik.CFGIP.General.Rules;
@@ -20,8 +21,8 @@ using Lanlavik.GC.GestionCom.Rules.Risques;
 using Lanlavik.GC.GestionCom.Rules.Pointages;
 using Lanlavik.CFGIP.General.Rules.ImportExport;
 using Lanlavik.Data;
-using Lanlavik.GC.GestionCom.Data.AnalyseComparaison;
-using Lanlavik.GC.GestionCom.Data.Tiers;
+// using Lanlavik.GC.GestionCom.Data.AnalyseComparaison;
+// using Lanlavik.GC.GestionCom.Data.Tiers;
 using Lanlavik.GC.GestionCom.Transfert;
 using Lanlavik.CFGIP.General.Entities;
 using Lanlavik.CFGIP.General.Data.Commun;
@@ -72,7 +73,7 @@ namespace Lanlavik.GC.GestionCom.Import
         /// </summary>
         private static string CreerSituationTVA(string valeurAModifier, ImportTiersAnnexes importTiersDonneesAnnexes)
         {
-            SituationTVA situationTva = new SituationTVA();
+            Divers.SituationTVA situationTva = new Divers.SituationTVA();
             situationTva.Code = valeurAModifier;
             situationTva.Libelle = valeurAModifier;
 
@@ -206,7 +207,7 @@ namespace Lanlavik.GC.GestionCom.Import
             clientFournisseur.AdressesLivraisons.Add(adresseLivraison);
             // Sets delivery to the billing address even though a separate delivery address has
             // just been added.
-            clientFournisseur.LivrerAAdresseFact = Lanlavik.GC.GestionCom.Tiers.GestionMultiAdressesEnum.AdresseFact;
+            clientFournisseur.LivrerAAdresseFact = Lanlavik.GC.GestionCom.Tiers.GestionMultiAdressesEnum.AdresseFacturation;
         }
         private static BusinessResult TraiterImportTitreLivraison(ClientFournisseurAImporter clientFournisseur, string valeurAModifier, ImportTiersAnnexes importTiersDonneesAnnexes, string paysAppli)
         {

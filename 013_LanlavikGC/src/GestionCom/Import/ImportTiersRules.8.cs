@@ -54,7 +54,7 @@ namespace Lanlavik.GC.GestionCom.Import
                         string code = codeColonne.Value;
                         // The list field is looked up by its type and its Ordre, not by dictionary
                         // key; the first match wins if several share that order.
-                        var zoneLibreTiers = dictionnaireZoneLibre.Where(zl => zl.Value.TypeZoneLibre == TypeZoneLibreTiersEnum.ListeRef).Where(v => v.Value.Ordre == numeroChampsApporteur).FirstOrDefault();
+                        var zoneLibreTiers = dictionnaireZoneLibre.Where(zl => zl.Value.TypeZoneLibre == TypeZoneLibreTiersEnum.Liste).Where(v => v.Value.Ordre == numeroChampsApporteur).FirstOrDefault();
 
                         // A default pair here means no ListeRef field has this order, so no value
                         // is written.
@@ -78,10 +78,10 @@ namespace Lanlavik.GC.GestionCom.Import
                                     // This renames the shared list entry itself, so every tiers
                                     // that points at this entry shows the new label.
                                     valeurZoneLibreListeRef.Libelle = valeurAModifier;
-                                    tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.ListeRef;
+                                    tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.Liste;
                                     Guid zoneLibreId = tiersZoneLibreTrouve.Id;
                                     valeurZoneLibreTiers.ValeurListeId = valeurZoneLibreListeRef.Id;
-                                    valeurZoneLibreTiers.TypeZoneLibre = TypeZoneLibreTiersEnum.ListeRef;
+                                    valeurZoneLibreTiers.TypeZoneLibre = TypeZoneLibreTiersEnum.Liste;
                                     valeurZoneLibreTiers.Libelle = valeurZoneLibreListeRef.Libelle;
                                     valeurZoneLibreTiers.ZoneLibreId = zoneLibreId;
                                 }
@@ -181,7 +181,7 @@ namespace Lanlavik.GC.GestionCom.Import
 
             // Where never returns null, so only the empty case matters, and it leads to creation
             // through FirstOrDefault.
-            var listeZLClients = dictionnaireZoneLibre.Where(zl => zl.Value.TypeZoneLibre == TypeZoneLibreTiersEnum.Numerique);
+            var listeZLClients = dictionnaireZoneLibre.Where(zl => zl.Value.TypeZoneLibre == TypeZoneLibreTiersEnum.Num);
 
             if (listeZLClients != null)
             {
@@ -200,11 +200,11 @@ namespace Lanlavik.GC.GestionCom.Import
                     else
                     {
                         valeurZoneLibreTiers.ZoneLibreId = zoneLibreTiers.Value.Id;
-                        tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.Numerique;
+                        tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.Num;
                         // Uses the current culture, so "1,5" reads as 1.5 on a French system;
                         // unparsable text throws FormatException and empty text throws as well.
                         valeurZoneLibreTiers.ValeurNumerique = Convert.ToDecimal(valeurAModifier, CultureInfo.CurrentCulture);
-                        valeurZoneLibreTiers.TypeZoneLibre = TypeZoneLibreTiersEnum.Numerique;
+                        valeurZoneLibreTiers.TypeZoneLibre = TypeZoneLibreTiersEnum.Num;
                     }
                 }
             }
@@ -235,7 +235,7 @@ namespace Lanlavik.GC.GestionCom.Import
             TiersZoneLibreListeValeur listeValeur = null;
 
             // Where never returns null; an empty sequence leads to creation below.
-            var listeZLClients = dictionnaireZoneLibre.Where(zl => zl.Value.TypeZoneLibre == TypeZoneLibreTiersEnum.Texte);
+            var listeZLClients = dictionnaireZoneLibre.Where(zl => zl.Value.TypeZoneLibre == TypeZoneLibreTiersEnum.Alpha);
 
             if (listeZLClients != null)
             {
@@ -253,10 +253,10 @@ namespace Lanlavik.GC.GestionCom.Import
                     else
                     {
                         valeurZoneLibreTiers.ZoneLibreId = zoneLibreTiers.Value.Id;
-                        tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.Texte;
+                        tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.Alpha;
                         // The text is stored as given, without trimming or a length check.
                         valeurZoneLibreTiers.ValeurTexte = valeurAModifier;
-                        valeurZoneLibreTiers.TypeZoneLibre = TypeZoneLibreTiersEnum.Texte;
+                        valeurZoneLibreTiers.TypeZoneLibre = TypeZoneLibreTiersEnum.Alpha;
                     }
                 }
             }
@@ -290,7 +290,7 @@ namespace Lanlavik.GC.GestionCom.Import
             valeurZoneLibreTiers.Libelle = columnDest.Name;
             Dictionary<string, TiersZoneLibre> dicoZoneLibre;
 
-            if (typeTiers == TypeTiersEnum.Client)
+            if (typeTiers == TypeTiersEnum.Cli)
             {
                 dicoZoneLibre = importTiersDonneesAnnexes.DicoZoneLibreClientParCode;
             }
@@ -299,15 +299,15 @@ namespace Lanlavik.GC.GestionCom.Import
                 dicoZoneLibre = importTiersDonneesAnnexes.DicoZoneLibreFournParCode;
             }
 
-            if (columnDest.TypeChamp == TypeChampEnum.Numerique)
+            if (columnDest.TypeChamp == TypeChampEnum.ZoneLibreNumerique)
             {
-                tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.Numerique;
+                tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.Num;
                 // Same culture rule as the numeric path: a bad number throws before the field is
                 // added to the dictionary.
                 valeurZoneLibreTiers.ValeurNumerique = Convert.ToDecimal(valeurAModifier, CultureInfo.CurrentCulture);
             }
 
-            if (columnDest.TypeChamp == TypeChampEnum.Date)
+            if (columnDest.TypeChamp == TypeChampEnum.ZoneLibreDate)
             {
                 tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.Date;
 
@@ -321,15 +321,15 @@ namespace Lanlavik.GC.GestionCom.Import
                 }
             }
 
-            if (columnDest.TypeChamp == TypeChampEnum.Texte)
+            if (columnDest.TypeChamp == TypeChampEnum.ZoneLibreAlphanumerique)
             {
-                tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.Texte;
+                tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.Alpha;
                 valeurZoneLibreTiers.ValeurTexte = valeurAModifier;
             }
 
-            if (columnDest.TypeChamp == TypeChampEnum.ListeLibelle)
+            if (columnDest.TypeChamp == TypeChampEnum.ZoneLibreListeLibelle)
             {
-                tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.ListeRef;
+                tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.Liste;
                 // The entry code is computed from the field's existing entries, which is empty for
                 // a field just created here.
                 tiersZoneLibreListeValeur = CreerZoneLibreListe(valeurAModifier, tiersZoneLibre.Id, tiersZoneLibre.ValeurZoneLibre);
@@ -445,17 +445,17 @@ namespace Lanlavik.GC.GestionCom.Import
 
             switch(typeChamps)
             {
-                case TypeChampEnum.Fixe:
-                case TypeChampEnum.TelFixeLivraison:
+                case TypeChampEnum.TelFixe:
+                case TypeChampEnum.TelLivraison:
                     libelleTypeTel = CommonCst.ImportTiers.Fixe;
                     break;
 
-                case TypeChampEnum.Mobile:
+                case TypeChampEnum.TelMobile:
                     libelleTypeTel = CommonCst.ImportTiers.Mobile;
                     break;
 
-                case TypeChampEnum.FaxClient:
                 case TypeChampEnum.Fax:
+                case TypeChampEnum.FaxLivraison:
                     libelleTypeTel = CommonCst.ImportTiers.Fax;
                     break;
 
@@ -500,14 +500,14 @@ namespace Lanlavik.GC.GestionCom.Import
 
                 switch (typeChamps)
                 {
-                    case TypeChampEnum.Fixe:
-                    case TypeChampEnum.Mobile:
-                    case TypeChampEnum.FaxClient:
+                    case TypeChampEnum.TelFixe:
+                    case TypeChampEnum.TelMobile:
+                    case TypeChampEnum.Fax:
                         tiers.Telephones.Add(tel);
                         break;
 
-                    case TypeChampEnum.TelFixeLivraison:
-                    case TypeChampEnum.Fax:
+                    case TypeChampEnum.TelLivraison:
+                    case TypeChampEnum.FaxLivraison:
                         // This cast throws InvalidCastException if tiers is not a
                         // FournisseurAImporter; these two field types are assumed to come only
                         // from supplier imports.
@@ -618,15 +618,15 @@ namespace Lanlavik.GC.GestionCom.Import
                 taxe.Code = valeurAModifier;
                 taxe.Libelle = valeurAModifier;
 
-                if (typeTiers == TypeTiersEnum.Client)
+                if (typeTiers == TypeTiersEnum.Cli)
                 {
                     // Client taxes apply to issued documents and all other tiers to received ones;
                     // new taxes are always percentage-based.
-                    taxe.TypeDocumentTaxe = TypeDocumentTaxeEnum.Emis;
+                    taxe.TypeDocumentTaxe = TypeDocumentTaxeEnum.Vente;
                 }
                 else
                 {
-                    taxe.TypeDocumentTaxe = TypeDocumentTaxeEnum.Recu;
+                    taxe.TypeDocumentTaxe = TypeDocumentTaxeEnum.Achat;
                 }
 
                 taxe.TypeTaxe = TypeTaxeEnum.Pourcentage;

@@ -58,7 +58,7 @@ namespace Lanlavik.GC.GestionCom.Import
         /// </summary>
         private static void TraiterEntrepriseOuPersonnePhysique(TiersAImporter tiers)
         {
-            if (tiers.TypeTiers == Tiers.TypeTiersEnum.CLIENT || tiers.TypeTiers == Tiers.TypeTiersEnum.FOURNISSEUR || tiers.TypeTiers == Tiers.TypeTiersEnum.CLIENT_FOURNISSEUR)
+            if (tiers.TypeTiers == TypeTiersEnum.Cli || tiers.TypeTiers == TypeTiersEnum.Four || tiers.TypeTiers == TypeTiersEnum.ClientFournisseur)
             {
                 // The company branch is chosen only when InformationsAccises is not null and one
                 // of these is filled: the excise number, the intra-community VAT number or the
@@ -74,16 +74,16 @@ namespace Lanlavik.GC.GestionCom.Import
                     if (!String.IsNullOrWhiteSpace(cf.Entreprise.Description.Prenom))
                     {
                         // Si on a un prénom, c'est une personne physique non commerçante, sinon une personne morale
-                        cf.Entreprise.Description.TypeEntreprise = TypeDenomination.PERSONNE_PHYSIQUE_NON_COMMERCANT;
-                        cf.TypeDenomination = TypeDenomination.PERSONNE_PHYSIQUE_NON_COMMERCANT;
+                        cf.Entreprise.Description.TypeEntreprise = TypeDenomination.EntrepriseIndividuelle;
+                        cf.TypeDenomination = TypeDenomination.EntrepriseIndividuelle;
                         cf.Entreprise.Description.AdresseSiegeSocial = cf.Adresse;
                         cf.Entreprise.Coordonnees = cf.Coordonnees;
                         cf.Entreprise.ComptesBancaires.AddRange(cf.ListeCompteBancaireTemporaire);
                     }
                     else
                     {
-                        cf.Entreprise.Description.TypeEntreprise = TypeDenomination.ENTREPRISE_COMMERCIALE;
-                        cf.TypeDenomination = TypeDenomination.ENTREPRISE_COMMERCIALE;
+                        cf.Entreprise.Description.TypeEntreprise = TypeDenomination.Societe;
+                        cf.TypeDenomination = TypeDenomination.Societe;
                         cf.Entreprise.Description.AdresseSiegeSocial = cf.Adresse;
                         cf.Entreprise.Coordonnees = cf.Coordonnees;
                         cf.Entreprise.ComptesBancaires.AddRange(cf.ListeCompteBancaireTemporaire);
@@ -176,7 +176,7 @@ namespace Lanlavik.GC.GestionCom.Import
             else
             {
                 clientSaisie.AdressesLivraison.Add(CreerAdresseLivraison(client));
-                clientSaisie.LivrerAAdresseFact = GestionMultiAdressesEnum.ADRESSE_FACTURATION;
+                clientSaisie.LivrerAAdresseFact = GestionMultiAdressesEnum.AdresseFacturation;
             }
 
             // This overwrites the ADRESSE_FACTURATION value set in the else branch above, so the
@@ -371,7 +371,7 @@ namespace Lanlavik.GC.GestionCom.Import
             else
             {
                 fournisseurSaisie.AdressesLivraison.Add(CreerAdresseLivraison(fournisseur));
-                fournisseurSaisie.LivrerAAdresseFact = GestionMultiAdressesEnum.ADRESSE_FACTURATION;
+                fournisseurSaisie.LivrerAAdresseFact = GestionMultiAdressesEnum.AdresseFacturation;
             }
 
             // This overwrites the ADRESSE_FACTURATION value set in the else branch above, so the
@@ -457,7 +457,7 @@ namespace Lanlavik.GC.GestionCom.Import
                 {
                     adresseLivraison.TitreId = tiers.Entreprise.Description.Titre;
                 }
-                if (tiers.TypeDenomination == TypeDenomination.PERSONNE_PHYSIQUE_NON_COMMERCANT)
+                if (tiers.TypeDenomination == TypeDenomination.EntrepriseIndividuelle)
                     adresseLivraison.NomNaissance = tiers.Entreprise.Description.Nom;
                 else
                     adresseLivraison.NomNaissance = tiers.Entreprise.Description.Denomination;

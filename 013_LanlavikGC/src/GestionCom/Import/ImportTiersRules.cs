@@ -173,7 +173,7 @@ namespace Lanlavik.GC.GestionCom.Import
                                     dicoFournisseur[colonne.Name]((FournisseurAImporter)infosTiers, valeur, infosImport, importTiersDonneesAnnexes, paysAppli);
                                 }
                             }
-                            else if (colonne.TypeChamp == TypeChampEnum.Contact)
+                            else if (colonne.TypeChamp == TypeChampEnum.Contacts)
                             {
                                 // Contact columns also assume a customer or supplier record, for
                                 // the same reason as the cast above.
@@ -267,14 +267,14 @@ namespace Lanlavik.GC.GestionCom.Import
                     InitialiserTiers(infosCollaborateur, paysAppli);
                     return infosCollaborateur;
 
-                case TypeTiersEnum.Fournisseur:
+                case TypeTiersEnum.Four:
                 case TypeTiersEnum.Prescripteur:
                     FournisseurAImporter infosFournisseur = new FournisseurAImporter();
                     InitialiserTiers(infosFournisseur, paysAppli);
                     InitialiserClientFournisseur(infosFournisseur);
                     return infosFournisseur;
 
-                case TypeTiersEnum.Client:
+                case TypeTiersEnum.Cli:
                     ClientAImporter infosClient = new ClientAImporter();
                     InitialiserTiers(infosClient, paysAppli);
                     InitialiserClientFournisseur(infosClient);

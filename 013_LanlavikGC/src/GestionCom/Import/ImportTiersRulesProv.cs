@@ -142,7 +142,7 @@ namespace Lanlavik.GC.GestionCom.Import
                 // supplier dictionary.
                 Dictionary<string, TiersZoneLibre> zoneLibrekDictionnaireAUtiliser;
 
-                if (typeTiers == TypeTiersEnum.Client)
+                if (typeTiers == TypeTiersEnum.Cli)
                 {
                      zoneLibrekDictionnaireAUtiliser = importTiersDonneesAnnexes.DicoZoneLibreClientParCode;
                 }
@@ -192,12 +192,12 @@ namespace Lanlavik.GC.GestionCom.Import
                     // This changes it for every later row that uses the same code.
                     if (columnDest.TypeChamp == TypeChampEnum.ZoneLibreNumerique)
                     {
-                        zoneLibreDictionnaire.TypeZoneLibre = TypeZoneLibreTiersEnum.Numerique;
+                        zoneLibreDictionnaire.TypeZoneLibre = TypeZoneLibreTiersEnum.Num;
                         // Parsed with the current culture, so "1,5" is 1.5 under a French culture
                         // but not under an English one. Non-numeric text throws FormatException. A
                         // null string gives 0.
                         valeurZoneLibreTiers.ValeurNumerique = Convert.ToDecimal(valeurAModifier, System.Globalization.CultureInfo.CurrentCulture);
-                        valeurZoneLibreTiers.TypeZoneLibre = TypeZoneLibreTiersEnum.Numerique;
+                        valeurZoneLibreTiers.TypeZoneLibre = TypeZoneLibreTiersEnum.Num;
                     }
 
                     if (columnDest.TypeChamp == TypeChampEnum.ZoneLibreDate)
@@ -222,9 +222,9 @@ namespace Lanlavik.GC.GestionCom.Import
 
                     if (columnDest.TypeChamp == TypeChampEnum.ZoneLibreAlphanumerique)
                     {
-                        zoneLibreDictionnaire.TypeZoneLibre = TypeZoneLibreTiersEnum.Alphanumerique;
+                        zoneLibreDictionnaire.TypeZoneLibre = TypeZoneLibreTiersEnum.Alpha;
                         valeurZoneLibreTiers.ValeurTexte = valeurAModifier;
-                        valeurZoneLibreTiers.TypeZoneLibre = TypeZoneLibreTiersEnum.Alphanumerique;
+                        valeurZoneLibreTiers.TypeZoneLibre = TypeZoneLibreTiersEnum.Alpha;
                     }
                 }
                 else
@@ -240,7 +240,7 @@ namespace Lanlavik.GC.GestionCom.Import
                 return;
             }
 
-            if (columnDest.TypeChamp == TypeChampEnum.ClientTaxe)
+            if (columnDest.TypeChamp == TypeChampEnum.Taxe)
             {
                 // The cast requires the tiers to be a ClientFournisseurAImporter. Any other
                 // runtime type throws InvalidCastException.
@@ -248,7 +248,7 @@ namespace Lanlavik.GC.GestionCom.Import
                 return;
             }
 
-            if (columnDest.TypeChamp == TypeChampEnum.ClientFoireSalon)
+            if (columnDest.TypeChamp == TypeChampEnum.FoireSalon)
             {
                 AlimenterCreerFoireSalon(importTiersDonneesAnnexes, (ClientFournisseurAImporter)tiers, valeurAModifier);
                 return;
@@ -269,7 +269,7 @@ namespace Lanlavik.GC.GestionCom.Import
         /// <param name="paysAppli">Pays de l'application.</param>
         private static void TraiterChampsSpecifiqueApporteur(ImportTiersAnnexes importTiersDonneesAnnexes, ColumnDest columnDest, string valeurAModifier, TiersAImporter tiers, TypeTiersEnum typeTiers, Dictionary<int, string> dictionnaireCorrespondanceColonneCodeZoneLibreListe, string paysAppli)
         {
-            if (columnDest.TypeChamp == TypeChampEnum.ZoneLibreNumerique || columnDest.TypeChamp == TypeChampEnum.ZoneLibreAlphanumerique || columnDest.TypeChamp == TypeChampEnum.ZoneLibreDate || columnDest.TypeChamp == TypeChampEnum.ZoneLibreListe || columnDest.TypeChamp == TypeChampEnum.FournisseurZoneLibreListeLibelle)
+            if (columnDest.TypeChamp == TypeChampEnum.ZoneLibreNumerique || columnDest.TypeChamp == TypeChampEnum.ZoneLibreAlphanumerique || columnDest.TypeChamp == TypeChampEnum.ZoneLibreDate || columnDest.TypeChamp == TypeChampEnum.ZoneLibreListe || columnDest.TypeChamp == TypeChampEnum.ZoneLibreListeLibelle)
             {
                 // Referrers always use the supplier free field definitions, whatever typeTiers is.
                 Dictionary<string, TiersZoneLibre> dictionnaireZoneLibre = importTiersDonneesAnnexes.DicoZoneLibreFournParCode;
@@ -297,7 +297,7 @@ namespace Lanlavik.GC.GestionCom.Import
                             TraiterImportZoneLibreListeApporteur(importTiersDonneesAnnexes, columnDest, valeurAModifier, typeTiers, dictionnaireZoneLibre, valeurZoneLibreTiers, dictionnaireCorrespondanceColonneCodeZoneLibreListe);
                             break;
                         }
-                    case TypeChampEnum.FournisseurZoneLibreListeLibelle:
+                    case TypeChampEnum.ZoneLibreListeLibelle:
                         {
                             TraiterImportZoneLibreListeLibelleApporteur(columnDest, valeurAModifier, dictionnaireZoneLibre, dictionnaireCorrespondanceColonneCodeZoneLibreListe, valeurZoneLibreTiers);
                             break;
@@ -307,7 +307,7 @@ namespace Lanlavik.GC.GestionCom.Import
                 // A libelle column never adds a new value. It only renames the value already
                 // collected for the same ZoneLibreId, so the matching list column must be
                 // processed earlier in the row. If no such value exists, the libelle is dropped.
-                if (columnDest.TypeChamp == TypeChampEnum.FournisseurZoneLibreListeLibelle && valeurZoneLibreTiers != null)
+                if (columnDest.TypeChamp == TypeChampEnum.ZoneLibreListeLibelle && valeurZoneLibreTiers != null)
                 {
                     ValeurZoneLibreTiers valeurZoneLibre = tiers.ListeValeursZonesLibresTiers.ValeursZonesLibres.FirstOrDefault(v=>v.ZoneLibreId.IsEqual(valeurZoneLibreTiers.ZoneLibreId));
                     if (valeurZoneLibre != null)
@@ -325,7 +325,7 @@ namespace Lanlavik.GC.GestionCom.Import
                 return;
             }
 
-            if (columnDest.TypeChamp == TypeChampEnum.FournisseurAdresseLivraison1)
+            if (columnDest.TypeChamp == TypeChampEnum.AdresseFacturation)
             {
                 // Each column adds one line ending in CRLF, so several address columns build a
                 // multi-line address in column order. The last line keeps its trailing CRLF.
@@ -333,7 +333,7 @@ namespace Lanlavik.GC.GestionCom.Import
                 return;
             }
 
-            if (columnDest.TypeChamp == TypeChampEnum.FournisseurAdresseLivraison)
+            if (columnDest.TypeChamp == TypeChampEnum.AdresseLivraison)
             {
                 TraiterImportAdresseLivraisonApporteur(valeurAModifier, tiers, paysAppli);
                 return;
@@ -346,7 +346,7 @@ namespace Lanlavik.GC.GestionCom.Import
                 return;
             }
 
-            if (columnDest.TypeChamp == TypeChampEnum.FournisseurRemarques)
+            if (columnDest.TypeChamp == TypeChampEnum.RemarquesLivraison)
             {
                 TraiterImportRemarquesLivraisonApporteur(valeurAModifier, tiers, paysAppli);
                 return;

@@ -23,7 +23,7 @@ namespace Lanlavik.GC.GestionCom.Import.ChorusPro
             // A null error returns an empty result, so callers get no error to report.
             if (erreur != null)
             {
-                Trace.WriteLine("ChorusPro - " + erreur.CodeRetour + " - " + erreur.Libelle, TraceLevel.ERROR);
+                Trace.WriteLine("ChorusPro - " + erreur.CodeRetour + " - " + erreur.Libelle, TraceLevel.Error);
                 // A server-side failure gets a fixed message. Every other status passes the
                 // portal's own text to the user.
                 if (erreur.CodeRetour == System.Net.HttpStatusCode.InternalServerError)

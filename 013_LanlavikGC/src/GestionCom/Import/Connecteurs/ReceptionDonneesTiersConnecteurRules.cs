@@ -137,11 +137,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             AlimenterMoteurImportTiers(moteurImport);
 
             // On fait la clientèle avant la fournisseur, ceci est en dur partout, il ne faut surtout pas changer cette partie
-            List<ColumnDest> nouvelleListeZoneLibre = DonnerListeColonneZoneLibre(TypeTiersEnum.Client, importTiersDonneesAnnexes, moteurImport);
+            List<ColumnDest> nouvelleListeZoneLibre = DonnerListeColonneZoneLibre(TypeTiersEnum.Cli, importTiersDonneesAnnexes, moteurImport);
             // Client free-zone columns must be built before supplier ones. The supplier set comes
             // back with every column marked NePasPrendreEnCompte, which matches the starting value
             // of dernierTypeTiers below.
-            List<ColumnDest> nouvelleListeZoneLibreFourn = DonnerListeColonneZoneLibre(TypeTiersEnum.Fournisseur, importTiersDonneesAnnexes, moteurImport);
+            List<ColumnDest> nouvelleListeZoneLibreFourn = DonnerListeColonneZoneLibre(TypeTiersEnum.Four, importTiersDonneesAnnexes, moteurImport);
 
             // Ajout des nouvelles colonnes pour les zones libres
             moteurImport.ListColumnDest.AddRange(nouvelleListeZoneLibre);
@@ -162,7 +162,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 // Starts at Client because only the client free-zone columns are active after
                 // setup. The two sets are swapped only when the type changes from one line to the
                 // next.
-                TypeTiersEnum dernierTypeTiers = TypeTiersEnum.Client;
+                TypeTiersEnum dernierTypeTiers = TypeTiersEnum.Cli;
 
                 while (reader.Read())
                 {
@@ -229,7 +229,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                             ConnecteurRules.GenererIdentifiantRapportTiers(tiersConnecteur),
                             nomFichierCSV,
                             true,
-                            tiersConnecteur.TypeTiers == TypeTiersEnum.Client ? TypeDonneesSynchroConnecteurEnum.Client : TypeDonneesSynchroConnecteurEnum.Fournisseur,
+                            tiersConnecteur.TypeTiers == TypeTiersEnum.Cli ? TypeDonneesSynchroConnecteurEnum.Client : TypeDonneesSynchroConnecteurEnum.Fournisseur,
                             new List<string> { ApplicationResources.Instance.GetString(BusinessErrorResCommon.ErreursImport.CodeFamilleCorrespondACodeTiers, codeFamille) });
 
                         ConnecteurRules.AlimenterDictionnaireRapportsSynchroConnecteur(dicoRapportErreur, rapportSynchroConnecteur);
@@ -294,13 +294,13 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 TiersAImporter tiersAImporter = null;
 
                 // Récupère le type de tiers à importer
-                if (resultatControler.Value == TypeTiersEnum.Client)
+                if (resultatControler.Value == TypeTiersEnum.Cli)
                 {
                     // The free-zone ColumnDest objects are the same instances added to
                     // moteurImport.ListColumnDest. Toggling NePasPrendreEnCompte here changes what
                     // the engine maps for this line and for every following line until the type
                     // changes again.
-                    if (dernierTypeTiers == TypeTiersEnum.Fournisseur)
+                    if (dernierTypeTiers == TypeTiersEnum.Four)
                     {
                         infosTiers.ListeColumnZoneLibreClient.ForEach(x => x.NePasPrendreEnCompte = false);
                         infosTiers.ListeColumnZoneLibreFourn.ForEach(x => x.NePasPrendreEnCompte = true);
@@ -311,16 +311,16 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                         infosTiers.ImportTiersDonneesAnnexes,
                         moteurImport,
                         paysAppli,
-                        TypeTiersEnum.Client,
+                        TypeTiersEnum.Cli,
                         infosTiers.FournisseurDonnees,
                         numLigne);
-                    dernierTypeTiers = TypeTiersEnum.Client;
+                    dernierTypeTiers = TypeTiersEnum.Cli;
                 }
-                else if (resultatControler.Value == TypeTiersEnum.Fournisseur && possedeModuleAchatActif)  // Import du fournisseur si le module achat est actif
+                else if (resultatControler.Value == TypeTiersEnum.Four && possedeModuleAchatActif)  // Import du fournisseur si le module achat est actif
                 {
                     // This mirrors the client branch. Supplier columns are switched on and client
                     // columns switched off only on a Client to Fournisseur transition.
-                    if (dernierTypeTiers == TypeTiersEnum.Client)
+                    if (dernierTypeTiers == TypeTiersEnum.Cli)
                     {
                         infosTiers.ListeColumnZoneLibreFourn.ForEach(x => x.NePasPrendreEnCompte = false);
                         infosTiers.ListeColumnZoneLibreClient.ForEach(x => x.NePasPrendreEnCompte = true);
@@ -331,10 +331,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                         infosTiers.ImportTiersDonneesAnnexes,
                         moteurImport,
                         paysAppli,
-                        TypeTiersEnum.Fournisseur,
+                        TypeTiersEnum.Four,
                         infosTiers.FournisseurDonnees,
                         numLigne);
-                    dernierTypeTiers = TypeTiersEnum.Fournisseur;
+                    dernierTypeTiers = TypeTiersEnum.Four;
                 }
 
                 if (tiersAImporter != null)
@@ -422,7 +422,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
                     List<string> listeLibelleErreur = new List<string> { erreurImport.LibelleErreur };
 
-                    RapportSynchroConnecteur rapportSynchroConnecteur = ConnecteurRules.CreerRapportSynchroConnecteur(erreurImport.Code, nomFichier, estEnErreur, typeTiers == TypeTiersEnum.Fournisseur ? TypeDonneesSynchroConnecteurEnum.Fournisseur : TypeDonneesSynchroConnecteurEnum.Client, listeLibelleErreur);
+                    RapportSynchroConnecteur rapportSynchroConnecteur = ConnecteurRules.CreerRapportSynchroConnecteur(erreurImport.Code, nomFichier, estEnErreur, typeTiers == TypeTiersEnum.Four ? TypeDonneesSynchroConnecteurEnum.Fournisseur : TypeDonneesSynchroConnecteurEnum.Client, listeLibelleErreur);
 
                     ConnecteurRules.AlimenterDictionnaireRapportsSynchroConnecteur(dicoRapportErreur, rapportSynchroConnecteur);
                 }
@@ -523,7 +523,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// <param name="moteurImport">Le moteur d'import</param>
         private static void AlimenterMoteurImportTiers(ImportDonneesManager moteurImport)
         {
-            moteurImport.TypeImport = ImportCst.TypeChoixImport.Tiers;
+            moteurImport.TypeImport = ImportCst.TypeChoixImport.ImportStandardTiers;
             moteurImport.SeparerNomPrenom = false;
             moteurImport.SeparerTitre = false;
             // Each contact occupies 17 columns. Contacts are named by a two-digit suffix, from
@@ -680,11 +680,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             {
                 if (string.Equals(valeurFichier, "C", StringComparison.OrdinalIgnoreCase))
                 {
-                    result.Value = TypeTiersEnum.Client;
+                    result.Value = TypeTiersEnum.Cli;
                 }
                 else if (string.Equals(valeurFichier, "F", StringComparison.OrdinalIgnoreCase))
                 {
-                    result.Value = TypeTiersEnum.Fournisseur;
+                    result.Value = TypeTiersEnum.Four;
                 }
                 else
                 {
@@ -701,11 +701,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                     // Only a family that is for suppliers and not for clients gives Fournisseur. A
                     // family marked for both gives Client, as does an unknown or empty family
                     // code.
-                    result.Value = familleTiers.FamilleFournisseur && !familleTiers.FamilleClient ? TypeTiersEnum.Fournisseur : TypeTiersEnum.Client;
+                    result.Value = familleTiers.FamilleFournisseur && !familleTiers.FamilleClient ? TypeTiersEnum.Four : TypeTiersEnum.Cli;
                 }
                 else
                 {
-                    result.Value = TypeTiersEnum.Client;
+                    result.Value = TypeTiersEnum.Cli;
                 }
             }
 
@@ -726,26 +726,26 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             // Lists and texts take 90 characters, numbers 29 and dates 10. The last constructor
             // argument is the rank used for zone matching further down.
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreListe01, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 1, TypeChampEnum.Lst));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreListe02, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 2, TypeChampEnum.Lst));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreListe03, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 3, TypeChampEnum.Lst));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreListe04, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 4, TypeChampEnum.Lst));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreListe05, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 5, TypeChampEnum.Lst));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreListe06, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 6, TypeChampEnum.Lst));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreAlpha01, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 1, TypeChampEnum.Alpha));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreAlpha02, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 2, TypeChampEnum.Alpha));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreAlpha03, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 3, TypeChampEnum.Alpha));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreAlpha04, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 4, TypeChampEnum.Alpha));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreNum01, 29, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 1, TypeChampEnum.Num));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreNum02, 29, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 2, TypeChampEnum.Num));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreNum03, 29, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 3, TypeChampEnum.Num));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreNum04, 29, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 4, TypeChampEnum.Num));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreDate01, 10, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 1, TypeChampEnum.Date));
-            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreDate02, 10, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 2, TypeChampEnum.Date));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreListe01, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 1, TypeChampEnum.ZoneLibreListe));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreListe02, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 2, TypeChampEnum.ZoneLibreListe));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreListe03, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 3, TypeChampEnum.ZoneLibreListe));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreListe04, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 4, TypeChampEnum.ZoneLibreListe));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreListe05, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 5, TypeChampEnum.ZoneLibreListe));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreListe06, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 6, TypeChampEnum.ZoneLibreListe));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreAlpha01, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 1, TypeChampEnum.ZoneLibreAlphanumerique));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreAlpha02, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 2, TypeChampEnum.ZoneLibreAlphanumerique));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreAlpha03, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 3, TypeChampEnum.ZoneLibreAlphanumerique));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreAlpha04, 90, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 4, TypeChampEnum.ZoneLibreAlphanumerique));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreNum01, 29, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 1, TypeChampEnum.ZoneLibreNumerique));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreNum02, 29, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 2, TypeChampEnum.ZoneLibreNumerique));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreNum03, 29, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 3, TypeChampEnum.ZoneLibreNumerique));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreNum04, 29, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 4, TypeChampEnum.ZoneLibreNumerique));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreDate01, 10, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 1, TypeChampEnum.ZoneLibreDate));
+            nouvelleListeZoneLibre.Add(new ColumnDest(ConnecteurCst.NomColonneTiers.ZLibreDate02, 10, string.Empty, string.Empty, CommonCst.ImportTiers.InfosAjoutees, 2, TypeChampEnum.ZoneLibreDate));
 
             foreach (ColumnDest columnDest in nouvelleListeZoneLibre)
             {
-                if (typeTiers == TypeTiersEnum.Fournisseur)
+                if (typeTiers == TypeTiersEnum.Four)
                 {
                     // Supplier columns start disabled, so the first line read is mapped with
                     // client columns only.
@@ -767,17 +767,17 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 TypeZoneLibreTiersEnum typeZoneLibre = default(TypeZoneLibreTiersEnum);
                 switch (columnDest.TypeChamp)
                 {
-                    case TypeChampEnum.Lst:
+                    case TypeChampEnum.ZoneLibreListe:
                         typeZoneLibre = TypeZoneLibreTiersEnum.Liste;
                         break;
-                    case TypeChampEnum.Date:
-                        typeZoneLibre = TypeZoneLibreTiersEnum.DateHeure;
+                    case TypeChampEnum.ZoneLibreDate:
+                        typeZoneLibre = TypeZoneLibreTiersEnum.Date;
                         break;
-                    case TypeChampEnum.Alpha:
-                        typeZoneLibre = TypeZoneLibreTiersEnum.Texte;
+                    case TypeChampEnum.ZoneLibreAlphanumerique:
+                        typeZoneLibre = TypeZoneLibreTiersEnum.Alpha;
                         break;
-                    case TypeChampEnum.Num:
-                        typeZoneLibre = TypeZoneLibreTiersEnum.Numerique;
+                    case TypeChampEnum.ZoneLibreNumerique:
+                        typeZoneLibre = TypeZoneLibreTiersEnum.Num;
                         break;
                 }
 
@@ -785,7 +785,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
                 IEnumerable<TiersZoneLibre> listeTiersZoneLibreClientOuFourn;
 
-                if (typeTiers == TypeTiersEnum.Client)
+                if (typeTiers == TypeTiersEnum.Cli)
                 {
                     listeTiersZoneLibreClientOuFourn = importTiersDonneesAnnexes.DicoZoneLibreClientParCode.Values.Where(zl => zl.TypeZoneLibre == typeZoneLibre).OrderBy(zl => zl.Ordre);
                 }
@@ -1062,7 +1062,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 {
                     // On conserve le type de dénomination du tiers à importer
                     TypeDenomination typeDenomination = tiersAImporter.TypeDenomination;
-                    ClientFournisseurRules.InitialiserAvecFamille(tiersSaisie, resFamilleTiers.Value, TypeTiersEnum.Client, dataProvider.DonnerRepresentant);
+                    ClientFournisseurRules.InitialiserAvecFamille(tiersSaisie, resFamilleTiers.Value, TypeTiersEnum.Cli, dataProvider.DonnerRepresentant);
                     tiersSaisie.FamilleTiersId = tiersAImporter.FamilleTiersId;
                     tiersAImporter.TypeDenomination = typeDenomination;
                 }
@@ -1073,7 +1073,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             if (GuidHelper.IsNullOrEmpty(tiersSaisie.FamilleTiersId) && familleTiersDefaut != null)
             {
                 TypeDenomination typeDenomination = tiersAImporter.TypeDenomination;
-                ClientFournisseurRules.InitialiserTiers(tiersAImporter, typeConnecteur, tiersSaisie, familleTiersDefaut, TypeTiersEnum.Client, dataProvider.DonnerRepresentant);
+                ClientFournisseurRules.InitialiserTiers(tiersAImporter, typeConnecteur, tiersSaisie, familleTiersDefaut, TypeTiersEnum.Cli, dataProvider.DonnerRepresentant);
                 tiersSaisie.FamilleTiersId = familleTiersDefaut.Id;
                 tiersAImporter.TypeDenomination = typeDenomination;
             }
@@ -1227,13 +1227,13 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                                 case TypeZoneLibreTiersEnum.Liste:
                                     valeurZoneLibreTiers.ValeurListeId = DonnerValeurOuDefaut(valeurZoneLibreTiersAImporter.ValeurListeId, valeurZoneLibreTiers.ValeurListeId);
                                     break;
-                                case TypeZoneLibreTiersEnum.Texte:
+                                case TypeZoneLibreTiersEnum.Alpha:
                                     valeurZoneLibreTiers.ValeurTexte = DonnerValeurOuDefaut(valeurZoneLibreTiersAImporter.ValeurTexte, valeurZoneLibreTiers.ValeurTexte);
                                     break;
-                                case TypeZoneLibreTiersEnum.Numerique:
+                                case TypeZoneLibreTiersEnum.Num:
                                     valeurZoneLibreTiers.ValeurNumerique = DonnerValeurOuDefaut(valeurZoneLibreTiersAImporter.ValeurNumerique, valeurZoneLibreTiers.ValeurNumerique);
                                     break;
-                                case TypeZoneLibreTiersEnum.DateHeure:
+                                case TypeZoneLibreTiersEnum.Date:
                                     valeurZoneLibreTiers.ValeurDate = DonnerValeurOuDefaut(valeurZoneLibreTiersAImporter.ValeurDate, valeurZoneLibreTiers.ValeurDate);
                                     break;
                             }

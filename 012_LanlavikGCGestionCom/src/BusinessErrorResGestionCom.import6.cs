@@ -1,0 +1,13 @@
+// GC's own resource keys (Lanlavik GC) of the ChorusPro web-service errors, named by part 013's ChorusProWebServiceRules;
+// no file shows the keys: they follow the class and member names.
+namespace Lanlavik.GC.GestionCom
+{
+    public static partial class BusinessErrorResGestionCom
+    {
+        public static class ChorusProWebService
+        {
+            public static readonly string ErreurInterneServeur = "GestionCom.ChorusProWebService.ErreurInterneServeur";
+            public static readonly string ErreurGeneriqueWebService = "GestionCom.ChorusProWebService.ErreurGeneriqueWebService";
+        }
+    }
+}
