@@ -176,6 +176,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// Pour ZNum4 (de l'article).
         /// </summary>
         [EnumValueDescription("ZNum4", "ZNUM4")]
-        ZNum4 = 0x08000000
+        ZNum4 = 0x08000000,
+        // Named by the connector rules (part 013); no file shows their codes.
+        [EnumValueDescription("TauxTVA", "TauxTVA")] TauxTVA = 0x10000000,
+        [EnumValueDescription("PrixVenteTTC", "PrixVenteTTC")] PrixVenteTTC = 0x20000000,
+        [EnumValueDescription("PrixExportConnecteur", "PrixExportConnecteur")] PrixExportConnecteur = 0x40000000
     }
 }

@@ -135,6 +135,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// </summary>
         [EnumValueDescription("DateAjout", "DTAJT")]
         DateAjout = 0x100000,
-        
+        // Named by the connector rules (part 013); no file shows its code.
+        [EnumValueDescription("Id", "Id")] Id = 0x200000
     }
 }

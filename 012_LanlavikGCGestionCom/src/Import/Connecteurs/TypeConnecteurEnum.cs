@@ -56,6 +56,14 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// </summary>
         [EnumMember]
         [EnumValueDescription("AUTRE", "AUTRE")]
-        Autre
+        Autre,
+        // Named by the connector rules (part 013); no file shows their codes.
+        [EnumMember] [EnumValueDescription("Isaweb", "Isaweb")] Isaweb,
+        [EnumMember] [EnumValueDescription("Pgi", "Pgi")] Pgi,
+        [EnumMember] [EnumValueDescription("SageWinCashCasino", "SageWinCashCasino")] SageWinCashCasino,
+        [EnumMember] [EnumValueDescription("SageCiel", "SageCiel")] SageCiel,
+        [EnumMember] [EnumValueDescription("SageAO", "SageAO")] SageAO,
+        [EnumMember] [EnumValueDescription("Hub", "Hub")] Hub,
+        [EnumMember] [EnumValueDescription("Consult", "Consult")] Consult
     }
 }

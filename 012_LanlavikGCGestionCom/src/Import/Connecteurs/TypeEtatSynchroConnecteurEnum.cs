@@ -20,6 +20,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// </summary>
         [EnumMember]
         [EnumValueDescription("ATRAI", "ATRAI")]
-        ErreurATraiter
+        ErreurATraiter,
+        // Named by the connector rules (part 013); no file shows its code.
+        [EnumMember] [EnumValueDescription("Inconnu", "Inconnu")] Inconnu
     }
 }

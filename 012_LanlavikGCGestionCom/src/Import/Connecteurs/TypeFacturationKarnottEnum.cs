@@ -32,6 +32,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// </summary>
         [EnumMember]
         [EnumValueDescription("UNIT", "UNIT")]
-        Unitaire
+        Unitaire,
+        // Named by the connector rules (part 013); no file shows their codes.
+        [EnumMember] [EnumValueDescription("Automatique", "Automatique")] Automatique,
+        [EnumMember] [EnumValueDescription("Prestation", "Prestation")] Prestation
     }
 }

@@ -18,5 +18,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// </summary>
         [EnumValueDescription("AOuvertureAppli", "OUVER")]
         OuvertureApplication = 1,
+        // Named by the connector rules (part 013); no file shows its code.
+        [EnumValueDescription("Complete", "Complete")] Complete
     }
 }

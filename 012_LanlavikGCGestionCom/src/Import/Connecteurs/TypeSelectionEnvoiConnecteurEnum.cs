@@ -22,5 +22,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [EnumMember]
         [EnumValueDescription("EXPOR", "EXPOR")]
         Export,
+        // Named by the connector rules (part 013); no file shows its code.
+        [EnumMember] [EnumValueDescription("Selection", "Selection")] Selection
     }
 }

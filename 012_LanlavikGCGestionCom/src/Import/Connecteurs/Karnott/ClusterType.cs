@@ -19,6 +19,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.Karnott
         /// <summary>
         /// NotKnown also has no EnumMember, so it is not part of the data contract either.
         /// </summary>
-        NotKnown
+        NotKnown,
+        // Named by the connector rules (part 013); no file shows its code.
+        [EnumMember(Value = "Customer")] Customer
     }
 }

@@ -18,6 +18,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.Karnott
         Time,
         [EnumMember(Value = "UNIT")]
         Unit,
-        NotKnown
+        NotKnown,
+        // Named by the connector rules (part 013); no file shows their codes.
+        [EnumMember(Value = "Automatic")] Automatic,
+        [EnumMember(Value = "Service")] Service
     }
 }

@@ -37,11 +37,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             {
                 switch (selectionArticles.Value)
                 {
-                    case TypeSelectionEnvoiConnecteurEnum.Neant:
+                    case TypeSelectionEnvoiConnecteurEnum.Aucun:
                         libelleArticles = EnumHelper.GetResourceString(selectionArticles);
                         break;
 
-                    case TypeSelectionEnvoiConnecteurEnum.FiltrePerso:
+                    case TypeSelectionEnvoiConnecteurEnum.Filtre:
                         // With a custom filter but no filter code, the article label stays empty.
                         if (codeFiltre != null)
                         {
@@ -82,13 +82,13 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             {
                 switch (selectionEnvoi.Value)
                 {
-                    case TypeSelectionEnvoiConnecteurEnum.Neant:
+                    case TypeSelectionEnvoiConnecteurEnum.Aucun:
                         libelleClient = EnumHelper.GetResourceString(selectionEnvoi);
                         break;
 
                     // Unlike articles, a null filter code still lets the contacts suffix be
                     // appended.
-                    case TypeSelectionEnvoiConnecteurEnum.FiltrePerso:
+                    case TypeSelectionEnvoiConnecteurEnum.Filtre:
                         if (codeFiltre != null)
                         {
                             libelleClient = EnumHelper.GetResourceString(selectionEnvoi);
@@ -198,10 +198,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             // Any unknown step falls back to the base setup step.
             switch (etapeCreation)
             {
-                case EtapeCreationConnecteurEnum.ParametrageBase: return EtapeFilArianeEnum.ConnecteurParametrerBase;
-                case EtapeCreationConnecteurEnum.ParametrageEnvois: return EtapeFilArianeEnum.ConnecteurParametrerEnvois;
-                case EtapeCreationConnecteurEnum.ParametrageReceptions: return EtapeFilArianeEnum.ConnecteurParametrerReceptions;
-                default: return EtapeFilArianeEnum.ConnecteurParametrerBase;
+                case EtapeCreationConnecteurEnum.ParamBase: return EtapeFilArianeEnum.Etape1;
+                case EtapeCreationConnecteurEnum.ParamEnvois: return EtapeFilArianeEnum.Etape2;
+                case EtapeCreationConnecteurEnum.ParamReceptions: return EtapeFilArianeEnum.Etape3;
+                default: return EtapeFilArianeEnum.Etape1;
             }
         }
 
@@ -330,11 +330,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             {
                 case TypeConnecteurEnum.Prestashop:
                 case TypeConnecteurEnum.Isaweb:
-                    modeCommunication = ModeCommunicationConnecteurEnum.Web;
+                    modeCommunication = ModeCommunicationConnecteurEnum.WebService;
                     break;
 
                 default:
-                    modeCommunication = ModeCommunicationConnecteurEnum.Fichier;
+                    modeCommunication = ModeCommunicationConnecteurEnum.Csv;
                     break;
             }
 
@@ -414,15 +414,15 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             // Only the step being displayed is checked, so errors in other steps never block the
             // current one. Any other step value returns an empty result.
-            if (etapeCreation == EtapeCreationConnecteurEnum.ParametrageBase)
+            if (etapeCreation == EtapeCreationConnecteurEnum.ParamBase)
             {
                 br.Merge(ControlerParamBase(connecteurAControler, estTestConnexionReussi));
             }
-            else if (etapeCreation == EtapeCreationConnecteurEnum.ParametrageEnvois)
+            else if (etapeCreation == EtapeCreationConnecteurEnum.ParamEnvois)
             {
                 br.Merge(ControlerParamEnvois(connecteurAControler, listZoneLibre));
             }
-            else if (etapeCreation == EtapeCreationConnecteurEnum.ParametrageReceptions)
+            else if (etapeCreation == EtapeCreationConnecteurEnum.ParamReceptions)
             {
                 br.Merge(ControlerParamReceptions(connecteurAControler, estAchatActif, familleClientACompteCentralisateur, familleFourACompteCentralisateur, possedeModuleConnecteurClient, possedeModuleBonLivraisonOuCommande));
             }
@@ -750,7 +750,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                         AjoutZonesLibresDate(zoneLibre, listCorrespondance);
                         break;
 
-                    case TypeZoneLibreArticleEnum.Texte:
+                    case TypeZoneLibreArticleEnum.Alpha:
                         AjoutZonesLibresTexte(zoneLibre, listCorrespondance);
                         break;
 
@@ -768,11 +768,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             // chosen. Only orders 1 to 4 are handled, and any other order is ignored.
             if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Liste && zoneLibre.Ordre == 1)
             {
-                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste1))
+                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe1))
                 {
                     listCorrespondance.Add(new CorrespondanceProprieteArticleConnecteur()
                     {
-                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZoneLibre_Liste1,
+                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZListe1,
                         ProprieteArticleExterneConnecteur = null,
                         EstSelectionnee = true
                     });
@@ -781,11 +781,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             
             if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Liste && zoneLibre.Ordre == 2)
             {
-                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste2))
+                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe2))
                 {
                     listCorrespondance.Add(new CorrespondanceProprieteArticleConnecteur()
                     {
-                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZoneLibre_Liste2,
+                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZListe2,
                         ProprieteArticleExterneConnecteur = null,
                         EstSelectionnee = true
                     });
@@ -794,11 +794,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             
             if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Liste && zoneLibre.Ordre == 3)
             {
-                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste3))
+                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe3))
                 {
                     listCorrespondance.Add(new CorrespondanceProprieteArticleConnecteur()
                     {
-                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZoneLibre_Liste3,
+                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZListe3,
                         ProprieteArticleExterneConnecteur = null,
                         EstSelectionnee = true
                     });
@@ -807,11 +807,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             
             if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Liste && zoneLibre.Ordre == 4)
             {
-                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste4))
+                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe4))
                 {
                     listCorrespondance.Add(new CorrespondanceProprieteArticleConnecteur()
                     {
-                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZoneLibre_Liste4,
+                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZListe4,
                         ProprieteArticleExterneConnecteur = null,
                         EstSelectionnee = true
                     });
@@ -824,11 +824,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             // Only two date free fields exist, so orders above 2 add nothing.
             if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Date && zoneLibre.Ordre == 1)
             {
-                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Date1))
+                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZDate1))
                 {
                     listCorrespondance.Add(new CorrespondanceProprieteArticleConnecteur()
                     {
-                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZoneLibre_Date1,
+                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZDate1,
                         ProprieteArticleExterneConnecteur = null,
                         EstSelectionnee = true
                     });
@@ -837,11 +837,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Date && zoneLibre.Ordre == 2)
             {
-                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Date2))
+                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZDate2))
                 {
                     listCorrespondance.Add(new CorrespondanceProprieteArticleConnecteur()
                     {
-                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZoneLibre_Date2,
+                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZDate2,
                         ProprieteArticleExterneConnecteur = null,
                         EstSelectionnee = true
                     });
@@ -851,52 +851,52 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
         private static void AjoutZonesLibresTexte(ArticleZoneLibre zoneLibre, List<CorrespondanceProprieteArticleConnecteur> listCorrespondance)
         {
-            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && zoneLibre.Ordre == 1)
+            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && zoneLibre.Ordre == 1)
             {
-                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha1))
+                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha1))
                 {
                     listCorrespondance.Add(new CorrespondanceProprieteArticleConnecteur()
                     {
-                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZoneLibre_Alpha1,
+                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZAlpha1,
                         ProprieteArticleExterneConnecteur = null,
                         EstSelectionnee = true
                     });
                 }
             }
 
-            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && zoneLibre.Ordre == 2)
+            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && zoneLibre.Ordre == 2)
             {
-                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha2))
+                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha2))
                 {
                     listCorrespondance.Add(new CorrespondanceProprieteArticleConnecteur()
                     {
-                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZoneLibre_Alpha2,
+                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZAlpha2,
                         ProprieteArticleExterneConnecteur = null,
                         EstSelectionnee = true
                     });
                 }
             }
 
-            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && zoneLibre.Ordre == 3)
+            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && zoneLibre.Ordre == 3)
             {
-                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha3))
+                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha3))
                 {
                     listCorrespondance.Add(new CorrespondanceProprieteArticleConnecteur()
                     {
-                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZoneLibre_Alpha3,
+                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZAlpha3,
                         ProprieteArticleExterneConnecteur = null,
                         EstSelectionnee = true
                     });
                 }
             }
 
-            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && zoneLibre.Ordre == 4)
+            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && zoneLibre.Ordre == 4)
             {
-                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha4))
+                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha4))
                 {
                     listCorrespondance.Add(new CorrespondanceProprieteArticleConnecteur()
                     {
-                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZoneLibre_Alpha4,
+                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZAlpha4,
                         ProprieteArticleExterneConnecteur = null,
                         EstSelectionnee = true
                     });
@@ -908,11 +908,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         {
             if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && zoneLibre.Ordre == 1)
             {
-                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num1))
+                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum1))
                 {
                     listCorrespondance.Add(new CorrespondanceProprieteArticleConnecteur()
                     {
-                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZoneLibre_Num1,
+                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZNum1,
                         ProprieteArticleExterneConnecteur = null,
                         EstSelectionnee = true
                     });
@@ -921,11 +921,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && zoneLibre.Ordre == 2)
             {
-                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num2))
+                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum2))
                 {
                     listCorrespondance.Add(new CorrespondanceProprieteArticleConnecteur()
                     {
-                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZoneLibre_Num2,
+                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZNum2,
                         ProprieteArticleExterneConnecteur = null,
                         EstSelectionnee = true
                     });
@@ -934,11 +934,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && zoneLibre.Ordre == 3)
             {
-                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num3))
+                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum3))
                 {
                     listCorrespondance.Add(new CorrespondanceProprieteArticleConnecteur()
                     {
-                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZoneLibre_Num3,
+                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZNum3,
                         ProprieteArticleExterneConnecteur = null,
                         EstSelectionnee = true
                     });
@@ -947,11 +947,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && zoneLibre.Ordre == 4)
             {
-                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num4))
+                if (!listCorrespondance.Exists(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum4))
                 {
                     listCorrespondance.Add(new CorrespondanceProprieteArticleConnecteur()
                     {
-                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZoneLibre_Num4,
+                        ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.ZNum4,
                         ProprieteArticleExterneConnecteur = null,
                         EstSelectionnee = true
                     });
@@ -992,26 +992,26 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             switch (cor.ProprieteArticleConnecteur)
             {
-                case ProprieteArticleConnecteurEnum.ZoneLibre_Alpha1:
-                    if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && x.Ordre == 1) == null)
+                case ProprieteArticleConnecteurEnum.ZAlpha1:
+                    if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && x.Ordre == 1) == null)
                     {
                         listCorrespondanceASupprimer.Add(cor);
                     }
                     break;
-                case ProprieteArticleConnecteurEnum.ZoneLibre_Alpha2:
-                    if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && x.Ordre == 2) == null)
+                case ProprieteArticleConnecteurEnum.ZAlpha2:
+                    if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && x.Ordre == 2) == null)
                     {
                         listCorrespondanceASupprimer.Add(cor);
                     }
                     break;
-                case ProprieteArticleConnecteurEnum.ZoneLibre_Alpha3:
-                    if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && x.Ordre == 3) == null)
+                case ProprieteArticleConnecteurEnum.ZAlpha3:
+                    if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && x.Ordre == 3) == null)
                     {
                         listCorrespondanceASupprimer.Add(cor);
                     }
                     break;
-                case ProprieteArticleConnecteurEnum.ZoneLibre_Alpha4:
-                    if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && x.Ordre == 4) == null)
+                case ProprieteArticleConnecteurEnum.ZAlpha4:
+                    if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && x.Ordre == 4) == null)
                     {
                         listCorrespondanceASupprimer.Add(cor);
                     }
@@ -1027,25 +1027,25 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             switch (cor.ProprieteArticleConnecteur)
             {
-                case ProprieteArticleConnecteurEnum.ZoneLibre_Liste1:
+                case ProprieteArticleConnecteurEnum.ZListe1:
                     if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Liste && x.Ordre == 1) == null)
                     {
                         listCorrespondanceASupprimer.Add(cor);
                     }
                     break;
-                case ProprieteArticleConnecteurEnum.ZoneLibre_Liste2:
+                case ProprieteArticleConnecteurEnum.ZListe2:
                     if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Liste && x.Ordre == 2) == null)
                     {
                         listCorrespondanceASupprimer.Add(cor);
                     }
                     break;
-                case ProprieteArticleConnecteurEnum.ZoneLibre_Liste3:
+                case ProprieteArticleConnecteurEnum.ZListe3:
                     if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Liste && x.Ordre == 3) == null)
                     {
                         listCorrespondanceASupprimer.Add(cor);
                     }
                     break;
-                case ProprieteArticleConnecteurEnum.ZoneLibre_Liste4:
+                case ProprieteArticleConnecteurEnum.ZListe4:
                     if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Liste && x.Ordre == 4) == null)
                     {
                         listCorrespondanceASupprimer.Add(cor);
@@ -1062,13 +1062,13 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             switch (cor.ProprieteArticleConnecteur)
             {
-                case ProprieteArticleConnecteurEnum.ZoneLibre_Date1:
+                case ProprieteArticleConnecteurEnum.ZDate1:
                     if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Date && x.Ordre == 1) == null)
                     {
                         listCorrespondanceASupprimer.Add(cor);
                     }
                     break;
-                case ProprieteArticleConnecteurEnum.ZoneLibre_Date2:
+                case ProprieteArticleConnecteurEnum.ZDate2:
                     if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Date && x.Ordre == 2) == null)
                     {
                         listCorrespondanceASupprimer.Add(cor);
@@ -1085,25 +1085,25 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             switch (cor.ProprieteArticleConnecteur)
             {
-                case ProprieteArticleConnecteurEnum.ZoneLibre_Num1:
+                case ProprieteArticleConnecteurEnum.ZNum1:
                     if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && x.Ordre == 1) == null)
                     {
                         listCorrespondanceASupprimer.Add(cor);
                     }
                     break;
-                case ProprieteArticleConnecteurEnum.ZoneLibre_Num2:
+                case ProprieteArticleConnecteurEnum.ZNum2:
                     if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && x.Ordre == 2) == null)
                     {
                         listCorrespondanceASupprimer.Add(cor);
                     }
                     break;
-                case ProprieteArticleConnecteurEnum.ZoneLibre_Num3:
+                case ProprieteArticleConnecteurEnum.ZNum3:
                     if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && x.Ordre == 3) == null)
                     {
                         listCorrespondanceASupprimer.Add(cor);
                     }
                     break;
-                case ProprieteArticleConnecteurEnum.ZoneLibre_Num4:
+                case ProprieteArticleConnecteurEnum.ZNum4:
                     if (listeZonesLibres.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && x.Ordre == 4) == null)
                     {
                         listCorrespondanceASupprimer.Add(cor);
@@ -1118,20 +1118,20 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         {
             bool estUneZoneLibre = false;
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha1
-                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha2
-                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha3
-                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha4
-                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Date1
-                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Date2
-                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste1
-                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste2
-                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste3
-                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste4
-                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num1
-                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num2
-                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num3
-                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num4)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha1
+                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha2
+                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha3
+                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha4
+                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZDate1
+                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZDate2
+                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe1
+                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe2
+                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe3
+                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe4
+                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum1
+                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum2
+                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum3
+                || cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum4)
             {
                 estUneZoneLibre = true;
             }
@@ -1168,32 +1168,32 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             // When no mapping of that kind exists, Find returns null and Remove(null) simply
             // returns false, so this is harmless on an incomplete list. Only the first mapping of
             // each kind is removed.
-            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste1));
-            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste2));
-            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste3));
-            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste4));
+            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe1));
+            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe2));
+            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe3));
+            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe4));
         }
 
         private static void SupprimerToutesZonesLibresDate(List<CorrespondanceProprieteArticleConnecteur> listCorrespondance)
         {
-            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Date1));
-            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Date2));
+            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZDate1));
+            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZDate2));
         }
 
         private static void SupprimerToutesZonesLibrestexte(List<CorrespondanceProprieteArticleConnecteur> listCorrespondance)
         {
-            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha1));
-            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha2));
-            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha3));
-            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha4));
+            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha1));
+            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha2));
+            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha3));
+            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha4));
         }
 
         private static void SupprimerToutesZonesLibresNum(List<CorrespondanceProprieteArticleConnecteur> listCorrespondance)
         {
-            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num1));
-            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num2));
-            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num3));
-            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num4));
+            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum1));
+            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum2));
+            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum3));
+            listCorrespondance.Remove(listCorrespondance.Find(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum4));
         }
 
         /// <summary>
@@ -1417,7 +1417,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             var homonymie = new TiersHomonymeConnecteur
             {
                 EstHomonymieComplete = homonyme,
-                Tiers = new Tiers.Tiers { Code = tiersCorrespondant.Code, Id = tiersCorrespondant.TiersIdMaj },
+                Tiers = new GestionCom.Tiers.Tiers { Code = tiersCorrespondant.Code, Id = tiersCorrespondant.TiersIdMaj },
                 Prenom = tiersCorrespondant.Prenom,
                 Nom = tiersCorrespondant.Nom,
                 CodePostal = tiersCorrespondant.CodePostal,
@@ -1856,7 +1856,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             // The requirements depend on the communication mode, not on the type. Web mode needs
             // the site address and key, and file mode needs both paths. A connector without a mode
             // gets neither check.
-            if (connecteurAControler.ModeCommunication == ModeCommunicationConnecteurEnum.Web)
+            if (connecteurAControler.ModeCommunication == ModeCommunicationConnecteurEnum.WebService)
             {
                 if (StringHelperGc.IsNullOrEmptyWithTrim(connecteurAControler.AdresseSiteWeb))
                 {
@@ -1869,7 +1869,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 }
             }
 
-            if (connecteurAControler.ModeCommunication == ModeCommunicationConnecteurEnum.Fichier)
+            if (connecteurAControler.ModeCommunication == ModeCommunicationConnecteurEnum.Csv)
             {
                 if (StringHelperGc.IsNullOrEmptyWithTrim(connecteurAControler.CheminExport))
                 {
@@ -1895,13 +1895,13 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             // A depot is only needed when articles are sent. For Prestashop it is only required
             // when the stock quantity mapping is selected. Every other connector type always
             // requires it.
-            if (connecteurAControler.ParamEnvoiArticles.SelectionArticles != TypeSelectionEnvoiConnecteurEnum.Neant)
+            if (connecteurAControler.ParamEnvoiArticles.SelectionArticles != TypeSelectionEnvoiConnecteurEnum.Aucun)
             {
                 if (connecteurAControler.ParamEnvoiArticles.DepotId == null)
                 {
                     if (connecteurAControler.TypeConnecteur == TypeConnecteurEnum.Prestashop)
                     {
-                        CorrespondanceProprieteArticleConnecteur qte = connecteurAControler.ParamEnvoiArticles.CorrespondancesProprietesArticleConnecteur.FirstOrDefault(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.QuantiteStock);
+                        CorrespondanceProprieteArticleConnecteur qte = connecteurAControler.ParamEnvoiArticles.CorrespondancesProprietesArticleConnecteur.FirstOrDefault(x => x.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.QtStock);
                         if (qte != null && qte.EstSelectionnee)
                         {
                             br.AddError(() => connecteurAControler.ParamEnvoiArticles.DepotId, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.DepotObligatoire);
@@ -1921,7 +1921,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         {
             BusinessResult br = new BusinessResult();
 
-            if (connecteurAControler.ParamEnvoiArticles.SelectionArticles == TypeSelectionEnvoiConnecteurEnum.FiltrePerso
+            if (connecteurAControler.ParamEnvoiArticles.SelectionArticles == TypeSelectionEnvoiConnecteurEnum.Filtre
                 && StringHelperGc.IsNullOrEmptyWithTrim(connecteurAControler.ParamEnvoiArticles.CodeFiltre))
             {
                 br.AddError(() => connecteurAControler.ParamEnvoiArticles.CodeFiltre, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.FiltrePersoArticleObligatoire);
@@ -1930,7 +1930,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             // A client filter is never required for Prestashop, even when a custom filter is
             // selected.
             if (connecteurAControler.TypeConnecteur != TypeConnecteurEnum.Prestashop
-                && connecteurAControler.ParamEnvoiClients.SelectionClient == TypeSelectionEnvoiConnecteurEnum.FiltrePerso
+                && connecteurAControler.ParamEnvoiClients.SelectionClient == TypeSelectionEnvoiConnecteurEnum.Filtre
                 && GuidHelper.IsNullOrEmpty(connecteurAControler.ParamEnvoiClients.IdFiltre))
             {
                 br.AddError(() => connecteurAControler.ParamEnvoiClients.IdFiltre, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.FiltrePersoClientObligatoire);
@@ -1953,7 +1953,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             // mapping of a listed property that still has no external property produces an error.
             if (connecteurAControler.TypeConnecteur == TypeConnecteurEnum.Prestashop
                 && connecteurAControler.ParamEnvoiArticles != null
-                && connecteurAControler.ParamEnvoiArticles.SelectionArticles != TypeSelectionEnvoiConnecteurEnum.Neant)
+                && connecteurAControler.ParamEnvoiArticles.SelectionArticles != TypeSelectionEnvoiConnecteurEnum.Aucun)
             {
                 foreach (CorrespondanceProprieteArticleConnecteur cor in connecteurAControler.ParamEnvoiArticles.CorrespondancesProprietesArticleConnecteur)
                 {
@@ -1987,10 +1987,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                     br.AddError(BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, EnumHelper.GetResourceString(ProprieteArticleExterneConnecteurEnum.Id));
                 }
 
-                CorrespondanceProprieteArticleConnecteur nmae = connecteurAControler.ParamEnvoiArticles.CorrespondancesProprietesArticleConnecteur.FirstOrDefault(x => x.ProprieteArticleExterneConnecteur == ProprieteArticleExterneConnecteurEnum.Name);
+                CorrespondanceProprieteArticleConnecteur nmae = connecteurAControler.ParamEnvoiArticles.CorrespondancesProprietesArticleConnecteur.FirstOrDefault(x => x.ProprieteArticleExterneConnecteur == ProprieteArticleExterneConnecteurEnum.Nom);
                 if (nmae == null || !nmae.EstSelectionnee)
                 {
-                    br.AddError(BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, EnumHelper.GetResourceString(ProprieteArticleExterneConnecteurEnum.Name));
+                    br.AddError(BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, EnumHelper.GetResourceString(ProprieteArticleExterneConnecteurEnum.Nom));
                 }
             }
 
@@ -2001,7 +2001,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         {
             BusinessResult br = new BusinessResult();
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.PrixVenteHT)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.PrixHt)
             {
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, EnumHelper.GetResourceString(cor.ProprieteArticleConnecteur));
             }
@@ -2021,12 +2021,12 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, EnumHelper.GetResourceString(cor.ProprieteArticleConnecteur));
             }
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.LibelleFamille)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.Famille)
             {
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, EnumHelper.GetResourceString(cor.ProprieteArticleConnecteur));
             }
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.QuantiteStock)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.QtStock)
             {
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, EnumHelper.GetResourceString(cor.ProprieteArticleConnecteur));
             }
@@ -2043,12 +2043,12 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         {
             BusinessResult br = new BusinessResult();
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.Description)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.DescriptionCourte)
             {
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, EnumHelper.GetResourceString(cor.ProprieteArticleConnecteur));
             }
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.DescriptionDetaillee)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.DescriptionLongue)
             {
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, EnumHelper.GetResourceString(cor.ProprieteArticleConnecteur));
             }
@@ -2060,12 +2060,12 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         {
             BusinessResult br = new BusinessResult();
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.LibCourt)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.DesignationCourte)
             {
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, EnumHelper.GetResourceString(cor.ProprieteArticleConnecteur));
             }
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.LibLong)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.DesignationLongue)
             {
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, EnumHelper.GetResourceString(cor.ProprieteArticleConnecteur));
             }
@@ -2077,7 +2077,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         {
             BusinessResult br = new BusinessResult();
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.Code)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.CodeArticle)
             {
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, EnumHelper.GetResourceString(cor.ProprieteArticleConnecteur));
             }
@@ -2101,9 +2101,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             // When the free field no longer exists, the error is raised with an empty label.
             string nomLibelle = string.Empty;
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha1)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha1)
             {
-                ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && x.Ordre == 1);
+                ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && x.Ordre == 1);
                 
                 if (zoneLibre != null)
                 {
@@ -2113,9 +2113,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, nomLibelle);
             }
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha2)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha2)
             {
-                ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && x.Ordre == 2);
+                ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && x.Ordre == 2);
                 
                 if (zoneLibre != null)
                 {
@@ -2125,9 +2125,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, nomLibelle);
             }
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha3)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha3)
             {
-                ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && x.Ordre == 3);
+                ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && x.Ordre == 3);
                 
                 if (zoneLibre != null)
                 {
@@ -2137,9 +2137,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, nomLibelle);
             }
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Alpha4)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZAlpha4)
             {
-                ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && x.Ordre == 4);
+                ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && x.Ordre == 4);
                 
                 if (zoneLibre != null)
                 {
@@ -2158,7 +2158,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             string nomLibelle = string.Empty;
             
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Date1)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZDate1)
             {
                 ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Date && x.Ordre == 1);
                 
@@ -2170,7 +2170,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, nomLibelle);
             }
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Date2)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZDate2)
             {
                 ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Date && x.Ordre == 2);
                 
@@ -2191,7 +2191,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             string nomLibelle = string.Empty;
             
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste1)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe1)
             {
                 ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Liste && x.Ordre == 1);
                 
@@ -2203,7 +2203,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, nomLibelle);
             }
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste2)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe2)
             {
                 ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Liste && x.Ordre == 2);
                 
@@ -2215,7 +2215,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, nomLibelle);
             }
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste3)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe3)
             {
                 ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Liste && x.Ordre == 3);
                 
@@ -2227,7 +2227,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, nomLibelle);
             }
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Liste4)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZListe4)
             {
                 ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Liste && x.Ordre == 4);
                 
@@ -2248,7 +2248,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             string nomLibelle = string.Empty;
             
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num1)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum1)
             {
                 ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && x.Ordre == 1);
                 
@@ -2260,7 +2260,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, nomLibelle);
             }
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num2)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum2)
             {
                 ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && x.Ordre == 2);
                 
@@ -2272,7 +2272,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, nomLibelle);
             }
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num3)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum3)
             {
                 ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && x.Ordre == 3);
                 
@@ -2284,7 +2284,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 br.AddError(() => cor.ProprieteArticleExterneConnecteur, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.ProprietePrestashopObligatoire, nomLibelle);
             }
 
-            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZoneLibre_Num4)
+            if (cor.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.ZNum4)
             {
                 ArticleZoneLibre zoneLibre = listeZoneLibre.FirstOrDefault(x => x.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && x.Ordre == 4);
                 
@@ -2341,7 +2341,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 br.AddError(() => connecteurAControler.ParamReceptionTiers.FamilleClientId, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.Connecteur.FamilleClientObligatoire);
             }
 
-            if (estAchatActif && connecteurAControler.ModeCommunication == ModeCommunicationConnecteurEnum.Fichier)
+            if (estAchatActif && connecteurAControler.ModeCommunication == ModeCommunicationConnecteurEnum.Csv)
             {
                 if (GuidHelper.IsNullOrEmpty(connecteurAControler.ParamReceptionTiers.FamilleFournisseurId))
                 {

@@ -62,7 +62,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
                     break;
 
-                case TypeDenomination.Morale:
+                case TypeDenomination.Entreprise:
                     titreId = clientSaisie.Entreprise.Description.Titre;
                     nom = clientSaisie.Entreprise.Description.Nom;
                     adresse = clientSaisie.Entreprise.Description.AdresseSiegeSocial;
@@ -72,7 +72,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                     siren = clientSaisie.Entreprise.Siren;
                     break;
 
-                case TypeDenomination.Sigle:
+                case TypeDenomination.Societe:
                     titreId = clientSaisie.Entreprise.Description.Titre;
                     nom = clientSaisie.Entreprise.Description.Denomination;
                     adresse = clientSaisie.Entreprise.Description.AdresseSiegeSocial;
@@ -243,12 +243,12 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                         e.BillingMethod = EquipmentBillingType.Automatic;
                         break;
 
-                    case TypeFacturationKarnottEnum.UniteStockage:
-                        e.BillingMethod = EquipmentBillingType.Storage;
+                    case TypeFacturationKarnottEnum.Unitaire:
+                        e.BillingMethod = EquipmentBillingType.Unit;
                         break;
 
-                    case TypeFacturationKarnottEnum.Heure:
-                        e.BillingMethod = EquipmentBillingType.Hour;
+                    case TypeFacturationKarnottEnum.Temps:
+                        e.BillingMethod = EquipmentBillingType.Time;
                         break;
 
                     case TypeFacturationKarnottEnum.Prestation:
@@ -336,7 +336,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 // 2. Il faut le rechercher : 
                 if (brProduit.Value.UniteVenteCode.IsNullOrEmpty())
                 {
-                    item.TypeFacturationKarnott = TypeFacturationKarnottEnum.UniteStockage;
+                    item.TypeFacturationKarnott = TypeFacturationKarnottEnum.Unitaire;
                     continue;
                 }
 
@@ -362,12 +362,12 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
                     case "H":
                         {
-                            item.TypeFacturationKarnott = TypeFacturationKarnottEnum.Heure;
+                            item.TypeFacturationKarnott = TypeFacturationKarnottEnum.Temps;
                             continue;
                         }
                 }
 
-                item.TypeFacturationKarnott = TypeFacturationKarnottEnum.UniteStockage;
+                item.TypeFacturationKarnott = TypeFacturationKarnottEnum.Unitaire;
 
             }
 
@@ -407,7 +407,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             // UniteStockage is the fallback for any EquipmentBillingType value the switch does not
             // list.
-            TypeFacturationKarnottEnum resultat = TypeFacturationKarnottEnum.UniteStockage;
+            TypeFacturationKarnottEnum resultat = TypeFacturationKarnottEnum.Unitaire;
 
 
             switch (equipmentBilling)
@@ -416,11 +416,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                     resultat = TypeFacturationKarnottEnum.Automatique;
                     break;
 
-                case EquipmentBillingType.Storage:
-                    resultat = TypeFacturationKarnottEnum.UniteStockage;
+                case EquipmentBillingType.Unit:
+                    resultat = TypeFacturationKarnottEnum.Unitaire;
                     break;
-                case EquipmentBillingType.Hour:
-                    resultat = TypeFacturationKarnottEnum.Heure;
+                case EquipmentBillingType.Time:
+                    resultat = TypeFacturationKarnottEnum.Temps;
                     break;
                 case EquipmentBillingType.Service:
                     resultat = TypeFacturationKarnottEnum.Prestation;

@@ -754,7 +754,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             listeCorrespondances.Add(new CorrespondanceProprieteArticleConnecteur
             {
                 ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.LibelleCourt,
-                ProprieteArticleExterneConnecteur = ProprieteArticleExterneConnecteurEnum.Name,
+                ProprieteArticleExterneConnecteur = ProprieteArticleExterneConnecteurEnum.Nom,
                 EstSelectionnee = true
             });
 
@@ -767,21 +767,21 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             listeCorrespondances.Add(new CorrespondanceProprieteArticleConnecteur
             {
-                ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.Description,
+                ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.DescriptionCourte,
                 ProprieteArticleExterneConnecteur = null,
                 EstSelectionnee = false
             });
 
             listeCorrespondances.Add(new CorrespondanceProprieteArticleConnecteur
             {
-                ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.DescriptionDetaillee,
+                ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.DescriptionLongue,
                 ProprieteArticleExterneConnecteur = ProprieteArticleExterneConnecteurEnum.Description,
                 EstSelectionnee = true
             });
 
             listeCorrespondances.Add(new CorrespondanceProprieteArticleConnecteur
             {
-                ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.LibelleFamille,
+                ProprieteArticleConnecteur = ProprieteArticleConnecteurEnum.Famille,
                 ProprieteArticleExterneConnecteur = null,
                 EstSelectionnee = false
             });
@@ -836,7 +836,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                     // Other orders add nothing.
                     switch (zoneLibre.TypeZoneLibre)
                     {
-                        case TypeZoneLibreArticleEnum.Texte:
+                        case TypeZoneLibreArticleEnum.Alpha:
                             listeCorrespondances.AddRange(InitialiserZonesLibresTexte(zoneLibre));
                             break;
                         case TypeZoneLibreArticleEnum.Date:
@@ -845,7 +845,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                         case TypeZoneLibreArticleEnum.Liste:
                             listeCorrespondances.AddRange(InitialiserZonesLibresListe(zoneLibre));
                             break;
-                        case TypeZoneLibreArticleEnum.Numerique:
+                        case TypeZoneLibreArticleEnum.Num:
                             listeCorrespondances.AddRange(InitialiserZonesLibresNumerique(zoneLibre));
                             break;
                     }
@@ -948,7 +948,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         {
             List<CorrespondanceProprieteArticleConnecteur> listeCorrespondances = new List<CorrespondanceProprieteArticleConnecteur>();
 
-            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && zoneLibre.Ordre == 1)
+            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && zoneLibre.Ordre == 1)
             {
                 listeCorrespondances.Add(new CorrespondanceProprieteArticleConnecteur
                 {
@@ -958,7 +958,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 });
             }
 
-            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && zoneLibre.Ordre == 2)
+            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && zoneLibre.Ordre == 2)
             {
                 listeCorrespondances.Add(new CorrespondanceProprieteArticleConnecteur
                 {
@@ -968,7 +968,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 });
             }
 
-            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && zoneLibre.Ordre == 3)
+            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && zoneLibre.Ordre == 3)
             {
                 listeCorrespondances.Add(new CorrespondanceProprieteArticleConnecteur
                 {
@@ -978,7 +978,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 });
             }
 
-            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Texte && zoneLibre.Ordre == 4)
+            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Alpha && zoneLibre.Ordre == 4)
             {
                 listeCorrespondances.Add(new CorrespondanceProprieteArticleConnecteur
                 {
@@ -1000,7 +1000,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         {
             List<CorrespondanceProprieteArticleConnecteur> listeCorrespondances = new List<CorrespondanceProprieteArticleConnecteur>();
 
-            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Numerique && zoneLibre.Ordre == 1)
+            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && zoneLibre.Ordre == 1)
             {
                 listeCorrespondances.Add(new CorrespondanceProprieteArticleConnecteur
                 {
@@ -1010,7 +1010,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 });
             }
 
-            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Numerique && zoneLibre.Ordre == 2)
+            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && zoneLibre.Ordre == 2)
             {
                 listeCorrespondances.Add(new CorrespondanceProprieteArticleConnecteur
                 {
@@ -1020,7 +1020,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 });
             }
 
-            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Numerique && zoneLibre.Ordre == 3)
+            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && zoneLibre.Ordre == 3)
             {
                 listeCorrespondances.Add(new CorrespondanceProprieteArticleConnecteur
                 {
@@ -1030,7 +1030,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 });
             }
 
-            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Numerique && zoneLibre.Ordre == 4)
+            if (zoneLibre.TypeZoneLibre == TypeZoneLibreArticleEnum.Num && zoneLibre.Ordre == 4)
             {
                 listeCorrespondances.Add(new CorrespondanceProprieteArticleConnecteur
                 {
@@ -1366,10 +1366,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                     case ProprieteArticleConnecteurEnum.CodeCourt:
                         produitPretashop = AlimenterProprieteProduitPrestashop(correspondance.ProprieteArticleExterneConnecteur.Value, produitPretashop, produitConnecteur.CodeCourt, langagePrestashopId);
                         break;
-                    case ProprieteArticleConnecteurEnum.Description:
+                    case ProprieteArticleConnecteurEnum.DescriptionCourte:
                         produitPretashop = AlimenterProprieteProduitPrestashop(correspondance.ProprieteArticleExterneConnecteur.Value, produitPretashop, produitConnecteur.Description, langagePrestashopId);
                         break;
-                    case ProprieteArticleConnecteurEnum.DescriptionDetaillee:
+                    case ProprieteArticleConnecteurEnum.DescriptionLongue:
                         produitPretashop = AlimenterProprieteProduitPrestashop(correspondance.ProprieteArticleExterneConnecteur.Value, produitPretashop, produitConnecteur.DescriptionDetaillee, langagePrestashopId);
                         break;
                     case ProprieteArticleConnecteurEnum.LibelleCourt:
@@ -1378,7 +1378,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                     case ProprieteArticleConnecteurEnum.LibelleLong:
                         produitPretashop = AlimenterProprieteProduitPrestashop(correspondance.ProprieteArticleExterneConnecteur.Value, produitPretashop, produitConnecteur.LibelleLong, langagePrestashopId);
                         break;
-                    case ProprieteArticleConnecteurEnum.LibelleFamille:
+                    case ProprieteArticleConnecteurEnum.Famille:
                         produitPretashop = AlimenterProprieteProduitPrestashop(correspondance.ProprieteArticleExterneConnecteur.Value, produitPretashop, produitConnecteur.LibelleFamille, langagePrestashopId);
                         break;
                     case ProprieteArticleConnecteurEnum.Image:
@@ -1463,7 +1463,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                     produitPretashop.Reference = proprieteProduit;
                     break;
 
-                case ProprieteArticleExterneConnecteurEnum.Name:
+                case ProprieteArticleExterneConnecteurEnum.Nom:
                     produitPretashop.ListeNoms.Add(
                                                    new LangagePrestashop
                                                    {
