@@ -28,7 +28,7 @@ namespace Lanlavik.GC.GestionCom.Import
     /// <summary>
     ///     Service pour importer des tiers
     /// </summary>
-    public class ImportTiersService : ServiceBase, IImportTiersService
+    public class ImportTiersService : ServiceModel.ServiceBase, IImportTiersService
     {
         /// <summary>
         /// Sauver les données annexes d'import : le zone libre du paramétrage avec les droits, la famille du tiers, le titre du tiers et la table annexe commission

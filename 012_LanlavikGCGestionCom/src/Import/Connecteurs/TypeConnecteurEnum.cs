@@ -64,6 +64,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [EnumMember] [EnumValueDescription("SageCiel", "SageCiel")] SageCiel,
         [EnumMember] [EnumValueDescription("SageAO", "SageAO")] SageAO,
         [EnumMember] [EnumValueDescription("Hub", "Hub")] Hub,
-        [EnumMember] [EnumValueDescription("Consult", "Consult")] Consult
+        [EnumMember] [EnumValueDescription("Consult", "Consult")] Consult,
+        // Named by the connectors' data access (part 014); no file shows their codes.
+        [EnumMember] [EnumValueDescription("Import", "Import")] Import,
+        [EnumMember] [EnumValueDescription("Ecommerce", "Ecommerce")] Ecommerce,
+        [EnumMember] [EnumValueDescription("Marketplace", "Marketplace")] Marketplace
     }
 }

@@ -25,6 +25,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // No file shows this member's code: its name stands for it.
         [EnumMember]
         [EnumValueDescription("File", "File")]
-        File
+        File,
+
+        // Named by the connectors' data access (part 014); no file shows its code.
+        [EnumMember]
+        [EnumValueDescription("Aucune", "Aucune")]
+        Aucune
     }
 }

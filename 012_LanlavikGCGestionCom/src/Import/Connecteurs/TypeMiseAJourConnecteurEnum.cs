@@ -19,6 +19,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [EnumValueDescription("AOuvertureAppli", "OUVER")]
         OuvertureApplication = 1,
         // Named by the connector rules (part 013); no file shows its code.
-        [EnumValueDescription("Complete", "Complete")] Complete
+        [EnumValueDescription("Complete", "Complete")] Complete,
+        // Named by the connectors' data access (part 014); no file shows its code.
+        [EnumValueDescription("EnsembleConnecteurs", "EnsembleConnecteurs")] EnsembleConnecteurs
     }
 }

@@ -351,7 +351,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 }
 
                 // Only unit type "SU" maps to Automatique and "H" to Heure. Every other type falls
-                // through to UniteStockage. Prestation is never chosen by this method.
+                // through to Unitaire. Prestation is never chosen by this method.
                 switch (br5.Value.TypeUnite)
                 {
                     case "SU":
@@ -393,7 +393,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 // Informations a recuperer de Karnott
                 correspondanceProduit.TailleKarnott = equipment.Width;
                 correspondanceProduit.EquipementModeleIdKarnott = equipment.EquipmentModelId;
-                // Billing values the switch below does not list come back as UniteStockage.
+                // Billing values the switch below does not list come back as Unitaire.
                 correspondanceProduit.TypeFacturationKarnott = EquipmentBillingTypeVersTypeFacturationKarnott(equipment.BillingMethod);
 
             }
@@ -405,7 +405,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         public static TypeFacturationKarnottEnum EquipmentBillingTypeVersTypeFacturationKarnott(EquipmentBillingType equipmentBilling)
         {
 
-            // UniteStockage is the fallback for any EquipmentBillingType value the switch does not
+            // Unitaire is the fallback for any EquipmentBillingType value the switch does not
             // list.
             TypeFacturationKarnottEnum resultat = TypeFacturationKarnottEnum.Unitaire;
 

@@ -205,7 +205,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.DAL
                 {
                     cmd.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
                     cmd.SetParam("CONNECTEURID", filtre.ConnecteurId);
-                    if (filtre.TypeSelectionArticle == TypeSelectionEnvoiConnecteurEnum.SélectionArticle)
+                    if (filtre.TypeSelectionArticle == TypeSelectionEnvoiConnecteurEnum.Selection)
                     {
                         // The table-valued parameter is bound only in article-selection mode. The
                         // query text built by

@@ -535,7 +535,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.DAL
             connecteur.TypeConnecteur = EnumHelper.GetValueOfEnum<TypeConnecteurEnum>(DataReaderHelper.GetStringValue(reader, "TypeConnecteurId"));
 
             // Valeurs complémentaires dépendantes de certains type de mode de communication
-            if (connecteur.ModeCommunication == ModeCommunicationConnecteurEnum.Web)
+            if (connecteur.ModeCommunication == ModeCommunicationConnecteurEnum.WebService)
             {
                 connecteur.AdresseSiteWeb = DataReaderHelper.GetStringValue(reader, "AdresseSiteWeb");
                 connecteur.Cle = DataReaderHelper.GetStringValue(reader, "Cle");

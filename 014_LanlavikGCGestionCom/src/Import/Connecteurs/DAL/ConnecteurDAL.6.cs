@@ -62,16 +62,16 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.DAL
             {
                 if (connecteur.TypeConnecteur == TypeConnecteurEnum.Ecommerce)
                 {
-                    connecteur.ParamReceptionDocuments.TypeDocumentGenere = Documents.DocumentCst.TypeDocumentEnum.BonCommandeClient;
+                    connecteur.ParamReceptionDocuments.TypeDocumentGenere = Documents.DocumentCst.TypeDocumentEnum.Commande;
                 }
                 else
                 {
-                    connecteur.ParamReceptionDocuments.TypeDocumentGenere = Documents.DocumentCst.TypeDocumentEnum.FactureDirecte;
+                    connecteur.ParamReceptionDocuments.TypeDocumentGenere = Documents.DocumentCst.TypeDocumentEnum.Facture;
                 }
             }
             else
             {
-                connecteur.ParamReceptionDocuments.TypeDocumentGenere = typeDocumentGenere;
+                connecteur.ParamReceptionDocuments.TypeDocumentGenere = typeDocumentGenere.Value;
                 // SiteId, SocieteId and DepotReceptionId are read as non-nullable Guids, so this
                 // branch expects them filled whenever TypeDocument is set; TransporteurId alone
                 // may be null.

@@ -672,7 +672,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.DAL
 				sql.Append(" AND CPC.ConnecteurId = @CONNECTEURID");
 			}
 
-			if (filtre.TypeSelectionArticle == TypeSelectionEnvoiConnecteurEnum.Liste)
+			if (filtre.TypeSelectionArticle == TypeSelectionEnvoiConnecteurEnum.Selection)
 			{
 				// This is used only in list mode. The caller must supply @LISTEPRODUITID as a
 				// table parameter with DomainId and Value columns, and products not in it are
@@ -683,7 +683,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.DAL
 			// The domain, product type and visibility filters apply in every mode. Only the
 			// published-product mode adds the flag below.
 			sql.AppendLine(" WHERE P.DomaineId = @DOMAINEID AND P.TypeProduitId IN ('COM', 'COLCO') AND P.Visibilite = 0");
-			if (filtre.TypeSelectionArticle == TypeSelectionEnvoiConnecteurEnum.ProduitsPublies)
+			if (filtre.TypeSelectionArticle == TypeSelectionEnvoiConnecteurEnum.Export)
 			{
 				sql.AppendLine(" AND P.EstPublieExportConnecteur = 1");
 			}
