@@ -5746,6 +5746,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("BonDeLivraison", "BonDeLivraison")] BonDeLivraison,
             [EnumMember] [EnumValueDescription("FactureOuRepositoireComptable", "FactureOuRepositoireComptable")] FactureOuRepositoireComptable,
             [EnumMember] [EnumValueDescription("Inconnu", "Inconnu")] Inconnu,
+            [EnumMember] [EnumValueDescription("EntreeBlocageP058CoupageOuEntreeBlocageTresorerie", "EntreeBlocageP058CoupageOuEntreeBlocageTresorerie")] EntreeBlocageP058CoupageOuEntreeBlocageTresorerie,
             // No file shows the code of the member below (the clearance DAL of part 014 reads it): its name stands as its code.
             [EnumMember] [EnumValueDescription("BON_DE_SORTIE", "BON_DE_SORTIE")] BON_DE_SORTIE,
         }

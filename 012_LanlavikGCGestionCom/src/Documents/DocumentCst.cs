@@ -458,6 +458,9 @@ namespace Lanlavik.GC.GestionCom.Documents
             TP = 536870912,
             [EnumValueDescription("IE", "IE")]
             IE = 1073741824,
+            // no file shows its code; the last free flag bit
+            [EnumValueDescription("Acompte", "Acompte")]
+            Acompte = int.MinValue,
             // No file shows the codes of the members below (the movement-title DAL of part 014 reads them): their names stand as their codes.
             [EnumValueDescription("Exportation", "Exportation")]
             Exportation,
@@ -523,6 +526,9 @@ namespace Lanlavik.GC.GestionCom.Documents
             Ticket = 0,
             [EnumValueDescription("CLIEN", "CLIEN")]
             CodeClientPassage,
+            // no file shows its code
+            [EnumValueDescription("Detail", "Detail")]
+            Detail
         }
     }
 }
