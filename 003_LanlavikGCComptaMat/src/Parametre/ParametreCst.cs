@@ -5785,7 +5785,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Relogement,
             // Appended: no file shows the code of the member(s) below; the name stands as the code.
             [EnumValueDescription("GestionCommerciale", "GestionCommerciale")]
-            GestionCommerciale
+            GestionCommerciale,
+            // No file shows the code of the member below (the movement-title service of part 014 compares it): its name stands as its code.
+            [EnumValueDescription("RetourRelogement", "RetourRelogement")]
+            RetourRelogement
         }
         #endregion
 

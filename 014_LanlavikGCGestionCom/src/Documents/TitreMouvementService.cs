@@ -602,7 +602,7 @@ namespace Lanlavik.GC.GestionCom.Documents
             DonneesReferenceServices donneesReferenceGammaService = new DonneesReferenceServices();
 
             // 1. TypeTitreMouvement
-            Dictionary<string, string> listeTypeTitreMvt = donneesReferenceGammaService.ChargerListe(Commun.TypeDonneeReference.TypesTitreMouvement, out gestionErreurs);
+            Dictionary<string, string> listeTypeTitreMvt = donneesReferenceGammaService.ChargerListe(Commun.TypeDonneeReference.TypeCirculation, out gestionErreurs);
             // Each reference list is flattened into the same result. CodeTable records which list
             // an entry came from, so consumers can split the merged list again.
             foreach (var titreMvt in listeTypeTitreMvt.Keys)
@@ -610,23 +610,23 @@ namespace Lanlavik.GC.GestionCom.Documents
                 DonneesRefGAMMA donnees = new DonneesRefGAMMA();
                 donnees.Code = titreMvt;
                 donnees.Libelle = listeTypeTitreMvt[titreMvt];
-                donnees.CodeTable = Data.EnumHelper.GetDataValue<Commun.TypeDonneeReference>(Commun.TypeDonneeReference.TypesTitreMouvement);
+                donnees.CodeTable = Data.EnumHelper.GetDataValue<Commun.TypeDonneeReference>(Commun.TypeDonneeReference.TypeCirculation);
                 listeDonneesRefGAMMA.Add(donnees);
             }
 
             // 2. ListeTypeModesTransport
-            Dictionary<string, string> listeModesTransport = donneesReferenceGammaService.ChargerListe(Commun.TypeDonneeReference.ListeTypeModesTransport, out gestionErreurs);
+            Dictionary<string, string> listeModesTransport = donneesReferenceGammaService.ChargerListe(Commun.TypeDonneeReference.ModeTransport, out gestionErreurs);
             foreach (var mode in listeModesTransport.Keys)
             {
                 DonneesRefGAMMA donnees = new DonneesRefGAMMA();
                 donnees.Code = mode;
                 donnees.Libelle = listeModesTransport[mode];
-                donnees.CodeTable = Data.EnumHelper.GetDataValue<Commun.TypeDonneeReference>(Commun.TypeDonneeReference.ListeTypeModesTransport);
+                donnees.CodeTable = Data.EnumHelper.GetDataValue<Commun.TypeDonneeReference>(Commun.TypeDonneeReference.ModeTransport);
                 listeDonneesRefGAMMA.Add(donnees);
             }
 
             // 3. Liste Types P.O Transports
-            Dictionary<string, string> listeTypeTransport = donneesReferenceGammaService.ChargerListe(Commun.TypeDonneeReference.ListeTypesOrganisateursTransports, out gestionErreurs);
+            Dictionary<string, string> listeTypeTransport = donneesReferenceGammaService.ChargerListe(Commun.TypeDonneeReference.TypeOrgaTransport, out gestionErreurs);
             foreach (var typeTransport in listeTypeTransport.Keys)
             {
                 // Only two organiser types are kept: the carrier holding the DA or DAC, and the
@@ -637,13 +637,13 @@ namespace Lanlavik.GC.GestionCom.Documents
                     DonneesRefGAMMA donnees = new DonneesRefGAMMA();
                     donnees.Code = typeTransport;
                     donnees.Libelle = listeTypeTransport[typeTransport];
-                    donnees.CodeTable = Data.EnumHelper.GetDataValue<Commun.TypeDonneeReference>(Commun.TypeDonneeReference.ListeTypesOrganisateursTransports);
+                    donnees.CodeTable = Data.EnumHelper.GetDataValue<Commun.TypeDonneeReference>(Commun.TypeDonneeReference.TypeOrgaTransport);
                     listeDonneesRefGAMMA.Add(donnees);
                 }
             }
 
             // 4. Liste Types P.O Transports DSA
-            Dictionary<string, string> listeTypeTransportDSA = donneesReferenceGammaService.ChargerListe(Commun.TypeDonneeReference.ListeTypesOrganisateursTransportsDSA, out gestionErreurs);
+            Dictionary<string, string> listeTypeTransportDSA = donneesReferenceGammaService.ChargerListe(Commun.TypeDonneeReference.TypeOrgaTransportDSA, out gestionErreurs);
             foreach (var typeTransport in listeTypeTransportDSA.Keys)
             {
                 // For the DSA list, only the carrier holding the DSA and the warehouse keeper or
@@ -654,24 +654,24 @@ namespace Lanlavik.GC.GestionCom.Documents
                     DonneesRefGAMMA donnees = new DonneesRefGAMMA();
                     donnees.Code = typeTransport;
                     donnees.Libelle = listeTypeTransportDSA[typeTransport];
-                    donnees.CodeTable = Data.EnumHelper.GetDataValue<Commun.TypeDonneeReference>(Commun.TypeDonneeReference.ListeTypesOrganisateursTransportsDSA);
+                    donnees.CodeTable = Data.EnumHelper.GetDataValue<Commun.TypeDonneeReference>(Commun.TypeDonneeReference.TypeOrgaTransportDSA);
                     listeDonneesRefGAMMA.Add(donnees);
                 }
             }
 
             // 5. Liste des unités de mesures spécifiques
-            Dictionary<string, string> listeUnitesMesure = donneesReferenceGammaService.ChargerListe(Commun.TypeDonneeReference.ListeUnitesMesureSpecifiques, out gestionErreurs);
+            Dictionary<string, string> listeUnitesMesure = donneesReferenceGammaService.ChargerListe(Commun.TypeDonneeReference.TypeUniteQte, out gestionErreurs);
             foreach (var unites in listeUnitesMesure.Keys)
             {
                 DonneesRefGAMMA donnees = new DonneesRefGAMMA();
                 donnees.Code = unites;
                 donnees.Libelle = listeUnitesMesure[unites];
-                donnees.CodeTable = Data.EnumHelper.GetDataValue<Commun.TypeDonneeReference>(Commun.TypeDonneeReference.ListeUnitesMesureSpecifiques);
+                donnees.CodeTable = Data.EnumHelper.GetDataValue<Commun.TypeDonneeReference>(Commun.TypeDonneeReference.TypeUniteQte);
                 listeDonneesRefGAMMA.Add(donnees);
             }
 
             // 6. Liste des destinations
-            Dictionary<string, string> listeDestinations = donneesReferenceGammaService.ChargerListe(Commun.TypeDonneeReference.ListeDestinations, out gestionErreurs);
+            Dictionary<string, string> listeDestinations = donneesReferenceGammaService.ChargerListe(Commun.TypeDonneeReference.TypeDestination, out gestionErreurs);
             foreach (var destination in listeDestinations.Keys)
             {
                 // Every destination is kept except consumption with duty.
@@ -680,7 +680,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                     DonneesRefGAMMA donnees = new DonneesRefGAMMA();
                     donnees.Code = destination;
                     donnees.Libelle = listeDestinations[destination];
-                    donnees.CodeTable = Data.EnumHelper.GetDataValue<Commun.TypeDonneeReference>(Commun.TypeDonneeReference.ListeDestinations);
+                    donnees.CodeTable = Data.EnumHelper.GetDataValue<Commun.TypeDonneeReference>(Commun.TypeDonneeReference.TypeDestination);
                     listeDonneesRefGAMMA.Add(donnees);
                 }
             }
