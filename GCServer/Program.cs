@@ -130,6 +130,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.ImpressionMisesBtService),
             typeof(GestionCom.Stock.RegCaveParamDomaineService),
             typeof(GestionCom.Stock.StockParamFixeService),
+            typeof(GestionCom.Stock.ImpressionOrdreFabricationService),
             typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
         };
 

@@ -21,6 +21,12 @@ namespace Lanlavik.GC.Common
         Cuve = 2,
         // Appended: no file shows its value (FonteSucreRules reads it); the next power of two.
         GC_COMPTAMAT = 4,
+        // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+        GA,
+        GCApp,
+        Gamma,
+        GestionCommerciale,
+        ReadCuverie,
     }
 
     /// <summary>

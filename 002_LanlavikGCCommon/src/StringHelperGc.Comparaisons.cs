@@ -13,7 +13,7 @@ namespace Lanlavik.GC.Common
         }
 
         /// <summary>Ordinal comparison where null comes before any string (0 when equal).</summary>
-        public static int CompareNullable(string chaine, string autre)
+        public static int CompareNullable(this string chaine, string autre)
         {
             return string.CompareOrdinal(chaine, autre);
         }

@@ -56,7 +56,7 @@ namespace Lanlavik.GC.Common.DAL
         /// <summary>
         /// Paramètres SQL communs à plusieurs tables
         /// </summary>
-        public static class Commun
+        public static partial class Commun
         {
             public static SqlParameter Date
             {

@@ -56,5 +56,7 @@ namespace Lanlavik.GC.Common.SaisiesMetier
          // No file shows the codes of the members below: their names stand as their codes.
          [EnumValueDescriptionAttribute("PoidsVolume", "PoidsVolume")] PoidsVolume,
          [EnumValueDescriptionAttribute("Volume", "Volume")] Volume,
+         // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+         [EnumValueDescription("ProduitAdditionnel", "ProduitAdditionnel")] ProduitAdditionnel,
     };
 }

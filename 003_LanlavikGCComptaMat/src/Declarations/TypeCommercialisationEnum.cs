@@ -52,5 +52,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         [EnumMember] [EnumValueDescription("SortieEnCommercialisable", "SortieEnCommercialisable")] SortieEnCommercialisable,
         [EnumMember] [EnumValueDescription("X20", "X20")] X20,
         [EnumMember] [EnumValueDescription("X20Transffortag", "X20Transffortag")] X20Transffortag,
+        // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+        [EnumValueDescription("Aucune", "Aucune")] Aucune,
+        [EnumValueDescription("DefinitivementNonCommercialisable", "DefinitivementNonCommercialisable")] DefinitivementNonCommercialisable,
+        [EnumValueDescription("TypeCommercialisationConforme", "TypeCommercialisationConforme")] TypeCommercialisationConforme,
+        [EnumValueDescription("TypeCommercialisationMixte", "TypeCommercialisationMixte")] TypeCommercialisationMixte,
+        [EnumValueDescription("TypeCommercialisationNonConforme", "TypeCommercialisationNonConforme")] TypeCommercialisationNonConforme,
     }
 }

@@ -41,5 +41,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         [EnumValueDescription("CubitainerOund30L", "CubitainerOund30L")] CubitainerOund30L,
         [EnumValueDescription("EnCondition", "EnCondition")] EnCondition,
         [EnumValueDescription("LogeAConserver", "LogeAConserver")] LogeAConserver,
+        // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+        [EnumValueDescription("BIB", "BIB")] BIB,
     }
 }

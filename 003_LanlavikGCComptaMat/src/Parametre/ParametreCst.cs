@@ -1736,6 +1736,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Livraison", "Livraison")] Livraison,
             [EnumMember] [EnumValueDescription("MiseEnCave", "MiseEnCave")] MiseEnCave,
             [EnumMember] [EnumValueDescription("PayeAS", "PayeAS")] PayeAS,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("BonLivraison", "BonLivraison")] BonLivraison,
         };
         #endregion
 
@@ -3662,6 +3664,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("TransfertBC", "TransfertBC")] TransfertBC,
             [EnumMember] [EnumValueDescription("TransfertCommAutreVin", "TransfertCommAutreVin")] TransfertCommAutreVin,
             [EnumMember] [EnumValueDescription("TransfertTransporteur", "TransfertTransporteur")] TransfertTransporteur,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("DeclarationEnBtl", "DeclarationEnBtl")] DeclarationEnBtl,
+            [EnumValueDescription("EXPEDITION_BOUTEILLE", "EXPEDITION_BOUTEILLE")] EXPEDITION_BOUTEILLE,
+            [EnumValueDescription("MiseEmboutDeclaree", "MiseEmboutDeclaree")] MiseEmboutDeclaree,
+            [EnumValueDescription("REMISE_BOUTEILLE", "REMISE_BOUTEILLE")] REMISE_BOUTEILLE,
         };
         #endregion
 
@@ -3871,6 +3878,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Veritable", "Veritable")] Veritable,
             [EnumMember] [EnumValueDescription("VinAlcThird", "VinAlcThird")] VinAlcThird,
             [EnumMember] [EnumValueDescription("Vrac", "Vrac")] Vrac,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("FamilleVA", "FamilleVA")] FamilleVA,
+            [EnumValueDescription("ProduitOeno", "ProduitOeno")] ProduitOeno,
         };
         #endregion
 
@@ -4464,6 +4474,18 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("PoudreParLevure", "PoudreParLevure")] PoudreParLevure,
             [EnumMember] [EnumValueDescription("Rebeches", "Rebeches")] Rebeches,
             [EnumMember] [EnumValueDescription("RougeDistillation", "RougeDistillation")] RougeDistillation,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("BourbesContinu", "BourbesContinu")] BourbesContinu,
+            [EnumValueDescription("BvDetails", "BvDetails")] BvDetails,
+            [EnumValueDescription("DraAssemMouv", "DraAssemMouv")] DraAssemMouv,
+            [EnumValueDescription("EauDeVie", "EauDeVie")] EauDeVie,
+            [EnumValueDescription("LiesDuree", "LiesDuree")] LiesDuree,
+            [EnumValueDescription("LiesEnReservoir", "LiesEnReservoir")] LiesEnReservoir,
+            [EnumValueDescription("LiesEnTas", "LiesEnTas")] LiesEnTas,
+            [EnumValueDescription("Melange", "Melange")] Melange,
+            [EnumValueDescription("Souillage", "Souillage")] Souillage,
+            [EnumValueDescription("VolumeRebus", "VolumeRebus")] VolumeRebus,
+            [EnumValueDescription("VolumeRebusMoitie", "VolumeRebusMoitie")] VolumeRebusMoitie,
         }
         #endregion
 
@@ -4808,6 +4830,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("SUCLI", "SUCLI")] SUCLI,
             [EnumMember] [EnumValueDescription("Transferts", "Transferts")] Transferts,
             [EnumMember] [EnumValueDescription("VinAlcoolise", "VinAlcoolise")] VinAlcoolise,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("TENU_A_JOUR", "TENU_A_JOUR")] TENU_A_JOUR,
         }
         #endregion
 
@@ -5023,6 +5047,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("Reception", "Reception")]
             Reception,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("EnregistrementCRM", "EnregistrementCRM")] EnregistrementCRM,
+            [EnumValueDescription("ExportSansPA", "ExportSansPA")] ExportSansPA,
+            [EnumValueDescription("ValidationCRM", "ValidationCRM")] ValidationCRM,
+            [EnumValueDescription("ValidationHorsCRM", "ValidationHorsCRM")] ValidationHorsCRM,
         }
         #endregion
 
@@ -5041,7 +5070,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// Déblocage
             /// </summary>
             [EnumValueDescription("Deblocage", "DEBLO")]
-            Deblocage
+            Deblocage,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("BlocageChai", "BlocageChai")] BlocageChai,
         }
         #endregion
 
@@ -5212,6 +5243,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Bois", "Bois")] Bois,
             [EnumMember] [EnumValueDescription("Perse", "Perse")] Perse,
             [EnumMember] [EnumValueDescription("Vis", "Vis")] Vis,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("Aucun", "Aucun")] Aucun,
+            [EnumValueDescription("Methode", "Methode")] Methode,
+            [EnumValueDescription("Payante", "Payante")] Payante,
         };
         #endregion
 

@@ -457,7 +457,15 @@ namespace Lanlavik.GC.GestionCom.Documents
             [EnumValueDescription("TP", "TP")]
             TP = 536870912,
             [EnumValueDescription("IE", "IE")]
-            IE = 1073741824
+            IE = 1073741824,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("BL", "BL")] BL,
+            [EnumValueDescription("BLCuivre", "BLCuivre")] BLCuivre,
+            [EnumValueDescription("BlAchat", "BlAchat")] BlAchat,
+            [EnumValueDescription("BlAchatAvoir", "BlAchatAvoir")] BlAchatAvoir,
+            [EnumValueDescription("FactureAchatAvoir", "FactureAchatAvoir")] FactureAchatAvoir,
+            [EnumValueDescription("FactureAcompteVente", "FactureAcompteVente")] FactureAcompteVente,
+            [EnumValueDescription("FactureDSE", "FactureDSE")] FactureDSE,
         }
 
 

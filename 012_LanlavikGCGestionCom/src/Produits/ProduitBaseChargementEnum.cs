@@ -113,5 +113,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// </summary>
         [EnumMember]
         InfosDisposCoteInterop = ProduitImage | ProduitDescription | ProduitTarif | ProduitInfosComptables | Lot | ProduitZonesLibres | ProduitComplementIterop,
+        // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+        [EnumMember] Tout,
     }
 }

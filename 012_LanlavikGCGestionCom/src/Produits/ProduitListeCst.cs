@@ -18,7 +18,14 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember]
 			TousLesProduits,
 			[EnumMember]
-			ProduitsEnStock
+			ProduitsEnStock,
+			// No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+			[EnumMember] AvecDepotEtatFiscal,
+			[EnumMember] AvecDepotSocieteEtatFiscal,
+			[EnumMember] ChargementListeProduit,
+			[EnumMember] ChargementListeStock,
+			[EnumMember] Completee,
+			[EnumMember] Simple,
 		}
 		[DataContract]
 		public enum ProduitInfosChargementEnum
@@ -26,7 +33,11 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember]
 			InfoProduitSansStock,
 			[EnumMember]
-			InfosProduitEtStock
+			InfosProduitEtStock,
+			// No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+			[EnumMember] AucunesInfosSuppl,
+			[EnumMember] Etendu,
+			[EnumMember] Identifiant,
 		}
 		[DataContract]
 		public enum ProduitListeVentilation
@@ -35,7 +46,9 @@ namespace Lanlavik.GC.GestionCom.Produits
 			/// Single member, value 0, which is also the default.
 			/// </summary>
 			[EnumMember]
-			DetentionDroitEmplacementEtLotsConfondus
+			DetentionDroitEmplacementEtLotsConfondus,
+			// No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+			[EnumMember] AucuneVentilation,
 		}
 		[DataContract]
 		public enum FiltreConditionnementVrac
@@ -43,7 +56,9 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember]
 			PasDeFiltre,
 			[EnumMember]
-			VracUniquement
+			VracUniquement,
+			// No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+			[EnumMember] AfficherseulementProduitVrac,
 		}
 		[DataContract]
 		public enum ContenantLogeVrac
@@ -51,7 +66,10 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember]
 			Vrac,
 			[EnumMember]
-			Loge
+			Loge,
+			// No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+			[EnumMember] LogeSeulement,
+			[EnumMember] NonLogeSeulement,
 		}
 
 		/// <summary>
@@ -80,6 +98,12 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember] ParPropriete,
 			[EnumMember] SansProduitsUtilises,
 			[EnumMember] Woin,
+			// No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+			[EnumMember] Boissons,
+			[EnumMember] NePasTrierSurLesTypesFamille,
+			[EnumMember] NonBoissons,
+			[EnumMember] VIN,
+			[EnumMember] VinAlcEffervescentAvecAssocie,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -100,6 +124,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 			// No file shows the codes of the members below: their names stand as their codes.
 			[EnumMember] Article,
 			[EnumMember] Conditionnement,
+			// No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+			[EnumMember] Aucun,
 		}
 
 		/// <summary>
@@ -241,6 +267,47 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember] SansProduitsUtilisesNiLiqueurs,
 			[EnumMember] StockConso,
 			[EnumMember] StockVente,
+			// No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+			[EnumMember] BouteilleVin,
+			[EnumMember] CommentaireVente,
+			[EnumMember] CommercialisableFiltre,
+			[EnumMember] CommmercialFiltre,
+			[EnumMember] CompatibleAvecCuve,
+			[EnumMember] CompatibleAvecCuveSansEntretien,
+			[EnumMember] CompatibleAvecProduitVrac,
+			[EnumMember] CuveFiltre,
+			[EnumMember] CuveSansEntretienFiltre,
+			[EnumMember] ExcluLies,
+			[EnumMember] MCR,
+			[EnumMember] PdtArticleCompose,
+			[EnumMember] PdtBlancDeVendangeDouce,
+			[EnumMember] PdtCommentaireLigneEtCommentairePied,
+			[EnumMember] PdtCommercialisable,
+			[EnumMember] PdtCommercialisableSeulement,
+			[EnumMember] PdtDerive,
+			[EnumMember] PdtDeriveAdditionnelMCR,
+			[EnumMember] PdtDeriveAdditionnelSucre,
+			[EnumMember] PdtLiqueurChaptalisation,
+			[EnumMember] PdtLiqueurExpedition,
+			[EnumMember] PdtMCR,
+			[EnumMember] PdtMCRBouillisLie,
+			[EnumMember] PdtMatiereSeche,
+			[EnumMember] PdtMoutBouillis,
+			[EnumMember] PdtMoutSingulierRebeche,
+			[EnumMember] PdtOeno,
+			[EnumMember] ProduitDrive,
+			[EnumMember] ProduitDriveBaseEffervesecent,
+			[EnumMember] ProduitLiees,
+			[EnumMember] ProduitLiquideur,
+			[EnumMember] ProduitLiquideurBlanc,
+			[EnumMember] ProduitLiquideurChampagne,
+			[EnumMember] ProduitPoirees,
+			[EnumMember] ProduitPoireesVinAlcool,
+			[EnumMember] SucreAjoutPasCorrigerAcidite,
+			[EnumMember] TypeProduitMetierSeche,
+			[EnumMember] TypeProduitOeno,
+			[EnumMember] TypeProduitVrac,
+			[EnumMember] VinCommercialisable,
 		}
 	}
 

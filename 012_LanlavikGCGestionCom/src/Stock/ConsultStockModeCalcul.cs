@@ -17,6 +17,15 @@ namespace Lanlavik.GC.GestionCom.Stock
         [EnumValueDescription("ParFiscalisation", "FISCA")]
         ParFiscalisation = 1,
         [EnumValueDescription("ParDetention", "DETEN")]
-        ParDetention = 2
+        ParDetention = 2,
+        // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+        [EnumValueDescription("Acquitte", "Acquitte")] Acquitte,
+        [EnumValueDescription("DetentionDroit", "DetentionDroit")] DetentionDroit,
+        [EnumValueDescription("EnValeur", "EnValeur")] EnValeur,
+        [EnumValueDescription("EtatFiscal", "EtatFiscal")] EtatFiscal,
+        [EnumValueDescription("Fiscal", "Fiscal")] Fiscal,
+        [EnumValueDescription("StandardDetailParColisage", "StandardDetailParColisage")] StandardDetailParColisage,
+        [EnumValueDescription("StandardParColisage", "StandardParColisage")] StandardParColisage,
+        [EnumValueDescription("Stock", "Stock")] Stock,
     }
 }

@@ -69,5 +69,26 @@ namespace Lanlavik.GC.GestionCom.Stock
         Tous,
 
         Unique,
+        // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+        Articles,
+        Condis,
+        MarchandisesFinis,
+        MarchandisesSeches,
+        PdtAdditif,
+        PdtEntretien,
+        PdtMatiereSeche,
+        PdtOeno,
+        PdtPropre,
+        PdtStockInfoStructure,
+        Produit,
+        ProduitChapeau,
+        ProduitFabrique,
+        ProduitNegoce,
+        ProduitOenologiques,
+        ProduitVracNegoce,
+        ProduitsAdditionels,
+        VIN,
+        Vinalc,
+        VinsEtAlcools,
     }
 }

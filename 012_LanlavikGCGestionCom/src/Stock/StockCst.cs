@@ -311,6 +311,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             Retour,
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumValueDescription("TransfertChai", "TransfertChai")] TransfertChai,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("Entree", "Entree")] Entree,
+            [EnumValueDescription("Sortie", "Sortie")] Sortie,
         }
         #endregion AchatAutreArticleTypeAchatEnum
 
@@ -332,7 +335,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             DocAchat = 4,
             // Appended: no file shows its value (ImpressionStockRules reads it); the next flag.
             [EnumMember]
-            AvecTypeChgamtOigCommercialisation = 8
+            AvecTypeChgamtOigCommercialisation = 8,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumMember] AvecSelectionDocAchateHorsRCAAutonome,
+            [EnumMember] AvecSelectionDocVenteHorsRCAAutonome,
+            [EnumMember] AvecSelectionSensMvt,
         }
         #endregion AvecSelectionEnum
 
@@ -382,7 +389,14 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Dèsactivation du stock par cuvée</summary>
             DesactivationStockParCuvee,
             /// <summary>Dèsactivation stock par millesime</summary>
-            DesactivationStockMillesime
+            DesactivationStockMillesime,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            ActivationPMPAAvecValorisationStock,
+            ActivationPMPASansValorisationStock,
+            AnnulationOptionStockPMP,
+            MiseEnPlacePMPStockMagasin,
+            MiseEnPlacePMPStockMethodeFiscale,
+            ValidationOptionStockPMP,
         }
         #endregion ChangementOptionStockEtPMP
 
@@ -411,6 +425,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             Technique,
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumValueDescription("Court", "Court")] Court,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("CodeSeul", "CodeSeul")] CodeSeul,
+            [EnumValueDescription("LibelleCourt", "LibelleCourt")] LibelleCourt,
         }
         #endregion ChoixLibelleEditionEnum
 
@@ -426,7 +443,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Eclussivement des mvts de CRD sortie</summary>
             CRDUniquement,
             /// <summary>Ne contient pas les mvts de CRD sortie</summary>
-            SansCRD
+            SansCRD,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            Enlevement,
+            PlatEtLoge,
+            TotalRegistreCave,
         }
         #endregion ChoixMvtComptaMatEnum
 
@@ -465,7 +486,19 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Consolide sur le critère de lieu physique de stockage</summary>
             Emplacement = 4,
             /// <summary>Consolide sur le critère de société (ie accès au stock par établissement. Redondance avec stock par dépot)</summary>
-            Societe = 1
+            Societe = 1,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            FiltreCondiProduitId,
+            FiltreCuveeId,
+            FiltreDepotId,
+            FiltreDetentionDroitId,
+            FiltreEmplacementId,
+            FiltreEtatFiscalLogeId,
+            FiltreLotId,
+            FiltreMillesimeId,
+            FiltreProduitiId,
+            FiltreSocieteId,
+            FiltreUniteStockId,
         }
         #endregion CritereConsolidationCalculStock
 
@@ -489,6 +522,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             MatiereSeche,
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumValueDescription("Degust", "Degust")] Degust,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("Couvreur", "Couvreur")] Couvreur,
         }
         #endregion DegustFamTypeSortie
 
@@ -503,7 +538,14 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Exclusion</summary>
             Exclure,
             // Appended: no file shows its value (ImpressionStockRules reads it).
-            EditionStandard
+            EditionStandard,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            Aucun,
+            DocVenteHorRCAAutonome,
+            Mouvement,
+            SelectionNon,
+            SelectionOui,
+            Tout,
         }
         #endregion EditionJournalStockAvanceTypeSelection
 
@@ -707,7 +749,20 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>
             /// Réintégration coopérative
             /// </summary>
-            ReintegrationCooperative
+            ReintegrationCooperative,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            AchatCapsules,
+            DeclaRepli,
+            Decondition,
+            Degust,
+            DestructionCapsules,
+            Habill,
+            MvtgpMenu,
+            MvtgpReceptionBRUTDeg,
+            MvtgpentreeBrD,
+            TitreMvt,
+            TravailAFaconReintegration,
+            VenteRegistreCave,
         }
         #endregion
 
@@ -723,7 +778,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Exclusion sauf si mouvements période</summary>
             ExcepteSiMouvementPeriode,
             /// <summary>Exclusion de tous les stocks à 0</summary>
-            Tous
+            Tous,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            Exclure,
+            NeGarderQueLesMouvements,
         }
         #endregion ImpressionStockExclusionStockFinZero
 
@@ -801,7 +859,107 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Le code dépôt</summary>
             [EnumValueDescription("Depot", "DEPOT")]
             [EnumMember]
-            Depot
+            Depot,
+            // No file shows the codes of the members below (the stock printout DALs read them): their names stand as their codes.
+            [EnumValueDescription("ParFam", "ParFam")]
+            [EnumMember]
+            ParFam,
+            [EnumValueDescription("ParVinAlc", "ParVinAlc")]
+            [EnumMember]
+            ParVinAlc,
+            [EnumValueDescription("ParDesignation", "ParDesignation")]
+            [EnumMember]
+            ParDesignation,
+            [EnumValueDescription("ParINAOAppel", "ParINAOAppel")]
+            [EnumMember]
+            ParINAOAppel,
+            [EnumValueDescription("ParINAODenomination", "ParINAODenomination")]
+            [EnumMember]
+            ParINAODenomination,
+            [EnumValueDescription("ParRefArticleCli", "ParRefArticleCli")]
+            [EnumMember]
+            ParRefArticleCli,
+            [EnumValueDescription("ParVolumeProduit", "ParVolumeProduit")]
+            [EnumMember]
+            ParVolumeProduit,
+            [EnumValueDescription("ParCarac1", "ParCarac1")]
+            [EnumMember]
+            ParCarac1,
+            [EnumValueDescription("ParCarac2", "ParCarac2")]
+            [EnumMember]
+            ParCarac2,
+            [EnumValueDescription("ParCarac3", "ParCarac3")]
+            [EnumMember]
+            ParCarac3,
+            [EnumValueDescription("ParCarac4", "ParCarac4")]
+            [EnumMember]
+            ParCarac4,
+            [EnumValueDescription("ParCouleur", "ParCouleur")]
+            [EnumMember]
+            ParCouleur,
+            [EnumValueDescription("ParMillesime", "ParMillesime")]
+            [EnumMember]
+            ParMillesime,
+            [EnumValueDescription("ParCuvee", "ParCuvee")]
+            [EnumMember]
+            ParCuvee,
+            [EnumValueDescription("ParDepotLib", "ParDepotLib")]
+            [EnumMember]
+            ParDepotLib,
+            [EnumValueDescription("Marquage", "Marquage")]
+            [EnumMember]
+            Marquage,
+            [EnumValueDescription("Condi", "Condi")]
+            [EnumMember]
+            Condi,
+            [EnumValueDescription("StockTriProduit", "StockTriProduit")]
+            [EnumMember]
+            StockTriProduit,
+            [EnumValueDescription("StockTriFamillePdt", "StockTriFamillePdt")]
+            [EnumMember]
+            StockTriFamillePdt,
+            [EnumValueDescription("StockTriDepot", "StockTriDepot")]
+            [EnumMember]
+            StockTriDepot,
+            [EnumValueDescription("StockTriMillesime", "StockTriMillesime")]
+            [EnumMember]
+            StockTriMillesime,
+            [EnumValueDescription("StockTriConditionnement", "StockTriConditionnement")]
+            [EnumMember]
+            StockTriConditionnement,
+            [EnumValueDescription("StockTriCuvee", "StockTriCuvee")]
+            [EnumMember]
+            StockTriCuvee,
+            [EnumValueDescription("StockTriVehicule", "StockTriVehicule")]
+            [EnumMember]
+            StockTriVehicule,
+            [EnumValueDescription("StockTriCar1", "StockTriCar1")]
+            [EnumMember]
+            StockTriCar1,
+            [EnumValueDescription("StockTriCar2", "StockTriCar2")]
+            [EnumMember]
+            StockTriCar2,
+            [EnumValueDescription("StockTriCar3", "StockTriCar3")]
+            [EnumMember]
+            StockTriCar3,
+            [EnumValueDescription("StockTriCar4", "StockTriCar4")]
+            [EnumMember]
+            StockTriCar4,
+            [EnumValueDescription("StockTriCar5", "StockTriCar5")]
+            [EnumMember]
+            StockTriCar5,
+            [EnumValueDescription("StockTriCar6", "StockTriCar6")]
+            [EnumMember]
+            StockTriCar6,
+            [EnumValueDescription("StockTriCar7", "StockTriCar7")]
+            [EnumMember]
+            StockTriCar7,
+            [EnumValueDescription("StockTriCar8", "StockTriCar8")]
+            [EnumMember]
+            StockTriCar8,
+            [EnumValueDescription("StockTriCar9", "StockTriCar9")]
+            [EnumMember]
+            StockTriCar9
         }
         #endregion ImpressionStockTriNotionEnum
 
@@ -846,7 +1004,13 @@ namespace Lanlavik.GC.GestionCom.Stock
             Autre,
             /// <summary>Un chateau</summary>
             [EnumValueDescription("Chateau", "CHATE")]
-            Chateau
+            Chateau,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("Declara_viti", "Declara_viti")] Declara_viti,
+            [EnumValueDescription("Destion_lab", "Destion_lab")] Destion_lab,
+            [EnumValueDescription("Devis_command", "Devis_command")] Devis_command,
+            [EnumValueDescription("Mouvement_stock", "Mouvement_stock")] Mouvement_stock,
+            [EnumValueDescription("Vente_tpv", "Vente_tpv")] Vente_tpv,
         }
         #endregion NotionCuveeCode
 
@@ -861,7 +1025,13 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Option stock par cuvée modifiée</summary>
             VinAlcParCuvee,
             /// <summary>Option stock par millesime modifiée</summary>
-            VinAlcParMillesime
+            VinAlcParMillesime,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            Cuvee,
+            EtatFiscal,
+            stockEtatFiscalActivation,
+            stockEtatFiscalAjout,
+            stockEtatFiscalAjoutExterne,
         }
         #endregion OptionStockModifiee
 
@@ -1006,6 +1176,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("MatierePalette", "MatierePalette")] MatierePalette,
             [EnumValueDescription("Vin", "Vin")] Vin,
             [EnumValueDescription("Vinicole", "Vinicole")] Vinicole,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("Capsules", "Capsules")] Capsules,
+            [EnumValueDescription("Sec", "Sec")] Sec,
         }
         #endregion StockTypeArticleEnum
 
@@ -1043,7 +1216,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             VinAlcool,
             /// <summary>Other articles</summary>
             [EnumValueDescription("AutreArt", "AUART")]
-            AutreArticle
+            AutreArticle,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("Vin", "Vin")] Vin,
+            [EnumValueDescription("VinsAlcool", "VinsAlcool")] VinsAlcool,
         }
         #endregion TypeArticleEditionSimplifieeStockEnum
 
@@ -1062,7 +1238,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// Achat exercice
             /// </summary>
             [EnumValueDescription("AchatExercice", "ACHEX")]
-            AchatExercice
+            AchatExercice,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("CalculPMPAMensuel", "CalculPMPAMensuel")] CalculPMPAMensuel,
+            [EnumValueDescription("Moyenne", "Moyenne")] Moyenne,
         }
         #endregion TypeCalcPmpaEnum
 
@@ -1162,6 +1341,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumMember] CommercialisationRCA,
             [EnumMember] MisEnMarche,
             [EnumMember] None,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("Automatique", "Automatique")] Automatique,
+            [EnumValueDescription("NonCom", "NonCom")] NonCom,
         }
         #endregion
 
@@ -1188,7 +1370,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             Millesime,
             /// <summary>Table des revendications</summary>
             [EnumValueDescription("Revendication", "REVEN")]
-            Revendication
+            Revendication,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("Abs", "Abs")] Abs,
+            [EnumValueDescription("Centilisation", "Centilisation")] Centilisation,
+            [EnumValueDescription("Lieu", "Lieu")] Lieu,
         }
         #endregion TypeCorresEnum
 
@@ -1206,6 +1392,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             DetailMvtStock,
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumValueDescription("LignesIntervention", "LignesIntervention")] LignesIntervention,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("EtatDeStock", "EtatDeStock")] EtatDeStock,
         }
         #endregion TypeEditionAvanceeStockEnum
 
@@ -1269,6 +1457,31 @@ namespace Lanlavik.GC.GestionCom.Stock
             JournalValStock,
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumValueDescription("SimplifieLigne", "SimplifieLigne")] SimplifieLigne,
+            [EnumValueDescription("ParArticle", "ParArticle")] ParArticle,
+            [EnumValueDescription("ParDepot", "ParDepot")] ParDepot,
+            [EnumValueDescription("ParEtatFiscal", "ParEtatFiscal")] ParEtatFiscal,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("ActuellementEnStock", "ActuellementEnStock")] ActuellementEnStock,
+            [EnumValueDescription("Capsules", "Capsules")] Capsules,
+            [EnumValueDescription("Comptables", "Comptables")] Comptables,
+            [EnumValueDescription("Contingents", "Contingents")] Contingents,
+            [EnumValueDescription("Depots", "Depots")] Depots,
+            [EnumValueDescription("EditionDetailleeCapsule", "EditionDetailleeCapsule")] EditionDetailleeCapsule,
+            [EnumValueDescription("EditionMouvementsDetailleCapsule", "EditionMouvementsDetailleCapsule")] EditionMouvementsDetailleCapsule,
+            [EnumValueDescription("EditionQuantitativeCapsule", "EditionQuantitativeCapsule")] EditionQuantitativeCapsule,
+            [EnumValueDescription("EditionStockDetailleParSec", "EditionStockDetailleParSec")] EditionStockDetailleParSec,
+            [EnumValueDescription("EtatReserveFiscale", "EtatReserveFiscale")] EtatReserveFiscale,
+            [EnumValueDescription("FicheRepere", "FicheRepere")] FicheRepere,
+            [EnumValueDescription("Fiscalises", "Fiscalises")] Fiscalises,
+            [EnumValueDescription("Inventaire", "Inventaire")] Inventaire,
+            [EnumValueDescription("ParAutresEtats", "ParAutresEtats")] ParAutresEtats,
+            [EnumValueDescription("ParETAT", "ParETAT")] ParETAT,
+            [EnumValueDescription("Recoltes", "Recoltes")] Recoltes,
+            [EnumValueDescription("RegistreDesCaves", "RegistreDesCaves")] RegistreDesCaves,
+            [EnumValueDescription("TenueGlobale", "TenueGlobale")] TenueGlobale,
+            [EnumValueDescription("ValeurMagasin", "ValeurMagasin")] ValeurMagasin,
+            [EnumValueDescription("VueSyntheseMouvements", "VueSyntheseMouvements")] VueSyntheseMouvements,
+            [EnumValueDescription("VueSyntheseMouvementsDetailleCapsule", "VueSyntheseMouvementsDetailleCapsule")] VueSyntheseMouvementsDetailleCapsule,
         }
         #endregion TypeEditionSimplifieeStockEnum
 
@@ -1322,6 +1535,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Estimation", "Estimation")] Estimation,
             [EnumValueDescription("Exceptionnel", "Exceptionnel")] Exceptionnel,
             [EnumValueDescription("Physique", "Physique")] Physique,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("ApresCommercialisation", "ApresCommercialisation")] ApresCommercialisation,
+            [EnumValueDescription("Capsule", "Capsule")] Capsule,
+            [EnumValueDescription("Vin", "Vin")] Vin,
         }
         #endregion TypeInventaireEnum
 
@@ -1457,7 +1674,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("AutreArticle", "AutreArticle")]
             AutreArticle,
             [EnumValueDescription("MemeArticle", "MemeArticle")]
-            MemeArticle
+            MemeArticle,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("VinEnPoids", "VinEnPoids")] VinEnPoids,
         }
         #endregion TypeSortieDeclaRepliEnum
 
@@ -1505,6 +1724,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             SaisiePrixManuelle = 1,
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumValueDescription("MiseEnBouteille", "MiseEnBouteille")] MiseEnBouteille,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("SelonPmpa", "SelonPmpa")] SelonPmpa,
         }
         #endregion TypeValFabricationEnum
 
@@ -1528,6 +1749,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             VolAP,
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumValueDescription("V", "V")] V,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("Litres", "Litres")] Litres,
         }
         #endregion
 
@@ -1582,6 +1805,15 @@ namespace Lanlavik.GC.GestionCom.Stock
             UniteStock,
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumValueDescription("Betteraves", "Betteraves")] Betteraves,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("Convert", "Convert")] Convert,
+            [EnumValueDescription("Degre", "Degre")] Degre,
+            [EnumValueDescription("LitreAlcoolPur", "LitreAlcoolPur")] LitreAlcoolPur,
+            [EnumValueDescription("VolumeAdemiInitialefoisDegre", "VolumeAdemiInitialefoisDegre")] VolumeAdemiInitialefoisDegre,
+            [EnumValueDescription("VolumeAlcoolique", "VolumeAlcoolique")] VolumeAlcoolique,
+            [EnumValueDescription("VolumeEnLitre", "VolumeEnLitre")] VolumeEnLitre,
+            [EnumValueDescription("VolumeEnTonneholecl", "VolumeEnTonneholecl")] VolumeEnTonneholecl,
+            [EnumValueDescription("VolumePropreEnFoisCent", "VolumePropreEnFoisCent")] VolumePropreEnFoisCent,
         }
         #endregion VolAExprimerEnum
     }

@@ -65,7 +65,7 @@ namespace Lanlavik.GC.GestionCom.Stock
     /// Service for stock movement headers and details. Most methods are thin wrappers that give the
     /// caller a fresh BusinessResult.
     /// </summary>
-    public class MvtStockService : ServiceBase, IMvtStockService
+    public class MvtStockService : Lanlavik.ServiceModel.ServiceBase, IMvtStockService
     {
         /// <summary>
         /// Sauvegarde du mouvement de stock.

@@ -17,5 +17,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         AvecListeContenus = 32,
         Tout = InfosPrincipales | InfosMouvementOuIntervention | OperationsAssociees | DetailOperationNumOpe | AvecOperationsAvantEtApresMouvement | AvecListeContenus,
         Origine = 64, // no file shows its value
+        // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+        None,
     }
 }

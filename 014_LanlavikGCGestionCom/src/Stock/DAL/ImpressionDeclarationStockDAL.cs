@@ -46,7 +46,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
     ,id.QuantiteInventaire AS Quantite
     ,id.VolumeInventaire AS Volume
     ,c.Volume AS Centilisation
-    ,CASE WHEN c.EstLoge = 0 THEN '" + EnumHelper.GetDataValue(ParametreCst.TypeContenant.CERCLE) + @"' ELSE '" + EnumHelper.GetDataValue(ParametreCst.TypeContenant.BOUTEILLE) + @"' END AS TypeContenant
+    ,CASE WHEN c.EstLoge = 0 THEN '" + EnumHelper.GetDataValue(ParametreCst.TypeContenant.CERCLE) + @"' ELSE '" + EnumHelper.GetDataValue(ParametreCst.TypeContenant.Bouteille) + @"' END AS TypeContenant
     ,m.Code AS Millesime
     ,l.DtTirage AS DateTirage
     ,l.TypeCommercialisationId
@@ -191,7 +191,7 @@ AND mcm.EstAnnule = 0
 AND mcmd.RegistreId = '" + EnumHelper.GetDataValue(ParametreCst.Registre.TENU_A_JOUR) + @"'
 AND mcmd.EntrFiscId = @ENTRFISCID
 AND mcmd.MvtComptaMatSensId = 'E'
-AND (mcmd.MvtComptaMatNatureId = '" + EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.TIRAGE) + @"'
+AND (mcmd.MvtComptaMatNatureId = '" + EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.Tirage) + @"'
     OR mcmd.MvtComptaMatNatureId = '" + EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.EXPEDITION_BOUTEILLE) + @"'
     OR mcmd.MvtComptaMatNatureId = '" + EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.REMISE_BOUTEILLE) + @"')
 AND mcmd.Dt >= @DTDEBUT AND mcmd.Dt <= @DTFIN
@@ -217,7 +217,7 @@ GROUP BY va.InaoAppellationId,mcmd.TypeContenantId,mcmd.MvtComptaMatNatureId";
 						{
 							int inaoAppellationId = LectureEtConversionDonnees.LitDataReader<int>(res, "InaoAppellationId", 0);
 							string typeContenant = LectureEtConversionDonnees.LitDataReader<string>(res, "TypeContenantId", String.Empty);
-							ParametreCst.MvtComptaMatNature mvtNatureId = LectureEtConversionDonnees.LitDataReaderEnum<ParametreCst.MvtComptaMatNature>(res, "MvtComptaMatNatureId", ParametreCst.MvtComptaMatNature.AUTRE);
+							ParametreCst.MvtComptaMatNature mvtNatureId = LectureEtConversionDonnees.LitDataReaderEnum<ParametreCst.MvtComptaMatNature>(res, "MvtComptaMatNatureId", ParametreCst.MvtComptaMatNature.Autre);
 
 							// A return on base wine goes to the barrel return volume whatever its
 							// container type.
@@ -229,12 +229,12 @@ GROUP BY va.InaoAppellationId,mcmd.TypeContenantId,mcmd.MvtComptaMatNatureId";
 								// same key each replace the other.
 								champsUniques.VolumeRemiseCercle = LectureEtConversionDonnees.LitDataReader<decimal>(res, "Volume", 0);
 							}
-							else if (mvtNatureId == ParametreCst.MvtComptaMatNature.EXPEDITION_BOUTEILLE || mvtNatureId == ParametreCst.MvtComptaMatNature.TIRAGE)
+							else if (mvtNatureId == ParametreCst.MvtComptaMatNature.EXPEDITION_BOUTEILLE || mvtNatureId == ParametreCst.MvtComptaMatNature.Tirage)
 							{
 								// For Champagne only bottle rows count; barrel rows are ignored.
 								if (inaoAppellationId == ParametreCst.InaoAppellation.AOP_CHAMPAGNE)
 								{
-									if (String.Equals(EnumHelper.GetDataValue(ParametreCst.TypeContenant.BOUTEILLE), typeContenant, StringComparison.OrdinalIgnoreCase))
+									if (String.Equals(EnumHelper.GetDataValue(ParametreCst.TypeContenant.Bouteille), typeContenant, StringComparison.OrdinalIgnoreCase))
 									{
 										champsUniques.VolumeReintegrationBtChampagne = LectureEtConversionDonnees.LitDataReader<decimal>(res, "Volume", 0);
 									}
@@ -249,7 +249,7 @@ GROUP BY va.InaoAppellationId,mcmd.TypeContenantId,mcmd.MvtComptaMatNatureId";
 								}
 								else if (inaoAppellationId == ParametreCst.InaoAppellation.AOP_COTEAUX_CHAMPENOIS)
 								{
-									if (String.Equals(EnumHelper.GetDataValue(ParametreCst.TypeContenant.BOUTEILLE), typeContenant, StringComparison.OrdinalIgnoreCase))
+									if (String.Equals(EnumHelper.GetDataValue(ParametreCst.TypeContenant.Bouteille), typeContenant, StringComparison.OrdinalIgnoreCase))
 									{
 										champsUniques.VolumeReintegrationBtCoteaux = LectureEtConversionDonnees.LitDataReader<decimal>(res, "Volume", 0);
 									}

@@ -85,7 +85,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             // An empty, missing or unrecognised stored value is skipped, so the list holds between
             // zero and three criteria and a gap closes up: if criterion 2 is unknown, criterion 3
             // moves to position 2.
-            if (EnumHelper.Parse<StockCst.ImpressionStockTriNotionEnum>(valeur, ref critere))
+            if (EnumHelper.Parse<StockCst.ImpressionStockTriNotionEnum>(valeur, out critere))
             {
                 resultat.Value.Add(critere);
             }

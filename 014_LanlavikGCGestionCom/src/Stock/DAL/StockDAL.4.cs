@@ -136,7 +136,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                     if (exerciceIntervient == null)
                     {
                         businessResult.Violations.Add(BusinessErrorKindsGestionCom.CalculPmpa.ExerciceExistePas,
-                                                      BusinessViolationLevel.ERROR, BusinessErrorResGestionCom.CalculPmpa.ExerciceExistePas,
+                                                      BusinessViolationLevel.Error, BusinessErrorResGestionCom.CalculPmpa.ExerciceExistePas,
                                                       mvtStockDetail.Dt.ToShortDateString());
                         return businessResult;
                     }
