@@ -9,7 +9,7 @@ namespace Lanlavik.GC.Common.DAL
         /// <summary>
         /// Lit la colonne champ, code d'une valeur de T (EnumValueDescription ; T peut être nullable) ; valeurParDefaut (par défaut celle de T) si elle est nulle ou inconnue
         /// </summary>
-        public static T LitDataReaderEnum<T>(IDataRecord reader, string champ, T valeurParDefaut = default(T))
+        public static T LitDataReaderEnum<T>(this IDataRecord reader, string champ, T valeurParDefaut = default(T))
         {
             string code = LitDataReader<string>(reader, champ, null);
             T valeur;

@@ -11,7 +11,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <summary>Codes of the product types (GCGestCom.Produit.TypeProduitId).</summary>
         public static class TypeProduit
         {
-            public static readonly string PRODUIT_VIN_ALCOOL_VRAC = "V";
+            public const string PRODUIT_VIN_ALCOOL_VRAC = "V";
             public static readonly string COMMERCIALISABLE = "COM";
             public static readonly string PRODUIT_DERIVE = "R";
             public static readonly string EMBALLAGE = "EMBAL";
@@ -95,7 +95,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <summary>Codes of the packaging products.</summary>
         public static class CodeCondiCst
         {
-            public static readonly string Vrac = "Vrac";
+            public const string Vrac = "Vrac";
         }
     }
 }

@@ -186,6 +186,10 @@ namespace Lanlavik.GC.GestionCom.Stock
         Tous = (MvtDivers | Fabrication | AchatAutreArticle | Perte | MiseEnBouteille | Habillage | DecondiBt |
             DegustFam | MvtCuvee | TravailAFacon | DeclassementRepli | Recolte | Coupage | Distillerie | Reintegration |
             CapsuleAchat | AchatSucre | CapsuleDestru | Chaptalisation | Degorgement | Mutage | FonteSucre |
-            MvtProduitOeno | DocVente | Reconditionnement | AchatCinqPourcent | ReintegrationCooperative)
+            MvtProduitOeno | DocVente | Reconditionnement | AchatCinqPourcent | ReintegrationCooperative),
+
+        // No file shows the code of the member below (part 014's stock journal printout reads it): its name stands as its code, on the next free bit.
+        [EnumValueDescription("AUTRES", "AUTRES")]
+        AUTRES = 134217728
     }
 }

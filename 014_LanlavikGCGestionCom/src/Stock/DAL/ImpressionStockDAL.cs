@@ -101,12 +101,12 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                         // volume option is off. The units must still show when the counter-value
                         // is in pure-alcohol volume, whether it is set directly or through the
                         // advanced totals.
-                        if (options.ContreValeurAExprimer != Lanlavik.GC.GestionCom.Stock.Contracts.StockCst.VolAExprimerEnum.VAP)
+                        if (options.ContreValeurAExprimer != Lanlavik.GC.GestionCom.Stock.StockCst.VolAExprimerEnum.EnVolAlcPur)
                         {
                             // When the advanced totals are null, the units are not required.
                             if (options.ContreValeurTotauxAvances != null)
                             {
-                                return (options.ContreValeurTotauxAvances.Value == Lanlavik.GC.GestionCom.Stock.Contracts.StockCst.VolAExprimerEnum.VAP);
+                                return (options.ContreValeurTotauxAvances.Value == Lanlavik.GC.GestionCom.Stock.StockCst.VolAExprimerEnum.EnVolAlcPur);
                             }
                             else
                             {
