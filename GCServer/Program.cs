@@ -92,6 +92,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Parametres.ParamChaptalisationService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ParamFonteSucreService),
             typeof(Lanlavik.GC.Cuverie.Interventions.EcartService),
+            typeof(Lanlavik.GC.Cuverie.Interventions.ImpressionInterventionService),
             typeof(GestionCom.Compta.TypeComptaEcritureQteService),
             typeof(GestionCom.Tiers.ClientChorusProService),
             typeof(GestionCom.Tiers.FoiresSalonsService),
@@ -132,6 +133,12 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.StockParamFixeService),
             typeof(GestionCom.Stock.ImpressionOrdreFabricationService),
             typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
+            typeof(ComptaMat.Declarations.MvtComptaMatService),
+            typeof(ComptaMat.Parametre.CampagneService),
+            typeof(ComptaMat.Parametre.VinAlcService),
+            typeof(ComptaMat.Parametre.ParamRegionService),
+            typeof(GestionCom.Tiers.AdresseLivraisonService),
+            typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
         };
 
         public static int Main()
