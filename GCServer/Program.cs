@@ -139,6 +139,8 @@ namespace Lanlavik.GC.Server
             typeof(ComptaMat.Parametre.ParamRegionService),
             typeof(GestionCom.Tiers.AdresseLivraisonService),
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),
+            typeof(Lanlavik.GC.Cuverie.Analyses.ImpressionDegustationService),
         };
 
         public static int Main()

@@ -466,6 +466,9 @@ namespace Lanlavik.GC.GestionCom.Documents
             [EnumValueDescription("FactureAchatAvoir", "FactureAchatAvoir")] FactureAchatAvoir,
             [EnumValueDescription("FactureAcompteVente", "FactureAcompteVente")] FactureAcompteVente,
             [EnumValueDescription("FactureDSE", "FactureDSE")] FactureDSE,
+            // no file shows its code; the last free flag bit
+            [EnumValueDescription("Acompte", "Acompte")]
+            Acompte = int.MinValue
         }
 
 
@@ -517,6 +520,9 @@ namespace Lanlavik.GC.GestionCom.Documents
             Ticket = 0,
             [EnumValueDescription("CLIEN", "CLIEN")]
             CodeClientPassage,
+            // no file shows its code
+            [EnumValueDescription("Detail", "Detail")]
+            Detail
         }
     }
 }
