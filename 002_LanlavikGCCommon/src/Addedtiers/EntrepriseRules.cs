@@ -6,7 +6,7 @@ using Lanlavik.CFGIP.General.Tiers;
 namespace Lanlavik.GC.Common.Tiers
 {
     /// <summary>Rules on a third party's company (its CFGIP entity): a new company, its excise number, its SIRET.</summary>
-    public static class EntrepriseRules
+    public static partial class EntrepriseRules
     {
         /// <summary>
         /// Gives a new company its identifier, contact details, export identity (same identifier),

@@ -23,5 +23,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // No file shows its value: every part of the carrier.
         Tous = -1,
 
+        // No file shows its value: the carrier's main identities (its company).
+        IdentitésPrincipales = 2,
+
     }
 }

@@ -1824,7 +1824,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     else
                     {
                         EntrepriseService entreService = new EntrepriseService();
-                        BusinessResult br6 = entreService.SupprimeEntreprise(clientId, session.Connection, Application.GC);
+                        BusinessResult br6 = entreService.SupprimeEntreprise(clientId, session.Connection, CFGIP.Common.Application.GC);
                         br.Merge(br6);
                     }
                 }

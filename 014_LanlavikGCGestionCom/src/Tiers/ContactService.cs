@@ -256,7 +256,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                         // list without an error.
                         switch (filtre.FiltreContactInutilisable)
                         {
-                            case FiltreContactInutilisableEnum.ContactUtilisable:
+                            case FiltreContactInutilisableEnum.Utilisable:
                                 {
                                     if (businessResultContactGC.Value.ContactTiersCFGIP.Actif)
                                     {
@@ -264,7 +264,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                                     }
                                     break;
                                 }
-                            case FiltreContactInutilisableEnum.ContactInutilisable:
+                            case FiltreContactInutilisableEnum.Inutilisable:
                                 {
                                     if (!businessResultContactGC.Value.ContactTiersCFGIP.Actif)
                                     {
@@ -272,7 +272,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                                     }
                                     break;
                                 }
-                            case FiltreContactInutilisableEnum.ContactUtilisableEtInutilisable:
+                            case FiltreContactInutilisableEnum.Tous:
                                 {
                                     result.Value.Add(businessResultContactGC.Value);
                                     break;
@@ -542,7 +542,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             ContactLookupFilter filtre = new ContactLookupFilter();
             // Both active and inactive contacts are loaded so that deleting a tiers leaves none of
             // its contacts behind.
-            filtre.FiltreContactInutilisable = FiltreContactInutilisableEnum.ContactUtilisableEtInutilisable;
+            filtre.FiltreContactInutilisable = FiltreContactInutilisableEnum.Tous;
             var br = this.ChargerContacts(tiersId, filtre);
             businessResult.Merge(br);
             // If loading fails nothing is deleted, which avoids deleting only part of the

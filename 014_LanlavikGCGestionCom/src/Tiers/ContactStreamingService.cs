@@ -73,19 +73,19 @@ namespace Lanlavik.GC.GestionCom.Tiers
                             // without signalling an error.
                             switch (parametre.Filtre.FiltreContactInutilisable)
                             {
-                                case Tiers.FiltreContactInutilisableEnum.Actif:
+                                case FiltreContactInutilisableEnum.Utilisable:
                                     if (contactGC.Value.ContactTiersCFGIP.Actif)
                                     {
                                         brListeContactTiersGC.Value.Add(contactGC.Value);
                                     }
                                     break;
-                                case Tiers.FiltreContactInutilisableEnum.Inactif:
+                                case FiltreContactInutilisableEnum.Inutilisable:
                                     if (!contactGC.Value.ContactTiersCFGIP.Actif)
                                     {
                                         brListeContactTiersGC.Value.Add(contactGC.Value);
                                     }
                                     break;
-                                case Tiers.FiltreContactInutilisableEnum.TousLesContacts:
+                                case FiltreContactInutilisableEnum.Tous:
                                     brListeContactTiersGC.Value.Add(contactGC.Value);
                                     break;
                                 default:

@@ -130,7 +130,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             ContactService serviceContact = new ContactService();
             ContactLookupFilter filtre = new ContactLookupFilter
             {
-                FiltreContactInutilisable = FiltreContactInutilisableEnum.Actif
+                FiltreContactInutilisable = FiltreContactInutilisableEnum.Utilisable
             };
             BusinessResult<System.Collections.Generic.List<ContactTiersGC>> brLireContacts = 
                 serviceContact.ChargerContacts(clientFournisseurId, filtre);

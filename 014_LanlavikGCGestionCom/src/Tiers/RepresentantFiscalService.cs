@@ -366,7 +366,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     if (!result.IsSuccess) return result;
 
                     CFGIP.General.Tiers.EntrepriseService entrepriseService = new CFGIP.General.Tiers.EntrepriseService();
-                    BusinessResult brEntreprise = entrepriseService.SupprimeEntreprise(id, session.Connection, Application.GC);
+                    BusinessResult brEntreprise = entrepriseService.SupprimeEntreprise(id, session.Connection, CFGIP.Common.Application.GC);
                     result.Merge(brEntreprise);
                 }
                 if (result.IsSuccess)

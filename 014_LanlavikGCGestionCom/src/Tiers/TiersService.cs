@@ -226,7 +226,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // checked for uniqueness.
             if (String.IsNullOrWhiteSpace(code))
             {
-                if (resTypeCodification.Value.HasFlag(TypeCodificationTiersEnum.Automatique))
+                if (resTypeCodification.Value.HasFlag(TypeCodificationTiersEnum.Auto))
                 {
                     // The result is replaced, not merged, but nothing has been added yet except
                     // the successful codification read.

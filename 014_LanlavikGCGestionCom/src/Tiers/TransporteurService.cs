@@ -418,7 +418,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     EntrepriseService entrepriseService = new EntrepriseService();
                     // The company is deleted last, after the phones and emails that belong to the
                     // same tiers.
-                    coordonneesBr = entrepriseService.SupprimeEntreprise(transporteurId, session.Connection, Application.OUTILSGC);
+                    coordonneesBr = entrepriseService.SupprimeEntreprise(transporteurId, session.Connection, CFGIP.Common.Application.OUTILSGC);
                     br.Merge(coordonneesBr);
                 }
 

@@ -17,6 +17,15 @@ namespace Lanlavik.CFGIP.Common
     {
         GC,
         CO,
+        // The other applications the GC's files name (tiers7).
+        GestCom,
+        GestionCommerciale,
+        OUTILSGC,
+        IsaPremium,
+        Odyssey,
+        GestionCommercialeXPBureau,
+        CommuniqueXPBureau,
+        Aucune,
     }
 
     [DataContract]

@@ -60,5 +60,8 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         eAssociation = Association,
         Personne_Physique = PersonnePhysique,
         Personne_Morale = Entreprise,
+        // No kind given (tiers7: the settings duplication's callers).
+        NONE,
+        PasDeDenomination = NONE,
     }
 }

@@ -42,9 +42,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
 		/// </summary>
 		/// <param name="collaborateur">le collaborateur vu par GC</param>
 		/// <returns>le collaborateur vu par l'infrastructure du CFGIP</returns>
-		public static Collaborateur DonnerCollaborateurCFGIPParCollaborateurGC(CollaborateurGC collaborateur) 
+		public static CFGIP.General.Tiers.Collaborateur DonnerCollaborateurCFGIPParCollaborateurGC(CollaborateurGC collaborateur) 
 		{
-			Collaborateur collaborateurCFGIP = new Collaborateur{
+			CFGIP.General.Tiers.Collaborateur collaborateurCFGIP = new CFGIP.General.Tiers.Collaborateur{
 				Code = collaborateur.Code,
 				Password = collaborateur.MotDePasse
 			};
