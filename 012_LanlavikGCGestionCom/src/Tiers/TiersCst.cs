@@ -81,7 +81,16 @@ namespace Lanlavik.GC.GestionCom.Tiers
             /// Société commerciale
             /// </summary>
             [EnumValueDescription("Societe", "SOCI"), EnumMember]
-            Société = 2
+            Société = 2,
+            // no file shows its code
+            [EnumValueDescription("Aucun", "Aucun"), EnumMember]
+            Aucun = 3,
+            // no file shows its code
+            [EnumValueDescription("Entreprise", "Entreprise"), EnumMember]
+            Entreprise = 4,
+            // no file shows its code
+            [EnumValueDescription("Association", "Association"), EnumMember]
+            Association = 5
         }
         /// <summary>
         /// Type de facturation

@@ -229,7 +229,7 @@ namespace Lanlavik.CFGIP.General.Tiers
             }
             if (result.Value == null)
             {
-                result.AddError(BusinessErrorKinds.GetNewId(993000, 1), "CFGIP.PersonnePhysique " + tiersId);
+                result.AddError(BusinessErrorKindsCFGIP.EntiteNonTrouvee, "CFGIP.PersonnePhysique " + tiersId);
                 return result;
             }
             result.Value.Description.Adresse = AnnuaireSql.LireAdresse(adresseId, result);
@@ -301,7 +301,7 @@ namespace Lanlavik.CFGIP.General.Tiers
             result.Value = LireEntreprise(tiersId, null, result);
             if (result.Value == null)
             {
-                result.AddError(BusinessErrorKinds.GetNewId(993000, 2), "CFGIP.Entreprise " + tiersId);
+                result.AddError(BusinessErrorKindsCFGIP.EntiteNonTrouvee, "CFGIP.Entreprise " + tiersId);
             }
             return result;
         }
@@ -517,7 +517,7 @@ namespace Lanlavik.CFGIP.General.Tiers
             List<ContactTiers> contacts = Lire(RequeteContacts + " AND PersonnePhysiqueTiersId = @PERSONNEID", tiersId, personnePhysiqueTiersId, result);
             if (contacts.Count == 0)
             {
-                result.AddError(BusinessErrorKinds.GetNewId(993000, 3), "CFGIP.ContactTiers " + personnePhysiqueTiersId);
+                result.AddError(BusinessErrorKindsCFGIP.EntiteNonTrouvee, "CFGIP.ContactTiers " + personnePhysiqueTiersId);
                 return result;
             }
             result.Value = contacts[0];

@@ -56,6 +56,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// </summary>
         [EnumMember]
         [EnumValueDescription("AUTRE", "AUTRE")]
-        Autre
+        Autre,
+
+        // no file shows its code (the company-identification connector the tiers import names beside DUNS)
+        [EnumMember]
+        [EnumValueDescription("DIE", "DIE")]
+        DIE
     }
 }

@@ -31,9 +31,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         {
             return new RegroupementsTransfertsDocuments()
             {
-                TypeRegroupementBL = TypeRegroupementTransfertDocuments.Aucun,
-                TypeRegroupementCM = TypeRegroupementTransfertDocuments.Aucun,
-                TypeRegroupementRS = TypeRegroupementTransfertDocuments.Aucun
+                TypeRegroupementBL = CommonCst.TypeRegroupementTransfertDocuments.Aucun,
+                TypeRegroupementCM = CommonCst.TypeRegroupementTransfertDocuments.Aucun,
+                TypeRegroupementRS = CommonCst.TypeRegroupementTransfertDocuments.Aucun
             };
         }
 
@@ -773,7 +773,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // e.g. prefix "411" and code "DUP01" give "411DUP01".
             client.InformationsComptables.CompteComptable = familleTiers.RadicalCpteClient + infosTiers.Code;
             client.InformationsEDI = new InformationsEDI();
-            client.EtatSynchroId = EnumHelper.GetDataValue(EtatSynchro.ASynchroniser);
+            client.EtatSynchroId = EnumHelper.GetDataValue(CommonCst.EtatSynchro.AEnvoyer);
 
             // Mettre le client visible.
             client.Visibilite = true;
