@@ -38,5 +38,8 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         Assemblage = 1 << 24, // no file shows its code
         ContenantVPD = 1 << 25, // no file shows its code
         Finaux = 1 << 26, // no file shows its code
+        Cuve = 1 << 27, // no file shows its code
+        Bac = 1 << 28, // no file shows its code
+        Canon = 1 << 29, // no file shows its code
     }
 }
