@@ -5741,6 +5741,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("BonDeLivraison", "BonDeLivraison")] BonDeLivraison,
             [EnumMember] [EnumValueDescription("FactureOuRepositoireComptable", "FactureOuRepositoireComptable")] FactureOuRepositoireComptable,
             [EnumMember] [EnumValueDescription("Inconnu", "Inconnu")] Inconnu,
+            [EnumMember] [EnumValueDescription("EntreeBlocageP058CoupageOuEntreeBlocageTresorerie", "EntreeBlocageP058CoupageOuEntreeBlocageTresorerie")] EntreeBlocageP058CoupageOuEntreeBlocageTresorerie,
         }
         #endregion
 

@@ -25,11 +25,6 @@ namespace Lanlavik.CFGIP.General.Tiers
         [System.Runtime.Serialization.DataMember] public Guid EntrepriseTiersId { get; set; }
     }
 
-    public partial class ContactTiers
-    {
-        [System.Runtime.Serialization.DataMember] public string Commentaire { get; set; }
-    }
-
     /// <summary>The SQL helpers of the directory stand-ins: a command with the domain and named values, run in a session.</summary>
     internal static class AnnuaireSql
     {
