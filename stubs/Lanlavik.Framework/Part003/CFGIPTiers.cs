@@ -63,5 +63,8 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         Personne_Morale = Entreprise,
         // A kind not known (the import of third parties gives it to a code it does not read).
         Inconnu = -1,
+        // No kind given (tiers7: the settings duplication's callers); a value of its own, after EntrepriseIndividuelle.
+        NONE = 5,
+        PasDeDenomination = NONE,
     }
 }
