@@ -126,13 +126,13 @@ namespace Lanlavik.GC.GestionCom.Interop
 
             // The flags passed here are fixed and ignore pdtChargementEnum, which only selects the
             // native extras.
-            produitBase = ServiceProviderHelper<IProduitBaseService>.Instance.ChargerProduitBaseParId(produitId, ProduitBaseChargementEnum.CHARGER_STOCK_PARAM_ET_APPROV | ProduitBaseChargementEnum.CHARGER_PROPRIETES_INTEROP | ProduitBaseChargementEnum.CHARGER_CARACTERISTIQUE | ProduitBaseChargementEnum.CHARGER_COMPLEMENT_GAMME, out BusinessResult businessResultService);
+            produitBase = ServiceProviderHelper<IProduitBaseService>.Instance.ChargerProduitBaseParId(produitId, ProduitBaseChargementEnum.ProduitParamStockEtLot | ProduitBaseChargementEnum.ProduitComplementIterop | ProduitBaseChargementEnum.ProduitCaracteristique | ProduitBaseChargementEnum.CHARGER_COMPLEMENT_GAMME, out BusinessResult businessResultService);
             gestionErreurs.Merge(businessResultService);
 
             if (gestionErreurs.IsSuccess && produitBase != null)
             {
                 // Only the alert threshold is taken from the native article.
-                if ((ProduitBaseChargementEnum.CHARGER_PROPRIETES_INTEROP & pdtChargementEnum) == ProduitBaseChargementEnum.CHARGER_PROPRIETES_INTEROP)
+                if ((ProduitBaseChargementEnum.ProduitComplementIterop & pdtChargementEnum) == ProduitBaseChargementEnum.ProduitComplementIterop)
                 {
                     var article = ArticleInteropServiceProxy.Instance.ChargerArticleParId(produitId, out businessResultService);
                     gestionErreurs.Merge(businessResultService);
@@ -142,13 +142,13 @@ namespace Lanlavik.GC.GestionCom.Interop
                     }
                 }
 
-                if (gestionErreurs.IsSuccess && (ProduitBaseChargementEnum.CHARGER_IMAGE & pdtChargementEnum) == ProduitBaseChargementEnum.CHARGER_IMAGE)
+                if (gestionErreurs.IsSuccess && (ProduitBaseChargementEnum.ProduitImage & pdtChargementEnum) == ProduitBaseChargementEnum.ProduitImage)
                 {
                     produitBase.ProduitImage = ArticleInteropServiceProxy.Instance.ChargerProduitImage(produitId, out businessResultService);
                     gestionErreurs.Merge(businessResultService);
                 }
 
-                if (gestionErreurs.IsSuccess && (ProduitBaseChargementEnum.CHARGER_DESCRIPTION & pdtChargementEnum) == ProduitBaseChargementEnum.CHARGER_DESCRIPTION)
+                if (gestionErreurs.IsSuccess && (ProduitBaseChargementEnum.ProduitDescription & pdtChargementEnum) == ProduitBaseChargementEnum.ProduitDescription)
                 {
                     produitBase.ListeProduitDescriptionNullable = ArticleInteropServiceProxy.Instance.ChargerDescriptionsProduit(produitId, out businessResultService);
                     gestionErreurs.Merge(businessResultService);
@@ -350,7 +350,7 @@ namespace Lanlavik.GC.GestionCom.Interop
             gestionErreurs = new BusinessResult();
             var producTripleKeyReturn = new List<Guid>();
             StringCollectionContainer answerGuidContainers;
-            Produit produit = ServiceProviderHelper<IProduitService>.Instance.ChargerProduitParId(ProduitId, out gestionErreurs);
+            Produit produit = ServiceProviderHelper<Produits.IProduitService>.Instance.ChargerProduitParId(ProduitId, out gestionErreurs);
 
             Requires.NotNull(gestionErreurs, "gestionErreurs");
             // When loading the product fails, an empty list is returned with those errors.
@@ -464,7 +464,7 @@ namespace Lanlavik.GC.GestionCom.Interop
             else if (e.Command.Equals(CommandSupprimerProduitParCode, StringComparison.Ordinal))
             {
                 // The callback arguments are the product code as a raw string.
-                ServiceProviderHelper<IProduitService>.Instance.SupprimerProduitParCode(e.Arguments, out var businessResultService);
+                ServiceProviderHelper<Produits.IProduitService>.Instance.SupprimerProduitParCode(e.Arguments, out var businessResultService);
                 if (businessResultService.HasViolations())
                 {
                     foreach (var violation in businessResultService.Violations)
@@ -503,7 +503,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     listeGuid.Add(item.GuidId);
                 }
 
-                ServiceProviderHelper<IProduitService>.Instance.SupprimerListeIdNomenclature(listeGuid, out var businessResultService);
+                ServiceProviderHelper<Produits.IProduitService>.Instance.SupprimerListeIdNomenclature(listeGuid, out var businessResultService);
                 if (businessResultService.HasViolations())
                 {
                     // Only the first violation message is returned; any others are dropped.
@@ -710,7 +710,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                 // otherwise a generic native-side error is attached to the Degre property.
                 if (string.Equals(InteropMajDegre, CommonCst.CODE_OUI, StringComparison.Ordinal))
                 {
-                    ServiceProviderHelper<IProduitService>.Instance.MajDegre(listeProduitId, degre, out var businessResultServiceProdudit);
+                    ServiceProviderHelper<Produits.IProduitService>.Instance.MajDegre(listeProduitId, degre, out var businessResultServiceProdudit);
                     if (businessResultServiceProdudit.HasViolations())
                     {
                         gestionErreurs.Merge(businessResultServiceProdudit);
@@ -748,7 +748,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                 var result = string.Equals(reponse, CommonCst.CODE_OUI, StringComparison.Ordinal);
                 if (result)
                 {
-                    var gestionErreursServiceWPF = ServiceProviderHelper<IProduitService>.Instance.MajIndicationLotObligatoire(produitId, indicationLotObligatoire);
+                    var gestionErreursServiceWPF = ServiceProviderHelper<Produits.IProduitService>.Instance.MajIndicationLotObligatoire(produitId, indicationLotObligatoire);
                     gestionErreurs.Merge(gestionErreursServiceWPF);
                 }
                 else
@@ -1168,7 +1168,7 @@ namespace Lanlavik.GC.GestionCom.Interop
             var result = new BusinessResult();
             var listeArticleContainer = new ArticleCollectionContainer();
             // Recharger les produits pour connaître paramStock
-            this.ProduitDataProvider.ProduitBaseUIService.ChargerListeProduit(listeProduit.Select(produit => produit.Id).ToList(), ProduitBaseChargementEnum.CHARGER_STOCK_PARAM_ET_APPROV, null, false, out var br);
+            this.ProduitDataProvider.ProduitBaseUIService.ChargerListeProduit(listeProduit.Select(produit => produit.Id).ToList(), ProduitBaseChargementEnum.ProduitParamStockEtLot, null, false, out var br);
             result.Merge(br);
             if (!result.IsSuccess)
             {
@@ -1269,7 +1269,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     // exist; without movements the changes are accepted as is.
                     if (existeMvtStockGestionErreurs.IsSuccess && existeMvtStockGestionErreurs.Value)
                     {
-                        var produitEnBase = ServiceProviderHelper<IProduitService>.Instance.ChargerProduitParId(produit.Id, out var gestionErreursProduitBase);
+                        var produitEnBase = ServiceProviderHelper<Produits.IProduitService>.Instance.ChargerProduitParId(produit.Id, out var gestionErreursProduitBase);
                         gestionErreurs.Merge(gestionErreursProduitBase);
                         if (gestionErreurs.IsSuccess)
                         {
@@ -1443,7 +1443,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     zoneLibre.Id = Guid.NewGuid();
                     zoneLibre.Libelle = converter.ZlAlpha1;
                     zoneLibre.Ordre = 1;
-                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.ALPHANUMERIQUE;
+                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.Alpha;
                     result.Value.Add(zoneLibre);
                 }
                 if (!StringHelper.IsNullOrEmpty(converter.ZlAlpha2))
@@ -1452,7 +1452,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     zoneLibre.Id = Guid.NewGuid();
                     zoneLibre.Libelle = converter.ZlAlpha2;
                     zoneLibre.Ordre = 2;
-                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.ALPHANUMERIQUE;
+                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.Alpha;
                     result.Value.Add(zoneLibre);
                 }
                 if (!StringHelper.IsNullOrEmpty(converter.ZlAlpha3))
@@ -1461,7 +1461,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     zoneLibre.Id = Guid.NewGuid();
                     zoneLibre.Libelle = converter.ZlAlpha3;
                     zoneLibre.Ordre = 3;
-                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.ALPHANUMERIQUE;
+                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.Alpha;
                     result.Value.Add(zoneLibre);
                 }
                 if (!StringHelper.IsNullOrEmpty(converter.ZlAlpha4))
@@ -1470,7 +1470,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     zoneLibre.Id = Guid.NewGuid();
                     zoneLibre.Libelle = converter.ZlAlpha4;
                     zoneLibre.Ordre = 4;
-                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.ALPHANUMERIQUE;
+                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.Alpha;
                     result.Value.Add(zoneLibre);
                 }
                 if (!StringHelper.IsNullOrEmpty(converter.ZlDate1))
@@ -1479,7 +1479,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     zoneLibre.Id = Guid.NewGuid();
                     zoneLibre.Libelle = converter.ZlDate1;
                     zoneLibre.Ordre = 1;
-                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.DATE;
+                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.Date;
                     result.Value.Add(zoneLibre);
                 }
                 if (!StringHelper.IsNullOrEmpty(converter.ZlDate2))
@@ -1488,7 +1488,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     zoneLibre.Id = Guid.NewGuid();
                     zoneLibre.Libelle = converter.ZlDate2;
                     zoneLibre.Ordre = 2;
-                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.DATE;
+                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.Date;
                     result.Value.Add(zoneLibre);
                 }
                 if (!StringHelper.IsNullOrEmpty(converter.ZlListe1))
@@ -1497,7 +1497,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     zoneLibre.Id = Guid.NewGuid();
                     zoneLibre.Libelle = converter.ZlListe1;
                     zoneLibre.Ordre = 1;
-                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.LISTE2DONNEES;
+                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.Liste;
                     result.Value.Add(zoneLibre);
                 }
                 if (!StringHelper.IsNullOrEmpty(converter.ZlListe2))
@@ -1506,7 +1506,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     zoneLibre.Id = Guid.NewGuid();
                     zoneLibre.Libelle = converter.ZlListe2;
                     zoneLibre.Ordre = 2;
-                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.LISTE2DONNEES;
+                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.Liste;
                     result.Value.Add(zoneLibre);
                 }
                 if (!StringHelper.IsNullOrEmpty(converter.ZlListe3))
@@ -1515,7 +1515,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     zoneLibre.Id = Guid.NewGuid();
                     zoneLibre.Libelle = converter.ZlListe3;
                     zoneLibre.Ordre = 3;
-                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.LISTE2DONNEES;
+                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.Liste;
                     result.Value.Add(zoneLibre);
                 }
                 if (!StringHelper.IsNullOrEmpty(converter.ZlListe4))
@@ -1524,7 +1524,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     zoneLibre.Id = Guid.NewGuid();
                     zoneLibre.Libelle = converter.ZlListe4;
                     zoneLibre.Ordre = 4;
-                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.LISTE2DONNEES;
+                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.Liste;
                     result.Value.Add(zoneLibre);
                 }
                 if (!StringHelper.IsNullOrEmpty(converter.ZlNum1))
@@ -1533,7 +1533,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     zoneLibre.Id = Guid.NewGuid();
                     zoneLibre.Libelle = converter.ZlNum1;
                     zoneLibre.Ordre = 1;
-                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.NUMERIQUE;
+                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.Num;
                     result.Value.Add(zoneLibre);
                 }
                 if (!StringHelper.IsNullOrEmpty(converter.ZlNum2))
@@ -1542,7 +1542,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     zoneLibre.Id = Guid.NewGuid();
                     zoneLibre.Libelle = converter.ZlNum2;
                     zoneLibre.Ordre = 2;
-                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.NUMERIQUE;
+                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.Num;
                     result.Value.Add(zoneLibre);
                 }
                 if (!StringHelper.IsNullOrEmpty(converter.ZlNum3))
@@ -1551,7 +1551,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     zoneLibre.Id = Guid.NewGuid();
                     zoneLibre.Libelle = converter.ZlNum3;
                     zoneLibre.Ordre = 3;
-                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.NUMERIQUE;
+                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.Num;
                     result.Value.Add(zoneLibre);
                 }
                 if (!StringHelper.IsNullOrEmpty(converter.ZlNum4))
@@ -1560,7 +1560,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     zoneLibre.Id = Guid.NewGuid();
                     zoneLibre.Libelle = converter.ZlNum4;
                     zoneLibre.Ordre = 4;
-                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.NUMERIQUE;
+                    zoneLibre.TypeZoneLibre = TypeZoneLibreArticleEnum.Num;
                     result.Value.Add(zoneLibre);
                 }
             }

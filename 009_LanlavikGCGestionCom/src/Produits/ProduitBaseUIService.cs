@@ -352,13 +352,13 @@ namespace Lanlavik.GC.GestionCom.Produits
             }
 
             // Si les éléments sont clientés, je les remet dans ma liste de produits à renvoyer
-            else if ((infosACharger & ProduitBaseChargementEnum.Identification) == ProduitBaseChargementEnum.Identification ||
-                    (infosACharger & ProduitBaseChargementEnum.Caracteristiques) == ProduitBaseChargementEnum.Caracteristiques ||
-                    (infosACharger & ProduitBaseChargementEnum.Infos) == ProduitBaseChargementEnum.Infos ||
+            else if ((infosACharger & ProduitBaseChargementEnum.ProduitIdentification) == ProduitBaseChargementEnum.ProduitIdentification ||
+                    (infosACharger & ProduitBaseChargementEnum.ProduitCaracteristique) == ProduitBaseChargementEnum.ProduitCaracteristique ||
+                    (infosACharger & ProduitBaseChargementEnum.ProduitInfos) == ProduitBaseChargementEnum.ProduitInfos ||
                     (infosACharger & ProduitBaseChargementEnum.ProduitPublication) == ProduitBaseChargementEnum.ProduitPublication ||
-                    (infosACharger & ProduitBaseChargementEnum.ListeStocks) == ProduitBaseChargementEnum.ListeStocks ||
-                    (infosACharger & ProduitBaseChargementEnum.ListeLots) == ProduitBaseChargementEnum.ListeLots ||
-                    (infosACharger & ProduitBaseChargementEnum.PossedeParamStockEtLot) == ProduitBaseChargementEnum.PossedeParamStockEtLot)
+                    (infosACharger & ProduitBaseChargementEnum.Stock) == ProduitBaseChargementEnum.Stock ||
+                    (infosACharger & ProduitBaseChargementEnum.Lot) == ProduitBaseChargementEnum.Lot ||
+                    (infosACharger & ProduitBaseChargementEnum.ProduitParamStockEtLot) == ProduitBaseChargementEnum.ProduitParamStockEtLot)
             {
                 // Cache.GetByTechnicalKey below assumes every returned id is still in the cache.
                 List<ProduitBase> produitsAChager = ServiceProviderHelper<IProduitBaseService>.Instance.ChargerListeProduitBaseParId(listeId, infosACharger, filtreCompl, out br);
@@ -386,7 +386,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             if (br.IsSuccess && produitBaseLst != null && produitBaseLst.Count > 0)
             {
                 // Chargement des images
-                if ((infosACharger & ProduitBaseChargementEnum.Image) == ProduitBaseChargementEnum.Image)
+                if ((infosACharger & ProduitBaseChargementEnum.ProduitImage) == ProduitBaseChargementEnum.ProduitImage)
                 {
                     BusinessResult brImg;
                     List<ProduitImage> produitImageLst = ArticleInteropServiceProxy.Instance.ChargerListeProduitImage(listeId, out brImg);
@@ -413,7 +413,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                 }
 
                 // Chargement des tarif
-                if (br.IsSuccess && (infosACharger & ProduitBaseChargementEnum.Tarifs) == ProduitBaseChargementEnum.Tarifs)
+                if (br.IsSuccess && (infosACharger & ProduitBaseChargementEnum.ProduitTarif) == ProduitBaseChargementEnum.ProduitTarif)
                 {
                     // With no filter the category is the empty string, and it is tracked in
                     // _dicProdTarifCateg under that value.
@@ -447,7 +447,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                 }
 
                 // Chargement de la description
-                if (br.IsSuccess && (infosACharger & ProduitBaseChargementEnum.Description) == ProduitBaseChargementEnum.Description)
+                if (br.IsSuccess && (infosACharger & ProduitBaseChargementEnum.ProduitDescription) == ProduitBaseChargementEnum.ProduitDescription)
                 {
                     foreach (ProduitBase produit in produitBaseLst)
                     {
@@ -471,7 +471,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                 }
 
                 // Chargement des comptables
-                if (br.IsSuccess && (infosACharger & ProduitBaseChargementEnum.InfosComptables) == ProduitBaseChargementEnum.InfosComptables)
+                if (br.IsSuccess && (infosACharger & ProduitBaseChargementEnum.ProduitInfosComptables) == ProduitBaseChargementEnum.ProduitInfosComptables)
                 {
                     // br is replaced here, not merged, so earlier errors are dropped and this
                     // call's result alone remains.
@@ -495,8 +495,8 @@ namespace Lanlavik.GC.GestionCom.Produits
                 }
 
                 // Chargement des zones libres
-                if ((infosACharger & ProduitBaseChargementEnum.ZonesLibres) == ProduitBaseChargementEnum.ZonesLibres ||
-                    (infosACharger & ProduitBaseChargementEnum.ProprieteSupplementaireInterop) == ProduitBaseChargementEnum.ProprieteSupplementaireInterop)
+                if ((infosACharger & ProduitBaseChargementEnum.ProduitZonesLibres) == ProduitBaseChargementEnum.ProduitZonesLibres ||
+                    (infosACharger & ProduitBaseChargementEnum.ProduitComplementIterop) == ProduitBaseChargementEnum.ProduitComplementIterop)
                 {
                     BusinessResult brProdInterop;
                     List<Article> articles = ArticleInteropServiceProxy.Instance.ChargerListeArticleParId(listeId, out brProdInterop);
@@ -511,7 +511,7 @@ namespace Lanlavik.GC.GestionCom.Produits
 
                             if (article != null)
                             {
-                                if ((infosACharger & ProduitBaseChargementEnum.ZonesLibres) == ProduitBaseChargementEnum.ZonesLibres)
+                                if ((infosACharger & ProduitBaseChargementEnum.ProduitZonesLibres) == ProduitBaseChargementEnum.ProduitZonesLibres)
                                 {
                                     produit.ProduitZonesLibres = new ProduitZonesLibres();
                                     produit.ProduitZonesLibres.ZlList1 = article.ZlList1;
@@ -537,7 +537,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                                 }
 
                                 // Chargement des infos complémentaires de l'interop
-                                if ((infosACharger & ProduitBaseChargementEnum.ProprieteSupplementaireInterop) == ProduitBaseChargementEnum.ProprieteSupplementaireInterop)
+                                if ((infosACharger & ProduitBaseChargementEnum.ProduitComplementIterop) == ProduitBaseChargementEnum.ProduitComplementIterop)
                                 {
                                     produit.ProduitComplementeInterop = new ProduitComplementInterop();
                                     produit.ProduitComplementeInterop.PoidsNet = article.PoidsNet;
@@ -572,43 +572,43 @@ namespace Lanlavik.GC.GestionCom.Produits
         {
             // Only the flagged parts are copied. Prices are merged, not replaced; every other
             // flagged part is replaced by reference.
-            if ((infosAAjouter & ProduitBaseChargementEnum.Infos) == ProduitBaseChargementEnum.Infos)
+            if ((infosAAjouter & ProduitBaseChargementEnum.ProduitInfos) == ProduitBaseChargementEnum.ProduitInfos)
                 produitACompleter.ProduitInfos = produitAAjouter.ProduitInfos;
 
-            if ((infosAAjouter & ProduitBaseChargementEnum.Identification) == ProduitBaseChargementEnum.Identification)
+            if ((infosAAjouter & ProduitBaseChargementEnum.ProduitIdentification) == ProduitBaseChargementEnum.ProduitIdentification)
                 produitACompleter.ProduitIdentification = produitAAjouter.ProduitIdentification;
 
-            if ((infosAAjouter & ProduitBaseChargementEnum.Caracteristiques) == ProduitBaseChargementEnum.Caracteristiques)
+            if ((infosAAjouter & ProduitBaseChargementEnum.ProduitCaracteristique) == ProduitBaseChargementEnum.ProduitCaracteristique)
                 produitACompleter.ProduitCaracteristique = produitAAjouter.ProduitCaracteristique;
 
-            if ((infosAAjouter & ProduitBaseChargementEnum.Image) == ProduitBaseChargementEnum.Image)
+            if ((infosAAjouter & ProduitBaseChargementEnum.ProduitImage) == ProduitBaseChargementEnum.ProduitImage)
                 produitACompleter.ProduitImage = produitAAjouter.ProduitImage;
 
-            if ((infosAAjouter & ProduitBaseChargementEnum.Description) == ProduitBaseChargementEnum.Description)
+            if ((infosAAjouter & ProduitBaseChargementEnum.ProduitDescription) == ProduitBaseChargementEnum.ProduitDescription)
                 produitACompleter.ListeProduitDescriptionNullable = produitAAjouter.ListeProduitDescriptionNullable;
 
-            if ((infosAAjouter & ProduitBaseChargementEnum.Tarifs) == ProduitBaseChargementEnum.Tarifs)
+            if ((infosAAjouter & ProduitBaseChargementEnum.ProduitTarif) == ProduitBaseChargementEnum.ProduitTarif)
                 MajProduitTarifs(produitACompleter, produitAAjouter.ListeProduitTarifNullable);
 
-            if ((infosAAjouter & ProduitBaseChargementEnum.InfosComptables) == ProduitBaseChargementEnum.InfosComptables)
+            if ((infosAAjouter & ProduitBaseChargementEnum.ProduitInfosComptables) == ProduitBaseChargementEnum.ProduitInfosComptables)
                 produitACompleter.ListeProduitInfosComptablesNullable = produitAAjouter.ListeProduitInfosComptablesNullable;
 
-            if ((infosAAjouter & ProduitBaseChargementEnum.ListeStocks) == ProduitBaseChargementEnum.ListeStocks)
+            if ((infosAAjouter & ProduitBaseChargementEnum.Stock) == ProduitBaseChargementEnum.Stock)
                 produitACompleter.ListeStockNullable = produitAAjouter.ListeStockNullable;
 
-            if ((infosAAjouter & ProduitBaseChargementEnum.ListeLots) == ProduitBaseChargementEnum.ListeLots)
+            if ((infosAAjouter & ProduitBaseChargementEnum.Lot) == ProduitBaseChargementEnum.Lot)
                 produitACompleter.ListeLotNullable = produitAAjouter.ListeLotNullable;
 
             if ((infosAAjouter & ProduitBaseChargementEnum.ProduitPublication) == ProduitBaseChargementEnum.ProduitPublication)
                 produitACompleter.ProduitPublication = produitAAjouter.ProduitPublication;
 
-            if ((infosAAjouter & ProduitBaseChargementEnum.ZonesLibres) == ProduitBaseChargementEnum.ZonesLibres)
+            if ((infosAAjouter & ProduitBaseChargementEnum.ProduitZonesLibres) == ProduitBaseChargementEnum.ProduitZonesLibres)
                 produitACompleter.ProduitZonesLibres = produitAAjouter.ProduitZonesLibres;
 
-            if ((infosAAjouter & ProduitBaseChargementEnum.ProprieteSupplementaireInterop) == ProduitBaseChargementEnum.ProprieteSupplementaireInterop)
+            if ((infosAAjouter & ProduitBaseChargementEnum.ProduitComplementIterop) == ProduitBaseChargementEnum.ProduitComplementIterop)
                 produitACompleter.ProduitComplementeInterop = produitAAjouter.ProduitComplementeInterop;
 
-            if ((infosAAjouter & ProduitBaseChargementEnum.PossedeParamStockEtLot) == ProduitBaseChargementEnum.PossedeParamStockEtLot)
+            if ((infosAAjouter & ProduitBaseChargementEnum.ProduitParamStockEtLot) == ProduitBaseChargementEnum.ProduitParamStockEtLot)
                 produitACompleter.ProduitParamStockEtLot = produitAAjouter.ProduitParamStockEtLot;
         }
 
@@ -637,55 +637,55 @@ namespace Lanlavik.GC.GestionCom.Produits
         {
             ProduitBaseChargementEnum infosManquantes = ProduitBaseChargementEnum.None;
 
-            if ((infosACharger & ProduitBaseChargementEnum.Infos) == ProduitBaseChargementEnum.Infos && produitBase.ProduitInfos == null)
-                infosManquantes |= ProduitBaseChargementEnum.Infos;
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitInfos) == ProduitBaseChargementEnum.ProduitInfos && produitBase.ProduitInfos == null)
+                infosManquantes |= ProduitBaseChargementEnum.ProduitInfos;
 
-            if ((infosACharger & ProduitBaseChargementEnum.Identification) == ProduitBaseChargementEnum.Identification && produitBase.ProduitIdentification == null)
-                infosManquantes |= ProduitBaseChargementEnum.Identification;
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitIdentification) == ProduitBaseChargementEnum.ProduitIdentification && produitBase.ProduitIdentification == null)
+                infosManquantes |= ProduitBaseChargementEnum.ProduitIdentification;
 
-            if ((infosACharger & ProduitBaseChargementEnum.Caracteristiques) == ProduitBaseChargementEnum.Caracteristiques && produitBase.ProduitCaracteristique == null)
-                infosManquantes |= ProduitBaseChargementEnum.Caracteristiques;
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitCaracteristique) == ProduitBaseChargementEnum.ProduitCaracteristique && produitBase.ProduitCaracteristique == null)
+                infosManquantes |= ProduitBaseChargementEnum.ProduitCaracteristique;
 
-            if ((infosACharger & ProduitBaseChargementEnum.ListeStocks) == ProduitBaseChargementEnum.ListeStocks && produitBase.ListeStockNullable == null)
-                infosManquantes |= ProduitBaseChargementEnum.ListeStocks;
+            if ((infosACharger & ProduitBaseChargementEnum.Stock) == ProduitBaseChargementEnum.Stock && produitBase.ListeStockNullable == null)
+                infosManquantes |= ProduitBaseChargementEnum.Stock;
 
-            if ((infosACharger & ProduitBaseChargementEnum.ListeLots) == ProduitBaseChargementEnum.ListeLots && produitBase.ListeLotNullable == null)
-                infosManquantes |= ProduitBaseChargementEnum.ListeLots;
+            if ((infosACharger & ProduitBaseChargementEnum.Lot) == ProduitBaseChargementEnum.Lot && produitBase.ListeLotNullable == null)
+                infosManquantes |= ProduitBaseChargementEnum.Lot;
 
             if ((infosACharger & ProduitBaseChargementEnum.ProduitPublication) == ProduitBaseChargementEnum.ProduitPublication && produitBase.ProduitPublication == null)
                 infosManquantes |= ProduitBaseChargementEnum.ProduitPublication;
 
-            if ((infosACharger & ProduitBaseChargementEnum.Image) == ProduitBaseChargementEnum.Image && produitBase.ProduitImage == null)
-                infosManquantes |= ProduitBaseChargementEnum.Image;
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitImage) == ProduitBaseChargementEnum.ProduitImage && produitBase.ProduitImage == null)
+                infosManquantes |= ProduitBaseChargementEnum.ProduitImage;
 
-            if ((infosACharger & ProduitBaseChargementEnum.Description) == ProduitBaseChargementEnum.Description && produitBase.ListeProduitDescriptionNullable == null)
-                infosManquantes |= ProduitBaseChargementEnum.Description;
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitDescription) == ProduitBaseChargementEnum.ProduitDescription && produitBase.ListeProduitDescriptionNullable == null)
+                infosManquantes |= ProduitBaseChargementEnum.ProduitDescription;
 
             // Recharger le tarif uniquement si la catégorie tarifaire du produit ne correspond pas à la categorie tarifaire en cours.            
-            if ((infosACharger & ProduitBaseChargementEnum.Tarifs) == ProduitBaseChargementEnum.Tarifs)
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitTarif) == ProduitBaseChargementEnum.ProduitTarif)
             {
                 // Tarif non présent, rechargement obligatoire
                 if (produitBase.ListeProduitTarifNullable == null)
-                    infosManquantes |= ProduitBaseChargementEnum.Tarifs;
+                    infosManquantes |= ProduitBaseChargementEnum.ProduitTarif;
                 else // Vérification de la categ tarifaire.
                 {
                     string categTarifaire = filtreCompl != null ? filtreCompl.CategTarifaire : "";
                     if (!_dicProdTarifCateg.ContainsKey(produitBase.Id) || !_dicProdTarifCateg[produitBase.Id].Contains(categTarifaire))
-                        infosManquantes |= ProduitBaseChargementEnum.Tarifs;
+                        infosManquantes |= ProduitBaseChargementEnum.ProduitTarif;
                 }
             }
 
-            if ((infosACharger & ProduitBaseChargementEnum.InfosComptables) == ProduitBaseChargementEnum.InfosComptables && produitBase.ListeProduitInfosComptablesNullable == null)
-                infosManquantes |= ProduitBaseChargementEnum.InfosComptables;
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitInfosComptables) == ProduitBaseChargementEnum.ProduitInfosComptables && produitBase.ListeProduitInfosComptablesNullable == null)
+                infosManquantes |= ProduitBaseChargementEnum.ProduitInfosComptables;
 
-            if ((infosACharger & ProduitBaseChargementEnum.ZonesLibres) == ProduitBaseChargementEnum.ZonesLibres && produitBase.ProduitZonesLibres == null)
-                infosManquantes |= ProduitBaseChargementEnum.ZonesLibres;
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitZonesLibres) == ProduitBaseChargementEnum.ProduitZonesLibres && produitBase.ProduitZonesLibres == null)
+                infosManquantes |= ProduitBaseChargementEnum.ProduitZonesLibres;
 
-            if ((infosACharger & ProduitBaseChargementEnum.ProprieteSupplementaireInterop) == ProduitBaseChargementEnum.ProprieteSupplementaireInterop && produitBase.ProduitComplementeInterop == null)
-                infosManquantes |= ProduitBaseChargementEnum.ProprieteSupplementaireInterop;
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitComplementIterop) == ProduitBaseChargementEnum.ProduitComplementIterop && produitBase.ProduitComplementeInterop == null)
+                infosManquantes |= ProduitBaseChargementEnum.ProduitComplementIterop;
 
-            if ((infosACharger & ProduitBaseChargementEnum.PossedeParamStockEtLot) == ProduitBaseChargementEnum.PossedeParamStockEtLot && produitBase.ProduitParamStockEtLot == null)
-                infosManquantes |= ProduitBaseChargementEnum.PossedeParamStockEtLot;
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitParamStockEtLot) == ProduitBaseChargementEnum.ProduitParamStockEtLot && produitBase.ProduitParamStockEtLot == null)
+                infosManquantes |= ProduitBaseChargementEnum.ProduitParamStockEtLot;
 
             return infosManquantes;
         }
@@ -701,34 +701,34 @@ namespace Lanlavik.GC.GestionCom.Produits
             int nbModuleACharger = 0;
 
             if ((infosACharger & ProduitBaseChargementEnum.LesModulesIdentification) == ProduitBaseChargementEnum.LesModulesIdentification
-                || (infosACharger & ProduitBaseChargementEnum.ListeLots) == ProduitBaseChargementEnum.ListeLots
-                || (infosACharger & ProduitBaseChargementEnum.Caracteristiques) == ProduitBaseChargementEnum.Caracteristiques
-                || (infosACharger & ProduitBaseChargementEnum.Identification) == ProduitBaseChargementEnum.Identification
-                || (infosACharger & ProduitBaseChargementEnum.Infos) == ProduitBaseChargementEnum.Infos
+                || (infosACharger & ProduitBaseChargementEnum.Lot) == ProduitBaseChargementEnum.Lot
+                || (infosACharger & ProduitBaseChargementEnum.ProduitCaracteristique) == ProduitBaseChargementEnum.ProduitCaracteristique
+                || (infosACharger & ProduitBaseChargementEnum.ProduitIdentification) == ProduitBaseChargementEnum.ProduitIdentification
+                || (infosACharger & ProduitBaseChargementEnum.ProduitInfos) == ProduitBaseChargementEnum.ProduitInfos
                 || (infosACharger & ProduitBaseChargementEnum.ProduitPublication) == ProduitBaseChargementEnum.ProduitPublication
-                || (infosACharger & ProduitBaseChargementEnum.ListeStocks) == ProduitBaseChargementEnum.ListeStocks
-                || (infosACharger & ProduitBaseChargementEnum.PossedeParamStockEtLot) == ProduitBaseChargementEnum.PossedeParamStockEtLot)
+                || (infosACharger & ProduitBaseChargementEnum.Stock) == ProduitBaseChargementEnum.Stock
+                || (infosACharger & ProduitBaseChargementEnum.ProduitParamStockEtLot) == ProduitBaseChargementEnum.ProduitParamStockEtLot)
             {
                 nbModuleACharger++;
             }
-            if ((infosACharger & ProduitBaseChargementEnum.Image) == ProduitBaseChargementEnum.Image)
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitImage) == ProduitBaseChargementEnum.ProduitImage)
             {
                 nbModuleACharger++;
             }
-            if ((infosACharger & ProduitBaseChargementEnum.Description) == ProduitBaseChargementEnum.Description)
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitDescription) == ProduitBaseChargementEnum.ProduitDescription)
             {
                 nbModuleACharger++;
             }
-            if ((infosACharger & ProduitBaseChargementEnum.InfosComptables) == ProduitBaseChargementEnum.InfosComptables)
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitInfosComptables) == ProduitBaseChargementEnum.ProduitInfosComptables)
             {
                 nbModuleACharger++;
             }
-            if ((infosACharger & ProduitBaseChargementEnum.Tarifs) == ProduitBaseChargementEnum.Tarifs)
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitTarif) == ProduitBaseChargementEnum.ProduitTarif)
             {
                 nbModuleACharger++;
             }
 
-            if ((infosACharger & ProduitBaseChargementEnum.ZonesLibres) == ProduitBaseChargementEnum.ZonesLibres || (infosACharger & ProduitBaseChargementEnum.ProprieteSupplementaireInterop) == ProduitBaseChargementEnum.ProprieteSupplementaireInterop)
+            if ((infosACharger & ProduitBaseChargementEnum.ProduitZonesLibres) == ProduitBaseChargementEnum.ProduitZonesLibres || (infosACharger & ProduitBaseChargementEnum.ProduitComplementIterop) == ProduitBaseChargementEnum.ProduitComplementIterop)
             {
                 nbModuleACharger++;
             }
@@ -785,46 +785,46 @@ namespace Lanlavik.GC.GestionCom.Produits
             if (Cache.TryGetByTechnicalKey(key
                 , out produitBase))
             {
-                if ((infosASupprimer & ProduitBaseChargementEnum.Infos) == ProduitBaseChargementEnum.Infos)
+                if ((infosASupprimer & ProduitBaseChargementEnum.ProduitInfos) == ProduitBaseChargementEnum.ProduitInfos)
                     produitBase.ProduitInfos = null;
 
-                if ((infosASupprimer & ProduitBaseChargementEnum.Identification) == ProduitBaseChargementEnum.Identification)
+                if ((infosASupprimer & ProduitBaseChargementEnum.ProduitIdentification) == ProduitBaseChargementEnum.ProduitIdentification)
                     produitBase.ProduitIdentification = null;
 
-                if ((infosASupprimer & ProduitBaseChargementEnum.Caracteristiques) == ProduitBaseChargementEnum.Caracteristiques)
+                if ((infosASupprimer & ProduitBaseChargementEnum.ProduitCaracteristique) == ProduitBaseChargementEnum.ProduitCaracteristique)
                     produitBase.ProduitCaracteristique = null;
 
                 if ((infosASupprimer & ProduitBaseChargementEnum.ProduitPublication) == ProduitBaseChargementEnum.ProduitPublication)
                     produitBase.ProduitPublication = null;
 
-                if ((infosASupprimer & ProduitBaseChargementEnum.Image) == ProduitBaseChargementEnum.Image)
+                if ((infosASupprimer & ProduitBaseChargementEnum.ProduitImage) == ProduitBaseChargementEnum.ProduitImage)
                     produitBase.ProduitImage = null;
 
-                if ((infosASupprimer & ProduitBaseChargementEnum.Description) == ProduitBaseChargementEnum.Description)
+                if ((infosASupprimer & ProduitBaseChargementEnum.ProduitDescription) == ProduitBaseChargementEnum.ProduitDescription)
                     produitBase.ListeProduitDescriptionNullable = null;
 
                 // Price and accounting lists are emptied, not set to null, so
                 // DonnerInfosManquantes still sees them as loaded. For prices, _dicProdTarifCateg
                 // is not reset either.
-                if ((infosASupprimer & ProduitBaseChargementEnum.Tarifs) == ProduitBaseChargementEnum.Tarifs && produitBase.ListeProduitTarifNullable != null)
+                if ((infosASupprimer & ProduitBaseChargementEnum.ProduitTarif) == ProduitBaseChargementEnum.ProduitTarif && produitBase.ListeProduitTarifNullable != null)
                     produitBase.ListeProduitTarifNullable.Clear();
 
-                if ((infosASupprimer & ProduitBaseChargementEnum.InfosComptables) == ProduitBaseChargementEnum.InfosComptables && produitBase.ListeProduitInfosComptablesNullable != null)
+                if ((infosASupprimer & ProduitBaseChargementEnum.ProduitInfosComptables) == ProduitBaseChargementEnum.ProduitInfosComptables && produitBase.ListeProduitInfosComptablesNullable != null)
                     produitBase.ListeProduitInfosComptablesNullable.Clear();
 
-                if ((infosASupprimer & ProduitBaseChargementEnum.ListeStocks) == ProduitBaseChargementEnum.ListeStocks)
+                if ((infosASupprimer & ProduitBaseChargementEnum.Stock) == ProduitBaseChargementEnum.Stock)
                     produitBase.ListeStockNullable = null;
 
-                if ((infosASupprimer & ProduitBaseChargementEnum.ListeLots) == ProduitBaseChargementEnum.ListeLots)
+                if ((infosASupprimer & ProduitBaseChargementEnum.Lot) == ProduitBaseChargementEnum.Lot)
                     produitBase.ListeLotNullable = null;
 
-                if ((infosASupprimer & ProduitBaseChargementEnum.ZonesLibres) == ProduitBaseChargementEnum.ZonesLibres)
+                if ((infosASupprimer & ProduitBaseChargementEnum.ProduitZonesLibres) == ProduitBaseChargementEnum.ProduitZonesLibres)
                     produitBase.ProduitZonesLibres = null;
 
-                if ((infosASupprimer & ProduitBaseChargementEnum.ProprieteSupplementaireInterop) == ProduitBaseChargementEnum.ProprieteSupplementaireInterop)
+                if ((infosASupprimer & ProduitBaseChargementEnum.ProduitComplementIterop) == ProduitBaseChargementEnum.ProduitComplementIterop)
                     produitBase.ProduitComplementeInterop = null;
 
-                if ((infosASupprimer & ProduitBaseChargementEnum.PossedeParamStockEtLot) == ProduitBaseChargementEnum.PossedeParamStockEtLot)
+                if ((infosASupprimer & ProduitBaseChargementEnum.ProduitParamStockEtLot) == ProduitBaseChargementEnum.ProduitParamStockEtLot)
                     produitBase.ProduitParamStockEtLot = null;
             }
         }

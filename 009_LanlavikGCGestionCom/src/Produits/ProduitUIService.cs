@@ -146,7 +146,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                             FamArt famPdt = null;
                             if (!global::Lanlavik.GuidHelper.IsNullOrEmpty(produit.FamPdtId))
                             {
-                                BusinessResult<global::Lanlavik.GC.GestionCom.Produits.FamilleArticle.FamArt> classBr = this.InstanceFor<global::Lanlavik.GC.GestionCom.Produits.FamilleArticle.FamArtUIService>().DonnerElement(produit.FamPdtId.Value);
+                                BusinessResult<global::Lanlavik.GC.GestionCom.Produits.FamArt> classBr = this.InstanceFor<global::Lanlavik.GC.GestionCom.Produits.FamilleArticle.FamArtUIService>().DonnerElement(produit.FamPdtId.Value);
                                 businessResult.Merge(classBr);
                                 famPdt = classBr.Value;
                             }
@@ -202,7 +202,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <param name="vinAlc">VinAlc associé.</param>
         /// <param name="businessResult">Resultat des opérations.</param>
         /// <returns>True si le produit et compatible.</returns>
-        private bool EstProduitCompatibleAvecFiltre(global::Lanlavik.GC.GestionCom.Produits.Produit produit, ProduitListeFilter filtre, global::Lanlavik.GC.GestionCom.Produits.Conditionnement condiProduit, global::Lanlavik.GC.GestionCom.Produits.FamilleArticle.FamArt famPdt, Lanlavik.GC.ComptaMat.Parametre.VinAlc vinAlc, BusinessResult businessResult)
+        private bool EstProduitCompatibleAvecFiltre(global::Lanlavik.GC.GestionCom.Produits.Produit produit, ProduitListeFilter filtre, global::Lanlavik.GC.GestionCom.Produits.Conditionnement condiProduit, global::Lanlavik.GC.GestionCom.Produits.FamArt famPdt, Lanlavik.GC.ComptaMat.Parametre.VinAlc vinAlc, BusinessResult businessResult)
         {
             #region Critères de nom
 
@@ -262,7 +262,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             }
 
             // With the bulk filter set to Sans, a container is required and it must not be Loge.
-            if (filtre.FiltreConditionnementVrac == ProduitListeCst.FiltreConditionnementVrac.Sans)
+            if (filtre.FiltreConditionnementVrac == ProduitListeCst.FiltreConditionnementVrac.VracUniquement)
             {
                 if (condiProduit == null || condiProduit.Loge)
                 {
@@ -306,7 +306,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             bool filtreSurTypePossible = false;
 
             // Commercial
-            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduit.Commercial) == ProduitListeCst.TypeProduit.Commercial)
+            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.Commercial) == ProduitListeCst.TypeProduitListeEnum.Commercial)
             {
                 // estFiltreSurTypeProduit is set only here. When Commercial is requested, the
                 // Commercialisable test is skipped even if the product is not commercial.
@@ -317,7 +317,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             }
 
             // Commercialisable        
-            if (!estProduitCompatibleTypProduit && !estFiltreSurTypeProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduit.Commercialisable) == ProduitListeCst.TypeProduit.Commercialisable)
+            if (!estProduitCompatibleTypProduit && !estFiltreSurTypeProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.Commercialisable) == ProduitListeCst.TypeProduitListeEnum.Commercialisable)
             {
                 filtreSurTypeActif = true;
                 filtreSurTypePossible = true;
@@ -325,7 +325,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             }
 
             // Vin alc vrac
-            if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduit.VrcVinAlc) == ProduitListeCst.TypeProduit.VrcVinAlc)
+            if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.VracFamilleOuNonLoge) == ProduitListeCst.TypeProduitListeEnum.VracFamilleOuNonLoge)
             {
                 if (filtreSurTypePossible)
                 {
@@ -336,7 +336,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                         estProduitCompatibleTypProduit = string.Equals(produit.TypeProduitId, ProduitCst.TypeProduit.PRODUIT_VIN_ALCOOL_VRAC, global::System.StringComparison.OrdinalIgnoreCase);
                     }
                 }
-                else if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduit.VrcVinAlc) == ProduitListeCst.TypeProduit.VrcVinAlc)
+                else if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.VracFamilleOuNonLoge) == ProduitListeCst.TypeProduitListeEnum.VracFamilleOuNonLoge)
                 {
                     filtreSurTypePossible = true;
 
@@ -345,7 +345,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             }
 
             // Champagne
-            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduit.Champagne) == ProduitListeCst.TypeProduit.Champagne)
+            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.Champagne) == ProduitListeCst.TypeProduitListeEnum.Champagne)
             {
                 filtreSurTypeActif = true;
                 filtreSurTypePossible = true;
@@ -353,7 +353,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             }
 
             // Package 
-            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduit.Package) == ProduitListeCst.TypeProduit.Package)
+            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.Package) == ProduitListeCst.TypeProduitListeEnum.Package)
             {
                 filtreSurTypeActif = true;
                 filtreSurTypePossible = true;
@@ -361,7 +361,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             }
 
             // Produit dérivé
-            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduit.ProduitDerive) == ProduitListeCst.TypeProduit.ProduitDerive)
+            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.ProduitDerive) == ProduitListeCst.TypeProduitListeEnum.ProduitDerive)
             {
                 filtreSurTypeActif = true;
                 filtreSurTypePossible = true;
@@ -377,7 +377,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             }
 
             // Produit annexe stock
-            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduit.ProduitAnnexeStock) == ProduitListeCst.TypeProduit.ProduitAnnexeStock)
+            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.ProduitAnnexeStock) == ProduitListeCst.TypeProduitListeEnum.ProduitAnnexeStock)
             {
                 filtreSurTypeActif = true;
                 filtreSurTypePossible = true;
@@ -390,7 +390,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             }
 
             // Produit annexe non stock
-            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduit.ProduitAnnexeNT) == ProduitListeCst.TypeProduit.ProduitAnnexeNT)
+            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.ProduitAnnexeNT) == ProduitListeCst.TypeProduitListeEnum.ProduitAnnexeNT)
             {
                 filtreSurTypeActif = true;
                 filtreSurTypePossible = true;
@@ -403,7 +403,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             }
 
             // Produit entête facture Vente
-            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduit.EnteteFactureVente) == ProduitListeCst.TypeProduit.EnteteFactureVente)
+            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.EnteteFactureVente) == ProduitListeCst.TypeProduitListeEnum.EnteteFactureVente)
             {
                 filtreSurTypeActif = true;
                 filtreSurTypePossible = true;
@@ -412,7 +412,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             }
 
             // Produit Cuverie Oeno
-            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduit.ProduitCuverieOenologique) == ProduitListeCst.TypeProduit.ProduitCuverieOenologique)
+            if (!estProduitCompatibleTypProduit && (filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.ProduitCuverieOenologique) == ProduitListeCst.TypeProduitListeEnum.ProduitCuverieOenologique)
             {
                 filtreSurTypeActif = true;
                 filtreSurTypePossible = true;
@@ -442,14 +442,14 @@ namespace Lanlavik.GC.GestionCom.Produits
                             BusinessResult<global::Lanlavik.GC.Cuverie.Parametres.TypePdtAdditionnelEnum> typePdtAdditionnel = this.InstanceFor<global::Lanlavik.GC.Cuverie.ITypeProduitAdditionnelProvider>(TypeProduitAdditionnelProviderDescription).DonnerTypeProduitAdditionnel(produit.Id);
                             businessResult.Merge(typePdtAdditionnel);
 
-                            if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduit.SucreMCRffe) == ProduitListeCst.TypeProduit.SucreMCRffe)
+                            if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.ProduitAdditionnelEtDeriveSucre) == ProduitListeCst.TypeProduitListeEnum.ProduitAdditionnelEtDeriveSucre)
                             {
-                                estProduitCompatibleTypProduit = (string.Equals(produit.TypeProduitId, ProduitCst.TypeProduit.CUVE_PRODUIT_ADDITIONNEL, global::System.StringComparison.OrdinalIgnoreCase) && typePdtAdditionnel.Value == global::Lanlavik.GC.Cuverie.Parametres.TypePdtAdditionnelEnum.SUCRE) ||
+                                estProduitCompatibleTypProduit = (string.Equals(produit.TypeProduitId, ProduitCst.TypeProduit.CUVE_PRODUIT_ADDITIONNEL, global::System.StringComparison.OrdinalIgnoreCase) && typePdtAdditionnel.Value == global::Lanlavik.GC.Cuverie.Parametres.TypePdtAdditionnelEnum.Sucre) ||
                                     (string.Equals(produit.TypeProduitId, ProduitCst.TypeProduit.PRODUIT_DERIVE, global::System.StringComparison.OrdinalIgnoreCase) && string.Equals(produit.Code, ProduitCst.CodeProduitCst.SUCRE, global::System.StringComparison.OrdinalIgnoreCase));
                             }
-                            else if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduit.MoutConR) == ProduitListeCst.TypeProduit.MoutConR)
+                            else if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.ProduitAdditionnelEtDeriveMcr) == ProduitListeCst.TypeProduitListeEnum.ProduitAdditionnelEtDeriveMcr)
                             {
-                                estProduitCompatibleTypProduit = (string.Equals(produit.TypeProduitId, ProduitCst.TypeProduit.CUVE_PRODUIT_ADDITIONNEL, global::System.StringComparison.OrdinalIgnoreCase) && typePdtAdditionnel.Value == global::Lanlavik.GC.Cuverie.Parametres.TypePdtAdditionnelEnum.MOUT_CONCENTRE_RECTIFIE) ||
+                                estProduitCompatibleTypProduit = (string.Equals(produit.TypeProduitId, ProduitCst.TypeProduit.CUVE_PRODUIT_ADDITIONNEL, global::System.StringComparison.OrdinalIgnoreCase) && typePdtAdditionnel.Value == global::Lanlavik.GC.Cuverie.Parametres.TypePdtAdditionnelEnum.MCR) ||
                                     (string.Equals(produit.TypeProduitId, ProduitCst.TypeProduit.PRODUIT_DERIVE, global::System.StringComparison.OrdinalIgnoreCase) && string.Equals(produit.Code, ProduitCst.CodeProduitCst.MCR, global::System.StringComparison.OrdinalIgnoreCase));
                             }
                         }
@@ -468,27 +468,27 @@ namespace Lanlavik.GC.GestionCom.Produits
             // compatible, so callers must inspect businessResult as well as the return value.
             if (!object.Equals(produit.TypeProduitId, ProduitCst.TypeProduit.PRODUIT_DERIVE))
             {
-                if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduit.SucreMCRffeCuveeEtPdtDerive) == ProduitListeCst.TypeProduit.SucreMCRffeCuveeEtPdtDerive)
+                if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.SucreMCRffeCuveeEtPdtDerive) == ProduitListeCst.TypeProduitListeEnum.SucreMCRffeCuveeEtPdtDerive)
                 {
                     businessResult.AddError(BusinessErrorKindsGestionCom.Produit.ProduitIncompatible, BusinessErrorResGestionCom.Produit.ProduitIncompatibleFmt, produit.Code, global::Lanlavik.ApplicationResources.Instance.GetString("GestionCom.Produits.Erreur.Produit.CritereIncompatibleTypeProduit"));
                 }
 
-                if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduit.NonBezirgianne) == ProduitListeCst.TypeProduit.NonBezirgianne)
+                if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.NonBezirgianne) == ProduitListeCst.TypeProduitListeEnum.NonBezirgianne)
                 {
                     businessResult.AddError(BusinessErrorKindsGestionCom.Produit.ProduitIncompatible, BusinessErrorResGestionCom.Produit.ProduitIncompatibleFmt, produit.Code, global::Lanlavik.ApplicationResources.Instance.GetString("GestionCom.Produits.Erreur.Produit.CritereIncompatibleTypeProduit"));
                 }
 
-                if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduit.NonBezirgianneCuvee) == ProduitListeCst.TypeProduit.NonBezirgianneCuvee)
+                if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.NonBezirgianneCuvee) == ProduitListeCst.TypeProduitListeEnum.NonBezirgianneCuvee)
                 {
                     businessResult.AddError(BusinessErrorKindsGestionCom.Produit.ProduitIncompatible, BusinessErrorResGestionCom.Produit.ProduitIncompatibleFmt, produit.Code, global::Lanlavik.ApplicationResources.Instance.GetString("GestionCom.Produits.Erreur.Produit.CritereIncompatibleTypeProduit"));
                 }
 
-                if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduit.ArticlePrestationService) == ProduitListeCst.TypeProduit.ArticlePrestationService)
+                if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.ArticlePrestationService) == ProduitListeCst.TypeProduitListeEnum.ArticlePrestationService)
                 {
                     businessResult.AddError(BusinessErrorKindsGestionCom.Produit.ProduitIncompatible, BusinessErrorResGestionCom.Produit.ProduitIncompatibleFmt, produit.Code, global::Lanlavik.ApplicationResources.Instance.GetString("GestionCom.Produits.Erreur.Produit.CritereIncompatibleTypeProduit"));
                 }
 
-                if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduit.FraisPort) == ProduitListeCst.TypeProduit.FraisPort)
+                if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.FraisPort) == ProduitListeCst.TypeProduitListeEnum.FraisPort)
                 {
                     businessResult.AddError(BusinessErrorKindsGestionCom.Produit.ProduitIncompatible, BusinessErrorResGestionCom.Produit.ProduitIncompatibleFmt, produit.Code, global::Lanlavik.ApplicationResources.Instance.GetString("GestionCom.Produits.Erreur.Produit.CritereIncompatibleTypeProduit"));
                 }
@@ -576,7 +576,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             {
                  // With the VrcVinAlc bit, a product of the bulk wine/alcohol type passes whatever
                  // its millesime. Without that bit, the millesime must match exactly.
-                 if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduit.VrcVinAlc) == ProduitListeCst.TypeProduit.VrcVinAlc)
+                 if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.VracFamilleOuNonLoge) == ProduitListeCst.TypeProduitListeEnum.VracFamilleOuNonLoge)
                 {
                     if (!global::Lanlavik.GuidHelper.IsEqual(produit.MillesimeId, filtre.MillesimeId) && !string.Equals(produit.TypeProduitId, ProduitCst.TypeProduit.PRODUIT_VIN_ALCOOL_VRAC, global::System.StringComparison.OrdinalIgnoreCase))
                     {
@@ -657,7 +657,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             {
                 // The cuvee follows the same rule as the millesime: bulk wine/alcohol products are
                 // exempt only when VrcVinAlc is selected.
-                if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduit.VrcVinAlc) == ProduitListeCst.TypeProduit.VrcVinAlc)
+                if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.VracFamilleOuNonLoge) == ProduitListeCst.TypeProduitListeEnum.VracFamilleOuNonLoge)
                 {
                     if (!global::Lanlavik.GuidHelper.IsEqual(produit.CuveeId, filtre.CuveeId) && !string.Equals(produit.TypeProduitId, ProduitCst.TypeProduit.PRODUIT_VIN_ALCOOL_VRAC, global::System.StringComparison.OrdinalIgnoreCase))
                     {
@@ -690,7 +690,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             #region Flags Filtre multiple
 
             // Conditionnement
-            if (filtre.FiltreTypeConditionnement != ProduitListeCst.FiltreTypeConditionnement.Sans)
+            if (filtre.FiltreTypeConditionnement != ProduitListeCst.FiltreTypeConditionnement.PasDeFiltre)
             {
                 bool optionConditionnementValeur = false;
                 // The selected options are OR-ed: the loop stops at the first one the product
@@ -706,7 +706,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                             }
 
                             break;
-                        case ProduitListeCst.FiltreTypeConditionnement.AvecCondFicticif:
+                        case ProduitListeCst.FiltreTypeConditionnement.SansConditionnement:
                             if (produit.CondiProduitId.IsNullOrEmpty())
                             {
                                 optionConditionnementValeur = true;
@@ -729,7 +729,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             }
 
             // Famille
-            if (filtre.FiltreFamille != ProduitListeCst.FiltreFamille.Sans)
+            if (filtre.FiltreFamille != ProduitListeCst.FiltreFamille.PasDeFiltre)
             {
                 // A family filter requires the family to have been loaded and to be the product's
                 // own family before its type is examined.
@@ -744,14 +744,14 @@ namespace Lanlavik.GC.GestionCom.Produits
                 {
                     switch (fcItem)
                     {
-                        case ProduitListeCst.FiltreFamille.VinAlc:
+                        case ProduitListeCst.FiltreFamille.AssocieAUneFamilleVinAlc:
                             if (string.Compare(famPdt.TypeFamArt, ProduitCst.FamArtTypeFamille.FAMILLE_VIN_ALCOOL, global::System.StringComparison.OrdinalIgnoreCase) == 0)
                             {
                                 optionValeur = true;
                             }
 
                             break;
-                        case ProduitListeCst.FiltreFamille.Article:
+                        case ProduitListeCst.FiltreFamille.AssocieAUneFamilleAutreArticle:
                             if (string.Compare(famPdt.TypeFamArt, ProduitCst.FamArtTypeFamille.FAMILLE_ARTICLE, global::System.StringComparison.OrdinalIgnoreCase) == 0)
                             {
                                 optionValeur = true;
@@ -759,7 +759,7 @@ namespace Lanlavik.GC.GestionCom.Produits
 
                             break;
                         // VinAlcConfSup is tested with the same family type as VinAlc.
-                        case ProduitListeCst.FiltreFamille.VinAlcConfSup:
+                        case ProduitListeCst.FiltreFamille.AssocieAUneFamilleVinAlcEffervescent:
                             if (string.Compare(famPdt.TypeFamArt, ProduitCst.FamArtTypeFamille.FAMILLE_VIN_ALCOOL, global::System.StringComparison.OrdinalIgnoreCase) == 0)
                             {
                                 optionValeur = true;
@@ -786,7 +786,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             {
                 switch (filtre.ContenantLogeVrac)
                 {
-                    case ProduitListeCst.ContenantLogeVrac.Sans:
+                    case ProduitListeCst.ContenantLogeVrac.Vrac:
                         // As in the block above, these contenant checks only add an error and
                         // never return false on their own.
                         if (condiProduit != null && condiProduit.Loge)
@@ -795,7 +795,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                         }
 
                         break;
-                    case ProduitListeCst.ContenantLogeVrac.Avec:
+                    case ProduitListeCst.ContenantLogeVrac.Loge:
                         if (condiProduit == null || !condiProduit.Loge)
                         {
                             businessResult.AddError(BusinessErrorKindsGestionCom.Produit.ProduitIncompatible, BusinessErrorResGestionCom.Produit.ProduitIncompatibleFmt, produit.Code, global::Lanlavik.ApplicationResources.Instance.GetString("GestionCom.Produits.Erreur.Produit.CritereIncompatibleLoge"));
@@ -825,7 +825,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <param name="famArt">Famille produit.</param>
         /// <param name="filtre">Filtre.</param>
         /// <returns>Produit compatible recherche produit.</returns>
-        private BusinessResult<bool> ProduitStockListeAAjouter(global::Lanlavik.GC.GestionCom.Produits.Produit pdt, global::Lanlavik.GC.GestionCom.Produits.FamilleArticle.FamArt famArt, ProduitListeFilter filtre)
+        private BusinessResult<bool> ProduitStockListeAAjouter(global::Lanlavik.GC.GestionCom.Produits.Produit pdt, global::Lanlavik.GC.GestionCom.Produits.FamArt famArt, ProduitListeFilter filtre)
         {
             BusinessResult<bool> class2Br = new BusinessResult<bool>();
             bool produitStockPresent = true;

@@ -113,5 +113,12 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// </summary>
         [EnumMember]
         InfosDisposCoteInterop = ProduitImage | ProduitDescription | ProduitTarif | ProduitInfosComptables | Lot | ProduitZonesLibres | ProduitComplementIterop,
+
+        // Appended: no file shows its code (ProduitBaseUIService reads it); chosen: the next free bit.
+        [EnumMember]
+        LesModulesIdentification = 8192,
+        // Appended: no file shows its code (ArticleService reads it); chosen: the next free bit.
+        [EnumMember]
+        CHARGER_COMPLEMENT_GAMME = 16384,
     }
 }

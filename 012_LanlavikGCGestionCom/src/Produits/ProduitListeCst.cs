@@ -241,6 +241,18 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember] SansProduitsUtilisesNiLiqueurs,
 			[EnumMember] StockConso,
 			[EnumMember] StockVente,
+			// No file shows the codes of the members below (ProduitUIService reads them): their names stand as their codes.
+			[EnumMember] ArticlePrestationService,
+			[EnumMember] Champagne,
+			[EnumMember] EnteteFactureVente,
+			[EnumMember] FraisPort,
+			[EnumMember] NonBezirgianne,
+			[EnumMember] NonBezirgianneCuvee,
+			[EnumMember] Package,
+			[EnumMember] ProduitAnnexeNT,
+			[EnumMember] ProduitAnnexeStock,
+			[EnumMember] ProduitCuverieOenologique,
+			[EnumMember] SucreMCRffeCuveeEtPdtDerive,
 		}
 	}
 

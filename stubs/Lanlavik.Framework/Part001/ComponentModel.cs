@@ -29,7 +29,7 @@ namespace Lanlavik.ComponentModel
         PerResolve,
     }
 
-    public interface IObjectDescription<out T> where T : class
+    public interface IObjectDescription<out T> : IObjectDescription where T : class
     {
         ObjectScope Scope { get; }
 

@@ -11,7 +11,7 @@ namespace Lanlavik
         {
             Default, Standard, Normal, Commercial, Arithmetic, Jurisprudence, Round, Nearest,
             Mathematician, ToNearest, Up, ArrondiSuperieur, Ceiling, Floor, Truncate, Wine, Round_Good_Usual,
-            RoundNearest, MidpointAwayFromZero, RoundFloor, RoundDown, RoundUp, AwayFromZero, ToLeast
+            RoundNearest, MidpointAwayFromZero, RoundFloor, RoundDown, RoundUp, AwayFromZero, ToLeast, ForceUp
         }
 
         public static decimal Round(RoundKind kind, decimal value, int decimals)
@@ -26,6 +26,7 @@ namespace Lanlavik
                 case RoundKind.Up:
                 case RoundKind.RoundUp:
                 case RoundKind.ArrondiSuperieur:
+                case RoundKind.ForceUp:
                 case RoundKind.Ceiling: return SM.Ceiling(value * facteur) / facteur;
                 case RoundKind.Truncate: return SM.Truncate(value * facteur) / facteur;
                 case RoundKind.Mathematician:

@@ -166,7 +166,7 @@ namespace Lanlavik.Data
 namespace Lanlavik
 {
     /// <summary>The application's wait status, shown while a long call runs; no window here.</summary>
-    public static partial class Wait
+    public partial class Wait
     {
         public static void ShowWaitStatus()
         {

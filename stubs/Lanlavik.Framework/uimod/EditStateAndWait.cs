@@ -26,7 +26,7 @@ namespace Lanlavik.Data
 
 namespace Lanlavik
 {
-    public static partial class Wait
+    public partial class Wait
     {
         private static int _disabled;
 

@@ -1,0 +1,39 @@
+// Missing from the first commit, written from their callers (ArticleService's native commands, part 015's
+// stock screens): the proxies of the cellar product windows, which stand in the Cuverie screen library
+// GC.Cuverie.UI (not in the first commit); the form is found by its name when it is opened.
+using Lanlavik.Windows;
+
+namespace Lanlavik.GC.Cuverie.Parametres
+{
+    public class SaisieProduitOenologiqueFormProxy : UIFormProxyBase
+    {
+        protected override string FormTypeName
+        {
+            get { return "Lanlavik.GC.Cuverie.Parametres.SaisieProduitOenologiqueForm, GC.Cuverie.UI"; }
+        }
+    }
+
+    public class SaisieMatiereSecheFormProxy : UIFormProxyBase
+    {
+        protected override string FormTypeName
+        {
+            get { return "Lanlavik.GC.Cuverie.Parametres.SaisieMatiereSecheForm, GC.Cuverie.UI"; }
+        }
+    }
+
+    public class SaisieProduitAdditionnelFormProxy : UIFormProxyBase
+    {
+        protected override string FormTypeName
+        {
+            get { return "Lanlavik.GC.Cuverie.Parametres.SaisieProduitAdditionnelForm, GC.Cuverie.UI"; }
+        }
+    }
+
+    public class SaisieProduitEntretienFormProxy : UIFormProxyBase
+    {
+        protected override string FormTypeName
+        {
+            get { return "Lanlavik.GC.Cuverie.Parametres.SaisieProduitEntretienForm, GC.Cuverie.UI"; }
+        }
+    }
+}

@@ -1,0 +1,36 @@
+// Stands in for the maker's progress window (Lanlavik.Wait used as an instance: Start, Progress, Stop); no
+// window here, it keeps the step reached out of the maximum.
+namespace Lanlavik
+{
+    /// <summary>Options of a progress window (none used here).</summary>
+    public enum WaitOptions
+    {
+        None = 0
+    }
+
+    public partial class Wait
+    {
+        public int MaximumStep { get; private set; }
+
+        public int Position { get; set; }
+
+        public bool IsStarted { get; private set; }
+
+        public void Start(WaitOptions options, int maximumStep, string title, string message)
+        {
+            MaximumStep = maximumStep;
+            Position = 0;
+            IsStarted = true;
+        }
+
+        public void Progress(int steps)
+        {
+            Position += steps;
+        }
+
+        public void Stop()
+        {
+            IsStarted = false;
+        }
+    }
+}
