@@ -170,7 +170,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                                     break;
                                 // Couleur is sent as "CouleurVin" rather than the enum name, so
                                 // renaming this string changes the native sort key.
-                                case ConsultStockCritere.Couleur:
+                                case ConsultStockCritere.CouleurVin:
                                     _CritereATriee = "CouleurVin";
                                     break;
                                 case ConsultStockCritere.Produit:

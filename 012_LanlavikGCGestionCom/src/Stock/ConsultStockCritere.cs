@@ -26,6 +26,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         // Appended: no file shows a code for the three members below (StockRules, ConsultStockRules read them).
         Tire,
         Emplacement,
-        Contenant
+        Contenant,
+        // Appended: no file shows its code (ConsultStockInteropService reads it).
+        Aucun
     }
 }

@@ -69,5 +69,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         Tous,
 
         Unique,
+        // Appended: no file shows its code (ConsultStockInteropService reads it).
+        SurFamille,
     }
 }
