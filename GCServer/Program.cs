@@ -92,6 +92,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Parametres.ParamChaptalisationService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ParamFonteSucreService),
             typeof(Lanlavik.GC.Cuverie.Interventions.EcartService),
+            typeof(Lanlavik.GC.Cuverie.Interventions.ImpressionInterventionService),
             typeof(GestionCom.Compta.TypeComptaEcritureQteService),
             typeof(GestionCom.Tiers.ClientChorusProService),
             typeof(GestionCom.Tiers.FoiresSalonsService),
@@ -137,6 +138,8 @@ namespace Lanlavik.GC.Server
             typeof(ComptaMat.Parametre.ParamRegionService),
             typeof(GestionCom.Tiers.AdresseLivraisonService),
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),
+            typeof(Lanlavik.GC.Cuverie.Analyses.ImpressionDegustationService),
         };
 
         public static int Main()
