@@ -1,6 +1,6 @@
-// Stands in for the maker's framework (Lanlavik.Data): an entity key read by the name of a key property
-// (EntityKey[name], for keys made by EntityKey.Create), a cache description of the default scope, several
-// cache entries fetched at once (Cache.GetByTechnicalKeys), and the test for violations of a level.
+// Stands in for the maker's framework (Lanlavik.Data): a cache description of the default scope, several
+// cache entries fetched at once (Cache.GetByTechnicalKeys), and the test for violations of a level; and a
+// native object released when disposed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,29 +8,6 @@ using Lanlavik.ComponentModel;
 
 namespace Lanlavik.Data
 {
-    public partial class EntityKey
-    {
-        /// <summary>The value of the entity's [Key] property of that name.</summary>
-        public object this[string name]
-        {
-            get
-            {
-                var type = _values.Length > 0 ? _values[0] as Type : null;
-                if (type == null)
-                {
-                    throw new InvalidOperationException("This key was not made from an entity.");
-                }
-                var keys = type.GetProperties().Where(p => p.IsDefined(typeof(KeyAttribute), true)).ToList();
-                var index = keys.FindIndex(p => p.Name == name);
-                if (index < 0)
-                {
-                    throw new KeyNotFoundException(name);
-                }
-                return _values[index + 1];
-            }
-        }
-    }
-
     public partial class CacheDescription<TTechnicalKey, TEntity>
     {
         public CacheDescription()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Lanlavik.Data;
+using Lanlavik.GC.GestionCom.Interop;
 using Lanlavik.GC.GestionCom.Produits;
 using Xunit;
 
@@ -61,6 +62,18 @@ namespace LanlavikGC.Tests.Part009
             BusinessResult br;
             Assert.Same(produit, service.DonnerProduitBaseInfosParId(produit.Id, ProduitBaseChargementEnum.ProduitImage | ProduitBaseChargementEnum.ProduitDescription, out br));
             Assert.True(br.IsSuccess);
+        }
+
+        [Fact]
+        public void CachedArticlesAskedByIdAreGivenOnceEachWithoutAskingTheNativeModule()
+        {
+            var article = new Article { ProduitId = Guid.NewGuid(), Code = "ART" };
+            var service = new ArticleUIService();
+            service.AjouterElement(article);
+
+            var br = service.DonnerListeElementsParListeIds(new List<Guid> { article.ProduitId, article.ProduitId });
+            Assert.True(br.IsSuccess);
+            Assert.Same(article, Assert.Single(br.Value));
         }
     }
 }
