@@ -84,7 +84,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.V12
             /// <summary>
             /// Document must be set before any builder that reads it runs.
             /// </summary>
-            private bool EstDocumentAvoir { get { return this.Document.TypeDocument == TypeDoc.DocAvoir; } }
+            private bool EstDocumentAvoir { get { return this.Document.TypeDocument == DocumentCst.TypeDocumentEnum.Avoir; } }
             #region Internal DatiBody
 
             /// <summary>

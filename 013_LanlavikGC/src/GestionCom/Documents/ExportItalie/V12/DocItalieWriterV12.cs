@@ -212,9 +212,9 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.V12
         {
             switch (typeLiquidation)
             {
-                case ITATypeLiquidationEnum.LN:
+                case ITATypeLiquidationEnum.NonEnLiquidation:
                     return StatoLiquidazioneType.LN;
-                case ITATypeLiquidationEnum.LS:
+                case ITATypeLiquidationEnum.Liquidation:
                     return StatoLiquidazioneType.LS;
                 default:
                     throw new ArgumentOutOfRangeException("typeLiquidation");
@@ -257,51 +257,51 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.V12
         {
             switch (codeRit)
             {
-                case ITATypeCodeRITEnum.CodeA:
+                case ITATypeCodeRITEnum.A:
                     return CausalePagamentoType.A;
-                case ITATypeCodeRITEnum.CodeB:
+                case ITATypeCodeRITEnum.B:
                     return CausalePagamentoType.B;
-                case ITATypeCodeRITEnum.CodeC:
+                case ITATypeCodeRITEnum.C:
                     return CausalePagamentoType.C;
-                case ITATypeCodeRITEnum.CodeD:
+                case ITATypeCodeRITEnum.D:
                     return CausalePagamentoType.D;
-                case ITATypeCodeRITEnum.CodeE:
+                case ITATypeCodeRITEnum.E:
                     return CausalePagamentoType.E;
-                case ITATypeCodeRITEnum.CodeG:
+                case ITATypeCodeRITEnum.G:
                     return CausalePagamentoType.G;
-                case ITATypeCodeRITEnum.CodeH:
+                case ITATypeCodeRITEnum.H:
                     return CausalePagamentoType.H;
-                case ITATypeCodeRITEnum.CodeI:
+                case ITATypeCodeRITEnum.I:
                     return CausalePagamentoType.I;
-                case ITATypeCodeRITEnum.CodeL:
+                case ITATypeCodeRITEnum.L:
                     return CausalePagamentoType.L;
-                case ITATypeCodeRITEnum.CodeM:
+                case ITATypeCodeRITEnum.M:
                     return CausalePagamentoType.M;
-                case ITATypeCodeRITEnum.CodeN:
+                case ITATypeCodeRITEnum.N:
                     return CausalePagamentoType.N;
-                case ITATypeCodeRITEnum.CodeO:
+                case ITATypeCodeRITEnum.O:
                     return CausalePagamentoType.O;
-                case ITATypeCodeRITEnum.CodeP:
+                case ITATypeCodeRITEnum.P:
                     return CausalePagamentoType.P;
-                case ITATypeCodeRITEnum.CodeQ:
+                case ITATypeCodeRITEnum.Q:
                     return CausalePagamentoType.Q;
-                case ITATypeCodeRITEnum.CodeR:
+                case ITATypeCodeRITEnum.R:
                     return CausalePagamentoType.R;
-                case ITATypeCodeRITEnum.CodeS:
+                case ITATypeCodeRITEnum.S:
                     return CausalePagamentoType.S;
-                case ITATypeCodeRITEnum.CodeT:
+                case ITATypeCodeRITEnum.T:
                     return CausalePagamentoType.T;
-                case ITATypeCodeRITEnum.CodeU:
+                case ITATypeCodeRITEnum.U:
                     return CausalePagamentoType.U;
-                case ITATypeCodeRITEnum.CodeV:
+                case ITATypeCodeRITEnum.V:
                     return CausalePagamentoType.V;
-                case ITATypeCodeRITEnum.CodeW:
+                case ITATypeCodeRITEnum.W:
                     return CausalePagamentoType.W;
-                case ITATypeCodeRITEnum.CodeX:
+                case ITATypeCodeRITEnum.X:
                     return CausalePagamentoType.X;
-                case ITATypeCodeRITEnum.CodeY:
+                case ITATypeCodeRITEnum.Y:
                     return CausalePagamentoType.Y;
-                case ITATypeCodeRITEnum.CodeZ:
+                case ITATypeCodeRITEnum.Z:
                     return CausalePagamentoType.Z;
                 default:
                     throw new ArgumentOutOfRangeException("codeRit");
@@ -800,7 +800,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.V12
                 datiAnagraficiCessionarioType.IdFiscaleIVA = CreerElementIdFiscale(client.Pays, nrCodeIdentificationFiscal);
             }
 
-            if (client.TypeTiers == TypeDenomination.Particulier)
+            if (client.TypeTiers == TypeDenomination.PersonnePhysique)
             {
                 datiAnagraficiCessionarioType.Anagrafica = CreerElementAnagrafica(client.Nom, client.Prenom);
             }

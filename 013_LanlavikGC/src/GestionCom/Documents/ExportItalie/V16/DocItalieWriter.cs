@@ -707,10 +707,10 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.V16
         {
             switch (nbreMembreDirecteur)
             {
-                case ITANombreMembreDirecteurEnum.Plusieurs:
+                case ITANombreMembreDirecteurEnum.SM:
                     return SocioUnicoType.SM;
 
-                case ITANombreMembreDirecteurEnum.Un:
+                case ITANombreMembreDirecteurEnum.SU:
                     return SocioUnicoType.SU;
 
                 default:
@@ -722,10 +722,10 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.V16
         {
             switch (typeLiquidation)
             {
-                case ITATypeLiquidationEnum.N:
+                case ITATypeLiquidationEnum.NonEnLiquidation:
                     return StatoLiquidazioneType.LN;
 
-                case ITATypeLiquidationEnum.S:
+                case ITATypeLiquidationEnum.Liquidation:
                     return StatoLiquidazioneType.LS;
 
                 default:
@@ -896,7 +896,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.V16
                 case ITATypeCodeRITEnum.Y:
                     return CausalePagamentoType.Y;
 
-                case ITATypeCodeRITEnum.ZO:
+                case ITATypeCodeRITEnum.Z:
                     return CausalePagamentoType.ZO;
 
                 default:
@@ -1326,12 +1326,12 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.V16
 
         private static string DonnerAnagraficaType(EntrepriseDescription entrepriseDescription)
         {
-            // Only companies typed as name-only use the denomination; every other type uses the
-            // Nom field.
+            // Only companies known by their trade name (Societe) use the denomination; every other
+            // type uses the Nom field.
             string Denom;
             switch (entrepriseDescription.TypeEntreprise)
             {
-                case TypeDenomination.EntrepriseUniquementNom:
+                case TypeDenomination.Societe:
                     Denom = entrepriseDescription.Denomination;
                     break;
                 default:
@@ -1459,7 +1459,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.V16
 
             // A client typed as first and last name is written as Nome and Cognome. Any other type
             // writes the Nom field as Denominazione.
-            if (client.TypeTiers == TypeDenomination.NomPrenom)
+            if (client.TypeTiers == TypeDenomination.PersonnePhysique)
             {
                 datiCessionarioType.Anagrafica = CreerElementAnagrafica(client.Nom, client.Prenom);
             }
@@ -1886,7 +1886,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.V16
             {
                 // This reads Document, so SetDocument must be called before any line is added or
                 // the body is built.
-                get { return Document.TypeDocument == DocumentType.Avoir; }
+                get { return Document.TypeDocument == DocumentCst.TypeDocumentEnum.Avoir; }
             }
             #endregion
 
