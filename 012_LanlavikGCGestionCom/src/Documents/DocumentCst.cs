@@ -458,6 +458,14 @@ namespace Lanlavik.GC.GestionCom.Documents
             TP = 536870912,
             [EnumValueDescription("IE", "IE")]
             IE = 1073741824,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("BL", "BL")] BL,
+            [EnumValueDescription("BLCuivre", "BLCuivre")] BLCuivre,
+            [EnumValueDescription("BlAchat", "BlAchat")] BlAchat,
+            [EnumValueDescription("BlAchatAvoir", "BlAchatAvoir")] BlAchatAvoir,
+            [EnumValueDescription("FactureAchatAvoir", "FactureAchatAvoir")] FactureAchatAvoir,
+            [EnumValueDescription("FactureAcompteVente", "FactureAcompteVente")] FactureAcompteVente,
+            [EnumValueDescription("FactureDSE", "FactureDSE")] FactureDSE,
             // no file shows its code; the last free flag bit
             [EnumValueDescription("Acompte", "Acompte")]
             Acompte = int.MinValue
