@@ -170,6 +170,11 @@ namespace Lanlavik.GC.Server
             Connect.ConnectionString = ConfigurationManager.ConnectionStrings["GC"].ConnectionString;
             string adresse = ConfigurationManager.AppSettings["GCServer.Adresse"];
             List<ServiceHost> hotes = new List<ServiceHost>();
+            // Sous Mono, chaque service ouvert garde un fil du pool en attente de requête : le pool en réserve
+            // assez pour que les requêtes n'attendent pas sa croissance.
+            int fils, filsES;
+            ThreadPool.GetMinThreads(out fils, out filsES);
+            ThreadPool.SetMinThreads(Math.Max(fils, 2 * Services.Length + 16), filsES);
             foreach (Type service in Services)
             {
                 Type contrat = Contrat(service);
