@@ -174,7 +174,7 @@ namespace Lanlavik.GC.Server
             // assez pour que les requêtes n'attendent pas sa croissance.
             int fils, filsES;
             ThreadPool.GetMinThreads(out fils, out filsES);
-            ThreadPool.SetMinThreads(Math.Max(fils, 2 * Services.Length + 16), filsES);
+            ThreadPool.SetMinThreads(Math.Max(fils, 2 * Services.Length + 16), Math.Max(filsES, 2 * Services.Length + 16));
             foreach (Type service in Services)
             {
                 Type contrat = Contrat(service);
