@@ -52,5 +52,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         [EnumMember] [EnumValueDescription("SortieEnCommercialisable", "SortieEnCommercialisable")] SortieEnCommercialisable,
         [EnumMember] [EnumValueDescription("X20", "X20")] X20,
         [EnumMember] [EnumValueDescription("X20Transffortag", "X20Transffortag")] X20Transffortag,
+        // Appended (MisesBtTransformation): no file shows their codes; the names stand as codes.
+        [EnumMember] [EnumValueDescription("NonDeclarable", "NonDeclarable")] NonDeclarable,
+        [EnumMember] [EnumValueDescription("NonConcerne", "NonConcerne")] NonConcerne,
     }
 }

@@ -96,12 +96,12 @@ namespace Lanlavik.GC.Cuverie.SynchronisationERP
 				// loaded by ChargerListeDocumentSynchro, which keeps transfer lines whose
 				// direction is not an entry.
 				requete.Append("AND (M.MvtStockNatureId <> @MVTSTOCKNATUREID4 OR (M.MvtStockNatureId = @MVTSTOCKNATUREID4 AND D.MvtStockSensId = @ENTREE)) ");
-				// Sales lines count as notifications only for temporary or deed documents, or for
+				// Sales lines count as notifications only for returns (RT) or credit notes (AV), or for
 				// invoice lines with a negative volume. For example, an invoice line of -5 becomes
 				// a notification, while a line of +5 is picked up by ChargerListeDocumentSynchro.
 				requete.Append("AND (M.MvtStockNatureId <> @MVTSTOCKNATUREID2 OR (M.MvtStockNatureId = @MVTSTOCKNATUREID2 AND (Do.TypeDocument =@TYPERT OR  Do.TypeDocument = @TYPEAV OR (Do.TypeDocument = @TYPEFA AND D.Volume <0)))) ");
-				// Purchase lines follow the same split as sales lines: temporary or deed
-				// documents, or invoice lines below zero, become notifications; the rest go to the
+				// Purchase lines follow the same split as sales lines: returns (AT) or credit
+				// notes (AA), or invoice lines below zero, become notifications; the rest go to the
 				// document loader.
 				requete.Append("AND (M.MvtStockNatureId <> @MVTSTOCKNATUREID3 OR (M.MvtStockNatureId = @MVTSTOCKNATUREID3 AND (Do.TypeDocument = @TYPEAA OR  Do.TypeDocument = @TYPEAT OR (Do.TypeDocument = @TYPEAF AND D.Volume <0)))) ");
 				// Only losses of the PerteLies type are notified here. ChargerListePertesSynchro
@@ -132,12 +132,12 @@ namespace Lanlavik.GC.Cuverie.SynchronisationERP
 					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEPERTEID", StockCst.MvtStockNatureCode.PerteLies));
 					command.Parameters.Add(SqlParameterHelper.GetParameter("@MVTSTOCKNATUREID8", StockCst.MvtStockNatureCode.TravailAFacon));
 					command.Parameters.Add(SqlParameterHelper.GetParameter("@COUPAGE", StockCst.MvtStockNatureCode.Coupage));
-					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEAA", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.DocAchatActe)));
-					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEAT", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.DocAchatTemporaire)));
-					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEAF", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.DocAchatFacture)));
-					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEAV", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.DocVenteActe)));
-					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPERT", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.DocVenteTemporaire)));
-					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEFA", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.DocVenteFacture)));
+					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEAA", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.AvoirAchat)));
+					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEAT", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.RetourLivraisonAchat)));
+					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEAF", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.FactureAchat)));
+					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEAV", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.Avoir)));
+					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPERT", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.RetourLivraison)));
+					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEFA", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.Facture)));
 					command.Parameters.Add(SqlParameterHelper.GetParameter("@ENTREE", StockCst.MvtStockSensCode.Entree));
 					command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLCommun.Domaine.DomaineId.ParameterName, CVInfos.RenvoyerDomaineId()));
 					// The parameter is added only when the date clause was appended to the query.
@@ -322,10 +322,10 @@ namespace Lanlavik.GC.Cuverie.SynchronisationERP
 					command.Parameters.Add(SqlParameterHelper.GetParameter("@MVTSTOCKNATUREID1", StockCst.MvtStockNatureCode.DocVente));
 					command.Parameters.Add(SqlParameterHelper.GetParameter("@MVTSTOCKNATUREID2", StockCst.MvtStockNatureCode.DocAchat));
 					command.Parameters.Add(SqlParameterHelper.GetParameter("@MVTSTOCKNATUREID3", StockCst.MvtStockNatureCode.DocTrfDepot));
-					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEAA", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.DocAchatActe)));
-					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEAT", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.DocAchatTemporaire)));
-					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEAV", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.DocVenteActe)));
-					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPERT", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.DocVenteTemporaire)));
+					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEAA", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.AvoirAchat)));
+					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEAT", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.RetourLivraisonAchat)));
+					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPEAV", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.Avoir)));
+					command.Parameters.Add(SqlParameterHelper.GetParameter("@TYPERT", EnumHelper.GetDataValue(DocumentCst.TypeDocumentEnum.RetourLivraison)));
 					command.Parameters.Add(SqlParameterHelper.GetParameter("@ENTREE", StockCst.MvtStockSensCode.Entree));
 					command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLCommun.Domaine.DomaineId.ParameterName, CVInfos.RenvoyerDomaineId()));
 					if (dateDebutSynchro.HasValue)
@@ -640,7 +640,7 @@ namespace Lanlavik.GC.Cuverie.SynchronisationERP
 
 		private static void RenseignerParamRecupererVolumeLiqueurMiseBt(DataAccessCommand command, Guid miseBtId)
 		{
-			command.SetParam("TYPE", EnumHelper.GetDataValue(TypeAdditionEnum.MiseEnBouteille));
+			command.SetParam("TYPE", EnumHelper.GetDataValue(TypeAdditionEnum.Liqueur));
 			command.SetParam("MiseBtId", miseBtId);
 			// This method takes the domain from GCService, while most queries in this class take
 			// it from CVInfos.
@@ -1625,7 +1625,7 @@ namespace Lanlavik.GC.Cuverie.SynchronisationERP
 			perteSynchro.MillesimeId = DataReaderHelper.GetValue<Guid>(dataReader, "MillesimeId", Guid.Empty);
 			perteSynchro.NrPiece = DataReaderHelper.GetValue<int>(dataReader, "NrPiece");
 			perteSynchro.ProduitId = DataReaderHelper.GetValue<Guid>(dataReader, "PdtId");
-			perteSynchro.TypePerte = EnumHelper.GetValueOfEnum<TypePerteEnum>(DataReaderHelper.GetStringValue(dataReader, "TypePerteId"));
+			perteSynchro.TypePerte = EnumHelper.GetValueOfEnum<StockCst.TypePerteEnum>(DataReaderHelper.GetStringValue(dataReader, "TypePerteId"));
 			perteSynchro.Volume = DataReaderHelper.GetValue<decimal>(dataReader, "Volume");
 			perteSynchro.MvtStockDetailId = DataReaderHelper.GetValue<Guid>(dataReader, "MvtStockDetailId");
 			perteSynchro.PerteId = DataReaderHelper.GetValue<Guid>(dataReader, "PerteId");
@@ -1702,7 +1702,7 @@ namespace Lanlavik.GC.Cuverie.SynchronisationERP
 			miseBouteilleSynchro.LotId = DataReaderHelper.GetValue<Guid>(dataReader, "LotId", Guid.Empty);
 			// A missing gap row is read as 0.
 			miseBouteilleSynchro.VolumeEcarEmbouteillage = DataReaderHelper.GetValue<decimal>(dataReader, "VolumeEcartEmbou", 0m);
-			miseBouteilleSynchro.PdtGCObtenuId = DataReaderHelper.GetNullableValue<Guid>(dataReader, "ProduitObtenuId");
+			miseBouteilleSynchro.ProduitObtenuId = DataReaderHelper.GetNullableValue<Guid>(dataReader, "ProduitObtenuId");
 			// These obtained-product fields stay null when the bottling does not set them.
 			miseBouteilleSynchro.MillesimeObtenuId = DataReaderHelper.GetNullableValue<Guid>(dataReader, "MillesimeObtenuId");
 			miseBouteilleSynchro.CuveeObtenueId = DataReaderHelper.GetNullableValue<Guid>(dataReader, "CuveeObtenueId");

@@ -175,15 +175,15 @@ namespace Lanlavik.GC.Cuverie.SynchronisationERP
             {
                 // Each document is added at most once, and only if its type is enabled in the
                 // settings. Any other type is dropped. DocumentSynchro must not be null.
-                if (paramSynchro.DocumentAchatASynchroniser && synchroCueElement.DocumentSynchro.TypeDocument == TypeDocumentEnum.Achat)
+                if (paramSynchro.DocumentAchatASynchroniser && synchroCueElement.DocumentSynchro.TypeDocument == TypeDocumentEnum.DocAchat)
                 {
                     newListeSynchroCuveElement.Add(synchroCueElement);
                 }
-                else if (paramSynchro.DocumentVenteASynchroniser && synchroCueElement.DocumentSynchro.TypeDocument == TypeDocumentEnum.Vente)
+                else if (paramSynchro.DocumentVenteASynchroniser && synchroCueElement.DocumentSynchro.TypeDocument == TypeDocumentEnum.DocVente)
                 {
                     newListeSynchroCuveElement.Add(synchroCueElement);
                 }
-                else if (paramSynchro.TransfertDepotASynchroniser && synchroCueElement.DocumentSynchro.TypeDocument == TypeDocumentEnum.Transfert)
+                else if (paramSynchro.TransfertDepotASynchroniser && synchroCueElement.DocumentSynchro.TypeDocument == TypeDocumentEnum.DocTransfert)
                 {
                     newListeSynchroCuveElement.Add(synchroCueElement);
                 }

@@ -60,7 +60,7 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
     }
 
     /// <summary>Number of decimals of quantities.</summary>
-    public static class NbDecimales
+    public static partial class NbDecimales
     {
         public const int FORMAT_PAR_DEFAUT = 2;
         public const int ZERO_DECIMALE = 0;

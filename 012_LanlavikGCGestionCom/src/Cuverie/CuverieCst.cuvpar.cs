@@ -52,7 +52,7 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
 
     /// <summary>Number of fields of an import line. No file shows these values; chosen: one more than the highest
     /// field index that the entity's import rule reads.</summary>
-    public static class NbreProprietesImport
+    public static partial class NbreProprietesImport
     {
         public static readonly int ImportUnite = 2;
         public static readonly int ImportCepage = 3;

@@ -7,7 +7,7 @@ namespace Lanlavik.GC.GestionCom.Stock
     /// <summary>
     /// Contenant d'un mouvement de stock
     /// </summary>
-    public class MvtStockDetailContenant
+    public partial class MvtStockDetailContenant
     {
         /// <summary>
         /// The class has no DataContract, so the serializer writes all public read/write

@@ -11,7 +11,8 @@ namespace Lanlavik
         {
             Default, Standard, Normal, Commercial, Arithmetic, Jurisprudence, Round, Nearest,
             Mathematician, ToNearest, Up, ArrondiSuperieur, Ceiling, Floor, Truncate, Wine, Round_Good_Usual,
-            RoundNearest, MidpointAwayFromZero, RoundFloor, RoundDown, RoundUp, AwayFromZero, ToLeast
+            RoundNearest, MidpointAwayFromZero, RoundFloor, RoundDown, RoundUp, AwayFromZero, ToLeast,
+            ClassicalRound // half away from zero (default branch below)
         }
 
         public static decimal Round(RoundKind kind, decimal value, int decimals)

@@ -12,6 +12,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         Degorgement,
         Lessivage,
         AVinaigrer,
-        Evaporation
+        Evaporation,
+        Embouteillage // appended: bottling loss (MisesBtTransformation)
     }
 }

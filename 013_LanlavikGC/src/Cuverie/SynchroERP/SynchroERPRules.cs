@@ -7,6 +7,7 @@ using Lanlavik.GC.Cuverie.Interventions;
 using Lanlavik.GC.Cuverie.Inventaire;
 using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.Cuverie.SynchronisationERP;
+using Lanlavik.GC.GestionCom.Stock;
 
 namespace Lanlavik.GC.Cuverie.SynchroERP
 {
@@ -166,7 +167,7 @@ namespace Lanlavik.GC.Cuverie.SynchroERP
                 Id = GuidHelper.IsNullOrEmpty(mvtStockDetailContenant.MvtStockDetailId) ? Guid.NewGuid() : mvtStockDetailContenant.MvtStockDetailId,
                 Pourcentage = mvtStockDetailContenant.Volume.HasValue && volumeTotalOrigines > 0 ? Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ClassicalRound, mvtStockDetailContenant.Volume.Value * 100 / volumeTotalOrigines, CuverieCst.NbDecimales.POURCENTAGE) : 0,
                 Quantite = (decimal)mvtStockDetailContenant.Volume,
-                TypeMvtDetail = TypeMvtDetailEnum.MvtOrigine
+                TypeMvtDetail = TypeMvtDetailEnum.Origine
             };
 
             return mvtDetail;
@@ -241,7 +242,7 @@ namespace Lanlavik.GC.Cuverie.SynchroERP
                 Ecart = new Ecart(),
                 Id = Guid.NewGuid(),
                 Quantite = dicRepartition[contenuId],
-                TypeMvtDetail = TypeMvtDetailEnum.MvtDestination
+                TypeMvtDetail = TypeMvtDetailEnum.Destination
             };
 
             return mvtDetail;

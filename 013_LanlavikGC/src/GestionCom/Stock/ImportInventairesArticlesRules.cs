@@ -2,6 +2,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Import;
 using Lanlavik.GC.Cuverie;
+using CuverieCst = Lanlavik.GC.Cuverie.CuverieCst;
 using System;
 using System.Globalization;
 using System.Text;

@@ -11,6 +11,7 @@ using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Stock;
 using Produit = Lanlavik.GC.GestionCom.Produits.Produit;
+using CuverieCst = Lanlavik.GC.Cuverie.CuverieCst;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
@@ -1040,11 +1041,11 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // falls back to not concerned.
                 if (contexteChamRCA.Value)
                 {
-                    mvtComptaMatObtenu.TypeCommercialisation = DeclarationCst.TypeCommercialisationEnum.NonDeclarable;
+                    mvtComptaMatObtenu.TypeCommercialisation = TypeCommercialisationEnum.NonDeclarable;
                 }
                 else
                 {
-                    mvtComptaMatObtenu.TypeCommercialisation = DeclarationCst.TypeCommercialisationEnum.NonConcerne;
+                    mvtComptaMatObtenu.TypeCommercialisation = TypeCommercialisationEnum.NonConcerne;
                 }
             }
 
@@ -1151,10 +1152,10 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>
         /// The out dictionary is always created, even when there is no loss.
         /// </summary>
-        private static Perte MisesBtVersPerte(MisesBt miseBt, Dictionary<Guid, decimal> dicRepartitionContenant, out Dictionary<Guid, InfosIntervDetail> dicIntervention, List<Cuverie.Inventaire.ContenuListe> listeContenu)
+        private static Cuverie.Interventions.Perte MisesBtVersPerte(MisesBt miseBt, Dictionary<Guid, decimal> dicRepartitionContenant, out Dictionary<Guid, InfosIntervDetail> dicIntervention, List<Cuverie.Inventaire.ContenuListe> listeContenu)
         {
             dicIntervention = new Dictionary<Guid, InfosIntervDetail>();
-            var perte = new Perte
+            var perte = new Cuverie.Interventions.Perte
             {
                 Id = Guid.NewGuid(),
                 MiseBtId = miseBt.Id,
