@@ -31,3 +31,30 @@ namespace LanlavikGC.Tests.Part013
         }
     }
 }
+
+namespace LanlavikGC.Tests.Part013
+{
+    public class SynchroMisesBtRulesTests
+    {
+        [Fact]
+        public void BottlingLossIsSharedOverTheContainersAndAdjustedOnTheFirst()
+        {
+            Guid cuveA = Guid.NewGuid(), cuveB = Guid.NewGuid();
+            var miseBt = new MisesBt { VolUtilise = 1000m };
+            miseBt.Ecarts.Add(new MisesBtEcarts { MotifEcartId = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MotifEcartCode.PertesEmb, Volume = 50m });
+            var contenus = new System.Collections.Generic.List<Lanlavik.GC.Cuverie.Inventaire.ContenuListe>
+            {
+                new Lanlavik.GC.Cuverie.Inventaire.ContenuListe { Id = Guid.NewGuid(), ContenantId = cuveA },
+                new Lanlavik.GC.Cuverie.Inventaire.ContenuListe { Id = Guid.NewGuid(), ContenantId = cuveB }
+            };
+
+            Intervention perte = MisesBtTransformation.MisesBtVersPerteEmbouteillage(miseBt,
+                new System.Collections.Generic.Dictionary<Guid, decimal> { { cuveA, 600m }, { cuveB, 350m } }, out var infos, contenus);
+
+            Assert.Equal(TypePerteEnum.Embouteillage, perte.Perte.TypePerte);
+            // 600 / 950 * 50 = 31.5789 and 350 / 950 * 50 = 18.4210, rounded down; the missing 0.0001 goes to the first.
+            Assert.Equal(new[] { 31.5790m, 18.4210m }, System.Linq.Enumerable.Select(perte.Perte.Origines, o => o.Quantite));
+            Assert.Equal(2, infos.Count);
+        }
+    }
+}
