@@ -115,5 +115,11 @@ namespace Lanlavik.GC.GestionCom.Produits
         InfosDisposCoteInterop = ProduitImage | ProduitDescription | ProduitTarif | ProduitInfosComptables | Lot | ProduitZonesLibres | ProduitComplementIterop,
         // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
         [EnumMember] Tout,
+        // Appended: no file shows its code (ProduitBaseUIService reads it); chosen: the next free bit.
+        [EnumMember]
+        LesModulesIdentification = 8192,
+        // Appended: no file shows its code (ArticleService reads it); chosen: the next free bit.
+        [EnumMember]
+        CHARGER_COMPLEMENT_GAMME = 16384,
     }
 }
