@@ -1071,19 +1071,19 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
                                 // depending on the target type.
                                 if (DocumentRules.EstTypeDocumentsGenerantMouvementsStocks(documentASauver.TypeDocument))
                                 {
-                                    paramCodeMouvementDestinationId.Value = EnumHelper.GetDataValue(ParametreCst.Registre.ESPRE);
-                                    paramRegAgres.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AGESP);
-                                    paramRegAgrMiseBt.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AGMBP);
-                                    paramRegAgrPratOeNo.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AGPOP);
-                                    paramRegDouane.Value = EnumHelper.GetDataValue(ParametreCst.Registre.CVPFP);
+                                    paramCodeMouvementDestinationId.Value = EnumHelper.GetDataValue(ParametreCst.Registre.EntreeSortiePrevisionnel);
+                                    paramRegAgres.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleESPrevisionnel);
+                                    paramRegAgrMiseBt.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleMiseBtPrevisionnel);
+                                    paramRegAgrPratOeNo.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AgricolePratiqueOenoPrevisionnel);
+                                    paramRegDouane.Value = EnumHelper.GetDataValue(ParametreCst.Registre.ProduitFiniPrevisionnel);
                                 }
                                 else
                                 {
-                                    paramCodeMouvementDestinationId.Value = EnumHelper.GetDataValue(ParametreCst.Registre.ES);
-                                    paramRegAgres.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AGRES);
-                                    paramRegAgrMiseBt.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AGRMB);
-                                    paramRegAgrPratOeNo.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AGRPO);
-                                    paramRegDouane.Value = EnumHelper.GetDataValue(ParametreCst.Registre.CVPF);
+                                    paramCodeMouvementDestinationId.Value = EnumHelper.GetDataValue(ParametreCst.Registre.EntreeSortie);
+                                    paramRegAgres.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleES);
+                                    paramRegAgrMiseBt.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleMiseBt);
+                                    paramRegAgrPratOeNo.Value = EnumHelper.GetDataValue(ParametreCst.Registre.AgricolePratiqueOeno);
+                                    paramRegDouane.Value = EnumHelper.GetDataValue(ParametreCst.Registre.ProduitFini);
                                 }
 
                                 cmd.ExecuteNonQuery();
@@ -1133,19 +1133,19 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
 
                         if (DocumentRules.EstTypeDocumentsGenerantMouvementsStocks(documentASauver.TypeDocument))
                         {
-                            cmd.SetParam(ParametresSQL.Registre.RegistreId.ParameterName, EnumHelper.GetDataValue(ParametreCst.Registre.ESPRE));
-                            cmd.SetParam("@REGAGRES", EnumHelper.GetDataValue(ParametreCst.Registre.AGESP));
-                            cmd.SetParam("@REGAGRMISEBT", EnumHelper.GetDataValue(ParametreCst.Registre.AGMBP));
-                            cmd.SetParam("@REGAGRPRATOENO", EnumHelper.GetDataValue(ParametreCst.Registre.AGPOP));
-                            cmd.SetParam("@REGDOUANEPF", EnumHelper.GetDataValue(ParametreCst.Registre.CVPFP));
+                            cmd.SetParam(ParametresSQL.Registre.RegistreId.ParameterName, EnumHelper.GetDataValue(ParametreCst.Registre.EntreeSortiePrevisionnel));
+                            cmd.SetParam("@REGAGRES", EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleESPrevisionnel));
+                            cmd.SetParam("@REGAGRMISEBT", EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleMiseBtPrevisionnel));
+                            cmd.SetParam("@REGAGRPRATOENO", EnumHelper.GetDataValue(ParametreCst.Registre.AgricolePratiqueOenoPrevisionnel));
+                            cmd.SetParam("@REGDOUANEPF", EnumHelper.GetDataValue(ParametreCst.Registre.ProduitFiniPrevisionnel));
                         }
                         else
                         {
-                            cmd.SetParam(ParametresSQL.Registre.RegistreId.ParameterName, EnumHelper.GetDataValue(ParametreCst.Registre.ES));
-                            cmd.SetParam("@REGAGRES", EnumHelper.GetDataValue(ParametreCst.Registre.AGRES));
-                            cmd.SetParam("@REGAGRMISEBT", EnumHelper.GetDataValue(ParametreCst.Registre.AGRMB));
-                            cmd.SetParam("@REGAGRPRATOENO", EnumHelper.GetDataValue(ParametreCst.Registre.AGRPO));
-                            cmd.SetParam("@REGDOUANEPF", EnumHelper.GetDataValue(ParametreCst.Registre.CVPF));
+                            cmd.SetParam(ParametresSQL.Registre.RegistreId.ParameterName, EnumHelper.GetDataValue(ParametreCst.Registre.EntreeSortie));
+                            cmd.SetParam("@REGAGRES", EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleES));
+                            cmd.SetParam("@REGAGRMISEBT", EnumHelper.GetDataValue(ParametreCst.Registre.AgricoleMiseBt));
+                            cmd.SetParam("@REGAGRPRATOENO", EnumHelper.GetDataValue(ParametreCst.Registre.AgricolePratiqueOeno));
+                            cmd.SetParam("@REGDOUANEPF", EnumHelper.GetDataValue(ParametreCst.Registre.ProduitFini));
                         }
 
                         cmd.SetParam(ParametresSQLDeclarations.MvtComptaMatDetail.Dt.ParameterName, documentASauver.DtLivraison);
@@ -2208,7 +2208,7 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
                 #region Charger les documents détails
 
                 // Chargage de listes de documentsDetail dans le document avec la clé de documentId
-                if (listeDocument.Count > 0 && documentDetailChargement != DocumentDetailChargementEnum.AucunChargement)
+                if (listeDocument.Count > 0 && documentDetailChargement != DocumentDetailChargementEnum.None)
                 {
                     // Lines are loaded in a second query filtered by the same Id list, then
                     // attached to their documents in memory.
@@ -2263,12 +2263,12 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
             // under the same flag.
             string sqlSelect = "SELECT D.Id,D.NrDocument,D.TypeDocument,D.SocieteId,D.Dt";
 
-            if ((documentChargement & DocumentChargementEnum.StockComptaMat) == DocumentChargementEnum.StockComptaMat) // StockComptaMat
+            if ((documentChargement & DocumentChargementEnum.DocumentStockComptaMat) == DocumentChargementEnum.DocumentStockComptaMat) // StockComptaMat
             {
                 sqlSelect += ",D.MvtStockId,D.MvtComptaMatId ";
             }
 
-            if ((documentChargement & DocumentChargementEnum.StockComptaMat) == DocumentChargementEnum.StockComptaMat) // StockComptaMat
+            if ((documentChargement & DocumentChargementEnum.DocumentStockComptaMat) == DocumentChargementEnum.DocumentStockComptaMat) // StockComptaMat
             {
                 // Two scalar subqueries become flags. One marks a movement with a typed title
                 // line; the other marks a line that has both a title detail and a DRM, which is
@@ -2314,7 +2314,7 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
             unDocument.SocieteId = LectureEtConversionDonnees.LitDataReader<Guid>(dataReader, "SocieteId", Guid.Empty);
             unDocument.Dt = LectureEtConversionDonnees.LitDataReader<DateTime>(dataReader, "Dt", DateTime.Now);
 
-            if ((documentChargement & DocumentChargementEnum.StockComptaMat) == DocumentChargementEnum.StockComptaMat) // Stock compta Mat
+            if ((documentChargement & DocumentChargementEnum.DocumentStockComptaMat) == DocumentChargementEnum.DocumentStockComptaMat) // Stock compta Mat
             {
                 unDocument.DocumentStockComptaMat = RenvoyerDocumentStockComptaMatAPartirDataReader(dataReader);
             }
@@ -2351,7 +2351,7 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
                 Id = LectureEtConversionDonnees.LitDataReader<Guid>(dataReader, "Id", Guid.Empty),
                 DocumentId = LectureEtConversionDonnees.LitDataReader<Guid>(dataReader, "DocumentId", Guid.Empty),
                 NrLigne = LectureEtConversionDonnees.LitDataReader<int>(dataReader, "NrLigne", 0),
-                TypeLigne = LectureEtConversionDonnees.LitDataReaderEnum<DocumentCst.TypeDocumentDetailEnum>(dataReader, "TypeLigne", DocumentCst.TypeDocumentDetailEnum.TYPE_LIGNE_ARTICLE)
+                TypeLigne = LectureEtConversionDonnees.LitDataReaderEnum<DocumentCst.TypeDocumentDetailEnum>(dataReader, "TypeLigne", DocumentCst.TypeDocumentDetailEnum.Ligne)
             };
         }
 
@@ -2369,28 +2369,28 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
                 // Line types outside the four handled cases are read but dropped.
                 switch (documentDetail.TypeLigne)
                 {
-                    case DocumentCst.TypeDocumentDetailEnum.TYPE_LIGNE_ARTICLE:
+                    case DocumentCst.TypeDocumentDetailEnum.Ligne:
                         documentBaseTrouve = listeDocument.FirstOrDefault(c => GuidHelper.IsEqual(c.Id, documentDetail.DocumentId));
                         if (documentBaseTrouve != null)
                         {
                             documentBaseTrouve.Lignes.Add(documentDetail);
                         }
                         break;
-                    case DocumentCst.TypeDocumentDetailEnum.TYPE_LIGNE_PORT:
+                    case DocumentCst.TypeDocumentDetailEnum.Port:
                         documentBaseTrouve = listeDocument.FirstOrDefault(c => GuidHelper.IsEqual(c.Id, documentDetail.DocumentId));
                         if (documentBaseTrouve != null)
                         {
                             documentBaseTrouve.Ports.Add(documentDetail);
                         }
                         break;
-                    case DocumentCst.TypeDocumentDetailEnum.TYPE_LIGNE_RISTOURNE:
+                    case DocumentCst.TypeDocumentDetailEnum.Ristourne:
                         documentBaseTrouve = listeDocument.FirstOrDefault(c => GuidHelper.IsEqual(c.Id, documentDetail.DocumentId));
                         if (documentBaseTrouve != null)
                         {
                             documentBaseTrouve.Ristournes.Add(documentDetail);
                         }
                         break;
-                    case DocumentCst.TypeDocumentDetailEnum.TYPE_LIGNE_CONSIGNE:
+                    case DocumentCst.TypeDocumentDetailEnum.Consigne:
                         documentBaseTrouve = listeDocument.FirstOrDefault(c => GuidHelper.IsEqual(c.Id, documentDetail.DocumentId));
                         if (documentBaseTrouve != null)
                         {
