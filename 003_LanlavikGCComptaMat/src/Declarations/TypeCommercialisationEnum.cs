@@ -58,5 +58,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         [EnumValueDescription("TypeCommercialisationConforme", "TypeCommercialisationConforme")] TypeCommercialisationConforme,
         [EnumValueDescription("TypeCommercialisationMixte", "TypeCommercialisationMixte")] TypeCommercialisationMixte,
         [EnumValueDescription("TypeCommercialisationNonConforme", "TypeCommercialisationNonConforme")] TypeCommercialisationNonConforme,
+        // Appended (MisesBtTransformation): no file shows their codes; the names stand as codes.
+        [EnumMember] [EnumValueDescription("NonDeclarable", "NonDeclarable")] NonDeclarable,
+        [EnumMember] [EnumValueDescription("NonConcerne", "NonConcerne")] NonConcerne,
     }
 }
