@@ -140,6 +140,18 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),
             typeof(Lanlavik.GC.Cuverie.Analyses.ImpressionDegustationService),
+            typeof(Lanlavik.GC.Cuverie.Inventaire.InventaireService),
+            typeof(Lanlavik.GC.Cuverie.Interventions.MvtStockGCService),
+            typeof(Lanlavik.GC.Cuverie.Traçabilite.TraçabiliteService),
+            typeof(Lanlavik.GC.Cuverie.Traçabilite.ContenuService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ContenantService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.CuveService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.BarriqueService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.PileBarriquesService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.LotBouteillesService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ProduitService),
+            typeof(Lanlavik.GC.Cuverie.Entretiens.EntretienService),
+            typeof(Lanlavik.GC.Cuverie.Entretiens.ImpressionEntretienService),
         };
 
         public static int Main()

@@ -229,3 +229,6 @@ namespace Lanlavik.GC.ComptaMat.Parametre.ParametreRules { }
 namespace Lanlavik.GC.Cuverie.Documents { }
 namespace Lanlavik.CFGIP.BusinessFramework { }
 namespace Lanlavik.IW { }
+namespace Lanlavik.GC.ComptaMat.Entities.Entities.Declarations { }
+namespace Lanlavik.GC.ComptaMat.Entities.Entities.Parametre { }
+namespace Lanlavik.GC.GestionCom.Entities.Entities.Produits { }

@@ -98,6 +98,26 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             [EnumValueDescription("HABILLAGE_AGRI_MVT_SORTIE", "HABILLAGE_AGRI_MVT_SORTIE")] HABILLAGE_AGRI_MVT_SORTIE,
             [EnumValueDescription("SalidaEspiritusVinosAlcSpirit", "SalidaEspiritusVinosAlcSpirit")] SalidaEspiritusVinosAlcSpirit,
             [EnumValueDescription("TransfertChai", "TransfertChai")] TransfertChai,
+            // No file shows the codes of the members below (InterventionTransformation names them): their names stand as their codes.
+            [EnumValueDescription("ChargementReceveurB", "ChargementReceveurB")] ChargementReceveurB,
+            [EnumValueDescription("Ecart", "Ecart")] Ecart,
+            [EnumValueDescription("EntreeMoutsLogeVendanges", "EntreeMoutsLogeVendanges")] EntreeMoutsLogeVendanges,
+            [EnumValueDescription("CuverieLies", "CuverieLies")] CuverieLies,
+            [EnumValueDescription("ChargementBac", "ChargementBac")] ChargementBac,
+            [EnumValueDescription("AutresSortiesExpToutesDestinations", "AutresSortiesExpToutesDestinations")] AutresSortiesExpToutesDestinations,
+            [EnumValueDescription("Vendange", "Vendange")] Vendange,
+            [EnumValueDescription("TransfertEntreCuves", "TransfertEntreCuves")] TransfertEntreCuves,
+            [EnumValueDescription("ProduitOenologiqueEtProduitAvant", "ProduitOenologiqueEtProduitAvant")] ProduitOenologiqueEtProduitAvant,
+            [EnumValueDescription("ProduitOenologiqueEtProduitApres", "ProduitOenologiqueEtProduitApres")] ProduitOenologiqueEtProduitApres,
+            [EnumValueDescription("EntreeVendange", "EntreeVendange")] EntreeVendange,
+            [EnumValueDescription("EntreeEtatProducteur", "EntreeEtatProducteur")] EntreeEtatProducteur,
+            [EnumValueDescription("Elaboration", "Elaboration")] Elaboration,
+            [EnumValueDescription("Declassement", "Declassement")] Declassement,
+            [EnumValueDescription("ConsommationProduitOenologiqueEtProduitAvant", "ConsommationProduitOenologiqueEtProduitAvant")] ConsommationProduitOenologiqueEtProduitAvant,
+            [EnumValueDescription("ConsommationProduitOenologiqueEtProduitApres", "ConsommationProduitOenologiqueEtProduitApres")] ConsommationProduitOenologiqueEtProduitApres,
+            [EnumValueDescription("ChargementCuverie", "ChargementCuverie")] ChargementCuverie,
+            [EnumValueDescription("AutresUtilisations", "AutresUtilisations")] AutresUtilisations,
+            [EnumValueDescription("AutresEntreesExpToutesProvenancesTV", "AutresEntreesExpToutesProvenancesTV")] AutresEntreesExpToutesProvenancesTV,
         }
 
         /// <summary>

@@ -41,5 +41,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         [EnumValueDescription("CubitainerOund30L", "CubitainerOund30L")] CubitainerOund30L,
         [EnumValueDescription("EnCondition", "EnCondition")] EnCondition,
         [EnumValueDescription("LogeAConserver", "LogeAConserver")] LogeAConserver,
+        // No file shows the codes of the members below (InterventionTransformation names them): their names stand as their codes.
+        [EnumValueDescription("Autres", "Autres")] Autres,
     }
 }

@@ -3662,6 +3662,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("TransfertBC", "TransfertBC")] TransfertBC,
             [EnumMember] [EnumValueDescription("TransfertCommAutreVin", "TransfertCommAutreVin")] TransfertCommAutreVin,
             [EnumMember] [EnumValueDescription("TransfertTransporteur", "TransfertTransporteur")] TransfertTransporteur,
+            // No file shows the codes of the members below (InterventionTransformation names them): their names stand as their codes.
+            [EnumMember] [EnumValueDescription("ComptaSortieLotPdtAddOeno", "ComptaSortieLotPdtAddOeno")] ComptaSortieLotPdtAddOeno,
+            [EnumMember] [EnumValueDescription("ComptaPerteDegorgement", "ComptaPerteDegorgement")] ComptaPerteDegorgement,
+            [EnumMember] [EnumValueDescription("ComptaPerteVinOffert", "ComptaPerteVinOffert")] ComptaPerteVinOffert,
+            [EnumMember] [EnumValueDescription("ComptaPerteFermenter", "ComptaPerteFermenter")] ComptaPerteFermenter,
+            [EnumMember] [EnumValueDescription("ComptaPerteEvaporation", "ComptaPerteEvaporation")] ComptaPerteEvaporation,
+            [EnumMember] [EnumValueDescription("ComptaPerteAutre", "ComptaPerteAutre")] ComptaPerteAutre,
         };
         #endregion
 
@@ -3871,6 +3878,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Veritable", "Veritable")] Veritable,
             [EnumMember] [EnumValueDescription("VinAlcThird", "VinAlcThird")] VinAlcThird,
             [EnumMember] [EnumValueDescription("Vrac", "Vrac")] Vrac,
+            // No file shows the codes of the members below (InterventionTransformation names them): their names stand as their codes.
+            [EnumMember] [EnumValueDescription("Enologie", "Enologie")] Enologie,
         };
         #endregion
 
@@ -4808,6 +4817,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("SUCLI", "SUCLI")] SUCLI,
             [EnumMember] [EnumValueDescription("Transferts", "Transferts")] Transferts,
             [EnumMember] [EnumValueDescription("VinAlcoolise", "VinAlcoolise")] VinAlcoolise,
+            // No file shows the codes of the members below (InterventionTransformation names them): their names stand as their codes.
+            [EnumMember] [EnumValueDescription("Contenant", "Contenant")] Contenant,
+            [EnumMember] [EnumValueDescription("StockCuverie", "StockCuverie")] StockCuverie,
+            [EnumMember] [EnumValueDescription("Elaboration", "Elaboration")] Elaboration,
+            [EnumMember] [EnumValueDescription("Ordinaire", "Ordinaire")] Ordinaire,
+            [EnumMember] [EnumValueDescription("Cuverie", "Cuverie")] Cuverie,
+            [EnumMember] [EnumValueDescription("Autres", "Autres")] Autres,
         }
         #endregion
 

@@ -11,7 +11,7 @@ using Lanlavik.GC.Common.EntCom.Reglements;
 using Lanlavik.GC.Common.Interfaces;
 using Lanlavik.GC.Cuverie.Analyses;
 using Lanlavik.GC.Cuverie.Analyses.Interfaces;
-using Lanlavik.GC.Cuverie.Common;
+using Lanlavik.GC.Common;
 using Lanlavik.GC.Cuverie.Contract.Interventions;
 using Lanlavik.GC.Cuverie.Interventions.DAL;
 using Lanlavik.GC.Cuverie.Inventaire;

@@ -25,7 +25,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         [DataMember] public decimal? QuantitePerte { get; set; }
         [DataMember] public string CodeLotObtenu { get; set; }
         [DataMember] public Guid LotObtenuLotId { get; set; }
-        [DataMember] public Guid? LotOrigineConditionnementId { get; set; }
+        [DataMember] public Guid LotOrigineConditionnementId { get; set; }
         /// <summary>Depot of the obtained bottles.</summary>
         [DataMember] public Guid DepotId { get; set; }
         [DataMember] public Guid? ProduitCommercialisableOrigId { get; set; }

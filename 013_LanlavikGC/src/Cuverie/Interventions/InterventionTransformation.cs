@@ -98,7 +98,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                 }
 
                 diversDetails.ProduitDetail.LotId = operationATransformer.LotId;
-                diversDetails.MvtComptaMatNatureId = EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaOeno);
+                diversDetails.MvtComptaMatNatureId = EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.OperationOeno);
             }
             // The detail is added even when the operation has no details, with QteSortie 0.
             CompleterMouvementDivers(mvtDiversARenvoyer, uniteStockId, diversDetails);
@@ -550,7 +550,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                 {
                     detail = new Lanlavik.GC.ComptaMat.Declarations.MvtComptaMatDetail();
                     RenseignerCommunMvtComptaMatDetail(detail, intervention, infosMvtDetailDest.ContenuUtilise, infosMvtDetailDest.ProduitUtilise, mvtDetail.LotId, fournisseurDonnees);
-                    detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaRemplissage);
+                    detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.Remplissage);
                     decimal quantite = mvtDetail.Quantite;
                     // A non-zero gap is added to the quantity, so 100 with a gap of -2 is booked
                     // as 98.
@@ -607,7 +607,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                 {
                     detail = new Lanlavik.GC.ComptaMat.Declarations.MvtComptaMatDetail();
                     RenseignerCommunMvtComptaMatDetail(detail, intervention, infosMvtDetailDest.ContenuUtilise, infosMvtDetailDest.ProduitUtilise, mvtDetail.LotId, fournisseurDonnees);
-                    detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaEntreeApport);
+                    detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.Apport);
 
                     decimal quantite = mvtDetail.Quantite;
                     if (mvtDetail.Ecart != null && mvtDetail.Ecart.Quantite != 0)
@@ -741,7 +741,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     {
                         detail = new Lanlavik.GC.ComptaMat.Declarations.MvtComptaMatDetail();
                         RenseignerCommunMvtComptaMatDetail(detail, intervention, infosMvtDetailOrig.ContenuUtilise, infosMvtDetailOrig.ProduitUtilise, mvtDetailOrig.LotId, fournisseurDonnees);
-                        detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaSortie);
+                        detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.Sortie);
                         detail.MvtComptaMatSensId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatSens.Sortie);
 
                         decimal quantite = mvtDetailOrig.Quantite;
@@ -995,11 +995,11 @@ namespace Lanlavik.GC.Cuverie.Interventions
 
             if (intervention.TypeMvtId.Equals(CuverieCst.TypeMvt.Transfert))
             {
-                mvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaTransfert);
+                mvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.Transfert);
             }
             else
             {
-                mvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaAssemblage);
+                mvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.Assemblage);
             }
 
             foreach (MvtDetail mvtDetailOrig in listeMvtDetailOrigine)
@@ -1165,11 +1165,11 @@ namespace Lanlavik.GC.Cuverie.Interventions
 
             if (intervention.TypeMvtId.Equals(CuverieCst.TypeMvt.Transfert))
             {
-                mvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaTransfert);
+                mvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.Transfert);
             }
             else
             {
-                mvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaAssemblage);
+                mvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.Assemblage);
             }
 
             foreach (MvtDetail mvtDetailDest in listeMvtDetailDestination)
@@ -1395,12 +1395,12 @@ namespace Lanlavik.GC.Cuverie.Interventions
                                 }
                             case TypePerteEnum.Libre:
                                 {
-                                    detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaPerte);
+                                    detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.Perte);
                                     break;
                                 }
                             case TypePerteEnum.Linees:
                                 {
-                                    detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaPerteLie);
+                                    detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.PerteLies);
                                     break;
                                 }
                             case TypePerteEnum.Degorgement:
@@ -1418,7 +1418,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                                     detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaPerteDegorgement);
                                     break;
                                 }
-                            case TypePerteEnum.Pertes_Autre:
+                            case TypePerteEnum.Autre:
                                 {
                                     detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaPerteAutre);
                                     break;
@@ -1519,7 +1519,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                         {
                             detail = new Lanlavik.GC.ComptaMat.Declarations.MvtComptaMatDetail();
                             RenseignerCommunMvtComptaMatDetail(detail, intervention, infosOrigine.ContenuUtilise, infosOrigine.ProduitUtilise, null, fournisseurDonnees);
-                            detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaEcart);
+                            detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.Ecart);
                             detail.MvtComptaMatSensId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatSens.Sortie);
                             detail.TypeMvtRegistreId = ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum.Ecart;
                             detail.TypeMvtId = Lanlavik.GC.Cuverie.Parametres.ProduitRulesCV.DonnerTypeMvtComptaMat(infosOrigine.ProduitUtilise.TypeProduitId);
@@ -1664,7 +1664,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                                 detailPerte.MvtComptaMatDetailCuverie.PdtOenoId = operation.PdtOenoId;
 
                                 detailPerte.RegistreId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.Registre.Autres);
-                                detailPerte.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaOeno);
+                                detailPerte.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.OperationOeno);
                                 detailPerte.MvtComptaMatSensId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatSens.Sortie);
                                 detailPerte.TypeMvtId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatType.Enologie);
                                 detailPerte.TypeMvtRegistreId = ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum.ConsommationProduitOenologiqueEtProduitApres;
@@ -1744,7 +1744,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     RenseignerCommunMvtComptaMatDetail(detail, intervention, infosOrigine.ContenuUtilise, produitUtilise, lotId, fournisseurDonnees);
 
                     detail.RegistreId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.Registre.Autres);
-                    detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.ComptaOeno);
+                    detail.MvtComptaMatNatureId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatNature.OperationOeno);
                     detail.MvtComptaMatSensId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatSens.Sortie);
                     detail.TypeMvtId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.MvtComptaMatType.Enologie);
                     detail.TypeMvtRegistreId = ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum.ProduitOenologiqueEtProduitAvant;
@@ -1934,7 +1934,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     mvtComptaMatDetail.TypeContenantId = Lanlavik.Data.EnumHelper.GetDataValue(ComptaMat.Parametre.ParametreCst.TypeContenant.Citerne);
                     if (condi.EstBib)
                     {
-                        mvtComptaMatDetail.TypeConditionnementId = Lanlavik.GC.ComptaMat.Declarations.TypeConditionnementEnum.Bib;
+                        mvtComptaMatDetail.TypeConditionnementId = Lanlavik.GC.ComptaMat.Declarations.TypeConditionnementEnum.BagInBox;
                     }
                     else
                     {
