@@ -13,6 +13,9 @@ namespace Lanlavik
         Day,
         DayMonthYear,
         Days,
+        // cuvknot: the full value, and the time of day alone (part 006 InterventionService)
+        None,
+        TimeOnly,
     }
 
     public static partial class DateHelper
@@ -24,7 +27,11 @@ namespace Lanlavik
             {
                 return a.HasValue ? 1 : (b.HasValue ? -1 : 0);
             }
-            bool timeCounts = type == DateComparisonType.DateTime || type == DateComparisonType.SqlServerStrict;
+            if (type == DateComparisonType.TimeOnly)
+            {
+                return Math.Sign(a.Value.TimeOfDay.CompareTo(b.Value.TimeOfDay));
+            }
+            bool timeCounts = type == DateComparisonType.DateTime || type == DateComparisonType.SqlServerStrict || type == DateComparisonType.None;
             DateTime x = timeCounts ? a.Value : a.Value.Date;
             DateTime y = timeCounts ? b.Value : b.Value.Date;
             return Math.Sign(x.CompareTo(y));
