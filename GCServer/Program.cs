@@ -131,6 +131,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.ImpressionMisesBtService),
             typeof(GestionCom.Stock.RegCaveParamDomaineService),
             typeof(GestionCom.Stock.StockParamFixeService),
+            typeof(GestionCom.Stock.ImpressionOrdreFabricationService),
             typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
             typeof(ComptaMat.Declarations.MvtComptaMatService),
             typeof(ComptaMat.Parametre.CampagneService),
@@ -152,6 +153,9 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Parametres.ProduitService),
             typeof(Lanlavik.GC.Cuverie.Entretiens.EntretienService),
             typeof(Lanlavik.GC.Cuverie.Entretiens.ImpressionEntretienService),
+            typeof(GestionCom.Documents.ApurementService),
+            typeof(GestionCom.Documents.ExportItalie.ParamsDocItalieService),
+            typeof(Lanlavik.GC.Common.ProtectionService),
         };
 
         public static int Main()

@@ -458,9 +458,31 @@ namespace Lanlavik.GC.GestionCom.Documents
             TP = 536870912,
             [EnumValueDescription("IE", "IE")]
             IE = 1073741824,
+            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
+            [EnumValueDescription("BL", "BL")] BL,
+            [EnumValueDescription("BLCuivre", "BLCuivre")] BLCuivre,
+            [EnumValueDescription("BlAchat", "BlAchat")] BlAchat,
+            [EnumValueDescription("BlAchatAvoir", "BlAchatAvoir")] BlAchatAvoir,
+            [EnumValueDescription("FactureAchatAvoir", "FactureAchatAvoir")] FactureAchatAvoir,
+            [EnumValueDescription("FactureAcompteVente", "FactureAcompteVente")] FactureAcompteVente,
+            [EnumValueDescription("FactureDSE", "FactureDSE")] FactureDSE,
             // no file shows its code; the last free flag bit
             [EnumValueDescription("Acompte", "Acompte")]
-            Acompte = int.MinValue
+            Acompte = int.MinValue,
+            // No file shows the codes of the members below (the movement-title DAL of part 014 reads them): their names stand as their codes.
+            [EnumValueDescription("Exportation", "Exportation")]
+            Exportation,
+            [EnumValueDescription("ExportationUE", "ExportationUE")]
+            ExportationUE,
+            [EnumValueDescription("ExpeditionReceptionDestUE", "ExpeditionReceptionDestUE")]
+            ExpeditionReceptionDestUE,
+            [EnumValueDescription("ExpeditionReceptionDestUEAvecAcq", "ExpeditionReceptionDestUEAvecAcq")]
+            ExpeditionReceptionDestUEAvecAcq,
+            // No file shows the codes of the members below (the document DAL of part 014 takes them as the default type): their names stand as their codes.
+            [EnumValueDescription("TYPE_DOCUMENT_VENTE", "TYPE_DOCUMENT_VENTE")]
+            TYPE_DOCUMENT_VENTE,
+            [EnumValueDescription("TYPE_DOCUMENT_FACTURE_MATIERE", "TYPE_DOCUMENT_FACTURE_MATIERE")]
+            TYPE_DOCUMENT_FACTURE_MATIERE
         }
 
 
