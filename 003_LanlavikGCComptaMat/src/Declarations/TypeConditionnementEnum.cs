@@ -43,5 +43,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         [EnumValueDescription("LogeAConserver", "LogeAConserver")] LogeAConserver,
         // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
         [EnumValueDescription("BIB", "BIB")] BIB,
+        // No file shows the codes of the members below (InterventionTransformation names them): their names stand as their codes.
+        [EnumValueDescription("Autres", "Autres")] Autres,
     }
 }

@@ -3669,6 +3669,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("EXPEDITION_BOUTEILLE", "EXPEDITION_BOUTEILLE")] EXPEDITION_BOUTEILLE,
             [EnumValueDescription("MiseEmboutDeclaree", "MiseEmboutDeclaree")] MiseEmboutDeclaree,
             [EnumValueDescription("REMISE_BOUTEILLE", "REMISE_BOUTEILLE")] REMISE_BOUTEILLE,
+            // No file shows the codes of the members below (InterventionTransformation names them): their names stand as their codes.
+            [EnumMember] [EnumValueDescription("ComptaSortieLotPdtAddOeno", "ComptaSortieLotPdtAddOeno")] ComptaSortieLotPdtAddOeno,
+            [EnumMember] [EnumValueDescription("ComptaPerteDegorgement", "ComptaPerteDegorgement")] ComptaPerteDegorgement,
+            [EnumMember] [EnumValueDescription("ComptaPerteVinOffert", "ComptaPerteVinOffert")] ComptaPerteVinOffert,
+            [EnumMember] [EnumValueDescription("ComptaPerteFermenter", "ComptaPerteFermenter")] ComptaPerteFermenter,
+            [EnumMember] [EnumValueDescription("ComptaPerteEvaporation", "ComptaPerteEvaporation")] ComptaPerteEvaporation,
+            [EnumMember] [EnumValueDescription("ComptaPerteAutre", "ComptaPerteAutre")] ComptaPerteAutre,
         };
         #endregion
 
@@ -3881,6 +3888,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("FamilleVA", "FamilleVA")] FamilleVA,
             [EnumValueDescription("ProduitOeno", "ProduitOeno")] ProduitOeno,
+            // No file shows the codes of the members below (InterventionTransformation names them): their names stand as their codes.
+            [EnumMember] [EnumValueDescription("Enologie", "Enologie")] Enologie,
         };
         #endregion
 
@@ -4837,6 +4846,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("TENU_A_JOUR", "TENU_A_JOUR")] TENU_A_JOUR,
             // No file shows the code of the member below (the clearance DAL of part 014 reads it): its name stands as its code.
             [EnumMember] [EnumValueDescription("MVTSSALARIES", "MVTSSALARIES")] MVTSSALARIES,
+            // No file shows the codes of the members below (InterventionTransformation names them): their names stand as their codes.
+            [EnumMember] [EnumValueDescription("Contenant", "Contenant")] Contenant,
+            [EnumMember] [EnumValueDescription("StockCuverie", "StockCuverie")] StockCuverie,
+            [EnumMember] [EnumValueDescription("Elaboration", "Elaboration")] Elaboration,
+            [EnumMember] [EnumValueDescription("Ordinaire", "Ordinaire")] Ordinaire,
+            [EnumMember] [EnumValueDescription("Cuverie", "Cuverie")] Cuverie,
+            [EnumMember] [EnumValueDescription("Autres", "Autres")] Autres,
         }
         #endregion
 
