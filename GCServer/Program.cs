@@ -140,6 +140,14 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),
             typeof(Lanlavik.GC.Cuverie.Analyses.ImpressionDegustationService),
+            typeof(Lanlavik.GC.Cuverie.Moulinette.ContenuService1270),
+            typeof(Lanlavik.GC.Cuverie.Moulinette.GroupeContenantsService1270),
+            typeof(Lanlavik.GC.Cuverie.Moulinette.InterventionService1270),
+            typeof(Lanlavik.GC.Cuverie.Moulinette.InventaireService1270),
+            typeof(Lanlavik.GC.Cuverie.Moulinette.StadeContenuService1270),
+            typeof(Lanlavik.GC.Cuverie.Moulinette.StadeService1270),
+            typeof(Lanlavik.GC.Cuverie.Moulinette.TempsPassageService1270),
+            typeof(Lanlavik.GC.Cuverie.Moulinette.TraçabiliteService1270),
         };
 
         public static int Main()

@@ -6,7 +6,7 @@ using Lanlavik.Data;
 
 namespace Lanlavik.GC.Common
 {
-    public static class GcSqlExceptionHandler
+    public static partial class GcSqlExceptionHandler
     {
         /// <summary>SQL Server error numbers: a foreign key or check constraint violated, a duplicate key.</summary>
         private const int ErreurContrainte = 547, ErreurCleDupliquee = 2627, ErreurIndexUnique = 2601;

@@ -9,7 +9,7 @@ namespace Lanlavik.GC.Common.DAL
     /// Paramètres table (listes de valeurs) des requêtes GC : chaque valeur devient une ligne (DomainId, Value) portant
     /// le domaine du service, que la requête joint sur la table de ce domaine.
     /// </summary>
-    public static class SQLHelperGC
+    public static partial class SQLHelperGC
     {
         public static DataAccessTableParameterDomainGuid AlimenterSqlParameterpourJointureTypeTableDomainGuid(this IEnumerable<Guid> liste, string nom)
         {

@@ -17,7 +17,8 @@ namespace Lanlavik.Progiciel.Data
 
         public void Open()
         {
-            CurrentConnection = new SqlConnection(ConnectionString);
+            // The connection may already stand, made by CreateSqlCommand before the Open.
+            CurrentConnection = CurrentConnection ?? new SqlConnection(ConnectionString);
             CurrentConnection.Open();
         }
 

@@ -13,6 +13,7 @@ namespace Lanlavik
         Day,
         DayMonthYear,
         Days,
+        CompletelyEqual,
     }
 
     public static partial class DateHelper
@@ -24,7 +25,7 @@ namespace Lanlavik
             {
                 return a.HasValue ? 1 : (b.HasValue ? -1 : 0);
             }
-            bool timeCounts = type == DateComparisonType.DateTime || type == DateComparisonType.SqlServerStrict;
+            bool timeCounts = type == DateComparisonType.DateTime || type == DateComparisonType.SqlServerStrict || type == DateComparisonType.CompletelyEqual;
             DateTime x = timeCounts ? a.Value : a.Value.Date;
             DateTime y = timeCounts ? b.Value : b.Value.Date;
             return Math.Sign(x.CompareTo(y));

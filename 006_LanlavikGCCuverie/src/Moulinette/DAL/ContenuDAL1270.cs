@@ -131,7 +131,7 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
 
             // Stock movements are summed from the content's creation date up to today, whatever
             // date was asked for.
-            BusinessResult<decimal> quantiteMvtStock = StockContenantDAL.DonnerQuantiteMvtStockParContenuId(contenu.Id, contenu.DtCreation, DateTime.Today);
+            BusinessResult<decimal> quantiteMvtStock = StockContenantDAL1270.DonnerQuantiteMvtStockParContenuId(contenu.Id, contenu.DtCreation, DateTime.Today);
             br.Merge(quantiteMvtStock);
             // Assigns the total only if the merged result is still a success. Otherwise
             // QuantiteMvtStockTotale keeps its default value.

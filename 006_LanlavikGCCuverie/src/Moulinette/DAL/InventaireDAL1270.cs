@@ -1006,7 +1006,7 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
                         {
                             sqlCommand.Parameters.Add(ParametresSQLCommun.Domaine.DomaineId).Value = CVInfos.RenvoyerDomaineId();
                             sqlCommand.Parameters.Add(SqlParameterHelper.GetParameter("@CONTENANTID", lotBouttId));
-                            sqlCommand.Parameters.Add(SqlParameterHelper.GetParameter("@TYPECONTENUID", EnumHelper.GetDataValue<TypeContenuEnum>(TypeContenuEnum.MiseEnBouteille)));
+                            sqlCommand.Parameters.Add(SqlParameterHelper.GetParameter("@TYPECONTENUID", EnumHelper.GetDataValue<TypeContenuEnum1270>(TypeContenuEnum1270.MiseEnBouteille)));
 
                             using (SqlDataReader dataReader = sqlCommand.ExecuteReader())
                             {

@@ -10,6 +10,8 @@ using System.Collections.Generic;
 
 namespace Lanlavik.GC.Cuverie.Moulinette.DAL
 {
+    using DataAccessSession = Lanlavik.Data.SqlClient.DataAccessSession;
+
     /// <summary>
     /// Reads and writes the dated stage history of each content, where every row is an entry or an
     /// exit; all statements are scoped to the current estate.

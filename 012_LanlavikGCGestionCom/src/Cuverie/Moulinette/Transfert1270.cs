@@ -1,0 +1,16 @@
+// Missing from the first commit, written from its callers (InterventionDAL1270, TempsPassageRules1270), modelled on Transfert: a 1270
+// transfer from source lines to destination lines.
+using System;
+using System.Collections.Generic;
+
+namespace Lanlavik.GC.Cuverie.Moulinette
+{
+    public class Transfert1270
+    {
+        public Guid Id { get; set; }
+        private List<MvtDetail1270> _Origines = new List<MvtDetail1270>();
+        public List<MvtDetail1270> Origines { get { return _Origines ?? (_Origines = new List<MvtDetail1270>()); } set { _Origines = value; } }
+        private List<MvtDetail1270> _Destinations = new List<MvtDetail1270>();
+        public List<MvtDetail1270> Destinations { get { return _Destinations ?? (_Destinations = new List<MvtDetail1270>()); } set { _Destinations = value; } }
+    }
+}
