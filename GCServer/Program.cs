@@ -131,6 +131,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.ImpressionMisesBtService),
             typeof(GestionCom.Stock.RegCaveParamDomaineService),
             typeof(GestionCom.Stock.StockParamFixeService),
+            typeof(GestionCom.Stock.ImpressionOrdreFabricationService),
             typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
             typeof(ComptaMat.Declarations.MvtComptaMatService),
             typeof(ComptaMat.Parametre.CampagneService),
@@ -148,6 +149,9 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Moulinette.StadeService1270),
             typeof(Lanlavik.GC.Cuverie.Moulinette.TempsPassageService1270),
             typeof(Lanlavik.GC.Cuverie.Moulinette.TraçabiliteService1270),
+            typeof(GestionCom.Documents.ApurementService),
+            typeof(GestionCom.Documents.ExportItalie.ParamsDocItalieService),
+            typeof(Lanlavik.GC.Common.ProtectionService),
         };
 
         public static int Main()
