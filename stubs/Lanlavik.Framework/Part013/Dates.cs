@@ -16,6 +16,7 @@ namespace Lanlavik
         // cuvknot: the full value, and the time of day alone (part 006 InterventionService)
         None,
         TimeOnly,
+        CompletelyEqual,
     }
 
     public static partial class DateHelper
@@ -31,7 +32,7 @@ namespace Lanlavik
             {
                 return Math.Sign(a.Value.TimeOfDay.CompareTo(b.Value.TimeOfDay));
             }
-            bool timeCounts = type == DateComparisonType.DateTime || type == DateComparisonType.SqlServerStrict || type == DateComparisonType.None;
+            bool timeCounts = type == DateComparisonType.DateTime || type == DateComparisonType.SqlServerStrict || type == DateComparisonType.None || type == DateComparisonType.CompletelyEqual;
             DateTime x = timeCounts ? a.Value : a.Value.Date;
             DateTime y = timeCounts ? b.Value : b.Value.Date;
             return Math.Sign(x.CompareTo(y));
