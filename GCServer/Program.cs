@@ -141,6 +141,9 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),
             typeof(Lanlavik.GC.Cuverie.Analyses.ImpressionDegustationService),
+            typeof(GestionCom.Documents.ApurementService),
+            typeof(GestionCom.Documents.ExportItalie.ParamsDocItalieService),
+            typeof(Lanlavik.GC.Common.ProtectionService),
         };
 
         public static int Main()

@@ -3965,7 +3965,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("Reception", "Reception")]
             Reception,
             [EnumValueDescription("Recolte", "Recolte")]
-            Recolte
+            Recolte,
+            // No file shows the code of the member below (the movement-title DAL of part 014 reads it): its name stands as its code.
+            [EnumValueDescription("GuideAccompagnementVRAC", "GuideAccompagnementVRAC")]
+            GuideAccompagnementVRAC
 
         }
         #endregion
@@ -4832,6 +4835,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("VinAlcoolise", "VinAlcoolise")] VinAlcoolise,
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("TENU_A_JOUR", "TENU_A_JOUR")] TENU_A_JOUR,
+            // No file shows the code of the member below (the clearance DAL of part 014 reads it): its name stands as its code.
+            [EnumMember] [EnumValueDescription("MVTSSALARIES", "MVTSSALARIES")] MVTSSALARIES,
         }
         #endregion
 
@@ -5777,6 +5782,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("FactureOuRepositoireComptable", "FactureOuRepositoireComptable")] FactureOuRepositoireComptable,
             [EnumMember] [EnumValueDescription("Inconnu", "Inconnu")] Inconnu,
             [EnumMember] [EnumValueDescription("EntreeBlocageP058CoupageOuEntreeBlocageTresorerie", "EntreeBlocageP058CoupageOuEntreeBlocageTresorerie")] EntreeBlocageP058CoupageOuEntreeBlocageTresorerie,
+            // No file shows the code of the member below (the clearance DAL of part 014 reads it): its name stands as its code.
+            [EnumMember] [EnumValueDescription("BON_DE_SORTIE", "BON_DE_SORTIE")] BON_DE_SORTIE,
         }
         #endregion
 
