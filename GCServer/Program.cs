@@ -144,6 +144,8 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Documents.ApurementService),
             typeof(GestionCom.Documents.ExportItalie.ParamsDocItalieService),
             typeof(Lanlavik.GC.Common.ProtectionService),
+            typeof(Lanlavik.GC.GestionCom.Produits.CompoCodeService),
+            typeof(Lanlavik.GC.GestionCom.Produits.FamArtService),
         };
 
         public static int Main()

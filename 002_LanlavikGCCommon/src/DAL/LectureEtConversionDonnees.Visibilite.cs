@@ -1,6 +1,6 @@
 // Missing from the first commit, written from its callers (parts 006 and 014 DALs): the visibility column
-// (Visibilite, an int: 0 hidden, otherwise visible) read as the "unusable" flag, and the flag given as the
-// column's value.
+// (Visibilite, an int: 0 hidden, otherwise visible) read as the "visible" or the "unusable" flag, and the flag given
+// as the column's value.
 using System.Data;
 
 namespace Lanlavik.GC.Common.DAL
@@ -14,6 +14,15 @@ namespace Lanlavik.GC.Common.DAL
         {
             int? visibilite = LitDataReader<int?>(reader, champ, null);
             return visibilite.HasValue ? visibilite.Value == 0 : valeurParDefaut;
+        }
+
+        /// <summary>
+        /// Lit la colonne de visibilité champ : vrai (visible) si elle ne vaut pas 0 ; valeurParDefaut si elle est nulle
+        /// </summary>
+        public static bool LitDataReaderVisibilite(this IDataRecord reader, string champ, bool valeurParDefaut = true)
+        {
+            int? visibilite = LitDataReader<int?>(reader, champ, null);
+            return visibilite.HasValue ? visibilite.Value != 0 : valeurParDefaut;
         }
 
         /// <summary>

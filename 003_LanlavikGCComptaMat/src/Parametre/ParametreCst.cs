@@ -1738,6 +1738,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("PayeAS", "PayeAS")] PayeAS,
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("BonLivraison", "BonLivraison")] BonLivraison,
+            // No file shows the code of the member below (ProduitDAL of part 014 reads it): its name stands as its code.
+            [EnumMember] [EnumValueDescription("AuMomentCession", "AuMomentCession")] AuMomentCession,
         };
         #endregion
 
@@ -5252,6 +5254,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("Aucun", "Aucun")] Aucun,
             [EnumValueDescription("Methode", "Methode")] Methode,
             [EnumValueDescription("Payante", "Payante")] Payante,
+            // No file shows the codes of the members below (ProduitDAL of part 014 reads them): their names stand as their codes.
+            [EnumMember] [EnumValueDescription("Commune", "Commune")] Commune,
+            [EnumMember] [EnumValueDescription("Bouchon", "Bouchon")] Bouchon,
+            [EnumMember] [EnumValueDescription("Recipient", "Recipient")] Recipient,
         };
         #endregion
 

@@ -183,6 +183,17 @@ namespace Lanlavik.GC.GestionCom.Produits
             RetraitPossibleCapsBanalNeutreOuNeutre = (1 << 8),
             [EnumMember]
             RetraitPossibleCapsuleOuverte = (1 << 9),
+            // Appended: no file shows the flag values of the members below (ProduitDAL of part 014 reads them; Null, no flag, selects every capsule).
+            [EnumMember]
+            Null = 0,
+            [EnumMember]
+            SansCapsule = (1 << 10),
+            [EnumMember]
+            Commune = (1 << 11),
+            [EnumMember]
+            Bouchon = (1 << 12),
+            [EnumMember]
+            Recipient = (1 << 13),
             [EnumMember]
             Tous = Personnalisee | Banalisee | Neutre | BanaliseeAcquitte | CapsuleFournisseurBanale | CapsuleFournisseurPersonnalisee | CapsuleClientPersonnalisee | CapsuleSortie | RetraitPossibleCapsBanalNeutreOuNeutre | RetraitPossibleCapsuleOuverte
         }

@@ -115,5 +115,10 @@ namespace Lanlavik.GC.GestionCom.Produits
         InfosDisposCoteInterop = ProduitImage | ProduitDescription | ProduitTarif | ProduitInfosComptables | Lot | ProduitZonesLibres | ProduitComplementIterop,
         // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
         [EnumMember] Tout,
+        // Appended (ProduitBaseDAL reads them as flags; no file shows their values): the next free bits.
+        [EnumMember] DepotDefaut = 8192,
+        [EnumMember] Palette = 16384,
+        [EnumMember] Proprietes = 32768,
+        [EnumMember] CompositionNomenclature = 65536,
     }
 }

@@ -9,7 +9,6 @@ using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Divers;
-using Lanlavik.GC.GestionCom.Common;
 using Lanlavik.GC.GestionCom.Compta;
 using Lanlavik.GC.GestionCom.Produits.DAL;
 using Lanlavik.GC.GestionCom.Stock;

@@ -15,7 +15,7 @@ namespace Lanlavik.Data
         public static T GetValue<T>(DataAccessReaderResult reader, string name) { return GetValue(reader[name], default(T)); }
         public static T GetValue<T>(this IDataRecord reader, string name) { return GetValue(reader[name], default(T)); }
         public static T GetValue<T>(DataAccessReaderResult reader, string name, T defaut) { return GetValue(reader[name], defaut); }
-        public static T GetValue<T>(IDataRecord reader, string name, T defaut) { return GetValue(reader[name], defaut); }
+        public static T GetValue<T>(this IDataRecord reader, string name, T defaut) { return GetValue(reader[name], defaut); }
         public static T? GetNullableValue<T>(DataAccessReaderResult reader, string name) where T : struct { return GetValue<T?>(reader[name], null); }
         public static T? GetNullableValue<T>(this IDataRecord reader, string name) where T : struct { return GetValue<T?>(reader[name], null); }
         public static T GetEnumValue<T>(DataAccessReaderResult reader, string name) { return (T)Enum.ToObject(typeof(T), reader[name]); }

@@ -131,15 +131,15 @@ namespace Lanlavik.GC.GestionCom.Produits.DAL
                             CompoCodeElement elt = new CompoCodeElement();
                             // Each column falls back to a default when the reader gives no value:
                             // an empty Guid, 0 for the order and the length, null for the label.
-                            elt.Id = LectureEtConversionDonnees.LitDataReader(reader, ParametresSQLProduit.CompoCode.Id.ColumnName, Guid.Empty);
+                            elt.Id = LectureEtConversionDonnees.LitDataReader(reader, "Id", Guid.Empty);
                             elt.NrOrdre = LectureEtConversionDonnees.LitDataReader(reader, ParametresSQLProduit.CompoCode.NrOrdre.ColumnName, 0);
-                            elt.Libelle = LectureEtConversionDonnees.LitDataReader(reader, ParametresSQLProduit.CompoCode.Libelle.ColumnName, null);
-                            elt.NbCar = LectureEtConversionDonnees.LitDataReader(reader, ParametresSQLProduit.CompoCode.NbCar.ColumnName, 0);
+                            elt.Libelle = LectureEtConversionDonnees.LitDataReader<string>(reader, ParametresSQLProduit.CompoCode.Libelle.ColumnName, null);
+                            elt.NbCar = LectureEtConversionDonnees.LitDataReader(reader, "NbCaractere", 0);
                             // An empty or unrecognised TypeElement leaves typeElt with whatever
                             // the parse yields on failure; the variable is declared outside the
                             // loop and reused for every row, so the value is always set again here
                             // before being copied to the element.
-                            EnumHelper.Parse(LectureEtConversionDonnees.LitDataReader(reader, ParametresSQLProduit.CompoCode.TypeElt.ColumnName, ""), out typeElt);
+                            EnumHelper.Parse(LectureEtConversionDonnees.LitDataReader(reader, "TypeElement", ""), out typeElt);
                             elt.TypeElt = typeElt;
 
                             elts.Add(elt);

@@ -500,22 +500,22 @@ namespace Lanlavik.GC.GestionCom.Produits.DAL
             // always reads them.
             String requeteSelection = "SELECT P.Id,P.Code,P.LibelleCourt,P.TypeProduitId,P.UniteStockId,P.UniteVenteCode,P.Visibilite";
 
-            if ((produitBaseChargement & ProduitBaseChargementEnum.Info) == ProduitBaseChargementEnum.Info)
+            if ((produitBaseChargement & ProduitBaseChargementEnum.ProduitInfos) == ProduitBaseChargementEnum.ProduitInfos)
             { requeteSelection += ",P.Degre,F.TypeFamPdtId,P.EstRemisable,P.QuantiteColis,P.Tare, P.Volume, P.Cubage, M.Code As Millesime "; }
 
-            if ((produitBaseChargement & ProduitBaseChargementEnum.Caracteristiques) == ProduitBaseChargementEnum.Caracteristiques)
+            if ((produitBaseChargement & ProduitBaseChargementEnum.ProduitCaracteristique) == ProduitBaseChargementEnum.ProduitCaracteristique)
             { requeteSelection += ",P.FamPdtId,P.CuveeId,P.MillesimeId,P.CondiProduitId,P.EmbalProduitId,P.Car1,P.Car2,P.Car3,P.Car4,P.Car5,P.Car6,P.Car7,P.Car8,P.Car9"; }
 
-            if ((produitBaseChargement & ProduitBaseChargementEnum.Identification) == ProduitBaseChargementEnum.Identification)
+            if ((produitBaseChargement & ProduitBaseChargementEnum.ProduitIdentification) == ProduitBaseChargementEnum.ProduitIdentification)
             { requeteSelection += ",P.CodeCourt,P.Structure,P.CodeBarre"; }
 
-            if ((produitBaseChargement & ProduitBaseChargementEnum.Publication) == ProduitBaseChargementEnum.Publication)
+            if ((produitBaseChargement & ProduitBaseChargementEnum.ProduitPublication) == ProduitBaseChargementEnum.ProduitPublication)
             { requeteSelection += ",TPVP.EstDisponible,TPVP.EstPrixForce,TPVP.PrixCaisse,TPVP.UniteCaisse,P.EstPublieExportConnecteur,P.TypePrixExportConnecteurId,P.PrixExportConnecteur,P.UniteExportConnecteur, P.EstPublieBalance"; }
 
             if ((produitBaseChargement & ProduitBaseChargementEnum.DepotDefaut) == ProduitBaseChargementEnum.DepotDefaut)
             { requeteSelection = requeteSelection ?? ""; }
 
-            if ((produitBaseChargement & ProduitBaseChargementEnum.ParamStockEtLot) == ProduitBaseChargementEnum.ParamStockEtLot)
+            if ((produitBaseChargement & ProduitBaseChargementEnum.ProduitParamStockEtLot) == ProduitBaseChargementEnum.ProduitParamStockEtLot)
             { requeteSelection += ",P.GestionStockLot,P.IndicationLot"; }
 
             if ((produitBaseChargement & ProduitBaseChargementEnum.Palette) == ProduitBaseChargementEnum.Palette)
@@ -527,7 +527,7 @@ namespace Lanlavik.GC.GestionCom.Produits.DAL
             if ((produitBaseChargement & ProduitBaseChargementEnum.CompositionNomenclature) == ProduitBaseChargementEnum.CompositionNomenclature)
             { requeteSelection = requeteSelection ?? ""; }
 
-            if ((produitBaseChargement & ProduitBaseChargementEnum.Tarif) == ProduitBaseChargementEnum.Tarif)
+            if ((produitBaseChargement & ProduitBaseChargementEnum.ProduitTarif) == ProduitBaseChargementEnum.ProduitTarif)
             { requeteSelection = requeteSelection ?? ""; }
 
             // DepotDefautId is selected under the Stock flag because it is only used to choose the
@@ -540,13 +540,13 @@ namespace Lanlavik.GC.GestionCom.Produits.DAL
             requeteSelection += " FROM GCGestCom.Produit P ";
 
 
-            if ((produitBaseChargement & ProduitBaseChargementEnum.Info) == ProduitBaseChargementEnum.Info)
+            if ((produitBaseChargement & ProduitBaseChargementEnum.ProduitInfos) == ProduitBaseChargementEnum.ProduitInfos)
             { requeteSelection += " LEFT OUTER JOIN GCGestCom.FamPdt F ON P.FamPdtId=F.Id AND F.DomaineId=P.DomaineId "; }
 
-            if ((produitBaseChargement & ProduitBaseChargementEnum.Publication) == ProduitBaseChargementEnum.Publication)
+            if ((produitBaseChargement & ProduitBaseChargementEnum.ProduitPublication) == ProduitBaseChargementEnum.ProduitPublication)
             { requeteSelection += " LEFT OUTER JOIN GCGestCom.TPVProduit TPVP ON TPVP.ProduitId=P.Id AND TPVP.DomaineId=P.DomaineId "; }
 
-            if ((produitBaseChargement & ProduitBaseChargementEnum.Info) == ProduitBaseChargementEnum.Info)
+            if ((produitBaseChargement & ProduitBaseChargementEnum.ProduitInfos) == ProduitBaseChargementEnum.ProduitInfos)
             { requeteSelection += " LEFT OUTER JOIN GCComptaMat.Millesime M ON M.Id = P.MillesimeId AND M.DomaineId=P.DomaineId "; }
 
             return requeteSelection;
@@ -741,19 +741,19 @@ namespace Lanlavik.GC.GestionCom.Produits.DAL
 
             // Each section is read only under the same flag that added its columns to the select.
             // Reading a section without its columns would fail on the missing column.
-            if ((produitBaseChargement & ProduitBaseChargementEnum.Info) == ProduitBaseChargementEnum.Info)
+            if ((produitBaseChargement & ProduitBaseChargementEnum.ProduitInfos) == ProduitBaseChargementEnum.ProduitInfos)
             { produitBase.ProduitInfos = RenvoyerProduitInfosAPartirDataReader(reader); }
 
-            if ((produitBaseChargement & ProduitBaseChargementEnum.Caracteristiques) == ProduitBaseChargementEnum.Caracteristiques)
+            if ((produitBaseChargement & ProduitBaseChargementEnum.ProduitCaracteristique) == ProduitBaseChargementEnum.ProduitCaracteristique)
             { produitBase.ProduitCaracteristique = RenvoyerProduitCaracteristiqueAPartirDataReader(reader); }
 
-            if ((produitBaseChargement & ProduitBaseChargementEnum.Identification) == ProduitBaseChargementEnum.Identification)
+            if ((produitBaseChargement & ProduitBaseChargementEnum.ProduitIdentification) == ProduitBaseChargementEnum.ProduitIdentification)
             { produitBase.ProduitIdentification = RenvoyerProduitIdentificationAPartirDataReader(reader); }
 
-            if ((produitBaseChargement & ProduitBaseChargementEnum.Publication) == ProduitBaseChargementEnum.Publication)
+            if ((produitBaseChargement & ProduitBaseChargementEnum.ProduitPublication) == ProduitBaseChargementEnum.ProduitPublication)
             { produitBase.ProduitPublication = RenvoyerProduitPublicationAPartirDataReader(reader); }
 
-            if ((produitBaseChargement & ProduitBaseChargementEnum.ParamStockEtLot) == ProduitBaseChargementEnum.ParamStockEtLot)
+            if ((produitBaseChargement & ProduitBaseChargementEnum.ProduitParamStockEtLot) == ProduitBaseChargementEnum.ProduitParamStockEtLot)
             { produitBase.ProduitParamStockEtLot = RenvoyerProduitParamStockEtLotAPartirDataReader(reader); }
 
             if ((produitBaseChargement & ProduitBaseChargementEnum.Stock) == ProduitBaseChargementEnum.Stock)

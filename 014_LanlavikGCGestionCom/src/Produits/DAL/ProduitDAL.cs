@@ -1358,9 +1358,9 @@ namespace Lanlavik.GC.GestionCom.Produits.DAL {
             capsule.Id = reader.GetGuidValue("Id");
             capsule.Code = reader.GetStringValue("Code");
             capsule.LibCourt = reader.GetStringValue("LibelleCourt");
-            // A blank or whitespace TypeCapsuleId is read as SansCapsule rather than parsed as an
+            // A blank or whitespace TypeCapsuleId is read as Aucun (no capsule) rather than parsed as an
             // enum value. Any other text is converted with GetValueOfEnum.
-            capsule.TypeDeCapsule = !string.IsNullOrWhiteSpace(reader.GetStringValue("TypeCapsuleId")) ? reader.GetStringValue("TypeCapsuleId").GetValueOfEnum<ParametreCst.TypeCapsuleEnum>() : ParametreCst.TypeCapsuleEnum.SansCapsule;
+            capsule.TypeDeCapsule = !string.IsNullOrWhiteSpace(reader.GetStringValue("TypeCapsuleId")) ? reader.GetStringValue("TypeCapsuleId").GetValueOfEnum<ParametreCst.TypeCapsuleEnum>() : ParametreCst.TypeCapsuleEnum.Aucun;
             capsule.Volume = reader.GetNullableValue<decimal>("Volume");
             capsule.CouleurCapsuleId = reader.GetStringValue("CouleurCapsuleId");
             capsule.GestionStockLot = reader.GetValue<bool>("GestionStockLot", false);
@@ -1389,7 +1389,7 @@ namespace Lanlavik.GC.GestionCom.Produits.DAL {
                 // is returned. Otherwise each set flag adds its stored type code to the list.
                 if (typeCapsuleListe != CapsuleListeCst.TypeCapsuleListeEnum.Null) {
                     if ((typeCapsuleListe & CapsuleListeCst.TypeCapsuleListeEnum.SansCapsule) != 0) {
-                        lstCapsTypes.Add(ParametreCst.TypeCapsuleEnum.SansCapsule.GetDataValue());
+                        lstCapsTypes.Add(ParametreCst.TypeCapsuleEnum.Aucun.GetDataValue());
                     }
                     if ((typeCapsuleListe & CapsuleListeCst.TypeCapsuleListeEnum.Commune) != 0) {
                         // utiliserParamId turns true only when a second type is added. One flag

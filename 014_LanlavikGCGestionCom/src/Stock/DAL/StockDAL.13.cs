@@ -32,7 +32,9 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
     {
       TousLesEnfants,
       DetailParDepot,
-      TousLesProduits
+      TousLesProduits,
+      // Appended: StockDAL's consultation reads it (no breakdown).
+      Aucun
     }
 
     public static List<MvtStockMetierDetailContenant> ChargerMvtStockMetierDetail(Guid mouvementMetierDetailId, BusinessResult brChargement)

@@ -361,7 +361,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 else
                     clause.Append(" AND PdtStock.SocieteId IN " +
                                   LectureEtConversionDonnees.ConstruireSQLInSuivantListeIdTechnique(
-                                      ListHelper.GuidCollectionToList(requete.ListeSocietes.Items), "@SOCIE"));
+                                      requete.ListeSocietes.Items.GuidCollectionToList(), "@SOCIE"));
             }
 
             // Depots follow the same rule as companies, with the @DEPOT prefix.
@@ -372,7 +372,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 else
                     clause.Append(" AND PdtStock.DepotId IN " +
                                   LectureEtConversionDonnees.ConstruireSQLInSuivantListeIdTechnique(
-                                      ListHelper.GuidCollectionToList(requete.ListeDepots.Items), "@DEPOT"));
+                                      requete.ListeDepots.Items.GuidCollectionToList(), "@DEPOT"));
             }
 
             // Only a single location is filtered; with none or several, no location condition is

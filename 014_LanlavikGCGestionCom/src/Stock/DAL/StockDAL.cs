@@ -595,7 +595,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 // sOrTemp is empty on the first pass, so OR goes only between items. Any item with
                 // no matching case still gets an OR in front of it, which would leave a dangling "
                 // OR ".
-                foreach (var itemFiltreTypeConditionnement in EnumExtensions.GetAllSelectedItems<ProduitListeCst.FiltreTypeConditionnement>(filtre.FiltreTypeConditionnement))
+                foreach (var itemFiltreTypeConditionnement in global::Lanlavik.GC.GestionCom.Divers.EnumExtensions.GetAllSelectedItems<ProduitListeCst.FiltreTypeConditionnement>(filtre.FiltreTypeConditionnement))
                 {
                     //On l'ajoute ensuite (dans le cas de plusieurs valeurs)
                     constructionOfWhere.Append(sOrTemp);
@@ -631,7 +631,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
 
                 string sOrTemp = "";
 
-                foreach (var itemFiltreFamille in EnumExtensions.GetAllSelectedItems<ProduitListeCst.FiltreFamille>(filtre.FiltreFamille))
+                foreach (var itemFiltreFamille in global::Lanlavik.GC.GestionCom.Divers.EnumExtensions.GetAllSelectedItems<ProduitListeCst.FiltreFamille>(filtre.FiltreFamille))
                 {
                     //On l'ajoute ensuite (dans le cas de plusieurs valeurs)
                     constructionOfWhere.Append(sOrTemp);
@@ -717,19 +717,19 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             construction.Append(ProduitCst.FamArtTypeFamille.FAMILLE_VIN_ALCOOL);
             construction.Append("'");
             construction.Append(" AND VinAlcInner.TypeVinAlcId = '");
-            construction.Append(ProduitCst.TypeVinAlc.TYPEVINBASEPOUREFFERVESCENT);
+            construction.Append(ParametreCst.TypeVinAlcCode.VinBase_PourEffervescent);
             construction.Append("'");
             construction.Append(" OR VinAlcInner.TypeVinAlcId = '");
-            construction.Append(ProduitCst.TypeVinAlc.TYPEVINMOUSSEUX);
+            construction.Append(ParametreCst.TypeVinAlcCode.VinMousseux);
             construction.Append("'");
             construction.Append(" OR VinAlcInner.TypeVinAlcId = '");
-            construction.Append(ProduitCst.TypeVinAlc.TYPEVINMOUSSEUXCREMENT);
+            construction.Append(ParametreCst.TypeVinAlcCode.VinMousseuxCremant);
             construction.Append("'");
             construction.Append(" OR VinAlcInner.TypeVinAlcId = '");
-            construction.Append(ProduitCst.TypeVinAlc.TYPEVINMOUSSEUXMETHTRADITION);
+            construction.Append(ParametreCst.TypeVinAlcCode.VinMousseuxMethTradition);
             construction.Append("'");
             construction.Append(" OR VinAlcInner.TypeVinAlcId = '");
-            construction.Append(ProduitCst.TypeVinAlc.TYPEVINPETILLANT);
+            construction.Append(ParametreCst.TypeVinAlcCode.VinPetillant);
             construction.Append("'");
             return construction;
         }
