@@ -90,5 +90,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         VIN,
         Vinalc,
         VinsEtAlcools,
+        // Appended: no file shows its code (ConsultStockInteropService reads it).
+        SurFamille,
     }
 }

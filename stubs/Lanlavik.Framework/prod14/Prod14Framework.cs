@@ -1,19 +1,5 @@
-// Stand-in for the maker's framework (Lanlavik.Data.BusinessResult, Lanlavik.MathHelper): whether a result holds a violation
-// of a level (StockDAL's product list), and whether a quantity is zero at a given number of decimals (StockDAL's stock update).
-using System.Linq;
-
-namespace Lanlavik.Data
-{
-    public partial class BusinessResult
-    {
-        /// <summary>True when a violation of this level was added.</summary>
-        public bool HasViolations(BusinessViolationLevel level)
-        {
-            return Violations.Any(v => v.Level == level);
-        }
-    }
-}
-
+// Stand-in for the maker's framework (Lanlavik.MathHelper): whether a quantity is zero at a given number of decimals
+// (StockDAL's stock update).
 namespace Lanlavik
 {
     public static partial class MathHelper

@@ -68,6 +68,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // Named by the connectors' data access (part 014); no file shows their codes.
         [EnumMember] [EnumValueDescription("Import", "Import")] Import,
         [EnumMember] [EnumValueDescription("Ecommerce", "Ecommerce")] Ecommerce,
-        [EnumMember] [EnumValueDescription("Marketplace", "Marketplace")] Marketplace
+        [EnumMember] [EnumValueDescription("Marketplace", "Marketplace")] Marketplace,
+
+        // no file shows its code (the company-identification connector the tiers import names beside DUNS)
+        [EnumMember]
+        [EnumValueDescription("DIE", "DIE")]
+        DIE
     }
 }
