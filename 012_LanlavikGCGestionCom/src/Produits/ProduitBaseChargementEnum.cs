@@ -121,5 +121,10 @@ namespace Lanlavik.GC.GestionCom.Produits
         // Appended: no file shows its code (ArticleService reads it); chosen: the next free bit.
         [EnumMember]
         CHARGER_COMPLEMENT_GAMME = 16384,
+        // Appended (ProduitBaseDAL reads them as flags; no file shows their values): the next free bits.
+        [EnumMember] DepotDefaut = 32768,
+        [EnumMember] Palette = 65536,
+        [EnumMember] Proprietes = 131072,
+        [EnumMember] CompositionNomenclature = 262144,
     }
 }
