@@ -113,6 +113,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.TypeRegroupementDocumentService),
             typeof(GestionCom.Tiers.ParamGenTiersService),
             typeof(GestionCom.Concerto.ParamConcertoService),
+            typeof(GestionCom.Concerto.ConcertoService),
             typeof(GestionCom.Documents.DocumentEditionStreamingService),
             typeof(GestionCom.Documents.GratuiteService),
             typeof(GestionCom.Produits.CodeBarreInfoMultService),

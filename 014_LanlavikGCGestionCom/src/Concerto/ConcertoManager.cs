@@ -107,13 +107,13 @@ namespace Lanlavik.GC.GestionCom.Concerto
         private static void TransformationsLinqToXml(XElement root)
         {
             //SchemaConcerto : le parent 'Articles' de 'Article' doit avoir un nom de base différent
-            root.DeplacerListeElement("Article", "Articles");
+            LinqToXmlHelper.DeplacerListeElement(root, "Article", "Articles");
             //Descendre en dessous des 'Article'
             foreach (var articleElt in root.Descendants("Article"))
             {
                 //SchemaConcerto : les Eléments 'Manipulation' et 'certificat' doivent être compris dans 'Manipulations' et 'Certificats'
-                articleElt.DeplacerListeElement("Manipulation", "Manipulations");
-                articleElt.DeplacerListeElement("certificat", "Certificats");
+                LinqToXmlHelper.DeplacerListeElement(articleElt, "Manipulation", "Manipulations");
+                LinqToXmlHelper.DeplacerListeElement(articleElt, "certificat", "Certificats");
             }
         }
     }

@@ -7,7 +7,7 @@ namespace Lanlavik.Data
     public static partial class StreamHelper
     {
         /// <summary>The bytes from the stream's current position to its end.</summary>
-        public static byte[] StreamToByteArray(Stream stream)
+        public static byte[] StreamToByteArray(this Stream stream)
         {
             using (var copie = new MemoryStream())
             {
