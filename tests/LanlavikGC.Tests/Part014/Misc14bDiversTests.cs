@@ -6,12 +6,19 @@ using Lanlavik.GC.GestionCom.Concerto.Enums;
 using Lanlavik.GC.GestionCom.Concerto.Metier;
 using Lanlavik.GC.GestionCom.Divers;
 using Lanlavik.GC.GestionCom.Divers.DAL;
+using LanlavikGC.Tests.Part008;
 using Xunit;
 
 namespace LanlavikGC.Tests.Part014
 {
+    [Collection("GCServer")]
     public class Misc14bDiversTests
     {
+        // The server start (fixture) gives the data access its configured connection string.
+        public Misc14bDiversTests(GCServerEnCours serveur)
+        {
+        }
+
         [Fact]
         public void Job_GCDirectoryNeverAsksForANewDocumentStorePassword()
         {
