@@ -114,6 +114,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.ParamGenTiersService),
             typeof(GestionCom.Concerto.ParamConcertoService),
             typeof(GestionCom.Concerto.ConcertoService),
+            typeof(GestionCom.Expeditions.SaisieParamExpedService),
             typeof(GestionCom.Documents.DocumentEditionStreamingService),
             typeof(GestionCom.Documents.GratuiteService),
             typeof(GestionCom.Produits.CodeBarreInfoMultService),

@@ -155,7 +155,6 @@ namespace Lanlavik.GC.GestionCom.Contrats { }
 namespace Lanlavik.GC.GestionCom.DAL { }
 namespace Lanlavik.GC.GestionCom.DAL.Parametre { }
 namespace Lanlavik.GC.GestionCom.Declarations { }
-namespace Lanlavik.GC.GestionCom.Depot.Services { }
 namespace Lanlavik.GC.GestionCom.DepotStockage { }
 namespace Lanlavik.GC.GestionCom.Devis.DAL { }
 namespace Lanlavik.GC.GestionCom.Devis.Impl { }
@@ -299,7 +298,6 @@ namespace Lanlavik.Progiciel.Services { }
 namespace Lanlavik.Rules { }
 namespace Lanlavik.ServiceModel.Description { }
 namespace Lanlavik.Tools.IW.GC { }
-namespace Lanlavik.Trace { }
 namespace Lanlavik.Web { }
 namespace LanlavikContext { }
 namespace LanlavikWorkFlow.Data.SqlClient { }
@@ -307,3 +305,4 @@ namespace Tools.IW.GC { }
 namespace Tools.Iw.Gc.GestionCom { }
 namespace Wording { }
 namespace Lanlavik.Data.DataModel.ParametersSqlGenerator.Impl.DataAccessCommand { }
+namespace Lanlavik.Trace { }
