@@ -1,5 +1,6 @@
 using System.Reflection;
 using Lanlavik.GC.Common;
+using Lanlavik.GC.Common.Droits;
 using Lanlavik.GC.GestionCom.Regroup;
 using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.Runtime;

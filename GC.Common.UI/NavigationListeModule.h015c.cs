@@ -1,0 +1,8 @@
+namespace Lanlavik.GC.Common
+{
+    public abstract partial class NavigationListeModule<TEntity, TView>
+    {
+        /// <summary>(Re)charge la liste de navigation.</summary>
+        public void ChargerListe() { Charger(); }
+    }
+}
