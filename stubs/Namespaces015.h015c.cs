@@ -267,3 +267,6 @@ namespace Lanlavik.Windows.WPFToolkit.Internal { }
 namespace Telerik.Windows.DragDrop { }
 namespace Telerik.Windows.DragDrop.Behaviors { }
 namespace Tools.IP.GC.Common { }
+namespace IW.Windows.Data { }
+namespace IW.Windows.EntryPoints { }
+namespace IW.Windows.Data.Internal { }

@@ -25,5 +25,9 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// Prix
         /// </summary>
         Prix = 3,
+
+        // named by callers; no file shows its code
+        PrixDevise = 4,
+        inconnu = 5,
     }
 }

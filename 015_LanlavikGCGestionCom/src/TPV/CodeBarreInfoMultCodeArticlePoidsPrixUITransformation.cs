@@ -41,7 +41,7 @@ namespace Lanlavik.GC.GestionCom.TPV
             // wrapped rather than rejected.
             codeBarreInfoMultDescription.LongueurCodeBarre = (byte)codeBarreInfoMultCodeArticlePoidsPrixUI.LongueurCodeBarre;
             codeBarreInfoMultDescription.Prefixe = codeBarreInfoMultCodeArticlePoidsPrixUI.Prefixe;
-            codeBarreInfoMultDescription.EstImportNorme = codeBarreInfoMultCodeArticlePoidsPrixUI.EstImportNorme;
+            codeBarreInfoMultDescription.EstImportNorme = codeBarreInfoMultCodeArticlePoidsPrixUI.EstImportNorme == true;
             
 
             //Code article

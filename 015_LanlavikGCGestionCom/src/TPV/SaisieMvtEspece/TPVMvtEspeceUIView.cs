@@ -15,6 +15,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieMvtEspece {
     using Lanlavik.Windows.Touch;
     using System.Windows.Media;
     using Lanlavik.GC.Common;
+    using Lanlavik.GC.GestionCom.Reglements;
     using Lanlavik.GC.GestionCom.TPV.Lookup;
     using System.Windows;
     using Lanlavik.Windows.Themes;
