@@ -228,6 +228,13 @@ namespace Lanlavik.GC.GestionCom.TPV
             // No file shows its code.
             [EnumValueDescription("Piece", "Piece"), EnumMember()]
             Piece,
+            // named by callers; no file shows its code
+            [EnumMember()]
+            EntreeEspece = 4,
+            [EnumMember()]
+            SortieEspece = 5,
+            [EnumMember()]
+            RendusEspece = 6,
         }
         #endregion
 
