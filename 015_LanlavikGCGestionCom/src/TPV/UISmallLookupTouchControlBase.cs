@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace Lanlavik.GC.GestionCom.TPV
+namespace Lanlavik.GC.GestionCom.TPV.Lookup
 {
     /// <summary>
     /// UISmallLookupTouchControlBase
