@@ -10,7 +10,7 @@ using Lanlavik.Windows.Data.Internal;
 namespace Lanlavik.Windows.Data.PropertyDescription
 {
     [Flags]
-    public enum ViewPropertyOptions { None = 0, Designable = 1, Validating = 2, NotSerialized = 4, Internal = 8 }
+    public enum ViewPropertyOptions { None = 0, Designable = 1, Validating = 2, NotSerialized = 4, Internal = 8, Updatable = 16 }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
     {
