@@ -23,7 +23,7 @@ namespace LanlavikGC.Tests.Part015h015c
 
             Assert.False(description.EstImportNorme);
             Assert.Equal(new[] { CodeBarreInfoMultTypeElementDescriptionEnum.CodeArticle, CodeBarreInfoMultTypeElementDescriptionEnum.PrixDevise },
-                description.ElementsDescription.Select(e => e.TypeElementDescription));
+                description.ElementsDescription.Select(e => e.TypeElementDescription).ToArray());
             Assert.Equal(5, description.ElementsDescription[0].Longueur);
             Assert.Equal("EUR", description.ElementsDescription[1].UniteCode);
 
