@@ -10,13 +10,17 @@ using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.Common
 {
-    public abstract class CodeResourceServiceBase<T> : ServiceBase where T : ICodeResource, new()
+    public abstract partial class CodeResourceServiceBase<T> : ServiceBase where T : ICodeResource, new()
     {
         protected abstract string DonnerSchemaBDD();
 
         public List<T> ChargerCodesResources(out BusinessResult br)
         {
             br = new BusinessResult();
+            if (chargeurCodesResources != null)
+            {
+                return chargeurCodesResources(br);
+            }
             var liste = new List<T>();
             string sql = "SELECT Id, Commun.RenvoyerLibelle(ResourceId, @PAYSID, @LANGUEID) AS Libelle FROM [" + DonnerSchemaBDD() + "].[" + typeof(T).Name + "] ORDER BY Libelle";
             using (GCDataAccessSession session = new GCDataAccessSession(br, GetType()))

@@ -27,6 +27,8 @@ namespace Lanlavik.GC.Common
         Gamma,
         GestionCommerciale,
         ReadCuverie,
+        // named by callers; no file shows its code
+        Cuverie,
     }
 
     /// <summary>

@@ -10,6 +10,7 @@ using Lanlavik.GC.Cuverie.Inventaire;
 using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.Cuverie.Traçabilite;
 using Lanlavik.GC.GestionCom.Produits;
+using IProduitService = Lanlavik.GC.GestionCom.Produits.IProduitService;
 using Lanlavik.GC.GestionCom.Stock;
 
 namespace Lanlavik.GC.Cuverie.Interventions
@@ -565,7 +566,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                 intervention.Chaptalisation.ProduitCommercialisableOrigId.HasValue)
             {
                 BusinessResult brProduit;
-                Produit produit = SharedServiceProviderHelper<IProduitService>.Instance.ChargerProduitParCode(ProduitCst.CodeProduitCst.LIQCH, out brProduit);
+                GestionCom.Produits.Produit produit = SharedServiceProviderHelper<IProduitService>.Instance.ChargerProduitParCode(ProduitCst.CodeProduitCst.LIQCH, out brProduit);
                 br.Merge(brProduit);
                 if (!br.IsSuccess)
                 {

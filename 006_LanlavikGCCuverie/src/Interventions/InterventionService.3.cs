@@ -49,7 +49,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                 br.Merge(ModifierOperationsMouvementsDivers(intervention, entete));
 
                 // Mise à jour des produits additionnels
-                List<Cuverie.Lots.DTO.LotPdtAdditionnel> lpa = InterventionRules.DonnerLotsPdtAdditionnelPourMouvementDivers(intervention);
+                List<LotPdtAdditionnel> lpa = InterventionRules.DonnerLotsPdtAdditionnelPourMouvementDivers(intervention);
                 if (lpa != null)
                 {
                     BusinessResult brPdtAdd = AjouterPdtAdditionnelDansDetailsMouvementDivers(lpa, entete, false, false);
@@ -70,7 +70,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
 
                 if (DegorgementRules.DegorgementPossedeFournitures(intervention))
                 {
-                    var br3 = this.AjouterFournituresDansDetailsMouvementDivers(intervention, entete);
+                    var br3 = AjouterFournituresDansDetailsMouvementDivers(intervention, entete);
                     br.Merge(br3);
                     if (!br.IsSuccess)
                         return resultat;

@@ -6,6 +6,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.Cuverie.Traçabilite;
 using Lanlavik.GC.GestionCom.Produits;
+using IProduitService = Lanlavik.GC.GestionCom.Produits.IProduitService;
 using Lanlavik.GC.GestionCom.Stock;
 using Lanlavik.ServiceModel;
 using System.Linq;

@@ -21,6 +21,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
     using Lanlavik.GC.Cuverie.Analyses;
     using Lanlavik.GC.Cuverie.Contrats;
     using Lanlavik.GC.Cuverie.CuverieCst;
+    using TypeMvt = Lanlavik.GC.Cuverie.TypeMvt;
     using Lanlavik.GC.Cuverie.Interventions.DAL;
     using Lanlavik.GC.Cuverie.Inventaire;
     using Lanlavik.GC.Cuverie.Inventaire.DAL;
@@ -269,8 +270,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
 
                             mvtComptaMatService.AjouterEcriture(
                                 mvtComptaMatResult.Value,
-                                ref nouveauMvtComptaMatId,
-                                ref ajoutResult);
+                                out nouveauMvtComptaMatId,
+                                out ajoutResult);
 
                             mvtComptaMatId = new Guid?(nouveauMvtComptaMatId);
                             businessResult.Merge(ajoutResult);
@@ -358,7 +359,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     {
                         MvtComptaMat mvtComptaMat = mvtComptaMatService.ChargerMvtComptaMat(
                             intervention.MvtComptaMatId.Value,
-                            ref businessResult);
+                            out businessResult);
 
                         if (businessResult.IsSuccess)
                         {
@@ -501,7 +502,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                                     // businessResultCMLoading is reused as the carrier for each
                                     // call here and is merged after each one, so a failure from
                                     // any step reaches businessResult.
-                                    MvtComptaMat mvtComptaMat = mvtComptaMatService.ChargerMvtComptaMat(interventionOrigine.MvtComptaMatId.Value, ref businessResultCMLoading);
+                                    MvtComptaMat mvtComptaMat = mvtComptaMatService.ChargerMvtComptaMat(interventionOrigine.MvtComptaMatId.Value, out businessResultCMLoading);
                                     businessResult.Merge(businessResultCMLoading);
                                     if (businessResultCMLoading.IsSuccess)
                                     {

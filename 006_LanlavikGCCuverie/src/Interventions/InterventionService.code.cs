@@ -104,11 +104,11 @@ namespace Lanlavik.GC.Cuverie.Interventions
                                 //On Charge le contenu lié à l'origine
                                 ContenuListe contenuAssocieAuMvtDetailOrigine = inventaireService.ChargerContenuListe(
                                     contenuId: contenuId,
-                                    contenantId: null,
-                                    emplacementId: null,
+                                    groupeContenantsId: null,
+                                    contenusDuGroupe: null,
                                     dt: intervention.Dt,
-                                    infoContenuListeACharger: ContenuListeInfosAChargerEnum.Aucune,
-                                    infoContenantListeACharger: Lanlavik.GC.Cuverie.Inventaire.ContenantListeInfosAChargerEnum.TempsPassages,
+                                    contenuListeInfosACharger: ContenuListeInfosAChargerEnum.Aucune,
+                                    contenantListeInfosACharger: Lanlavik.GC.Cuverie.Inventaire.ContenantListeInfosAChargerEnum.TempsPassages,
                                     br: out br);
                                 if (!br.IsSuccess)
                                 {
@@ -134,11 +134,11 @@ namespace Lanlavik.GC.Cuverie.Interventions
                             //On Charge le contenu lié à l'origine
                             ContenuListe contenuAssocieAuMvtDetailOrigine = inventaireService.ChargerContenuListe(
                                 contenuId: mvtDetailOrigine.ContenuAvantMvtId.Value,
-                                contenantId: null,
-                                emplacementId: null,
+                                groupeContenantsId: null,
+                                contenusDuGroupe: null,
                                 dt: intervention.Dt,
-                                infoContenuListeACharger: ContenuListeInfosAChargerEnum.Aucune,
-                                infoContenantListeACharger: Lanlavik.GC.Cuverie.Inventaire.ContenantListeInfosAChargerEnum.TempsPassages,
+                                contenuListeInfosACharger: ContenuListeInfosAChargerEnum.Aucune,
+                                contenantListeInfosACharger: Lanlavik.GC.Cuverie.Inventaire.ContenantListeInfosAChargerEnum.TempsPassages,
                                 br: out br);
 
                             if (!br.IsSuccess)

@@ -7,6 +7,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Cuverie.Inventaire;
 using Lanlavik.GC.Cuverie.Interventions.DAL;
 using Lanlavik.GC.GestionCom.Produits;
+using IProduitService = Lanlavik.GC.GestionCom.Produits.IProduitService;
 using Lanlavik.ServiceModel;
 using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.Cuverie.Traçabilite;

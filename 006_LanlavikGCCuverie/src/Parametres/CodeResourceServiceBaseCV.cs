@@ -6,7 +6,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
 	/// <summary>
 	/// Base du Service de gestion des entités avec un code et une ressource.
 	/// </summary>
-    public abstract class CodeResourceServiceBaseCV<T> : CodeResourceServiceBase<T> where T : ICodeResource, new()
+    public abstract partial class CodeResourceServiceBaseCV<T> : CodeResourceServiceBase<T> where T : ICodeResource, new()
     {
         /// <summary>
         /// Donner le schéma de la BDD

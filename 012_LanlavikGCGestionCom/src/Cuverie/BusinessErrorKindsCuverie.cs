@@ -17,7 +17,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie
         }
     }
 
-    public static class Analyses
+    public static partial class Analyses
     {
         private static readonly int PlageBase = Plages.Base(0);
         public static readonly int DoitConcernerUnContenant = BusinessErrorKinds.GetNewId(PlageBase, 1);
@@ -80,14 +80,14 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie
         public static readonly int DoitConcernerUnContenant = BusinessErrorKinds.GetNewId(PlageBase, 1);
     }
 
-    public static class GroupeMesures
+    public static partial class GroupeMesures
     {
         private static readonly int PlageBase = Plages.Base(9);
         public static readonly int DoitAvoirUneMesure = BusinessErrorKinds.GetNewId(PlageBase, 1);
         public static readonly int DtGroupeMesureAnterieurDtRemplissageContenu = BusinessErrorKinds.GetNewId(PlageBase, 2);
     }
 
-    public static class Interventions
+    public static partial class Interventions
     {
         private static readonly int PlageBase = Plages.Base(10);
         public static readonly int ApporteurApportObligatoire = BusinessErrorKinds.GetNewId(PlageBase, 1);
@@ -176,7 +176,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie
         public static readonly int DepotSansEntrFisc = BusinessErrorKinds.GetNewId(PlageBase, 7);
     }
 
-    public static class MvtDetails
+    public static partial class MvtDetails
     {
         private static readonly int PlageBase = Plages.Base(20);
         public static readonly int QuantiteSuperieureALaCapacite = BusinessErrorKinds.GetNewId(PlageBase, 1);

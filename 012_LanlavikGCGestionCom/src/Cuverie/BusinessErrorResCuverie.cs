@@ -64,7 +64,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
         public static readonly string PdtOenoObligatoire = "Cuverie.Erreur.DepartTraçabilite.PdtOenoObligatoire";
         public static readonly string SortieObligatoire = "Cuverie.Erreur.DepartTraçabilite.SortieObligatoire";
     }
-    public static class Ecarts
+    public static partial class Ecarts
     {
         public static readonly string CreuxPositif = "Cuverie.Erreur.Ecarts.CreuxPositif";
         public static readonly string QuantiteObligatoire = "Cuverie.Erreur.Ecarts.QuantiteObligatoire";
@@ -118,7 +118,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
         public static readonly string LieuNonModifiableCarGroupeContenantsUtilise = "Cuverie.Erreur.GroupesContenants.LieuNonModifiableCarGroupeContenantsUtilise";
         public static readonly string TypeContenantNonModifiableCarGroupeContenantsUtilise = "Cuverie.Erreur.GroupesContenants.TypeContenantNonModifiableCarGroupeContenantsUtilise";
     }
-    public static class GroupesMesures
+    public static partial class GroupesMesures
     {
         public static readonly string DoitAvoirUneMesure = "Cuverie.Erreur.GroupesMesures.DoitAvoirUneMesure";
         public static readonly string DtGroupeMesureAnterieurDtRemplissageContenu = "Cuverie.Erreur.GroupesMesures.DtGroupeMesureAnterieurDtRemplissageContenu";
@@ -140,7 +140,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
         public static readonly string DepotNonLieuCuverie = "Cuverie.Erreur.ImportCuverie.DepotNonLieuCuverie";
         public static readonly string UniteGestStocksLotsObligatoire = "Cuverie.Erreur.ImportCuverie.UniteGestStocksLotsObligatoire";
     }
-    public static class Interventions
+    public static partial class Interventions
     {
         public static readonly string ApporteurApportObligatoire = "Cuverie.Erreur.Interventions.ApporteurApportObligatoire";
         public static readonly string AssociationDateHeureAnterieureDtCreationContenu = "Cuverie.Erreur.Interventions.AssociationDateHeureAnterieureDtCreationContenu";
@@ -193,7 +193,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
         public static readonly string DosePositive = "Cuverie.Erreur.ModelesOperations.DosePositive";
         public static readonly string ModeleOperationIncomplet = "Cuverie.Erreur.ModelesOperations.ModeleOperationIncomplet";
     }
-    public static class MvtDetails
+    public static partial class MvtDetails
     {
         public static readonly string DestinationApportObligatoire = "Cuverie.Erreur.MvtDetails.DestinationApportObligatoire";
         public static readonly string VolumeEntreDoitEtrePositif = "Cuverie.Erreur.MvtDetails.VolumeEntreDoitEtrePositif";

@@ -32,5 +32,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
         TypeContenantEtLieuStockageEtChaisDetailleEtLocalisationEtEntreprise = 1 << 21,
         TypeContenantEtLieuStockageEtEntreprise = 1 << 22,
         UniquementContenant = 1 << 23,
+        // named by callers; no file shows its code
+        cuve = 1 << 24,
     }
 }

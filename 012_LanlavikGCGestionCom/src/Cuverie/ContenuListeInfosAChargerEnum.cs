@@ -25,5 +25,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
         ProduitEtContexteGeographiqueEtMillesime = 1 << 14,
         RenvoyerContenant = 1 << 15,
         UniquementContenu = 1 << 16,
+        // named by callers; no file shows its code
+        vin = 1 << 17,
     }
 }

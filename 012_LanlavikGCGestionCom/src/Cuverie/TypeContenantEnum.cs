@@ -32,5 +32,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         LieuElevage = 1 << 17, // no file shows its code
         // No file shows the codes of the members below: their names stand as their codes.
         CommeilFaut = 1 << 18,
+        // named by callers; no file shows its code
+        Pile = 1 << 19,
     }
 }

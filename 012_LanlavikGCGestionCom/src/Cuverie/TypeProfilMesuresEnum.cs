@@ -13,5 +13,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         ProfilCourbes,
         /// <summary>No kind (a lookup filter value); no file shows its code.</summary>
         Aucun,
+        // named by callers; no file shows its code
+        Fermentation,
     }
 }

@@ -77,7 +77,7 @@ namespace Lanlavik.Data.SqlClient
             if (proprietaireConnexion)
             {
                 connexionCourante.Dispose();
-                connexionCourante = null;
+                connexionCourante = connexionExterieure;
             }
             transaction.Dispose();
         }

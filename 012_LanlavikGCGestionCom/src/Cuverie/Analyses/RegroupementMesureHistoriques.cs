@@ -21,7 +21,7 @@ namespace Lanlavik.GC.Cuverie.Analyses
         public Guid? ProfilMesureId { get; set; }
 
         [DataMember]
-        public DateTime Dt { get; set; }
+        public DateTime? Dt { get; set; }
 
         [DataMember]
         public DateTime? Heure { get; set; }

@@ -11,7 +11,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
     {
         /// <summary>Id of the movement (MvtId).</summary>
         [DataMember] public Guid Id { get; set; }
-        [DataMember] public Guid ProduitCommercialisableOrigId { get; set; }
+        [DataMember] public Guid? ProduitCommercialisableOrigId { get; set; }
         [DataMember] public decimal TavAvantChapta { get; set; }
         [DataMember] public decimal TavApresChapta { get; set; }
         [DataMember] public string ProduitReferenceChaptalisationId { get; set; }

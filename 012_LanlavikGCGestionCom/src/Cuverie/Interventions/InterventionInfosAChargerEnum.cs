@@ -19,5 +19,13 @@ namespace Lanlavik.GC.Cuverie.Interventions
         Origine = 64, // no file shows its value
         // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
         None,
+        // named by callers; no file shows its code. What each loads is chosen from what its caller reads (the DAL tests
+        // InfosPrincipales, InfosMouvementOuIntervention and OperationsAssociees).
+        AvecMouvements = InfosPrincipales | InfosMouvementOuIntervention,
+        DetailsOperationsAvantMouvement = InfosPrincipales | OperationsAssociees,
+        DetailsEcart = InfosPrincipales | InfosMouvementOuIntervention,
+        Ecart = InfosPrincipales | InfosMouvementOuIntervention,
+        Inconnue = Aucune,
+        Metadonnees = InfosPrincipales,
     }
 }

@@ -6,5 +6,12 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
     {
         VersPere,
         VersFils,
+        // named by callers; no file shows its code. The traversal knows two directions (TraçabiliteRules: VersPere, else
+        // towards the sons): these names stand for them.
+        Descendant = VersFils,
+        Filiation = VersFils,
+        DescendanceIndirecte = VersFils,
+        Decendant = VersFils,
+        Ascendant = VersPere,
     }
 }

@@ -7,7 +7,7 @@ using Lanlavik.Data;
 namespace Lanlavik.GC.Cuverie.Traçabilite
 {
     [System.Flags]
-    public enum TypeContenuEnum
+    public enum TypeContenuEnum : long
     {
         Contenant = 1 << 0,
         ContenuInitial = 1 << 1,
@@ -41,5 +41,19 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         Cuve = 1 << 27, // no file shows its code
         Bac = 1 << 28, // no file shows its code
         Canon = 1 << 29, // no file shows its code
+        // named by callers; no file shows its code. RemplissageCuverie/ApportCuverie are the filling/delivery contents
+        // the traceability writes (Remplissage, Apport), which the intervention service looks for under these names (same codes).
+        [EnumValueDescription("Remplissage", "REMPL")]
+        RemplissageCuverie = Remplissage,
+        [EnumValueDescription("Apport", "APPOR")]
+        ApportCuverie = Apport,
+        Stockage = 1L << 30,
+        P = 1L << 31,
+        M = 1L << 32,
+        BP = 1L << 33,
+        Lot = 1L << 34,
+        Vrac = 1L << 35,
+        Bouteille = 1L << 36,
+        Conditionnement = 1L << 37,
     }
 }

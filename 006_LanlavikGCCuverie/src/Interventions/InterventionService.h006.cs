@@ -1,0 +1,10 @@
+// The notifications text that InterventionService's constructor (InterventionService.8.cs) starts; no file of the class declares it.
+using System.Text;
+
+namespace Lanlavik.GC.Cuverie.Interventions
+{
+    public partial class InterventionService
+    {
+        private StringBuilder _messageInfosNotifications;
+    }
+}
