@@ -94,6 +94,8 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Interventions.EcartService),
             typeof(Lanlavik.GC.Cuverie.Interventions.ImpressionInterventionService),
             typeof(Lanlavik.GC.Cuverie.Interventions.TypeMvtService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ImportVinAlcoolService),
+            typeof(Lanlavik.GC.Cuverie.Interventions.ImpressionApportVendangeService),
             typeof(GestionCom.Compta.TypeComptaEcritureQteService),
             typeof(GestionCom.Tiers.ClientChorusProService),
             typeof(GestionCom.Tiers.FoiresSalonsService),

@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.ServiceModel;
+using Lanlavik.Data;
+using Lanlavik.GC.ComptaMat.Parametre;
+using Lanlavik.GC.Cuverie.Interventions;
+using Lanlavik.GC.Cuverie.Interventions.Impression;
+using Lanlavik.GC.Cuverie.Parametres;
+using Lanlavik.GC.GestionCom.Parametres.Import;
+using LanlavikGC.Tests.Part008;
+using Xunit;
+
+namespace LanlavikGC.Tests.Part006h006
+{
+    /// <summary>The services that came in, asked over the hosted server: each job's first query stops at the SQL Server connection.</summary>
+    [Collection("GCServer")]
+    public class CuverieTypesMvtImportsImpressionsTests
+    {
+        private readonly GCServerEnCours _serveur;
+
+        public CuverieTypesMvtImportsImpressionsTests(GCServerEnCours serveur)
+        {
+            _serveur = serveur;
+        }
+
+        private static void AssertArretConnexion(Action appel)
+        {
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(appel);
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
+
+        [Fact]
+        public void Job_MovementTypesListReadThroughTheTypeMvtDAL()
+        {
+            BusinessResult br;
+            AssertArretConnexion(() => _serveur.Canal<ITypeMvtService>().ChargerCodesResources(out br));
+        }
+
+        [Fact]
+        public void Job_VatsImportFirstLoadsTheStoredVats()
+        {
+            var lignes = new List<CuveeImportee> { new CuveeImportee { Code = "C1", NumeroLigne = 1 } };
+            AssertArretConnexion(() => _serveur.Canal<IImportVinAlcoolService>().ImporterCuvee(lignes));
+        }
+
+        [Fact]
+        public void Job_GrapeDeliveryPrintOneOffFieldsOfTheAnalyticProfile()
+        {
+            AssertArretConnexion(() => _serveur.Canal<IImpressionApportVendangeService>().ChargerDonneesChampsUnique(Guid.NewGuid()));
+        }
+
+        [Fact]
+        public void Job_GrapeDeliveryPrintOfVatsWithAFilter()
+        {
+            var filtre = new FiltreImpressionApportVendange { DtDebut = new DateTime(2026, 9, 1), ListeCepageId = new List<Guid> { Guid.NewGuid() } };
+            AssertArretConnexion(() => _serveur.Canal<IImpressionApportVendangeService>().ChargerDonneesCuve(filtre));
+        }
+
+        [Fact]
+        public void Job_BondedWarehousesList()
+        {
+            BusinessResult br;
+            AssertArretConnexion(() => _serveur.Canal<IEntrFiscService>().ChargerListeEntrFisc(out br));
+        }
+    }
+}
