@@ -96,6 +96,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Interventions.TypeMvtService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ImportVinAlcoolService),
             typeof(Lanlavik.GC.Cuverie.Interventions.ImpressionApportVendangeService),
+            typeof(Lanlavik.GC.Cuverie.Inventaire.InventaireDataProviderService),
             typeof(GestionCom.Compta.TypeComptaEcritureQteService),
             typeof(GestionCom.Tiers.ClientChorusProService),
             typeof(GestionCom.Tiers.FoiresSalonsService),

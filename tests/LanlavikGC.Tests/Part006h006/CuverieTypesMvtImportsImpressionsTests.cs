@@ -6,6 +6,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.Cuverie.Interventions;
 using Lanlavik.GC.Cuverie.Interventions.Impression;
+using Lanlavik.GC.Cuverie.Inventaire;
 using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.GestionCom.Parametres.Import;
 using LanlavikGC.Tests.Part008;
@@ -62,6 +63,24 @@ namespace LanlavikGC.Tests.Part006h006
         {
             BusinessResult br;
             AssertArretConnexion(() => _serveur.Canal<IEntrFiscService>().ChargerListeEntrFisc(out br));
+        }
+
+        /// <summary>
+        /// A cached request of a container's contents on a day is rebuilt from the members of its technical key (ContenantId, Date),
+        /// then its contents are loaded: the load stops at the connection. An empty set of requests needs no query.
+        /// </summary>
+        [Fact]
+        public void Job_InventoryCachedRequestsRebuiltFromTheirKeys()
+        {
+            var service = new InventaireDataProviderService();
+            BusinessResult br;
+            Assert.Empty(service.Charger(new InventaireRequetesCache(), out br).ContenusDuJourRequetesCache);
+            Assert.True(br.IsSuccess);
+
+            var contenus = new ContenusDuJour { ContenantId = Guid.NewGuid(), Date = new DateTime(2026, 10, 2) };
+            var requetes = new InventaireRequetesCache();
+            requetes.ContenusDuJourRequetesCache.Add(new ContenusDuJourRequeteCache { CleTechnique = EntityKey.Create(contenus), Entite = contenus });
+            Assert.Throws<SqlException>(() => service.Charger(requetes, out br));
         }
     }
 }
