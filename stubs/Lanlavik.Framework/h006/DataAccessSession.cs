@@ -44,3 +44,16 @@ namespace Lanlavik.Data.SqlClient
         }
     }
 }
+
+namespace Lanlavik.Data.SqlClient
+{
+    // Lanlavik.Data.SqlClient.DataAccessCommand.Connection: the session's connection the command runs on (the technical-route print
+    // bulk-copies into a temporary table of that connection).
+    public partial class DataAccessCommand
+    {
+        public ConnectBase Connection
+        {
+            get { return new ConnectBase(command.Connection); }
+        }
+    }
+}

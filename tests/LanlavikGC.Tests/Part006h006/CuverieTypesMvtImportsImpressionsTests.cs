@@ -7,6 +7,7 @@ using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.Cuverie.Interventions;
 using Lanlavik.GC.Cuverie.Interventions.Impression;
 using Lanlavik.GC.Cuverie.Inventaire;
+using Lanlavik.GC.Cuverie.Traçabilite.Impression;
 using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.GestionCom.Parametres.Import;
 using LanlavikGC.Tests.Part008;
@@ -81,6 +82,13 @@ namespace LanlavikGC.Tests.Part006h006
             var requetes = new InventaireRequetesCache();
             requetes.ContenusDuJourRequetesCache.Add(new ContenusDuJourRequeteCache { CleTechnique = EntityKey.Create(contenus), Entite = contenus });
             Assert.Throws<SqlException>(() => service.Charger(requetes, out br));
+        }
+
+        /// <summary>The technical-route print settings are read from Cuverie.ParamITK: the read stops at the connection.</summary>
+        [Fact]
+        public void Job_TechnicalRoutePrintSettings()
+        {
+            Assert.Throws<SqlException>(() => ImpressionItineraireTechniqueDAL.ChargerParamsEditionITK());
         }
     }
 }
