@@ -168,6 +168,8 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Common.ProtectionService),
             typeof(Lanlavik.GC.GestionCom.Produits.CompoCodeService),
             typeof(Lanlavik.GC.GestionCom.Produits.FamArtService),
+            typeof(GestionCom.Stock.ExerciceService),
+            typeof(GestionCom.Stock.ImpressionDeclarationTirageService),
         };
 
         public static int Main()

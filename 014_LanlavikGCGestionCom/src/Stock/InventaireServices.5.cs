@@ -427,7 +427,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// Builds the end-of-season record from the lines taken into account; returns null if none
         /// are.
         /// </summary>
-        private static InventaireFinCpg InventaireVersInventaireFinCpg(Inventaire inventaire, FournisseurInventaire fournisseurDonnees, List<Lanlavik.GC.GestionCom.BaseTiersLogistiques.DepotSociete> listeDepotSociete, Dictionary<Guid, Campagne> dicEntrFiscCampagne, BusinessResult br)
+        private static InventaireFinCpg InventaireVersInventaireFinCpg(Inventaire inventaire, FournisseurInventaire fournisseurDonnees, List<DepotSociete> listeDepotSociete, Dictionary<Guid, Campagne> dicEntrFiscCampagne, BusinessResult br)
         {
             InventaireFinCpg inventaireFinCpgTmp = new InventaireFinCpg();
             inventaireFinCpgTmp.Id = Guid.NewGuid();

@@ -31,7 +31,6 @@ using Lanlavik.GC.GestionCom.Utilitaires.Formulaire;
 using Lanlavik.GC.GestionCom.Utilitaires.Module;
 using Lanlavik.GC.GestionCom.Utilitaires.PaginationService;
 using Lanlavik.GC.GestionCom.Utilitaires.TransformationBase;
-using Lanlavik.GC.GestionCom.Depot.Services;
 using Lanlavik.GC.GestionCom.Utilitaires;
 using Lanlavik.GC.Cuverie.Cuveries;
 using Lanlavik.GC.Cuverie.Cuveries.BDD;

@@ -576,7 +576,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
         private static void RemplirRecolteParametreSql(Entities.Recolte RecolteSource, DataAccessCommand command)
         {
             //On paramètre le millesime
-            command.SetParam(GC.ComptaMat.Parametre.DAL.ParametresSQL.Millesime.MillesimeId.ParameterName, !GuidHelper.IsNullOrEmpty(RecolteSource.MillesimeId) ? RecolteSource.MillesimeId : null);
+            command.SetParam(Lanlavik.GC.ComptaMat.Parametre.DAL.ParametresSQL.Millesime.MillesimeId.ParameterName, !GuidHelper.IsNullOrEmpty(RecolteSource.MillesimeId) ? RecolteSource.MillesimeId : null);
 
             //On paramètre la date
             command.SetParam(ParametresSQLCommun.Commun.Date.ParameterName, RecolteSource.Dt);
