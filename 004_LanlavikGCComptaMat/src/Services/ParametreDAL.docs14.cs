@@ -15,7 +15,7 @@ using Lanlavik.GC.Common.DAL;
 
 namespace Lanlavik.GC.ComptaMat.Parametre.DAL
 {
-    public static class EntrFiscDAL
+    public static partial class EntrFiscDAL
     {
         private static readonly string[] Proprietes =
         {

@@ -397,6 +397,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             MiseEnPlacePMPStockMagasin,
             MiseEnPlacePMPStockMethodeFiscale,
             ValidationOptionStockPMP,
+            // named by callers; no file shows its code
+            PasDeChangementOption,
+            PasDeChangementOptionStock,
         }
         #endregion ChangementOptionStockEtPMP
 
@@ -499,6 +502,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             FiltreProduitiId,
             FiltreSocieteId,
             FiltreUniteStockId,
+            // named by callers; no file shows its code
+            ProduitMillesimeTypeCommercialisation,
         }
         #endregion CritereConsolidationCalculStock
 
@@ -568,7 +573,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Réalisé</summary>
             [EnumValueDescription("Realise", Lanlavik.Resources.ResourcesSource.Gamma, "REALI")]
             [EnumMember]
-            Realise
+            Realise,
+            // named by callers; no file shows its code
+            [EnumValueDescription("Terminee", "Terminee")] [EnumMember] Terminee,
+            [EnumValueDescription("TotalementRealise", "TotalementRealise")] [EnumMember] TotalementRealise,
         }
         #endregion EtatOrdreFabrication
 
@@ -1179,6 +1187,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("Capsules", "Capsules")] Capsules,
             [EnumValueDescription("Sec", "Sec")] Sec,
+            // named by callers; no file shows its code
+            [EnumValueDescription("Produit", "Produit")] Produit,
+            [EnumValueDescription("VinsAlcool", "VinsAlcool")] VinsAlcool,
         }
         #endregion StockTypeArticleEnum
 
@@ -1242,6 +1253,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("CalculPMPAMensuel", "CalculPMPAMensuel")] CalculPMPAMensuel,
             [EnumValueDescription("Moyenne", "Moyenne")] Moyenne,
+            // named by callers; no file shows its code
+            [EnumValueDescription("Exercice", "Exercice")] Exercice,
         }
         #endregion TypeCalcPmpaEnum
 
@@ -1539,6 +1552,18 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("ApresCommercialisation", "ApresCommercialisation")] ApresCommercialisation,
             [EnumValueDescription("Capsule", "Capsule")] Capsule,
             [EnumValueDescription("Vin", "Vin")] Vin,
+            // named by callers; no file shows its code
+            [EnumValueDescription("Capsules", "Capsules")] Capsules,
+            [EnumValueDescription("ClotureCampagne", "ClotureCampagne")] ClotureCampagne,
+            [EnumValueDescription("Complet", "Complet")] Complet,
+            [EnumValueDescription("ECart", "ECart")] ECart,
+            [EnumValueDescription("Magasin", "Magasin")] Magasin,
+            [EnumValueDescription("MarchandiseCommercialiser", "MarchandiseCommercialiser")] MarchandiseCommercialiser,
+            [EnumValueDescription("PhysiqueFinAvancee", "PhysiqueFinAvancee")] PhysiqueFinAvancee,
+            [EnumValueDescription("PhysiqueFinAvanceeSemi", "PhysiqueFinAvanceeSemi")] PhysiqueFinAvanceeSemi,
+            [EnumValueDescription("ProducteurAuxiliaire", "ProducteurAuxiliaire")] ProducteurAuxiliaire,
+            [EnumValueDescription("ProducteurProprietaire", "ProducteurProprietaire")] ProducteurProprietaire,
+            [EnumValueDescription("Traditionnel", "Traditionnel")] Traditionnel,
         }
         #endregion TypeInventaireEnum
 
@@ -1594,6 +1619,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("LiesTranches", "LiesTranches")] LiesTranches,
             [EnumValueDescription("VCIManquant", "VCIManquant")] VCIManquant,
             [EnumValueDescription("VentesManquantes", "VentesManquantes")] VentesManquantes,
+            // named by callers; no file shows its code
+            [EnumValueDescription("LIES", "LIES")] LIES,
         }
         #endregion TypePerteEnum
 
@@ -1751,6 +1778,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("V", "V")] V,
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("Litres", "Litres")] Litres,
+            // named by callers; no file shows its code
+            [EnumValueDescription("Centilitre", "Centilitre")] Centilitre,
+            [EnumValueDescription("Litre", "Litre")] Litre,
         }
         #endregion
 
@@ -1775,6 +1805,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             Achat,
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumValueDescription("SansValorisation", "SansValorisation")] SansValorisation,
+            // named by callers; no file shows its code
+            [EnumValueDescription("ValeurPmp", "ValeurPmp")] ValeurPmp,
         }
         #endregion ValorisationEnum
 

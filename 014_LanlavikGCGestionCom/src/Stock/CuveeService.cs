@@ -19,7 +19,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         public List<Cuvee> ChargerListeCuvee(out BusinessResult gestionErreurs)
         {
             gestionErreurs = new BusinessResult();
-            return Stock.DAL.CuveeDAL.ChargerListeCuvee(gestionErreurs);
+            return DAL.CuveeDAL.ChargerListeCuvee(gestionErreurs);
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         public List<NotionCuvee> ChargerListeNotionCuvee(out BusinessResult gestionErreurs)
         {
             gestionErreurs = new BusinessResult();
-            return Stock.DAL.CuveeDAL.ChargerListeNotionCuvee(gestionErreurs);
+            return DAL.CuveeDAL.ChargerListeNotionCuvee(gestionErreurs);
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         public NotionCuvee ChargerNotionCuveeParam(out BusinessResult gestionErreurs)
         {
             gestionErreurs = new BusinessResult();
-            return Stock.DAL.CuveeDAL.ChargerNotionCuveeParam(gestionErreurs);
+            return DAL.CuveeDAL.ChargerNotionCuveeParam(gestionErreurs);
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 {
                     // Modified, added and deleted batches are saved together and committed only if
                     // both steps succeed.
-                    Stock.DAL.CuveeDAL.Sauver(cuveeModifiee, cuveeAjoutee, cuveeSupprimee, gestionErreurs);
+                    DAL.CuveeDAL.Sauver(cuveeModifiee, cuveeAjoutee, cuveeSupprimee, gestionErreurs);
                 }
 
                 if (gestionErreurs.IsSuccess)
@@ -84,7 +84,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         public string GetNotionCuveeResGenerique()
         {
             BusinessResult gestionErreur = new BusinessResult();
-            NotionCuvee blnnotioncuv = Stock.DAL.CuveeDAL.ChargerNotionCuveeParam(gestionErreur);
+            NotionCuvee blnnotioncuv = DAL.CuveeDAL.ChargerNotionCuveeParam(gestionErreur);
             StockCst.NotionCuveeCode notion = default(StockCst.NotionCuveeCode);
             if (!gestionErreur.HasViolations())
             {

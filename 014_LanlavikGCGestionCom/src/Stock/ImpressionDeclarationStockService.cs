@@ -20,7 +20,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             var result = new BusinessResult<DataTable>();
 
             // récupération de tous les inventaires qui ont la même date que celui passé en paramètre pour la récupération ultérieure des tous les stocks
-            BusinessResult<List<int>> resultAllNrInventaire = Stock.InventaireServices.DonnerNrInventaireExistant(date, entrFiscId, StockCst.TypeInventaireEnum.Vin);
+            BusinessResult<List<int>> resultAllNrInventaire = InventaireServices.DonnerNrInventaireExistant(date, entrFiscId, StockCst.TypeInventaireEnum.Vin);
             result.Merge(resultAllNrInventaire);
 
             // With no Vin inventory on this date, the call returns a success with a null

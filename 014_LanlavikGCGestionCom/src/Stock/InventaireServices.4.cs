@@ -383,8 +383,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                             {
                                 mvt.MvtComptaMatSensId = EnumHelper.GetDataValue(MvtComptaMatSens.Sortie);
                             }
-                            mvt.Quantite = Math.Abs(mvt.Quantite);
-                            mvt.Volume = Math.Abs(mvt.Volume);
+                            mvt.Quantite = System.Math.Abs(mvt.Quantite);
+                            mvt.Volume = System.Math.Abs(mvt.Volume);
                             // Both season-end and season-closing inventories mark their lines as
                             // end of season.
                             mvt.FinCampagne = inventaire.TypeInventaireId == StockCst.TypeInventaireEnum.FinCampagne || inventaire.TypeInventaireId == StockCst.TypeInventaireEnum.ClotureCampagne;

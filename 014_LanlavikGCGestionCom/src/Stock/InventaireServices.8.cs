@@ -518,7 +518,10 @@ namespace Lanlavik.GC.GestionCom.Stock
         {
             Ajout,
             Modification,
-            Suppression
+            Suppression,
+            // named by callers; no file shows its code
+            Creation,
+            Globale,
         }
 
         /// <summary>

@@ -223,14 +223,14 @@ namespace Lanlavik.GC.GestionCom.Stock
                 listeLotId.Add(misesBt.LotUtiliseId.Value);
             }
 
-            List<ProduitDerive> listederives = new List<ProduitDerive>();
+            List<ParametreCst.ProduitDerive> listederives = new List<ParametreCst.ProduitDerive>();
             if (misesBt.Liqueurs.Any())
             {
-                listederives.Add(ProduitDerive.GenerationLiqueurTirageMB);
+                listederives.Add(ParametreCst.ProduitDerive.GenerationLiqueurTirageMB);
             }
             if (misesBt.ProduitsAdditionnels.Any())
             {
-                listederives.Add(ProduitDerive.GenerationProduitAdditionnel);
+                listederives.Add(ParametreCst.ProduitDerive.GenerationProduitAdditionnel);
             }
             listeDepotId.Add(misesBt.VinObtenuDepotId);
             if (listeDepotId.IndexOf(misesBt.ProduitUtiliseDepotId) == -1)
@@ -1972,7 +1972,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             foreach (MisesBt leMiseBt in gestionErreursLesMisesBt.Value)
             {
                 BusinessResult gestionErreursProduit;
-                Produit leProduit = new ProduitService().ChargerProduitParId(leMiseBt.ProduitUtiliseId, out gestionErreursProduit);
+                Produits.Produit leProduit = new ProduitService().ChargerProduitParId(leMiseBt.ProduitUtiliseId, out gestionErreursProduit);
                 resultat.Merge(gestionErreursProduit);
                 if (!resultat.IsSuccess)
                 {

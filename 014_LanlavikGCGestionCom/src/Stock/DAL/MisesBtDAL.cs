@@ -228,7 +228,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                             misesBtDetail.CodeContenant = LectureEtConversionDonnees.LitDataReader(reader, "CodeContenant", String.Empty);
                             misesBtDetail.Qualite = LectureEtConversionDonnees.LitDataReader(reader, "Qualite", String.Empty);
 
-                            misesBtDetail.MvtStockInstruction = new Stock.MvtStockInstruction();
+                            misesBtDetail.MvtStockInstruction = new MvtStockInstruction();
                             // A line with no stored instruction gets a fresh instruction id here.
                             // A later save then writes that id into MvtStockInstructionId instead
                             // of null.
