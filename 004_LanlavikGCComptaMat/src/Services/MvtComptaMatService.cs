@@ -25,7 +25,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
     /// <summary>
     /// Service des mouvements de comptabilité matières (GCComptaMat.MvtComptaMat et ses lignes MvtComptaMatDetail).
     /// </summary>
-    public class MvtComptaMatService : ServiceBase, IMvtComptaMatService
+    public partial class MvtComptaMatService : ServiceBase, IMvtComptaMatService
     {
         /// <summary>Charge le mouvement et ses lignes (null s'il n'existe pas).</summary>
         public MvtComptaMat ChargerMvtComptaMat(Guid mvtComptaMatId, out BusinessResult businessResult)

@@ -15,7 +15,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         [DataMember] public DateTime DtSysteme { get; set; }
         [DataMember] public Guid SocieteId { get; set; }
         [DataMember] public Guid DepotId { get; set; }
-        [DataMember] public Guid MvtComptaMatId { get; set; }
+        [DataMember] public Guid? MvtComptaMatId { get; set; }
         [DataMember] public StockCst.AchatAutreArticleTypeAchatEnum TypeAchat { get; set; }
         [DataMember] public List<AchatAutreArticleDetail> Details { get; set; } = new List<AchatAutreArticleDetail>();
     }

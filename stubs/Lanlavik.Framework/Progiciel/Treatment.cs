@@ -8,5 +8,7 @@ namespace Lanlavik.Progiciel.Data.Treatment
         InProgress,
         Done,
         Error,
+        // named by callers; no file shows its code
+        Running,
     }
 }

@@ -330,10 +330,10 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             command.SetParam(ParametresSQLStock.AchatSucre.MvtStockNatureId.ParameterName, achatSucre.MvtStockNatureId);
             //Pour l'achat de sucre il faut le "SocieteId"
             command.SetParam(ParametresSQLCommun.Societe.SocieteId.ParameterName, achatSucre.SocieteId.IsNullOrEmpty() ? (Guid?)null : achatSucre.SocieteId);
-            command.SetParam(Lanlavik.GC.GestionCom.Stock.ParametresSQLStock.Depot.DepotId.ParameterName, achatSucre.DepotId.IsNullOrEmpty() ? (Guid?)null : achatSucre.DepotId);
-            command.SetParam(Lanlavik.GC.GestionCom.Stock.ParametresSQLStock.Emplacements.EmplacementsId.ParameterName, achatSucre.EmplacementId.IsNullOrEmpty() ? (Guid?)null : achatSucre.EmplacementId);
+            command.SetParam(ParametresSQLStock.Depot.DepotId.ParameterName, achatSucre.DepotId.IsNullOrEmpty() ? (Guid?)null : achatSucre.DepotId);
+            command.SetParam(ParametresSQLStock.Emplacements.EmplacementsId.ParameterName, achatSucre.EmplacementId.IsNullOrEmpty() ? (Guid?)null : achatSucre.EmplacementId);
             command.SetParam(Lanlavik.GC.GestionCom.Produits.DAL.ParametresSQLProduit.Produits.ProduitsId.ParameterName, achatSucre.ProduitId.IsNullOrEmpty() ? (Guid?)null : achatSucre.ProduitId);
-            command.SetParam(Lanlavik.GC.GestionCom.Stock.ParametresSQLStock.Lots.LotsId.ParameterName, achatSucre.LotId.IsNullOrEmpty() ? (Guid?)null : achatSucre.LotId);
+            command.SetParam(ParametresSQLStock.Lots.LotsId.ParameterName, achatSucre.LotId.IsNullOrEmpty() ? (Guid?)null : achatSucre.LotId);
             command.SetParam(ParametresSQLCommun.Commun.Quantite.ParameterName, achatSucre.Quantite);
             command.SetParam("@NRDAADSA", achatSucre.NrDaaDsa);
             // Blank or whitespace type strings are stored as NULL, not as empty text.
