@@ -61,5 +61,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         // Appended (MisesBtTransformation): no file shows their codes; the names stand as codes.
         [EnumMember] [EnumValueDescription("NonDeclarable", "NonDeclarable")] NonDeclarable,
         [EnumMember] [EnumValueDescription("NonConcerne", "NonConcerne")] NonConcerne,
+        // named by callers; no file shows its code
+        [EnumMember] [EnumValueDescription("RevendicationRCA", "RevendicationRCA")] RevendicationRCA,
     }
 }

@@ -1339,7 +1339,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("AnneeRecoltePlus2", "N2")]
-            AnneeRecoltePlus2
+            AnneeRecoltePlus2,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("NonLibAfterNextYear", "NonLibAfterNextYear")] NonLibAfterNextYear,
+            [EnumMember] [EnumValueDescription("NonLibNextYear", "NonLibNextYear")] NonLibNextYear,
+            [EnumMember] [EnumValueDescription("Vide", "Vide")] Vide,
         };
         #endregion
 
@@ -1740,6 +1744,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("BonLivraison", "BonLivraison")] BonLivraison,
             // No file shows the code of the member below (ProduitDAL of part 014 reads it): its name stands as its code.
             [EnumMember] [EnumValueDescription("AuMomentCession", "AuMomentCession")] AuMomentCession,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("AppliqueSurCRDAutre", "AppliqueSurCRDAutre")] AppliqueSurCRDAutre,
+            [EnumMember] [EnumValueDescription("Appro", "Appro")] Appro,
+            [EnumMember] [EnumValueDescription("ApproEtLivraison", "ApproEtLivraison")] ApproEtLivraison,
+            [EnumMember] [EnumValueDescription("CompteCapsPhy", "CompteCapsPhy")] CompteCapsPhy,
+            [EnumMember] [EnumValueDescription("Gratuite", "Gratuite")] Gratuite,
+            [EnumMember] [EnumValueDescription("SortieCapsPhyAlPapcPlein", "SortieCapsPhyAlPapcPlein")] SortieCapsPhyAlPapcPlein,
         };
         #endregion
 
@@ -3892,6 +3903,16 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("ProduitOeno", "ProduitOeno")] ProduitOeno,
             // No file shows the codes of the members below (InterventionTransformation names them): their names stand as their codes.
             [EnumMember] [EnumValueDescription("Enologie", "Enologie")] Enologie,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("Champenoise", "Champenoise")] Champenoise,
+            [EnumMember] [EnumValueDescription("MVT_ENTREE_CAPSULE", "MVT_ENTREE_CAPSULE")] MVT_ENTREE_CAPSULE,
+            [EnumMember] [EnumValueDescription("MVT_ENTREE_PRODUIT_OE", "MVT_ENTREE_PRODUIT_OE")] MVT_ENTREE_PRODUIT_OE,
+            [EnumMember] [EnumValueDescription("MVT_ENTREE_P_DERIVEE", "MVT_ENTREE_P_DERIVEE")] MVT_ENTREE_P_DERIVEE,
+            [EnumMember] [EnumValueDescription("MVT_ENTREE_VIN", "MVT_ENTREE_VIN")] MVT_ENTREE_VIN,
+            [EnumMember] [EnumValueDescription("NonChampenoise", "NonChampenoise")] NonChampenoise,
+            [EnumMember] [EnumValueDescription("Production", "Production")] Production,
+            [EnumMember] [EnumValueDescription("Retour", "Retour")] Retour,
+            [EnumMember] [EnumValueDescription("SortiePourTraitement", "SortiePourTraitement")] SortiePourTraitement,
         };
         #endregion
 
@@ -4500,6 +4521,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("Souillage", "Souillage")] Souillage,
             [EnumValueDescription("VolumeRebus", "VolumeRebus")] VolumeRebus,
             [EnumValueDescription("VolumeRebusMoitie", "VolumeRebusMoitie")] VolumeRebusMoitie,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("Concentre", "Concentre")] Concentre,
+            [EnumMember] [EnumValueDescription("Pie", "Pie")] Pie,
+            [EnumMember] [EnumValueDescription("Sirop", "Sirop")] Sirop,
+            [EnumMember] [EnumValueDescription("VINIFICATION", "VINIFICATION")] VINIFICATION,
         }
         #endregion
 
@@ -4855,6 +4881,15 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Ordinaire", "Ordinaire")] Ordinaire,
             [EnumMember] [EnumValueDescription("Cuverie", "Cuverie")] Cuverie,
             [EnumMember] [EnumValueDescription("Autres", "Autres")] Autres,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("Acide", "Acide")] Acide,
+            [EnumMember] [EnumValueDescription("Classe_A", "Classe_A")] Classe_A,
+            [EnumMember] [EnumValueDescription("Expedition", "Expedition")] Expedition,
+            [EnumMember] [EnumValueDescription("ExpeditionAppro", "ExpeditionAppro")] ExpeditionAppro,
+            [EnumMember] [EnumValueDescription("ExpeditionRhum", "ExpeditionRhum")] ExpeditionRhum,
+            [EnumMember] [EnumValueDescription("Sortie", "Sortie")] Sortie,
+            [EnumMember] [EnumValueDescription("SucreEtLiqueur", "SucreEtLiqueur")] SucreEtLiqueur,
+            [EnumMember] [EnumValueDescription("Vent", "Vent")] Vent,
         }
         #endregion
 
@@ -5075,6 +5110,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("ExportSansPA", "ExportSansPA")] ExportSansPA,
             [EnumValueDescription("ValidationCRM", "ValidationCRM")] ValidationCRM,
             [EnumValueDescription("ValidationHorsCRM", "ValidationHorsCRM")] ValidationHorsCRM,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("OptGSA_AvecLotObligatoire", "OptGSA_AvecLotObligatoire")] OptGSA_AvecLotObligatoire,
         }
         #endregion
 
@@ -5274,6 +5311,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Commune", "Commune")] Commune,
             [EnumMember] [EnumValueDescription("Bouchon", "Bouchon")] Bouchon,
             [EnumMember] [EnumValueDescription("Recipient", "Recipient")] Recipient,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("AnciennesRouges", "AnciennesRouges")] AnciennesRouges,
+            [EnumMember] [EnumValueDescription("CapsuleMalolaction", "CapsuleMalolaction")] CapsuleMalolaction,
+            [EnumMember] [EnumValueDescription("CapsulePriseDeMousse", "CapsulePriseDeMousse")] CapsulePriseDeMousse,
+            [EnumMember] [EnumValueDescription("CapsuleVieillissement", "CapsuleVieillissement")] CapsuleVieillissement,
         };
         #endregion
 
@@ -5391,6 +5433,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Tank", "Tank")] Tank,
             [EnumMember] [EnumValueDescription("Unite", "Unite")] Unite,
             [EnumMember] [EnumValueDescription("Volume", "Volume")] Volume,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("CodeLoge", "CodeLoge")] CodeLoge,
+            [EnumMember] [EnumValueDescription("CodeVrac", "CodeVrac")] CodeVrac,
         }
         #endregion
 
@@ -5614,6 +5659,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("Aucun", "Aucun")] Aucun,
             [EnumValueDescription("BlocageCompta", "BlocageCompta")] BlocageCompta,
             [EnumValueDescription("BlocageDRM", "BlocageDRM")] BlocageDRM,
+            // named by callers; no file shows its code
+            [EnumValueDescription("Reserve", "Reserve")] Reserve,
         }
         #endregion
 

@@ -30,7 +30,9 @@ namespace Lanlavik.GC.GestionCom.Documents
     InitialisationLigne = 3,
 
     [EnumValueDescription("EDIT", "EDIT")]
-    Edition = 4
+    Edition = 4,
+    // named by callers; no file shows its code
+    [EnumValueDescription("DocumentEnregistre", "DocumentEnregistre")] DocumentEnregistre = 5,
   }
   /// <summary>
   /// Values are single bits, so both kinds can be combined in one value; a new kind must take the
