@@ -386,7 +386,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             // silent.
             if (br.IsSuccess && typeInventaire != StockCst.TypeInventaireEnum.FinCampagne && typeInventaire != StockCst.TypeInventaireEnum.ECart && !fournisseurDonnees.ContextePurge && camp != null && camp.Cloture)
             {
-                br.Violations.Add(BusinessErrorKindsComptaMat.Campagne.CampagneCloturee, BusinessViolationLevel.Warning, BusinessErrorResComptaMat.Campagne.CampagneCloturee, new object[] { dtLigneErreur.ToShortDateString() });
+                br.Violations.Add(Lanlavik.GC.ComptaMat.BusinessErrorKindsComptaMat.Campagne.CampagneCloturee, BusinessViolationLevel.Warning, Lanlavik.GC.ComptaMat.BusinessErrorResComptaMat.Campagne.CampagneCloturee, new object[] { dtLigneErreur.ToShortDateString() });
             }
             if (!br.IsSuccess)
             {
