@@ -121,6 +121,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Produits.LotService),
             typeof(GestionCom.Expeditions.ParamEDISocieteService),
             typeof(GestionCom.Expeditions.ParamExpedService),
+            typeof(GestionCom.Expeditions.ImpressionExpeditionService),
             typeof(GestionCom.GRC.GRCService),
             typeof(GestionCom.Stock.MvtStockMetierService),
             typeof(GestionCom.Stock.ParamMenuStockService),
