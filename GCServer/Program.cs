@@ -136,6 +136,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.StockParamFixeService),
             typeof(GestionCom.Stock.ImpressionOrdreFabricationService),
             typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
+            typeof(GestionCom.Divers.SynchroSaisieDecentraliseeStreamingService),
             typeof(ComptaMat.Declarations.MvtComptaMatService),
             typeof(ComptaMat.Parametre.CampagneService),
             typeof(ComptaMat.Parametre.VinAlcService),

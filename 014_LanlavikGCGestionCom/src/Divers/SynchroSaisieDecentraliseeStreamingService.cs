@@ -176,11 +176,11 @@ namespace Lanlavik.GC.GestionCom.Divers
 
             using (MemoryStream msTempo = new MemoryStream())
             {
-                StreamHelper.CopyStream(parametre.InStream, parametre.TailleStream, msTempo);
+                Lanlavik.IO.StreamHelper.CopyStream(parametre.InStream, parametre.TailleStream, msTempo);
                 msTempo.Seek(0, SeekOrigin.Begin);
 
                 pjCptaWeb.Contenu = new byte[parametre.TailleStream];
-                StreamHelper.CopyTo(msTempo, pjCptaWeb.Contenu, 0, parametre.TailleStream);
+                Lanlavik.IO.StreamHelper.CopyTo(msTempo, pjCptaWeb.Contenu, 0, parametre.TailleStream);
             }
 
             if (response.Br.IsSuccess)
@@ -200,7 +200,7 @@ namespace Lanlavik.GC.GestionCom.Divers
                 catch (Exception ex)
                 {
                     response.Br.AddError(BusinessErrorKindsGestionCom.SynchroSD.ErreurWebService, BusinessErrorResGestionCom.SynchroSD.ErreurWebService, ex.Message);
-                    Trace.Write(ex, TraceLevel.Error);
+                    Lanlavik.Diagnostics.Trace.Write(ex, TraceLevel.Error);
                 }
             }
 

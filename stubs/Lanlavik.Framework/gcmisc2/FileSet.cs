@@ -43,7 +43,7 @@ namespace Lanlavik.IO
             return new ZipFileSet(new ZipArchive(stream, ZipArchiveMode.Read, true), CompressionLevel.Optimal);
         }
 
-        private sealed class ZipFileSet : IFileSetWriter, IFileSetReader
+        private sealed partial class ZipFileSet : IFileSetWriter, IFileSetReader
         {
             private readonly ZipArchive _zip;
             private readonly CompressionLevel _level;
