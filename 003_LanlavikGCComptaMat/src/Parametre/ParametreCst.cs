@@ -5614,6 +5614,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("Aucun", "Aucun")] Aucun,
             [EnumValueDescription("BlocageCompta", "BlocageCompta")] BlocageCompta,
             [EnumValueDescription("BlocageDRM", "BlocageDRM")] BlocageDRM,
+            [EnumValueDescription("Organisme", "Organisme")] Organisme,
         }
         #endregion
 
