@@ -1,12 +1,19 @@
 using System;
 using System.Data.SqlClient;
 using Lanlavik.GC.GestCom.Stock.DAL;
+using LanlavikGC.Tests.Part008;
 using Xunit;
 
 namespace LanlavikGC.Tests.Part014h014t
 {
+    [Collection("GCServer")]
     public class SaisieVinBloqueDALTests
     {
+        // The server start (fixture) gives the data access its configured connection string.
+        public SaisieVinBloqueDALTests(GCServerEnCours serveur)
+        {
+        }
+
         [Fact]
         public void Job_PurgeCountOfBlockedWinesEndsAtTheDatabase()
         {

@@ -5,12 +5,19 @@ using System.IO;
 using Lanlavik.Data;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.GC.GestionCom.Divers;
+using LanlavikGC.Tests.Part008;
 using Xunit;
 
 namespace LanlavikGC.Tests.Part014h014t
 {
+    [Collection("GCServer")]
     public class SynchroSaisieDecentraliseeTests
     {
+        // The server start (fixture) gives the data access its configured connection string.
+        public SynchroSaisieDecentraliseeTests(GCServerEnCours serveur)
+        {
+        }
+
         [Fact]
         public void Job_IntegrationReadsTheContainerFilesAndEndsAtTheDatabase()
         {
