@@ -5661,6 +5661,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("BlocageDRM", "BlocageDRM")] BlocageDRM,
             // named by callers; no file shows its code
             [EnumValueDescription("Reserve", "Reserve")] Reserve,
+            [EnumValueDescription("Organisme", "Organisme")] Organisme,
         }
         #endregion
 
