@@ -54,7 +54,7 @@ namespace Lanlavik.GC.Common.Tiers
 namespace Lanlavik.GC.Common.Tiers
 {
     /// <summary>Rules on a company's description.</summary>
-    public static class EntrepriseDescriptionRules
+    public static partial class EntrepriseDescriptionRules
     {
         /// <summary>The name a company goes by: a legal entity its trading name, any other kind its surname.</summary>
         public static string DonnerNom(EntrepriseDescription description)
