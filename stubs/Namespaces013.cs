@@ -232,3 +232,4 @@ namespace Lanlavik.IW { }
 namespace Lanlavik.GC.ComptaMat.Entities.Entities.Declarations { }
 namespace Lanlavik.GC.ComptaMat.Entities.Entities.Parametre { }
 namespace Lanlavik.GC.GestionCom.Entities.Entities.Produits { }
+namespace Lanlavik.GC.Common.Trace { }
