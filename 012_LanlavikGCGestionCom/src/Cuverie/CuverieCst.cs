@@ -4,7 +4,7 @@
 // codes themselves (as in ParametreCst: "MOUT", "RAIS", "LIES").
 namespace Lanlavik.GC.Cuverie.CuverieCst
 {
-    public static class TypeProduit
+    public static partial class TypeProduit
     {
         public static readonly string VIN = "VIN";
         public static readonly string MOUT = "MOUT";

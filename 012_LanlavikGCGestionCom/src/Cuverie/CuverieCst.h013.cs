@@ -1,6 +1,7 @@
-// Missing from the first commit, written from its caller (part 013 ImportInventairesDepartRules): the container kinds as an
-// opening-inventory import line writes them, which the line's text is parsed back into (the data values of TypeContenantEnum,
-// its names), and that line's field count (it reads champs[0] to champs[13]).
+// Missing from the first commit, written from their callers (part 013 ImportInventairesDepartRules, ImportApportsRules): the
+// container kinds as an opening-inventory import line writes them, which the line's text is parsed back into (the data values
+// of TypeContenantEnum, its names); the field counts of the import lines (each reads champs[0] to champs[count - 1] and wants
+// exactly that many); the date and time formats of a grape-delivery file; the product kind of a miscellaneous product.
 namespace Lanlavik.GC.Cuverie.CuverieCst
 {
     public static partial class TypeContenant
@@ -15,5 +16,22 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
     public static partial class NbreProprietesImport
     {
         public static readonly int ImportInventaireDepart = 14;
+        public static readonly int BonLivraisonApport = 16;
+        public static readonly int ParcelleApport = 14;
+        public static readonly int DestinationApport = 13;
+        public static readonly int CritereAnalytiqueApport = 4;
+    }
+
+    public static partial class ImportApports
+    {
+        // no file shows this value; chosen: day/month/year, as the slips' dates are read in France
+        public const string FormatDate = "dd/MM/yyyy";
+        // the file's own example of a slip time is "14:35"
+        public const string FormatHeure = "HH:mm";
+    }
+
+    public static partial class TypeProduit
+    {
+        public static readonly string DIV = "DIV";
     }
 }

@@ -53,5 +53,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         DGLIQ,
         // No file shows the codes of the members below: their names stand as their codes.
         [EnumValueDescription("EntreeLotNouveau", "EntreeLotNouveau")] EntreeLotNouveau,
+        // named by callers; no file shows its code
+        [EnumValueDescription("Conservation", "Conservation")] Conservation,
     }
 }

@@ -13,6 +13,7 @@ using Lanlavik.GC.Cuverie.SynchronisationERP;
 using Lanlavik.GC.GestionCom.Stock;
 using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.GC.Cuverie.Analyses;
+using Cepage = Lanlavik.GC.Cuverie.Parametres.Cepage;
 
 namespace Lanlavik.GC.Cuverie.Interventions.Import
 {
