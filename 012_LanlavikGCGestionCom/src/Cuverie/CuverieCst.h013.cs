@@ -1,7 +1,7 @@
 // Missing from the first commit, written from their callers (part 013 ImportInventairesDepartRules, ImportApportsRules): the
 // container kinds as an opening-inventory import line writes them, which the line's text is parsed back into (the data values
-// of TypeContenantEnum, its names); the field counts of the import lines (each reads champs[0] to champs[count - 1] and wants
-// exactly that many); the date and time formats of a grape-delivery file; the product kind of a miscellaneous product.
+// of TypeContenantEnum, its names); the field counts of the import lines (no file shows these values; chosen, as in CuverieCst.cuvpar.cs:
+// one more than the highest field index the line's rule reads); the date and time formats of a grape-delivery file; the product kind of a miscellaneous product.
 namespace Lanlavik.GC.Cuverie.CuverieCst
 {
     public static partial class TypeContenant
