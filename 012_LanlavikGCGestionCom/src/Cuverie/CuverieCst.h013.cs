@@ -34,4 +34,37 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
     {
         public static readonly string DIV = "DIV";
     }
+
+    /// <summary>The names of the cellar-settings import files (the files an import folder may hold). Only CUVE.CSV is shown
+    /// (ImportParametresRules' own comment); no file shows the others: chosen in its form, the entity's name in capitals.</summary>
+    public static partial class ImportParametres
+    {
+        public static readonly string NomFichierFamArt = "FAMART.CSV";
+        public static readonly string NomFichierClient = "CLIENT.CSV";
+        public static readonly string NomFichierFournisseur = "FOURNISSEUR.CSV";
+        public static readonly string NomFichierCuvee = "CUVEE.CSV";
+        public static readonly string NomFichierProduitVinAlc = "PRODUITVINALC.CSV";
+        public static readonly string NomFichierPreferences = "PREFERENCES.CSV";
+        public static readonly string NomFichierDepot = "DEPOT.CSV";
+        public static readonly string NomFichierBatiment = "BATIMENT.CSV";
+        public static readonly string NomFichierModeleBarrique = "MODELEBARRIQUE.CSV";
+        public static readonly string NomFichierParamTech = "PARAMTECH.CSV";
+        public static readonly string NomFichierUnite = "UNITE.CSV";
+        public static readonly string NomFichierMateriel = "MATERIEL.CSV";
+        public static readonly string NomFichierCritereAnalytique = "CRITEREANALYTIQUE.CSV";
+        public static readonly string NomFichierCriteresDegust = "CRITERESDEGUST.CSV";
+        public static readonly string NomFichierStade = "STADE.CSV";
+        public static readonly string NomFichierCepage = "CEPAGE.CSV";
+        public static readonly string NomFichierCollaborateurs = "COLLABORATEURS.CSV";
+        public static readonly string NomFichierLotBouteilles = "LOTBOUTEILLES.CSV";
+        public static readonly string NomFichierCuve = "CUVE.CSV";
+        public static readonly string NomFichierBarrique = "BARRIQUE.CSV";
+        public static readonly string NomFichierPileBarriques = "PILEBARRIQUES.CSV";
+        public static readonly string NomFichierTypesGpeContenants = "TYPESGPECONTENANTS.CSV";
+        public static readonly string NomFichierCompoGpeContenants = "COMPOGPECONTENANTS.CSV";
+        public static readonly string NomFichierParcelleEncepagement = "PARCELLEENCEPAGEMENT.CSV";
+        public static readonly string NomFichierProfilAnalytique = "PROFILANALYTIQUE.CSV";
+        public static readonly string NomFichierProfilsDegust = "PROFILSDEGUST.CSV";
+        public static readonly string NomFichierIntrant = "INTRANT.CSV";
+    }
 }

@@ -93,5 +93,16 @@ namespace LanlavikGC.Tests.Part013h013
             Assert.Empty(bons);
             Assert.Single(erreurs[1]);
         }
+
+        /// <summary>The files of a settings import folder: a known CSV name is kept (any case), an unknown CSV name and another extension are errors.</summary>
+        [Fact]
+        public void Job_ImportParametres_FichiersRetenus()
+        {
+            var br = Lanlavik.GC.Cuverie.Import.Parametres.ImportParametresRules.VerifierListeFichiers(new[] { new FileInfo("cuve.csv"), new FileInfo("autre.csv"), new FileInfo("notes.txt") });
+
+            Assert.Equal("cuve.csv", Assert.Single(br.Value).Name);
+            Assert.True(br.HasViolations(BusinessErrorKindsCommon.ErreursImport.NomFichierNonValide));
+            Assert.True(br.HasViolations(BusinessErrorKindsCommon.ErreursImport.ExtensionFichierNonValide));
+        }
     }
 }
