@@ -118,6 +118,16 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             [EnumValueDescription("ChargementCuverie", "ChargementCuverie")] ChargementCuverie,
             [EnumValueDescription("AutresUtilisations", "AutresUtilisations")] AutresUtilisations,
             [EnumValueDescription("AutresEntreesExpToutesProvenancesTV", "AutresEntreesExpToutesProvenancesTV")] AutresEntreesExpToutesProvenancesTV,
+            // named by callers (FicheInfoTransformation, directly or through CuverieCst.TypeMvtRegistre); no file shows their codes
+            [EnumValueDescription("CV_Sortie", "CV_Sortie")] CV_Sortie,
+            [EnumValueDescription("CV_PertePartielle", "CV_PertePartielle")] CV_PertePartielle,
+            [EnumValueDescription("AU_Classement", "AU_Classement")] AU_Classement,
+            [EnumValueDescription("TAV_Perte", "TAV_Perte")] TAV_Perte,
+            [EnumValueDescription("CV_PerteService17", "CV_PerteService17")] CV_PerteService17,
+            [EnumValueDescription("MvtCVPertePrestation", "MvtCVPertePrestation")] MvtCVPertePrestation,
+            [EnumValueDescription("MvCV_EntreeRP", "MvCV_EntreeRP")] MvCV_EntreeRP,
+            [EnumValueDescription("CV_ArriveeService17", "CV_ArriveeService17")] CV_ArriveeService17,
+            [EnumValueDescription("CV_PartielP", "CV_PartielP")] CV_PartielP,
         }
 
         /// <summary>

@@ -45,5 +45,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         [EnumValueDescription("BIB", "BIB")] BIB,
         // No file shows the codes of the members below (InterventionTransformation names them): their names stand as their codes.
         [EnumValueDescription("Autres", "Autres")] Autres,
+        // named by callers; no file shows its code
+        [EnumValueDescription("Condi", "Condi")] Condi,
+        // the bag-in-box, under the name FicheInfoTransformation gives it
+        Bib = BagInBox,
     }
 }

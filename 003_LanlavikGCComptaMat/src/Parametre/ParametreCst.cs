@@ -3678,6 +3678,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("ComptaPerteFermenter", "ComptaPerteFermenter")] ComptaPerteFermenter,
             [EnumMember] [EnumValueDescription("ComptaPerteEvaporation", "ComptaPerteEvaporation")] ComptaPerteEvaporation,
             [EnumMember] [EnumValueDescription("ComptaPerteAutre", "ComptaPerteAutre")] ComptaPerteAutre,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("MvtEspagneCuverie", "MvtEspagneCuverie")] MvtEspagneCuverie,
         };
         #endregion
 
@@ -4855,6 +4857,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Ordinaire", "Ordinaire")] Ordinaire,
             [EnumMember] [EnumValueDescription("Cuverie", "Cuverie")] Cuverie,
             [EnumMember] [EnumValueDescription("Autres", "Autres")] Autres,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("MvtCai17", "MvtCai17")] MvtCai17,
+            [EnumMember] [EnumValueDescription("MvtCai13", "MvtCai13")] MvtCai13,
+            [EnumMember] [EnumValueDescription("MvtCai11_12_13", "MvtCai11_12_13")] MvtCai11_12_13,
         }
         #endregion
 
@@ -5391,6 +5397,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Tank", "Tank")] Tank,
             [EnumMember] [EnumValueDescription("Unite", "Unite")] Unite,
             [EnumMember] [EnumValueDescription("Volume", "Volume")] Volume,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("EnCuve", "EnCuve")] EnCuve,
+            [EnumMember] [EnumValueDescription("EnCondi", "EnCondi")] EnCondi,
         }
         #endregion
 

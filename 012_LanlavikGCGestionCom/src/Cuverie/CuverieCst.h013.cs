@@ -67,4 +67,16 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
         public static readonly string NomFichierProfilsDegust = "PROFILSDEGUST.CSV";
         public static readonly string NomFichierIntrant = "INTRANT.CSV";
     }
+
+    /// <summary>The register movement kinds of the cellar's product changes (FicheInfoTransformation), as the excise
+    /// accounting's own kinds.</summary>
+    public static partial class TypeMvtRegistre
+    {
+        public const Lanlavik.GC.ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum TAV_Perte = Lanlavik.GC.ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum.TAV_Perte;
+        public const Lanlavik.GC.ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum CV_PerteService17 = Lanlavik.GC.ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum.CV_PerteService17;
+        public const Lanlavik.GC.ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum MvtCVPertePrestation = Lanlavik.GC.ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum.MvtCVPertePrestation;
+        public const Lanlavik.GC.ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum MvCV_EntreeRP = Lanlavik.GC.ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum.MvCV_EntreeRP;
+        public const Lanlavik.GC.ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum CV_ArriveeService17 = Lanlavik.GC.ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum.CV_ArriveeService17;
+        public const Lanlavik.GC.ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum CV_PartielP = Lanlavik.GC.ComptaMat.Declarations.DeclarationCst.TypeMvtRegistreEnum.CV_PartielP;
+    }
 }
