@@ -16,6 +16,9 @@ namespace Lanlavik.GC.Common.Lookup
         [EnumMember]
         Contient = 0x0,
         [EnumMember]
-        CommencePar = 0x1
+        CommencePar = 0x1,
+        // named by callers; no file shows its code
+        [EnumMember]
+        CommenceParEtFiltreExact = 0x2,
     }
 }

@@ -47,7 +47,6 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         [EnumValueDescription("Autres", "Autres")] Autres,
         // named by callers; no file shows its code
         [EnumValueDescription("Condi", "Condi")] Condi,
-        // the bag-in-box, under the name FicheInfoTransformation gives it
-        Bib = BagInBox,
+        [EnumValueDescription("Bib", "Bib")] Bib,
     }
 }

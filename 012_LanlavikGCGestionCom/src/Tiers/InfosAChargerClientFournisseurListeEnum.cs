@@ -110,5 +110,30 @@ namespace Lanlavik.GC.GestionCom.Tiers
                  InformationsGRC | InformationsAccises | InformationsEDI | ValeursZonesLibres | CoordonneesBancaires |
                  FormesDocuments | CoordonneesLivraisonParDefaut | InformationsEntreprise | InformationsTransport | BlocNotes,
 
+        // named by callers (part 013 ClientFournisseurListeRules, as the categories of its search fields); no file shows their codes
+        [EnumValueDescription("Base")]
+        Base = 65536,
+        [EnumValueDescription("CoordonneesLivraisonDefaut")]
+        CoordonneesLivraisonDefaut = 131072,
+        [EnumValueDescription("Documents")]
+        Documents = 262144,
+        [EnumValueDescription("InfosAccises")]
+        InfosAccises = 524288,
+        [EnumValueDescription("InfosComptables")]
+        InfosComptables = 1048576,
+        [EnumValueDescription("InfosEDI")]
+        InfosEDI = 2097152,
+        [EnumValueDescription("InfosEntreprise")]
+        InfosEntreprise = 4194304,
+        [EnumValueDescription("InfosFacturation")]
+        InfosFacturation = 8388608,
+        [EnumValueDescription("InfosGRC")]
+        InfosGRC = 16777216,
+        [EnumValueDescription("InfosTransport")]
+        InfosTransport = 33554432,
+        [EnumValueDescription("Regroupements")]
+        Regroupements = 67108864,
+        [EnumValueDescription("ZonesLibres")]
+        ZonesLibres = 134217728,
     }
 }
