@@ -3689,6 +3689,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("ComptaPerteFermenter", "ComptaPerteFermenter")] ComptaPerteFermenter,
             [EnumMember] [EnumValueDescription("ComptaPerteEvaporation", "ComptaPerteEvaporation")] ComptaPerteEvaporation,
             [EnumMember] [EnumValueDescription("ComptaPerteAutre", "ComptaPerteAutre")] ComptaPerteAutre,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("MvtEspagneCuverie", "MvtEspagneCuverie")] MvtEspagneCuverie,
         };
         #endregion
 
@@ -4890,6 +4892,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Sortie", "Sortie")] Sortie,
             [EnumMember] [EnumValueDescription("SucreEtLiqueur", "SucreEtLiqueur")] SucreEtLiqueur,
             [EnumMember] [EnumValueDescription("Vent", "Vent")] Vent,
+            [EnumMember] [EnumValueDescription("MvtCai17", "MvtCai17")] MvtCai17,
+            [EnumMember] [EnumValueDescription("MvtCai13", "MvtCai13")] MvtCai13,
+            [EnumMember] [EnumValueDescription("MvtCai11_12_13", "MvtCai11_12_13")] MvtCai11_12_13,
         }
         #endregion
 
@@ -5436,6 +5441,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by callers; no file shows its code
             [EnumMember] [EnumValueDescription("CodeLoge", "CodeLoge")] CodeLoge,
             [EnumMember] [EnumValueDescription("CodeVrac", "CodeVrac")] CodeVrac,
+            [EnumMember] [EnumValueDescription("EnCuve", "EnCuve")] EnCuve,
+            [EnumMember] [EnumValueDescription("EnCondi", "EnCondi")] EnCondi,
         }
         #endregion
 
