@@ -139,6 +139,7 @@ namespace Lanlavik.GC.Server
             typeof(ComptaMat.Parametre.CampagneService),
             typeof(ComptaMat.Parametre.VinAlcService),
             typeof(ComptaMat.Parametre.ParamRegionService),
+            typeof(ComptaMat.Parametre.DroitsTaxesService),
             typeof(GestionCom.Tiers.AdresseLivraisonService),
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),
