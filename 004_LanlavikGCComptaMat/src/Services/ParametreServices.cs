@@ -134,7 +134,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 
     /// <summary>Contrat du service des vins et alcools.</summary>
     [ServiceContract]
-    public interface IVinAlcService
+    public partial interface IVinAlcService
     {
         [OperationContract]
         List<VinAlc> ChargerListeVinAlc(out BusinessResult businessResult);
@@ -150,7 +150,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
     }
 
     /// <summary>Service des vins et alcools (GCComptaMat.VinAlc) et de leurs couleurs (GCComptaMat.Couleur).</summary>
-    public class VinAlcService : ServiceBase, IVinAlcService
+    public partial class VinAlcService : ServiceBase, IVinAlcService
     {
         private static readonly string[] Colonnes =
         {
@@ -251,14 +251,14 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 
     /// <summary>Contrat du service du paramétrage régional.</summary>
     [ServiceContract]
-    public interface IParamRegionService
+    public partial interface IParamRegionService
     {
         [OperationContract]
         ParamRegion ChargerParamRegionParEntrFisc(Guid entrFiscId, out BusinessResult businessResult);
     }
 
     /// <summary>Service du paramétrage régional (GCComptaMat.ParamRegion) auquel un entrepôt fiscal est rattaché (EntrFisc.ParamRegionId).</summary>
-    public class ParamRegionService : ServiceBase, IParamRegionService
+    public partial class ParamRegionService : ServiceBase, IParamRegionService
     {
         private static readonly string[] Colonnes = { "Id", "LibelleParamRegion", "LibelleRegion", "EstParamRegionLanlavik", "ForceParametres" };
 

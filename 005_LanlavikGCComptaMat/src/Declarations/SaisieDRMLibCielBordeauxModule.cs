@@ -7,7 +7,7 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
-using DeclarationCst = Lanlavik.GC.ComptaMat.Declarations.Declaration.DeclarationConstante;
+using DeclarationCst = Lanlavik.GC.ComptaMat.Declarations.DeclarationCst;
 using Lanlavik.Windows.Input;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.ServiceModel;
