@@ -3715,6 +3715,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("EntreeDetenteur", "EntreeDetenteur")]
             EntreeDetenteur,
+            [EnumMember]
+            [EnumValueDescription("NonStatExpDouane", "NonStatExpDouane")]
+            NonStatExpDouane,
+            [EnumMember]
+            [EnumValueDescription("StatExp", "StatExp")]
+            StatExp,
         };
         #endregion
 
@@ -4500,6 +4506,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("Souillage", "Souillage")] Souillage,
             [EnumValueDescription("VolumeRebus", "VolumeRebus")] VolumeRebus,
             [EnumValueDescription("VolumeRebusMoitie", "VolumeRebusMoitie")] VolumeRebusMoitie,
+            [EnumMember]
+            [EnumValueDescription("MarcDeRaisin", "MarcDeRaisin")]
+            MarcDeRaisin,
+            [EnumMember]
+            [EnumValueDescription("MoutDeRaisin", "MoutDeRaisin")]
+            MoutDeRaisin,
         }
         #endregion
 
