@@ -146,6 +146,7 @@ namespace Lanlavik.GC.Server
             typeof(ComptaMat.Parametre.VinAlcService),
             typeof(ComptaMat.Parametre.ParamRegionService),
             typeof(ComptaMat.Parametre.EntrFiscService),
+            typeof(ComptaMat.Parametre.DroitsTaxesService),
             typeof(GestionCom.Tiers.AdresseLivraisonService),
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),

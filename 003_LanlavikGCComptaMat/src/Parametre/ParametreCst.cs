@@ -3728,6 +3728,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("EntreeDetenteur", "EntreeDetenteur")]
             EntreeDetenteur,
+            [EnumMember]
+            [EnumValueDescription("NonStatExpDouane", "NonStatExpDouane")]
+            NonStatExpDouane,
+            [EnumMember]
+            [EnumValueDescription("StatExp", "StatExp")]
+            StatExp,
         };
         #endregion
 
@@ -4528,6 +4534,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Pie", "Pie")] Pie,
             [EnumMember] [EnumValueDescription("Sirop", "Sirop")] Sirop,
             [EnumMember] [EnumValueDescription("VINIFICATION", "VINIFICATION")] VINIFICATION,
+            [EnumMember]
+            [EnumValueDescription("MarcDeRaisin", "MarcDeRaisin")]
+            MarcDeRaisin,
+            [EnumMember]
+            [EnumValueDescription("MoutDeRaisin", "MoutDeRaisin")]
+            MoutDeRaisin,
         }
         #endregion
 
