@@ -47,6 +47,10 @@ namespace Lanlavik.GC.ComptaMat
         /// Visibilité du panel des paramètres de démat
         /// </summary>
         [EnumMember]
-        DematDRM
+        DematDRM,
+        // named by callers; no file shows its code
+        Alcool_Pur,
+        DPolice,
+        VIN_ALCOOL,
     }
 }

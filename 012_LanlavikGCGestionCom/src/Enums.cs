@@ -166,6 +166,16 @@ namespace Lanlavik.GC.GestionCom
         NomenclatureMultipleMyPlanning = 25,
         [EnumMember]
         NomenclatureMultipleMyPlanningClient = 26,
+        // named by callers; no file shows its code
+        ClientTiersBanalisation = 27,
+        EMPLACEMENT = 28,
+        FabricationNiveau4 = 29,
+        FabricationNiveau5 = 30,
+        Lots = 31,
+        ResultatComptable = 32,
+        RuptureDepotVisible = 33,
+        RupturedepotDansEditionFichesDeStock = 34,
+        SAISIE_ENTREE_SORTIE_LABO_OPERATION = 35,
     }
 }
 
@@ -201,7 +211,9 @@ namespace Lanlavik.GC.GestionCom.Compta
 
         // No file shows its code (the mixed VAT code of the accounting product).
         [EnumValueDescription("TVAReelle")]
-        TVAReelle = 8
+        TVAReelle = 8,
+        // named by callers; no file shows its code
+        ParRegroupement = 16,
     }
 
     /// <summary>

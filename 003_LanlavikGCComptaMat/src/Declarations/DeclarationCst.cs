@@ -333,6 +333,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             [EnumMember]
             [EnumValueDescription("TSA", "TSA")]
             TSA,
+            // named by callers; no file shows its code
+            DRM_ColCalculStockArticleGcComptaMat = 4096,
+            DRM_ColCalculStockCapsuleGcComptaMat = 8192,
+            DRM_ColMvtStockArticleGcComptaMat = 16384,
+            DRM_ColMvtStockCapsuleGcComptaMat = 32768,
         }
 
         /// <summary>

@@ -26,6 +26,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         Automatique,
         // No file shows the codes of the members below: their names stand as their codes.
         [EnumValueDescription("ParLot", "ParLot")] ParLot,
+        // named by callers; no file shows its code
+        ParVariete,
     }
 
     #endregion

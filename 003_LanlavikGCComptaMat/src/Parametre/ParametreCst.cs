@@ -1655,6 +1655,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("SoumisAcciseJustifiee", "SoumisAcciseJustifiee")]
             SoumisAcciseJustifiee,
+            // named by callers; no file shows its code
+            Aucun,
         };
         #endregion
 
@@ -1740,6 +1742,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("BonLivraison", "BonLivraison")] BonLivraison,
             // No file shows the code of the member below (ProduitDAL of part 014 reads it): its name stands as its code.
             [EnumMember] [EnumValueDescription("AuMomentCession", "AuMomentCession")] AuMomentCession,
+            // named by callers; no file shows its code
+            EnsembleDesLots,
+            Suspendu,
         };
         #endregion
 
@@ -3678,6 +3683,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("ComptaPerteFermenter", "ComptaPerteFermenter")] ComptaPerteFermenter,
             [EnumMember] [EnumValueDescription("ComptaPerteEvaporation", "ComptaPerteEvaporation")] ComptaPerteEvaporation,
             [EnumMember] [EnumValueDescription("ComptaPerteAutre", "ComptaPerteAutre")] ComptaPerteAutre,
+            // named by callers; no file shows its code
+            ContrOkTiersLotEntreSortieBalan,
+            MvtSuiteInventaire,
         };
         #endregion
 
@@ -4500,6 +4508,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("Souillage", "Souillage")] Souillage,
             [EnumValueDescription("VolumeRebus", "VolumeRebus")] VolumeRebus,
             [EnumValueDescription("VolumeRebusMoitie", "VolumeRebusMoitie")] VolumeRebusMoitie,
+            // named by callers; no file shows its code
+            Alcool,
+            DrAb,
+            DrAr,
+            Mcr,
+            MoutConce,
         }
         #endregion
 
@@ -4855,6 +4869,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Ordinaire", "Ordinaire")] Ordinaire,
             [EnumMember] [EnumValueDescription("Cuverie", "Cuverie")] Cuverie,
             [EnumMember] [EnumValueDescription("Autres", "Autres")] Autres,
+            // named by callers; no file shows its code
+            DV,
+            EX,
+            TP,
+            TR,
+            TV,
         }
         #endregion
 
@@ -4883,7 +4903,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // Appended: no file shows the code of the member(s) below; the name stands as the code.
             [EnumMember]
             [EnumValueDescription("Avant", "Avant")]
-            Avant
+            Avant,
+            // named by callers; no file shows its code
+            CampagneCloturee,
+            DateNonComprise,
         }
         #endregion
 
@@ -4991,6 +5014,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Collectif,
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumMember] [EnumValueDescription("RecoltantCoAppelant", "RecoltantCoAppelant")] RecoltantCoAppelant,
+            // named by callers; no file shows its code
+            NonDeclarant,
         };
         #endregion
 
@@ -5096,6 +5121,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Deblocage,
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("BlocageChai", "BlocageChai")] BlocageChai,
+            // named by callers; no file shows its code
+            Entree,
         }
         #endregion
 
@@ -5274,6 +5301,14 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Commune", "Commune")] Commune,
             [EnumMember] [EnumValueDescription("Bouchon", "Bouchon")] Bouchon,
             [EnumMember] [EnumValueDescription("Recipient", "Recipient")] Recipient,
+            // named by callers; no file shows its code
+            Bibliquot,
+            CRD,
+            Classique,
+            DCapsule,
+            DCapsulePerso,
+            PaiementMiseBt,
+            Pression,
         };
         #endregion
 
@@ -5391,6 +5426,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Tank", "Tank")] Tank,
             [EnumMember] [EnumValueDescription("Unite", "Unite")] Unite,
             [EnumMember] [EnumValueDescription("Volume", "Volume")] Volume,
+            // named by callers; no file shows its code
+            EnVrac,
         }
         #endregion
 
@@ -5585,6 +5622,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("CoupageCremantOuPropriete", "CoupageCremantOuPropriete")] CoupageCremantOuPropriete,
             [EnumMember] [EnumValueDescription("Helix", "Helix")] Helix,
             [EnumMember] [EnumValueDescription("SIV", "SIV")] SIV,
+            // named by callers; no file shows its code
+            CoviMed,
         }
         #endregion
 

@@ -89,5 +89,9 @@ namespace Lanlavik.GC.Gamma.Commun
         CodeProduitNomenclature,
         [EnumValueDescription("Nomenclature combinée", "CROI_M02")]
         NomenclatureCombinée,
+        // named by callers; no file shows its code
+        CategProduitVinicole,
+        CodeProduitAccise,
+        ZoneViti,
     }
 }

@@ -84,6 +84,25 @@ namespace Lanlavik.GC.GestionCom.Documents
         // No file shows its code: the document's lines.
         [EnumMember]
         DocumentDetails = 512,
+        // named by callers; no file shows its code
+        AdresseLivraison = 1024,
+        AdresseTiers = 2048,
+        BanqueCompteBancaire = 4096,
+        CiviliteTiers = 8192,
+        Clients = 16384,
+        CompteBancaire = 32768,
+        DocumentDetailEntities = 65536,
+        DocumentHistorique = 131072,
+        DocumentInformation = 262144,
+        EnteteEtTotaux = 524288,
+        EnteteSupprimees = 1048576,
+        INFOS_DOCUMENT_EN_ENTETE = 2097152,
+        INFOS_ENTETE_AVEC_INFOS_COMPLEMENTAIRES = 4194304,
+        LIENS_COMMANDES = 8388608,
+        LignesSansDetailPrestation = 16777216,
+        ModeReglement = 33554432,
+        Personne = 67108864,
+        Principal = 134217728,
     }
 
     /// <summary>
@@ -219,6 +238,14 @@ namespace Lanlavik.GC.GestionCom.Documents
         [EnumMember]
         Tout = DocumentDetailBase | DocumentDetailHistorique | DocumentDetailInformation | DocumentDetailArticlesAssocies |
             DocumentDetailSynthese | DocumentDetailStockComptaMat | DocumentProduit,
+        // named by callers; no file shows its code
+        AUCUN,
+        AucunDetail,
+        DocumentDetailEntities,
+        Historique,
+        Information,
+        Livraison,
+        Produit,
     }
 
     /// <summary>
@@ -288,5 +315,7 @@ namespace Lanlavik.GC.GestionCom.Documents
         Vente = 2,
         // No file shows its code.
         MouvementStock = 4,
+        // named by callers; no file shows its code
+        Complement = 8,
     }
 }

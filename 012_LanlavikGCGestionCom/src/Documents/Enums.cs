@@ -59,6 +59,8 @@ namespace Lanlavik.GC.GestionCom.Documents
     // Named by the import of third parties (part 013); no file shows its code.
     [EnumMember]
     [EnumValueDescription("Pourcentage", "Pourcentage")]
-    Pourcentage = 1 << 4
+    Pourcentage = 1 << 4,
+      // named by callers; no file shows its code
+      AvecPercussion = 32,
   }
 }

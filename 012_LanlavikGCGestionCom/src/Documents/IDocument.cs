@@ -87,6 +87,10 @@ namespace Lanlavik.GC.GestionCom.Documents
 
         [Lanlavik.Data.EnumValueDescription("Remise", "REMIS")]
         Remise,
+        // named by callers; no file shows its code
+        PrixUnitaire,
+        Quantite,
+        TauxRemise,
     }
 
     /// <summary>

@@ -35,6 +35,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             /// On sait alors que le document principale est chargée
             /// </summary>			            
             EXPOngletBonTransport,
+            // named by callers; no file shows its code
+            ONGLET_EXPEDITION,
         }
 
         /// <summary>
@@ -48,6 +50,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             /// </summary>
             Selection,
             Recherche,
+            // named by callers; no file shows its code
+            ToutesTypesExpeditions,
         }
 
         /// <summary>
@@ -268,7 +272,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             ContreRemboursement,
 
             [EnumValueDescription("EnService", ResourcesSource.GestionCom, "S")]
-            EnService
+            EnService,
+            // named by callers; no file shows its code
+            PortDû,
+            PortPlein,
+            TransportRC,
         }
 
         /// <summary>

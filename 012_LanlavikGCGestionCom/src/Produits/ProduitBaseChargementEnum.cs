@@ -126,5 +126,12 @@ namespace Lanlavik.GC.GestionCom.Produits
         [EnumMember] Palette = 65536,
         [EnumMember] Proprietes = 131072,
         [EnumMember] CompositionNomenclature = 262144,
+        // named by callers; no file shows its code
+        AUCUN = 524288,
+        INFOS_IDENTIFICATION_PRODUIT_BASE = 1048576,
+        INFOS_PROPRIETES_ARTICLE = 2097152,
+        ListeDescriptionsPourUnProduit = 4194304,
+        ProduitSimple = 8388608,
+        Simple = 16777216,
     }
 }

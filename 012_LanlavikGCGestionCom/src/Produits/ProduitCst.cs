@@ -66,6 +66,12 @@ namespace Lanlavik.GC.GestionCom.Produits
             EstPublieBalance,
             TAXGEST_FAMILLE,
             NONUTILISE,
+            // named by callers; no file shows its code
+            CinquiemeCaracteristique,
+            DeuxiemeCaracteristique,
+            PremiereCaracteristique,
+            QuatriemeCaracteristique,
+            TroisiemeCaracteristique,
         }
 
         /// <summary>Where a bill of materials is taken out.</summary>

@@ -59,6 +59,9 @@ namespace Lanlavik.GC.GestionCom.Produits
 			VracUniquement,
 			// No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
 			[EnumMember] AfficherseulementProduitVrac,
+		    // named by callers; no file shows its code
+		    Tous,
+		    Vrac,
 		}
 		[DataContract]
 		public enum ContenantLogeVrac
@@ -104,6 +107,10 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember] NonBoissons,
 			[EnumMember] VIN,
 			[EnumMember] VinAlcEffervescentAvecAssocie,
+		    // named by callers; no file shows its code
+		    AvecFamilleGereEnBtl = 32,
+		    FabriquePropre = 64,
+		    comptematiere = 128,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -126,6 +133,12 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember] Conditionnement,
 			// No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
 			[EnumMember] Aucun,
+		    // named by callers; no file shows its code
+		    AchatSucre = 16,
+		    AvecBadgeCodeBarre = 32,
+		    Loge = 64,
+		    SANS_TIRE_BOUCHE = 128,
+		    TIRE_BOUCHE = 256,
 		}
 
 		/// <summary>
@@ -320,6 +333,18 @@ namespace Lanlavik.GC.GestionCom.Produits
 			[EnumMember] ProduitAnnexeStock,
 			[EnumMember] ProduitCuverieOenologique,
 			[EnumMember] SucreMCRffeCuveeEtPdtDerive,
+		    // named by callers; no file shows its code
+		    AvecNomenclature,
+		    AvecTVAVenteComplement,
+		    Commentaire,
+		    Commentaires_Italie,
+		    Isavigne,
+		    PRODUITS_SIMPLES,
+		    PRODUITS_TIRE_BOUCHE,
+		    PourListesGestion,
+		    SansFiltreTransactionnelEtMvt,
+		    TermineAcheminement,
+		    TermineStock,
 		}
 	}
 
@@ -359,7 +384,11 @@ namespace Lanlavik.GC.GestionCom.Produits
 		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.L", "L")]
 		LigneCommentaire = (1 << 13),
 		[EnumValueDescriptionAttribute("GestionCom.Produits.TypeProduit.MSECH", "MSECH")]
-		MatiereSeche = (1 << 14)
+		MatiereSeche = (1 << 14),
+	    // named by callers; no file shows its code
+	    Commentaire = 32768,
+	    Service = 65536,
+	    Stockable = 131072,
 	}
 
 	/// <summary>

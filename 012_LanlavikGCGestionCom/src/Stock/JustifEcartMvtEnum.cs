@@ -69,5 +69,16 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// Il s'agit d'un document traitant de champage avec un type de commercialisation différent de standard
         /// </summary>
         ChampagneEtTYpeCommercialisationStandard = 1024,
+        // named by callers; no file shows its code
+        ChampagneAvecRemboursement = 2048,
+        DateNonRenseignee = 4096,
+        Degre = 8192,
+        DifferenceMois = 16384,
+        EcartTransfertDepts = 32768,
+        InventaireSansDetail = 65536,
+        MouvementSuiteInventaireGC = 131072,
+        MvtDiversSansDRM = 262144,
+        MvtSuiteInventaire = 524288,
+        ProduitNonUtilisable = 1048576,
     }
 }

@@ -47,6 +47,14 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>
         /// Origine None of the rest
         /// </summary>
-        Inconnu = 64
+        Inconnu = 64,
+        // named by callers; no file shows its code
+        Ad = 128,
+        Aucun = 256,
+        Dv = 512,
+        Ex = 1024,
+        Tp = 2048,
+        Tr = 4096,
+        Tv = 8192,
     }
 }

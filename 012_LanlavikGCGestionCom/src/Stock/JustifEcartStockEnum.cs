@@ -28,5 +28,10 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// que standard
         /// </summary>
         ChampagneTypeCommercialsationStandard = 8,
+        // named by callers; no file shows its code
+        ChampagneAvecRemboursement = 16,
+        Degre = 32,
+        Inutilisable = 64,
+        Unites = 128,
     }
 }

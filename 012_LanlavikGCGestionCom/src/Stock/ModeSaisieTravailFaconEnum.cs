@@ -16,5 +16,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         MouvementCooperateur,
         // No file shows the codes of the members below: their names stand as their codes.
         Reintegration,
+        // named by callers; no file shows its code
+        PassagePresRec,
+        Seul,
     }
 }

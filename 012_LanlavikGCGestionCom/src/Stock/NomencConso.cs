@@ -73,7 +73,17 @@ namespace Lanlavik.GC.GestionCom.Stock
             CapsuleId,
             Client,
             CapsuleLotId,
-            AppositionSeule
+            AppositionSeule,
+            // named by callers; no file shows its code
+            AutoConsoEmballage,
+            ClientID,
+            ConditionnementID,
+            DepotID,
+            NomenclatureId,
+            ProduitID,
+            ProduitModifie,
+            QuantiteAFabriquer,
+            SocieteID,
         }
         #endregion
 

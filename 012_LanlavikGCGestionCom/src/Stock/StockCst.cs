@@ -568,7 +568,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Réalisé</summary>
             [EnumValueDescription("Realise", Lanlavik.Resources.ResourcesSource.Gamma, "REALI")]
             [EnumMember]
-            Realise
+            Realise,
+            // named by callers; no file shows its code
+            Cloture,
         }
         #endregion EtatOrdreFabrication
 
@@ -959,7 +961,24 @@ namespace Lanlavik.GC.GestionCom.Stock
             StockTriCar8,
             [EnumValueDescription("StockTriCar9", "StockTriCar9")]
             [EnumMember]
-            StockTriCar9
+            StockTriCar9,
+            // named by callers; no file shows its code
+            AUTRE,
+            CARACT1,
+            CARACT2,
+            CARACT3,
+            CARACT4,
+            CARACT5,
+            CARACT6,
+            CARACT7,
+            CARACT8,
+            CARACT9,
+            COND,
+            CUVEE,
+            FAMILLECOMMERCIALE,
+            FAMILLEVITICOLE,
+            MILLESIME,
+            VINVIDE,
         }
         #endregion ImpressionStockTriNotionEnum
 
@@ -1344,6 +1363,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("Automatique", "Automatique")] Automatique,
             [EnumValueDescription("NonCom", "NonCom")] NonCom,
+            // named by callers; no file shows its code
+            CNI = 15,
+            LotCommercialisable = 16,
+            LotNonCommercialisable = 17,
+            StandardVente = 18,
         }
         #endregion
 
@@ -1375,6 +1399,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Abs", "Abs")] Abs,
             [EnumValueDescription("Centilisation", "Centilisation")] Centilisation,
             [EnumValueDescription("Lieu", "Lieu")] Lieu,
+            // named by callers; no file shows its code
+            FamilleVinAlc = 9,
+            MillesimeOuAnneeRecolte = 10,
+            TypeOperationTraitement = 11,
         }
         #endregion TypeCorresEnum
 
@@ -1482,6 +1510,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("ValeurMagasin", "ValeurMagasin")] ValeurMagasin,
             [EnumValueDescription("VueSyntheseMouvements", "VueSyntheseMouvements")] VueSyntheseMouvements,
             [EnumValueDescription("VueSyntheseMouvementsDetailleCapsule", "VueSyntheseMouvementsDetailleCapsule")] VueSyntheseMouvementsDetailleCapsule,
+            // named by callers; no file shows its code
+            EtatMvtStockLots = 33,
+            EtatStockLots = 34,
         }
         #endregion TypeEditionSimplifieeStockEnum
 
@@ -1616,7 +1647,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>
             /// Produits dérivés pour mouvement de perte
             /// </summary>
-            ProduitsDerives
+            ProduitsDerives,
+            // named by callers; no file shows its code
+            Capsule = 3,
+            Produit = 4,
         }
         #endregion TypeProduitRecherche
 
@@ -1648,7 +1682,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Mois cloturé</summary>
             MoisCloture,
             /// <summary>A une date</summary>
-            AUneDate
+            AUneDate,
+            // named by callers; no file shows its code
+            Exclu = 3,
+            Uniquement = 4,
         }
         #endregion TypeRecoupement
 
@@ -1726,6 +1763,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("MiseEnBouteille", "MiseEnBouteille")] MiseEnBouteille,
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("SelonPmpa", "SelonPmpa")] SelonPmpa,
+            // named by callers; no file shows its code
+            PrixRevient = 4,
         }
         #endregion TypeValFabricationEnum
 
@@ -1751,6 +1790,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("V", "V")] V,
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("Litres", "Litres")] Litres,
+            // named by callers; no file shows its code
+            Centiquille,
+            Hectolitre,
+            Litre,
+            LitreAlcoolPur,
         }
         #endregion
 

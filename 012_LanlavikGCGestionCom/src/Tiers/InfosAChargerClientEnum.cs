@@ -78,6 +78,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// </summary>
         Tout = InformationsFacturation | InformationsComptables | RegroupementsTransfertsDocuments | InformationsGRC |
                InformationsAccises | InformationsEDI | ValeursZonesLibres | ComptesBancaires | FormesDocuments |
-               BlocNotes | Tpv | Livraison
+               BlocNotes | Tpv | Livraison,
+        // named by callers; no file shows its code
+        Complet,
     }
 }

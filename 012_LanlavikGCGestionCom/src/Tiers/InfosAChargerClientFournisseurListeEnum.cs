@@ -110,5 +110,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
                  InformationsGRC | InformationsAccises | InformationsEDI | ValeursZonesLibres | CoordonneesBancaires |
                  FormesDocuments | CoordonneesLivraisonParDefaut | InformationsEntreprise | InformationsTransport | BlocNotes,
 
+        // named by callers; no file shows its code
+        Instruction,
+        Structure,
     }
 }

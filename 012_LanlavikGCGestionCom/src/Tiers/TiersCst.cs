@@ -58,7 +58,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
             [EnumMember]
             ReferencesAdmin = 2,
             [EnumMember]
-            FraisPort = 4
+            FraisPort = 4,
+            // named by callers; no file shows its code
+            AvecCiviliteFox = 8,
+            AvecEntiteTiersAdresse = 16,
+            Codes = 32,
+            TransporteurGeneral = 64,
         };
 
         /// <summary>

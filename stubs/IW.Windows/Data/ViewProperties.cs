@@ -10,7 +10,16 @@ using Lanlavik.Windows.Data.Internal;
 namespace Lanlavik.Windows.Data.PropertyDescription
 {
     [Flags]
-    public enum ViewPropertyOptions { None = 0, Designable = 1, Validating = 2, NotSerialized = 4, Internal = 8 }
+    public enum ViewPropertyOptions { None = 0, Designable = 1, Validating = 2, NotSerialized = 4, Internal = 8,
+        // named by callers; no file shows its code
+        Bindable = 16,
+        DelegateToEntity = 32,
+        Editable = 64,
+        InternalProperty = 128,
+        PersistInView = 256,
+        StoreInViewModel = 512,
+        Transient = 1024,
+    }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
     {

@@ -34,6 +34,8 @@ namespace Lanlavik.Data
         Inconsistency = Error,
         /// <summary>A critical violation: it blocks like an error.</summary>
         Critique = Error,
+        // named by callers; no file shows its code
+        Incoherency = 4,
     }
 
     [DataContract]

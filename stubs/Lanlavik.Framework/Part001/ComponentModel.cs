@@ -27,6 +27,9 @@ namespace Lanlavik.ComponentModel
         Transaction,
         /// <summary>Not shared: every request builds a new instance.</summary>
         PerResolve,
+        // named by callers; no file shows its code
+        AutoFactoryContext,
+        Module,
     }
 
     public interface IObjectDescription<out T> : IObjectDescription where T : class

@@ -34,6 +34,13 @@ namespace Lanlavik.Rights
         Modify = Allow,
         Mandatory = Allow,
         FullAccess = Allow,
+        // Names the GestionCom screens (stock, documents, expeditions, products) give the same rights.
+        Writable = Allow, WritingAllowed = Allow, Editable = Allow, Modifiable = Allow, Updatable = Allow, Update = Allow,
+        Alter = Allow, Normal = Allow, Full = Allow, FULL = Allow,
+        Ghosted = Read, Viewable = Read, READ = Read,
+        HIDDEN = None,
+        // named by callers; no file shows its code
+        Undetermined = 4,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

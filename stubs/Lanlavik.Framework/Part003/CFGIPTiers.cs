@@ -66,5 +66,7 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         // No kind given (tiers7: the settings duplication's callers); a value of its own, after EntrepriseIndividuelle.
         NONE = 5,
         PasDeDenomination = NONE,
+        // named by callers; no file shows its code
+        PersonneMorale = 6,
     }
 }

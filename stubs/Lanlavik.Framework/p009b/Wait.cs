@@ -5,7 +5,9 @@ namespace Lanlavik
     /// <summary>Options of a progress window (none used here).</summary>
     public enum WaitOptions
     {
-        None = 0
+        None = 0,
+        // named by callers; no file shows its code
+        Default = 1,
     }
 
     public partial class Wait

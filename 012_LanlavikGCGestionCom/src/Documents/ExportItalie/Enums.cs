@@ -29,7 +29,31 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
     ParamArticleCommentaire,
     ParamDocumentAGenererAuMandataire,
     ListeDocumentAGenerer,
-    ParamSocieteEtape1
+    ParamSocieteEtape1,
+      // named by callers; no file shows its code
+      ClientArticle,
+      ClientPayeur,
+      CreationMandataire,
+      CreationTVA,
+      DocumentTaxe,
+      Etape2,
+      Etape6,
+      Etape8,
+      GenererFichierXml,
+      IDLE,
+      Mandataires,
+      ModeReglement,
+      ParamDocGenerale,
+      ParamDocReenvoi,
+      ParamDocTVA,
+      ParametrageArticles,
+      ParametrageClients,
+      ParametrageDocuments,
+      ParametrageEtablissements,
+      ParametrageSocietes,
+      ParametrageTVA,
+      ReglementTaxe,
+      SelectionArticles,
   }
 
   #endregion AIT_PARAM_XML_ITALIE
@@ -167,7 +191,13 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
     [EnumMember][EnumValueDescription("ResendreEtErreurEnteteEn3", "ResendreEtErreurEnteteEn3")]
     ResendreEtErreurEnteteEn3,
     [EnumMember][EnumValueDescription("ExporterImagesDejaEnvoyees", "ExporterImagesDejaEnvoyees")]
-    ExporterImagesDejaEnvoyees
+    ExporterImagesDejaEnvoyees,
+      // named by callers; no file shows its code
+      AEnvoyer = 7,
+      ANonTraiter = 8,
+      ATraiter = 9,
+      NePasGenerer = 10,
+      TéléchargerImprimer = 11,
   }
 
   /// <summary>
@@ -382,7 +412,18 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
     CON = 5,
 
     [EnumMember][EnumValueDescription("IBA", "IBA")]
-    IBA = 6
+    IBA = 6,
+      // named by callers; no file shows its code
+      Acconto = 7,
+      Bollo = 8,
+      CommandeEnTete = 9,
+      CommandePied = 10,
+      Commentaire = 11,
+      DocumentComection = 12,
+      IBAN = 13,
+      InformazioniBOLLO = 14,
+      Other = 15,
+      OtherLignes = 16,
   }
 
   /// <summary>
@@ -490,7 +531,11 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
     [EnumMember][EnumValueDescription("HTGeneric", "HTGeneric")]
     HTGeneric,
     [EnumMember][EnumValueDescription("BarCode", "BarCode")]
-    BarCode
+    BarCode,
+      // named by callers; no file shows its code
+      Aucun = 38,
+      DocumentFactice = 39,
+      RelevéDeCompteCompta = 40,
   }
 
   /// <summary>
@@ -509,7 +554,9 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
     I = 1,
 
     [EnumMember][EnumValueDescription("S", "S")]
-    S = 2
+    S = 2,
+      // named by callers; no file shows its code
+      SplitPaiement = 3,
   }
 
   /// <summary>
@@ -741,7 +788,18 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
     [EnumMember][EnumValueDescription("INTERESSI", "INTERESSI")]
     INTERESSI,
     [EnumMember][EnumValueDescription("ALTRO", "ALTRO")]
-    ALTRO
+    ALTRO,
+      // named by callers; no file shows its code
+      Cassa = 14,
+      ContributoAutriTasseOutel = 15,
+      ContributoBenEssere = 16,
+      ContributoIntegrativoOutel = 17,
+      EmessaRestituzioneImpostaOutel = 18,
+      EnasarcoPortoFranco = 19,
+      EnasarcoRPFVeritas = 20,
+      EnasarcoResa = 21,
+      EnasarcoReti = 22,
+      TaxaParticolare = 23,
   }
   #endregion ExportItalie - Fichier XML
 }
