@@ -28,6 +28,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         [EnumValueDescription("ParLot", "ParLot")] ParLot,
         // named by callers; no file shows its code
         [EnumValueDescription("Manuel", "Manuel")] Manuel,
+        ParVariete,
     }
 
     #endregion

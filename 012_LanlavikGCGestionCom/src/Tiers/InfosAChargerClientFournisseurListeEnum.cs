@@ -135,5 +135,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         Regroupements = 67108864,
         [EnumValueDescription("ZonesLibres")]
         ZonesLibres = 134217728,
+        // named by callers; no file shows its code
+        Instruction,
+        Structure,
     }
 }
