@@ -109,6 +109,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         Tout = Coordonnees | Contacts | InformationsFacturation | InformationsComptables | RegroupementsTransfertsDocuments |
                  InformationsGRC | InformationsAccises | InformationsEDI | ValeursZonesLibres | CoordonneesBancaires |
                  FormesDocuments | CoordonneesLivraisonParDefaut | InformationsEntreprise | InformationsTransport | BlocNotes,
-
+        // named by callers: no information beyond the list's own (None under their names)
+        Aucun = None,
+        Aucune = None,
     }
 }

@@ -435,5 +435,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// </summary>
         [EnumValueDescription("DocumentCompatibleEDI", "DOCUMENTCOMPATIBLEEDI")]
         DocumentCompatibleEDI = 70,
+        // named by callers; no file shows its code
+        [EnumValueDescription("RemiseALaLigne", "REMISEALALIGNE")]
+        RemiseALaLigne = 71,
     }
 }

@@ -70,5 +70,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
 		/// </summary>
 		[EnumValueDescription("EquivalentBouteilles", ResourcesSource.Tool_GestionCom, 10)]
 		EquivalentBouteilles = 9,
+        // named by callers; no file shows its code
+        [EnumValueDescription("EtatGMBAnnnee", "EtatGMBAnnnee")]
+        EtatGMBAnnnee = 10,
     }
 }

@@ -101,7 +101,11 @@ namespace Lanlavik.GC.GestionCom.Tiers
         [EnumValueDescription("Prescripteur", "Prescripteur")]
 		Prescripteur,
         [EnumValueDescription("ClientFournisseur", "ClientFournisseur")]
-		ClientFournisseur
-		
-	}
+		ClientFournisseur,
+        // named by callers; no file shows its code
+        [EnumValueDescription("Tous", "Tous")]
+		Tous,
+        // the client type, under the name some screens use
+		Client = Cli,
+    }
 }

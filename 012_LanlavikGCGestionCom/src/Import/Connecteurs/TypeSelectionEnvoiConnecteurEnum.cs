@@ -23,6 +23,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [EnumValueDescription("EXPOR", "EXPOR")]
         Export,
         // Named by the connector rules (part 013); no file shows its code.
-        [EnumMember] [EnumValueDescription("Selection", "Selection")] Selection
+        [EnumMember] [EnumValueDescription("Selection", "Selection")] Selection,
+        // named by callers; no file shows its code
+        [EnumMember] [EnumValueDescription("Liste", "Liste")] Liste
     }
 }

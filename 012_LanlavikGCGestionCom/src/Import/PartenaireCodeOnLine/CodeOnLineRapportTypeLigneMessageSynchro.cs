@@ -11,5 +11,7 @@ namespace Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine
         NonEnvoye,
         Rejet,
         Accepte,
+        // named by callers; no file shows its code
+        MessageSuccess,
     }
 }
