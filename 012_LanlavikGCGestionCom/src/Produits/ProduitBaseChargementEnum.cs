@@ -126,5 +126,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         [EnumMember] Palette = 65536,
         [EnumMember] Proprietes = 131072,
         [EnumMember] CompositionNomenclature = 262144,
+        // named by callers; no file shows its code: the next free bit
+        [EnumMember] Configuration = 524288,
     }
 }

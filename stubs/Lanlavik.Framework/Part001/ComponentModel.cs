@@ -27,6 +27,9 @@ namespace Lanlavik.ComponentModel
         Transaction,
         /// <summary>Not shared: every request builds a new instance.</summary>
         PerResolve,
+        // named by callers (015's list caches); shared like the scopes above
+        Module,
+        ApplicativeContainer,
     }
 
     public interface IObjectDescription<out T> : IObjectDescription where T : class

@@ -162,7 +162,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieTaxeGazole
         /// </summary>
         public TaxeGazoleView()
         {
-            this.TauxProperty.Changing += this.TauxProperty_Changing;
+            TauxProperty.Changing += this.TauxProperty_Changing;
         }
         #endregion Constructeurs
 
