@@ -133,5 +133,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         ListeDescriptionsPourUnProduit = 4194304,
         ProduitSimple = 8388608,
         Simple = 16777216,
+        // named by callers; no file shows its code: the next free bit
+        [EnumMember] Configuration = 524288,
     }
 }

@@ -30,6 +30,8 @@ namespace Lanlavik.ComponentModel
         // named by callers; no file shows its code
         AutoFactoryContext,
         Module,
+        // named by callers (015's list caches); shared like the scopes above
+        ApplicativeContainer,
     }
 
     public interface IObjectDescription<out T> : IObjectDescription where T : class
