@@ -22,7 +22,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
     }
 
     /// <summary>Service des entrepôts fiscaux (GCComptaMat.EntrFisc).</summary>
-    public class EntrFiscService : ServiceBase, IEntrFiscService
+    public partial class EntrFiscService : ServiceBase, IEntrFiscService
     {
         public List<EntrFisc> ChargerListeEntrFisc(out BusinessResult businessResult)
         {
@@ -39,31 +39,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre.DAL
         /// <summary>The bonded warehouses of the domain, each with its postal address.</summary>
         public static List<EntrFisc> ChargerListeEntrFisc(BusinessResult businessResult)
         {
-            var liste = new List<EntrFisc>();
-            using (var session = new GCDataAccessSession(businessResult, typeof(EntrFiscDAL)))
+            List<EntrFisc> liste = ChargerListe(null, businessResult);
+            foreach (EntrFisc entrFisc in liste)
             {
-                using (DataAccessCommand command = session.CreateSqlCommand(
-                    "SELECT " + LectureParametre.Colonnes<EntrFisc>(Proprietes, "") + " FROM GCComptaMat.EntrFisc WHERE DomaineId = @DOMAINEID"))
+                if (businessResult.IsSuccess && entrFisc.AdressePostaleId != Guid.Empty)
                 {
-                    command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
-                    using (DataAccessReaderResult lecteur = command.ExecuteReader())
-                    {
-                        while (lecteur.Read())
-                        {
-                            liste.Add(LectureParametre.Lire<EntrFisc>(lecteur, Proprietes));
-                        }
-                    }
-                }
-                foreach (EntrFisc entrFisc in liste)
-                {
-                    if (businessResult.IsSuccess && entrFisc.AdressePostaleId != Guid.Empty)
-                    {
-                        entrFisc.AdressePostale = AdresseDAL.Charger(entrFisc.AdressePostaleId, businessResult);
-                    }
-                }
-                if (businessResult.IsSuccess)
-                {
-                    session.Complete();
+                    entrFisc.AdressePostale = AdresseDAL.Charger(entrFisc.AdressePostaleId, businessResult);
                 }
             }
             return liste;

@@ -127,13 +127,13 @@ namespace Lanlavik.GC.GestionCom.Produits
         [EnumMember] Proprietes = 131072,
         [EnumMember] CompositionNomenclature = 262144,
         // named by callers; no file shows its code
-        AUCUN = 524288,
+        AUCUN = None,
         INFOS_IDENTIFICATION_PRODUIT_BASE = 1048576,
         INFOS_PROPRIETES_ARTICLE = 2097152,
         ListeDescriptionsPourUnProduit = 4194304,
         ProduitSimple = 8388608,
         Simple = 16777216,
         // named by callers; no file shows its code: the next free bit
-        [EnumMember] Configuration = 524288,
+        [EnumMember] Configuration = 33554432,
     }
 }

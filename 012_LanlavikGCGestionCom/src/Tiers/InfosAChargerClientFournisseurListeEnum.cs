@@ -134,9 +134,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         Regroupements = 67108864,
         [EnumValueDescription("ZonesLibres")]
         ZonesLibres = 134217728,
-        // named by callers; no file shows its code
-        Instruction,
-        Structure,
+        // named by callers; no file shows its code: the next free bits
+        Instruction = 268435456,
+        Structure = 536870912,
         // named by callers: no information beyond the list's own (None under their names)
         Aucun = None,
         Aucune = None,

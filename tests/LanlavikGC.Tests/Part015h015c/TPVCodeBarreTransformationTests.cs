@@ -22,8 +22,8 @@ namespace LanlavikGC.Tests.Part015h015c
             var description = CodeBarreInfoMultCodeArticlePoidsPrixUITransformation.CodeBarreInfoMultCodeArticlePoidsPrixUIVersCodeBarreInfoMultDescription(ligne);
 
             Assert.False(description.EstImportNorme);
-            Assert.Equal(new[] { CodeBarreInfoMultTypeElementDescriptionEnum.CodeArticle, CodeBarreInfoMultTypeElementDescriptionEnum.PrixDevise },
-                description.ElementsDescription.Select(e => e.TypeElementDescription));
+            Assert.Equal(new[] { CodeBarreInfoMultTypeElementDescriptionEnum.CodeArticle, CodeBarreInfoMultTypeElementDescriptionEnum.PrixDevise }.ToList(),
+                description.ElementsDescription.Select(e => e.TypeElementDescription).ToList());
             Assert.Equal(5, description.ElementsDescription[0].Longueur);
             Assert.Equal("EUR", description.ElementsDescription[1].UniteCode);
 
