@@ -308,3 +308,5 @@ namespace Lanlavik.Windows.EnvironmentManagement { }
 namespace Lanlavik.Windows.FormBuilding.NavigationTree { }
 namespace Lanlavik.Windows.Utilities.Common { }
 namespace Microsoft.Windows.Controls { }
+namespace Lanlavik.GC.IP.Client { }
+namespace Lanlavik.ApplicationResources_GC.GestionCom { }

@@ -20,6 +20,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         StoreInViewModel = 512,
         Transient = 1024,
         Updatable = 2048,
+        Stored = 4096,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
