@@ -310,3 +310,4 @@ namespace Lanlavik.Windows.Utilities.Common { }
 namespace Microsoft.Windows.Controls { }
 namespace Lanlavik.GC.IP.Client { }
 namespace Lanlavik.ApplicationResources_GC.GestionCom { }
+namespace Lanlavik.Windows.UIFormProxy { }
