@@ -1339,7 +1339,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("AnneeRecoltePlus2", "N2")]
-            AnneeRecoltePlus2
+            AnneeRecoltePlus2,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("NonLibAfterNextYear", "NonLibAfterNextYear")] NonLibAfterNextYear,
+            [EnumMember] [EnumValueDescription("NonLibNextYear", "NonLibNextYear")] NonLibNextYear,
+            [EnumMember] [EnumValueDescription("Vide", "Vide")] Vide,
         };
         #endregion
 
@@ -1655,6 +1659,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("SoumisAcciseJustifiee", "SoumisAcciseJustifiee")]
             SoumisAcciseJustifiee,
+            // named by callers; no file shows its code
+            Aucun,
         };
         #endregion
 
@@ -1740,6 +1746,15 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("BonLivraison", "BonLivraison")] BonLivraison,
             // No file shows the code of the member below (ProduitDAL of part 014 reads it): its name stands as its code.
             [EnumMember] [EnumValueDescription("AuMomentCession", "AuMomentCession")] AuMomentCession,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("AppliqueSurCRDAutre", "AppliqueSurCRDAutre")] AppliqueSurCRDAutre,
+            [EnumMember] [EnumValueDescription("Appro", "Appro")] Appro,
+            [EnumMember] [EnumValueDescription("ApproEtLivraison", "ApproEtLivraison")] ApproEtLivraison,
+            [EnumMember] [EnumValueDescription("CompteCapsPhy", "CompteCapsPhy")] CompteCapsPhy,
+            [EnumMember] [EnumValueDescription("Gratuite", "Gratuite")] Gratuite,
+            [EnumMember] [EnumValueDescription("SortieCapsPhyAlPapcPlein", "SortieCapsPhyAlPapcPlein")] SortieCapsPhyAlPapcPlein,
+            EnsembleDesLots,
+            Suspendu,
         };
         #endregion
 
@@ -3678,6 +3693,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("ComptaPerteFermenter", "ComptaPerteFermenter")] ComptaPerteFermenter,
             [EnumMember] [EnumValueDescription("ComptaPerteEvaporation", "ComptaPerteEvaporation")] ComptaPerteEvaporation,
             [EnumMember] [EnumValueDescription("ComptaPerteAutre", "ComptaPerteAutre")] ComptaPerteAutre,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("MvtEspagneCuverie", "MvtEspagneCuverie")] MvtEspagneCuverie,
+            ContrOkTiersLotEntreSortieBalan,
+            MvtSuiteInventaire,
         };
         #endregion
 
@@ -3715,6 +3734,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("EntreeDetenteur", "EntreeDetenteur")]
             EntreeDetenteur,
+            [EnumMember]
+            [EnumValueDescription("NonStatExpDouane", "NonStatExpDouane")]
+            NonStatExpDouane,
+            [EnumMember]
+            [EnumValueDescription("StatExp", "StatExp")]
+            StatExp,
         };
         #endregion
 
@@ -3892,6 +3917,16 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("ProduitOeno", "ProduitOeno")] ProduitOeno,
             // No file shows the codes of the members below (InterventionTransformation names them): their names stand as their codes.
             [EnumMember] [EnumValueDescription("Enologie", "Enologie")] Enologie,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("Champenoise", "Champenoise")] Champenoise,
+            [EnumMember] [EnumValueDescription("MVT_ENTREE_CAPSULE", "MVT_ENTREE_CAPSULE")] MVT_ENTREE_CAPSULE,
+            [EnumMember] [EnumValueDescription("MVT_ENTREE_PRODUIT_OE", "MVT_ENTREE_PRODUIT_OE")] MVT_ENTREE_PRODUIT_OE,
+            [EnumMember] [EnumValueDescription("MVT_ENTREE_P_DERIVEE", "MVT_ENTREE_P_DERIVEE")] MVT_ENTREE_P_DERIVEE,
+            [EnumMember] [EnumValueDescription("MVT_ENTREE_VIN", "MVT_ENTREE_VIN")] MVT_ENTREE_VIN,
+            [EnumMember] [EnumValueDescription("NonChampenoise", "NonChampenoise")] NonChampenoise,
+            [EnumMember] [EnumValueDescription("Production", "Production")] Production,
+            [EnumMember] [EnumValueDescription("Retour", "Retour")] Retour,
+            [EnumMember] [EnumValueDescription("SortiePourTraitement", "SortiePourTraitement")] SortiePourTraitement,
         };
         #endregion
 
@@ -4500,6 +4535,22 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("Souillage", "Souillage")] Souillage,
             [EnumValueDescription("VolumeRebus", "VolumeRebus")] VolumeRebus,
             [EnumValueDescription("VolumeRebusMoitie", "VolumeRebusMoitie")] VolumeRebusMoitie,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("Concentre", "Concentre")] Concentre,
+            [EnumMember] [EnumValueDescription("Pie", "Pie")] Pie,
+            [EnumMember] [EnumValueDescription("Sirop", "Sirop")] Sirop,
+            [EnumMember] [EnumValueDescription("VINIFICATION", "VINIFICATION")] VINIFICATION,
+            [EnumMember]
+            [EnumValueDescription("MarcDeRaisin", "MarcDeRaisin")]
+            MarcDeRaisin,
+            [EnumMember]
+            [EnumValueDescription("MoutDeRaisin", "MoutDeRaisin")]
+            MoutDeRaisin,
+            Alcool,
+            DrAb,
+            DrAr,
+            Mcr,
+            MoutConce,
         }
         #endregion
 
@@ -4855,6 +4906,23 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Ordinaire", "Ordinaire")] Ordinaire,
             [EnumMember] [EnumValueDescription("Cuverie", "Cuverie")] Cuverie,
             [EnumMember] [EnumValueDescription("Autres", "Autres")] Autres,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("Acide", "Acide")] Acide,
+            [EnumMember] [EnumValueDescription("Classe_A", "Classe_A")] Classe_A,
+            [EnumMember] [EnumValueDescription("Expedition", "Expedition")] Expedition,
+            [EnumMember] [EnumValueDescription("ExpeditionAppro", "ExpeditionAppro")] ExpeditionAppro,
+            [EnumMember] [EnumValueDescription("ExpeditionRhum", "ExpeditionRhum")] ExpeditionRhum,
+            [EnumMember] [EnumValueDescription("Sortie", "Sortie")] Sortie,
+            [EnumMember] [EnumValueDescription("SucreEtLiqueur", "SucreEtLiqueur")] SucreEtLiqueur,
+            [EnumMember] [EnumValueDescription("Vent", "Vent")] Vent,
+            [EnumMember] [EnumValueDescription("MvtCai17", "MvtCai17")] MvtCai17,
+            [EnumMember] [EnumValueDescription("MvtCai13", "MvtCai13")] MvtCai13,
+            [EnumMember] [EnumValueDescription("MvtCai11_12_13", "MvtCai11_12_13")] MvtCai11_12_13,
+            DV,
+            EX,
+            TP,
+            TR,
+            TV,
         }
         #endregion
 
@@ -4883,7 +4951,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // Appended: no file shows the code of the member(s) below; the name stands as the code.
             [EnumMember]
             [EnumValueDescription("Avant", "Avant")]
-            Avant
+            Avant,
+            // named by callers; no file shows its code
+            CampagneCloturee,
+            DateNonComprise,
         }
         #endregion
 
@@ -4991,6 +5062,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Collectif,
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumMember] [EnumValueDescription("RecoltantCoAppelant", "RecoltantCoAppelant")] RecoltantCoAppelant,
+            // named by callers; no file shows its code
+            NonDeclarant,
         };
         #endregion
 
@@ -5075,6 +5148,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("ExportSansPA", "ExportSansPA")] ExportSansPA,
             [EnumValueDescription("ValidationCRM", "ValidationCRM")] ValidationCRM,
             [EnumValueDescription("ValidationHorsCRM", "ValidationHorsCRM")] ValidationHorsCRM,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("OptGSA_AvecLotObligatoire", "OptGSA_AvecLotObligatoire")] OptGSA_AvecLotObligatoire,
         }
         #endregion
 
@@ -5096,6 +5171,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Deblocage,
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("BlocageChai", "BlocageChai")] BlocageChai,
+            // named by callers; no file shows its code
+            Entree,
         }
         #endregion
 
@@ -5274,6 +5351,18 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Commune", "Commune")] Commune,
             [EnumMember] [EnumValueDescription("Bouchon", "Bouchon")] Bouchon,
             [EnumMember] [EnumValueDescription("Recipient", "Recipient")] Recipient,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("AnciennesRouges", "AnciennesRouges")] AnciennesRouges,
+            [EnumMember] [EnumValueDescription("CapsuleMalolaction", "CapsuleMalolaction")] CapsuleMalolaction,
+            [EnumMember] [EnumValueDescription("CapsulePriseDeMousse", "CapsulePriseDeMousse")] CapsulePriseDeMousse,
+            [EnumMember] [EnumValueDescription("CapsuleVieillissement", "CapsuleVieillissement")] CapsuleVieillissement,
+            Bibliquot,
+            CRD,
+            Classique,
+            DCapsule,
+            DCapsulePerso,
+            PaiementMiseBt,
+            Pression,
         };
         #endregion
 
@@ -5391,6 +5480,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Tank", "Tank")] Tank,
             [EnumMember] [EnumValueDescription("Unite", "Unite")] Unite,
             [EnumMember] [EnumValueDescription("Volume", "Volume")] Volume,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("CodeLoge", "CodeLoge")] CodeLoge,
+            [EnumMember] [EnumValueDescription("CodeVrac", "CodeVrac")] CodeVrac,
+            [EnumMember] [EnumValueDescription("EnCuve", "EnCuve")] EnCuve,
+            [EnumMember] [EnumValueDescription("EnCondi", "EnCondi")] EnCondi,
+            EnVrac,
         }
         #endregion
 
@@ -5585,6 +5680,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("CoupageCremantOuPropriete", "CoupageCremantOuPropriete")] CoupageCremantOuPropriete,
             [EnumMember] [EnumValueDescription("Helix", "Helix")] Helix,
             [EnumMember] [EnumValueDescription("SIV", "SIV")] SIV,
+            // named by callers; no file shows its code
+            CoviMed,
         }
         #endregion
 
@@ -5614,6 +5711,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("Aucun", "Aucun")] Aucun,
             [EnumValueDescription("BlocageCompta", "BlocageCompta")] BlocageCompta,
             [EnumValueDescription("BlocageDRM", "BlocageDRM")] BlocageDRM,
+            // named by callers; no file shows its code
+            [EnumValueDescription("Reserve", "Reserve")] Reserve,
+            [EnumValueDescription("Organisme", "Organisme")] Organisme,
         }
         #endregion
 

@@ -397,6 +397,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             MiseEnPlacePMPStockMagasin,
             MiseEnPlacePMPStockMethodeFiscale,
             ValidationOptionStockPMP,
+            // named by callers; no file shows its code
+            PasDeChangementOption,
+            PasDeChangementOptionStock,
         }
         #endregion ChangementOptionStockEtPMP
 
@@ -499,6 +502,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             FiltreProduitiId,
             FiltreSocieteId,
             FiltreUniteStockId,
+            // named by callers; no file shows its code
+            ProduitMillesimeTypeCommercialisation,
         }
         #endregion CritereConsolidationCalculStock
 
@@ -568,7 +573,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Réalisé</summary>
             [EnumValueDescription("Realise", Lanlavik.Resources.ResourcesSource.Gamma, "REALI")]
             [EnumMember]
-            Realise
+            Realise,
+            // named by callers; no file shows its code
+            [EnumValueDescription("Terminee", "Terminee")] [EnumMember] Terminee,
+            [EnumValueDescription("TotalementRealise", "TotalementRealise")] [EnumMember] TotalementRealise,
+            Cloture,
         }
         #endregion EtatOrdreFabrication
 
@@ -959,7 +968,24 @@ namespace Lanlavik.GC.GestionCom.Stock
             StockTriCar8,
             [EnumValueDescription("StockTriCar9", "StockTriCar9")]
             [EnumMember]
-            StockTriCar9
+            StockTriCar9,
+            // named by callers; no file shows its code
+            AUTRE,
+            CARACT1,
+            CARACT2,
+            CARACT3,
+            CARACT4,
+            CARACT5,
+            CARACT6,
+            CARACT7,
+            CARACT8,
+            CARACT9,
+            COND,
+            CUVEE,
+            FAMILLECOMMERCIALE,
+            FAMILLEVITICOLE,
+            MILLESIME,
+            VINVIDE,
         }
         #endregion ImpressionStockTriNotionEnum
 
@@ -1179,6 +1205,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("Capsules", "Capsules")] Capsules,
             [EnumValueDescription("Sec", "Sec")] Sec,
+            // named by callers; no file shows its code
+            [EnumValueDescription("Produit", "Produit")] Produit,
+            [EnumValueDescription("VinsAlcool", "VinsAlcool")] VinsAlcool,
         }
         #endregion StockTypeArticleEnum
 
@@ -1242,6 +1271,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("CalculPMPAMensuel", "CalculPMPAMensuel")] CalculPMPAMensuel,
             [EnumValueDescription("Moyenne", "Moyenne")] Moyenne,
+            // named by callers; no file shows its code
+            [EnumValueDescription("Exercice", "Exercice")] Exercice,
         }
         #endregion TypeCalcPmpaEnum
 
@@ -1344,6 +1375,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("Automatique", "Automatique")] Automatique,
             [EnumValueDescription("NonCom", "NonCom")] NonCom,
+            // named by callers; no file shows its code
+            CNI = 15,
+            LotCommercialisable = 16,
+            LotNonCommercialisable = 17,
+            StandardVente = 18,
         }
         #endregion
 
@@ -1375,6 +1411,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Abs", "Abs")] Abs,
             [EnumValueDescription("Centilisation", "Centilisation")] Centilisation,
             [EnumValueDescription("Lieu", "Lieu")] Lieu,
+            // named by callers; no file shows its code
+            FamilleVinAlc = 9,
+            MillesimeOuAnneeRecolte = 10,
+            TypeOperationTraitement = 11,
         }
         #endregion TypeCorresEnum
 
@@ -1482,6 +1522,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("ValeurMagasin", "ValeurMagasin")] ValeurMagasin,
             [EnumValueDescription("VueSyntheseMouvements", "VueSyntheseMouvements")] VueSyntheseMouvements,
             [EnumValueDescription("VueSyntheseMouvementsDetailleCapsule", "VueSyntheseMouvementsDetailleCapsule")] VueSyntheseMouvementsDetailleCapsule,
+            // named by callers; no file shows its code
+            EtatMvtStockLots = 33,
+            EtatStockLots = 34,
         }
         #endregion TypeEditionSimplifieeStockEnum
 
@@ -1539,6 +1582,18 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("ApresCommercialisation", "ApresCommercialisation")] ApresCommercialisation,
             [EnumValueDescription("Capsule", "Capsule")] Capsule,
             [EnumValueDescription("Vin", "Vin")] Vin,
+            // named by callers; no file shows its code
+            [EnumValueDescription("Capsules", "Capsules")] Capsules,
+            [EnumValueDescription("ClotureCampagne", "ClotureCampagne")] ClotureCampagne,
+            [EnumValueDescription("Complet", "Complet")] Complet,
+            [EnumValueDescription("ECart", "ECart")] ECart,
+            [EnumValueDescription("Magasin", "Magasin")] Magasin,
+            [EnumValueDescription("MarchandiseCommercialiser", "MarchandiseCommercialiser")] MarchandiseCommercialiser,
+            [EnumValueDescription("PhysiqueFinAvancee", "PhysiqueFinAvancee")] PhysiqueFinAvancee,
+            [EnumValueDescription("PhysiqueFinAvanceeSemi", "PhysiqueFinAvanceeSemi")] PhysiqueFinAvanceeSemi,
+            [EnumValueDescription("ProducteurAuxiliaire", "ProducteurAuxiliaire")] ProducteurAuxiliaire,
+            [EnumValueDescription("ProducteurProprietaire", "ProducteurProprietaire")] ProducteurProprietaire,
+            [EnumValueDescription("Traditionnel", "Traditionnel")] Traditionnel,
         }
         #endregion TypeInventaireEnum
 
@@ -1594,6 +1649,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("LiesTranches", "LiesTranches")] LiesTranches,
             [EnumValueDescription("VCIManquant", "VCIManquant")] VCIManquant,
             [EnumValueDescription("VentesManquantes", "VentesManquantes")] VentesManquantes,
+            // named by callers; no file shows its code
+            [EnumValueDescription("LIES", "LIES")] LIES,
         }
         #endregion TypePerteEnum
 
@@ -1616,7 +1673,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>
             /// Produits dérivés pour mouvement de perte
             /// </summary>
-            ProduitsDerives
+            ProduitsDerives,
+            // named by callers; no file shows its code
+            Capsule = 3,
+            Produit = 4,
         }
         #endregion TypeProduitRecherche
 
@@ -1648,7 +1708,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Mois cloturé</summary>
             MoisCloture,
             /// <summary>A une date</summary>
-            AUneDate
+            AUneDate,
+            // named by callers; no file shows its code
+            Exclu = 3,
+            Uniquement = 4,
         }
         #endregion TypeRecoupement
 
@@ -1726,6 +1789,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("MiseEnBouteille", "MiseEnBouteille")] MiseEnBouteille,
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("SelonPmpa", "SelonPmpa")] SelonPmpa,
+            // named by callers; no file shows its code
+            PrixRevient = 4,
         }
         #endregion TypeValFabricationEnum
 
@@ -1751,6 +1816,13 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("V", "V")] V,
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("Litres", "Litres")] Litres,
+            // named by callers; no file shows its code
+            [EnumValueDescription("Centilitre", "Centilitre")] Centilitre,
+            [EnumValueDescription("Litre", "Litre")] Litre,
+            Centiquille,
+            Hectolitre,
+            Litre,
+            LitreAlcoolPur,
         }
         #endregion
 
@@ -1775,6 +1847,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             Achat,
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumValueDescription("SansValorisation", "SansValorisation")] SansValorisation,
+            // named by callers; no file shows its code
+            [EnumValueDescription("ValeurPmp", "ValeurPmp")] ValeurPmp,
         }
         #endregion ValorisationEnum
 
