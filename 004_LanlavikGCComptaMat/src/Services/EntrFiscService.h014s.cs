@@ -11,7 +11,7 @@ using Lanlavik.GC.ComptaMat.Parametre.DAL;
 
 namespace Lanlavik.GC.ComptaMat.Parametre
 {
-    public class EntrFiscService
+    public partial class EntrFiscService
     {
         /// <summary>The bonded warehouse of this id (null when there is none).</summary>
         public EntrFisc ChargerEntrFiscParId(Guid entrFiscId, out BusinessResult businessResult)
@@ -26,13 +26,6 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             var resultat = new BusinessResult<EntrFisc>();
             resultat.Value = EntrFiscDAL.ChargerEntrFiscParId(entrFiscId, resultat);
             return resultat;
-        }
-
-        /// <summary>Every bonded warehouse of the domain.</summary>
-        public List<EntrFisc> ChargerListeEntrFisc(out BusinessResult businessResult)
-        {
-            businessResult = new BusinessResult();
-            return EntrFiscDAL.ChargerListe(null, businessResult);
         }
 
         /// <summary>The bonded warehouses of one company.</summary>

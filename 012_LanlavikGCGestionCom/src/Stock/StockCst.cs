@@ -1821,7 +1821,6 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Litre", "Litre")] Litre,
             Centiquille,
             Hectolitre,
-            Litre,
             LitreAlcoolPur,
         }
         #endregion
