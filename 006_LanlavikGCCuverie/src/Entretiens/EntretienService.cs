@@ -594,7 +594,7 @@ namespace Lanlavik.GC.Cuverie.Entretiens
             if (bResListePdtEntretien.Value.Any())
             {
                 //on créé un nouveau mvtDivers
-                Divers mvtDivers;
+                GestionCom.Stock.Divers mvtDivers;
                 EntretienTransformation.EntretienVersEnteteMvtDivers(out mvtDivers, entretienASauver, entrepriseId, entretienASauver.Nr);
                 //on charge la liste des types d'entretiens
                 BusinessResult bResTypeEntretien;

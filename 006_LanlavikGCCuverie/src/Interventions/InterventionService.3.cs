@@ -42,7 +42,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
             if (MouvementDiversEstAModifier(intervention, donneesAnnexes.EstMvtFonteSucreAvecRegistreCaveEtERP))
             {
                 // Mise à jour pour les interventions de type OperationsHorsMouvements
-                Divers entete;
+                GestionCom.Stock.Divers entete;
                 string libelle = GenererCommentaireMvtDivers(intervention);
 
                 InterventionTransformation.InterventionVersEnteteMvtDivers(out entete, intervention, libelle, intervention.Nr);

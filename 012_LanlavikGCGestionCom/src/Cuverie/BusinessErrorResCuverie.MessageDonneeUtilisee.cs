@@ -3,7 +3,7 @@
 // BusinessErrorResCuverie.cs: "Cuverie.Erreur.<Area>.<Name>").
 namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
 {
-    public static class MessageDonneeUtilisee
+    public static partial class MessageDonneeUtilisee
     {
         public static readonly string Barrique = "Cuverie.Erreur.MessageDonneeUtilisee.Barrique";
         public static readonly string Cuve = "Cuverie.Erreur.MessageDonneeUtilisee.Cuve";

@@ -10,7 +10,7 @@ namespace Lanlavik
             NomTable = nomTable;
         }
 
-        public string NomSchema { get; private set; }
+        public string NomSchema { get; set; }
         public string NomTable { get; private set; }
         public string ClePrimaire { get; set; }
         public string CleMetierSQL { get; set; }
