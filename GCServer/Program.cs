@@ -125,6 +125,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Produits.LotService),
             typeof(GestionCom.Expeditions.ParamEDISocieteService),
             typeof(GestionCom.Expeditions.ParamExpedService),
+            typeof(GestionCom.Expeditions.ImpressionExpeditionService),
             typeof(GestionCom.GRC.GRCService),
             typeof(GestionCom.Stock.MvtStockMetierService),
             typeof(GestionCom.Stock.ParamMenuStockService),
@@ -139,11 +140,13 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.StockParamFixeService),
             typeof(GestionCom.Stock.ImpressionOrdreFabricationService),
             typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
+            typeof(GestionCom.Divers.SynchroSaisieDecentraliseeStreamingService),
             typeof(ComptaMat.Declarations.MvtComptaMatService),
             typeof(ComptaMat.Parametre.CampagneService),
             typeof(ComptaMat.Parametre.VinAlcService),
             typeof(ComptaMat.Parametre.ParamRegionService),
             typeof(ComptaMat.Parametre.EntrFiscService),
+            typeof(ComptaMat.Parametre.DroitsTaxesService),
             typeof(GestionCom.Tiers.AdresseLivraisonService),
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),
@@ -173,6 +176,8 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Common.ProtectionService),
             typeof(Lanlavik.GC.GestionCom.Produits.CompoCodeService),
             typeof(Lanlavik.GC.GestionCom.Produits.FamArtService),
+            typeof(GestionCom.Stock.ExerciceService),
+            typeof(GestionCom.Stock.ImpressionDeclarationTirageService),
         };
 
         public static int Main()
