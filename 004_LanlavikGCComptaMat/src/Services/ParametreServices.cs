@@ -150,7 +150,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
     }
 
     /// <summary>Service des vins et alcools (GCComptaMat.VinAlc) et de leurs couleurs (GCComptaMat.Couleur).</summary>
-    public class VinAlcService : ServiceBase, IVinAlcService
+    public partial class VinAlcService : ServiceBase, IVinAlcService
     {
         private static readonly string[] Colonnes =
         {

@@ -13,7 +13,7 @@ using Lanlavik.GC.ComptaMat.DAL;
 
 namespace Lanlavik.GC.ComptaMat.Parametre.DAL
 {
-    public static class VinAlcDAL
+    public static partial class VinAlcDAL
     {
         private static readonly string[] Colonnes =
         {
