@@ -1659,6 +1659,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("SoumisAcciseJustifiee", "SoumisAcciseJustifiee")]
             SoumisAcciseJustifiee,
+            // named by callers; no file shows its code
+            Aucun,
         };
         #endregion
 
@@ -1751,6 +1753,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("CompteCapsPhy", "CompteCapsPhy")] CompteCapsPhy,
             [EnumMember] [EnumValueDescription("Gratuite", "Gratuite")] Gratuite,
             [EnumMember] [EnumValueDescription("SortieCapsPhyAlPapcPlein", "SortieCapsPhyAlPapcPlein")] SortieCapsPhyAlPapcPlein,
+            EnsembleDesLots,
+            Suspendu,
         };
         #endregion
 
@@ -3689,6 +3693,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("ComptaPerteFermenter", "ComptaPerteFermenter")] ComptaPerteFermenter,
             [EnumMember] [EnumValueDescription("ComptaPerteEvaporation", "ComptaPerteEvaporation")] ComptaPerteEvaporation,
             [EnumMember] [EnumValueDescription("ComptaPerteAutre", "ComptaPerteAutre")] ComptaPerteAutre,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("MvtEspagneCuverie", "MvtEspagneCuverie")] MvtEspagneCuverie,
+            ContrOkTiersLotEntreSortieBalan,
+            MvtSuiteInventaire,
         };
         #endregion
 
@@ -3726,6 +3734,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("EntreeDetenteur", "EntreeDetenteur")]
             EntreeDetenteur,
+            [EnumMember]
+            [EnumValueDescription("NonStatExpDouane", "NonStatExpDouane")]
+            NonStatExpDouane,
+            [EnumMember]
+            [EnumValueDescription("StatExp", "StatExp")]
+            StatExp,
         };
         #endregion
 
@@ -4526,6 +4540,17 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Pie", "Pie")] Pie,
             [EnumMember] [EnumValueDescription("Sirop", "Sirop")] Sirop,
             [EnumMember] [EnumValueDescription("VINIFICATION", "VINIFICATION")] VINIFICATION,
+            [EnumMember]
+            [EnumValueDescription("MarcDeRaisin", "MarcDeRaisin")]
+            MarcDeRaisin,
+            [EnumMember]
+            [EnumValueDescription("MoutDeRaisin", "MoutDeRaisin")]
+            MoutDeRaisin,
+            Alcool,
+            DrAb,
+            DrAr,
+            Mcr,
+            MoutConce,
         }
         #endregion
 
@@ -4890,6 +4915,14 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Sortie", "Sortie")] Sortie,
             [EnumMember] [EnumValueDescription("SucreEtLiqueur", "SucreEtLiqueur")] SucreEtLiqueur,
             [EnumMember] [EnumValueDescription("Vent", "Vent")] Vent,
+            [EnumMember] [EnumValueDescription("MvtCai17", "MvtCai17")] MvtCai17,
+            [EnumMember] [EnumValueDescription("MvtCai13", "MvtCai13")] MvtCai13,
+            [EnumMember] [EnumValueDescription("MvtCai11_12_13", "MvtCai11_12_13")] MvtCai11_12_13,
+            DV,
+            EX,
+            TP,
+            TR,
+            TV,
         }
         #endregion
 
@@ -4918,7 +4951,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // Appended: no file shows the code of the member(s) below; the name stands as the code.
             [EnumMember]
             [EnumValueDescription("Avant", "Avant")]
-            Avant
+            Avant,
+            // named by callers; no file shows its code
+            CampagneCloturee,
+            DateNonComprise,
         }
         #endregion
 
@@ -5026,6 +5062,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Collectif,
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumMember] [EnumValueDescription("RecoltantCoAppelant", "RecoltantCoAppelant")] RecoltantCoAppelant,
+            // named by callers; no file shows its code
+            NonDeclarant,
         };
         #endregion
 
@@ -5133,6 +5171,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Deblocage,
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("BlocageChai", "BlocageChai")] BlocageChai,
+            // named by callers; no file shows its code
+            Entree,
         }
         #endregion
 
@@ -5316,6 +5356,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("CapsuleMalolaction", "CapsuleMalolaction")] CapsuleMalolaction,
             [EnumMember] [EnumValueDescription("CapsulePriseDeMousse", "CapsulePriseDeMousse")] CapsulePriseDeMousse,
             [EnumMember] [EnumValueDescription("CapsuleVieillissement", "CapsuleVieillissement")] CapsuleVieillissement,
+            Bibliquot,
+            CRD,
+            Classique,
+            DCapsule,
+            DCapsulePerso,
+            PaiementMiseBt,
+            Pression,
         };
         #endregion
 
@@ -5436,6 +5483,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by callers; no file shows its code
             [EnumMember] [EnumValueDescription("CodeLoge", "CodeLoge")] CodeLoge,
             [EnumMember] [EnumValueDescription("CodeVrac", "CodeVrac")] CodeVrac,
+            [EnumMember] [EnumValueDescription("EnCuve", "EnCuve")] EnCuve,
+            [EnumMember] [EnumValueDescription("EnCondi", "EnCondi")] EnCondi,
+            EnVrac,
         }
         #endregion
 
@@ -5630,6 +5680,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("CoupageCremantOuPropriete", "CoupageCremantOuPropriete")] CoupageCremantOuPropriete,
             [EnumMember] [EnumValueDescription("Helix", "Helix")] Helix,
             [EnumMember] [EnumValueDescription("SIV", "SIV")] SIV,
+            // named by callers; no file shows its code
+            CoviMed,
         }
         #endregion
 
@@ -5661,6 +5713,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("BlocageDRM", "BlocageDRM")] BlocageDRM,
             // named by callers; no file shows its code
             [EnumValueDescription("Reserve", "Reserve")] Reserve,
+            [EnumValueDescription("Organisme", "Organisme")] Organisme,
         }
         #endregion
 

@@ -577,6 +577,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by callers; no file shows its code
             [EnumValueDescription("Terminee", "Terminee")] [EnumMember] Terminee,
             [EnumValueDescription("TotalementRealise", "TotalementRealise")] [EnumMember] TotalementRealise,
+            Cloture,
         }
         #endregion EtatOrdreFabrication
 
@@ -967,7 +968,24 @@ namespace Lanlavik.GC.GestionCom.Stock
             StockTriCar8,
             [EnumValueDescription("StockTriCar9", "StockTriCar9")]
             [EnumMember]
-            StockTriCar9
+            StockTriCar9,
+            // named by callers; no file shows its code
+            AUTRE,
+            CARACT1,
+            CARACT2,
+            CARACT3,
+            CARACT4,
+            CARACT5,
+            CARACT6,
+            CARACT7,
+            CARACT8,
+            CARACT9,
+            COND,
+            CUVEE,
+            FAMILLECOMMERCIALE,
+            FAMILLEVITICOLE,
+            MILLESIME,
+            VINVIDE,
         }
         #endregion ImpressionStockTriNotionEnum
 
@@ -1357,6 +1375,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("Automatique", "Automatique")] Automatique,
             [EnumValueDescription("NonCom", "NonCom")] NonCom,
+            // named by callers; no file shows its code
+            CNI = 15,
+            LotCommercialisable = 16,
+            LotNonCommercialisable = 17,
+            StandardVente = 18,
         }
         #endregion
 
@@ -1388,6 +1411,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Abs", "Abs")] Abs,
             [EnumValueDescription("Centilisation", "Centilisation")] Centilisation,
             [EnumValueDescription("Lieu", "Lieu")] Lieu,
+            // named by callers; no file shows its code
+            FamilleVinAlc = 9,
+            MillesimeOuAnneeRecolte = 10,
+            TypeOperationTraitement = 11,
         }
         #endregion TypeCorresEnum
 
@@ -1495,6 +1522,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("ValeurMagasin", "ValeurMagasin")] ValeurMagasin,
             [EnumValueDescription("VueSyntheseMouvements", "VueSyntheseMouvements")] VueSyntheseMouvements,
             [EnumValueDescription("VueSyntheseMouvementsDetailleCapsule", "VueSyntheseMouvementsDetailleCapsule")] VueSyntheseMouvementsDetailleCapsule,
+            // named by callers; no file shows its code
+            EtatMvtStockLots = 33,
+            EtatStockLots = 34,
         }
         #endregion TypeEditionSimplifieeStockEnum
 
@@ -1643,7 +1673,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>
             /// Produits dérivés pour mouvement de perte
             /// </summary>
-            ProduitsDerives
+            ProduitsDerives,
+            // named by callers; no file shows its code
+            Capsule = 3,
+            Produit = 4,
         }
         #endregion TypeProduitRecherche
 
@@ -1675,7 +1708,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Mois cloturé</summary>
             MoisCloture,
             /// <summary>A une date</summary>
-            AUneDate
+            AUneDate,
+            // named by callers; no file shows its code
+            Exclu = 3,
+            Uniquement = 4,
         }
         #endregion TypeRecoupement
 
@@ -1753,6 +1789,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("MiseEnBouteille", "MiseEnBouteille")] MiseEnBouteille,
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("SelonPmpa", "SelonPmpa")] SelonPmpa,
+            // named by callers; no file shows its code
+            PrixRevient = 4,
         }
         #endregion TypeValFabricationEnum
 
@@ -1781,6 +1819,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by callers; no file shows its code
             [EnumValueDescription("Centilitre", "Centilitre")] Centilitre,
             [EnumValueDescription("Litre", "Litre")] Litre,
+            Centiquille,
+            Hectolitre,
+            Litre,
+            LitreAlcoolPur,
         }
         #endregion
 
