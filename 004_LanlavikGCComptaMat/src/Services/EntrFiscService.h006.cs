@@ -22,7 +22,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
     }
 
     /// <summary>Service des entrepôts fiscaux (GCComptaMat.EntrFisc).</summary>
-    public class EntrFiscService : ServiceBase, IEntrFiscService
+    public partial class EntrFiscService : ServiceBase, IEntrFiscService
     {
         public List<EntrFisc> ChargerListeEntrFisc(out BusinessResult businessResult)
         {

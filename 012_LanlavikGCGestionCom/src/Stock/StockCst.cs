@@ -1818,7 +1818,6 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Litres", "Litres")] Litres,
             // named by callers; no file shows its code
             [EnumValueDescription("Centilitre", "Centilitre")] Centilitre,
-            [EnumValueDescription("Litre", "Litre")] Litre,
             Centiquille,
             Hectolitre,
             Litre,
