@@ -1820,7 +1820,6 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Centilitre", "Centilitre")] Centilitre,
             Centiquille,
             Hectolitre,
-            Litre,
             LitreAlcoolPur,
         }
         #endregion
