@@ -1818,6 +1818,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Litres", "Litres")] Litres,
             // named by callers; no file shows its code
             [EnumValueDescription("Centilitre", "Centilitre")] Centilitre,
+            [EnumValueDescription("Litre", "Litre")] Litre,
             Centiquille,
             Hectolitre,
             LitreAlcoolPur,
