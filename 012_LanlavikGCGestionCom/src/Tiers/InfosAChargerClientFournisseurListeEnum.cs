@@ -109,7 +109,6 @@ namespace Lanlavik.GC.GestionCom.Tiers
         Tout = Coordonnees | Contacts | InformationsFacturation | InformationsComptables | RegroupementsTransfertsDocuments |
                  InformationsGRC | InformationsAccises | InformationsEDI | ValeursZonesLibres | CoordonneesBancaires |
                  FormesDocuments | CoordonneesLivraisonParDefaut | InformationsEntreprise | InformationsTransport | BlocNotes,
-
         // named by callers (part 013 ClientFournisseurListeRules, as the categories of its search fields); no file shows their codes
         [EnumValueDescription("Base")]
         Base = 65536,
@@ -135,5 +134,11 @@ namespace Lanlavik.GC.GestionCom.Tiers
         Regroupements = 67108864,
         [EnumValueDescription("ZonesLibres")]
         ZonesLibres = 134217728,
+        // named by callers; no file shows its code
+        Instruction,
+        Structure,
+        // named by callers: no information beyond the list's own (None under their names)
+        Aucun = None,
+        Aucune = None,
     }
 }

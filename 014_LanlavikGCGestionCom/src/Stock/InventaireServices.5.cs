@@ -386,7 +386,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             // silent.
             if (br.IsSuccess && typeInventaire != StockCst.TypeInventaireEnum.FinCampagne && typeInventaire != StockCst.TypeInventaireEnum.ECart && !fournisseurDonnees.ContextePurge && camp != null && camp.Cloture)
             {
-                br.Violations.Add(BusinessErrorKindsComptaMat.Campagne.CampagneCloturee, BusinessViolationLevel.Warning, BusinessErrorResComptaMat.Campagne.CampagneCloturee, new object[] { dtLigneErreur.ToShortDateString() });
+                br.Violations.Add(Lanlavik.GC.ComptaMat.BusinessErrorKindsComptaMat.Campagne.CampagneCloturee, BusinessViolationLevel.Warning, Lanlavik.GC.ComptaMat.BusinessErrorResComptaMat.Campagne.CampagneCloturee, new object[] { dtLigneErreur.ToShortDateString() });
             }
             if (!br.IsSuccess)
             {
@@ -427,7 +427,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// Builds the end-of-season record from the lines taken into account; returns null if none
         /// are.
         /// </summary>
-        private static InventaireFinCpg InventaireVersInventaireFinCpg(Inventaire inventaire, FournisseurInventaire fournisseurDonnees, List<Lanlavik.GC.GestionCom.BaseTiersLogistiques.DepotSociete> listeDepotSociete, Dictionary<Guid, Campagne> dicEntrFiscCampagne, BusinessResult br)
+        private static InventaireFinCpg InventaireVersInventaireFinCpg(Inventaire inventaire, FournisseurInventaire fournisseurDonnees, List<DepotSociete> listeDepotSociete, Dictionary<Guid, Campagne> dicEntrFiscCampagne, BusinessResult br)
         {
             InventaireFinCpg inventaireFinCpgTmp = new InventaireFinCpg();
             inventaireFinCpgTmp.Id = Guid.NewGuid();
