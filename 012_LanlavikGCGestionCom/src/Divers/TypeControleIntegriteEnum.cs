@@ -68,5 +68,23 @@ namespace Lanlavik.GC.GestionCom.Divers
 
         [EnumValueDescription("DocumentEdition")]
         DocumentEdition,
+
+        // named by callers (ControleIntegriteRules: the report kinds); no file shows its code
+        FacturationIntegrite,
+        TPVIntegrite,
+        AvoirIntegrite,
+        ReglementIntegrite,
+        TPVMouvementEspeceIntegrite,
+        RapportIntegrite,
+        FusionClientIntegrite,
+        HistoriqueOperationDocumentIntegrite,
+        HistoriqueOperationDocDetailInntegrite,
+        HistoriqueOperationDocumentProprieteIntegrite,
+        HistoriqueOperationDocDetailProprieteIntegrite,
+        DocumentSupprimeIntegrite,
+        SyncEnIntegrite,
+        SyncLiIntegrite,
+        RemboursementTPVIntegrite,
+        ControleIntegrite,
     }
 }

@@ -482,7 +482,11 @@ namespace Lanlavik.GC.GestionCom.Documents
             [EnumValueDescription("TYPE_DOCUMENT_VENTE", "TYPE_DOCUMENT_VENTE")]
             TYPE_DOCUMENT_VENTE,
             [EnumValueDescription("TYPE_DOCUMENT_FACTURE_MATIERE", "TYPE_DOCUMENT_FACTURE_MATIERE")]
-            TYPE_DOCUMENT_FACTURE_MATIERE
+            TYPE_DOCUMENT_FACTURE_MATIERE,
+            // named by callers (ControleIntegriteRules); no file shows its code: the name stands as the code
+            [EnumValueDescription("DocumentFacture", "DocumentFacture")] DocumentFacture,
+            [EnumValueDescription("DocumentAvoir", "DocumentAvoir")] DocumentAvoir,
+            [EnumValueDescription("TicketCaisse", "TicketCaisse")] TicketCaisse
         }
 
 
