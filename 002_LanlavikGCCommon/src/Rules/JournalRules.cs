@@ -40,7 +40,7 @@ namespace Lanlavik.GC.Common
                 Id = Guid.NewGuid(),
                 TreatmentTypeId = description != null ? description.sortOrder : (int)typeTraitement,
                 Title = titre,
-                Comment = commentaire,
+                Comment = commentaire?.ToCharArray(),
                 UserCode = contexteJournal.UserCode,
                 ComputerName = contexteJournal.ComputerName,
                 CodeSite = contexteJournal.CodeSite,

@@ -429,7 +429,8 @@ namespace Lanlavik.Progiciel.Data.Treatment
         [DataMember] public Guid Id { get; set; }
         [DataMember] public int TreatmentTypeId { get; set; }
         [DataMember] public string Title { get; set; }
-        [DataMember] public string Comment { get; set; }
+        // Callers read and write it as characters (new string(tr.Comment), text.ToArray()).
+        [DataMember] public char[] Comment { get; set; }
         [DataMember] public string UserCode { get; set; }
         [DataMember] public string ComputerName { get; set; }
         [DataMember] public string CodeSite { get; set; }
