@@ -14,7 +14,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
     /// ComptaMat and stock screens). The whole list is cached; a list of one kind is asked of the
     /// product service (IProduitService.ChargerListeCapsule), which selects by the flags given.
     /// </summary>
-    public class CapsuleUIService : UIServiceListeCacheBase<CapsuleUIService, Guid, Capsule>
+    public partial class CapsuleUIService : UIServiceListeCacheBase<CapsuleUIService, Guid, Capsule>
     {
         private static readonly CacheDescription<Guid, Capsule> CapsuleCacheDescription = new CacheDescription<Guid, Capsule>(ObjectScope.Session);
 
