@@ -12,6 +12,6 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRegulVCI
         public System.Nullable<System.Guid> LotId { get; set; }
         public System.Guid ConditionnementId { get; set; }
         public string UniteStockId { get; set; }
-        public System.Nullable<decimal> Volume { get; set; }
+        public decimal Volume { get; set; }
     }
 }
