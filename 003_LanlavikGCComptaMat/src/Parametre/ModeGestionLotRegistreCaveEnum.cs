@@ -27,6 +27,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         // No file shows the codes of the members below: their names stand as their codes.
         [EnumValueDescription("ParLot", "ParLot")] ParLot,
         // named by callers; no file shows its code
+        [EnumValueDescription("Manuel", "Manuel")] Manuel,
         ParVariete,
     }
 
