@@ -43,7 +43,7 @@ namespace LanlavikGC.Tests.Part015h015a
             var lignes = HistoriqueOperationUITransformation.HistoriqueOperationVersHistoriqueOperationListe(historique);
 
             Assert.Equal(4, lignes.Count);
-            Assert.Equal(new[] { T0, T0.AddMinutes(5), T0.AddMinutes(10), T0.AddMinutes(20) }, lignes.ConvertAll(l => l.DateOperation).ToArray());
+            Assert.Equal(new DateTime?[] { T0, T0.AddMinutes(5), T0.AddMinutes(10), T0.AddMinutes(20) }, lignes.ConvertAll(l => l.DateOperation).ToArray());
             Assert.Equal("C001", lignes[1].CodeClient);   // the line was made before the customer changed
             Assert.Equal("C002", lignes[2].CodeClient);
             Assert.Equal("C002", lignes[3].CodeClient);
