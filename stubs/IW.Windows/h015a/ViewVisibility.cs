@@ -1,13 +1,13 @@
-// Stands in for the maker's view helper BoolToVisibility (Lanlavik.Windows.Data.Internal.ViewBase): the visibility a view
-// property gives its control from a shown/hidden flag.
+// Stands in for the maker's view helper BoolToVisibility (Lanlavik.Windows.Data): the visibility a view property gives its
+// control from a shown/hidden flag. An extension, so that the view classes load where WPF is absent (tests under Mono).
 using System.Windows;
 
-namespace Lanlavik.Windows.Data.Internal
+namespace Lanlavik.Windows.Data
 {
-    public abstract partial class ViewBase<TEntity>
+    public static partial class ViewVisibilityExtensions
     {
         /// <summary>Visible when the flag is set, collapsed (taking no room) otherwise.</summary>
-        public Visibility BoolToVisibility(bool visible)
+        public static Visibility BoolToVisibility<TEntity>(this Internal.ViewBase<TEntity> view, bool visible) where TEntity : class
         {
             return visible ? Visibility.Visible : Visibility.Collapsed; // no file shows this value; chosen (Collapsed rather than Hidden)
         }
