@@ -41,7 +41,7 @@ namespace Lanlavik.GC.Cuverie
             BusinessResult resultat;
 
             // ModelesInterventions
-            if (listeNomsTypesEntites.Contains(typeof(ModeleIntervention).Name))
+            if (listeNomsTypesEntites.Contains(typeof(Interventions.ModeleIntervention).Name))
             {
                 var modeleInterventionService = new ModeleInterventionService();
                 var listeModelesInterventions = modeleInterventionService.ChargerModelesInterventions(out resultat);
@@ -58,7 +58,7 @@ namespace Lanlavik.GC.Cuverie
                 // Removing the name is what keeps this type out of the list passed on to the
                 // Common and ComptaMat providers below. Without it, the same name would be offered
                 // to them as well.
-                listeNomsTypesEntites.Remove(typeof(ModeleIntervention).Name);
+                listeNomsTypesEntites.Remove(typeof(Interventions.ModeleIntervention).Name);
             }
 
             // TypesMvts
@@ -106,7 +106,7 @@ namespace Lanlavik.GC.Cuverie
             }
 
             // Cepages
-            if (listeNomsTypesEntites.Contains(typeof(Cepage).Name))
+            if (listeNomsTypesEntites.Contains(typeof(Parametres.Cepage).Name))
             {
                 var cepageService = new CepageService();
                 var listeOBCepages = cepageService.ChargerCepages();
@@ -117,7 +117,7 @@ namespace Lanlavik.GC.Cuverie
                 }
 
                 donneesRef.Cepages.AddRange(listeOBCepages.Value);
-                listeNomsTypesEntites.Remove(typeof(Cepage).Name);
+                listeNomsTypesEntites.Remove(typeof(Parametres.Cepage).Name);
             }
 
             // CahiersCharges
@@ -178,7 +178,7 @@ namespace Lanlavik.GC.Cuverie
             }
 
             // EtatsOrigines
-            if (listeNomsTypesEntites.Contains(typeof(EtatOrigine).Name))
+            if (listeNomsTypesEntites.Contains(typeof(Common.Entities.EtatOrigine).Name))
             {
                 var listeOrigines = new EtatOrigineService().ChargerCodesResources(out resultat);
                 br.Merge(resultat);
@@ -188,7 +188,7 @@ namespace Lanlavik.GC.Cuverie
                 }
 
                 donneesRef.EtatsOrigines.AddRange(listeOrigines);
-                listeNomsTypesEntites.Remove(typeof(EtatOrigine).Name);
+                listeNomsTypesEntites.Remove(typeof(Common.Entities.EtatOrigine).Name);
             }
 
             // JustificationsOperations
@@ -917,7 +917,7 @@ namespace Lanlavik.GC.Cuverie
                                     // only once.
                                     if (!fournisseurDonnees.DicoVinAlc.ContainsKey(brProduit.Value.FamPdtId.Value))
                                     {
-                                        VinAlc vinAlc = vServ.ChargerParId(brProduit.Value.FamPdtId.Value, ref vser);
+                                        VinAlc vinAlc = vServ.ChargerParId(brProduit.Value.FamPdtId.Value, out vser);
                                         br.Merge(vser);
                                         if (vser.IsSuccess && vinAlc != null)
                                         {
@@ -931,7 +931,7 @@ namespace Lanlavik.GC.Cuverie
                         if (!Lanlavik.GuidHelper.IsNullOrEmpty(contenuListe.ContenantListe.CondiBtId))
                         {
                             BusinessResult residuelResult;
-                            Lanlavik.GC.GestionCom.Produits.Conditionnement condi = SharedServiceProviderHelper<IProduitService>.Instance.ChargerConditionnementParId(contenuListe.ContenantListe.CondiBtId.Value, out residuelResult);
+                            Lanlavik.GC.GestionCom.Produits.Conditionnement condi = SharedServiceProviderHelper<GestionCom.Produits.IProduitService>.Instance.ChargerConditionnementParId(contenuListe.ContenantListe.CondiBtId.Value, out residuelResult);
                             br.Merge(residuelResult);
 
                             if (condi != null
@@ -944,7 +944,7 @@ namespace Lanlavik.GC.Cuverie
                         if (!listeCondiBtId.IsNullOrEmpty())
                         {
                             BusinessResult residuelResult;
-                            fournisseurDonnees.ListeConditionnement.AddRange(SharedServiceProviderHelper<IProduitService>.Instance.ChargerListeConditionnementParId(listeCondiBtId, out residuelResult));
+                            fournisseurDonnees.ListeConditionnement.AddRange(SharedServiceProviderHelper<GestionCom.Produits.IProduitService>.Instance.ChargerListeConditionnementParId(listeCondiBtId, out residuelResult));
                             br.Merge(residuelResult);
                         }
 
@@ -1088,7 +1088,7 @@ namespace Lanlavik.GC.Cuverie
                     {
                         // On récupère l'objet métier entrFisc ainsi que l'objet liés à ce paramètrage fiscal (paramRegion et paramEntrFisc)
                         BusinessResult ebr = null;
-                        infosCourantes.EntrFisc = entrFiscservice.ChargerEntrFiscParId(entrFiscCourante.Value, ref ebr);
+                        infosCourantes.EntrFisc = entrFiscservice.ChargerEntrFiscParId(entrFiscCourante.Value, out ebr);
                         resultatRetour.Merge(ebr);
                         if (!resultatRetour.IsSuccess)
                         {
@@ -1100,7 +1100,7 @@ namespace Lanlavik.GC.Cuverie
                         if (infosCourantes.EntrFisc != null)
                         {
                             BusinessResult preg = null;
-                            infosCourantes.ParamRegion = paramRegionService.ChargerParamRegionParEntrFisc(infosCourantes.EntrFisc.Id, ref preg);
+                            infosCourantes.ParamRegion = paramRegionService.ChargerParamRegionParEntrFisc(infosCourantes.EntrFisc.Id, out preg);
                             resultatRetour.Merge(preg);
                             if (!resultatRetour.IsSuccess)
                             {
@@ -1112,7 +1112,7 @@ namespace Lanlavik.GC.Cuverie
                             if (!infosCourantes.EntrFisc.ParamEntrFiscId.IsNullOrEmpty())
                             {
                                 BusinessResult pba = null;
-                                infosCourantes.ParamEntrFic = new ParamEntrFiscService().ChargerParamEntrFiscParId(infosCourantes.EntrFisc.ParamEntrFiscId.Value, ref pba);
+                                infosCourantes.ParamEntrFic = new ParamEntrFiscService().ChargerParamEntrFiscParId(infosCourantes.EntrFisc.ParamEntrFiscId.Value, out pba);
                                 resultatRetour.Merge(pba);
                                 if (!resultatRetour.IsSuccess)
                                 {
@@ -1141,7 +1141,7 @@ namespace Lanlavik.GC.Cuverie
                                 // TrouverOuCreerCampagne takes the fiscal entity, the movement
                                 // date and the company's accounting year. A null result is
                                 // reported just below as a campaign that is not open.
-                                infosCourantes.CampagneCourante = campagneService.TrouverOuCreerCampagne(infosCourantes.EntrFisc.Id, mvtComptaMatDt, ExoComptaMatRules.TransformerExoComptaSocie(exoSoci), ref csr);
+                                infosCourantes.CampagneCourante = campagneService.TrouverOuCreerCampagne(infosCourantes.EntrFisc.Id, mvtComptaMatDt, ExoComptaMatRules.TransformerExoComptaSocie(exoSoci), out csr);
                                 resultatRetour.Merge(csr);
 
                                 if (resultatRetour.IsSuccess)
@@ -1203,7 +1203,7 @@ namespace Lanlavik.GC.Cuverie
                             // is called, which normally avoids loading the same family twice.
                             if (!fournisseurDonnees.DicoVinAlc.ContainsKey(brProduit.Value.FamPdtId.Value))
                             {
-                                VinAlc vinAlc = vServ.ChargerParId(brProduit.Value.FamPdtId.Value, ref vser);
+                                VinAlc vinAlc = vServ.ChargerParId(brProduit.Value.FamPdtId.Value, out vser);
                                 resultatRetour.Merge(vser);
                                 if (vser.IsSuccess && vinAlc != null)
                                 {

@@ -39,7 +39,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.DAL
         }
     }
 
-    public static class ParamEntrFiscDAL
+    public static partial class ParamEntrFiscDAL
     {
         private static readonly string[] Proprietes =
         {

@@ -16,6 +16,8 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
         public const int NbDecimalesMesureNumerique = NbDecimales.FORMAT_PAR_DEFAUT;
         // no file shows this value; chosen: 2 decimals, as NbDecimales.FORMAT_PAR_DEFAUT
         public const int NbDecimalesMesureCalculeePourcentage = NbDecimales.FORMAT_PAR_DEFAUT;
+        // no file shows this value; chosen: a computed measure of the info sheet counts from 50 % of the content
+        public const double FicheInfoPourcentageMinimumMesureCalculeeAnalyse = 50;
     }
 
     /// <summary>Field sizes (characters) checked by the imports. No file shows these values; chosen: the size of the

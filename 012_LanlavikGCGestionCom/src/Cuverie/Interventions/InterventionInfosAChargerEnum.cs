@@ -27,5 +27,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         Ecart = InfosPrincipales | InfosMouvementOuIntervention,
         Inconnue = Aucune,
         Metadonnees = InfosPrincipales,
+        // named by callers; no file shows its code. Chosen from what its caller (FicheInfoService) reads: the operations.
+        AdditifComp = InfosPrincipales | OperationsAssociees,
     }
 }
