@@ -1,6 +1,6 @@
 // Missing from the first commit, written from its callers (part 006 CuverieDataProviderService, part 005's regional settings
-// screen through IParamEntrFiscService): the declaration settings of a bonded warehouse read by their own id, from the
-// table and columns ParamEntrFiscDAL reads.
+// screen through IParamEntrFiscService): the rest of ParamEntrFiscService (h014s file beside it), the settings read by their own
+// id from the table and columns ParamEntrFiscDAL reads, and the contract the GC server start hosts.
 using System;
 using System.ServiceModel;
 using Lanlavik.Data;
@@ -16,7 +16,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         ParamEntrFisc ChargerParamEntrFiscParId(Guid paramEntrFiscId, out BusinessResult businessResult);
     }
 
-    public class ParamEntrFiscService : ServiceBase, IParamEntrFiscService
+    public partial class ParamEntrFiscService : ServiceBase, IParamEntrFiscService
     {
         public ParamEntrFisc ChargerParamEntrFiscParId(Guid paramEntrFiscId, out BusinessResult businessResult)
         {

@@ -11,7 +11,7 @@ using Lanlavik.GC.ComptaMat.Parametre.DAL;
 
 namespace Lanlavik.GC.ComptaMat.Parametre
 {
-    public class ParamEntrFiscService
+    public partial class ParamEntrFiscService
     {
         /// <summary>The declaration settings of this bonded warehouse (null when it has none).</summary>
         public ParamEntrFisc ChargerParamEntrFiscParEntrFiscId(Guid entrFiscId, out BusinessResult businessResult)
