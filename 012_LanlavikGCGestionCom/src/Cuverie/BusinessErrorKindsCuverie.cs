@@ -156,6 +156,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie
     {
         private static readonly int PlageBase = Plages.Base(16);
         public static readonly int ImpossibleTraiterApportPlusTard = BusinessErrorKinds.GetNewId(PlageBase, 1);
+        public static readonly int ContenantInexistantACetteDate = BusinessErrorKinds.GetNewId(PlageBase, 2);
     }
 
     public static class Unites

@@ -126,6 +126,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
     public static class ImportApports
     {
         public static readonly string ContenantInexistant = "Cuverie.Erreur.ImportApports.ContenantInexistant";
+        public static readonly string ContenantInexistantACetteDate = "Cuverie.Erreur.ImportApports.ContenantInexistantACetteDate";
         public static readonly string ContenantsApportAssociesPlusieursEntreprises = "Cuverie.Erreur.ImportApports.ContenantsApportAssociesPlusieursEntreprises";
         public static readonly string CritereMesureInexistant = "Cuverie.Erreur.ImportApports.CritereMesureInexistant";
         public static readonly string DestinationManquant = "Cuverie.Erreur.ImportApports.DestinationManquant";

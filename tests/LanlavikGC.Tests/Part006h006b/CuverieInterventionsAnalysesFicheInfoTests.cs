@@ -10,6 +10,10 @@ using Lanlavik.GC.Cuverie.Analyses;
 using Lanlavik.GC.Cuverie.FicheInfo;
 using Lanlavik.GC.Cuverie.Interventions;
 using Lanlavik.GC.Cuverie.Inventaire;
+using Lanlavik.GC.Cuverie.Interventions.Import;
+using Lanlavik.GC.Cuverie.Parametres;
+using Lanlavik.GC.Cuverie.Parametres.Import;
+using Lanlavik.GC.Cuverie.SynchronisationERP;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
@@ -87,6 +91,25 @@ namespace LanlavikGC.Tests.Part006h006b
         {
             BusinessResult br;
             AssertArretConnexion(() => _serveur.Canal<IParamEntrFiscService>().ChargerParamEntrFiscParId(Guid.NewGuid(), out br));
+        }
+
+        [Fact]
+        public void Job_ErpSynchronisationLooksForMovementsToSend()
+        {
+            bool aSupprimer;
+            AssertArretConnexion(() => _serveur.Canal<ISynchronisationERPService>().ExisterMouvementsASynchroniser(out aSupprimer));
+        }
+
+        [Fact]
+        public void Job_GrapeDeliveriesImportFirstCreatesMissingVarieties()
+        {
+            AssertArretConnexion(() => _serveur.Canal<IImportApportsService>().ImporterApports(new List<BonApportImport>()));
+        }
+
+        [Fact]
+        public void Job_UnitsImportFirstLoadsTheStoredUnits()
+        {
+            AssertArretConnexion(() => _serveur.Canal<IImportTravailCaveVendangesService>().ImporterUnites(new List<UniteImportee> { new UniteImportee { Libelle = "hl" } }));
         }
     }
 }
