@@ -1,0 +1,29 @@
+// Stands in for the maker's module base (Lanlavik.Windows.Data.UIModuleBase<TScope, TManager>, the base of a screen's
+// module with its manager, and UIListModuleManager, the manager of a list module) and for the form's scrolling
+// default (UIForm.IsScrollableDefault): a module is a view of its scope whose manager raises its commands.
+using Lanlavik.Windows.Data.Internal;
+
+namespace Lanlavik.Windows.Data
+{
+    /// <summary>The manager of a list module.</summary>
+    public partial class UIListModuleManager : ModuleManager
+    {
+        public UIListModuleManager(object module) { Owner = module; }
+    }
+
+    /// <summary>A screen's module: a view of its scope, with the manager raising its commands.</summary>
+    public abstract partial class UIModuleBase<TScope, TManager> : ViewBase<TScope>
+        where TScope : class where TManager : ModuleManager
+    {
+        public TManager Manager { get; protected set; }
+    }
+}
+
+namespace Lanlavik.Progiciel.Windows
+{
+    public partial class UIForm
+    {
+        /// <summary>Whether the form is shown in a scroll viewer.</summary>
+        public virtual bool IsScrollableDefault { get { return true; } } // no file shows this value; chosen
+    }
+}
