@@ -1,6 +1,5 @@
 // Stands in for the maker's module base (Lanlavik.Windows.Data.UIModuleBase<TScope, TManager>, the base of a screen's
-// module with its manager, and UIListModuleManager, the manager of a list module) and for the form's scrolling
-// default (UIForm.IsScrollableDefault): a module is a view of its scope whose manager raises its commands.
+// module with its manager, and UIListModuleManager, the manager of a list module): a module is a view of its scope whose manager raises its commands.
 using Lanlavik.Windows.Data.Internal;
 
 namespace Lanlavik.Windows.Data
@@ -19,11 +18,3 @@ namespace Lanlavik.Windows.Data
     }
 }
 
-namespace Lanlavik.Progiciel.Windows
-{
-    public partial class UIForm
-    {
-        /// <summary>Whether the form is shown in a scroll viewer.</summary>
-        public virtual bool IsScrollableDefault { get { return true; } } // no file shows this value; chosen
-    }
-}
