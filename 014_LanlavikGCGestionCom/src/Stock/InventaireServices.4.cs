@@ -89,7 +89,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     // a closed period.
                     if (br.IsSuccess && drm == null)
                     {
-                        DateTime? dtPrem = svcMvtComptaMat.PremiereDt(idEntrFisc, ref brtt);
+                        DateTime? dtPrem = svcMvtComptaMat.PremiereDt(idEntrFisc, out brtt);
                         br.Merge(brtt);
                         if (br.IsSuccess)
                         {  

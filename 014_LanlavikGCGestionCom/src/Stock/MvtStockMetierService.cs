@@ -61,7 +61,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 		/// <param name="mvtStockId">l'id du header du mouvement à supprmer (optionnel)</param>
 		/// <param name="enModeSuppression">indique s'il faut  ajouter les mouvement à la liste des mouvements à supprimer</param>
 		/// <returns>résultat du service</returns>
-		public static BusinessResult SupprimerListeMvtStockMetierDetail(List<Guid> listeMvtStockMetierDetailId, Guid? mvtStockId, bool enModeSuppression)
+		public static BusinessResult SupprimerListeMvtStockMetierDetail(List<Guid> listeMvtStockMetierDetailId, Guid? mvtStockId = null, bool enModeSuppression = true)
 		{
 			// mvtStockId may be null. enModeSuppression decides whether the movements are also
 			// added to the list of movements to delete.

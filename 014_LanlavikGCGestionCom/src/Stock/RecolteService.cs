@@ -690,7 +690,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 DepotSociete depotSociete = new DepotService().ChargerDepotSociete(recolteASauver.DepotId, recolteASauver.SocieteId, out recChargerMillesimeErrorResult);
                 // depotSociete and EntrFiscId are dereferenced without a check, so a failed depot
                 // load throws here rather than returning an error.
-                Campagne campagne = new CampagneService().ChercherCampagne(depotSociete.EntrFiscId.Value, recolteASauver.Dt, ref recChargerMillesimeErrorResult);
+                Campagne campagne = new CampagneService().ChercherCampagne(depotSociete.EntrFiscId.Value, recolteASauver.Dt, out recChargerMillesimeErrorResult);
                 businessResult.Merge(recChargerMillesimeErrorResult);
                 Millesime millesimePrecedent = null;
                 if (campagne != null)
@@ -748,7 +748,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 return businessResult;
             }
-            Campagne campagne = new CampagneService().ChercherCampagne(depotSociete.EntrFiscId.Value, recolte.Dt, ref recDepotService);
+            Campagne campagne = new CampagneService().ChercherCampagne(depotSociete.EntrFiscId.Value, recolte.Dt, out recDepotService);
             businessResult.Merge(recDepotService);
             if (!businessResult.IsSuccess)
             {

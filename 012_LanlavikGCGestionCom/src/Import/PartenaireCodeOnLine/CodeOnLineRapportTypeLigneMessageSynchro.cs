@@ -13,5 +13,7 @@ namespace Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine
         Accepte,
         // named by callers; no file shows its code
         MessageSuccess,
+        Erreur,
+        Information,
     }
 }
