@@ -54,7 +54,7 @@ namespace Lanlavik.GC.GestionCom.Stock
     /// Stock calculation service: the WCF-facing methods hand each request to CalculStockDAL and
     /// return its errors through an out BusinessResult.
     /// </summary>
-    public class CalculStockServices : IP::ServiceBase, ICalculStockServices
+    public partial class CalculStockServices : IP::ServiceBase, ICalculStockServices
     {
 
         /// <summary>
