@@ -147,6 +147,7 @@ namespace Lanlavik.GC.Server
             typeof(ComptaMat.Parametre.ParamRegionService),
             typeof(ComptaMat.Parametre.EntrFiscService),
             typeof(ComptaMat.Parametre.DroitsTaxesService),
+            typeof(ComptaMat.Parametre.ReferentielComptaMatService),
             typeof(GestionCom.Tiers.AdresseLivraisonService),
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),

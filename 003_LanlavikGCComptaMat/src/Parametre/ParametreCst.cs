@@ -5682,6 +5682,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("SIV", "SIV")] SIV,
             // named by callers; no file shows its code
             CoviMed,
+            InfoPlusFacileCHATEAUNEUFDUPAPE, InfoPlusFacileIGPOCITANIE, InfoPlusFacileSUDOUESTETARMAGNAC, InfoPlusFacileRegionAutreCive, FranceAgrimerCive,
         }
         #endregion
 

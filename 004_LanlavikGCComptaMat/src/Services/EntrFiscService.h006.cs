@@ -15,7 +15,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 {
     /// <summary>Contrat du service des entrepôts fiscaux.</summary>
     [ServiceContract]
-    public interface IEntrFiscService
+    public partial interface IEntrFiscService
     {
         [OperationContract]
         List<EntrFisc> ChargerListeEntrFisc(out BusinessResult businessResult);

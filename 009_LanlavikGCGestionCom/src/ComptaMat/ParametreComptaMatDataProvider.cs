@@ -6,7 +6,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
     /// <summary>
     /// Gives the screens the excise-accounting parameter caches (one UI service per reference list).
     /// </summary>
-    public class ParametreComptaMatDataProvider : DataProviderGCBase<ParametreComptaMatDataProvider, ParametreComptaMatRequetesCache>
+    public partial class ParametreComptaMatDataProvider : DataProviderGCBase<ParametreComptaMatDataProvider, ParametreComptaMatRequetesCache>
     {
         public VinAlcUIService VinAlcUIService
         {

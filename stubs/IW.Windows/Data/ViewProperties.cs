@@ -19,6 +19,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         PersistInView = 256,
         StoreInViewModel = 512,
         Transient = 1024,
+        // named by callers; no file shows its code
+        AllowSavingWhileSessionReadOnly = 2048,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

@@ -7,7 +7,9 @@ using Lanlavik.Windows.Host;
 
 namespace Lanlavik.Windows.Host
 {
-    public enum DialogHostButton { Ok, OkCancel, YesNo, YesNoCancel, Close }
+    public enum DialogHostButton { Ok, OkCancel, YesNo, YesNoCancel, Close,
+        // named by callers; no file shows its code
+        OK, Continue, Cancel, Reimport }
 
     /// <summary>Builds the module of a form.</summary>
     public static partial class UIModuleFactory
@@ -66,7 +68,7 @@ namespace Lanlavik.Progiciel.Windows
         {
             switch (buttons)
             {
-                case DialogHostButton.Ok: return new[] { DialogResult.OK };
+                case DialogHostButton.Ok: case DialogHostButton.OK: return new[] { DialogResult.OK };
                 case DialogHostButton.OkCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
                 case DialogHostButton.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
                 case DialogHostButton.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };

@@ -41,6 +41,8 @@ namespace Lanlavik.Rights
         HIDDEN = None,
         // named by callers; no file shows its code
         Undetermined = 4,
+        // named by callers; no file shows its code
+        Enabled = 5, UpdateAllow = 6, Modification = 7, Lecture = 8, Masquage = 9, Check = 10, Hide = 11,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -119,6 +121,8 @@ namespace Lanlavik.Windows
         Ok = OK,
         // No file shows its code.
         Send,
+        // named by callers; no file shows its code
+        Response1,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
