@@ -4036,7 +4036,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("VEN", "VEN")]
-            VEN
+            VEN,
+            // named by callers: the same payers under their full names
+            Acheteur = ACH, Vendeur = VEN,
         }
         #endregion
 
@@ -4109,7 +4111,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("AAC", "AAC")]
-            AAC
+            AAC,
+            // named by callers: the same periods under their full names (ACV: yearly by wine-growing year, AAC: by calendar year)
+            Mensuel = MEN, AnnueleCV = ACV, Annuel = AAC,
         }
         #endregion
 

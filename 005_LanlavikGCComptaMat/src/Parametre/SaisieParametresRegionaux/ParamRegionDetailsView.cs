@@ -239,7 +239,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametresRegionaux
         {
             get
             {
-                if ( GC.Common.InfosAppliUIContext.DefaultContext.EstAppliEspagne )
+                if ( Lanlavik.GC.Common.InfosAppliUIContext.DefaultContext.EstAppliEspagne )
                 {
                     return ApplicationResources.Instance.GetString(PARAMETRESREGIONAUX_RESX + ".FormDouaneEspagne");
                 }
@@ -257,7 +257,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametresRegionaux
         {
             get
             {
-                if ( GC.Common.InfosAppliUIContext.DefaultContext.EstAppliEspagne )
+                if ( Lanlavik.GC.Common.InfosAppliUIContext.DefaultContext.EstAppliEspagne )
                 {
                     return ApplicationResources.Instance.GetString(PARAMETRESREGIONAUX_RESX + ".FormInterprof1Espagne");
                 }
@@ -275,7 +275,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametresRegionaux
         {
             get
             {
-                if ( GC.Common.InfosAppliUIContext.DefaultContext.EstAppliEspagne )
+                if ( Lanlavik.GC.Common.InfosAppliUIContext.DefaultContext.EstAppliEspagne )
                 {
                     return ApplicationResources.Instance.GetString(PARAMETRESREGIONAUX_RESX + ".FormListeTitreEspagne");
                 }
