@@ -10,8 +10,8 @@ using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.GC.ComptaMat.ViseurDRM.Controls;
 using Lanlavik.Windows.Rights;                    //pr RightTypeHelper
-using ElementVisuel = Lanlavik.GC.Cuverie.ElementVisuel;
-using DeclarationCst = Lanlavik.GC.ComptaMat.Declarations.Declaration.DeclarationConstante;
+// using ElementVisuel = Lanlavik.GC.Cuverie.ElementVisuel; (unused here; no file holds that class)
+using DeclarationCst = Lanlavik.GC.ComptaMat.Declarations.DeclarationCst;
 using Lanlavik.Windows.Input;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.Parametre;

@@ -20,6 +20,7 @@ using Lanlavik.Windows.Toolbar;
 
 namespace Lanlavik.GC.ComptaMat.Declarations.SaisieDRMLiquidation
 {
+    using DRMLiquidation = Lanlavik.GC.ComptaMat.Declarations;
     /// <summary>
     /// An Entity View representing a
     /// <see
