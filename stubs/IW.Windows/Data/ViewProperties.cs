@@ -19,8 +19,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         PersistInView = 256,
         StoreInViewModel = 512,
         Transient = 1024,
-        // named by callers; no file shows its code
-        AllowSavingWhileSessionReadOnly = 2048,
+        Updatable = 2048,
+        Stored = 4096,
+        AllowSavingWhileSessionReadOnly = 8192,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
