@@ -21,6 +21,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         Transient = 1024,
         Updatable = 2048,
         Stored = 4096,
+        AllowSavingWhileSessionReadOnly = 8192,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
