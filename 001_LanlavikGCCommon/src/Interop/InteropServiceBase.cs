@@ -9,7 +9,7 @@ namespace Lanlavik.GC.Common.Interop
     /// <summary>
     /// Classe de base des services d'intéropérabilité
     /// </summary>
-    public abstract class InteropServiceBase : NativeObjectBase
+    public abstract partial class InteropServiceBase : NativeObjectBase
     {
         /// <summary>
         /// Created on first access by Context and then kept for the object's lifetime.

@@ -30,6 +30,7 @@ using Lanlavik.GC.GestionCom.UI.TPV;
 using Lanlavik.ServiceModel;
 namespace Lanlavik.GC.GestionCom.TPV
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client;
     public class AutresActionsModule : UIItemModule<AutresActionsUI, AutresActionsUIView>
     {
         public AutresActionsModule() : base(new UIModuleOption[] { UIModuleBaseOptions.ReadOnly, UIModuleBaseOptions.NotNotifyEditing })

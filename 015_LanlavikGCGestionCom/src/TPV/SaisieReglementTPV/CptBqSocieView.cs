@@ -4,6 +4,7 @@ using Lanlavik.GC.Common.Exposition;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Formatters;
 using Lanlavik.Windows.Input;
+using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.GC.GestionCom.Reglements;
 using Lanlavik.GC.GestionCom.Partenaires;
 
