@@ -5906,6 +5906,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("EntreeBlocageP058CoupageOuEntreeBlocageTresorerie", "EntreeBlocageP058CoupageOuEntreeBlocageTresorerie")] EntreeBlocageP058CoupageOuEntreeBlocageTresorerie,
             // No file shows the code of the member below (the clearance DAL of part 014 reads it): its name stands as its code.
             [EnumMember] [EnumValueDescription("BON_DE_SORTIE", "BON_DE_SORTIE")] BON_DE_SORTIE,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("Entrée", "Entrée")] Entrée,
         }
         #endregion
 

@@ -42,7 +42,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece
             e.NewEntity.TPVCategorieMvtEspece.EntrepriseFacturanteId = InfosDossierUIContext.DefaultContext.SocieteEntreeAppliId;
             e.NewEntity.TPVCategorieMvtEspece.Ordre = 1;
             e.NewEntity.TPVCategorieMvtEspece.Id = Guid.NewGuid();
-            e.NewEntity.TPVCategorieMvtEspece.TypeDonneeExtraComptable = TPVCst.TypeDonneeExtraComptableEnum.Aucun;
+            e.NewEntity.TPVCategorieMvtEspece.TypeDonneeExtraComptable = TPVCst.TypeDonneeExtraComptableEnum.Aucune;
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece
             else
             {
                 // La case à cocher a été décochée
-                e.EntityView.TPVCategorieMvtEspece.TypeDonneeExtraComptable = TPVCst.TypeDonneeExtraComptableEnum.Aucun;
+                e.EntityView.TPVCategorieMvtEspece.TypeDonneeExtraComptable = TPVCst.TypeDonneeExtraComptableEnum.Aucune;
             }
         }
     }
