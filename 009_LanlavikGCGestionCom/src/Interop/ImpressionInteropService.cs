@@ -4,6 +4,7 @@ namespace Lanlavik.GC.GestionCom.Interop
     using System.IO;
     using System.Text;
 
+    using Lanlavik.Data;
     using Lanlavik.GC.Common;
     using Lanlavik.GC.Common.Interop;
     using Lanlavik.GC.GestionCom.Expeditions;
