@@ -27,6 +27,7 @@ namespace Lanlavik.GC.Server
             typeof(MFR1004Services),
             typeof(MFR1004DSAServices),
             typeof(DonneesReferenceServices),
+            typeof(Lanlavik.GC.Common.RessourceSystemeService),
             typeof(Lanlavik.GC.Cuverie.Traçabilite.ArcService),
             typeof(Lanlavik.GC.Cuverie.Traçabilite.TempsPassageService),
             typeof(Lanlavik.GC.Cuverie.PlansCaves.PlanCaveService),
