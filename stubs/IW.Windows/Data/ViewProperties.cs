@@ -19,6 +19,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         PersistInView = 256,
         StoreInViewModel = 512,
         Transient = 1024,
+        Updatable = 2048,
+        Stored = 4096,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
