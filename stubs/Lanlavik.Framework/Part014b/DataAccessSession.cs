@@ -23,23 +23,8 @@ namespace Lanlavik.Data.SqlClient
         private readonly bool proprietaireConnexion;
 
         public DataAccessSessionBase(BusinessResult br)
+            : this(TransactionScopeOption.Required, br)
         {
-            BusinessResult = br;
-            transaction = new TransactionScope(TransactionScopeOption.Required);
-            if (connexionCourante == null)
-            {
-                connexionCourante = new SqlConnection(Connect.ConnectionString);
-                proprietaireConnexion = true;
-                try
-                {
-                    connexionCourante.Open();
-                }
-                catch
-                {
-                    Dispose();
-                    throw;
-                }
-            }
         }
 
         /// <summary>The caller's result, where the session notes the errors of its commands.</summary>
