@@ -21,9 +21,15 @@ namespace Lanlavik.GC.Common
             {
                 return chargeurCodesResources(br);
             }
+            return LireCodesResources(DonnerSchemaBDD(), typeof(T).Name, br, GetType());
+        }
+
+        /// <summary>The entries of [schema].[table]: their ids and their labels in the client's country and language.</summary>
+        internal static List<T> LireCodesResources(string schemaBDD, string nomTable, BusinessResult br, System.Type typeService)
+        {
             var liste = new List<T>();
-            string sql = "SELECT Id, Commun.RenvoyerLibelle(ResourceId, @PAYSID, @LANGUEID) AS Libelle FROM [" + DonnerSchemaBDD() + "].[" + typeof(T).Name + "] ORDER BY Libelle";
-            using (GCDataAccessSession session = new GCDataAccessSession(br, GetType()))
+            string sql = "SELECT Id, Commun.RenvoyerLibelle(ResourceId, @PAYSID, @LANGUEID) AS Libelle FROM [" + schemaBDD + "].[" + nomTable + "] ORDER BY Libelle";
+            using (GCDataAccessSession session = new GCDataAccessSession(br, typeService))
             {
                 using (DataAccessCommand cmd = session.CreateSqlCommand(sql))
                 {

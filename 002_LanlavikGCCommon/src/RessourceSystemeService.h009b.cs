@@ -22,28 +22,7 @@ namespace Lanlavik.GC.Common
         public BusinessResult<IEnumerable<RessourceSysteme>> ChargerRessourcesSysteme(string schemaBDD, string nomTable)
         {
             var br = new BusinessResult<IEnumerable<RessourceSysteme>>();
-            var liste = new List<RessourceSysteme>();
-            string sql = "SELECT Id, Commun.RenvoyerLibelle(ResourceId, @PAYSID, @LANGUEID) AS Libelle FROM ["
-                + schemaBDD.Replace("]", "]]") + "].[" + nomTable.Replace("]", "]]") + "] ORDER BY Libelle";
-            using (GCDataAccessSession session = new GCDataAccessSession(br, GetType()))
-            {
-                using (DataAccessCommand cmd = session.CreateSqlCommand(sql))
-                {
-                    cmd.SetParam("@PAYSID", GCService.RenvoyerPaysClient());
-                    cmd.SetParam("@LANGUEID", GCService.RenvoyerLangueClient());
-                    using (DataAccessReaderResult lecteur = cmd.ExecuteReader())
-                    {
-                        while (lecteur.Read())
-                        {
-                            liste.Add(new RessourceSysteme { Id = lecteur.GetStringValue("Id"), Libelle = lecteur.GetStringValue("Libelle") });
-                        }
-                    }
-                }
-                if (br.IsSuccess)
-                {
-                    session.Complete();
-                }
-            }
+            List<RessourceSysteme> liste = CodeResourceServiceBase<RessourceSysteme>.LireCodesResources(schemaBDD, nomTable, br, GetType());
             br.Value = liste;
             return br;
         }

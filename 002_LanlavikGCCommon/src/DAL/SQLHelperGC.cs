@@ -58,6 +58,11 @@ namespace Lanlavik.GC.Common.DAL
         /// </summary>
         public static void AlimenterSqlParameterPourJointureTypeTable<T>(IEnumerable<T> liste, DataAccessCommand commande, string nom, bool inclureDomaine = false)
         {
+            commande.SetParam(CreerTableIds(liste, nom, inclureDomaine));
+        }
+
+        private static TableIds<T> CreerTableIds<T>(IEnumerable<T> liste, string nom, bool inclureDomaine)
+        {
             TableIds<T> table = new TableIds<T>(nom, inclureDomaine);
             foreach (T valeur in liste)
             {
@@ -70,7 +75,7 @@ namespace Lanlavik.GC.Common.DAL
                     table.Table.Rows.Add(valeur);
                 }
             }
-            commande.SetParam(table);
+            return table;
         }
 
         private sealed class TableIds<T> : DataAccessTableParameterBase

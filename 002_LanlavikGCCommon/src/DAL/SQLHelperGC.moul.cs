@@ -10,18 +10,7 @@ namespace Lanlavik.GC.Common.DAL
     {
         public static void AlimenterSqlParameterPourJointureTypeTable<T>(IEnumerable<T> liste, SqlCommand commande, string nom, bool inclureDomaine = false)
         {
-            TableIds<T> table = new TableIds<T>(nom, inclureDomaine);
-            foreach (T valeur in liste)
-            {
-                if (inclureDomaine)
-                {
-                    table.Table.Rows.Add(GCService.RenvoyerDomaine(), valeur);
-                }
-                else
-                {
-                    table.Table.Rows.Add(valeur);
-                }
-            }
+            TableIds<T> table = CreerTableIds(liste, nom, inclureDomaine);
             commande.Parameters.Add(new SqlParameter(table.Name, SqlDbType.Structured) { TypeName = table.TypeName, Value = table.Table });
         }
     }
