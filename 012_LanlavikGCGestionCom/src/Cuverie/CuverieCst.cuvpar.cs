@@ -73,6 +73,7 @@ namespace Lanlavik.GC.Cuverie.CuverieCst
         public static readonly int ImportBatiment = 6;
         public static readonly int ImportGroupeContenants = 5;
         public static readonly int ImportCompositionGroupesContenants = 4;
+        public static readonly int ImportIntrant = 14;
         public static readonly int ImportLotBouteilles = 8;
         public static readonly int ImportDepot = 16;
         public static readonly int ImportProduit = 8;

@@ -1,13 +1,15 @@
-// Missing from the first commit, written from their callers (part 013 ImportInventairesDepartRules, ImportApportsRules): the
-// container kinds as an opening-inventory import line writes them, which the line's text is parsed back into (the data values
-// of TypeContenantEnum, its names); the field counts of the import lines (no file shows these values; chosen, as in CuverieCst.cuvpar.cs:
+// Missing from the first commit, written from their callers (part 013 ImportInventairesDepartRules, ImportGroupeContenantsRules,
+// ImportApportsRules): the container kinds as an import line writes them, which the line's text is parsed back into (the data values
+// of TypeContenantEnum); the field counts of the import lines (no file shows these values; chosen, as in CuverieCst.cuvpar.cs:
 // one more than the highest field index the line's rule reads); the date and time formats of a grape-delivery file; the product kind of a miscellaneous product.
 namespace Lanlavik.GC.Cuverie.CuverieCst
 {
     public static partial class TypeContenant
     {
-        public const string CUVE = "Cuve";
-        public const string BARRIQUE = "Barrique";
+        public const string CUVE = "CUV";
+        public const string BARRIQUE = "BAR";
+        public const string GROUPECUVES = CUVE;
+        public const string GROUPEBARRIQUES = BARRIQUE;
         public const string PILEBARRIQUES = "PileBarriques";
         public const string LOTBOUTEILLES = "LotBouteilles";
         public const string LOTBOUTEILLESDEGORGEES = "LotBouteillesDegorgees";

@@ -5,6 +5,7 @@ using System.Runtime.Serialization;
 
 namespace Lanlavik.GC.Cuverie.Parametres
 {
+    [DataContract]
     public partial class PdtOeno
     {
         [DataMember] public string Code { get; set; }

@@ -1,6 +1,7 @@
 // Missing from the first commit, written from its callers: the kind of a container. Its callers combine kinds into a set
 // (part 013 ContenantListeLookupFilterRules.ExtraireTypeContenant ORs them, ContenantListeRules tests a kind against the set
-// with &), so each kind is a bit of its own; the data value of a kind is its name (GroupeContenantsDAL), not its number.
+// with &), so each kind is a bit of its own; the data value of a kind is its name (GroupeContenantsDAL), not its number, but for the two
+// kinds a container group stores, three letters long (ImportGroupeContenantsRules): CUV as GroupeContenantsDAL's comment shows, BAR chosen.
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
@@ -10,7 +11,9 @@ namespace Lanlavik.GC.Cuverie.Parametres
     [Flags]
     public enum TypeContenantEnum
     {
+        [Lanlavik.Data.EnumValueDescription("Cuve", "CUV")]
         Cuve = 1 << 0,
+        [Lanlavik.Data.EnumValueDescription("Barrique", "BAR")]
         Barrique = 1 << 1,
         PileBarriques = 1 << 2,
         Groupe = 1 << 3,

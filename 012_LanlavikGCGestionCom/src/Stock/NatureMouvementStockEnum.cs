@@ -9,7 +9,7 @@ namespace Lanlavik.GC.GestionCom.Stock
     /// </summary>
     [EnumDescription("ReferenceResources.GCGestCom.NatureMouvementStock")]
     [Flags]
-    public enum NatureMouvementStockEnum
+    public enum NatureMouvementStockEnum : long // long: the natures below need more than 32 bits
     {
         /// <summary>
         /// One bit per nature, from 1 up to 67108864 (1 &lt;&lt; 26), each with a short code such
@@ -194,6 +194,17 @@ namespace Lanlavik.GC.GestionCom.Stock
 
         // No file shows the code of the member below (part 014's stock journal printout reads it): its name stands as its code, on the next free bit.
         [EnumValueDescription("AUTRES", "AUTRES")]
-        AUTRES = 134217728
+        AUTRES = 134217728,
+
+        // named by callers (NatureMouvementStockRulescs); no file shows its code
+        Entree = 1L << 28, Sortie = 1L << 29, Mixte = 1L << 30, ANouvellePieceComptable = 1L << 31, TransfertCompteComptable = 1L << 32,
+        GenerationAutoExpeditionSurCessionTransfert = 1L << 33, VentesProduitFini = 1L << 34, VentesProduitCMERetour = 1L << 35,
+        VentesProduitConditionnementJaugeurChaudronnier = 1L << 36, VentesProduitVracJaugeurChaudronnier = 1L << 37,
+        Desalcoolisation = 1L << 38, VentesElaboCmeGrp = 1L << 39, VentesProduitBaseProprieteGW = 1L << 40,
+        SortieTransformation = 1L << 41, TransfertTraitSession = 1L << 42, ModificationQualiteAdropteLot = 1L << 43,
+        ExpeditionLigneProduitCaveForfait = 1L << 44, EnregistrementAchatEtVenteCasDepositaireGest = 1L << 45,
+        VenteChgamtOIG = 1L << 46, AchatChgamtOIG = 1L << 47, VenteCommercialisationBivArmoriqPinot = 1L << 48,
+        VenteCommercialisationValmur = 1L << 49, TransfertIndividuelConditionnement = 1L << 50, ImportationCMEEtTransfertAutoMvtEntreeExpedition = 1L << 51,
+        TransfertLot = 1L << 52, TransfertLotAversDepotEvt = 1L << 53, InscriptionRCCommercialisation = 1L << 54
     }
 }
