@@ -8,5 +8,15 @@ namespace Lanlavik.GC.GestionCom.GestionComCst
         /// reception screen clears such codes. No file shows this value; chosen: "NOUVEAU_TIERS_".
         /// </summary>
         public static readonly string NouveauTiersSansCode = "NOUVEAU_TIERS_";
+
+        /// <summary>
+        /// What follows the shop's address in a request to its web service (PrestashopRules), then the resource ("customers/...").
+        /// No file shows this value; chosen: the path of PrestaShop's web service, the shop's address being given with its last "/".
+        /// </summary>
+        public static readonly string DebutRequetePrestashop = "api/";
+
+        /// <summary>The shop's gender ids of a received client (id_gender). No file shows these values; chosen: PrestaShop's first two.</summary>
+        public static readonly string Monsieur = "1";
+        public static readonly string Madame = "2";
     }
 }

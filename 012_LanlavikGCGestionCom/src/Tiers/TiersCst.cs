@@ -95,7 +95,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
             Entreprise = 4,
             // no file shows its code
             [EnumValueDescription("Association", "Association"), EnumMember]
-            Association = 5
+            Association = 5,
+            // Named by PrestashopRules (part 013), whose switch maps them as ClientFournisseurRules maps Entreprise and Association.
+            [EnumValueDescription("Entreprise", "Entreprise")]
+            PME = Entreprise,
+            [EnumValueDescription("Association", "Association")]
+            PMI = Association
         }
         /// <summary>
         /// Type de facturation

@@ -68,5 +68,9 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         PasDeDenomination = NONE,
         // named by callers; no file shows its code
         PersonneMorale = 6,
+        // Named by PrestashopRules (part 013), whose switch maps them as ClientFournisseurRules maps PersonnePhysique, Entreprise, Association.
+        Particulier = PersonnePhysique,
+        PME = Entreprise,
+        PMI = Association,
     }
 }

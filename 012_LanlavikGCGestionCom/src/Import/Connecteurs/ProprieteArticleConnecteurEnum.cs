@@ -180,6 +180,28 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // Named by the connector rules (part 013); no file shows their codes.
         [EnumValueDescription("TauxTVA", "TauxTVA")] TauxTVA = 0x10000000,
         [EnumValueDescription("PrixVenteTTC", "PrixVenteTTC")] PrixVenteTTC = 0x20000000,
-        [EnumValueDescription("PrixExportConnecteur", "PrixExportConnecteur")] PrixExportConnecteur = 0x40000000
+        [EnumValueDescription("PrixExportConnecteur", "PrixExportConnecteur")] PrixExportConnecteur = 0x40000000,
+        // Named by PrestashopRules (part 013), whose conversion switches on these names and on the names above for the other
+        // properties: the same properties under other names, so the same values and codes.
+        [EnumValueDescription("CodeArticle", "CODAR")] Reference = CodeArticle,
+        [EnumValueDescription("DesignationCourte", "DESCO")] LibelleCourt = DesignationCourte,
+        [EnumValueDescription("DesignationLongue", "DESLO")] LibelleLong = DesignationLongue,
+        [EnumValueDescription("PrixHt", "PRIHT")] PrixVenteHt = PrixHt,
+        [EnumValueDescription("QtStock", "QTSTO")] QtStockDispo = QtStock,
+        [EnumValueDescription("UniteVente", "UNVEN")] CodeUniteVente = UniteVente,
+        [EnumValueDescription("ZAlpha1", "ZALP1")] ZlAlpha1 = ZAlpha1,
+        [EnumValueDescription("ZAlpha2", "ZALP2")] ZlAlpha2 = ZAlpha2,
+        [EnumValueDescription("ZAlpha3", "ZALP3")] ZlAlpha3 = ZAlpha3,
+        [EnumValueDescription("ZAlpha4", "ZALP4")] ZlAlpha4 = ZAlpha4,
+        [EnumValueDescription("ZDate1", "ZDAT1")] ZlDate1 = ZDate1,
+        [EnumValueDescription("ZDate2", "ZDAT2")] ZlDate2 = ZDate2,
+        [EnumValueDescription("ZListe1", "ZLIS1")] ZlList1 = ZListe1,
+        [EnumValueDescription("ZListe2", "ZLIS2")] ZlList2 = ZListe2,
+        [EnumValueDescription("ZListe3", "ZLIS3")] ZlList3 = ZListe3,
+        [EnumValueDescription("ZListe4", "ZLIS4")] ZlList4 = ZListe4,
+        [EnumValueDescription("ZNum1", "ZNUM1")] ZlNum1 = ZNum1,
+        [EnumValueDescription("ZNum2", "ZNUM2")] ZlNum2 = ZNum2,
+        [EnumValueDescription("ZNum3", "ZNUM3")] ZlNum3 = ZNum3,
+        [EnumValueDescription("ZNum4", "ZNUM4")] ZlNum4 = ZNum4
     }
 }

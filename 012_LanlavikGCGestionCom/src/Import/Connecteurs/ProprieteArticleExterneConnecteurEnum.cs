@@ -136,6 +136,24 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [EnumValueDescription("DateAjout", "DTAJT")]
         DateAjout = 0x100000,
         // Named by the connector rules (part 013); no file shows its code.
-        [EnumValueDescription("Id", "Id")] Id = 0x200000
+        [EnumValueDescription("Id", "Id")] Id = 0x200000,
+        // named by callers (PrestashopRules, under the shop's field names); no file shows its code
+        [EnumValueDescription("Keywords", "Keywords")] Keywords = 0x400000,
+        [EnumValueDescription("Active", "Active")] Active = 0x800000,
+        [EnumValueDescription("Online_only", "Online_only")] Online_only = 0x1000000,
+        [EnumValueDescription("Visibability", "Visibability")] Visibability = 0x2000000,
+        // Named by PrestashopRules (part 013), whose conversion switches on these names and on the names above for the other
+        // properties: the same properties under the shop's field names, so the same values and codes.
+        [EnumValueDescription("Resume", "RESUM")] DescriptionShort = Resume,
+        [EnumValueDescription("Poids", "POIDS")] Weight = Poids,
+        [EnumValueDescription("PrixAchatHT", "PRACH")] WholesalePrice = PrixAchatHT,
+        [EnumValueDescription("Quantite", "QTE")] Quantity = Quantite,
+        [EnumValueDescription("PrixVenteHT", "PRVEN")] Price = PrixVenteHT,
+        [EnumValueDescription("Largeur", "LARGE")] Width = Largeur,
+        [EnumValueDescription("Hauteur", "HAUTE")] Height = Hauteur,
+        [EnumValueDescription("Profondeur", "PRONF")] Depth = Profondeur,
+        [EnumValueDescription("ReferenceFour", "REFFO")] SupplierReference = ReferenceFour,
+        [EnumValueDescription("UPC", "UPC")] Upc = UPC,
+        [EnumValueDescription("BaliseTitre", "BATTR")] ListeBaliseTitre = BaliseTitre
     }
 }

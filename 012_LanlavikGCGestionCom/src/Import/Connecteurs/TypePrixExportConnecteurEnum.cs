@@ -22,7 +22,12 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// Ne pas afficher.
         /// </summary>
         [EnumValueDescription("N", "N")]
-        NePasAfficher = 2
+        NePasAfficher = 2,
+        // Named by PrestashopRules (part 013): the tariff's public price, the article's own connector price, no price; the
+        // same kinds as above under other names (it reads the tariff, the article's PrixExportConnecteur, nothing).
+        [EnumValueDescription("C", "C")] PublicHT = PrixCategorieTarifaire,
+        [EnumValueDescription("F", "F")] PrixConnecteur = PrixForce,
+        [EnumValueDescription("N", "N")] Aucun = NePasAfficher
 
     }
 }
