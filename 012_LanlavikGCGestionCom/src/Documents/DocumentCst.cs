@@ -486,7 +486,9 @@ namespace Lanlavik.GC.GestionCom.Documents
             // named by callers (ControleIntegriteRules); no file shows its code: the name stands as the code
             [EnumValueDescription("DocumentFacture", "DocumentFacture")] DocumentFacture,
             [EnumValueDescription("DocumentAvoir", "DocumentAvoir")] DocumentAvoir,
-            [EnumValueDescription("TicketCaisse", "TicketCaisse")] TicketCaisse
+            [EnumValueDescription("TicketCaisse", "TicketCaisse")] TicketCaisse,
+            // named by callers (ReceptionDonneesDocumentConnecteurRules); no file shows its code: the name stands as the code
+            [EnumValueDescription("Despacho", "Despacho")] Despacho
         }
 
 

@@ -18,5 +18,12 @@ namespace Lanlavik.GC.GestionCom.GestionComCst
         /// <summary>The shop's gender ids of a received client (id_gender). No file shows these values; chosen: PrestaShop's first two.</summary>
         public static readonly string Monsieur = "1";
         public static readonly string Madame = "2";
+
+        /// <summary>The fields of a line of a received documents file (ReceptionDonneesDocumentConnecteurRules reads 0 to 51).
+        /// No file shows this value; chosen: one more than the highest field the rule reads.</summary>
+        public static readonly int NbColonnesFichierDocument = 52;
+
+        /// <summary>The article code of a comment line in a received documents file. No file shows this value; chosen.</summary>
+        public static readonly string CodeProduitCommentaire = "COMMENTAIRE";
     }
 }

@@ -118,6 +118,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
             /// </summary>
             [EnumValueDescription("TTC", "T"), EnumMember]
             TTC = 1,
+            // Named by ReceptionDonneesDocumentConnecteurRules (part 013): HT under another name.
+            [EnumValueDescription("HT", "H")]
+            Ht = HT,
             // The three below: named by the import of third parties (part 013); no file shows their codes.
             [EnumValueDescription("DetailFamille", "DetailFamille"), EnumMember]
             DetailFamille,

@@ -72,5 +72,7 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         Particulier = PersonnePhysique,
         PME = Entreprise,
         PMI = Association,
+        // named by callers (ReceptionDonneesDocumentConnecteurRules): the natural person under another name
+        PersPhysique = PersonnePhysique,
     }
 }

@@ -1,5 +1,6 @@
-// Stand-in for the maker's framework (Lanlavik.Data.BusinessResult, Lanlavik.CFGIP.General.Tiers.Etablissement): the warnings
-// of a result, and the description of an establishment (its name), as part 013's connector rules read them.
+// Stand-in for the maker's framework (Lanlavik.Data.BusinessResult, CSVDataReader, EnumerableHelper; Lanlavik.CFGIP.General.Tiers.Etablissement):
+// the warnings of a result, a CSV reader's field delimiter, a sequence's emptiness, and the description of an establishment (its
+// name), as part 013's connector rules read them.
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
@@ -27,5 +28,23 @@ namespace Lanlavik.CFGIP.General.Tiers
     public partial class EtablissementDescription
     {
         [DataMember] public string Denomination { get; set; }
+    }
+}
+
+namespace Lanlavik.Data
+{
+    // Lanlavik.Data.CSVDataReader: the character that encloses a field (a double quote unless set).
+    public partial class CSVDataReader
+    {
+        public char TextFieldDelimitor { get; set; } = '"';
+    }
+
+    // Lanlavik.Data.EnumerableHelper: whether a sequence (or string) holds an item.
+    public static partial class EnumerableHelper
+    {
+        public static bool IsNotNullOrEmpty(System.Collections.IEnumerable values)
+        {
+            return !IsEmpty(values);
+        }
     }
 }

@@ -1,5 +1,5 @@
 // Stands in for the framework's Lanlavik.Data.CSVDataReader: reads a delimited text one record at a
-// time; the field separator is the culture's list separator, double quotes enclose a field.
+// time; the field separator is the culture's list separator, double quotes (or the TextFieldDelimitor set) enclose a field.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -37,9 +37,9 @@ namespace Lanlavik.Data
             for (int i = 0; i < ligne.Length; i++)
             {
                 char c = ligne[i];
-                if (c == '"')
+                if (c == TextFieldDelimitor)
                 {
-                    if (entreGuillemets && i + 1 < ligne.Length && ligne[i + 1] == '"') { champ.Append('"'); i++; }
+                    if (entreGuillemets && i + 1 < ligne.Length && ligne[i + 1] == TextFieldDelimitor) { champ.Append(TextFieldDelimitor); i++; }
                     else entreGuillemets = !entreGuillemets;
                 }
                 else if (!entreGuillemets && string.CompareOrdinal(ligne, i, _separateur, 0, _separateur.Length) == 0)

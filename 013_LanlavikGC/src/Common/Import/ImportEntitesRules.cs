@@ -209,6 +209,43 @@ namespace Lanlavik.GC.Common.Import
             return result;
         }
 
+        /// <summary>A decimal number, read with the current culture (as the connectors' document reception reads its file); empty is
+        /// allowed when not mandatory.</summary>
+        public static BusinessResult<decimal?> VerifierProprieteValeurDecimal(string champ, string libellePropriete, bool obligatoire)
+        {
+            return VerifierProprieteNombre<decimal>(champ, libellePropriete, obligatoire, (string s, out decimal v) => decimal.TryParse(s, NumberStyles.Number, CultureInfo.CurrentCulture, out v));
+        }
+
+        /// <summary>A whole number; empty is allowed when not mandatory.</summary>
+        public static BusinessResult<int?> VerifierProprieteValeurInt(string champ, string libellePropriete, bool obligatoire)
+        {
+            return VerifierProprieteNombre<int>(champ, libellePropriete, obligatoire, (string s, out int v) => int.TryParse(s, NumberStyles.Integer, CultureInfo.CurrentCulture, out v));
+        }
+
+        private delegate bool Lecteur<T>(string champ, out T valeur);
+
+        private static BusinessResult<T?> VerifierProprieteNombre<T>(string champ, string libellePropriete, bool obligatoire, Lecteur<T> lire) where T : struct
+        {
+            var result = new BusinessResult<T?>();
+            T valeur;
+            if (StringHelperGc.IsNullOrEmptyWithTrim(champ))
+            {
+                if (obligatoire)
+                {
+                    result.AddError(BusinessErrorKindsCommon.ErreursImport.ProprieteObligatoireIncorrecte, BusinessErrorResCommon.ErreursImport.ProprieteVide, libellePropriete);
+                }
+            }
+            else if (!lire(champ.Trim(), out valeur))
+            {
+                result.AddError(Genre(obligatoire), BusinessErrorResCommon.ErreursImport.ProprieteNonValide, libellePropriete, champ);
+            }
+            else
+            {
+                result.Value = valeur;
+            }
+            return result;
+        }
+
         private static int Genre(bool obligatoire)
         {
             return obligatoire ? BusinessErrorKindsCommon.ErreursImport.ProprieteObligatoireIncorrecte : BusinessErrorKindsCommon.ErreursImport.ProprieteNonObligatoireIncorrecte;
