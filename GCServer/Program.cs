@@ -191,6 +191,12 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Produits.FamArtService),
             typeof(GestionCom.Stock.ExerciceService),
             typeof(GestionCom.Stock.ImpressionDeclarationTirageService),
+            typeof(Lanlavik.GC.Cuverie.CahierCave.CahierCaveStreamingService),
+            typeof(Lanlavik.GC.Cuverie.Traçabilite.Impression.ImpressionItineraireTechniqueService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ImportContenantsService),
+            typeof(Lanlavik.GC.Cuverie.Inventaire.ImportInventairesService),
+            typeof(Lanlavik.GC.Common.Tiers.EntrepriseFacturanteService),
+            typeof(ComptaMat.Parametre.MillesimeService),
         };
 
         public static int Main()

@@ -304,7 +304,11 @@ namespace Lanlavik.GC.Common
         [EnumValueDescriptionAttribute("Provisoire", "PROVI")]
         Provisoire = 1,
         [EnumValueDescriptionAttribute("Definitive", "DEFIN")]
-        Definitive = 2
+        Definitive = 2,
+        // named by callers; no file shows its code
+        EditionItineraireRecapitulatif = 3,
+        EditionItinerairePrealable = 4,
+        EditionItineraireFermentation = 5
     }
 
     [EnumDescriptionAttribute("ReferenceResources.Commun.TypeOperateurComparaisonArith")]

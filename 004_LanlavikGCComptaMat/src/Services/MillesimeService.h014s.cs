@@ -6,10 +6,11 @@ using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.ComptaMat.Parametre.DAL;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.ComptaMat.Parametre
 {
-    public class MillesimeService
+    public class MillesimeService : ServiceBase, IMillesimeService
     {
         private static readonly string[] Proprietes = { "Id", "Code", "Visibilite" };
 

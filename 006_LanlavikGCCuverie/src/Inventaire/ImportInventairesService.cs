@@ -714,7 +714,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
                 // Ajouter les lieux à l'intervention
                 if (!intervention.Lieux.Exists(x => Lanlavik.GuidHelper.IsEqual(x, Lot.LieuId)))
                 {
-                    intervention.Lieux.Add(Lot.LieuId);
+                    intervention.Lieux.Add(Lot.LieuId.GetValueOrDefault());
                 }
 
                 if (contenuATrouver != null)
@@ -869,7 +869,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
                         // Ajouter les lieux à l'intervention
                         if (!intervention.Lieux.Exists(x => Lanlavik.GuidHelper.IsEqual(x, Barrique.LieuId)))
                         {
-                            intervention.Lieux.Add(Barrique.LieuId);
+                            intervention.Lieux.Add(Barrique.LieuId.GetValueOrDefault());
                         }
 
                     }
@@ -1031,7 +1031,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
                         // Ajouter les lieux à l'intervention
                         if (!intervention.Lieux.Exists(x => Lanlavik.GuidHelper.IsEqual(x, Pile.LieuId)))
                         {
-                            intervention.Lieux.Add(Pile.LieuId);
+                            intervention.Lieux.Add(Pile.LieuId.GetValueOrDefault());
                         }
                     }
                     else
@@ -1149,7 +1149,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
                         // Ajouter les lieux à l'intervention
                         if (!intervention.Lieux.Exists(x => Lanlavik.GuidHelper.IsEqual(x, Cuve.LieuId)))
                         {
-                            intervention.Lieux.Add(Cuve.LieuId);
+                            intervention.Lieux.Add(Cuve.LieuId.GetValueOrDefault());
                         }
                     }
                     else

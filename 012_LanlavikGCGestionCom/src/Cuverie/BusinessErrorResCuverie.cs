@@ -136,7 +136,7 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
         public static readonly string InfoObligatoireManquante = "Cuverie.Erreur.ImportApports.InfoObligatoireManquante";
         public static readonly string NumeroBonApportDifferenteAuBloc = "Cuverie.Erreur.ImportApports.NumeroBonApportDifferenteAuBloc";
     }
-    public static class ImportCuverie
+    public static partial class ImportCuverie
     {
         public static readonly string DepotNonLieuCuverie = "Cuverie.Erreur.ImportCuverie.DepotNonLieuCuverie";
         public static readonly string UniteGestStocksLotsObligatoire = "Cuverie.Erreur.ImportCuverie.UniteGestStocksLotsObligatoire";

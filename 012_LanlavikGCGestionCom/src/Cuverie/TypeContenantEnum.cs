@@ -34,5 +34,10 @@ namespace Lanlavik.GC.Cuverie.Parametres
         CommeilFaut = 1 << 18,
         // named by callers; no file shows its code
         Pile = 1 << 19,
+        // named by callers (ImportInventairesService, which takes them for the vats, bottle lots and disgorged bottle lots that
+        // ImportInventairesDepartRules reads); no file shows its code
+        principal = Cuve,
+        Bouteille = LotBouteilles,
+        BouteilleDegorgee = LotBouteillesDegorgees,
     }
 }

@@ -14,6 +14,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
         CriteresDegustation,
         AnalyseChimie,
         AnalyseTechnologique,
+        // named by callers; no file shows its code
+        Analyse,
     }
 }
 

@@ -15,5 +15,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
         Aucun,
         // named by callers; no file shows its code
         Fermentation,
+        SuiviMaturite,
+        GroupeMesuresAnalyses,
+        GroupeMesuresFermentation,
     }
 }

@@ -1,6 +1,5 @@
 using Lanlavik.GC.Cuverie.Analyses;
 using Lanlavik.GC.Cuverie.Inventaire;
-using Lanlavik.GC.Cuverie.Common.Contrats;
 using Lanlavik.GC.Cuverie.Traçabilite.ItineraireTechnique;
 using Lanlavik.ServiceModel;
 using System;
@@ -11,6 +10,7 @@ using Lanlavik.GC.Cuverie.Traçabilite.DAL;
 using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.Cuverie.Traçabilite;
 using Lanlavik.GC.GestionCom.Tiers;
+using Tiers = Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.Cuverie.Interventions.DAL;
 using Lanlavik.GC.Common;

@@ -85,5 +85,17 @@ namespace Lanlavik.GC.Cuverie.CahierCave
 
         [DataMember]
         public bool ChargerEcarts { get; set; }
+
+        [DataMember]
+        public bool ChargerAnalyses { get; set; }
+
+        [DataMember]
+        public bool ChargerFermentations { get; set; }
+
+        [DataMember]
+        public bool ChargerDegustations { get; set; }
+
+        [DataMember]
+        public bool ChargerEntretiens { get; set; }
     }
 }

@@ -29,5 +29,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
         Metadonnees = InfosPrincipales,
         // named by callers; no file shows its code. Chosen from what its caller (FicheInfoService) reads: the operations.
         AdditifComp = InfosPrincipales | OperationsAssociees,
+        // named by callers; no file shows its code. Chosen from what its caller (CahierCaveStreamingService) reads: the
+        // operations before the movement, and the movement details with their contents.
+        Operation = InfosPrincipales | OperationsAssociees | AvecOperationsAvantEtApresMouvement,
+        MvtDetail = InfosPrincipales | InfosMouvementOuIntervention,
     }
 }

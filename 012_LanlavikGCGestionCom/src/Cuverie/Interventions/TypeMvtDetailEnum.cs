@@ -55,5 +55,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         [EnumValueDescription("EntreeLotNouveau", "EntreeLotNouveau")] EntreeLotNouveau,
         // named by callers; no file shows its code
         [EnumValueDescription("Conservation", "Conservation")] Conservation,
+        // named by callers; no file shows its code
+        [EnumValueDescription("EntreeEchantillon", "EntreeEchantillon")] EntreeEchantillon,
     }
 }

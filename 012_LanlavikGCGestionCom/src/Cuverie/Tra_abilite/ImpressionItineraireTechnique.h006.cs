@@ -8,7 +8,7 @@ using System.Runtime.Serialization;
 namespace Lanlavik.GC.Cuverie.Traçabilite.ItineraireTechnique
 {
     [DataContract]
-    public class FiltreItineraireTechnique
+    public partial class FiltreItineraireTechnique
     {
         [DataMember] public Guid ProfilAnalytiqueId { get; set; }
         [DataMember] public Guid ProfilAnalytiqueMaturiteId { get; set; }
@@ -175,7 +175,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.ItineraireTechnique
         [DataMember] public string VolumeUnite { get; set; }
     }
 
-    public static class ImpressionITKLibelleColonne
+    public static partial class ImpressionITKLibelleColonne
     {
         public static class NomColonneCommun
         {
@@ -202,7 +202,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.ItineraireTechnique
             public const string Collaborateur = "Collaborateur";
         }
 
-        public static class SortieColonne
+        public static partial class SortieColonne
         {
             public const string Collaborateurs = "Collaborateurs";
             public const string InterventionId = "InterventionId";

@@ -55,5 +55,10 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         Vrac = 1L << 35,
         Bouteille = 1L << 36,
         Conditionnement = 1L << 37,
+        // named by callers (CahierCaveDAL); no file shows its code
+        Mouvement = 1L << 38,
+        Maturation = 1L << 39,
+        Analyse = 1L << 40,
+        Degustation = 1L << 41,
     }
 }
