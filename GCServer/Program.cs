@@ -197,6 +197,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Inventaire.ImportInventairesService),
             typeof(Lanlavik.GC.Common.Tiers.EntrepriseFacturanteService),
             typeof(ComptaMat.Parametre.MillesimeService),
+            typeof(Lanlavik.GC.Cuverie.Import.ImportHistoriqueStreamingService),
         };
 
         public static int Main()

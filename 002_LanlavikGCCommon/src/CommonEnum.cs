@@ -256,7 +256,14 @@ namespace Lanlavik.GC.Common
         Partiel = 0x2,
         
         [EnumMember]
-        Erreur = 0x4
+        Erreur = 0x4,
+
+        // named by callers; no file shows its code
+        [EnumMember]
+        ImportReussi = 0x8,
+
+        [EnumMember]
+        ImportErreurs = 0x10
     }
 
     [DataContract(Namespace = "")]
