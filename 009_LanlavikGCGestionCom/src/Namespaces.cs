@@ -13,3 +13,4 @@ namespace Lanlavik.GC.GestionCom.Entities.IntegrationPCS { }
 namespace Lanlavik.GC.GestionCom.GRC.Agenda { }
 namespace Lanlavik.GC.GestionCom.Parametre.Mail { }
 namespace Lanlavik.GC.GestionCom.Remises { }
+namespace Lanlavik.GC.GestionCom.Common { }

@@ -5,6 +5,7 @@ using Lanlavik.GC.Common.ExternalServices;
 
 namespace Lanlavik.GC.GestionCom.Compta
 {
+    using Common = Lanlavik.GC.Common; // Lanlavik.GC.GestionCom.Common would hide it otherwise
     /// <summary>
     /// Fournisseur de données pour les activités analytiques.
     /// </summary>

@@ -2,6 +2,7 @@ using System;
 
 namespace Lanlavik.GC.GestionCom.Compta
 {
+    using Common = Lanlavik.GC.Common; // Lanlavik.GC.GestionCom.Common would hide it otherwise
     /// <summary>
     /// Classe de fourniture des données comptables : Compta --> GC.
     /// </summary>

@@ -3,6 +3,7 @@ using Lanlavik.GC.Common.ExternalServices;
 
 namespace Lanlavik.GC.GestionCom.Compta
 {
+    using Common = Lanlavik.GC.Common; // Lanlavik.GC.GestionCom.Common would hide it otherwise
     /// <summary>
     /// Classe de services pour la gestion des paramètres spécifiques comptables.
     /// </summary>

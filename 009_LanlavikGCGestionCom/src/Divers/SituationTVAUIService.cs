@@ -2,6 +2,7 @@ using Lanlavik.GC.GestionCom.Produits;
 
 namespace Lanlavik.GC.GestionCom.Divers
 {
+    using Common = Lanlavik.GC.Common; // Lanlavik.GC.GestionCom.Common would hide it otherwise
     /// <summary>
     /// Classe de service UI de l'entité <see cref="SituationTVA"/>.
     /// </summary>

@@ -9,6 +9,7 @@ using System.Linq;
 
 namespace Lanlavik.GC.GestionCom.Interop
 {
+    using Common = Lanlavik.GC.Common; // Lanlavik.GC.GestionCom.Common would hide it otherwise
     /// <summary>
     /// Cette classe correspond a l'initailisation pour avoir les infos coté native/CNI en natif.
     /// </summary>

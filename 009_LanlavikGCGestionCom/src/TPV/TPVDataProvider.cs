@@ -9,6 +9,7 @@ using Lanlavik.GC.Common.Tiers;
 
 namespace Lanlavik.GC.GestionCom.TPV
 {
+    using Common = Lanlavik.GC.Common; // Lanlavik.GC.GestionCom.Common would hide it otherwise
     /// <summary>
     /// Entry point for the till's cached services; each property gives back the shared instance for
     /// its default description.
