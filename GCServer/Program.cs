@@ -113,6 +113,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.FonctionInterlocuteurService),
             typeof(GestionCom.Tiers.TaxeGazoleService),
             typeof(GestionCom.Tiers.TypeMessInstService),
+            typeof(GestionCom.Tiers.TypeTelephoneService),
             typeof(GestionCom.Tiers.FonctionCollaborateurService),
             typeof(GestionCom.Tiers.TypeFacturationPortService),
             typeof(GestionCom.Tiers.TypeRegroupementDocumentService),
