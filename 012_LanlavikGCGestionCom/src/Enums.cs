@@ -462,6 +462,12 @@ namespace Lanlavik.GC.GestionCom.Compta
         // The members below: no file shows their values.
         IntervalleCompteGene = 134217728,
         PROVISION_CONGE = 268435456,
+
+        // named by callers; no file shows its code (ParamGenComptaUIRules.DonnerIntervallePourPropriete); Aucun chosen as None
+        Client = 536870912,
+        Primeur = 1073741824,
+        Fournisseur = unchecked((int)0x80000000),
+        Aucun = 0,
     }
 
     /// <summary>

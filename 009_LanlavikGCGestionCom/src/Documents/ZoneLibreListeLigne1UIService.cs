@@ -2,6 +2,7 @@ using System;
 
 namespace Lanlavik.GC.GestionCom.Documents
 {
+    using Common = Lanlavik.GC.Common; // Lanlavik.GC.GestionCom.Common would hide it otherwise
     /// <summary>
     /// Classe de services pour la gestion de la 1ere liste pour les informations LibreDoc.ZoneLibre pour les documents.
     /// </summary>
