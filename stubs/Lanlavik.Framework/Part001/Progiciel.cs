@@ -86,12 +86,6 @@ namespace Lanlavik.Progiciel.ServiceModel
         [DataMember] public string Language { get; set; }
     }
 
-    public enum SimpleViolationLevelV2
-    {
-        INFORMATION,
-        ERROR,
-    }
-
     [DataContract]
     public partial class SimpleViolationV2
     {
@@ -105,6 +99,16 @@ namespace Lanlavik.Progiciel.ServiceModel
 namespace Lanlavik.Data
 {
     using Lanlavik.Progiciel.ServiceModel;
+
+    // In Lanlavik.Data, where ComptaInteropService (which opens no Progiciel namespace) names it too.
+    public enum SimpleViolationLevelV2
+    {
+        INFORMATION,
+        ERROR,
+
+        // named by callers; no file shows its code
+        Critical,
+    }
 
     /// <summary>The result of an external service (V2): its violations, and whether it succeeded.</summary>
     [DataContract]
