@@ -191,6 +191,10 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Produits.FamArtService),
             typeof(GestionCom.Stock.ExerciceService),
             typeof(GestionCom.Stock.ImpressionDeclarationTirageService),
+            typeof(Lanlavik.GC.GestionCom.Divers.ControleIntegriteService),
+            typeof(Lanlavik.GC.GestionCom.Divers.ControleIntegriteStreamingService),
+            typeof(Lanlavik.GC.GestionCom.Reglements.MvtEspeceService),
+            typeof(Lanlavik.GC.GestionCom.Reglements.RemboursementService),
         };
 
         public static int Main()

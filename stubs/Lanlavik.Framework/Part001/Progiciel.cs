@@ -416,7 +416,8 @@ namespace Lanlavik.Progiciel.Data.Treatment
     [DataContract]
     public partial class TreatmentReportInformation
     {
-        [DataMember] public Guid Id { get; set; }
+        // Callers give it the information's code (CommonCst.GCTreatmentReportInformation).
+        [DataMember] public string Id { get; set; }
         [DataMember] public string Comment { get; set; }
     }
 
@@ -424,7 +425,7 @@ namespace Lanlavik.Progiciel.Data.Treatment
     [DataContract]
     public partial class TreatmentReport
     {
-        private List<TreatmentReportInformation> _informations = new List<TreatmentReportInformation>();
+        private System.Collections.ObjectModel.Collection<TreatmentReportInformation> _informations = new System.Collections.ObjectModel.Collection<TreatmentReportInformation>();
 
         [DataMember] public Guid Id { get; set; }
         [DataMember] public int TreatmentTypeId { get; set; }
@@ -439,7 +440,7 @@ namespace Lanlavik.Progiciel.Data.Treatment
         [DataMember] public TreatmentState TreatmentState { get; set; }
 
         [DataMember]
-        public List<TreatmentReportInformation> TreatmentReportInformations
+        public System.Collections.ObjectModel.Collection<TreatmentReportInformation> TreatmentReportInformations
         {
             get { return _informations; }
             set { _informations = value; }

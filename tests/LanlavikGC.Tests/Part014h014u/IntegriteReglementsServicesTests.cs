@@ -1,0 +1,47 @@
+using System;
+using System.Configuration;
+using System.Data.SqlClient;
+using System.ServiceModel;
+using Lanlavik.Data;
+using Lanlavik.GC.GestionCom.Divers;
+using Lanlavik.GC.GestionCom.Reglements;
+using Lanlavik.ServiceModel;
+using LanlavikGC.Tests.Part008;
+using Xunit;
+
+namespace LanlavikGC.Tests.Part014h014u
+{
+    // The integrity-check, cash-movement and refund services, reached over the hosted server: each query reports the
+    // unreachable database.
+    [Collection("GCServer")]
+    public class IntegriteReglementsServicesTests
+    {
+        public IntegriteReglementsServicesTests(GCServerEnCours serveur)
+        {
+            ServiceProvider.ServerAddress = new Uri("http://" + ConfigurationManager.AppSettings["GCServer.Adresse"] + ":" + serveur.Port + "/");
+        }
+
+        [Fact]
+        public void Job_ControleIntegrite_CompteLesEmpreintesDesDocuments()
+        {
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => ServiceProviderHelper<IControleIntegriteService>.Instance.ChargerNombreEmpreintesDocuments());
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
+
+        [Fact]
+        public void Job_MvtEspece_ChargeLeMontantDeLaSociete()
+        {
+            BusinessResult br;
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => ServiceProviderHelper<IMvtEspeceService>.Instance.ChargerMontantSociete(Guid.NewGuid(), Guid.NewGuid(), true, out br));
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
+
+        [Fact]
+        public void Job_Remboursement_CherchentLesRemboursementsNonComptabilises()
+        {
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => ServiceProviderHelper<IRemboursementService>.Instance
+                .ExisteRemboursementNonComptabilise(new DateTime(2024, 1, 1), new DateTime(2024, 12, 31), Guid.NewGuid()));
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
+    }
+}
