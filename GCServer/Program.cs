@@ -195,6 +195,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Divers.ControleIntegriteStreamingService),
             typeof(Lanlavik.GC.GestionCom.Reglements.MvtEspeceService),
             typeof(Lanlavik.GC.GestionCom.Reglements.RemboursementService),
+            typeof(Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees.PurgeParadoxService),
         };
 
         public static int Main()

@@ -1,7 +1,9 @@
 // Stand-in for the maker's framework (Lanlavik.Progiciel.Treatment.TreatmentReportService and its query types): the
-// treatment-report journal store read by query. A filter's values become a parameterised WHERE clause on the reports table
-// (the domain, equal values, sets of values, date intervals, and informations a report must carry); the reports come
-// back oldest first, with the informations asked for, serialised as a TreatmentReportResponse in the response's stream.
+// treatment-report journal store of the domain. LoadByQuery turns a filter's values into a parameterised WHERE clause on
+// the reports table (the domain, equal values, sets of values, date intervals, and informations a report must carry);
+// Load reads the given reports by id; both answer oldest first, with the informations asked for (Load: all of them),
+// serialised as a TreatmentReportResponse in the response's stream. Save writes each report and its informations
+// (one row per report and code, replaced when it exists).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -12,6 +14,7 @@ using System.Text;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.Progiciel.Data.Treatment;
+using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.ServiceModel.Streaming;
 
 namespace Lanlavik.Progiciel.Data.Treatment
@@ -72,6 +75,9 @@ namespace Lanlavik.Progiciel.Treatment
 
         /// <summary>Codes of the informations read with each report.</summary>
         public Collection<string> TreatmentReportInformationsToLoad { get; set; }
+
+        /// <summary>The reports to save, or to load by id.</summary>
+        public List<TreatmentReport> TreatmentReports { get; set; }
     }
 
     [DataContract]
@@ -98,13 +104,82 @@ namespace Lanlavik.Progiciel.Treatment
 
         public StreamResponse LoadByQuery(TreatmentReportParameters parameters)
         {
+            return Lire(parameters.TreatmentReportInformationsToLoad, command => ConstruireRequete(parameters.TreatmentReportFilter, command));
+        }
+
+        public StreamResponse Load(TreatmentReportParameters parameters)
+        {
+            return Lire(null, command =>
+            {
+                command.SetParam("@DomId", ServiceContext.Current.DomainId);
+                var noms = parameters.TreatmentReports.Select((report, i) => "@Id" + i).ToList();
+                for (int i = 0; i < noms.Count; i++)
+                {
+                    command.SetParam(noms[i], parameters.TreatmentReports[i].Id);
+                }
+                return Select + (noms.Count == 0 ? " AND 1 = 0" : " AND TRR_ID IN (" + string.Join(", ", noms) + ")") + " ORDER BY TRR_DateDebut ASC";
+            });
+        }
+
+        public StreamResponse Save(TreatmentReportParameters parameters)
+        {
+            var response = new StreamResponse { Br = new BusinessResult() };
+            using (var session = new DataAccessSession(response.Br))
+            {
+                foreach (TreatmentReport report in parameters.TreatmentReports)
+                {
+                    using (DataAccessCommand command = session.CreateSqlCommand(SaveReport))
+                    {
+                        command.SetParam("@TrrId", report.Id);
+                        command.SetParam("@DomId", ServiceContext.Current.DomainId);
+                        command.SetParam("@Type", report.TreatmentTypeId);
+                        command.SetParam("@Titre", report.Title);
+                        command.SetParam("@Commentaire", report.Comment == null ? null : new string(report.Comment));
+                        command.SetParam("@CodeUtilisateur", report.UserCode);
+                        command.SetParam("@NomPoste", report.ComputerName);
+                        command.SetParam("@CodeSite", report.CodeSite);
+                        command.SetParam("@DateDebut", report.StartDate);
+                        command.SetParam("@DateFin", report.EndDate);
+                        command.SetParam("@Etat", (int)report.TreatmentState);
+                        command.ExecuteNonQuery();
+                    }
+                    foreach (TreatmentReportInformation information in report.TreatmentReportInformations)
+                    {
+                        using (DataAccessCommand command = session.CreateSqlCommand(SaveInformation))
+                        {
+                            command.SetParam("@TrrId", report.Id);
+                            command.SetParam("@Code", information.Id);
+                            command.SetParam("@Commentaire", information.Comment);
+                            command.ExecuteNonQuery();
+                        }
+                    }
+                }
+                session.Complete();
+            }
+            response.Stream = Serialiser(parameters.TreatmentReports);
+            return response;
+        }
+
+        private const string SaveReport =
+            "UPDATE TreatmentReport SET TRR_TRE_TYPE = @Type, TRR_Titre = @Titre, TRR_Commentaire = @Commentaire, " +
+            "TRR_CodeUtilisateur = @CodeUtilisateur, TRR_NomPoste = @NomPoste, TRR_CodeSite = @CodeSite, TRR_DateDebut = @DateDebut, " +
+            "TRR_DateFin = @DateFin, TRR_Etat = @Etat WHERE TRR_ID = @TrrId AND TRR_DOM_ID = @DomId; " +
+            "IF @@ROWCOUNT = 0 INSERT INTO TreatmentReport (TRR_ID, TRR_DOM_ID, TRR_TRE_TYPE, TRR_Titre, TRR_Commentaire, TRR_CodeUtilisateur, " +
+            "TRR_NomPoste, TRR_CodeSite, TRR_DateDebut, TRR_DateFin, TRR_Etat) VALUES (@TrrId, @DomId, @Type, @Titre, @Commentaire, " +
+            "@CodeUtilisateur, @NomPoste, @CodeSite, @DateDebut, @DateFin, @Etat)";
+        private const string SaveInformation =
+            "UPDATE TreatmentReportInformation SET TRI_Commentaire = @Commentaire WHERE TRI_TRR_ID = @TrrId AND TRI_Code = @Code; " +
+            "IF @@ROWCOUNT = 0 INSERT INTO TreatmentReportInformation (TRI_TRR_ID, TRI_Code, TRI_Commentaire) VALUES (@TrrId, @Code, @Commentaire)";
+
+        private static StreamResponse Lire(Collection<string> informations, Func<DataAccessCommand, string> requete)
+        {
             var response = new StreamResponse { Br = new BusinessResult() };
             var reports = new List<TreatmentReport>();
             using (var session = new DataAccessSession(response.Br))
             {
                 using (DataAccessCommand command = session.CreateSqlCommand())
                 {
-                    command.CommandText = ConstruireRequete(parameters.TreatmentReportFilter, command);
+                    command.CommandText = requete(command);
                     using (DataAccessReaderResult reader = command.ExecuteReader())
                     {
                         while (reader.Read())
@@ -125,20 +200,25 @@ namespace Lanlavik.Progiciel.Treatment
                         }
                     }
                 }
-                if (parameters.TreatmentReportInformationsToLoad != null && parameters.TreatmentReportInformationsToLoad.Count > 0)
+                if (informations == null || informations.Count > 0)
                 {
                     foreach (TreatmentReport report in reports)
                     {
-                        ChargerInformations(session, report, parameters.TreatmentReportInformationsToLoad);
+                        ChargerInformations(session, report, informations);
                     }
                 }
                 session.Complete();
             }
+            response.Stream = Serialiser(reports);
+            return response;
+        }
+
+        private static Stream Serialiser(List<TreatmentReport> reports)
+        {
             var stream = new MemoryStream();
             new DataContractSerializer(typeof(TreatmentReportResponse)).WriteObject(stream, new TreatmentReportResponse { TreatmentReports = reports });
             stream.Position = 0;
-            response.Stream = stream;
-            return response;
+            return stream;
         }
 
         /// <summary>The query of the filter's conditions, their values set on the command; oldest report first.</summary>
@@ -181,10 +261,12 @@ namespace Lanlavik.Progiciel.Treatment
             return sql.ToString();
         }
 
+        /// <summary>The report's informations of the given codes (all of them for null).</summary>
         private static void ChargerInformations(DataAccessSession session, TreatmentReport report, Collection<string> codes)
         {
+            codes = codes ?? new Collection<string>();
             string noms = string.Join(", ", codes.Select((code, i) => "@C" + i));
-            using (DataAccessCommand command = session.CreateSqlCommand(string.Format(SelectInformations, noms)))
+            using (DataAccessCommand command = session.CreateSqlCommand(codes.Count == 0 ? SelectInformations.Replace(" AND TRI_Code IN ({0})", string.Empty) : string.Format(SelectInformations, noms)))
             {
                 command.SetParam("@TrrId", report.Id);
                 for (int i = 0; i < codes.Count; i++)
