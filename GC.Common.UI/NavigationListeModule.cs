@@ -11,7 +11,7 @@ namespace Lanlavik.GC.Common
     /// Liste de navigation d'un écran de saisie : les éléments que LoadItems donne, triés, et l'élément courant.
     /// </summary>
     public abstract partial class NavigationListeModule<TEntity, TView> : ViewBase<ListOfEntities<TEntity>>, IUIModule
-        where TEntity : class where TView : EntityViewBase<TEntity>
+        where TEntity : class where TView : ViewBase<TEntity>
     {
         private TView _currentItem;
 
@@ -38,7 +38,7 @@ namespace Lanlavik.GC.Common
         /// <summary>Met à jour la vue de la liste avec l'entité enregistrée : par défaut, la vue montre cette entité.</summary>
         protected virtual void MiseAJourViewSuivantUneEntite(TEntity entite, TView view)
         {
-            view.Entity = entite;
+            ((EntityViewBase<TEntity>)(object)view).Entity = entite;
         }
 
         /// <summary>Tri appliqué au chargement : aucun par défaut.</summary>
@@ -85,7 +85,7 @@ namespace Lanlavik.GC.Common
 
     /// <summary>Navigation vers un élément de la liste : le module charge l'entité et dit s'il y est parvenu.</summary>
     public partial class NavigationListeEventArgs<TEntity, TView> : EventArgs
-        where TEntity : class where TView : EntityViewBase<TEntity>
+        where TEntity : class where TView : ViewBase<TEntity>
     {
         public NavigationListeEventArgs(TEntity entity, TView view) { Entity = entity; View = view; Sucess = true; }
         public TEntity Entity { get; private set; }
@@ -95,7 +95,7 @@ namespace Lanlavik.GC.Common
 
     /// <summary>Demande au module si l'élément de la liste est celui qu'il montre.</summary>
     public partial class NavigationListeSelectionEventArgs<TEntity, TView> : EventArgs
-        where TEntity : class where TView : EntityViewBase<TEntity>
+        where TEntity : class where TView : ViewBase<TEntity>
     {
         public NavigationListeSelectionEventArgs(TEntity entity, TView view) { Entity = entity; View = view; }
         public TEntity Entity { get; private set; }

@@ -9,8 +9,8 @@ namespace Lanlavik.GC.Common
     /// de le charger ; les entités enregistrées ou supprimées mettent la liste à jour.
     /// </summary>
     public abstract partial class UIItemModuleGC<TEntity, TView, TEntityList, TEntityListView, TModuleNavigation> : UIItemModuleGC<TEntity, TView>
-        where TEntity : class where TView : EntityViewBase<TEntity>, new()
-        where TEntityList : class where TEntityListView : EntityViewBase<TEntityList>
+        where TEntity : class where TView : Lanlavik.Windows.Data.Internal.ViewBase<TEntity>
+        where TEntityList : class where TEntityListView : Lanlavik.Windows.Data.Internal.ViewBase<TEntityList>
         where TModuleNavigation : NavigationListeModule<TEntityList, TEntityListView>, new()
     {
         protected UIItemModuleGC() : this(false) { }
@@ -49,7 +49,7 @@ namespace Lanlavik.GC.Common
             public bool NaviguerVers(TEntityListView view)
             {
                 if (view == null) return false;
-                var e = new NavigationListeEventArgs<TEntityList, TEntityListView>(view.Entity, view);
+                var e = new NavigationListeEventArgs<TEntityList, TEntityListView>(((EntityViewBase<TEntityList>)(object)view).Entity, view);
                 var handler = OnNavigationChanged;
                 if (handler != null) handler(_module, e);
                 if (e.Sucess) ListeNavigation.CurrentItem = view;
@@ -63,7 +63,7 @@ namespace Lanlavik.GC.Common
                 if (handler == null) return null;
                 return ListeNavigation.CurrentItems.FirstOrDefault(v =>
                 {
-                    var e = new NavigationListeSelectionEventArgs<TEntityList, TEntityListView>(v.Entity, v);
+                    var e = new NavigationListeSelectionEventArgs<TEntityList, TEntityListView>(((EntityViewBase<TEntityList>)(object)v).Entity, v);
                     handler(_module, e);
                     return e.Selection;
                 });
@@ -88,7 +88,7 @@ namespace Lanlavik.GC.Common
     /// <summary>Module de saisie GC dont la liste de navigation montre ses éléments par la vue de base.</summary>
     public abstract partial class UIItemModuleGC<TEntity, TView, TEntityList, TModuleNavigation>
         : UIItemModuleGC<TEntity, TView, TEntityList, EntityViewBase<TEntityList>, TModuleNavigation>
-        where TEntity : class where TView : EntityViewBase<TEntity>, new()
+        where TEntity : class where TView : Lanlavik.Windows.Data.Internal.ViewBase<TEntity>
         where TEntityList : class
         where TModuleNavigation : NavigationListeModule<TEntityList, EntityViewBase<TEntityList>>, new()
     {

@@ -214,6 +214,8 @@ namespace Lanlavik.GC.GestionCom.Compta
         TVAReelle = 8,
         // named by callers; no file shows its code
         ParRegroupement = 16,
+        TVA = 32,
+        TVAReference = 64,
     }
 
     /// <summary>

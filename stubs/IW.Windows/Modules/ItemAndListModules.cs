@@ -80,9 +80,9 @@ namespace Lanlavik.Windows.Data
 
     /// <summary>An item module: one entity view, its current item.</summary>
     public abstract partial class UIItemModule<TEntity, TView> : ViewBase<ItemOfEntity<TEntity>>
-        where TEntity : class where TView : EntityViewBase<TEntity>, new()
+        where TEntity : class where TView : Internal.ViewBase<TEntity>
     {
-        protected UIItemModule() { Manager = new ItemModuleManager(this); CurrentItem = new TView { Module = this }; }
+        protected UIItemModule() { Manager = new ItemModuleManager(this); CurrentItem = Activator.CreateInstance<TView>(); CurrentItem.Module = this; }
 
         public ItemModuleManager Manager { get; private set; }
 
@@ -92,8 +92,8 @@ namespace Lanlavik.Windows.Data
         /// <summary>The entity edited; setting it shows it in the current item.</summary>
         public TEntity CurrentEntity
         {
-            get { return CurrentItem.Entity; }
-            set { CurrentItem.Entity = value; OnPropertyChanged("CurrentItem"); OnPropertyChanged("CurrentEntity"); }
+            get { return ((EntityViewBase<TEntity>)(object)CurrentItem).Entity; }
+            set { ((EntityViewBase<TEntity>)(object)CurrentItem).Entity = value; OnPropertyChanged("CurrentItem"); OnPropertyChanged("CurrentEntity"); }
         }
 
         /// <summary>Called once the module is built and shown: loads the first item.</summary>

@@ -14,7 +14,12 @@ using Lanlavik.Windows.Data;
 namespace Lanlavik.Windows.Lookups
 {
     /// <summary>Why a lookup module is being initialised.</summary>
-    public enum InitializeTrigger { LookupOpening, ValueValidating }
+    public enum InitializeTrigger
+    {
+        LookupOpening, ValueValidating,
+        // named by callers; no file shows its code
+        Open, Initialize, Edit, New, Refresh, ValidationButton, DoubleClick
+    }
 }
 
 namespace Lanlavik.Windows.Lookups.Internal
@@ -83,17 +88,17 @@ namespace Lanlavik.Windows.Lookups.Internal
     /// <summary>Builds the view of an entity: the view type itself, or a plain view when it is the abstract base.</summary>
     public static partial class EntityViewFactory
     {
-        public static TView Create<TView, TEntity>(TEntity entity) where TView : EntityViewBase<TEntity> where TEntity : class
+        public static TView Create<TView, TEntity>(TEntity entity) where TView : Lanlavik.Windows.Data.Internal.ViewBase<TEntity> where TEntity : class
         {
             return Create<TView, TEntity>(entity, null);
         }
 
         /// <summary>Builds the view of an entity shown by this module.</summary>
-        public static TView Create<TView, TEntity>(TEntity entity, IUIModule module) where TView : EntityViewBase<TEntity> where TEntity : class
+        public static TView Create<TView, TEntity>(TEntity entity, IUIModule module) where TView : Lanlavik.Windows.Data.Internal.ViewBase<TEntity> where TEntity : class
         {
             var view = typeof(TView).IsAbstract ? (TView)(object)new PlainEntityView<TEntity>() : Activator.CreateInstance<TView>();
             view.Module = module;
-            view.Entity = entity;
+            ((EntityViewBase<TEntity>)(object)view).Entity = entity;
             return view;
         }
     }

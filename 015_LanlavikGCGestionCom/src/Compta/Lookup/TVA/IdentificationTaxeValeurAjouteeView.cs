@@ -9,6 +9,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.GC.GestionCom.Compta.Lookup.TVA
 {
+    using Common = Lanlavik.GC.Common; // Lanlavik.GC.GestionCom.Common would hide it otherwise
     /// <remarks>The properties documenation comments are copied from <see cref="IdentificationTaxeValeurAjoutee">IdentificationTaxeValeurAjoutee</see>.</remarks>
     public class IdentificationTaxeValeurAjouteeView : EntityViewBase<IdentificationTaxeValeurAjoutee>
     {

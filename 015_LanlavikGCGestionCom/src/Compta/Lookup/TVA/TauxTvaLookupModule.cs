@@ -14,6 +14,7 @@ using Lanlavik.Windows.Lookups;
 
 namespace Lanlavik.GC.GestionCom.Compta.Lookup.TVA
 {
+    using Common = Lanlavik.GC.Common; // Lanlavik.GC.GestionCom.Common would hide it otherwise
     /// <summary>
     /// Picker whose key is the rate itself, so two periods with the same rate share one key. Each
     /// list load and each key lookup queries the provider again.
