@@ -107,5 +107,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 		Tous,
         // the client type, under the name some screens use
 		Client = Cli,
+        // the supplier type, under the name some screens use
+		Fournisseur = Four,
     }
 }

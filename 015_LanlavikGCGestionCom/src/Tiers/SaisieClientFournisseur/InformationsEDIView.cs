@@ -5,6 +5,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
 	using Lanlavik.Windows.Data;
 	using Lanlavik.Windows.Data.PropertyDescription;
 	using Lanlavik.GC.Common.Lookup;
+	using Common = Lanlavik.GC.Common;
 
 	public class InformationsEDIView : EntityViewBase<InformationsEDI>
 	{

@@ -4,6 +4,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieFamilleTiers {
     using IF_SF=Lanlavik.Windows.Data.Filters;
     using IF_IN=Lanlavik.Windows.Data.Internal;
     using RCD=System.CodeDom.Compiler.GeneratedCodeAttribute;
+    using Common = Lanlavik.GC.Common;
     
     
     /// <summary>
