@@ -8,6 +8,10 @@ namespace Lanlavik
         None = 0,
         // named by callers; no file shows its code
         Default = 1,
+        NeverDelayShow = 2,
+        Cancellable = 3,
+        NoResult = 4,
+        HideViewMode = 5,
     }
 
     public partial class Wait
