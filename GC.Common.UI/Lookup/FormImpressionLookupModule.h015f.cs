@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.Linq;
+using System.Runtime.Serialization;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Lookups;
@@ -7,37 +7,43 @@ using Lanlavik.Windows.Lookups;
 namespace Lanlavik.GC.Common.Lookup
 {
     /// <summary>
-    /// Critères de la recherche des formes d'impression : le type de forme (CommonCst.TypForm) et l'affichage du code.
+    /// Classe de contexte de filtre pour le <see cref="FormImpressionLookupModule"/>
     /// </summary>
+    [DataContract]
     public class FormImpressionLookupFilter
     {
-        /// <summary>Type de forme proposé (CommonCst.TypForm...).</summary>
+        /// <summary>
+        /// Type des formes proposées (CommonCst.TypForm)
+        /// </summary>
+        [DataMember]
         public string FormType { get; set; }
 
-        /// <summary>Affiche le code de la forme devant son libellé.</summary>
+        /// <summary>
+        /// Affiche le code de la forme plutôt que son libellé
+        /// </summary>
+        [DataMember]
         public bool AfficherCode { get; set; }
     }
 
     /// <summary>
-    /// Recherche des formes d'impression d'un type, lues par le service FormImpressionUIService ; la clé est l'identifiant de la forme.
+    /// Recherche d'une forme d'impression parmi celles du type que donne le filtre ; la clé est le code de la forme.
     /// </summary>
     public class FormImpressionLookupModule : UICustomLookupModule<FormImpressionLookupModule, FormImpression, string, FormImpressionLookupFilter>
     {
-        private FormImpressionUIService Service { get { return InstanceFor<FormImpressionUIService>(); } }
+        private FormImpressionUIService UIService { get { return ModuleInstances.For<FormImpressionUIService>(); } }
 
         protected override IEnumerable<FormImpression> LoadEntities()
         {
             BusinessResult br;
-            var liste = Service.DonnerListeSuivantTypForm(Params.Entity.FormType, out br);
+            var liste = UIService.DonnerListeSuivantTypForm(Params.UpdatingEntity.FormType, out br);
             br.ShowViolations();
             return liste;
         }
 
         protected override FormImpression KeyToEntity(string key)
         {
-            if (string.IsNullOrEmpty(key)) return null;
             BusinessResult br;
-            var forme = Service.DonnerListeSuivantTypForm(Params.Entity.FormType, out br)?.FirstOrDefault(f => string.Equals(f.FormImpressionId, key, System.StringComparison.Ordinal));
+            var forme = UIService.DonnerElementSuivantTypForm(Params.UpdatingEntity.FormType, key, out br);
             br.ShowViolations();
             return forme;
         }
@@ -50,7 +56,7 @@ namespace Lanlavik.GC.Common.Lookup
         protected override string ViewToText(EntityViewBase<FormImpression> view)
         {
             if (view == null || view.Entity == null) return string.Empty;
-            return Params.Entity.AfficherCode ? view.Entity.FormImpressionId + " - " + view.Entity.Libelle : view.Entity.Libelle;
+            return Params.UpdatingEntity.AfficherCode ? view.Entity.FormImpressionId : view.Entity.Libelle;
         }
     }
 }
