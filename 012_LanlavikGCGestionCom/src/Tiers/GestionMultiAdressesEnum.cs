@@ -20,6 +20,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// <summary>
         /// Gestion normale
         /// </summary>
-        GestionMultiAdresses
+        GestionMultiAdresses,
+        // named by callers (ReceptionDonneesTiersConnecteurRules); no file shows its code
+        Local
     }
 }

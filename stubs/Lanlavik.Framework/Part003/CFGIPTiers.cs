@@ -74,5 +74,6 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         PMI = Association,
         // named by callers (ReceptionDonneesDocumentConnecteurRules): the natural person under another name
         PersPhysique = PersonnePhysique,
+        Personne = PersonnePhysique,
     }
 }

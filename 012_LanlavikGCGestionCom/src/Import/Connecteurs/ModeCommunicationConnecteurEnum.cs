@@ -21,6 +21,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// </summary>
         [EnumMember]
         [EnumValueDescription("CSV", "CSV")]
-        Csv
+        Csv,
+        // named by callers (ReceptionDonneesTiersConnecteurRules); no file shows its code: the name stands as the code
+        [EnumMember]
+        [EnumValueDescription("GrandsComptes", "GrandsComptes")]
+        GrandsComptes
     }
 }

@@ -12,6 +12,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// <summary>
         /// Pour un tiers existant dans la base donc a mettre à jour.
         /// </summary>
-        Maj
+        Maj,
+        // named by callers (ReceptionDonneesTiersConnecteurRules): the update status under another name, and no status
+        MAJ = Maj,
+        Aucun = 2
     }
 }
