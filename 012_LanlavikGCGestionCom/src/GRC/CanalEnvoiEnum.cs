@@ -24,6 +24,9 @@ namespace Lanlavik.GC.GestionCom.GRC
         /// Envoi par Courrier.
         /// </summary>
         [EnumValueDescription("COURR", "COURR")]
-        Courrier
+        Courrier,
+        // Named by CampagneCommunicationRules (part 013): the mail campaign, the e-mail channel under another name.
+        [EnumValueDescription("EMAIL", "EMAIL")]
+        CampagneMail = Email
     }
 }

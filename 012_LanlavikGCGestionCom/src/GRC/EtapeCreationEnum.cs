@@ -30,6 +30,12 @@ namespace Lanlavik.GC.GestionCom.GRC
         /// Mail effectivement envoyé.
         /// </summary>
         [EnumValueDescription("ENV", "ENV")]
-        Envoyee
+        Envoyee,
+        // Named by CampagneCommunicationRules (part 013): the choice of the recipients, the selection step under another name
+        [EnumValueDescription("SELEC", "SELEC")]
+        ChoixDestinataires = SelectionListeTiers,
+        // named by callers (CampagneCommunicationRules); no file shows its code: the name stands as the code
+        [EnumValueDescription("ExecutionEnvoi", "ExecutionEnvoi")]
+        ExecutionEnvoi = 4
     }
 }

@@ -25,7 +25,7 @@ namespace Lanlavik.Data
 
         public string[] ColumnNames { get; set; }
 
-        public void Write(object[] fields)
+        public void Write(params object[] fields)
         {
             if (!_enTeteEcrit && ColumnNames != null)
             {
