@@ -127,6 +127,34 @@ namespace LanlavikGC.Tests.Part013h013c
             Assert.Equal("Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("CLE")), PrestashopRules.InitialiserHeadersRequetesPrestashop("CLE")["Authorization"]);
         }
 
+        /// <summary>Received third parties become links to stored ones: a new one (by its own id) only in GrandsComptes mode, an
+        /// updated one by the id it updates, none without an external code.</summary>
+        [Fact]
+        public void Job_ReceptionTiers_CorrespondancesParMode()
+        {
+            var nouveau = new TiersConnecteur { Code = "EXT1", TiersId = Guid.NewGuid() };
+            var majTiers = new TiersConnecteur { Code = "EXT2", CodeTiersMaj = "C2", TiersIdMaj = Guid.NewGuid() };
+            var tiers = new[] { nouveau, majTiers, new TiersConnecteur { Code = " ", TiersIdMaj = Guid.NewGuid() } };
+
+            var grandsComptes = ReceptionDonneesTiersConnecteurRules.ConvertirListeTiersConnecteurEnListeCorrespondanceTiersConnecteur(tiers, ModeCommunicationConnecteurEnum.GrandsComptes);
+            var csv = ReceptionDonneesTiersConnecteurRules.ConvertirListeTiersConnecteurEnListeCorrespondanceTiersConnecteur(tiers, ModeCommunicationConnecteurEnum.Csv);
+
+            Assert.Equal(new[] { nouveau.TiersId, majTiers.TiersIdMaj }, grandsComptes.Select(c => c.TiersId));
+            Assert.Equal("EXT2", Assert.Single(csv).CodeExterne);
+        }
+
+        /// <summary>A communication campaign's checks (name, sender, addresses) and the name of its recipients file.</summary>
+        [Fact]
+        public void Job_CampagneCommunication_ControleEtNomFichier()
+        {
+            var valide = new Lanlavik.GC.GestionCom.GRC.CampagneCommunication { NomCampagne = "Promo", NomEmetteur = "Cave", EmailEmetteur = "cave@exemple.fr", EmailReponse = "contact@exemple.fr" };
+            var invalide = new Lanlavik.GC.GestionCom.GRC.CampagneCommunication { NomCampagne = " ", NomEmetteur = "Cave", EmailEmetteur = "cave@exemple.fr", EmailReponse = "contact" };
+
+            Assert.True(Lanlavik.GC.GestionCom.GRC.CampagneCommunicationRules.Controler(valide).IsSuccess);
+            Assert.False(Lanlavik.GC.GestionCom.GRC.CampagneCommunicationRules.Controler(invalide).IsSuccess);
+            Assert.Equal("ListeTiersPromot2026" + CommonCst.ExtensionFichier.FichierCSV, Lanlavik.GC.GestionCom.GRC.CampagneCommunicationRules.CreerNomFichierListeAdresses("Promo été 2026!"));
+        }
+
         private static string Ligne(string codeArticle, string quantite)
         {
             var champs = new string[52];
