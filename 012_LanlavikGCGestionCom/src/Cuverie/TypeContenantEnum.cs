@@ -39,5 +39,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
         principal = Cuve,
         Bouteille = LotBouteilles,
         BouteilleDegorgee = LotBouteillesDegorgees,
+        // named by callers (BDDAnalyseurTableContenu: no kind read yet, lots of casks); no file shows its code
+        Inconnu = 0,
+        LotFutailles = 1 << 20,
     }
 }
