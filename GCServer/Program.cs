@@ -113,6 +113,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Tiers.FonctionInterlocuteurService),
             typeof(GestionCom.Tiers.TaxeGazoleService),
             typeof(GestionCom.Tiers.TypeMessInstService),
+            typeof(GestionCom.Tiers.TypeTelephoneService),
             typeof(GestionCom.Tiers.FonctionCollaborateurService),
             typeof(GestionCom.Tiers.TypeFacturationPortService),
             typeof(GestionCom.Tiers.TypeRegroupementDocumentService),
@@ -198,6 +199,11 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Common.Tiers.EntrepriseFacturanteService),
             typeof(ComptaMat.Parametre.MillesimeService),
             typeof(Lanlavik.GC.Cuverie.Import.ImportHistoriqueStreamingService),
+            typeof(Lanlavik.GC.GestionCom.Divers.ControleIntegriteService),
+            typeof(Lanlavik.GC.GestionCom.Divers.ControleIntegriteStreamingService),
+            typeof(Lanlavik.GC.GestionCom.Reglements.MvtEspeceService),
+            typeof(Lanlavik.GC.GestionCom.Reglements.RemboursementService),
+            typeof(Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees.PurgeParadoxService),
         };
 
         public static int Main()
