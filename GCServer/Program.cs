@@ -199,6 +199,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Common.Tiers.EntrepriseFacturanteService),
             typeof(ComptaMat.Parametre.MillesimeService),
             typeof(Lanlavik.GC.Cuverie.Import.ImportHistoriqueStreamingService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ImportParametresService),
             typeof(Lanlavik.GC.GestionCom.Divers.ControleIntegriteService),
             typeof(Lanlavik.GC.GestionCom.Divers.ControleIntegriteStreamingService),
             typeof(Lanlavik.GC.GestionCom.Reglements.MvtEspeceService),

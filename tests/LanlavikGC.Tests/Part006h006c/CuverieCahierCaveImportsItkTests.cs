@@ -68,6 +68,13 @@ namespace LanlavikGC.Tests.Part006h006c
             AssertArretConnexion(() => _serveur.Canal<IEntrepriseFacturanteService>().ChargerListeEntreprisesFacturantes());
         }
 
+        /// <summary>The buildings import reads the depots and stored buildings in its session: it stops at the connection.</summary>
+        [Fact]
+        public void Job_ParametersImportReadsTheStoredBuildings()
+        {
+            AssertArretConnexion(() => _serveur.Canal<IImportParametresService>().ImporterBatiments(new List<BatimentImporte>()));
+        }
+
         /// <summary>An import line names its company by dossier code, in any case; an unknown code is a warning and no id.</summary>
         [Fact]
         public void Job_ImportLineFindsItsCompanyByCode()
