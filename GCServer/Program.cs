@@ -146,6 +146,7 @@ namespace Lanlavik.GC.Server
             typeof(ComptaMat.Declarations.MvtComptaMatService),
             typeof(ComptaMat.Parametre.CampagneService),
             typeof(ComptaMat.Parametre.VinAlcService),
+            typeof(ComptaMat.Parametre.MillesimeService),
             typeof(ComptaMat.Parametre.ParamRegionService),
             typeof(ComptaMat.Parametre.EntrFiscService),
             typeof(ComptaMat.Parametre.DroitsTaxesService),

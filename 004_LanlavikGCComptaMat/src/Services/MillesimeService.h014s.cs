@@ -9,7 +9,7 @@ using Lanlavik.GC.ComptaMat.Parametre.DAL;
 
 namespace Lanlavik.GC.ComptaMat.Parametre
 {
-    public class MillesimeService
+    public partial class MillesimeService
     {
         private static readonly string[] Proprietes = { "Id", "Code", "Visibilite" };
 

@@ -107,7 +107,7 @@ namespace Lanlavik.Data
                 BusinessResult result;
                 if (!_results.TryGetValue(entity, out result))
                 {
-                    result = new BusinessResult { Parent = _owner };
+                    result = new EntityRef(entity) { Parent = _owner };
                     _results.Add(entity, result);
                 }
                 return result;
