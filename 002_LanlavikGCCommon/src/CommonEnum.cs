@@ -256,7 +256,14 @@ namespace Lanlavik.GC.Common
         Partiel = 0x2,
         
         [EnumMember]
-        Erreur = 0x4
+        Erreur = 0x4,
+
+        // named by callers; no file shows its code
+        [EnumMember]
+        ImportReussi = 0x8,
+
+        [EnumMember]
+        ImportErreurs = 0x10
     }
 
     [DataContract(Namespace = "")]
@@ -304,7 +311,11 @@ namespace Lanlavik.GC.Common
         [EnumValueDescriptionAttribute("Provisoire", "PROVI")]
         Provisoire = 1,
         [EnumValueDescriptionAttribute("Definitive", "DEFIN")]
-        Definitive = 2
+        Definitive = 2,
+        // named by callers; no file shows its code
+        EditionItineraireRecapitulatif = 3,
+        EditionItinerairePrealable = 4,
+        EditionItineraireFermentation = 5
     }
 
     [EnumDescriptionAttribute("ReferenceResources.Commun.TypeOperateurComparaisonArith")]

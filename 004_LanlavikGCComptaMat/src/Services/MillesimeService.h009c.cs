@@ -1,5 +1,5 @@
-// Missing from the first commit (GC's own ComptaMat service contract), written from its callers (009's
-// MillesimeInteropService, 006's printouts): the vintages read, and saved as added/changed/removed lists in one transaction.
+// Missing from the first commit, written from its caller (009's MillesimeInteropService): the vintages saved as
+// added/changed/removed lists in one transaction (the contract's read is in IMillesimeService.h006c.cs).
 using System.Collections.Generic;
 using System.ServiceModel;
 using Lanlavik.Data;
@@ -10,17 +10,13 @@ using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.ComptaMat.Parametre
 {
-    [ServiceContract]
     public partial interface IMillesimeService
     {
-        [OperationContract]
-        List<Millesime> ChargerMillesime(out BusinessResult businessResult);
-
         [OperationContract]
         void SauverMillesimes(List<Millesime> millesimesAjoutes, List<Millesime> millesimesModifies, List<Millesime> millesimesSupprimes, out BusinessResult businessResult);
     }
 
-    public partial class MillesimeService : ServiceBase, IMillesimeService
+    public partial class MillesimeService
     {
         public void SauverMillesimes(List<Millesime> millesimesAjoutes, List<Millesime> millesimesModifies, List<Millesime> millesimesSupprimes, out BusinessResult businessResult)
         {
