@@ -81,5 +81,6 @@ namespace Lanlavik.GC.GestionCom.Tiers
                BlocNotes | Tpv | Livraison,
         // named by callers; no file shows its code
         Complet,
+        ADDITIONALINFO = 1 << 13,
     }
 }

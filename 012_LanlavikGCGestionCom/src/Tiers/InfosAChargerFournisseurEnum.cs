@@ -76,6 +76,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// <summary>
         /// Informations sur la livraison
         /// </summary>
-        Livraison = 1 << 12
+        Livraison = 1 << 12,
+
+        // named by callers; no file shows its code
+        Principal = 1 << 13,
+        AchatGeneral = 1 << 14
     }
 }

@@ -74,5 +74,8 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         PMI = Association,
         // named by callers (ReceptionDonneesDocumentConnecteurRules): the natural person under another name
         PersPhysique = PersonnePhysique,
+        // named by callers (ClientUIService, part 009); no file shows its code
+        NomPrenom = 7,
+        NomPrenompourFacture = 8,
     }
 }
