@@ -10,7 +10,7 @@ using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.ComptaMat.Parametre
 {
-    public class MillesimeService : ServiceBase, IMillesimeService
+    public partial class MillesimeService : ServiceBase, IMillesimeService
     {
         private static readonly string[] Proprietes = { "Id", "Code", "Visibilite" };
 

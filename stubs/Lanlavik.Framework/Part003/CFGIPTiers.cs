@@ -75,5 +75,8 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         // named by callers (ReceptionDonneesDocumentConnecteurRules): the natural person under another name
         PersPhysique = PersonnePhysique,
         Personne = PersonnePhysique,
+        // named by callers (ClientUIService, part 009); no file shows its code
+        NomPrenom = 7,
+        NomPrenompourFacture = 8,
     }
 }
