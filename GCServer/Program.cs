@@ -196,6 +196,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Reglements.MvtEspeceService),
             typeof(Lanlavik.GC.GestionCom.Reglements.RemboursementService),
             typeof(Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees.PurgeParadoxService),
+            typeof(Lanlavik.GC.GestionCom.Divers.ArchiveExerciceService),
         };
 
         public static int Main()

@@ -99,6 +99,8 @@ namespace Lanlavik.CFGIP.General.Tiers.Utilisateurs
     {
         Simple,
         SimpleSansCaToujoursPresent,
+        // named by callers; no file shows its code
+        EMPTY,
     }
 
     [DataContract]

@@ -64,7 +64,12 @@ namespace Lanlavik.Compta.External.ComptaGenerale.ParametresGeneraux.Journaux
 
 namespace Lanlavik.Compta.External.ComptaGenerale.TVAs
 {
-    public enum TypeCodeTvaV1 { TVAAchat, TVAVente, TVAMixte }
+    public enum TypeCodeTvaV1
+    {
+        TVAAchat, TVAVente, TVAMixte,
+        // named by callers (part 014's VAT-code archive) for the purchase and sale codes
+        Achat = TVAAchat, Vente = TVAVente,
+    }
 
     [DataContract]
     public partial class ValeurTauxTVAV1

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.ServiceModel;
@@ -11,7 +12,7 @@ using Xunit;
 
 namespace LanlavikGC.Tests.Part014h014u
 {
-    // The integrity-check, cash-movement and refund services, reached over the hosted server: each query reports the
+    // The integrity-check, cash-movement, refund and year-archiving services, reached over the hosted server: each query reports the
     // unreachable database.
     [Collection("GCServer")]
     public class IntegriteReglementsServicesTests
@@ -25,6 +26,15 @@ namespace LanlavikGC.Tests.Part014h014u
         public void Job_ControleIntegrite_CompteLesEmpreintesDesDocuments()
         {
             var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => ServiceProviderHelper<IControleIntegriteService>.Instance.ChargerNombreEmpreintesDocuments());
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
+
+        [Fact]
+        public void Job_ArchiveExercice_ChargeLEntrepriseFacturanteDeLExercice()
+        {
+            var exercice = new ArchiveExerciceListe { EntrepriseFacturanteId = Guid.NewGuid(), Id = Guid.NewGuid() };
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => ServiceProviderHelper<IArchiveExerciceService>.Instance
+                .ArchiverListeExercice(new List<ArchiveExerciceListe> { exercice }));
             Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
         }
 

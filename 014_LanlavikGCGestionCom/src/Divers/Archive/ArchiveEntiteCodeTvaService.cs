@@ -11,6 +11,7 @@ using System.CodeDom.Compiler;
 
 namespace Lanlavik.GC.GestionCom.Divers.Archive
 {
+  using Compta = Lanlavik.Compta;
   /// <summary>
   /// Service permettant de gérer l'archive [$ItemNom]
   /// </summary>
