@@ -95,7 +95,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
             Entreprise = 4,
             // no file shows its code
             [EnumValueDescription("Association", "Association"), EnumMember]
-            Association = 5
+            Association = 5,
+            // Named by PrestashopRules (part 013), whose switch maps them as ClientFournisseurRules maps Entreprise and Association.
+            [EnumValueDescription("Entreprise", "Entreprise")]
+            PME = Entreprise,
+            [EnumValueDescription("Association", "Association")]
+            PMI = Association
         }
         /// <summary>
         /// Type de facturation
@@ -113,6 +118,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
             /// </summary>
             [EnumValueDescription("TTC", "T"), EnumMember]
             TTC = 1,
+            // Named by ReceptionDonneesDocumentConnecteurRules (part 013): HT under another name.
+            [EnumValueDescription("HT", "H")]
+            Ht = HT,
             // The three below: named by the import of third parties (part 013); no file shows their codes.
             [EnumValueDescription("DetailFamille", "DetailFamille"), EnumMember]
             DetailFamille,
