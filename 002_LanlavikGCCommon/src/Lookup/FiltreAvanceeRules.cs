@@ -2,7 +2,7 @@
 // fields an advanced search over a list offers, one per filterable column.
 using Lanlavik.Data.AdvancedFilter;
 
-namespace Lanlavik.GC.Common.Lookup
+namespace Lanlavik.GC.Common
 {
     public static partial class FiltreAvanceeRules
     {
