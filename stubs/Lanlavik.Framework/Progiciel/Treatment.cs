@@ -10,5 +10,6 @@ namespace Lanlavik.Progiciel.Data.Treatment
         Error,
         // named by callers; no file shows its code
         Running,
+        Treating,
     }
 }
