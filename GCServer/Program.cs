@@ -205,6 +205,8 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Reglements.MvtEspeceService),
             typeof(Lanlavik.GC.GestionCom.Reglements.RemboursementService),
             typeof(Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees.PurgeParadoxService),
+            typeof(Lanlavik.GC.GestionCom.Divers.ArchiveExerciceService),
+            typeof(Lanlavik.GC.GestionCom.GRC.GRCStreamingService),
         };
 
         public static int Main()
