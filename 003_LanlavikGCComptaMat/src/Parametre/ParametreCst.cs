@@ -5687,6 +5687,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by callers; no file shows its code
             CoviMed,
             InfoPlusFacileCHATEAUNEUFDUPAPE, InfoPlusFacileIGPOCITANIE, InfoPlusFacileSUDOUESTETARMAGNAC, InfoPlusFacileRegionAutreCive, FranceAgrimerCive,
+            PortailEdiProdouane, PortailEdiProdouaneServiceProtege, RestActualysRhoneProvence, XMLActualysSudOuestArmagnac,
         }
         #endregion
 

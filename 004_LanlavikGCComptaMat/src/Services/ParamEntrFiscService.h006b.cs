@@ -10,7 +10,7 @@ using Lanlavik.ServiceModel;
 namespace Lanlavik.GC.ComptaMat.Parametre
 {
     [ServiceContract]
-    public interface IParamEntrFiscService
+    public partial interface IParamEntrFiscService
     {
         [OperationContract]
         ParamEntrFisc ChargerParamEntrFiscParId(Guid paramEntrFiscId, out BusinessResult businessResult);

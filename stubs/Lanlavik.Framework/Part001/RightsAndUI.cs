@@ -122,7 +122,7 @@ namespace Lanlavik.Windows
         // No file shows its code.
         Send,
         // named by callers; no file shows its code
-        Response1,
+        Response1, Continue, Reimport,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>

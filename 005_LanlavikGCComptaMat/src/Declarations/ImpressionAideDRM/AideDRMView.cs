@@ -4,6 +4,7 @@ using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.Common;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
 /// <summary>
 /// Description de la vue pour la classe AideDRM. 
 /// </summary>

@@ -1,0 +1,34 @@
+// Missing from the first commit, written from its callers (the screens of parts 005 and 015): the client cache of the
+// declaration settings of the bonded warehouses, by id, loaded from the ComptaMat service IParamEntrFiscService (part 004).
+using System;
+using System.Collections.Generic;
+using Lanlavik.ComponentModel;
+using Lanlavik.Data;
+using Lanlavik.GC.Common;
+using Lanlavik.ServiceModel;
+
+namespace Lanlavik.GC.ComptaMat.Parametre
+{
+    public class ParamEntrFiscUIService : UIServiceListeCacheBase<ParamEntrFiscUIService, Guid, ParamEntrFisc>
+    {
+        private static readonly CacheDescription<Guid, ParamEntrFisc> ParamEntrFiscCacheDescription = new CacheDescription<Guid, ParamEntrFisc>(ObjectScope.Session);
+
+        protected override CacheDescription<Guid, ParamEntrFisc> GetCacheDescription()
+        {
+            return ParamEntrFiscCacheDescription;
+        }
+
+        protected override IEnumerable<ParamEntrFisc> ChargerListe(out BusinessResult br)
+        {
+            return ServiceProviderHelper<IParamEntrFiscService>.Instance.ChargerListeParamEntrFisc(out br);
+        }
+    }
+
+    public partial class ParametreComptaMatDataProvider
+    {
+        public ParamEntrFiscUIService ParamEntrFiscUIService
+        {
+            get { return InstanceFor<ParamEntrFiscUIService>(ParamEntrFiscUIService.DefaultDescription); }
+        }
+    }
+}
