@@ -5490,6 +5490,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("EnCuve", "EnCuve")] EnCuve,
             [EnumMember] [EnumValueDescription("EnCondi", "EnCondi")] EnCondi,
             EnVrac,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("Estimation", "Estimation")] Estimation,
         }
         #endregion
 

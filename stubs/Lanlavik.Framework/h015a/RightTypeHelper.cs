@@ -6,7 +6,7 @@ namespace Lanlavik.Windows.Rights
     public static partial class RightTypeHelper
     {
         /// <summary>Read for a read-only element, Allow (writable) otherwise.</summary>
-        public static RightType ReadOnlyToRightType(bool readOnly)
+        public static RightType ReadOnlyToRightType(this bool readOnly)
         {
             return readOnly ? RightType.Read : RightType.Allow;
         }

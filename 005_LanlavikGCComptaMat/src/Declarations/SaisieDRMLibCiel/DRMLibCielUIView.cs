@@ -91,7 +91,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.SaisieDRMLibCiel
         {
             // Changing the fiscal label always replaces any degree typed earlier with the one
             // derived from the label, starting from 0 with an estimated container type.
-            double wNouveauDegre = DematerialisationRules.DonnerDegreDemat(0, LibelleFiscal, 
+            double? wNouveauDegre = DematerialisationRules.DonnerDegreDemat(0, LibelleFiscal, 
                 ParametreCst.TypeContenant.Estimation.GetDataValue());
 
             Degre = wNouveauDegre;
