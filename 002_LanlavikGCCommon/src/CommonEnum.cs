@@ -355,7 +355,9 @@ namespace Lanlavik.GC.Common
         /// </summary>
         None,
         SerialisationJson,
-        SerialisationXml
+        SerialisationXml,
+        // named by callers; no file shows its code
+        Json, Form, Xml, DataContract,
     }
 
     public enum TypeTelephoneEnum

@@ -25,7 +25,7 @@ namespace Lanlavik.GC.Common
         }
 
         /// <summary>Decoding of the stored partner identifiers: the encoding is not part of these sources, so it refuses.</summary>
-        public static string Decoder(string valeur)
+        public static string Decoder(this string valeur)
         {
             throw new NotSupportedException("The decoding of stored identifiers is not available.");
         }

@@ -1,0 +1,115 @@
+// Missing from the first commit, written from its callers (part 005's Interloire e-declaration rules): a call to a REST
+// web service whose request body is written in the helper's serialisation (raw stream, form fields named by their data
+// members, JSON or XML data contract) and whose answer is read back the same way (a string answer is the body's text).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Json;
+using System.Text;
+using Lanlavik.Data;
+
+namespace Lanlavik.GC.Common
+{
+    public class WebServiceRESTHelper
+    {
+        private readonly TypeSerialisationEnum _serialisation;
+
+        public WebServiceRESTHelper(TypeSerialisationEnum serialisation)
+        {
+            _serialisation = serialisation;
+        }
+
+        /// <summary>
+        /// Posts the body with the headers. The answer of a successful call is the result's value; the answer of a call
+        /// the service refuses (an HTTP error status) is given in erreur; a call that gets no answer adds an error.
+        /// </summary>
+        public BusinessResult<TReponse> LancerRequetePOST<TCorps, TReponse, TErreur>(string url, Dictionary<string, string> entetes, TCorps corps, out TErreur erreur)
+        {
+            var resultat = new BusinessResult<TReponse>();
+            erreur = default(TErreur);
+            try
+            {
+                var requete = (HttpWebRequest)WebRequest.Create(url);
+                requete.Method = "POST";
+                requete.ContentType = TypeContenu();
+                foreach (KeyValuePair<string, string> entete in entetes ?? new Dictionary<string, string>())
+                {
+                    requete.Headers[entete.Key] = entete.Value;
+                }
+                using (Stream flux = requete.GetRequestStream())
+                {
+                    Ecrire(flux, corps);
+                }
+                using (var reponse = (HttpWebResponse)requete.GetResponse())
+                {
+                    resultat.Value = Lire<TReponse>(reponse.GetResponseStream());
+                }
+            }
+            catch (WebException ex) when (ex.Response != null)
+            {
+                erreur = Lire<TErreur>(ex.Response.GetResponseStream());
+            }
+            catch (Exception ex) when (ex is WebException || ex is UriFormatException || ex is NotSupportedException)
+            {
+                resultat.AddError(BusinessErrorKindsCommon.WebServices.ErreurInattendue, ex.Message);
+            }
+            return resultat;
+        }
+
+        private bool EstJson
+        {
+            get { return _serialisation == TypeSerialisationEnum.Json || _serialisation == TypeSerialisationEnum.SerialisationJson; }
+        }
+
+        private string TypeContenu()
+        {
+            if (_serialisation == TypeSerialisationEnum.Form) return "application/x-www-form-urlencoded";
+            return EstJson ? "application/json" : "application/xml";
+        }
+
+        private void Ecrire<T>(Stream flux, T corps)
+        {
+            if (corps is Stream)
+            {
+                ((Stream)(object)corps).CopyTo(flux);
+            }
+            else if (_serialisation == TypeSerialisationEnum.Form)
+            {
+                byte[] octets = Encoding.UTF8.GetBytes(string.Join("&", typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                    .Select(p => Uri.EscapeDataString(NomChamp(p)) + "=" + Uri.EscapeDataString(Convert.ToString(p.GetValue(corps)) ?? string.Empty))));
+                flux.Write(octets, 0, octets.Length);
+            }
+            else if (EstJson)
+            {
+                new DataContractJsonSerializer(typeof(T)).WriteObject(flux, corps);
+            }
+            else
+            {
+                new DataContractSerializer(typeof(T)).WriteObject(flux, corps);
+            }
+        }
+
+        private static string NomChamp(PropertyInfo propriete)
+        {
+            var membre = propriete.GetCustomAttribute<DataMemberAttribute>();
+            return membre != null && !string.IsNullOrEmpty(membre.Name) ? membre.Name : propriete.Name;
+        }
+
+        private T Lire<T>(Stream flux)
+        {
+            using (flux)
+            {
+                if (typeof(T) == typeof(string))
+                {
+                    return (T)(object)new StreamReader(flux, Encoding.UTF8).ReadToEnd();
+                }
+                XmlObjectSerializer lecteur = EstJson ? (XmlObjectSerializer)new DataContractJsonSerializer(typeof(T)) : new DataContractSerializer(typeof(T));
+                return (T)lecteur.ReadObject(flux);
+            }
+        }
+    }
+}
