@@ -4,7 +4,7 @@ using System;
 
 namespace Lanlavik.GC.Common
 {
-    public static class ExceptionHelper
+    public static partial class ExceptionHelper
     {
         /// <summary>The value itself; a missing value (null) stops with the given name of what was looked for.</summary>
         public static T CheckNullRef<T>(T valeur, string libelle) where T : class
