@@ -65,5 +65,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         VinCodeMillesime,
         VinCodeQualite,
         VinRegroupCodeCouleur,
+        // named by callers; no file shows its code
+        PremierDescriptif, DeuxiemeDescriptif, TroisiemeDescriptif, PremiereCaracteristique, DeuxiemeCaracteristique,
+        TroisiemeCaracteristique, QuatriemeCaracteristique, CinquiemeCaracteristique, CategorieSaisie, Chrono, Annee, Section,
     }
 }

@@ -4,6 +4,7 @@ namespace Lanlavik.GC.GestionCom.Stock
     using System.ComponentModel;
     using Lanlavik.GC.Common;
     using Lanlavik.ServiceModel;
+    using Lanlavik.Windows;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.PropertyDescription;
 

@@ -39,6 +39,7 @@ namespace Lanlavik.Rights
         Alter = Allow, Normal = Allow, Full = Allow, FULL = Allow,
         Ghosted = Read, Viewable = Read, READ = Read,
         HIDDEN = None,
+        Writing = Allow, NotVisible = None, DisabledAndReadonly = Read,
         // named by callers; no file shows its code
         Undetermined = 4,
         // named by callers; no file shows its code
