@@ -3,6 +3,7 @@ using System;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
+using PropertyDescription = Lanlavik.Windows.Data.PropertyDescription; // the generated initialisers name it by its last part
 using Lanlavik.Windows.Data.UITypeConverter;
 using Lanlavik.Windows.Data.Common;
 using Lanlavik.GC.Common;
