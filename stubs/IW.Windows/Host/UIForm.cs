@@ -9,7 +9,7 @@ namespace Lanlavik.Windows.Host
 {
     public enum DialogHostButton { Ok, OkCancel, YesNo, YesNoCancel, Close,
         // named by callers; no file shows its code
-        OK, Continue, Cancel, Reimport }
+        OK, Continue, Cancel, Reimport, None }
 
     /// <summary>Builds the module of a form.</summary>
     public static partial class UIModuleFactory
@@ -72,6 +72,7 @@ namespace Lanlavik.Progiciel.Windows
                 case DialogHostButton.OkCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
                 case DialogHostButton.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
                 case DialogHostButton.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
+                case DialogHostButton.None: return new DialogResult[0];
                 default: return new[] { DialogResult.Cancel };
             }
         }

@@ -1,0 +1,12 @@
+// Stands in for the maker's editable object base (Lanlavik.Data.OwnedEditableObjectBase): an object whose edit begins,
+// ends or is cancelled; the screens cast their views to it. Here the views implement it (stubs/IW.Windows/h015d).
+namespace Lanlavik.Data
+{
+    public partial interface OwnedEditableObjectBase
+    {
+        bool IsEditing { get; }
+        void BeginEdit();
+        void EndEdit();
+        void CancelEdit();
+    }
+}
