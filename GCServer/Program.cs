@@ -192,6 +192,18 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Produits.FamArtService),
             typeof(GestionCom.Stock.ExerciceService),
             typeof(GestionCom.Stock.ImpressionDeclarationTirageService),
+            typeof(Lanlavik.GC.Cuverie.CahierCave.CahierCaveStreamingService),
+            typeof(Lanlavik.GC.Cuverie.Traçabilite.Impression.ImpressionItineraireTechniqueService),
+            typeof(Lanlavik.GC.Cuverie.Parametres.ImportContenantsService),
+            typeof(Lanlavik.GC.Cuverie.Inventaire.ImportInventairesService),
+            typeof(Lanlavik.GC.Common.Tiers.EntrepriseFacturanteService),
+            typeof(ComptaMat.Parametre.MillesimeService),
+            typeof(Lanlavik.GC.Cuverie.Import.ImportHistoriqueStreamingService),
+            typeof(Lanlavik.GC.GestionCom.Divers.ControleIntegriteService),
+            typeof(Lanlavik.GC.GestionCom.Divers.ControleIntegriteStreamingService),
+            typeof(Lanlavik.GC.GestionCom.Reglements.MvtEspeceService),
+            typeof(Lanlavik.GC.GestionCom.Reglements.RemboursementService),
+            typeof(Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees.PurgeParadoxService),
         };
 
         public static int Main()

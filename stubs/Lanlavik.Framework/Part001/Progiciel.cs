@@ -86,12 +86,6 @@ namespace Lanlavik.Progiciel.ServiceModel
         [DataMember] public string Language { get; set; }
     }
 
-    public enum SimpleViolationLevelV2
-    {
-        INFORMATION,
-        ERROR,
-    }
-
     [DataContract]
     public partial class SimpleViolationV2
     {
@@ -105,6 +99,16 @@ namespace Lanlavik.Progiciel.ServiceModel
 namespace Lanlavik.Data
 {
     using Lanlavik.Progiciel.ServiceModel;
+
+    // In Lanlavik.Data, where ComptaInteropService (which opens no Progiciel namespace) names it too.
+    public enum SimpleViolationLevelV2
+    {
+        INFORMATION,
+        ERROR,
+
+        // named by callers; no file shows its code
+        Critical,
+    }
 
     /// <summary>The result of an external service (V2): its violations, and whether it succeeded.</summary>
     [DataContract]
@@ -416,7 +420,8 @@ namespace Lanlavik.Progiciel.Data.Treatment
     [DataContract]
     public partial class TreatmentReportInformation
     {
-        [DataMember] public Guid Id { get; set; }
+        // Callers give it the information's code (CommonCst.GCTreatmentReportInformation).
+        [DataMember] public string Id { get; set; }
         [DataMember] public string Comment { get; set; }
     }
 
@@ -424,7 +429,7 @@ namespace Lanlavik.Progiciel.Data.Treatment
     [DataContract]
     public partial class TreatmentReport
     {
-        private List<TreatmentReportInformation> _informations = new List<TreatmentReportInformation>();
+        private System.Collections.ObjectModel.Collection<TreatmentReportInformation> _informations = new System.Collections.ObjectModel.Collection<TreatmentReportInformation>();
 
         [DataMember] public Guid Id { get; set; }
         [DataMember] public int TreatmentTypeId { get; set; }
@@ -439,7 +444,7 @@ namespace Lanlavik.Progiciel.Data.Treatment
         [DataMember] public TreatmentState TreatmentState { get; set; }
 
         [DataMember]
-        public List<TreatmentReportInformation> TreatmentReportInformations
+        public System.Collections.ObjectModel.Collection<TreatmentReportInformation> TreatmentReportInformations
         {
             get { return _informations; }
             set { _informations = value; }
