@@ -22,6 +22,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         Updatable = 2048,
         Stored = 4096,
         AllowSavingWhileSessionReadOnly = 8192,
+        IsDesignOnly = 16384,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
