@@ -4,6 +4,7 @@ using Lanlavik.Windows.Data;
 
 namespace Lanlavik.GC.GestionCom.Tiers
 {
+    using Common = Lanlavik.GC.Common;
     /// <summary>
     /// Logique d'interaction pour SaisieFonctionInterlocuteurForm.xaml
     /// </summary>

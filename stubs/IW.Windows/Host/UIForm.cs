@@ -10,8 +10,11 @@ namespace Lanlavik.Windows.Host
     public enum DialogHostButton { Ok, OkCancel, YesNo, YesNoCancel, Close,
         // named by callers; no file shows its code
         OK, Continue, Cancel, Reimport }
+}
 
-    /// <summary>Builds the module of a form.</summary>
+namespace Lanlavik.Windows.Data
+{
+    /// <summary>Builds the module of a form (callers name it Lanlavik.Windows.Data.UIModuleFactory).</summary>
     public static partial class UIModuleFactory
     {
         public static T CreateModule<T>() where T : new() { return new T(); }
