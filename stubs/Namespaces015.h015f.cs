@@ -59,7 +59,6 @@ namespace Lanlavik.Data.Validation.Description { }
 namespace Lanlavik.Data.ValidationResults { }
 namespace Lanlavik.DataAccess { }
 namespace Lanlavik.DataServices.Infrastructure { }
-namespace Lanlavik.Email { }
 namespace Lanlavik.Entities.Common { }
 namespace Lanlavik.GC.BBL.Expeditions { }
 namespace Lanlavik.GC.CV { }
@@ -255,7 +254,6 @@ namespace Lanlavik.GC.GestionCom.SelectionDocumentClient.Wizard { }
 namespace Lanlavik.GC.GestionCom.Stocks.UIEntities { }
 namespace Lanlavik.GC.GestionCom.Tiers.Donneurs { }
 namespace Lanlavik.GC.GestionCom.Tiers.Enumerations { }
-namespace Lanlavik.GC.GestionCom.Tiers.Etablissement.UIEntities { }
 namespace Lanlavik.GC.GestionCom.Tiers.SaisieTiers { }
 namespace Lanlavik.GC.GestionCom.Tiers.SelectionTiers { }
 namespace Lanlavik.GC.GestionCom.Tiers.TiersListeCC { }
