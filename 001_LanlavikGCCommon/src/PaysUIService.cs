@@ -22,5 +22,21 @@ namespace Lanlavik.GC.Common
             var donneesRef = ServiceProviderHelper<ICommonDataProviderService>.Instance.ChargerDonneesReference(new List<string> { typeof(Pays).Name }, out br);
             return donneesRef == null ? null : donneesRef.Pays;
         }
+
+        /// <summary>Le pays du cache dont le code ISO (alpha-2 ou alpha-3) est codeIso ; null quand aucun.</summary>
+        public Pays DonnerPaysParCodeIso(string codeIso, out BusinessResult br)
+        {
+            var liste = DonnerListe(out br);
+            return liste == null ? null : PaysRules.DonnerPaysParCodeIso(codeIso, new List<Pays>(liste));
+        }
+
+        /// <summary>Le pays du code ISO codeIso, avec le résultat de la lecture du cache.</summary>
+        public BusinessResult<Pays> DonnerPaysParCodeIso(string codeIso)
+        {
+            BusinessResult br;
+            var resultat = new BusinessResult<Pays> { Value = DonnerPaysParCodeIso(codeIso, out br) };
+            resultat.Merge(br);
+            return resultat;
+        }
     }
 }
