@@ -25,6 +25,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
 		/// Pays codification libre
 		/// </summary>
 		[EnumValueDescription("LIBRE", "LIBRE")]
-		Libre = 2
+		Libre = 2,
+
+		// named by callers; no file shows its code (the settings screen's name of the automatic codification)
+		[EnumValueDescription("AUTO", "AUTO")]
+		Automa = Auto
 	}
 }

@@ -41,6 +41,16 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         // No file shows its code.
         [EnumValueDescription("Personnalisable", "Personnalisable")]
-        Personnalisable
+        Personnalisable,
+
+        // named by callers; no file shows its code (the settings screen's names of the zone types above)
+        [EnumValueDescription("LISTE", "LISTE")]
+        TiersListeValeurs = Liste,
+        [EnumValueDescription("ALPHA", "ALPHA")]
+        TiersAlphaNumerique = Alpha,
+        [EnumValueDescription("NUM", "NUM")]
+        TiersNumerique = Num,
+        [EnumValueDescription("DATE", "DATE")]
+        TiersDate = Date
     }
 }
