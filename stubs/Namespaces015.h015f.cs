@@ -351,3 +351,8 @@ namespace Lanlavik.Windows.Validation.Extended { }
 namespace Lanlavik.Windows.ValueConverters { }
 namespace Lanlavik.WindowsPrototype { }
 namespace Tools.ExternalMapping.IW.GC { }
+namespace Lanlavik.GC.GestionCom.UIEntities.Objets { }
+namespace IW.Windows.Prototype.CFGIP.Base { }
+namespace IW.Windows.Prototype.CFGIP.Common { }
+namespace Lanlavik.Contracts.UI.Documents.Reglements { }
+namespace Lanlavik.GC.GestionCom.Interop.Rules { }

@@ -8,7 +8,7 @@ namespace Lanlavik.GC.Common
     /// </summary>
     public static partial class StringFormatHelperGC
     {
-        public static string FormatTextMonetaire(Devise devise, bool separateurMilliers)
+        public static string FormatTextMonetaire(this Devise devise, bool separateurMilliers)
         {
             return Format(devise.NbDecimalesMontants, separateurMilliers);
         }
