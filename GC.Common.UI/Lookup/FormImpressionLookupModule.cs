@@ -9,6 +9,9 @@ namespace Lanlavik.GC.Common.Lookup
     public class FormImpressionLookupFilter
     {
         public string FormType { get; set; }
+
+        /// <summary>Shows the form's code rather than its label.</summary>
+        public bool AfficherCode { get; set; }
     }
 
     /// <summary>
@@ -46,7 +49,8 @@ namespace Lanlavik.GC.Common.Lookup
 
         protected override string ViewToText(EntityViewBase<FormImpression> view)
         {
-            return view == null || view.Entity == null ? string.Empty : view.Entity.FormImpressionId;
+            if (view == null || view.Entity == null) return string.Empty;
+            return Params.Entity.AfficherCode ? view.Entity.FormImpressionId : view.Entity.Libelle;
         }
     }
 }
