@@ -15,8 +15,9 @@ namespace Lanlavik.Data
             {
                 return null;
             }
-            FieldInfo field = value.GetType().GetField(Enum.GetName(value.GetType(), value) ?? string.Empty, BindingFlags.Public | BindingFlags.Static);
-            return field == null ? null : field.GetCustomAttributes(typeof(EnumValueDescriptionAttribute), false).Cast<EnumValueDescriptionAttribute>().FirstOrDefault();
+            // A value with several names (aliases) takes the description that one of its names carries.
+            return value.GetType().GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => Equals(f.GetValue(null), value))
+                .SelectMany(f => f.GetCustomAttributes(typeof(EnumValueDescriptionAttribute), false).Cast<EnumValueDescriptionAttribute>()).FirstOrDefault();
         }
 
         public static string GetDataValue<T>(T value)
