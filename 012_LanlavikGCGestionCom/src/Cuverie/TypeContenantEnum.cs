@@ -38,9 +38,12 @@ namespace Lanlavik.GC.Cuverie.Parametres
         // named by callers; no file shows its code
         Pile = 1 << 19,
         // named by callers (ImportInventairesService, which takes them for the vats, bottle lots and disgorged bottle lots that
-        // ImportInventairesDepartRules reads); no file shows its code
+        // ImportInventairesDepartRules reads), with the data values of those kinds; no file shows its code
+        [Lanlavik.Data.EnumValueDescription("Cuve", "CUV")]
         principal = Cuve,
+        [Lanlavik.Data.EnumValueDescription("LotBouteilles", "LotBouteilles")]
         Bouteille = LotBouteilles,
+        [Lanlavik.Data.EnumValueDescription("LotBouteillesDegorgees", "LotBouteillesDegorgees")]
         BouteilleDegorgee = LotBouteillesDegorgees,
         // named by callers (BDDAnalyseurTableContenu: no kind read yet, lots of casks); no file shows its code
         Inconnu = 0,
