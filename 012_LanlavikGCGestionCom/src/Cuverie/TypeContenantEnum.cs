@@ -39,8 +39,12 @@ namespace Lanlavik.GC.Cuverie.Parametres
         Pile = 1 << 19,
         // named by callers (ImportInventairesService, which takes them for the vats, bottle lots and disgorged bottle lots that
         // ImportInventairesDepartRules reads); no file shows its code
+        // (an alias carries its kind's data value: the enum may name a value by either name)
+        [Lanlavik.Data.EnumValueDescription("Cuve", "CUV")]
         principal = Cuve,
+        [Lanlavik.Data.EnumValueDescription("LotBouteilles", "LotBouteilles")]
         Bouteille = LotBouteilles,
+        [Lanlavik.Data.EnumValueDescription("LotBouteillesDegorgees", "LotBouteillesDegorgees")]
         BouteilleDegorgee = LotBouteillesDegorgees,
         // named by callers (BDDAnalyseurTableContenu: no kind read yet, lots of casks); no file shows its code
         Inconnu = 0,
