@@ -64,6 +64,10 @@ namespace Lanlavik.Data.SqlClient
                 connexionCourante.Dispose();
                 connexionCourante = connexionExterieure;
             }
+            else if (surConnexionDonnee)
+            {
+                connexionCourante = connexionExterieure;
+            }
             transaction.Dispose();
         }
     }
