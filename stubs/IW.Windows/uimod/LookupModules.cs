@@ -78,7 +78,7 @@ namespace Lanlavik.Windows.Lookups.Internal
     }
 
     /// <summary>A plain view over an entity, for the lookups whose item view is the base view.</summary>
-    internal sealed class PlainEntityView<TEntity> : EntityViewBase<TEntity> where TEntity : class { }
+    public sealed class PlainEntityView<TEntity> : EntityViewBase<TEntity> where TEntity : class { }
 
     /// <summary>Builds the view of an entity: the view type itself, or a plain view when it is the abstract base.</summary>
     public static partial class EntityViewFactory

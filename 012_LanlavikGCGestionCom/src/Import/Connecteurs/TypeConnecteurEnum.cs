@@ -73,6 +73,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // no file shows its code (the company-identification connector the tiers import names beside DUNS)
         [EnumMember]
         [EnumValueDescription("DIE", "DIE")]
-        DIE
+        DIE,
+
+        // named by callers; no file shows its code (the connector list's server connector)
+        [EnumMember]
+        [EnumValueDescription("Serveur", "Serveur")]
+        Serveur
     }
 }

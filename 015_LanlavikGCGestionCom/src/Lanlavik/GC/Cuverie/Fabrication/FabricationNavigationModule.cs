@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
+using Lanlavik.GC.GestionCom.Stock;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows.Data;
 
