@@ -9,9 +9,12 @@ namespace Lanlavik.Windows.Host
 {
     public enum DialogHostButton { Ok, OkCancel, YesNo, YesNoCancel, Close,
         // named by callers; no file shows its code
-        OK, Continue, Cancel, Reimport }
+        OK, Continue, Cancel, Reimport, None }
+}
 
-    /// <summary>Builds the module of a form.</summary>
+namespace Lanlavik.Windows.Data
+{
+    /// <summary>Builds the module of a form (callers name it Lanlavik.Windows.Data.UIModuleFactory).</summary>
     public static partial class UIModuleFactory
     {
         public static T CreateModule<T>() where T : new() { return new T(); }
@@ -72,6 +75,7 @@ namespace Lanlavik.Progiciel.Windows
                 case DialogHostButton.OkCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
                 case DialogHostButton.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
                 case DialogHostButton.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
+                case DialogHostButton.None: return new DialogResult[0];
                 default: return new[] { DialogResult.Cancel };
             }
         }

@@ -39,6 +39,7 @@ namespace Lanlavik.Rights
         Alter = Allow, Normal = Allow, Full = Allow, FULL = Allow,
         Ghosted = Read, Viewable = Read, READ = Read,
         HIDDEN = None,
+        Writing = Allow, NotVisible = None, DisabledAndReadonly = Read,
         // named by callers; no file shows its code
         Undetermined = 4,
         // named by callers; no file shows its code
@@ -124,7 +125,7 @@ namespace Lanlavik.Windows
         // No file shows its code.
         Send,
         // named by callers; no file shows its code
-        Response1,
+        Response1, Continue, Reimport,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
