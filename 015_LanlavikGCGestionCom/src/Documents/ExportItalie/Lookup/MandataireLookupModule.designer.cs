@@ -1,5 +1,5 @@
 namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.Lookup {
-    public class MandataireLookupModule : Lanlavik.Windows.Lookups.UICustomLookupModule<MandataireLookupModule, Lanlavik.GC.GestionCom.Tiers.ClientListe, System.Guid, Lanlavik.GC.GestionCom.Documents.ExportItalie.Lookup.MandataireLookupFilter> {
+    public class MandataireLookupModule : Lanlavik.Windows.Lookups.UICustomLookupModule<MandataireLookupModule, Lanlavik.GC.GestionCom.Tiers.ClientListe, System.Guid, Lanlavik.GC.GestionCom.Documents.ExportItalie.MandataireLookupFilter> {
         
         /// <summary>
         /// Convert a <see cref="Lanlavik.GC.GestionCom.Tiers.ClientListe"/> key to the corresponding entity.
