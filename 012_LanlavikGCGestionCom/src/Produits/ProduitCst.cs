@@ -72,6 +72,9 @@ namespace Lanlavik.GC.GestionCom.Produits
             PremiereCaracteristique,
             QuatriemeCaracteristique,
             TroisiemeCaracteristique,
+            // named by callers (the product characteristics control): the same notions as Caracteristique1 to 9
+            Carac1 = Caracteristique1, Carac2 = Caracteristique2, Carac3 = Caracteristique3, Carac4 = Caracteristique4, Carac5 = Caracteristique5,
+            Carac6 = Caracteristique6, Carac7 = Caracteristique7, Carac8 = Caracteristique8, Carac9 = Caracteristique9,
         }
 
         /// <summary>Where a bill of materials is taken out.</summary>
