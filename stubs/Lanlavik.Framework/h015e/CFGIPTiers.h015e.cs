@@ -1,6 +1,5 @@
-// Stand-in for the maker's framework (Lanlavik.CFGIP.General.Tiers entities): a bank account's holder and a contact's
-// function, which the GC's tier screens show through the CFGIP views.
-// holder, a contact's function, and the rights settings' roles, which the GC's tier screens show through the CFGIP views.
+// Stand-in for the maker's framework (Lanlavik.CFGIP.General.Tiers entities): a bank account's holder, a contact's
+// function, and the rights settings' roles, which the GC's tier screens show through the CFGIP views.
 using System.Runtime.Serialization;
 
 namespace Lanlavik.CFGIP.General.Tiers
