@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.ComponentModel;
 using Lanlavik.Reporting.Data;
+using Lanlavik.Reporting.Data.Behaviors.Request;
 using Lanlavik.Reporting.Rendering.NativeInterop;
 
 namespace Lanlavik.GC.Common
@@ -82,7 +83,7 @@ namespace Lanlavik.GC.Common
         /// Reprend dans les critères les tris posés sur l'itération dans l'édition, puis trie les données :
         /// avec les critères s'il y en a, sinon par le tri par défaut quand il est donné.
         /// </summary>
-        public static void AppliquerTriIteration(IGeneratingInterface generatingInterface, Iteration iteration,
+        public static void AppliquerTriIteration(IGeneratingInterface generatingInterface, ReportIteration iteration,
             List<CritereTriIterationRG> criteres, Action trier, Action triParDefaut)
         {
             foreach (IterationSort tri in generatingInterface.GetIterationSorts(iteration))

@@ -1,8 +1,11 @@
-// Stands in for the maker's report engine (Lanlavik.Reporting.*): the requests a report renderer sends to the GC's data
-// generators (the next row of an iteration, the value of a field) and the field and value descriptions they carry.
-// No renderer is rebuilt: whoever renders fills these requests and reads the answers back.
+// Stands in for the maker's report engine (Lanlavik.Reporting.*): the report's description (iterations, fields, sorts),
+// the requests a renderer sends to the GC's data generators (report layout, iteration data, field values) and the
+// renderer object those requests are attached to. No renderer is rebuilt: whoever renders raises these requests.
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Data;
+using System.IO;
 
 namespace Lanlavik.Reporting.NativeInterop
 {
@@ -37,6 +40,7 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
     public struct DataValue
     {
         public string AlphanumericData { get; set; }
+        public double NumericData { get; set; }
         public DateTime DateTimeData { get; set; }
     }
 
@@ -47,7 +51,7 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
         public bool Descending { get; set; }
     }
 
-    public class Iteration
+    public class ReportIteration
     {
         public string Name { get; set; }
     }
@@ -55,15 +59,17 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
     /// <summary>The renderer's side of a generation, asked for what the report defines.</summary>
     public interface IGeneratingInterface
     {
-        IEnumerable<IterationSort> GetIterationSorts(Iteration iteration);
+        IEnumerable<IterationSort> GetIterationSorts(ReportIteration iteration);
     }
 
     public class NeedIterationCommandArgs
     {
         public IGeneratingInterface GeneratingInterface { get; set; }
-        public Iteration Iteration { get; set; }
+        public ReportIteration Iteration { get; set; }
         /// <summary>1 for the first row asked of the iteration.</summary>
         public int OccurrenceNumber { get; set; }
+        /// <summary>Set by the generator: false once the iteration has no row for this occurrence.</summary>
+        public bool IsOccurrenceExist { get; set; }
     }
 
     public class NeedFieldDataCommandArgs
@@ -80,12 +86,58 @@ namespace Lanlavik.Reporting.Data
         AlphaNumerique,
         Date,
     }
+}
 
+namespace Lanlavik.Reporting.Data.ReportDescription
+{
+    using Lanlavik.Reporting.Data;
+
+    public enum SortDirection
+    {
+        Ascending,
+        Descending,
+    }
+
+    public class SortDescription
+    {
+        public string FieldName { get; set; }
+        public SortDirection SortDirection { get; set; }
+    }
+
+    public class SortDescriptionCollection : Collection<SortDescription>
+    {
+    }
+
+    /// <summary>A field of the report; the data source column it reads is set by the generator.</summary>
     public class Field
     {
+        public string Name { get; set; }
         public string DataColumnName { get; set; }
         public FieldType FieldType { get; set; }
     }
+
+    public class Fields : Collection<Field>
+    {
+    }
+
+    /// <summary>A repeated block of the report, with its fields, sorts and the rows it is given.</summary>
+    public class Iteration
+    {
+        private readonly Fields _fields = new Fields();
+        private readonly SortDescriptionCollection _sortDescriptions = new SortDescriptionCollection();
+
+        public string Name { get; set; }
+        public Iteration ParentIteration { get; set; }
+        public Fields Fields { get { return _fields; } }
+        public SortDescriptionCollection SortDescriptions { get { return _sortDescriptions; } }
+        /// <summary>The rows of the iteration, as read by the renderer.</summary>
+        public IDataReader DataSource { get; set; }
+    }
+}
+
+namespace Lanlavik.Reporting.Data.Behaviors.Request
+{
+    using Lanlavik.Reporting.Data.ReportDescription;
 
     /// <summary>A field of the report and the value the data source gives it.</summary>
     public class FieldData
@@ -97,5 +149,64 @@ namespace Lanlavik.Reporting.Data
 
         public Field Field { get; private set; }
         public object Value { get; set; }
+    }
+
+    public class NeedReportEventArgs : EventArgs
+    {
+        public Stream ReportStream { get; set; }
+        public string ReportName { get; set; }
+    }
+
+    public class NeedIterationDataEventArgs : EventArgs
+    {
+        public NeedIterationDataEventArgs(Iteration iteration)
+        {
+            Iteration = iteration;
+        }
+
+        public Iteration Iteration { get; private set; }
+
+        /// <summary>The rows given by the generator; they become the iteration's data source.</summary>
+        public IDataReader DataSource
+        {
+            get { return Iteration.DataSource; }
+            set { Iteration.DataSource = value; }
+        }
+    }
+
+    public class NeedUniqueFieldsDataEventArgs : EventArgs
+    {
+        public NeedUniqueFieldsDataEventArgs(IEnumerable<FieldData> fieldsData)
+        {
+            FieldsData = new List<FieldData>(fieldsData);
+        }
+
+        public IList<FieldData> FieldsData { get; private set; }
+    }
+
+    /// <summary>The requests a renderer raises for the report layout, the unique fields and each iteration's rows.</summary>
+    public class DataSourceRequestBehavior
+    {
+        public event EventHandler<NeedReportEventArgs> NeedReport;
+        public event EventHandler<NeedUniqueFieldsDataEventArgs> NeedUniqueFieldsData;
+        public event EventHandler<NeedIterationDataEventArgs> NeedIterationData;
+    }
+}
+
+namespace Lanlavik.Reporting.Rendering
+{
+    using Lanlavik.Reporting.Data.Behaviors.Request;
+
+    /// <summary>A document to render, with the behaviors that supply its data; disposing it lets its behaviors go.</summary>
+    public class DocumentRender : IDisposable
+    {
+        private readonly List<DataSourceRequestBehavior> _requestBehaviors = new List<DataSourceRequestBehavior>();
+
+        public IList<DataSourceRequestBehavior> RequestBehaviors { get { return _requestBehaviors; } }
+
+        public void Dispose()
+        {
+            _requestBehaviors.Clear();
+        }
     }
 }
