@@ -14,6 +14,9 @@ namespace Lanlavik.GC.Common.Utilitaires.PurgeDonnees
         /// Only one purge target exists; its code equals its name.
         /// </summary>
         [EnumValueDescriptionAttribute("PurgeParadox", "PurgeParadox")]
-        PurgeParadox
+        PurgeParadox,
+
+        // named by callers (PurgeParadoxInteropService); no file shows its code
+        PurgeHistorique
     }
 }
