@@ -11,8 +11,8 @@ namespace Lanlavik.Progiciel.Data.Treatment
         // named by callers; no file shows its code
         Running,
         Treating,
-        // named by callers (PurgeParadoxInteropService): the French names of InProgress and Error
-        TraitementEnCours = InProgress,
-        Erreur = Error,
+        // named by callers (PurgeParadoxInteropService); no file shows its code
+        TraitementEnCours,
+        Erreur,
     }
 }
