@@ -32,6 +32,8 @@ namespace Lanlavik.ComponentModel
         Module,
         // named by callers (015's list caches); shared like the scopes above
         ApplicativeContainer,
+        // named by callers (015's inventory print caches); shared like the scopes above
+        LocalContainer,
     }
 
     public interface IObjectDescription<out T> : IObjectDescription where T : class

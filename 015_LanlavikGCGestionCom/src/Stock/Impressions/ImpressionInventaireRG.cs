@@ -3,6 +3,7 @@ using System.Linq;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
+using Lanlavik.GC.GestionCom.Interop;
 using Lanlavik.Reporting.Rendering.NativeInterop;
 
 namespace Lanlavik.GC.GestionCom.Stock.Impressions
