@@ -5068,6 +5068,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("RecoltantCoAppelant", "RecoltantCoAppelant")] RecoltantCoAppelant,
             // named by callers; no file shows its code
             NonDeclarant,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("NoEAcise", "NoEAcise")] NoEAcise,
+            [EnumMember] [EnumValueDescription("NoPAcise", "NoPAcise")] NoPAcise,
         };
         #endregion
 

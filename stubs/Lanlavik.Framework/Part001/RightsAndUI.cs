@@ -125,7 +125,7 @@ namespace Lanlavik.Windows
         // No file shows its code.
         Send,
         // named by callers; no file shows its code
-        Response1, Continue, Reimport,
+        Response1, Continue, Reimport, Button1, Button2, Button3,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>

@@ -63,7 +63,7 @@ namespace Lanlavik.ServiceModel
                 object channel;
                 if (!_channels.TryGetValue(typeof(T), out channel) || ((ICommunicationObject)channel).State == CommunicationState.Faulted)
                 {
-                    channel = CreateChannel<T>(_endpointConfigurationName);
+                    channel = DeploymentGroupChannel<T>() ?? CreateChannel<T>(_endpointConfigurationName);
                     _channels[typeof(T)] = channel;
                 }
                 return (T)channel;
