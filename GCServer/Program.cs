@@ -207,6 +207,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees.PurgeParadoxService),
             typeof(Lanlavik.GC.GestionCom.Divers.ArchiveExerciceService),
             typeof(Lanlavik.GC.GestionCom.GRC.GRCStreamingService),
+            typeof(Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees.PurgeMvtStockServiceOneWay),
         };
 
         public static int Main()

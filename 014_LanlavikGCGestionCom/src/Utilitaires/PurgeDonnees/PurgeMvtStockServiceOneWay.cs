@@ -6,6 +6,7 @@ using Lanlavik.Progiciel.Data.Treatment;
 
 namespace Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees
 {
+    using Trace = Lanlavik.Diagnostics.Trace; // the stand-in namespace Lanlavik.Trace (opened by ImpressionStockDAL) hides it
     public class PurgeMvtStockServiceOneWay : ServiceModel.ServiceBase, IPurgeMvtStockServiceOneWay
     {
         /// <summary>
