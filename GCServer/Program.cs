@@ -208,6 +208,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Divers.ArchiveExerciceService),
             typeof(Lanlavik.GC.GestionCom.GRC.GRCStreamingService),
             typeof(Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees.PurgeMvtStockServiceOneWay),
+            typeof(Lanlavik.GC.GestionCom.GRC.CampagneCommunicationService),
         };
 
         public static int Main()

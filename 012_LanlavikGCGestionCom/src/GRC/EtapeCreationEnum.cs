@@ -36,6 +36,11 @@ namespace Lanlavik.GC.GestionCom.GRC
         ChoixDestinataires = SelectionListeTiers,
         // named by callers (CampagneCommunicationRules); no file shows its code: the name stands as the code
         [EnumValueDescription("ExecutionEnvoi", "ExecutionEnvoi")]
-        ExecutionEnvoi = 4
+        ExecutionEnvoi = 4,
+        // named by callers (CampagneCommunicationService, part 014); no file shows its code: the name stands as the code
+        [EnumValueDescription("Creation", "Creation")]
+        Creation = 5,
+        [EnumValueDescription("Validation", "Validation")]
+        Validation = 6
     }
 }
