@@ -11,5 +11,8 @@ namespace Lanlavik.Progiciel.Data.Treatment
         // named by callers; no file shows its code
         Running,
         Treating,
+        // named by callers (PurgeParadoxInteropService); no file shows its code
+        TraitementEnCours,
+        Erreur,
     }
 }
