@@ -8,8 +8,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
 {
     public partial class CompteBancaireUI
     {
-        public System.Nullable<bool> Actif { get; set; }
-        public System.Nullable<bool> Defaut { get; set; }
+        public bool Actif { get; set; }
+        public bool Defaut { get; set; }
         public System.Guid Id { get; set; }
         public CompteBancaire CompteBancaireCFGIP { get; set; }
     }

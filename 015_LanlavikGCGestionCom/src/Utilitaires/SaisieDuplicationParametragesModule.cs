@@ -17,7 +17,7 @@ using Lanlavik.Progiciel.Startup;
 using Lanlavik.Progiciel.Windows.Startup;
 using Lanlavik.Progiciel.Windows.Startup.UI.Authentication;
 using Lanlavik.ServiceModel;
-using Lanlavik.Wait;
+using static Lanlavik.Wait;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;

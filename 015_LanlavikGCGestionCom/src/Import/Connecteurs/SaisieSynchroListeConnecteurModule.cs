@@ -19,7 +19,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Input;
     using Lanlavik.WPF.Adapters;
-    using Lanlavik.Wait;
+    using static Lanlavik.Wait;
     using System.Windows;
     using Lanlavik.ComponentModel;
     using Lanlavik.Progiciel.ServiceModel;

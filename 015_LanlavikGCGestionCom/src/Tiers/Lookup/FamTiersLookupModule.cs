@@ -13,7 +13,7 @@ using Lanlavik.Windows.Input;
 using System.Windows;
 using Lanlavik.GC.Common;
 using static Lanlavik.Windows.Controls.Lookup;
-using Lanlavik.Wait;
+using static Lanlavik.Wait;
 using System.Windows.Input;
 using Lanlavik.GC.Lookup;
 using Lanlavik.GC.Common.Client;

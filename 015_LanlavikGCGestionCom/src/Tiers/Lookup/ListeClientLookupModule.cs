@@ -17,7 +17,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Lookup;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.GC.GestionCom.TPV;
-using Lanlavik.Wait;
+using static Lanlavik.Wait;
 using Lanlavik.Rights;
 using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Streaming;

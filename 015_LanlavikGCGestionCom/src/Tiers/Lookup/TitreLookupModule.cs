@@ -10,7 +10,7 @@ using Lanlavik.Windows.Lookups;
 using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.CFGIP.General.Parametres.Tiers;
 using System.Windows;
-using Lanlavik.Wait;
+using static Lanlavik.Wait;
 
 namespace Lanlavik.GC.GestionCom.Tiers.Lookup
 {

@@ -4,7 +4,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentants
 	using Lanlavik.CFGIP.General.Parametres.Fonction;
 	using Lanlavik.CFGIP.General.Parametres.Regie;
 	using Lanlavik.CFGIP.General.Parametres.Tiers;
-	using Lanlavik.CFGIP.General.UI.Tiers;
+	using Lanlavik.CFGIP.General.Tiers;
 	using Lanlavik.CFGIP.General.UIEntities;
 	using Lanlavik.Data;
 	using Lanlavik.GC.Common;

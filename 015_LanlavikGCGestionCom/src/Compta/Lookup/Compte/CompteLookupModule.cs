@@ -125,7 +125,7 @@ namespace Lanlavik.GC.GestionCom.Compta.Lookup.Compte
 		/// </summary>
 		/// <param name="sender">L'objet qui raise l'événement.</param>
 		/// <param name="e">Les paramètres de l'événement.</param>
-		private void SocieteProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Compta.Lookup.Compte.CompteParams, CompteParamsView, Guid?> e)
+		private void SocieteProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Compta.CompteParams, CompteParamsView, Guid?> e)
 		{
 			// A null or empty company gives the title without a company, and so does a failed or
 			// empty company lookup.
@@ -415,36 +415,36 @@ namespace Lanlavik.GC.GestionCom.Compta.Lookup.Compte
 		/// <summary>
 		/// Définit la propriété FiltreSocieteRightType.
 		/// </summary>
-		public static readonly ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.Lookup.Compte.CompteParams>, CompteLookupModule, RightType> FiltreSocieteRightTypeProperty =
-			new ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.Lookup.Compte.CompteParams>, CompteLookupModule, RightType>(
+		public static readonly ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.CompteParams>, CompteLookupModule, RightType> FiltreSocieteRightTypeProperty =
+			new ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.CompteParams>, CompteLookupModule, RightType>(
 				@"FiltreSocieteRightType");
 
 		/// <summary>
 		/// Définit la propriété TitreLookup.
 		/// </summary>
-		public static readonly ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.Lookup.Compte.CompteParams>, CompteLookupModule, string> TitreLookupProperty =
-			new ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.Lookup.Compte.CompteParams>, CompteLookupModule, string>(
+		public static readonly ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.CompteParams>, CompteLookupModule, string> TitreLookupProperty =
+			new ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.CompteParams>, CompteLookupModule, string>(
 				@"TitreLookup");
 
 		/// <summary>
 		/// Définit la propriété FiltreEtendu.
 		/// </summary>
-		public static readonly ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.Lookup.Compte.CompteParams>, CompteLookupModule, bool> FiltreEtenduProperty =
-			new ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.Lookup.Compte.CompteParams>, CompteLookupModule, bool>(
+		public static readonly ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.CompteParams>, CompteLookupModule, bool> FiltreEtenduProperty =
+			new ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.CompteParams>, CompteLookupModule, bool>(
 				@"FiltreEtendu");
 
 		/// <summary>
 		/// Définit la propriété FiltreTousLesComptesVisiblesRightType.
 		/// </summary>
-		public static readonly ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.Lookup.Compte.CompteParams>, CompteLookupModule, RightType> FiltreTousLesComptesVisiblesRightTypeProperty =
-			new ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.Lookup.Compte.CompteParams>, CompteLookupModule, RightType>(
+		public static readonly ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.CompteParams>, CompteLookupModule, RightType> FiltreTousLesComptesVisiblesRightTypeProperty =
+			new ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.CompteParams>, CompteLookupModule, RightType>(
 				@"FiltreTousLesComptesVisiblesRightType");
 
 		/// <summary>
 		/// Définit la commande RafraichirCachesCommand.
 		/// </summary>
-		public static readonly UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.Lookup.Compte.CompteParams>.ViewCommandProperty<CompteLookupModule> RafraichirCachesCommandProperty =
-			new UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.Lookup.Compte.CompteParams>.ViewCommandProperty<CompteLookupModule>(@"RafraichirCachesCommand", RafraichirCachesCommandProperty_Execute);
+		public static readonly UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.CompteParams>.ViewCommandProperty<CompteLookupModule> RafraichirCachesCommandProperty =
+			new UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Compte, Lanlavik.GC.GestionCom.Compta.CompteParams>.ViewCommandProperty<CompteLookupModule>(@"RafraichirCachesCommand", RafraichirCachesCommandProperty_Execute);
 		#endregion
 	}
 }

@@ -1,7 +1,7 @@
-// GC lookup parameters (no file of the first commit holds the class): the values its view CompteParamsView describes.
+// GC lookup parameters (no file of the first commit holds the class): the values 015's CompteParamsView describes; callers name it Lanlavik.GC.GestionCom.Compta.CompteParams (ComptaUIRules, FamilleTiersView, the till views).
 using System;
 
-namespace Lanlavik.GC.GestionCom.Compta.Lookup.Compte
+namespace Lanlavik.GC.GestionCom.Compta
 {
     /// <summary>Paramètres du lookup, renseignés par le module qui l'ouvre.</summary>
     public partial class CompteParams
