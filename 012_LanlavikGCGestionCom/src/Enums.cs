@@ -216,6 +216,7 @@ namespace Lanlavik.GC.GestionCom.Compta
         ParRegroupement = 16,
         TVA = 32,
         TVAReference = 64,
+        NonTypee = 128,
     }
 
     /// <summary>

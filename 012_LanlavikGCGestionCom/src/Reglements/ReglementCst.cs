@@ -35,6 +35,9 @@ namespace Lanlavik.GC.GestionCom.Reglements
         /// <summary>Kind of image resource of a coin or note.</summary>
         public enum TypeRessource
         {
+            // named by callers; no file shows its code
+            Standard = 0,
+            Personnalise = 1
         }
     }
 }

@@ -160,7 +160,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
             /// Devis
             /// </summary>
             [EnumValueDescription("Devis", "DV"), EnumMember]
-            Devis = 4
+            Devis = 4,
+            // named by callers; no file shows its code
+            [EnumMember]
+            DemandeAchat = 5,
+            [EnumMember]
+            Commande = 6
         }
 
 

@@ -16,7 +16,7 @@ namespace Lanlavik.GC.GestionCom.Tiers {
         /// Default internal constructor.
         /// </summary>
         public BanquesUIView() : base() {
-            this.BanquesUIViewInstance.Validating += this.BanquesUIViewInstance_Validating;
+            BanquesUIViewInstance.Validating += this.BanquesUIViewInstance_Validating;
 
             CompteBancaireUIView.DefautProperty.Changed += DefautProperty_Changed;
         }
