@@ -4,6 +4,6 @@ namespace Lanlavik.CFGIP.General.Tiers
 {
     public partial class CompteBancaire
     {
-        public System.DateTime? DateDesactivation { get; set; }
+        [System.Runtime.Serialization.DataMember] public System.DateTime? DateDesactivation { get; set; }
     }
 }
