@@ -40,7 +40,6 @@ namespace Lanlavik.GC.Cuverie.Parametres
         // named by callers (ImportInventairesService, which takes them for the vats, bottle lots and disgorged bottle lots that
         // ImportInventairesDepartRules reads), with the data values of those kinds; no file shows its code
         [Lanlavik.Data.EnumValueDescription("Cuve", "CUV")]
-        // (an alias carries its kind's data value: the enum may name a value by either name)
         principal = Cuve,
         [Lanlavik.Data.EnumValueDescription("LotBouteilles", "LotBouteilles")]
         Bouteille = LotBouteilles,
