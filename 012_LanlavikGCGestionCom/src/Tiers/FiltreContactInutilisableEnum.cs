@@ -18,6 +18,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// <summary>
         /// On afficher tous les contacts
         /// </summary>
-        Tous = 2
+        Tous = 2,
+        // named by callers; no file shows its code: the usable contacts under other names
+        ChargerContactUtilisable = Utilisable,
+        ChargerContactsUtilisables = Utilisable
     }
 }

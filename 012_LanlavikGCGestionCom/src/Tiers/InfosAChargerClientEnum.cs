@@ -82,5 +82,28 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers; no file shows its code
         Complet,
         ADDITIONALINFO = 1 << 13,
+        // named by callers; no file shows its code: the blocks above under the names callers give them
+        AucuneInfo = None,
+        Aucun = None,
+        Description = None,
+        Adresse = None,
+        InfosClient = None,
+        Facturation = InformationsFacturation,
+        InfosFacturation = InformationsFacturation,
+        InfosAccises = InformationsAccises,
+        GestionAccisesEtCarburantDetaxe = InformationsAccises,
+        InformationGrc = InformationsGRC,
+        InfosEDI = InformationsEDI,
+        ZonesLibres = ValeursZonesLibres,
+        ZonesLibresTiers = ValeursZonesLibres,
+        ValeursDesZonesLibres = ValeursZonesLibres,
+        CoordonneesBancaires = ComptesBancaires,
+        Documents = FormesDocuments,
+        PourTPV = Tpv,
+        AdressesLivraison = Livraison,
+        InformationsTransport = Livraison,
+        // named by callers; no file shows its code: the next free bits
+        Contacts = 1 << 14,
+        ForcerAChargerLeClientDepot = 1 << 15,
     }
 }

@@ -140,5 +140,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers: no information beyond the list's own (None under their names)
         Aucun = None,
         Aucune = None,
+        // named by callers (the client and supplier streaming services): the flags above under other names
+        CoordonneesLivraison = CoordonneesLivraisonParDefaut,
+        InfosGrc = InfosGRC,
+        InformationsEdi = InfosEDI,
+        InfosBancaires = CoordonneesBancaires,
+        InformationBancaires = CoordonneesBancaires,
+        InformationBlocNotes = BlocNotes,
     }
 }

@@ -80,6 +80,25 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         // named by callers; no file shows its code
         Principal = 1 << 13,
-        AchatGeneral = 1 << 14
+        AchatGeneral = 1 << 14,
+        // named by callers; no file shows its code: the blocks above under the names callers give them
+        AucuneInfo = None,
+        Aucun = None,
+        Description = None,
+        InfosFournisseur = None,
+        InfosFacturation = InformationsFacturation,
+        InfosAccises = InformationsAccises,
+        AccisesParametres = InformationsAccises,
+        InformationGrc = InformationsGRC,
+        ZonesLibres = ValeursZonesLibres,
+        ZonesLibresTiers = ValeursZonesLibres,
+        CoordonneesBancaires = ComptesBancaires,
+        AdresseLivraison = Livraison,
+        AdressesLivraison = Livraison,
+        FournisseurComplet = InformationsFacturation | InformationsComptables | RegroupementsTransfertsDocuments | InformationsGRC |
+               InformationsAccises | InformationsEDI | ValeursZonesLibres | ComptesBancaires | FormesDocuments | BlocNotes | Tpv | Livraison,
+        // named by callers; no file shows its code: the next free bits
+        GestionRolesTiers = 1 << 15,
+        CoordonneesInformationsContactPrincipal = 1 << 16,
     }
 }

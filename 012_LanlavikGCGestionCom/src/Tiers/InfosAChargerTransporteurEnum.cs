@@ -26,5 +26,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // No file shows its value: the carrier's main identities (its company).
         IdentitésPrincipales = 2,
 
+        // named by callers (the import of third parties); no file shows its code: the carrier itself
+        Tiers = Transporteur,
+        // named by callers; no file shows its code: the next free bit
+        CoordonneesBancaires = 4,
     }
 }

@@ -438,5 +438,75 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers; no file shows its code
         [EnumValueDescription("RemiseALaLigne", "REMISEALALIGNE")]
         RemiseALaLigne = 71,
+        // named by callers (MiseAJourGroupeeTiersService): the properties above under the names it gives them
+        TVA = SituationTVA,
+        TypeDeFacturation = Facturation,
+        RemisePied = RistournePied,
+        DepotFacturant = Depot,
+        Taux = TauxRepresentant,
+        Sponsor = ACommeParrain,
+        CommiteEntreprise = CE,
+        DebitantBoisson = DebitantBoissons,
+        StatusMvtProduitsAccises = StatutPrMouvementsProduitsSoumisAccises,
+        NbExemplairesEtiquetteColis = NbExemplaireEtiquetteColis,
+        NbExemplairesEtiquettePalette = NbExemplaireEtiquettePalette,
+        TypeRegroupementBL = RegroupementFactureBonLivraison,
+        TypeRegroupementCM = RegroupementFactureBonCommande,
+        TypeRegroupementRS = RegroupementFactureBonDeReservation,
+        DateCreation = DtCreationClient,
+        AccepteContact = AccepteContactsCommerciaux,
+        ContactPreferentiel = MoyenContactPreferentiel,
+        FoiresSalons = FoiresOuSalonsAssocies,
+        ComptesCentralisateurs = CompteCentralisateur,
+        ComptesCentralisateurPrimeurs = CompteCentralisateurPrimeur,
+        AutoLiquidation = AutoliquidationTVA,
+        FormePapier = FormePapierFacture,
+        NbExemplaire = NbExemplaireFacture,
+        FormeMail = FormeEmailFacture,
+        FormeModeleMailId = FormeModeleEmailFacture,
+        FormePapierBL = FormePapierBonLivraison,
+        NbExemplaireBL = NbExemplaireBonLivraison,
+        FormeMailBL = FormeEmailBonLivraison,
+        FormeModeleMailBLId = FormeModeleEmailBonLivraison,
+        Langue = LangueEdition,
+        TextesLibres = ZoneLibre,
+        Titre = TitreFacturation,
+        Pays = PaysAdresseFacturation,
+        SiteWeb = SiteInternet,
+        Categorie = Famille,
+        PaysLivraison = PaysAdrLivr,
+        Portefeuille = Transporteur,
+        SectionPort = ModeFacturationPort,
+        Pack = EmballageParDefaut,
+        NumSiret = NrSiren,
+        Visibilite = NePasMontrerDansLesListes,
+        Inutilisable = RendreInutilisable,
+        TaxesDR = Taxes,
+        EDIRecoitDocuments = DocumentCompatibleEDI,
+        // named by callers; no file shows its code (the forms of the DR, FAC and "et ligne en création" documents)
+        [EnumValueDescription("FormePapierDR", "FORMEPAPIERDR")]
+        FormePapierDR = 72,
+        [EnumValueDescription("NbExemplDR", "NBEXEMPLAIREDR")]
+        NbExemplaireDR = 73,
+        [EnumValueDescription("FormeEmailDR", "FORMEEMAILDR")]
+        FormeMailDR = 74,
+        [EnumValueDescription("FormeModeleEmailDR", "FORMEMODELEEMAILDR")]
+        FormeModeleMailDRId = 75,
+        [EnumValueDescription("FormePapierFAC", "FORMEPAPIERFAC")]
+        FormePapierFAC = 76,
+        [EnumValueDescription("NbExemplFAC", "NBEXEMPLAIREFAC")]
+        NbExemplaireFAC = 77,
+        [EnumValueDescription("FormeEmailFAC", "FORMEEMAILFAC")]
+        FormeMailFAC = 78,
+        [EnumValueDescription("FormeModeleEmailFAC", "FORMEMODELEEMAILFAC")]
+        FormeModeleMailFACId = 79,
+        [EnumValueDescription("FormePapierEtLigneEnCreation", "FORMEPAPIERETLIGNECREATION")]
+        FormePapierEtLigneEnCreation = 80,
+        [EnumValueDescription("NbExemplEtLigneEnCreation", "NBEXEMPLAIREETLIGNECREATION")]
+        NbExemplaireEtLigneEnCreation = 81,
+        [EnumValueDescription("FormeEmailEtLigneEnCreation", "FORMEEMAILETLIGNECREATION")]
+        FormeMailEtLigneEnCreation = 82,
+        [EnumValueDescription("FormeModeleEmailEtLigneEnCreation", "FORMEMODELEEMAILETLIGNECREATION")]
+        FormeModeleMailEtLigneEnCreationId = 83,
     }
 }

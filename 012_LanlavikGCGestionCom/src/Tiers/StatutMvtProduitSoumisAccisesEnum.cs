@@ -33,6 +33,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// OPERATEUR NON ENREGISTRE
         /// </summary>
         [EnumValueDescription("NONEN", "NONEN")]
-        OperateurNonEnregistre = 3
+        OperateurNonEnregistre = 3,
+
+        // named by callers; no file shows its code
+        [EnumValueDescription("NONENV", "NONENV")]
+        NonEnvoye = 4
     }
 }

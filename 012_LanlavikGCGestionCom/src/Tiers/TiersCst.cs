@@ -165,7 +165,13 @@ namespace Lanlavik.GC.GestionCom.Tiers
             [EnumMember]
             DemandeAchat = 5,
             [EnumMember]
-            Commande = 6
+            Commande = 6,
+            [EnumMember]
+            DonneurOrdre = 7,
+            [EnumMember]
+            FactureClient = 8,
+            [EnumMember]
+            EtLigneCreation = 9
         }
 
 

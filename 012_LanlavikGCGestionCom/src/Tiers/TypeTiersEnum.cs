@@ -109,5 +109,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 		Client = Cli,
         // the supplier type, under the name some screens use
 		Fournisseur = Four,
+        // named by callers (the import of third parties): no tiers, under another name
+		Aucun = None,
     }
 }

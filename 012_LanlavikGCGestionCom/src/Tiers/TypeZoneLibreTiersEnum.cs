@@ -51,6 +51,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         [EnumValueDescription("NUM", "NUM")]
         TiersNumerique = Num,
         [EnumValueDescription("DATE", "DATE")]
-        TiersDate = Date
+        TiersDate = Date,
+        // named by callers (the migration of the clients' work filters): the list type under another name
+        [EnumValueDescription("LISTE", "LISTE")]
+        ValeurListe = Liste
     }
 }

@@ -24,6 +24,10 @@ namespace Lanlavik.GC.GestionCom.Import
     using Lanlavik.GC.GestionCom.Tiers.Streaming;
     using Lanlavik.GC.GestionCom.Vente;
     using Lanlavik.Helpers;
+    using ClientService = Lanlavik.GC.GestionCom.Tiers.ClientService;
+    using ContactService = Lanlavik.GC.GestionCom.Tiers.ContactService;
+    using FournisseurService = Lanlavik.GC.GestionCom.Tiers.FournisseurService;
+    using TiersService = Lanlavik.GC.GestionCom.Tiers.TiersService;
 
     /// <summary>
     ///     Service pour importer des tiers
@@ -115,7 +119,7 @@ namespace Lanlavik.GC.GestionCom.Import
                     BusinessResult br = null;
                     // Phone types are checked by id here. SauverTypeTel later checks them again by
                     // code.
-                    var resulatTypeTel = typeTelService.ChargerCodeLibelleParId(typeTel.Id, ref br);
+                    var resulatTypeTel = typeTelService.ChargerCodeLibelleParId(typeTel.Id, out br);
                     result.Merge(br);
                     if (result.IsSuccess && resulatTypeTel == null)
                     {
@@ -625,7 +629,7 @@ namespace Lanlavik.GC.GestionCom.Import
                     if (fournisseur.StatutReceptionTiersConnecteur == StatutReceptionTiersEnum.EnCoursDeTraitement)
                     {
                         BusinessResult resultChargement;
-                        Tiers fournisseurTiers = new TiersService().ChargerTiersParId(fournisseur.Id, out resultChargement);
+                        Lanlavik.CFGIP.General.Tiers.Tiers fournisseurTiers = new TiersService().ChargerTiersParId(fournisseur.Id, out resultChargement);
                         fournisseurRetour.Merge(resultChargement);
                         if (resultChargement.IsSuccess && fournisseurTiers != null)
                         {

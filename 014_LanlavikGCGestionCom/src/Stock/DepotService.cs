@@ -19,6 +19,8 @@ using System.Transactions;
 using Lanlavik.ServiceModel;
 using Telephone = Lanlavik.GC.Common.Telephone;
 using CoordonneesService = Lanlavik.GC.Common.CoordonneesService;
+using ClientService = Lanlavik.GC.GestionCom.Tiers.ClientService;
+using FournisseurService = Lanlavik.GC.GestionCom.Tiers.FournisseurService;
 
 #endregion
 

@@ -212,9 +212,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     return brRetour;
                 }
 
-                // Validation rules are skipped when saving a client. Suppliers are saved without
-                // this option.
-                BusinessResult brSauvegarder = clientService.SauverClient(brMiseAJour.Value, skipValidationRules: true);
+                // The client is saved as a client outside the central site, as suppliers are.
+                BusinessResult brSauvegarder = clientService.SauverClient(brMiseAJour.Value, estSiteCentral: false);
                 brRetour.Merge(brSauvegarder);
 
                 if (!brRetour.IsSuccess)

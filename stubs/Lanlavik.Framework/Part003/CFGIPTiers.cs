@@ -52,6 +52,7 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         RaisonSociale = Societe,
         TypeEntrepriseMorale = Societe,
         Nom = EntrepriseIndividuelle,
+        Individuelle = EntrepriseIndividuelle,
         Denomination = Societe,
         // Other names the callers give the same kinds.
         Physique = PersonnePhysique,

@@ -15,6 +15,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         Maj,
         // named by callers (ReceptionDonneesTiersConnecteurRules): the update status under another name, and no status
         MAJ = Maj,
-        Aucun = 2
+        Aucun = 2,
+        // named by callers (the import of third parties); no file shows its code
+        EnCoursDeTraitement = 3
     }
 }
