@@ -629,7 +629,7 @@ namespace Lanlavik.GC.GestionCom.Import
                     if (fournisseur.StatutReceptionTiersConnecteur == StatutReceptionTiersEnum.EnCoursDeTraitement)
                     {
                         BusinessResult resultChargement;
-                        Lanlavik.CFGIP.General.Tiers.Tiers fournisseurTiers = new TiersService().ChargerTiersParId(fournisseur.Id, out resultChargement);
+                        Lanlavik.GC.GestionCom.Tiers.Tiers fournisseurTiers = new TiersService().ChargerTiersParId(fournisseur.Id, out resultChargement);
                         fournisseurRetour.Merge(resultChargement);
                         if (resultChargement.IsSuccess && fournisseurTiers != null)
                         {
