@@ -209,6 +209,13 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.GRC.GRCStreamingService),
             typeof(Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees.PurgeMvtStockServiceOneWay),
             typeof(Lanlavik.GC.GestionCom.GRC.CampagneCommunicationService),
+            typeof(Lanlavik.GC.GestionCom.Tiers.MiseAJourGroupeeTiersService),
+            typeof(Lanlavik.GC.GestionCom.Tiers.ClientStreamingService),
+            typeof(Lanlavik.GC.GestionCom.Tiers.FournisseurStreamingService),
+            typeof(Lanlavik.GC.GestionCom.Tiers.MigrationTravauxClientStreamingService),
+            typeof(Lanlavik.GC.GestionCom.Import.ImportTiersService),
+            typeof(Lanlavik.GC.Common.DonneesFixesCommunService),
+            typeof(Lanlavik.GC.Common.EtatFenetreService),
         };
 
         public static int Main()
