@@ -85,7 +85,6 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers; no file shows its code: the blocks above under the names callers give them
         AucuneInfo = None,
         Aucun = None,
-        Description = None,
         Adresse = None,
         InfosClient = None,
         Facturation = InformationsFacturation,

@@ -84,7 +84,6 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers; no file shows its code: the blocks above under the names callers give them
         AucuneInfo = None,
         Aucun = None,
-        Description = None,
         InfosFournisseur = None,
         InfosFacturation = InformationsFacturation,
         InfosAccises = InformationsAccises,
