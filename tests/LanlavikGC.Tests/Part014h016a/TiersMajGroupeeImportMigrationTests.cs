@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Text;
+using Lanlavik.CFGIP.General.Parametres.Tiers;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom;
@@ -22,14 +23,21 @@ namespace LanlavikGC.Tests.Part014h016a
                 .SauverTiersSuiteMajGroupee(new List<MajGroupeeClientFournisseurDetail>(), null, TypeTiersEnum.Cli, Guid.NewGuid()));
         }
 
-        /// <summary>The import of clients and suppliers returns only the failed entries: an empty list saves nothing and fails
-        /// nothing; a missing list is refused.</summary>
+        /// <summary>The import of clients and suppliers returns only the failed entries, each with its entry: one without a
+        /// name gets no code and is not saved; an empty list fails nothing; a missing list is refused.</summary>
         [Fact]
         public void Job_ImportOfTiersReturnsOnlyTheFailedEntries()
         {
             var service = new ImportTiersService();
+            var client = new ClientSaisie { TypeDenomination = TypeDenomination.NONE };
+            List<BusinessResult<ClientSaisie>> echecsClients = service.SauverListeClient(new List<ClientSaisie> { client });
+            Assert.Same(client, Assert.Single(echecsClients).Value);
+            Assert.False(echecsClients[0].IsSuccess);
+
+            var fournisseur = new FournisseurSaisie { TypeDenomination = TypeDenomination.NONE };
+            Assert.Same(fournisseur, Assert.Single(service.SauverListeFournisseur(new List<FournisseurSaisie> { fournisseur })).Value);
+
             Assert.Empty(service.SauverListeClient(new List<ClientSaisie>()));
-            Assert.Empty(service.SauverListeFournisseur(new List<FournisseurSaisie>()));
             Assert.Throws<ArgumentNullException>(() => service.SauverListeClient(null));
         }
 
