@@ -51,7 +51,9 @@ namespace Lanlavik.GC.Common
         Suivant,
         Precedent,
         Premier,
-        Dernier
+        Dernier,
+        // named by callers (FournisseurService's last supplier): Dernier under another name
+        DernierTiers = Dernier
     }
     /// <summary>
     /// Shared shape for reference entities picked by code and shown by label.

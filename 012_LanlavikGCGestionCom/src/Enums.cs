@@ -176,6 +176,10 @@ namespace Lanlavik.GC.GestionCom
         RuptureDepotVisible = 33,
         RupturedepotDansEditionFichesDeStock = 34,
         SAISIE_ENTREE_SORTIE_LABO_OPERATION = 35,
+        // named by callers (VisibiliteGestionComService, which reads them with RenvoyerVisibiliteLot and
+        // RenvoyerVisibiliteDetentionDroit): Lot and DetentionDroit under other names
+        LotNonSoumisADroitsSpeciaux = Lot,
+        DetentionDroitCuverie = DetentionDroit,
     }
 }
 

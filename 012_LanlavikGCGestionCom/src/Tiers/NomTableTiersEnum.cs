@@ -87,5 +87,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// </summary>
         [EnumValueDescription(null, "GCGestCom.Vendeur")]
         Vendeur = 2048,
+
+        // named by callers (DuplicationParametragesService): the client table under another name
+        Client_ = Client,
     }
 }

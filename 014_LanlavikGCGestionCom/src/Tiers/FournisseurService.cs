@@ -12,6 +12,7 @@ using Lanlavik.CFGIP.General.Services;
 using Lanlavik.CFGIP.General.Tiers;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
+using Lanlavik.ServiceModel.Streaming;
 using Lanlavik.GC.Common;
 using CoordonneesService = Lanlavik.GC.Common.CoordonneesService;
 using Lanlavik.GC.Common.Entities.Transferts;

@@ -389,7 +389,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // saved and the result stays successful.
             if (depotResult.Value != null)
             {
-                var depotResult2 = ds.SauverDepot(depotResult.Value, estLogicielViticole, controleDuDetachementDepot, possedeOptionTPV);
+                var depotResult2 = ds.SauverDepot(depotResult.Value, estLogicielViticole, controleDuDetachementDepot, possedeOptionTPV, false, false);
                 result.Merge(depotResult2);
             }
             return result;
@@ -763,7 +763,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 if (result.IsSuccess && resultDepot.Value != null)
                 {
                     var operationResult = depotService.SauverDepot(resultDepot.Value,
-                        estLogicielViticole, false, possedeTPVActif);
+                        estLogicielViticole, false, possedeTPVActif, false, false);
                     result.Merge(operationResult);
                 }
             }

@@ -250,7 +250,8 @@ namespace Lanlavik.Security
     }
 }
 
-namespace Lanlavik.Security.Cryptography
+// The callers reach PasswordHelper through Lanlavik.Security (014 CollaborateurGCService, 015's screens).
+namespace Lanlavik.Security
 {
     /// <summary>The maker's password encoding, which is not part of these sources: it refuses.</summary>
     public static partial class PasswordHelper
@@ -265,7 +266,10 @@ namespace Lanlavik.Security.Cryptography
             throw new NotSupportedException("The maker's password encoding is not available.");
         }
     }
+}
 
+namespace Lanlavik.Security.Cryptography
+{
     /// <summary>The maker's symmetric encryption, which is not part of these sources: it refuses.</summary>
     public static partial class SymetricCryptography
     {

@@ -78,5 +78,9 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         // named by callers (ClientUIService, part 009); no file shows its code
         NomPrenom = 7,
         NomPrenompourFacture = 8,
+        // named by callers (part 014 ClientService, GestionRolesTiersService); no file shows its code
+        ClientChorusPro = 9,
+        ClientPublic = 10,
+        Entreprise_Personne = 11,
     }
 }
