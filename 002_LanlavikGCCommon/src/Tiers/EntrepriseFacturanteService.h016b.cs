@@ -1,7 +1,8 @@
-// Missing from the first commit, written from its callers (part 014 SaisieEntrepriseFacturanteService, DocumentService,
-// DepotService): an invoicing company of the domain by its code, its saving (its company in the CFGIP directory and its row in
-// Commun.Societe: Id, Code, the columns the GC's SQL reads) and the copy of its head-office address into its bonded
-// warehouses that share it (GCComptaMat.EntrFisc.AdrIdemAdrSocie), as SaisieEntrepriseFacturanteService copies it.
+// Missing from the first commit, written from its callers (part 014 SaisieEntrepriseFacturanteService, DepotService): the
+// id of an invoicing company of the domain by its code (an empty id when none: a depot's code that is no company's), its
+// saving (its company in the CFGIP directory and its row in Commun.Societe: Id, Code, the columns the GC's SQL reads) and
+// the copy of its head-office address into its bonded warehouses that share it (GCComptaMat.EntrFisc.AdrIdemAdrSocie), as
+// SaisieEntrepriseFacturanteService copies it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,13 +15,13 @@ namespace Lanlavik.GC.Common.Tiers
 {
     public partial class EntrepriseFacturanteService
     {
-        /// <summary>The invoicing company of that code, with its dossier code (null when none).</summary>
-        public BusinessResult<EntrepriseFacturante> ChargerEntrepriseFacturanteParCode(string code)
+        /// <summary>The id of the invoicing company of that code (an empty id when none).</summary>
+        public BusinessResult<Guid> DonnerIdParEntrepriseFacturanteCode(string code)
         {
-            var resultat = new BusinessResult<EntrepriseFacturante>();
+            var resultat = new BusinessResult<Guid>();
             using (var session = new GCDataAccessSession(resultat, typeof(EntrepriseFacturanteService)))
             {
-                using (DataAccessCommand command = session.CreateSqlCommand("SELECT Id, Code FROM Commun.Societe WHERE DomaineId = @DOMAINEID AND Code = @CODE"))
+                using (DataAccessCommand command = session.CreateSqlCommand("SELECT Id FROM Commun.Societe WHERE DomaineId = @DOMAINEID AND Code = @CODE"))
                 {
                     command.SetParam(ParametresSQLCommun.Domaine.DomaineId.ParameterName, GCService.RenvoyerDomaine());
                     command.SetParam("@CODE", code);
@@ -28,7 +29,7 @@ namespace Lanlavik.GC.Common.Tiers
                     {
                         if (lecteur.Read())
                         {
-                            resultat.Value = new EntrepriseFacturante { Id = lecteur.GetGuidValue("Id"), Dossier = new Dossier { Code = lecteur.GetStringValue("Code") } };
+                            resultat.Value = lecteur.GetGuidValue("Id");
                         }
                     }
                 }
@@ -37,16 +38,6 @@ namespace Lanlavik.GC.Common.Tiers
                     session.Complete();
                 }
             }
-            return resultat;
-        }
-
-        /// <summary>The id of the invoicing company of that code (an empty id when none).</summary>
-        public BusinessResult<Guid> DonnerIdParEntrepriseFacturanteCode(string code)
-        {
-            BusinessResult<EntrepriseFacturante> entreprise = ChargerEntrepriseFacturanteParCode(code);
-            var resultat = new BusinessResult<Guid>();
-            resultat.Merge(entreprise);
-            resultat.Value = entreprise.Value == null ? Guid.Empty : entreprise.Value.Id;
             return resultat;
         }
 

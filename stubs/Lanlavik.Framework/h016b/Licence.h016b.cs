@@ -1,20 +1,8 @@
-// Stand-in for the maker's framework (Lanlavik.Progiciel.ServiceModel.ServiceContext.InstalledLicence;
-// Lanlavik.CFGIP.Common.LicenceProviderParInstalledLicence): the licence installed for the current service call, and the
-// provider that reads a licence's content for the CFGIP rules. No licence is ever installed: the licence of a call is
-// NoLicence, and the provider refuses every licence (it is never valid and names no user).
+// Stand-in for the maker's framework (Lanlavik.CFGIP.Common.LicenceProviderParInstalledLicence): the provider that reads a
+// licence's content for the CFGIP rules. No licence is ever installed: the provider refuses every licence (it is never valid
+// and names no user). The licence of a service call (ServiceContext.InstalledLicence) stands in h016e/Licence.h016e.cs.
 using System.Collections.Generic;
 using Lanlavik.Progiciel.Data.Licence;
-
-namespace Lanlavik.Progiciel.ServiceModel
-{
-    public partial class ServiceContext
-    {
-        public InstalledLicenceBase InstalledLicence
-        {
-            get { return InstalledLicenceBase.NoLicence; }
-        }
-    }
-}
 
 namespace Lanlavik.CFGIP.Common
 {
