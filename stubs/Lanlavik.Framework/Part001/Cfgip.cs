@@ -101,12 +101,11 @@ namespace Lanlavik.CFGIP.General.Tiers.Utilisateurs
         SimpleSansCaToujoursPresent,
         // named by callers; no file shows its code
         EMPTY,
-        // named by callers (part 014 CollaborateurGCService, CaisseService); no file shows their codes
+        // named by callers (part 014 CollaborateurGCService); no file shows their codes
         ProfilUtilisateur,
         Application,
         Identite,
         IdentiteEtApplications,
-        Identification,
     }
 
     [DataContract]
