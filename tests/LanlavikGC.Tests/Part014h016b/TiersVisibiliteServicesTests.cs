@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Data.SqlClient;
+using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.GC.GestionCom.Divers;
+using Lanlavik.GC.GestionCom.GRC;
 using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
@@ -13,8 +16,8 @@ using Xunit;
 
 namespace LanlavikGC.Tests.Part014h016b
 {
-    // The third parties' codes with a counter and the visibility of the concepts, over the hosted server: neither reads the
-    // database for the cases below.
+    // The third parties' codes with a counter and the visibility of the concepts, over the hosted server (neither reads the
+    // database for the cases below), and the commercial actions' list, which ends at the unreachable database.
     [Collection("GCServer")]
     public class TiersVisibiliteServicesTests
     {
@@ -54,6 +57,15 @@ namespace LanlavikGC.Tests.Part014h016b
             Assert.True(habillage.Visible);
             Assert.Equal(VisibiliteComptaMatEnum.Millesime, Assert.Single(comptaMat).Concept);
             Assert.True(commun == null || commun.Count == 0);
+        }
+
+        /// <summary>The commercial actions' list: the filter's visibility is converted, then the query reports the unreachable database.</summary>
+        [Fact]
+        public void Job_ActionCommerciale_ChargerListe()
+        {
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => ServiceProviderHelper<IActionCommercialeService>.Instance
+                .ChargerListeActionCommercialeListe(new ActionCommercialeListeFiltre { Visibilite = true }));
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
         }
     }
 
