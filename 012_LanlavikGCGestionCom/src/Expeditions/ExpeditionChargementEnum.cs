@@ -35,7 +35,14 @@ namespace Lanlavik.GC.GestionCom.Expeditions
     [EnumMember]
     Colisage            = 0x00000004,
     [EnumMember]
-    Palettisation       = 0x00000008
+    Palettisation       = 0x00000008,
+    // named by callers; no file shows its code
+    [EnumMember] sanscolisages = 0x00000010,
+    [EnumMember] collection = 0x00000020,
+    [EnumMember] documentExpeditionBase = 0x00000040,
+    [EnumMember] palettes = 0x00000080,
+    [EnumMember] palettesidentite = 0x00000100,
+    [EnumMember] packinglist = 0x00000200
   }
   #endregion
 }

@@ -323,7 +323,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 {
                     // Stock is adjusted from the difference between the old and new detail lines.
                     // Either side is null when that movement is absent.
-                    StockDAL.ModifierExterne(oldMvtStock != null ? oldMvtStock.MvtStockDetail : (List<MvtStockParProduit>)null, mvtStock != null ? mvtStock.MvtStockDetail : (List<MvtStockParProduit>)null, gestionErreurs);
+                    StockDAL.ModifierExterne(oldMvtStock != null ? oldMvtStock.MvtStockDetail : (List<MvtStockDetail>)null, mvtStock != null ? mvtStock.MvtStockDetail : (List<MvtStockDetail>)null, gestionErreurs);
                 }
 
                 // MAJ de l'Eta Synchro - MvtStock

@@ -43,6 +43,7 @@ using Lanlavik.GC.Cuverie.Interventions.Rules;
 using System.Transactions;
 using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.Cuverie.Parametres;
+using CuverieCst = Lanlavik.GC.Cuverie.CuverieCst;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
+using Lanlavik.ServiceModel;
 using Lanlavik.ApplicationServices;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;

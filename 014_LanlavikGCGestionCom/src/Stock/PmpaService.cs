@@ -684,7 +684,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 if (!br.IsSuccess) { return br; }
 
                 // -- SAUVEGARDER les PMP histo (seul ceux qui doivent être modifiés seront pris en compte)
-                if (brPmpHistoDateARecalc.Value.FindAll(delegate(PMPAHistoValorisation p) { return p.EtatRecalculPmpaId != StockCst.EtatRecalculPmpaEnum.Aucun; }).Count != 0)
+                if (brPmpHistoDateARecalc.Value.FindAll(delegate(PMPAHistoValorisation p) { return p.EtatRecalculPmpaId != StockCst.EtatRecalculPmpa.Aucun; }).Count != 0)
                 {
                     BusinessResult brSauvegardePmp = SauverPmpHistoValorisation(brPmpHistoDateARecalc.Value);
                     if (!brSauvegardePmp.IsSuccess)

@@ -12,7 +12,7 @@ using Lanlavik.GC.Common.DAL;
 
 namespace Lanlavik.GC.GestionCom.Stock.DAL
 {
-    public static class PmpaDAL
+    public static partial class PmpaDAL
     {
         private const string WhereCriteres = "DomaineId = @DOMAINEID AND SocieteId = @SOCIETEID AND DepotId = @DEPOTID AND ProduitId = @PRODUITID"
             + " AND ISNULL(CondiProduitId, '00000000-0000-0000-0000-000000000000') = ISNULL(@CONDIPRODUITID, '00000000-0000-0000-0000-000000000000')"
