@@ -4555,6 +4555,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             DrAr,
             Mcr,
             MoutConce,
+            // named by callers; no file shows its code
+            [EnumMember]
+            [EnumValueDescription("GenerationLiqueurTirageMB", "GenerationLiqueurTirageMB")]
+            GenerationLiqueurTirageMB,
+            [EnumMember]
+            [EnumValueDescription("GenerationProduitAdditionnel", "GenerationProduitAdditionnel")]
+            GenerationProduitAdditionnel,
         }
         #endregion
 

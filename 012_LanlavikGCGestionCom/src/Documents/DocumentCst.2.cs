@@ -103,6 +103,7 @@ namespace Lanlavik.GC.GestionCom.Documents
         ModeReglement = 33554432,
         Personne = 67108864,
         Principal = 134217728,
+        expedition = 268435456,
     }
 
     /// <summary>

@@ -135,5 +135,6 @@ namespace Lanlavik.GC.GestionCom.Produits
         Simple = 16777216,
         // named by callers; no file shows its code: the next free bit
         [EnumMember] Configuration = 33554432,
+        [EnumMember] ChargeCompletMemeSupprime = 67108864,
     }
 }

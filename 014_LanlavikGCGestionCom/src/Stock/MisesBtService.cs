@@ -1699,7 +1699,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     resultat.Merge(gestionErreurIntervention);
                     if (resultat.IsSuccess && (intervention != null))
                     {
-                        SharedServiceProviderHelper<IInterventionService>.Instance.SupprimerInterventionParId(intervention.Id, misesBt.Id, ref listeInterventionsASupprimer, out var gestionErreurSuppressionIntervention);
+                        SharedServiceProviderHelper<IInterventionService>.Instance.SupprimerInterventionParId(intervention.Id, misesBt.Id, out listeInterventionsASupprimer, out var gestionErreurSuppressionIntervention);
                         resultat.Merge(gestionErreurSuppressionIntervention);
                         // The intervention is added to the return list only on failure when the
                         // list is already non-empty.

@@ -24,7 +24,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 depotIdCompte.Add(DepotId);
             }
-            AlimenterFournisseurDonnees(fournisseurDonnees, ListProduitId, ListLotId, depotIdCompte, DepotId, SocieteId, DateMvt, PieceReference, listCondiId: ListCondiId, gestionErreur: gestionErreur);
+            AlimenterFournisseurDonnees(fournisseurDonnees, ListProduitId, ListLotId, depotIdCompte, DepotId, SocieteId, DateMvt, PieceReference, listCondiId: ListCondiId, listCapsuId: null, comptaMatDepotId: null, comptaMatSocieteId: null, listContenantId: null, gestionErreur: gestionErreur);
             return fournisseurDonnees;
         }
     }

@@ -380,7 +380,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 //Appeler le service d'ajout pour sauver le mvtComptaMat et mvt Stock 
                 if (renvoyer.IsSuccess)
                 {
-                    renvoyer.Merge(this.Ajouter(reconditionnement, fournisseurDonnees, estLogicielCuverie));
+                    renvoyer.Merge(Ajouter(reconditionnement, fournisseurDonnees, estLogicielCuverie));
                 }
 
                 //Commit

@@ -36,6 +36,8 @@ namespace Lanlavik.Data
         Critique = Error,
         // named by callers; no file shows its code
         Incoherency = 4,
+        /// <summary>A violation that stops the save (HabillageService): it blocks like an error.</summary>
+        Stopping = Error,
     }
 
     [DataContract]

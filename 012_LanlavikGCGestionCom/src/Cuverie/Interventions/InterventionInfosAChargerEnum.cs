@@ -33,5 +33,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
         // operations before the movement, and the movement details with their contents.
         Operation = InfosPrincipales | OperationsAssociees | AvecOperationsAvantEtApresMouvement,
         MvtDetail = InfosPrincipales | InfosMouvementOuIntervention,
+        // named by callers; no file shows its code. Chosen from what its caller (MisesBtService) reads: the whole intervention of a
+        // bottling, which it saves back, with its contents; for ID, only the intervention's own data (its id).
+        MiseBouteilleGC = Tout,
+        ID = InfosPrincipales,
     }
 }

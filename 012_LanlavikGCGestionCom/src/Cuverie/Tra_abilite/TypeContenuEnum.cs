@@ -60,5 +60,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         Maturation = 1L << 39,
         Analyse = 1L << 40,
         Degustation = 1L << 41,
+        // named by callers (MisesBtService); no file shows its code
+        DepotDeBouteilles = 1L << 42,
     }
 }

@@ -608,7 +608,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                     command.SetParam(ParametresSQLStock.MisesBtDetails.MisesBtDetailsId.ParameterName, Guid.Empty.Equals(misesBtDetails.Id) ? null : new Guid?(misesBtDetails.Id));
                     command.SetParam(ParametresSQLProduit.Produits.ProduitsId.ParameterName, Guid.Empty.Equals(misesBtDetails.ProduitId) ? null : new Guid?(misesBtDetails.ProduitId));
                     command.SetParam(ParametresSQLStock.Lots.LotsId.ParameterName, Guid.Empty.Equals(misesBtDetails.LotId) ? null : misesBtDetails.LotId);
-                    command.SetParam(ParametresSQLStock.MisesBtDetails.EmbalId.ParameterName, Guid.Empty.Equals(misesBtDetails.EmballageId) ? null : misesBtDetails.EmballageId);
+                    command.SetParam(ParametresSQLStock.MisesBtDetails.EmballId.ParameterName, Guid.Empty.Equals(misesBtDetails.EmballageId) ? null : misesBtDetails.EmballageId);
                     command.SetParam(ParametresSQLStock.MisesBt.MiseBtId.ParameterName, Guid.Empty.Equals(misesBtId) ? null : new Guid?(misesBtId));
                     command.SetParam(ParametresSQLStock.Emplacements.EmplacementsId.ParameterName, Guid.Empty.Equals(misesBtDetails.EmplacementId) ? null : misesBtDetails.EmplacementId);
                     command.SetParam(ParametresSQLCommun.Commun_ObtientParam_DomaineId.ParameterName, GCService.RenvoyerDomaine());
