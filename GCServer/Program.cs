@@ -209,6 +209,20 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.GRC.GRCStreamingService),
             typeof(Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees.PurgeMvtStockServiceOneWay),
             typeof(Lanlavik.GC.GestionCom.GRC.CampagneCommunicationService),
+            typeof(Lanlavik.GC.GestionCom.Expeditions.ExpeditionService),
+            typeof(Lanlavik.GC.GestionCom.Stock.HabillageService),
+            typeof(Lanlavik.GC.GestionCom.Stock.FabricationService),
+            typeof(Lanlavik.GC.GestionCom.Stock.PmpaService),
+            typeof(Lanlavik.GC.GestionCom.Stock.MisesBtService),
+            typeof(Lanlavik.GC.GestionCom.Stock.SaisieRecolteService),
+            typeof(Lanlavik.GC.GestionCom.Stock.MvtDiversService),
+            typeof(Lanlavik.GC.GestionCom.Stock.ReconditionnementService),
+            typeof(Lanlavik.GC.GestionCom.Stock.PerteService),
+            typeof(Lanlavik.GC.GestionCom.Stock.TravailAFaconService),
+            typeof(Lanlavik.GC.GestionCom.Stock.TransfertStockCommercialisableService),
+            typeof(Lanlavik.GC.GestionCom.Stock.MvtStockService),
+            typeof(Lanlavik.GC.GestionCom.Stock.StockService),
+            typeof(Lanlavik.GC.ComptaMat.Parametre.ManipulationService),
         };
 
         public static int Main()
