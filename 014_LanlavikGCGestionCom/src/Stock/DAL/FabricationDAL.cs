@@ -229,8 +229,10 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             }
         }
 
+        /// <summary>The run's columns; its system date is the time of the save.</summary>
         private static Dictionary<string, object> ValeursEntete(Fabrication fabrication)
         {
+            fabrication.DtSysteme = DateTime.Now;
             Dictionary<string, object> valeurs = EntiteSql.Valeurs(fabrication, Colonnes);
             foreach (string propriete in ColonnesProduit)
             {

@@ -89,7 +89,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             id = habillage.Id;
             using (var session = new GCDataAccessSession(gestionErreurs, typeof(HabillageDAL)))
             {
-                EntiteSql.Inserer(session, "GCGestCom.Habillage", EntiteSql.Valeurs(habillage, Colonnes));
+                EntiteSql.Inserer(session, "GCGestCom.Habillage", ValeursEntete(habillage));
                 AjouterDetails(session, habillage);
                 if (gestionErreurs.IsSuccess)
                 {
@@ -103,7 +103,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
         {
             using (var session = new GCDataAccessSession(gestionErreurs, typeof(HabillageDAL)))
             {
-                EntiteSql.Modifier(session, "GCGestCom.Habillage", EntiteSql.Valeurs(habillage, Colonnes));
+                EntiteSql.Modifier(session, "GCGestCom.Habillage", ValeursEntete(habillage));
                 SupprimerDetails(session, habillage.Id);
                 AjouterDetails(session, habillage);
                 if (gestionErreurs.IsSuccess)
@@ -271,6 +271,13 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 }
                 return liste;
             }
+        }
+
+        /// <summary>The dressing's columns; its system date is the time of the save.</summary>
+        private static Dictionary<string, object> ValeursEntete(Habillage habillage)
+        {
+            habillage.DtSysteme = DateTime.Now;
+            return EntiteSql.Valeurs(habillage, Colonnes);
         }
 
         private static void AjouterDetails(GCDataAccessSession session, Habillage habillage)
