@@ -105,7 +105,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 {
                     // The outcome of the default sort goes into br, which was already merged. It
                     // is not added to gestionErreurs.
-                    vinAlcService.VinAlcTrierParDefaut(ref br);
+                    vinAlcService.VinAlcTrierParDefaut(out br);
                 }
             }
 
