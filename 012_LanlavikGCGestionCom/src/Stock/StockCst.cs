@@ -1208,8 +1208,6 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by callers; no file shows its code
             [EnumValueDescription("Produit", "Produit")] Produit,
             [EnumValueDescription("VinsAlcool", "VinsAlcool")] VinsAlcool,
-            [EnumValueDescription("Normal", "Normal")] Normal,
-            [EnumValueDescription("EnTransformation", "EnTransformation")] EnTransformation,
         }
         #endregion StockTypeArticleEnum
 
@@ -1251,8 +1249,6 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("Vin", "Vin")] Vin,
             [EnumValueDescription("VinsAlcool", "VinsAlcool")] VinsAlcool,
-            [EnumValueDescription("Normal", "Normal")] Normal,
-            [EnumValueDescription("EnTransformation", "EnTransformation")] EnTransformation,
         }
         #endregion TypeArticleEditionSimplifieeStockEnum
 
