@@ -315,7 +315,8 @@ namespace Lanlavik.GC.Common
         // named by callers; no file shows its code
         EditionItineraireRecapitulatif = 3,
         EditionItinerairePrealable = 4,
-        EditionItineraireFermentation = 5
+        EditionItineraireFermentation = 5,
+        InventaireAReintegrer = 6
     }
 
     [EnumDescriptionAttribute("ReferenceResources.Commun.TypeOperateurComparaisonArith")]

@@ -2280,7 +2280,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         /// </summary>
         /// <param name="libelleFiscal">Le libellé fiscal séléctionné </param>
         /// <returns>Le libellé fiscal adéquat</returns>
-        public static string DonnerLibelleMatieresPremieresAlcoolsSpiritueux(string libelleFiscal)
+        public static string DonnerLibelleMatieresPremieresAlcoolsSpiritueux(this string libelleFiscal)
         {
             var nouveauLibelleFiscal = string.Empty;
             if (EstLibelleFiscalMatieresPremieresAlcools(libelleFiscal))

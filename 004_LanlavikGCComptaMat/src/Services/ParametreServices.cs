@@ -22,7 +22,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
     }
 
     /// <summary>Service des campagnes (GCComptaMat.Campagne) d'un entrepôt fiscal.</summary>
-    public class CampagneService : ServiceBase, ICampagneService
+    public partial class CampagneService : ServiceBase, ICampagneService
     {
         /// <summary>La campagne de l'entrepôt fiscal qui contient la date (null si aucune).</summary>
         public Campagne ChercherCampagne(Guid entrFiscId, DateTime dt, out BusinessResult businessResult)

@@ -194,6 +194,9 @@ namespace Lanlavik.GC.GestionCom.Produits
             Bouchon = (1 << 12),
             [EnumMember]
             Recipient = (1 << 13),
+            // named by callers; no file shows its code: every capsule, as Null
+            [EnumMember]
+            AvecPorteesDisparusIntermediaires = Null,
             [EnumMember]
             Tous = Personnalisee | Banalisee | Neutre | BanaliseeAcquitte | CapsuleFournisseurBanale | CapsuleFournisseurPersonnalisee | CapsuleClientPersonnalisee | CapsuleSortie | RetraitPossibleCapsBanalNeutreOuNeutre | RetraitPossibleCapsuleOuverte
         }

@@ -23,6 +23,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         [DataMember] public StockCst.StockTypeArticleEnum TypeArticles { get; set; }
         [DataMember] public bool ModeCuve { get; set; }
         [DataMember] public bool ModeERP { get; set; }
-        [DataMember] public DateTime? DtFin { get; set; }
+        [DataMember] public DateTime DtFin { get; set; }
+        [DataMember] public bool EstConcerneBourbes { get; set; }
     }
 }

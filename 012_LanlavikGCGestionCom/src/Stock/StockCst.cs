@@ -1208,6 +1208,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by callers; no file shows its code
             [EnumValueDescription("Produit", "Produit")] Produit,
             [EnumValueDescription("VinsAlcool", "VinsAlcool")] VinsAlcool,
+            // named by callers; no file shows its code (PurgeMvtStockService of part 014)
+            [EnumValueDescription("Normal", "Normal")] Normal,
+            [EnumValueDescription("EnTransformation", "EnTransformation")] EnTransformation,
         }
         #endregion StockTypeArticleEnum
 
@@ -1594,6 +1597,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("ProducteurAuxiliaire", "ProducteurAuxiliaire")] ProducteurAuxiliaire,
             [EnumValueDescription("ProducteurProprietaire", "ProducteurProprietaire")] ProducteurProprietaire,
             [EnumValueDescription("Traditionnel", "Traditionnel")] Traditionnel,
+            // named by callers; no file shows its code (PurgeMvtStockService of part 014)
+            [EnumValueDescription("InventaireAReintegrer", "InventaireAReintegrer")] InventaireAReintegrer,
+            [EnumValueDescription("InventaireTheoriqueDepotPhysique", "InventaireTheoriqueDepotPhysique")] InventaireTheoriqueDepotPhysique,
         }
         #endregion TypeInventaireEnum
 

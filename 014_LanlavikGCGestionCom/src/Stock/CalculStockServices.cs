@@ -242,7 +242,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             };
 
             // The second argument is set to true here, and its meaning lies with CalculStockDAL.
-            BusinessResult<decimal> stockFinCmm = CalculStockDAL.DonnerVolStockFinComptaMat(mvtStock, true, paramStockPhyBtParFisca);
+            BusinessResult<decimal> stockFinCmm = CalculStockDAL.DonnerVolStockFinComptaMat(mvtStock, true, paramStockPhyBtParFisca, null);
             br.Merge(stockFinCmm);
 
             // On error Value is whatever the DAL left in it, so br must be checked.

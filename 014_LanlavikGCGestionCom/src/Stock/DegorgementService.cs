@@ -221,7 +221,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             }
 
             // Sauvegarde dans la table Stock - Mise à jour des stocks
-            StockDAL.AjouterExterne(mvtStockResult.Value.MvtStockDetail, out resultat, fournisseurDegorgementMvtComptaMat);
+            StockDAL.AjouterExterne(mvtStockResult.Value.MvtStockDetail, resultat = new BusinessResult(), fournisseurDegorgementMvtComptaMat);
             ret.Merge(resultat);
             if (!ret.IsSuccess)
             {

@@ -455,7 +455,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 						listeProduitsId.Add(degustFamDetail.ProduitDetail.Id);
 					}
 				}
-				List<VinAlc> listeVinAlc;
+				List<Lanlavik.GC.ComptaMat.Parametre.VinAlc> listeVinAlc;
 				ProduitDAL.ChargerListesInfoProduit(listeProduitsId, out listeProduits, out listeFamArts, out listeVinAlc, gestionErreur);
 			}
 

@@ -275,7 +275,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 result.Merge(resultatSauvegarde);
 
                 //Enregistrer les rôles des tiers dans la base du parc 
-                result.Merge(DuplicationParametragesService.EnregistrerRolesTiers(depot));
+                result.Merge(DuplicationParametragesService.EnregistrerRolesTiers(depot, TypeDenomination.PasDeDenomination));
             }
 
             return result;

@@ -174,7 +174,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     BusinessResult<ExoComptaSocie> resultatExoComptaSociete = ChargerExoComptaSociete(listeExoComptaSociete, mvtDiversRegul.SocieteId, mvtDiversRegul.Dt);
                     resultatPersistanceRegul.Merge(resultatExoComptaSociete);
 
-                    Guid mvtDiversId;
+                    Guid? mvtDiversId;
                     BusinessResult resultat;
                     new MvtDiversService()
                         .Sauver(mvtDiversRegul, Common.ExoComptaMatRules.TransformerExoComptaSocie(resultatExoComptaSociete.Value), out mvtDiversId, out resultat, false);
@@ -309,7 +309,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                     Guid misesBtId;
                     // An empty tab code is passed because it has no meaning for this update.
-                    resultatPersistanceNonCloture.Merge(serviceMisesBt.Sauver(misesBt, Common.ExoComptaMatRules.TransformerExoComptaSocie(resultatExoComptaSociete.Value), string.Empty, out misesBtId, false, new Dictionary<Guid, decimal>(), true, estRegistreDeCave));
+                    resultatPersistanceNonCloture.Merge(serviceMisesBt.Sauver(misesBt, Common.ExoComptaMatRules.TransformerExoComptaSocie(resultatExoComptaSociete.Value), string.Empty, out misesBtId, false, new Dictionary<Guid, decimal>(), true, estRegistreDeCave, null));
                 }
             }
 

@@ -17,6 +17,8 @@ namespace Lanlavik
         None,
         TimeOnly,
         CompletelyEqual,
+        // named by callers; no file shows its code: the day only (part 014 RegistreCaveDAL)
+        DatesPartiellementRenseignees,
     }
 
     public static partial class DateHelper

@@ -18,6 +18,7 @@ using Lanlavik.Progiciel.Data.Treatment;
 using Lanlavik.ServiceModel;
 using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using static Lanlavik.GC.GestionCom.Stock.StockCst;
+using TypeEditionEnum = Lanlavik.GC.Common.TypeEditionEnum;
 
 namespace Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees;
 
