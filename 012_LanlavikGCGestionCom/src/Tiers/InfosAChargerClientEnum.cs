@@ -82,5 +82,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers; no file shows its code
         Complet,
         ADDITIONALINFO = 1 << 13,
+        // named by callers (part 014 DepotService); no file shows its code: the description only, as None
+        Description = None,
     }
 }

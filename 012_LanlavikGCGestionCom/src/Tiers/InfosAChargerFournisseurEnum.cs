@@ -80,6 +80,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         // named by callers; no file shows its code
         Principal = 1 << 13,
-        AchatGeneral = 1 << 14
+        AchatGeneral = 1 << 14,
+        // named by callers (part 014 DepotService); no file shows its code: the description only, as None
+        Description = None
     }
 }
