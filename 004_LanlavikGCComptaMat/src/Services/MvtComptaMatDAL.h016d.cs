@@ -1,6 +1,8 @@
 // Missing from the first commit, written from its callers (part 014 CalculStockDAL, CalculStockServices, InventaireServices,
 // Produits/SaisieFamArtService): the excise (ComptaMat) stock at a date, summed over the lines of the non-cancelled movements
 // (GCComptaMat.MvtComptaMatDetail, entries "E" added, exits "S" taken off), and the lines added to an existing movement.
+// The wine/alcohol lines carry the code of MvtComptaMatType.VinAlc, the oenological ones that of ProduitOenologique, as
+// MvtComptaMatRules writes and reads them; the line kinds FamilleVA and ProduitOeno the callers name stand for those.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -66,7 +68,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.DAL
             {
                 criteres.Add("TypeCommercialisation", plageDonnees.TypeCommercialisation.Value.GetDataValue());
             }
-            return CommandeSomme(session, ParametreCst.MvtComptaMatType.FamilleVA, plageDonnees.DateFin, plageDonnees.EntrFiscId,
+            return CommandeSomme(session, ParametreCst.MvtComptaMatType.VinAlc, plageDonnees.DateFin, plageDonnees.EntrFiscId,
                 plageDonnees.CalculPourSaisieInventaireFinCpgEnCours, criteres, plageDonnees.GestionInutilisable, plageDonnees.StockParDegre ? "MD.Degre" : null);
         }
 
@@ -93,7 +95,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.DAL
         /// <summary>The stock of the oenological product.</summary>
         public static BusinessResult<decimal> DonnerStockFinComptaMatProduitOeno(DateTime dtFin, Guid entrFiscId, Guid produitId)
         {
-            return SommerLignes(ParametreCst.MvtComptaMatType.ProduitOeno, dtFin, entrFiscId, false, new Dictionary<string, object> { { "ProduitId", produitId } });
+            return SommerLignes(ParametreCst.MvtComptaMatType.ProduitOenologique, dtFin, entrFiscId, false, new Dictionary<string, object> { { "ProduitId", produitId } });
         }
 
         /// <summary>
@@ -129,7 +131,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.DAL
                 + " GROUP BY " + colonnes;
             DataAccessCommand command = session.CreateSqlCommand(sql);
             ParametresCommuns(command, entrFiscId, dtFin);
-            command.SetParam("TYPEMVTID", typeMouvement.GetDataValue());
+            command.SetParam("TYPEMVTID", (typeMouvement == ParametreCst.MvtComptaMatType.FamilleVA ? ParametreCst.MvtComptaMatType.VinAlc : typeMouvement).GetDataValue());
             if (!string.IsNullOrEmpty(detentionDroitId))
             {
                 command.SetParam("DETENTIONDROITID", detentionDroitId);

@@ -227,12 +227,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations.DAL
         };
 
         /// <summary>
-        /// The condition keeping the movement lines (of alias) the cellar register lists: wines and spirits. No file shows this
-        /// condition: chosen the line kind FamilleVA, as the register's stock (CalculStockDAL) reads it.
+        /// The condition keeping the movement lines (of alias) the cellar register lists: wines and spirits (the line kind
+        /// MvtComptaMatType.VinAlc, as MvtComptaMatRules writes it). No file shows this condition: chosen.
         /// </summary>
         public static string FiltreRegistreCave(string alias)
         {
-            return alias + ".TypeMvtId = '" + ParametreCst.MvtComptaMatType.FamilleVA.GetDataValue() + "'";
+            return alias + ".TypeMvtId = '" + ParametreCst.MvtComptaMatType.VinAlc.GetDataValue() + "'";
         }
 
         /// <summary>The warehouse's declarations, with the condition and order given (@DEBUT bound to debut when given).</summary>
