@@ -22,7 +22,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                 using (DataAccessCommand command = session.CreateSqlCommand(
                     "DECLARE @MVTS TABLE (Id UNIQUEIDENTIFIER); INSERT INTO @MVTS SELECT DISTINCT M.Id FROM GCComptaMat.MvtComptaMat M"
                     + " INNER JOIN GCComptaMat.MvtComptaMatDetail MD ON MD.DomaineId = M.DomaineId AND MD.MvtComptaMatId = M.Id"
-                    + " WHERE M.DomaineId = @DOMAINEID AND M.EstAnnule = 0 AND M.DtSysteme <= @DATERESERVATION AND MD.EntrFiscId = @ENTRFISCID AND MD.Dt <= @DT AND MD.DRMId IS NULL;"
+                    + " WHERE M.DomaineId = @DOMAINEID AND M.EstAnnule = 0 AND (M.DtSysteme IS NULL OR M.DtSysteme <= @DATERESERVATION) AND MD.EntrFiscId = @ENTRFISCID AND MD.Dt <= @DT AND MD.DRMId IS NULL;"
                     + " IF (SELECT COUNT(*) FROM @MVTS) = @NBOPERATION UPDATE GCComptaMat.MvtComptaMatDetail SET DRMId = @DRMID"
                     + " WHERE DomaineId = @DOMAINEID AND EntrFiscId = @ENTRFISCID AND Dt <= @DT AND DRMId IS NULL AND MvtComptaMatId IN (SELECT Id FROM @MVTS);"
                     + " SELECT COUNT(*) FROM @MVTS"))

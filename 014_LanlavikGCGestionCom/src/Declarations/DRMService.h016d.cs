@@ -151,7 +151,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             {
                 using (DataAccessCommand command = session.CreateSqlCommand("SELECT COUNT(DISTINCT M.Id) FROM GCComptaMat.MvtComptaMat M"
                     + " INNER JOIN GCComptaMat.MvtComptaMatDetail MD ON MD.DomaineId = M.DomaineId AND MD.MvtComptaMatId = M.Id"
-                    + " WHERE M.DomaineId = @DOMAINEID AND M.EstAnnule = 0 AND M.DtSysteme <= @DATERESERVATION AND MD.EntrFiscId = @ENTRFISCID AND MD.Dt <= @DT AND MD.DRMId IS NULL"))
+                    + " WHERE M.DomaineId = @DOMAINEID AND M.EstAnnule = 0 AND (M.DtSysteme IS NULL OR M.DtSysteme <= @DATERESERVATION) AND MD.EntrFiscId = @ENTRFISCID AND MD.Dt <= @DT AND MD.DRMId IS NULL"))
                 {
                     command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
                     command.SetParam("ENTRFISCID", entrFiscId);
