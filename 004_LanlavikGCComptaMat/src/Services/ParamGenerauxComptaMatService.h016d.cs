@@ -34,7 +34,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                 ParamEntrFiscDAL.Ecrire(session, paramEntrFisc, existe);
                 entrFisc.ParamEntrFiscId = paramEntrFisc.Id;
                 entrFisc.ParamRegionId = paramRegion?.Id ?? entrFisc.ParamRegionId;
-                EntrFiscDAL.Modifier(session, entrFisc);
+                EntrFiscDAL.Ecrire(session, entrFisc, true);
                 if (paramDomaine != null)
                 {
                     Executer(session, "UPDATE GCComptaMat.ParamDomaine SET CptDAAPrevalide = @CPTDAAPREVALIDE, CptDSAPrevalide = @CPTDSAPREVALIDE,"
@@ -111,14 +111,6 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 namespace Lanlavik.GC.ComptaMat.Parametre.DAL
 {
     using Lanlavik.Data.SqlClient;
-
-    public static partial class EntrFiscDAL
-    {
-        internal static void Modifier(DataAccessSession session, EntrFisc entrFisc)
-        {
-            ParamGenerauxComptaMatService.Ecrire(session, "GCComptaMat.EntrFisc", entrFisc, Proprietes, true);
-        }
-    }
 
     public static partial class ParamEntrFiscDAL
     {
