@@ -104,5 +104,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers; no file shows its code: the next free bits
         Contacts = 1 << 14,
         ForcerAChargerLeClientDepot = 1 << 15,
+        // named by callers (part 014 DepotService); no file shows its code: the description only, as None
+        Description = None,
     }
 }

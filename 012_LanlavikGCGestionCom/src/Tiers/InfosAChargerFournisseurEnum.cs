@@ -99,5 +99,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers; no file shows its code: the next free bits
         GestionRolesTiers = 1 << 15,
         CoordonneesInformationsContactPrincipal = 1 << 16,
+        // named by callers (part 014 DepotService); no file shows its code: the description only, as None
+        Description = None
     }
 }
