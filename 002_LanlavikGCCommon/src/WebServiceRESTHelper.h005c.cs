@@ -14,7 +14,7 @@ using Lanlavik.Data;
 
 namespace Lanlavik.GC.Common
 {
-    public class WebServiceRESTHelper
+    public partial class WebServiceRESTHelper
     {
         private readonly TypeSerialisationEnum _serialisation;
 

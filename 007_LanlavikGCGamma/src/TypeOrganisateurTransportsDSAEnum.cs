@@ -28,6 +28,12 @@ namespace Lanlavik.GC.Gamma
         /// </summary>
         [XmlEnum(Name = "3")]
         [EnumValueDescription("Autre", "3")]
-        Autre
+        Autre,
+
+        // named by callers; no file shows its code
+        [EnumValueDescription("TransporteurTitulaireDSA", "TransporteurTitulaireDSA")]
+        TransporteurTitulaireDSA,
+        [EnumValueDescription("EntrepositaireOuDestinataireTitulaireDSA", "EntrepositaireOuDestinataireTitulaireDSA")]
+        EntrepositaireOuDestinataireTitulaireDSA
     }
 }

@@ -35,6 +35,12 @@ namespace Lanlavik.GC.Gamma
         /// </summary>
         [XmlEnum(Name = "4")]
         [EnumValueDescription("Autre", "4")]
-        Autre
+        Autre,
+
+        // named by callers; no file shows its code
+        [EnumValueDescription("TransporteurTitulaireDAOuDAC", "TransporteurTitulaireDAOuDAC")]
+        TransporteurTitulaireDAOuDAC,
+        [EnumValueDescription("EntrepositaireOuDestinataireTitulaireDAOuDAC", "EntrepositaireOuDestinataireTitulaireDAOuDAC")]
+        EntrepositaireOuDestinataireTitulaireDAOuDAC
     }
 }

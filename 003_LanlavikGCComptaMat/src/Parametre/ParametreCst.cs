@@ -5157,6 +5157,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("ValidationHorsCRM", "ValidationHorsCRM")] ValidationHorsCRM,
             // named by callers; no file shows its code
             [EnumMember] [EnumValueDescription("OptGSA_AvecLotObligatoire", "OptGSA_AvecLotObligatoire")] OptGSA_AvecLotObligatoire,
+            // named by callers; no file shows its code (the third option, whose titles take the pre-validated counters)
+            Opt3 = PreValide,
         }
         #endregion
 

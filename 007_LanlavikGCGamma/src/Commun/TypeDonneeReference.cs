@@ -93,5 +93,6 @@ namespace Lanlavik.GC.Gamma.Commun
         CategProduitVinicole,
         CodeProduitAccise,
         ZoneViti,
+        TypeCirculation,
     }
 }

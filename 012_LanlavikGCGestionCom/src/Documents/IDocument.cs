@@ -154,6 +154,9 @@ namespace Lanlavik.GC.GestionCom.Documents
         LivraisonHorsTerritoire,
         // no file shows its code
         [Lanlavik.Data.EnumValueDescription("Vrac", "Vrac")]
-        Vrac
+        Vrac,
+        // named by callers; no file shows its code
+        [Lanlavik.Data.EnumValueDescription("ConsommationImpot", "ConsommationImpot")]
+        ConsommationImpot
     }
 }

@@ -195,7 +195,9 @@ namespace Lanlavik.GC.GestionCom.Produits
             [EnumMember]
             Recipient = (1 << 13),
             [EnumMember]
-            Tous = Personnalisee | Banalisee | Neutre | BanaliseeAcquitte | CapsuleFournisseurBanale | CapsuleFournisseurPersonnalisee | CapsuleClientPersonnalisee | CapsuleSortie | RetraitPossibleCapsBanalNeutreOuNeutre | RetraitPossibleCapsuleOuverte
+            Tous = Personnalisee | Banalisee | Neutre | BanaliseeAcquitte | CapsuleFournisseurBanale | CapsuleFournisseurPersonnalisee | CapsuleClientPersonnalisee | CapsuleSortie | RetraitPossibleCapsBanalNeutreOuNeutre | RetraitPossibleCapsuleOuverte,
+            // named by callers; no file shows its code (the whole list of the domain's capsules, as Null selects it)
+            COMPLETE = Null
         }
     }
 }

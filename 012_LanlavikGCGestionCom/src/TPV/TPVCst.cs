@@ -118,7 +118,9 @@ namespace Lanlavik.GC.GestionCom.TPV
             Aucun = 0,
             XCaisse = 1,
             ZCaisse = 2,
-            ZCaisseMensuel=3
+            ZCaisseMensuel=3,
+            // named by callers; no file shows its code
+            Consultation = 4
         }
 
         /// <summary>

@@ -1500,7 +1500,7 @@ namespace Lanlavik.GC.GestionCom.Documents
             }
 
             // On charge l'action commerciale associée au document.
-            BusinessResult<ActionCommerciale> resultActionCommerciale = new ActionCommercialeService().ChargerActionCommercialeParNr(documentASauver.NumeroActionCommerciale.Value);
+            BusinessResult<GRC.ActionCommerciale> resultActionCommerciale = new ActionCommercialeService().ChargerActionCommercialeParNr(documentASauver.NumeroActionCommerciale.Value);
             result.Merge(resultActionCommerciale);
 
             // Si action commerciale non null

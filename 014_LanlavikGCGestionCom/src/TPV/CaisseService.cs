@@ -677,9 +677,8 @@ namespace Lanlavik.GC.GestionCom.TPV
                     derniereTPVClotureMensuelle = ClotureMensuelleTPVRules.SimulerPremiereCloture(listeGrandTotaux, caisseId);
                 }
 
-                // Named arguments skip collaborateurId, so its default is used here. Only the
-                // grand totals are being fed, not a full closing.
-                var brNouvelleCloture = ClotureMensuelleTPVRules.DonnerNouvelleCloture(derniereTPVClotureMensuelle, listeGrandTotaux, caisseId: caisseId, estClotureSurSiteCentral: estClotureSurSiteCentral);
+                // No collaborator here: only the grand totals are being fed, not a full closing.
+                var brNouvelleCloture = ClotureMensuelleTPVRules.DonnerNouvelleCloture(derniereTPVClotureMensuelle, listeGrandTotaux, collaborateurId: null, caisseId: caisseId, estClotureSurSiteCentral: estClotureSurSiteCentral);
                 resultat.Merge(brNouvelleCloture);
                 if (resultat.IsSuccess && brNouvelleCloture.Value != null)
                 {

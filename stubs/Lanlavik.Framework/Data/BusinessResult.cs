@@ -100,7 +100,7 @@ namespace Lanlavik.Data
             _owner = owner;
         }
 
-        public BusinessResult this[object entity]
+        public EntityRef this[object entity]
         {
             get
             {
@@ -110,7 +110,7 @@ namespace Lanlavik.Data
                     result = new EntityRef(entity) { Parent = _owner };
                     _results.Add(entity, result);
                 }
-                return result;
+                return (EntityRef)result;
             }
         }
 

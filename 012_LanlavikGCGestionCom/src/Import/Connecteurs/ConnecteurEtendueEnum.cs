@@ -55,6 +55,18 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// Toutes les informations du connecteur (les paramétrages du connecteur et l'état de la synchronisation)
         /// </summary>
         [EnumMember]
-        Tout = EtatSynchro | ToutParametrage
+        Tout = EtatSynchro | ToutParametrage,
+
+        // named by callers; no file shows its code (the connector service's names of the flags above, and the mappings)
+        [EnumMember]
+        Aucun = None,
+        [EnumMember]
+        ReceptionTiers = ParamReceptionTiers,
+        [EnumMember]
+        ReceptionDocument = ParamReceptionDocuments,
+        [EnumMember]
+        EnvoiCorrespondance = 0x20,
+        [EnumMember]
+        ReceptionCorrespondance = 0x40
     }
 }

@@ -18,6 +18,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// <summary>
         /// A remplir pour les paramètres de base.
         /// </summary>
-        ParamBase
+        ParamBase,
+
+        // named by callers; no file shows its code (the connector service names the three steps so)
+        Creation = ParamBase,
+        ParametreEnvoi = ParamEnvois,
+        ParametreReception = ParamReceptions
     }
 }

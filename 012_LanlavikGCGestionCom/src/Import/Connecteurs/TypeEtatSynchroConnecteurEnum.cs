@@ -22,6 +22,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [EnumValueDescription("ATRAI", "ATRAI")]
         ErreurATraiter,
         // Named by the connector rules (part 013); no file shows its code.
-        [EnumMember] [EnumValueDescription("Inconnu", "Inconnu")] Inconnu
+        [EnumMember] [EnumValueDescription("Inconnu", "Inconnu")] Inconnu,
+        // named by callers; no file shows its code (the state once an error is dealt with)
+        [EnumMember] Ok = AucuneErreur
     }
 }

@@ -21,6 +21,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // Named by the connector rules (part 013); no file shows its code.
         [EnumValueDescription("Complete", "Complete")] Complete,
         // Named by the connectors' data access (part 014); no file shows its code.
-        [EnumValueDescription("EnsembleConnecteurs", "EnsembleConnecteurs")] EnsembleConnecteurs
+        [EnumValueDescription("EnsembleConnecteurs", "EnsembleConnecteurs")] EnsembleConnecteurs,
+        // named by callers; no file shows its code
+        [EnumValueDescription("AutomatiqueParRecupProgrammeeCommande", "AutomatiqueParRecupProgrammeeCommande")] AutomatiqueParRecupProgrammeeCommande
     }
 }

@@ -25,6 +25,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // Named by the connector rules (part 013); no file shows its code.
         [EnumMember] [EnumValueDescription("Selection", "Selection")] Selection,
         // named by callers; no file shows its code
-        [EnumMember] [EnumValueDescription("Liste", "Liste")] Liste
+        [EnumMember] [EnumValueDescription("Liste", "Liste")] Liste,
+        // named by callers; no file shows its code (the connector service selects one product's mappings through the list of products)
+        [EnumMember] ProduitSelectionExcelude = Selection
     }
 }

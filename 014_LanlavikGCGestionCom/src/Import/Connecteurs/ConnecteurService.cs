@@ -1657,7 +1657,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             if (!EnumerableHelper.IsNullOrEmpty(listeTiersConnecteur))
 			{
                 // Chargement de la liste des tiers présent dans la bd
-                BusinessResult<List<TiersConnecteur>> resultChargerListeTiers = Tiers.TiersService.ChargerListeTiersPourConnecteur();
+                BusinessResult<List<TiersConnecteur>> resultChargerListeTiers = GestionCom.Tiers.TiersService.ChargerListeTiersPourConnecteur();
                 result.Merge(resultChargerListeTiers);
 
                 // With no third party in the database there is nothing to compare, so the empty
