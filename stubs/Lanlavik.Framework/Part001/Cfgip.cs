@@ -101,6 +101,7 @@ namespace Lanlavik.CFGIP.General.Tiers.Utilisateurs
         SimpleSansCaToujoursPresent,
         // named by callers; no file shows its code
         EMPTY,
+        Identification,
     }
 
     [DataContract]
