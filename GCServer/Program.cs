@@ -209,6 +209,22 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.GRC.GRCStreamingService),
             typeof(Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees.PurgeMvtStockServiceOneWay),
             typeof(Lanlavik.GC.GestionCom.GRC.CampagneCommunicationService),
+            typeof(Lanlavik.GC.GestionCom.Produits.ProduitBaseService),
+            typeof(Lanlavik.GC.GestionCom.Produits.ProduitDataProviderService),
+            typeof(Lanlavik.GC.GestionCom.Produits.SaisieFamArtService),
+            typeof(Lanlavik.GC.GestionCom.Import.Connecteurs.ConnecteurService),
+            typeof(Lanlavik.GC.GestionCom.Import.Connecteurs.PrestashopService),
+            typeof(Lanlavik.GC.GestionCom.Import.Connecteurs.PrestashopStreamingService),
+            typeof(Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine.CodeOnLineService),
+            typeof(Lanlavik.GC.GestionCom.TPV.CaisseService),
+            typeof(Lanlavik.GC.GestionCom.TPV.ImpressionTPVService),
+            typeof(Lanlavik.GC.GestionCom.TPV.ParamCaisseMonnaieService),
+            typeof(Lanlavik.GC.GestionCom.TPV.ParamGenCaisseService),
+            typeof(Lanlavik.GC.GestionCom.Documents.DocumentExportTVAUEService),
+            typeof(Lanlavik.GC.GestionCom.Documents.DocumentService),
+            typeof(Lanlavik.GC.GestionCom.Documents.TitreMouvementService),
+            typeof(Lanlavik.GC.GestionCom.GestionComDataProviderService),
+            typeof(Lanlavik.GC.Common.JournalService),
         };
 
         public static int Main()
