@@ -106,6 +106,7 @@ namespace Lanlavik.CFGIP.General.Tiers.Utilisateurs
         Application,
         Identite,
         IdentiteEtApplications,
+        Identification,
     }
 
     [DataContract]
