@@ -249,7 +249,8 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Stock.MvtCuveeService),
             typeof(Lanlavik.GC.GestionCom.Stock.MvtProduitOenoService),
             typeof(Lanlavik.GC.GestionCom.Stock.ParamStockService),
-            typeof(Lanlavik.GC.GestionCom.Stock.RecolteService),
+            // internal to its part (as the first commit declares it): named, as a host names the services it loads
+            Type.GetType("Lanlavik.GC.GestionCom.Stock.RecolteService, 014_LanlavikGCGestionCom", true),
             typeof(Lanlavik.GC.GestionCom.Stock.RegistreCaveService),
             typeof(Lanlavik.GC.GestionCom.Stock.RegulActivationDRMDematAlcoolService),
             typeof(Lanlavik.GC.GestionCom.Stock.ReintegrationService),
