@@ -8,11 +8,10 @@ namespace Lanlavik.Progiciel.Data.Treatment
         InProgress,
         Done,
         Error,
-        // named by callers; no file shows its code
-        Running,
-        Treating,
-        // named by callers (PurgeParadoxInteropService); no file shows its code
-        TraitementEnCours,
-        Erreur,
+        // Other names the callers give the same states: a treatment under way, a treatment failed.
+        Running = InProgress,
+        Treating = InProgress,
+        TraitementEnCours = InProgress,
+        Erreur = Error,
     }
 }
