@@ -9,7 +9,7 @@ namespace Lanlavik.GC.Common.Interop
     /// </summary>
     public static partial class InteropHelper
     {
-        public static string SerializerObjet(object objet)
+        public static string SerializerObjet(this object objet)
         {
             return SerializeHelper.Serialize(objet);
         }

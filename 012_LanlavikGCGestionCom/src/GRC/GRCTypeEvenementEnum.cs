@@ -51,6 +51,27 @@ namespace Lanlavik.GC.GestionCom.GRC
 
         [EnumMember]
         [EnumValueDescription("Appel", "Appel")]
-        Appel
+        Appel,
+
+        // named by callers (the native relation types); no file shows their codes
+        [EnumMember]
+        [EnumValueDescription("AGenerer", "AGenerer")]
+        AGenerer,
+
+        [EnumMember]
+        [EnumValueDescription("PlanAction", "PlanAction")]
+        PlanAction,
+
+        [EnumMember]
+        [EnumValueDescription("ParSysteme", "ParSysteme")]
+        ParSysteme,
+
+        [EnumMember]
+        [EnumValueDescription("AComptabiliser", "AComptabiliser")]
+        AComptabiliser,
+
+        [EnumMember]
+        [EnumValueDescription("Prelevement", "Prelevement")]
+        Prelevement
     }
 }

@@ -42,6 +42,16 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         Gln = 2048,
 
-        CompteCentralisateur = 4096
+        CompteCentralisateur = 4096,
+
+        // named by callers; no file shows its code (the next free bits)
+        Siret = 8192,
+        Siren = 16384,
+        NAF = 32768,
+        CodeReferenceExterne = 65536,
+        CodeHermesPourVSCPro = 131072,
+        CodeRevendeur = 262144,
+        CodeDestinataire = 524288,
+        UtilisableEDI = 1048576
     }
 }

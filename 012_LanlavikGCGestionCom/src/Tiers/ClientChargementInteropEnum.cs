@@ -50,6 +50,39 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         [EnumMember]
         [EnumValueDescription("ClientDivers", "128")]
-        ClientDivers = 128
+        ClientDivers = 128,
+
+        // named by callers; no file shows its code (value and code: the ClientChargementEnum bit, as above)
+        [EnumMember]
+        [EnumValueDescription("Siret", "8192")]
+        Siret = 8192,
+
+        [EnumMember]
+        [EnumValueDescription("Siren", "16384")]
+        Siren = 16384,
+
+        [EnumMember]
+        [EnumValueDescription("NAF", "32768")]
+        NAF = 32768,
+
+        [EnumMember]
+        [EnumValueDescription("CodeReferenceExterne", "65536")]
+        CodeReferenceExterne = 65536,
+
+        [EnumMember]
+        [EnumValueDescription("CodeHermesPourVSCPro", "131072")]
+        CodeHermesPourVSCPro = 131072,
+
+        [EnumMember]
+        [EnumValueDescription("CodeRevendeur", "262144")]
+        CodeRevendeur = 262144,
+
+        [EnumMember]
+        [EnumValueDescription("CodeDestinataire", "524288")]
+        CodeDestinataire = 524288,
+
+        [EnumMember]
+        [EnumValueDescription("UtilisableEDI", "1048576")]
+        UtilisableEDI = 1048576
     }
 }

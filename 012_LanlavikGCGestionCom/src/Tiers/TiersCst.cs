@@ -64,6 +64,14 @@ namespace Lanlavik.GC.GestionCom.Tiers
             AvecEntiteTiersAdresse = 16,
             Codes = 32,
             TransporteurGeneral = 64,
+            // named by callers: other names of the members above (same value)
+            Aucun = None,
+            Basique = None,
+            AdresseNomTransporteur = Adresse,
+            RefAdmin = ReferencesAdmin,
+            RefAdminTransporteur = ReferencesAdmin,
+            GrilleTarifFrais = FraisPort,
+            Infos = None,
         };
 
         /// <summary>

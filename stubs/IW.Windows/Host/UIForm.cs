@@ -24,7 +24,7 @@ namespace Lanlavik.Windows.Data
 namespace Lanlavik.Progiciel.Windows
 {
     using Lanlavik.Windows;
-    public partial class UIForm : UserControl
+    public partial class UIForm : UIFormBase
     {
         private object _module;
         private Window _host;

@@ -1,12 +1,12 @@
 // Stand-in for the maker's framework (Lanlavik.Windows.UIFormProxyBase.Show): opens the proxy's form
-// without waiting for it to close.
+// without waiting for it to close; the proxy keeps the form.
 using System;
 
 namespace Lanlavik.Windows
 {
     public abstract partial class UIFormProxyBase
     {
-        public void Show(params object[] arguments)
+        public override void Show(params object[] arguments)
         {
             var formType = Type.GetType(FormTypeName, false);
             if (formType == null)
@@ -14,6 +14,7 @@ namespace Lanlavik.Windows
                 throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
             }
             var form = Activator.CreateInstance(formType, arguments);
+            FormInstance = form;
             formType.GetMethod("Show", Type.EmptyTypes).Invoke(form, null);
         }
     }

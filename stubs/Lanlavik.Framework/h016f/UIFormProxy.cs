@@ -1,0 +1,26 @@
+// Stands in for the framework's non-generic form proxy (Lanlavik.Windows.UIFormProxy): the base of the
+// form proxies, which keeps the form it last opened so that callers can see whether it is still shown.
+namespace Lanlavik.Windows
+{
+    public abstract partial class UIFormProxy
+    {
+        /// <summary>The form the proxy last opened, if any.</summary>
+        protected object FormInstance { get; set; }
+
+        public bool HasInstance()
+        {
+            return FormInstance != null;
+        }
+
+        public object GetInstance()
+        {
+            return FormInstance;
+        }
+
+        public abstract void Show(params object[] arguments);
+    }
+
+    public abstract partial class UIFormProxyBase : UIFormProxy
+    {
+    }
+}
