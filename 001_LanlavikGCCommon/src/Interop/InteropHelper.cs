@@ -14,6 +14,13 @@ namespace Lanlavik.GC.Common.Interop
             return SerializeHelper.Serialize(objet);
         }
 
+        public static IntegerCollectionContainer IEnumerableIntToIntegerCollectionContainer(IEnumerable<int> entiers)
+        {
+            var container = new IntegerCollectionContainer();
+            container.Items.AddRange(entiers.Select(entier => new IntegerContainer { Valeur = entier }));
+            return container;
+        }
+
         public static void DeserialiseString<T>(string xml, out T objet)
         {
             objet = SerializeHelper.Deserialize<T>(xml);

@@ -3,7 +3,9 @@ using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.ServiceModel;
 
-namespace Lanlavik.GC.Common.SignaturesNumeriques
+using Lanlavik.GC.Common.SignaturesNumeriques;
+
+namespace Lanlavik.GC.Common
 {
     public static class SignatureNumeriqueHelper
     {

@@ -34,10 +34,11 @@ using System.Linq;
 using Lanlavik.Properties;
 using Lanlavik.GC.Common.Divers;
 using Lanlavik.Tools;
+using ActionCommerciale = Lanlavik.GC.GestionCom.GRC.ActionCommerciale;
 
 namespace Lanlavik.GC.GestionCom.Interop
 {
-    public class DocumentInteropService : InteropServiceBase, IDocumentInteropService
+    public partial class DocumentInteropService : InteropServiceBase, IDocumentInteropService
     {
         private const string ClassNameInterop = "TDocumentInteropManager";
         private const string CommandChargerDocument = "CommandChargerDocument";

@@ -488,7 +488,9 @@ namespace Lanlavik.GC.GestionCom.Documents
             [EnumValueDescription("DocumentAvoir", "DocumentAvoir")] DocumentAvoir,
             [EnumValueDescription("TicketCaisse", "TicketCaisse")] TicketCaisse,
             // named by callers (ReceptionDonneesDocumentConnecteurRules); no file shows its code: the name stands as the code
-            [EnumValueDescription("Despacho", "Despacho")] Despacho
+            [EnumValueDescription("Despacho", "Despacho")] Despacho,
+            // named by callers (DocumentInteropService: no type selected); no file shows its code
+            [EnumValueDescription("Aucun", "Aucun")] Aucun = 0
         }
 
 

@@ -1,6 +1,6 @@
-// Missing from the first commit, written from its callers (ControleIntegriteRules, ControleIntegriteService): the
-// static salts, the first-record fingerprints and the start date of the till-law integrity chains. No file shows
-// their values (the first commit's CommonCst.ControleIntegrite shows its own salts only as placeholders): none is
+// Missing from the first commit, written from its callers (ControleIntegriteRules, ControleIntegriteService,
+// DocumentInteropService): the static salts, the first-record fingerprints and the start date of the till-law
+// integrity chains, and the native side's number for an unknown document. No file shows their values (the first commit's CommonCst.ControleIntegrite shows its own salts only as placeholders): none is
 // invented here, none is shipped in any config. Each is read from the application setting
 // "GC.ControleIntegrite.<Name>" and throws ConfigurationErrorsException when the setting is missing.
 using System.Configuration;
@@ -35,6 +35,9 @@ namespace Lanlavik.GC.GestionCom.GestionComCst
 
         /// <summary>Date (invariant culture) from which the records are checked.</summary>
         public static string DateDebutControleIntegrite { get { return Lire("DateDebutControleIntegrite"); } }
+
+        /// <summary>Document number the native side gives for a document it does not hold.</summary>
+        public static string DocumentInteropInexistant { get { return Lire("DocumentInteropInexistant"); } }
 
         private static string Lire(string nom)
         {
