@@ -22,7 +22,7 @@ using Lanlavik.GC.GestionCom.Vente;
 
 namespace Lanlavik.GC.GestionCom.Interop
 {
-    public class PurgeParadoxInteropService : InteropServiceBase, IPurgeParadoxInteropService
+    public partial class PurgeParadoxInteropService : InteropServiceBase, IPurgeParadoxInteropService
     {
         #region IPurgeConcept Members
 
