@@ -121,10 +121,10 @@ namespace Lanlavik.Runtime.InteropServices
 
 namespace Lanlavik.Runtime.InteropServices.Serialization
 {
-    /// <summary>The XML form of the objects exchanged with the native world.</summary>
+    /// <summary>The XML form of the objects exchanged with the native world (also as extension methods, as callers write them).</summary>
     public static partial class SerializeHelper
     {
-        public static string Serialize(object value)
+        public static string Serialize(this object value)
         {
             Requires.NotNull(value, "value");
             using (var writer = new StringWriter())
@@ -134,7 +134,7 @@ namespace Lanlavik.Runtime.InteropServices.Serialization
             }
         }
 
-        public static T Deserialize<T>(string xml)
+        public static T Deserialize<T>(this string xml)
         {
             using (var reader = new StringReader(xml))
             {

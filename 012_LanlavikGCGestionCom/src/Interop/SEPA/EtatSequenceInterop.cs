@@ -23,7 +23,11 @@ namespace Lanlavik.GC.GestionCom.Interop.SEPA
         /// <summary>
         /// Séquence impossible (ponctuel).
         /// </summary>
-        Aucun
+        Aucun,
+        // named by callers (ReglementInteropService): other names of the members above (same value)
+        ESofadecid = Aucun,
+        Finale = Dernier,
+        Recurrent = Suivant,
     }
 
 }

@@ -14,6 +14,9 @@ namespace Lanlavik.GC.GestionCom.Interop.SEPA
         /// indique que le RUM sera utilisé dans une séquence de paiement récurrente.
         /// </summary>
         Sequentiel,
+        // named by callers (ReglementInteropService): other names of the members above (same value)
+        Permanent = Sequentiel,
+        Transitoire = Ponctuel,
     }
 
 }
