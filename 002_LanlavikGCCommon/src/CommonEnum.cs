@@ -369,6 +369,8 @@ namespace Lanlavik.GC.Common
         SerialisationXml,
         // named by callers; no file shows its code
         Json, Form, Xml, DataContract,
+        // named by callers (PrestashopWebServiceHelper): another name of Xml (same value)
+        XML = Xml,
     }
 
     public enum TypeTelephoneEnum

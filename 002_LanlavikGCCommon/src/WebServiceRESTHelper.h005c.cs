@@ -1,6 +1,6 @@
-// Missing from the first commit, written from its callers (part 005's Interloire e-declaration rules): a call to a REST
-// web service whose request body is written in the helper's serialisation (raw stream, form fields named by their data
-// members, JSON or XML data contract) and whose answer is read back the same way (a string answer is the body's text).
+// Missing from the first commit, written from its callers (part 005's Interloire e-declaration rules, part 009's
+// Prestashop helper): a call to a REST web service whose request body is written in the helper's serialisation (raw
+// stream, XML document, form fields named by their data members, JSON, plain XML or XML data contract) and whose answer is read back the same way (a string answer is the body's text).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,6 +10,8 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using System.Text;
+using System.Xml;
+using System.Xml.Serialization;
 using Lanlavik.Data;
 
 namespace Lanlavik.GC.Common
@@ -29,20 +31,40 @@ namespace Lanlavik.GC.Common
         /// </summary>
         public BusinessResult<TReponse> LancerRequetePOST<TCorps, TReponse, TErreur>(string url, Dictionary<string, string> entetes, TCorps corps, out TErreur erreur)
         {
+            return Envoyer<TCorps, TReponse, TErreur>("POST", url, entetes, true, corps, out erreur);
+        }
+
+        /// <summary>Reads the resource at the url, as LancerRequetePOST.</summary>
+        public BusinessResult<TReponse> LancerRequeteGET<TReponse, TErreur>(string url, Dictionary<string, string> entetes, out TErreur erreur)
+        {
+            return Envoyer<object, TReponse, TErreur>("GET", url, entetes, false, null, out erreur);
+        }
+
+        /// <summary>Replaces the resource at the url by the body, as LancerRequetePOST.</summary>
+        public BusinessResult<TReponse> LancerRequetePUT<TCorps, TReponse, TErreur>(string url, Dictionary<string, string> entetes, TCorps corps, out TErreur erreur)
+        {
+            return Envoyer<TCorps, TReponse, TErreur>("PUT", url, entetes, true, corps, out erreur);
+        }
+
+        private BusinessResult<TReponse> Envoyer<TCorps, TReponse, TErreur>(string methode, string url, Dictionary<string, string> entetes, bool avecCorps, TCorps corps, out TErreur erreur)
+        {
             var resultat = new BusinessResult<TReponse>();
             erreur = default(TErreur);
             try
             {
                 var requete = (HttpWebRequest)WebRequest.Create(url);
-                requete.Method = "POST";
-                requete.ContentType = TypeContenu();
+                requete.Method = methode;
                 foreach (KeyValuePair<string, string> entete in entetes ?? new Dictionary<string, string>())
                 {
                     requete.Headers[entete.Key] = entete.Value;
                 }
-                using (Stream flux = requete.GetRequestStream())
+                if (avecCorps)
                 {
-                    Ecrire(flux, corps);
+                    requete.ContentType = TypeContenu();
+                    using (Stream flux = requete.GetRequestStream())
+                    {
+                        Ecrire(flux, corps);
+                    }
                 }
                 using (var reponse = (HttpWebResponse)requete.GetResponse())
                 {
@@ -58,6 +80,12 @@ namespace Lanlavik.GC.Common
                 resultat.AddError(BusinessErrorKindsCommon.WebServices.ErreurInattendue, ex.Message);
             }
             return resultat;
+        }
+
+        /// <summary>Plain XML (XmlSerializer), as the Prestashop shop's web service speaks it.</summary>
+        private bool EstXml
+        {
+            get { return _serialisation == TypeSerialisationEnum.Xml; }
         }
 
         private bool EstJson
@@ -83,6 +111,14 @@ namespace Lanlavik.GC.Common
                     .Select(p => Uri.EscapeDataString(NomChamp(p)) + "=" + Uri.EscapeDataString(Convert.ToString(p.GetValue(corps)) ?? string.Empty))));
                 flux.Write(octets, 0, octets.Length);
             }
+            else if (corps is XmlDocument)
+            {
+                ((XmlDocument)(object)corps).Save(flux);
+            }
+            else if (EstXml)
+            {
+                new XmlSerializer(typeof(T)).Serialize(flux, corps);
+            }
             else if (EstJson)
             {
                 new DataContractJsonSerializer(typeof(T)).WriteObject(flux, corps);
@@ -106,6 +142,16 @@ namespace Lanlavik.GC.Common
                 if (typeof(T) == typeof(string))
                 {
                     return (T)(object)new StreamReader(flux, Encoding.UTF8).ReadToEnd();
+                }
+                if (typeof(T) == typeof(XmlDocument))
+                {
+                    var document = new XmlDocument();
+                    document.Load(flux);
+                    return (T)(object)document;
+                }
+                if (EstXml)
+                {
+                    return (T)new XmlSerializer(typeof(T)).Deserialize(flux);
                 }
                 XmlObjectSerializer lecteur = EstJson ? (XmlObjectSerializer)new DataContractJsonSerializer(typeof(T)) : new DataContractSerializer(typeof(T));
                 return (T)lecteur.ReadObject(flux);

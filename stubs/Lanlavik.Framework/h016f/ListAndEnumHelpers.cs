@@ -9,7 +9,7 @@ namespace Lanlavik
     public static partial class ListHelper
     {
         /// <summary>The items in pages of at most taille items, in order.</summary>
-        public static IEnumerable<List<T>> Paginate<T>(IEnumerable<T> elements, int taille)
+        public static IEnumerable<List<T>> Paginate<T>(this IEnumerable<T> elements, int taille)
         {
             var page = new List<T>(taille);
             foreach (T element in elements)

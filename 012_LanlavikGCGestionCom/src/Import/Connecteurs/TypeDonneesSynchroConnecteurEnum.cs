@@ -35,6 +35,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// </summary>
         [EnumMember]
         [EnumValueDescription("ARTIC", "ARTIC")]
-        Article
+        Article,
+
+        // named by callers (PrestashopWebServiceHelper: shop orders and products): other names of the members above (same value)
+        Ventes = Document,
+        Produits = Article
     }
 }
