@@ -408,6 +408,11 @@ namespace Lanlavik.GC.Common
         [EnumMember]
         DeclarationDRM = 0x04,
         [EnumMember]
-        Base = 0x08
+        Base = 0x08,
+        // named by callers (VisibiliteGestionComUIService); no file shows its code (the next free bits)
+        [EnumMember]
+        FamilleTiers = 0x10,
+        [EnumMember]
+        FamilleProduit = 0x20
     }
 }

@@ -176,6 +176,23 @@ namespace Lanlavik.GC.GestionCom
         RuptureDepotVisible = 33,
         RupturedepotDansEditionFichesDeStock = 34,
         SAISIE_ENTREE_SORTIE_LABO_OPERATION = 35,
+        // named by callers (VisibiliteGestionComUIService); no file shows its code
+        PointDeVente = 36,
+        TraceTracRaisin = 37,
+        RegistreDeCavePrivé = 38,
+        DossierVinificationBourseMoût = 39,
+        Fabrication = 40,
+        Transformation = 41,
+        TypeAssemblage = 42,
+        Assemblage = 43,
+        NomenclaturesDeProduitsFinis = 44,
+        TypesTablesDeConsommationsDeProduitsFinis = 45,
+        NomenclaturesDeProduitsOeno = 46,
+        TypesTablesDeConsommationsDeProduitsOeno = 47,
+        AssemblageMonoVariete = 48,
+        Monovariete = 49,
+        ChargementVolantCadencier = 50,
+        ChargementVolantLivraison = 51,
     }
 }
 
