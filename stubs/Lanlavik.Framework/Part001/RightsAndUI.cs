@@ -46,6 +46,8 @@ namespace Lanlavik.Rights
         Enabled = 5, UpdateAllow = 6, Modification = 7, Lecture = 8, Masquage = 9, Check = 10, Hide = 11,
         // named by callers; no file shows its code
         DependingOnUI = 12,
+        // Names the GestionCom rights module gives the same rights.
+        Crud = Allow, NoRight = None,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
