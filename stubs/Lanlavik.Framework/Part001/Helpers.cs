@@ -82,6 +82,8 @@ namespace Lanlavik.Diagnostics
         Warning,
         Info,
         Verbose,
+        // The name some callers give Info.
+        Information = Info,
     }
 
     public static partial class Trace

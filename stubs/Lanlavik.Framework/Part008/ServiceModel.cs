@@ -20,5 +20,7 @@ namespace Lanlavik.ServiceModel.Configuration
     /// <summary>Kinds of client configuration; the code only passes the default.</summary>
     public enum ConfigurationType
     {
+        // named by callers; no file shows its code
+        WebRIA = 1,
     }
 }
