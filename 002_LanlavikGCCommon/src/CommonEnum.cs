@@ -372,6 +372,8 @@ namespace Lanlavik.GC.Common
         SerialisationXml,
         // named by callers; no file shows its code
         Json, Form, Xml, DataContract,
+        // named by callers (PrestashopWebServiceHelper): another name of Xml (same value)
+        XML = Xml,
     }
 
     public enum TypeTelephoneEnum
@@ -409,6 +411,11 @@ namespace Lanlavik.GC.Common
         [EnumMember]
         DeclarationDRM = 0x04,
         [EnumMember]
-        Base = 0x08
+        Base = 0x08,
+        // named by callers (VisibiliteGestionComUIService); no file shows its code (the next free bits)
+        [EnumMember]
+        FamilleTiers = 0x10,
+        [EnumMember]
+        FamilleProduit = 0x20
     }
 }

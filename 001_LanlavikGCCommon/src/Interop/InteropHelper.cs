@@ -9,9 +9,16 @@ namespace Lanlavik.GC.Common.Interop
     /// </summary>
     public static partial class InteropHelper
     {
-        public static string SerializerObjet(object objet)
+        public static string SerializerObjet(this object objet)
         {
             return SerializeHelper.Serialize(objet);
+        }
+
+        public static IntegerCollectionContainer IEnumerableIntToIntegerCollectionContainer(IEnumerable<int> entiers)
+        {
+            var container = new IntegerCollectionContainer();
+            container.Items.AddRange(entiers.Select(entier => new IntegerContainer { Valeur = entier }));
+            return container;
         }
 
         public static void DeserialiseString<T>(string xml, out T objet)
