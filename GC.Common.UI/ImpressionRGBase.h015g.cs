@@ -11,7 +11,7 @@ namespace Lanlavik.GC.Common
     /// Base des règles de génération des éditions GC : répond aux demandes du moteur d'édition (itérations, champs)
     /// et renseigne les champs uniques communs à toutes les éditions à partir des informations de base de l'impression.
     /// </summary>
-    public class ImpressionRGBase : IObjectProvider, IDisposable
+    public partial class ImpressionRGBase : IObjectProvider, IDisposable
     {
         /// <summary>Champ unique de la date d'édition.</summary>
         private const string ChampDateEdition = "ZZDATEEDITION";
@@ -80,24 +80,25 @@ namespace Lanlavik.GC.Common
         }
 
         /// <summary>
-        /// Reprend dans les critères les tris posés sur l'itération dans l'édition, puis trie les données :
-        /// avec les critères s'il y en a, sinon par le tri par défaut quand il est donné.
+        /// Reprend dans les critères les tris posés sur l'itération dans l'édition (à défaut, les critères du tri par défaut
+        /// quand il est donné), puis trie les données s'il y a des critères.
         /// </summary>
         public static void AppliquerTriIteration(IGeneratingInterface generatingInterface, ReportIteration iteration,
-            List<CritereTriIterationRG> criteres, Action trier, Action triParDefaut)
+            List<CritereTriIterationRG> criteres, Action trier, Func<List<CritereTriIterationRG>> triParDefaut)
         {
             foreach (IterationSort tri in generatingInterface.GetIterationSorts(iteration))
             {
                 criteres.Add(new CritereTriIterationRG { NomChamp = tri.FieldName, TriDecroissant = tri.Descending });
             }
 
+            if (criteres.Count == 0 && triParDefaut != null)
+            {
+                criteres.AddRange(triParDefaut());
+            }
+
             if (criteres.Count > 0)
             {
                 trier();
-            }
-            else if (triParDefaut != null)
-            {
-                triParDefaut();
             }
         }
 

@@ -1389,6 +1389,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Hl,
             [EnumValueDescription("L", "L")]
             L,
+            // named by callers (the DAI print: duties based on the quantity of pure alcohol, in hl of alcohol)
+            QTE_ALCOOL_100 = HLALC,
         }
         #endregion
 
@@ -4114,6 +4116,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             AAC,
             // named by callers: the same periods under their full names (ACV: yearly by wine-growing year, AAC: by calendar year)
             Mensuel = MEN, AnnueleCV = ACV, Annuel = AAC,
+            // named by callers (the DRM prints: sugar tax paid yearly, by calendar year or by wine-growing year)
+            Annuelle = AAC, Campagne = ACV,
         }
         #endregion
 
@@ -4163,6 +4167,16 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("PersoJJ", "PersoJJ")]
             PersoJJ,
+            // named by callers; no file shows its code
+            [EnumMember]
+            [EnumValueDescription("Trimestre", "Trimestre")]
+            Trimestre,
+            [EnumMember]
+            [EnumValueDescription("Semestre", "Semestre")]
+            Semestre,
+            [EnumMember]
+            [EnumValueDescription("Annee", "Annee")]
+            Annee,
         }
         #endregion
 
@@ -4195,7 +4209,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("ACOMP", "ACOMP")]
-            ACOMPT
+            ACOMPT,
+            // named by callers; no file shows its code
+            [EnumMember]
+            [EnumValueDescription("Annuelle", "Annuelle")]
+            Annuelle,
         }
         #endregion
 

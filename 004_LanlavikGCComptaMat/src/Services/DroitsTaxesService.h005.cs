@@ -10,7 +10,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 {
     /// <summary>Contrat du service des droits et taxes de douane (listes des écrans de paramétrage).</summary>
     [ServiceContract]
-    public interface IDroitsTaxesService
+    public partial interface IDroitsTaxesService
     {
         [OperationContract]
         List<DroitsTaxesDouaneListe> ChargerListeDroitsTaxesDouaneListe(out BusinessResult businessResult);
@@ -30,7 +30,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
     /// No file shows the reference tables' names and columns; chosen: GCComptaMat.CategPdtImposable, DroitTaxeDouaneType,
     /// DroitTaxeDouaneBase (Id, ResourceId, libellé lu en français comme les couleurs), DroitTaxeDouane.CategPdtImposableId/DroitsTaxesDouaneTypeId.
     /// </summary>
-    public class DroitsTaxesService : ServiceBase, IDroitsTaxesService
+    public partial class DroitsTaxesService : ServiceBase, IDroitsTaxesService
     {
         private static readonly string[] ColonnesReference = { "Id", "Libelle" };
 

@@ -13,6 +13,10 @@ namespace Lanlavik.Reporting.NativeInterop
     {
         Alphanumeric,
         DateTime,
+        // named by callers (part 005's DAI print)
+        Integer,
+        Numeric,
+        Alpha = Alphanumeric,
     }
 }
 
@@ -26,6 +30,8 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
         Iteration,
         DataField,
         CalculatedField,
+        // named by callers (part 005's DAI print)
+        Text,
     }
 
     /// <summary>A field of the report as the renderer describes it.</summary>
@@ -72,7 +78,7 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
         public bool IsOccurrenceExist { get; set; }
     }
 
-    public class NeedFieldDataCommandArgs
+    public partial class NeedFieldDataCommandArgs
     {
         public ReportField Field { get; set; }
         public DataValue DataValue { get; set; }

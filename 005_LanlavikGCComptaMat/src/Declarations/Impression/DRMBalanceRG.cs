@@ -145,7 +145,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Impression
         /// <summary>
         /// Récupération du de produit dérivé
         /// </summary>
-        private ProduitDerive ProduitDerive
+        private Parametre.ProduitDerive ProduitDerive
         {
             get
             {
