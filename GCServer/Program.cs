@@ -150,6 +150,7 @@ namespace Lanlavik.GC.Server
             typeof(ComptaMat.Parametre.EntrFiscService),
             typeof(ComptaMat.Parametre.DroitsTaxesService),
             typeof(ComptaMat.Parametre.ReferentielComptaMatService),
+            typeof(ComptaMat.Parametre.ParametreComptaMatDataProviderService),
             typeof(GestionCom.Tiers.AdresseLivraisonService),
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),

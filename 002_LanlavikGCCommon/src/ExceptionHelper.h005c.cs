@@ -7,7 +7,7 @@ namespace Lanlavik.GC.Common
     public static partial class ExceptionHelper
     {
         /// <summary>The value itself; a missing value (null) stops with the given name of what was looked for.</summary>
-        public static T CheckNullRef<T>(T valeur, string libelle) where T : class
+        public static T CheckNullRef<T>(this T valeur, string libelle) where T : class
         {
             if (valeur == null)
             {

@@ -3699,6 +3699,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("MvtEspagneCuverie", "MvtEspagneCuverie")] MvtEspagneCuverie,
             ContrOkTiersLotEntreSortieBalan,
             MvtSuiteInventaire,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("AnnulationMvtCpt", "AnnulationMvtCpt")] AnnulationMvtCpt,
+            [EnumMember] [EnumValueDescription("InscriptionAcquit", "InscriptionAcquit")] InscriptionAcquit,
         };
         #endregion
 
@@ -3929,6 +3932,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Production", "Production")] Production,
             [EnumMember] [EnumValueDescription("Retour", "Retour")] Retour,
             [EnumMember] [EnumValueDescription("SortiePourTraitement", "SortiePourTraitement")] SortiePourTraitement,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("AchatVin", "AchatVin")] AchatVin,
+            [EnumMember] [EnumValueDescription("VenteVin", "VenteVin")] VenteVin,
+            [EnumMember] [EnumValueDescription("VinAssemblagePart", "VinAssemblagePart")] VinAssemblagePart,
+            [EnumMember] [EnumValueDescription("VinAssemblage", "VinAssemblage")] VinAssemblage,
         };
         #endregion
 
@@ -5513,6 +5521,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             EnVrac,
             // named by callers; no file shows its code
             [EnumMember] [EnumValueDescription("Estimation", "Estimation")] Estimation,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("EtatFiscal", "EtatFiscal")] EtatFiscal,
         }
         #endregion
 
@@ -5937,6 +5947,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("BON_DE_SORTIE", "BON_DE_SORTIE")] BON_DE_SORTIE,
             // named by callers; no file shows its code
             [EnumMember] [EnumValueDescription("Entrée", "Entrée")] Entrée,
+            // named by callers (the register print numbers them as DSA and DSA EXO)
+            TitreExoProduction = DSA,
+            TitreExoOperation = DSAEX,
         }
         #endregion
 
@@ -6002,6 +6015,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             EnLitre,
             EnEq75,
             EnHlitre,
+            // named by callers (the register print converts litres, hectolitres and 75 cl bottles)
+            Litre = EnL,
+            Hectolitre = EnHl,
+            Hl = EnHl,
+            Bouteille = Equivalent75,
         }
 
         #endregion

@@ -12,7 +12,7 @@ using Lanlavik.GC.ComptaMat.Parametre.DAL;
 
 namespace Lanlavik.GC.ComptaMat.Parametre
 {
-    public class ParametreComptaMatDataProviderService
+    public partial class ParametreComptaMatDataProviderService
     {
         /// <summary>Gives each request of the cache the entity of its key (left null when the table has none).</summary>
         public ParametreComptaMatRequetesCache Charger(ParametreComptaMatRequetesCache requetes, out BusinessResult businessResult)

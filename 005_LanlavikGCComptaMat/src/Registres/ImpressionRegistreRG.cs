@@ -756,7 +756,7 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     if(!GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.VinAlcId)) {
                         VinAlc vinAlc = parametreComptaMatProvider.VinAlcUIService.DonnerElement((Guid)this._registreEnCoursImpression.VinAlcId, out br); 
                         if(vinAlc != null && vinAlc.CepageId != null) {
-                            Cepage cepage = parametreComptaMatProvider.CepageUIService.DonnerElement(vinAlc.CepageId.Value, out br).CheckNullRef(
+                            Parametre.Cepage cepage = parametreComptaMatProvider.CepageUIService.DonnerElement(vinAlc.CepageId.Value, out br).CheckNullRef(
                                     ApplicationResources.Instance.GetStringByLanguage(BusinessErrorResCommon.ExceptionHelper.Cepage, CultureInfo.CurrentUICulture));
                             dataTemp.AlphanumericData = cepage.Libelle;
                         }
@@ -1913,7 +1913,7 @@ namespace Lanlavik.GC.ComptaMat.Registres {
 
             // Libellé de l'autré désignation mouvement VA
             VinAlc vinAlc = parametreComptaMatProvider.VinAlcUIService.DonnerElement((Guid)_registreEnCoursImpression.VinAlcId, out BusinessResult br);
-            Cepage cepage = null;
+            Parametre.Cepage cepage = null;
             String millesime = "";
             // Recuperation du millesime utilisé
             if(!GuidHelper.IsNullOrEmpty(_registreEnCoursImpression.MillesimeId)) {

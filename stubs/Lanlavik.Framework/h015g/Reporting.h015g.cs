@@ -30,8 +30,9 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
         Iteration,
         DataField,
         CalculatedField,
-        // named by callers (part 005's DAI print)
+        // named by callers (part 005's DAI and register prints)
         Text,
+        NamedField,
     }
 
     /// <summary>A field of the report as the renderer describes it.</summary>
@@ -42,12 +43,12 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
         public DataType DataType { get; set; }
     }
 
-    /// <summary>The value handed back for a field; only the member of the field's data type is read.</summary>
+    /// <summary>The value handed back for a field; only the member of the field's data type is read (null: no value).</summary>
     public struct DataValue
     {
         public string AlphanumericData { get; set; }
-        public double NumericData { get; set; }
-        public DateTime DateTimeData { get; set; }
+        public double? NumericData { get; set; }
+        public DateTime? DateTimeData { get; set; }
     }
 
     /// <summary>A sort the report's designer set on an iteration.</summary>

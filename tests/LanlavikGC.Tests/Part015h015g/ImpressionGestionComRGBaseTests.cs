@@ -35,7 +35,7 @@ namespace LanlavikGC.Tests.Part015h015g
 
             Assert.False(rg.AssignedUniqueField(new ImpressionGestionComChampUniqueRG { DtEdition = DateTime.Today }, args));
             Assert.Null(args.DataValue.AlphanumericData);
-            Assert.Equal(default(DateTime), args.DataValue.DateTimeData);
+            Assert.Null(args.DataValue.DateTimeData);
         }
     }
 }

@@ -15,6 +15,26 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Impression
     public partial class DRMBalanceRG : ImpressionComptaMatRGBase
     {
 
+        public ImpressionDRMDataProvider DRMBalanceDataProvider { get; }
+
+        private DRMBalanceChampUnique ChampUnique { get; }
+
+        private VinAlc VinAlc { get; }
+
+        private ProduitDerive ProduitDerive { get; }
+
+        private DRMBalanceIterationBALAN IterationBalanEnCours;
+        private DRMBalanceIterationCAPSU IterationCapsuEnCours;
+        private DRMBalanceIterationCAPSUDemat IterationCapsuDematEnCours;
+        private DRMBalanceIterationLIQUID IterationLiquidEnCours;
+        private DRMBalanceIterationCONTRAT IterationContratEnCours;
+        private DRMBalanceIterationVINBQ IterationVinBqEnCours;
+        private DRMBalanceIterationNAPUR IterationNapurEnCours;
+        private DRMListeTitreIterationTITREMVT IterationListeTitreMvtEnCours;
+        private DRMAnivinIterationANIVIN IterationAnivinEnCours;
+        private DRMBalanceIterationMAJLIBCIEL iterationMajLibCIELEnCours;
+
+        private bool TriVinAlcLibOptimise;
 
         /// <summary>
         /// Orders purchase-contract and removal-slip numbers, mixing numeric and alphanumeric

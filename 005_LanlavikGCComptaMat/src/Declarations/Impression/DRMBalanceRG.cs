@@ -8,7 +8,7 @@ using Lanlavik.GC.ComptaMat.Declarations;
 using Lanlavik.GC.ComptaMat.Documents;
 using Lanlavik.GC.ComptaMat.Mouvements;
 using Lanlavik.GC.ComptaMat.Parametre;
-using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
 using Lanlavik.GC.ComptaMat.UIEntities;
 using Lanlavik.GC.Cuverie;
 using Lanlavik.GC.GestionCom;
@@ -145,7 +145,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Impression
         /// <summary>
         /// Récupération du de produit dérivé
         /// </summary>
-        private Parametre.ProduitDerive ProduitDerive
+        private ProduitDerive ProduitDerive
         {
             get
             {
