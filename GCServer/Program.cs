@@ -151,6 +151,7 @@ namespace Lanlavik.GC.Server
             typeof(ComptaMat.Parametre.DroitsTaxesService),
             typeof(ComptaMat.Parametre.ReferentielComptaMatService),
             typeof(ComptaMat.Parametre.ParametreComptaMatDataProviderService),
+            typeof(ComptaMat.Parametre.NomenclatureUEService),
             typeof(GestionCom.Tiers.AdresseLivraisonService),
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),

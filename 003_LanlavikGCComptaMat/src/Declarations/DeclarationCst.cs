@@ -513,6 +513,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             [EnumValueDescription("LigneEntree", "LigneEntree")]
             [EnumMember()]
             LigneEntree,
+            // named by callers; no file shows its code
+            [EnumValueDescription("Expedition", "Expedition")]
+            [EnumMember()]
+            Expedition,
         }
     }
 }

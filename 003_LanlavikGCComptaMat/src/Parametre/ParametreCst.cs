@@ -3702,6 +3702,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by callers; no file shows its code
             [EnumMember] [EnumValueDescription("AnnulationMvtCpt", "AnnulationMvtCpt")] AnnulationMvtCpt,
             [EnumMember] [EnumValueDescription("InscriptionAcquit", "InscriptionAcquit")] InscriptionAcquit,
+            // named by callers (the DRM print); no file shows their codes
+            [EnumMember] [EnumValueDescription("Stock", "Stock")] Stock,
+            [EnumMember] [EnumValueDescription("Client", "Client")] Client,
+            [EnumMember] [EnumValueDescription("ExportCLiE", "ExportCLiE")] ExportCLiE,
+            [EnumMember] [EnumValueDescription("ExportCLiEC", "ExportCLiEC")] ExportCLiEC,
         };
         #endregion
 
@@ -3937,6 +3942,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("VenteVin", "VenteVin")] VenteVin,
             [EnumMember] [EnumValueDescription("VinAssemblagePart", "VinAssemblagePart")] VinAssemblagePart,
             [EnumMember] [EnumValueDescription("VinAssemblage", "VinAssemblage")] VinAssemblage,
+            // named by callers (the DRM print; the derived products' code is PD)
+            PD = ProduitDerive,
         };
         #endregion
 
@@ -5097,6 +5104,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by callers; no file shows its code
             [EnumMember] [EnumValueDescription("NoEAcise", "NoEAcise")] NoEAcise,
             [EnumMember] [EnumValueDescription("NoPAcise", "NoPAcise")] NoPAcise,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("NegoceTransitaire", "NegoceTransitaire")] NegoceTransitaire,
         };
         #endregion
 
@@ -5523,6 +5532,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Estimation", "Estimation")] Estimation,
             // named by callers; no file shows its code
             [EnumMember] [EnumValueDescription("EtatFiscal", "EtatFiscal")] EtatFiscal,
+            // named by callers (the DRM print)
+            Contenant = CONTENANT,
         }
         #endregion
 

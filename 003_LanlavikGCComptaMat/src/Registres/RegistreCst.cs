@@ -135,6 +135,26 @@ namespace Lanlavik.GC.ComptaMat.Registres
             PRODUIT_CHAMPAGNE_LIQUEUR_EXPEDITION = 1 << 27,
             [EnumValueDescription("RegistreESChampMillesime", "RegistreESChampMillesime")]
             RegistreESChampMillesime = 1 << 28,
+            // named by callers (the order of the Champagne register lines in the DRM print); no file shows their codes, and no
+            // flag bit is left for them: values chosen below zero, outside the flags
+            [EnumValueDescription("EntreeDestine", "EntreeDestine")]
+            EntreeDestine = -1,
+            [EnumValueDescription("EntreeAttente", "EntreeAttente")]
+            EntreeAttente = -2,
+            [EnumValueDescription("EntreeAttenteDegustNego", "EntreeAttenteDegustNego")]
+            EntreeAttenteDegustNego = -3,
+            [EnumValueDescription("SortieExpedition", "SortieExpedition")]
+            SortieExpedition = -4,
+            [EnumValueDescription("SortieElaboration", "SortieElaboration")]
+            SortieElaboration = -5,
+            [EnumValueDescription("SortieAnnulBon", "SortieAnnulBon")]
+            SortieAnnulBon = -6,
+            [EnumValueDescription("SortieDissolut", "SortieDissolut")]
+            SortieDissolut = -7,
+            [EnumValueDescription("SortieElabartvigne1", "SortieElabartvigne1")]
+            SortieElabartvigne1 = -8,
+            [EnumValueDescription("Manquant", "Manquant")]
+            Manquant = -9,
         }
 
         /// <summary>

@@ -1,10 +1,34 @@
-// Stands in for the maker's report engine (Lanlavik.Reporting.*): the iteration a field request belongs to, which
-// part 005's DAI print reads for the fields of an iteration.
+// Stands in for the maker's report engine, resources and data helpers (Lanlavik.Reporting.*, Lanlavik, Lanlavik.Data):
+// members part 005's DAI, DRM and register prints call.
 namespace Lanlavik.Reporting.Rendering.NativeInterop
 {
     public partial class NeedFieldDataCommandArgs
     {
         /// <summary>The iteration whose current row the field is asked of (fields of kind Iteration).</summary>
         public ReportIteration Iteration { get; set; }
+    }
+}
+
+namespace Lanlavik
+{
+    // Stands in for the maker's resources: the text of a key in the user's language (part 005's DRM print).
+    public partial class ApplicationResources
+    {
+        public string GetStringByLanguage(string name)
+        {
+            return GetStringByLanguage(name, System.Globalization.CultureInfo.CurrentUICulture);
+        }
+    }
+}
+
+namespace Lanlavik.Data
+{
+    // Stands in for the maker's data helpers: the order of two optional values, an empty one first (part 005's DRM print).
+    public static class NullableComparaisonExtensions
+    {
+        public static int CompareTo<T>(this T? valeur, T? autre) where T : struct
+        {
+            return System.Nullable.Compare(valeur, autre);
+        }
     }
 }

@@ -33,30 +33,6 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Impression
         #region Balan TriDRMNegoceCouleur
 
         /// <summary>
-        /// The declaration order of these members is the printing order, because
-        /// ComparerVADRMParCouleur compares the enum values directly. Inserting or reordering a
-        /// member changes how the report is grouped.
-        /// </summary>
-        private enum TypeAlcoolVADRMParCouleur
-        {
-            VinTranquilleAOP,
-            VinTranquilleIGP,
-            VinTranquilleSansIG,
-            VinEffervescentAOP,
-            VinEffervescentIGP,
-            VinEffervescentSansIG,
-            AutreAssimileAuVin,
-            CPH,
-            VDN,
-            RhumAntilles,
-            ProduitIntermediaire,
-            Alcool,
-            BiereInf2_8,
-            BiereSup2_8,
-            Inconnu
-        }
-
-        /// <summary>
         /// Donne le type d'alcool pour une ligne de balance
         /// </summary>
         private static TypeAlcoolVADRMParCouleur DonnerDRMParCouleurTypeAlcool(ElementVADRMParCouleur element)

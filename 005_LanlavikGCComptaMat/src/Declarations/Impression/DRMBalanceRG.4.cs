@@ -15,33 +15,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Impression
     public partial class DRMBalanceRG : ImpressionComptaMatRGBase
     {
 
-        public ImpressionDRMDataProvider DRMBalanceDataProvider { get; }
-
-        private DRMBalanceChampUnique ChampUnique { get; }
-
-        private VinAlc VinAlc { get; }
-
-        private ProduitDerive ProduitDerive { get; }
-
-        private DRMBalanceIterationBALAN IterationBalanEnCours;
-        private DRMBalanceIterationCAPSU IterationCapsuEnCours;
-        private DRMBalanceIterationCAPSUDemat IterationCapsuDematEnCours;
-        private DRMBalanceIterationLIQUID IterationLiquidEnCours;
-        private DRMBalanceIterationCONTRAT IterationContratEnCours;
-        private DRMBalanceIterationVINBQ IterationVinBqEnCours;
-        private DRMBalanceIterationNAPUR IterationNapurEnCours;
-        private DRMListeTitreIterationTITREMVT IterationListeTitreMvtEnCours;
-        private DRMAnivinIterationANIVIN IterationAnivinEnCours;
-        private DRMBalanceIterationMAJLIBCIEL iterationMajLibCIELEnCours;
-
-        private bool TriVinAlcLibOptimise;
 
         /// <summary>
         /// Orders purchase-contract and removal-slip numbers, mixing numeric and alphanumeric
         /// references. Values that do not start with a digit are compared as plain strings after
         /// trimming.
         /// </summary>
-        private static int ComparerNrDocument(string element1, string element2)
+        private int ComparerNrDocument(string element1, string element2)
         {
             if (!string.IsNullOrEmpty(element1))
             {

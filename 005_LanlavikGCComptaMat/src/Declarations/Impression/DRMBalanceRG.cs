@@ -8,7 +8,9 @@ using Lanlavik.GC.ComptaMat.Declarations;
 using Lanlavik.GC.ComptaMat.Documents;
 using Lanlavik.GC.ComptaMat.Mouvements;
 using Lanlavik.GC.ComptaMat.Parametre;
-using Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
+using ProduitDerive = Lanlavik.GC.ComptaMat.Parametre.ProduitDerive;
 using Lanlavik.GC.ComptaMat.UIEntities;
 using Lanlavik.GC.Cuverie;
 using Lanlavik.GC.GestionCom;
@@ -508,7 +510,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Impression
        /// <summary>
         /// Méthode de tri par nature de document
         /// </summary>
-        private static int ComparerNatureMvtDocument(DRMBalanceIterationBALAN element1, DRMBalanceIterationBALAN element2)
+        private int ComparerNatureMvtDocument(DRMBalanceIterationBALAN element1, DRMBalanceIterationBALAN element2)
         {
             // Both movements get a rank, 0 or 1. Customer, ExportCLiE and ExportCLiEC movements
             // rank 1, every other nature ranks 0. Comparing the ranks puts customer and export
@@ -539,7 +541,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Impression
         /// <summary>
         /// Méthode de tri par nature de mouvement
         /// </summary>
-        private static int ComparerNatureMvt(DRMBalanceIterationBALAN element1, DRMBalanceIterationBALAN element2)
+        private int ComparerNatureMvt(DRMBalanceIterationBALAN element1, DRMBalanceIterationBALAN element2)
         {
             // The same 0/1 ranking as ComparerNatureMvtDocument. Customer and export movements go
             // last, and the other movements are also ordered by their nature code.
