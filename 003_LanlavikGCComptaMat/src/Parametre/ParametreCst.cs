@@ -1663,6 +1663,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             SoumisAcciseJustifiee,
             // named by callers; no file shows its code
             Aucun,
+            // named by callers (deposit in the cellar / overseas, which carry no movement document); no file shows their codes
+            [EnumMember] [EnumValueDescription("DepotChai", "DepotChai")] DepotChai,
+            [EnumMember] [EnumValueDescription("DepotOutreMer", "DepotOutreMer")] DepotOutreMer,
         };
         #endregion
 

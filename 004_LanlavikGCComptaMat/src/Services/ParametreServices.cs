@@ -12,7 +12,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 {
     /// <summary>Contrat du service des campagnes de comptabilité matières.</summary>
     [ServiceContract]
-    public interface ICampagneService
+    public partial interface ICampagneService
     {
         [OperationContract]
         Campagne ChercherCampagne(Guid entrFiscId, DateTime dt, out BusinessResult businessResult);

@@ -54,6 +54,17 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             return resultat;
         }
 
+        /// <summary>La campagne la plus récente de l'entrepôt fiscal (Value nulle s'il n'en a pas), gardée en cache.</summary>
+        public BusinessResult<Campagne> ChargerDerniereCampagne(Guid entrFiscId)
+        {
+            BusinessResult<Campagne> resultat = ServiceProviderHelper<ICampagneService>.Instance.ChargerDerniereCampagne(entrFiscId);
+            if (resultat.IsSuccess && resultat.Value != null)
+            {
+                AjouterElement(resultat.Value);
+            }
+            return resultat;
+        }
+
         /// <summary>Campagne de la session par son id (null si elle n'a pas été lue ni créée pendant la session).</summary>
         public Campagne DonnerElement(Guid id, out BusinessResult businessResult)
         {

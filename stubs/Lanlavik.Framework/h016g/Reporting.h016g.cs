@@ -32,3 +32,17 @@ namespace Lanlavik.Data
         }
     }
 }
+
+namespace Lanlavik.Data
+{
+    // Stands in for the maker's business result: merging into a typed result keeps it typed, as part 005's
+    // electronic-filing data provider builds its answers (new BusinessResult<T> { Value = ... }.Merge(result)).
+    public partial class BusinessResult<T>
+    {
+        public new BusinessResult<T> Merge(BusinessResult other)
+        {
+            base.Merge(other);
+            return this;
+        }
+    }
+}
