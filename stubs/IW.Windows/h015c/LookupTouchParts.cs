@@ -5,7 +5,7 @@ using System.Windows;
 
 namespace Lanlavik.Windows.Lookups.Internal
 {
-    public interface ILookupModule
+    public partial interface ILookupModule
     {
         /// <summary>The items found by the last load.</summary>
         IList Items { get; }
