@@ -18,3 +18,6 @@ namespace LanlavikGC.Cuverie.Entities { }
 namespace LanlavikGC.GestionCom.Contracts { }
 namespace LanlavikGC.GestionCom.Contracts.Services { }
 namespace LanlavikGC.GestionCom.Entities { }
+namespace Lanlavik.GC.ComptaMat.TransEntreeDRM { }
+namespace Lanlavik.GC.ControlesCommuns.InterfaceTransverse { }
+namespace Lanlavik.GC.Cuverie.Entities.GC_LIB_CIEL_BDX { }

@@ -14,3 +14,13 @@ namespace Lanlavik.Windows.Data
 {
     public partial interface IUIModule : Internal.IViewBase { }
 }
+
+namespace Lanlavik.Windows.Data.PropertyDescription
+{
+    // Stands in for the maker's default-values event: the handler says whether the line made with these defaults may be
+    // recorded as it is (part 005's duties and taxes entry sets it for a new rate).
+    public partial class EntityInstancePropertySetDefaultValuesEventArgs<TEntity, TView>
+    {
+        public bool IsRecordable { get; set; }
+    }
+}

@@ -41,5 +41,13 @@ namespace LanlavikGC.Tests.Part005h016g
             var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => ServiceProviderHelper<IDroitsTaxesService>.Instance.ChargerListeDroitsTaxesDouaneAvecTaxe());
             Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
         }
+
+        [Fact]
+        public void Job_DroitEtTaxeChargePourLaSaisie()
+        {
+            BusinessResult resultat = null;
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => ServiceProviderHelper<IDroitsTaxesService>.Instance.ChargerParId(Guid.NewGuid(), ref resultat));
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
     }
 }

@@ -5,6 +5,7 @@ using System.ServiceModel;
 
 using Lanlavik.Data;
 using Lanlavik.Windows.Lookups;
+using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.ServiceModel;
 using IT = Lanlavik.GC.ControlesCommuns.InterfaceTransverse;
