@@ -49,6 +49,7 @@ namespace Lanlavik.Progiciel.Windows
                 button.Click += (s, e) => { var answer = OnDialogButtonClick(chosen); if (answer == DialogResult.None) return; _result = answer; _host.Close(); };
                 bar.Children.Add(button);
             }
+            AjouterBoutonsSpecifiques(bar);
             var panel = new DockPanel();
             DockPanel.SetDock(bar, Dock.Bottom);
             panel.Children.Add(bar);
