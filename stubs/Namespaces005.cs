@@ -178,3 +178,4 @@ namespace Lanlavik.Windows.Validations { }
 namespace Tools.IW.GC.Windows.UI { }
 namespace Tools.IW.Windows.GC { }
 namespace Tools.IW.Windows.GC.Common { }
+namespace Lanlavik.Windows.Data.Wpf { }

@@ -1,10 +1,20 @@
 // Stands in for the maker's form host: the buttons a form adds to its dialog (SpecificButtonDescriptions, part 005's DRM
-// CIEL-label entry), shown after the asked ones; the one clicked gives the result of its name and closes the window.
+// CIEL-label entries), shown after the asked ones with their icon; the one clicked gives the result of its name and closes
+// the window.
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Host;
+
+namespace Lanlavik.Windows.Host
+{
+    public partial class DialogButtonDescription
+    {
+        /// <summary>The icon shown before the button's text.</summary>
+        public System.Windows.Media.ImageSource Icon { get; set; }
+    }
+}
 
 namespace Lanlavik.Progiciel.Windows
 {
@@ -27,6 +37,10 @@ namespace Lanlavik.Progiciel.Windows
                     resultat = DialogResult.Cancel;
                 }
                 var bouton = description;
+                if (bouton.Icon != null && !(bouton.Content is Panel))
+                {
+                    bouton.Content = new StackPanel { Orientation = Orientation.Horizontal, Children = { new Image { Source = bouton.Icon, Height = 16 }, new TextBlock { Text = Convert.ToString(bouton.Content) } } };
+                }
                 bouton.Click += (s, e) => { _result = resultat; _host.Close(); };
                 if (bouton.Parent is Panel ancienne)
                 {

@@ -46,3 +46,18 @@ namespace Lanlavik.Data
         }
     }
 }
+
+namespace Lanlavik.Progiciel.Windows
+{
+    // Stands in for the maker's application shell: its shared resources by key (icons...), which the forms read
+    // (part 005's Bordeaux CIEL-label form takes its print icon there); a key no one gave reads as null.
+    public partial class Application
+    {
+        private readonly System.Collections.Hashtable _resources = new System.Collections.Hashtable();
+
+        public System.Collections.IDictionary Resources
+        {
+            get { return _resources; }
+        }
+    }
+}
