@@ -150,6 +150,8 @@ namespace Lanlavik.GC.Server
             typeof(ComptaMat.Parametre.EntrFiscService),
             typeof(ComptaMat.Parametre.DroitsTaxesService),
             typeof(ComptaMat.Parametre.ReferentielComptaMatService),
+            typeof(ComptaMat.Parametre.ParametreComptaMatDataProviderService),
+            typeof(ComptaMat.Parametre.NomenclatureUEService),
             typeof(GestionCom.Tiers.AdresseLivraisonService),
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),
