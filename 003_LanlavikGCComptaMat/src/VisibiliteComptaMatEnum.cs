@@ -52,5 +52,7 @@ namespace Lanlavik.GC.ComptaMat
         Alcool_Pur,
         DPolice,
         VIN_ALCOOL,
+        // named by callers (the stock print generator); no file shows its code
+        LAP_Cron2,
     }
 }

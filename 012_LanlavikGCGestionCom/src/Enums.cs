@@ -176,6 +176,8 @@ namespace Lanlavik.GC.GestionCom
         RuptureDepotVisible = 33,
         RupturedepotDansEditionFichesDeStock = 34,
         SAISIE_ENTREE_SORTIE_LABO_OPERATION = 35,
+        // named by callers (the stock print generator); no file shows its code
+        GestionDesLotsDansArticles = 36,
     }
 }
 

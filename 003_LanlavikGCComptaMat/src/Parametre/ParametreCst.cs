@@ -3697,6 +3697,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("MvtEspagneCuverie", "MvtEspagneCuverie")] MvtEspagneCuverie,
             ContrOkTiersLotEntreSortieBalan,
             MvtSuiteInventaire,
+            // named by callers (ImpressionStockRG); no file shows its code: the name stands as the code
+            [EnumMember] [EnumValueDescription("FactureVente", "FactureVente")] FactureVente, [EnumMember] [EnumValueDescription("AvoirVente", "AvoirVente")] AvoirVente, [EnumMember] [EnumValueDescription("FactureAchat", "FactureAchat")] FactureAchat,
         };
         #endregion
 

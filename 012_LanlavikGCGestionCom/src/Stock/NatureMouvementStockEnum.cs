@@ -205,6 +205,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         ExpeditionLigneProduitCaveForfait = 1L << 44, EnregistrementAchatEtVenteCasDepositaireGest = 1L << 45,
         VenteChgamtOIG = 1L << 46, AchatChgamtOIG = 1L << 47, VenteCommercialisationBivArmoriqPinot = 1L << 48,
         VenteCommercialisationValmur = 1L << 49, TransfertIndividuelConditionnement = 1L << 50, ImportationCMEEtTransfertAutoMvtEntreeExpedition = 1L << 51,
-        TransfertLot = 1L << 52, TransfertLotAversDepotEvt = 1L << 53, InscriptionRCCommercialisation = 1L << 54
+        TransfertLot = 1L << 52, TransfertLotAversDepotEvt = 1L << 53, InscriptionRCCommercialisation = 1L << 54,
+        // named by callers (the stock print generator); no file shows its code: each stands for the nature of the same movement
+        MvtAchat = CapsuleAchat, MvtDestruction = CapsuleDestru, MvtRecolte = Recolte, MvtDegustConsoFamille = DegustFam, MvtChaptalisation = Chaptalisation, MvtAchatSucre = AchatSucre, MvtDecondiBt = DecondiBt, MvtFabrication = Fabrication, MvtTravailAFaçon = TravailAFacon, MvtReintegrationCooperative = ReintegrationCooperative, MvtMiseBt = MiseEnBouteille, MvtHabillage = Habillage, MvtDeclaRepli = DeclassementRepli, MvtPerte = Perte, MvtAutreAchat = AchatAutreArticle, MvtCoupage = Coupage, MvtDistillerie = Distillerie, MvtReintegration = Reintegration, MvtProduitOenologique = MvtProduitOeno, MvtFonteSucre = FonteSucre, MvtDegorgement = Degorgement, MvtMutage = Mutage, MvtDocVente = DocVente, MvtReconditionnement = Reconditionnement, MvtAchatCinqPourcent = AchatCinqPourcent,
     }
 }

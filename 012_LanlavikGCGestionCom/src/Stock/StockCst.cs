@@ -551,6 +551,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             SelectionNon,
             SelectionOui,
             Tout,
+            // named by callers (the stock print generator); no file shows its code
+            JStockAvec, UnParCategorieParAge,
         }
         #endregion EditionJournalStockAvanceTypeSelection
 
@@ -772,6 +774,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             TitreMvt,
             TravailAFaconReintegration,
             VenteRegistreCave,
+            // named by callers (the stock print generator); no file shows its code; the others stand for the entry of the same movement
+            EnteteMvtDocVente, EnteteMvtAchat = CapsuleAchat, EnteteMvtDestruction = CapsuleDestru, EnteteMvtRecolte = Recolte, EnteteMvtCuveeArrivee = MvtCuvee, EnteteMvtDegustConsoFamille = DegustFam, EnteteMvtChaptalisation = Chaptalisation, EnteteMvtAchatSucre = AchatSucre, EnteteMvtDecondiBt = DecondiBt, EnteteMvtFabrication = Fabrication, EnteteMvtTravailAFaon = TravailAFacon, EnteteMvtReintegration = ReintegrationCooperative, EnteteMvtMvtDivers = MvtDivers, EnteteMvtMiseBt = MiseBt, EnteteMvtHabillage = Habillage, EnteteMvtDeclaration = DeclassementRepli, EnteteMvtPerte = Perte, EnteteMvtAutreAchat = AchatAutreArticle, EnteteMvtCoupage = Coupage, EnteteMvtDistillerie = Distillerie, EnteteMvtReintDEA = Reintegration, EnteteMvtOeno = MvtProduitOeno, EnteteMvtFonteSucre = FonteSucre, EnteteMvtDegorgement = Degorgement, EnteteMvtMutage = Mutage, EnteteMvtReconditionnement = Reconditionnement, EnteteMvtAchatCinqPourcent = AchatCinqPourcent,
         }
         #endregion
 
@@ -791,6 +795,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             Exclure,
             NeGarderQueLesMouvements,
+            // named by callers (the stock print generator); no file shows its code
+            Oui, Non,
         }
         #endregion ImpressionStockExclusionStockFinZero
 
@@ -986,6 +992,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             FAMILLEVITICOLE,
             MILLESIME,
             VINVIDE,
+            // named by callers (the stock print generator); no file shows its code; Compo_Code_CaracN stands for CarN
+            Caracteristique, Compo_Code_Carac1 = Car1, Compo_Code_Carac2 = Car2, Compo_Code_Carac3 = Car3, Compo_Code_Carac4 = Car4, Compo_Code_Carac5 = Car5, Compo_Code_Carac6 = Car6, Compo_Code_Carac7 = Car7, Compo_Code_Carac8 = Car8, Compo_Code_Carac9 = Car9,
         }
         #endregion ImpressionStockTriNotionEnum
 
@@ -1249,6 +1257,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("Vin", "Vin")] Vin,
             [EnumValueDescription("VinsAlcool", "VinsAlcool")] VinsAlcool,
+            // named by callers (ImpressionStockRG); no file shows its code: VA and AUTRE stand for the members of those codes
+            VA = VinAlcool, AUTRE = AutreArticle,
         }
         #endregion TypeArticleEditionSimplifieeStockEnum
 
@@ -1304,7 +1314,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             AEditer = 0,
             /// <summary>Colonne editable</summary>
             [EnumValueDescription("Editable", "EDITABLE")]
-            Editable
+            Editable,
+            // named by callers (the stock print generator); no file shows its code
+            Info, Infox0,
         }
         #endregion TypeColonneEditionAvanceeStockEnum
 
@@ -1317,7 +1329,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Colonne visible</summary>
             Visible = 0,
             /// <summary>Colonne non visible</summary>
-            NonVisible
+            NonVisible,
+            // named by callers (the stock print generator); no file shows its code
+            VisibleVisibleOuGrise, VisibleMisEnCache,
         }
         #endregion TypeColonneEditionAvanceeVisibiliteEnum
 
@@ -1434,6 +1448,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("LignesIntervention", "LignesIntervention")] LignesIntervention,
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("EtatDeStock", "EtatDeStock")] EtatDeStock,
+            // named by callers (the stock print generator); no file shows its code
+            AEditerSurLigneCompose, AEditerSurLigneUnitaire, Avancee, Simple, StockParArticle, StockParLot,
         }
         #endregion TypeEditionAvanceeStockEnum
 
@@ -1525,6 +1541,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by callers; no file shows its code
             EtatMvtStockLots = 33,
             EtatStockLots = 34,
+            // named by callers (the stock print generator); no file shows its code
+            TousLesArticles,
         }
         #endregion TypeEditionSimplifieeStockEnum
 
@@ -1677,6 +1695,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by callers; no file shows its code
             Capsule = 3,
             Produit = 4,
+            // named by callers (the stock print generator); no file shows its code
+            Emballages, ProduitsCourants,
         }
         #endregion TypeProduitRecherche
 
@@ -1693,7 +1713,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>
             /// Recherche d'écart sur une période
             /// </summary>
-            MvtStock
+            MvtStock,
+            // named by callers (the stock print generator); no file shows its code: its name says its value
+            Valeur0 = 0,
         }
         #endregion TypeRechercheEcart
 
@@ -1822,6 +1844,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             Centiquille,
             Hectolitre,
             LitreAlcoolPur,
+            // named by callers (the stock print generator); no file shows its code
+            VP,
         }
         #endregion
 
@@ -1887,6 +1911,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("VolumeEnLitre", "VolumeEnLitre")] VolumeEnLitre,
             [EnumValueDescription("VolumeEnTonneholecl", "VolumeEnTonneholecl")] VolumeEnTonneholecl,
             [EnumValueDescription("VolumePropreEnFoisCent", "VolumePropreEnFoisCent")] VolumePropreEnFoisCent,
+            // named by callers (the stock print generator); no file shows its code; the others stand for the member they are set to
+            Vol, A_FAIRE, hL = EnHL, HL = EnHL, EnHl = EnHL, EQ75 = EnEquivalent75, EqBout75cl = EnEquivalent75, VOLAP = EnVolAlcPur, VolAP = EnVolAlcPur, QTE = EnQuantite, Quantite = EnQuantite, Litre = EnLitre,
         }
         #endregion VolAExprimerEnum
     }

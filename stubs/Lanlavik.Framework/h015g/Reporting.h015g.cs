@@ -26,6 +26,8 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
         Iteration,
         DataField,
         CalculatedField,
+        // the names ImpressionStockRG gives the same kinds
+        SimpleField = Unique, IteratingField = Iteration,
     }
 
     /// <summary>A field of the report as the renderer describes it.</summary>

@@ -27,7 +27,6 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
     /// </summary>
     public static partial class GenerateurImpressionStockAvance
     {
-        private const string IMPRESSIONSTOCKAVANCEEFORM_RESX = "GestionCom.Stock.ImpressionStockAvanceeForm";
 
         /// <summary>
         /// Construit l'édition d'une saisie métier pour le mouvement de stock en argument.

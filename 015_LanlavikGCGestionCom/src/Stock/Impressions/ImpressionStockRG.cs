@@ -30,6 +30,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Impressions
 
 	using Lanlavik.GC.ComptaMat.Parametre;
 	using static Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+	using MvtComptaMatNature = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MvtComptaMatNature;
 	using static Lanlavik.GC.GestionCom.Stock.StockCst;
 	#region Classe ImpressionStockRG
 
@@ -46,17 +47,17 @@ namespace Lanlavik.GC.GestionCom.Stock.Impressions
 		/// this class in the process reads the same caches. Whatever fills them before printing
 		/// decides what every report in the process sees until they are refilled.
 		/// </summary>
-		public static CacheDescription<int, ImpressionStockChampUnique> ImpressionStockChampUniqueCacheDescription = new CacheDescription<int, ImpressionStockChampUnique>(Scope: ObjectScope.Process);
+		public static CacheDescription<int, ImpressionStockChampUnique> ImpressionStockChampUniqueCacheDescription = new CacheDescription<int, ImpressionStockChampUnique>(scope: ObjectScope.Process);
 		/// <summary>
 		/// This is the cache of the columns to group on. No method of this class reads it; it is
 		/// exposed for the code that builds the report.
 		/// </summary>
-		public static CacheDescription<int, ImpressionStockAvanceColonneARegrouper> ImpressionStockRuptureCacheDescription = new CacheDescription<int, ImpressionStockAvanceColonneARegrouper>(Scope: ObjectScope.Process);
+		public static CacheDescription<int, ImpressionStockAvanceColonneARegrouper> ImpressionStockRuptureCacheDescription = new CacheDescription<int, ImpressionStockAvanceColonneARegrouper>(scope: ObjectScope.Process);
 		/// <summary>
 		/// This cache holds the article rows, in the order that the "ARTICLE" iteration walks them.
 		/// Occurrence n maps to the element at index n - 1 of Values.
 		/// </summary>
-		public static CacheDescription<int, ImpressionStockIterationARTICLE> ImpressionStockIterationARTICLECacheDescription = new CacheDescription<int, ImpressionStockIterationARTICLE>(Scope: ObjectScope.Process);
+		public static CacheDescription<int, ImpressionStockIterationARTICLE> ImpressionStockIterationARTICLECacheDescription = new CacheDescription<int, ImpressionStockIterationARTICLE>(scope: ObjectScope.Process);
 	#endregion
 
 		#region Champs
