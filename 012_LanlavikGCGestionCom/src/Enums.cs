@@ -473,6 +473,8 @@ namespace Lanlavik.GC.GestionCom.Compta
         Primeur = 1073741824,
         Fournisseur = unchecked((int)0x80000000),
         Aucun = 0,
+        // named by callers (the till's cash-movement categories); no file shows this value and no bit is free; chosen: the general accounts' interval
+        ComptesGeneriques = IntervalleCompteGene,
     }
 
     /// <summary>

@@ -348,10 +348,10 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         static TPVCategorieMvtEspeceView()
         {
-			((Lanlavik.Windows.Data.PropertyDescription.ValuePropertyDescriptor<Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece.TPVCategorieMvtEspeceView, System.String>)LibelleProperty).MaxLength = 90;
-			((Lanlavik.Windows.Data.PropertyDescription.ValuePropertyDescriptor<Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece.TPVCategorieMvtEspeceView, System.Nullable<System.Decimal>>)TauxTvaProperty).FormatText = Lanlavik.GC.Common.CommonCst.FormatageTexteGC.DeuxDecimalesVisibles;
-			((Lanlavik.Windows.Data.PropertyDescription.ValuePropertyDescriptor<Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece.TPVCategorieMvtEspeceView, System.String>)CompteProperty).MaxLength = 10;
-			((Lanlavik.Windows.Data.PropertyDescription.ValuePropertyDescriptor<Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece.TPVCategorieMvtEspeceView, System.Nullable<System.Decimal>>)TauxTvaProperty).MaxLength = 7;
+			((Lanlavik.Windows.Data.PropertyDescription.ValuePropertyDescriptor<Lanlavik.GC.GestionCom.TPV.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece.TPVCategorieMvtEspeceView, System.String>)LibelleProperty).MaxLength = 90;
+			((Lanlavik.Windows.Data.PropertyDescription.ValuePropertyDescriptor<Lanlavik.GC.GestionCom.TPV.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece.TPVCategorieMvtEspeceView, System.Nullable<System.Decimal>>)TauxTvaProperty).FormatText = Lanlavik.GC.Common.CommonCst.FormatageTexteGC.DeuxDecimalesVisibles;
+			((Lanlavik.Windows.Data.PropertyDescription.ValuePropertyDescriptor<Lanlavik.GC.GestionCom.TPV.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece.TPVCategorieMvtEspeceView, System.String>)CompteProperty).MaxLength = 10;
+			((Lanlavik.Windows.Data.PropertyDescription.ValuePropertyDescriptor<Lanlavik.GC.GestionCom.TPV.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece.TPVCategorieMvtEspeceView, System.Nullable<System.Decimal>>)TauxTvaProperty).MaxLength = 7;
 
         }
 		/// <summary>
