@@ -1,5 +1,5 @@
-// Compiled into part 015 only (linked from its project): namespaces that the stock print generator and its report rules
-// and other left-out files open in a using line but take no type from, declared nowhere in the build.
+// Compiled into part 015 only (linked from its project): namespaces that files of part 015 open in a using line (some as an
+// alias they never use) but take no type from, declared nowhere in the build.
 namespace Lanlavik.GC.Common.Sys.Error { }
 namespace Lanlavik.GC.Common.Sys.Events { }
 namespace Lanlavik.GC.Common.Sys.Logging { }
@@ -17,3 +17,11 @@ namespace Lanlavik.GC.GestionCom.Lookup.Services { }
 namespace Lanlavik.GC.GestionCom.Produits.ArticleTechnique { }
 namespace Lanlavik.GC.GestionCom.Rules.Constantes { }
 namespace CFGIP.General.Entities.WellKnownFramework { }
+namespace GC.GestionCom.GestionCom_Resources.GlobalResources { }
+namespace Lanlavik.Compta.External.ComptaGenerale.ParametresGeneraux.CentresAnalytiques { }
+namespace Lanlavik.GC.Common.Parametrages.GuidesTenueComptable { }
+namespace Lanlavik.GC.GestionCom.Properties.CFGIP_GeneralResources { }
+namespace Lanlavik.GC.GestionCom.Properties.GC_GestionComResources { }
+namespace Lanlavik.GC.GestionCom.Properties.LanlavikGCGestionComResources { }
+namespace Lanlavik.GC.GestionCom.Properties.ResourcesComptaMat { }
+namespace Lanlavik.Windows.Lookups.ObjectLinking { }

@@ -10,7 +10,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 {
     /// <summary>Contrat du service des mouvements de comptabilité matières.</summary>
     [ServiceContract]
-    public interface IMvtComptaMatService
+    public partial interface IMvtComptaMatService
     {
         [OperationContract]
         MvtComptaMat ChargerMvtComptaMat(Guid mvtComptaMatId, out BusinessResult businessResult);
