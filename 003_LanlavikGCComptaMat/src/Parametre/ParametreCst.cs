@@ -3710,6 +3710,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Client", "Client")] Client,
             [EnumMember] [EnumValueDescription("ExportCLiE", "ExportCLiE")] ExportCLiE,
             [EnumMember] [EnumValueDescription("ExportCLiEC", "ExportCLiEC")] ExportCLiEC,
+            // named by callers (ImpressionStockRG); no file shows its code: the name stands as the code
+            [EnumMember] [EnumValueDescription("FactureVente", "FactureVente")] FactureVente, [EnumMember] [EnumValueDescription("AvoirVente", "AvoirVente")] AvoirVente, [EnumMember] [EnumValueDescription("FactureAchat", "FactureAchat")] FactureAchat,
         };
         #endregion
 

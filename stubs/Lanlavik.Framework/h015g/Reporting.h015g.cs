@@ -33,6 +33,8 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
         // named by callers (part 005's DAI and register prints)
         Text,
         NamedField,
+        // the names ImpressionStockRG gives the same kinds
+        SimpleField = Unique, IteratingField = Iteration,
     }
 
     /// <summary>A field of the report as the renderer describes it.</summary>
