@@ -11,10 +11,6 @@ namespace Lanlavik.GC.Common
 {
     public partial class WebServiceRESTHelper
     {
-        public BusinessResult<TReponse> LancerRequeteGET<TReponse, TErreur>(string url, Dictionary<string, string> entetes, out TErreur erreur)
-        {
-            return Envoyer<object, TReponse, TErreur>("GET", url, entetes, null, null, null, out erreur);
-        }
 
         /// <summary>Deletes the resource; nothing is read back from a successful call.</summary>
         public BusinessResult LancerRequeteDELETE<TErreur>(string url, Dictionary<string, string> entetes, out TErreur erreur)
