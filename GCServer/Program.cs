@@ -231,7 +231,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Stock.TransfertStockCommercialisableService),
             typeof(Lanlavik.GC.GestionCom.Stock.MvtStockService),
             typeof(Lanlavik.GC.GestionCom.Stock.StockService),
-            typeof(Lanlavik.GC.ComptaMat.Parametre.ManipulationService),
+            typeof(Lanlavik.GC.GestionCom.Stock.ManipulationService),
             typeof(Lanlavik.GC.GestionCom.Stock.AchatAutreArticleService),
             typeof(Lanlavik.GC.GestionCom.Stock.AchatSucreService),
             typeof(Lanlavik.GC.GestionCom.Stock.CapsuleAchatService),

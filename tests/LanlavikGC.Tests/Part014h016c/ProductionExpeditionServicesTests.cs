@@ -4,7 +4,6 @@ using System.Configuration;
 using System.Data.SqlClient;
 using System.ServiceModel;
 using Lanlavik.Data;
-using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.GestionCom.Documents;
 using Lanlavik.GC.GestionCom.Expeditions;
 using Lanlavik.GC.GestionCom.Stock;

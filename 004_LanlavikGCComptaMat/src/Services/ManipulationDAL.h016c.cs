@@ -1,44 +1,13 @@
-// Missing from the first commit, written from its callers (part 014 SaisieRecolteService, part 009 ManipulationUIService, part 015
-// harvest and declassing screens): the manipulations a wine or spirit may undergo and those ticked for a wine/spirit and vintage.
+// Missing from the first commit, written from its callers (part 014 SaisieRecolteService and ManipulationService): the data access
+// of the manipulations a wine or spirit may undergo and of those ticked for a wine/spirit and vintage.
 // No file shows their tables: chosen GCComptaMat.Manipulation (Id, Libelle, LibManip: the entity's properties) and
 // GCComptaMat.VinAlcManipulation (VinAlcId, MillesimeId, ManipulationId; the ids TitreMvtDetailManip also stores).
 using System;
 using System.Collections.Generic;
-using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.DAL;
-using Lanlavik.GC.ComptaMat.Parametre.DAL;
-using Lanlavik.ServiceModel;
-
-namespace Lanlavik.GC.ComptaMat.Parametre
-{
-    /// <summary>Contrat du service des manipulations.</summary>
-    [ServiceContract]
-    public partial interface IManipulationService
-    {
-        [OperationContract]
-        BusinessResult<List<Manipulation>> ChargerManipulationListe();
-
-        [OperationContract]
-        BusinessResult<List<Manipulation>> ChargerManipulationListeVinAlc(Guid vinAlcId, Guid? millesimeId);
-    }
-
-    /// <summary>Service des manipulations.</summary>
-    public partial class ManipulationService : ServiceBase, IManipulationService
-    {
-        public BusinessResult<List<Manipulation>> ChargerManipulationListe()
-        {
-            return ManipulationDAL.ChargerManipulationListe(null, null);
-        }
-
-        public BusinessResult<List<Manipulation>> ChargerManipulationListeVinAlc(Guid vinAlcId, Guid? millesimeId)
-        {
-            return ManipulationDAL.ChargerManipulationListe(vinAlcId, millesimeId);
-        }
-    }
-}
 
 namespace Lanlavik.GC.ComptaMat.Parametre.DAL
 {
