@@ -176,6 +176,29 @@ namespace Lanlavik.GC.GestionCom
         RuptureDepotVisible = 33,
         RupturedepotDansEditionFichesDeStock = 34,
         SAISIE_ENTREE_SORTIE_LABO_OPERATION = 35,
+        // named by callers (VisibiliteGestionComService, which reads them with RenvoyerVisibiliteLot and
+        // RenvoyerVisibiliteDetentionDroit): Lot and DetentionDroit under other names
+        LotNonSoumisADroitsSpeciaux = Lot,
+        DetentionDroitCuverie = DetentionDroit,
+        // named by callers (VisibiliteGestionComUIService); no file shows its code
+        PointDeVente = 36,
+        TraceTracRaisin = 37,
+        RegistreDeCavePrivé = 38,
+        DossierVinificationBourseMoût = 39,
+        Fabrication = 40,
+        Transformation = 41,
+        TypeAssemblage = 42,
+        Assemblage = 43,
+        NomenclaturesDeProduitsFinis = 44,
+        TypesTablesDeConsommationsDeProduitsFinis = 45,
+        NomenclaturesDeProduitsOeno = 46,
+        TypesTablesDeConsommationsDeProduitsOeno = 47,
+        AssemblageMonoVariete = 48,
+        Monovariete = 49,
+        ChargementVolantCadencier = 50,
+        ChargementVolantLivraison = 51,
+        // named by callers (the stock print generator); no file shows its code
+        GestionDesLotsDansArticles = 36,
     }
 }
 
@@ -471,6 +494,8 @@ namespace Lanlavik.GC.GestionCom.Compta
         Primeur = 1073741824,
         Fournisseur = unchecked((int)0x80000000),
         Aucun = 0,
+        // named by callers (the till's cash-movement categories); no file shows this value and no bit is free; chosen: the general accounts' interval
+        ComptesGeneriques = IntervalleCompteGene,
     }
 
     /// <summary>

@@ -198,7 +198,9 @@ namespace Lanlavik.GC.GestionCom.Produits
             [EnumMember]
             AvecPorteesDisparusIntermediaires = Null,
             [EnumMember]
-            Tous = Personnalisee | Banalisee | Neutre | BanaliseeAcquitte | CapsuleFournisseurBanale | CapsuleFournisseurPersonnalisee | CapsuleClientPersonnalisee | CapsuleSortie | RetraitPossibleCapsBanalNeutreOuNeutre | RetraitPossibleCapsuleOuverte
+            Tous = Personnalisee | Banalisee | Neutre | BanaliseeAcquitte | CapsuleFournisseurBanale | CapsuleFournisseurPersonnalisee | CapsuleClientPersonnalisee | CapsuleSortie | RetraitPossibleCapsBanalNeutreOuNeutre | RetraitPossibleCapsuleOuverte,
+            // named by callers; no file shows its code (the whole list of the domain's capsules, as Null selects it)
+            COMPLETE = Null
         }
     }
 }

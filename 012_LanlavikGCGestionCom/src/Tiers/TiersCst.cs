@@ -64,6 +64,14 @@ namespace Lanlavik.GC.GestionCom.Tiers
             AvecEntiteTiersAdresse = 16,
             Codes = 32,
             TransporteurGeneral = 64,
+            // named by callers: other names of the members above (same value)
+            Aucun = None,
+            Basique = None,
+            AdresseNomTransporteur = Adresse,
+            RefAdmin = ReferencesAdmin,
+            RefAdminTransporteur = ReferencesAdmin,
+            GrilleTarifFrais = FraisPort,
+            Infos = None,
         };
 
         /// <summary>
@@ -165,7 +173,13 @@ namespace Lanlavik.GC.GestionCom.Tiers
             [EnumMember]
             DemandeAchat = 5,
             [EnumMember]
-            Commande = 6
+            Commande = 6,
+            [EnumMember]
+            DonneurOrdre = 7,
+            [EnumMember]
+            FactureClient = 8,
+            [EnumMember]
+            EtLigneCreation = 9
         }
 
 

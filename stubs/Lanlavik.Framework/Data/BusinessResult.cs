@@ -36,6 +36,8 @@ namespace Lanlavik.Data
         Critique = Error,
         // named by callers; no file shows its code
         Incoherency = 4,
+        /// <summary>A violation that stops the save (HabillageService): it blocks like an error.</summary>
+        Stopping = Error,
     }
 
     [DataContract]
@@ -100,7 +102,7 @@ namespace Lanlavik.Data
             _owner = owner;
         }
 
-        public BusinessResult this[object entity]
+        public EntityRef this[object entity]
         {
             get
             {
@@ -110,7 +112,7 @@ namespace Lanlavik.Data
                     result = new EntityRef(entity) { Parent = _owner };
                     _results.Add(entity, result);
                 }
-                return result;
+                return (EntityRef)result;
             }
         }
 
