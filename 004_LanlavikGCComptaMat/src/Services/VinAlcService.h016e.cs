@@ -1,8 +1,7 @@
 // Missing from the first commit, written from its callers (part 014's family entry): adding, changing and deleting a
 // wine/spirit (GCComptaMat.VinAlc, the columns VinAlcDAL reads, and its end-of-production dates by warehouse in
-// GCComptaMat.VinAlcEntrFisc, whose columns no file shows: chosen after the entity), the default sort order (by code), and
-// the wines declared under an INAO code (column DematCodeINAO, chosen after the member). Another wine of the same code is
-// an error; of the same label, a warning.
+// GCComptaMat.VinAlcEntrFisc, whose columns no file shows: chosen after the entity; DematCodeINAO as VinAlcService.h016d-listes
+// reads it). Another wine of the same code is an error; of the same label, a warning.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -85,47 +84,6 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                     session.Complete();
                 }
             }
-        }
-
-        /// <summary>Gives every wine/spirit of the domain its rank by code as sort order (from 1, as ModifierVinAlcOrdreTri).</summary>
-        public void VinAlcTrierParDefaut(out BusinessResult businessResult)
-        {
-            businessResult = new BusinessResult();
-            using (var session = new GCDataAccessSession(businessResult, typeof(VinAlcService)))
-            {
-                Executer(session, "UPDATE V SET OrdreTri = R.Rang FROM GCComptaMat.VinAlc V INNER JOIN (SELECT Id, ROW_NUMBER() OVER (ORDER BY Code) AS Rang"
-                    + " FROM GCComptaMat.VinAlc WHERE DomaineId = @DOMAINEID) R ON R.Id = V.Id WHERE V.DomaineId = @DOMAINEID", null);
-                if (businessResult.IsSuccess)
-                {
-                    session.Complete();
-                }
-            }
-        }
-
-        public static BusinessResult<List<VinAlc>> ChargerListeVinAlcParCodeINAOVCI(string codeINAO)
-        {
-            var resultat = new BusinessResult<List<VinAlc>> { Value = new List<VinAlc>() };
-            using (var session = new GCDataAccessSession(resultat, typeof(VinAlcService)))
-            {
-                using (DataAccessCommand command = session.CreateSqlCommand("SELECT " + ComptaMatLectureEcriture.ListeColonnes("V", Colonnes, NomsColonnes)
-                    + " FROM GCComptaMat.VinAlc V WHERE V.DomaineId = @DOMAINEID AND V.DematCodeINAO = @CODEINAO ORDER BY V.Code"))
-                {
-                    command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
-                    command.SetParam("CODEINAO", codeINAO);
-                    using (DataAccessReaderResult lecteur = command.ExecuteReader())
-                    {
-                        while (lecteur.Read())
-                        {
-                            resultat.Value.Add(ComptaMatLectureEcriture.Lire<VinAlc>(lecteur, Colonnes, NomsColonnes));
-                        }
-                    }
-                }
-                if (resultat.IsSuccess)
-                {
-                    session.Complete();
-                }
-            }
-            return resultat;
         }
 
         private static void ControlerDoublons(DataAccessSession session, VinAlc vinAlc, BusinessResult businessResult, out bool autreVinAlcExiste, out bool autreVinAlcLibelleExiste)

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
-using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.Declarations;
 using Lanlavik.GC.ComptaMat.Declarations.DAL;
@@ -27,28 +26,15 @@ namespace Lanlavik.GC.GestionCom.Produits
             {
                 return resultat;
             }
-            string nrAccise = null;
-            using (var session = new GCDataAccessSession(resultat, typeof(SaisieFamArtService)))
+            string nrAccise;
+            BusinessResult resultatMvt;
+            bool sansMvtApres = MvtComptaMatService.EstDtFinProductionCompatible(famille.VinAlcId, new List<VinAlcEntrFisc> { vinAlcEntrFisc }, out nrAccise, out resultatMvt);
+            resultat.Merge(resultatMvt);
+            if (!resultat.IsSuccess)
             {
-                using (DataAccessCommand command = session.CreateSqlCommand("SELECT EF.NrAccise FROM GCComptaMat.EntrFisc EF WHERE EF.DomaineId = @DOMAINEID AND EF.Id = @ENTRFISCID"
-                    + " AND EXISTS (SELECT 1 FROM GCComptaMat.MvtComptaMatDetail MD WHERE MD.DomaineId = EF.DomaineId AND MD.EntrFiscId = EF.Id"
-                    + " AND MD.VinAlcId = @VINALCID AND MD.Dt > @DTFINPRODUCTION)"))
-                {
-                    command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
-                    command.SetParam("ENTRFISCID", vinAlcEntrFisc.EntrFiscId);
-                    command.SetParam("VINALCID", famille.VinAlcId);
-                    command.SetParam("DTFINPRODUCTION", dtFinProduction);
-                    using (DataAccessReaderResult lecteur = command.ExecuteReader())
-                    {
-                        nrAccise = lecteur.Read() ? lecteur.GetStringValue("NrAccise") : null;
-                    }
-                }
-                if (resultat.IsSuccess)
-                {
-                    session.Complete();
-                }
+                return resultat;
             }
-            if (nrAccise != null)
+            if (!sansMvtApres)
             {
                 resultat.Violations.Add(BusinessErrorKindsComptaMat.MvtComptaMat.VinAlcArretCommercialisation, BusinessViolationLevel.Blocking,
                     BusinessErrorResGestionCom.Produit.ArretCommercialisationPresenceMvtNonClosFmt, nrAccise);
