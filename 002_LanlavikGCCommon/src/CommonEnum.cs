@@ -51,7 +51,9 @@ namespace Lanlavik.GC.Common
         Suivant,
         Precedent,
         Premier,
-        Dernier
+        Dernier,
+        // named by callers (FournisseurService's last supplier): Dernier under another name
+        DernierTiers = Dernier
     }
     /// <summary>
     /// Shared shape for reference entities picked by code and shown by label.
@@ -315,7 +317,8 @@ namespace Lanlavik.GC.Common
         // named by callers; no file shows its code
         EditionItineraireRecapitulatif = 3,
         EditionItinerairePrealable = 4,
-        EditionItineraireFermentation = 5
+        EditionItineraireFermentation = 5,
+        InventaireAReintegrer = 6
     }
 
     [EnumDescriptionAttribute("ReferenceResources.Commun.TypeOperateurComparaisonArith")]
@@ -369,6 +372,8 @@ namespace Lanlavik.GC.Common
         SerialisationXml,
         // named by callers; no file shows its code
         Json, Form, Xml, DataContract,
+        // named by callers (PrestashopWebServiceHelper): another name of Xml (same value)
+        XML = Xml,
     }
 
     public enum TypeTelephoneEnum
@@ -406,6 +411,11 @@ namespace Lanlavik.GC.Common
         [EnumMember]
         DeclarationDRM = 0x04,
         [EnumMember]
-        Base = 0x08
+        Base = 0x08,
+        // named by callers (VisibiliteGestionComUIService); no file shows its code (the next free bits)
+        [EnumMember]
+        FamilleTiers = 0x10,
+        [EnumMember]
+        FamilleProduit = 0x20
     }
 }

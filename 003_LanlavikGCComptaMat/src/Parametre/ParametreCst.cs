@@ -1389,6 +1389,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Hl,
             [EnumValueDescription("L", "L")]
             L,
+            // named by callers (the DAI print: duties based on the quantity of pure alcohol, in hl of alcohol)
+            QTE_ALCOOL_100 = HLALC,
         }
         #endregion
 
@@ -1661,6 +1663,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             SoumisAcciseJustifiee,
             // named by callers; no file shows its code
             Aucun,
+            // named by callers (deposit in the cellar / overseas, which carry no movement document); no file shows their codes
+            [EnumMember] [EnumValueDescription("DepotChai", "DepotChai")] DepotChai,
+            [EnumMember] [EnumValueDescription("DepotOutreMer", "DepotOutreMer")] DepotOutreMer,
         };
         #endregion
 
@@ -3697,6 +3702,16 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("MvtEspagneCuverie", "MvtEspagneCuverie")] MvtEspagneCuverie,
             ContrOkTiersLotEntreSortieBalan,
             MvtSuiteInventaire,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("AnnulationMvtCpt", "AnnulationMvtCpt")] AnnulationMvtCpt,
+            [EnumMember] [EnumValueDescription("InscriptionAcquit", "InscriptionAcquit")] InscriptionAcquit,
+            // named by callers (the DRM print); no file shows their codes
+            [EnumMember] [EnumValueDescription("Stock", "Stock")] Stock,
+            [EnumMember] [EnumValueDescription("Client", "Client")] Client,
+            [EnumMember] [EnumValueDescription("ExportCLiE", "ExportCLiE")] ExportCLiE,
+            [EnumMember] [EnumValueDescription("ExportCLiEC", "ExportCLiEC")] ExportCLiEC,
+            // named by callers (ImpressionStockRG); no file shows its code: the name stands as the code
+            [EnumMember] [EnumValueDescription("FactureVente", "FactureVente")] FactureVente, [EnumMember] [EnumValueDescription("AvoirVente", "AvoirVente")] AvoirVente, [EnumMember] [EnumValueDescription("FactureAchat", "FactureAchat")] FactureAchat,
         };
         #endregion
 
@@ -3927,6 +3942,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Production", "Production")] Production,
             [EnumMember] [EnumValueDescription("Retour", "Retour")] Retour,
             [EnumMember] [EnumValueDescription("SortiePourTraitement", "SortiePourTraitement")] SortiePourTraitement,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("AchatVin", "AchatVin")] AchatVin,
+            [EnumMember] [EnumValueDescription("VenteVin", "VenteVin")] VenteVin,
+            [EnumMember] [EnumValueDescription("VinAssemblagePart", "VinAssemblagePart")] VinAssemblagePart,
+            [EnumMember] [EnumValueDescription("VinAssemblage", "VinAssemblage")] VinAssemblage,
+            // named by callers (the DRM print; the derived products' code is PD)
+            PD = ProduitDerive,
         };
         #endregion
 
@@ -4114,6 +4136,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             AAC,
             // named by callers: the same periods under their full names (ACV: yearly by wine-growing year, AAC: by calendar year)
             Mensuel = MEN, AnnueleCV = ACV, Annuel = AAC,
+            // named by callers (the DRM prints: sugar tax paid yearly, by calendar year or by wine-growing year)
+            Annuelle = AAC, Campagne = ACV,
         }
         #endregion
 
@@ -4163,6 +4187,16 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("PersoJJ", "PersoJJ")]
             PersoJJ,
+            // named by callers; no file shows its code
+            [EnumMember]
+            [EnumValueDescription("Trimestre", "Trimestre")]
+            Trimestre,
+            [EnumMember]
+            [EnumValueDescription("Semestre", "Semestre")]
+            Semestre,
+            [EnumMember]
+            [EnumValueDescription("Annee", "Annee")]
+            Annee,
         }
         #endregion
 
@@ -4195,7 +4229,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("ACOMP", "ACOMP")]
-            ACOMPT
+            ACOMPT,
+            // named by callers; no file shows its code
+            [EnumMember]
+            [EnumValueDescription("Annuelle", "Annuelle")]
+            Annuelle,
         }
         #endregion
 
@@ -4555,6 +4593,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             DrAr,
             Mcr,
             MoutConce,
+            // named by callers; no file shows its code
+            [EnumMember]
+            [EnumValueDescription("GenerationLiqueurTirageMB", "GenerationLiqueurTirageMB")]
+            GenerationLiqueurTirageMB,
+            [EnumMember]
+            [EnumValueDescription("GenerationProduitAdditionnel", "GenerationProduitAdditionnel")]
+            GenerationProduitAdditionnel,
         }
         #endregion
 
@@ -5071,6 +5116,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by callers; no file shows its code
             [EnumMember] [EnumValueDescription("NoEAcise", "NoEAcise")] NoEAcise,
             [EnumMember] [EnumValueDescription("NoPAcise", "NoPAcise")] NoPAcise,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("NegoceTransitaire", "NegoceTransitaire")] NegoceTransitaire,
         };
         #endregion
 
@@ -5497,6 +5544,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             EnVrac,
             // named by callers; no file shows its code
             [EnumMember] [EnumValueDescription("Estimation", "Estimation")] Estimation,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("EtatFiscal", "EtatFiscal")] EtatFiscal,
+            // named by callers (the DRM print)
+            Contenant = CONTENANT,
         }
         #endregion
 
@@ -5921,6 +5972,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("BON_DE_SORTIE", "BON_DE_SORTIE")] BON_DE_SORTIE,
             // named by callers; no file shows its code
             [EnumMember] [EnumValueDescription("Entrée", "Entrée")] Entrée,
+            // named by callers (the register print numbers them as DSA and DSA EXO)
+            TitreExoProduction = DSA,
+            TitreExoOperation = DSAEX,
         }
         #endregion
 
@@ -5986,6 +6040,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             EnLitre,
             EnEq75,
             EnHlitre,
+            // named by callers (the register print converts litres, hectolitres and 75 cl bottles)
+            Litre = EnL,
+            Hectolitre = EnHl,
+            Hl = EnHl,
+            Bouteille = Equivalent75,
         }
 
         #endregion

@@ -19,6 +19,8 @@ using System.Transactions;
 using Lanlavik.ServiceModel;
 using Telephone = Lanlavik.GC.Common.Telephone;
 using CoordonneesService = Lanlavik.GC.Common.CoordonneesService;
+using ClientService = Lanlavik.GC.GestionCom.Tiers.ClientService;
+using FournisseurService = Lanlavik.GC.GestionCom.Tiers.FournisseurService;
 
 #endregion
 
@@ -275,7 +277,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 result.Merge(resultatSauvegarde);
 
                 //Enregistrer les rôles des tiers dans la base du parc 
-                result.Merge(DuplicationParametragesService.EnregistrerRolesTiers(depot));
+                result.Merge(DuplicationParametragesService.EnregistrerRolesTiers(depot, TypeDenomination.PasDeDenomination));
             }
 
             return result;

@@ -24,7 +24,7 @@ namespace Lanlavik.Windows.Data
 namespace Lanlavik.Progiciel.Windows
 {
     using Lanlavik.Windows;
-    public partial class UIForm : UserControl
+    public partial class UIForm : UIFormBase
     {
         private object _module;
         private Window _host;
@@ -49,6 +49,7 @@ namespace Lanlavik.Progiciel.Windows
                 button.Click += (s, e) => { var answer = OnDialogButtonClick(chosen); if (answer == DialogResult.None) return; _result = answer; _host.Close(); };
                 bar.Children.Add(button);
             }
+            AjouterBoutonsSpecifiques(bar);
             var panel = new DockPanel();
             DockPanel.SetDock(bar, Dock.Bottom);
             panel.Children.Add(bar);
