@@ -1,6 +1,5 @@
-// Missing from the first commit, written from its callers (part 014's Prestashop connector, part 009's Prestashop helper):
-// the GET and DELETE calls, and a POST whose body carries its own content type (a multipart image), answered and refused
-// as LancerRequetePOST's are.
+// Missing from the first commit, written from its callers (part 014's Prestashop image upload): the DELETE call, and a POST
+// whose body carries its own content type (a multipart image), answered and refused as LancerRequetePOST's are.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +10,6 @@ namespace Lanlavik.GC.Common
 {
     public partial class WebServiceRESTHelper
     {
-
         /// <summary>Deletes the resource; nothing is read back from a successful call.</summary>
         public BusinessResult LancerRequeteDELETE<TErreur>(string url, Dictionary<string, string> entetes, out TErreur erreur)
         {
