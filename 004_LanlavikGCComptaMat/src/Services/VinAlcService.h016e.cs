@@ -1,8 +1,7 @@
 // Missing from the first commit, written from its callers (part 014's family entry): adding, changing and deleting a
 // wine/spirit (GCComptaMat.VinAlc, the columns VinAlcDAL reads, and its end-of-production dates by warehouse in
-// GCComptaMat.VinAlcEntrFisc, whose columns no file shows: chosen after the entity), the default sort order (by code), and
-// the wines declared under an INAO code (column DematCodeINAO, chosen after the member). Another wine of the same code is
-// an error; of the same label, a warning.
+// GCComptaMat.VinAlcEntrFisc, whose columns no file shows: chosen after the entity; DematCodeINAO as VinAlcService.h016d-listes
+// reads it). Another wine of the same code is an error; of the same label, a warning.
 using System;
 using System.Collections.Generic;
 using System.Linq;
