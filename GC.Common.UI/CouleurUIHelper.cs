@@ -17,5 +17,13 @@ namespace Lanlavik.GC.Common
             }
             return visibilite ? "Black" : "Gray";
         }
+
+        /// <summary>
+        /// Colour of an element's text in a navigation list: grey for an unusable or hidden element, black otherwise (unknown counts as usable, visible).
+        /// </summary>
+        public static string DonnerCouleurTexteInutilisableOuInvisible(bool? inutilisable, bool? visibilite)
+        {
+            return inutilisable == true || visibilite == false ? "Gray" : "Black";
+        }
     }
 }

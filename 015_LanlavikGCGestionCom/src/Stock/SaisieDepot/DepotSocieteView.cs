@@ -29,30 +29,30 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDepot
     /// <summary>
     /// Classe DepotSocieteView
     /// </summary>
-    public class DepotSocieteView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete>
+    public class DepotSocieteView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.GC.GestionCom.Stock.DepotSociete>
     {
         
         [GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView> DepotSocieteViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView>();
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView> DepotSocieteViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView>();
         
         [GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Guid> DepotIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Guid>("DepotId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Guid> DepotIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Guid>("DepotId");
         
         [GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Guid> SocieteIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Guid>("SocieteId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Guid> SocieteIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Guid>("SocieteId");
         
         [GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Nullable<System.Guid>> EntrFiscIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Nullable<System.Guid>>("EntrFiscId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Nullable<System.Guid>> EntrFiscIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Nullable<System.Guid>>("EntrFiscId");
         
         [GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Nullable<bool>> NrAcciseDifferentProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Nullable<bool>>("NrAcciseDifferent");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Nullable<bool>> NrAcciseDifferentProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Nullable<bool>>("NrAcciseDifferent");
         
         [GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, string> NrAcciseLieuExpeProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, string>("NrAcciseLieuExpe");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, string> NrAcciseLieuExpeProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, string>("NrAcciseLieuExpe");
         
         static DepotSocieteView()
         {
-            ((Lanlavik.Windows.Data.PropertyDescription.ValuePropertyDescriptor<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, string>)(NrAcciseLieuExpeProperty)).MaxLength = 14;
+            ((Lanlavik.Windows.Data.PropertyDescription.ValuePropertyDescriptor<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, string>)(NrAcciseLieuExpeProperty)).MaxLength = 14;
         }
         
         public DepotSocieteView()
@@ -62,7 +62,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDepot
             EntrFiscIdProperty.Changed += EntrFiscIdProperty_Changed;
         }
         
-        private void EntrFiscIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Nullable<System.Guid>> e)
+        private void EntrFiscIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Nullable<System.Guid>> e)
         {
             if ((e.CurrentValue == null))
             {
@@ -70,7 +70,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDepot
             }
         }
         
-        private void DepotSocieteViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView> e)
+        private void DepotSocieteViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView> e)
         {
             if ((true != Lanlavik.GuidHelper.IsNullOrEmpty(this.EntrFiscId)))
             {
@@ -95,7 +95,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDepot
             }
         }
         
-        private void NrAcciseDifferentProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Nullable<bool>> e)
+        private void NrAcciseDifferentProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Stock.DepotSociete, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteView, System.Nullable<bool>> e)
         {
             if ((false == e.CurrentValue.Value))
             {
