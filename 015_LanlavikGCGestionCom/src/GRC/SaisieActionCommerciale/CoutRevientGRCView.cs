@@ -13,13 +13,13 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale
 		}
 
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRC, Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRCView> CoutRevientGRCViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRC, Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRCView>();
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.GRC.CoutRevientGRC, Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRCView> CoutRevientGRCViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.GRC.CoutRevientGRC, Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRCView>();
 
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRC, Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRCView, System.Guid> FraiIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRC, Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRCView, System.Guid>("FraiId");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.CoutRevientGRC, Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRCView, System.Guid> FraiIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.CoutRevientGRC, Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRCView, System.Guid>("FraiId");
 
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRC, Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRCView, System.Nullable<System.Decimal>> MontantProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRC, Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRCView, System.Nullable<System.Decimal>>("Montant");
+		public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.CoutRevientGRC, Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRCView, System.Nullable<System.Decimal>> MontantProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.CoutRevientGRC, Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale.CoutRevientGRCView, System.Nullable<System.Decimal>>("Montant");
 
 		#region Public Properties
 

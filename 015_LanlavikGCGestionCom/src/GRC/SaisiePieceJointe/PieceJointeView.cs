@@ -17,11 +17,11 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe
 
         #region PieceJointeViewInstance
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView> PieceJointeViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView>();
+				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.GRC.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView> PieceJointeViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.GRC.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView>();
         #endregion
         #region Id
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView, System.Guid> IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView, System.Guid>("Id");
+				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView, System.Guid> IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView, System.Guid>("Id");
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.Guid Id
         {
@@ -37,7 +37,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe
         #endregion
         #region Nom
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView, System.String> NomProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView, System.String>("Nom");
+				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView, System.String> NomProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView, System.String>("Nom");
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.String Nom
         {
@@ -53,7 +53,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe
         #endregion
         #region Chemin
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView, System.String> CheminProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView, System.String>("Chemin");
+				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView, System.String> CheminProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.PieceJointe, Lanlavik.GC.GestionCom.GRC.SaisiePieceJointe.PieceJointeView, System.String>("Chemin");
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.String Chemin
         {

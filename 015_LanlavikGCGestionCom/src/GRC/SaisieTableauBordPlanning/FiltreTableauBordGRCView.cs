@@ -64,15 +64,15 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTableauBordPlanning
             }
         }
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator","10.66.26.0")]
-        public System.Nullable<Lanlavik.GC.GestionCom.GRC.SaisieTableauBordPlanning.GRCTypeEvenementEnum> TypeEvenement
+        public System.Nullable<Lanlavik.GC.GestionCom.GRC.GRCTypeEvenementEnum> TypeEvenement
         {
             get
             {
-                return this.GetValue<System.Nullable<Lanlavik.GC.GestionCom.GRC.SaisieTableauBordPlanning.GRCTypeEvenementEnum>>(TypeEvenementProperty);
+                return this.GetValue<System.Nullable<Lanlavik.GC.GestionCom.GRC.GRCTypeEvenementEnum>>(TypeEvenementProperty);
             }
             set
             {
-                this.SetValue<System.Nullable<Lanlavik.GC.GestionCom.GRC.SaisieTableauBordPlanning.GRCTypeEvenementEnum>>(TypeEvenementProperty, value);
+                this.SetValue<System.Nullable<Lanlavik.GC.GestionCom.GRC.GRCTypeEvenementEnum>>(TypeEvenementProperty, value);
             }
         }
 		#endregion Properties
@@ -97,7 +97,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTableauBordPlanning
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator","10.66.26.0")]
 		public static readonly EntityValueProperty<FiltreTableauBordGRC, FiltreTableauBordGRCView, System.Nullable<System.DateTime>> DateFinProperty = new EntityValueProperty<FiltreTableauBordGRC, FiltreTableauBordGRCView, System.Nullable<System.DateTime>>("DateFin");
 		[System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator","10.66.26.0")]
-		public static readonly EntityValueProperty<FiltreTableauBordGRC, FiltreTableauBordGRCView, System.Nullable<Lanlavik.GC.GestionCom.GRC.SaisieTableauBordPlanning.GRCTypeEvenementEnum>> TypeEvenementProperty = new EntityValueProperty<FiltreTableauBordGRC, FiltreTableauBordGRCView, System.Nullable<Lanlavik.GC.GestionCom.GRC.SaisieTableauBordPlanning.GRCTypeEvenementEnum>>("TypeEvenement");
+		public static readonly EntityValueProperty<FiltreTableauBordGRC, FiltreTableauBordGRCView, System.Nullable<Lanlavik.GC.GestionCom.GRC.GRCTypeEvenementEnum>> TypeEvenementProperty = new EntityValueProperty<FiltreTableauBordGRC, FiltreTableauBordGRCView, System.Nullable<Lanlavik.GC.GestionCom.GRC.GRCTypeEvenementEnum>>("TypeEvenement");
 		#endregion Metadata
 
     }

@@ -13,7 +13,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// </summary>
         public string TypeSelectionEnvoiConnecteurTraduit
         {
-            get { return Lanlavik.Data.EnumHelper.GetResourceString<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeSelectionEnvoiConnecteurEnum>(this.TypeSelectionEnvoiConnecteur); }
+            get { return Lanlavik.Data.EnumHelper.GetResourceString<Lanlavik.GC.GestionCom.Import.Connecteurs.TypeSelectionEnvoiConnecteurEnum>(this.TypeSelectionEnvoiConnecteur); }
         }
 
         public static string DetailEnvoiImpression
@@ -28,13 +28,13 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Représente la méta donnée de la vue HistoriqueEnvoiConnecteurView.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView> HistoriqueEnvoiConnecteurViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView>();
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView> HistoriqueEnvoiConnecteurViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView>();
 
         /// <summary>
         /// Permet d'accder  la proprit CodeConnecteur.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, String> CodeConnecteurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, String>("CodeConnecteur");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, String> CodeConnecteurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, String>("CodeConnecteur");
 
         /// <summary>
         /// Permet d'accder  la proprit CodeConnecteur.
@@ -51,7 +51,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit ConnecteurId.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, System.Guid> ConnecteurIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, System.Guid>("ConnecteurId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, System.Guid> ConnecteurIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, System.Guid>("ConnecteurId");
 
         /// <summary>
         /// Permet d'accder  la proprit ConnecteurId.
@@ -68,7 +68,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit DetailEnvoi.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, String> DetailEnvoiProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, String>("DetailEnvoi");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, String> DetailEnvoiProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, String>("DetailEnvoi");
 
         /// <summary>
         /// Permet d'accder  la proprit DetailEnvoi.
@@ -85,7 +85,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit DtEnvoi.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, System.Nullable<System.DateTime>> DtEnvoiProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, System.Nullable<System.DateTime>>("DtEnvoi");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, System.Nullable<System.DateTime>> DtEnvoiProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, System.Nullable<System.DateTime>>("DtEnvoi");
 
         /// <summary>
         /// Permet d'accder  la proprit DtEnvoi.
@@ -102,7 +102,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit Id.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, System.Guid> IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, System.Guid>("Id");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, System.Guid> IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, System.Guid>("Id");
 
         /// <summary>
         /// Permet d'accder  la proprit Id.
@@ -119,34 +119,34 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit TypeDonneeSynchroConnecteur.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum> TypeDonneeSynchroConnecteurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>("TypeDonneeSynchroConnecteur");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum> TypeDonneeSynchroConnecteurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>("TypeDonneeSynchroConnecteur");
 
         /// <summary>
         /// Permet d'accder  la proprit TypeDonneeSynchroConnecteur.
         /// </summary>
         /// <value>La valeur de l'extension.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum TypeDonneeSynchroConnecteur
+        public Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum TypeDonneeSynchroConnecteur
         {
-            get { return this.GetValue<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>(TypeDonneeSynchroConnecteurProperty); }
-            set { this.SetValue<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>(TypeDonneeSynchroConnecteurProperty, value); }
+            get { return this.GetValue<Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>(TypeDonneeSynchroConnecteurProperty); }
+            set { this.SetValue<Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>(TypeDonneeSynchroConnecteurProperty, value); }
         }
 
         /// <summary>
         /// Permet d'accder  la proprit TypeSelectionEnvoiConnecteur.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeSelectionEnvoiConnecteurEnum> TypeSelectionEnvoiConnecteurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeSelectionEnvoiConnecteurEnum>("TypeSelectionEnvoiConnecteur");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, Lanlavik.GC.GestionCom.Import.Connecteurs.TypeSelectionEnvoiConnecteurEnum> TypeSelectionEnvoiConnecteurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueEnvoiConnecteur, HistoriqueEnvoiConnecteurView, Lanlavik.GC.GestionCom.Import.Connecteurs.TypeSelectionEnvoiConnecteurEnum>("TypeSelectionEnvoiConnecteur");
 
         /// <summary>
         /// Permet d'accder  la proprit TypeSelectionEnvoiConnecteur.
         /// </summary>
         /// <value>La valeur de l'extension.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeSelectionEnvoiConnecteurEnum TypeSelectionEnvoiConnecteur
+        public Lanlavik.GC.GestionCom.Import.Connecteurs.TypeSelectionEnvoiConnecteurEnum TypeSelectionEnvoiConnecteur
         {
-            get { return this.GetValue<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeSelectionEnvoiConnecteurEnum>(TypeSelectionEnvoiConnecteurProperty); }
-            set { this.SetValue<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeSelectionEnvoiConnecteurEnum>(TypeSelectionEnvoiConnecteurProperty, value); }
+            get { return this.GetValue<Lanlavik.GC.GestionCom.Import.Connecteurs.TypeSelectionEnvoiConnecteurEnum>(TypeSelectionEnvoiConnecteurProperty); }
+            set { this.SetValue<Lanlavik.GC.GestionCom.Import.Connecteurs.TypeSelectionEnvoiConnecteurEnum>(TypeSelectionEnvoiConnecteurProperty, value); }
         }
 
     }

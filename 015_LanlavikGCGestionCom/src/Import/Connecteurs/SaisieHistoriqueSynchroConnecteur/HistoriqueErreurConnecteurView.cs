@@ -40,7 +40,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// </summary>
         public string TypeErreurSynchroConnecteurTraduit
         {
-            get { return Lanlavik.Data.EnumHelper.GetResourceString<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeErreurSynchroConnecteurEnum>(this.TypeErreurSynchroConnecteur); }
+            get { return Lanlavik.Data.EnumHelper.GetResourceString<Lanlavik.GC.GestionCom.Import.Connecteurs.TypeErreurSynchroConnecteurEnum>(this.TypeErreurSynchroConnecteur); }
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// </summary>
         public string TypeSynchroConnecteurTraduit
         {
-            get { return Lanlavik.Data.EnumHelper.GetResourceString<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeSynchroConnecteurEnum>(this.TypeSynchroConnecteur); }
+            get { return Lanlavik.Data.EnumHelper.GetResourceString<Lanlavik.GC.GestionCom.Import.Connecteurs.TypeSynchroConnecteurEnum>(this.TypeSynchroConnecteur); }
         }
 
         public static string RapportErreurImpression
@@ -71,13 +71,13 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Représente la méta donnée de la vue HistoriqueErreurConnecteurView.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView> HistoriqueErreurConnecteurViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView>();
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView> HistoriqueErreurConnecteurViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView>();
 
         /// <summary>
         /// Permet d'accder  la proprit CodeConnecteur.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String> CodeConnecteurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String>("CodeConnecteur");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String> CodeConnecteurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String>("CodeConnecteur");
 
         /// <summary>
         /// Permet d'accder  la proprit CodeConnecteur.
@@ -94,7 +94,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit CodeTiersExterne.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String> CodeTiersExterneProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String>("CodeTiersExterne");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String> CodeTiersExterneProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String>("CodeTiersExterne");
 
         /// <summary>
         /// Permet d'accder  la proprit CodeTiersExterne.
@@ -111,7 +111,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit ConnecteurId.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Guid> ConnecteurIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Guid>("ConnecteurId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Guid> ConnecteurIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Guid>("ConnecteurId");
 
         /// <summary>
         /// Permet d'accder  la proprit ConnecteurId.
@@ -128,7 +128,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit DetailErreur.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String> DetailErreurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String>("DetailErreur");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String> DetailErreurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String>("DetailErreur");
 
         /// <summary>
         /// Permet d'accder  la proprit DetailErreur.
@@ -145,7 +145,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit DtErreur.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Nullable<System.DateTime>> DtErreurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Nullable<System.DateTime>>("DtErreur");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Nullable<System.DateTime>> DtErreurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Nullable<System.DateTime>>("DtErreur");
 
         /// <summary>
         /// Permet d'accder  la proprit DtErreur.
@@ -162,7 +162,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit DtTraitementManuel.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Nullable<System.DateTime>> DtTraitementManuelProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Nullable<System.DateTime>>("DtTraitementManuel");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Nullable<System.DateTime>> DtTraitementManuelProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Nullable<System.DateTime>>("DtTraitementManuel");
 
         /// <summary>
         /// Permet d'accder  la proprit DtTraitementManuel.
@@ -179,7 +179,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit Id.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Guid> IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Guid>("Id");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Guid> IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, System.Guid>("Id");
 
         /// <summary>
         /// Permet d'accder  la proprit Id.
@@ -196,7 +196,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit Justification.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String> JustificationProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String>("Justification");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String> JustificationProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String>("Justification");
 
         /// <summary>
         /// Permet d'accder  la proprit Justification.
@@ -213,7 +213,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit NomExterne.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String> NomExterneProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String>("NomExterne");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String> NomExterneProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String>("NomExterne");
 
         /// <summary>
         /// Permet d'accder  la proprit NomExterne.
@@ -230,7 +230,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit NrDocumentExterne.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String> NrDocumentExterneProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String>("NrDocumentExterne");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String> NrDocumentExterneProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String>("NrDocumentExterne");
 
         /// <summary>
         /// Permet d'accder  la proprit NrDocumentExterne.
@@ -247,7 +247,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit PrenomExterne.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String> PrenomExterneProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String>("PrenomExterne");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String> PrenomExterneProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, String>("PrenomExterne");
 
         /// <summary>
         /// Permet d'accder  la proprit PrenomExterne.
@@ -264,51 +264,51 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
         /// Permet d'accder  la proprit TypeDonneeSynchroConnecteur.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum> TypeDonneeSynchroConnecteurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>("TypeDonneeSynchroConnecteur");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum> TypeDonneeSynchroConnecteurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>("TypeDonneeSynchroConnecteur");
 
         /// <summary>
         /// Permet d'accder  la proprit TypeDonneeSynchroConnecteur.
         /// </summary>
         /// <value>La valeur de l'extension.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum TypeDonneeSynchroConnecteur
+        public Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum TypeDonneeSynchroConnecteur
         {
-            get { return this.GetValue<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>(TypeDonneeSynchroConnecteurProperty); }
-            set { this.SetValue<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>(TypeDonneeSynchroConnecteurProperty, value); }
+            get { return this.GetValue<Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>(TypeDonneeSynchroConnecteurProperty); }
+            set { this.SetValue<Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>(TypeDonneeSynchroConnecteurProperty, value); }
         }
 
         /// <summary>
         /// Permet d'accder  la proprit TypeErreurSynchroConnecteur.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeErreurSynchroConnecteurEnum> TypeErreurSynchroConnecteurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeErreurSynchroConnecteurEnum>("TypeErreurSynchroConnecteur");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, Lanlavik.GC.GestionCom.Import.Connecteurs.TypeErreurSynchroConnecteurEnum> TypeErreurSynchroConnecteurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, Lanlavik.GC.GestionCom.Import.Connecteurs.TypeErreurSynchroConnecteurEnum>("TypeErreurSynchroConnecteur");
 
         /// <summary>
         /// Permet d'accder  la proprit TypeErreurSynchroConnecteur.
         /// </summary>
         /// <value>La valeur de l'extension.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeErreurSynchroConnecteurEnum TypeErreurSynchroConnecteur
+        public Lanlavik.GC.GestionCom.Import.Connecteurs.TypeErreurSynchroConnecteurEnum TypeErreurSynchroConnecteur
         {
-            get { return this.GetValue<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeErreurSynchroConnecteurEnum>(TypeErreurSynchroConnecteurProperty); }
-            set { this.SetValue<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeErreurSynchroConnecteurEnum>(TypeErreurSynchroConnecteurProperty, value); }
+            get { return this.GetValue<Lanlavik.GC.GestionCom.Import.Connecteurs.TypeErreurSynchroConnecteurEnum>(TypeErreurSynchroConnecteurProperty); }
+            set { this.SetValue<Lanlavik.GC.GestionCom.Import.Connecteurs.TypeErreurSynchroConnecteurEnum>(TypeErreurSynchroConnecteurProperty, value); }
         }
 
         /// <summary>
         /// Permet d'accder  la proprit TypeSynchroConnecteur.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeSynchroConnecteurEnum> TypeSynchroConnecteurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeSynchroConnecteurEnum>("TypeSynchroConnecteur");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, Lanlavik.GC.GestionCom.Import.Connecteurs.TypeSynchroConnecteurEnum> TypeSynchroConnecteurProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueErreurConnecteur, HistoriqueErreurConnecteurView, Lanlavik.GC.GestionCom.Import.Connecteurs.TypeSynchroConnecteurEnum>("TypeSynchroConnecteur");
 
         /// <summary>
         /// Permet d'accder  la proprit TypeSynchroConnecteur.
         /// </summary>
         /// <value>La valeur de l'extension.</value>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeSynchroConnecteurEnum TypeSynchroConnecteur
+        public Lanlavik.GC.GestionCom.Import.Connecteurs.TypeSynchroConnecteurEnum TypeSynchroConnecteur
         {
-            get { return this.GetValue<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeSynchroConnecteurEnum>(TypeSynchroConnecteurProperty); }
-            set { this.SetValue<Lanlavik.GC.GestionCom.Entities.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.TypeSynchroConnecteurEnum>(TypeSynchroConnecteurProperty, value); }
+            get { return this.GetValue<Lanlavik.GC.GestionCom.Import.Connecteurs.TypeSynchroConnecteurEnum>(TypeSynchroConnecteurProperty); }
+            set { this.SetValue<Lanlavik.GC.GestionCom.Import.Connecteurs.TypeSynchroConnecteurEnum>(TypeSynchroConnecteurProperty, value); }
         }
         
 

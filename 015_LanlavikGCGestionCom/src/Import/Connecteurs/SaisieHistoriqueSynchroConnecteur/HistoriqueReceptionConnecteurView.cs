@@ -8,7 +8,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
     /// <summary>
     /// HistoriqueReceptionConnecteur View on Business Object "HistoriqueReceptionConnecteur"
     /// </summary>
-    public class HistoriqueReceptionConnecteurView :  Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Gc.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueReceptionConnecteur>
+    public class HistoriqueReceptionConnecteurView :  Lanlavik.Windows.Data.EntityViewBase<Lanlavik.GC.GestionCom.Import.Connecteurs.HistoriqueReceptionConnecteur>
 {
         #region Entities
         /// <summary>

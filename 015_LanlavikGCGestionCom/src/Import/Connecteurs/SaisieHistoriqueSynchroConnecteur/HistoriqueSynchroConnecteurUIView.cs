@@ -9,7 +9,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConne
     /// <summary>
     /// HistoriqueSynchroConnecteurUI View on Business Object "HistoriqueSynchroConnecteurUI"
     /// </summary>
-    public class HistoriqueSynchroConnecteurUIView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.Gc.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueSynchroConnecteurUI>
+    public class HistoriqueSynchroConnecteurUIView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur.HistoriqueSynchroConnecteurUI>
     {
 
         #region Entities

@@ -77,38 +77,38 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView> EtatDocumentExterneConnecteurViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView>();
+				Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView> EtatDocumentExterneConnecteurViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView>();
 			#endregion
 			#region CodeProperty
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, string> CodeProperty =
-				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, string>("Code");
+				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, string> CodeProperty =
+				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, string>("Code");
 		
 			#endregion
 			#region ConnecteurIdProperty
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, System.Guid> ConnecteurIdProperty =
-				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, System.Guid>("ConnecteurId");
+				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, System.Guid> ConnecteurIdProperty =
+				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, System.Guid>("ConnecteurId");
 		
 			#endregion
 			#region IdProperty
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, System.Guid> IdProperty =
-				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, System.Guid>("Id");
+				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, System.Guid> IdProperty =
+				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, System.Guid>("Id");
 		
 			#endregion
 			#region LibelleProperty
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, string> LibelleProperty =
-				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, string>("Libelle");
+				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, string> LibelleProperty =
+				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatDocumentExterneConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatDocumentExterneConnecteurView, string>("Libelle");
 		
 			#endregion
 		#endregion

@@ -77,38 +77,38 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView> EtatSynchroConnecteurViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView>();
+				Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView> EtatSynchroConnecteurViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView>();
 			#endregion
 			#region AttenteReceptionProperty
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, bool?> AttenteReceptionProperty =
-				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, bool?>("AttenteReception");
+				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, bool?> AttenteReceptionProperty =
+				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, bool?>("AttenteReception");
 		
 			#endregion
 			#region DtDernierEnvoiProperty
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, System.DateTime?> DtDernierEnvoiProperty =
-				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, System.DateTime?>("DtDernierEnvoi");
+				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, System.DateTime?> DtDernierEnvoiProperty =
+				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, System.DateTime?>("DtDernierEnvoi");
 		
 			#endregion
 			#region DtDerniereReceptionProperty
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, System.DateTime?> DtDerniereReceptionProperty =
-				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, System.DateTime?>("DtDerniereReception");
+				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, System.DateTime?> DtDerniereReceptionProperty =
+				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, System.DateTime?>("DtDerniereReception");
 		
 			#endregion
 			#region TypeEtatSynchroProperty
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, TypeEtatSynchroConnecteurEnum> TypeEtatSynchroProperty =
-				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, TypeEtatSynchroConnecteurEnum>("TypeEtatSynchro");
+				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, TypeEtatSynchroConnecteurEnum> TypeEtatSynchroProperty =
+				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.EtatSynchroConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView, TypeEtatSynchroConnecteurEnum>("TypeEtatSynchro");
 		
 			#endregion
 		#endregion

@@ -28,13 +28,13 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecte
 		/// /!\Generated code - Do not modify
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView> RapportSynchroConnecteurViewInstance = new EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView>(); 
+		public static readonly EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView> RapportSynchroConnecteurViewInstance = new EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView>(); 
 		/// <summary>
 		/// Code property
 		/// /!\Generated code - Do not modify
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, string> CodeProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, string>("Code"); 
+		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, string> CodeProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, string>("Code"); 
 		/// <summary>
 		/// Code property value
 		/// /!\Generated code - Do not modify
@@ -60,7 +60,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecte
 		/// /!\Generated code - Do not modify
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, global::System.Nullable<bool>> EstEnErreurProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, global::System.Nullable<bool>>("EstEnErreur"); 
+		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, global::System.Nullable<bool>> EstEnErreurProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, global::System.Nullable<bool>>("EstEnErreur"); 
 		/// <summary>
 		/// EstEnErreur property value
 		/// /!\Generated code - Do not modify
@@ -86,7 +86,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecte
 		/// /!\Generated code - Do not modify
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityListPrimitiveProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, string> ListeMessagesProperty = new EntityListPrimitiveProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, string>("ListeMessages"); 
+		public static readonly EntityListPrimitiveProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, string> ListeMessagesProperty = new EntityListPrimitiveProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, string>("ListeMessages"); 
 		/// <summary>
 		/// ListeMessages property value
 		/// /!\Generated code - Do not modify
@@ -112,7 +112,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecte
 		/// /!\Generated code - Do not modify
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, string> NomFichierProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, string>("NomFichier"); 
+		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, string> NomFichierProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, string>("NomFichier"); 
 		/// <summary>
 		/// NomFichier property value
 		/// /!\Generated code - Do not modify
@@ -135,24 +135,24 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecte
 		/// /!\Generated code - Do not modify
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.TypeDonneesSynchroConnecteurEnum> TypeDonneesSynchoProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.TypeDonneesSynchroConnecteurEnum>("TypeDonneesSyncho"); 
+		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum> TypeDonneesSynchoProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.RapportSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.RapportSynchroConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>("TypeDonneesSyncho"); 
 		/// <summary>
 		/// TypeDonneesSyncho property value
 		/// /!\Generated code - Do not modify
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.TypeDonneesSynchroConnecteurEnum TypeDonneesSyncho
+		public global::Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum TypeDonneesSyncho
 		{
 			// The stored name "TypeDonneesSyncho" is spelled without the r. It must stay matched
 			// with the property name, because the value is looked up by that string.
 			get
 			{
-				return GetValue<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.TypeDonneesSynchroConnecteurEnum>(TypeDonneesSynchoProperty);
+				return GetValue<global::Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>(TypeDonneesSynchoProperty);
 			}
 			[global::System.Diagnostics.DebuggerStepThroughAttribute]
 			set
 			{
-				SetValue<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecteur.TypeDonneesSynchroConnecteurEnum>(TypeDonneesSynchoProperty, value);
+				SetValue<global::Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum>(TypeDonneesSynchoProperty, value);
 			}
 		}
 	}
