@@ -5,10 +5,10 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
     public partial class DocumentSupprimeListeView {
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityInstanceProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView> DocumentSupprimeListeViewInstance = new EntityInstanceProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView>();
+        public static readonly EntityInstanceProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView> DocumentSupprimeListeViewInstance = new EntityInstanceProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView>();
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string> AdresseTiersProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string>("AdresseTiers");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string> AdresseTiersProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string>("AdresseTiers");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public string AdresseTiers {
@@ -21,7 +21,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<System.DateTime>> DateDocumentProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<System.DateTime>>("DateDocument");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<System.DateTime>> DateDocumentProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<System.DateTime>>("DateDocument");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.Nullable<System.DateTime> DateDocument {
@@ -34,7 +34,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<System.DateTime>> DateSuppressionProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<System.DateTime>>("DateSuppression");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<System.DateTime>> DateSuppressionProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<System.DateTime>>("DateSuppression");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.Nullable<System.DateTime> DateSuppression {
@@ -47,7 +47,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Guid> IdProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Guid>("Id");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Guid> IdProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Guid>("Id");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.Guid Id {
@@ -60,7 +60,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string> ModeDeSaisieProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string>("ModeDeSaisie");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string> ModeDeSaisieProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string>("ModeDeSaisie");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public string ModeDeSaisie {
@@ -73,7 +73,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<decimal>> MontantHTProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<decimal>>("MontantHT");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<decimal>> MontantHTProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<decimal>>("MontantHT");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.Nullable<decimal> MontantHT {
@@ -86,7 +86,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<decimal>> MontantTTCProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<decimal>>("MontantTTC");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<decimal>> MontantTTCProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<decimal>>("MontantTTC");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.Nullable<decimal> MontantTTC {
@@ -99,7 +99,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<decimal>> MontantTVAProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<decimal>>("MontantTVA");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<decimal>> MontantTVAProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Nullable<decimal>>("MontantTVA");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.Nullable<decimal> MontantTVA {
@@ -112,7 +112,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string> NrDocumentProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string>("NrDocument");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string> NrDocumentProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string>("NrDocument");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public string NrDocument {
@@ -125,7 +125,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string> SiteCodeProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string>("SiteCode");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string> SiteCodeProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string>("SiteCode");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public string SiteCode {
@@ -138,7 +138,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string> SocieteCodeProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string>("SocieteCode");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string> SocieteCodeProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string>("SocieteCode");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public string SocieteCode {
@@ -151,7 +151,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string> TypeDocumentProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string>("TypeDocument");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string> TypeDocumentProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string>("TypeDocument");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public string TypeDocument {
@@ -164,7 +164,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string> EtatSynchroIdProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string>("EtatSynchroId");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string> EtatSynchroIdProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string>("EtatSynchroId");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public string EtatSynchroId {
@@ -177,7 +177,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Guid> DocumentIdProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Guid>("DocumentId");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Guid> DocumentIdProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Guid>("DocumentId");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.Guid DocumentId {
@@ -190,7 +190,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string> DeviseProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string>("Devise");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string> DeviseProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string>("Devise");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public string Devise {
@@ -203,7 +203,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Guid> SocieteIdProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, System.Guid>("SocieteId");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Guid> SocieteIdProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, System.Guid>("SocieteId");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.Guid SocieteId {
@@ -216,7 +216,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime 
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string> CommentaireProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Entities.DocumentSupprimeListe, DocumentSupprimeListeView, string>("Commentaire");
+        public static readonly EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string> CommentaireProperty = new EntityValueProperty<Lanlavik.GC.GestionCom.Documents.DocumentSupprimeListe, DocumentSupprimeListeView, string>("Commentaire");
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public string Commentaire {
