@@ -48,11 +48,11 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 // Récupérer les infos à charger (client ou fournisseur):
                 InfosAChargerClientEnum infosAChargerClient = InfosAChargerClientEnum.AucuneInfo;
                 InfosAChargerFournisseurEnum infosAChargerFournisseur = InfosAChargerFournisseurEnum.AucuneInfo;
-                if (typeTiers == TypeTiersEnum.Cli)
+                if (typeTiers == TypeTiersEnum.Client)
                 {
                     infosAChargerClient = ConstruireInfosAChargerClient(listeMajGroupeeTiers);
                 }
-                else if (typeTiers == TypeTiersEnum.Four)
+                else if (typeTiers == TypeTiersEnum.Fournisseur)
                 {
                     infosAChargerFournisseur = ConstruireInfosAChargerFournisseur(listeMajGroupeeTiers);
                 }
@@ -75,7 +75,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     }
                 }
 
-                if (typeTiers == TypeTiersEnum.Cli)
+                if (typeTiers == TypeTiersEnum.Client)
                 {
                     foreach (Guid clientId in listeTiersId)
                     {
@@ -87,7 +87,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                         brRetour.Value.Add(clientId);
                     }
                 }
-                else if (typeTiers == TypeTiersEnum.Four)
+                else if (typeTiers == TypeTiersEnum.Fournisseur)
                 {
                     foreach (Guid fournisseurId in listeTiersId)
                     {
@@ -160,7 +160,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             if (infosAChargerFournisseur.HasFlag(InfosAChargerFournisseurEnum.AdressesLivraison))
             {
                 BusinessResult brSauvegarderAdresseLivraison = AdresseLivraisonService.SauverAdressesLivraisonsSansStreaming(brMiseAJour.Value.AdressesLivraison,
-                                                                                                                             brMiseAJour.Value.Id, TypeTiersEnum.Four);
+                                                                                                                             brMiseAJour.Value.Id, TypeTiersEnum.Fournisseur);
                 brRetour.Merge(brSauvegarderAdresseLivraison);
                 if (!brRetour.IsSuccess)
                 {
@@ -226,7 +226,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 if (infosAChargerClient.HasFlag(InfosAChargerClientEnum.AdressesLivraison))
                 {
                     BusinessResult brSauvegarderAdresseLivraison = AdresseLivraisonService.SauverAdressesLivraisonsSansStreaming(brMiseAJour.Value.AdressesLivraison,
-                                                                                                                                 brMiseAJour.Value.Id, TypeTiersEnum.Cli);
+                                                                                                                                 brMiseAJour.Value.Id, TypeTiersEnum.Client);
                     brRetour.Merge(brSauvegarderAdresseLivraison);
                     if (!brRetour.IsSuccess)
                     {
