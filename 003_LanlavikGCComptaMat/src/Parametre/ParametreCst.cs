@@ -3927,9 +3927,6 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Veritable", "Veritable")] Veritable,
             [EnumMember] [EnumValueDescription("VinAlcThird", "VinAlcThird")] VinAlcThird,
             [EnumMember] [EnumValueDescription("Vrac", "Vrac")] Vrac,
-            // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
-            [EnumValueDescription("FamilleVA", "FamilleVA")] FamilleVA,
-            [EnumValueDescription("ProduitOeno", "ProduitOeno")] ProduitOeno,
             // No file shows the codes of the members below (InterventionTransformation names them): their names stand as their codes.
             [EnumMember] [EnumValueDescription("Enologie", "Enologie")] Enologie,
             // named by callers; no file shows its code
@@ -3949,6 +3946,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("VinAssemblage", "VinAssemblage")] VinAssemblage,
             // named by callers (the DRM print; the derived products' code is PD)
             PD = ProduitDerive,
+            // Other names the Stock DALs of part 014 give the wine/alcohol and oenological lines (the codes MvtComptaMatRules writes).
+            [EnumValueDescription("VinAlc", "VA")] FamilleVA = VinAlc,
+            [EnumValueDescription("ProduitOenologique", "PO")] ProduitOeno = ProduitOenologique,
         };
         #endregion
 
