@@ -14,9 +14,9 @@ namespace Lanlavik.Data.Totalization
         public decimal? Total { get; private set; }
     }
 
-    public class DataTotal : INotifyPropertyChanged
+    public partial class DataTotal : INotifyPropertyChanged
     {
-        private readonly IEnumerable _items;
+        private IEnumerable _items;
         private readonly Dictionary<string, string> _chemins = new Dictionary<string, string>();
         private readonly Dictionary<string, decimal?> _totaux = new Dictionary<string, decimal?>();
 
