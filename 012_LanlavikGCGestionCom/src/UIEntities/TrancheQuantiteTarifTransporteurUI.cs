@@ -8,8 +8,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
 {
     public partial class TrancheQuantiteTarifTransporteurUI
     {
-        public Nullable<bool> Forfait { get; set; }
-        public Nullable<double> Quantite { get; set; }
+        public bool Forfait { get; set; }
+        public double Quantite { get; set; }
         public List<TarifsTransporteurUI> TarifsTransporteur { get; set; } = new List<TarifsTransporteurUI>();
     }
 }
