@@ -17,7 +17,7 @@ namespace Lanlavik.Windows.Data.Internal
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public T GetValue<T>(ViewProperty<T> property) { return property.Read(this); }
+        public T GetValue<T>(ViewProperty<T> property) { property.BeforeRead(this); return property.Read(this); }
 
         public void SetValue<T>(ViewProperty<T> property, T value) { property.Write(this, value); }
 

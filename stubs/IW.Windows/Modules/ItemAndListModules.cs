@@ -1,5 +1,5 @@
 // Stands in for the maker's module layer (Lanlavik.Windows.Data: ItemOfEntity, ListOfEntities, ExecutedEventArgs,
-// GetCommandBindingsEventArgs, CurrentItemChangeEventArgs, UIItemModule<TEntity,TView>, UIListModule<TEntity,TView>
+// GetCommandBindingsEventArgs, UIItemModule<TEntity,TView>, UIListModule<TEntity,TView>
 // and their managers): an item module holds one entity view; a list module holds a ListView of its entities'
 // views and a current item; the manager raises the screen's command events to the module's handlers.
 using System;
@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using Lanlavik.Windows.Data.Internal;
+using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.Windows.Data
 {
@@ -28,15 +29,6 @@ namespace Lanlavik.Windows.Data
     {
         public GetCommandBindingsEventArgs() { CommandBindings = new CommandBindingCollection(); }
         public CommandBindingCollection CommandBindings { get; private set; }
-    }
-
-    /// <summary>The current item of a list is about to change.</summary>
-    public partial class CurrentItemChangeEventArgs<TView> : EventArgs
-    {
-        public CurrentItemChangeEventArgs(TView oldItem, TView newItem) { OldCurrentItem = oldItem; NewCurrentItem = newItem; }
-        public TView OldCurrentItem { get; private set; }
-        public TView NewCurrentItem { get; private set; }
-        public bool Cancel { get; set; }
     }
 
     /// <summary>Raises a module's command events; a command succeeds when every handler left Success set.</summary>
@@ -139,6 +131,7 @@ namespace Lanlavik.Windows.Data
                 if (handler != null) handler(this, e);
                 if (e.Cancel) return;
                 _currentItem = value;
+                CurrentItemsProperty.RaiseCurrentItemChange(this, e);
                 OnPropertyChanged("CurrentItem");
             }
         }
@@ -167,6 +160,7 @@ namespace Lanlavik.Windows.Data
             {
                 var view = _module.CurrentItems.Add();
                 _module.CurrentItem = view;
+                CurrentItemsProperty.RaiseAddItem(_module, view);
                 return view;
             }
 
