@@ -7,7 +7,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieTaxeGazole
 {
     public partial class TaxeGazoleUI
     {
-        public System.Nullable<System.DateTime> AnneeCourante { get; set; }
+        public System.DateTime AnneeCourante { get; set; }
         public System.Guid TransporteurId { get; set; }
         public List<TaxeGazole> ListeTaxeGazole { get; set; } = new List<TaxeGazole>();
     }

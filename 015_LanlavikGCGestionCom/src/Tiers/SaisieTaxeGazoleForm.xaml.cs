@@ -1,4 +1,5 @@
 using Lanlavik.Data;
+using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Entities;
 using Lanlavik.GC.Common.UI;
 using Lanlavik.GC.GestionCom.Properties;

@@ -71,6 +71,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
                     itemView.Entity = item;
                     return itemView;
                 };
+            if (entityList != null)
+                list.AddEntityItem = e => { entityList.Add(e); return EntityMember.Wrap<TItem, TItemView>((TItem)e, v); };
             v.ViewValues[Name] = new KeyValuePair<object, ListView<TItemView>>(v.Entity, list);
             return list;
         }

@@ -16,6 +16,50 @@ namespace Lanlavik.Windows.Data
         public T Value { get; set; }
     }
 
+    public partial class ListView<TView>
+    {
+        private bool _filtered = true;
+        internal Predicate<object> FilterItem;
+        internal Func<object, TView> AddEntityItem;
+
+        /// <summary>Whether the list's PreviewFilter handlers choose the items shown (true by default).</summary>
+        public bool Filtered
+        {
+            get { return _filtered; }
+            set { _filtered = value; ApplyFilter(); }
+        }
+
+        internal void ApplyFilter()
+        {
+            var items = CollectionViewSource.GetDefaultView(this);
+            if (items.CanFilter) items.Filter = _filtered ? FilterItem : null;
+        }
+
+        /// <summary>Runs the filter and the sort again.</summary>
+        public void Refresh() { CollectionViewSource.GetDefaultView(this).Refresh(); }
+
+        /// <summary>The number of items shown (those the filter accepts).</summary>
+        public int FilteredCount
+        {
+            get
+            {
+                var filter = CollectionViewSource.GetDefaultView(this).Filter;
+                int n = 0;
+                foreach (var item in this) if (filter == null || filter(item)) n++;
+                return n;
+            }
+        }
+
+        public bool MoveCurrentToFirst() { return CollectionViewSource.GetDefaultView(this).MoveCurrentToFirst(); }
+
+        /// <summary>Adds these entities to the list the view shows, one item view each.</summary>
+        public void AddRangeEntity<TEntity>(IEnumerable<TEntity> entities)
+        {
+            if (AddEntityItem == null) throw new NotSupportedException("This list view takes no entity.");
+            foreach (var entity in entities) Add(AddEntityItem(entity));
+        }
+    }
+
     public abstract partial class UIListModule<TEntity, TView>
     {
         /// <summary>The description of the module's items: its handlers follow the current item and the items added.</summary>
@@ -130,13 +174,16 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         private void Follow(ListView<TItemView> list)
         {
             ICollectionView items = CollectionViewSource.GetDefaultView(list);
-            if (PreviewFilter != null && items.CanFilter)
-                items.Filter = o =>
+            if (PreviewFilter != null)
+            {
+                list.FilterItem = o =>
                 {
                     var e = new PreviewFilterEventArgs<TItemView>((TItemView)o);
                     PreviewFilter(this, e);
                     return e.Accept;
                 };
+                list.ApplyFilter();
+            }
             var current = list.CurrentItem;
             items.CurrentChanged += (s, a) =>
             {

@@ -123,7 +123,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieTaxeGazole
         /// </summary>
         public TaxeGazoleUIView()
         {
-            this.AnneeCouranteProperty.Changed += this.AnneeCouranteProperty_Changed;
+            AnneeCouranteProperty.Changed += this.AnneeCouranteProperty_Changed;
         }
         #endregion Constructeurs
 
