@@ -1,0 +1,13 @@
+// Missing from the first commit, written from its callers (part 015's lookups): the descriptions of the GC client's
+// shared notifiers, one instance each, through which a screen tells the others that its data changed.
+using System;
+using Lanlavik.ComponentModel;
+
+namespace Lanlavik.GC.Common
+{
+    public static partial class NotifierDescriptions
+    {
+        /// <summary>A third party's CRM data (contacts, relations) changed.</summary>
+        public static readonly ObjectDescription<UINotifier<EventArgs>> ModificationTiersGRCNotifierDescription = new ObjectDescription<UINotifier<EventArgs>>(ObjectScope.SingleInstance);
+    }
+}
