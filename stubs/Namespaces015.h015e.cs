@@ -154,7 +154,6 @@ namespace Lanlavik.GC.Common.Entities.Activites { }
 namespace Lanlavik.GC.Common.ExploitationBoard.Services { }
 namespace Lanlavik.GC.Common.ExternalServices.Destockage { }
 namespace Lanlavik.GC.Common.ExternalServices.EntiteGC { }
-namespace Lanlavik.GC.Common.Graphe { }
 namespace Lanlavik.GC.Common.Graphique { }
 namespace Lanlavik.GC.Common.InfosDossier.Rules { }
 namespace Lanlavik.GC.Common.MenuTreeView { }
