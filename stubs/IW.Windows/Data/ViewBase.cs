@@ -27,7 +27,7 @@ namespace Lanlavik.Windows.Data.Internal
             if (handler == null) return;
             handler(this, new PropertyChangedEventArgs(propertyName));
             foreach (var dependent in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                .Where(p => p.GetCustomAttributes(typeof(DependOnAttribute), true).Cast<DependOnAttribute>()
+                .Where(p => p.GetCustomAttributes(typeof(DependOnAttribute), true).Concat(p.GetGetMethod() == null ? new object[0] : p.GetGetMethod().GetCustomAttributes(typeof(DependOnAttribute), true)).Cast<DependOnAttribute>()
                     .Any(a => a.PropertyNames.Contains(propertyName))))
                 handler(this, new PropertyChangedEventArgs(dependent.Name));
         }
