@@ -160,7 +160,6 @@ namespace Lanlavik.Windows.Data
             {
                 var view = _module.CurrentItems.Add();
                 _module.CurrentItem = view;
-                CurrentItemsProperty.RaiseAddItem(_module, view);
                 return view;
             }
 

@@ -1,21 +1,12 @@
-// Stands in for the maker's property and list events (Lanlavik.Windows.Data.PropertyDescription): a property's value is
-// loaded the first time a view reads it (LoadingValueOnVisible); a list description filters its items (PreviewFilter) and
-// tells when its current item changes (CurrentItemChange); a primitive list tells when it is replaced (ItemsChanged);
-// a list module's items (CurrentItemsProperty) tell when its current item changes and when an item is added.
+// Stands in for the maker's list events and list views (Lanlavik.Windows.Data, .PropertyDescription): a list description
+// filters its items through its PreviewFilter handlers, which the list view applies while Filtered; a list module's items
+// (CurrentItemsProperty) tell when its current item changes.
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Windows.Data;
-using Lanlavik.Windows.Data.Internal;
 
 namespace Lanlavik.Windows.Data
 {
-    /// <summary>A value of a primitive list, as a list of views shows it.</summary>
-    public partial class PrimitiveView<T>
-    {
-        public T Value { get; set; }
-    }
-
     public partial class ListView<TView>
     {
         private bool _filtered = true;
@@ -62,7 +53,7 @@ namespace Lanlavik.Windows.Data
 
     public abstract partial class UIListModule<TEntity, TView>
     {
-        /// <summary>The description of the module's items: its handlers follow the current item and the items added.</summary>
+        /// <summary>The description of the module's items: its handlers follow the current item.</summary>
         public static readonly PropertyDescription.ListItemsProperty<TView> CurrentItemsProperty = new PropertyDescription.ListItemsProperty<TView>("CurrentItems");
     }
 }
@@ -85,35 +76,14 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         public bool Accept { get; set; }
     }
 
-    public partial class AddItemEventArgs<TView> : EventArgs
-    {
-        public AddItemEventArgs(TView item) { NewItem = item; }
-        public TView NewItem { get; private set; }
-    }
-
-    public partial class PrimitiveItemsChangedEventArgs<T> : EventArgs
-    {
-        public PrimitiveItemsChangedEventArgs(IList<T> items) { CurrentItems = items ?? new List<T>(); }
-        public IList<T> CurrentItems { get; private set; }
-    }
-
-    /// <summary>A view reads a property for the first time: its handlers load the value.</summary>
-    public partial class LoadingOnVisibleEventArgs<TView> : EventArgs
-    {
-        public LoadingOnVisibleEventArgs(TView view) { ParentView = view; }
-        public TView ParentView { get; private set; }
-    }
-
     /// <summary>The description of a list module's items.</summary>
     public partial class ListItemsProperty<TView>
     {
         public ListItemsProperty(string name) { Name = name; }
         public string Name { get; private set; }
         public event EventHandler<CurrentItemChangeEventArgs<TView>> CurrentItemChange;
-        public event EventHandler<AddItemEventArgs<TView>> AddItem;
 
         internal void RaiseCurrentItemChange(object module, CurrentItemChangeEventArgs<TView> e) { CurrentItemChange?.Invoke(module, e); }
-        internal void RaiseAddItem(object module, TView item) { AddItem?.Invoke(module, new AddItemEventArgs<TView>(item)); }
     }
 
     public abstract partial class ViewProperty<T>
@@ -123,7 +93,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
 
         private readonly System.Runtime.CompilerServices.ConditionalWeakTable<object, object[]> _lus = new System.Runtime.CompilerServices.ConditionalWeakTable<object, object[]>();
 
-        /// <summary>True the first time this view reads the property for the entity it shows (its value is then loaded).</summary>
+        /// <summary>True the first time this view reads the property for the entity it shows.</summary>
         internal bool FirstRead(object view)
         {
             var info = view.GetType().GetProperty("Entity");
@@ -135,76 +105,22 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         }
     }
 
-    public abstract partial class UpdatablePropertyDescriptor<TEntity, TView, T>
-    {
-        public event EventHandler<LoadingOnVisibleEventArgs<TView>> LoadingValueOnVisible;
-
-        internal override void BeforeRead(object view)
-        {
-            if (LoadingValueOnVisible != null && FirstRead(view)) LoadingValueOnVisible(this, new LoadingOnVisibleEventArgs<TView>((TView)view));
-        }
-    }
-
-    public partial class EntityReferenceProperty<TEntity, TView, TRef, TRefView>
-    {
-        public event EventHandler<LoadingOnVisibleEventArgs<TView>> LoadingValueOnVisible;
-
-        internal override void BeforeRead(object view)
-        {
-            if (LoadingValueOnVisible != null && FirstRead(view)) LoadingValueOnVisible(this, new LoadingOnVisibleEventArgs<TView>((TView)view));
-        }
-    }
-
     public partial class EntityListProperty<TEntity, TView, TItem, TItemView>
     {
-        public event EventHandler<LoadingOnVisibleEventArgs<TView>> LoadingValueOnVisible;
         public event EventHandler<PreviewFilterEventArgs<TItemView>> PreviewFilter;
-        public event EventHandler<CurrentItemChangeEventArgs<TItemView>> CurrentItemChange;
 
+        /// <summary>The first read of the list for an entity hands the list its PreviewFilter handlers.</summary>
         internal override void BeforeRead(object view)
         {
-            if (FirstRead(view))
+            if (PreviewFilter == null || !FirstRead(view)) return;
+            var list = Read(view);
+            list.FilterItem = o =>
             {
-                LoadingValueOnVisible?.Invoke(this, new LoadingOnVisibleEventArgs<TView>((TView)view));
-                Follow(Read(view));
-            }
-        }
-
-        /// <summary>Filters the list's items through PreviewFilter and raises CurrentItemChange when its current item moves.</summary>
-        private void Follow(ListView<TItemView> list)
-        {
-            ICollectionView items = CollectionViewSource.GetDefaultView(list);
-            if (PreviewFilter != null)
-            {
-                list.FilterItem = o =>
-                {
-                    var e = new PreviewFilterEventArgs<TItemView>((TItemView)o);
-                    PreviewFilter(this, e);
-                    return e.Accept;
-                };
-                list.ApplyFilter();
-            }
-            var current = list.CurrentItem;
-            items.CurrentChanged += (s, a) =>
-            {
-                var previous = current;
-                current = list.CurrentItem;
-                CurrentItemChange?.Invoke(this, new CurrentItemChangeEventArgs<TItemView>(previous, current));
+                var e = new PreviewFilterEventArgs<TItemView>((TItemView)o);
+                PreviewFilter(this, e);
+                return e.Accept;
             };
-        }
-    }
-
-    public partial class EntityListPrimitiveProperty<TEntity, TView, T>
-    {
-        public event EventHandler<PrimitiveItemsChangedEventArgs<T>> ItemsChanged;
-        // the stand-in's primitive list has no current item: this is never raised
-        public event EventHandler<CurrentItemChangeEventArgs<PrimitiveView<T>>> CurrentItemChange;
-
-        /// <summary>Replaces the view's list and tells the ItemsChanged handlers.</summary>
-        public void SetItems(TView view, IList<T> items)
-        {
-            Write(view, items);
-            ItemsChanged?.Invoke(this, new PrimitiveItemsChangedEventArgs<T>(items));
+            list.ApplyFilter();
         }
     }
 }
