@@ -7,6 +7,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Data;
 namespace Lanlavik.GC.GestionCom.Tiers.FicheInformation
 {
+    using Common = Lanlavik.GC.Common;
 	/// <summary>
 	/// Entit&#233; visuelle pour la vue sur la r&#233;cup&#233;ration des factures impay&#233;es du client:<br/>
 	/// - Une r&#233;f&#233;rence &#224; la facture impay&#233;e la plus ancienne non solde avec montant TTC actualis&#233;, date et code devise de la facture<br/>

@@ -12,6 +12,7 @@ using System.IO;
 
 namespace Lanlavik.GC.GestionCom.Tiers.Lookup
 {
+    using Common = Lanlavik.GC.Common;
     /// <summary>
     /// Vue du <see cref="ClientListe">client</see>.
     /// </summary>   
