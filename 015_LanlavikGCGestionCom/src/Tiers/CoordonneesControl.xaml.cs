@@ -3,6 +3,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
+    using Lanlavik.Windows;
     using Lanlavik.Windows.Controls;
 
     /// <summary>
