@@ -294,6 +294,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Compta.ParamGenComptaService),
             typeof(Lanlavik.GC.GestionCom.GRC.ActionCommercialeService),
             typeof(Lanlavik.GC.GestionCom.Divers.VisibiliteGestionComService),
+            typeof(Lanlavik.GC.GestionCom.Divers.InitialisationService),
             typeof(Lanlavik.GC.GestionCom.Utilitaires.DuplicationParametragesService),
             typeof(Lanlavik.GC.Common.VisibiliteCommunService),
         };
