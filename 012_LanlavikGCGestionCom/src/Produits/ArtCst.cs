@@ -1,4 +1,4 @@
-using Lanlavik.Data;
+﻿using Lanlavik.Data;
 using System;
 using System.Runtime.Serialization;
 
@@ -200,7 +200,10 @@ namespace Lanlavik.GC.GestionCom.Produits
             [EnumMember]
             Tous = Personnalisee | Banalisee | Neutre | BanaliseeAcquitte | CapsuleFournisseurBanale | CapsuleFournisseurPersonnalisee | CapsuleClientPersonnalisee | CapsuleSortie | RetraitPossibleCapsBanalNeutreOuNeutre | RetraitPossibleCapsuleOuverte,
             // named by callers; no file shows its code (the whole list of the domain's capsules, as Null selects it)
-            COMPLETE = Null
+            COMPLETE = Null,
+            // named by callers; no file shows its code: every capsule kind, as Tous
+            [EnumMember]
+            Capsules = Tous
         }
     }
 }
