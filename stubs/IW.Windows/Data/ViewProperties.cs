@@ -24,6 +24,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         AllowSavingWhileSessionReadOnly = 8192,
         IsDesignOnly = 16384,
         PreventRaisingChangeSelectedRowEvent = 32768,
+        // named by callers; no file shows its code
+        Initializable = 65536,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
