@@ -3712,6 +3712,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("ExportCLiEC", "ExportCLiEC")] ExportCLiEC,
             // named by callers (ImpressionStockRG); no file shows its code: the name stands as the code
             [EnumMember] [EnumValueDescription("FactureVente", "FactureVente")] FactureVente, [EnumMember] [EnumValueDescription("AvoirVente", "AvoirVente")] AvoirVente, [EnumMember] [EnumValueDescription("FactureAchat", "FactureAchat")] FactureAchat,
+            // named by callers; no file shows its code
+            [EnumMember] [EnumValueDescription("OperationSurStock", "OperationSurStock")] OperationSurStock,
         };
         #endregion
 

@@ -35,6 +35,8 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
         NamedField,
         // the names ImpressionStockRG gives the same kinds
         SimpleField = Unique, IteratingField = Iteration,
+        // named by callers (the cellar-register export's fields of its own)
+        UserDefined = NamedField + 1,
     }
 
     /// <summary>A field of the report as the renderer describes it.</summary>
