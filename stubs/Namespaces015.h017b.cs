@@ -451,3 +451,4 @@ namespace Lanlavik.Windows.WPF.Lookup { }
 namespace Lanlavik.Windows.WPF.Services { }
 namespace Lanlavik.Windows.WindowsServices.PropertyDescription { }
 namespace Lanlavik.Windows.Workflow { }
+namespace Lanlavik.GC.GestionCom.Rules.ServiceReferenceQualite { }

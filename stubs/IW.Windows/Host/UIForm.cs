@@ -55,6 +55,7 @@ namespace Lanlavik.Progiciel.Windows
             panel.Children.Add(bar);
             panel.Children.Add(this);
             _host = new Window { Content = panel, SizeToContent = SizeToContent.WidthAndHeight, WindowStartupLocation = WindowStartupLocation.CenterOwner };
+            _host.Closing += (s, e) => OnClosing(e);
             _host.ShowDialog();
             panel.Children.Remove(this);
             _host = null;

@@ -1,0 +1,33 @@
+// Stands in for more of the maker's form and increment events (Lanlavik.Progiciel.Windows.UIForm.Closing,
+// Lanlavik.Windows.Controls.GradualAction and IncrementRoutedEventArgs.Action): a form is told its window is closing
+// (and may keep it open); a step of a text box's value is an increase or a decrease after its sign.
+using System.ComponentModel;
+
+namespace Lanlavik.Progiciel.Windows
+{
+    public partial class UIForm
+    {
+        /// <summary>The window showing the form is closing; a handler may cancel.</summary>
+        public event CancelEventHandler Closing;
+
+        protected virtual void OnClosing(CancelEventArgs e)
+        {
+            var handler = Closing;
+            if (handler != null) handler(this, e);
+        }
+    }
+}
+
+namespace Lanlavik.Windows.Controls
+{
+    public enum GradualAction
+    {
+        IncreaseActionTaken,
+        DecreaseActionTaken,
+    }
+
+    public partial class IncrementRoutedEventArgs
+    {
+        public GradualAction Action { get { return Increment < 0 ? GradualAction.DecreaseActionTaken : GradualAction.IncreaseActionTaken; } }
+    }
+}
