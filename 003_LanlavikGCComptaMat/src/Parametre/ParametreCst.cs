@@ -1760,6 +1760,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("SortieCapsPhyAlPapcPlein", "SortieCapsPhyAlPapcPlein")] SortieCapsPhyAlPapcPlein,
             EnsembleDesLots,
             Suspendu,
+            // named by callers; no file shows its code
+            PaiementAuMoment,
         };
         #endregion
 

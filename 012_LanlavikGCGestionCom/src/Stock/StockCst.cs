@@ -1302,7 +1302,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>
             /// Mouvement de livraison vente
             /// </summary>
-            LivraisonVente
+            LivraisonVente,
+            // named by callers; no file shows its code
+            AppoAvecMouv,
+            LivrVtUniquement,
         }
         #endregion TypeCapsStockPhyEnum
 
@@ -1561,7 +1564,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Utilisation d'articles pour gerer le stock des tirages bouteilles</summary>
             UtilArtGererStockTirBou,
             /// <summary>Pas de gestion du stock pour les tirages bouteilles</summary>
-            PasGestStockTirBou
+            PasGestStockTirBou,
+            // named by callers; no file shows its code
+            GestConditionnements,
+            GestArticlesTirBou,
+            AucunTirBou,
         }
         #endregion TypeGestStockTirBouEnum
 

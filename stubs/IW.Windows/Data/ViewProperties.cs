@@ -26,6 +26,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         PreventRaisingChangeSelectedRowEvent = 32768,
         // named by callers; no file shows its code
         Initializable = 65536,
+        // named by callers; no file shows its code
+        IsOnlyForUpdatable = 131072,
+        TriggerUpdate = 262144,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

@@ -48,6 +48,8 @@ namespace Lanlavik.Rights
         DependingOnUI = 12,
         // Names the GestionCom rights module gives the same rights.
         Crud = Allow, NoRight = None,
+        // named by callers; no file shows its code
+        Disabled = 13,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -128,6 +130,8 @@ namespace Lanlavik.Windows
         Send,
         // named by callers; no file shows its code
         Response1, Continue, Reimport, Button1, Button2, Button3,
+        // named by callers; no file shows its code
+        WindowAlreadyOpen,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>

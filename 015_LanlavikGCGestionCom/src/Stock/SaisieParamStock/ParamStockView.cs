@@ -10,6 +10,7 @@ using Lanlavik.GC.Common;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieParamStock
 {
+    using Common = Lanlavik.GC.Common;
     public partial class ParamStockView : EntityViewBase<ParamStock>
     {
         public ParamStockView()
