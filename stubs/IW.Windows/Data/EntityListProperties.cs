@@ -111,7 +111,6 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             var v = (TView)view;
             v.Entity.GetType().GetProperty(Name).SetValue(v.Entity, value, null);
             v.OnPropertyChanged(Name);
-            OnItemsChanged(view, value);
         }
     }
 }

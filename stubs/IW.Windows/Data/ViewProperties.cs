@@ -25,10 +25,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         IsDesignOnly = 16384,
         PreventRaisingChangeSelectedRowEvent = 32768,
         // named by callers; no file shows its code
-        Initializable = 65536,
-        // named by callers; no file shows its code
-        IsOnlyForUpdatable = 131072,
-        TriggerUpdate = 262144,
+        IsOnlyForUpdatable = 65536,
+        TriggerUpdate = 131072,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
