@@ -24,6 +24,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         AllowSavingWhileSessionReadOnly = 8192,
         IsDesignOnly = 16384,
         PreventRaisingChangeSelectedRowEvent = 32768,
+        // named by callers; no file shows its code
+        IsOnlyForUpdatable = 65536,
+        TriggerUpdate = 131072,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
