@@ -201,6 +201,7 @@ namespace Lanlavik.GC.GestionCom
         GestionDesLotsDansArticles = 36,
         // named by callers; no file shows its code
         PourCaveau = 52,
+        GestionGazoleActive = 52,
     }
 }
 

@@ -17,7 +17,7 @@ namespace Lanlavik.Windows.Data.Internal
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public T GetValue<T>(ViewProperty<T> property) { return property.Read(this); }
+        public T GetValue<T>(ViewProperty<T> property) { property.BeforeRead(this); return property.Read(this); }
 
         public void SetValue<T>(ViewProperty<T> property, T value) { property.Write(this, value); }
 
@@ -27,7 +27,7 @@ namespace Lanlavik.Windows.Data.Internal
             if (handler == null) return;
             handler(this, new PropertyChangedEventArgs(propertyName));
             foreach (var dependent in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                .Where(p => p.GetCustomAttributes(typeof(DependOnAttribute), true).Cast<DependOnAttribute>()
+                .Where(p => p.GetCustomAttributes(typeof(DependOnAttribute), true).Concat(p.GetGetMethod() == null ? new object[0] : p.GetGetMethod().GetCustomAttributes(typeof(DependOnAttribute), true)).Cast<DependOnAttribute>()
                     .Any(a => a.PropertyNames.Contains(propertyName))))
                 handler(this, new PropertyChangedEventArgs(dependent.Name));
         }
