@@ -17,7 +17,7 @@ namespace Lanlavik
         public static bool IsNotEmpty(this Guid id) { return id != Guid.Empty; }
     }
 
-    public static class ExceptionHelper
+    public static partial class ExceptionHelper
     {
         public static T CheckNullRef<T>(T value) where T : class
         {
