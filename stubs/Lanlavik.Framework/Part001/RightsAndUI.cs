@@ -48,6 +48,8 @@ namespace Lanlavik.Rights
         DependingOnUI = 12,
         // Names the GestionCom rights module gives the same rights.
         Crud = Allow, NoRight = None,
+        // Names the till screens give the same rights.
+        Consult = Read, RightRead = Read, Disabled = Read, Denied = None, Input = Allow,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

@@ -1,0 +1,15 @@
+// Missing from the first commit, written from their callers (part 015's till settings): the proxies of the till windows of
+// part 015 that other screens open, found by their name when they are opened.
+using Lanlavik.Windows;
+
+namespace Lanlavik.GC.GestionCom.TPV
+{
+    /// <summary>The window that shows the state of the scales link (its arguments: an EtatBalanceParam and the dialog's buttons).</summary>
+    public partial class AffichageEtatBalanceFormProxy : UIFormProxyBase
+    {
+        protected override string FormTypeName
+        {
+            get { return "Lanlavik.GC.GestionCom.TPV.AffichageEtatBalanceForm, GC.GestionCom.UI"; }
+        }
+    }
+}
