@@ -23,6 +23,8 @@ namespace Lanlavik.GC.GestionCom.Reglements
         {
             Classique,
             Reglement,
+            // named by callers; no file shows its code
+            OuvertureCaisse = 2,
         }
 
         /// <summary>Codes of the payment modes that the rules test for; "Aucun" is the no-payment entry

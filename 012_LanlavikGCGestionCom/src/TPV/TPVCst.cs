@@ -237,6 +237,9 @@ namespace Lanlavik.GC.GestionCom.TPV
             SortieEspece = 5,
             [EnumMember()]
             RendusEspece = 6,
+            // named by callers; no file shows its code
+            [EnumMember()]
+            Entree = 7,
         }
         #endregion
 
