@@ -13,3 +13,15 @@ namespace Lanlavik.GC.GestionCom.TPV
         }
     }
 }
+
+namespace Lanlavik.GC.GestionCom.TPV
+{
+    /// <summary>The window that illustrates how a described barcode is read (its argument: a ParamIllustrationCodeBarresUI).</summary>
+    public partial class SaisieIllustrationCodeBarresFormProxy : UIFormProxyBase
+    {
+        protected override string FormTypeName
+        {
+            get { return "Lanlavik.GC.GestionCom.TPV.SaisieIllustrationCodeBarresForm, GC.GestionCom.UI"; }
+        }
+    }
+}
