@@ -9,7 +9,9 @@ namespace Lanlavik.Windows.Host
 {
     public enum DialogHostButton { Ok, OkCancel, YesNo, YesNoCancel, Close,
         // named by callers; no file shows its code
-        OK, Continue, Cancel, Reimport, None }
+        OK, Continue, Cancel, Reimport, None,
+        // named by callers (the till's cash-count help): the same buttons as OkCancel
+        OKCancel = OkCancel }
 }
 
 namespace Lanlavik.Windows.Data
@@ -58,6 +60,7 @@ namespace Lanlavik.Progiciel.Windows
             _host.ShowDialog();
             panel.Children.Remove(this);
             _host = null;
+            OnClosed();
             return _result;
         }
 
