@@ -50,6 +50,8 @@ namespace Lanlavik.Rights
         Crud = Allow, NoRight = None,
         // named by callers; no file shows its code
         Disabled = 13,
+        // Names the till screens give the same rights.
+        Consult = Read, RightRead = Read, Disabled = Read, Denied = None, Input = Allow,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
