@@ -3,115 +3,115 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
     #pragma warning disable 1591
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-    public partial class ConnecteurView : global::Lanlavik.Windows.Data.EntityViewBase<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur>
+    public partial class ConnecteurView : global::Lanlavik.Windows.Data.EntityViewBase<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur>
     {
         /// <summary>
         /// <para>ConnecteurView instance property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView> ConnecteurViewInstance = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView>();
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView> ConnecteurViewInstance = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView>();
         
         /// <summary>
         /// <para>Id dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Guid> IdProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Guid>("Id");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Guid> IdProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Guid>("Id");
         
         /// <summary>
         /// <para>AdresseSiteWeb dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String> AdresseSiteWebProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String>("AdresseSiteWeb");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String> AdresseSiteWebProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String>("AdresseSiteWeb");
         
         /// <summary>
         /// <para>Cle dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String> CleProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String>("Cle");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String> CleProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String>("Cle");
         
         /// <summary>
         /// <para>CheminExport dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String> CheminExportProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String>("CheminExport");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String> CheminExportProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String>("CheminExport");
         
         /// <summary>
         /// <para>CheminImport dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String> CheminImportProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String>("CheminImport");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String> CheminImportProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String>("CheminImport");
         
         /// <summary>
         /// <para>Code dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String> CodeProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String>("Code");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String> CodeProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String>("Code");
         
         /// <summary>
         /// <para>CodeLangueExterne dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String> CodeLangueExterneProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String>("CodeLangueExterne");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String> CodeLangueExterneProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.String>("CodeLangueExterne");
         
         /// <summary>
         /// <para>EstVisible dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Nullable<global::System.Boolean>> EstVisibleProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Nullable<global::System.Boolean>>("EstVisible");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Nullable<global::System.Boolean>> EstVisibleProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Nullable<global::System.Boolean>>("EstVisible");
         
         /// <summary>
         /// <para>EtatSynchro dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView> EtatSynchroProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView>("EtatSynchro");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.EtatSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView> EtatSynchroProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.EtatSynchroConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.EtatSynchroConnecteurView>("EtatSynchro");
         
         /// <summary>
         /// <para>ModeCommunication dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ModeCommunicationConnecteurEnum> ModeCommunicationProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ModeCommunicationConnecteurEnum>("ModeCommunication");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.ModeCommunicationConnecteurEnum> ModeCommunicationProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.ModeCommunicationConnecteurEnum>("ModeCommunication");
         
         /// <summary>
         /// <para>MAJConnecteur dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.TypeMiseAJourConnecteurEnum> MAJConnecteurProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.TypeMiseAJourConnecteurEnum>("MAJConnecteur");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.TypeMiseAJourConnecteurEnum> MAJConnecteurProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.TypeMiseAJourConnecteurEnum>("MAJConnecteur");
         
         /// <summary>
         /// <para>ParamEnvoiArticles dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamEnvoiArticlesConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamEnvoiArticlesConnecteurView> ParamEnvoiArticlesProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamEnvoiArticlesConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamEnvoiArticlesConnecteurView>("ParamEnvoiArticles");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamEnvoiArticlesConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamEnvoiArticlesConnecteurView> ParamEnvoiArticlesProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamEnvoiArticlesConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamEnvoiArticlesConnecteurView>("ParamEnvoiArticles");
         
         /// <summary>
         /// <para>ParamEnvoiClients dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamEnvoiClientsConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamEnvoiClientsConnecteurView> ParamEnvoiClientsProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamEnvoiClientsConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamEnvoiClientsConnecteurView>("ParamEnvoiClients");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamEnvoiClientsConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamEnvoiClientsConnecteurView> ParamEnvoiClientsProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamEnvoiClientsConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamEnvoiClientsConnecteurView>("ParamEnvoiClients");
         
         /// <summary>
         /// <para>ParamReceptionDocuments dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionDocumentsConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionDocumentsConnecteurView> ParamReceptionDocumentsProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionDocumentsConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionDocumentsConnecteurView>("ParamReceptionDocuments");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamReceptionDocumentsConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionDocumentsConnecteurView> ParamReceptionDocumentsProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamReceptionDocumentsConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionDocumentsConnecteurView>("ParamReceptionDocuments");
         
         /// <summary>
         /// <para>ParamReceptionTiers dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView> ParamReceptionTiersProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView>("ParamReceptionTiers");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView> ParamReceptionTiersProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView>("ParamReceptionTiers");
         
         /// <summary>
         /// <para>TypeConnecteur dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Nullable<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.TypeConnecteurEnum>> TypeConnecteurProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Nullable<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.TypeConnecteurEnum>>("TypeConnecteur");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Nullable<global::Lanlavik.GC.GestionCom.Import.Connecteurs.TypeConnecteurEnum>> TypeConnecteurProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Nullable<global::Lanlavik.GC.GestionCom.Import.Connecteurs.TypeConnecteurEnum>>("TypeConnecteur");
         
         /// <summary>
         /// <para>TypeVersionPrestashop dependency property.</para>
         /// </summary>
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Nullable<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.TypeVersionPrestashopEnum>> TypeVersionPrestashopProperty = 
-            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Nullable<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.TypeVersionPrestashopEnum>>("TypeVersionPrestashop");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Nullable<global::Lanlavik.GC.GestionCom.Import.Connecteurs.TypeVersionPrestashopEnum>> TypeVersionPrestashopProperty = 
+            new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.Connecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurView, global::System.Nullable<global::Lanlavik.GC.GestionCom.Import.Connecteurs.TypeVersionPrestashopEnum>>("TypeVersionPrestashop");
         
         /// <summary>
         /// Applies the maximum input lengths to the string fields that have one; Id,
@@ -344,7 +344,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
         /// <para>The value of ModeCommunication.</para>
         /// </value>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ModeCommunicationConnecteurEnum ModeCommunication
+        public global::Lanlavik.GC.GestionCom.Import.Connecteurs.ModeCommunicationConnecteurEnum ModeCommunication
         {
             // Returns the communication mode, which most RightType and Visibility properties in
             // this class depend on.
@@ -367,7 +367,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
         /// <para>The value of MAJConnecteur.</para>
         /// </value>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.TypeMiseAJourConnecteurEnum MAJConnecteur
+        public global::Lanlavik.GC.GestionCom.Import.Connecteurs.TypeMiseAJourConnecteurEnum MAJConnecteur
         {
             get
             {
@@ -455,7 +455,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
         /// <para>The value of TypeConnecteur.</para>
         /// </value>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public global::System.Nullable<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.TypeConnecteurEnum> TypeConnecteur
+        public global::System.Nullable<global::Lanlavik.GC.GestionCom.Import.Connecteurs.TypeConnecteurEnum> TypeConnecteur
         {
             get
             {
@@ -477,7 +477,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
         /// <para>The value of TypeVersionPrestashop.</para>
         /// </value>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public global::System.Nullable<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.TypeVersionPrestashopEnum> TypeVersionPrestashop
+        public global::System.Nullable<global::Lanlavik.GC.GestionCom.Import.Connecteurs.TypeVersionPrestashopEnum> TypeVersionPrestashop
         {
             get
             {

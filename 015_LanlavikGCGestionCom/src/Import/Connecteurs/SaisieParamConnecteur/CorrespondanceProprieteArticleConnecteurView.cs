@@ -118,38 +118,38 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView> CorrespondanceProprieteArticleConnecteurViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView>();
+				Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView> CorrespondanceProprieteArticleConnecteurViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView>();
 			#endregion
 			#region ConnecteurIdProperty
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, System.Guid> ConnecteurIdProperty =
-				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, System.Guid>("ConnecteurId");
+				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, System.Guid> ConnecteurIdProperty =
+				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, System.Guid>("ConnecteurId");
 		
 			#endregion
 			#region ProprieteArticleConnecteurProperty
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, ProprieteArticleConnecteurEnum> ProprieteArticleConnecteurProperty =
-				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, ProprieteArticleConnecteurEnum>("ProprieteArticleConnecteur");
+				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, ProprieteArticleConnecteurEnum> ProprieteArticleConnecteurProperty =
+				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, ProprieteArticleConnecteurEnum>("ProprieteArticleConnecteur");
 		
 			#endregion
 			#region ProprieteArticleExterneConnecteurProperty
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, ProprieteArticleExterneConnecteurEnum?> ProprieteArticleExterneConnecteurProperty =
-				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, ProprieteArticleExterneConnecteurEnum?>("ProprieteArticleExterneConnecteur");
+				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, ProprieteArticleExterneConnecteurEnum?> ProprieteArticleExterneConnecteurProperty =
+				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, ProprieteArticleExterneConnecteurEnum?>("ProprieteArticleExterneConnecteur");
 		
 			#endregion
 			#region EstSelectionneeProperty
 			
 			[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 			public static readonly
-				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, bool?> EstSelectionneeProperty =
-				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, bool?>("EstSelectionnee");
+				Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, bool?> EstSelectionneeProperty =
+				new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Import.Connecteurs.CorrespondanceProprieteArticleConnecteur, Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.CorrespondanceProprieteArticleConnecteurView, bool?>("EstSelectionnee");
 		
 			#endregion
 		#endregion
