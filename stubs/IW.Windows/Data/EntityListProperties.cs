@@ -20,6 +20,7 @@ namespace Lanlavik.Windows.Data
         public TView Add()
         {
             if (NewItem == null) throw new System.NotSupportedException("This list view builds no new item.");
+            if (PreviewAdd != null && !PreviewAdd()) return default(TView);
             var view = NewItem();
             Add(view);
             return view;
@@ -61,6 +62,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             var list = new ListView<TItemView>(items == null ? Enumerable.Empty<TItemView>()
                 : items.Cast<TItem>().Select(i => EntityMember.Wrap<TItem, TItemView>(i, v)));
             var entityList = items as IList;
+            list.PreviewAdd = () => AjoutAccepte(v);
             if (entityList != null)
                 list.NewItem = () =>
                 {
@@ -109,6 +111,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         protected internal override void Write(object view, IList<T> value)
         {
             var v = (TView)view;
+            AvantChangement(view, value);
             v.Entity.GetType().GetProperty(Name).SetValue(v.Entity, value, null);
             v.OnPropertyChanged(Name);
         }

@@ -41,7 +41,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
             e.NewEntity.ReceptionnerTousLesClients = false;
             Lanlavik.Data.BusinessResult<Lanlavik.GC.GestionCom.Tiers.ParamGenTiers> paramGenTiersBusinessResult = base.Module.InstanceFor<Lanlavik.GC.GestionCom.Tiers.ParamGenTiersUIService>().DonnerElement();
             if (base.CheckBusinessResult(paramGenTiersBusinessResult) && (paramGenTiersBusinessResult.Value != null)) {
-                Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurRules.InitialiserFamillesTiers(e.NewEntity, paramGenTiersBusinessResult.Value);
+                Lanlavik.GC.GestionCom.Import.Connecteurs.ConnecteurRules.InitialiserFamillesTiers(e.NewEntity, paramGenTiersBusinessResult.Value);
             }
         }
         
