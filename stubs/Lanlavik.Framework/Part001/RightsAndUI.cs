@@ -48,6 +48,8 @@ namespace Lanlavik.Rights
         DependingOnUI = 12,
         // Names the GestionCom rights module gives the same rights.
         Crud = Allow, NoRight = None,
+        // named by callers; no file shows its code (full rights on a function, above read-write)
+        RWDPUnrestricted = 13,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
