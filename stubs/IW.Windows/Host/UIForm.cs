@@ -9,7 +9,9 @@ namespace Lanlavik.Windows.Host
 {
     public enum DialogHostButton { Ok, OkCancel, YesNo, YesNoCancel, Close,
         // named by callers; no file shows its code
-        OK, Continue, Cancel, Reimport, None }
+        OK, Continue, Cancel, Reimport, None,
+        // named by callers; no file shows its code (the same buttons under another name)
+        OKCancel = OkCancel }
 }
 
 namespace Lanlavik.Windows.Data
