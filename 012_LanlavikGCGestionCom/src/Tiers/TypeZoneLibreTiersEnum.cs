@@ -54,6 +54,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         TiersDate = Date,
         // named by callers (the migration of the clients' work filters): the list type under another name
         [EnumValueDescription("LISTE", "LISTE")]
-        ValeurListe = Liste
+        ValeurListe = Liste,
+        // named by callers (the connectors' partner export): the numeric type under another name
+        [EnumValueDescription("NUM", "NUM")]
+        Numerique = Num
     }
 }

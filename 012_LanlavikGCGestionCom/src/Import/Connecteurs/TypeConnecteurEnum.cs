@@ -78,6 +78,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // named by callers; no file shows its code (the connector list's server connector)
         [EnumMember]
         [EnumValueDescription("Serveur", "Serveur")]
-        Serveur
+        Serveur,
+
+        // named by callers; no file shows its code (the connector to the "cave a expedition" service)
+        [EnumMember]
+        [EnumValueDescription("CAVEX", "CAVEX")]
+        ConnecteurCaveAExpedition
     }
 }

@@ -27,6 +27,8 @@ using Lanlavik.Windows;
 using System.IO;
 using Lanlavik.GC.Common.ProvisionElt;
 using Lanlavik.GC.GestionCom.ImportExport;
+using Lanlavik.GC.GestionCom.Import.Connecteurs.Lookup;
+using Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieListeCorrespondanceExterneProduitConnecteur;
 
 namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 {
