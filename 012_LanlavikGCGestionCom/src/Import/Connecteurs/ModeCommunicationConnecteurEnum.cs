@@ -25,6 +25,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // named by callers (ReceptionDonneesTiersConnecteurRules); no file shows its code: the name stands as the code
         [EnumMember]
         [EnumValueDescription("GrandsComptes", "GrandsComptes")]
-        GrandsComptes
+        GrandsComptes,
+        // named by callers (the connector lookup): the CSV mode under another name
+        [EnumMember]
+        [EnumValueDescription("CSV", "CSV")]
+        CSV = Csv
     }
 }

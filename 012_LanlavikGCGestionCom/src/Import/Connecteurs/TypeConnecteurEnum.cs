@@ -83,6 +83,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // named by callers; no file shows its code (the connector to the "cave a expedition" service)
         [EnumMember]
         [EnumValueDescription("CAVEX", "CAVEX")]
-        ConnecteurCaveAExpedition
+        ConnecteurCaveAExpedition,
+
+        // named by callers; no file shows its code (the commercial-catalogue connector)
+        [EnumMember]
+        [EnumValueDescription("CATAL", "CATAL")]
+        CatalogueCommercial
     }
 }
