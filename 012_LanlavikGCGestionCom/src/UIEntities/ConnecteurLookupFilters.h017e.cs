@@ -27,3 +27,23 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.Lookup
         public string CodeProduitExterne { get; set; }
     }
 }
+
+namespace Lanlavik.GC.GestionCom.Import.Connecteurs.Lookup
+{
+    using System.Collections.Generic;
+
+    /// <summary>The parameters of the lookup of the GC partners a received partner may stand for.</summary>
+    public partial class CorrespondanceTiersConnecteurParam
+    {
+        public CorrespondanceTiersConnecteurParam()
+        {
+            DicoCodeTiersHomonymeConnecteur = new Dictionary<string, CorrespondanceTiersConnecteurHomonymieUI>();
+        }
+
+        /// <summary>The GC partners sharing the received partner's code, by code.</summary>
+        public Dictionary<string, CorrespondanceTiersConnecteurHomonymieUI> DicoCodeTiersHomonymeConnecteur { get; set; }
+
+        /// <summary>A new customer may be created from the lookup.</summary>
+        public bool EstNouveauClientAutorise { get; set; }
+    }
+}

@@ -13,7 +13,7 @@ namespace Lanlavik.Windows.Lookups.Managers
         LookupManagerBase LookupManager { get; }
     }
 
-    public class LookupManagerBase : ILookupManagerProvider
+    public partial class LookupManagerBase : ILookupManagerProvider
     {
         public LookupManagerBase(Internal.ILookupModule module)
         {
