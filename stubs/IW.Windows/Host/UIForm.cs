@@ -12,6 +12,7 @@ namespace Lanlavik.Windows.Host
         OK, Continue, Cancel, Reimport, None,
         // named by callers (the till's cash-count help): the same buttons as OkCancel
         OKCancel = OkCancel }
+        // named by callers; no file shows its code (the same buttons under another name)
 }
 
 namespace Lanlavik.Windows.Data

@@ -52,6 +52,8 @@ namespace Lanlavik.Rights
         Disabled = 13,
         // Names the till screens give the same rights.
         Consult = Read, RightRead = Read, Disabled = Read, Denied = None, Input = Allow,
+        // named by callers; no file shows its code (full rights on a function, above read-write)
+        RWDPUnrestricted = 13,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
