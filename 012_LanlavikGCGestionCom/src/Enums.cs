@@ -199,6 +199,8 @@ namespace Lanlavik.GC.GestionCom
         ChargementVolantLivraison = 51,
         // named by callers (the stock print generator); no file shows its code
         GestionDesLotsDansArticles = 36,
+        // named by callers (the shipping-cost optimisation view); no file shows its code
+        DemandeOptimisationFraisPortDateRecherche = 52,
     }
 }
 

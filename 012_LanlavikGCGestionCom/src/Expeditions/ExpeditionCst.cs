@@ -246,7 +246,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             UniteTransporteur,
             // No file shows its code.
             [EnumValueDescription("nonRenseigne", ResourcesSource.GestionCom, "nonRenseigne")]
-            nonRenseigne
+            nonRenseigne,
+            // named by callers; no file shows its code
+            Escompte
         }
 
         /// <summary>
@@ -292,7 +294,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             /// keeps the carrier picked in the window.
             /// </summary>
             ChoixDirect,
-            ChoixOptimum
+            ChoixOptimum,
+            // named by callers; no file shows its code
+            Aucun
         }
     }
 }

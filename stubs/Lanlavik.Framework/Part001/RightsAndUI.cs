@@ -40,6 +40,8 @@ namespace Lanlavik.Rights
         Ghosted = Read, Viewable = Read, READ = Read,
         HIDDEN = None,
         Writing = Allow, NotVisible = None, DisabledAndReadonly = Read,
+        // (h017f) names the shipment screens give the same rights: an input field, a shown-only field, a greyed one
+        Input = Allow, Output = Read, Disabled = Read,
         // named by callers; no file shows its code
         Undetermined = 4,
         // named by callers; no file shows its code

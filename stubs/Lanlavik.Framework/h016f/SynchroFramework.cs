@@ -24,7 +24,7 @@ namespace Lanlavik.Progiciel.Data.Treatment
 namespace Lanlavik.Progiciel.Treatment
 {
     [ServiceContract]
-    public interface ITreatmentReportService
+    public partial interface ITreatmentReportService
     {
         [OperationContract]
         StreamResponse Save(TreatmentReportParameters parameters);
