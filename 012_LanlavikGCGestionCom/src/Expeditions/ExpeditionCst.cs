@@ -248,7 +248,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             [EnumValueDescription("nonRenseigne", ResourcesSource.GestionCom, "nonRenseigne")]
             nonRenseigne,
             // named by callers; no file shows its code
-            Escompte
+            Escompte,
+            UT_SUIVANTE_REF
         }
 
         /// <summary>

@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.Documents.SaisieSalonExport
+namespace Lanlavik.GC.GestionCom.Documents
 {
     public partial class SalonExportUI
     {

@@ -13,7 +13,7 @@ using System.Windows;
 namespace Lanlavik.GC.GestionCom.Documents
 {
     /// <summary>Module de manipulation des apurements sous forme de liste</summary>
-    public class SaisieApurementModule : Common.UIListModuleGC<Apurement, ApurementView>, ISaisieApurementModule
+    public class SaisieApurementModule : Lanlavik.GC.Common.UIListModuleGC<Apurement, ApurementView>, ISaisieApurementModule
     {
 
         public static readonly ViewValueProperty<ListOfEntities<Apurement>, SaisieApurementModule, Nullable<DateTime>> DateDebutProperty =

@@ -22,6 +22,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         {
             var e = new EntityInstancePropertyValidatingEventArgs<TEntity, TView>(view, new BusinessResult());
             if (Validating != null) Validating(this, e);
+            if (e.BusinessResult.IsSuccess) OnValidated(view);
             return e.BusinessResult;
         }
     }

@@ -24,6 +24,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         AllowSavingWhileSessionReadOnly = 8192,
         IsDesignOnly = 16384,
         PreventRaisingChangeSelectedRowEvent = 32768,
+        // (h017f) named by callers; no file shows its code
+        AffectsDisplay = 65536,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

@@ -74,7 +74,7 @@ namespace Lanlavik.Windows.Data
 
         /// <summary>Runs the command's own handlers (the default behaviour of the command).</summary>
         public void LoadExecutedDefault(object sender) { Raise(sender, LoadExecuted); }
-        public void SaveExecutedDefault(object sender) { Raise(sender, SaveExecuted); }
+        public bool SaveExecutedDefault(object sender) { return Raise(sender, SaveExecuted); }
         public void CancelExecutedDefault(object sender) { Raise(sender, CancelExecuted); }
     }
 

@@ -77,8 +77,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieQuantiteParConditionnement.Sa
 		/// Descriptor of the Conditionnement property
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Expeditions.DetailConditionnementUI, DetailConditionnementUIView, global::Lanlavik.GC.GestionCom.Produits.Conditionnement, global::Lanlavik.GC.GestionCom.Expeditions.SaisieQuantiteParConditionnement.SaisieQuantiteParConditionnement.ConditionnementView>
-			ConditionnementProperty = new EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Expeditions.DetailConditionnementUI, DetailConditionnementUIView, global::Lanlavik.GC.GestionCom.Produits.Conditionnement, global::Lanlavik.GC.GestionCom.Expeditions.SaisieQuantiteParConditionnement.SaisieQuantiteParConditionnement.ConditionnementView>("Conditionnement");
+		public static readonly EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Expeditions.DetailConditionnementUI, DetailConditionnementUIView, global::Lanlavik.GC.GestionCom.Produits.Conditionnement, global::Lanlavik.GC.GestionCom.Expeditions.SaisieQuantiteParConditionnement.ConditionnementView>
+			ConditionnementProperty = new EntityReferenceProperty<global::Lanlavik.GC.GestionCom.Expeditions.DetailConditionnementUI, DetailConditionnementUIView, global::Lanlavik.GC.GestionCom.Produits.Conditionnement, global::Lanlavik.GC.GestionCom.Expeditions.SaisieQuantiteParConditionnement.ConditionnementView>("Conditionnement");
 
 		/// <summary>
 		/// Descriptor of the Quantite property
@@ -117,7 +117,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieQuantiteParConditionnement.Sa
         /// Get the value of the Conditionnement property
         /// </summary>
         [global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public global::Lanlavik.GC.GestionCom.Expeditions.SaisieQuantiteParConditionnement.SaisieQuantiteParConditionnement.ConditionnementView Conditionnement
+        public global::Lanlavik.GC.GestionCom.Expeditions.SaisieQuantiteParConditionnement.ConditionnementView Conditionnement
         {
             // Conditionnement has only a getter, so this view cannot replace the packaging. The
             // bottle-equivalent calculation reads Volume from this reference.
