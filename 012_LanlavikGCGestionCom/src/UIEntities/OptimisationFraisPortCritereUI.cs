@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort
+namespace Lanlavik.GC.GestionCom.Expeditions
 {
     public partial class OptimisationFraisPortCritereUI
     {

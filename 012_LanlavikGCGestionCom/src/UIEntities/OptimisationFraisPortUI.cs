@@ -2,7 +2,6 @@
 // callers in part 015 read and write.
 using System;
 using System.Collections.Generic;
-using Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort;
 
 namespace Lanlavik.GC.GestionCom.Expeditions
 {

@@ -16,6 +16,7 @@ using Lanlavik.GC.Rules;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.GC.GestionCom.Rules.Tiers;
 using Lanlavik.GC.GestionCom.Documents.DataProvider;
+using Lanlavik.GC.GestionCom.Documents.SaisieEnvoiChorusPro;
 using Lanlavik.CFGIP.General.Tiers;
 
 namespace Lanlavik.GC.GestionCom.Documents

@@ -34,64 +34,64 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort
 		/// Descriptor of the OptimisationFraisPortCritereUIViewInstance property
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView>
-			 OptimisationFraisPortCritereUIViewInstance = new EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView>();
+		public static readonly EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView>
+			 OptimisationFraisPortCritereUIViewInstance = new EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView>();
 
 		/// <summary>
 		/// Descriptor of the Unite property
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::Lanlavik.GC.GestionCom.Expeditions.ExpeditionCst.UniteTransportEnum>
-			 UniteProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::Lanlavik.GC.GestionCom.Expeditions.ExpeditionCst.UniteTransportEnum>("Unite");
+		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::Lanlavik.GC.GestionCom.Expeditions.ExpeditionCst.UniteTransportEnum>
+			 UniteProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::Lanlavik.GC.GestionCom.Expeditions.ExpeditionCst.UniteTransportEnum>("Unite");
 
 		/// <summary>
 		/// Descriptor of the TypePort property
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::Lanlavik.GC.GestionCom.Expeditions.ExpeditionCst.TypePortEnum>>
-			 TypePortProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::Lanlavik.GC.GestionCom.Expeditions.ExpeditionCst.TypePortEnum>>("TypePort");
+		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::Lanlavik.GC.GestionCom.Expeditions.ExpeditionCst.TypePortEnum>>
+			 TypePortProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::Lanlavik.GC.GestionCom.Expeditions.ExpeditionCst.TypePortEnum>>("TypePort");
 
 		/// <summary>
 		/// Descriptor of the CpDepartement property
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.String>
-			 CpDepartementProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.String>("CpDepartement");
+		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.String>
+			 CpDepartementProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.String>("CpDepartement");
 
 		/// <summary>
 		/// Descriptor of the Nombre property
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::System.Double>>
-			 NombreProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::System.Double>>("Nombre");
+		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::System.Double>>
+			 NombreProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::System.Double>>("Nombre");
 
 		/// <summary>
 		/// Descriptor of the Pays property
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.String>
-			 PaysProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.String>("Pays");
+		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.String>
+			 PaysProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.String>("Pays");
 
 		/// <summary>
 		/// Descriptor of the DateExpedition property
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::System.DateTime>>
-			 DateExpeditionProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::System.DateTime>>("DateExpedition");
+		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::System.DateTime>>
+			 DateExpeditionProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::System.DateTime>>("DateExpedition");
 
 		/// <summary>
 		/// Descriptor of the ListeTransporteurId property
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityListPrimitiveProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Guid>
-			 ListeTransporteurIdProperty = new EntityListPrimitiveProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Guid>("ListeTransporteurId");
+		public static readonly EntityListPrimitiveProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Guid>
+			 ListeTransporteurIdProperty = new EntityListPrimitiveProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Guid>("ListeTransporteurId");
 
 		/// <summary>
 		/// Descriptor of the Monnaie property
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::System.Int32>>
-			 MonnaieProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::System.Int32>>("Monnaie");
+		public static readonly EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::System.Int32>>
+			 MonnaieProperty = new EntityValueProperty<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.Nullable<global::System.Int32>>("Monnaie");
 
 		#endregion
 
@@ -122,14 +122,14 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort
 			ZoneGeographiqueLookupModule.LookupEvents[CpDepartementProperty].Initialize += new EventHandler<InitializeLookupModuleEventArgs<ZoneGeographiqueLookupFilter>>(OptimisationFraisPortCritereUIView_Initialize);
 			// Changing the country may clear the postal code, so that the two values never point
 			// to different countries.
-			PaysProperty.Changed += new EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.String>>(PaysProperty_Changed);
+			PaysProperty.Changed += new EventHandler<global::Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.String>>(PaysProperty_Changed);
 		}
 
 		/// <summary>
 		/// Only runs the check when a postal code is filled in. With an empty code there is nothing
 		/// to compare against the new country.
 		/// </summary>
-		private void PaysProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.String> e)
+		private void PaysProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView, global::System.String> e)
 		{
 			if (!StringHelper.IsNullOrEmpty(CpDepartement))
 			{
@@ -171,7 +171,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort
 		/// Checks the entity being updated (UpdatingEntity) and adds any errors to the
 		/// BusinessResult of the event.
 		/// </summary>
-		private void OptimisationFraisPortCritereUIViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView> e)
+		private void OptimisationFraisPortCritereUIViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<global::Lanlavik.GC.GestionCom.Expeditions.OptimisationFraisPortCritereUI, global::Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort.OptimisationFraisPortCritereUIView> e)
 		{
 			ControlerChampsOptimisationCritere(e.EntityView.UpdatingEntity, e.BusinessResult);
 		}

@@ -263,169 +263,169 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage {
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.ElementAColiserViewInstance
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView> ElementAColiserViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, ElementAColiserView>();
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView> ElementAColiserViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, ElementAColiserView>();
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.Id property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid> IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid>("Id");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid> IdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid>("Id");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.ColisageId property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid> ColisageIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid>("ColisageId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid> ColisageIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid>("ColisageId");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.ColisageDetailId property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid> ColisageDetailIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid>("ColisageDetailId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid> ColisageDetailIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid>("ColisageDetailId");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.DocDetailId property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.Guid>> DocDetailIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.Guid>>("DocDetailId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.Guid>> DocDetailIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.Guid>>("DocDetailId");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.DocumentId property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid> DocumentIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid>("DocumentId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid> DocumentIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid>("DocumentId");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.NbColis property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>> NbColisProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>>("NbColis");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>> NbColisProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>>("NbColis");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.ProduitId property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.Guid>> ProduitIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.Guid>>("ProduitId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.Guid>> ProduitIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.Guid>>("ProduitId");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.LotId property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.Guid>> LotIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.Guid>>("LotId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.Guid>> LotIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.Guid>>("LotId");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.QtParColis property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>> QtParColisProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>>("QtParColis");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>> QtParColisProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>>("QtParColis");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.LibSubst property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, string> LibSubstProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, string>("LibSubst");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, string> LibSubstProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, string>("LibSubst");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.EmballageId property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid> EmballageIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid>("EmballageId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid> EmballageIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid>("EmballageId");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.ConditionnementId property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid> ConditionnementIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid>("ConditionnementId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid> ConditionnementIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Guid>("ConditionnementId");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.Quantite property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>> QuantiteProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>>("Quantite");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>> QuantiteProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>>("Quantite");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.TypeComposition property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, string> TypeCompositionProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, string>("TypeComposition");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, string> TypeCompositionProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, string>("TypeComposition");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.PoidsNet property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>> PoidsNetProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>>("PoidsNet");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>> PoidsNetProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>>("PoidsNet");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.PoidsBrut property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>> PoidsBrutProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>>("PoidsBrut");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>> PoidsBrutProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>>("PoidsBrut");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.GTIN property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, string> GTINProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, string>("GTIN");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, string> GTINProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, string>("GTIN");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.Volume property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<decimal>> VolumeProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<decimal>>("Volume");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<decimal>> VolumeProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<decimal>>("Volume");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.QuantiteEq75 property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<decimal>> QuantiteEq75Property = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<decimal>>("QuantiteEq75");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<decimal>> QuantiteEq75Property = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<decimal>>("QuantiteEq75");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.DLUO property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.DateTime>> DLUOProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.DateTime>>("DLUO");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.DateTime>> DLUOProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.DateTime>>("DLUO");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.DLC property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.DateTime>> DLCProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.DateTime>>("DLC");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.DateTime>> DLCProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<System.DateTime>>("DLC");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.LibarId property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>> LibarIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>>("LibarId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>> LibarIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>>("LibarId");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.ArtAssEnId property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>> ArtAssEnIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>>("ArtAssEnId");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>> ArtAssEnIdProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>>("ArtAssEnId");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.CapaciteTheorique property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>> CapaciteTheoriqueProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>>("CapaciteTheorique");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>> CapaciteTheoriqueProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<double>>("CapaciteTheorique");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.NrOrdre property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>> NrOrdreProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>>("NrOrdre");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>> NrOrdreProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<int>>("NrOrdre");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.EstColisageManuel property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<bool>> EstColisageManuelProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<bool>>("EstColisageManuel");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<bool>> EstColisageManuelProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<bool>>("EstColisageManuel");
         
         /// <summary>
         /// Description of the Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView.TareEmballage property
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<decimal>> TareEmballageProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<decimal>>("TareEmballage");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<decimal>> TareEmballageProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.Expeditions.ElementAColiser, Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage.ElementAColiserView, System.Nullable<decimal>>("TareEmballage");
         
         /// <summary>
         /// Id (guid) of the object.
