@@ -198,6 +198,8 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
       ATraiter = 9,
       NePasGenerer = 10,
       TéléchargerImprimer = 11,
+      // named by callers; no file shows its code
+      TelechargerXML = 12,
   }
 
   /// <summary>

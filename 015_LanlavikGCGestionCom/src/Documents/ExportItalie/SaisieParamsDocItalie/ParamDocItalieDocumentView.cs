@@ -55,7 +55,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie
 		/// </summary>
 		private void ActionARealiserProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView, ITATypeActionARealiserEnum?> e)
 		{
-			((Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptorEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView>)(e)).EntityView.TypeDocAGenerer = Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie.ParamsDocItalieRules.MettreAJourDocumentActionModifiee(Lanlavik.Data.EnumHelper.GetDataValue<Lanlavik.GC.GestionCom.Documents.DocumentCst.TypeDocumentEnum>(((Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptorEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView>)(e)).EntityView.Document.TypeDocument), ((Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptorEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView>)(e)).EntityView.ActionARealiser);
+			((Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptorEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView>)(e)).EntityView.TypeDocAGenerer = Lanlavik.GC.GestionCom.Documents.ExportItalie.ParamsDocItalieRules.MettreAJourDocumentActionModifiee(Lanlavik.Data.EnumHelper.GetDataValue<Lanlavik.GC.GestionCom.Documents.DocumentCst.TypeDocumentEnum>(((Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptorEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView>)(e)).EntityView.Document.TypeDocument), ((Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptorEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView>)(e)).EntityView.ActionARealiser);
 			// EstAGenerer is forced to true only once the view is initialized, so loading a stored
 			// row keeps its saved flag; the account statement type is left alone because its own
 			// rule clears the flag.
@@ -214,7 +214,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie
 			{
 				if (this.ActionARealiser != null)
 				{
-					return Lanlavik.Windows.Rights.RightTypeHelper.ReadOnlyToRightType(!Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie.ParamsDocItalieRules.InitialiserEstActionModifiable(this.ActionARealiser.Value));
+					return Lanlavik.Windows.Rights.RightTypeHelper.ReadOnlyToRightType(!Lanlavik.GC.GestionCom.Documents.ExportItalie.ParamsDocItalieRules.InitialiserEstActionModifiable(this.ActionARealiser.Value));
 				}
 				return Lanlavik.Windows.Rights.RightTypeHelper.ReadOnlyToRightType(false);
 			}
@@ -230,7 +230,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie
 		{
 			get
 			{
-				return Lanlavik.Windows.Rights.RightTypeHelper.ReadOnlyToRightType(!Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie.ParamsDocItalieRules.EstTypeDocumentModifiable(this.ActionARealiser != null ? this.ActionARealiser.Value : ITATypeActionARealiserEnum.TéléchargerImprimer));
+				return Lanlavik.Windows.Rights.RightTypeHelper.ReadOnlyToRightType(!Lanlavik.GC.GestionCom.Documents.ExportItalie.ParamsDocItalieRules.EstTypeDocumentModifiable(this.ActionARealiser != null ? this.ActionARealiser.Value : ITATypeActionARealiserEnum.TéléchargerImprimer));
 			}
 		}
 		
