@@ -5,6 +5,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Balance;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.GC.GestionCom.Documents
 {
