@@ -202,6 +202,8 @@ namespace Lanlavik.GC.GestionCom
         // named by callers; no file shows its code
         PourCaveau = 52,
         GestionGazoleActive = 52,
+        // named by callers (the shipping-cost optimisation view); no file shows its code
+        DemandeOptimisationFraisPortDateRecherche = 52,
     }
 }
 

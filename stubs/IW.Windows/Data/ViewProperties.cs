@@ -27,6 +27,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         // named by callers; no file shows its code
         IsOnlyForUpdatable = 65536,
         TriggerUpdate = 131072,
+        // (h017f) named by callers; no file shows its code
+        AffectsDisplay = 65536,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
