@@ -9,6 +9,8 @@ namespace Lanlavik.GC.GestionCom.Reglements
         public enum TypeReglementEnum
         {
             Especes,
+            // named by callers; no file shows its code
+            Comptant,
         }
 
         /// <summary>Direction of a cash movement at the point of sale.</summary>
