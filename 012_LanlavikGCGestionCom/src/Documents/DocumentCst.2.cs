@@ -104,6 +104,7 @@ namespace Lanlavik.GC.GestionCom.Documents
         Personne = 67108864,
         Principal = 134217728,
         expedition = 268435456,
+        DocumentEntier = 536870912,
     }
 
     /// <summary>
@@ -247,6 +248,7 @@ namespace Lanlavik.GC.GestionCom.Documents
         Information,
         Livraison,
         Produit,
+        DocDetailEtPrix,
     }
 
     /// <summary>

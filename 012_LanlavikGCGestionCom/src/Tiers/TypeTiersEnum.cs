@@ -111,5 +111,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
 		Fournisseur = Four,
         // named by callers (the import of third parties): no tiers, under another name
 		Aucun = None,
+        // named by callers (the communication campaigns' recipients): the client and the supplier, under their GRC names; no file shows a code of their own
+		ClientCommercial = Cli,
+		FournisseurCommercial = Four,
     }
 }

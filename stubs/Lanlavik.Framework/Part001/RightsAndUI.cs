@@ -128,6 +128,7 @@ namespace Lanlavik.Windows
         Send,
         // named by callers; no file shows its code
         Response1, Continue, Reimport, Button1, Button2, Button3,
+        Accept,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
