@@ -11,7 +11,7 @@ namespace Lanlavik.GC.Common.Lookup
     /// a key gives the service's element; the entry screen of the table is opened through the form proxy
     /// that the module names.
     /// </summary>
-    public abstract class CodeLibelleLookupModule<TSelf, TEntity, TKey, TUIService> : UICustomLookupModule<TSelf, TEntity, TKey>
+    public abstract partial class CodeLibelleLookupModule<TSelf, TEntity, TKey, TUIService> : UICustomLookupModule<TSelf, TEntity, TKey>
         where TEntity : class
         where TUIService : UIServiceListeCacheBase<TUIService, TKey, TEntity>, new()
     {

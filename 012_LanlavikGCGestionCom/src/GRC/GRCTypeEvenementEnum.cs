@@ -72,6 +72,10 @@ namespace Lanlavik.GC.GestionCom.GRC
 
         [EnumMember]
         [EnumValueDescription("Prelevement", "Prelevement")]
-        Prelevement
+        Prelevement,
+
+        // named by callers (the planning board); no file shows a code of their own: the e-mail and the appointment under their short names
+        Mail = EMail,
+        RDV = RendezVous
     }
 }

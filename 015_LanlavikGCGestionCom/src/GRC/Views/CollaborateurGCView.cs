@@ -30,7 +30,7 @@ namespace Lanlavik.GC.GestionCom.GRC.Views {
                     return string.Empty;
                 }
 
-                var result = Lanlavik.GC.GestionCom.Tiers.PersonnePhysiqueRules.ObtenirTitrePrenomNom(this.PersonnePhysique.Description.Titre, this.PersonnePhysique.Prenom, this.PersonnePhysique.Description.NomUsage, new Lanlavik.GC.GestionCom.Tiers.ParametresTiersBusinessDataProvider().LireTitre);
+                var result = Lanlavik.GC.GestionCom.Tiers.PersonnePhysiqueRules.ObtenirTitrePrenomNom(this.PersonnePhysique.Description.Titre, this.PersonnePhysique.Prenom, this.PersonnePhysique.Description.NomUsage, new Lanlavik.CFGIP.General.Parametres.Tiers.ParametresTiersBusinessDataProvider().LireTitre);
 
                 if (this.CheckBusinessResult(result))
                 {
