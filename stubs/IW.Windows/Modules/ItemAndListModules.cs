@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using Lanlavik.Windows.Data.Internal;
+using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.Windows.Data
 {
@@ -28,15 +29,6 @@ namespace Lanlavik.Windows.Data
     {
         public GetCommandBindingsEventArgs() { CommandBindings = new CommandBindingCollection(); }
         public CommandBindingCollection CommandBindings { get; private set; }
-    }
-
-    /// <summary>The current item of a list is about to change.</summary>
-    public partial class CurrentItemChangeEventArgs<TView> : EventArgs
-    {
-        public CurrentItemChangeEventArgs(TView oldItem, TView newItem) { OldCurrentItem = oldItem; NewCurrentItem = newItem; }
-        public TView OldCurrentItem { get; private set; }
-        public TView NewCurrentItem { get; private set; }
-        public bool Cancel { get; set; }
     }
 
     /// <summary>Raises a module's command events; a command succeeds when every handler left Success set.</summary>

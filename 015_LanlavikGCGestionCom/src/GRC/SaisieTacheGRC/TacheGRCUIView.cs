@@ -154,7 +154,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
         #endregion
         #region Tache
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCUI, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCUIView, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView> TacheProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCUI, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCUIView, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView>("Tache");
+				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCUI, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCUIView, Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView> TacheProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCUI, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCUIView, Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView>("Tache");
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public TacheGRCView Tache
         {

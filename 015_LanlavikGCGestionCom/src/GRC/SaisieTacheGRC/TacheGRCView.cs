@@ -9,6 +9,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
     using Lanlavik.GC.GestionCom.GRC.UIRules;
     using Lanlavik.GC.GestionCom.GRC.Views;
     using static Lanlavik.GC.Common.CommonCst;
+    using Lanlavik.GC.Common;
     using static Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom;
     using Lanlavik.Common;
 
@@ -49,11 +50,11 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
 
         #region TacheGRCViewInstance
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView> TacheGRCViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView>();
+				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView> TacheGRCViewInstance = new Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView>();
         #endregion
         #region Priorite
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, PrioriteEnum> PrioriteProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, PrioriteEnum>("Priorite");
+				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, PrioriteEnum> PrioriteProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, PrioriteEnum>("Priorite");
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public PrioriteEnum Priorite
         {
@@ -69,7 +70,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
         #endregion
         #region Rappel
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.Boolean?> RappelProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.Boolean?>("Rappel");
+				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.Boolean?> RappelProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.Boolean?>("Rappel");
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.Boolean? Rappel
         {
@@ -85,7 +86,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
         #endregion
         #region EtatAvancement
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.Int32?> EtatAvancementProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.Int32?>("EtatAvancement");
+				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.Int32?> EtatAvancementProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.Int32?>("EtatAvancement");
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.Int32? EtatAvancement
         {
@@ -101,7 +102,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
         #endregion
         #region EstTermine
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.Boolean?> EstTermineProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.Boolean?>("EstTermine");
+				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.Boolean?> EstTermineProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.Boolean?>("EstTermine");
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.Boolean? EstTermine
         {
@@ -117,7 +118,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
         #endregion
         #region DtEcheance
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.DateTime?> DtEcheanceProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.DateTime?>("DtEcheance");
+				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.DateTime?> DtEcheanceProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.DateTime?>("DtEcheance");
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.DateTime? DtEcheance
         {
@@ -133,7 +134,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
         #endregion
         #region DtDebut
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.DateTime?> DtDebutProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.DateTime?>("DtDebut");
+				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.DateTime?> DtDebutProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.DateTime?>("DtDebut");
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.DateTime? DtDebut
         {
@@ -149,7 +150,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
         #endregion
         #region DtFin
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.DateTime?> DtFinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.DateTime?>("DtFin");
+				public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.DateTime?> DtFinProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.TacheGRC, Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC.TacheGRCView, System.DateTime?>("DtFin");
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public System.DateTime? DtFin
         {

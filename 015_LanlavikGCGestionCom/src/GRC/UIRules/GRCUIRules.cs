@@ -8,6 +8,7 @@ using Lanlavik.GC.GestionCom.Agenda;
 using Lanlavik.GC.GestionCom.GRC;
 using Lanlavik.GC.GestionCom.GRC.ActionCom;
 using Lanlavik.GC.GestionCom.GRC.Agenda;
+using Lanlavik.GC.GestionCom.GRC.Agenda.ConsultationAgenda;
 using Lanlavik.GC.GestionCom.GRC.SaisieAutreGRC;
 using Lanlavik.GC.GestionCom.GRC.SaisieRendezVousGRC;
 using Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC;
