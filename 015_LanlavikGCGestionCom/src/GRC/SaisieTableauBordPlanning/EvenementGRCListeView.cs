@@ -11,6 +11,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.GC.GestionCom.GRC.SaisieTableauBordPlanning
 {
+    using Application = System.Windows.Application;
     /// <summary>
     /// Écran affiche la liste des evenements
     /// </summary>
