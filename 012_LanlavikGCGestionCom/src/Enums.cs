@@ -496,6 +496,8 @@ namespace Lanlavik.GC.GestionCom.Compta
         Aucun = 0,
         // named by callers (the till's cash-movement categories); no file shows this value and no bit is free; chosen: the general accounts' interval
         ComptesGeneriques = IntervalleCompteGene,
+        // named by callers (the account lookup: no range restriction); no file shows its value; chosen as None
+        Inconnu = 0,
     }
 
     /// <summary>

@@ -23,7 +23,7 @@ namespace Lanlavik.GC.GestionCom.Compta
 {
 
 
-    public class ComptesBusinessDataProvider : BusinessDataProviderBase
+    public partial class ComptesBusinessDataProvider : BusinessDataProviderBase
     {
         public new static readonly BusinessDataProviderDescription<ComptesBusinessDataProvider> DefaultDescription =
             new BusinessDataProviderDescription<ComptesBusinessDataProvider>(Scope);
