@@ -296,6 +296,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Divers.VisibiliteGestionComService),
             typeof(Lanlavik.GC.GestionCom.Utilitaires.DuplicationParametragesService),
             typeof(Lanlavik.GC.Common.VisibiliteCommunService),
+            typeof(Lanlavik.GC.Common.CoordonneesService),
         };
 
         public static int Main()

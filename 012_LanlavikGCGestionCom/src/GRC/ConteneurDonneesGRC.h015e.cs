@@ -7,7 +7,7 @@ using Lanlavik.GC.GestionCom.Tiers;
 
 namespace Lanlavik.GC.GestionCom.GRC
 {
-    public class ConteneurDonneesGRC
+    public partial class ConteneurDonneesGRC
     {
         private readonly List<Guid> _listeTiersId = new List<Guid>();
         private readonly List<Guid> _listeCollaId = new List<Guid>();

@@ -27,6 +27,11 @@ namespace Lanlavik.GC.GestionCom.GRC
         /// </summary>
         [EnumMember]
         [EnumValueDescription("Autre", "AUTRE")]
-        Autre
+        Autre,
+
+        // named by callers; no file shows its code: the name stands as the code
+        [EnumMember]
+        [EnumValueDescription("Emetteur", "Emetteur")]
+        Emetteur
     }
 }

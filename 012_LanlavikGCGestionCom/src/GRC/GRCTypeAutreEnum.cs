@@ -27,6 +27,11 @@ namespace Lanlavik.GC.GestionCom.GRC
         /// </summary>
         [EnumMember]
         [EnumValueDescription("ReferenceResources.GCGestCom.GRCTypeAutre.COURR", "COURR")]
-        Courrier
+        Courrier,
+
+        // named by callers; no file shows its code: the name stands as the code
+        [EnumMember]
+        [EnumValueDescription("Telephone", "Telephone")]
+        Telephone
     }
 }

@@ -34,6 +34,15 @@ namespace Lanlavik.GC.GestionCom.GRC
         /// </summary>
         [EnumMember]
         [EnumValueDescription("ReferenceResources.GCGestCom.GRCTypeRdv.TSORT", "TSORT")]
-        TelSortant
+        TelSortant,
+
+        // named by callers; no file shows their codes: the names stand as the codes
+        [EnumMember]
+        [EnumValueDescription("Physique", "Physique")]
+        Physique,
+
+        [EnumMember]
+        [EnumValueDescription("RDV_AvecClientExistant", "RDV_AvecClientExistant")]
+        RDV_AvecClientExistant
     }
 }

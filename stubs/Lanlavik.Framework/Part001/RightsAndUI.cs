@@ -48,6 +48,8 @@ namespace Lanlavik.Rights
         DependingOnUI = 12,
         // Names the GestionCom rights module gives the same rights.
         Crud = Allow, NoRight = None,
+        // named by callers; no file shows its code: the right not yet known, as Undetermined
+        Undefined = Undetermined,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

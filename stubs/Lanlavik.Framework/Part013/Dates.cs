@@ -19,6 +19,8 @@ namespace Lanlavik
         CompletelyEqual,
         // named by callers; no file shows its code: the day only (part 014 RegistreCaveDAL)
         DatesPartiellementRenseignees,
+        // named by callers; no file shows its code: the full value, time included
+        DateTimeComparison,
     }
 
     public static partial class DateHelper
@@ -34,7 +36,7 @@ namespace Lanlavik
             {
                 return Math.Sign(a.Value.TimeOfDay.CompareTo(b.Value.TimeOfDay));
             }
-            bool timeCounts = type == DateComparisonType.DateTime || type == DateComparisonType.SqlServerStrict || type == DateComparisonType.None || type == DateComparisonType.CompletelyEqual;
+            bool timeCounts = type == DateComparisonType.DateTime || type == DateComparisonType.SqlServerStrict || type == DateComparisonType.None || type == DateComparisonType.CompletelyEqual || type == DateComparisonType.DateTimeComparison;
             DateTime x = timeCounts ? a.Value : a.Value.Date;
             DateTime y = timeCounts ? b.Value : b.Value.Date;
             return Math.Sign(x.CompareTo(y));

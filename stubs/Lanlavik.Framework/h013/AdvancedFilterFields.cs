@@ -15,6 +15,13 @@ namespace Lanlavik.Data.AdvancedFilter
         INT64,
         UINT64,
         LOOKUP,
+        // named by callers; no file shows their codes
+        KeyLookUp,
+        Date,
+        Text,
+        ModalComboBox,
+        Boolean,
+        Integer,
     }
 
     public partial class FilterField

@@ -15,6 +15,7 @@ using System.Windows;
 
 namespace Lanlavik.GC.GestionCom.GRC.SaisieRendezVousGRC
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client;
     /// <summary>
     /// Entity's dynamic properties 
     /// </summary>

@@ -27,6 +27,7 @@ using System.Windows.Media;
 
 namespace Lanlavik.GC.GestionCom.GRC.UIRules
 {
+	using Client = Lanlavik.GC.GestionCom.Tiers.Client;
 	public static class GRCUIRules
 	{
 		/// <summary>

@@ -1,0 +1,11 @@
+// Stands in for the maker's framework (Lanlavik.LanlavikExtensions): the comparison of an optional date with another
+// at the precision asked for (DateHelper's rule: a missing date comes before any date).
+using System;
+
+namespace Lanlavik
+{
+    public static partial class LanlavikExtensions
+    {
+        public static bool IsGreaterThanOrEqualTo(this DateTime? a, DateTime? b, DateComparisonType type) { return DateHelper.IsGreaterThanOrEqualTo(a, b, type); }
+    }
+}
