@@ -3,7 +3,7 @@
 // into day and time of day.
 using System;
 
-namespace Lanlavik.GC.GestionCom.GRC.SaisieRendezVousGRC
+namespace Lanlavik.GC.GestionCom.GRC
 {
     public partial class RendezVousGRCUI
     {
