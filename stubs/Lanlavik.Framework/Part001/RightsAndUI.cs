@@ -50,6 +50,8 @@ namespace Lanlavik.Rights
         Crud = Allow, NoRight = None,
         // named by callers; no file shows its code: the right not yet known, as Undetermined
         Undefined = Undetermined,
+        // Names the GRC screens give the same rights.
+        ReadAndWrite = Allow, Allowed = Allow, Denied = None,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

@@ -13,6 +13,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
     using Lanlavik.Rights;
     using System.Globalization;
     using Lanlavik;
+    using EnumerableHelper = Lanlavik.Data.EnumerableHelper;
 
     /// <summary>
     /// Entity view for the TacheGRCUI entity. 
