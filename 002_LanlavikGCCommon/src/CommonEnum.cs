@@ -392,7 +392,10 @@ namespace Lanlavik.GC.Common
         [EnumMember]
         Societe = 0x0,
         [EnumMember]
-        Cordees = 0x1
+        Cordees = 0x1,
+        // named by callers; no file shows its code
+        [EnumMember]
+        TousLesTiers = 0x2
     }
 
     [DataContract]

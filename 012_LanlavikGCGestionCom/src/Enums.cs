@@ -304,7 +304,9 @@ namespace Lanlavik.GC.GestionCom.Compta
         [EnumValueDescription("Relance")]
         Relance,
         [EnumValueDescription("Reapprovisionnement")]
-        Reapprovisionnement
+        Reapprovisionnement,
+        // named by callers (the company's accounting settings): the miscellaneous operations under their short name
+        OD = OperationsDiverses
     }
 
     /// <summary>
@@ -516,6 +518,13 @@ namespace Lanlavik.GC.GestionCom.Compta
 
         [EnumValueDescription("ProvenanceDesEcritures")]
         ProvenanceDesEcritures = 3,
+
+        // named by callers (ParamComptaEntrepriseUIRules): the journals and the quantity entries under the screen's names
+        ParametresJournauxComptables = Journaux,
+        ParametresEcrituresComptable = Quantites,
+        // named by callers; no file shows its code
+        [EnumValueDescription("ParametreDossier")]
+        ParametreDossier = 4,
     }
 
     /// <summary>
@@ -550,5 +559,15 @@ namespace Lanlavik.GC.GestionCom.Compta
 
         [EnumValueDescription("NumeroDossier")]
         NumeroDossier = 7,
+
+        // named by callers (the company's accounting settings screen): the same settings under the screen's names
+        JournalVente = JournalDeVente,
+        JournalAchat = JournalDAchat,
+        JournalOD = JournalDesOD,
+        TypeComptaEcritureQte1 = TypeComptaEcritureQte1Id,
+        TypeComptaEcritureQte2 = TypeComptaEcritureQte2Id,
+        JnVente = JournalDeVente,
+        JnAchat = JournalDAchat,
+        JnOD = JournalDesOD,
     }
 }

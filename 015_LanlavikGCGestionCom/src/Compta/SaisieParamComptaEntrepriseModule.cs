@@ -19,6 +19,7 @@ using Lanlavik.GC.GestionCom.Tiers;
 
 namespace Lanlavik.GC.GestionCom.Compta
 {
+    using Common = Lanlavik.GC.Common;
     /// <summary>
     /// Module de saisie des paramètres comptables d'une entreprise
     /// </summary>

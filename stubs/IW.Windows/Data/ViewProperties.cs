@@ -23,6 +23,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         Stored = 4096,
         AllowSavingWhileSessionReadOnly = 8192,
         IsDesignOnly = 16384,
+        ClearPattern = 32768,
         PreventRaisingChangeSelectedRowEvent = 32768,
     }
 
