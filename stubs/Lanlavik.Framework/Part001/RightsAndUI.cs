@@ -56,6 +56,10 @@ namespace Lanlavik.Rights
         Consult = Read, RightRead = Read, Disabled = Read, Denied = None, Input = Allow,
         // named by callers; no file shows its code (full rights on a function, above read-write)
         RWDPUnrestricted = 13,
+        // named by callers; no file shows its code: the right not yet known, as Undetermined
+        Undefined = Undetermined,
+        // Names the GRC screens give the same rights.
+        ReadAndWrite = Allow, Allowed = Allow, Denied = None,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -138,6 +142,7 @@ namespace Lanlavik.Windows
         Response1, Continue, Reimport, Button1, Button2, Button3,
         // named by callers; no file shows its code
         WindowAlreadyOpen,
+        Accept,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
