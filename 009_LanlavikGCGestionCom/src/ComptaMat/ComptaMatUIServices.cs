@@ -10,7 +10,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
     // the ComptaMat part of the GestionCom data-provider service's answer (ComptaMatDonneesRef), alone or
     // in a grouped load (AjouterDonneesRefACharger, then ComptaMatDataProvider.ChargerDonneesRef).
 
-    public class VinAlcUIService : UIServiceListeCacheBase<VinAlcUIService, Guid, VinAlc>
+    public partial class VinAlcUIService : UIServiceListeCacheBase<VinAlcUIService, Guid, VinAlc>
     {
         private static readonly CacheDescription<Guid, VinAlc> VinAlcCacheDescription = new CacheDescription<Guid, VinAlc>(ObjectScope.Session);
 
