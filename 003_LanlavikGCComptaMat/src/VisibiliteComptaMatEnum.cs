@@ -54,5 +54,9 @@ namespace Lanlavik.GC.ComptaMat
         VIN_ALCOOL,
         // named by callers (the stock print generator); no file shows its code
         LAP_Cron2,
+        // named by callers (part 005's DRM closing, liquidation and INAO screens); no file shows its code
+        Parametre,
+        Liquidation,
+        Concept,
     }
 }

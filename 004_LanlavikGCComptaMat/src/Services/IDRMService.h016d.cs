@@ -23,7 +23,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         List<TreatmentReport> DeCloturer(DRMDecloture drmDecloture, ContexteJournal contexteJournal, out BusinessResult businessResult);
 
         [OperationContract]
-        void CloturerMoisAnciens(DRM drm, DateTime dtLimite, ExoComptaMat exoComptaSocieNegociant, bool sansEdition, ref BusinessResult businessResult);
+        void CloturerMoisAnciens(DRM drm, DateTime dtLimite, ExoComptaMat exoComptaSocieNegociant, bool sansEdition, out BusinessResult businessResult);
     }
 
     [ServiceContract]

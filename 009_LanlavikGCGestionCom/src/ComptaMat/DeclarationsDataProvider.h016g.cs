@@ -23,7 +23,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
     }
 
     /// <summary>Campagnes déjà lues ou créées pendant la session, par id.</summary>
-    public class CampagneUIService
+    public partial class CampagneUIService
     {
         public static readonly ObjectDescription<CampagneUIService> DefaultDescription = new ObjectDescription<CampagneUIService>(ObjectScope.Session);
 
