@@ -9,7 +9,9 @@ namespace Lanlavik.Windows.Host
 {
     public enum DialogHostButton { Ok, OkCancel, YesNo, YesNoCancel, Close,
         // named by callers; no file shows its code
-        OK, Continue, Cancel, Reimport, None }
+        OK, Continue, Cancel, Reimport, None,
+        // named by callers (part 005's DRM print settings and closing forms); no file shows its code
+        OKCancel }
 }
 
 namespace Lanlavik.Windows.Data
@@ -73,7 +75,7 @@ namespace Lanlavik.Progiciel.Windows
             switch (buttons)
             {
                 case DialogHostButton.Ok: case DialogHostButton.OK: return new[] { DialogResult.OK };
-                case DialogHostButton.OkCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
+                case DialogHostButton.OkCancel: case DialogHostButton.OKCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
                 case DialogHostButton.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
                 case DialogHostButton.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
                 case DialogHostButton.None: return new DialogResult[0];
