@@ -52,7 +52,7 @@ namespace Lanlavik.Windows.Data.Internal
 namespace Lanlavik.Windows.Data
 {
     /// <summary>Stands in for the maker's view over one entity: the described properties read and write it.</summary>
-    public abstract partial class EntityViewBase<TEntity> : Internal.ViewBase<TEntity> where TEntity : class
+    public partial class EntityViewBase<TEntity> : Internal.ViewBase<TEntity> where TEntity : class
     {
         private TEntity _entity;
 

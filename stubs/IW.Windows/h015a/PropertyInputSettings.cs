@@ -21,7 +21,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
 
 namespace Lanlavik.Windows.Data
 {
-    public abstract partial class EntityViewBase<TEntity>
+    public partial class EntityViewBase<TEntity>
     {
         /// <summary>Copies the public values of this entity into the view's entity (which starts an edit when asked), then refreshes the bindings.</summary>
         public void SetValues(TEntity values, bool beginEdit)

@@ -3,7 +3,7 @@
 // view value (IsSelectedProperty), whose Changed the stock screens (part 015) follow.
 namespace Lanlavik.Windows.Data
 {
-    public abstract partial class EntityViewBase<TEntity>
+    public partial class EntityViewBase<TEntity>
     {
         public static readonly PropertyDescription.ViewValueProperty<TEntity, EntityViewBase<TEntity>, bool> IsSelectedProperty =
             new PropertyDescription.ViewValueProperty<TEntity, EntityViewBase<TEntity>, bool>("IsSelected");

@@ -90,7 +90,7 @@ namespace Lanlavik.Windows.Data.Internal
 
 namespace Lanlavik.Windows.Data
 {
-    public abstract partial class EntityViewBase<TEntity>
+    public partial class EntityViewBase<TEntity>
     {
         protected override object EditedObject { get { return Entity; } }
     }
