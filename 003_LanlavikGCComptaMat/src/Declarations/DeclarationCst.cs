@@ -421,7 +421,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         {
             ReportInexistant,
             CorrectionReport,
-            ChangementPeriodiciteAnnualisation
+            ChangementPeriodiciteAnnualisation,
+            // named by callers (part 005's DRM liquidation entry); no file shows its code
+            Correction,
+            Report,
+            Creation,
+            RectificationDeclarationEntrante,
         }
 
         /// <summary>

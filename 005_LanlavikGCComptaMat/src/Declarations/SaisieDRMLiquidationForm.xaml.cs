@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using DeclarationCst = Lanlavik.GC.ComptaMat.Declarations.Declaration.DeclarationConstante;
+using DeclarationCst = Lanlavik.GC.ComptaMat.Declarations.DeclarationCst;
 using Lanlavik.GC.Common;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;

@@ -38,6 +38,8 @@ namespace Lanlavik.Data
         Incoherency = 4,
         /// <summary>A violation that stops the save (HabillageService): it blocks like an error.</summary>
         Stopping = Error,
+        // named by callers (part 005's DRM liquidation entry); no file shows its code: a value refused blocks like an error
+        Rejection = Error,
     }
 
     [DataContract]
