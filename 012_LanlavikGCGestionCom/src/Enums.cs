@@ -198,12 +198,12 @@ namespace Lanlavik.GC.GestionCom
         ChargementVolantCadencier = 50,
         ChargementVolantLivraison = 51,
         // named by callers (the stock print generator); no file shows its code
-        GestionDesLotsDansArticles = 36,
+        GestionDesLotsDansArticles = 55,
         // named by callers; no file shows its code
         PourCaveau = 52,
-        GestionGazoleActive = 52,
+        GestionGazoleActive = 53,
         // named by callers (the shipping-cost optimisation view); no file shows its code
-        DemandeOptimisationFraisPortDateRecherche = 52,
+        DemandeOptimisationFraisPortDateRecherche = 54,
     }
 }
 

@@ -12,9 +12,6 @@ namespace Lanlavik.Windows.Host
         OK, Continue, Cancel, Reimport, None,
         // named by callers (the till's cash-count help): the same buttons as OkCancel
         OKCancel = OkCancel }
-        // named by callers; no file shows its code (the same buttons under another name)
-        // named by callers (part 005's DRM print settings and closing forms); no file shows its code
-        OKCancel }
 }
 
 namespace Lanlavik.Windows.Data
@@ -80,7 +77,7 @@ namespace Lanlavik.Progiciel.Windows
             switch (buttons)
             {
                 case DialogHostButton.Ok: case DialogHostButton.OK: return new[] { DialogResult.OK };
-                case DialogHostButton.OkCancel: case DialogHostButton.OKCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
+                case DialogHostButton.OkCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
                 case DialogHostButton.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
                 case DialogHostButton.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
                 case DialogHostButton.None: return new DialogResult[0];

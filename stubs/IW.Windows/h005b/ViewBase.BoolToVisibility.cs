@@ -25,11 +25,5 @@ namespace Lanlavik.Windows.Data.Internal
         {
             return condition._visible ? Visibility.Visible : Visibility.Collapsed;
         }
-
-        /// <summary>Vrai pour un élément montré (ce que lit RightTypeHelper.VisibilityToRightType).</summary>
-        public static implicit operator bool(VisibiliteCondition condition)
-        {
-            return condition._visible;
-        }
     }
 }

@@ -26,9 +26,6 @@ namespace Lanlavik.Windows.Data
             if (items.CanFilter) items.Filter = _filtered ? FilterItem : null;
         }
 
-        /// <summary>Runs the filter and the sort again.</summary>
-        public void Refresh() { CollectionViewSource.GetDefaultView(this).Refresh(); }
-
         /// <summary>The number of items shown (those the filter accepts).</summary>
         public int FilteredCount
         {
@@ -60,14 +57,6 @@ namespace Lanlavik.Windows.Data
 
 namespace Lanlavik.Windows.Data.PropertyDescription
 {
-    public partial class CurrentItemChangeEventArgs<TView> : EventArgs
-    {
-        public CurrentItemChangeEventArgs(TView oldItem, TView newItem) { OldCurrentItem = oldItem; NewCurrentItem = newItem; }
-        public TView OldCurrentItem { get; private set; }
-        public TView NewCurrentItem { get; private set; }
-        public bool Cancel { get; set; }
-    }
-
     /// <summary>Asks whether an item of a list is shown; Accept starts true.</summary>
     public partial class PreviewFilterEventArgs<TView> : EventArgs
     {

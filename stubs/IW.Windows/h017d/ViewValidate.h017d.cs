@@ -6,7 +6,7 @@ using Lanlavik.Data;
 
 namespace Lanlavik.Windows.Data
 {
-    public abstract partial class EntityViewBase<TEntity>
+    public partial class EntityViewBase<TEntity>
     {
         /// <summary>True when the view's entity breaks no rule (the culture is the one the messages are given in).</summary>
         public bool Validate(CultureInfo culture)

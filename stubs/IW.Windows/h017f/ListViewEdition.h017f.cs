@@ -1,6 +1,5 @@
 // Stands in for more of the maker's list view (Lanlavik.Windows.Data.ListView<TView>) and entity view: whether an item
-// of the list is being edited, the end of those edits, a deferred refresh of the list's default collection view (the
-// one its bound controls follow), and whether a view holds its entity yet.
+// of the list is being edited, the end of those edits and whether a view holds its entity yet.
 using System;
 using System.Linq;
 using System.Windows.Data;
@@ -24,15 +23,9 @@ namespace Lanlavik.Windows.Data
                 vue.EndEdit();
             }
         }
-
-        /// <summary>Holds back the refresh of the bound controls until the returned object is disposed.</summary>
-        public IDisposable DeferRefresh()
-        {
-            return CollectionViewSource.GetDefaultView(this).DeferRefresh();
-        }
     }
 
-    public abstract partial class EntityViewBase<TEntity>
+    public partial class EntityViewBase<TEntity>
     {
         /// <summary>True once the view holds its entity (its Initialized has been raised).</summary>
         public bool IsInitialized

@@ -1,6 +1,5 @@
-// Stands in for the maker's view layer (Lanlavik.Windows.Data.ListView's grouping, the item module manager's move to an
-// entity): a list view's groups and group descriptions are those of its default collection view, which the bound
-// controls show; moving an item module to an entity makes it the entity edited.
+// Stands in for the maker's view layer (Lanlavik.Windows.Data.ListView's grouping): a list view's groups and
+// group descriptions are those of its default collection view, which the bound controls show.
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Data;
@@ -12,13 +11,5 @@ namespace Lanlavik.Windows.Data
         public ReadOnlyObservableCollection<object> Groups { get { return CollectionViewSource.GetDefaultView(this).Groups; } }
 
         public ObservableCollection<GroupDescription> GroupDescriptions { get { return CollectionViewSource.GetDefaultView(this).GroupDescriptions; } }
-    }
-
-    public abstract partial class UIItemModule<TEntity, TView>
-    {
-        public partial class ItemModuleManager
-        {
-            public void MoveCurrentTo(TEntity entity) { ((UIItemModule<TEntity, TView>)Owner).CurrentEntity = entity; }
-        }
     }
 }

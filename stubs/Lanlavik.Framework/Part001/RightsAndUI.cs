@@ -50,16 +50,14 @@ namespace Lanlavik.Rights
         DependingOnUI = 12,
         // Names the GestionCom rights module gives the same rights.
         Crud = Allow, NoRight = None,
-        // named by callers; no file shows its code
-        Disabled = 13,
         // Names the till screens give the same rights.
-        Consult = Read, RightRead = Read, Disabled = Read, Denied = None, Input = Allow,
+        Consult = Read, RightRead = Read, Denied = None,
         // named by callers; no file shows its code (full rights on a function, above read-write)
         RWDPUnrestricted = 13,
         // named by callers; no file shows its code: the right not yet known, as Undetermined
         Undefined = Undetermined,
         // Names the GRC screens give the same rights.
-        ReadAndWrite = Allow, Allowed = Allow, Denied = None,
+        ReadAndWrite = Allow, Allowed = Allow,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
