@@ -23,7 +23,13 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         Stored = 4096,
         AllowSavingWhileSessionReadOnly = 8192,
         IsDesignOnly = 16384,
+        ClearPattern = 32768,
         PreventRaisingChangeSelectedRowEvent = 32768,
+        // named by callers; no file shows its code
+        IsOnlyForUpdatable = 65536,
+        TriggerUpdate = 131072,
+        // (h017f) named by callers; no file shows its code
+        AffectsDisplay = 65536,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

@@ -8,6 +8,7 @@ using Lanlavik.GC.GestionCom.Agenda;
 using Lanlavik.GC.GestionCom.GRC;
 using Lanlavik.GC.GestionCom.GRC.ActionCom;
 using Lanlavik.GC.GestionCom.GRC.Agenda;
+using Lanlavik.GC.GestionCom.GRC.Agenda.ConsultationAgenda;
 using Lanlavik.GC.GestionCom.GRC.SaisieAutreGRC;
 using Lanlavik.GC.GestionCom.GRC.SaisieRendezVousGRC;
 using Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC;
@@ -26,6 +27,7 @@ using System.Windows.Media;
 
 namespace Lanlavik.GC.GestionCom.GRC.UIRules
 {
+	using Client = Lanlavik.GC.GestionCom.Tiers.Client;
 	public static class GRCUIRules
 	{
 		/// <summary>

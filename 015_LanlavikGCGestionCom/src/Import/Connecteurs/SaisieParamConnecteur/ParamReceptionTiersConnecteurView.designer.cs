@@ -5,32 +5,32 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
     /// <summary>
     /// Classe ParamReceptionTiersConnecteurView représentant la vue pour l'entité ParamReceptionTiersConnecteur.
     /// </summary>
-    public class ParamReceptionTiersConnecteurView : global::Lanlavik.Windows.Data.EntityViewBase<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteur>
+    public class ParamReceptionTiersConnecteurView : global::Lanlavik.Windows.Data.EntityViewBase<global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamReceptionTiersConnecteur>
     {
         
         /// <summary>
         /// Propriété de l'instance de la vue pour l'entité ParamReceptionTiersConnecteur.
         /// </summary>
         [global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView> ParamReceptionTiersConnecteurViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView>();
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView> ParamReceptionTiersConnecteurViewInstance = new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView>();
         
         /// <summary>
         /// Propriété ParamReceptionTiersConnecteurView.FamilleClientId représentant la pseudo-propriété ParamReceptionTiersConnecteur.FamilleClientId de l'entité ParamReceptionTiersConnecteur.
         /// </summary>
         [global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView, global::System.Guid> FamilleClientIdProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView, global::System.Guid>("FamilleClientId");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView, global::System.Guid> FamilleClientIdProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView, global::System.Guid>("FamilleClientId");
         
         /// <summary>
         /// Propriété ParamReceptionTiersConnecteurView.FamilleFournisseurId représentant la pseudo-propriété ParamReceptionTiersConnecteur.FamilleFournisseurId de l'entité ParamReceptionTiersConnecteur.
         /// </summary>
         [global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView, global::System.Nullable<global::System.Guid>> FamilleFournisseurIdProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView, global::System.Nullable<global::System.Guid>>("FamilleFournisseurId");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView, global::System.Nullable<global::System.Guid>> FamilleFournisseurIdProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView, global::System.Nullable<global::System.Guid>>("FamilleFournisseurId");
         
         /// <summary>
         /// Propriété ParamReceptionTiersConnecteurView.ReceptionnerTousLesClients représentant la pseudo-propriété ParamReceptionTiersConnecteur.ReceptionnerTousLesClients de l'entité ParamReceptionTiersConnecteur.
         /// </summary>
         [global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView, global::System.Nullable<bool>> ReceptionnerTousLesClientsProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView, global::System.Nullable<bool>>("ReceptionnerTousLesClients");
+        public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView, global::System.Nullable<bool>> ReceptionnerTousLesClientsProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.ParamReceptionTiersConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ParamReceptionTiersConnecteurView, global::System.Nullable<bool>>("ReceptionnerTousLesClients");
         
         public ParamReceptionTiersConnecteurView() {
             ParamReceptionTiersConnecteurViewInstance.SetDefaultValues += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<ParamReceptionTiersConnecteur, ParamReceptionTiersConnecteurView>>(ParamReceptionTiersConnecteurViewInstance_SetDefaultValues);
@@ -41,7 +41,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
             e.NewEntity.ReceptionnerTousLesClients = false;
             Lanlavik.Data.BusinessResult<Lanlavik.GC.GestionCom.Tiers.ParamGenTiers> paramGenTiersBusinessResult = base.Module.InstanceFor<Lanlavik.GC.GestionCom.Tiers.ParamGenTiersUIService>().DonnerElement();
             if (base.CheckBusinessResult(paramGenTiersBusinessResult) && (paramGenTiersBusinessResult.Value != null)) {
-                Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ConnecteurRules.InitialiserFamillesTiers(e.NewEntity, paramGenTiersBusinessResult.Value);
+                Lanlavik.GC.GestionCom.Import.Connecteurs.ConnecteurRules.InitialiserFamillesTiers(e.NewEntity, paramGenTiersBusinessResult.Value);
             }
         }
         
