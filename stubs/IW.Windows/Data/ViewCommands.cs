@@ -81,6 +81,8 @@ namespace Lanlavik.Windows.Data.Internal
                 _canExecute = canExecute;
             }
 
+            partial void CommandeCreee(TView view, Input.ViewCommand command);
+
             protected internal override Input.ViewCommand Read(object view)
             {
                 var v = (TView)view;
@@ -96,6 +98,7 @@ namespace Lanlavik.Windows.Data.Internal
                             return e.CanExecute;
                         });
                     v.ViewValues[Name] = command;
+                    CommandeCreee(v, (Input.ViewCommand)command);
                 }
                 return (Input.ViewCommand)command;
             }

@@ -114,7 +114,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 		/// <param name="listeRapportsSynchro">La liste des rapport de synchro</param>
 		/// <param name="typeDonneesSynchro">Le type de donn√©es √† afficher</param>
 		/// <returns>le rapport</returns>
-		public static string CreerRapportSynchronisation(IEnumerable<RapportSynchroConnecteur> listeRapportsSynchro, TypeDonneesSynchroConnecteurEnum? typeDonneesSynchro)
+		public static string CreerRapportSynchronisation(IEnumerable<RapportSynchroConnecteur> listeRapportsSynchro, TypeDonneesSynchroConnecteurEnum? typeDonneesSynchro = null)
 		{
 			string rapport = string.Empty;
 
