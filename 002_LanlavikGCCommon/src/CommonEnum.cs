@@ -187,7 +187,10 @@ namespace Lanlavik.GC.Common
             /// <summary>
             /// Tri Decroissant
             /// </summary>
-            Decroissant
+            Decroissant,
+            // named by callers (the shipment pallet printout): the same orders under their English names
+            Ascending = Croissant,
+            Descending = Decroissant
         }
     }
     /// <summary>

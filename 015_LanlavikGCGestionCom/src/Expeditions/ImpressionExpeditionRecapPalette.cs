@@ -84,14 +84,14 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 listChampsInteroperabilite.Add(fld.Name);
             #endregion
             
-            sLangueDefaut = UIContextBase<Common.InfosDossierUIContext>.DefaultContext.LangueDefaut;
+            sLangueDefaut = UIContextBase<GC.Common.InfosDossierUIContext>.DefaultContext.LangueDefaut;
             
             #region On peuple le dictionnaire pour les controles sur le sens de tri des champs.
             // Dictionary.Add throws if the same field is sorted twice, so each field name may
             // appear only once in the sort descriptions.
             foreach (SortDescription oSortDescription in iterations.SortDescriptions)
             {
-                nomDeChampEtSensTri.Add(oSortDescription.FieldName, oSortDescription.SortDirection == SortDirection.Ascending ? Common.RGIterationCst.RGOrdreTri.Ascending : Common.RGIterationCst.RGOrdreTri.Descending);
+                nomDeChampEtSensTri.Add(oSortDescription.FieldName, oSortDescription.SortDirection == SortDirection.Ascending ? GC.Common.RGIterationCst.RGOrdreTri.Ascending : GC.Common.RGIterationCst.RGOrdreTri.Descending);
             }
             #endregion
             
