@@ -22,8 +22,8 @@ namespace LanlavikGC.Tests.Part015h017g
         public void Job_HostedPhonesOfAThirdPartyReachTheDatabase()
         {
             ICoordonneesService service = ServiceProviderHelper<ICoordonneesService>.Instance;
-            var resultat = service.ChargerTelephonesParTiersId(Guid.NewGuid());
-            Assert.True(resultat.IsNotSuccess);
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => service.ChargerTelephonesParTiersId(Guid.NewGuid()));
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
         }
     }
 }
