@@ -41,6 +41,10 @@ namespace Lanlavik.GC.GestionCom.GRC
         [EnumValueDescription("Creation", "Creation")]
         Creation = 5,
         [EnumValueDescription("Validation", "Validation")]
-        Validation = 6
+        Validation = 6,
+        // named by callers (the campaign view's step buttons: recipients, message, statistics): the steps under the screen's names
+        Destinataire = SelectionListeTiers,
+        Message = CreationMail,
+        Stats = Envoyee
     }
 }

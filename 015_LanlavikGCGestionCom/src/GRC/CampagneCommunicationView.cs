@@ -19,6 +19,7 @@ using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.GestionCom.GRC
 {
+    using Application = System.Windows.Application;
     /// <summary>
     /// Classe de vue qui permet de faire la liaison entre l'IG et l'objet <see cref="CampagneCommunication"/> sous-jacent.
     /// </summary>
