@@ -114,5 +114,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers (the communication campaigns' recipients): the client and the supplier, under their GRC names; no file shows a code of their own
 		ClientCommercial = Cli,
 		FournisseurCommercial = Four,
+        // named by callers (the campaigns' filter): the client under another name, and the prospect; no file shows the prospect's code: the name stands as the code
+		TiersCLIENT = Cli,
+        [EnumValueDescription("LEAD", "LEAD")]
+		LEAD = 20,
     }
 }

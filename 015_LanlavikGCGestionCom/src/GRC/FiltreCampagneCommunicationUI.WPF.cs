@@ -5,6 +5,7 @@ using System.Windows;
 
 namespace Lanlavik.GC.GestionCom.GRC
 {
+    using Common = Lanlavik.GC.Common;
 
     /// <summary>
     /// Filter module for the campaign list. It tracks when the criteria change so the information

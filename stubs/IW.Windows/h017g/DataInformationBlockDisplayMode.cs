@@ -1,0 +1,13 @@
+// Stands in for the maker's controls (Lanlavik.Windows.Controls.DataInformationBlockDisplayMode): how a screen's
+// information banner shows (its description, an information that the list is out of date, a warning, an error).
+namespace Lanlavik.Windows.Controls
+{
+    public enum DataInformationBlockDisplayMode
+    {
+        Normal,
+        Description,
+        Information,
+        Warning,
+        ErrorWarning,
+    }
+}
