@@ -17,7 +17,7 @@ namespace Lanlavik.Windows.Data.Internal
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public T GetValue<T>(ViewProperty<T> property) { return property.Read(this); }
+        public T GetValue<T>(ViewProperty<T> property) { property.BeforeRead(this); return property.Read(this); }
 
         public void SetValue<T>(ViewProperty<T> property, T value) { property.Write(this, value); }
 
@@ -27,7 +27,7 @@ namespace Lanlavik.Windows.Data.Internal
             if (handler == null) return;
             handler(this, new PropertyChangedEventArgs(propertyName));
             foreach (var dependent in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                .Where(p => p.GetCustomAttributes(typeof(DependOnAttribute), true).Cast<DependOnAttribute>()
+                .Where(p => p.GetCustomAttributes(typeof(DependOnAttribute), true).Concat(p.GetGetMethod() == null ? new object[0] : p.GetGetMethod().GetCustomAttributes(typeof(DependOnAttribute), true)).Cast<DependOnAttribute>()
                     .Any(a => a.PropertyNames.Contains(propertyName))))
                 handler(this, new PropertyChangedEventArgs(dependent.Name));
         }
@@ -52,7 +52,7 @@ namespace Lanlavik.Windows.Data.Internal
 namespace Lanlavik.Windows.Data
 {
     /// <summary>Stands in for the maker's view over one entity: the described properties read and write it.</summary>
-    public abstract partial class EntityViewBase<TEntity> : Internal.ViewBase<TEntity> where TEntity : class
+    public partial class EntityViewBase<TEntity> : Internal.ViewBase<TEntity> where TEntity : class
     {
         private TEntity _entity;
 

@@ -9,7 +9,9 @@ namespace Lanlavik.Windows.Host
 {
     public enum DialogHostButton { Ok, OkCancel, YesNo, YesNoCancel, Close,
         // named by callers; no file shows its code
-        OK, Continue, Cancel, Reimport, None }
+        OK, Continue, Cancel, Reimport, None,
+        // named by callers (the till's cash-count help): the same buttons as OkCancel
+        OKCancel = OkCancel }
 }
 
 namespace Lanlavik.Windows.Data
@@ -55,9 +57,11 @@ namespace Lanlavik.Progiciel.Windows
             panel.Children.Add(bar);
             panel.Children.Add(this);
             _host = new Window { Content = panel, SizeToContent = SizeToContent.WidthAndHeight, WindowStartupLocation = WindowStartupLocation.CenterOwner };
+            _host.Closing += (s, e) => OnClosing(e);
             _host.ShowDialog();
             panel.Children.Remove(this);
             _host = null;
+            OnClosed();
             return _result;
         }
 

@@ -1,5 +1,5 @@
 // Stands in for the maker's module layer (Lanlavik.Windows.Data: ItemOfEntity, ListOfEntities, ExecutedEventArgs,
-// GetCommandBindingsEventArgs, CurrentItemChangeEventArgs, UIItemModule<TEntity,TView>, UIListModule<TEntity,TView>
+// GetCommandBindingsEventArgs, UIItemModule<TEntity,TView>, UIListModule<TEntity,TView>
 // and their managers): an item module holds one entity view; a list module holds a ListView of its entities'
 // views and a current item; the manager raises the screen's command events to the module's handlers.
 using System;
@@ -66,7 +66,7 @@ namespace Lanlavik.Windows.Data
 
         /// <summary>Runs the command's own handlers (the default behaviour of the command).</summary>
         public void LoadExecutedDefault(object sender) { Raise(sender, LoadExecuted); }
-        public void SaveExecutedDefault(object sender) { Raise(sender, SaveExecuted); }
+        public bool SaveExecutedDefault(object sender) { return Raise(sender, SaveExecuted); }
         public void CancelExecutedDefault(object sender) { Raise(sender, CancelExecuted); }
     }
 
@@ -131,6 +131,7 @@ namespace Lanlavik.Windows.Data
                 if (handler != null) handler(this, e);
                 if (e.Cancel) return;
                 _currentItem = value;
+                CurrentItemsProperty.RaiseCurrentItemChange(this, e);
                 OnPropertyChanged("CurrentItem");
             }
         }

@@ -40,6 +40,8 @@ namespace Lanlavik.Rights
         Ghosted = Read, Viewable = Read, READ = Read,
         HIDDEN = None,
         Writing = Allow, NotVisible = None, DisabledAndReadonly = Read,
+        // (h017f) names the shipment screens give the same rights: an input field, a shown-only field, a greyed one
+        Input = Allow, Output = Read, Disabled = Read,
         // named by callers; no file shows its code
         Undetermined = 4,
         // named by callers; no file shows its code
@@ -48,10 +50,14 @@ namespace Lanlavik.Rights
         DependingOnUI = 12,
         // Names the GestionCom rights module gives the same rights.
         Crud = Allow, NoRight = None,
+        // Names the till screens give the same rights.
+        Consult = Read, RightRead = Read, Denied = None,
+        // named by callers; no file shows its code (full rights on a function, above read-write)
+        RWDPUnrestricted = 13,
         // named by callers; no file shows its code: the right not yet known, as Undetermined
         Undefined = Undetermined,
         // Names the GRC screens give the same rights.
-        ReadAndWrite = Allow, Allowed = Allow, Denied = None,
+        ReadAndWrite = Allow, Allowed = Allow,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -132,6 +138,8 @@ namespace Lanlavik.Windows
         Send,
         // named by callers; no file shows its code
         Response1, Continue, Reimport, Button1, Button2, Button3,
+        // named by callers; no file shows its code
+        WindowAlreadyOpen,
         Accept,
     }
 
