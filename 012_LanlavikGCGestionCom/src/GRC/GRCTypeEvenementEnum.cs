@@ -76,6 +76,11 @@ namespace Lanlavik.GC.GestionCom.GRC
 
         // named by callers (the planning board); no file shows a code of their own: the e-mail and the appointment under their short names
         Mail = EMail,
-        RDV = RendezVous
+        RDV = RendezVous,
+
+        // named by callers (the synchronisation of an "other event"); no file shows its code: the name stands as the code
+        [EnumMember]
+        [EnumValueDescription("Inter", "Inter")]
+        Inter = 12
     }
 }

@@ -29,6 +29,7 @@ using System.IO;
 
 namespace Lanlavik.GC.GestionCom.GRC
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client;
     /// <summary>
     /// Entry module for an "other" contact event on a customer or supplier: creates or reloads it,
     /// fills the short address and locks the party, then streams the saved entity to the service

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.Rights;
+using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 
@@ -50,6 +51,21 @@ namespace Lanlavik.GC.GestionCom.GRC.Views
 
         public RightType DroitModificationCliFour { get { return GetValue(DroitModificationCliFourProperty); } set { SetValue(DroitModificationCliFourProperty, value); } }
         public Visibility VisibiliteSociete { get { return GetValue(VisibiliteSocieteProperty); } set { SetValue(VisibiliteSocieteProperty, value); } }
+
+        /// <summary>Opens the attachments window on the event's attachments and keeps those the user leaves when he accepts.</summary>
+        public void AppelFenetrePieceJointe()
+        {
+            List<Guid> retour;
+            if (UIFormProxy<SaisiePieceJointeFormProxy>.Instance.ShowDialogAvecPassageDeParametre(new List<Guid>(ListePieceJointeId), out retour) == Lanlavik.Windows.DialogResult.Ok)
+            {
+                ListePieceJointeId.Clear();
+                foreach (Guid id in retour)
+                {
+                    ListePieceJointeId.Add(id);
+                }
+                OnPropertyChanged("ListePieceJointeId");
+            }
+        }
 
         /// <summary>"Client" or "Fournisseur", after the kind of third party of the event (the agenda's labels for the two kinds).</summary>
         [Lanlavik.Data.DependOn("TypeTiers")]
