@@ -24,6 +24,7 @@ using Lanlavik.GC.GestionCom.GRC.UIRules;
 
 namespace Lanlavik.GC.GestionCom.GRC
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client;
     /// <summary>
     /// Représente le module de la saisie du rendez-vous.
     /// </summary>
