@@ -16,6 +16,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Data.PropertyDescription.Support;
 
 namespace Lanlavik.GC.GestionCom.TPV	{
+    using Application = System.Windows.Application;
 	/// <summary>
 	/// Vue du type UI de sélection utilisé pour le remboursmeent d'un client
 	/// </summary>

@@ -12,6 +12,7 @@ using Lanlavik.GC.GestionCom.Documents;
 
 namespace Lanlavik.GC.GestionCom.TPV
 {
+    using Application = System.Windows.Application;
 	/// <summary>
 	/// Module de la sélection d'un mode de remboursement
 	/// </summary>

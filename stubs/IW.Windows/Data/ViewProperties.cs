@@ -30,6 +30,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         TriggerUpdate = 131072,
         // (h017f) named by callers; no file shows its code
         AffectsDisplay = 65536,
+        // (h018a) named by callers; no file shows its code
+        Persists = 262144,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

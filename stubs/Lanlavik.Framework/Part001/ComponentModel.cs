@@ -34,6 +34,8 @@ namespace Lanlavik.ComponentModel
         ApplicativeContainer,
         // named by callers (015's inventory print caches); shared like the scopes above
         LocalContainer,
+        // (h018a) named by callers (the till's dialogs); shared like the scopes above
+        FormInstance,
     }
 
     public interface IObjectDescription<out T> : IObjectDescription where T : class

@@ -58,6 +58,8 @@ namespace Lanlavik.Rights
         Undefined = Undetermined,
         // Names the GRC screens give the same rights.
         ReadAndWrite = Allow, Allowed = Allow,
+        // (h018a) named by callers (the till document list: too many results); no file shows its code
+        Warning = 14,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

@@ -13,6 +13,7 @@ using Lanlavik.GC.GestionCom.Tiers;
 
 namespace Lanlavik.GC.GestionCom.TPV.Lookup
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client;
     public partial class DocumentListeView
     {
         /// <summary>

@@ -19,6 +19,7 @@ using Lanlavik.Data.Internal;
 
 namespace Lanlavik.GC.GestionCom.TPV.Lookup
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client;
     /// <summary>
     /// Description d'interface graphique du module listant les documents
     /// </summary>
@@ -313,7 +314,7 @@ namespace Lanlavik.GC.GestionCom.TPV.Lookup
 
                     // The initial order matches TrierItems: Num sorts by number, any other value
                     // by date. Unlike TrierItems, the date order here has no second key on number.
-                    if (this.TriColonne == TriColonne.Num)
+                    if (this.TriColonne == TriColonne.NrDocument)
                     {
                         docListe = docListe.OrderByDescending(dl => dl.NrDocument).ToList();
                     }

@@ -7,6 +7,7 @@ using System.Windows;
 
 namespace Lanlavik.GC.GestionCom.TPV.Lookup
 {
+    using Common = Lanlavik.GC.Common;
     public class SiteTPVReseauLookupModule : SiteTPVLookupModuleBase<SiteTPVReseauLookupModule, SiteCaisseFiltre>
     {
         protected override IEnumerable<Site> LoadEntities()

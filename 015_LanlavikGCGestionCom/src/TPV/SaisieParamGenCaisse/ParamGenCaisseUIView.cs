@@ -30,6 +30,7 @@ using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
 {
+    using Application = System.Windows.Application;
     public class ParamGenCaisseUIView : EntityViewBase<ParamGenCaisseUI>
     {
         private List<TypeAideUtilisateurEnum> _listeAidesUtilisateurDejaAffichees = new List<TypeAideUtilisateurEnum>();

@@ -13,6 +13,7 @@ using Lanlavik.GC.Common.Tiers;
 
 namespace Lanlavik.GC.GestionCom.TPV.SaisieReglementTPV
 {
+    using Application = System.Windows.Application;
     public class ModeReglementView : EntityViewBase<ModeReglement>
 	{
         #region Properties
