@@ -11,6 +11,7 @@ using Lanlavik.Windows.Data.Internal;
 
 namespace Lanlavik.GC.GestionCom.Produits
 {
+    using ParamGenCaisse = Lanlavik.GC.GestionCom.TPV.ParamGenCaisse;
     /// <summary>
     /// UIRules abstratines de CodeBarreInfoMult
     /// Les sous-classes sont : CodeBarreInfoMultUIRulesForUI pour une utilisation

@@ -12,6 +12,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.GC.GestionCom.Produits
 {
+  using Application = System.Windows.Application;
   /// <summary>
   /// Vue spécifique de l'entité ProduitImage
   /// </summary>

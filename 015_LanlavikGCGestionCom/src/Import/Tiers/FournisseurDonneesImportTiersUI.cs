@@ -8,6 +8,7 @@ using System;
 
 namespace Lanlavik.GC.GestionCom.Import.Tiers
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client;
     /// <summary>
     /// Supplies the import wizard with customer lookups and the current company id, resolving
     /// services through the calling module.
