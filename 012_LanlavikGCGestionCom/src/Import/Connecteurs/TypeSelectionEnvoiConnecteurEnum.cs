@@ -27,6 +27,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // named by callers; no file shows its code
         [EnumMember] [EnumValueDescription("Liste", "Liste")] Liste,
         // named by callers; no file shows its code (the connector service selects one product's mappings through the list of products)
-        [EnumMember] ProduitSelectionExcelude = Selection
+        [EnumMember] ProduitSelectionExcelude = Selection,
+        // named by callers; no file shows its code (the product-mapping filter, chosen by a filter code)
+        [EnumMember] [EnumValueDescription("SelectionFiltreCode", "SelectionFiltreCode")] SelectionFiltreCode = Liste + 1
     }
 }
