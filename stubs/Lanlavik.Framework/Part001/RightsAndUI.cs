@@ -58,6 +58,8 @@ namespace Lanlavik.Rights
         Undefined = Undetermined,
         // Names the GRC screens give the same rights.
         ReadAndWrite = Allow, Allowed = Allow,
+        // named by callers; no file shows its code
+        Acces = 14,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

@@ -50,6 +50,7 @@ using Lanlavik.GC.UIContracts;
 #endregion
 namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentants
 {
+    using Common = Lanlavik.GC.Common;
     /// <summary>
     /// Représente un view class pour l'entité: RepresentantParamCommi
     /// </summary>
