@@ -11,7 +11,9 @@ namespace Lanlavik.Windows.Host
         // named by callers; no file shows its code
         OK, Continue, Cancel, Reimport, None,
         // named by callers (the till's cash-count help): the same buttons as OkCancel
-        OKCancel = OkCancel }
+        OKCancel = OkCancel,
+        // named by callers; no file shows its code (OK, Reset and Cancel)
+        OkCancelReset = 11 }
 }
 
 namespace Lanlavik.Windows.Data
@@ -78,6 +80,7 @@ namespace Lanlavik.Progiciel.Windows
             {
                 case DialogHostButton.Ok: case DialogHostButton.OK: return new[] { DialogResult.OK };
                 case DialogHostButton.OkCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
+                case DialogHostButton.OkCancelReset: return new[] { DialogResult.OK, DialogResult.Reset, DialogResult.Cancel };
                 case DialogHostButton.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
                 case DialogHostButton.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
                 case DialogHostButton.None: return new DialogResult[0];

@@ -143,6 +143,8 @@ namespace Lanlavik.Windows
         // named by callers; no file shows its code
         WindowAlreadyOpen,
         Accept,
+        // named by callers; no file shows its code
+        Reset,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
