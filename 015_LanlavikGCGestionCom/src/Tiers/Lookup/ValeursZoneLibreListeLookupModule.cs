@@ -8,6 +8,8 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Controls.Input;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Lookups;
+using Lanlavik.Data;
+using Lanlavik.Windows.Lookups.Managers;
 
 namespace Lanlavik.GC.GestionCom.Tiers.Lookup
 {
