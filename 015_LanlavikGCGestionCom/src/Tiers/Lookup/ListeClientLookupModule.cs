@@ -29,6 +29,7 @@ using System.Windows;
 
 namespace Lanlavik.GC.GestionCom.Tiers.Lookup
 {
+    using Tiers = Lanlavik.GC.GestionCom.Tiers;
     /// <summary>
     /// Lookup over the client list, filtered by name, postal code, town and identification number;
     /// the server caps the count and reports when the cap is hit.
