@@ -60,6 +60,8 @@ namespace Lanlavik.Rights
         ReadAndWrite = Allow, Allowed = Allow,
         // (h018a) named by callers (the till document list: too many results); no file shows its code
         Warning = 14,
+        // named by callers; no file shows its code
+        Acces = 14,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -143,6 +145,8 @@ namespace Lanlavik.Windows
         // named by callers; no file shows its code
         WindowAlreadyOpen,
         Accept,
+        // named by callers; no file shows its code
+        Reset,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
