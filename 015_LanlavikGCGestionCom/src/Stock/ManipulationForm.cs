@@ -25,6 +25,7 @@ using Lanlavik.GC.Common;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using Manipulation = Lanlavik.GC.ComptaMat.Parametre.Manipulation;
 	/// <summary>
     /// Formulaire permettant de gérer la liste des manipulations
 	/// </summary>
