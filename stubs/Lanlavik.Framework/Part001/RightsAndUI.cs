@@ -61,7 +61,7 @@ namespace Lanlavik.Rights
         // (h018a) named by callers (the till document list: too many results); no file shows its code
         Warning = 14,
         // named by callers; no file shows its code
-        Acces = 14,
+        Acces = 15,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
