@@ -31,22 +31,22 @@ namespace Lanlavik.GC.Common
         /// </summary>
         public BusinessResult<TReponse> LancerRequetePOST<TCorps, TReponse, TErreur>(string url, Dictionary<string, string> entetes, TCorps corps, out TErreur erreur)
         {
-            return Envoyer<TCorps, TReponse, TErreur>("POST", url, entetes, true, corps, out erreur);
+            return Envoyer<TCorps, TReponse, TErreur>("POST", url, entetes, true, corps, null, null, out erreur);
         }
 
         /// <summary>Reads the resource at the url, as LancerRequetePOST.</summary>
         public BusinessResult<TReponse> LancerRequeteGET<TReponse, TErreur>(string url, Dictionary<string, string> entetes, out TErreur erreur)
         {
-            return Envoyer<object, TReponse, TErreur>("GET", url, entetes, false, null, out erreur);
+            return Envoyer<object, TReponse, TErreur>("GET", url, entetes, false, null, null, null, out erreur);
         }
 
         /// <summary>Replaces the resource at the url by the body, as LancerRequetePOST.</summary>
         public BusinessResult<TReponse> LancerRequetePUT<TCorps, TReponse, TErreur>(string url, Dictionary<string, string> entetes, TCorps corps, out TErreur erreur)
         {
-            return Envoyer<TCorps, TReponse, TErreur>("PUT", url, entetes, true, corps, out erreur);
+            return Envoyer<TCorps, TReponse, TErreur>("PUT", url, entetes, true, corps, null, null, out erreur);
         }
 
-        private BusinessResult<TReponse> Envoyer<TCorps, TReponse, TErreur>(string methode, string url, Dictionary<string, string> entetes, bool avecCorps, TCorps corps, out TErreur erreur)
+        private BusinessResult<TReponse> Envoyer<TCorps, TReponse, TErreur>(string methode, string url, Dictionary<string, string> entetes, bool avecCorps, TCorps corps, string typeContenu, string accept, out TErreur erreur)
         {
             var resultat = new BusinessResult<TReponse>();
             erreur = default(TErreur);
@@ -54,13 +54,14 @@ namespace Lanlavik.GC.Common
             {
                 var requete = (HttpWebRequest)WebRequest.Create(url);
                 requete.Method = methode;
+                requete.Accept = accept;
                 foreach (KeyValuePair<string, string> entete in entetes ?? new Dictionary<string, string>())
                 {
                     requete.Headers[entete.Key] = entete.Value;
                 }
                 if (avecCorps)
                 {
-                    requete.ContentType = TypeContenu();
+                    requete.ContentType = typeContenu ?? TypeContenu();
                     using (Stream flux = requete.GetRequestStream())
                     {
                         Ecrire(flux, corps);
@@ -68,7 +69,10 @@ namespace Lanlavik.GC.Common
                 }
                 using (var reponse = (HttpWebResponse)requete.GetResponse())
                 {
-                    resultat.Value = Lire<TReponse>(reponse.GetResponseStream());
+                    if (typeof(TReponse) != typeof(Stream))
+                    {
+                        resultat.Value = Lire<TReponse>(reponse.GetResponseStream());
+                    }
                 }
             }
             catch (WebException ex) when (ex.Response != null)

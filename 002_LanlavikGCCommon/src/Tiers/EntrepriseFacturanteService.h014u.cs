@@ -12,13 +12,19 @@ namespace Lanlavik.GC.Common.Tiers
     {
         public BusinessResult<EntrepriseFacturante> ChargerEntrepriseFacturanteParId(Guid entrepriseFacturanteId)
         {
+            return ChargerSociete("Id = @ID", "@ID", entrepriseFacturanteId);
+        }
+
+        /// <summary>The invoicing company of the domain whose column matches the value (null when none).</summary>
+        private static BusinessResult<EntrepriseFacturante> ChargerSociete(string condition, string parametre, object valeur)
+        {
             var resultat = new BusinessResult<EntrepriseFacturante>();
             using (var session = new GCDataAccessSession(resultat, typeof(EntrepriseFacturanteService)))
             {
-                using (DataAccessCommand command = session.CreateSqlCommand("SELECT Id, Code FROM Commun.Societe WHERE DomaineId = @DOMAINEID AND Id = @ID"))
+                using (DataAccessCommand command = session.CreateSqlCommand("SELECT Id, Code FROM Commun.Societe WHERE DomaineId = @DOMAINEID AND " + condition))
                 {
                     command.SetParam(ParametresSQLCommun.Domaine.DomaineId.ParameterName, GCService.RenvoyerDomaine());
-                    command.SetParam("@ID", entrepriseFacturanteId);
+                    command.SetParam(parametre, valeur);
                     using (DataAccessReaderResult lecteur = command.ExecuteReader())
                     {
                         if (lecteur.Read())

@@ -18,25 +18,12 @@ namespace Lanlavik.GC.Common.Tiers
         /// <summary>The id of the invoicing company of that code (an empty id when none).</summary>
         public BusinessResult<Guid> DonnerIdParEntrepriseFacturanteCode(string code)
         {
+            BusinessResult<EntrepriseFacturante> societe = ChargerSociete("Code = @CODE", "@CODE", code);
             var resultat = new BusinessResult<Guid>();
-            using (var session = new GCDataAccessSession(resultat, typeof(EntrepriseFacturanteService)))
+            resultat.Merge(societe);
+            if (societe.Value != null)
             {
-                using (DataAccessCommand command = session.CreateSqlCommand("SELECT Id FROM Commun.Societe WHERE DomaineId = @DOMAINEID AND Code = @CODE"))
-                {
-                    command.SetParam(ParametresSQLCommun.Domaine.DomaineId.ParameterName, GCService.RenvoyerDomaine());
-                    command.SetParam("@CODE", code);
-                    using (DataAccessReaderResult lecteur = command.ExecuteReader())
-                    {
-                        if (lecteur.Read())
-                        {
-                            resultat.Value = lecteur.GetGuidValue("Id");
-                        }
-                    }
-                }
-                if (resultat.IsSuccess)
-                {
-                    session.Complete();
-                }
+                resultat.Value = societe.Value.Id;
             }
             return resultat;
         }
