@@ -22,6 +22,15 @@ namespace Lanlavik.GC.Common
                     _domaines.Add(domaine);
             }
         }
+
+        /// <summary>Lance l'initialisation de chaque domaine inscrit (le client, au démarrage).</summary>
+        public static void InitialiserDomaines()
+        {
+            lock (_domaines)
+            {
+                _domaines.ForEach(domaine => domaine.Initialiser());
+            }
+        }
     }
 
     /// <summary>Aides de sérialisation propres au GC.</summary>
