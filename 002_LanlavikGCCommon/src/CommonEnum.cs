@@ -398,7 +398,12 @@ namespace Lanlavik.GC.Common
         Cordees = 0x1,
         // named by callers; no file shows its code
         [EnumMember]
-        TousLesTiers = 0x2
+        TousLesTiers = 0x2,
+        // named by callers (the stock consultation); no file shows their codes
+        [EnumMember]
+        Tout = 0x3,
+        [EnumMember]
+        MultiSociete = 0x4,
     }
 
     [DataContract]

@@ -204,6 +204,9 @@ namespace Lanlavik.GC.GestionCom
         GestionGazoleActive = 53,
         // named by callers (the shipping-cost optimisation view); no file shows its code
         DemandeOptimisationFraisPortDateRecherche = 54,
+        // named by callers (the stock consultation); no file shows their codes
+        MultiDepot = 56,
+        StockFiscalisation = 57,
     }
 }
 

@@ -23,6 +23,14 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
     public class SaisieProduitAdditionnelFormProxy : UIFormProxyBase
     {
+        // named by callers (the stock consultation opens the additional product's window through it)
+        private static readonly SaisieProduitAdditionnelFormProxy _instance = new SaisieProduitAdditionnelFormProxy();
+
+        public static SaisieProduitAdditionnelFormProxy Instance
+        {
+            get { return _instance; }
+        }
+
         protected override string FormTypeName
         {
             get { return "Lanlavik.GC.Cuverie.Parametres.SaisieProduitAdditionnelForm, GC.Cuverie.UI"; }

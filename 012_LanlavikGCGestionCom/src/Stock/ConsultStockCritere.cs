@@ -68,5 +68,13 @@ namespace Lanlavik.GC.GestionCom.Stock
         // named by callers; no file shows its code
         PremierDescriptif, DeuxiemeDescriptif, TroisiemeDescriptif, PremiereCaracteristique, DeuxiemeCaracteristique,
         TroisiemeCaracteristique, QuatriemeCaracteristique, CinquiemeCaracteristique, CategorieSaisie, Chrono, Annee, Section,
+        // named by the stock consultation screen (015 ConsultStockModule); no file shows their codes: appended.
+        Element, Article, ArticleLot, ProduitTerminal, NumeroDeLot, NumeroSerieLot, PartieDivisionLot, PartieDivisionLotForcerStock,
+        Depot, Stock, Familleproduit, Time,
+        Caracteristique1, Caracteristique2, Caracteristique3, Caracteristique4, Caracteristique5, Caracteristique6, Caracteristique7,
+        Caracteristique8, Caracteristique9,
+        Article_VinAlc, Article_PresentationCommerciale, Article_Multiple, Article_Millesime, Article_Famille, Article_Conditionnement,
+        Article_Caracteristiques1, Article_Caracteristiques2, Article_Caracteristiques3, Article_Caracteristiques4, Article_Caracteristiques5,
+        Article_Caracteristiques6, Article_Caracteristiques7, Article_Caracteristiques8, Article_Caracteristiques9
     }
 }

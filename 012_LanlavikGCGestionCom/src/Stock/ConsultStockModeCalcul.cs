@@ -27,5 +27,9 @@ namespace Lanlavik.GC.GestionCom.Stock
         [EnumValueDescription("StandardDetailParColisage", "StandardDetailParColisage")] StandardDetailParColisage,
         [EnumValueDescription("StandardParColisage", "StandardParColisage")] StandardParColisage,
         [EnumValueDescription("Stock", "Stock")] Stock,
+        // Other name the stock consultation gives the quantity mode (same value).
+        [EnumValueDescription("ParQuantite", "QTE")] Quantite = ParQuantite,
+        // named by callers (the stock consultation); no file shows its code: its name stands as its code.
+        [EnumValueDescription("EnLibre", "EnLibre")] EnLibre
     }
 }

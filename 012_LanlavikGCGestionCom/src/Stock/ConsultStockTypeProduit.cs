@@ -92,5 +92,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         VinsEtAlcools,
         // Appended: no file shows its code (ConsultStockInteropService reads it).
         SurFamille,
+        // named by the stock consultation screen (015 ConsultStockModule); no file shows their codes: appended.
+        Alcool, Intrant, Saisie, ArticlesNonStruct, Article, Vrac, VinEtAlcool, FamArt, Bouteille, AutresArticles, ArticlesStruc,
+        VQ4, UM, Palettes, PRODUIT, NumeroSerie, Lot, IMMO, Groupe, Emballages, Conditionnements, Capsules, AMQ
     }
 }

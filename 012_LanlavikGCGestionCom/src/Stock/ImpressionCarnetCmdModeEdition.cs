@@ -9,6 +9,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// ParProduitClient, 0, is the default value of an unset field.
         /// </summary>
         ParProduitClient,
-        ParClientProduit
+        ParClientProduit,
+        // named by callers (the stock consultation's order-book print); no file shows its code
+        StatistiquesVentes
     }
 }

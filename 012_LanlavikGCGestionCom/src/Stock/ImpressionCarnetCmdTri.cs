@@ -20,6 +20,9 @@ namespace Lanlavik.GC.GestionCom.Stock
         Critere10,
         Critere11,
         Critere12,
-        Critere13
+        Critere13,
+        // Other names the stock consultation gives the same sort criteria (same values).
+        Crit_1 = Critere1, Crit_2 = Critere2, Crit_3 = Critere3, Crit_4 = Critere4, Crit_5 = Critere5, Crit_6 = Critere6, Crit_7 = Critere7,
+        Crit_8 = Critere8, Crit_9 = Critere9, Crit_10 = Critere10, Crit_11 = Critere11, Crit_12 = Critere12, Crit_13 = Critere13
     }
 }

@@ -28,8 +28,8 @@ using Lanlavik.GC.GestionCom.Stock.Regroupement;
 using Entities = GC.GestionCom.Entities;
 using IToolsCommon = Tools.IP.GC.IToolsCommon;
 using Lanlavik.Windows.Lookups.Adapters;
-using Entities.Computes;
-using Entities.GestionCommercialeMessages;
+using GC.GestionCom.Entities.Computes;
+using GC.GestionCom.Entities.GestionCommercialeMessages;
 using Lanlavik.GC.Common.UI.Validation;
 using Lanlavik.GC.GestionCom.Balance.Messages;
 using Lanlavik.Reporting;
@@ -43,7 +43,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// Builds the wine-specific labels (CRD, neutral, non-capsuled, bulk, paid and suspended)
         /// for the selected item.
         /// </summary>
-        private void ConsultStockInfosVitiViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<Entities.ConsultStockInfosViti, ConsultStock.ConsultStockInfosVitiView> e)
+        private void ConsultStockInfosVitiViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<ConsultStockInfosViti, ConsultStock.ConsultStockInfosVitiView> e)
         {
             // The decimal count must be set before the labels below, which read it from the view.
             e.EntityView.NbChiffresApresVirgule = ConsultStockParam.NbrChiffres.Value;
@@ -86,7 +86,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// Builds the formatted labels for one stock line. The unit and product type decide how
         /// quantity and volume are rendered.
         /// </summary>
-        private void ConsultStockElementViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<Entities.ConsultStockElement, ConsultStock.ConsultStockElementView> e)
+        private void ConsultStockElementViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<ConsultStockElement, ConsultStock.ConsultStockElementView> e)
         {
             e.EntityView.NbrChiffresApresVirgule = ConsultStockParam.NbrChiffres.Value;
 

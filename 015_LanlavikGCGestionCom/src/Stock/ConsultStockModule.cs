@@ -29,12 +29,10 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Instance de la vue
         /// </summary>
-        public static readonly EntityInstanceProperty<ConsultStockUI, ConsultStockModule> ConsultStockUIViewInstance;
 
         /// <summary>
         /// Mode d'ouverture
         /// </summary>
-        public static readonly ViewValueProperty<ConsultStockUI, ConsultStockModule, ModeOuvertureConsultationStock> ModeOuvertureProperty;
 
         /// <summary>
         /// Droit lié au mode d'ouverture
@@ -53,19 +51,16 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Paramètre de la recherche
         /// </summary>
-        public static readonly EntityReferenceProperty<ConsultStockUI, ConsultStockModule, ConsultStockParam, ConsultStockParamView> ConsultStockParamProperty;
         public ConsultStockParamView ConsultStockParam { get { return GetValue(ConsultStockParamProperty); } }
 
         /// <summary>
         /// Liste des éléments de stock
         /// </summary>
-        public static readonly EntityListProperty<ConsultStockUI, ConsultStockModule, ConsultStockElement, ConsultStockElementView> StocksProperty;
         public ListView<ConsultStockElementView> Stocks { get { return GetValue(StocksProperty); } }
 
         /// <summary>
         /// Toggle si le détail est affiché par état fiscal ou non.
         /// </summary>
-        public static readonly EntityValueProperty<ConsultStockUI, ConsultStockModule, bool> DetailParEtatFiscalProperty;
         public bool DetailParEtatFiscal {
             get { return GetValue(DetailParEtatFiscalProperty); }
             set { SetValue(DetailParEtatFiscalProperty, value); }
@@ -74,7 +69,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Toggle si le détail est affiché par détention de droit ou non.
         /// </summary>
-        public static readonly EntityValueProperty<ConsultStockUI, ConsultStockModule, bool> DetailParDetentionDroitProperty;
         public bool DetailParDetentionDroit {
             get { return GetValue(DetailParDetentionDroitProperty); }
             set { SetValue(DetailParDetentionDroitProperty, value); }
@@ -83,7 +77,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Date du dernier mouvement de stock 
         /// </summary>
-        public static readonly ViewValueProperty<ConsultStockUI, ConsultStockModule, DateTime> DtDernierMvtStockProperty;
         public DateTime DtDernierMvtStock {
             get { return GetValue(DtDernierMvtStockProperty); }
             set { SetValue(DtDernierMvtStockProperty, value); }
@@ -122,7 +115,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Toggle si le détail est affiché par quantité ou par tonnage.
         /// </summary>
-        public static readonly EntityValueProperty<ConsultStockUI, ConsultStockModule, bool> DetailParQuantiteProperty;
         /// <summary>
         /// Toggle si le détail est affiché par quantité ou par tonnage.
         /// </summary>
@@ -134,7 +126,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Toggle si le tableau du panneau Détail par se déplie vers la droite.
         /// </summary>
-        public static readonly ViewValueProperty<ConsultStockUI, ConsultStockModule, bool> DetailParDepotExpandedProperty;
         /// <summary>
         /// Toggle si le tableau du panneau Détail par se déplie vers la droite.
         /// </summary>
@@ -146,7 +137,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Toggle si le document détaillé se déplie vers la droite.
         /// </summary>
-        public static readonly ViewValueProperty<ConsultStockUI, ConsultStockModule, bool> DetailParDocumentExpandedProperty;
         /// <summary>
         /// Toggle si le document détaillé se déplie vers la droite.
         /// </summary>
@@ -158,7 +148,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Identifiant de la société de prélèvement (appliqué dans le cas de lots)
         /// </summary>
-        public static readonly EntityValueProperty<ConsultStockUI, ConsultStockModule, Guid?> SocieteIdProperty;
         public Guid? SocieteId {
             get { return GetValue(SocieteIdProperty); }
             set { SetValue(SocieteIdProperty, value); }
@@ -167,7 +156,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Identifiant du dépôt par défaut
         /// </summary>
-        public static readonly EntityValueProperty<ConsultStockUI, ConsultStockModule, Guid?> DepotIdProperty;
         public Guid? DepotId {
             get { return GetValue(DepotIdProperty); }
             set { SetValue(DepotIdProperty, value); }
@@ -176,7 +164,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// True si il faut afficher également les lots à 0
         /// </summary>
-        public static readonly EntityValueProperty<ConsultStockUI, ConsultStockModule, bool> AfficherLotsStockZeroProperty;
         public bool AfficherLotsStockZero {
             get { return GetValue(AfficherLotsStockZeroProperty); }
             set { SetValue(AfficherLotsStockZeroProperty, value); }
@@ -185,7 +172,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Indique si le détail par commande de l'élément sélectionné est affiché.
         /// </summary>
-        public static readonly ViewValueProperty<ConsultStockUI, ConsultStockModule, bool> EstDetailParCommandeSelectionneProperty;
         /// <summary>
         /// Indique si le détail par commande de l'élément sélectionné est affiché.
         /// </summary>
@@ -197,7 +183,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Indique si le détail par réservation de l'élément sélectionné est affiché.
         /// </summary>
-        public static readonly ViewValueProperty<ConsultStockUI, ConsultStockModule, bool> EstDetailParReservationSelectionneProperty;
         /// <summary>
         /// Indique si le détail par réservation de l'élément sélectionné est affiché.
         /// </summary>
@@ -209,7 +194,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Toggle indiquant si les filtres du panneau de détail par dépôt applique sur toutes les sociétés en plus du dépôt
         /// </summary>
-        public static readonly ViewValueProperty<ConsultStockUI, ConsultStockModule, bool> FiltrerSurToutesLesSocietesProperty;
         public bool FiltrerSurToutesLesSocietes {
             get { return GetValue(FiltrerSurToutesLesSocietesProperty); }
             set { SetValue(FiltrerSurToutesLesSocietesProperty, value); }
@@ -218,7 +202,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Toggle indiquant si les filtres du panneau de détail par dépôt applique sur tous les dépôts en plus du dépôt
         /// </summary>
-        public static readonly ViewValueProperty<ConsultStockUI, ConsultStockModule, bool> FiltrerSurTousLesDepotsProperty;
         public bool FiltrerSurTousLesDepots {
             get { return GetValue(FiltrerSurTousLesDepotsProperty); }
             set { SetValue(FiltrerSurTousLesDepotsProperty, value); }
@@ -227,7 +210,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Filtre sur les sociétés du panneau de détail par dépot
         /// </summary>
-        public static readonly EntityListPrimitiveProperty<ConsultStockUI, ConsultStockModule, Guid> FiltreSocietesStockDepotProperty;
         public IList<Guid> FiltreSocietesStockDepot {
             get { return GetValue(FiltreSocietesStockDepotProperty); }
             set { SetValue(FiltreSocietesStockDepotProperty, value); }
@@ -236,7 +218,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Filtre sur les dépots du panneau de détail par dépot
         /// </summary>
-        public static readonly EntityListPrimitiveProperty<ConsultStockUI, ConsultStockModule, Guid> FiltreDepotsStockDepotProperty;
         public IList<Guid> FiltreDepotsStockDepot {
             get { return GetValue(FiltreDepotsStockDepotProperty); }
             set { SetValue(FiltreDepotsStockDepotProperty, value); }
@@ -245,7 +226,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Filtre sur les emplacements du panneau de détail par dépot
         /// </summary>
-        public static readonly EntityListPrimitiveProperty<ConsultStockUI, ConsultStockModule, Guid> FiltreEmplacementsStockDepotProperty;
         public IList<Guid> FiltreEmplacementsStockDepot {
             get { return GetValue(FiltreEmplacementsStockDepotProperty); }
             set { SetValue(FiltreEmplacementsStockDepotProperty, value); }
@@ -254,7 +234,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Filtre sur les sociétés du panneau de détail par document
         /// </summary>
-        public static readonly EntityListPrimitiveProperty<ConsultStockUI, ConsultStockModule, Guid> FiltreSocietesDetailDocProperty;
         public IList<Guid> FiltreSocietesDetailDoc {
             get { return GetValue(FiltreSocietesDetailDocProperty); }
             set { SetValue(FiltreSocietesDetailDocProperty, value); }
@@ -263,7 +242,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Filtre sur les dépots du panneau de détail par document
         /// </summary>
-        public static readonly EntityListPrimitiveProperty<ConsultStockUI, ConsultStockModule, Guid> FiltreDepotsDetailDocProperty;
         public IList<Guid> FiltreDepotsDetailDoc {
             get { return GetValue(FiltreDepotsDetailDocProperty); }
             set { SetValue(FiltreDepotsDetailDocProperty, value); }
@@ -272,7 +250,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Filtre sur les emplacements du panneau de détail par document
         /// </summary>
-        public static readonly EntityListPrimitiveProperty<ConsultStockUI, ConsultStockModule, Guid> FiltreEmplacementsDetailDocProperty;
         public IList<Guid> FiltreEmplacementsDetailDoc {
             get { return GetValue(FiltreEmplacementsDetailDocProperty); }
             set { SetValue(FiltreEmplacementsDetailDocProperty, value); }
@@ -422,7 +399,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Element de stock courant.
         /// </summary>
-        public static readonly ViewValueProperty<ConsultStockModule, ConsultStockElementView> ElementSelectionneProperty;
         public ConsultStockElementView ElementSelectionne {
             get { return GetValue(ElementSelectionneProperty); }
             set { SetValue(ElementSelectionneProperty, value); }
@@ -432,7 +408,6 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// Indique si l'élément courant selectionné a changé suite à une recherche.
         /// (fonctionnement de RaisePropertyChanged simulè suite à événement)
         /// </summary>
-        public static readonly ViewValueProperty<ConsultStockModule, bool> EstChangementElementSelectionneProperty;
         /// <summary>
         /// Toggling this value is what makes every property marked
         /// DependOn("EstChangementElementSelectionne") re-evaluate after a new search selection.
@@ -615,62 +590,50 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// <summary>
         /// Commande pour le lancement de l'état stock
         /// </summary>
-        public static readonly ViewCommandProperty<ConsultStockModule> EtatStockCommandProperty;
 
         /// <summary>
         /// Commande pour le lancement de l'inventaire
         /// </summary>
-        public static readonly ViewCommandProperty<ConsultStockModule> InventaireCommandProperty;
 
         /// <summary>
         /// Commande pour rafraichir les données avec la base
         /// </summary>
-        public static readonly ViewCommandProperty<ConsultStockModule> RafraichirDonneesCommandProperty;
 
         /// <summary>
         /// Commande pour imprimer le carnet de commmande
         /// </summary>
-        public static readonly ViewCommandProperty<ConsultStockModule> ImprimerCarnetCommandeCommandProperty;
 
         /// <summary>
         /// Commande pour modifier une réservation
         /// </summary>
-        public static readonly ViewCommandProperty<ConsultStockModule> ModifierReservationCommandProperty;
 
         /// <summary>
         /// Commande pour modifier une commande
         /// </summary>
-        public static readonly ViewCommandProperty<ConsultStockModule> ModifierCommandeCommandProperty;
 
         /// <summary>
         /// Commande pour ouvrir les travaux de l'article
         /// </summary>
-        public static readonly ViewCommandProperty<ConsultStockModule> OuvrirTravauxArticleCommandProperty;
 
         /// <summary>
         /// Commande pour ouvrir le stock nomenclature relatif à l'article
         /// </summary>
-        public static readonly ViewCommandProperty<ConsultStockModule> OuvrirStockNomenclatureCommandProperty;
 
         /// <summary>
         /// Commande pour ouvrir la fiche article
         /// </summary>
-        public static readonly ViewCommandProperty<ConsultStockModule> OuvrirFicheArticleCommandProperty;
 
         /// <summary>
         /// Commande pour ouvrir le paramétrage du stock
         /// </summary>
-        public static readonly ViewCommandProperty<ConsultStockModule> OuvrirParametrageStockCommandProperty;
 
         /// <summary>
         /// Commande pour filtrer l'affichage par rapport aux critères de filtre carnet de commande
         /// </summary>
-        public static readonly ViewCommandProperty<ConsultStockModule> AppliquerFiltreCmdResCommandProperty;
 
         /// <summary>
         /// Commande pour filtrer l'affichage par rapport aux critères de filtre par dépôts
         /// </summary>
-        public static readonly ViewCommandProperty<ConsultStockModule> AppliquerFiltreDetailDepotCommandProperty;
 
         #endregion
     }

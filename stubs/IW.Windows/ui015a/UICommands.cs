@@ -28,6 +28,8 @@ namespace Lanlavik.Progiciel.Windows
         /// <summary>Closes the form's dialog window with this answer, unless its handlers keep it open.</summary>
         private void CloseWith(DialogResult chosen)
         {
+            var manager = Lanlavik.Windows.Data.ModuleManager.De(InternalModule);
+            if (manager != null && !manager.PreviewCommand(chosen == DialogResult.OK ? UICommands.Ok : UICommands.Cancel, null)) return;
             var answer = OnDialogButtonClick(chosen);
             if (answer == DialogResult.None) return;
             _result = answer;

@@ -62,6 +62,8 @@ namespace Lanlavik.Rights
         Warning = 14,
         // named by callers; no file shows its code
         Acces = 15,
+        // Name the stock consultation gives a hidden element (as Hidden).
+        Forbidden = None,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

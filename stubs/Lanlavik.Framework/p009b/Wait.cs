@@ -12,6 +12,10 @@ namespace Lanlavik
         Cancellable = 3,
         NoResult = 4,
         HideViewMode = 5,
+        // named by callers (the stock consultation); no file shows their codes
+        ShowProgress = 6,
+        IgnoreCancel = 7,
+        EvaluateProgressValue = 8,
     }
 
     public partial class Wait
