@@ -194,7 +194,7 @@ namespace Lanlavik.GC.GestionCom.TPV
             return result;
         }
 
-        public static BusinessResult<ModuleApplicatifSession> OuvrirSessionTPV(Guid utilisateurId, Guid siteId, Divers.ContexteJournal contexte, IObjectProvider description)
+        public static BusinessResult<ModuleApplicatifSession> OuvrirSessionTPV(Guid utilisateurId, Guid siteId, Lanlavik.GC.Common.Divers.ContexteJournal contexte, IObjectProvider description)
         {
             Requires.NotNull(description, "description");
 

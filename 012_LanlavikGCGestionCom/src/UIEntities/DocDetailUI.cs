@@ -1,0 +1,10 @@
+// GC's own UI entity: the members of a sales document's line that the till ticket's view (DocDetailUIView, part 015)
+// reads and writes besides those of DocumentUI.h015f.cs.
+namespace Lanlavik.GC.GestionCom.Documents
+{
+    public partial class DocDetailUI
+    {
+        /// <summary>The article code typed or scanned on the line, before the article is found.</summary>
+        public string CodeArticle { get; set; }
+    }
+}
