@@ -34,6 +34,9 @@ namespace Lanlavik.GC.Common.Import
         CodePaysAlpha2 = 21,
         CodePaysAlpha3 = 22,
         DepliageRubriqueLibre = 23,
-        FournisseurRemarques1 = 24
+        FournisseurRemarques1 = 24,
+        // Named by the import wizard's added-column view (field kinds); no file shows their codes.
+        Logical = 25, Decimal = 26, Integer = 27, Text = 28, DateTime = 29, Telephone = 30, Phone = 31, CodePostal = 32,
+        IdPiece = 33, IdSociete = 34, IdComptoir = 35, IdTiers = 36, Specifique = 37, CodeTiers = 38, RegionCode = 39, TrayListeAncienTiers = 40
     }
 }

@@ -400,6 +400,11 @@ namespace Lanlavik.GC.GestionCom.Produits
 		Liste = 1,
 		Alpha = 2,
 		Num = 3,
-		Date = 4
+		Date = 4,
+		// named by the connector's product-property lookup (free properties, custom entry points, price regimes, yes/no comments); no file shows their values
+		Propriete = 5,
+		PointEntreePersonnalisable = 6,
+		RegimeDePrix = 7,
+		CommentaireBoolean = 8
 	}
 }

@@ -19,6 +19,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         PersistInView = 256,
         StoreInViewModel = 512,
         Transient = 1024,
+        // named by callers (a view value the view does not keep): the transient option under another name
+        NotPersistant = Transient,
         Updatable = 2048,
         Stored = 4096,
         AllowSavingWhileSessionReadOnly = 8192,

@@ -62,6 +62,8 @@ namespace Lanlavik.Rights
         Warning = 14,
         // named by callers; no file shows its code
         Acces = 15,
+        // Names the connector and import screens give the same rights: a required or shown field, a masked one, a greyed button.
+        Required = Allow, Visible = Allow, All = Allow, Masked = None, Verification = Read,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

@@ -8,7 +8,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
     /// </summary>
     [Flags]
     [EnumDescription("ReferenceResources.GCGestCom.ProprieteArticleConnecteur")]
-    public enum ProprieteArticleConnecteurEnum
+    // (a long: the properties that the connector screens name need more than 32 bits)
+    public enum ProprieteArticleConnecteurEnum : long
     {
         /// <summary>
         /// Pour le code de l'article.
@@ -202,6 +203,26 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [EnumValueDescription("ZNum1", "ZNUM1")] ZlNum1 = ZNum1,
         [EnumValueDescription("ZNum2", "ZNUM2")] ZlNum2 = ZNum2,
         [EnumValueDescription("ZNum3", "ZNUM3")] ZlNum3 = ZNum3,
-        [EnumValueDescription("ZNum4", "ZNUM4")] ZlNum4 = ZNum4
+        [EnumValueDescription("ZNum4", "ZNUM4")] ZlNum4 = ZNum4,
+        // Named by the connector screens (settings, property lookup); no file shows their codes: the names stand as the codes.
+        [EnumValueDescription("ID", "ID")] ID = 0x80000000L,
+        [EnumValueDescription("Titre", "Titre")] Titre = 0x100000000L,
+        [EnumValueDescription("StockDepot", "StockDepot")] StockDepot = 0x200000000L,
+        [EnumValueDescription("Multiconditionnements", "Multiconditionnements")] Multiconditionnements = 0x400000000L,
+        [EnumValueDescription("PS_IMAGE_PATH_EXTERNE", "PS_IMAGE_PATH_EXTERNE")] PS_IMAGE_PATH_EXTERNE = 0x800000000L,
+        [EnumValueDescription("Propriete1", "Propriete1")] Propriete1 = 0x1000000000L,
+        [EnumValueDescription("Propriete2", "Propriete2")] Propriete2 = 0x2000000000L,
+        [EnumValueDescription("Propriete3", "Propriete3")] Propriete3 = 0x4000000000L,
+        [EnumValueDescription("Propriete4", "Propriete4")] Propriete4 = 0x8000000000L,
+        [EnumValueDescription("POINT_ENTREE_PERSONNALISABLE_1", "POINT_ENTREE_PERSONNALISABLE_1")] POINT_ENTREE_PERSONNALISABLE_1 = 0x10000000000L,
+        [EnumValueDescription("POINT_ENTREE_PERSONNALISABLE_2", "POINT_ENTREE_PERSONNALISABLE_2")] POINT_ENTREE_PERSONNALISABLE_2 = 0x20000000000L,
+        [EnumValueDescription("POINT_ENTREE_PERSONNALISABLE_3", "POINT_ENTREE_PERSONNALISABLE_3")] POINT_ENTREE_PERSONNALISABLE_3 = 0x40000000000L,
+        [EnumValueDescription("POINT_ENTREE_PERSONNALISABLE_4", "POINT_ENTREE_PERSONNALISABLE_4")] POINT_ENTREE_PERSONNALISABLE_4 = 0x80000000000L,
+        [EnumValueDescription("POINT_ENTREE_REGIME_PRIX_1", "POINT_ENTREE_REGIME_PRIX_1")] POINT_ENTREE_REGIME_PRIX_1 = 0x100000000000L,
+        [EnumValueDescription("POINT_ENTREE_REGIME_PRIX_2", "POINT_ENTREE_REGIME_PRIX_2")] POINT_ENTREE_REGIME_PRIX_2 = 0x200000000000L,
+        [EnumValueDescription("Boolean_Commentaire_1", "Boolean_Commentaire_1")] Boolean_Commentaire_1 = 0x400000000000L,
+        [EnumValueDescription("Boolean_Commentaire_2", "Boolean_Commentaire_2")] Boolean_Commentaire_2 = 0x800000000000L,
+        [EnumValueDescription("Boolean_Commentaire_3", "Boolean_Commentaire_3")] Boolean_Commentaire_3 = 0x1000000000000L,
+        [EnumValueDescription("Boolean_Commentaire_4", "Boolean_Commentaire_4")] Boolean_Commentaire_4 = 0x2000000000000L
     }
 }

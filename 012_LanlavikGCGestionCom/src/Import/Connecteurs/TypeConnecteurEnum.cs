@@ -88,6 +88,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // named by callers; no file shows its code (the commercial-catalogue connector)
         [EnumMember]
         [EnumValueDescription("CATAL", "CATAL")]
-        CatalogueCommercial
+        CatalogueCommercial,
+        // named by the connector settings screen; no file shows their codes: the names stand as the codes
+        [EnumMember] [EnumValueDescription("Webservice", "Webservice")] Webservice,
+        [EnumMember] [EnumValueDescription("Standard", "Standard")] Standard,
+        [EnumMember] [EnumValueDescription("ERPStandard", "ERPStandard")] ERPStandard
     }
 }

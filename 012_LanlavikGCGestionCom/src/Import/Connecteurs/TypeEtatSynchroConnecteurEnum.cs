@@ -24,6 +24,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // Named by the connector rules (part 013); no file shows its code.
         [EnumMember] [EnumValueDescription("Inconnu", "Inconnu")] Inconnu,
         // named by callers; no file shows its code (the state once an error is dealt with)
-        [EnumMember] Ok = AucuneErreur
+        [EnumMember] Ok = AucuneErreur,
+        // named by the connector settings screen (its state icon); no file shows their codes: the names stand as the codes
+        [EnumMember] [EnumValueDescription("Synchro", "Synchro")] Synchro = Inconnu + 1,
+        [EnumMember] [EnumValueDescription("EnCours", "EnCours")] EnCours
     }
 }

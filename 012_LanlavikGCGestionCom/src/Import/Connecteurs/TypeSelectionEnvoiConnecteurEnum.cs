@@ -29,6 +29,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // named by callers; no file shows its code (the connector service selects one product's mappings through the list of products)
         [EnumMember] ProduitSelectionExcelude = Selection,
         // named by callers; no file shows its code (the product-mapping filter, chosen by a filter code)
-        [EnumMember] [EnumValueDescription("SelectionFiltreCode", "SelectionFiltreCode")] SelectionFiltreCode = Liste + 1
+        [EnumMember] [EnumValueDescription("SelectionFiltreCode", "SelectionFiltreCode")] SelectionFiltreCode = Liste + 1,
+        // named by the connector settings screen: no articles/customers, or all those the filter keeps (the filter is editable then)
+        [EnumMember] AucunArticle = Aucun,
+        [EnumMember] AucunClient = Aucun,
+        [EnumMember] ToutArticlesSaufSelection = Filtre,
+        [EnumMember] ToutClientsSaufSelection = Filtre
     }
 }

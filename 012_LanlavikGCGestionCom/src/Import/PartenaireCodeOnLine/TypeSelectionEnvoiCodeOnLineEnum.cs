@@ -6,6 +6,9 @@ namespace Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine
     public enum TypeSelectionEnvoiCodeOnLineEnum
     {
         Export,
-        Filtre
+        Filtre,
+        // named by the product selection view: one filter's products (the filter is editable then), or all products
+        Un = Filtre,
+        Tous = Export
     }
 }

@@ -16,6 +16,7 @@ using Lanlavik.Windows.Rights;
 using Lanlavik.Windows.UI;
 using Lanlavik.GC.GestionCom.Expeditions;
 using Lanlavik.GC.Common;
+using Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine.SaisieCodeOnLine;
 
 namespace Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine
 {
