@@ -64,6 +64,8 @@ namespace Lanlavik.Rights
         Acces = 15,
         // Name the stock consultation gives a hidden element (as Hidden).
         Forbidden = None,
+        // Names the connector and import screens give the same rights: a required or shown field, a masked one, a greyed button.
+        Required = Allow, Visible = Allow, All = Allow, Masked = None, Verification = Read,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
