@@ -26,6 +26,8 @@ namespace Lanlavik.CFGIP.Common
         GestionCommercialeXPBureau,
         CommuniqueXPBureau,
         Aucune,
+        // named by callers (ComptaUIRules): the commercial accounting application
+        ComptabiliteCommerciale,
     }
 
     [DataContract]
