@@ -39,8 +39,8 @@ namespace Lanlavik.GC.Common
                 _module = module;
             }
 
-            public event EventHandler<NavigationListeEventArgs<TEntityList, TEntityListView>> OnNavigationChanged;
-            public event EventHandler<NavigationListeSelectionEventArgs<TEntityList, TEntityListView>> OnNeedSelection;
+            public event NavigationListeHandler<TEntityList, TEntityListView> OnNavigationChanged;
+            public event NavigationListeSelectionHandler<TEntityList, TEntityListView> OnNeedSelection;
 
             /// <summary>La liste de navigation du module.</summary>
             public TModuleNavigation ListeNavigation { get { return _module.ListeNavigation; } }

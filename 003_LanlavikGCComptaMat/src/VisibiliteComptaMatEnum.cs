@@ -58,5 +58,8 @@ namespace Lanlavik.GC.ComptaMat
         Parametre,
         Liquidation,
         Concept,
+        // named by the stock operation screens (blocked wine, product in stock); no file shows its code
+        VisibiliteProduitVinAlcool,
+        VisibMillesimeProduit,
     }
 }

@@ -5008,6 +5008,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by callers; no file shows its code
             CampagneCloturee,
             DateNonComprise,
+            // named by the blocked-wine entry (stock): a date still to declare; no file shows its code
+            ADeclarer,
         }
         #endregion
 
@@ -5233,6 +5235,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("BlocageChai", "BlocageChai")] BlocageChai,
             // named by callers; no file shows its code
             Entree,
+            // Other names of Blocage and Deblocage (the stock screens' blocked-wine entry).
+            Bloquer = Blocage,
+            Debloquer = Deblocage,
         }
         #endregion
 
@@ -5782,6 +5787,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by callers; no file shows its code
             [EnumValueDescription("Reserve", "Reserve")] Reserve,
             [EnumValueDescription("Organisme", "Organisme")] Organisme,
+            // named by the blocked-wine entry (stock); no file shows their codes: their names stand as their codes.
+            [EnumValueDescription("ParAlcool", "ParAlcool")] ParAlcool,
+            [EnumValueDescription("FixeDesLitres", "FixeDesLitres")] FixeDesLitres,
+            [EnumValueDescription("ParLitresAlcoolPur", "ParLitresAlcoolPur")] ParLitresAlcoolPur,
         }
         #endregion
 

@@ -776,6 +776,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             VenteRegistreCave,
             // named by callers (the stock print generator); no file shows its code; the others stand for the entry of the same movement
             EnteteMvtDocVente, EnteteMvtAchat = CapsuleAchat, EnteteMvtDestruction = CapsuleDestru, EnteteMvtRecolte = Recolte, EnteteMvtCuveeArrivee = MvtCuvee, EnteteMvtDegustConsoFamille = DegustFam, EnteteMvtChaptalisation = Chaptalisation, EnteteMvtAchatSucre = AchatSucre, EnteteMvtDecondiBt = DecondiBt, EnteteMvtFabrication = Fabrication, EnteteMvtTravailAFaon = TravailAFacon, EnteteMvtReintegration = ReintegrationCooperative, EnteteMvtMvtDivers = MvtDivers, EnteteMvtMiseBt = MiseBt, EnteteMvtHabillage = Habillage, EnteteMvtDeclaration = DeclassementRepli, EnteteMvtPerte = Perte, EnteteMvtAutreAchat = AchatAutreArticle, EnteteMvtCoupage = Coupage, EnteteMvtDistillerie = Distillerie, EnteteMvtReintDEA = Reintegration, EnteteMvtOeno = MvtProduitOeno, EnteteMvtFonteSucre = FonteSucre, EnteteMvtDegorgement = Degorgement, EnteteMvtMutage = Mutage, EnteteMvtReconditionnement = Reconditionnement, EnteteMvtAchatCinqPourcent = AchatCinqPourcent,
+            // named by the capsule-destruction entry (015): the entry of the same movement
+            SaisieCapsuleDestruction = CapsuleDestru,
         }
         #endregion
 

@@ -312,7 +312,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 // Dt.Value throws when the entry has no date. The lookup is repeated on every read
                 // and is never cached.
-                var resultat = ExoComptaMatRules.DonnerExoComptaNegociant(
+                var resultat = Compta.ExoComptaMatRules.DonnerExoComptaNegociant(
                     this.CurrentItem.SocieteId,
                     this.CurrentItem.DepotId,
                     this.CurrentItem.Dt.Value,

@@ -92,11 +92,11 @@ namespace Lanlavik.GC.GestionCom.Stock
 
 				// Server-assigned values (piece number, ids, system date) are written without edit
 				// tracking so the item is not marked modified again.
-				this.CurrentItem.Distillerie.SetValueWithoutEdit<GC.GestionCom.Stock.SaisieDistillerie.DistillerieView, Nullable<Int32>>(Stock.SaisieDistillerie.DistillerieView.NrPieceProperty, result.Value.NrPiece);
-				this.CurrentItem.Distillerie.SetValueWithoutEdit<GC.GestionCom.Stock.SaisieDistillerie.DistillerieView, Guid>(Stock.SaisieDistillerie.DistillerieView.IdProperty, result.Value.Id);
-				this.CurrentItem.Distillerie.SetValueWithoutEdit<GC.GestionCom.Stock.SaisieDistillerie.DistillerieView, Guid>(Stock.SaisieDistillerie.DistillerieView.MvtComptaMatIdProperty, result.Value.MvtComptaMatId);
-				this.CurrentItem.Distillerie.SetValueWithoutEdit<GC.GestionCom.Stock.SaisieDistillerie.DistillerieView, Guid>(Stock.SaisieDistillerie.DistillerieView.MvtStockIdProperty, result.Value.MvtStockId);
-				this.CurrentItem.Distillerie.SetValueWithoutEdit<GC.GestionCom.Stock.SaisieDistillerie.DistillerieView, Nullable<DateTime>>(Stock.SaisieDistillerie.DistillerieView.DtSystemeProperty, result.Value.DtSysteme);
+				this.CurrentItem.Distillerie.SetValueWithoutEdit<GC.GestionCom.Stock.SaisieDistillerie.DistillerieView, Nullable<Int32>>(SaisieDistillerie.DistillerieView.NrPieceProperty, result.Value.NrPiece);
+				this.CurrentItem.Distillerie.SetValueWithoutEdit<GC.GestionCom.Stock.SaisieDistillerie.DistillerieView, Guid>(SaisieDistillerie.DistillerieView.IdProperty, result.Value.Id);
+				this.CurrentItem.Distillerie.SetValueWithoutEdit<GC.GestionCom.Stock.SaisieDistillerie.DistillerieView, Guid>(SaisieDistillerie.DistillerieView.MvtComptaMatIdProperty, result.Value.MvtComptaMatId);
+				this.CurrentItem.Distillerie.SetValueWithoutEdit<GC.GestionCom.Stock.SaisieDistillerie.DistillerieView, Guid>(SaisieDistillerie.DistillerieView.MvtStockIdProperty, result.Value.MvtStockId);
+				this.CurrentItem.Distillerie.SetValueWithoutEdit<GC.GestionCom.Stock.SaisieDistillerie.DistillerieView, Nullable<DateTime>>(SaisieDistillerie.DistillerieView.DtSystemeProperty, result.Value.DtSysteme);
 
 				// Resets the saved stock snapshot after the save, so later changes are measured
 				// from the stored state.

@@ -53,6 +53,12 @@ namespace Lanlavik.Windows.Data.Internal
         public virtual void CancelEdit()
         {
             if (!IsEditing) return;
+            CancelEditInternal();
+        }
+
+        /// <summary>Puts back the values the edit kept (a view adds what its cancel also undoes).</summary>
+        protected virtual void CancelEditInternal()
+        {
             var edited = EditedObject;
             if (edited != null && _valuesBeforeEdit != null)
                 foreach (var pair in _valuesBeforeEdit) pair.Key.SetValue(edited, pair.Value, null);

@@ -62,7 +62,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDistillerie
                     // on both kinds of sales documents. For example, 120 physical minus 30 and
                     // minus 15 gives 75. The result can go negative when commitments exceed
                     // physical stock.
-                    return item.QtPhysique - item.QtBRVente - item.QtBCVente;
+                    return (decimal)(item.QtPhysique - item.QtBRVente - item.QtBCVente);
                 }
                 else
                 {
@@ -82,7 +82,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDistillerie
                 Stock item = ListeStocks.Find(x => x.ProduitId == Module.InstanceFor<ProduitUIService>().DonnerElementParCode(ProduitCst.CodeProduitCst.DRAB).Id);
                 if (item != null)
                 {
-                    return item.QtPhysique - item.QtBRVente - item.QtBCVente;
+                    return (decimal)(item.QtPhysique - item.QtBRVente - item.QtBCVente);
                 }
                 else
                 {
@@ -102,7 +102,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDistillerie
                 Stock item = ListeStocks.Find(x => x.ProduitId == Module.InstanceFor<ProduitUIService>().DonnerElementParCode(ProduitCst.CodeProduitCst.DRAR).Id);
                 if (item != null)
                 {
-                    return item.QtPhysique - item.QtBRVente - item.QtBCVente;
+                    return (decimal)(item.QtPhysique - item.QtBRVente - item.QtBCVente);
                 }
                 else
                 {
@@ -122,7 +122,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDistillerie
                 Stock item = ListeStocks.Find(x => x.ProduitId == Module.InstanceFor<ProduitUIService>().DonnerElementParCode(ProduitCst.CodeProduitCst.REBECHES).Id);
                 if (item != null)
                 {
-                    return item.QtPhysique - item.QtBRVente - item.QtBCVente;
+                    return (decimal)(item.QtPhysique - item.QtBRVente - item.QtBCVente);
                 }
                 else
                 {
@@ -142,7 +142,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDistillerie
                 Stock item = ListeStocks.Find(x => x.ProduitId == Module.InstanceFor<ProduitUIService>().DonnerElementParCode(ProduitCst.CodeProduitCst.BVD).Id);
                 if (item != null)
                 {
-                    return item.QtPhysique - item.QtBRVente - item.QtBCVente;
+                    return (decimal)(item.QtPhysique - item.QtBRVente - item.QtBCVente);
                 }
                 else
                 {
@@ -162,7 +162,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDistillerie
                 Stock item = ListeStocks.Find(x => x.ProduitId == Module.InstanceFor<ProduitUIService>().DonnerElementParCode(ProduitCst.CodeProduitCst.BOURBES).Id);
                 if (item != null)
                 {
-                    return item.QtPhysique - item.QtBRVente - item.QtBCVente;
+                    return (decimal)(item.QtPhysique - item.QtBRVente - item.QtBCVente);
                 }
                 else
                 {
