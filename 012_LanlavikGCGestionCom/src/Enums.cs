@@ -204,6 +204,8 @@ namespace Lanlavik.GC.GestionCom
         GestionGazoleActive = 53,
         // named by callers (the shipping-cost optimisation view); no file shows its code
         DemandeOptimisationFraisPortDateRecherche = 54,
+        // named by the product-in-stock view (015); no file shows its code
+        VisibCuvee = 56,
     }
 }
 

@@ -91,7 +91,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         {
             // The handler is static and attached once for every view, while the per-instance
             // handlers are attached in the constructor.
-            StockProduitViewInstance.Initialized += new EntityInstancePropertyEventHandler<StockProduit, StockProduitView>(StockProduitViewInstance_Initialized);
+            StockProduitViewInstance.Initialized += StockProduitViewInstance_Initialized;
             LotIdProperty.MaxLength = ProduitCst.TailleDonnees.CodeLotTaille;
             DegreProperty.MinValue = VinAlcRules.DegreAlcoolMinimumAdmis;
             DegreProperty.MaxValue = VinAlcRules.DegreAlcoolMaximumAdmis;
@@ -311,15 +311,15 @@ namespace Lanlavik.GC.GestionCom.Produits
         {
             // These handlers are attached to static descriptors on every construction, so each new
             // view adds another subscription.
-            StockProduitViewInstance.Validating += new EntityInstancePropertyValidatingEventHandler<StockProduit, StockProduitView>(StockProduitViewInstance_Validating);
-            IdProperty.Changing += new UpdatablePropertyChangingEventHandler<StockProduit, StockProduitView, Guid>(IdProperty_Changing);
-            IdProperty.Changed += new UpdatablePropertyChangedEventHandler<StockProduit, StockProduitView, Guid>(IdProperty_Changed);
+            StockProduitViewInstance.Validating += StockProduitViewInstance_Validating;
+            IdProperty.Changing += IdProperty_Changing;
+            IdProperty.Changed += IdProperty_Changed;
             ProduitKeyProperty.Changed += ProduitKeyProperty_Changed;
-            CondiIdProperty.Changed += new UpdatablePropertyChangedEventHandler<StockProduit, StockProduitView, Guid>(CondiIdProperty_Changed);
+            CondiIdProperty.Changed += CondiIdProperty_Changed;
             EtatFiscalIdProperty.Changing += EtatFiscalIdProperty_Changing;
             EtatFiscalIdProperty.Changed += EtatFiscalIdProperty_Changed;
             MillesimeIdProperty.Changed += MillesimeIdProperty_Changed;
-            CuveeIdProperty.Changed += new UpdatablePropertyChangedEventHandler<StockProduit, StockProduitView, Guid?>(CuveeIdProperty_Changed);
+            CuveeIdProperty.Changed += CuveeIdProperty_Changed;
             ListeContenuIdProperty.ItemsChanged += ListeContenuIdProperty_ItemsChanged;
         }
 
@@ -686,7 +686,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                 // by code. A missing packaging throws with the localised message rather than
                 // assigning a null Id.
                 this.CondiId = ExceptionHelper.CheckNullRef(_produitProvider.ConditionnementUIService
-                        .DonnerElementParCode(ProduitCst.CodeCondiCst.Vrac, out dataCondi), Res.Instance
+                        .DonnerElementParCode(ProduitCst.CodeCondiCst.Vrac, out dataCondi), Lanlavik.ApplicationResources.Instance
                         .GetStringByLanguage(BusinessErrorResCommon.ExceptionHelper.Conditionnement,
                             System.Globalization.CultureInfo.CurrentUICulture))
                     .Id;

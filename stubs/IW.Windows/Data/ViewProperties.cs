@@ -32,6 +32,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         AffectsDisplay = 65536,
         // (h018a) named by callers; no file shows its code
         Persists = 262144,
+        // named by the product-in-stock view (015); no file shows its code
+        Initializable = 524288,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
