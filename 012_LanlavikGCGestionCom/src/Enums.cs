@@ -207,6 +207,8 @@ namespace Lanlavik.GC.GestionCom
         // named by callers (the stock consultation); no file shows their codes
         MultiDepot = 56,
         StockFiscalisation = 57,
+        // named by the product-in-stock view (015); no file shows its code
+        VisibCuvee = 58,
     }
 }
 
