@@ -161,3 +161,7 @@ namespace Lanlavik.GC.GestionCom.UIQueries { }
 namespace Lanlavik.GC.ComptaMat.UIQueries { }
 namespace GC.GestionCom.Entities.Computes { }
 namespace GC.GestionCom.Entities.GestionCommercialeMessages { }
+namespace Lanlavik.ResourceManager { }
+namespace Lanlavik.GC.Common.DefaultValues { }
+namespace Lanlavik.GC.Stock.Entities { }
+namespace Lanlavik.GC.Stock.Entities.LocalEntities { }

@@ -7,7 +7,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
     using GESCOM=Lanlavik.GC.GestionCom;
 #line 26 "MvtStockDetailView.designer.cs"
     using Lanlavik.GC.Stock.Entities.LocalEntities;
-    using StockCst = Lanlavik.GC.Stock.Entities.GestionCom.Cst;
+    using StockCst = Lanlavik.GC.GestionCom.Stock.StockCst;
     
 #line default
 #line hidden
