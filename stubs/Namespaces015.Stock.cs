@@ -562,3 +562,7 @@ namespace Lanlavik.Windows.WPF.Lookup { }
 namespace Lanlavik.Windows.WPF.Services { }
 namespace System.ServiceModel.Web { }
 namespace Lanlavik.Windows.Expressions { }
+namespace Lanlavik.ResourceManager { }
+namespace Lanlavik.GC.Common.DefaultValues { }
+namespace Lanlavik.GC.Stock.Entities { }
+namespace Lanlavik.GC.Stock.Entities.LocalEntities { }
