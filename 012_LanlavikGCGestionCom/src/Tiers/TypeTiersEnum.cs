@@ -118,5 +118,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
 		TiersCLIENT = Cli,
         [EnumValueDescription("LEAD", "LEAD")]
 		LEAD = 20,
+        // named by callers (the third-party settings pages that cover customers and suppliers alike, read
+        // with HasFlag(Client) and HasFlag(Fournisseur)): both bits, above the other kinds; no file shows its code
+        [EnumValueDescription("ClientEtFournisseur", "ClientEtFournisseur")]
+		ClientEtFournisseur = 0x100 | Cli | Four,
     }
 }

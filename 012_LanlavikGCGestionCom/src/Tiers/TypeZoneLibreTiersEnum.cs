@@ -57,6 +57,15 @@ namespace Lanlavik.GC.GestionCom.Tiers
         ValeurListe = Liste,
         // named by callers (the connectors' partner export): the numeric type under another name
         [EnumValueDescription("NUM", "NUM")]
-        Numerique = Num
+        Numerique = Num,
+        // named by callers (the third-party settings module's four lists of free zones): the types under other names
+        [EnumValueDescription("ALPHA", "ALPHA")]
+        TexteLibreTiers = Alpha,
+        [EnumValueDescription("NUM", "NUM")]
+        NumeriqueTiers = Num,
+        [EnumValueDescription("DATE", "DATE")]
+        DateLibreTiers = Date,
+        [EnumValueDescription("LISTE", "LISTE")]
+        ListeTiers = Liste
     }
 }

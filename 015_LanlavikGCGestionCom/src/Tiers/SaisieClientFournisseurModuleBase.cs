@@ -33,6 +33,7 @@ using System.Windows;
 
 namespace Lanlavik.GC.GestionCom.Tiers
 {
+    using Common = Lanlavik.GC.Common;
     public abstract class SaisieClientFournisseurModuleBase : Lanlavik.GC.Common.UIItemModuleGC<ClientFournisseurUI, Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur.ClientFournisseurUIView>, ICommunTiersModule,
         IContactTiersModule, ISaisieClientFournisseurModuleBase, IComptaUIRulesDataProvider
     {

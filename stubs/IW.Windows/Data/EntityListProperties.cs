@@ -61,6 +61,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             var items = EntityMember.Get(v.Entity, Name) as IEnumerable;
             var list = new ListView<TItemView>(items == null ? Enumerable.Empty<TItemView>()
                 : items.Cast<TItem>().Select(i => EntityMember.Wrap<TItem, TItemView>(i, v)));
+            foreach (var itemView in list) if (itemView != null) itemView.OwnerPropertyName = Name;
             var entityList = items as IList;
             list.PreviewAdd = () => AjoutAccepte(v);
             if (entityList != null)
@@ -68,7 +69,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
                 {
                     var item = (TItem)System.Activator.CreateInstance(typeof(TItem));
                     entityList.Add(item);
-                    var itemView = new TItemView { ParentView = v };
+                    var itemView = new TItemView { ParentView = v, OwnerPropertyName = Name };
                     itemView.MarkAsNew();
                     itemView.Entity = item;
                     return itemView;

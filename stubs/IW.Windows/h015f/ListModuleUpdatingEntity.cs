@@ -8,7 +8,7 @@ namespace Lanlavik.Windows.Data
     public partial class ListOfEntities<TEntity>
     {
         /// <summary>The entities of the list, in the order the list shows them.</summary>
-        public IList<TEntity> CurrentItems { get; internal set; }
+        public List<TEntity> CurrentItems { get; internal set; }
     }
 
     public abstract partial class UIListModule<TEntity, TView>

@@ -62,6 +62,9 @@ namespace Lanlavik.Rights
         Warning = 14,
         // named by callers; no file shows its code
         Acces = 15,
+        // Names the third-party record menus give a node's right (shown, shown read-only); CreationOnly (shown
+        // only while a record is created) is named by callers, no file shows its code.
+        Visible = Allow, ViewOnly = Read, CreationOnly = 16,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -147,6 +150,8 @@ namespace Lanlavik.Windows
         Accept,
         // named by callers; no file shows its code
         Reset,
+        // The same result as Cancel, under the name the third-party lookups use.
+        Annuler = Cancel,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>

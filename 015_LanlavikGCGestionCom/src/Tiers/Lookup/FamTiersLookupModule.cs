@@ -8,6 +8,7 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
+using Lanlavik.Windows.Lookups.Managers;
 using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.Windows.Input;
 using System.Windows;
