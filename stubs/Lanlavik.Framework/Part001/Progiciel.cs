@@ -172,6 +172,8 @@ namespace Lanlavik.Progiciel.Data.Licence
     public partial class LicenceDomain
     {
         public int Id { get; set; }
+        // the domain's name, read by the first administrator's creation
+        public string Name { get; set; }
     }
 
     /// <summary>

@@ -13,6 +13,7 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
+using Lanlavik.Windows.Lookups.Managers;
 
 namespace Lanlavik.GC.GestionCom.Tiers.Lookup
 {
