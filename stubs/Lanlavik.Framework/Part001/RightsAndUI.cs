@@ -66,6 +66,9 @@ namespace Lanlavik.Rights
         Forbidden = None,
         // Names the connector and import screens give the same rights: a required or shown field, a masked one, a greyed button.
         Required = Allow, Visible = Allow, All = Allow, Masked = None, Verification = Read,
+        // Names the third-party record menus give a node's right (shown read-only; Visible above); CreationOnly (shown
+        // only while a record is created) is named by callers, no file shows its code.
+        ViewOnly = Read, CreationOnly = 16,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -151,6 +154,8 @@ namespace Lanlavik.Windows
         Accept,
         // named by callers; no file shows its code
         Reset,
+        // The same result as Cancel, under the name the third-party lookups use.
+        Annuler = Cancel,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
