@@ -298,6 +298,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Utilitaires.DuplicationParametragesService),
             typeof(Lanlavik.GC.Common.VisibiliteCommunService),
             typeof(Lanlavik.GC.Common.CoordonneesService),
+            typeof(Lanlavik.GC.Common.Protection.ModuleApplicatifSessionService),
         };
 
         public static int Main()

@@ -7,6 +7,24 @@ namespace Lanlavik.GC.GestionCom.TPV
     /// <summary>The window that shows the state of the scales link (its arguments: an EtatBalanceParam and the dialog's buttons).</summary>
     public partial class AffichageEtatBalanceFormProxy : UIFormProxyBase
     {
+        private static readonly AffichageEtatBalanceFormProxy _instance = new AffichageEtatBalanceFormProxy();
+
+        public static AffichageEtatBalanceFormProxy Instance { get { return _instance; } }
+
+        /// <summary>Opens the window from the till's start (the window's own OuvertureDepuisInitialisationTPV) and gives the scale
+        /// mode chosen in it.</summary>
+        public ModeFonctionnementBalanceEnum OuvertureDepuisInitialisationTPV()
+        {
+            var formType = System.Type.GetType(FormTypeName, false);
+            if (formType == null)
+            {
+                throw new System.InvalidOperationException("The form " + FormTypeName + " is not available.");
+            }
+            var form = System.Activator.CreateInstance(formType);
+            FormInstance = form;
+            return (ModeFonctionnementBalanceEnum)formType.GetMethod("OuvertureDepuisInitialisationTPV").Invoke(form, null);
+        }
+
         protected override string FormTypeName
         {
             get { return "Lanlavik.GC.GestionCom.TPV.AffichageEtatBalanceForm, GC.GestionCom.UI"; }

@@ -24,6 +24,13 @@ namespace Lanlavik.GC.GestionCom.TPV
         /// Mode manuel
         /// </summary>
         [EnumValueDescription("Manuelle", "M")]
-        Manuel
+        Manuel,
+
+        // Named by the till's UI rules (TPVUIRules): other names of Sans and Automatique, and the mode when the scale is set but
+        // the customer display's port cannot be reached (no file shows its code: chosen "P").
+        Aucune = Sans,
+        BalanceEnLecture = Automatique,
+        [EnumValueDescription("PortComInaccessible", "P")]
+        PortComInaccessible = 3,
     }
 }

@@ -6,5 +6,8 @@ namespace Lanlavik.GC.GestionCom.Documents
     {
         /// <summary>The article code typed or scanned on the line, before the article is found.</summary>
         public string CodeArticle { get; set; }
+
+        /// <summary>The article of the line as the till reads it (its price, weighing, publication).</summary>
+        public Lanlavik.GC.GestionCom.Produits.ProduitBase ProduitBase { get; set; }
     }
 }

@@ -29,6 +29,7 @@ using CommonDataProvider = Lanlavik.GC.Common.CommonDataProvider;
 
 namespace Lanlavik.GC.GestionCom.TPV
 {
+    using Common = Lanlavik.GC.Common;
     public static class TPVUIRules
     {
         #region DonnerFormatQuantite

@@ -13,5 +13,7 @@ namespace Lanlavik.Progiciel.Data.Treatment
         Treating = InProgress,
         TraitementEnCours = InProgress,
         Erreur = Error,
+        // (till) a treatment stopped because another holds what it needs (a till session already open).
+        BlockedTreatment,
     }
 }

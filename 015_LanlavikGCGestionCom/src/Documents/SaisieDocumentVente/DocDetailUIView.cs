@@ -70,7 +70,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieDocumentVente
         }
 
         /// <summary>The article of the line (null while none is chosen).</summary>
-        public Produit ProduitUtilise { get { return Entity == null || Entity.Produit == null ? null : Entity.Produit.Produit; } }
+        public ProduitBase ProduitUtilise { get { return Entity == null ? null : Entity.ProduitBase; } }
 
         /// <summary>The article's short label.</summary>
         public string LibelleCourt { get { return ProduitUtilise == null ? null : ProduitUtilise.LibCourt; } }
