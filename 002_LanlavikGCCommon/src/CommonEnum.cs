@@ -377,6 +377,9 @@ namespace Lanlavik.GC.Common
         Json, Form, Xml, DataContract,
         // named by callers (PrestashopWebServiceHelper): another name of Xml (same value)
         XML = Xml,
+        // named by callers (the ChorusPro and CodeOnLine helpers): JSON under another name, and a plain-text answer
+        JSon = Json,
+        Text,
     }
 
     public enum TypeTelephoneEnum

@@ -109,6 +109,10 @@ namespace Lanlavik.GC.Common
             {
                 ((Stream)(object)corps).CopyTo(flux);
             }
+            else if (RedacteurRequete != null)
+            {
+                RedacteurRequete.Ecrire(flux, corps);
+            }
             else if (_serialisation == TypeSerialisationEnum.Form)
             {
                 byte[] octets = Encoding.UTF8.GetBytes(string.Join("&", typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance)
@@ -146,6 +150,10 @@ namespace Lanlavik.GC.Common
                 if (typeof(T) == typeof(string))
                 {
                     return (T)(object)new StreamReader(flux, Encoding.UTF8).ReadToEnd();
+                }
+                if (LecteurReponse != null)
+                {
+                    return LecteurReponse.Lire<T>(flux);
                 }
                 if (typeof(T) == typeof(XmlDocument))
                 {

@@ -8,6 +8,9 @@ namespace Lanlavik.GC.GestionCom
         {
             public static readonly string ErreurInterneServeur = "GestionCom.ChorusProWebService.ErreurInterneServeur";
             public static readonly string ErreurGeneriqueWebService = "GestionCom.ChorusProWebService.ErreurGeneriqueWebService";
+            // named by ChorusProWebServiceHelper (part 015); keys chosen as the ones beside them
+            public static readonly string ErreurJetonVide = "GestionCom.ChorusProWebService.ErreurJetonVide";
+            public static readonly string ErreurReponseDSIVide = "GestionCom.ChorusProWebService.ErreurReponseDSIVide";
         }
     }
 }

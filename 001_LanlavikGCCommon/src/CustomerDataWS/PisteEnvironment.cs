@@ -18,6 +18,8 @@ namespace Lanlavik.GC.Common.CustomerDataWS {
         /// Production
         /// </summary>
         [EnumMember]
-        Production = 1
+        Production = 1,
+        // named by callers (ChorusProWebServiceHelper): the production gateway under another name
+        PROD = Production
     }
 }

@@ -27,10 +27,7 @@ namespace Lanlavik.GC.Common.CustomerDataWS
     public partial class GetTokenGS1FranceForGCResponseV1
     {
     }
-    [DataContract(Namespace = "http://schemas.datacontract.org/2004/07/XX_ws_CustomerDataService")]
-    public partial class GetTokenPisteForGCRequestV1
-    {
-    }
+    // (GetTokenPisteForGCRequestV1 is in part 001, beside the PisteEnvironment it carries)
     [DataContract(Namespace = "http://schemas.datacontract.org/2004/07/XX_ws_CustomerDataService")]
     public partial class GetTokenPisteForGCResponseV1
     {

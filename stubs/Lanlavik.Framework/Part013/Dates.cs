@@ -21,6 +21,8 @@ namespace Lanlavik
         DatesPartiellementRenseignees,
         // named by callers; no file shows its code: the full value, time included
         DateTimeComparison,
+        // named by callers (a cached token's age): the full value, time included
+        ComparisonOnly = DateTimeComparison,
     }
 
     public static partial class DateHelper

@@ -11,5 +11,11 @@ namespace Lanlavik.Data
         {
             return string.Join(Environment.NewLine, Violations.Select(v => v.Message));
         }
+
+        /// <summary>The messages of the result's violations of this kind, one a line.</summary>
+        public string GetAllViolationMessages(int errorKind)
+        {
+            return string.Join(Environment.NewLine, Violations.Where(v => v.ErrorKind == errorKind).Select(v => v.Message));
+        }
     }
 }
