@@ -95,6 +95,12 @@ namespace Lanlavik.GC.Common.Interop
         /// <summary>
         /// Pré requis archivage
         /// </summary>
+        // named by callers (the archived-years list before archiving, the history purge); no file shows their codes or bits:
+        // the names stand as the codes, on the next free bits
+        [EnumValueDescription("Cuverie", "Cuverie")]
+        Cuverie = 8192,
+        [EnumValueDescription("Paradox", "Paradox")]
+        Paradox = 16384,
         [EnumValueDescription("")]
         PrerequisArchivage = docli | docen | doctv | doctax | doclitax | reglt | borde | modrg
 
