@@ -118,5 +118,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
 		TiersCLIENT = Cli,
         [EnumValueDescription("LEAD", "LEAD")]
 		LEAD = 20,
+        // named by callers (the GRC task and appointment entries opened for a test): the prospect, under its other spellings
+		Prospect = LEAD,
+		prospect = LEAD,
     }
 }

@@ -1,0 +1,58 @@
+// Missing from the first commit, written from its callers (part 015's GRC dashboards, the third parties' work lists and the
+// GRC interop): the proxy of GC.GestionCom.UI's SaisieRendezVousGRCForm, the entry of an appointment opened on a GRC context
+// (ConteneurDonneesGRC, handed to the form as its parameter), modal, with the buttons asked for.
+using System;
+using Lanlavik.GC.GestionCom.Interop;
+using Lanlavik.Windows;
+using Lanlavik.Windows.Host;
+
+namespace Lanlavik.GC.GestionCom.GRC
+{
+    public partial class SaisieRendezVousGRCFormProxy : UIFormProxyBase
+    {
+        private static readonly SaisieRendezVousGRCFormProxy _instance = new SaisieRendezVousGRCFormProxy();
+
+        public static SaisieRendezVousGRCFormProxy Instance
+        {
+            get { return _instance; }
+        }
+
+        protected override string FormTypeName
+        {
+            get { return "Lanlavik.GC.GestionCom.GRC.SaisieRendezVousGRCForm, GC.GestionCom.UI"; }
+        }
+
+        /// <summary>Opens the entry on this context with the OK and Cancel buttons and gives its result.</summary>
+        public DialogResult ShowDialog(ConteneurDonneesGRC conteneurDonnees)
+        {
+            return ShowDialog(conteneurDonnees, DialogHostButton.OkCancel);
+        }
+
+        /// <summary>Opens the entry on this context with these buttons and gives its result.</summary>
+        public DialogResult ShowDialog(ConteneurDonneesGRC conteneurDonnees, DialogHostButton boutons)
+        {
+            var form = CreerForm();
+            form.GetType().GetMethod("ChangeParam", new[] { typeof(object) }).Invoke(form, new object[] { conteneurDonnees });
+            return GetSpecificDialogResult(form.GetType().GetMethod("ShowDialog", new[] { typeof(DialogHostButton) }).Invoke(form, new object[] { boutons }));
+        }
+
+        /// <summary>Opens the entry of an appointment on this context, modal, and gives back what the form reports of the appointment saved.</summary>
+        public GRCEvenementInterop ShowModal(ConteneurDonneesGRC conteneurDonnees)
+        {
+            var form = CreerForm();
+            return (GRCEvenementInterop)form.GetType().GetMethod("ShowModal", new[] { typeof(ConteneurDonneesGRC) }).Invoke(form, new object[] { conteneurDonnees });
+        }
+
+        private object CreerForm()
+        {
+            var formType = Type.GetType(FormTypeName, false);
+            if (formType == null)
+            {
+                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
+            }
+            var form = Activator.CreateInstance(formType);
+            FormInstance = form;
+            return form;
+        }
+    }
+}
