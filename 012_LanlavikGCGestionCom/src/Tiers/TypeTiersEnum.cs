@@ -122,5 +122,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // with HasFlag(Client) and HasFlag(Fournisseur)): both bits, above the other kinds; no file shows its code
         [EnumValueDescription("ClientEtFournisseur", "ClientEtFournisseur")]
 		ClientEtFournisseur = 0x100 | Cli | Four,
+        // named by callers (the GRC task and appointment entries opened for a test): the prospect, under its other spellings
+		Prospect = LEAD,
+		prospect = LEAD,
     }
 }
