@@ -228,7 +228,11 @@ namespace Lanlavik.GC.Common
         /// Fax
         /// </summary>
         [EnumMember]
-        Fax = 4
+        Fax = 4,
+
+        // named by callers (ReportGInteropService, part 009): the preview and the file under other names (same values)
+        PrevisualisationEcran = Ecran,
+        Enregistrer = Fichier,
     }
     /// <summary>
     /// Explicit numbers are part of the service contract; append new formats rather than
@@ -241,7 +245,11 @@ namespace Lanlavik.GC.Common
         Txt = 0,
         
         [EnumMember]
-        Pdf = 1        
+        Pdf = 1,
+
+        // named by callers (ReportGInteropService, part 009): the text (CSV) and PDF exports under other names (same values)
+        ExportCSV = Txt,
+        ExportPDF = Pdf,
     }
 
     /// <summary>

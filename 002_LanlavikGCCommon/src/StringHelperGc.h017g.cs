@@ -10,7 +10,7 @@ namespace Lanlavik.GC.Common
         /// L'adresse web, avec le protocole http quand elle n'en donne pas, sous sa forme échappée ; une adresse qui ne peut
         /// pas en être une est rendue telle quelle.
         /// </summary>
-        public static string RetournerUrlValide(string url)
+        public static string RetournerUrlValide(this string url)
         {
             if (string.IsNullOrWhiteSpace(url))
             {

@@ -87,7 +87,7 @@ namespace Lanlavik.GC.GestionCom.Interop
         void SupprimerRepresentantFiscalParCode(string codeRepresentantFiscal);
         BusinessResult<bool> EstSuppressionRepresentantFiscalAutorise(string codeRepresentantFiscal);
         void SauverClient(Guid clientId);   
-        void SauverEntreprise(Guid entrepriseId, ParamNouvelleEntrepriseFacturante paramNouvelleEntreprise);
+        void SauverEntreprise(Guid entrepriseId, ParamNouvelleEntrepriseFacturante paramNouvelleEntreprise = null);
         void SupprimerClientParCode(string codeClient);
         BusinessResult<bool> EstSuppressionClientAutorise(string codeClient);
         /// <summary>

@@ -1937,7 +1937,7 @@ namespace Lanlavik.GC.GestionCom.Interop
     /// </summary>
     /// <param name="entrepriseId">L'id de l'entreprise.</param>        
     /// <param name="paramNouvelleEntreprise">cf. dénomination</param>
-    public void SauverEntreprise(Guid entrepriseId, ParamNouvelleEntrepriseFacturante paramNouvelleEntreprise)
+    public void SauverEntreprise(Guid entrepriseId, ParamNouvelleEntrepriseFacturante paramNouvelleEntreprise = null)
     {
       String entrepriseString = string.Empty;
       // Without parameters, a new object carrying only the id is sent.

@@ -129,6 +129,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // Named by ReceptionDonneesDocumentConnecteurRules (part 013): HT under another name.
             [EnumValueDescription("HT", "H")]
             Ht = HT,
+            // Named by KarnottUIRules (part 009): HT under its full name.
+            [EnumValueDescription("HT", "H")]
+            HorsTaxe = HT,
             // The three below: named by the import of third parties (part 013); no file shows their codes.
             [EnumValueDescription("DetailFamille", "DetailFamille"), EnumMember]
             DetailFamille,

@@ -8,7 +8,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
     public partial class DocumentConnecteurKarnott
     {
         public string LibelleDocument { get; set; }
-        public int? EquipmentSessionId { get; set; }
+        public int EquipmentSessionId { get; set; } // an int: KarnottUIRules (part 009) gathers the sessions into a set of ints
         public int? EquipmentId { get; set; }
         public Guid Id { get; set; }
         public DateTime? FromDate { get; set; }

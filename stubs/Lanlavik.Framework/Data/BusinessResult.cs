@@ -38,6 +38,8 @@ namespace Lanlavik.Data
         Incoherency = 4,
         /// <summary>A violation that stops the save (HabillageService): it blocks like an error.</summary>
         Stopping = Error,
+        /// <summary>An alert raised to the native side (InitBaseSQLInteropService: a missing path): it blocks like an error.</summary>
+        Alert = Error,
         // named by callers (part 005's DRM liquidation entry); no file shows its code: a value refused blocks like an error
         Rejection = Error,
         // (h018a) named by callers; no file shows its code: a hint for the user, neither a warning nor an error

@@ -12,7 +12,8 @@ namespace Lanlavik
             Default, Standard, Normal, Commercial, Arithmetic, Jurisprudence, Round, Nearest,
             Mathematician, ToNearest, Up, ArrondiSuperieur, Ceiling, Floor, Truncate, Wine, Round_Good_Usual,
             RoundNearest, MidpointAwayFromZero, RoundFloor, RoundDown, RoundUp, AwayFromZero, ToLeast, ForceUp,
-            ClassicalRound // half away from zero (default branch below)
+            ClassicalRound, // half away from zero (default branch below)
+            ToEven // banker's rounding, a midpoint to the even digit (KarnottUIRules)
         }
 
         public static decimal Round(RoundKind kind, decimal value, int decimals)
@@ -31,7 +32,8 @@ namespace Lanlavik
                 case RoundKind.Ceiling: return SM.Ceiling(value * facteur) / facteur;
                 case RoundKind.Truncate: return SM.Truncate(value * facteur) / facteur;
                 case RoundKind.Mathematician:
-                case RoundKind.ToNearest: return SM.Round(value, decimals, System.MidpointRounding.ToEven);
+                case RoundKind.ToNearest:
+                case RoundKind.ToEven: return SM.Round(value, decimals, System.MidpointRounding.ToEven);
                 default: return SM.Round(value, decimals, System.MidpointRounding.AwayFromZero);
             }
         }

@@ -209,7 +209,7 @@ namespace Lanlavik.Reporting.Rendering
     using Lanlavik.Reporting.Data.Behaviors.Request;
 
     /// <summary>A document to render, with the behaviors that supply its data; disposing it lets its behaviors go.</summary>
-    public class DocumentRender : IDisposable
+    public partial class DocumentRender : IDisposable
     {
         private readonly List<DataSourceRequestBehavior> _requestBehaviors = new List<DataSourceRequestBehavior>();
 

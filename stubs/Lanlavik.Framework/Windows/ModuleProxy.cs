@@ -1,0 +1,23 @@
+// Stand-in for the maker's framework (Lanlavik.Windows.ModuleProxy): the proxy of a module run without a window of its own
+// (an IModuleProxy of a UI assembly), found by its type name when it is run: Execute builds the module and runs its Execute.
+using System;
+
+namespace Lanlavik.Windows
+{
+    public abstract partial class ModuleProxy
+    {
+        /// <summary>The module's assembly-qualified type name.</summary>
+        protected abstract string ModuleTypeName { get; }
+
+        public object Execute(object param)
+        {
+            Type moduleType = Type.GetType(ModuleTypeName, false);
+            if (moduleType == null)
+            {
+                throw new InvalidOperationException("The module " + ModuleTypeName + " is not available.");
+            }
+            object module = Activator.CreateInstance(moduleType);
+            return moduleType.GetMethod("Execute", new[] { typeof(object) }).Invoke(module, new[] { param });
+        }
+    }
+}
