@@ -12,6 +12,12 @@ namespace Lanlavik.GC.Common
             return estActif ? RightType.Allow : RightType.Read;
         }
 
+        /// <summary>Writable while the condition holds, read-only otherwise (an unset condition does not hold).</summary>
+        public static RightType IsEnabledToRightType(bool? estActif)
+        {
+            return IsEnabledToRightType(estActif == true);
+        }
+
         /// <summary>Writable while the condition holds, hidden otherwise.</summary>
         public static RightType IsVisibleToRightType(bool estVisible)
         {

@@ -16,6 +16,7 @@ namespace Lanlavik.GC.GestionCom.Stock
     using Lanlavik.Rights;
     using Lanlavik.ServiceModel;
     using Lanlavik.Windows.Controls;
+    using Lanlavik.Windows;
     using Lanlavik.Windows.Data;
 
     /// <summary>
