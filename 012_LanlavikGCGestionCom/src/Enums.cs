@@ -180,6 +180,9 @@ namespace Lanlavik.GC.GestionCom
         // RenvoyerVisibiliteDetentionDroit): Lot and DetentionDroit under other names
         LotNonSoumisADroitsSpeciaux = Lot,
         DetentionDroitCuverie = DetentionDroit,
+        // named by callers (the stock consultation); no file shows their codes
+        MultiDepot = 57,
+        StockFiscalisation = 58,
         // named by callers (VisibiliteGestionComUIService); no file shows its code
         PointDeVente = 36,
         TraceTracRaisin = 37,
@@ -204,9 +207,6 @@ namespace Lanlavik.GC.GestionCom
         GestionGazoleActive = 53,
         // named by callers (the shipping-cost optimisation view); no file shows its code
         DemandeOptimisationFraisPortDateRecherche = 54,
-        // named by callers (the stock consultation); no file shows their codes
-        MultiDepot = 56,
-        StockFiscalisation = 57,
     }
 }
 

@@ -21,17 +21,17 @@ namespace Lanlavik.GC.GestionCom.Stock
         private void InitializeModule()
         {
             // Création du Module
-            Module = new Stock.SaisieAssistantParamStock.SaisieAssistantParamStockModule();
+            Module = new SaisieAssistantParamStockModule();
         }
 
         /// <summary>
         /// L'UIModuleParamStockView.
         /// </summary>
-        public new Stock.SaisieAssistantParamStock.SaisieAssistantParamStockModule Module
+        public new SaisieAssistantParamStockModule Module
         {
             get
             {
-                return (Stock.SaisieAssistantParamStock.SaisieAssistantParamStockModule)base.InternalModule;
+                return (SaisieAssistantParamStockModule)base.InternalModule;
             }
             set
             {

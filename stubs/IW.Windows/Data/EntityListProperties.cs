@@ -116,6 +116,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             AvantChangement(view, value);
             v.Entity.GetType().GetProperty(Name).SetValue(v.Entity, value, null);
             v.OnPropertyChanged(Name);
+            ApresChangement(view, value);
         }
     }
 }
