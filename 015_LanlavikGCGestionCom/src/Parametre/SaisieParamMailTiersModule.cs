@@ -16,6 +16,7 @@ using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.GestionCom.Parametre
 {
+    using Common = Lanlavik.GC.Common;
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "La classe rentre dans une architecture MVP avec l'utilisation de WPF qui de fait induit une forte couplage.")]
     [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Certains contrôles sont spécifiques")]
 
