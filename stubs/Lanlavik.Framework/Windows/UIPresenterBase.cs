@@ -1,0 +1,22 @@
+// Stands in for the maker's framework (Lanlavik.Windows.UIPresenterBase): how a form or a lookup is presented (the till
+// shows its windows and lookups in the touch presentation), and the presentation a lookup helper opens its lookup with.
+namespace Lanlavik.Windows
+{
+    public abstract class UIPresenterBase
+    {
+    }
+}
+
+namespace Lanlavik.Windows.Controls
+{
+    public partial class LookupHelper
+    {
+        /// <summary>The presentation the lookup opens in (null: the standard one).</summary>
+        public Lanlavik.Windows.UIPresenterBase Presenter { get; private set; }
+
+        public void SetPresenter(Lanlavik.Windows.UIPresenterBase presenter)
+        {
+            Presenter = presenter;
+        }
+    }
+}
