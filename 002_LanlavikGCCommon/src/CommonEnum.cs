@@ -253,6 +253,9 @@ namespace Lanlavik.GC.Common
     {
         [EnumMember]
         None = 0x0,
+
+        // named by callers (the standard-import interop): no status, another name of None
+        Aucun = None,
         
         [EnumMember]
         Valide = 0x1,

@@ -136,5 +136,10 @@ namespace Lanlavik.GC.GestionCom.Produits
         // named by callers; no file shows its code: the next free bit
         [EnumMember] Configuration = 33554432,
         [EnumMember] ChargeCompletMemeSupprime = 67108864,
+        // named by callers (the preferred-products list); no file shows their codes: chosen, the base product's
+        // information and publication are other names of ProduitInfos and ProduitPublication, the mother product's id the next free bit
+        ProduitBase = ProduitInfos,
+        Publication = ProduitPublication,
+        [EnumMember] ProduitMotherId = 134217728,
     }
 }

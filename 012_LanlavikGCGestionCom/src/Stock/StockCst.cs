@@ -1400,6 +1400,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             LotCommercialisable = 16,
             LotNonCommercialisable = 17,
             StandardVente = 18,
+            // named by callers (the bottling-date lot lookup: lots kept aside, listed by bottling date); no file shows its code: the next free value
+            [EnumValueDescription("Conserve", 19)]
+            [EnumMember]
+            Conserve = 19,
         }
         #endregion
 

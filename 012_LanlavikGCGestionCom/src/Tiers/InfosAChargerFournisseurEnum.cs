@@ -100,6 +100,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         GestionRolesTiers = 1 << 15,
         CoordonneesInformationsContactPrincipal = 1 << 16,
         // named by callers (part 014 DepotService); no file shows its code: the description only, as None
-        Description = None
+        Description = None,
+        // named by callers (the address interop of part 015): the billing and delivery blocks under other names
+        DonneesFacturation = InformationsFacturation,
+        DonneesLivraison = Livraison,
     }
 }

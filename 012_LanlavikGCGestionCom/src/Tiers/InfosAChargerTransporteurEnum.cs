@@ -30,5 +30,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         Tiers = Transporteur,
         // named by callers; no file shows its code: the next free bit
         CoordonneesBancaires = 4,
+        // named by callers (the address interop of part 015: the company's description, its registered office); another
+        // name of the main identities
+        DescriptionEntreprise = IdentitésPrincipales,
     }
 }

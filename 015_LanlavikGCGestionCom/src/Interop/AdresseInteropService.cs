@@ -14,6 +14,7 @@ using Lanlavik.Runtime.InteropServices.Serialization;
 
 namespace Lanlavik.GC.GestionCom.Interop
 {
+	using RepresentantFiscal = Lanlavik.GC.GestionCom.Tiers.RepresentantFiscal;
 	/// <summary>Service d'interopérabilité réalisant la connection entre le langage Delphi et le langage Net pour le module Gestion commerciale (partie Adresse)</summary>
 	public class AdresseInteropService : InteropServiceBase
 	{

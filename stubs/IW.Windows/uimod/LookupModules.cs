@@ -129,7 +129,7 @@ namespace Lanlavik.Windows.Lookups.Internal
         public TView SelectedItem
         {
             get { return _selectedItem; }
-            set { _selectedItem = value; OnPropertyChanged("SelectedItem"); OnPropertyChanged("KeyOfEntity"); OnPropertyChanged("Text"); }
+            set { var old = _selectedItem; _selectedItem = value; if (!ReferenceEquals(old, value)) ItemsProperty.RaiseCurrentItemChange(this, new Lanlavik.Windows.Data.PropertyDescription.CurrentItemChangeEventArgs<TView>(old, value)); OnPropertyChanged("SelectedItem"); OnPropertyChanged("KeyOfEntity"); OnPropertyChanged("Text"); }
         }
 
         /// <summary>The key of the chosen item (the default key when none is chosen).</summary>

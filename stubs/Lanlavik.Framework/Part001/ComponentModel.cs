@@ -36,6 +36,8 @@ namespace Lanlavik.ComponentModel
         LocalContainer,
         // (h018a) named by callers (the till's dialogs); shared like the scopes above
         FormInstance,
+        // named by callers (the preferred-products list); shared like the scopes above
+        Instance,
     }
 
     public interface IObjectDescription<out T> : IObjectDescription where T : class
