@@ -345,6 +345,9 @@ namespace Lanlavik.GC.GestionCom.Compta
 
         [EnumValueDescription("", "ToutesCompta")]
         ToutesCompta = Tous,
+
+        // named by callers (ComptaUIRules): the central accounts, code "ce"
+        Centralisateur = ce,
     }
 
     /// <summary>
@@ -505,6 +508,8 @@ namespace Lanlavik.GC.GestionCom.Compta
         ComptesGeneriques = IntervalleCompteGene,
         // named by callers (the account lookup: no range restriction); no file shows its value; chosen as None
         Inconnu = 0,
+        // named by callers (ComptaUIRules, the central third-party accounts); no file shows its value; chosen: the customer and supplier ranges
+        ComptesCentralisateursTiers = Classe411a418 | Classe401a408,
     }
 
     /// <summary>

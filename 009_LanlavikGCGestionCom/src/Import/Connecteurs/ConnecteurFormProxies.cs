@@ -1,6 +1,6 @@
 // Missing from the first commit, written from their callers (part 015's connector modules and views): the proxies
 // of part 015's connector windows (settings, settings list, synchronisation list, sending and receiving summaries,
-// history, third-party and product correspondences, products sent); the form is found by its name.
+// history, third-party correspondences; the product correspondence window's proxy is its own file); the form is found by its name.
 using System;
 using Lanlavik.Windows;
 
@@ -115,19 +115,6 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         protected override string FormTypeName
         {
             get { return "Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieCorrespondanceTiersConnecteurForm, GC.GestionCom.UI"; }
-        }
-    }
-
-    public class SaisieListeCorrespondanceExterneProduitConnecteurFormProxy : ConnecteurFormProxyBase
-    {
-        public static SaisieListeCorrespondanceExterneProduitConnecteurFormProxy Instance
-        {
-            get { return UIFormProxy<SaisieListeCorrespondanceExterneProduitConnecteurFormProxy>.Instance; }
-        }
-
-        protected override string FormTypeName
-        {
-            get { return "Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieListeCorrespondanceExterneProduitConnecteurForm, GC.GestionCom.UI"; }
         }
     }
 }

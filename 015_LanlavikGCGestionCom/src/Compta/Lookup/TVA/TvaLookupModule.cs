@@ -20,6 +20,7 @@ using Lanlavik.Compta.External.Common;
 
 namespace Lanlavik.GC.GestionCom.Compta.Lookup.TVA
 {
+    using Common = Lanlavik.GC.Common;
     /// <summary>
     /// Lookup for VAT codes keyed by their code string. It is filtered through TvaParams and scoped
     /// to one company and the fiscal year at the working date.
