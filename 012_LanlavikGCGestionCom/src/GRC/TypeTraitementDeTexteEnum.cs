@@ -42,6 +42,15 @@ namespace Lanlavik.GC.GestionCom.GRC
         /// on envoie juste le SmtpMessage à l'assistant de l'autre TTDeTexte et on le vérifie plus après.
         /// </remarks>
         [EnumValueDescription("AUTRE", "AUTRE")]
-        AutreTraitementDeTexte = 0x08
+        AutreTraitementDeTexte = 0x08,
+
+        // named by callers (the mailing's word-processor and model settings): the same word processors under their shorter names
+        Aucun = None,
+        AucunTraitementDeTexte = None,
+        Word = MicrosoftOfficeWord,
+        OpenOffice = OpenOfficeWritter,
+        OpenOfficeWriter = OpenOfficeWritter,
+        Word365 = MicrosoftOfficeWord365,
+        Autre = AutreTraitementDeTexte
     }
 }

@@ -12,5 +12,6 @@ namespace Lanlavik.GC.GestionCom.GRC.Views
         public string LibelleType { get; set; }
         public string Nom { get; set; }
         public string NomLogo { get; set; }
+        public TypeCourrierEnum TypeCourrier { get; set; }
     }
 }

@@ -58,6 +58,8 @@ namespace Lanlavik.Rights
         Undefined = Undetermined,
         // Names the GRC screens give the same rights.
         ReadAndWrite = Allow, Allowed = Allow,
+        // named by callers (the mailing's word-processor settings: the path of another word processor, entered by the user)
+        Interactive = Allow,
         // (h018a) named by callers (the till document list: too many results); no file shows its code
         Warning = 14,
         // named by callers; no file shows its code

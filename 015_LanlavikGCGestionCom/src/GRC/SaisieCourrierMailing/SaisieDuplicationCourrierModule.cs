@@ -5,6 +5,7 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.GC.GestionCom.GRC.Views;
 using Lanlavik.Windows.Input;
+using Lanlavik.Windows.Data.PropertyDescription;
 using System.IO;
 using Lanlavik.Progiciel.Windows;
 namespace Lanlavik.GC.GestionCom.GRC.SaisieCourrierMailing
