@@ -3,7 +3,8 @@
 // opens the authorisation link, Karnott gives a code, the code is exchanged for an access token, and the calls carry it.
 // No file shows the API's address, the application's key and secret, nor its resource paths: the address, key and secret
 // are read from the settings GC.Karnott.Adresse, GC.Karnott.Cle and GC.Karnott.Secret (a missing one refuses every call),
-// and the paths below (oauth/authorize, oauth/token, equipment_models, equipments, clusters, reports/equipments) are chosen.
+// and the paths below (oauth/authorize, oauth/token, equipment_models, equipments, clusters, reports/equipments) and the JSON
+// bodies of every call, the token request's too, are chosen.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -28,7 +29,6 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         public static readonly BusinessDataProviderDescription<KarnottAPIServiceHelper> Description = new BusinessDataProviderDescription<KarnottAPIServiceHelper>(ObjectScope.Application);
 
         private readonly WebServiceRESTHelper _json = new WebServiceRESTHelper(TypeSerialisationEnum.Json);
-        private readonly WebServiceRESTHelper _formulaire = new WebServiceRESTHelper(TypeSerialisationEnum.Form);
 
         /// <summary>The access token obtained from the last authorisation code applied (none before).</summary>
         private string _jeton;
@@ -77,7 +77,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 return false;
             }
             ErrorsKarnott erreur;
-            BusinessResult<JetonKarnott> reponse = _formulaire.LancerRequetePOST<DemandeJetonKarnott, JetonKarnott, ErrorsKarnott>(Adresse + "oauth/token", null,
+            BusinessResult<JetonKarnott> reponse = _json.LancerRequetePOST<DemandeJetonKarnott, JetonKarnott, ErrorsKarnott>(Adresse + "oauth/token", null,
                 new DemandeJetonKarnott { GrantType = "authorization_code", Code = code.Trim(), ClientId = Parametre(CleApplication), ClientSecret = Parametre(CleSecret) }, out erreur);
             if (!reponse.IsSuccess || erreur != null || reponse.Value == null || string.IsNullOrEmpty(reponse.Value.AccessToken))
             {
