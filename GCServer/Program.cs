@@ -249,6 +249,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Stock.LocalisationStockService),
             typeof(Lanlavik.GC.GestionCom.Stock.MutageService),
             typeof(Lanlavik.GC.GestionCom.Stock.MvtCuveeService),
+            typeof(Lanlavik.GC.GestionCom.Stock.CuveeService),
             typeof(Lanlavik.GC.GestionCom.Stock.MvtProduitOenoService),
             typeof(Lanlavik.GC.GestionCom.Stock.ParamStockService),
             // internal to its part (as the first commit declares it): named, as a host names the services it loads

@@ -5,6 +5,7 @@ using Lanlavik.GC.Common.Droits;
 using Lanlavik.GC.Common.Presentation;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Stock.SaisieCuvee;
+using Lanlavik.Windows;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -13,6 +13,7 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.GC.GestionCom.Interop;
 using Lanlavik.GC.GestionCom.Produits;
+using CuverieCst = Lanlavik.GC.Cuverie.CuverieCst;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
