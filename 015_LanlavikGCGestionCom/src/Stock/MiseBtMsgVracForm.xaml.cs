@@ -1,5 +1,4 @@
 using System.Windows;
-using Lanlavik.GC.GestionCom.Data;
 using Lanlavik.GC.GestionCom.Stock.MiseBtMsgVrac;
 using Lanlavik.ServiceModel;
 using Lanlavik.Data;
