@@ -39,6 +39,8 @@ namespace Lanlavik.Rights
         Alter = Allow, Normal = Allow, Full = Allow, FULL = Allow,
         Ghosted = Read, Viewable = Read, READ = Read,
         HIDDEN = None,
+        // Name the stock consultation gives a hidden element (as Hidden).
+        Forbidden = None,
         Writing = Allow, NotVisible = None, DisabledAndReadonly = Read,
         // (h017f) names the shipment screens give the same rights: an input field, a shown-only field, a greyed one
         Input = Allow, Output = Read, Disabled = Read,
@@ -62,8 +64,6 @@ namespace Lanlavik.Rights
         Warning = 14,
         // named by callers; no file shows its code
         Acces = 15,
-        // Name the stock consultation gives a hidden element (as Hidden).
-        Forbidden = None,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
