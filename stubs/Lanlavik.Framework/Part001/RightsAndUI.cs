@@ -39,6 +39,8 @@ namespace Lanlavik.Rights
         Alter = Allow, Normal = Allow, Full = Allow, FULL = Allow,
         Ghosted = Read, Viewable = Read, READ = Read,
         HIDDEN = None,
+        // Name the stock consultation gives a hidden element (as Hidden).
+        Forbidden = None,
         Writing = Allow, NotVisible = None, DisabledAndReadonly = Read,
         // (h017f) names the shipment screens give the same rights: an input field, a shown-only field, a greyed one
         Input = Allow, Output = Read, Disabled = Read,
@@ -64,8 +66,6 @@ namespace Lanlavik.Rights
         Warning = 14,
         // named by callers; no file shows its code
         Acces = 15,
-        // Name the stock consultation gives a hidden element (as Hidden).
-        Forbidden = None,
         // Names the connector and import screens give the same rights: a required or shown field, a masked one, a greyed button.
         Required = Allow, Visible = Allow, All = Allow, Masked = None, Verification = Read,
         // Names the third-party record menus give a node's right (shown read-only; Visible above); CreationOnly (shown
