@@ -13,5 +13,9 @@ namespace Lanlavik.GC.Common
         /// <summary>Raised when the origin site of a till-settings copy changes; the destination-site lookups reload.</summary>
         public static readonly ObjectDescription<UINotifier<EventArgs>> SiteCaisseReseauLookupChangedNotifierDescription =
             new ObjectDescription<UINotifier<EventArgs>>(ObjectScope.Application);
+
+        /// <summary>Asks the open screens whether a document is being entered (the till ticket answers).</summary>
+        public static readonly ObjectDescription<UINotifier<EtatDocumentEventArgs>> EtatDocumentDescription =
+            new ObjectDescription<UINotifier<EtatDocumentEventArgs>>(ObjectScope.Application);
     }
 }

@@ -43,3 +43,32 @@ namespace Lanlavik.GC.GestionCom.TPV
         }
     }
 }
+
+namespace Lanlavik.GC.GestionCom.TPV
+{
+    /// <summary>The quick entry of a cash-movement category (its argument: a ParamCategorieMvtEspUI), opened from the cash-movement entry.</summary>
+    public partial class SaisieSimplifieeCategorieMvtEspeceFormProxy : UIFormProxyBase
+    {
+        private static readonly SaisieSimplifieeCategorieMvtEspeceFormProxy _instance = new SaisieSimplifieeCategorieMvtEspeceFormProxy();
+
+        public static SaisieSimplifieeCategorieMvtEspeceFormProxy Instance { get { return _instance; } }
+
+        protected override string FormTypeName
+        {
+            get { return "Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspeceForm, GC.GestionCom.UI"; }
+        }
+
+        /// <summary>Opens the window modal on this parameter and gives how it was closed.</summary>
+        public DialogResult ShowDialog(ParamCategorieMvtEspUI parametre)
+        {
+            var formType = System.Type.GetType(FormTypeName, false);
+            if (formType == null)
+            {
+                throw new System.InvalidOperationException("The form " + FormTypeName + " is not available.");
+            }
+            var form = System.Activator.CreateInstance(formType);
+            FormInstance = form;
+            return (DialogResult)formType.GetMethod("ShowDialog", new[] { typeof(object) }).Invoke(form, new object[] { parametre });
+        }
+    }
+}

@@ -27,6 +27,10 @@ namespace Lanlavik.GC.GestionCom.Reglements
             Reglement,
             // named by callers; no file shows its code
             OuvertureCaisse = 2,
+            // named by the till's cash movements, opening and closing; no file shows their codes (chosen)
+            Encaissement = 3,
+            FondCaisseOuvertureEntree = 4,
+            FondCaisseClotureSortie = 5,
         }
 
         /// <summary>Codes of the payment modes that the rules test for; "Aucun" is the no-payment entry

@@ -168,7 +168,9 @@ namespace Lanlavik.GC.GestionCom.TPV
             [EnumValueDescription("Aucune", "AUC"), EnumMember()]
             Aucune = 0,
             [EnumValueDescription("QuantiteUnitaire", "QTE"), EnumMember()]
-            Quantite = 1
+            Quantite = 1,
+            // named by the cash-movement entry: another name of Aucune
+            None = Aucune,
         }
 
         /// <summary>
@@ -240,6 +242,8 @@ namespace Lanlavik.GC.GestionCom.TPV
             // named by callers; no file shows its code
             [EnumMember()]
             Entree = 7,
+            // named by the cash-movement entry for the categories of its contributions (apports): another name of Apport
+            DesItemCaisse = Apport,
         }
         #endregion
 

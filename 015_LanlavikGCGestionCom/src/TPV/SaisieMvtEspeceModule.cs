@@ -33,6 +33,7 @@ using Lanlavik.GC.Common.Divers;
 
 namespace Lanlavik.GC.GestionCom.TPV
 {
+    using EntrepriseFacturanteUIService = Lanlavik.GC.Common.Tiers.EntrepriseFacturanteUIService;
     /// <summary>
     /// Entry screen for one till cash movement, bound to the site and company passed in the module
     /// options.

@@ -288,7 +288,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieMvtEspece {
                         // The lookup is single-selection, so only the first selected key is used.
                         // The chosen category is reloaded by Id from the service, because the
                         // hidden categories are not in the tile list.
-                        var ListSelectedKeys = e.EntityView.LookupHelperCategorie.SelectedKeys as List<Guid>;
+                        var ListSelectedKeys = e.EntityView.LookupHelperCategorie.SelectedKeys.Select(Guid.Parse).ToList();
 
                         var paramGenCaisseBR = e.EntityView.Module.InstanceFor<ParamGenCaisseUIService>().DonnerTPVCategorieMvtEspece(e.EntityView.SiteId, ListSelectedKeys.First());
                         if (e.EntityView.CheckBusinessResult(paramGenCaisseBR) == true) {

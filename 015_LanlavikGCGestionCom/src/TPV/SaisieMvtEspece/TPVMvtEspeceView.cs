@@ -1,5 +1,6 @@
 namespace Lanlavik.GC.GestionCom.TPV.SaisieMvtEspece
 {
+    using Common = Lanlavik.GC.Common;
     using Lanlavik.ComponentModel;
     using Lanlavik.CFGIP.General.Tiers.Utilisateurs;
     using Lanlavik.Data;
@@ -410,7 +411,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieMvtEspece
                         throw new InvalidOperationException(BusinessErrorResGestionCom.Ticket.SiteCaisseNonTrouve);
                     }
 
-                    var journeeCaisseResult = Module.InstanceFor<GestionCom.TPV.SaisieMvtEspece.JourneeCaisseUIService>().DonnerElementParSiteId(siteId);
+                    var journeeCaisseResult = Module.InstanceFor<GestionCom.TPV.JourneeCaisseUIService>().DonnerElementParSiteId(siteId);
                     CheckBusinessResult(journeeCaisseResult);
 
                     // A null till day hides the field instead of failing.
@@ -503,7 +504,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieMvtEspece
                 throw new InvalidOperationException(BusinessErrorResGestionCom.Ticket.SiteCaisseNonTrouve);
             }
 
-            var journeeCaisseResult = e.EntityView.Module.InstanceFor<GestionCom.TPV.SaisieMvtEspece.JourneeCaisseUIService>().DonnerElementParSiteId(siteId);
+            var journeeCaisseResult = e.EntityView.Module.InstanceFor<GestionCom.TPV.JourneeCaisseUIService>().DonnerElementParSiteId(siteId);
             totalBR.Merge(journeeCaisseResult);
 
             if (totalBR.IsSuccess)
