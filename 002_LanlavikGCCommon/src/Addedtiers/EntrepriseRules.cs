@@ -33,6 +33,27 @@ namespace Lanlavik.GC.Common.Tiers
         {
             return string.Concat(siren, nic);
         }
+
+        /// <summary>(Chorus Pro sending) A SIRET is valid when it holds 14 digits whose Luhn key is right.</summary>
+        public static bool EstSiretValide(string siret)
+        {
+            if (siret == null || !Regex.IsMatch(siret, "^[0-9]{14}$"))
+            {
+                return false;
+            }
+            int somme = 0;
+            for (int i = 0; i < siret.Length; i++)
+            {
+                int chiffre = siret[siret.Length - 1 - i] - '0';
+                if (i % 2 == 1)
+                {
+                    chiffre *= 2;
+                    if (chiffre > 9) chiffre -= 9;
+                }
+                somme += chiffre;
+            }
+            return somme % 10 == 0;
+        }
     }
 
     /// <summary>Rules on the invoicing company (the user's own company).</summary>

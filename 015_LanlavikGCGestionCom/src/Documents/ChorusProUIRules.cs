@@ -21,6 +21,7 @@ using Lanlavik.CFGIP.General.Tiers;
 
 namespace Lanlavik.GC.GestionCom.Documents
 {
+    using EntrepriseRules = Lanlavik.GC.Common.Tiers.EntrepriseRules;
     /// <summary>
     /// Classe des règles UI de la gestion des fichiers Chorus Pro.
     /// </summary>
@@ -103,7 +104,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                 envoiChorusPro.CodeClient = client.Code;
 
                 // SIRET and buyer reference are only prefilled for a document that is not final.
-                if (!envoiChorusPro.EstDocumentDefinitif)
+                if (envoiChorusPro.EstDocumentDefinitif != true)
                 {
                     if (client.Entreprise != null)
                     {
