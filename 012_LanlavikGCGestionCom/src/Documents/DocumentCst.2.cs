@@ -109,6 +109,9 @@ namespace Lanlavik.GC.GestionCom.Documents
         DonneesEntete = DocumentBase,
         Tiers = DocumentTiers,
         Detail = DocumentDetails,
+        // named by callers (the SSCC traceability): the billing and delivery addresses under other names
+        AdressesFact = DocumentAdresseFacturation,
+        AdressesLivr = DocumentAdresseLivraison,
     }
 
     /// <summary>

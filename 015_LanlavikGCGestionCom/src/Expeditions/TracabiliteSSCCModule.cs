@@ -16,6 +16,9 @@ using Lanlavik.GC.GestionCom;
 
 namespace Lanlavik.GC.GestionCom.Expeditions
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client;
+    using Common = Lanlavik.GC.Common;
+    using TypeDocumentEnum = Lanlavik.GC.GestionCom.Documents.DocumentCst.TypeDocumentEnum;
     /// <summary>
     /// Module de la fenetre de la traçabilité des SSCC
     /// </summary>

@@ -2,6 +2,7 @@
 // form's saved layout (MainFormatState), hands it to its SavingFormatState handlers to be stored, and takes the layout
 // to show back from its LoadingFormatState handlers on a refresh; the refresh level says how deep into the form it goes.
 using System;
+using Lanlavik.Data;
 using Lanlavik.Data.FormatState;
 
 namespace Lanlavik.Windows.Behavior.FormatState
