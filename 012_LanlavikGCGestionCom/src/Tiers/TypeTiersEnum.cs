@@ -81,6 +81,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// </summary>
         [EnumValueDescription("FAMTIERS", "FAMTIERS")]
 		FamilleTiers = 11,
+        // named by callers (the third-party import's code conflicts): the family, under another name
+		Famille = FamilleTiers,
 
         /// <summary>
         /// Apporteur
