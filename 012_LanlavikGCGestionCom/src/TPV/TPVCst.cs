@@ -296,7 +296,9 @@ namespace Lanlavik.GC.GestionCom.TPV
             [EnumValueDescription("NAVART", "NAVART")]
             NavigationArticles = 7,
             [EnumValueDescription("MVTESP", "MVTESP")]
-            MvtEspece = 8
+            MvtEspece = 8,
+            // named by callers (part 009's till-settings interop: the tab of the cash-movement categories), same value
+            TPV_ParamCateg = MvtEspece,
       }
         #endregion
     }

@@ -147,6 +147,8 @@ namespace Lanlavik.Windows
         Accept,
         // named by callers; no file shows its code
         Reset,
+        // named by callers (the till-settings help's custom button); no file shows its code
+        Custom5,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
