@@ -156,6 +156,8 @@ namespace Lanlavik.Windows
         Accept,
         // named by callers; no file shows its code
         Reset,
+        // named by callers (the till-settings help's custom button); no file shows its code
+        Custom5,
         // The same result as Cancel, under the name the third-party lookups use.
         Annuler = Cancel,
     }
