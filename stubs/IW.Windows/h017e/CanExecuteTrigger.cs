@@ -10,7 +10,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     public enum CanExecuteTrigger
     {
         // named by callers; no file shows its code
-        EntityPropertyChanged = 1
+        EntityPropertyChanged = 1,
+        // named by callers (the connector list's Excel export): also asked again when a property of its view changes
+        PropertyOrCollectionsChanged = 2
     }
 }
 
@@ -31,7 +33,7 @@ namespace Lanlavik.Windows.Data.Internal
 
             partial void CommandeCreee(TView view, Input.ViewCommand command)
             {
-                if (_declencheur == CanExecuteTrigger.EntityPropertyChanged)
+                if (_declencheur == CanExecuteTrigger.EntityPropertyChanged || _declencheur == CanExecuteTrigger.PropertyOrCollectionsChanged)
                 {
                     ((INotifyPropertyChanged)view).PropertyChanged += (s, e) => command.Refresh();
                 }

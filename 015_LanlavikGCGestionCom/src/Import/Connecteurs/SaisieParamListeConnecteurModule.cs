@@ -273,7 +273,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                             // row stays in the list because nothing is removed here.
                             if (rbExisterReceptionErreurConnecteur.Value == true)
                             {
-                                if (Lanlavik.Windows.DialogBox.ShowMessage(Lanlavik.ApplicationResources.Instance.GetString(Connecteur.ActionAvecReceptionConnecteur), System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
+                                if (Lanlavik.Windows.DialogBox.ShowMessage(Lanlavik.ApplicationResources.Instance.GetString(BusinessErrorResGestionCom.Connecteur.ActionAvecReceptionConnecteur), System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
                                 {
                                     BusinessResult rslt = ServiceProviderHelper<IConnecteurService>.Instance.ModifierVisibiliteListeConnecteur(idConnecteur);
                                     e.EntityView.CheckBusinessResult(rslt);
