@@ -140,8 +140,6 @@ namespace Lanlavik.Windows
         Ok = OK,
         // No file shows its code.
         Send,
-        // named by callers (the till-settings help's custom button); no file shows its code
-        Custom5,
         // named by callers; no file shows its code
         Response1, Continue, Reimport, Button1, Button2, Button3,
         // named by callers; no file shows its code
@@ -149,6 +147,8 @@ namespace Lanlavik.Windows
         Accept,
         // named by callers; no file shows its code
         Reset,
+        // named by callers (the till-settings help's custom button); no file shows its code
+        Custom5,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
