@@ -128,7 +128,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         {
             Aucun,
             Automatique,
-            Manuelle
+            Manuelle,
+            // named by callers (the automatic palletisation screen's buttons): other names of the modes above
+            Aucune = Aucun,
+            Auto = Automatique,
+            ManuelleEditionComplete = Manuelle,
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using Lanlavik.GC.GestionCom.Expeditions.SaisiePalettisationAuto;
 using Lanlavik.Windows.Data;
 namespace Lanlavik.GC.GestionCom.Expeditions
 {
+    using Palette = Lanlavik.GC.GestionCom.Produits.Palette;
     /// <summary>
     /// Fiche de saisie de palettisation auto
     /// </summary>
