@@ -180,6 +180,9 @@ namespace Lanlavik.GC.GestionCom
         // RenvoyerVisibiliteDetentionDroit): Lot and DetentionDroit under other names
         LotNonSoumisADroitsSpeciaux = Lot,
         DetentionDroitCuverie = DetentionDroit,
+        // named by callers (the stock consultation); no file shows their codes
+        MultiDepot = 57,
+        StockFiscalisation = 58,
         // named by callers (VisibiliteGestionComUIService); no file shows its code
         PointDeVente = 36,
         TraceTracRaisin = 37,
@@ -204,6 +207,8 @@ namespace Lanlavik.GC.GestionCom
         GestionGazoleActive = 53,
         // named by callers (the shipping-cost optimisation view); no file shows its code
         DemandeOptimisationFraisPortDateRecherche = 54,
+        // named by the product-in-stock view (015); no file shows its code
+        VisibCuvee = 56,
     }
 }
 
@@ -345,6 +350,9 @@ namespace Lanlavik.GC.GestionCom.Compta
 
         [EnumValueDescription("", "ToutesCompta")]
         ToutesCompta = Tous,
+
+        // named by callers (ComptaUIRules): the central accounts, code "ce"
+        Centralisateur = ce,
     }
 
     /// <summary>
@@ -505,6 +513,8 @@ namespace Lanlavik.GC.GestionCom.Compta
         ComptesGeneriques = IntervalleCompteGene,
         // named by callers (the account lookup: no range restriction); no file shows its value; chosen as None
         Inconnu = 0,
+        // named by callers (ComptaUIRules, the central third-party accounts); no file shows its value; chosen: the customer and supplier ranges
+        ComptesCentralisateursTiers = Classe411a418 | Classe401a408,
     }
 
     /// <summary>

@@ -20,6 +20,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.GC.GestionCom.Compta
 {
+    using Application = Lanlavik.CFGIP.Common.Application; // Lanlavik.Application is a namespace (Lanlavik.Application.RemotingContracts, part 001)
     /// <summary>
     /// Classe de règles de contrôles des actions UI de la comptabilité client.
     /// </summary>

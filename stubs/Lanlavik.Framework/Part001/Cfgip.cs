@@ -17,6 +17,8 @@ namespace Lanlavik.CFGIP.Common
     {
         GC,
         CO,
+        // named by callers (IsaComptaModule): the accounting program, under another name
+        ISACompta = CO,
         // The other applications the GC's files name (tiers7).
         GestCom,
         GestionCommerciale,
@@ -26,6 +28,8 @@ namespace Lanlavik.CFGIP.Common
         GestionCommercialeXPBureau,
         CommuniqueXPBureau,
         Aucune,
+        // named by callers (ComptaUIRules): the commercial accounting application
+        ComptabiliteCommerciale,
     }
 
     [DataContract]
