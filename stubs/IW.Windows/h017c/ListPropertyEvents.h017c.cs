@@ -101,6 +101,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         /// <summary>The first read of the list for an entity hands the list its PreviewFilter handlers.</summary>
         internal override void BeforeRead(object view)
         {
+            AvantLectureVisible(view);
             if (PreviewFilter == null || !FirstRead(view)) return;
             var list = Read(view);
             list.FilterItem = o =>

@@ -9,5 +9,7 @@ namespace Lanlavik.Windows.Controls
         Information,
         Warning,
         ErrorWarning,
+        // named by callers (the connector history's filter banner): no banner
+        None,
     }
 }

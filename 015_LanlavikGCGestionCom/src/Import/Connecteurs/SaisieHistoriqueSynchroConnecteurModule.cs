@@ -23,6 +23,7 @@ using Lanlavik.Windows.InputBox;
 using Lanlavik.GC.GestionCom.Documents;
 using Lanlavik.Windows.Controls;
 using System.Windows;
+using Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieHistoriqueSynchroConnecteur;
 
 namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 {
