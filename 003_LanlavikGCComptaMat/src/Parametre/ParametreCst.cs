@@ -4201,6 +4201,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("Annee", "Annee")]
             Annee,
+            // named by the warehouse view (regional settings); no file shows their codes: their names stand as their codes
+            [EnumMember]
+            [EnumValueDescription("AfinCampagne", "AfinCampagne")]
+            AfinCampagne,
+            [EnumMember]
+            [EnumValueDescription("Indifferencie", "Indifferencie")]
+            Indifferencie,
         }
         #endregion
 
@@ -4238,6 +4245,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("Annuelle", "Annuelle")]
             Annuelle,
+            // named by the warehouse view (regional settings); no file shows its code
+            [EnumMember]
+            [EnumValueDescription("Applicable", "Applicable")]
+            Applicable,
+            // named by the warehouse view (regional settings): the monthly payment (MEN)
+            Mensuel = MEN,
         }
         #endregion
 
@@ -5210,6 +5223,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("OptGSA_AvecLotObligatoire", "OptGSA_AvecLotObligatoire")] OptGSA_AvecLotObligatoire,
             // named by callers; no file shows its code (the third option, whose titles take the pre-validated counters)
             Opt3 = PreValide,
+            // named by the warehouse view (regional settings) for the pre-validation system, whose titles are pre-validated (PreValide)
+            ValidationEnPrevalidation = PreValide,
         }
         #endregion
 

@@ -408,11 +408,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Description de la propriété StatutDeclarant de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.StatutDeclarantEnum> StatutDeclarantProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.StatutDeclarantEnum>("StatutDeclarant");
+        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.StatutDeclarantEnum> StatutDeclarantProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.StatutDeclarantEnum>("StatutDeclarant");
 
         /// <summary>Description de la propriété SystemeValidationTitre de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.SystValidationTitreEnum> SystemeValidationTitreProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.SystValidationTitreEnum>("SystemeValidationTitre");
+        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.SystValidationTitreEnum> SystemeValidationTitreProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.SystValidationTitreEnum>("SystemeValidationTitre");
 
         /// <summary>Description de la propriété SocieteId de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
@@ -436,15 +436,15 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Description de la propriété PeriodDeclarImpot de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.PeriodDeclarImpotEnum> PeriodDeclarImpotProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.PeriodDeclarImpotEnum>("PeriodDeclarImpot");
+        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.PeriodDeclarImpotEnum> PeriodDeclarImpotProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.PeriodDeclarImpotEnum>("PeriodDeclarImpot");
 
         /// <summary>Description de la propriété PeriodicitePaieTaxe de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.PeriodicitePaieTaxeEnum> PeriodicitePaieTaxeProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.PeriodicitePaieTaxeEnum>("PeriodicitePaieTaxe");
+        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.PeriodicitePaieTaxeEnum> PeriodicitePaieTaxeProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.PeriodicitePaieTaxeEnum>("PeriodicitePaieTaxe");
 
         /// <summary>Description de la propriété PRPeriodPaieTaxeSucre de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.PeriodPaieTaxeSucreEnum> PRPeriodPaieTaxeSucreProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.PeriodPaieTaxeSucreEnum>("PRPeriodPaieTaxeSucre");
+        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.PeriodPaieTaxeSucreEnum> PRPeriodPaieTaxeSucreProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.PeriodPaieTaxeSucreEnum>("PRPeriodPaieTaxeSucre");
 
         /// <summary>Description de la propriété DispenseCaution de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
@@ -468,11 +468,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Description de la propriété ModePaieCapsPerso de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.ModePaieCapsEnum> ModePaieCapsPersoProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.ModePaieCapsEnum>("ModePaieCapsPerso");
+        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.ModePaieCapsEnum> ModePaieCapsPersoProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.ModePaieCapsEnum>("ModePaieCapsPerso");
 
         /// <summary>Description de la propriété ModePaieCapsBanal de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.ModePaieCapsEnum> ModePaieCapsBanalProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.ModePaieCapsEnum>("ModePaieCapsBanal");
+        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.ModePaieCapsEnum> ModePaieCapsBanalProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.ModePaieCapsEnum>("ModePaieCapsBanal");
 
         /// <summary>Description de la propriété CapsBanalUtilisee de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
@@ -488,11 +488,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Description de la propriété PRInscrPerteForce de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.InscrPertesComptaMatEnum> PRInscrPerteForceProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.InscrPertesComptaMatEnum>("PRInscrPerteForce");
+        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.InscrPertesComptaMatEnum> PRInscrPerteForceProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.InscrPertesComptaMatEnum>("PRInscrPerteForce");
 
         /// <summary>Description de la propriété PeriodiciteCampagne de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.PeriodiciteCampagneEnum> PeriodiciteCampagneProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.PeriodiciteCampagneEnum>("PeriodiciteCampagne");
+        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.PeriodiciteCampagneEnum> PeriodiciteCampagneProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.PeriodiciteCampagneEnum>("PeriodiciteCampagne");
 
         /// <summary>Description de la propriété MoisDebutCampagne de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
@@ -512,11 +512,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Description de la propriété TypeSortieForceCRD de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.TypeSortieCRD> TypeSortieForceCRDProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.ParametreCst.TypeSortieCRD>("TypeSortieForceCRD");
+        public static readonly EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.TypeSortieCRD> TypeSortieForceCRDProperty = new EntityValueProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.ParametreCst.TypeSortieCRD>("TypeSortieForceCRD");
 
         /// <summary>Description de la EntrepotEsp 0..1 propriété EntrepotEspProperty de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityReferenceProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.EntrFiscEsp, Lanlavik.GC.ComptaMat.EntrFiscEspView> EntrepotEspProperty = new EntityReferenceProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.EntrFiscEsp, Lanlavik.GC.ComptaMat.EntrFiscEspView>("EntrepotEsp");
+        public static readonly EntityReferenceProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.EntrFiscEsp, Lanlavik.GC.ComptaMat.EntrFiscEspView> EntrepotEspProperty = new EntityReferenceProperty<EntrFisc, EntrFiscView, Lanlavik.GC.ComptaMat.Parametre.EntrFiscEsp, Lanlavik.GC.ComptaMat.EntrFiscEspView>("EntrepotEsp");
 
         /// <summary>Description de la propriété AfficherAvertDateHorsDRM de la classe EntrFiscView.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
@@ -556,7 +556,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Obtient ou mutateur de la propriété StatutDeclarant.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.ComptaMat.ParametreCst.StatutDeclarantEnum StatutDeclarant
+        public Lanlavik.GC.ComptaMat.Parametre.ParametreCst.StatutDeclarantEnum StatutDeclarant
         {
             get => GetValue(StatutDeclarantProperty);
             set => SetValue(StatutDeclarantProperty, value);
@@ -564,7 +564,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Obtient ou mutateur de la propriété SystemeValidationTitre.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.ComptaMat.ParametreCst.SystValidationTitreEnum SystemeValidationTitre
+        public Lanlavik.GC.ComptaMat.Parametre.ParametreCst.SystValidationTitreEnum SystemeValidationTitre
         {
             get => GetValue(SystemeValidationTitreProperty);
             set => SetValue(SystemeValidationTitreProperty, value);
@@ -604,7 +604,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Obtient ou mutateur de la propriété PeriodDeclarImpot.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.ComptaMat.ParametreCst.PeriodDeclarImpotEnum PeriodDeclarImpot
+        public Lanlavik.GC.ComptaMat.Parametre.ParametreCst.PeriodDeclarImpotEnum PeriodDeclarImpot
         {
             get => GetValue(PeriodDeclarImpotProperty);
             set => SetValue(PeriodDeclarImpotProperty, value);
@@ -612,7 +612,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Obtient ou mutateur de la propriété PeriodicitePaieTaxe.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.ComptaMat.ParametreCst.PeriodicitePaieTaxeEnum PeriodicitePaieTaxe
+        public Lanlavik.GC.ComptaMat.Parametre.ParametreCst.PeriodicitePaieTaxeEnum PeriodicitePaieTaxe
         {
             get => GetValue(PeriodicitePaieTaxeProperty);
             set => SetValue(PeriodicitePaieTaxeProperty, value);
@@ -620,7 +620,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Obtient ou mutateur de la propriété PRPeriodPaieTaxeSucre.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.ComptaMat.ParametreCst.PeriodPaieTaxeSucreEnum PRPeriodPaieTaxeSucre
+        public Lanlavik.GC.ComptaMat.Parametre.ParametreCst.PeriodPaieTaxeSucreEnum PRPeriodPaieTaxeSucre
         {
             get => GetValue(PRPeriodPaieTaxeSucreProperty);
             set => SetValue(PRPeriodPaieTaxeSucreProperty, value);
@@ -668,7 +668,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Obtient ou mutateur de la propriété ModePaieCapsPerso.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.ComptaMat.ParametreCst.ModePaieCapsEnum ModePaieCapsPerso
+        public Lanlavik.GC.ComptaMat.Parametre.ParametreCst.ModePaieCapsEnum ModePaieCapsPerso
         {
             get => GetValue(ModePaieCapsPersoProperty);
             set => SetValue(ModePaieCapsPersoProperty, value);
@@ -676,7 +676,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Obtient ou mutateur de la propriété ModePaieCapsBanal.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.ComptaMat.ParametreCst.ModePaieCapsEnum ModePaieCapsBanal
+        public Lanlavik.GC.ComptaMat.Parametre.ParametreCst.ModePaieCapsEnum ModePaieCapsBanal
         {
             get => GetValue(ModePaieCapsBanalProperty);
             set => SetValue(ModePaieCapsBanalProperty, value);
@@ -708,7 +708,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Obtient ou mutateur de la propriété PRInscrPerteForce.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.ComptaMat.ParametreCst.InscrPertesComptaMatEnum PRInscrPerteForce
+        public Lanlavik.GC.ComptaMat.Parametre.ParametreCst.InscrPertesComptaMatEnum PRInscrPerteForce
         {
             get => GetValue(PRInscrPerteForceProperty);
             set => SetValue(PRInscrPerteForceProperty, value);
@@ -716,7 +716,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Obtient ou mutateur de la propriété PeriodiciteCampagne.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.ComptaMat.ParametreCst.PeriodiciteCampagneEnum PeriodiciteCampagne
+        public Lanlavik.GC.ComptaMat.Parametre.ParametreCst.PeriodiciteCampagneEnum PeriodiciteCampagne
         {
             get => GetValue(PeriodiciteCampagneProperty);
             set => SetValue(PeriodiciteCampagneProperty, value);
@@ -756,7 +756,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
 
         /// <summary>Obtient ou mutateur de la propriété TypeSortieForceCRD.</summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.ComptaMat.ParametreCst.TypeSortieCRD TypeSortieForceCRD
+        public Lanlavik.GC.ComptaMat.Parametre.ParametreCst.TypeSortieCRD TypeSortieForceCRD
         {
             get => GetValue(TypeSortieForceCRDProperty);
             set => SetValue(TypeSortieForceCRDProperty, value);
