@@ -328,6 +328,14 @@ namespace Lanlavik.GC.Common
         #region Propriétés
 
         /// <summary>
+        ///     Le logiciel courant est un logiciel viticole (lu sur le contexte du logiciel, InfosAppliUIContext).
+        /// </summary>
+        public bool EstLogicielViticole
+        {
+            get { return InfosAppliUIContext.DefaultContext.EstLogicielViticole; }
+        }
+
+        /// <summary>
         ///     Chemin du dossier de LANLAVIK Compta.
         /// </summary>
         public string CheminExeCompta

@@ -24,6 +24,7 @@ using Lanlavik.GC.GestionCom.Stock.Lookup;
 using static Lanlavik.GC.Common.CommonCst;
 using Lanlavik.GC.Common.UI.Detention;
 using Lanlavik.GC.GestionCom.Stock.ConsultStock.DetailDepot;
+using Lanlavik.GC.GestionCom.Stock.ConsultStock;
 using Lanlavik.GC.GestionCom.Stock.Regroupement;
 using Entities = GC.GestionCom.Entities;
 using IToolsCommon = Tools.IP.GC.IToolsCommon;

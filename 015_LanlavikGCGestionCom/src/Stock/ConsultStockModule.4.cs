@@ -13,6 +13,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using Common = Lanlavik.GC.Common; // Lanlavik.GC.GestionCom.Common would hide it otherwise
    public partial class ConsultStockModule : UICustomModule<ConsultStockUI>
    {
        #region Commandes
