@@ -66,6 +66,13 @@ namespace Lanlavik.GC.GestionCom.Tiers
         [EnumValueDescription("DATE", "DATE")]
         DateLibreTiers = Date,
         [EnumValueDescription("LISTE", "LISTE")]
-        ListeTiers = Liste
+        ListeTiers = Liste,
+        // named by callers (the free-zone value views of the record and of the work filters): the text type and no type under other names
+        [EnumValueDescription("ALPHA", "ALPHA")]
+        Texte = Alpha,
+        [EnumValueDescription("NONE", "NONE")]
+        Vide = None,
+        [EnumValueDescription("NONE", "NONE")]
+        NonDefini = None
     }
 }
