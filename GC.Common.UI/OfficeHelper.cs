@@ -36,6 +36,13 @@ namespace Lanlavik.GC.Common
             ExcelAutomation.ExporteListe(lignes);
         }
 
+        /// <summary>The export can run when the grid shows a column and the list given holds an element.</summary>
+        public static bool PasteInExcelCanExecute(DependencyObject proprietaire, DataGrid grille, IEnumerable elements)
+        {
+            return grille != null && grille.Columns.Any(c => c.Visibility == Visibility.Visible)
+                && elements != null && elements.GetEnumerator().MoveNext();
+        }
+
         private static string Chemin(DataGridColumn colonne)
         {
             var liee = colonne as DataGridBoundColumn;
