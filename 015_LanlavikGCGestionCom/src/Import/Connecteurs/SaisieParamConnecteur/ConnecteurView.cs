@@ -567,7 +567,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
                     {
                         // Setting the address here also clears CodeLangueExterne through its
                         // Changed handler.
-                        connecteurView.AdresseSiteWeb = Module.InstanceFor<KarnottAPIServiceHelper>(KarnottAPIServiceHelper.Description).ObtenirLienAuthorization();
+                        connecteurView.AdresseSiteWeb = connecteurView.Module.InstanceFor<KarnottAPIServiceHelper>(KarnottAPIServiceHelper.Description).ObtenirLienAuthorization();
                         // AdresseSiteWeb permet d'envoyer le lien d'autorisation par défaut pour l'API de Karnott
                     }
                 }
