@@ -43,5 +43,20 @@ namespace Lanlavik.Data
             }
             return result;
         }
+
+        /// <summary>The entity of a key, from the entities (loaded first if need be); null when none has that key.</summary>
+        public BusinessResult<TEntity> KeyToEntity(TTechnicalKey key)
+        {
+            BusinessResult<IEnumerable<TEntity>> entities = GetEntities();
+            var result = new BusinessResult<TEntity>();
+            result.Merge(entities);
+            if (entities.IsSuccess)
+            {
+                TEntity entity;
+                Cache.TryGetByTechnicalKey(key, out entity);
+                result.Value = entity;
+            }
+            return result;
+        }
     }
 }
