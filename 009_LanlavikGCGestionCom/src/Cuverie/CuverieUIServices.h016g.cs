@@ -6,65 +6,49 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
+using Lanlavik.GC.Common;
 using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.Cuverie.Inventaire
 {
-    /// <summary>Les contenants de la cuverie (avec leur code), chargés une fois par session.</summary>
-    public class ListeContenantsUIService
+    /// <summary>Les contenants de la cuverie (avec leur code), chargés une fois (seuls ou avec les données de référence de la cuverie).</summary>
+    public class ListeContenantsUIService : UIServiceListeCacheBase<ListeContenantsUIService, Guid, ContenantListe>
     {
-        public static readonly ObjectDescription<ListeContenantsUIService> DefaultDescription = new ObjectDescription<ListeContenantsUIService>(ObjectScope.Session);
+        private static readonly CacheDescription<Guid, ContenantListe> _contenantsCacheDescription = new CacheDescription<Guid, ContenantListe>(ObjectScope.Session);
 
-        private Dictionary<Guid, ContenantListe> _contenants;
-
-        public BusinessResult<ContenantListe> DonnerElement(Guid contenantId)
+        protected override CacheDescription<Guid, ContenantListe> GetCacheDescription()
         {
-            var resultat = new BusinessResult<ContenantListe>();
-            if (_contenants == null)
-            {
-                BusinessResult br;
-                List<ContenantListe> liste = ServiceProviderHelper<IInventaireService>.Instance.ChargerContenantsListes(ContenantListeInfosAChargerEnum.Code, out br);
-                resultat.Merge(br);
-                if (!resultat.IsSuccess)
-                {
-                    return resultat;
-                }
-                _contenants = (liste ?? new List<ContenantListe>()).GroupBy(c => c.Id).ToDictionary(g => g.Key, g => g.First());
-            }
-            ContenantListe contenant;
-            _contenants.TryGetValue(contenantId, out contenant);
-            resultat.Value = contenant;
-            return resultat;
+            return _contenantsCacheDescription;
+        }
+
+        protected override IEnumerable<ContenantListe> ChargerListe(out BusinessResult br)
+        {
+            return ServiceProviderHelper<IInventaireService>.Instance.ChargerContenantsListes(ContenantListeInfosAChargerEnum.Code, out br);
         }
     }
 }
 
 namespace Lanlavik.GC.Cuverie.Parametres
 {
-    /// <summary>Les produits œnologiques déjà lus pendant la session, par id.</summary>
-    public class ProduitOenologiqueUIService
+    /// <summary>Les produits œnologiques : la liste est chargée une fois (seule ou avec les données de référence de la cuverie) ; un produit absent est lu seul.</summary>
+    public class ProduitOenologiqueUIService : UIServiceListeCacheBase<ProduitOenologiqueUIService, Guid, PdtOeno>
     {
-        public static readonly ObjectDescription<ProduitOenologiqueUIService> DefaultDescription = new ObjectDescription<ProduitOenologiqueUIService>(ObjectScope.Session);
+        private static readonly CacheDescription<Guid, PdtOeno> _produitsCacheDescription = new CacheDescription<Guid, PdtOeno>(ObjectScope.Session);
 
-        private readonly Dictionary<Guid, PdtOeno> _produits = new Dictionary<Guid, PdtOeno>();
-
-        public BusinessResult<PdtOeno> DonnerElement(Guid pdtOenoId)
+        protected override CacheDescription<Guid, PdtOeno> GetCacheDescription()
         {
-            var resultat = new BusinessResult<PdtOeno>();
-            PdtOeno produit;
-            if (!_produits.TryGetValue(pdtOenoId, out produit))
-            {
-                BusinessResult br;
-                produit = ServiceProviderHelper<IProduitOenologiqueService>.Instance.ChargerProduitOenologiqueParId(pdtOenoId, out br);
-                resultat.Merge(br);
-                if (resultat.IsSuccess && produit != null)
-                {
-                    _produits[pdtOenoId] = produit;
-                }
-            }
-            resultat.Value = produit;
-            return resultat;
+            return _produitsCacheDescription;
+        }
+
+        protected override PdtOeno ChargerElement(Guid key, out BusinessResult br)
+        {
+            return ServiceProviderHelper<IProduitOenologiqueService>.Instance.ChargerProduitOenologiqueParId(key, out br);
+        }
+
+        protected override IEnumerable<PdtOeno> ChargerListe(out BusinessResult br)
+        {
+            return ServiceProviderHelper<IProduitOenologiqueService>.Instance.ChargerProduitsOenologiques(out br);
         }
     }
 }

@@ -8,6 +8,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
     public partial class ContenantListe
     {
         [DataMember]
+        [global::Lanlavik.Data.Key]
         public Guid Id { get; set; }
 
         [DataMember]

@@ -6,7 +6,7 @@ using Lanlavik.GC.Cuverie.Parametres;
 
 namespace Lanlavik.GC.Cuverie
 {
-    public partial class CuverieDonneesRef
+    public partial class CuverieDonneesRef : Lanlavik.GC.Common.DonneesRefBase
     {
         [DataMember] public List<Inventaire.ContenantListe> ListeContenants { get; set; } = new List<Inventaire.ContenantListe>();
         [DataMember] public List<Parametres.Cepage> Cepages { get; set; } = new List<Parametres.Cepage>();

@@ -8,6 +8,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
     public partial class PdtAdditionnel
     {
         [DataMember]
+        [global::Lanlavik.Data.Key]
         public Guid Id { get; set; }
 
         [DataMember]

@@ -111,6 +111,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    AvecFamilleGereEnBtl = 32,
 		    FabriquePropre = 64,
 		    comptematiere = 128,
+		    // named by the oenological-product movement entry (015); no file shows its code
+		    FamilleMonoValideAvecFamilleProprietesCrd = 256,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -345,6 +347,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    SansFiltreTransactionnelEtMvt,
 		    TermineAcheminement,
 		    TermineStock,
+		    // named by the oenological-product movement entry (015); no file shows its code
+		    ProduitStockableEtProduitFini,
 		}
 	}
 

@@ -778,6 +778,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             EnteteMvtDocVente, EnteteMvtAchat = CapsuleAchat, EnteteMvtDestruction = CapsuleDestru, EnteteMvtRecolte = Recolte, EnteteMvtCuveeArrivee = MvtCuvee, EnteteMvtDegustConsoFamille = DegustFam, EnteteMvtChaptalisation = Chaptalisation, EnteteMvtAchatSucre = AchatSucre, EnteteMvtDecondiBt = DecondiBt, EnteteMvtFabrication = Fabrication, EnteteMvtTravailAFaon = TravailAFacon, EnteteMvtReintegration = ReintegrationCooperative, EnteteMvtMvtDivers = MvtDivers, EnteteMvtMiseBt = MiseBt, EnteteMvtHabillage = Habillage, EnteteMvtDeclaration = DeclassementRepli, EnteteMvtPerte = Perte, EnteteMvtAutreAchat = AchatAutreArticle, EnteteMvtCoupage = Coupage, EnteteMvtDistillerie = Distillerie, EnteteMvtReintDEA = Reintegration, EnteteMvtOeno = MvtProduitOeno, EnteteMvtFonteSucre = FonteSucre, EnteteMvtDegorgement = Degorgement, EnteteMvtMutage = Mutage, EnteteMvtReconditionnement = Reconditionnement, EnteteMvtAchatCinqPourcent = AchatCinqPourcent,
             // named by the capsule-destruction entry (015): the entry of the same movement
             SaisieCapsuleDestruction = CapsuleDestru,
+            // named by the stock entries (015: oenological products, reconditioning, 5% purchase): the entry of the same movement
+            SaisieMvtProduitOeno = MvtProduitOeno, SaisieReconditionnement = Reconditionnement, SaisieMvtStockAchatCinqPourcent = AchatCinqPourcent,
         }
         #endregion
 

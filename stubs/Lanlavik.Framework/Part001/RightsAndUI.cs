@@ -58,6 +58,8 @@ namespace Lanlavik.Rights
         RWDPUnrestricted = 13,
         // named by callers; no file shows its code: the right not yet known, as Undetermined
         Undefined = Undetermined,
+        // names the oenological-product movement entry gives a hidden input and a writable one
+        InputHidden = None, Edition = Allow,
         // Names the GRC screens give the same rights.
         ReadAndWrite = Allow, Allowed = Allow,
         // named by callers (the mailing's word-processor settings: the path of another word processor, entered by the user)

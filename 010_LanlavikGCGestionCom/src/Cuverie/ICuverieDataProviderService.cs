@@ -1,5 +1,6 @@
 // Missing from the first commit, written from its implementation (CuverieDataProviderService): the WCF contract of the Cuverie
-// reference-data provider, which the GC server start hosts.
+// reference-data provider, which the GC server start hosts (in 010 with the other contracts, so that the client provider
+// CuverieDataProvider of part 009 reaches it).
 using System.Collections.Generic;
 using System.ServiceModel;
 using Lanlavik.Data;

@@ -1,0 +1,40 @@
+using Lanlavik.Data;
+using Lanlavik.GC.Common;
+
+namespace Lanlavik.GC.Cuverie.Parametres
+{
+    /// <summary>
+    /// Fournisseur des services clients du paramétrage de la cuverie (produits œnologiques, unités d'utilisation,
+    /// produits additionnels).
+    /// </summary>
+    public class ParametresDataProvider : DataProviderGCBase<ParametresDataProvider, CuverieRequetesCache>
+    {
+        public ProduitOenologiqueUIService ProduitOenologiqueUIService
+        {
+            get { return InstanceFor<ProduitOenologiqueUIService>(ProduitOenologiqueUIService.DefaultDescription); }
+        }
+
+        public UniteUtilPdtOenoUIService UniteUtilPdtOenoUIService
+        {
+            get { return InstanceFor<UniteUtilPdtOenoUIService>(UniteUtilPdtOenoUIService.DefaultDescription); }
+        }
+
+        public ProduitAdditionnelUIService ProduitAdditionnelUIService
+        {
+            get { return InstanceFor<ProduitAdditionnelUIService>(ProduitAdditionnelUIService.DefaultDescription); }
+        }
+
+        /// <summary>
+        /// Les données du paramétrage viennent par les données de référence de la cuverie : rien à charger ici.
+        /// </summary>
+        protected override void ChargerRequetesCache(CuverieRequetesCache requetesCache, out BusinessResult br)
+        {
+            br = new BusinessResult();
+        }
+
+        protected override bool RechercherDonneesManquantes(CuverieRequetesCache requetesCache)
+        {
+            return true;
+        }
+    }
+}
