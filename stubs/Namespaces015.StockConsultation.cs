@@ -338,7 +338,6 @@ namespace Lanlavik.GC.GestionCom.Balance.DroitSimulationMC { }
 namespace Lanlavik.GC.GestionCom.BalancePPFC { }
 namespace Lanlavik.GC.GestionCom.BalanceRules { }
 namespace Lanlavik.GC.GestionCom.Basket.InternalInterfaces { }
-namespace Lanlavik.GC.GestionCom.BusinessErrorKinds { }
 namespace Lanlavik.GC.GestionCom.BusinessErrorResources { }
 namespace Lanlavik.GC.GestionCom.Cadran { }
 namespace Lanlavik.GC.GestionCom.Cession { }

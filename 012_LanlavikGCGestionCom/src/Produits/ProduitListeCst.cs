@@ -345,6 +345,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    SansFiltreTransactionnelEtMvt,
 		    TermineAcheminement,
 		    TermineStock,
+		    // named by callers (the simplified stock print's product lookup, by software); no file shows its code
+		    Cuverie, Vinificateur, VitiGC, Saisie,
 		}
 	}
 

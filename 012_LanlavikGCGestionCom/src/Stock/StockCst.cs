@@ -996,6 +996,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             VINVIDE,
             // named by callers (the stock print generator); no file shows its code; Compo_Code_CaracN stands for CarN
             Caracteristique, Compo_Code_Carac1 = Car1, Compo_Code_Carac2 = Car2, Compo_Code_Carac3 = Car3, Compo_Code_Carac4 = Car4, Compo_Code_Carac5 = Car5, Compo_Code_Carac6 = Car6, Compo_Code_Carac7 = Car7, Compo_Code_Carac8 = Car8, Compo_Code_Carac9 = Car9,
+            // named by callers (the simplified stock print); no file shows their codes: Produit, FamilleArticle and CaracN stand for Article, FamilleAutreArt and CarN
+            [EnumValueDescription("DepotAutrement", "DepotAutrement")] DepotAutrement = Caracteristique + 1,
+            [EnumValueDescription("Aucun", "Aucun")] Aucun = Caracteristique + 2,
+            Produit = Article, FamilleArticle = FamilleAutreArt, Carac1 = Car1, Carac2 = Car2, Carac3 = Car3, Carac4 = Car4, Carac5 = Car5, Carac6 = Car6, Carac7 = Car7, Carac8 = Car8, Carac9 = Car9,
         }
         #endregion ImpressionStockTriNotionEnum
 
@@ -1264,6 +1268,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("VinsAlcool", "VinsAlcool")] VinsAlcool,
             // named by callers (ImpressionStockRG); no file shows its code: VA and AUTRE stand for the members of those codes
             VA = VinAlcool, AUTRE = AutreArticle,
+            // named by callers (the simplified stock print and its form); no file shows their codes: the wine/spirits and other-article members stand for them
+            ArticleViticole = VinAlcool, ProduitVinVrac = VinAlcool, AutreProduit = AutreArticle,
         }
         #endregion TypeArticleEditionSimplifieeStockEnum
 
@@ -1555,6 +1561,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             EtatStockLots = 34,
             // named by callers (the stock print generator); no file shows its code
             TousLesArticles,
+            // named by callers (the simplified stock print); no file shows their codes: the first six stand for the reports of the same meaning above
+            EtatDeStock = StockGlobal, EtatStockParDepot = StockDepots, ValorisationStock = StockValorise, EtatComptableStock = StockComptable, JournalMvtStock = JournalStock, JournalMvtValorise = JournalValStock,
+            [EnumValueDescription("ValeurStock", "ValeurStock")] ValeurStock = TousLesArticles + 1,
+            [EnumValueDescription("EtatDesSorties", "EtatDesSorties")] EtatDesSorties = TousLesArticles + 2,
+            [EnumValueDescription("BilanStockTurbo", "BilanStockTurbo")] BilanStockTurbo = TousLesArticles + 3,
         }
         #endregion TypeEditionSimplifieeStockEnum
 
@@ -1891,6 +1902,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("SansValorisation", "SansValorisation")] SansValorisation,
             // named by callers; no file shows its code
             [EnumValueDescription("ValeurPmp", "ValeurPmp")] ValeurPmp,
+            // named by callers (the simplified stock print); no file shows their codes: Pmpa, MvtStock and ValeurStock stand for PMPA, PrixRevientMvt and PrixRevient
+            Pmpa = PMPA, MvtStock = PrixRevientMvt, ValeurStock = PrixRevient,
         }
         #endregion ValorisationEnum
 
@@ -1932,6 +1945,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("VolumePropreEnFoisCent", "VolumePropreEnFoisCent")] VolumePropreEnFoisCent,
             // named by callers (the stock print generator); no file shows its code; the others stand for the member they are set to
             Vol, A_FAIRE, hL = EnHL, HL = EnHL, EnHl = EnHL, EQ75 = EnEquivalent75, EqBout75cl = EnEquivalent75, VOLAP = EnVolAlcPur, VolAP = EnVolAlcPur, QTE = EnQuantite, Quantite = EnQuantite, Litre = EnLitre,
+            // named by callers (the simplified stock print); Pmn (its column titles say pure alcohol) stands for EnVolAlcPur
+            Hl = EnHL, Equ75cl = EnEquivalent75, Pmn = EnVolAlcPur,
         }
         #endregion VolAExprimerEnum
     }

@@ -58,8 +58,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // print filter.
             ParamChanged += ImpressionSimplifieeStockForm_ParamChanged;
 
-            this.xLkProduits.LookupEvents.Initialize += ImpressionSimplifieeStockForm_Initialize;
-            this.xLkFamVA.LookupEvents.Initialize += ImpressionSimplifieeStockForm_Initialize;
+            this.xLkProduits.LookupEvents.Initialize += (EventHandler<InitializeLookupModuleEventArgs<ProduitListeFilter>>)ImpressionSimplifieeStockForm_Initialize;
+            this.xLkFamVA.LookupEvents.Initialize += (EventHandler<InitializeLookupModuleEventArgs<FamArtLookupFilter>>)ImpressionSimplifieeStockForm_Initialize;
         }
 
         #region Contexte de resultat dans la lookup de produits

@@ -7,18 +7,26 @@ using System.Windows.Controls;
 
 namespace Lanlavik.Windows.Controls
 {
-    public partial class TableColumnDefinition : ColumnDefinition { }
+    /// <summary>A table column; its width is a number of pixels.</summary>
+    public partial class TableColumnDefinition : FrameworkContentElement
+    {
+        public static readonly DependencyProperty WidthProperty = DependencyProperty.Register("Width", typeof(double), typeof(TableColumnDefinition), new PropertyMetadata(double.NaN));
 
-    public partial class TableRowDefinition : RowDefinition { }
+        public double Width { get { return (double)GetValue(WidthProperty); } set { SetValue(WidthProperty, value); } }
+
+        internal GridLength ToGridLength() { return double.IsNaN(Width) ? GridLength.Auto : new GridLength(Width); }
+    }
+
+    public partial class TableRowDefinition : TableRow { }
 
     public partial class TablePanel : StackPanel
     {
-        private readonly Collection<ColumnDefinition> _columns = new Collection<ColumnDefinition>();
+        private readonly Collection<object> _columns = new Collection<object>();
 
         public TablePanel() { Grid.SetIsSharedSizeScope(this, true); }
 
-        /// <summary>The table's columns, in order.</summary>
-        public Collection<ColumnDefinition> ColumnDefinitions { get { return _columns; } }
+        /// <summary>The table's columns, in order (ColumnDefinition or TableColumnDefinition).</summary>
+        public Collection<object> ColumnDefinitions { get { return _columns; } }
 
         public Visibility GridLinesVisibility { get; set; }
     }
@@ -37,7 +45,11 @@ namespace Lanlavik.Windows.Controls
             var table = Parent as TablePanel;
             if (table == null || ColumnDefinitions.Count > 0) return;
             for (var i = 0; i < table.ColumnDefinitions.Count; i++)
-                ColumnDefinitions.Add(new ColumnDefinition { Width = table.ColumnDefinitions[i].Width, SharedSizeGroup = "C" + i });
+            {
+                var column = table.ColumnDefinitions[i];
+                var width = column is TableColumnDefinition ? ((TableColumnDefinition)column).ToGridLength() : column is ColumnDefinition ? ((ColumnDefinition)column).Width : GridLength.Auto;
+                ColumnDefinitions.Add(new ColumnDefinition { Width = width, SharedSizeGroup = "C" + i });
+            }
             for (var i = 0; i < Children.Count; i++) SetColumn(Children[i], i);
         }
     }

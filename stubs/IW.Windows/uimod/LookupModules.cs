@@ -188,6 +188,8 @@ namespace Lanlavik.Windows.Lookups.Internal
             LookupEventSet<TParams> set;
             if (source != null && _lookupEvents.TryGet(source, out set))
                 set.RaiseInitialize(this, new InitializeLookupModuleEventArgs<TParams>(Params.Entity));
+            var control = source as Lanlavik.Windows.Controls.Lookup;
+            if (control != null) control.LookupEvents.RaiseInitialize(this, new InitializeLookupModuleEventArgs<TParams>(Params.Entity));
             OnInitialize(InitializeTrigger.LookupOpening, ref param);
             var showing = new CancelEventArgs();
             OnShowing(showing);

@@ -71,6 +71,8 @@ namespace Lanlavik.Data
         public static class DatabaseRef
         {
             public static readonly int DatabaseRefDoesNotExist = GetNewId(992000, 1);
+            // named by callers (a query that ran out of time); no file shows its number
+            public static readonly int Timeout = GetNewId(992000, 2);
         }
     }
 }

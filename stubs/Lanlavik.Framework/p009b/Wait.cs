@@ -16,6 +16,9 @@ namespace Lanlavik
         ShowProgress = 6,
         IgnoreCancel = 7,
         EvaluateProgressValue = 8,
+        // named by callers (the stock valuation's background work); no file shows their codes
+        Determined = 9,
+        EnableCancelButton = 10,
     }
 
     public partial class Wait
