@@ -349,6 +349,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    TermineStock,
 		    // named by the oenological-product movement entry (015); no file shows its code
 		    ProduitStockableEtProduitFini,
+		    // named by callers (the simplified stock print's product lookup, by software); no file shows its code
+		    Cuverie, Vinificateur, VitiGC, Saisie,
 		}
 	}
 
