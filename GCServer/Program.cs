@@ -100,6 +100,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Inventaire.InventaireDataProviderService),
             typeof(GestionCom.Compta.TypeComptaEcritureQteService),
             typeof(GestionCom.Tiers.ClientChorusProService),
+            typeof(GestionCom.Tiers.CompteBancaireService),
             typeof(GestionCom.Tiers.FoiresSalonsService),
             typeof(GestionCom.Tiers.ParamMailGRCService),
             typeof(GestionCom.Tiers.ParamMailGRCTPVService),

@@ -97,7 +97,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             {
                 // Extraction des 2 premiers caractères pour retrouver le pays
                 var paysResult = CompteBancaireUIView.Module.
-                    InstanceFor<Common.PaysUIService>().
+                    InstanceFor<Lanlavik.GC.Common.PaysUIService>().
                     DonnerElement(CompteBancaireUIView.CompteBancaireCFGIP.Iban.Substring(0, 2));
 
                 // Merging first means a failed lookup stops the checks below and its errors are
@@ -242,7 +242,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 {
 
                     // The company is looked up only to put its file code in the error message.
-                    var dossierResult = CompteBancaireUI.Module.InstanceFor<Common.Tiers.EntrepriseFacturanteUIService>().
+                    var dossierResult = CompteBancaireUI.Module.InstanceFor<Lanlavik.GC.Common.Tiers.EntrepriseFacturanteUIService>().
                                         DonnerElement(id);
 
                     result.Merge(dossierResult);

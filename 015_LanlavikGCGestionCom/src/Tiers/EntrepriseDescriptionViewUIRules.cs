@@ -5,11 +5,11 @@ using IW.Data.Common;
 using IW.Data.Rules;
 using IW.Data.Service;
 using IW.ServiceModel;
-using CFGIP=Lanlavik.CFGIP.General;
 using COMMON=Lanlavik.GC.Common;
 
 namespace Lanlavik.GC.GestionCom.Tiers
 {
+	using CFGIP=Lanlavik.CFGIP.General;
 	/// <summary>
     /// Classe contenant l'ensemble des méthodes manipulant la classe EntrepriseDescriptionView
 	/// </summary>

@@ -25,5 +25,13 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
 			return Lanlavik.CFGIP.General.Tiers.CompteBancaireRules.CalculerCleIBAN(iban.Substring(0, 2), reste);
 		}
+
+		/// <summary>
+		/// The RIB key of a bank code, branch code and account number (the shared bank-account rule).
+		/// </summary>
+		public static String CalculerCleRIB(String codeBanque, String codeGuichet, String numeroCompte)
+		{
+			return Lanlavik.CFGIP.General.Tiers.CompteBancaireRules.CalculerCleRIB(codeBanque, codeGuichet, numeroCompte);
+		}
 	}
 }

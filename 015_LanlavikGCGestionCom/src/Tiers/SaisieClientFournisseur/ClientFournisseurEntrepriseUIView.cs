@@ -10,7 +10,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
     using Lanlavik.Windows.Input;
     using Lanlavik.GC.Common;
     using System.Windows.Controls;
-    using Tiers.Rules;
+    using Lanlavik.GC.GestionCom.Tiers.Rules;
     using System.Linq;
     using Lanlavik.GC.Common.UIEntities;
     using Lanlavik.Data;
@@ -281,8 +281,8 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
         }
 
         public static readonly EntityInstanceProperty<ClientFournisseurEntrepriseUI, ClientFournisseurEntrepriseUIView> ClientFournisseurEntrepriseUIViewInstance = new EntityInstanceProperty<ClientFournisseurEntrepriseUI, ClientFournisseurEntrepriseUIView>();
-        public static readonly EntityReferenceProperty<ClientFournisseurEntrepriseUI, ClientFournisseurEntrepriseUIView, Lanlavik.GC.GestionCom.Tiers.ClientChorusPro, Lanlavik.GC.GestionCom.Tiers.ClientChorusProView> ClientChorusProProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<Lanlavik.GC.GestionCom.Tiers.ClientFournisseurEntrepriseUI, Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur.ClientFournisseurEntrepriseUIView, Lanlavik.GC.GestionCom.Tiers.ClientChorusPro, Lanlavik.GC.GestionCom.Tiers.ClientChorusProView>("ClientChorusPro");
-        public Lanlavik.GC.GestionCom.Tiers.ClientChorusProView ClientChorusPro
+        public static readonly EntityReferenceProperty<ClientFournisseurEntrepriseUI, ClientFournisseurEntrepriseUIView, Lanlavik.GC.GestionCom.Tiers.ClientChorusPro, ClientChorusProView> ClientChorusProProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<Lanlavik.GC.GestionCom.Tiers.ClientFournisseurEntrepriseUI, Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur.ClientFournisseurEntrepriseUIView, Lanlavik.GC.GestionCom.Tiers.ClientChorusPro, ClientChorusProView>("ClientChorusPro");
+        public ClientChorusProView ClientChorusPro
         {
             get
             {

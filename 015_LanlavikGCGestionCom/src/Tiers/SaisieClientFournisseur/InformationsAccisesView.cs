@@ -17,7 +17,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
 
     using Lanlavik.GC.Common;
     using Lanlavik.GC.Common.UI;
-	using Lanlavik.GC.Rights;
+
 	using Lanlavik.GC.Gamma;
 
 	/// <summary>Vue de l'entité <see cref="Lanlavik.GC.GestionCom.Tiers.InformationsAccises"/>.</summary>

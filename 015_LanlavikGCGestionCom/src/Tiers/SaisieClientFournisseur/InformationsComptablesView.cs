@@ -162,7 +162,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
         /// </summary>
         /// <param name="sender">L'objet source</param>
         /// <param name="e">Les informations du changement de valeur en argument</param>
-        private static void CompteComptableProperty_Changing(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Tiers.InformationsComptables, SaisieClientFournisseur.InformationsComptablesView, string> e)
+        private static void CompteComptableProperty_Changing(object sender, Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.Tiers.InformationsComptables, SaisieClientFournisseur.InformationsComptablesView, string> e)
         {
             if (ApplicationRules.EstApplicationAutonomeSansCompta(UIContextBase<InfosAppliUIContext>.DefaultContext.EstLogicielCuve, UIContextBase<InfosDossierUIContext>.DefaultContext.PossedeModuleERPActif, UIContextBase<InfosDossierUIContext>.DefaultContext.PossedeModuleRegistreDeCaveAutonomeActif))
             {
