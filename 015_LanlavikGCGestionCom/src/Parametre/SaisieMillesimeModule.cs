@@ -18,9 +18,11 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.UIContracts;
+using MillesimeCarac = Lanlavik.GC.GestionCom.Produits.MillesimeCarac;
 
 namespace Lanlavik.GC.GestionCom.Parametre
 {
+    using Common = Lanlavik.GC.Common;
     /// <summary>
     /// Module de la UI <see cref="SaisieMillesimeForm"/>.
     /// </summary>

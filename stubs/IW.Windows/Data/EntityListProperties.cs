@@ -23,6 +23,7 @@ namespace Lanlavik.Windows.Data
             if (PreviewAdd != null && !PreviewAdd()) return default(TView);
             var view = NewItem();
             Add(view);
+            if (ItemAdded != null) ItemAdded(view);
             return view;
         }
     }

@@ -111,6 +111,7 @@ namespace Lanlavik.Windows.Data
             Manager = new ListModuleManager(this);
             CurrentItems = new ListView<TView>();
             CurrentItems.NewItem = NewView;
+            CurrentItems.ItemAdded = v => CurrentItemsProperty.RaiseAddItem(this, v);
         }
 
         public ListModuleManager Manager { get; private set; }

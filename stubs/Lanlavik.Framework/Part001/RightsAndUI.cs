@@ -60,6 +60,9 @@ namespace Lanlavik.Rights
         Undefined = Undetermined,
         // Names the GRC screens give the same rights.
         ReadAndWrite = Allow, Allowed = Allow,
+        // Names the vintage settings and the customer/supplier record give the same rights: a shown-only line, a line being
+        // created, a greyed field, a read-only one and full rights.
+        Consultation = Read, Create = Allow, Disable = Read, LectureSeule = Read, FullAcces = Allow,
         // named by callers (the mailing's word-processor settings: the path of another word processor, entered by the user)
         Interactive = Allow,
         // (h018a) named by callers (the till document list: too many results); no file shows its code

@@ -9,8 +9,6 @@ using Lanlavik.Rights;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Parametre;
-using Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom.Produits;
-using Lanlavik.GC.GestionCom.BusinessErrorResGestionCom.Produits;
 using Lanlavik.GC.GestionCom.Common;
 using Lanlavik.GC.GestionCom.Contracts;
 using Lanlavik.GC.GestionCom.Rules;
