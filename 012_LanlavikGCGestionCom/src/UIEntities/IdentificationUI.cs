@@ -1,9 +1,9 @@
 // GC's own UI entity (Lanlavik GC client): the data that the Identification screen edits, written from what its view and
-// callers in part 015 read and write.
+// callers in part 015 read and write (the till's identification module names it Tiers.IdentificationUI).
 using System;
 using System.Collections.Generic;
 
-namespace Lanlavik.GC.GestionCom.TPV
+namespace Lanlavik.GC.GestionCom.Tiers
 {
     public partial class IdentificationUI
     {

@@ -18,7 +18,7 @@ using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.ComponentModel;
 using Lanlavik.GC.GestionCom.Tiers;
 using ISite = Lanlavik.CFGIP.General.Entities.Tiers.ISite;
-using Site = Lanlavik.CFGIP.General.Entities.Tiers.Site;
+using Site = Lanlavik.GC.GestionCom.TPV.Site;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Progiciel.Messaging;
 using Lanlavik.Rights;

@@ -53,6 +53,10 @@ using GC.Common.Contracts;
 using GC.Common.Rules;
 using GC.Common.Entities.Documents;
 using GC.GestionCom.Contracts;
+using Lanlavik.GC.Common;
+using Lanlavik.GC.GestionCom.Documents;
+using Lanlavik.GC.GestionCom.Documents.SaisieDocumentVente;
+using Lanlavik.GC.GestionCom.Produits;
 
 using System.Linq.Expressions;
 using System.Diagnostics;

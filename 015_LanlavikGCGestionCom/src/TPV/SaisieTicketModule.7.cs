@@ -28,6 +28,7 @@ using Lanlavik.GC.GestionCom.TPV.Catalogue;
 
 namespace Lanlavik.GC.GestionCom.TPV
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client;
     
     /// <summary>
     /// Module de saisi des ticket.

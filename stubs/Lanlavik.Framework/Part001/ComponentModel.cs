@@ -38,6 +38,8 @@ namespace Lanlavik.ComponentModel
         FormInstance,
         // named by callers (the preferred-products list); shared like the scopes above
         Instance,
+        // named by the till ticket (its quick catalogue's module, one per description); shared like the scopes above
+        Temporary,
     }
 
     public interface IObjectDescription<out T> : IObjectDescription where T : class
