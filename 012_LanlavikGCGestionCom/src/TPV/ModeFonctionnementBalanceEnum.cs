@@ -32,5 +32,13 @@ namespace Lanlavik.GC.GestionCom.TPV
         BalanceEnLecture = Automatique,
         [EnumValueDescription("PortComInaccessible", "P")]
         PortComInaccessible = 3,
+
+        // Named by the scale's waiting window: the operator refused to go on once the link failed (it closes the window
+        // with Cancel), and the mode where the weight is asked on demand (an Ok with no weight is kept). No file shows
+        // their codes: chosen "R" and "D".
+        [EnumValueDescription("Refuse", "R")]
+        Refuse = 4,
+        [EnumValueDescription("Dde", "D")]
+        Dde = 5,
     }
 }

@@ -43,5 +43,12 @@ namespace Lanlavik.Progiciel.Windows
             ChangeParam(param);
             return ShowDialog();
         }
+
+        /// <summary>Hands the form its parameter, then opens it modal with these buttons.</summary>
+        public DialogResult ShowDialog(object param, DialogHostButton buttons)
+        {
+            ChangeParam(param);
+            return ShowDialog(buttons);
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace Lanlavik.Progiciel.Windows
         /// <summary>The window showing the form is closing; a handler may cancel.</summary>
         public event CancelEventHandler Closing;
 
-        protected virtual void OnClosing(CancelEventArgs e)
+        public virtual void OnClosing(CancelEventArgs e)
         {
             var handler = Closing;
             if (handler != null) handler(this, e);
