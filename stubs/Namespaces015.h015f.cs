@@ -270,7 +270,6 @@ namespace Lanlavik.GC.Import.Connecteurs { }
 namespace Lanlavik.GC.Labo.Articles { }
 namespace Lanlavik.GC.Labo.Articles.Interface { }
 namespace Lanlavik.GC.Paiement.CRM { }
-namespace Lanlavik.GC.Palette { }
 namespace Lanlavik.GC.Requetes { }
 namespace Lanlavik.GC.Service.UIContracts { }
 namespace Lanlavik.GC.Services { }

@@ -112,6 +112,9 @@ namespace Lanlavik.GC.GestionCom.Documents
         // named by callers (the SSCC traceability): the billing and delivery addresses under other names
         AdressesFact = DocumentAdresseFacturation,
         AdressesLivr = DocumentAdresseLivraison,
+        // named by callers (the pallet transformation): the header and the third party under other names
+        Base = DocumentBase,
+        AvecTiers = DocumentTiers,
     }
 
     /// <summary>
@@ -256,6 +259,9 @@ namespace Lanlavik.GC.GestionCom.Documents
         Livraison,
         Produit,
         DocDetailEtPrix,
+        // named by callers (the pallet transformation: the pallet lines, the SSCC with the composition); no file shows their code
+        Palettisation = 256,
+        RTSSCCAvecComposition = 512,
     }
 
     /// <summary>

@@ -142,7 +142,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         {
             Creation,
             Modification,
-            Visualisation
+            Visualisation,
+            // named by callers (the palletisation entry: read-only, navigating over the pallets); no file shows its code
+            ModeUltra
         }
 
         /// <summary>

@@ -52,6 +52,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         CodeHermesPourVSCPro = 131072,
         CodeRevendeur = 262144,
         CodeDestinataire = 524288,
-        UtilisableEDI = 1048576
+        UtilisableEDI = 1048576,
+        // named by callers (the pallet transformation: whether the customer allows SSCC barcodes); no file shows its code
+        AvecCodeBarreSSCCAutorise = 2097152
     }
 }

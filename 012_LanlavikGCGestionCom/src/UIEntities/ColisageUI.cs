@@ -12,7 +12,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         public Guid ColisageDetailId { get; set; }
         public System.Nullable<Guid> DocDetailId { get; set; }
         public Guid DocumentId { get; set; }
-        public System.Nullable<int> NbColis { get; set; }
+        public int NbColis { get; set; }
         public System.Nullable<Guid> ProduitId { get; set; }
         public System.Nullable<Guid> LotId { get; set; }
         public System.Nullable<double> QtParColis { get; set; }
@@ -20,9 +20,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         public System.Nullable<int> NrDebut { get; set; }
         public System.Nullable<int> NrFin { get; set; }
         public Guid EmballageId { get; set; }
-        public System.Nullable<bool> EstPremiereLigneColisage { get; set; }
+        public bool EstPremiereLigneColisage { get; set; }
         public System.Nullable<int> PoidLigne { get; set; }
-        public System.Nullable<int> NbColisRestants { get; set; }
+        public int NbColisRestants { get; set; }
         public System.Nullable<double> Quantite { get; set; }
         public System.Nullable<double> PoidsBrut { get; set; }
         public System.Nullable<double> PoidsNet { get; set; }

@@ -33,7 +33,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         public Guid EmballageId { get; set; }
         public Guid LotId { get; set; }
         public int NbColis { get; set; }
-        public int? NbColisTotal { get; set; }
+        public int NbColisRestants { get; set; }
+        public int NbColisTotal { get; set; }
         public double? QtParColis { get; set; }
         public decimal PoidsBrut { get; set; }
         public decimal PoidsNet { get; set; }

@@ -22,7 +22,6 @@ namespace Lanlavik.GC.GestionCom.Expeditions
     /// <summary>
     /// Module pour l'UI custom <see cref="ExpeditionUI" />.
     /// </summary>
-    [Guid("C9A293D1-F37B-48AE-B739-2F3CBA0881C0")]
     public partial class SaisieExpeditionModule : UIItemModuleGC<ExpeditionUI, ExpeditionUIView, ExpeditionListe, ExpeditionListeNavigationModule>, INotifySelectAllChanginOnColisage
     {
         #region View Commands

@@ -29,17 +29,9 @@ using System.Runtime.InteropServices;
 
 namespace Lanlavik.GC.GestionCom.Expeditions
 {
-    [Guid("C9A293D1-F37B-48AE-B739-2F3CBA0881C0")]
-    public class SaisieExpeditionModule : UIItemModuleGC<ExpeditionUI, SaisieExpedition.ExpeditionUIView, ExpeditionListe,
+    public partial class SaisieExpeditionModule : UIItemModuleGC<ExpeditionUI, SaisieExpedition.ExpeditionUIView, ExpeditionListe,
         ExpeditionListeNavigationModule>, INotifySelectAllChanginOnColisage
     {
-        /// <summary>
-        /// This is set only when the shipping cost update reports success.
-        /// </summary>
-        private bool DoitTraiterDocumentsModifies { get; set; }
-
-        public ProduitDataProvider ProduitDataProvider => InstanceFor<ProduitDataProvider>();
-
         /// <summary>
         /// Met à jour les documents où il y avait une anomalie des frais de port
         /// </summary>

@@ -31,9 +31,6 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
     public partial class SaisieExpeditionModule
     {
-        /// <summary>Nr de l'expédition où l'on doit se positionner.</summary>
-        public int? NrExped { get; set; }
-
         #region Commande "ColisageAuto"
 
         /// <summary>

@@ -114,7 +114,7 @@ namespace Lanlavik.Windows.Controls
         public bool RowErrorEnabled { get; set; }
 
         /// <summary>Raised once the grid is sorted on a column.</summary>
-        public event EventHandler<DataGridColumnEventArgs> Sorted;
+        public event EventHandler<Microsoft.Windows.Controls.DataGridColumnEventArgs> Sorted;
         /// <summary>Raised before the value of the previous row is copied into the current cell.</summary>
         public event EventHandler<PreviousDataValueCopyingEventArgs> PreviousDataValueCopying;
 
@@ -122,7 +122,7 @@ namespace Lanlavik.Windows.Controls
         {
             base.OnSorting(eventArgs);
             var handler = Sorted;
-            if (handler != null) handler(this, new DataGridColumnEventArgs(eventArgs.Column));
+            if (handler != null) handler(this, new Microsoft.Windows.Controls.DataGridColumnEventArgs(eventArgs.Column));
         }
     }
 

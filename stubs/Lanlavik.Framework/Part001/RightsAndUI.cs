@@ -32,6 +32,8 @@ namespace Lanlavik.Rights
         NonModifiable = Read,
         // Names the stock and product rules give the same rights.
         Modify = Allow,
+        // (the palletisation entry) the same right under another name
+        Edit = Allow,
         Mandatory = Allow,
         FullAccess = Allow,
         // Names the GestionCom screens (stock, documents, expeditions, products) give the same rights.

@@ -2,7 +2,6 @@ using Lanlavik.CodeGeneration.EntityViews;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition;
-using Lanlavik.GC.Palette;
 using Lanlavik.Rights;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
