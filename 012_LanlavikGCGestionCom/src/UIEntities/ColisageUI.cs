@@ -15,24 +15,24 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         public int NbColis { get; set; }
         public System.Nullable<Guid> ProduitId { get; set; }
         public System.Nullable<Guid> LotId { get; set; }
-        public System.Nullable<double> QtParColis { get; set; }
+        public double QtParColis { get; set; }
         public string LibSubst { get; set; }
-        public System.Nullable<int> NrDebut { get; set; }
-        public System.Nullable<int> NrFin { get; set; }
+        public int NrDebut { get; set; }
+        public int NrFin { get; set; }
         public Guid EmballageId { get; set; }
         public bool EstPremiereLigneColisage { get; set; }
         public System.Nullable<int> PoidLigne { get; set; }
         public int NbColisRestants { get; set; }
-        public System.Nullable<double> Quantite { get; set; }
-        public System.Nullable<double> PoidsBrut { get; set; }
-        public System.Nullable<double> PoidsNet { get; set; }
-        public System.Nullable<bool> FaitPartieDePanachage { get; set; }
+        public double Quantite { get; set; }
+        public double PoidsBrut { get; set; }
+        public double PoidsNet { get; set; }
+        public bool FaitPartieDePanachage { get; set; }
         public Guid ExpeditionId { get; set; }
         public Guid ConditionnementId { get; set; }
         public string GTIN { get; set; }
         public string SSCC { get; set; }
-        public System.Nullable<bool> EstModifiable { get; set; }
-        public System.Nullable<bool> EstColisageManuel { get; set; }
+        public bool EstModifiable { get; set; }
+        public bool EstColisageManuel { get; set; }
         public RegrpCondi RegrpCondi { get; set; }
         public RegrpEmballage RegrpEmballage { get; set; }
         public List<ColisIdentite> ColisIdentites { get; set; } = new List<ColisIdentite>();
@@ -40,11 +40,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         public System.Nullable<decimal> QuantiteEq75 { get; set; }
         public System.Nullable<DateTime> DLUO { get; set; }
         public System.Nullable<DateTime> DLC { get; set; }
-        public System.Nullable<int> LibarId { get; set; }
+        public int LibarId { get; set; }
         public System.Nullable<int> ArtAssEnId { get; set; }
-        public System.Nullable<double> Capacite { get; set; }
-        public System.Nullable<int> NrOrdre { get; set; }
+        public double Capacite { get; set; }
+        public int NrOrdre { get; set; }
         public System.Nullable<int> NbColisRestantsParent { get; set; }
-        public System.Nullable<decimal> TareEmballage { get; set; }
+        public decimal TareEmballage { get; set; }
     }
 }

@@ -35,10 +35,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         public int NbColis { get; set; }
         public int NbColisRestants { get; set; }
         public int NbColisTotal { get; set; }
-        public double? QtParColis { get; set; }
+        public double QtParColis { get; set; }
         public decimal PoidsBrut { get; set; }
         public decimal PoidsNet { get; set; }
-        public decimal? TareEmballageColisage { get; set; }
+        public decimal TareEmballageColisage { get; set; }
         public decimal? QuantiteEq75 { get; set; }
         public bool EstPremiereLignePalet { get; set; }
     }
