@@ -33,11 +33,12 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         public Guid EmballageId { get; set; }
         public Guid LotId { get; set; }
         public int NbColis { get; set; }
-        public int? NbColisTotal { get; set; }
-        public double? QtParColis { get; set; }
+        public int NbColisRestants { get; set; }
+        public int NbColisTotal { get; set; }
+        public double QtParColis { get; set; }
         public decimal PoidsBrut { get; set; }
         public decimal PoidsNet { get; set; }
-        public decimal? TareEmballageColisage { get; set; }
+        public decimal TareEmballageColisage { get; set; }
         public decimal? QuantiteEq75 { get; set; }
         public bool EstPremiereLignePalet { get; set; }
     }
