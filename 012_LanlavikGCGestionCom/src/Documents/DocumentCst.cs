@@ -490,7 +490,10 @@ namespace Lanlavik.GC.GestionCom.Documents
             // named by callers (ReceptionDonneesDocumentConnecteurRules); no file shows its code: the name stands as the code
             [EnumValueDescription("Despacho", "Despacho")] Despacho,
             // named by callers (DocumentInteropService: no type selected); no file shows its code
-            [EnumValueDescription("Aucun", "Aucun")] Aucun = 0
+            [EnumValueDescription("Aucun", "Aucun")] Aucun = 0,
+            // named by the connector settings screen: the order and the delivery note under other names
+            [EnumValueDescription("CM", "CM")] BonCommande = Commande,
+            [EnumValueDescription("LV", "LV")] BonLivraison = Livraison
         }
 
 

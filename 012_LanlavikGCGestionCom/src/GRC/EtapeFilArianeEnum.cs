@@ -53,5 +53,7 @@ namespace Lanlavik.GC.GestionCom.GRC
         ParametrageTVA,
         Reglement,
         SelectionArticles,
+        // named by the connector settings screen: the breadcrumb being reset (no step)
+        Reinitialiser,
     }
 }

@@ -12,7 +12,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         // named by callers; no file shows its code
         EntityPropertyChanged = 1,
         // named by callers (the connector list's Excel export): also asked again when a property of its view changes
-        PropertyOrCollectionsChanged = 2
+        PropertyOrCollectionsChanged = 2,
+        // named by callers (the connector settings' save command): asked again when a property of its view changes
+        PropertyChanged = 3
     }
 }
 
@@ -33,7 +35,7 @@ namespace Lanlavik.Windows.Data.Internal
 
             partial void CommandeCreee(TView view, Input.ViewCommand command)
             {
-                if (_declencheur == CanExecuteTrigger.EntityPropertyChanged || _declencheur == CanExecuteTrigger.PropertyOrCollectionsChanged)
+                if (_declencheur == CanExecuteTrigger.EntityPropertyChanged || _declencheur == CanExecuteTrigger.PropertyOrCollectionsChanged || _declencheur == CanExecuteTrigger.PropertyChanged)
                 {
                     ((INotifyPropertyChanged)view).PropertyChanged += (s, e) => command.Refresh();
                 }

@@ -23,6 +23,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // named by callers; no file shows its code (the connector service names the three steps so)
         Creation = ParamBase,
         ParametreEnvoi = ParamEnvois,
-        ParametreReception = ParamReceptions
+        ParametreReception = ParamReceptions,
+        // named by the connector settings screen (SaisieParamConnecteurModule), whose steps 1, 2, 3 are the base, sending and
+        // receiving settings
+        Etape1 = ParamBase,
+        Etape2 = ParamEnvois,
+        Etape3 = ParamReceptions
     }
 }

@@ -29,6 +29,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // named by callers (the connector lookup): the CSV mode under another name
         [EnumMember]
         [EnumValueDescription("CSV", "CSV")]
-        CSV = Csv
+        CSV = Csv,
+        // named by the connector settings screen (its connection test): the remote mode, the web service
+        [EnumMember]
+        [EnumValueDescription("WEBSE", "WEBSE")]
+        Distant = WebService
     }
 }

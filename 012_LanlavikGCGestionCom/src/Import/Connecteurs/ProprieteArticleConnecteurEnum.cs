@@ -223,6 +223,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [EnumValueDescription("Boolean_Commentaire_1", "Boolean_Commentaire_1")] Boolean_Commentaire_1 = 0x400000000000L,
         [EnumValueDescription("Boolean_Commentaire_2", "Boolean_Commentaire_2")] Boolean_Commentaire_2 = 0x800000000000L,
         [EnumValueDescription("Boolean_Commentaire_3", "Boolean_Commentaire_3")] Boolean_Commentaire_3 = 0x1000000000000L,
-        [EnumValueDescription("Boolean_Commentaire_4", "Boolean_Commentaire_4")] Boolean_Commentaire_4 = 0x2000000000000L
+        [EnumValueDescription("Boolean_Commentaire_4", "Boolean_Commentaire_4")] Boolean_Commentaire_4 = 0x2000000000000L,
+        // named by the connector settings screen: the mapping it keeps when the others are removed, the GC's article code
+        [EnumValueDescription("CodeArticle", "CODAR")] RefInterneArticle = CodeArticle
     }
 }

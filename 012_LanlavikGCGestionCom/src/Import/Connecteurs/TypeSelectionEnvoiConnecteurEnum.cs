@@ -34,6 +34,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [EnumMember] AucunArticle = Aucun,
         [EnumMember] AucunClient = Aucun,
         [EnumMember] ToutArticlesSaufSelection = Filtre,
-        [EnumMember] ToutClientsSaufSelection = Filtre
+        [EnumMember] ToutClientsSaufSelection = Filtre,
+        // named by the connector settings screen: every article sent
+        [EnumMember] TousArticles = Tous
     }
 }

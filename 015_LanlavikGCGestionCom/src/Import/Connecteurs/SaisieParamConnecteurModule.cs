@@ -36,7 +36,7 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
-using ProprieteArticleExterneConnecteurEnum = Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur.ProprieteArticleExterneConnecteurEnum;
+using ProprieteArticleExterneConnecteurEnum = Lanlavik.GC.GestionCom.Import.Connecteurs.ProprieteArticleExterneConnecteurEnum;
 using Trace = Lanlavik.Diagnostics.Trace;
 using TraceLevel = Lanlavik.Diagnostics.TraceLevel;
 
@@ -217,9 +217,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             if (CheckBusinessResult(resultParamZlArticle))
             {
                 e.BusinessResult.Merge(ConnecteurRules.Controler(e.EntityView.UpdatingEntity, EstTestConnexionReussi, EtapeCreationConnecteur, resultParamZlArticle.Value,
-                             possedeOptionAchat: possedeOptionAchat, estFamilleClientCompteCentraliseur: estFamilleClientCompteCentraliseur,
-                             estFamilleFourCompteCentraliseur: estFamilleFourCompteCentraliseur, estDossierAvecLesVentes: estDossierAvecLesVentes,
-                             estDossierAvecLesUsagesActifs: InfosDossierUIContext.DefaultContext.PossedeModuleBCResaPrimActif || InfosDossierUIContext.DefaultContext.PossedeModuleBLActif));
+                             possedeOptionAchat, estFamilleClientCompteCentraliseur,
+                             estFamilleFourCompteCentraliseur, estDossierAvecLesVentes,
+                             InfosDossierUIContext.DefaultContext.PossedeModuleBCResaPrimActif || InfosDossierUIContext.DefaultContext.PossedeModuleBLActif));
             }
         }
 
