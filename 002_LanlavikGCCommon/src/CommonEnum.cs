@@ -233,6 +233,11 @@ namespace Lanlavik.GC.Common
         // named by callers (ReportGInteropService, part 009): the preview and the file under other names (same values)
         PrevisualisationEcran = Ecran,
         Enregistrer = Fichier,
+
+        // named by ImprimerImages (part 015: the "current" output, written to a PDF name); no file shows its value:
+        // appended on the next free value
+        [EnumMember]
+        EnCours = 5,
     }
     /// <summary>
     /// Explicit numbers are part of the service contract; append new formats rather than

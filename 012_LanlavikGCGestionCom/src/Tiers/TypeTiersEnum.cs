@@ -118,6 +118,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
 		FournisseurCommercial = Four,
         // named by callers (the campaigns' filter): the client under another name, and the prospect; no file shows the prospect's code: the name stands as the code
 		TiersCLIENT = Cli,
+        // named by callers (the GRC agenda's choice of recipient type): the client and the supplier under other names
+		CLIENT = Cli,
+		FOURNISSEUR = Four,
         [EnumValueDescription("LEAD", "LEAD")]
 		LEAD = 20,
         // named by callers (the third-party settings pages that cover customers and suppliers alike, read

@@ -15,7 +15,7 @@ namespace Lanlavik.GC.GestionCom.GRC.Agenda.ConsultationAgenda
         public DateTime End { get; set; }
         public Guid CollaborateurId { get; set; }
         public Guid CategorieId { get; set; }
-        public bool? EstTerminee { get; set; }
+        public bool EstTerminee { get; set; }
         public Guid TiersId { get; set; }
         public int? EtatAvancement { get; set; }
         public TypeTiersEnum TypeTiers { get; set; }

@@ -114,7 +114,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         protected internal override void Write(object view, IList<T> value)
         {
             var v = (TView)view;
-            AvantChangement(view, value);
+            if (!AvantChangement(view, value)) return;
             v.Entity.GetType().GetProperty(Name).SetValue(v.Entity, value, null);
             v.OnPropertyChanged(Name);
             ApresChangement(view, value);

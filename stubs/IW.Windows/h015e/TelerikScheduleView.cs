@@ -10,10 +10,13 @@ using Telerik.Windows.Controls.ScheduleView;
 
 namespace Telerik.Windows.Controls
 {
-    /// <summary>An appointment of a schedule: its resources.</summary>
+    /// <summary>An appointment of a schedule: its resources, its span and its text.</summary>
     public interface IAppointment
     {
         IList Resources { get; }
+        DateTime Start { get; }
+        DateTime End { get; }
+        string Subject { get; }
     }
 
     /// <summary>A resource (a collaborator...) that appointments and slots carry, by type and name.</summary>
@@ -23,20 +26,43 @@ namespace Telerik.Windows.Controls
         string ResourceName { get; }
     }
 
-    /// <summary>A time slot of a schedule: its span and the resources it stands for.</summary>
-    public class Slot
+    /// <summary>A time slot of a schedule: its span, the resources it stands for and the days it recurs on.</summary>
+    public class Slot : IDisposable
     {
-        private readonly List<IResource> _resources = new List<IResource>();
+        private readonly ResourceCollection _resources = new ResourceCollection();
+
+        public Slot() { }
+
+        public Slot(DateTime start, DateTime end) { Start = start; End = end; }
 
         public DateTime Start { get; set; }
         public DateTime End { get; set; }
-        public IList<IResource> Resources { get { return _resources; } }
+        public ResourceCollection Resources { get { return _resources; } }
+        public RecurrencePattern RecurrencePattern { get; set; }
+
+        /// <summary>Ends the slot's editing (a slot holds nothing to free).</summary>
+        public void Dispose() { }
     }
 
     /// <summary>The base of a schedule's view definitions: the first day of its week, when set.</summary>
     public abstract class ViewDefinitionBase
     {
-        public DayOfWeek? FirstDayOfWeek { get; set; }
+        private DayOfWeek? _firstDayOfWeek;
+
+        /// <summary>Raised when a setting of the definition changes.</summary>
+        public event EventHandler Changed;
+
+        public DayOfWeek? FirstDayOfWeek
+        {
+            get { return _firstDayOfWeek; }
+            set { _firstDayOfWeek = value; OnChanged(); }
+        }
+
+        protected void OnChanged()
+        {
+            var handler = Changed;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
 
         /// <summary>The first day shown for a date.</summary>
         protected virtual DateTime GetVisibleRangeStart(DateTime dateTime, CultureInfo culture, DayOfWeek? firstDayOfWeek)

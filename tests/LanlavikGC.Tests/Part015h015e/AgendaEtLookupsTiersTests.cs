@@ -22,6 +22,9 @@ namespace LanlavikGC.Tests.Part015h015e
         private sealed class RendezVous : IAppointment
         {
             public IList Resources { get; } = new ArrayList();
+            public System.DateTime Start { get; set; }
+            public System.DateTime End { get; set; }
+            public string Subject { get; set; }
         }
 
         private static DragDropState Etat(string collaborateurSource, string collaborateurDestination, int nbDeplaces = 1, bool memeListe = true)

@@ -24,6 +24,7 @@ using ToolBar = System.Windows.Controls.ToolBar;
 
 namespace Lanlavik.GC.GestionCom.GRC.Agenda
 {
+    using Resource = Telerik.Windows.Controls.Resource;
     /// <summary>
     /// Interaction logic for ConsultationAgendaForm.xaml
     /// </summary>

@@ -37,6 +37,8 @@ using Telerik.Windows.Controls.ScheduleView;
 
 namespace Lanlavik.GC.GestionCom.GRC.Agenda
 {
+    using Action = System.Action;
+    using Resource = Telerik.Windows.Controls.Resource;
     public class ConsultationAgendaModule : UIItemModule<ConsultationAgendaRacine, ConsultationAgendaRacineView>
     {
         public IConsultationAgenda IConsultationAgenda { get; set; }
