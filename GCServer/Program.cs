@@ -28,6 +28,7 @@ namespace Lanlavik.GC.Server
             typeof(MFR1004DSAServices),
             typeof(DonneesReferenceServices),
             typeof(Lanlavik.GC.Common.RessourceSystemeService),
+            typeof(Lanlavik.Progiciel.Treatment.TreatmentReportService),
             typeof(Lanlavik.GC.Cuverie.Traçabilite.ArcService),
             typeof(Lanlavik.GC.Cuverie.Traçabilite.TempsPassageService),
             typeof(Lanlavik.GC.Cuverie.PlansCaves.PlanCaveService),

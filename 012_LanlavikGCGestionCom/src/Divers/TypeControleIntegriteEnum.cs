@@ -86,5 +86,7 @@ namespace Lanlavik.GC.GestionCom.Divers
         SyncLiIntegrite,
         RemboursementTPVIntegrite,
         ControleIntegrite,
+        // named by ControleIntegriteModule (part 015: the count of the tills' documents against their fingerprints); no file shows its code
+        TpvMvtEnt,
     }
 }

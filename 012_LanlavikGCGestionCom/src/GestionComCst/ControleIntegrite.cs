@@ -9,6 +9,13 @@ namespace Lanlavik.GC.GestionCom.GestionComCst
 {
     public static class ControleIntegrite
     {
+        /// <summary>
+        /// The number of domains ControleIntegriteModule (part 015) checks, one step of its wait dialog each: the 13 checks
+        /// it runs in turn (documents, deleted documents, treatment reports, payments, cash movements, refunds, customer
+        /// merges, the four operation histories, sync headers and lines).
+        /// </summary>
+        public const int NombreDomainesAControler = 13;
+
         public static string SelStatiqueDocumentInformation { get { return Lire("SelStatiqueDocumentInformation"); } }
         public static string SelStatiqueDocumentLigneTVA { get { return Lire("SelStatiqueDocumentLigneTVA"); } }
         public static string SelStatiqueTPVMvtEspece { get { return Lire("SelStatiqueTPVMvtEspece"); } }

@@ -26,7 +26,7 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Controls;
-using Lanlavik.ApplicationResources.RessourcesData;
+using static Lanlavik.ApplicationResources.RessourcesData;
 using Lanlavik.ServiceModel;
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Progiciel.Data.Licence;

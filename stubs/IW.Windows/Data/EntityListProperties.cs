@@ -77,6 +77,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             if (entityList != null)
                 list.AddEntityItem = e => { entityList.Add(e); return EntityMember.Wrap<TItem, TItemView>((TItem)e, v); };
             v.ViewValues[Name] = new KeyValuePair<object, ListView<TItemView>>(v.Entity, list);
+            SuivreTri(v, list);
             return list;
         }
 

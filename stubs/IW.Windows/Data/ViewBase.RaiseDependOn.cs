@@ -10,7 +10,7 @@ namespace Lanlavik.Windows.Data.Internal
     public abstract partial class ViewBase<TEntity>
     {
         /// <summary>Tells the bindings that each property [DependOn] this name changed.</summary>
-        protected void RaiseDependOn(string propertyName)
+        protected virtual void RaiseDependOn(string propertyName)
         {
             var handler = PropertyChanged;
             if (handler == null) return;

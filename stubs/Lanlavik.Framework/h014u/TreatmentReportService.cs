@@ -43,6 +43,8 @@ namespace Lanlavik.Progiciel.Treatment
         Type,
         StartDate,
         StartDateDT,
+        // named by the integrity check (part 015: its reports, "domain 3001"): the number the report's type is stored under
+        Domain,
     }
 
     public partial class TreatmentReportFilterDateInterval
@@ -100,6 +102,7 @@ namespace Lanlavik.Progiciel.Treatment
             { TreatmentReportProperty.Type, "TRR_TRE_TYPE" },
             { TreatmentReportProperty.StartDate, "TRR_DateDebut" },
             { TreatmentReportProperty.StartDateDT, "TRR_DateDebut" },
+            { TreatmentReportProperty.Domain, "TRR_TRE_TYPE" },
         };
 
         public StreamResponse LoadByQuery(TreatmentReportParameters parameters)
