@@ -78,6 +78,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             if (entityList != null)
                 list.AddEntityItem = e => { entityList.Add(e); return EntityMember.Wrap<TItem, TItemView>((TItem)e, v); };
             v.ViewValues[Name] = new KeyValuePair<object, ListView<TItemView>>(v.Entity, list);
+            SuivreTri(v, list);
             return list;
         }
 
@@ -115,7 +116,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         protected internal override void Write(object view, IList<T> value)
         {
             var v = (TView)view;
-            AvantChangement(view, value);
+            if (!AvantChangement(view, value)) return;
             v.Entity.GetType().GetProperty(Name).SetValue(v.Entity, value, null);
             v.OnPropertyChanged(Name);
             ApresChangement(view, value);
