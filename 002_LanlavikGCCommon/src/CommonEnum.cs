@@ -233,6 +233,8 @@ namespace Lanlavik.GC.Common
         // named by callers (ReportGInteropService, part 009): the preview and the file under other names (same values)
         PrevisualisationEcran = Ecran,
         Enregistrer = Fichier,
+        // other names the DRM print screen (part 005) gives the same members
+        Imprimer = Imprimante,
     }
     /// <summary>
     /// Explicit numbers are part of the service contract; append new formats rather than
@@ -441,6 +443,8 @@ namespace Lanlavik.GC.Common
         [EnumMember]
         FamilleTiers = 0x10,
         [EnumMember]
-        FamilleProduit = 0x20
+        FamilleProduit = 0x20,
+        // other names the DRM print screen (part 005) gives the same members
+        Declaration = DeclarationDRM,
     }
 }

@@ -61,5 +61,7 @@ namespace Lanlavik.GC.ComptaMat
         // named by the stock operation screens (blocked wine, product in stock); no file shows its code
         VisibiliteProduitVinAlcool,
         VisibMillesimeProduit,
+        // named by callers (part 005's DRM print screen); no file shows its code (the preparation of declarations)
+        PrepDeclaration = 100,
     }
 }

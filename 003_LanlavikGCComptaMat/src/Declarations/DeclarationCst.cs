@@ -151,7 +151,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             [EnumValueDescription("Semestrielle", "Semestrielle")]
             [EnumMember()]
             Semestrielle = 3,
-
+            // other names the DRM print screen (part 005) gives the same members (a movement register is kept by month, a yearly consultation by year)
+            RegistreMouvement = Mensuel, ConsultationAnnuele = Annuel, Semestriel = Semestrielle,
         }
 
         /// <summary>
@@ -218,7 +219,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             /// HasFlag(Douanes) is true only when all three bits are set.
             /// </summary>
             [EnumMember]
-            Douanes = DouaneMatierePremiere | DouaneElaboration | DouaneProduitFini
+            Douanes = DouaneMatierePremiere | DouaneElaboration | DouaneProduitFini,
+            // other names the DRM print screen (part 005) gives the same members
+            AgricultureES = AgriES,
+            AgriLivraisonPratOena = AgriPratiqueOeno,
+            AgriMiseEnBout = AgriMiseEnBouteille,
+            Elaboration = DouaneElaboration,
+            DouaneMateriau = DouaneMatierePremiere,
+            DouaneProduction = DouaneProduitFini,
         }
 
         /// <summary>
@@ -263,6 +271,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             // No file shows these members' codes: their names stand as their codes.
             [EnumValueDescription("Statistique", "Statistique")]
             Statistique,
+            // other names the DRM print screen (part 005) gives the same members
+            Definitif = Definitive, DRMDefinitive = Definitive, DeclarationProvisoire = Provisoire,
+            // named by callers (part 005's DRM print screen); no file shows its code: the screen's default, nothing printed
+            [EnumValueDescription("NonEditer", "NonEditer")]
+            NonEditer = 100,
         }
 
         public enum SensEcritureDRM
@@ -348,6 +361,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             DRM_ColCalculStockCapsuleGcComptaMat = 8192,
             DRM_ColMvtStockArticleGcComptaMat = 16384,
             DRM_ColMvtStockCapsuleGcComptaMat = 32768,
+            // other names the DRM print screen (part 005) gives the same members
+            Impot_Espagne = BalanceImpotEspagne,
         }
 
         /// <summary>
@@ -427,6 +442,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             Report,
             Creation,
             RectificationDeclarationEntrante,
+            // named by callers (part 005's DRM print screen); no file shows its code
+            MiseAJourUnitaire,
         }
 
         /// <summary>

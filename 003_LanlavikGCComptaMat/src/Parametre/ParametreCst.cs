@@ -3996,7 +3996,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// Editions
             /// </summary>
             [EnumValueDescription("EDITI", "EDITI")]
-            Editions
+            Editions,
+            // named by callers (part 005's DRM print screen); no file shows its code
+            [EnumValueDescription("DRM", "DRM")] DRM = 100,
         }
         #endregion
 
@@ -4104,7 +4106,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             [EnumMember]
             [EnumValueDescription("TRI", "TRI")]
-            Trimestrielle
+            Trimestrielle,
+            // other names the DRM print screen (part 005) gives the same members
+            Trimestriellement = Trimestrielle,
         }
         #endregion
 
@@ -4208,6 +4212,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("Indifferencie", "Indifferencie")]
             Indifferencie,
+            // other names the DRM print screen (part 005) gives the same members
+            CampagneCivile = AnneeCivile, Exercice = ExerciceComptable,
+            // named by callers (part 005's DRM print screen); no file shows its code
+            [EnumValueDescription("CampagneExercice", "CampagneExercice")] CampagneExercice = 100,
+            [EnumValueDescription("Personnalisee", "Personnalisee")] Personnalisee = 101,
+            [EnumValueDescription("AChallenge", "AChallenge")] AChallenge = 102,
         }
         #endregion
 
@@ -5770,6 +5780,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             CoviMed,
             InfoPlusFacileCHATEAUNEUFDUPAPE, InfoPlusFacileIGPOCITANIE, InfoPlusFacileSUDOUESTETARMAGNAC, InfoPlusFacileRegionAutreCive, FranceAgrimerCive,
             PortailEdiProdouane, PortailEdiProdouaneServiceProtege, RestActualysRhoneProvence, XMLActualysSudOuestArmagnac,
+            // other names the DRM print screen (part 005) gives the same members (the customs portal, the Beaujolais and Loire portals, none)
+            PortailDouane = DRM, PortailDGDDI = DRM, DRMBeaujolais = BEAUJ, DRMInterloire = LOIRE, AucunDeclarationDemat = None,
+            // named by callers (part 005's DRM print screen); no file shows its code
+            [EnumValueDescription("BackendCEDOC", "BackendCEDOC")] BackendCEDOC = 1000,
         }
         #endregion
 

@@ -11,7 +11,7 @@ using Lanlavik.GC.ComptaMat.DAL;
 
 namespace Lanlavik.GC.ComptaMat.Declarations
 {
-    public class InventaireFinCpgService
+    public partial class InventaireFinCpgService
     {
         private static readonly string[] ColonnesEntete = { "Id", "DtSysteme", "PieceReference", "DtReference", "Annule" };
 

@@ -17,6 +17,7 @@ using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 #endregion
 
 namespace Lanlavik.GC.ComptaMat.Declarations {
+    using Application = Lanlavik.Progiciel.Windows.Application; // Lanlavik.Application is a namespace
     /// <summary>
     /// Enveloppe des types persistants utilisés dans impression de déclaration regroupés par fonctions
     /// </summary>

@@ -365,7 +365,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                             // month instead of being forced to the first of the month.
                             RegistreAgri.MoisDebutDeclaration = brAgriC.Value[0].Mois.AddMonths(1);
                         }
-                        RegistreAgri.MoisDeclaration = DRMEspRules.DonnerDtFinDeclaration(RegistreAgri.MoisDebutDeclaration, EntrFisc.EntrepotEsp.TypeRegistreAgri, EntrFisc.PeriodiciteCampagne, EntrFisc.MoisDebutCampagne, exo);
+                        RegistreAgri.MoisDeclaration = DRMEspRules.DonnerDtFinDeclaration(RegistreAgri.MoisDebutDeclaration, EntrFisc.EntrepotEsp.TypeRegistreAgri, EntrFisc.PeriodiciteCampagne, EntrFisc.MoisDebutCampagne, exercice);
 
                     }
                 }

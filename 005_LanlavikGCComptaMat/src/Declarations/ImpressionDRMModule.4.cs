@@ -27,6 +27,7 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Input;
+using PropertyDescription = Lanlavik.Windows.Data.PropertyDescription; // its handlers name the namespace by its last part
 
 namespace Lanlavik.GC.ComptaMat.Declarations {
 

@@ -209,7 +209,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations {
 							BusinessResult result2;
 							// This takes the start month of the company's latest exercise; the
 							// BusinessResult is not checked.
-							moisDebut = ServiceModel.ServiceProviderHelper<Common.Tiers.IEntrepriseFacturanteService>.Instance.DonnerDernierExercice(EntrFisc.SocieteId, out result2).DtDebut.Month;
+							moisDebut = ServiceModel.ServiceProviderHelper<Common.IEntrepriseFacturanteService>.Instance.DonnerDernierExercice(EntrFisc.SocieteId, out result2).DtDebut.Month;
 							break;
 						case Parametre.ParametreCst.PeriodiciteCampagneEnum.AChallenge:
 							moisDebut = EntrFisc.MoisDebutCampagne.Value;
@@ -252,7 +252,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations {
 							// (0, 1 or 2) before the stepping. Example: an exercise starting in
 							// month 10 gives (10 - 1) % 3 = 0, so declared month 5 steps 0, 3, 6
 							// and ends on June.
-							moisDebut = (ServiceModel.ServiceProviderHelper<Common.Tiers.IEntrepriseFacturanteService>.Instance.DonnerDernierExercice(EntrFisc.SocieteId, out result2).DtDebut.Month - 1) % 3;
+							moisDebut = (ServiceModel.ServiceProviderHelper<Common.IEntrepriseFacturanteService>.Instance.DonnerDernierExercice(EntrFisc.SocieteId, out result2).DtDebut.Month - 1) % 3;
 							while (moisFin > moisDebut) {
 								moisDebut += 3;
 							}

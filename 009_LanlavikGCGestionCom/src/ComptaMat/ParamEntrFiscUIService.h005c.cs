@@ -22,6 +22,16 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         {
             return ServiceProviderHelper<IParamEntrFiscService>.Instance.ChargerListeParamEntrFisc(out br);
         }
+
+        /// <summary>The folder where the settings put the warehouse's electronic DRM files (RepertoireExportDRMDemat; null when none).</summary>
+        public BusinessResult<string> ChargerRepertoireFichierDematParEntrFiscId(Guid paramEntrFiscId)
+        {
+            BusinessResult br;
+            ParamEntrFisc paramEntrFisc = DonnerElement(paramEntrFiscId, out br);
+            var result = new BusinessResult<string> { Value = paramEntrFisc != null ? paramEntrFisc.RepertoireExportDRMDemat : null };
+            result.Merge(br);
+            return result;
+        }
     }
 
     public partial class ParametreComptaMatDataProvider

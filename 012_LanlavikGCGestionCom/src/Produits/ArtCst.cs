@@ -203,7 +203,9 @@ namespace Lanlavik.GC.GestionCom.Produits
             COMPLETE = Null,
             // named by callers; no file shows its code: every capsule kind, as Tous
             [EnumMember]
-            Capsules = Tous
+            Capsules = Tous,
+            // named by callers (part 005's DRM print screen); no file shows its code: the capsule kinds of excise accounting (chosen: the four customs kinds)
+            CapsulesComptaMat = Personnalisee | Banalisee | Neutre | BanaliseeAcquitte,
         }
     }
 }

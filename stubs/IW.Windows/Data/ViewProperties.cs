@@ -81,6 +81,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             if (EqualityComparer<T>.Default.Equals(current, value)) return;
             var changing = new UpdatablePropertyChangingEventArgs<TEntity, TView, T>(v, this, current, value);
             if (Changing != null) Changing(this, changing);
+            v.RetenirViolationsPropriete(Name, changing.BusinessResult);
             if (changing.CancelValue || changing.BusinessResult.IsNotSuccess) { LastChangeResult = changing.BusinessResult; return; }
             LastChangeResult = changing.BusinessResult;
             Store(v, changing.ProposedValue);

@@ -71,6 +71,8 @@ namespace Lanlavik.Rights
         // Names the third-party record menus give a node's right (shown read-only; Visible above); CreationOnly (shown
         // only while a record is created) is named by callers, no file shows its code.
         ViewOnly = Read, CreationOnly = 16,
+        // Names the DRM print screen gives: full rights, an editable element, and the right granted on this computer only
+        Admin = Allow, Edit = Allow, Computer = 16,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -160,6 +162,8 @@ namespace Lanlavik.Windows
         Custom5,
         // The same result as Cancel, under the name the third-party lookups use.
         Annuler = Cancel,
+        // named by callers (the Spanish register exports): the same result as OK
+        Valid = OK,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>

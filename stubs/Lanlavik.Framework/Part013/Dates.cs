@@ -23,6 +23,8 @@ namespace Lanlavik
         DateTimeComparison,
         // named by callers (a cached token's age): the full value, time included
         ComparisonOnly = DateTimeComparison,
+        // named by callers (the DRM print screen): the year and month only
+        Month,
     }
 
     public static partial class DateHelper
@@ -37,6 +39,10 @@ namespace Lanlavik
             if (type == DateComparisonType.TimeOnly)
             {
                 return Math.Sign(a.Value.TimeOfDay.CompareTo(b.Value.TimeOfDay));
+            }
+            if (type == DateComparisonType.Month)
+            {
+                return Math.Sign((a.Value.Year * 12 + a.Value.Month).CompareTo(b.Value.Year * 12 + b.Value.Month));
             }
             bool timeCounts = type == DateComparisonType.DateTime || type == DateComparisonType.SqlServerStrict || type == DateComparisonType.None || type == DateComparisonType.CompletelyEqual || type == DateComparisonType.DateTimeComparison;
             DateTime x = timeCounts ? a.Value : a.Value.Date;
