@@ -238,6 +238,8 @@ namespace Lanlavik.GC.Common
         // appended on the next free value
         [EnumMember]
         EnCours = 5,
+        // other names the DRM print screen (part 005) gives the same members
+        Imprimer = Imprimante,
     }
     /// <summary>
     /// Explicit numbers are part of the service contract; append new formats rather than
@@ -446,6 +448,8 @@ namespace Lanlavik.GC.Common
         [EnumMember]
         FamilleTiers = 0x10,
         [EnumMember]
-        FamilleProduit = 0x20
+        FamilleProduit = 0x20,
+        // other names the DRM print screen (part 005) gives the same members
+        Declaration = DeclarationDRM,
     }
 }
