@@ -78,8 +78,8 @@ namespace Lanlavik.Rights
         // Names the third-party record menus give a node's right (shown read-only; Visible above); CreationOnly (shown
         // only while a record is created) is named by callers, no file shows its code.
         ViewOnly = Read, CreationOnly = 16,
-        // Names the DRM print screen gives: full rights, an editable element, and the right granted on this computer only
-        Admin = Allow, Edit = Allow, Computer = 16,
+        // Names the DRM print screen gives: full rights, an editable element (Edit above), and the right granted on this computer only
+        Admin = Allow, Computer = 17,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
