@@ -11,7 +11,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
     {
         [DataMember] public Guid FamPdtId { get; set; }
         [DataMember] public decimal? Quantite { get; set; }
-        [DataMember] public bool? EstProduitLies { get; set; }
+        [DataMember] public bool EstProduitLies { get; set; }
     }
 
     [DataContract]
