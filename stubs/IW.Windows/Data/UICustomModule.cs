@@ -5,5 +5,8 @@ namespace Lanlavik.Windows.Data
     public partial class UICustomModule<TEntity> : EntityViewBase<TEntity> where TEntity : class, new()
     {
         public UICustomModule() { Entity = new TEntity(); }
+
+        /// <summary>The question asked before the screen's data is saved; a screen gives its own.</summary>
+        public virtual string SaveRequestMessage { get { return "Enregistrer les modifications ?"; } }
     }
 }
