@@ -20,7 +20,6 @@ using Lanlavik.Data.Requirements;
 using Lanlavik.Data.Transactions;
 using Lanlavik.Data.PropertyDescription;
 using Lanlavik.Data.Validation;
-using Lanlavik.Email;
 using Lanlavik.Rule;
 using Lanlavik.ServiceModel;
 using Lanlavik.ComponentModel;

@@ -47,7 +47,6 @@ using Lanlavik.GC.GestionCom.Tiers.UIEntities;
 
 
 using Lanlavik.GC.GestionCom.Stocks.UIEntities;
-using Lanlavik.GC.GestionCom.Tiers.Etablissement.UIEntities;
 
 using Lanlavik.GC.GestionCom.Save;
 

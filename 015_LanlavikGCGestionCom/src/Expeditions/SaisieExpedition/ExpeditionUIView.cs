@@ -12,7 +12,6 @@ using Lanlavik.GC.GestionCom.Expeditions.Lookup;
 using Lanlavik.GC.GestionCom.Documents;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Tiers;
-using Lanlavik.GC.GestionCom.CFGIP;
 using Lanlavik.Rights;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Entities.Expeditions;
