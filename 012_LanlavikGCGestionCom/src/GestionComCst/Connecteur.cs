@@ -25,5 +25,13 @@ namespace Lanlavik.GC.GestionCom.GestionComCst
 
         /// <summary>The article code of a comment line in a received documents file. No file shows this value; chosen.</summary>
         public static readonly string CodeProduitCommentaire = "COMMENTAIRE";
+
+        /// <summary>The start of the name of a third-party file and of a documents file waiting in a connector's import folder (the
+        /// connector list shows a reception is waiting). No file shows these values; chosen, as NomFichierLogWebserviceConnecteur.</summary>
+        public static readonly string NomFichierImportTiersConnecteur = "ImportTiersConnecteur";
+        public static readonly string NomFichierImportDocumentsConnecteur = "ImportDocumentsConnecteur";
+
+        /// <summary>The licence's connector documents volume that means no limit. No file shows this value; chosen: -1.</summary>
+        public static readonly int ValeurVolumetrieInfini = -1;
     }
 }

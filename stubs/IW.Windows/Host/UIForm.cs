@@ -13,7 +13,9 @@ namespace Lanlavik.Windows.Host
         // named by callers (the till's cash-count help): the same buttons as OkCancel
         OKCancel = OkCancel,
         // named by callers; no file shows its code (OK, Reset and Cancel)
-        OkCancelReset = 11 }
+        OkCancelReset = 11,
+        // named by callers (the connector list's sending summary); no file shows its code
+        Yes }
 }
 
 namespace Lanlavik.Windows.Data

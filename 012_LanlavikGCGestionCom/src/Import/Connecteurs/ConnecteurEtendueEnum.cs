@@ -67,6 +67,14 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [EnumMember]
         EnvoiCorrespondance = 0x20,
         [EnumMember]
-        ReceptionCorrespondance = 0x40
+        ReceptionCorrespondance = 0x40,
+        // named by the connector list (SaisieSynchroListeConnecteurModule): the connector alone, with its articles' and
+        // clients' sending settings
+        [EnumMember]
+        Seulement = None,
+        [EnumMember]
+        CategorieArticle = ParamEnvoiArticles,
+        [EnumMember]
+        CategorieClient = ParamEnvoiClients
     }
 }

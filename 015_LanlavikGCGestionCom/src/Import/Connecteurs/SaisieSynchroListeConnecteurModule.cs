@@ -17,6 +17,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
     using Lanlavik.ServiceModel;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Data;
+    using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Windows.Input;
     using Lanlavik.WPF.Adapters;
     using static Lanlavik.Wait;
