@@ -343,7 +343,7 @@ namespace Lanlavik.GC.GestionCom.GRC.StatistiquesActionCommerciale
                     for (int i = 0; i < this.StatistiquesSyntheses.FilteredCount; i++)
                     {
                         ActionCommercialeStatistiquesSyntheseView view = this.StatistiquesSyntheses.GetItemView(i);
-                        valeurDecimal = StatistiquesSurDocumentsRules.NombreArticlesClient(view.Entity);
+                        valeurDecimal = (decimal)StatistiquesSurDocumentsRules.NombreArticlesClient(view.Entity);
                         valeurString = ValeurTooltip(valeurDecimal);
                         DescriptionPointXY item = new DescriptionPointXY { Id = view.CodeActionCommerciale, Valeur = valeurDecimal, Infobulle = view.LibelleActionCommerciale + intro + valeurString };
                         resultat.Add(item);
@@ -381,7 +381,7 @@ namespace Lanlavik.GC.GestionCom.GRC.StatistiquesActionCommerciale
                     for (int i = 0; i < this.StatistiquesSyntheses.FilteredCount; i++)
                     {
                         ActionCommercialeStatistiquesSyntheseView view = this.StatistiquesSyntheses.GetItemView(i);
-                        valeurDecimal = StatistiquesSurDocumentsRules.PanierMoyen(view.Entity);
+                        valeurDecimal = (decimal)StatistiquesSurDocumentsRules.PanierMoyen(view.Entity);
                         valeurString = ValeurTooltip(valeurDecimal);
                         DescriptionPointXY item = new DescriptionPointXY { Id = view.CodeActionCommerciale, Valeur = valeurDecimal, Infobulle = view.LibelleActionCommerciale + intro + valeurString };
                         resultat.Add(item);
