@@ -9,6 +9,8 @@ namespace Lanlavik.GC.GestionCom.Produits
         public static class TailleDonnees
         {
             public static readonly int CodeLotTaille = CommonCst.TailleDonnees.LOT_TAILLE;
+            // The movement title number: 21 characters, as the movement-title views set it.
+            public static readonly int NrTitreMvtTaille = 21;
         }
     }
 }

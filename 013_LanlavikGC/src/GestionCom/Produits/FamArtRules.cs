@@ -73,7 +73,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// </summary>
         /// <param name="listeFamArt">Une liste de <see cref="FamArt"/>.</param>
         /// <returns><c>true</c> s'il y a au moins une famille qui nécessite une gestion de lot, sinon <c>false</c>.</returns>
-        public static bool EstFamilleGestionDeLotObligatoire(IEnumerable<FamArt> listeFamArt)
+        public static bool EstFamilleGestionDeLotObligatoire(this IEnumerable<FamArt> listeFamArt)
         {
             Requires.NotNull(listeFamArt, "listeFamArt");
             // True as soon as any one family has any of the four lot flags, whether for bulk or
