@@ -17,6 +17,7 @@ using Lanlavik.Windows;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using GC = System.GC;
     /// <summary>
     /// Module Affichage Valorisation Inventaire
     /// </summary>

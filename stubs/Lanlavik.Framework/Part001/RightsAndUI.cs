@@ -71,6 +71,8 @@ namespace Lanlavik.Rights
         // Names the third-party record menus give a node's right (shown read-only; Visible above); CreationOnly (shown
         // only while a record is created) is named by callers, no file shows its code.
         ViewOnly = Read, CreationOnly = 16,
+        // Names the inventory's stock valuation window gives its gauge line's right: shown while the valuation runs, else none.
+        AccessFull = Allow, Nothing = None,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
