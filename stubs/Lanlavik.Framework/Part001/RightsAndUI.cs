@@ -80,6 +80,8 @@ namespace Lanlavik.Rights
         ViewOnly = Read, CreationOnly = 16,
         // Names the DRM print screen gives: full rights, an editable element (Edit above), and the right granted on this computer only
         Admin = Allow, Computer = 17,
+        // Names the inventory's stock valuation window gives its gauge line's right: shown while the valuation runs, else none.
+        AccessFull = Allow, Nothing = None,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
