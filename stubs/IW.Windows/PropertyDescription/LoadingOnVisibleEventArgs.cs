@@ -10,6 +10,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     {
         public LoadingOnVisibleEventArgs(TView view) { EntityView = view; }
         public TView EntityView { get; private set; }
+        /// <summary>The view that owns the list (the same view).</summary>
+        public TView ParentView { get { return EntityView; } }
     }
 
     public partial class EntityListProperty<TEntity, TView, TItem, TItemView>
