@@ -1,18 +1,21 @@
 // Stands in for the maker's generic close command (Lanlavik.Progiciel.Windows.Commands.GenericCloseCommand): closes the
-// application's active window (the form that runs the command).
+// application's active window (the form that runs the command). Commands is the shell's class of global commands.
 using System.Linq;
 using System.Windows;
 
-namespace Lanlavik.Progiciel.Windows.Commands
+namespace Lanlavik.Progiciel.Windows
 {
-    public static class GenericCloseCommand
+    public static partial class Commands
     {
-        public static void Execute(object parameter)
+        public static class GenericCloseCommand
         {
-            var application = System.Windows.Application.Current;
-            if (application == null) return;
-            var window = application.Windows.OfType<Window>().FirstOrDefault(w => w.IsActive);
-            if (window != null) window.Close();
+            public static void Execute(object parameter)
+            {
+                var application = System.Windows.Application.Current;
+                if (application == null) return;
+                var window = application.Windows.OfType<Window>().FirstOrDefault(w => w.IsActive);
+                if (window != null) window.Close();
+            }
         }
     }
 }
