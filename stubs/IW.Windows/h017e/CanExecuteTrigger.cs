@@ -7,6 +7,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.Windows.Data.PropertyDescription
 {
+    [Flags]
     public enum CanExecuteTrigger
     {
         // named by callers; no file shows its code
@@ -14,7 +15,10 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         // named by callers (the connector list's Excel export): also asked again when a property of its view changes
         PropertyOrCollectionsChanged = 2,
         // named by callers (the connector settings' save command): asked again when a property of its view changes
-        PropertyChanged = 3
+        PropertyChanged = 4,
+        // named by callers (the connector history's commands): asked again when the view changes, and when the screen asks
+        EntityView = 8,
+        ExplicitRaise = 16
     }
 }
 
@@ -35,7 +39,7 @@ namespace Lanlavik.Windows.Data.Internal
 
             partial void CommandeCreee(TView view, Input.ViewCommand command)
             {
-                if (_declencheur == CanExecuteTrigger.EntityPropertyChanged || _declencheur == CanExecuteTrigger.PropertyOrCollectionsChanged || _declencheur == CanExecuteTrigger.PropertyChanged)
+                if (_declencheur.HasValue && (_declencheur.Value & (CanExecuteTrigger.EntityPropertyChanged | CanExecuteTrigger.PropertyOrCollectionsChanged | CanExecuteTrigger.PropertyChanged | CanExecuteTrigger.EntityView)) != 0)
                 {
                     ((INotifyPropertyChanged)view).PropertyChanged += (s, e) => command.Refresh();
                 }

@@ -30,6 +30,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // Named by the connectors' data access (part 014); no file shows its code.
         [EnumMember]
         [EnumValueDescription("Aucune", "Aucune")]
-        Aucune
+        Aucune,
+
+        // Named by the connector history screen: an error still to be handled.
+        [EnumMember]
+        [EnumValueDescription("NTRAI", "NTRAI")]
+        Active = NonTraitee
     }
 }
