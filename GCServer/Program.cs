@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using System.Net;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.Threading;
@@ -327,11 +328,13 @@ namespace Lanlavik.GC.Server
             Connect.ConnectionString = ConfigurationManager.ConnectionStrings["GC"].ConnectionString;
             string adresse = ConfigurationManager.AppSettings["GCServer.Adresse"];
             List<ServiceHost> hotes = new List<ServiceHost>();
-            // Sous Mono, chaque service ouvert garde un fil du pool en attente de requête : le pool en réserve
-            // assez pour que les requêtes n'attendent pas sa croissance.
-            int fils, filsES;
+            // Sous Mono, chaque service ouvert garde deux fils du pool en attente (canal, requête) : le pool en
+            // réserve assez ; son maximum est relevé d'abord, sans quoi SetMinThreads refuse tout (E/S : 200 au plus).
+            int besoin = 2 * Services.Length + 16, fils, filsES, max, maxES;
+            ThreadPool.GetMaxThreads(out max, out maxES);
+            ThreadPool.SetMaxThreads(Math.Max(max, besoin), Math.Max(maxES, besoin));
             ThreadPool.GetMinThreads(out fils, out filsES);
-            ThreadPool.SetMinThreads(Math.Max(fils, 2 * Services.Length + 16), Math.Max(filsES, 2 * Services.Length + 16));
+            ThreadPool.SetMinThreads(Math.Max(fils, besoin), Math.Max(filsES, besoin));
             foreach (Type service in Services)
             {
                 Type contrat = Contrat(service);
@@ -342,7 +345,34 @@ namespace Lanlavik.GC.Server
                 hote.Open();
                 hotes.Add(hote);
             }
+            // Mono crée au plus dix fils du pool par seconde : un service ne répond qu'une fois les siens créés.
+            hotes.ForEach(AttendreReponse);
             return hotes;
+        }
+
+        /// <summary>
+        /// Attend que le service réponde en HTTP à son adresse (une erreur SOAP à une requête vide suffit).
+        /// </summary>
+        private static void AttendreReponse(ServiceHost hote)
+        {
+            while (true)
+            {
+                WebRequest requete = WebRequest.Create(hote.Description.Endpoints[0].Address.Uri);
+                requete.Timeout = 2000;
+                try
+                {
+                    requete.GetResponse().Close();
+                    return;
+                }
+                catch (WebException e) when (e.Response != null)
+                {
+                    e.Response.Close();
+                    return;
+                }
+                catch (WebException)
+                {
+                }
+            }
         }
 
         /// <summary>

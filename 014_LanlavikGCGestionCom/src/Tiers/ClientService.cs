@@ -1177,7 +1177,15 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// <returns>Le résultat métier avec l'id du client sauvegarder</returns>
         public BusinessResult SauverClient(ClientSaisie clientASauver, bool estSiteCentral)
         {
-            // Validates the code, then inside one session saves the denomination, the client in
+            return SauverClient(clientASauver, estSiteCentral, false);
+        }
+
+        /// <summary>
+        /// Enregistre un client, sans sa règle de validation (le code du tiers) si skipValidationRules est vrai
+        /// </summary>
+        public BusinessResult SauverClient(ClientSaisie clientASauver, bool estSiteCentral = false, bool skipValidationRules = false)
+        {
+            // Validates the code unless asked not to, then inside one session saves the denomination, the client in
             // the other module, the GC client, contacts and Chorus Pro. Any failure returns before
             // Complete, so the session is not completed.
             Requires.NotNull(clientASauver, "clientASauver");
@@ -1195,7 +1203,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             var paramGenTiersBR = parametreGeneraux.ChargerParamGenTiers();
             br.Merge(paramGenTiersBR);
 
-            if (br.IsSuccess && paramGenTiersBR.Value != null)
+            if (!skipValidationRules && br.IsSuccess && paramGenTiersBR.Value != null)
             {
                 br.Merge(TiersRules.ValiderCode(clientASauver, paramGenTiersBR.Value.TypeCodification));
             }

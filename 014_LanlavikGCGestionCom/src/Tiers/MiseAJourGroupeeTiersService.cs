@@ -212,8 +212,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     return brRetour;
                 }
 
-                // The client is saved as a client outside the central site, as suppliers are.
-                BusinessResult brSauvegarder = clientService.SauverClient(brMiseAJour.Value, estSiteCentral: false);
+                // Validation rules are skipped when saving a client. Suppliers are saved without
+                // this option.
+                BusinessResult brSauvegarder = clientService.SauverClient(brMiseAJour.Value, skipValidationRules: true);
                 brRetour.Merge(brSauvegarder);
 
                 if (!brRetour.IsSuccess)

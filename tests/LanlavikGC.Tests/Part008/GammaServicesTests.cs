@@ -30,32 +30,6 @@ namespace LanlavikGC.Tests.Part008
             _port = ((IPEndPoint)ecoute.LocalEndpoint).Port;
             ecoute.Stop();
             _hotes = GCServer.Demarrer(_port);
-            AttendreServeurPret();
-        }
-
-        /// <summary>Waits until the start answers HTTP on one of its addresses (its listeners start on the pool).</summary>
-        private void AttendreServeurPret()
-        {
-            string adresse = "http://" + ConfigurationManager.AppSettings["GCServer.Adresse"] + ":" + _port + "/" + _hotes[0].Description.Endpoints[0].Contract.Name;
-            DateTime limite = DateTime.Now.AddMinutes(3);
-            while (DateTime.Now < limite)
-            {
-                WebRequest requete = WebRequest.Create(adresse);
-                requete.Timeout = 10000;
-                try
-                {
-                    requete.GetResponse().Close();
-                    return;
-                }
-                catch (WebException e) when (e.Response != null)
-                {
-                    e.Response.Close();
-                    return;
-                }
-                catch (WebException)
-                {
-                }
-            }
         }
 
         public int Port
