@@ -179,3 +179,4 @@ namespace Tools.IW.GC.Windows.UI { }
 namespace Tools.IW.Windows.GC { }
 namespace Tools.IW.Windows.GC.Common { }
 namespace Lanlavik.Windows.Data.Wpf { }
+namespace Lanlavik.Windows.Editors { }

@@ -21,3 +21,6 @@ namespace LanlavikGC.GestionCom.Entities { }
 namespace Lanlavik.GC.ComptaMat.TransEntreeDRM { }
 namespace Lanlavik.GC.ControlesCommuns.InterfaceTransverse { }
 namespace Lanlavik.GC.Cuverie.Entities.GC_LIB_CIEL_BDX { }
+namespace Lanlavik.GC.ComptaMat.Proprietaire.Cave { }
+namespace Lanlavik.GC.ComptaMat.Proprietaire.DataEntry { }
+namespace Lanlavik.GC.ComptaMat.Proprietaire.Maquette { }
