@@ -8,7 +8,7 @@ using Lanlavik.Reporting.NativeInterop;
 using Lanlavik.Reporting.Rendering.NativeInterop;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part005h016g
+namespace LanlavikGC.Tests.Part005
 {
     /// <summary>The excise prints: the DRM balance and the register read the lines the print screens leave in their data holders.</summary>
     public class ImpressionsComptaMatTests

@@ -6,7 +6,7 @@ using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.Cuverie.Divers.DAL;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part006h006c
+namespace LanlavikGC.Tests.Part006
 {
     /// <summary>The analysers of a delete in the cellar tables, as the Cuverie factories give them (with the server start's
     /// connection string).</summary>

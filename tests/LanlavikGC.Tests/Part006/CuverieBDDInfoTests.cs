@@ -3,7 +3,7 @@ using Lanlavik.GC.Cuverie.BusinessErrorResCuverie;
 using Lanlavik.GC.Cuverie.Divers.DAL;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part006h006
+namespace LanlavikGC.Tests.Part006
 {
     public class CuverieBDDInfoTests
     {

@@ -21,7 +21,7 @@ using Xunit;
 using Conditionnement = Lanlavik.GC.GestionCom.Produits.Conditionnement;
 using Lot = Lanlavik.GC.GestionCom.Produits.Lot;
 
-namespace LanlavikGC.Tests.Part006h006c
+namespace LanlavikGC.Tests.Part006
 {
     /// <summary>The cellar book, the technical-route print and the contents/inventories imports, asked over the hosted server.</summary>
     [Collection("GCServer")]

@@ -10,7 +10,7 @@ using Lanlavik.IO;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part006h006c
+namespace LanlavikGC.Tests.Part006
 {
     /// <summary>The streamed history import (analyses, fermentations), asked over the hosted server with a file set.</summary>
     [Collection("GCServer")]

@@ -17,7 +17,7 @@ using Lanlavik.GC.Cuverie.SynchronisationERP;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part006h006b
+namespace LanlavikGC.Tests.Part006
 {
     /// <summary>The intervention/analysis knot and the services written for it, asked over the hosted server.</summary>
     [Collection("GCServer")]

@@ -13,7 +13,7 @@ using Lanlavik.GC.GestionCom.Parametres.Import;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part006h006
+namespace LanlavikGC.Tests.Part006
 {
     /// <summary>The services that came in, asked over the hosted server: each job's first query stops at the SQL Server connection.</summary>
     [Collection("GCServer")]

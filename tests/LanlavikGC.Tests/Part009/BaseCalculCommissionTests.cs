@@ -7,7 +7,7 @@ using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part009h009b
+namespace LanlavikGC.Tests.Part009
 {
     // The commission bases' cache loads the system resources from the hosted server, whose query reports the unreachable database.
     [Collection("GCServer")]

@@ -8,7 +8,7 @@ using Lanlavik.IO;
 using Lanlavik.Progiciel.Data;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part013gcmisc2
+namespace LanlavikGC.Tests.Part013
 {
     public class ArchiveRulesTests : IArchiveExerciceDataProvider
     {

@@ -5,7 +5,7 @@ using Lanlavik.GC.GestionCom.Stock;
 using Xunit;
 using KindsCuverie = Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie;
 
-namespace LanlavikGC.Tests.Part013chapt
+namespace LanlavikGC.Tests.Part013
 {
     public class ChaptalisationRulesTests
     {

@@ -7,7 +7,7 @@ using KindsCV = Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie;
 using Lanlavik.GC.Cuverie.Analyses;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part013c
+namespace LanlavikGC.Tests.Part013
 {
     public class CuverieAnalysesRulesTests
     {

@@ -10,7 +10,7 @@ using Lanlavik.GC.GestionCom.Produits;
 using Xunit;
 using ResCV = Lanlavik.GC.Cuverie.BusinessErrorResCuverie;
 
-namespace LanlavikGC.Tests.Part013c
+namespace LanlavikGC.Tests.Part013
 {
     public class CuverieInterventionsRulesTests
     {

@@ -2,7 +2,7 @@ using System.Linq;
 using Lanlavik.GC.Cuverie.Legendes;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part013cuvE
+namespace LanlavikGC.Tests.Part013
 {
     public class CuverieLegendesRulesTests
     {

@@ -5,7 +5,7 @@ using Lanlavik.GC.Cuverie.Parametres;
 using Xunit;
 using ResCV = Lanlavik.GC.Cuverie.BusinessErrorResCuverie;
 
-namespace LanlavikGC.Tests.Part013c
+namespace LanlavikGC.Tests.Part013
 {
     public class CuverieParametresRulesTests
     {

@@ -2,7 +2,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.Cuverie.PlansCaves;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part013c
+namespace LanlavikGC.Tests.Part013
 {
     public class CuveriePlansCavesRulesTests
     {

@@ -5,7 +5,7 @@ using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.Cuverie.Traçabilite;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part013c
+namespace LanlavikGC.Tests.Part013
 {
     public class CuverieTracabiliteRulesTests
     {

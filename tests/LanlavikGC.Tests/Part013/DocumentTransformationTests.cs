@@ -4,7 +4,7 @@ using Lanlavik.GC.GestionCom.Documents;
 using Lanlavik.GC.GestionCom.Stock;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part013doctr
+namespace LanlavikGC.Tests.Part013
 {
     public class DocumentTransformationTests
     {

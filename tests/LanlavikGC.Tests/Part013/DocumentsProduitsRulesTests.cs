@@ -12,7 +12,7 @@ using Lanlavik.GC.GestionCom.Tiers;
 using Xunit;
 using GcProduits = Lanlavik.GC.GestionCom.Produits;
 
-namespace LanlavikGC.Tests.Part013docs
+namespace LanlavikGC.Tests.Part013
 {
     public class DocumentsProduitsRulesTests
     {

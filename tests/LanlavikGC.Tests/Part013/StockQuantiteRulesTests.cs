@@ -6,7 +6,7 @@ using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Stock;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part013stock
+namespace LanlavikGC.Tests.Part013
 {
     public class StockQuantiteRulesTests
     {

@@ -4,7 +4,7 @@ using Lanlavik.GC.Common.DAL;
 using Lanlavik.GC.GestionCom.Divers.DAL;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h014u
+namespace LanlavikGC.Tests.Part014
 {
     public class AnalyseursBDDGestionComTests
     {

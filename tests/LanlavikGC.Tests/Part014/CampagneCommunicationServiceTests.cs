@@ -7,7 +7,7 @@ using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h014v
+namespace LanlavikGC.Tests.Part014
 {
     // Saving a communication campaign over the hosted server first asks the database whether the campaign exists, which
     // reports the unreachable database.

@@ -8,7 +8,7 @@ using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014gcmisc2
+namespace LanlavikGC.Tests.Part014
 {
     [Collection("GCServer")]
     public class ConcertoServicesTests

@@ -10,7 +10,7 @@ using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h016d
+namespace LanlavikGC.Tests.Part014
 {
     /// <summary>The monthly declarations (DRM), the cellar register and the inventories' excise side, hosted by the GC server.</summary>
     [Collection("GCServer")]

@@ -7,7 +7,7 @@ using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h016a
+namespace LanlavikGC.Tests.Part014
 {
     [Collection("GCServer")]
     public class DonneesFixesCommunHebergeTests

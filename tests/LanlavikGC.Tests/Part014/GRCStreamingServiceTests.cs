@@ -9,7 +9,7 @@ using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h014u
+namespace LanlavikGC.Tests.Part014
 {
     // The GRC dashboard's events list, reached over the hosted server with an advanced search: the search crosses the wire
     // with the filter and the events' query reports the unreachable database.

@@ -10,7 +10,7 @@ using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h014t
+namespace LanlavikGC.Tests.Part014
 {
     [Collection("GCServer")]
     public class ImpressionExpeditionServiceTests

@@ -8,7 +8,7 @@ using Lanlavik.GC.GestionCom.Divers;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h017a
+namespace LanlavikGC.Tests.Part014
 {
     [Collection("GCServer")]
     public class InitialisationServiceTests

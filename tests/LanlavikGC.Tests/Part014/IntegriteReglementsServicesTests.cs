@@ -10,7 +10,7 @@ using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h014u
+namespace LanlavikGC.Tests.Part014
 {
     // The integrity-check, cash-movement, refund and year-archiving services, reached over the hosted server: each query reports the
     // unreachable database.

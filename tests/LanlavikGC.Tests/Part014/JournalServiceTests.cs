@@ -7,7 +7,7 @@ using Lanlavik.Progiciel.Data.Treatment;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h016e
+namespace LanlavikGC.Tests.Part014
 {
     [Collection("GCServer")]
     public class JournalServiceTests

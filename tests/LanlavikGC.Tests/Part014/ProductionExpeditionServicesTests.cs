@@ -11,7 +11,7 @@ using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h016c
+namespace LanlavikGC.Tests.Part014
 {
     public class ExpeditionServiceTests
     {

@@ -6,7 +6,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h016e
+namespace LanlavikGC.Tests.Part014
 {
     public class ProtectionEtWebServicesTests
     {

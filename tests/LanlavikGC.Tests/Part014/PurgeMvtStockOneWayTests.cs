@@ -5,7 +5,7 @@ using Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h014v
+namespace LanlavikGC.Tests.Part014
 {
     // The one-way stock-movement purge records the report's progress: the record reaches the journal store, which reports
     // the unreachable database.

@@ -9,7 +9,7 @@ using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h014u
+namespace LanlavikGC.Tests.Part014
 {
     // The purge's progress, kept in its treatment report, over the hosted server: reading it back and recording it reach the
     // journal store, which reports the unreachable database.

@@ -4,7 +4,7 @@ using Lanlavik.GC.GestCom.Stock.DAL;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h014t
+namespace LanlavikGC.Tests.Part014
 {
     [Collection("GCServer")]
     public class SaisieVinBloqueDALTests

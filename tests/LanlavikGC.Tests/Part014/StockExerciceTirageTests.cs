@@ -8,7 +8,7 @@ using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h014s
+namespace LanlavikGC.Tests.Part014
 {
     public class ExerciceServiceTests
     {

@@ -11,7 +11,7 @@ using Lanlavik.GC.GestionCom.Import;
 using Lanlavik.GC.GestionCom.Tiers;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h016a
+namespace LanlavikGC.Tests.Part014
 {
     public class TiersMajGroupeeImportMigrationTests
     {

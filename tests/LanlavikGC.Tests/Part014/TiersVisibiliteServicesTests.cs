@@ -14,7 +14,7 @@ using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part014h016b
+namespace LanlavikGC.Tests.Part014
 {
     // The third parties' codes with a counter and the visibility of the concepts, over the hosted server (neither reads the
     // database for the cases below), and the commercial actions' list, which ends at the unreachable database.

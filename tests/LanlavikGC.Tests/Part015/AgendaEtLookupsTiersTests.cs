@@ -8,7 +8,7 @@ using Lanlavik.GC.GestionCom.Tiers.Lookup;
 using Telerik.Windows.Controls;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h015e
+namespace LanlavikGC.Tests.Part015
 {
     // The GRC agenda's drag-drop rules, and the excise-status lookup of the third-party screens.
     public class AgendaEtLookupsTiersTests

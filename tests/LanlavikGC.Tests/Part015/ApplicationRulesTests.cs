@@ -1,7 +1,7 @@
 using Lanlavik.GC.Common;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h017g
+namespace LanlavikGC.Tests.Part015
 {
     // The rule the account lookup reads before it searches an account.
     public class ApplicationRulesTests

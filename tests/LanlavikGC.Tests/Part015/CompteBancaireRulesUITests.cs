@@ -3,7 +3,7 @@ using Lanlavik.CFGIP.General.Tiers;
 using Lanlavik.GC.GestionCom.Tiers;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h015h
+namespace LanlavikGC.Tests.Part015
 {
     // The client/supplier screen's bank accounts: the UI flag "Actif" against the CFGIP deactivation date.
     public class CompteBancaireRulesUITests

@@ -6,7 +6,7 @@ using Lanlavik.GC.GestionCom.Expeditions;
 using Lanlavik.GC.GestionCom.Import.Connecteurs;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h017e
+namespace LanlavikGC.Tests.Part015
 {
     // The client caches that the connector and EDI screens read: their lists are put in the cache (as the batched
     // reference-data loading does), so neither the server nor the shop is reached.

@@ -8,7 +8,7 @@ using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h016h
+namespace LanlavikGC.Tests.Part015
 {
     /// <summary>The entry-date checks that the stock entry screens (DistillerieView...) make through the hosted excise-movement service.</summary>
     [Collection("GCServer")]

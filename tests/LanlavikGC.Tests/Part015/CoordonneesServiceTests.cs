@@ -7,7 +7,7 @@ using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h017g
+namespace LanlavikGC.Tests.Part015
 {
     [Collection("GCServer")]
     public class CoordonneesServiceTests

@@ -4,7 +4,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Documents;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h015f
+namespace LanlavikGC.Tests.Part015
 {
     // The client-side start of a sales document (receipt or invoice): a new id, delivered on its date, billed including tax,
     // stock managed, on the site of the folder the session opened.

@@ -3,7 +3,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Stock;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h015d
+namespace LanlavikGC.Tests.Part015
 {
     // The stock entries' navigation list, run without a display and without a server.
     public class EnteteMvtListeNavigationTests

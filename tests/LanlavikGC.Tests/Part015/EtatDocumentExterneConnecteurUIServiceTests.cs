@@ -4,7 +4,7 @@ using System.Linq;
 using Lanlavik.GC.GestionCom.Import.Connecteurs;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h015b
+namespace LanlavikGC.Tests.Part015
 {
     // The states of documents to integrate that the connector lookup lists: the states are put in the
     // service's cache (as the batched reference-data loading does), so no server is reached.

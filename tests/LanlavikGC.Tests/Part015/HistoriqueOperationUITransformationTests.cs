@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Lanlavik.GC.GestionCom.Documents;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h015a
+namespace LanlavikGC.Tests.Part015
 {
     // The document history screen's transformation (part 015): one row per creation, per line, per run of changes.
     public class HistoriqueOperationUITransformationTests

@@ -4,7 +4,7 @@ using Lanlavik.Reporting.NativeInterop;
 using Lanlavik.Reporting.Rendering.NativeInterop;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h015g
+namespace LanlavikGC.Tests.Part015
 {
     /// <summary>The unique fields a GestionCom report asks of its data generator.</summary>
     public class ImpressionGestionComRGBaseTests

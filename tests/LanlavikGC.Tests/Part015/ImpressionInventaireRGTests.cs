@@ -4,7 +4,7 @@ using Lanlavik.Reporting.NativeInterop;
 using Lanlavik.Reporting.Rendering.NativeInterop;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h015g
+namespace LanlavikGC.Tests.Part015
 {
     /// <summary>The inventory report: its lines are read from the cache the inventory entry fills.</summary>
     public class ImpressionInventaireRGTests

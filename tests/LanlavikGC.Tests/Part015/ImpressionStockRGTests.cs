@@ -6,7 +6,7 @@ using Lanlavik.Reporting.Rendering.NativeInterop;
 using Lanlavik;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h016h
+namespace LanlavikGC.Tests.Part015
 {
     /// <summary>The stock printout's header fields, read from the single-valued fields the printout screens put in cache.</summary>
     public class ImpressionStockRGTests

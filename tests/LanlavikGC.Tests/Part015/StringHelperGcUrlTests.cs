@@ -1,7 +1,7 @@
 using Lanlavik.GC.Common;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h017g
+namespace LanlavikGC.Tests.Part015
 {
     // The map address the appointment screen opens.
     public class StringHelperGcUrlTests

@@ -5,7 +5,7 @@ using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.TPV;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h015c2
+namespace LanlavikGC.Tests.Part015
 {
     // The till's barcode settings check: zones of one barcode row must not overlap; the error lands on the bound that falls in the other zone.
     public class TPVCodeBarreChevauchementTests

@@ -4,7 +4,7 @@ using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.TPV;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h015c
+namespace LanlavikGC.Tests.Part015
 {
     // The till's transformation between a barcode description and the settings screen's row (article code, weight, price positions).
     public class TPVCodeBarreTransformationTests

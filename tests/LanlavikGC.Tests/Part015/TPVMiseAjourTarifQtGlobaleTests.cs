@@ -1,7 +1,7 @@
 using Lanlavik.GC.GestionCom.TPV;
 using Xunit;
 
-namespace LanlavikGC.Tests.Part015h015c
+namespace LanlavikGC.Tests.Part015
 {
     // The till's global price-update dialog: the quantity it proposes from the ticket's lines, in units or in 75 cl equivalents.
     public class TPVMiseAjourTarifQtGlobaleTests

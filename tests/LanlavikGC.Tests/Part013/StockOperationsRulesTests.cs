@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Lanlavik.Data;
+using Lanlavik.GC.Common;
+using Lanlavik.GC.ComptaMat.Parametre;
+using Lanlavik.GC.GestionCom;
+using Lanlavik.GC.GestionCom.Produits;
+using Lanlavik.GC.GestionCom.Stock;
+using Xunit;
+
+namespace LanlavikGC.Tests.Part013
+{
+    public class StockOperationsRulesTests
+    {
+        private static Coupage CreerCoupage(FournisseurCoupageMvtComptaMat fournisseur, DateTime dt)
+        {
+            var condi = new Conditionnement { Id = Guid.NewGuid(), Code = "L", Volume = 1m };
+            fournisseur.DicoConditionnement[condi.Id] = condi;
+            Func<double, StockProduit> vin = degre =>
+            {
+                var produit = new Produit { Id = Guid.NewGuid(), Code = "VIN" + degre };
+                fournisseur.DicoProduit[produit.Id] = produit;
+                return new StockProduit { Id = produit.Id, CondiId = condi.Id, UniteStockId = StockCst.UniteStockCode.Volume, Degre = degre };
+            };
+            var coupage = new Coupage { Dt = dt, SocieteId = Guid.NewGuid(), DepotObtenuId = Guid.NewGuid(), ProduitDetail = vin(12), QtObtenue = 100, DegreObtenu = 12, PUObtenu = 2 };
+            coupage.Lignes.Add(new CoupageDetail { ProduitDetail = vin(11), Quantite = 60, PrixUnitaire = 1, DepotId = coupage.DepotObtenuId });
+            coupage.Lignes.Add(new CoupageDetail { ProduitDetail = vin(13), Quantite = 40, PrixUnitaire = 3.5, DepotId = coupage.DepotObtenuId });
+            return coupage;
+        }
+
+        [Fact]
+        public void CoupageEntersTheBlendAndTakesOutItsWines()
+        {
+            var fournisseur = new FournisseurCoupageMvtComptaMat();
+            var coupage = CreerCoupage(fournisseur, new DateTime(2024, 5, 2));
+            var mvtComptaMatId = Guid.NewGuid();
+
+            BusinessResult<MvtStock> result = CoupageTransformation.VersMvtStock(mvtComptaMatId, coupage, fournisseur);
+            Assert.True(result.IsSuccess);
+            Assert.Equal(StockCst.MvtStockNatureCode.Coupage, result.Value.MvtStockNatureId);
+            Assert.Equal(mvtComptaMatId, result.Value.MvtComptaMatId);
+            var details = result.Value.MvtStockDetail;
+            Assert.Equal(new[] { StockCst.MvtStockSensCode.Entree, StockCst.MvtStockSensCode.Sortie, StockCst.MvtStockSensCode.Sortie }, details.Select(d => d.MvtStockSensId));
+            Assert.Equal(new[] { 100m, 60m, 40m }, details.Select(d => d.Volume));
+            Assert.Equal(coupage.ProduitDetail.Id, details[0].ProduitId);
+
+            // A date carrying a time of day is refused and no movement is returned.
+            var avecHeure = CoupageTransformation.VersMvtStock(mvtComptaMatId, CreerCoupage(fournisseur, new DateTime(2024, 5, 2, 10, 30, 0)), fournisseur);
+            Assert.True(avecHeure.HasViolations(BusinessErrorKindsCommon.ErreursCommunes.DateSansTemps));
+            Assert.Null(avecHeure.Value);
+        }
+
+        [Fact]
+        public void PurchasesOfSugarAndOfOtherArticlesNeedTheirData()
+        {
+            var erreurs = AchatSucreRules.ControlerEntiteAchatSucre(new AchatSucre(), false);
+            Assert.True(erreurs.HasViolations(BusinessErrorKindsGestionCom.Depot.DepotObligatoire));
+            Assert.True(erreurs.HasViolations(BusinessErrorKindsGestionCom.AchatSucre.QtNegativeOuZero));
+            Assert.True(erreurs.HasViolations(BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire));
+
+            var achat = new AchatSucre { DepotId = Guid.NewGuid(), SocieteId = Guid.NewGuid(), ProduitId = Guid.NewGuid(), Quantite = 25 };
+            Assert.True(AchatSucreRules.ControlerEntiteAchatSucre(achat, false).IsSuccess);
+            // A product managed by lot needs its lot.
+            Assert.False(AchatSucreRules.ControlerEntiteAchatSucre(achat, true).IsSuccess);
+
+            Assert.True(AchatAutreArticleRules.ControlerReception(new AchatAutreArticle()).HasViolations(BusinessErrorKindsGestionCom.AchatAutreArticle.AuMoinsUneReception));
+        }
+
+        [Fact]
+        public void InventoryStockComputationFiltersOnTheDateCompanyAndDepots()
+        {
+            Guid societe = Guid.NewGuid(), depot = Guid.NewGuid();
+            var options = CalculStockRules.InitialiserPourInventaire(StockCst.StockTypeArticleEnum.VinAlc, true, new DateTime(2024, 7, 31), societe, new List<Guid> { depot }, null);
+            Assert.Equal(new DateTime(2024, 7, 31), options.Filtres.DtFin);
+            Assert.Equal(new[] { societe }, options.Filtres.Societes);
+            Assert.Equal(new[] { depot }, options.Filtres.Depots);
+            Assert.Empty(options.Filtres.DetentionsDroit);
+            Assert.Contains(StockCst.StockCritereRegroupementEnum.EtatFiscalBt, options.Regroupements);
+            Assert.DoesNotContain(StockCst.StockCritereRegroupementEnum.EtatFiscalBt,
+                CalculStockRules.InitialiserPourInventaire(StockCst.StockTypeArticleEnum.VinAlc, false, DateTime.Today, societe, new List<Guid>(), "S").Regroupements);
+        }
+
+        [Fact]
+        public void BlockedWineNeedsAVolume()
+        {
+            var br = new BusinessResult();
+            VinBloqueRules.ControlerVinBloque(new VinBloque { TypeActionId = ParametreCst.TypeActionEnum.Blocage, ProduitId = Guid.NewGuid() }, false, null, br);
+            Assert.True(br.HasViolations(BusinessErrorKindsGestionCom.VinBloque.VolumeZero));
+        }
+    }
+}
