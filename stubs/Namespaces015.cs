@@ -62,7 +62,7 @@ namespace Lanlavik.Windows.Support.Agenda { }
 namespace Lanlavik.Windows.Triggers { }
 namespace Lanlavik.Windows.Utilities { }
 namespace Lanlavik.WinSystem { }
-// (ui015a) namespaces that files of the remove list open in a using line, declared nowhere in the build (a file
+// Namespaces that files of the remove list open in a using line, declared nowhere in the build (a file
 // that takes a type from one still waits for that type)
 namespace IW.Data.Common { }
 namespace Ip.Windows { }

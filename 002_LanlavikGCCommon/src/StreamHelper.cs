@@ -1,6 +1,5 @@
 // Missing from the first commit, written from its callers (part 013 PrestashopRules names it Lanlavik.GC.Common.StreamHelper;
-// parts 004, 009, 014 and 015 call it with Lanlavik.GC.Common open): the GC's stream helpers. (Earlier stand-ins had put them
-// in Lanlavik.Data; they are here now, in the one namespace all callers open.)
+// parts 004, 009, 014 and 015 call it with Lanlavik.GC.Common open): the GC's stream helpers, in the one namespace all callers open.
 using System.IO;
 
 namespace Lanlavik.GC.Common

@@ -1,5 +1,5 @@
 // Stands in for the maker's application form (Lanlavik.Progiciel.Windows.UIForm, assembly IP.Windows): the class
-// is built in IW.Windows (stubs/IW.Windows/Host/UIForm.cs, with its other parts there) and forwarded from here,
+// is built in IW.Windows (stubs/IW.Windows/Lanlavik.Windows.Host/UIForm.cs, with its other parts there) and forwarded from here,
 // where the screens' XAML looks for it.
 [assembly: System.Runtime.CompilerServices.TypeForwardedTo(typeof(Lanlavik.Progiciel.Windows.UIForm))]
 

@@ -456,7 +456,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             DepotCRD,
             [EnumValueDescription("Ecriture", "Ecriture")]
             Ecriture,
-            // e-declarations (p004core): the line natures the demat rules name; the files give no other code for them.
+            // e-declarations: the line natures the demat rules name; the files give no other code for them.
             [EnumValueDescription("Racine", "Racine")]
             [EnumMember()]
             Racine,

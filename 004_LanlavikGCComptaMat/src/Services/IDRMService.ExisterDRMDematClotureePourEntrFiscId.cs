@@ -1,5 +1,5 @@
 // Missing from the first commit: the members of the DRM service contract that part 005's screens call (regional
-// settings, liquidation). h016d writes the other part of this interface (with [ServiceContract] and the members part
+// settings, liquidation). IDRMService.cs writes the other part of this interface (with [ServiceContract] and the members part
 // 014 calls: ChargerDernier, CloturerMoisAnciens...).
 using System;
 using System.Collections.Generic;

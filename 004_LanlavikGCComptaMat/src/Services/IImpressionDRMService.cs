@@ -1,5 +1,5 @@
 // Missing from the first commit: the members of the DRM print service contract that part 005's screens call (Spanish
-// registers). h016d writes the other part of this interface (with [ServiceContract] and the members part 014 calls:
+// registers). Another file writes the other part of this interface (with [ServiceContract] and the members part 014 calls:
 // ChargerListeMoisDRM, ReserverEcritures...).
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Missing from the first commit, written from its caller (009's MillesimeInteropService): the vintages saved as
-// added/changed/removed lists in one transaction (the contract's read is in IMillesimeService.h006c.cs).
+// added/changed/removed lists in one transaction (the contract's read is in IMillesimeService.cs).
 using System.Collections.Generic;
 using System.ServiceModel;
 using Lanlavik.Data;

@@ -1,5 +1,5 @@
 // Missing from the first commit, written from its callers (part 006 CuverieDataProviderService, part 005's regional settings
-// screen through IParamEntrFiscService): the rest of ParamEntrFiscService (h014s file beside it), the settings read by their own
+// screen through IParamEntrFiscService): the rest of ParamEntrFiscService (ParamEntrFiscService.ChargerParamEntrFiscParEntrFiscId.cs beside it), the settings read by their own
 // id from the table and columns ParamEntrFiscDAL reads, and the contract the GC server start hosts.
 using System;
 using System.ServiceModel;

@@ -1,6 +1,6 @@
 // Missing from the first commit, written from its callers (part 014's family entry): adding, changing and deleting a
 // wine/spirit (GCComptaMat.VinAlc, the columns VinAlcDAL reads, and its end-of-production dates by warehouse in
-// GCComptaMat.VinAlcEntrFisc, whose columns no file shows: chosen after the entity; DematCodeINAO as VinAlcService.h016d-listes
+// GCComptaMat.VinAlcEntrFisc, whose columns no file shows: chosen after the entity; DematCodeINAO as VinAlcService.ChargerListeVinAlcRCA
 // reads it). Another wine of the same code is an error; of the same label, a warning.
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 // Missing from the first commit, written from its callers (part 015's product-in-stock view, through the client cache
 // VinAlcMillesimeUIService of part 009): the degree recorded for a wine/alcohol and a vintage
-// (GCComptaMat.VinEtAlcoolMillesime VinAlcId/MillesimeId/Degre, as the degree writes of VinAlcService.h016d store it).
+// (GCComptaMat.VinEtAlcoolMillesime VinAlcId/MillesimeId/Degre, as the degree writes of VinAlcService.ChargerParId.cs store it).
 using System;
 using System.ServiceModel;
 using Lanlavik.Data;

@@ -1,5 +1,5 @@
 // Named by part 006's ImportHistoriqueStreamingService: the files of the history import's file set. No file shows their names;
-// chosen in the form of the other Cuverie import files (CuverieCst.h013.cs).
+// chosen in the form of the other Cuverie import files (TypeContenant.cs).
 namespace Lanlavik.GC.Cuverie.CuverieCst
 {
     public static class ImportHistorique

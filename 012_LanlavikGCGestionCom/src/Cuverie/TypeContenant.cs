@@ -1,6 +1,6 @@
 // Missing from the first commit, written from their callers (part 013 ImportInventairesDepartRules, ImportGroupeContenantsRules,
 // ImportApportsRules): the container kinds as an import line writes them, which the line's text is parsed back into (the data values
-// of TypeContenantEnum); the field counts of the import lines (no file shows these values; chosen, as in CuverieCst.cuvpar.cs:
+// of TypeContenantEnum); the field counts of the import lines (no file shows these values; chosen, as in Degustation.cs:
 // one more than the highest field index the line's rule reads); the date and time formats of a grape-delivery file; the product kind of a miscellaneous product.
 namespace Lanlavik.GC.Cuverie.CuverieCst
 {

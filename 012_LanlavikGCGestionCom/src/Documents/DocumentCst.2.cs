@@ -105,7 +105,7 @@ namespace Lanlavik.GC.GestionCom.Documents
         Principal = 134217728,
         expedition = 268435456,
         DocumentEntier = 536870912,
-        // (h018d) named by callers (SelectionDocumentIdView): the same loads under other names (no bit is left for new ones)
+        // named by callers (SelectionDocumentIdView): the same loads under other names (no bit is left for new ones)
         DonneesEntete = DocumentBase,
         Tiers = DocumentTiers,
         Detail = DocumentDetails,

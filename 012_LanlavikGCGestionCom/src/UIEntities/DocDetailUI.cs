@@ -1,5 +1,5 @@
 // GC's own UI entity: the members of a sales document's line that the till ticket's view (DocDetailUIView, part 015)
-// reads and writes besides those of DocumentUI.h015f.cs.
+// reads and writes besides those of DocumentUI.cs.
 namespace Lanlavik.GC.GestionCom.Documents
 {
     public partial class DocDetailUI

@@ -1,5 +1,5 @@
-// Missing from the first commit, written from the contract members part 005's screens call (IDRMService.h016g,
-// IImpressionDRMService.h016g): the closing state of the electronic DRM per wine/alcohol, the annualised tax lines of the
+// Missing from the first commit, written from the contract members part 005's screens call (IDRMService,
+// IImpressionDRMService): the closing state of the electronic DRM per wine/alcohol, the annualised tax lines of the
 // liquidation (GCComptaMat.DRMLiquidation, one column per member of DRMLiquidation) and the months and prints of the
 // declarations. Chosen (no file shows them): a wine/alcohol is on a closed electronic DRM when a line of it belongs to a DRM
 // whose balance was sent (every portal alike; VCI when it manages VCI); a sugar-tax line has TypeDroitId "SUCRE", the others

@@ -1,5 +1,5 @@
 // Missing from the first commit, written from its callers (part 015's till, through IModuleApplicatifSessionService, 010):
-// opening, renewing and closing a session of a module that is not free, in the table of ModuleApplicatifSessionService.h016e.cs
+// opening, renewing and closing a session of a module that is not free, in the table of ModuleApplicatifSessionService.ChargerListeSessionOuverteParModule.cs
 // (Commun.ModuleApplicatifSession, chosen there). A session already open for the module, user and site refuses the opening
 // with ErreurPKModuleSession and gives that session back.
 using System;

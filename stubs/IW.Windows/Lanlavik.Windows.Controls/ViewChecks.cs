@@ -1,6 +1,6 @@
 // Stands in for the maker's input-character filter setting of a described property (Lanlavik.Windows.Controls.FilterCharMode,
 // PropertyBase.FilterCharMode: how the input controls treat the property's FilterChar), the entity-scope form of a
-// view value with its default (the default itself: stubs/IW.Windows/p005), and a view's CheckBusinessError: a business error of a kind, with its message taken from the
+// view value with its default (the default itself: stubs/IW.Windows/Lanlavik.Windows.Data.PropertyDescription), and a view's CheckBusinessError: a business error of a kind, with its message taken from the
 // resources (formatted with the arguments), tied to a property when one is named, is shown to the user as a result.
 using System;
 using System.Linq.Expressions;

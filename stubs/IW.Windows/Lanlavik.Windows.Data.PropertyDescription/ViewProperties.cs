@@ -30,9 +30,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         // named by callers; no file shows its code
         IsOnlyForUpdatable = 65536,
         TriggerUpdate = 131072,
-        // (h017f) named by callers; no file shows its code
+        // named by callers; no file shows its code
         AffectsDisplay = 65536,
-        // (h018a) named by callers; no file shows its code
+        // named by callers; no file shows its code
         Persists = 262144,
         // named by the product-in-stock view (015); no file shows its code
         Initializable = 524288,

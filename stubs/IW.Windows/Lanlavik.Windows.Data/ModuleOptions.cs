@@ -66,7 +66,7 @@ namespace Lanlavik.Windows.Data.Internal
 namespace Lanlavik.Windows.Data.PropertyDescription
 {
     /// <summary>The common part of the events of a view's instance description: the view concerned.</summary>
-    // (h017f) an instance event is an input event of the view: the screens cast it to InputPropertyDescriptorEventArgs
+    // an instance event is an input event of the view: the screens cast it to InputPropertyDescriptorEventArgs
     public abstract partial class EntityInstancePropertyBaseEventArgs<TEntity, TView> : InputPropertyDescriptorEventArgs<TEntity, TView>
         where TEntity : class where TView : ViewBase<TEntity>
     {

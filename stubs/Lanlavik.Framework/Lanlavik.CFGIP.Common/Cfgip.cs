@@ -19,7 +19,7 @@ namespace Lanlavik.CFGIP.Common
         CO,
         // named by callers (IsaComptaModule): the accounting program, under another name
         ISACompta = CO,
-        // The other applications the GC's files name (tiers7).
+        // The other applications the GC's files name.
         GestCom,
         GestionCommerciale,
         OUTILSGC,

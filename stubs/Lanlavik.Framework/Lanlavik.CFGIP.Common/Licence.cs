@@ -1,6 +1,6 @@
 // Stand-in for the maker's framework (Lanlavik.CFGIP.Common.LicenceProviderParInstalledLicence): the provider that reads a
 // licence's content for the CFGIP rules. No licence is ever installed: the provider refuses every licence (it is never valid
-// and names no user). The licence of a service call (ServiceContext.InstalledLicence) stands in h016e/Licence.h016e.cs.
+// and names no user). The licence of a service call (ServiceContext.InstalledLicence) stands in Lanlavik.Progiciel.ServiceModel/Licence.cs.
 using System.Collections.Generic;
 using Lanlavik.Progiciel.Data.Licence;
 

@@ -9,7 +9,7 @@
 // ContactTiers: TiersId, PersonnePhysiqueTiersId, Actif). Choices of the stand-in, shown by no file: an establishment points
 // to its company by EntrepriseTiersId and keeps its Nic; a company's kind is stored as the enum's data value; the deletions
 // remove the rows of the entity whatever the application asking (no per-application ownership is kept); the addresses and
-// contact details go through the tiers6 AdresseService/CoordonneesService stand-ins.
+// contact details go through the AdresseService/CoordonneesService stand-ins.
 using System;
 using System.Collections.Generic;
 using Lanlavik.CFGIP.Common;

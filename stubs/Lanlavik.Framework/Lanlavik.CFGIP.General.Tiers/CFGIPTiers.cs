@@ -64,7 +64,7 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         Personne_Morale = Entreprise,
         // A kind not known (the import of third parties gives it to a code it does not read).
         Inconnu = -1,
-        // No kind given (tiers7: the settings duplication's callers); a value of its own, after EntrepriseIndividuelle.
+        // No kind given (the settings duplication's callers); a value of its own, after EntrepriseIndividuelle.
         NONE = 5,
         PasDeDenomination = NONE,
         // named by callers; no file shows its code

@@ -34,7 +34,7 @@ namespace Lanlavik.ComponentModel
         ApplicativeContainer,
         // named by callers (015's inventory print caches); shared like the scopes above
         LocalContainer,
-        // (h018a) named by callers (the till's dialogs); shared like the scopes above
+        // named by callers (the till's dialogs); shared like the scopes above
         FormInstance,
         // named by callers (the preferred-products list); shared like the scopes above
         Instance,

@@ -67,7 +67,7 @@ namespace Lanlavik.Data.SqlClient
         }
     }
 
-    /// <summary>What a command that reads no rows did (CommandResult, the number of rows it changed: tiers2/DataAccessResults.cs).</summary>
+    /// <summary>What a command that reads no rows did (CommandResult, the number of rows it changed: Lanlavik.Data/DataAccessResults.cs).</summary>
     public partial class DataAccessCommandResult
     {
     }

@@ -42,7 +42,7 @@ namespace Lanlavik.Data
         Alert = Error,
         // named by callers (part 005's DRM liquidation entry); no file shows its code: a value refused blocks like an error
         Rejection = Error,
-        // (h018a) named by callers; no file shows its code: a hint for the user, neither a warning nor an error
+        // named by callers; no file shows its code: a hint for the user, neither a warning nor an error
         Tips = 5,
     }
 

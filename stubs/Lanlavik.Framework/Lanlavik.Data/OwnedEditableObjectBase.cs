@@ -1,5 +1,5 @@
 // Stands in for the maker's editable object base (Lanlavik.Data.OwnedEditableObjectBase): an object whose edit begins,
-// ends or is cancelled; the screens cast their views to it. Here the views implement it (stubs/IW.Windows/h015d).
+// ends or is cancelled; the screens cast their views to it. Here the views implement it (stubs/IW.Windows/Lanlavik.Windows.Data.Internal).
 namespace Lanlavik.Data
 {
     public partial interface OwnedEditableObjectBase

@@ -1,5 +1,5 @@
 // Stands in for the framework's treatment-report journal contract (Lanlavik.Progiciel.Treatment.ITreatmentReportService):
-// the read of given reports by id (the journal store's Load, stubs/Lanlavik.Framework/h014u), which the PDF-compression
+// the read of given reports by id (the journal store's Load, stubs/Lanlavik.Framework/Lanlavik.Progiciel.Data.Treatment), which the PDF-compression
 // utility polls for its progress.
 using System.ServiceModel;
 using Lanlavik.Progiciel.Data.Treatment;

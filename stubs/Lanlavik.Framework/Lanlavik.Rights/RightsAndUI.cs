@@ -42,7 +42,7 @@ namespace Lanlavik.Rights
         // Name the stock consultation gives a hidden element (as Hidden).
         Forbidden = None,
         Writing = Allow, NotVisible = None, DisabledAndReadonly = Read,
-        // (h017f) names the shipment screens give the same rights: an input field, a shown-only field, a greyed one
+        // names the shipment screens give the same rights: an input field, a shown-only field, a greyed one
         Input = Allow, Output = Read, Disabled = Read,
         // named by callers; no file shows its code
         Undetermined = 4,
@@ -62,7 +62,7 @@ namespace Lanlavik.Rights
         ReadAndWrite = Allow, Allowed = Allow,
         // named by callers (the mailing's word-processor settings: the path of another word processor, entered by the user)
         Interactive = Allow,
-        // (h018a) named by callers (the till document list: too many results); no file shows its code
+        // named by callers (the till document list: too many results); no file shows its code
         Warning = 14,
         // named by callers; no file shows its code
         Acces = 15,
@@ -179,7 +179,7 @@ namespace Lanlavik.Windows
         }
     }
 
-    // Internal: the non-WPF parts (001) see it; the WPF parts see IW.Windows's (stubs/IW.Windows/ui015a/DialogBox.cs).
+    // Internal: the non-WPF parts (001) see it; the WPF parts see IW.Windows's (stubs/IW.Windows/Lanlavik.Windows/DialogBox.cs).
     internal static partial class DialogBox
     {
         public static void Warning(string message)

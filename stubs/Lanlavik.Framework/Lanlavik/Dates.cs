@@ -13,7 +13,7 @@ namespace Lanlavik
         Day,
         DayMonthYear,
         Days,
-        // cuvknot: the full value, and the time of day alone (part 006 InterventionService)
+        // The full value, and the time of day alone (part 006 InterventionService)
         None,
         TimeOnly,
         CompletelyEqual,

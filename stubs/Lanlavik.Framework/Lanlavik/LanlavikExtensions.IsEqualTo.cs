@@ -77,7 +77,7 @@ namespace Lanlavik.Diagnostics
 
 namespace Lanlavik.Data.SqlClient
 {
-    /// <summary>The outcome of a command run without reading rows (a DataAccessNonQueryResult, disposable: tiers2/DataAccessResults.cs).</summary>
+    /// <summary>The outcome of a command run without reading rows (a DataAccessNonQueryResult, disposable: Lanlavik.Data/DataAccessResults.cs).</summary>
     public partial class DataAccessCommandResult
     {
     }

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace LanlavikGC.Tests.Part014
 {
-    // The product families and the code composition (Produits, prod14 branch) reached over the hosted server: each job opens the
+    // The product families and the code composition (Produits) reached over the hosted server: each job opens the
     // configured session and runs its query, which reports the unreachable database. The weighted average purchase price is computed
     // without the database.
     [Collection("GCServer")]

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace LanlavikGC.Tests.Part014
 {
-    // The Stock services joined by the stockdal branch, reached over the hosted server: each job opens the configured
+    // The Stock services reached over the hosted server: each job opens the configured
     // session and runs its query, which reports the unreachable database.
     [Collection("GCServer")]
     public class StockImpressionsServicesTests

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace LanlavikGC.Tests.Part014
 {
-    // The Stock services joined by the stockdal2 branch, reached over the hosted server: each job opens the configured
+    // The Stock services reached over the hosted server: each job opens the configured
     // session and runs its query, which reports the unreachable database.
     [Collection("GCServer")]
     public class StockOrdreFabricationServicesTests

@@ -1850,7 +1850,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 		STOTSUR,
 		[global::Lanlavik.Data.EnumValueDescription("STOCSUR")]
 		STOCSUR,
-		// Actualys (p004core): the generic movement tag a line takes before its characterisation.
+		// Actualys: the generic movement tag a line takes before its characterisation.
 		[global::Lanlavik.Data.EnumValueDescription("Mouvement")]
 		Mouvement,
 		// No file shows these members' codes: their names stand as their codes.

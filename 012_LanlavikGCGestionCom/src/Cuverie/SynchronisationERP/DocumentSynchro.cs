@@ -1,5 +1,5 @@
 // Missing from the first commit, written from its callers (part 006 SynchronisationERPDAL's document loader,
-// SynchronisationERPService, SynchroERPRules): the rest of a synchronised document line (see SynchroCuveElement.doctr.cs).
+// SynchronisationERPService, SynchroERPRules): the rest of a synchronised document line (see SynchroCuveElement.cs).
 using System;
 using System.Runtime.Serialization;
 

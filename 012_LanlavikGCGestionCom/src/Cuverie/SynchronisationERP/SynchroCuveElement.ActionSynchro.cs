@@ -1,6 +1,6 @@
 // Missing from the first commit, written from its callers (part 006 SynchronisationERPService/DAL, part 013 SynchroERPRules,
 // TravailAFaconTransformation, part 014 TravailAFaconService/MisesBtService/DocumentService): what a cellar element to
-// synchronise carries besides its document and bottle lots (SynchroCuveElement.doctr.cs).
+// synchronise carries besides its document and bottle lots (SynchroCuveElement.cs).
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
