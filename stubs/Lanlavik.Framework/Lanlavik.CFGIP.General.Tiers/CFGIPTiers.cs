@@ -1,0 +1,87 @@
+// Stand-in for the maker's CFGIP framework (Lanlavik.CFGIP.General.Tiers and
+// Lanlavik.CFGIP.General.Parametres.Tiers): the shared third-party entities (address, contact
+// details, natural person, bank account, contact) and parameters (title, kind of name) that the
+// GestionCom entities hold.
+using System.Runtime.Serialization;
+
+namespace Lanlavik.CFGIP.General.Tiers
+{
+    [DataContract]
+    public partial class Adresse
+    {
+    }
+
+    [DataContract]
+    public partial class Coordonnees
+    {
+    }
+
+    [DataContract]
+    public partial class PersonnePhysique
+    {
+    }
+
+    [DataContract]
+    public partial class CompteBancaire
+    {
+    }
+
+    [DataContract]
+    public partial class ContactTiers
+    {
+    }
+}
+
+namespace Lanlavik.CFGIP.General.Parametres.Tiers
+{
+    [DataContract]
+    public partial class Titre
+    {
+    }
+
+    /// <summary>Whether a third party is a person or a company; the values come with their callers.</summary>
+    public enum TypeDenomination
+    {
+        PersonnePhysique,
+        Entreprise,
+        Association,
+        // The kinds of a company (EntrepriseDescription.TypeEntreprise): a company known by its
+        // trade name, or a sole trader known by a person's name; the other names are the same kinds.
+        Societe,
+        EntrepriseIndividuelle,
+        RaisonSociale = Societe,
+        TypeEntrepriseMorale = Societe,
+        Nom = EntrepriseIndividuelle,
+        Individuelle = EntrepriseIndividuelle,
+        Denomination = Societe,
+        // Other names the callers give the same kinds.
+        Physique = PersonnePhysique,
+        ePersonnePhysique = PersonnePhysique,
+        PERSONNE_PHYSIQUE = PersonnePhysique,
+        eEntreprise = Entreprise,
+        eAssociation = Association,
+        Personne_Physique = PersonnePhysique,
+        Personne_Morale = Entreprise,
+        // A kind not known (the import of third parties gives it to a code it does not read).
+        Inconnu = -1,
+        // No kind given (the settings duplication's callers); a value of its own, after EntrepriseIndividuelle.
+        NONE = 5,
+        PasDeDenomination = NONE,
+        // named by callers; no file shows its code
+        PersonneMorale = 6,
+        // Named by PrestashopRules (part 013), whose switch maps them as ClientFournisseurRules maps PersonnePhysique, Entreprise, Association.
+        Particulier = PersonnePhysique,
+        PME = Entreprise,
+        PMI = Association,
+        // named by callers (ReceptionDonneesDocumentConnecteurRules): the natural person under another name
+        PersPhysique = PersonnePhysique,
+        Personne = PersonnePhysique,
+        // named by callers (ClientUIService, part 009); no file shows its code
+        NomPrenom = 7,
+        NomPrenompourFacture = 8,
+        // named by callers (part 014 ClientService, GestionRolesTiersService); no file shows its code
+        ClientChorusPro = 9,
+        ClientPublic = 10,
+        Entreprise_Personne = 11,
+    }
+}

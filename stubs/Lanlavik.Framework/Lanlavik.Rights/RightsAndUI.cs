@@ -1,0 +1,361 @@
+// Stand-in for the maker's framework (Lanlavik, Lanlavik.Rights, Lanlavik.Windows*): the rights of
+// the application's functions, the application's resource strings, and the dialogs that show
+// messages, business violations, lookups and forms (Windows Forms message boxes here).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using Lanlavik.ComponentModel;
+using Lanlavik.Data;
+
+namespace Lanlavik.Rights
+{
+    public enum RightType
+    {
+        None,
+        Read,
+        Allow,
+        Activation,
+        // The names the screens give the same rights (a screen element's right: hidden, read-only or writable).
+        NoAccess = None,
+        NotAccessible = None,
+        Hidden = None,
+        Invisible = None,
+        ReadOnly = Read,
+        ReadWrite = Allow,
+        Write = Allow,
+        NotReadOnly = Allow,
+        ModificationAccess = Allow,
+        Both = Allow,
+        Accessible = Allow,
+        NonModifiable = Read,
+        // Names the stock and product rules give the same rights.
+        Modify = Allow,
+        // (the palletisation entry) the same right under another name
+        Edit = Allow,
+        Mandatory = Allow,
+        FullAccess = Allow,
+        // Names the GestionCom screens (stock, documents, expeditions, products) give the same rights.
+        Writable = Allow, WritingAllowed = Allow, Editable = Allow, Modifiable = Allow, Updatable = Allow, Update = Allow,
+        Alter = Allow, Normal = Allow, Full = Allow, FULL = Allow,
+        Ghosted = Read, Viewable = Read, READ = Read,
+        HIDDEN = None,
+        // Name the stock consultation gives a hidden element (as Hidden).
+        Forbidden = None,
+        Writing = Allow, NotVisible = None, DisabledAndReadonly = Read,
+        // names the shipment screens give the same rights: an input field, a shown-only field, a greyed one
+        Input = Allow, Output = Read, Disabled = Read,
+        // named by callers; no file shows its code
+        Undetermined = 4,
+        // named by callers; no file shows its code
+        Enabled = 5, UpdateAllow = 6, Modification = 7, Lecture = 8, Masquage = 9, Check = 10, Hide = 11,
+        // named by callers; no file shows its code
+        DependingOnUI = 12,
+        // Names the GestionCom rights module gives the same rights.
+        Crud = Allow, NoRight = None,
+        // Names the till screens give the same rights.
+        Consult = Read, RightRead = Read, Denied = None,
+        // named by callers; no file shows its code (full rights on a function, above read-write)
+        RWDPUnrestricted = 13,
+        // named by callers; no file shows its code: the right not yet known, as Undetermined
+        Undefined = Undetermined,
+        // names the oenological-product movement entry gives a hidden input and a writable one
+        InputHidden = None, Edition = Allow,
+        // Names the GRC screens give the same rights.
+        ReadAndWrite = Allow, Allowed = Allow,
+        // Names the vintage settings and the customer/supplier record give the same rights: a shown-only line, a line being
+        // created, a greyed field, a read-only one and full rights.
+        Consultation = Read, Create = Allow, Disable = Read, LectureSeule = Read, FullAcces = Allow,
+        // named by callers (the mailing's word-processor settings: the path of another word processor, entered by the user)
+        Interactive = Allow,
+        // named by callers (the till document list: too many results); no file shows its code
+        Warning = 14,
+        // named by callers; no file shows its code
+        Acces = 15,
+        // Names the connector and import screens give the same rights: a required or shown field, a masked one, a greyed button.
+        Required = Allow, Visible = Allow, All = Allow, Masked = None, Verification = Read,
+        // Names the third-party record menus give a node's right (shown read-only; Visible above); CreationOnly (shown
+        // only while a record is created) is named by callers, no file shows its code.
+        ViewOnly = Read, CreationOnly = 16,
+        // Names the DRM print screen gives: full rights, an editable element (Edit above), and the right granted on this computer only
+        Admin = Allow, Computer = 17,
+        // Names the inventory's stock valuation window gives its gauge line's right: shown while the valuation runs, else none.
+        AccessFull = Allow, Nothing = None,
+    }
+
+    // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
+    public partial class Function
+    {
+        public string Id { get; set; }
+        public RightType RightType { get; set; }
+        public string Label { get; set; }
+    }
+}
+
+namespace Lanlavik.Windows.Rights
+{
+    using Lanlavik.Rights;
+
+    /// <summary>The application's functions (menu entries, actions) and the right given on each.</summary>
+    public partial class FunctionManager
+    {
+        private static readonly FunctionManager _instance = new FunctionManager();
+        private readonly Dictionary<string, Function> _functions = new Dictionary<string, Function>();
+
+        public static FunctionManager Instance
+        {
+            get { return _instance; }
+        }
+
+        public bool ContainFunction(string id)
+        {
+            lock (_functions)
+            {
+                return id != null && _functions.ContainsKey(id);
+            }
+        }
+
+        public Function GetFunction(string id)
+        {
+            lock (_functions)
+            {
+                Function function;
+                return id != null && _functions.TryGetValue(id, out function) ? function : null;
+            }
+        }
+
+        public void AddFunction(Function function)
+        {
+            Requires.NotNull(function, "function");
+            lock (_functions)
+            {
+                _functions[function.Id] = function;
+            }
+        }
+
+        public void Clear()
+        {
+            lock (_functions)
+            {
+                _functions.Clear();
+            }
+        }
+    }
+}
+
+namespace Lanlavik.Windows
+{
+    public enum DialogResult
+    {
+        None,
+        OK,
+        Cancel,
+        Abort,
+        Retry,
+        Ignore,
+        Yes,
+        No,
+        // The same result as OK, under the spelling most files use.
+        Ok = OK,
+        // No file shows its code.
+        Send,
+        // named by callers; no file shows its code
+        Response1, Continue, Reimport, Button1, Button2, Button3,
+        // named by callers; no file shows its code
+        WindowAlreadyOpen,
+        Accept,
+        // named by callers; no file shows its code
+        Reset,
+        // named by callers (the till-settings help's custom button); no file shows its code
+        Custom5,
+        // The same result as Cancel, under the name the third-party lookups use.
+        Annuler = Cancel,
+        // named by callers (the Spanish register exports): the same result as OK
+        Valid = OK,
+    }
+
+    /// <summary>The user's rights, read again once invalidated.</summary>
+    public partial class DroitManager
+    {
+        private static readonly DroitManager _instance = new DroitManager();
+
+        public static DroitManager Instance
+        {
+            get { return _instance; }
+        }
+
+        /// <summary>Forgets the rights given to the functions, until they are given again.</summary>
+        public void InvaliderDonnees()
+        {
+            Lanlavik.Windows.Rights.FunctionManager.Instance.Clear();
+        }
+    }
+
+    // Internal: the non-WPF parts (001) see it; the WPF parts see IW.Windows's (stubs/IW.Windows/Lanlavik.Windows/DialogBox.cs).
+    internal static partial class DialogBox
+    {
+        public static void Warning(string message)
+        {
+            System.Windows.Forms.MessageBox.Show(message, null, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+        }
+    }
+
+    /// <summary>A proxy that opens a form of a UI library, found by its type name.</summary>
+    public abstract partial class UIFormProxyBase
+    {
+        /// <summary>The form's assembly-qualified type name.</summary>
+        protected abstract string FormTypeName { get; }
+
+        /// <summary>Builds the form with these arguments, shows it modally and gives its result.</summary>
+        public object ShowDialog(params object[] arguments)
+        {
+            var formType = Type.GetType(FormTypeName, false);
+            if (formType == null)
+            {
+                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
+            }
+            var form = Activator.CreateInstance(formType, arguments);
+            return formType.GetMethod("ShowDialog", Type.EmptyTypes).Invoke(form, null);
+        }
+
+        /// <summary>The dialog result of what ShowDialog gave (a DialogResult, or true/false/null).</summary>
+        public DialogResult GetSpecificDialogResult(object result)
+        {
+            if (result is bool)
+            {
+                return (bool)result ? DialogResult.OK : DialogResult.Cancel;
+            }
+            DialogResult dialogResult;
+            return result != null && Enum.TryParse(result.ToString(), out dialogResult) ? dialogResult : DialogResult.None;
+        }
+    }
+
+    public static partial class UIFormProxy<T> where T : UIFormProxyBase, new()
+    {
+        private static readonly T _instance = new T();
+
+        public static T Instance
+        {
+            get { return _instance; }
+        }
+    }
+}
+
+namespace Lanlavik.Windows.Data
+{
+    public static partial class UIBusinessResultHelper
+    {
+        /// <summary>Shows the violations of the result, if it holds any (only its errors when onlyErrors).</summary>
+        public static void ShowViolations(this BusinessResult result, bool onlyErrors)
+        {
+            if (result == null)
+            {
+                return;
+            }
+            var shown = result.Violations.Where(v => !onlyErrors || v.Level == BusinessViolationLevel.Error).ToList();
+            if (shown.Count == 0)
+            {
+                return;
+            }
+            var icon = result.IsSuccess ? System.Windows.Forms.MessageBoxIcon.Warning : System.Windows.Forms.MessageBoxIcon.Error;
+            System.Windows.Forms.MessageBox.Show(string.Join(Environment.NewLine, shown.Select(v => v.Message)), null, System.Windows.Forms.MessageBoxButtons.OK, icon);
+        }
+
+        public static void ShowViolations(this BusinessResult result)
+        {
+            ShowViolations(result, false);
+        }
+    }
+}
+
+namespace Lanlavik.Windows.Controls
+{
+    using Lanlavik.Windows;
+
+    /// <summary>
+    /// Opens the lookup (a selection list) of a kind of data. Each kind's lookup is registered by
+    /// the UI that provides it.
+    /// </summary>
+    public partial class LookupHelper
+    {
+        private static readonly Dictionary<string, Func<LookupHelper, DialogResult>> Lookups = new Dictionary<string, Func<LookupHelper, DialogResult>>();
+
+        public string KindId { get; set; }
+        public bool IsMultiSelection { get; set; }
+        public List<string> SelectedKeys { get; set; }
+
+        public static LookupHelper CreateHelper()
+        {
+            return new LookupHelper();
+        }
+
+        public static void Register(string kindId, Func<LookupHelper, DialogResult> lookup)
+        {
+            lock (Lookups)
+            {
+                Lookups[kindId] = lookup;
+            }
+        }
+
+        public T InstanceFor<T>(IObjectDescription<T> description) where T : class
+        {
+            return ObjectContext.Resolve(description);
+        }
+
+        public DialogResult ShowDialog()
+        {
+            Func<LookupHelper, DialogResult> lookup;
+            lock (Lookups)
+            {
+                if (KindId == null || !Lookups.TryGetValue(KindId, out lookup))
+                {
+                    throw new InvalidOperationException("No lookup is registered for the kind " + KindId + ".");
+                }
+            }
+            return lookup(this);
+        }
+    }
+}
+
+namespace Lanlavik
+{
+    /// <summary>
+    /// The application's resource strings, looked up in the resource managers added to it; a name
+    /// found in none of them is given back as it is.
+    /// </summary>
+    public partial class ApplicationResources
+    {
+        private static readonly ApplicationResources _instance = new ApplicationResources();
+        private readonly List<ResourceManager> _managers = new List<ResourceManager>();
+
+        public static ApplicationResources Instance
+        {
+            get { return _instance; }
+        }
+
+        public void AddResourceManager(ResourceManager manager)
+        {
+            lock (_managers)
+            {
+                _managers.Add(manager);
+            }
+        }
+
+        public string GetString(string name)
+        {
+            lock (_managers)
+            {
+                foreach (var manager in _managers)
+                {
+                    var value = manager.GetString(name);
+                    if (value != null)
+                    {
+                        return value;
+                    }
+                }
+            }
+            return name;
+        }
+    }
+}
