@@ -1953,3 +1953,17 @@ namespace Lanlavik.GC.GestionCom.Parametres.ModuleUI { }
 namespace Lanlavik.Infrastructure { }
 namespace Lanlavik.Windows.Data.UI.PropertyDescription { }
 namespace Lanlavik.Windows.Utility { }
+namespace Lanlavik.GC.IP.Data { }
+namespace Lanlavik.GC.IP.Entities { }
+namespace Lanlavik.GC.CO.ExternalEntities { }
+namespace Lanlavik.GC.GestionCom.Client.ServiceContracts { }
+namespace Lanlavik.GC.GestionCom.Lookup.SaisieExpedition.SaisieCommandeALivrer { }
+namespace Lanlavik.GC.GestionCom.DonneesReference { }
+namespace Lanlavik.GC.GestionCom.Produits.Filtres { }
+namespace Lanlavik.GC.GestionCom.UIEntities.Produits.Filtres { }
+namespace Lanlavik.GC.GestionCom.UIEntities.TPV { }
+namespace Lanlavik.GC.GestionCom.TiersExtensions { }
+namespace Lanlavik.GC.Basket { }
+namespace Lanlavik.Validations { }
+namespace Lanlavik.Windows.Data.PropertyDescription.ValidationRules { }
+namespace CO.ExternalEntities.Enumerations { }
