@@ -17,6 +17,7 @@ using Lanlavik.GC.ComptaMat.Parametre;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using ExoComptaMatRules = Lanlavik.GC.GestionCom.Compta.ExoComptaMatRules;
     /// <summary>
     /// Module des saisies de l'achat de sucre
     /// </summary>

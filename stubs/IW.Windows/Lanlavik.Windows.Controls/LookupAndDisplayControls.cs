@@ -174,9 +174,14 @@ namespace Lanlavik.Windows.Controls
         public static void SetHorizontalAlignment(DependencyObject element, HorizontalAlignment value) { element.SetValue(FrameworkElement.HorizontalAlignmentProperty, value); }
     }
 
-    /// <summary>Shows the data of a master (and its detail) table.</summary>
+    /// <summary>Shows the data of a master (and its detail) table: its children (the master's list, then the detail)
+    /// are laid out side by side, the last one filling the rest.</summary>
+    [System.Windows.Markup.ContentProperty("Children")]
     public partial class DisplayDataControl : ContentControl
     {
+        private readonly DockPanel _panel = new DockPanel();
+        public DisplayDataControl() { Content = _panel; }
+        public UIElementCollection Children { get { return _panel.Children; } }
         public object Master { get; set; }
         public object Detail { get; set; }
     }
