@@ -173,6 +173,8 @@ namespace Lanlavik.Windows
         Annuler = Cancel,
         // named by callers (the Spanish register exports): the same result as OK
         Valid = OK,
+        // named by the stock consultation's interop, which reads the consultation's confirmation (OK) under this name
+        Submit = OK,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
