@@ -21,6 +21,8 @@ namespace Lanlavik.GC.Common
             public static readonly string VolumeUtiliseNegatifRes = "GestionCom.Stock.SaisieMisesBt.MsgRenseignerVolUtilise";
             public static readonly string CodeObligatoire = "Common.Erreur.ErreursCommunes.CodeObligatoire";
             public static readonly string DonneeObligatoire = "Common.Erreur.ErreursCommunes.DonneeObligatoire";
+            /// <summary>Key chosen after its kind (ErreursCommunes.FormatDonneeNonValide) and the keys beside it; no file shows it.</summary>
+            public static readonly string FormatDonneeNonValide = "Common.Erreur.ErreursCommunes.FormatDonneeNonValide";
             /// <summary>
             /// The key segment starts with a lowercase "l", unlike the field name and its
             /// neighbours. Lookups compare the exact text, so the resource entry must keep this

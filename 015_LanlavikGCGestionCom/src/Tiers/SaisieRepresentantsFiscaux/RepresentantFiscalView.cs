@@ -45,9 +45,9 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentantsFiscaux
 
             NrAcciseProperty.MaxLength = CommonCst.TailleDonnees.NR_ACCISE_TAILLE;
 
-            this.RepresentantFiscalViewInstance.Initialized += RepresentantFiscalViewInstance_Initialized;
+            RepresentantFiscalViewInstance.Initialized += RepresentantFiscalViewInstance_Initialized;
 
-            this.RepresentantFiscalViewInstance.Validating += RepresentantFiscalViewInstance_Validating;
+            RepresentantFiscalViewInstance.Validating += RepresentantFiscalViewInstance_Validating;
 
 
         }
