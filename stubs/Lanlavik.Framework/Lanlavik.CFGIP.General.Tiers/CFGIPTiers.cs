@@ -83,5 +83,11 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         ClientChorusPro = 9,
         ClientPublic = 10,
         Entreprise_Personne = 11,
+        // named by EntrepriseDescriptionViewUIRules (part 015), whose switch keeps per kind the name fields it describes:
+        // a company known by its name (Societe), a sole trader known by a person's name (EntrepriseIndividuelle), and a
+        // person who is also a legal entity; no file shows the last one's code
+        NonPhysique = Societe,
+        PhysiqueNonMorale = EntrepriseIndividuelle,
+        PhysiqueMorale = 12,
     }
 }
