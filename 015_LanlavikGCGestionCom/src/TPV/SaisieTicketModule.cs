@@ -65,6 +65,7 @@ using Lanlavik.GC.CO.UI.Reporting;
 using Lanlavik.Windows.Printing;
 using Lanlavik.Windows.Touch;
 using Lanlavik.Data.Messaging;
+using MessagingParameter = Lanlavik.Progiciel.Messaging.MessagingParameter;
 using System.Threading;
 using System.IO;
 using Lanlavik.Rights;
