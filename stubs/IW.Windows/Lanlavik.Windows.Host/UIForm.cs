@@ -62,6 +62,7 @@ namespace Lanlavik.Progiciel.Windows
             panel.Children.Add(this);
             _host = new Window { Content = panel, SizeToContent = SizeToContent.WidthAndHeight, WindowStartupLocation = WindowStartupLocation.CenterOwner };
             _host.Closing += (s, e) => OnClosing(e);
+            _host.Activated += (s, e) => OnSelected();
             _host.ShowDialog();
             panel.Children.Remove(this);
             _host = null;

@@ -53,6 +53,8 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         TypeEntrepriseMorale = Societe,
         Nom = EntrepriseIndividuelle,
         Individuelle = EntrepriseIndividuelle,
+        // named by the transport note lines (LigneBonTransportUIView), which show the Nom of such a company: a company known by a person's name
+        AutrePersonne = EntrepriseIndividuelle,
         Denomination = Societe,
         // Other names the callers give the same kinds.
         Physique = PersonnePhysique,

@@ -1,9 +1,10 @@
-using IP = Lanlavik.GC;
-using IW = Lanlavik.Windows;
 using System;
 
 namespace Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition
 {
+	// inside the namespace: the namespaces IW and Lanlavik.GC.IP hide these aliases at file level
+	using IP = Lanlavik.GC;
+	using IW = Lanlavik.Windows;
 	public class LigneBonTransportUIView : Lanlavik.Windows.Data.EntityViewBase<LigneBonTransportUI>
 	{
 		///<summary>Initializes a new instance of LigneBonTransportUIView.</summary>
