@@ -19,6 +19,8 @@ using Telerik.Windows.Controls;
 
 namespace Lanlavik.GC.GestionCom.Mail
 {
+    using Message = Lanlavik.Data.Messaging.Message;
+    using MessagingParameter = Lanlavik.Progiciel.Messaging.MessagingParameter;
     /// <summary>
     /// Classe d'helper pour l'envoi de mail.
     /// </summary>

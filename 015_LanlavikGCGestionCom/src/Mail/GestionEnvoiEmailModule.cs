@@ -89,8 +89,8 @@ namespace Lanlavik.GC.GestionCom.Mail
                 Id = Guid.NewGuid(),
                 Date = DateTime.Now,
                 ActionComPeriodeId = this.ActionCommercialePeriodeId,
-                TypeAutre = GRCTypeAutreEnum.Email,
-                SensAutre = GRCSensAutreEnum.Envoi,
+                TypeAutre = GRCTypeAutreEnum.EMail,
+                SensAutre = GRCSensAutreEnum.Envoye,
                 SocieteId = InfosDossierUIContext.DefaultContext.SocieteEntreeAppliId,
                 Objet = message.Title,
             };
