@@ -84,6 +84,41 @@ namespace Lanlavik.GC.Common
             }
         }
 
+        /// <summary>Records the state as the only one of its window: it replaces the window's stored state, whose id it
+        /// keeps (idSauve), or is added under its own id when the window has none; the errors go to br (made when null).</summary>
+        public void SauverEtatFenetreUnique(EtatFenetre etatFenetre, ref Guid idSauve, ref BusinessResult br)
+        {
+            if (br == null)
+            {
+                br = new BusinessResult();
+            }
+            idSauve = Guid.Empty;
+            if (etatFenetre == null || etatFenetre.Id == Guid.Empty)
+            {
+                br.AddError(BusinessErrorKindsCommon.EtatFenetre.EtatFenetreIncorrect, BusinessErrorResCommon.EtatFenetre.EtatFenetreIncorrect);
+                return;
+            }
+            EtatFenetre existant = ParDefaut(Lire(br, " AND FenetreId = @FENETREID", "FENETREID", EnumHelper.GetDataValue(etatFenetre.FenetreId)));
+            if (!br.IsSuccess)
+            {
+                return;
+            }
+            Guid idDonne = etatFenetre.Id;
+            etatFenetre.Id = existant == null ? idDonne : existant.Id;
+            try
+            {
+                SauverEtatFenetreMultiple(etatFenetre, ref br);
+                if (br.IsSuccess)
+                {
+                    idSauve = etatFenetre.Id;
+                }
+            }
+            finally
+            {
+                etatFenetre.Id = idDonne;
+            }
+        }
+
         private static EtatFenetre ParDefaut(List<EtatFenetre> etats)
         {
             return etats.Find(e => e.EstParDefaut) ?? (etats.Count == 0 ? null : etats[0]);

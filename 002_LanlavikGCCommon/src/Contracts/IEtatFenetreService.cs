@@ -1,3 +1,4 @@
+using System;
 using System.ServiceModel;
 using Lanlavik.Data;
 
@@ -9,5 +10,9 @@ namespace Lanlavik.GC.Common
     {
         [OperationContract]
         void SauverEtatFenetreMultiple(EtatFenetre etatFenetre, ref BusinessResult br);
+
+        // the campaign statistics screen (015): the one state of its window, idSauve the id kept for it
+        [OperationContract]
+        void SauverEtatFenetreUnique(EtatFenetre etatFenetre, ref Guid idSauve, ref BusinessResult br);
     }
 }

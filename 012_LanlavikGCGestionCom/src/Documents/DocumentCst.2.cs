@@ -115,6 +115,10 @@ namespace Lanlavik.GC.GestionCom.Documents
         // named by callers (the pallet transformation): the header and the third party under other names
         Base = DocumentBase,
         AvecTiers = DocumentTiers,
+        // named by callers (the campaign statistics' documents: with each document, its linked documents and the
+        // documents grouped with it); no file shows their codes: the two bits left
+        BaseDocumentLie = 1073741824,
+        BaseDocumentEnsemble = int.MinValue,
     }
 
     /// <summary>
@@ -262,6 +266,15 @@ namespace Lanlavik.GC.GestionCom.Documents
         // named by callers (the pallet transformation: the pallet lines, the SSCC with the composition); no file shows their code
         Palettisation = 256,
         RTSSCCAvecComposition = 512,
+        // named by callers (the campaign statistics' document lines); no file shows their codes: the line's base and
+        // its product under other names, its quantity, discount, real sale price, delivery date and net amount the next free bits
+        Base = DocumentDetailBase,
+        ProduitId = DocumentProduit,
+        Quantite = 1024,
+        RemiseMontant = 2048,
+        PrixVenteReel = 4096,
+        DateLivraison = 8192,
+        MontantHTApresRemise = 16384,
     }
 
     /// <summary>

@@ -141,5 +141,10 @@ namespace Lanlavik.GC.GestionCom.Produits
         ProduitBase = ProduitInfos,
         Publication = ProduitPublication,
         [EnumMember] ProduitMotherId = 134217728,
+        // named by callers (the campaign statistics' product load); no file shows their codes: chosen, the base is the
+        // product's information (ProduitInfos), its detail and its supplier references the next free bits
+        [EnumMember] Base = ProduitInfos,
+        [EnumMember] Detail = 268435456,
+        [EnumMember] DetailReferenceFournisseur = 536870912,
     }
 }

@@ -147,5 +147,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         InfosBancaires = CoordonneesBancaires,
         InformationBancaires = CoordonneesBancaires,
         InformationBlocNotes = BlocNotes,
+        // named by callers (the campaign statistics' customers); no file shows its code: the next free bit
+        InfosAffichageActionCommerciale = 1073741824,
     }
 }

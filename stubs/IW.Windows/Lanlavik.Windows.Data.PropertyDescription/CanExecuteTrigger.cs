@@ -18,7 +18,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         PropertyChanged = 4,
         // named by callers (the connector history's commands): asked again when the view changes, and when the screen asks
         EntityView = 8,
-        ExplicitRaise = 16
+        ExplicitRaise = 16,
+        // named by callers (the campaign statistics' export): asked again once the view's validation has run
+        ValidationChecked = 32
     }
 }
 
@@ -42,6 +44,11 @@ namespace Lanlavik.Windows.Data.Internal
                 if (_declencheur.HasValue && (_declencheur.Value & (CanExecuteTrigger.EntityPropertyChanged | CanExecuteTrigger.PropertyOrCollectionsChanged | CanExecuteTrigger.PropertyChanged | CanExecuteTrigger.EntityView)) != 0)
                 {
                     ((INotifyPropertyChanged)view).PropertyChanged += (s, e) => command.Refresh();
+                }
+                var validee = view as IValidationChecked;
+                if (_declencheur.HasValue && (_declencheur.Value & CanExecuteTrigger.ValidationChecked) != 0 && validee != null)
+                {
+                    validee.ValidationChecked += (s, e) => command.Refresh();
                 }
             }
         }

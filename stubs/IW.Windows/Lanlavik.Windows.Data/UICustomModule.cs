@@ -4,7 +4,7 @@ namespace Lanlavik.Windows.Data
 {
     public partial class UICustomModule<TEntity> : EntityViewBase<TEntity> where TEntity : class, new()
     {
-        public UICustomModule() { Entity = new TEntity(); }
+        public UICustomModule() { var entity = new TEntity(); PropertyDescription.EntityInstanceDefaults.Raise(this, entity); Entity = entity; }
 
         /// <summary>The question asked before the screen's data is saved; a screen gives its own.</summary>
         public virtual string SaveRequestMessage { get { return "Enregistrer les modifications ?"; } }

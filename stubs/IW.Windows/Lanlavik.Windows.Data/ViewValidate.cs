@@ -21,7 +21,9 @@ namespace Lanlavik.Windows.Data
                 if (instance == null) continue;
                 result.Merge((BusinessResult)type.GetMethod("Validate").Invoke(instance, new object[] { this }));
             }
-            return CheckBusinessResult(result);
+            bool valide = CheckBusinessResult(result);
+            OnValidationChecked();
+            return valide;
         }
     }
 }

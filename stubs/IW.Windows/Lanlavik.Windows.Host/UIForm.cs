@@ -40,7 +40,7 @@ namespace Lanlavik.Progiciel.Windows
         protected object InternalModule
         {
             get { return _module; }
-            set { _module = value; DataContext = value; }
+            set { _module = value; DataContext = value; InitialiserModuleAuChargement(value); }
         }
 
         /// <summary>Shows the form in a modal window with these buttons; gives the button used.</summary>
