@@ -50,6 +50,12 @@ namespace Lanlavik.GC.Menus
             Envoyer("OuvrirTravauxArticlesWithParam", new ParametresMenuInterop { Codes = codesArticles });
         }
 
+        // named by callers (the campaign statistics' document tab): a document by its type's data value, its number and its company's code
+        public void OuvrirSaisieDocument(string typeDocument, string nrDocument, string codeDossier)
+        {
+            Envoyer("OuvrirSaisieDocument", new ParametresMenuInterop { TypeDocument = typeDocument, NrDocument = nrDocument, CodeDossier = codeDossier });
+        }
+
         private void Envoyer(string commande, ParametresMenuInterop parametres)
         {
             parametres.Modal = Modal;
@@ -68,6 +74,7 @@ namespace Lanlavik.GC.Menus
         public bool Modal { get; set; }
         public Guid Id { get; set; }
         public string NrDocument { get; set; }
+        public string TypeDocument { get; set; }
         public string CodeDossier { get; set; }
         public List<string> Codes { get; set; }
     }
