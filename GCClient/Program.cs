@@ -32,6 +32,8 @@ namespace Lanlavik.GC.Client
             }
 
             Console.WriteLine("Serveur GC : http://" + ConfigurationManager.AppSettings["GCServer.Adresse"] + ":" + ConfigurationManager.AppSettings["GCServer.Port"] + "/");
+            // the GC's application, as the shell made it: its interop folder (GCApplication, part 001)
+            new Lanlavik.GC.Common.GCApplication();
             List<Assembly> assemblies = AssembliesUI.Select(Assembly.Load).ToList();
             foreach (Assembly assembly in assemblies)
             {

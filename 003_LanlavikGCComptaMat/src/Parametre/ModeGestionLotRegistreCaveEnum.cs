@@ -29,6 +29,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         // named by callers; no file shows its code
         [EnumValueDescription("Manuel", "Manuel")] Manuel,
         ParVariete,
+        // named by the wine/alcohol record (the mode outside the batch one); no file shows its code
+        [EnumValueDescription("Standard", "Standard")] Standard,
     }
 
     #endregion

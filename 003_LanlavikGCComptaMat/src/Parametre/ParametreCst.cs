@@ -5147,6 +5147,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("NoPAcise", "NoPAcise")] NoPAcise,
             // named by callers; no file shows its code
             [EnumMember] [EnumValueDescription("NegoceTransitaire", "NegoceTransitaire")] NegoceTransitaire,
+            // named by the wine/alcohol record (the declarant status it asks a portal's manager with); no file shows its code
+            [EnumMember]
+            [EnumValueDescription("Principal", "Principal")]
+            Principal,
         };
         #endregion
 
@@ -5784,6 +5788,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             PortailDouane = DRM, PortailDGDDI = DRM, DRMBeaujolais = BEAUJ, DRMInterloire = LOIRE, AucunDeclarationDemat = None,
             // named by callers (part 005's DRM print screen); no file shows its code
             [EnumValueDescription("BackendCEDOC", "BackendCEDOC")] BackendCEDOC = 1000,
+            // named by the wine/alcohol record: the Bordeaux portal (BORDE), and the DRMLINK portal, whose code no file shows
+            DEM_BORDEAUX = BORDE,
+            [EnumValueDescription("DEM_DRMLINK", "DEM_DRMLINK")] DEM_DRMLINK = 1001,
         }
         #endregion
 

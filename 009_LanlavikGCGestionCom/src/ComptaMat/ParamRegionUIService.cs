@@ -9,7 +9,7 @@ using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.ComptaMat.Parametre
 {
-    public class ParamRegionUIService
+    public partial class ParamRegionUIService
     {
         public static readonly ObjectDescription<ParamRegionUIService> DefaultDescription = new ObjectDescription<ParamRegionUIService>(ObjectScope.Session);
 

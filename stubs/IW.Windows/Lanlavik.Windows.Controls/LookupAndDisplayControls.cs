@@ -155,18 +155,6 @@ namespace Lanlavik.Windows.Controls
         public Visibility HeaderVisibility { get { return (Visibility)GetValue(HeaderVisibilityProperty); } set { SetValue(HeaderVisibilityProperty, value); } }
     }
 
-    /// <summary>A tree whose nodes may refuse to open or close (IsExpandedChanging, cancellable).</summary>
-    public partial class ExtendedTreeView
-    {
-        public event PropertyChangingEventHandler IsExpandedChanging;
-
-        protected internal void OnIsExpandedChanging(object node)
-        {
-            var handler = IsExpandedChanging;
-            if (handler != null) handler(node, new PropertyChangingEventArgs("IsExpanded"));
-        }
-    }
-
     /// <summary>Attached: a cell's alignment in its table column (the cell's own HorizontalAlignment).</summary>
     public partial class TablePanel
     {

@@ -18,7 +18,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         PropertyChanged = 4,
         // named by callers (the connector history's commands): asked again when the view changes, and when the screen asks
         EntityView = 8,
-        ExplicitRaise = 16
+        ExplicitRaise = 16,
+        // named by the wine/alcohol record's commands: asked again when the view enters or leaves its edit
+        IsEditingChanged = 32
     }
 }
 
@@ -42,6 +44,10 @@ namespace Lanlavik.Windows.Data.Internal
                 if (_declencheur.HasValue && (_declencheur.Value & (CanExecuteTrigger.EntityPropertyChanged | CanExecuteTrigger.PropertyOrCollectionsChanged | CanExecuteTrigger.PropertyChanged | CanExecuteTrigger.EntityView)) != 0)
                 {
                     ((INotifyPropertyChanged)view).PropertyChanged += (s, e) => command.Refresh();
+                }
+                else if (_declencheur.HasValue && (_declencheur.Value & CanExecuteTrigger.IsEditingChanged) != 0)
+                {
+                    ((INotifyPropertyChanged)view).PropertyChanged += (s, e) => { if (e.PropertyName == "IsEditing") command.Refresh(); };
                 }
             }
         }

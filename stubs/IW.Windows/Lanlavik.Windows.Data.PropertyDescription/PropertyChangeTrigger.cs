@@ -12,6 +12,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         ByUser = User, Input = User, ModifierUtilisateur = User, PropertySetValueUI = User, UIChange = User, Ui = User,
         UserChange = User, UserEntry = User, UserInput = User, UserInterface = User, ValueChangedByUser = User,
         Lost = User, LocalUpdate = User, Unknown = User,
+        // named by the wine/alcohol record: a value entered (its warning is shown on entry, not on load)
+        CurrentValueChanged = User,
     }
 
     public abstract partial class InputPropertyDescriptorEventArgs<TEntity, TView, T>

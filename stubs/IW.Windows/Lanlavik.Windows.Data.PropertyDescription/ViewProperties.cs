@@ -36,6 +36,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         Persists = 262144,
         // named by the product-in-stock view (015); no file shows its code
         Initializable = 524288,
+        // named by the wine/alcohol record (a view value its screen binds to the view itself): Bindable under another name
+        IsSelfBindable = Bindable,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

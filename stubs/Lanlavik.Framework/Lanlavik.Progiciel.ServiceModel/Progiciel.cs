@@ -351,7 +351,7 @@ namespace Lanlavik.Progiciel.Windows
     public partial class Application
     {
         public static readonly int StartupNotAvailable = BusinessErrorKinds.GetNewId(990000, 2);
-        private static readonly Application _current = new Application();
+        private static Application _current = new Application();
 
         public static Application Current
         {

@@ -12,7 +12,7 @@ namespace Lanlavik.Windows.Rights
             return visible ? RightType.Allow : RightType.None;
         }
 
-        public static RightType GetMoreRestritive(RightType first, RightType second)
+        public static RightType GetMoreRestritive(this RightType first, RightType second)
         {
             return Rang(first) <= Rang(second) ? first : second;
         }

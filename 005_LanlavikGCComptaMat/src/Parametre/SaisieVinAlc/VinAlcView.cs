@@ -963,7 +963,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieVinAlc
                     _existeDematAvecLibelleCiel = false;
                     foreach (ParametreCst.TypeDRMPortailDemat portail in DonnerListePortailDematPourDomaineCourant())
                     {
-                        DRMDematManager manage = DematerialisationRules.InstancierDRMDematManager(portail, ParametreCst.StatutDeclarantEnum.Principal, false);
+                        DematerialisationManager manage = DematerialisationRules.InstancierDRMDematManager(portail, ParametreCst.StatutDeclarantEnum.Principal, false);
                         if (manage.EstGereLibelleCiel())
                         {
                             _existeDematAvecLibelleCiel = true;
