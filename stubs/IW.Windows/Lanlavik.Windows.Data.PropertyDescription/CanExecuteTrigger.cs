@@ -20,7 +20,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         EntityView = 8,
         ExplicitRaise = 16,
         // named by callers (the campaign statistics' export): asked again once the view's validation has run
-        ValidationChecked = 32
+        ValidationChecked = 32,
+        // named by the wine/alcohol record's commands: asked again when the view enters or leaves its edit
+        IsEditingChanged = 64
     }
 }
 
@@ -49,6 +51,10 @@ namespace Lanlavik.Windows.Data.Internal
                 if (_declencheur.HasValue && (_declencheur.Value & CanExecuteTrigger.ValidationChecked) != 0 && validee != null)
                 {
                     validee.ValidationChecked += (s, e) => command.Refresh();
+                }
+                if (_declencheur.HasValue && (_declencheur.Value & CanExecuteTrigger.IsEditingChanged) != 0)
+                {
+                    ((INotifyPropertyChanged)view).PropertyChanged += (s, e) => { if (e.PropertyName == "IsEditing") command.Refresh(); };
                 }
             }
         }
