@@ -5147,6 +5147,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("NoPAcise", "NoPAcise")] NoPAcise,
             // named by callers; no file shows its code
             [EnumMember] [EnumValueDescription("NegoceTransitaire", "NegoceTransitaire")] NegoceTransitaire,
+            // named by callers (the unbottling entry); no file shows its code
+            [EnumMember] [EnumValueDescription("Simple", "Simple")] Simple,
         };
         #endregion
 

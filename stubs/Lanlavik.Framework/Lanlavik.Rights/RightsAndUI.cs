@@ -82,6 +82,8 @@ namespace Lanlavik.Rights
         Admin = Allow, Computer = 17,
         // Names the inventory's stock valuation window gives its gauge line's right: shown while the valuation runs, else none.
         AccessFull = Allow, Nothing = None,
+        // Name the unbottling entry gives a shown-only field.
+        Readable = Read,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
