@@ -16,6 +16,7 @@ using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.GestionCom
 {
+    using DialogBox = Lanlavik.Windows.DialogBox;
 	/// <summary>
 	/// Screen module for a saleable-stock move; on save it stores the move, registers lots with
 	/// material accounting, then flags lots left at zero.

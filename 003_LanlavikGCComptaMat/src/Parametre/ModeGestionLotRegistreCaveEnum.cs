@@ -29,6 +29,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         // named by callers; no file shows its code
         [EnumValueDescription("Manuel", "Manuel")] Manuel,
         ParVariete,
+        // named by callers (the saleable-stock transfer: champagne lots); no file shows its code
+        [EnumValueDescription("CePro", "CePro")] CePro,
     }
 
     #endregion

@@ -32,6 +32,7 @@ namespace Lanlavik.Windows.Data.Internal
         public partial class ViewValueProperty<TView, T>
         {
             public ViewValueProperty(string name, T defaultValue) : base(name, defaultValue) { }
+            public ViewValueProperty(string name, T defaultValue, PropertyDescription.ViewPropertyOptions options) : base(name, defaultValue, options) { }
         }
 
         /// <summary>Shows a business error of this kind, its message read from the resources and formatted with the arguments.</summary>

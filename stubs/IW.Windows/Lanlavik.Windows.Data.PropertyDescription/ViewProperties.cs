@@ -36,6 +36,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         Persists = 262144,
         // named by the product-in-stock view (015); no file shows its code
         Initializable = 524288,
+        // named by the saleable-stock transfer view (015): a value that is never null; no file shows its code
+        NotNull = 1048576,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

@@ -84,6 +84,8 @@ namespace Lanlavik.Rights
         AccessFull = Allow, Nothing = None,
         // Name the unbottling entry gives a shown-only field.
         Readable = Read,
+        // Name the saleable-stock transfer gives a writable field that may stay empty (Required above).
+        Optional = Allow,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
