@@ -31,6 +31,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         ParVariete,
         // named by the wine/alcohol record (the mode outside the batch one); no file shows its code
         [EnumValueDescription("Standard", "Standard")] Standard,
+        // named by callers (the saleable-stock transfer: champagne lots); no file shows its code
+        [EnumValueDescription("CePro", "CePro")] CePro,
     }
 
     #endregion

@@ -5151,6 +5151,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("Principal", "Principal")]
             Principal,
+            // named by callers (the unbottling entry); no file shows its code
+            [EnumMember] [EnumValueDescription("Simple", "Simple")] Simple,
         };
         #endregion
 

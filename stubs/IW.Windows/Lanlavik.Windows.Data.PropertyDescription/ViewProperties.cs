@@ -38,6 +38,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         Initializable = 524288,
         // named by the wine/alcohol record (a view value its screen binds to the view itself): Bindable under another name
         IsSelfBindable = Bindable,
+        // named by the saleable-stock transfer view (015): a value that is never null; no file shows its code
+        NotNull = 1048576,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

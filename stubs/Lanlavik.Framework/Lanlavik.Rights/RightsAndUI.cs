@@ -84,6 +84,10 @@ namespace Lanlavik.Rights
         AccessFull = Allow, Nothing = None,
         // Name the wine/alcohol record gives a hidden element (its visibility tests it against Collapsed).
         NonDefini = None,
+        // Name the unbottling entry gives a shown-only field.
+        Readable = Read,
+        // Name the saleable-stock transfer gives a writable field that may stay empty (Required above).
+        Optional = Allow,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
