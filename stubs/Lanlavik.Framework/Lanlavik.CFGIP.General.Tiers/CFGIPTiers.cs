@@ -89,5 +89,9 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         NonPhysique = Societe,
         PhysiqueNonMorale = EntrepriseIndividuelle,
         PhysiqueMorale = 12,
+        // named by RepresentantFiscalUIView (part 015): the choice between appearing under a name and first name (a sole
+        // trader's kind) or under a trade name (a company's kind)
+        ApparaitreNom = EntrepriseIndividuelle,
+        ApparaitreDenomination = Societe,
     }
 }
