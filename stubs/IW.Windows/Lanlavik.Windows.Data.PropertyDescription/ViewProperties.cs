@@ -36,6 +36,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         Persists = 262144,
         // named by the product-in-stock view (015); no file shows its code
         Initializable = 524288,
+        // named by the representative's view (015); no file shows its code
+        KeepInSync = 1048576,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

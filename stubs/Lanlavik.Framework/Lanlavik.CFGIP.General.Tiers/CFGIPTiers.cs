@@ -93,5 +93,8 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         // trader's kind) or under a trade name (a company's kind)
         ApparaitreNom = EntrepriseIndividuelle,
         ApparaitreDenomination = Societe,
+        // named by RepresentantView (part 015): a company shown under its trade name, or under a person's name and first name
+        EntrepriseComplete = Societe,
+        EntrepriseIncomplete = EntrepriseIndividuelle,
     }
 }
