@@ -40,6 +40,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         IsSelfBindable = Bindable,
         // named by the saleable-stock transfer view (015): a value that is never null; no file shows its code
         NotNull = 1048576,
+        // named by the representative's view (015); no file shows its code
+        KeepInSync = 2097152,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

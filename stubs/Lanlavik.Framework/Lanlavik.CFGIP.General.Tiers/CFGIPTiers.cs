@@ -91,5 +91,12 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         NonPhysique = Societe,
         PhysiqueNonMorale = EntrepriseIndividuelle,
         PhysiqueMorale = 12,
+        // named by RepresentantFiscalUIView (part 015): the choice between appearing under a name and first name (a sole
+        // trader's kind) or under a trade name (a company's kind)
+        ApparaitreNom = EntrepriseIndividuelle,
+        ApparaitreDenomination = Societe,
+        // named by RepresentantView (part 015): a company shown under its trade name, or under a person's name and first name
+        EntrepriseComplete = Societe,
+        EntrepriseIncomplete = EntrepriseIndividuelle,
     }
 }
