@@ -40,6 +40,8 @@ namespace Lanlavik.ComponentModel
         Instance,
         // named by the till ticket (its quick catalogue's module, one per description); shared like the scopes above
         Temporary,
+        // named by the till's payment module: not shared, a new instance each request (as PerResolve)
+        Prototype = PerResolve,
     }
 
     public interface IObjectDescription<out T> : IObjectDescription where T : class

@@ -78,6 +78,8 @@ namespace Lanlavik.Rights
         // Names the third-party record menus give a node's right (shown read-only; Visible above); CreationOnly (shown
         // only while a record is created) is named by callers, no file shows its code.
         ViewOnly = Read, CreationOnly = 16,
+        // Names the till's payment screen gives the rights of its parts: one in use (Standard), one set aside, hidden (Lache, DefinitelyNothing).
+        Standard = Allow, Lache = None, DefinitelyNothing = None,
         // Names the DRM print screen gives: full rights, an editable element (Edit above), and the right granted on this computer only
         Admin = Allow, Computer = 17,
         // Names the inventory's stock valuation window gives its gauge line's right: shown while the valuation runs, else none.
