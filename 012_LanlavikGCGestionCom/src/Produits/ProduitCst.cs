@@ -77,6 +77,8 @@ namespace Lanlavik.GC.GestionCom.Produits
             Carac6 = Caracteristique6, Carac7 = Caracteristique7, Carac8 = Caracteristique8, Carac9 = Caracteristique9,
             // named by callers (the stock printouts): the same notions as Caracteristique1 to 9
             CARAC1 = Caracteristique1, CARAC2 = Caracteristique2, CARAC3 = Caracteristique3, CARAC4 = Caracteristique4, CARAC5 = Caracteristique5, CARAC6 = Caracteristique6, CARAC7 = Caracteristique7, CARAC8 = Caracteristique8, CARAC9 = Caracteristique9, Car1 = Caracteristique1, Car2 = Caracteristique2, Car3 = Caracteristique3, Car4 = Caracteristique4, Car5 = Caracteristique5, Car6 = Caracteristique6, Car7 = Caracteristique7, Car8 = Caracteristique8, Car9 = Caracteristique9,
+            // named by callers (the till catalogue's rules): the vat (cuvée) notion, as Cuvee
+            Cuv = Cuvee,
         }
 
         /// <summary>Where a bill of materials is taken out.</summary>

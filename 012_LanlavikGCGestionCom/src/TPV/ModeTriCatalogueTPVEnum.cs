@@ -10,6 +10,9 @@ namespace Lanlavik.GC.GestionCom.TPV
     {
         [EnumValueDescription("Code", "Code")]   Code,
 
-        [EnumValueDescription("Libel", "Libel")] Libelle
+        [EnumValueDescription("Libel", "Libel")] Libelle,
+
+        // named by callers (the till catalogue's rules): the sort by name, as Libelle
+        Nom = Libelle
     }
 }

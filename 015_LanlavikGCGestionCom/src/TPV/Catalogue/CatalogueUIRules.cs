@@ -527,7 +527,7 @@ namespace Lanlavik.GC.GestionCom.TPV.Catalogue
 			List<ProduitBaseUI> listeProduitsResultat = new List<ProduitBaseUI>();
 
 			// Sélectionne les filtres actifs
-			IEnumerable<FiltreCatalogueUIView> listeFiltreCatalogueUITries = listeFiltreCatalogueUI.Where(item => item.UpdatingEntity.EstVisible);
+			IEnumerable<FiltreCatalogueUIView> listeFiltreCatalogueUITries = listeFiltreCatalogueUI.Where(item => item.UpdatingEntity.EstVisible == true);
 
 			// Filtre courrant
 			if (filtreEnCours == null)
