@@ -1,0 +1,8 @@
+// Stands in for the maker's layout of a search control's criteria (Lanlavik.Data.Query.SearchOrientation).
+namespace Lanlavik.Data.Query
+{
+    public enum SearchOrientation
+    {
+        Vertical,
+    }
+}
