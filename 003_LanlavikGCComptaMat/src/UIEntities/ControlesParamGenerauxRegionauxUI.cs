@@ -26,8 +26,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             set { _vinAlcs = value; }
         }
 
+        /// <summary>The checks module tests it as a bool; its view shows it as a bool?.</summary>
         [DataMember]
-        public bool? EstSaisieLibelleCielPerso { get; set; }
+        public bool EstSaisieLibelleCielPerso { get; set; }
 
         [DataMember]
         public List<Guid> ListeIDVinAlcSansAppelation
