@@ -1,5 +1,5 @@
 // Stands in for the maker's bank-account view (Lanlavik.CFGIP.General.Tiers.CompteBancaireView, assembly CFGIP.General.UI):
-// the account's country and its mandates (ReferenceUniqueMandatView list), beside the members of TiersViews.h015e.cs.
+// the account's country and its mandates (ReferenceUniqueMandatView list), beside the members of TiersViews.cs.
 using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.CFGIP.General.Tiers

@@ -1,5 +1,5 @@
 // Stand-in for the maker's wizard control (Lanlavik.Windows.Controls, IW.Windows): the rest of WizardControl
-// (declared in uictl/LookupAndDisplayControls.cs). It follows the WizardManager it is given: its buttons' commands
+// (declared in LookupAndDisplayControls.cs). It follows the WizardManager it is given: its buttons' commands
 // (next page, previous page, close = finish, stop = cancel) go through the manager, and the wizard's end (finish or
 // cancel whose handlers left Success set) raises Finished.
 using System;

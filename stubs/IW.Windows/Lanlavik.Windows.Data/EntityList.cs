@@ -1,6 +1,6 @@
 // Stands in for the framework's list module entities (Lanlavik.Windows.Data.UIListModule.EntityList) as a list: the entities
 // shown, by position, as the screens hand them to their services (an IList of the entities), each change going through the
-// list's views (see uimod/ViewEditing.cs).
+// list's views (see ViewEditing.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;

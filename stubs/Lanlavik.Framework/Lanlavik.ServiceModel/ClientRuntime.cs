@@ -1,6 +1,6 @@
 // Stand-in for the maker's framework (Lanlavik.ServiceModel, Lanlavik.ServiceModel.Runtime.Proxies):
 // the generated proxies of the service contracts (ServiceProxyBase<T>), which the client's
-// ServiceProvider (Part001) hands out where one is loaded, and the shared helper.
+// ServiceProvider hands out where one is loaded, and the shared helper.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
