@@ -353,6 +353,10 @@ namespace Lanlavik.GC.GestionCom.Compta
 
         // named by callers (ComptaUIRules): the central accounts, code "ce"
         Centralisateur = ce,
+
+        // named by callers (ClientFournisseurUIRules): a customer's account and a general account, under other names
+        Client = CompteTiersClient,
+        General = ge,
     }
 
     /// <summary>
@@ -515,6 +519,12 @@ namespace Lanlavik.GC.GestionCom.Compta
         Inconnu = 0,
         // named by callers (ComptaUIRules, the central third-party accounts); no file shows its value; chosen: the customer and supplier ranges
         ComptesCentralisateursTiers = Classe411a418 | Classe401a408,
+        // named by callers (the customer/supplier record's accounting); no file shows their values: an account of any range,
+        // and the customer, supplier and early-sale central accounts as the ranges above
+        Compte = Inconnu,
+        CompteCentralisateurClient = Client,
+        CompteCentralisateurFournisseur = Fournisseur,
+        CompteCentralisateurPrimeur = Primeur,
     }
 
     /// <summary>

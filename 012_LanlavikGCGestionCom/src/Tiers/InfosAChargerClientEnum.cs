@@ -109,5 +109,16 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers (the address interop of part 015): the billing and delivery blocks under other names
         DonneesFacturation = InformationsFacturation,
         DonneesLivraison = Livraison,
+        // named by callers (ClientFournisseurUIRules: the reference data a section of the customer record loads); no file shows their codes: the next free bits
+        Groupement = 1 << 16,
+        GroupementAchat = 1 << 17,
+        Transport = 1 << 18,
+        Representant = 1 << 19,
+        CodesLibelles = 1 << 20,
+        Titre = 1 << 21,
+        ModelePresentationImpression = 1 << 22,
+        Traduction = 1 << 23,
+        Regroupement = 1 << 24,
+        DelaiReglement = 1 << 25,
     }
 }

@@ -104,5 +104,15 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers (the address interop of part 015): the billing and delivery blocks under other names
         DonneesFacturation = InformationsFacturation,
         DonneesLivraison = Livraison,
+        // named by callers (ClientFournisseurUIRules: the reference data a section of the supplier record loads); no file shows their codes: the next free bits
+        Groupement = 1 << 17,
+        GroupementAchat = 1 << 18,
+        Transporteur = 1 << 19,
+        Representant = 1 << 20,
+        CodesLibelles = 1 << 21,
+        Titre = 1 << 22,
+        ModelePresentationImpression = 1 << 23,
+        Traduction = 1 << 24,
+        DelaiReglement = 1 << 25,
     }
 }

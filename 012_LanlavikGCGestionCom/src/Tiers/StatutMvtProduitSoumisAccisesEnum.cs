@@ -37,6 +37,17 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         // named by callers; no file shows its code
         [EnumValueDescription("NONENV", "NONENV")]
-        NonEnvoye = 4
+        NonEnvoye = 4,
+
+        // named by callers (the record's excise view and UI rules); no file shows their codes: the names stand as codes.
+        // Neutre: no status, as Aucun.
+        [EnumValueDescription("AUCUN", "AUCUN")]
+        Neutre = Aucun,
+        [EnumValueDescription("ENGSURSIS", "ENGSURSIS")]
+        EngagementSursis = 5,
+        [EnumValueDescription("STATUTUE", "STATUTUE")]
+        StatutUE = 6,
+        [EnumValueDescription("STATUTFR", "STATUTFR")]
+        StatutFR = 7
     }
 }

@@ -108,7 +108,13 @@ namespace Lanlavik.GC.GestionCom.Tiers
             [EnumValueDescription("Entreprise", "Entreprise")]
             PME = Entreprise,
             [EnumValueDescription("Association", "Association")]
-            PMI = Association
+            PMI = Association,
+            // named by ClientFournisseurUIRules (the company type a family's identification gives); no file shows their codes:
+            // a private person (Particulier) and a company (Entreprise), under other names
+            [EnumValueDescription("Particulier", "PART")]
+            PersonnePhysique = Particulier,
+            [EnumValueDescription("Entreprise", "Entreprise")]
+            PersonneMorale = Entreprise
         }
         /// <summary>
         /// Type de facturation
@@ -182,7 +188,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
             [EnumMember]
             FactureClient = 8,
             [EnumMember]
-            EtLigneCreation = 9
+            EtLigneCreation = 9,
+            // named by callers (the record's document forms); no file shows their codes
+            [EnumValueDescription("BCReserPrimeur", "BCReserPrimeur"), EnumMember]
+            BCReserPrimeur = 10,
+            [EnumValueDescription("BCSaisonMarche", "BCSaisonMarche"), EnumMember]
+            BCSaisonMarche = 11
         }
 
 

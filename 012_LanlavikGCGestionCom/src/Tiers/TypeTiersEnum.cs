@@ -130,5 +130,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers (the GRC task and appointment entries opened for a test): the prospect, under its other spellings
 		Prospect = LEAD,
 		prospect = LEAD,
+        // named by callers (the customer/supplier record: a record of neither kind): no tiers, under another name
+		Inconnu = None,
+        // named by callers (the record's accounting view); no file shows its code: the name stands as the code
+        [EnumValueDescription("SALARIE", "SALARIE")]
+		Salarie = 21,
     }
 }

@@ -31,6 +31,7 @@ using Lanlavik.Windows.UI.SignalRClient.GRCUI;
 
 namespace Lanlavik.GC.GestionCom.Tiers
 {
+    using RightType = Lanlavik.Rights.RightType;
     internal class ClientFournisseurUIRules
     {
         /// <summary>
@@ -282,7 +283,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             if (clientFournisseurUI.InformationsEDI != null)
             {
                 businessResult.Merge(ClientFournisseurUIRules.ControlerInformationEDI(clientFournisseurUI));
-                if (clientFournisseurUI.Inutilisable)
+                if (clientFournisseurUI.Inutilisable == true)
                 {
                     businessResult.Merge(ClientFournisseurUIRules.PeuxRendreClientInutilisable(clientFournisseurUI.InformationsEDI));
                 }
@@ -807,7 +808,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             {
                 // Keeps the ticks of an earlier UI list by matching ids; fairs absent from the new
                 // reference list are dropped.
-                bool estSelectionne = listeFoireSalonUISource.Any(x => Equals(x.Id, foireSalon.Id) && x.EstSelectionne);
+                bool estSelectionne = listeFoireSalonUISource.Any(x => Equals(x.Id, foireSalon.Id) && x.EstSelectionne == true);
                 ConstruireFoireEtSalon(listeFoireSalonRetourne, foireSalon, estSelectionne);
             }
 

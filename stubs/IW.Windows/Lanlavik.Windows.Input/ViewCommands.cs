@@ -64,7 +64,7 @@ namespace Lanlavik.Windows.Data.Internal
         /// <summary>A command of the view, declared inside the view's entity scope.</summary>
         public partial class ViewCommandProperty<TView> : ViewProperty<Input.ViewCommand> where TView : ViewBase<TEntity>
         {
-            private readonly EventHandler<ViewCommandExecutedEventArgs<TView>> _execute;
+            private EventHandler<ViewCommandExecutedEventArgs<TView>> _execute;
             private readonly EventHandler<ViewCommandCanExecuteEventArgs<TView>> _canExecute;
 
             public ViewCommandProperty(string name, EventHandler<ViewCommandExecutedEventArgs<TView>> execute)
@@ -90,7 +90,7 @@ namespace Lanlavik.Windows.Data.Internal
                 if (!v.ViewValues.TryGetValue(Name, out command))
                 {
                     command = new Input.ViewCommand(
-                        p => _execute(this, new ViewCommandExecutedEventArgs<TView>(v, p)),
+                        p => { if (_execute != null) _execute(this, new ViewCommandExecutedEventArgs<TView>(v, p)); },
                         _canExecute == null ? (Func<object, bool>)null : p =>
                         {
                             var e = new ViewCommandCanExecuteEventArgs<TView>(v, p);

@@ -98,5 +98,9 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         // named by RepresentantView (part 015): a company shown under its trade name, or under a person's name and first name
         EntrepriseComplete = Societe,
         EntrepriseIncomplete = EntrepriseIndividuelle,
+        // named by ClientFournisseurUIRules (part 015), the company kind a family's identification gives: a company known by
+        // its trade name (Commercial), and none for a private person (PersonneMoraleIndispo); no file shows the latter's code
+        Commercial = Societe,
+        PersonneMoraleIndispo = 13,
     }
 }

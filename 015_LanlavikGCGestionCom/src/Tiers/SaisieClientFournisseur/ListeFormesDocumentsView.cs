@@ -6,6 +6,7 @@ using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.Common.Tiers.Vente;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
 {
