@@ -31,6 +31,8 @@ using Lanlavik.ServiceModel;
 namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
 {
     using Application = System.Windows.Application;
+    using EntrepriseFacturante = Lanlavik.GC.Common.Tiers.EntrepriseFacturante;
+    using ModeReglement = Lanlavik.GC.GestionCom.Reglements.ModeReglement;
     public class ParamGenCaisseUIView : EntityViewBase<ParamGenCaisseUI>
     {
         private List<TypeAideUtilisateurEnum> _listeAidesUtilisateurDejaAffichees = new List<TypeAideUtilisateurEnum>();

@@ -6,6 +6,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.GestionCom.Compta;
 using Lanlavik.GC.GestionCom.Compta.BusinessData;
+using Lanlavik.GC.GestionCom.Compta.Lookup.TVA;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
@@ -75,8 +76,8 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
 			LibelleProperty = new EntityValueProperty<TPVCategorieMvtEspece, TPVCategorieMvtEspeceView, string>("Libelle");
 			OrdreProperty = new EntityValueProperty<TPVCategorieMvtEspece, TPVCategorieMvtEspeceView, int?>("Ordre");
 			TauxTvaProperty = new EntityValueProperty<TPVCategorieMvtEspece, TPVCategorieMvtEspeceView, decimal?>("TauxTva");
-			TypeCategorieCaisseProperty = new EntityValueProperty<TPVCategorieMvtEspece, TPVCategorieMvtEspeceView, Lanlavik.GC.GestionCom.TPVCst.TypeCategorieCaisseEnum>("TypeCategorieCaisse");
-			TypeDonneeExtraComptableProperty = new EntityValueProperty<TPVCategorieMvtEspece, TPVCategorieMvtEspeceView, Lanlavik.GC.GestionCom.TPVCst.TypeDonneeExtraComptableEnum>("TypeDonneeExtraComptable");
+			TypeCategorieCaisseProperty = new EntityValueProperty<TPVCategorieMvtEspece, TPVCategorieMvtEspeceView, Lanlavik.GC.GestionCom.TPV.TPVCst.TypeCategorieCaisseEnum>("TypeCategorieCaisse");
+			TypeDonneeExtraComptableProperty = new EntityValueProperty<TPVCategorieMvtEspece, TPVCategorieMvtEspeceView, Lanlavik.GC.GestionCom.TPV.TPVCst.TypeDonneeExtraComptableEnum>("TypeDonneeExtraComptable");
 			LibelleProperty.MaxLength = 90;
 		}
 
@@ -106,12 +107,12 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
 
 		#endregion
 
-		private void EstParDefautProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspeceView, bool?> e)
+		private void EstParDefautProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.TPV.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspeceView, bool?> e)
 		{
 			e.BusinessResult.Merge(ParamGenCaisseRules.ControlerEstParDefaut(e.ProposedValue.Value, e.EntityView.EstInutilisable, e.EntityView.TypeCategorieCaisse));
 		}
 
-		private void EstInutilisableProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspeceView, bool?> e)
+		private void EstInutilisableProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.TPV.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspeceView, bool?> e)
 		{
 			e.BusinessResult.Merge(ParamGenCaisseRules.ControlerEstInutilisable(e.ProposedValue.Value, e.EntityView.EstParDefaut));
 		}
@@ -119,7 +120,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
 
 		#region Règles de remplissage/initialisation des propriétés
 
-		private void CompteKeyProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspeceView, EntityKey> e)
+		private void CompteKeyProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.TPV.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspeceView, EntityKey> e)
 		{
 			if (e.CurrentValue != null)
 				Compte = (string)e.CurrentValue["NumeroCompte"];
@@ -127,7 +128,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
 				Compte = "";
 		}
 
-		private void CodeTvaProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspeceView, string> e)
+		private void CodeTvaProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.TPV.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspeceView, string> e)
 		{
 			decimal? retTaux = null;
 			if (!string.IsNullOrEmpty(CodeTva))
@@ -177,7 +178,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
 			e.EntityView.TauxTva = retTaux;
 		}
 
-		private void TPVCategorieMvtEspeceViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspeceView> e)
+		private void TPVCategorieMvtEspeceViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<Lanlavik.GC.GestionCom.TPV.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspeceView> e)
 		{
 			if (!string.IsNullOrEmpty(e.EntityView.Compte))
 			{
@@ -254,7 +255,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
 			set { base.SetValue(CompteKeyProperty, value); }
 		}
 
-		private void TPVCategorieMvtEspeceViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspeceView> e)
+		private void TPVCategorieMvtEspeceViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Lanlavik.GC.GestionCom.TPV.TPVCategorieMvtEspece, Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.TPVCategorieMvtEspeceView> e)
 		{
 			// on valide aussi la saisie dépendante des previous views
 			BusinessResult br = ParamGenCaisseRules.ControlerTPVCategorieMvtEspece(e.EntityView.UpdatingEntity);
@@ -354,14 +355,14 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
 		}
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public Lanlavik.GC.GestionCom.TPVCst.TypeCategorieCaisseEnum TypeCategorieCaisse
+		public Lanlavik.GC.GestionCom.TPV.TPVCst.TypeCategorieCaisseEnum TypeCategorieCaisse
 		{
 			get { return base.GetValue(TypeCategorieCaisseProperty); }
 			set { base.SetValue(TypeCategorieCaisseProperty, value); }
 		}
 
 		[GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public Lanlavik.GC.GestionCom.TPVCst.TypeDonneeExtraComptableEnum TypeDonneeExtraComptable
+		public Lanlavik.GC.GestionCom.TPV.TPVCst.TypeDonneeExtraComptableEnum TypeDonneeExtraComptable
 		{
 			get { return base.GetValue(TypeDonneeExtraComptableProperty); }
 			set { base.SetValue(TypeDonneeExtraComptableProperty, value); }
