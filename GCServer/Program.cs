@@ -152,6 +152,7 @@ namespace Lanlavik.GC.Server
             typeof(ComptaMat.Parametre.ParamRegionService),
             typeof(ComptaMat.Parametre.EntrFiscService),
             typeof(ComptaMat.Parametre.DroitsTaxesService),
+            typeof(ComptaMat.Parametre.CommuneProductionService),
             typeof(ComptaMat.Parametre.ReferentielComptaMatService),
             typeof(ComptaMat.Parametre.ParametreComptaMatDataProviderService),
             typeof(ComptaMat.Parametre.NomenclatureUEService),

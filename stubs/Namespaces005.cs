@@ -180,3 +180,4 @@ namespace Tools.IW.Windows.GC { }
 namespace Tools.IW.Windows.GC.Common { }
 namespace Lanlavik.Windows.Data.Wpf { }
 namespace Lanlavik.Windows.Editors { }
+namespace Lanlavik.WebService { }

@@ -5153,6 +5153,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Principal,
             // named by callers (the unbottling entry); no file shows its code
             [EnumMember] [EnumValueDescription("Simple", "Simple")] Simple,
+            // the name the regional settings' checks give the wine-trade declarant with vinification (their "NV" wording)
+            NegoceWine = NegociantVinificateur,
         };
         #endregion
 
@@ -5793,6 +5795,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by the wine/alcohol record: the Bordeaux portal (BORDE), and the DRMLINK portal, whose code no file shows
             DEM_BORDEAUX = BORDE,
             [EnumValueDescription("DEM_DRMLINK", "DEM_DRMLINK")] DEM_DRMLINK = 1001,
+            // named by the regional settings and their checks: no portal (None), the Inter Sud portal (INSUD); the others' codes no file shows
+            Aucun = None, Intersud = INSUD,
+            [EnumValueDescription("MAP", "MAP")] MAP = 1002,
+            [EnumValueDescription("CielVigneron", "CielVigneron")] CielVigneron = 1003,
+            [EnumValueDescription("Fnca", "Fnca")] Fnca = 1004,
+            [EnumValueDescription("AHieronyme", "AHieronyme")] AHieronyme = 1005,
         }
         #endregion
 

@@ -51,20 +51,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                 {
                     return;
                 }
-                List<string> modifiees = ColonnesEcrites.Where(nom => nom != "Id").ToList();
-                using (DataAccessCommand command = session.CreateSqlCommand("UPDATE GCComptaMat.VinAlc SET "
-                    + string.Join(", ", modifiees.Select(nom => Colonne(nom) + " = @" + nom.ToUpperInvariant()))
-                    + " WHERE DomaineId = @DOMAINEID AND Id = @VINALCID"))
-                {
-                    foreach (string nom in modifiees)
-                    {
-                        command.SetParam(nom.ToUpperInvariant(), typeof(VinAlc).GetProperty(nom).GetValue(vinAlc));
-                    }
-                    command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
-                    command.SetParam("VINALCID", vinAlc.Id);
-                    command.ExecuteNonQuery();
-                }
-                EcrireListeVinAlcEntrFisc(session, vinAlc);
+                MettreAJourVinAlc(session, vinAlc);
                 if (businessResult.IsSuccess)
                 {
                     session.Complete();
@@ -114,6 +101,25 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             {
                 businessResult.AddWarning(() => vinAlc.Libelle, BusinessErrorKindsCommon.ErreursCommunes.LibelleExisteDeja, BusinessErrorResCommon.ErreursCommunes.LibelleExisteDeja, vinAlc.Libelle);
             }
+        }
+
+        /// <summary>Writes the wine's columns and its end-of-production dates by warehouse.</summary>
+        private static void MettreAJourVinAlc(DataAccessSession session, VinAlc vinAlc)
+        {
+            List<string> modifiees = ColonnesEcrites.Where(nom => nom != "Id").ToList();
+            using (DataAccessCommand command = session.CreateSqlCommand("UPDATE GCComptaMat.VinAlc SET "
+                + string.Join(", ", modifiees.Select(nom => Colonne(nom) + " = @" + nom.ToUpperInvariant()))
+                + " WHERE DomaineId = @DOMAINEID AND Id = @VINALCID"))
+            {
+                foreach (string nom in modifiees)
+                {
+                    command.SetParam(nom.ToUpperInvariant(), typeof(VinAlc).GetProperty(nom).GetValue(vinAlc));
+                }
+                command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
+                command.SetParam("VINALCID", vinAlc.Id);
+                command.ExecuteNonQuery();
+            }
+            EcrireListeVinAlcEntrFisc(session, vinAlc);
         }
 
         /// <summary>Replaces the wine's end-of-production dates by warehouse with those of the entity.</summary>

@@ -19,6 +19,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
     using Lanlavik.Windows.Lookups;
     using Lanlavik.Windows.Lookups.Internal;
     using System.Windows;
+    using DialogBox = Lanlavik.Windows.DialogBox;
 
     /// <summary>
     /// Module de saisie du module de la saisie du paramétrage régional en dépannage

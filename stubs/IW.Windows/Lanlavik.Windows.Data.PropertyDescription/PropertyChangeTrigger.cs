@@ -14,6 +14,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         Lost = User, LocalUpdate = User, Unknown = User,
         // named by the wine/alcohol record: a value entered (its warning is shown on entry, not on load)
         CurrentValueChanged = User,
+        // named by the regional settings' checks: a value typed by hand (not picked from a list)
+        Manual = User,
     }
 
     public abstract partial class InputPropertyDescriptorEventArgs<TEntity, TView, T>

@@ -44,6 +44,8 @@ namespace Lanlavik.Data
         Rejection = Error,
         // named by callers; no file shows its code: a hint for the user, neither a warning nor an error
         Tips = 5,
+        /// <summary>A blocking error (the regional settings' checks): counts as Error.</summary>
+        BlockingError = Error,
     }
 
     [DataContract]

@@ -90,6 +90,8 @@ namespace Lanlavik.Rights
         Readable = Read,
         // Name the saleable-stock transfer gives a writable field that may stay empty (Required above).
         Optional = Allow,
+        // Names the regional settings' checks give the Interpro code's box: to be entered, or shown only.
+        MandatoryTextBox = Allow, ReadOnlyTextBox = Read,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
