@@ -425,6 +425,9 @@ namespace Lanlavik.GC.Common
         Tout = 0x3,
         [EnumMember]
         MultiSociete = 0x4,
+        // named by the unbottling entry (015); no file shows its code
+        [EnumMember]
+        ChampLibreConcept = 0x5,
     }
 
     [DataContract]
@@ -451,5 +454,8 @@ namespace Lanlavik.GC.Common
         FamilleProduit = 0x20,
         // other names the DRM print screen (part 005) gives the same members
         Declaration = DeclarationDRM,
+        // named by the unbottling entry (015); no file shows its code (the next free bit)
+        [EnumMember]
+        GestionComEtAutresModules = 0x40,
     }
 }

@@ -209,6 +209,11 @@ namespace Lanlavik.GC.GestionCom
         DemandeOptimisationFraisPortDateRecherche = 54,
         // named by the product-in-stock view (015); no file shows its code
         VisibCuvee = 56,
+        // named by the unbottling and loss entries (015); no file shows their codes
+        AlcoolModeDegre = 59,
+        AlcoolModeDegreType = 60,
+        VolumeListeFouretteSurVoletMouvement = 61,
+        EtatFiscal = 62,
     }
 }
 

@@ -5793,6 +5793,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by the wine/alcohol record: the Bordeaux portal (BORDE), and the DRMLINK portal, whose code no file shows
             DEM_BORDEAUX = BORDE,
             [EnumValueDescription("DEM_DRMLINK", "DEM_DRMLINK")] DEM_DRMLINK = 1001,
+            // named by the loss entry (015); no file shows its code
+            [EnumValueDescription("DemaO", "DemaO")] DemaO = 1002,
         }
         #endregion
 

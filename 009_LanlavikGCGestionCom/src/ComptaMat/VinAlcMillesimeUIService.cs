@@ -32,6 +32,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             return vinAlcMillesime;
         }
 
+        /// <summary>Vide le cache : les degrés seront relus du serveur (la saisie des pertes, quand un degré a changé).</summary>
+        public void InvaliderListe()
+        {
+            _cache.Clear();
+        }
+
         public BusinessResult<VinAlcMillesime> DonnerElementParEntityKey(Guid vinAlcId, Guid millesimeId)
         {
             BusinessResult businessResult;

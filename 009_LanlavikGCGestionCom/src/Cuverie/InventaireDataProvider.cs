@@ -23,6 +23,11 @@ namespace Lanlavik.GC.Cuverie.Inventaire
         {
             get { return ObjectContext.Resolve(ListeContenusUIService.DefaultDescription); }
         }
+
+        public ContenusDuJourUIService ContenusDuJourUIService
+        {
+            get { return ObjectContext.Resolve(ContenusDuJourUIService.DefaultDescription); }
+        }
     }
 
     /// <summary>Les contenus de la cuverie déjà lus pendant la session, par id, tels qu'ils sont aujourd'hui.</summary>

@@ -24,6 +24,21 @@ namespace Lanlavik.GC.Cuverie.Parametres
             get { return InstanceFor<ProduitAdditionnelUIService>(ProduitAdditionnelUIService.DefaultDescription); }
         }
 
+        public BatimentUIService BatimentUIService
+        {
+            get { return InstanceFor<BatimentUIService>(BatimentUIService.DefaultDescription); }
+        }
+
+        public ModeleBarriqueUIService ModeleBarriqueUIService
+        {
+            get { return InstanceFor<ModeleBarriqueUIService>(ModeleBarriqueUIService.DefaultDescription); }
+        }
+
+        public TypeCuveUIService TypeCuveUIService
+        {
+            get { return InstanceFor<TypeCuveUIService>(TypeCuveUIService.DefaultDescription); }
+        }
+
         /// <summary>
         /// Les données du paramétrage viennent par les données de référence de la cuverie : rien à charger ici.
         /// </summary>

@@ -113,6 +113,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    comptematiere = 128,
 		    // named by the oenological-product movement entry (015); no file shows its code
 		    FamilleMonoValideAvecFamilleProprietesCrd = 256,
+		    // named by the unbottling and loss entries (015); no file shows their codes (the next free bits)
+		    ConditionnableOuProduitEnBarrique = 512, PiedLibre = 1024, Etabli = 2048, Produit = 4096,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -141,6 +143,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Loge = 64,
 		    SANS_TIRE_BOUCHE = 128,
 		    TIRE_BOUCHE = 256,
+		    // named by the unbottling and loss entries (015); no file shows their codes (the next free bits)
+		    TypesSansConditionnements = 512, SansLot = 1024, AvecLot = 2048,
 		}
 
 		/// <summary>
@@ -351,6 +355,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    ProduitStockableEtProduitFini,
 		    // named by callers (the simplified stock print's product lookup, by software); no file shows its code
 		    Cuverie, Vinificateur, VitiGC, Saisie,
+		    // named by the unbottling and loss entries (015); no file shows their codes
+		    ProduitStockVrac, Condi, PalBouteilles, Vrac, VracIP, Cuve,
 		}
 	}
 

@@ -1701,6 +1701,13 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("VentesManquantes", "VentesManquantes")] VentesManquantes,
             // named by callers; no file shows its code
             [EnumValueDescription("LIES", "LIES")] LIES,
+            // named by the loss entry (015): other names of Lies, Manipulation and MiseBt (its labels are theirs)
+            EnLies = Lies, Manipulations = Manipulation, MiseEnBouteille = MiseBt,
+            // named by the loss entry (015); no file shows their codes: their names stand as their codes
+            [EnumValueDescription("Destruct", "Destruct")] Destruct = 100,
+            [EnumValueDescription("Expedit", "Expedit")] Expedit,
+            [EnumValueDescription("Manquant", "Manquant")] Manquant,
+            [EnumValueDescription("PerteVrac", "PerteVrac")] PerteVrac,
         }
         #endregion TypePerteEnum
 

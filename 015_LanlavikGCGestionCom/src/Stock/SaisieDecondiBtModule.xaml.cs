@@ -19,6 +19,7 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 
 namespace Lanlavik.GC.GestionCom.Stock {
+    using ExoComptaMatRules = Lanlavik.GC.GestionCom.Compta.ExoComptaMatRules;
 
     public class SaisieDecondiBtModule : SaisieMetierUIItemModule<DecondiBt, DecondiBtView, EnteteMvtListe, EnteteMvtListeNavigationModule>, IStockProduit {
 
@@ -207,7 +208,7 @@ namespace Lanlavik.GC.GestionCom.Stock {
                 if(e.Success && this.ParametreStock != null && this.ParametreStock.ValorisationStock) {
                     // PrixUnitaire.Value throws if the unit price has no value, so a valued save
                     // needs a unit price.
-                    this.CheckBusinessResult(this.PrixRevientUIService.MettreAJourPrixRevient(this.CurrentItem.ProduitStockViti.Id, this.CurrentItem.PrixUnitaire.Value));
+                    this.CheckBusinessResult(PrixRevientUIService.MettreAJourPrixRevient(this.CurrentItem.ProduitStockViti.Id, this.CurrentItem.PrixUnitaire.Value));
                 }
             }
         }

@@ -31,6 +31,7 @@ using Lanlavik.GC.ComptaMat;
 using Lanlavik.GC.Common.Droits;
 
 namespace Lanlavik.GC.GestionCom.Stock {
+    using ExoComptaMatRules = Lanlavik.GC.GestionCom.Compta.ExoComptaMatRules;
 	/// <summary>
 	/// Module saisie Pertes
 	/// </summary>

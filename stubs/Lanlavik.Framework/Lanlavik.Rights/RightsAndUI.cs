@@ -88,6 +88,8 @@ namespace Lanlavik.Rights
         NonDefini = None,
         // Name the unbottling entry gives a shown-only field.
         Readable = Read,
+        // Name the unbottling entry gives a read-only field.
+        Readonly = Read,
         // Name the saleable-stock transfer gives a writable field that may stay empty (Required above).
         Optional = Allow,
     }
