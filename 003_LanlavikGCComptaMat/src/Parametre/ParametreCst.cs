@@ -5801,6 +5801,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("CielVigneron", "CielVigneron")] CielVigneron = 1003,
             [EnumValueDescription("Fnca", "Fnca")] Fnca = 1004,
             [EnumValueDescription("AHieronyme", "AHieronyme")] AHieronyme = 1005,
+            // named by the loss entry (015); no file shows its code
+            [EnumValueDescription("DemaO", "DemaO")] DemaO = 1006,
         }
         #endregion
 
