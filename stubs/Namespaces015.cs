@@ -1967,3 +1967,13 @@ namespace Lanlavik.GC.Basket { }
 namespace Lanlavik.Validations { }
 namespace Lanlavik.Windows.Data.PropertyDescription.ValidationRules { }
 namespace CO.ExternalEntities.Enumerations { }
+namespace Lanlavik.Pattern { }
+namespace Lanlavik.GC.GestionCom.Facturation { }
+namespace Lanlavik.Windows.Controls.Wait { }
+namespace Lanlavik.Windows.Data.QueryDescription { }
+namespace Lanlavik.GC.Common.Assistant { }
+namespace Lanlavik.GC.Common.Process { }
+namespace Lanlavik.GC.Common.ReportG { }
+namespace Lanlavik.GC.Cuverie.Parametres.ConfigurationVinAlc { }
+namespace Lanlavik.Badges { }
+namespace Lanlavik.Lookups { }

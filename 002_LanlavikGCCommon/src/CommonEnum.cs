@@ -339,7 +339,10 @@ namespace Lanlavik.GC.Common
         EditionItineraireRecapitulatif = 3,
         EditionItinerairePrealable = 4,
         EditionItineraireFermentation = 5,
-        InventaireAReintegrer = 6
+        InventaireAReintegrer = 6,
+        // names the inventory entry gives: the final edition (Definitive above) and an inventory shown read-only (no file shows its code)
+        Definitif = Definitive,
+        Readonly = 7,
     }
 
     [EnumDescriptionAttribute("ReferenceResources.Commun.TypeOperateurComparaisonArith")]
@@ -451,5 +454,7 @@ namespace Lanlavik.GC.Common
         FamilleProduit = 0x20,
         // other names the DRM print screen (part 005) gives the same members
         Declaration = DeclarationDRM,
+        // the name the inventory entry gives the stock entry flag
+        Stock = SaisieMetierStock,
     }
 }

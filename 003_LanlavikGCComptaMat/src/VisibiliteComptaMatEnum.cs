@@ -63,5 +63,10 @@ namespace Lanlavik.GC.ComptaMat
         VisibMillesimeProduit,
         // named by callers (part 005's DRM print screen); no file shows its code (the preparation of declarations)
         PrepDeclaration = 100,
+        // named by the inventory entry and its rules; no file shows their codes
+        QteInventaireMillesime = 101,
+        Degre = 102,
+        GChamp_Is_Mil = 103,
+        GChamp_Is_Alc = 104,
     }
 }

@@ -209,6 +209,14 @@ namespace Lanlavik.GC.GestionCom
         DemandeOptimisationFraisPortDateRecherche = 54,
         // named by the product-in-stock view (015); no file shows its code
         VisibCuvee = 56,
+        // named by the inventory entry and its rules; no file shows their codes (the next free numbers)
+        Quotas = 57,
+        Alcool = 58,
+        Depots = 59,
+        CINLot = 60,
+        CINEtatFiscalLogeAdditionel = 61,
+        CINEmplacement = 62,
+        CINDepot = 63,
     }
 }
 

@@ -1426,6 +1426,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("NonApplicable", "NonApplicable")] NonApplicable,
             [EnumMember] [EnumValueDescription("NonInscrit", "NonInscrit")] NonInscrit,
             [EnumMember] [EnumValueDescription("ReelAvantDebou", "ReelAvantDebou")] ReelAvantDebou,
+            // named by the inventory entry; no file shows its code
+            [EnumMember] [EnumValueDescription("Deposition", "Deposition")] Deposition,
         };
         #endregion
 
@@ -1762,6 +1764,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Suspendu,
             // named by callers; no file shows its code
             PaiementAuMoment,
+            // named by the inventory entry; no file shows its code
+            ParProduit,
         };
         #endregion
 
@@ -5459,6 +5463,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             DCapsulePerso,
             PaiementMiseBt,
             Pression,
+            // named by the inventory entry (capsules paid, not paid, of the end of campaign); no file shows their codes
+            Regles,
+            NonReglees,
+            FinCampagne,
         };
         #endregion
 

@@ -1227,6 +1227,16 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by callers; no file shows its code (PurgeMvtStockService of part 014)
             [EnumValueDescription("Normal", "Normal")] Normal,
             [EnumValueDescription("EnTransformation", "EnTransformation")] EnTransformation,
+            // named by the inventory entry and its rules; no file shows their codes: their names stand as their codes
+            [EnumValueDescription("ConditionnementFerme", "ConditionnementFerme")] ConditionnementFerme,
+            [EnumValueDescription("Stock", "Stock")] Stock,
+            [EnumValueDescription("Valeur", "Valeur")] Valeur,
+            [EnumValueDescription("VitiVin", "VitiVin")] VitiVin,
+            [EnumValueDescription("VinAlcool", "VinAlcool")] VinAlcool,
+            [EnumValueDescription("StockVraquePassageLot", "StockVraquePassageLot")] StockVraquePassageLot,
+            [EnumValueDescription("TousTypeArt", "TousTypeArt")] TousTypeArt,
+            [EnumValueDescription("CompteMat", "CompteMat")] CompteMat,
+            [EnumValueDescription("Article", "Article")] Article,
         }
         #endregion StockTypeArticleEnum
 
@@ -1644,6 +1654,26 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by callers; no file shows its code (PurgeMvtStockService of part 014)
             [EnumValueDescription("InventaireAReintegrer", "InventaireAReintegrer")] InventaireAReintegrer,
             [EnumValueDescription("InventaireTheoriqueDepotPhysique", "InventaireTheoriqueDepotPhysique")] InventaireTheoriqueDepotPhysique,
+            // named by the inventory entry (SaisieInventaireModule and its pieces); no file shows their codes: their names stand as their codes
+            [EnumValueDescription("Inventaire", "Inventaire")] Inventaire,
+            [EnumValueDescription("FinDeCampagne", "FinDeCampagne")] FinDeCampagne,
+            [EnumValueDescription("CarnetRoulant", "CarnetRoulant")] CarnetRoulant,
+            [EnumValueDescription("Cave", "Cave")] Cave,
+            [EnumValueDescription("Listes", "Listes")] Listes,
+            [EnumValueDescription("ListesAvecStock", "ListesAvecStock")] ListesAvecStock,
+            [EnumValueDescription("LitigeInventaire", "LitigeInventaire")] LitigeInventaire,
+            [EnumValueDescription("DetailLigneImmobiliser", "DetailLigneImmobiliser")] DetailLigneImmobiliser,
+            [EnumValueDescription("Actuels", "Actuels")] Actuels,
+            [EnumValueDescription("Theorique", "Theorique")] Theorique,
+            [EnumValueDescription("Partiel", "Partiel")] Partiel,
+            [EnumValueDescription("Tournant", "Tournant")] Tournant,
+            [EnumValueDescription("Total", "Total")] Total,
+            [EnumValueDescription("Permanent", "Permanent")] Permanent,
+            [EnumValueDescription("EntrepotFiscal", "EntrepotFiscal")] EntrepotFiscal,
+            [EnumValueDescription("DematDRM", "DematDRM")] DematDRM,
+            [EnumValueDescription("Comptable", "Comptable")] Comptable,
+            [EnumValueDescription("ChangementEmballage", "ChangementEmballage")] ChangementEmballage,
+            [EnumValueDescription("ChangementCAI", "ChangementCAI")] ChangementCAI,
         }
         #endregion TypeInventaireEnum
 

@@ -4,10 +4,10 @@ using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat;
 using Lanlavik.GC.GestionCom.Stock.SaisieInventaire;
 using Lanlavik.Rights;
-using IW = Lanlavik.Rights;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using IW = Lanlavik.Rights;
     /// <summary>
     /// Regroupe les traitements effectuées sur les entities en fonction des régles métier de l'UI Stock.
     /// </summary>

@@ -377,7 +377,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 BusinessResult busResult;
                 // The blend count is read before the inventory type test, so the service is
                 // queried even for value inventories where the result is not used.
-                int nbCuvees = InstanceFor<CuveeUIService>(Common.UIAncServiceCacheBase<CuveeUIService, Guid, Cuvee>.DefaultDescription).DonnerListe(out busResult).Count();
+                int nbCuvees = InstanceFor<CuveeUIService>(Lanlavik.GC.Common.UIAncServiceCacheBase<CuveeUIService, Guid, Cuvee>.DefaultDescription).DonnerListe(out busResult).Count();
 
                 ThrowBusinessResult(busResult);
 

@@ -32,7 +32,6 @@ using Lanlavik.Windows.Input;
 using Lanlavik.Data;
 using Lanlavik.GC.GestionCom.Achat;
 using Lanlavik.GC.GestionCom.Achat.Devis;
-using Lanlavik.GC.GestionCom.Stock.Produit;
 using Lanlavik.GC.GestionCom.Stock.CalculStock;
 using Lanlavik.GC.GestionCom.Exports;
 using Lanlavik.ServiceModel;

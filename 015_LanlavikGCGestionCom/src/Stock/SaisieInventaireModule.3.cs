@@ -2,6 +2,8 @@ namespace Lanlavik.GC.GestionCom.Stock
 {
     using System;
     using Lanlavik.Pattern;
+    using Lanlavik.Data;
+    using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Windows.Data;
     using System.Windows;
     using System.Windows.Input;

@@ -391,7 +391,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                         foreach (var entrFiscId in listeEntrFisc)
                         {
-                            var entrFisc = ((GC.Common.UIAncServiceCacheBase<EntrFiscUIService, Guid, EntrFisc>)ParametreComptaMatDataProvider.EntrFiscUIService).DonnerElement(entrFiscId, out resultat);
+                            var entrFisc = ((Lanlavik.GC.Common.UIAncServiceCacheBase<EntrFiscUIService, Guid, EntrFisc>)ParametreComptaMatDataProvider.EntrFiscUIService).DonnerElement(entrFiscId, out resultat);
                             ThrowBusinessResult(resultat);
 
                             if (entrFisc != null)
@@ -471,7 +471,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         {
                             // This call overwrites the accumulated result, so earlier violations
                             // are replaced by this lookup's result.
-                            var entrFisc = ((GC.Common.UIAncServiceCacheBase<EntrFiscUIService, Guid, EntrFisc>)ParametreComptaMatDataProvider.EntrFiscUIService).DonnerElement(entrFiscId, out resultatCommencerInventaire);
+                            var entrFisc = ((Lanlavik.GC.Common.UIAncServiceCacheBase<EntrFiscUIService, Guid, EntrFisc>)ParametreComptaMatDataProvider.EntrFiscUIService).DonnerElement(entrFiscId, out resultatCommencerInventaire);
                             if (ParametreComptaMatDataProvider.ParamRegionUIService.DonnerElementParEntrFisc(entrFisc.ParamRegionId, entrFisc.Id) != null)
                             {
                                 DateTime debut, fin;

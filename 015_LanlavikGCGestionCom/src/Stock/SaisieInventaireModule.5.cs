@@ -22,7 +22,6 @@ namespace Lanlavik.GC.GestionCom.Stock
     using Lanlavik.GC.Cuverie.Parametres;
     using Lanlavik.GC.Cuverie.Parametres.ConfigurationVinAlc;
     using Lanlavik.GC.GestionCom.Achats;
-    using Lanlavik.GC.GestionCom.Process;
     using Lanlavik.GC.GestionCom.Stock.Impressions;
     using Lanlavik.GC.GestionCom.Stock.SaisieInventaire;
     using Lanlavik.GC.Menus;
@@ -38,15 +37,12 @@ namespace Lanlavik.GC.GestionCom.Stock
     using Lanlavik.GC.GestionCom.Produits.FamilleArticle;
 
     using StockCst = Lanlavik.GC.GestionCom.Stock.StockCst;
-    using AchatsCst = Lanlavik.GC.GestionCom.Achats.AchatsCst;
     using GestionComCst = Lanlavik.GC.GestionCom.GestionComCst;
     using BusinessErrorKindsCuverie = Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie;
     using BusinessErrorResCuverie = Lanlavik.GC.Cuverie.BusinessErrorResCuverie;
     using BusinessErrorKindsComptaMat = Lanlavik.GC.ComptaMat.BusinessErrorKindsComptaMat;
     using BusinessErrorKindsGestionCom = Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom;
     using BusinessErrorResComptaMat = Lanlavik.GC.ComptaMat.BusinessErrorResComptaMat;
-    using Lanlavik.GC.GestionCom.Process.ListenerObjects;
-    using DisplayHandler = Lanlavik.GC.GestionCom.Process.DisplayHandler;
 
     #endregion
 

@@ -91,7 +91,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 if (CurrentItem != null)
                 {
-                    if (CurrentItem.TypeEdition == Common.TypeEditionEnum.Readonly)
+                    if (CurrentItem.TypeEdition == Lanlavik.GC.Common.TypeEditionEnum.Readonly)
                         return RightType.ReadOnly;
                 }
                 return RightType.Modulation;

@@ -29,7 +29,6 @@ using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Produits.Parametre;
 using Lanlavik.GC.GestionCom.Produits.PrixDegressif;
 using Lanlavik.GC.GestionCom.Stock.Impressions;
-using Lanlavik.GC.GestionCom.Stock.Inventaire.AssemblageCuverie.AssemblageLigneInventaire;
 using Lanlavik.GC.GestionCom.Stock.SaisieInventaire;
 using Lanlavik.GC.GestionCom.Stock.SaisieInventaire.AssemblageLigneInventaire;
 using Lanlavik.GC.GestionCom.Stock.SaisieInventaire.Filtres;
@@ -48,7 +47,7 @@ using Lanlavik.GC.ComptaMat.UIService;
 using Lanlavik.GC.Cuverie.UIService;
 using Lanlavik.GC.Cuverie.UIEntities;
 using Lanlavik.GC.GestionCom.Stock.SaisieInventaire.Impressions.TicketInventaire;
-using Lanlavik.GC.GestionCom.Stock.Inventaire.Impressions.TicketComptageInventaire;
+using Lanlavik.GC.GestionCom.Interop;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {

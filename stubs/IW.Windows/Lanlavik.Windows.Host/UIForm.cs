@@ -15,7 +15,9 @@ namespace Lanlavik.Windows.Host
         // named by callers; no file shows its code (OK, Reset and Cancel)
         OkCancelReset = 11,
         // named by callers (the connector list's sending summary); no file shows its code
-        Yes }
+        Yes,
+        // named by the inventory lines grid: the buttons the form gives by default, OK and Cancel
+        ByDefault = OkCancel }
 }
 
 namespace Lanlavik.Windows.Data

@@ -44,6 +44,9 @@ namespace Lanlavik.Data
         Rejection = Error,
         // named by callers; no file shows its code: a hint for the user, neither a warning nor an error
         Tips = 5,
+        // names the inventory entry gives an error and a missing required value: both block like an error
+        ErrorLevel = Error,
+        Mandatory = Error,
     }
 
     [DataContract]

@@ -90,6 +90,8 @@ namespace Lanlavik.Rights
         Readable = Read,
         // Name the saleable-stock transfer gives a writable field that may stay empty (Required above).
         Optional = Allow,
+        // Names the inventory entry gives: a field the user may change (Modulation, VuEtAJour), a forced one, an unavailable one.
+        Modulation = Allow, VuEtAJour = Allow, Forced = Allow, Unavailable = None,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -183,6 +185,10 @@ namespace Lanlavik.Windows
         Valid = OK,
         // named by the stock consultation's interop, which reads the consultation's confirmation (OK) under this name
         Submit = OK,
+        // names the inventory entry reads: a line form validated (OK), closed after it created lines, and the custom button of a message
+        Validated = OK,
+        Closed = 100,
+        Custom = 101,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
