@@ -344,7 +344,10 @@ namespace Lanlavik.GC.Common
         EditionItineraireRecapitulatif = 3,
         EditionItinerairePrealable = 4,
         EditionItineraireFermentation = 5,
-        InventaireAReintegrer = 6
+        InventaireAReintegrer = 6,
+        // names the inventory entry gives: the final edition (Definitive above) and an inventory shown read-only (no file shows its code)
+        Definitif = Definitive,
+        Readonly = 7,
     }
 
     [EnumDescriptionAttribute("ReferenceResources.Commun.TypeOperateurComparaisonArith")]
@@ -462,5 +465,7 @@ namespace Lanlavik.GC.Common
         // named by the unbottling entry (015); no file shows its code (the next free bit)
         [EnumMember]
         GestionComEtAutresModules = 0x40,
+        // the name the inventory entry gives the stock entry flag
+        Stock = SaisieMetierStock,
     }
 }

@@ -214,6 +214,14 @@ namespace Lanlavik.GC.GestionCom
         AlcoolModeDegreType = 60,
         VolumeListeFouretteSurVoletMouvement = 61,
         EtatFiscal = 62,
+        // named by the inventory entry and its rules; no file shows their codes (the next free numbers)
+        Quotas = 68,
+        Alcool = 69,
+        Depots = 63,
+        CINLot = 64,
+        CINEtatFiscalLogeAdditionel = 65,
+        CINEmplacement = 66,
+        CINDepot = 67,
     }
 }
 

@@ -46,6 +46,9 @@ namespace Lanlavik.Data
         Tips = 5,
         /// <summary>A blocking error (the regional settings' checks): counts as Error.</summary>
         BlockingError = Error,
+        // names the inventory entry gives an error and a missing required value: both block like an error
+        ErrorLevel = Error,
+        Mandatory = Error,
     }
 
     [DataContract]
