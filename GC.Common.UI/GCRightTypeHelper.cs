@@ -7,7 +7,7 @@ namespace Lanlavik.GC.Common
     public static class GCRightTypeHelper
     {
         /// <summary>Writable while the condition holds, read-only otherwise.</summary>
-        public static RightType IsEnabledToRightType(bool estActif)
+        public static RightType IsEnabledToRightType(this bool estActif)
         {
             return estActif ? RightType.Allow : RightType.Read;
         }

@@ -11,7 +11,7 @@ namespace Lanlavik.GC.Common
         /// True when the country belongs to the European Union on the given day: it joined on or
         /// before that day and has not left by then (it is out from its exit day on).
         /// </summary>
-        public static bool EstPaysUE(Pays pays, DateTime date)
+        public static bool EstPaysUE(this Pays pays, DateTime date)
         {
             return pays.DateEntreeUE.HasValue && pays.DateEntreeUE.Value.Date <= date.Date
                 && (!pays.DatesortieUE.HasValue || date.Date < pays.DatesortieUE.Value.Date);

@@ -346,5 +346,8 @@ namespace Lanlavik.GC.GestionCom.Documents
         MouvementStock = 4,
         // named by callers; no file shows its code
         Complement = 8,
+        // named by the customer/supplier record (015): a customer's invoice (sale) and a supplier's purchase, under other names
+        ClientFacture = Vente,
+        FournisseurAchat = Achat,
     }
 }

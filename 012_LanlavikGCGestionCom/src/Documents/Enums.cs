@@ -64,5 +64,9 @@ namespace Lanlavik.GC.GestionCom.Documents
     Pourcentage = 1 << 4,
       // named by callers; no file shows its code
       AvecPercussion = 32,
+      // named by the customer/supplier record (015), the taxes it proposes; no file shows their codes: the taxes of items
+      // and of items per third party (the plain ones)
+      Standard = Article | ArticleTiers,
+      Facturation = Article | ArticleTiers,
   }
 }

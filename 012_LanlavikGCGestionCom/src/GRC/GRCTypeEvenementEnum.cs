@@ -81,6 +81,14 @@ namespace Lanlavik.GC.GestionCom.GRC
         // named by callers (the synchronisation of an "other event"); no file shows its code: the name stands as the code
         [EnumMember]
         [EnumValueDescription("Inter", "Inter")]
-        Inter = 12
+        Inter = 12,
+
+        // named by the customer/supplier record's relations list (015); no file shows their codes: the names stand as codes
+        [EnumMember]
+        [EnumValueDescription("Avoir", "Avoir")]
+        Avoir = 13,
+        [EnumMember]
+        [EnumValueDescription("Devis", "Devis")]
+        Devis = 14
     }
 }

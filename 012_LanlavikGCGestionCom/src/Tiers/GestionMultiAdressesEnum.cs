@@ -22,6 +22,14 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// </summary>
         GestionMultiAdresses,
         // named by callers (ReceptionDonneesTiersConnecteurRules); no file shows its code
-        Local
+        Local,
+        // named by the customer/supplier record (015); no file shows their codes: delivery at the billing address
+        // (AdresseUnique, Oui, ForcerAdresseLivraisonAEtreFaturante) or at addresses of their own (MultiAdresse,
+        // AutorisationCreationAdresseLivraison), under the record's names
+        AdresseUnique = AdresseFacturation,
+        Oui = AdresseFacturation,
+        ForcerAdresseLivraisonAEtreFaturante = AdresseFacturation,
+        MultiAdresse = GestionMultiAdresses,
+        AutorisationCreationAdresseLivraison = GestionMultiAdresses
     }
 }

@@ -120,5 +120,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         Traduction = 1 << 23,
         Regroupement = 1 << 24,
         DelaiReglement = 1 << 25,
+        // named by the customer/supplier record (015): the document forms and the free-field values, under other names
+        DonneesDocument = FormesDocuments,
+        ValeurZonesLibresTiers = ValeursZonesLibres,
     }
 }

@@ -48,6 +48,14 @@ namespace Lanlavik.GC.GestionCom.Tiers
         [EnumValueDescription("STATUTUE", "STATUTUE")]
         StatutUE = 6,
         [EnumValueDescription("STATUTFR", "STATUTFR")]
-        StatutFR = 7
+        StatutFR = 7,
+        // named by the customer/supplier record (015); no file shows their codes: a registered operator (Operateur), an
+        // exempt one, and no excise status (NonSoumis, as Aucun)
+        [EnumValueDescription("ENREG", "ENREG")]
+        Operateur = OperateurEnregistre,
+        [EnumValueDescription("EXONERE", "EXONERE")]
+        OperateurExonere = 8,
+        [EnumValueDescription("AUCUN", "AUCUN")]
+        NonSoumis = Aucun
     }
 }

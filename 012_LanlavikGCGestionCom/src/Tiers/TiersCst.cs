@@ -114,7 +114,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
             [EnumValueDescription("Particulier", "PART")]
             PersonnePhysique = Particulier,
             [EnumValueDescription("Entreprise", "Entreprise")]
-            PersonneMorale = Entreprise
+            PersonneMorale = Entreprise,
+            // named by the customer/supplier record (015): a private person, under another name
+            [EnumValueDescription("Particulier", "PART")]
+            Personne = Particulier
         }
         /// <summary>
         /// Type de facturation
@@ -138,6 +141,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // Named by KarnottUIRules (part 009): HT under its full name.
             [EnumValueDescription("HT", "H")]
             HorsTaxe = HT,
+            // Named by the customer/supplier record (015): TTC under another spelling.
+            [EnumValueDescription("TTC", "T")]
+            Ttc = TTC,
             // The three below: named by the import of third parties (part 013); no file shows their codes.
             [EnumValueDescription("DetailFamille", "DetailFamille"), EnumMember]
             DetailFamille,

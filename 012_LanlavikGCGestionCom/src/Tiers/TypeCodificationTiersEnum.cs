@@ -29,6 +29,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
 		// named by callers; no file shows its code (the settings screen's name of the automatic codification)
 		[EnumValueDescription("AUTO", "AUTO")]
-		Automa = Auto
+		Automa = Auto,
+
+		// named by the customer/supplier record (015), which checks a code against them; no file shows their codes
+		[EnumValueDescription("CLIFOUR", "CLIFOUR")]
+		ClientFournisseur = 3,
+		[EnumValueDescription("DEPOTUSERMIN", "DEPOTUSERMIN")]
+		DepotUserMinimum = 4
 	}
 }

@@ -12,6 +12,8 @@ namespace Lanlavik.Windows.Host
         OK, Continue, Cancel, Reimport, None,
         // named by callers (the till's cash-count help): the same buttons as OkCancel
         OKCancel = OkCancel,
+        // named by the customer/supplier record's GRC commands (015): the same buttons as OkCancel
+        OKCancelButtons = OkCancel,
         // named by callers; no file shows its code (OK, Reset and Cancel)
         OkCancelReset = 11,
         // named by callers (the connector list's sending summary); no file shows its code

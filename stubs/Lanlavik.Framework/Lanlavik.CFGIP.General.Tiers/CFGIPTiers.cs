@@ -102,5 +102,12 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         // its trade name (Commercial), and none for a private person (PersonneMoraleIndispo); no file shows the latter's code
         Commercial = Societe,
         PersonneMoraleIndispo = 13,
+        // named by the customer/supplier record's view (015): a private person (Part), a professional known by its trade
+        // name (Professionnel), a legal person (Morale); Mixte, a company known by both a person's name and a trade name,
+        // has no code in any file
+        Part = PersonnePhysique,
+        Professionnel = Societe,
+        Morale = PersonneMorale,
+        Mixte = 14,
     }
 }

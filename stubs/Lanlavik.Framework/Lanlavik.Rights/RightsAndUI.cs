@@ -54,6 +54,8 @@ namespace Lanlavik.Rights
         DependingOnUI = 12,
         // Names the GestionCom rights module gives the same rights.
         Crud = Allow, NoRight = None,
+        // named by the customer/supplier record (015): a hidden element, as Hidden
+        Masquee = None,
         // Names the till screens give the same rights.
         Consult = Read, RightRead = Read, Denied = None,
         // named by callers; no file shows its code (full rights on a function, above read-write)

@@ -364,7 +364,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
       {
          // Remarks are copied to every address only when the "all addresses" flag is set.
          // Otherwise nothing is copied.
-         ChangerValeursRemarques(UpdatingEntity.RemarquesToutesAdrLivr);
+         ChangerValeursRemarques(UpdatingEntity.RemarquesToutesAdrLivr == true);
       }
       /// <summary>
       /// Méthode appelée lorsque la valeur de la propriété "Consignes" est modifiée.
@@ -376,7 +376,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
       private void ConsignesProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Tiers.AdresseLivraison, AdresseLivraisonView, System.String> e)
       {
          // Instructions are copied to every address only when the "all addresses" flag is set.
-         ChangerValeursConsignes(UpdatingEntity.ConsignesToutesAdrLivr);
+         ChangerValeursConsignes(UpdatingEntity.ConsignesToutesAdrLivr == true);
       }
 
       /// <summary>
@@ -391,7 +391,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
          // While values are being copied, changes to each target address would call this handler
          // again. The flag stops that cascade.
          if (!ValeursExpedEnCoursModification)
-            ChangerValeursExpedition(UpdatingEntity.ValeursExpedToutesAdrLivr);
+            ChangerValeursExpedition(UpdatingEntity.ValeursExpedToutesAdrLivr == true);
       }
       /// <summary>
       /// Méthode appelée lorsque la valeur de la propriété "TypeFacturationPortId" est modifiée.
@@ -403,7 +403,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
       private void TypeFacturationPortIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Tiers.AdresseLivraison, AdresseLivraisonView, System.String> e)
       {
          if (!ValeursExpedEnCoursModification)
-            ChangerValeursExpedition(UpdatingEntity.ValeursExpedToutesAdrLivr);
+            ChangerValeursExpedition(UpdatingEntity.ValeursExpedToutesAdrLivr == true);
       }
       /// <summary>
       /// Méthode appelée lorsque des JoursSemaine sont ajoutés ou retirés de la collection JoursSemaine.
@@ -415,7 +415,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
       private void JoursSemaineProperty_CurrentItemChange(object sender, Lanlavik.Windows.Data.PropertyDescription.CurrentItemChangeEventArgs<Lanlavik.Windows.Data.PrimitiveView<System.DayOfWeek>> e)
       {
          if (!ValeursExpedEnCoursModification)
-            ChangerValeursExpedition(UpdatingEntity.ValeursExpedToutesAdrLivr);
+            ChangerValeursExpedition(UpdatingEntity.ValeursExpedToutesAdrLivr == true);
       }
       /// <summary>
       /// Méthode appelée lorsque la valeur de la propriété "TransporteurId" est modifiée.
@@ -427,7 +427,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
       private void TransporteurIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Tiers.AdresseLivraison, AdresseLivraisonView, System.Nullable<System.Guid>> e)
       {
          if (!ValeursExpedEnCoursModification)
-            ChangerValeursExpedition(UpdatingEntity.ValeursExpedToutesAdrLivr);
+            ChangerValeursExpedition(UpdatingEntity.ValeursExpedToutesAdrLivr == true);
       }
       /// <summary>
       /// Méthode appelée lorsque la valeur de la propriété "ValeursExpedToutesAdrLivr" est modifiée.
