@@ -3,6 +3,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Exposition;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Lanlavik.GC.Common.Selection;
 using Lanlavik.GC.GestionCom.Documents;
