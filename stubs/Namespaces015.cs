@@ -1967,3 +1967,4 @@ namespace Lanlavik.GC.Basket { }
 namespace Lanlavik.Validations { }
 namespace Lanlavik.Windows.Data.PropertyDescription.ValidationRules { }
 namespace CO.ExternalEntities.Enumerations { }
+namespace Lanlavik.GC.GestionCom.CommonFrameworkGC { }

@@ -39,6 +39,11 @@ namespace Lanlavik.GC.Common
     {
         None = 0,
         SocieteId = 1,
+        // named by the screens that keep a window state (no file shows their values): the next powers of two; Defaut is None
+        UtilisateurPoste = 2,
+        UtilisateurPC = 4,
+        Repartition = 8,
+        Defaut = None,
     }
     /// <summary>
     /// Enumération du sens de navigation pour les critères dynamiques.

@@ -17,6 +17,8 @@ namespace Lanlavik.GC.Cuverie.Inventaire
         private List<Guid> modelesBarriques = new List<Guid>();
         private List<Guid> contenants = new List<Guid>();
         private List<Guid> contenantsAIgnorer = new List<Guid>();
+        private List<Guid> entreprisesVPD = new List<Guid>();
+        private List<Guid> lieuxVPD = new List<Guid>();
 
         [DataMember] public bool TypeContenantCuve { get; set; }
         [DataMember] public bool TypeContenantBarrique { get; set; }
@@ -37,14 +39,14 @@ namespace Lanlavik.GC.Cuverie.Inventaire
         [DataMember] public bool TypeContenantLotBouteillesDegorgeesDisponible { get; set; }
         [DataMember] public bool TypeContenantGroupeDisponible { get; set; }
         [DataMember] public bool LieuxDisponible { get; set; }
-        [DataMember] public bool LieuxVPD { get; set; }
         [DataMember] public bool EntreprisesDisponible { get; set; }
-        [DataMember] public bool EntreprisesVPD { get; set; }
 
         [DataMember] public Guid? EntrepriseId { get; set; }
         [DataMember] public List<Guid> Entreprises { get { return entreprises; } set { entreprises = value; } }
+        [DataMember] public List<Guid> EntreprisesVPD { get { return entreprisesVPD; } set { entreprisesVPD = value; } }
         [DataMember] public Guid? LieuId { get; set; }
         [DataMember] public List<Guid> Lieux { get { return lieux; } set { lieux = value; } }
+        [DataMember] public List<Guid> LieuxVPD { get { return lieuxVPD; } set { lieuxVPD = value; } }
         [DataMember] public Guid? BatimentId { get; set; }
         [DataMember] public List<Guid> Batiments { get { return batiments; } set { batiments = value; } }
         [DataMember] public bool Stockage { get; set; }

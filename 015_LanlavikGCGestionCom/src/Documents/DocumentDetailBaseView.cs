@@ -5,12 +5,14 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.GC.GestionCom.Balance;
 using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.GC.GestionCom.Parametrage;
 
 namespace Lanlavik.GC.GestionCom.Documents
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client;
     public class DocumentDetailBaseView : EntityViewBase<DocumentDetailBase>
     {
 		#region Static

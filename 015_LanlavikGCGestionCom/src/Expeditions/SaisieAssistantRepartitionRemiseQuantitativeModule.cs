@@ -6,6 +6,7 @@ using System.Globalization;
 
 using IW = Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.Common;

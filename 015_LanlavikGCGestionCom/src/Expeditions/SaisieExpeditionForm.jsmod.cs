@@ -8,6 +8,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Lanlavik.GC.GestionCom.Documents;
 using Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition;

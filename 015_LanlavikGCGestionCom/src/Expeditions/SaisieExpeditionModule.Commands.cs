@@ -17,6 +17,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
     using Lanlavik.GC.Services;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Input;
+    using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Windows.PrintPreview;
     using CO = Lanlavik.GC.ComptaMat;
     using GC = Lanlavik.GC.GestionCom;

@@ -1,5 +1,6 @@
 namespace Lanlavik.GC.GestionCom.Expeditions
 {
+    using GC = Lanlavik.GC; // System.GC (the using System below) would hide it otherwise
     using System;
     using System.Collections.Generic;
     using System.Globalization;

@@ -11,6 +11,7 @@ using Lanlavik.Windows;
 using Lanlavik.Windows.Data.Extensions;
 using Lanlavik.Windows.Data.SerializationServices;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.GC.GestionCom.Documents;
 using Lanlavik.GC.GestionCom.Produits;

@@ -67,7 +67,20 @@ namespace Lanlavik.GC.Cuverie.Inventaire
                 (filtre.ContenantFiltre == null || (contenu.ContenantListe != null && ContenantListeRules.RespecteFiltreTypeContenant(contenu.ContenantListe, filtre.ContenantFiltre)
                     && ContenantListeRules.RespecteFiltreContenantListe(contenu.ContenantListe, filtre.ContenantFiltre))) &&
                 (typesRemplissages & DonnerTypeRemplissage(contenu)) != 0 &&
-                (filtre.ContenusAyantUneDescendance || !contenu.AUneDescendance));
+                (filtre.ContenusAyantUneDescendance || !contenu.AUneDescendance) &&
+                RespecteFiltreProduits(contenu, filtre));
+        }
+
+        /// <summary>
+        /// True when the content's product family, vintage, product and product type are among those the filter lists (an
+        /// empty or missing list restricts nothing).
+        /// </summary>
+        public static bool RespecteFiltreProduits(ContenuListe contenu, ContenuListeLookupFilter filtre)
+        {
+            return (filtre.FamPdts == null || filtre.FamPdts.Count == 0 || (contenu.FamPdtId.HasValue && filtre.FamPdts.Contains(contenu.FamPdtId.Value))) &&
+                (filtre.Millesimes == null || filtre.Millesimes.Count == 0 || (contenu.MillesimeId.HasValue && filtre.Millesimes.Contains(contenu.MillesimeId.Value))) &&
+                (filtre.Produits == null || filtre.Produits.Count == 0 || (contenu.ProduitId.HasValue && filtre.Produits.Contains(contenu.ProduitId.Value))) &&
+                (filtre.TypesProduit == null || filtre.TypesProduit.Count == 0 || filtre.TypesProduit.Contains(contenu.TypeProduitId));
         }
 
         private static TypeRemplissageEnum DonnerTypeRemplissage(ContenuListe contenu)
