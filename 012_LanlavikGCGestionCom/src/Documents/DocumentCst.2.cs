@@ -119,6 +119,12 @@ namespace Lanlavik.GC.GestionCom.Documents
         // documents grouped with it); no file shows their codes: the two bits left
         BaseDocumentLie = 1073741824,
         BaseDocumentEnsemble = int.MinValue,
+        // named by the shipment's screens (the quantity-discount and carriage-cost spreading, the items recap); no file shows
+        // their codes: chosen, the header, the summary and the information under other names, the recap's load the header with the lines
+        Entetes = DocumentBase,
+        AvecDocumentSynthese = DocumentSynthese,
+        AvecDocumentInformation = DocumentInformations,
+        ChargerDetailsSeulementLignesSuivantesHeader = DocumentBase | DocumentDetails,
     }
 
     /// <summary>
@@ -275,6 +281,11 @@ namespace Lanlavik.GC.GestionCom.Documents
         PrixVenteReel = 4096,
         DateLivraison = 8192,
         MontantHTApresRemise = 16384,
+        // named by the shipment's screens (the quantity-discount and carriage-cost spreading, the items recap); no file shows
+        // their codes: chosen, the line's base, its summary (totals) and the line with its product under other names
+        EnteteDetail = DocumentDetailBase,
+        AvecCalculTotaux = DocumentDetailSynthese,
+        ChargerLigneACatButVentAConsigne = DocumentDetailBase | DocumentProduit,
     }
 
     /// <summary>

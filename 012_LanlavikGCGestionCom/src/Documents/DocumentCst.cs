@@ -524,6 +524,11 @@ namespace Lanlavik.GC.GestionCom.Documents
             HT,
             [EnumValueDescription("T", "T")]
             TTC,
+            // named by the shipment's spreading screens: the same billing types under other names
+            TypeFacturationHT = HT,
+            TypeFacturationTTC = TTC,
+            HorsTaxe = HT,
+            TaxeComprise = TTC,
         }
 
         

@@ -210,6 +210,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             /// La remise est proratisée sur les articles remisables de tous les documents facturés
             /// </summary>
             RemiseProratiseeSurDocuments,
+            // named by the quantity-discount spreading: the same choices under other names (the capped spreading and the
+            // delivered customer's documents are the spreading wholly on the delivered customer's invoices, all documents the pro rata)
+            AffectationTousDocumentsClients = RemiseIntegralementSurClientLivre,
+            Plafonne = RemiseIntegralementSurClientLivre,
+            AffectationTousDocumentsBrouillon = RemiseProratiseeSurDocuments,
         }
 
         /// <summary>
@@ -255,7 +260,16 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             nonRenseigne,
             // named by callers; no file shows its code
             Escompte,
-            UT_SUIVANTE_REF
+            UT_SUIVANTE_REF,
+            // named by the carriage-cost rules: the same units under other names (kilograms, first and second quantity,
+            // cubic metres, the carrier's unit read through its own packing scale)
+            Kg = Kilogramme,
+            Pcb = Quantite,
+            PcbInterne = Quantite2,
+            M3 = Volume,
+            CartonSuivantBareme = UniteTransporteur,
+            // named by the carriage-cost rules (a count read from the volume); no file shows its code
+            Ispm = UT_SUIVANTE_REF + 1,
         }
 
         /// <summary>
@@ -286,6 +300,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             PortDû,
             PortPlein,
             TransportRC,
+            // named by the carriage-cost rules: the same terms under other names
+            Avance = PortAvance,
+            Du = PortDu,
         }
 
         /// <summary>

@@ -146,5 +146,8 @@ namespace Lanlavik.GC.GestionCom.Produits
         [EnumMember] Base = ProduitInfos,
         [EnumMember] Detail = 268435456,
         [EnumMember] DetailReferenceFournisseur = 536870912,
+        // named by the shipment's mixing entry: nothing and the characteristics under other names
+        Aucun = None,
+        CaracteristiquesProduit = ProduitCaracteristique,
     }
 }

@@ -133,7 +133,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                         // is brought to the 1st of its month before an exact match. A surcharge
                         // dated on any other day never matches. The rate is stored as a
                         // percentage: 12 becomes 0.12.
-                        dateExpedition = new DateTime(criteresFiltre.DateExpedition.Year, criteresFiltre.DateExpedition.Month, 1);
+                        dateExpedition = new DateTime(criteresFiltre.DateExpedition.GetValueOrDefault().Year, criteresFiltre.DateExpedition.GetValueOrDefault().Month, 1);
                         taxeGazole = transporteur.FraisPort.ListeTaxesGazole.Find(
                             delegate(TaxeGazole taxe)
                             {
@@ -152,7 +152,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     }
                     else
                     {
-                        quantite = criteresFiltre.Nombre;
+                        quantite = criteresFiltre.Nombre.GetValueOrDefault();
                     }
 
                     // The zone is matched on the department or postal code from the criteria. A

@@ -42,6 +42,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         NotNull = 1048576,
         // named by the representative's view (015); no file shows its code
         KeepInSync = 2097152,
+        // named by the shipment's mixing view: the plain options under another name
+        Standard = None,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

@@ -46,6 +46,8 @@ namespace Lanlavik.Rights
         Writing = Allow, NotVisible = None, DisabledAndReadonly = Read,
         // names the shipment screens give the same rights: an input field, a shown-only field, a greyed one
         Input = Allow, Output = Read, Disabled = Read,
+        // names the shipment's discount spreading and mixing views give the same rights
+        readOnly = Read, modification = Allow, Display = Read,
         // named by callers; no file shows its code
         Undetermined = 4,
         // named by callers; no file shows its code

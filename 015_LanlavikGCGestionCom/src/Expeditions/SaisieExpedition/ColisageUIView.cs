@@ -21,6 +21,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition
 {
+	using Client = Lanlavik.GC.GestionCom.Tiers.Client; // the namespace Lanlavik.GC.GestionCom.Client would hide it otherwise
 	public class ColisageUIView : EntityViewBase<ColisageUI>
 	{
 		#region EntityPropertyDescription static fields
@@ -50,7 +51,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition
 		public ColisageUIView() : base()
 		{
 			DocumentIdProperty.Changed += DocumentIdProperty_Changed;
-			this.ColisageUIViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<ColisageUI, ColisageUIView>>(this.ColisageUIViewInstance_Initialized);
+			ColisageUIViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<ColisageUI, ColisageUIView>>(this.ColisageUIViewInstance_Initialized);
 			NrDebutProperty.Changed += NrDebutProperty_Changed;
 			LibSubstProperty.Changed += LibSubstProperty_Changed;
 		}

@@ -12,6 +12,7 @@ using Lanlavik.GC.GestionCom.Compta;
 
 namespace Lanlavik.GC.GestionCom.Expeditions.SaisieRepartitionFraisPort
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client; // the namespace Lanlavik.GC.GestionCom.Client would hide it otherwise
     /// <summary>Defines an typed entity view.</summary>
     public class RepartitionFraisPortDetailUIView : EntityViewBase<RepartitionFraisPortDetailUI>
     {
