@@ -1977,3 +1977,4 @@ namespace Lanlavik.GC.Common.ReportG { }
 namespace Lanlavik.GC.Cuverie.Parametres.ConfigurationVinAlc { }
 namespace Lanlavik.Badges { }
 namespace Lanlavik.Lookups { }
+namespace Lanlavik.GC.GestionCom.CommonFrameworkGC { }

@@ -44,6 +44,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         KeepInSync = 2097152,
         // named by the customer/supplier accounting view (015); no file shows its code
         PropagateChanges = 4194304,
+        // named by the shipment's mixing view: the plain options under another name
+        Standard = None,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
