@@ -7,7 +7,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale
 {
     public partial class ActionCommercialeUI
     {
-        public System.Nullable<System.Boolean> NePasAfficherNavigateur { get; set; }
+        public bool NePasAfficherNavigateur { get; set; }
         public Lanlavik.GC.GestionCom.GRC.ActionCommerciale ActionCommerciale { get; set; }
         public List<Lanlavik.GC.GestionCom.GRC.ActionCommercialePeriodeListe> ListePeriodesGRC { get; set; } = new List<Lanlavik.GC.GestionCom.GRC.ActionCommercialePeriodeListe>();
     }

@@ -1,5 +1,6 @@
 using Lanlavik.GC.Common.Droits;
 using Lanlavik.GC.Common.UIEntities;
+using Lanlavik.GC.GestionCom.GRC.SaisieActionCommerciale;
 using Lanlavik.Windows.Data;
 using System;
 using System.Windows;

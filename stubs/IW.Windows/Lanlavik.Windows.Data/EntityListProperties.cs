@@ -22,6 +22,7 @@ namespace Lanlavik.Windows.Data
             if (NewItem == null) throw new System.NotSupportedException("This list view builds no new item.");
             if (PreviewAdd != null && !PreviewAdd()) return default(TView);
             var view = NewItem();
+            if (PreviewInsert != null && !PreviewInsert(view)) return default(TView);
             Add(view);
             if (ItemAdded != null) ItemAdded(view);
             return view;

@@ -112,6 +112,7 @@ namespace Lanlavik.Windows.Data
             CurrentItems = new ListView<TView>();
             CurrentItems.NewItem = NewView;
             CurrentItems.ItemAdded = v => CurrentItemsProperty.RaiseAddItem(this, v);
+            RelierApercusElements();
         }
 
         public ListModuleManager Manager { get; private set; }

@@ -44,7 +44,11 @@ namespace Lanlavik.Windows.Data
         public void AddRangeEntity<TEntity>(IEnumerable<TEntity> entities)
         {
             if (AddEntityItem == null) throw new NotSupportedException("This list view takes no entity.");
-            foreach (var entity in entities) Add(AddEntityItem(entity));
+            foreach (var entity in entities)
+            {
+                var item = AddEntityItem(entity);
+                if (PreviewInsert == null || PreviewInsert(item)) Add(item);
+            }
         }
     }
 

@@ -17,6 +17,10 @@ namespace Lanlavik.GC.GestionCom.Common.Droits
         public static class General
         {
             public static readonly string ParametresTpv = Lanlavik.GC.Common.Droits.IdentifiantsFonctionnalites.General.ParametresTpv;
+            public static readonly string ParametreGRCActionsCommercialesConsultation = Lanlavik.GC.Common.Droits.IdentifiantsFonctionnalites.General.ParametreGRCActionsCommercialesConsultation;
+            public static readonly string ParametreGRCActionsCommercialesCreation = Lanlavik.GC.Common.Droits.IdentifiantsFonctionnalites.General.ParametreGRCActionsCommercialesCreation;
+            public static readonly string ParametreGRCActionsCommercialesModification = Lanlavik.GC.Common.Droits.IdentifiantsFonctionnalites.General.ParametreGRCActionsCommercialesModification;
+            public static readonly string ParametreGRCActionsCommercialesSuppression = Lanlavik.GC.Common.Droits.IdentifiantsFonctionnalites.General.ParametreGRCActionsCommercialesSuppression;
         }
     }
 }
