@@ -181,3 +181,4 @@ namespace Tools.IW.Windows.GC.Common { }
 namespace Lanlavik.Windows.Data.Wpf { }
 namespace Lanlavik.Windows.Editors { }
 namespace Lanlavik.WebService { }
+namespace Lanlavik.Data.ErrorHandler { }

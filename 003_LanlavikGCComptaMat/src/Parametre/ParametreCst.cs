@@ -4146,6 +4146,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Mensuel = MEN, AnnueleCV = ACV, Annuel = AAC,
             // named by callers (the DRM prints: sugar tax paid yearly, by calendar year or by wine-growing year)
             Annuelle = AAC, Campagne = ACV,
+            // named by the regional details window (no sugar-tax period: NON)
+            Aucune = NON,
         }
         #endregion
 

@@ -64,6 +64,7 @@ namespace Lanlavik.Progiciel.Windows
                 case DialogResult.Yes: return DialogHostFlags.Yes;
                 case DialogResult.No: return DialogHostFlags.No;
                 case DialogResult.Cancel: return DialogHostFlags.Cancel;
+                case DialogResult.Valider: return DialogHostFlags.UIValidButton;
                 default: return DialogHostFlags.Close;
             }
         }

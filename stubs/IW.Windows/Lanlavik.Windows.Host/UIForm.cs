@@ -15,7 +15,10 @@ namespace Lanlavik.Windows.Host
         // named by callers; no file shows its code (OK, Reset and Cancel)
         OkCancelReset = 11,
         // named by callers (the connector list's sending summary); no file shows its code
-        Yes }
+        Yes,
+        // named by the regional details window, beside Yes (Yes | SaveCancel): a save button (DialogResult.Valider, which saves
+        // the form's module first) and Cancel; no file shows its code
+        SaveCancel = 16 }
 }
 
 namespace Lanlavik.Windows.Data
@@ -52,7 +55,7 @@ namespace Lanlavik.Progiciel.Windows
             {
                 var chosen = choice;
                 var button = new Button { Content = chosen.ToString(), IsDefault = chosen == DialogResult.OK || chosen == DialogResult.Yes, IsCancel = chosen == DialogResult.Cancel };
-                button.Click += (s, e) => { var answer = OnDialogButtonClick(chosen); if (answer == DialogResult.None) return; _result = answer; _host.Close(); };
+                button.Click += (s, e) => { var answer = OnDialogButtonClick(chosen); if (answer == DialogResult.None) return; if (answer == DialogResult.Valider && !EnregistrerModule()) return; _result = answer; _host.Close(); };
                 bar.Children.Add(button);
             }
             AjouterBoutonsSpecifiques(bar);
@@ -87,6 +90,8 @@ namespace Lanlavik.Progiciel.Windows
                 case DialogHostButton.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
                 case DialogHostButton.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
                 case DialogHostButton.None: return new DialogResult[0];
+                case DialogHostButton.SaveCancel: return new[] { DialogResult.Valider, DialogResult.Cancel };
+                case DialogHostButton.Yes | DialogHostButton.SaveCancel: return new[] { DialogResult.Yes, DialogResult.Valider, DialogResult.Cancel };
                 default: return new[] { DialogResult.Cancel };
             }
         }

@@ -185,6 +185,8 @@ namespace Lanlavik.Windows
         Valid = OK,
         // named by the stock consultation's interop, which reads the consultation's confirmation (OK) under this name
         Submit = OK,
+        // named by callers (the regional settings: the details window closed by its save button); no file shows its code
+        Valider = 13,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
