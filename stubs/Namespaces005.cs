@@ -182,3 +182,6 @@ namespace Lanlavik.Windows.Data.Wpf { }
 namespace Lanlavik.Windows.Editors { }
 namespace Lanlavik.WebService { }
 namespace Lanlavik.Data.ErrorHandler { }
+namespace Lanlavik.GC.ComptaMat.Models { }
+namespace Lanlavik.GC.ComptaMat.ViseurDRM.Resources { }
+namespace Lanlavik.Windows.Navigation { }

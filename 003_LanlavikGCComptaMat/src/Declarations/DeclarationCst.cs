@@ -128,6 +128,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             [EnumValueDescription("MvCV_EntreeRP", "MvCV_EntreeRP")] MvCV_EntreeRP,
             [EnumValueDescription("CV_ArriveeService17", "CV_ArriveeService17")] CV_ArriveeService17,
             [EnumValueDescription("CV_PartielP", "CV_PartielP")] CV_PartielP,
+            // named by the Spanish customs register export (exits out of Spain, towards the EU); no file shows their codes
+            [EnumValueDescription("SortieHorsEspagne", "SortieHorsEspagne")] SortieHorsEspagne,
+            [EnumValueDescription("SortieCEE", "SortieCEE")] SortieCEE,
         }
 
         /// <summary>
@@ -227,6 +230,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             Elaboration = DouaneElaboration,
             DouaneMateriau = DouaneMatierePremiere,
             DouaneProduction = DouaneProduitFini,
+            // other names the Spanish register exports give the same members
+            RegAgriMiseEnBouteille = AgriMiseEnBouteille, RegAgriPratOeno = AgriPratiqueOeno, RegAgriES = AgriES,
+            MatierePremiere = DouaneMatierePremiere, ProduitFini = DouaneProduitFini,
         }
 
         /// <summary>
@@ -276,6 +282,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             // named by callers (part 005's DRM print screen); no file shows its code: the screen's default, nothing printed
             [EnumValueDescription("NonEditer", "NonEditer")]
             NonEditer = 100,
+            // named by the Spanish customs register export: a draft (as Provisoire), and the edition of the values (its code no file shows)
+            Brouillon = Provisoire,
+            [EnumValueDescription("Valeurs", "Valeurs")]
+            Valeurs = 101,
         }
 
         public enum SensEcritureDRM

@@ -4220,6 +4220,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("CampagneExercice", "CampagneExercice")] CampagneExercice = 100,
             [EnumValueDescription("Personnalisee", "Personnalisee")] Personnalisee = 101,
             [EnumValueDescription("AChallenge", "AChallenge")] AChallenge = 102,
+            // other names the Spanish register exports give the same members: the harvest year, the calendar year, the accounting
+            // year (its start month from the company's last year) and a campaign of the warehouse's own start month (Autre)
+            Vendage = CampagneViticole, Civil = AnneeCivile, PeriodeSpeciale = ExerciceComptable, Campagne = Autre,
         }
         #endregion
 

@@ -17,7 +17,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         public EntrFisc ChargerEntrFiscParId(Guid entrFiscId, out BusinessResult businessResult)
         {
             businessResult = new BusinessResult();
-            return EntrFiscDAL.ChargerEntrFiscParId(entrFiscId, businessResult);
+            EntrFisc entrFisc = EntrFiscDAL.ChargerEntrFiscParId(entrFiscId, businessResult);
+            return ChargerEntrepotEsp(entrFisc, businessResult);
         }
 
         /// <summary>The bonded warehouse of this id, in a typed result.</summary>

@@ -23,6 +23,7 @@ using Lanlavik.ServiceModel;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Input;
 using ParametreCst = Lanlavik.GC.ComptaMat.Parametre.ParametreCst;
+using GC = Lanlavik.GC;
 using Lanlavik.Windows.Data.PropertyDescription;
 
 /// <summary>

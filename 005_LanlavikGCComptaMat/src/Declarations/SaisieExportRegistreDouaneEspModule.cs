@@ -141,12 +141,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             // never runs with no target folder.
             if (string.IsNullOrEmpty(e.ProposedValue))
             {
-                br.AddError<string>(() => e.EntityView.CurrentItem.CheminSauvDouane, BusinessErrorKindsComptaMat.ImpressionDRM.ManqueInfoCheminSauvegarde, BusinessErrorResComptaMat.ImpressionDRM.ManqueInfoCheminSauvegarde);
+                br.AddError<string>(() => e.EntityView.CheminSauvDouane, BusinessErrorKindsComptaMat.ImpressionDRM.ManqueInfoCheminSauvegarde, BusinessErrorResComptaMat.ImpressionDRM.ManqueInfoCheminSauvegarde);
                 e.Handled = true;
             }
             else if (!Directory.Exists(e.ProposedValue))
             {
-                br.AddError<string>(() => e.EntityView.CurrentItem.CheminSauvDouane, BusinessErrorKindsCommon.ErreursCommunes.LeRepertoireNExistePas, BusinessErrorResCommon.ErreursCommunes.LeRepertoireNExistePas, e.ProposedValue);
+                br.AddError<string>(() => e.EntityView.CheminSauvDouane, BusinessErrorKindsCommon.ErreursCommunes.LeRepertoireNExistePas, BusinessErrorResCommon.ErreursCommunes.LeRepertoireNExistePas, e.ProposedValue);
                 e.Handled = true;
             }
 

@@ -8,7 +8,7 @@ using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.ComptaMat.Declarations
 {
-    public class RegistreEspagneStreamingService : ServiceBase, IRegistreEspagneStreamingService
+    public partial class RegistreEspagneStreamingService : ServiceBase, IRegistreEspagneStreamingService
     {
         public RegistreEspagneStreamResponse ChargerRegistreDRMEspagne(RegistreEspagneParameters registreEspagneParameters)
         {

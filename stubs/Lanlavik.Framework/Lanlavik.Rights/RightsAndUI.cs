@@ -92,6 +92,9 @@ namespace Lanlavik.Rights
         Optional = Allow,
         // Names the regional settings' checks give the Interpro code's box: to be entered, or shown only.
         MandatoryTextBox = Allow, ReadOnlyTextBox = Read,
+        // Names the Spanish register export gives its edition choice's right: shown and writable for a definitive edition,
+        // else shown only (as Read).
+        Show = Allow, Security = Read,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
