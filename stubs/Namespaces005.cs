@@ -181,3 +181,7 @@ namespace Tools.IW.Windows.GC.Common { }
 namespace Lanlavik.Windows.Data.Wpf { }
 namespace Lanlavik.Windows.Editors { }
 namespace Lanlavik.WebService { }
+namespace Lanlavik.Data.ErrorHandler { }
+namespace Lanlavik.GC.ComptaMat.Models { }
+namespace Lanlavik.GC.ComptaMat.ViseurDRM.Resources { }
+namespace Lanlavik.Windows.Navigation { }

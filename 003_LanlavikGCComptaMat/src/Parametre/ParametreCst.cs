@@ -4150,6 +4150,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Mensuel = MEN, AnnueleCV = ACV, Annuel = AAC,
             // named by callers (the DRM prints: sugar tax paid yearly, by calendar year or by wine-growing year)
             Annuelle = AAC, Campagne = ACV,
+            // named by the regional details window (no sugar-tax period: NON)
+            Aucune = NON,
         }
         #endregion
 
@@ -4222,6 +4224,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("CampagneExercice", "CampagneExercice")] CampagneExercice = 100,
             [EnumValueDescription("Personnalisee", "Personnalisee")] Personnalisee = 101,
             [EnumValueDescription("AChallenge", "AChallenge")] AChallenge = 102,
+            // other names the Spanish register exports give the same members: the harvest year, the calendar year, the accounting
+            // year (its start month from the company's last year) and a campaign of the warehouse's own start month (Autre)
+            Vendage = CampagneViticole, Civil = AnneeCivile, PeriodeSpeciale = ExerciceComptable, Campagne = Autre,
         }
         #endregion
 

@@ -100,6 +100,9 @@ namespace Lanlavik.Rights
         MandatoryTextBox = Allow, ReadOnlyTextBox = Read,
         // Names the inventory entry gives: a field the user may change (Modulation, VuEtAJour), a forced one, an unavailable one.
         Modulation = Allow, VuEtAJour = Allow, Forced = Allow, Unavailable = None,
+        // Names the Spanish register export gives its edition choice's right: shown and writable for a definitive edition,
+        // else shown only (as Read).
+        Show = Allow, Security = Read,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -176,8 +179,8 @@ namespace Lanlavik.Windows
         No,
         // The same result as OK, under the spelling most files use.
         Ok = OK,
-        // No file shows its code.
-        Send,
+        // No file shows its code (numbered after No: after the alias above it would take Cancel's).
+        Send = 8,
         // named by callers; no file shows its code
         Response1, Continue, Reimport, Button1, Button2, Button3,
         // named by callers; no file shows its code
@@ -197,6 +200,8 @@ namespace Lanlavik.Windows
         Validated = OK,
         Closed = 100,
         Custom = 101,
+        // named by callers (the regional settings: the details window closed by its save button); no file shows its code
+        Valider = 19,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
