@@ -405,7 +405,7 @@ namespace Lanlavik.GC.Common
         XML = Xml,
         // named by callers (the ChorusPro and CodeOnLine helpers): JSON under another name, and a plain-text answer
         JSon = Json,
-        Text,
+        Text = 7,
     }
 
     public enum TypeTelephoneEnum

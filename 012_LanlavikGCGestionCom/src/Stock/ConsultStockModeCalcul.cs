@@ -30,6 +30,6 @@ namespace Lanlavik.GC.GestionCom.Stock
         // Other name the stock consultation gives the quantity mode (same value).
         [EnumValueDescription("ParQuantite", "QTE")] Quantite = ParQuantite,
         // named by callers (the stock consultation); no file shows its code: its name stands as its code.
-        [EnumValueDescription("EnLibre", "EnLibre")] EnLibre
+        [EnumValueDescription("EnLibre", "EnLibre")] EnLibre = 11
     }
 }

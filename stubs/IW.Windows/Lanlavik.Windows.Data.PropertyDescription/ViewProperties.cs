@@ -26,12 +26,12 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         AllowSavingWhileSessionReadOnly = 8192,
         IsDesignOnly = 16384,
         ClearPattern = 32768,
-        PreventRaisingChangeSelectedRowEvent = 32768,
+        PreventRaisingChangeSelectedRowEvent = 8388608,
         // named by callers; no file shows its code
         IsOnlyForUpdatable = 65536,
         TriggerUpdate = 131072,
         // named by callers; no file shows its code
-        AffectsDisplay = 65536,
+        AffectsDisplay = 16777216,
         // named by callers; no file shows its code
         Persists = 262144,
         // named by the product-in-stock view (015); no file shows its code
