@@ -34,6 +34,16 @@ namespace Lanlavik.GC.Cuverie.Parametres
             get { return InstanceFor<ModeleBarriqueUIService>(ModeleBarriqueUIService.DefaultDescription); }
         }
 
+        public ProduitUIService ProduitUIService
+        {
+            get { return InstanceFor<ProduitUIService>(ProduitUIService.DefaultDescription); }
+        }
+
+        public ParamInterventionUIService ParamInterventionUIService
+        {
+            get { return InstanceFor<ParamInterventionUIService>(ParamInterventionUIService.DefaultDescription); }
+        }
+
         public TypeCuveUIService TypeCuveUIService
         {
             get { return InstanceFor<TypeCuveUIService>(TypeCuveUIService.DefaultDescription); }

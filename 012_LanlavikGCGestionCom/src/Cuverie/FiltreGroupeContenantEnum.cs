@@ -7,6 +7,8 @@ namespace Lanlavik.GC.Cuverie.Inventaire
     {
         AucunGroupeContenant,
         ContenantsSansGroupes,
-        AvecGroupe
+        AvecGroupe,
+        // named by the bottling additions' liqueur lookup (015); no file shows its code
+        TousLesContenus,
     }
 }

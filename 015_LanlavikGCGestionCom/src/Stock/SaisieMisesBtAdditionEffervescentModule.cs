@@ -22,6 +22,7 @@ using Lanlavik.Windows.Data.Internal;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using CuverieCst = Lanlavik.GC.Cuverie.CuverieCst;
     /// <summary>
     /// Entry form for additions to sparkling-wine bottlings: liqueur lines, additional products and
     /// their lots, with rights depending on the tank or commercial edition of the application.

@@ -64,7 +64,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
                 : items.Cast<TItem>().Select(i => EntityMember.Wrap<TItem, TItemView>(i, v)));
             foreach (var itemView in list) if (itemView != null) itemView.OwnerPropertyName = Name;
             var entityList = items as IList;
-            list.PreviewAdd = () => AjoutAccepte(v);
+            list.PreviewAdd = () => AjoutAccepte(v, list);
             list.PreviewDelete = deleted => SuppressionAcceptee(v, list, deleted);
             list.AfterDelete = deleted => SuppressionFaite(v, list, deleted);
             if (entityList != null)

@@ -21,9 +21,12 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     {
         public event EventHandler<PreviewAddItemEventArgs<TItemView>> PreviewAddItem;
 
-        internal bool AjoutAccepte(object view)
+        internal bool AjoutAccepte(object view, ListView<TItemView> list)
         {
-            var args = new PreviewAddItemEventArgs<TItemView>();
+            // The item about to be added: a view of a new entity, not yet in the list.
+            var nouveau = new TItemView { ParentView = view, OwnerPropertyName = Name };
+            nouveau.Entity = (TItem)System.Activator.CreateInstance(typeof(TItem));
+            var args = new PreviewAddItemEventArgs<TItemView> { NewItem = nouveau, ListView = list };
             var handler = PreviewAddItem;
             if (handler != null) handler(view, args);
             return !args.Handled;

@@ -38,6 +38,8 @@ namespace Lanlavik.ComponentModel
         FormInstance,
         // named by callers (the preferred-products list); shared like the scopes above
         Instance,
+        // named by callers (the bottling additions' entry); shared like the scopes above
+        Workflow,
         // named by the till ticket (its quick catalogue's module, one per description); shared like the scopes above
         Temporary,
         // named by the till's payment module: not shared, a new instance each request (as PerResolve)

@@ -5,6 +5,7 @@ using Lanlavik.GC.Cuverie.Inventaire.Lookup;
 using Lanlavik.GC.Cuverie.Inventaire;
 using Lanlavik.GC.Cuverie.Inventaire.Views;
 using Lanlavik.GC.Cuverie.Parametres;
+using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Lookups;
 using System;
@@ -14,6 +15,7 @@ using System.Linq;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
 {
+    using CuverieCst = Lanlavik.GC.Cuverie.CuverieCst;
     public partial class MisesBtAdditionUIView
     {
         /// <summary>
