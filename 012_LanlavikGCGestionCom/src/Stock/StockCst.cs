@@ -1674,6 +1674,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Comptable", "Comptable")] Comptable,
             [EnumValueDescription("ChangementEmballage", "ChangementEmballage")] ChangementEmballage,
             [EnumValueDescription("ChangementCAI", "ChangementCAI")] ChangementCAI,
+            // named by the inventory entry (the kinds of partial count it takes into account); no file shows their codes
+            [EnumValueDescription("InventaireAvecRuptureDistributeur", "InventaireAvecRuptureDistributeur")] InventaireAvecRuptureDistributeur,
+            [EnumValueDescription("PriseEnCompteComplete", "PriseEnCompteComplete")] PriseEnCompteComplete,
+            [EnumValueDescription("PriseEnCompteAvecRuptureDistributeur", "PriseEnCompteAvecRuptureDistributeur")] PriseEnCompteAvecRuptureDistributeur,
+            [EnumValueDescription("PriseEnCompteFamilleIncomplete", "PriseEnCompteFamilleIncomplete")] PriseEnCompteFamilleIncomplete,
         }
         #endregion TypeInventaireEnum
 

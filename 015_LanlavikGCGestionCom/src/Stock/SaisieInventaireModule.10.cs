@@ -22,6 +22,7 @@ using Lanlavik.GC.GestionCom.UIEntities;
 using Lanlavik.GC.UIContracts;
 using Lanlavik.Rights;
 using Lanlavik.Runtime;
+using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Composite;

@@ -10,6 +10,7 @@ namespace Lanlavik.GC.GestionCom.Stock
     using System.Collections.Generic;
     using System.Linq;
     using Lanlavik.GC.Common;
+    using Lanlavik.GC.Common.Tiers;
     using Lanlavik.GC.GestionCom.Produits;
     using Lanlavik.GC.GestionCom.Stock.SaisieInventaire;
     using Lanlavik.Text;
@@ -278,7 +279,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         this.CurrentItem.InventaireFinCpgId = idInventaireFinCpg;
                         this.CurrentItem.EndEdit();
                         //on récupère la liste correspondante
-                        var entity = this.DonnerInventaireListe(this.CurrentItem);
+                        var entity = DonnerInventaireListe(this.CurrentItem);
                         // IsAdded decides between adding and updating the navigation list entry,
                         // so this must run before anything resets the entity's state.
                         if (this.CurrentItem.IsAdded)

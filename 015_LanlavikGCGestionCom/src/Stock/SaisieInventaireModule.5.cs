@@ -36,7 +36,6 @@ namespace Lanlavik.GC.GestionCom.Stock
     using Lanlavik.GC.GestionCom.Produits;
     using Lanlavik.GC.GestionCom.Produits.FamilleArticle;
 
-    using StockCst = Lanlavik.GC.GestionCom.Stock.StockCst;
     using GestionComCst = Lanlavik.GC.GestionCom.GestionComCst;
     using BusinessErrorKindsCuverie = Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie;
     using BusinessErrorResCuverie = Lanlavik.GC.Cuverie.BusinessErrorResCuverie;
@@ -449,7 +448,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         {
                             // A campaign must exist for the warehouse at the declaration date; a
                             // missing one becomes a date violation showing that date.
-                            _campagne = this.InstanceFor<DeclarationsDataProvider>(DeclarationsDataProvider.DefaultDescription).CampagneUIService.ChargerElementParEntrFiscDt(this.CurrentItem.EntrFiscId.Value, _moisInventaire, ref _br);
+                            _campagne = this.InstanceFor<DeclarationsDataProvider>(DeclarationsDataProvider.DefaultDescription).CampagneUIService.ChargerElementParEntrFiscDt(this.CurrentItem.EntrFiscId.Value, _moisInventaire, out _br);
                             _globalResult.Merge(_br);
                             if (_globalResult.IsSuccess && _campagne == null)
                             {
@@ -547,7 +546,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                                 _DAIRg.SocieteCode = _entrepriseFacturante.Dossier.Code;
 
-                                ReportGComptaMatServiceProxy.Instance.ImprimerDAI(_DAIRg, ref _br);
+                                ReportGComptaMatServiceProxy.Instance.ImprimerDAI(_DAIRg, out _br);
 
                                 _globalResult.Merge(_br);
                             }

@@ -112,7 +112,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         // Depots are tried in order and the first one that yields an accounting
                         // year wins; only the viticulture product looks for one, so other products
                         // always get null.
-                        result = ExoComptaMatRules.DonnerExoComptaNegociant(CurrentItem.SocieteId, depotId, CurrentItem.Dt.Value, FournisseurDonnee);
+                        result = Compta.ExoComptaMatRules.DonnerExoComptaNegociant(CurrentItem.SocieteId, depotId, CurrentItem.Dt.Value, FournisseurDonnee);
                         if (CheckBusinessResult(result))
                             exoCompta = result.Value;
                         // Stops on the first non-null value even when the result carried

@@ -537,7 +537,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
 					itemLigneIncomplete.BeginEdit();
 					//permet d'avoir une valeur tant que l'on a pas ouvert chaque ligne du tableau.
-					this.MAJValeurInventaireSiPasPrisEnCompte(valeurPriseEnCompte, itemLigneIncomplete);
+					MAJValeurInventaireSiPasPrisEnCompte(valeurPriseEnCompte, itemLigneIncomplete);
 					// doitAnnuler is passed through each line so that an answer given on one line
 					// carries on to the next.
 					doitAnnuler = this.OuvrirSaisieLigneEnModification(valeurPriseEnCompte, traiterLignesIncompletesSansStock, doitAnnuler, itemLigneIncomplete);

@@ -536,7 +536,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 if (ModifierPriseEnCompte(true, false))
                 {
-                    AnnulerPriseEnCompteSurFamilleIncompletes();
+                    AnnulerPriseEnCompteSurFamilleIncompletes(null);
                 }
 
             }

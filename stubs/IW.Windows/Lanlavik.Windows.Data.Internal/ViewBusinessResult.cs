@@ -21,6 +21,7 @@ namespace Lanlavik.Windows.Data.Internal
         public void ThrowBusinessResult(BusinessResult result)
         {
             if (result == null || result.Violations.Count == 0) return;
+            if (_resultatAgrege != null) { _resultatAgrege.Merge(result); return; }
             MessageBox.Show(string.Join(Environment.NewLine, result.Violations.Select(v => v.ToString())), string.Empty,
                 MessageBoxButton.OK, result.IsSuccess ? MessageBoxImage.Warning : MessageBoxImage.Error);
         }
