@@ -40,7 +40,7 @@ namespace Lanlavik.CFGIP.General.Tiers
         public string SiteWeb { get { return GetValue(SiteWebProperty); } set { SetValue(SiteWebProperty, value); } }
     }
 
-    public partial class PersonnePhysiqueView : EntityViewBase<PersonnePhysique>
+    public partial class PersonnePhysiqueView : TiersView<PersonnePhysique>
     {
         public static readonly EntityInstanceProperty<PersonnePhysique, PersonnePhysiqueView> PersonnePhysiqueViewInstance = new EntityInstanceProperty<PersonnePhysique, PersonnePhysiqueView>();
         public static readonly EntityValueProperty<PersonnePhysique, PersonnePhysiqueView, string> PrenomProperty = new EntityValueProperty<PersonnePhysique, PersonnePhysiqueView, string>("Prenom");

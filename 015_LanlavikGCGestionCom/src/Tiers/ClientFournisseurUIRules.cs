@@ -726,7 +726,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// Every tax of the file is listed; only those whose code is in the client's list are
         /// checked. A null client list leaves all unchecked.
         /// </summary>
-        public static IEnumerable<TaxeUI> RecupererEtCocherTaxeClient(IEnumerable<Taxe> listeTaxesDossier, List<string> listeCodesTaxeClient)
+        public static IEnumerable<TaxeUI> RecupererEtCocherTaxeClient(IEnumerable<Taxe> listeTaxesDossier, List<string> listeCodesTaxeClient = null)
         {
             List<TaxeUI> listeTaxes = new List<TaxeUI>();
             foreach (Taxe taxe in listeTaxesDossier)

@@ -9,7 +9,7 @@ using Lanlavik.CFGIP.General.Parametres.Tiers;
 
 namespace Lanlavik.CFGIP.General.Tiers
 {
-    public partial class EntrepriseView : EntityViewBase<Entreprise>
+    public partial class EntrepriseView : TiersView<Entreprise>
     {
         public static readonly EntityReferenceProperty<Entreprise, EntrepriseView, EntrepriseDescription, EntrepriseDescriptionView> DescriptionProperty = new EntityReferenceProperty<Entreprise, EntrepriseView, EntrepriseDescription, EntrepriseDescriptionView>("Description");
         public EntrepriseDescriptionView Description { get { return GetValue(DescriptionProperty); } set { SetValue(DescriptionProperty, value); } }

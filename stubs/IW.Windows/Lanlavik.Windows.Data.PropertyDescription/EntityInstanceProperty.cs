@@ -39,6 +39,5 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     {
         public EntityInstancePropertyValidatingEventArgs(TView view, BusinessResult result) { EntityView = view; BusinessResult = result; }
         public BusinessResult BusinessResult { get; private set; }
-        public bool Handled { get; set; }
     }
 }

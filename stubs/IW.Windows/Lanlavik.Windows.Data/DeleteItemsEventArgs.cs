@@ -51,6 +51,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
 
         internal bool SuppressionAcceptee(object view, ListView<TItemView> list, IList<TItemView> items)
         {
+            foreach (var item in items) if (EntityInstanceProperty<TItem, TItemView>.RaisePreviewDelete(item)) return false;
             var args = new PreviewDeleteItemsEventArgs<TItemView>(list, items);
             var handler = PreviewDeleteItems;
             if (handler != null) handler(view, args);
