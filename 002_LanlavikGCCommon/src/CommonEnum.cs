@@ -39,6 +39,11 @@ namespace Lanlavik.GC.Common
     {
         None = 0,
         SocieteId = 1,
+        // named by the screens that keep a window state (no file shows their values): the next powers of two; Defaut is None
+        UtilisateurPoste = 2,
+        UtilisateurPC = 4,
+        Repartition = 8,
+        Defaut = None,
     }
     /// <summary>
     /// Enumération du sens de navigation pour les critères dynamiques.
@@ -339,7 +344,10 @@ namespace Lanlavik.GC.Common
         EditionItineraireRecapitulatif = 3,
         EditionItinerairePrealable = 4,
         EditionItineraireFermentation = 5,
-        InventaireAReintegrer = 6
+        InventaireAReintegrer = 6,
+        // names the inventory entry gives: the final edition (Definitive above) and an inventory shown read-only (no file shows its code)
+        Definitif = Definitive,
+        Readonly = 7,
     }
 
     [EnumDescriptionAttribute("ReferenceResources.Commun.TypeOperateurComparaisonArith")]
@@ -425,6 +433,9 @@ namespace Lanlavik.GC.Common
         Tout = 0x3,
         [EnumMember]
         MultiSociete = 0x4,
+        // named by the unbottling entry (015); no file shows its code
+        [EnumMember]
+        ChampLibreConcept = 0x5,
     }
 
     [DataContract]
@@ -451,5 +462,10 @@ namespace Lanlavik.GC.Common
         FamilleProduit = 0x20,
         // other names the DRM print screen (part 005) gives the same members
         Declaration = DeclarationDRM,
+        // named by the unbottling entry (015); no file shows its code (the next free bit)
+        [EnumMember]
+        GestionComEtAutresModules = 0x40,
+        // the name the inventory entry gives the stock entry flag
+        Stock = SaisieMetierStock,
     }
 }

@@ -209,6 +209,19 @@ namespace Lanlavik.GC.GestionCom
         DemandeOptimisationFraisPortDateRecherche = 54,
         // named by the product-in-stock view (015); no file shows its code
         VisibCuvee = 56,
+        // named by the unbottling and loss entries (015); no file shows their codes
+        AlcoolModeDegre = 59,
+        AlcoolModeDegreType = 60,
+        VolumeListeFouretteSurVoletMouvement = 61,
+        EtatFiscal = 62,
+        // named by the inventory entry and its rules; no file shows their codes (the next free numbers)
+        Quotas = 68,
+        Alcool = 69,
+        Depots = 63,
+        CINLot = 64,
+        CINEtatFiscalLogeAdditionel = 65,
+        CINEmplacement = 66,
+        CINDepot = 67,
     }
 }
 

@@ -1426,6 +1426,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("NonApplicable", "NonApplicable")] NonApplicable,
             [EnumMember] [EnumValueDescription("NonInscrit", "NonInscrit")] NonInscrit,
             [EnumMember] [EnumValueDescription("ReelAvantDebou", "ReelAvantDebou")] ReelAvantDebou,
+            // named by the inventory entry; no file shows its code
+            [EnumMember] [EnumValueDescription("Deposition", "Deposition")] Deposition,
         };
         #endregion
 
@@ -1762,6 +1764,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Suspendu,
             // named by callers; no file shows its code
             PaiementAuMoment,
+            // named by the inventory entry; no file shows its code
+            ParProduit,
         };
         #endregion
 
@@ -5153,6 +5157,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Principal,
             // named by callers (the unbottling entry); no file shows its code
             [EnumMember] [EnumValueDescription("Simple", "Simple")] Simple,
+            // the name the regional settings' checks give the wine-trade declarant with vinification (their "NV" wording)
+            NegoceWine = NegociantVinificateur,
         };
         #endregion
 
@@ -5459,6 +5465,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             DCapsulePerso,
             PaiementMiseBt,
             Pression,
+            // named by the inventory entry (capsules paid, not paid, of the end of campaign); no file shows their codes
+            Regles,
+            NonReglees,
+            FinCampagne,
         };
         #endregion
 
@@ -5793,6 +5803,14 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by the wine/alcohol record: the Bordeaux portal (BORDE), and the DRMLINK portal, whose code no file shows
             DEM_BORDEAUX = BORDE,
             [EnumValueDescription("DEM_DRMLINK", "DEM_DRMLINK")] DEM_DRMLINK = 1001,
+            // named by the regional settings and their checks: no portal (None), the Inter Sud portal (INSUD); the others' codes no file shows
+            Aucun = None, Intersud = INSUD,
+            [EnumValueDescription("MAP", "MAP")] MAP = 1002,
+            [EnumValueDescription("CielVigneron", "CielVigneron")] CielVigneron = 1003,
+            [EnumValueDescription("Fnca", "Fnca")] Fnca = 1004,
+            [EnumValueDescription("AHieronyme", "AHieronyme")] AHieronyme = 1005,
+            // named by the loss entry (015); no file shows its code
+            [EnumValueDescription("DemaO", "DemaO")] DemaO = 1006,
         }
         #endregion
 

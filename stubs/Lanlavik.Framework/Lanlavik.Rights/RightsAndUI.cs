@@ -46,6 +46,8 @@ namespace Lanlavik.Rights
         Writing = Allow, NotVisible = None, DisabledAndReadonly = Read,
         // names the shipment screens give the same rights: an input field, a shown-only field, a greyed one
         Input = Allow, Output = Read, Disabled = Read,
+        // names the shipment's discount spreading and mixing views give the same rights
+        readOnly = Read, modification = Allow, Display = Read,
         // named by callers; no file shows its code
         Undetermined = 4,
         // named by callers; no file shows its code
@@ -90,8 +92,14 @@ namespace Lanlavik.Rights
         NonDefini = None,
         // Name the unbottling entry gives a shown-only field.
         Readable = Read,
+        // Name the unbottling entry gives a read-only field.
+        Readonly = Read,
         // Name the saleable-stock transfer gives a writable field that may stay empty (Required above).
         Optional = Allow,
+        // Names the regional settings' checks give the Interpro code's box: to be entered, or shown only.
+        MandatoryTextBox = Allow, ReadOnlyTextBox = Read,
+        // Names the inventory entry gives: a field the user may change (Modulation, VuEtAJour), a forced one, an unavailable one.
+        Modulation = Allow, VuEtAJour = Allow, Forced = Allow, Unavailable = None,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -185,6 +193,10 @@ namespace Lanlavik.Windows
         Valid = OK,
         // named by the stock consultation's interop, which reads the consultation's confirmation (OK) under this name
         Submit = OK,
+        // names the inventory entry reads: a line form validated (OK), closed after it created lines, and the custom button of a message
+        Validated = OK,
+        Closed = 100,
+        Custom = 101,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
