@@ -128,7 +128,9 @@ namespace Lanlavik.GC.GestionCom.Produits
 		/// <summary>
 		/// ArticleDeStock, ArticleNonCapsule, Capsule et Additionnel
 		/// </summary>
-		alkStockSelectTypeCapsEtAdditionnel
+		alkStockSelectTypeCapsEtAdditionnel,
+        // named by the mixing entry's product lookup (no list restriction): no list kind under another name
+        Indifferent = None
     }
 
     /// <summary>

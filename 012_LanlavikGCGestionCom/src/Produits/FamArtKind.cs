@@ -11,6 +11,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		None,
 		aVinAlc,
 		aNonVinAlc,
-		aTous
+		aTous,
+		// named by the mixing entry's product lookup (no family restriction): all families under another name
+		Indifferent = aTous
 	}
 }

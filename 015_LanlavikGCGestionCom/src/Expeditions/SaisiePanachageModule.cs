@@ -16,6 +16,7 @@ using System.Globalization;
 
 namespace Lanlavik.GC.GestionCom.Expeditions
 {
+    using Common = Lanlavik.GC.Common; // Lanlavik.GC.GestionCom.Common would hide it otherwise
     public class SaisiePanachageModule : UIItemModule<PanachageUI, SaisiePanachage.PanachageUIView>
     {
         #region Variables Privées

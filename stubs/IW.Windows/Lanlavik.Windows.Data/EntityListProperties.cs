@@ -65,6 +65,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             foreach (var itemView in list) if (itemView != null) itemView.OwnerPropertyName = Name;
             var entityList = items as IList;
             list.PreviewAdd = () => AjoutAccepte(v);
+            list.ItemAdded = itemView => RaiseAddItem(v, list, itemView);
             list.PreviewDelete = deleted => SuppressionAcceptee(v, list, deleted);
             list.AfterDelete = deleted => SuppressionFaite(v, list, deleted);
             if (entityList != null)

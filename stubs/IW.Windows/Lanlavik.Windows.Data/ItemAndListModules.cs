@@ -93,7 +93,7 @@ namespace Lanlavik.Windows.Data
 
         public T InstanceFor<T>() where T : class, new() { return Lanlavik.Windows.Data.ModuleInstances.For<T>(); }
 
-        public partial class ItemModuleManager : ModuleManager
+        public partial class ItemModuleManager : UIModuleManager
         {
             protected internal ItemModuleManager(UIItemModule<TEntity, TView> module) { Owner = module; }
             public void MoveCurrentToFirst() { First(); }
