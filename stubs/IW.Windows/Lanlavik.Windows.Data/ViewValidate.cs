@@ -11,6 +11,7 @@ namespace Lanlavik.Windows.Data
         /// <summary>True when the view's entity breaks no rule (the culture is the one the messages are given in).</summary>
         public bool Validate(CultureInfo culture)
         {
+            BeforeValidate();
             var result = new BusinessResult();
             foreach (var field in GetType().GetFields(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy))
             {
