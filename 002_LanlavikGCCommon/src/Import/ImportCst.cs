@@ -35,7 +35,17 @@ namespace Lanlavik.GC.Common.Import
             ChoixFichierExcel = 0,
             ChoixFichierCSV = 1,
             ChoixFichierTailleFixe = 2,
-            ChoixFichierXML = 3
+            ChoixFichierXML = 3,
+
+            // Members that the import wizards of part 015 name and no file shows (chosen): the same kinds under the
+            // names the wizards give them, the wizard's own kinds next.
+            TypeExcel = ChoixFichierExcel,
+            TypeCSV = ChoixFichierCSV,
+            xml = ChoixFichierXML,
+            emissionCsv = 4,
+            emissionTarif = 5,
+            aideamageXLS = 6,
+            Intégration = 7
         }
 
         /// <summary>
@@ -78,7 +88,23 @@ namespace Lanlavik.GC.Common.Import
             /// <summary>
             /// Standard apporteurs, import fichier des apporteurs
             /// </summary>
-            ChoixImportApporteurs = 8
+            ChoixImportApporteurs = 8,
+
+            // Members that the import wizards of part 015 name and no file shows (chosen): Undefined is None; the
+            // customers/suppliers wizard's import is the standard one of third parties; Produits is Produit.
+            Undefined = None,
+            ClientFournisseur = ImportStandardTiers,
+            Produit = 9,
+            Produits = Produit,
+            Tarif = 10,
+            AideaMAge = 11,
+            EasyMat = 12,
+            ImportProduitsAvecAssistant = 13,
+            ImportProduitsAvecAssistantStandard = 14,
+            ImportTarifsAvecAssistant = 15,
+            ImportTarifsAvecAssistantStandard = 16,
+            Configuration = 17,
+            Annulé = 18
         }
 
         public enum TypeEncodageFichier

@@ -60,6 +60,10 @@ namespace Lanlavik.GC.Common.Import
     public class TransformationBase
     {
         public string TypeTransformation { get; set; }
+        /// <summary>The key of the transformation's description (resources "Common.Import.Transformations."); no file shows the keys, chosen: "<type>Description".</summary>
+        public string Description { get; set; }
+        /// <summary>The transformation's rank on its column.</summary>
+        public int? IdTransformation { get; set; }
 
         public virtual string Execute(string valeur)
         {
@@ -73,17 +77,20 @@ namespace Lanlavik.GC.Common.Import
         public CopyTransformation()
         {
             TypeTransformation = "Copy";
+            Description = "CopyDescription";
         }
 
         public ColumnSource ColonneSource { get; set; }
     }
 
     /// <summary>The engine that maps the columns of a source file to the destination columns of an import.</summary>
-    public class ImportDonneesManager
+    public partial class ImportDonneesManager
     {
         public ImportDonneesManager(string cheminFichier, ImportCst.TypeChoixImport typeImport, bool avecEnTete, BusinessResult resultat)
         {
             TypeImport = typeImport;
+            CheminFichier = cheminFichier;
+            AvecEnTete = avecEnTete;
             ListColumnSource = new List<ColumnSource>();
             ListColumnDest = DonnerColonnesDestination(typeImport);
             ListErreursImport = new List<ErreurImport>();
@@ -177,6 +184,10 @@ namespace Lanlavik.GC.Common.Import
         private static List<ColumnDest> DonnerColonnesDestination(ImportCst.TypeChoixImport typeImport)
         {
             List<ColumnDest> colonnes = new List<ColumnDest>();
+            if (typeImport == ImportCst.TypeChoixImport.Produit || typeImport == ImportCst.TypeChoixImport.Tarif)
+            {
+                return DonnerColonnesDestinationProduitTarif(typeImport);
+            }
             if (typeImport != ImportCst.TypeChoixImport.ImportStandardTiers)
             {
                 return colonnes;
@@ -208,7 +219,7 @@ namespace Lanlavik.GC.Common.Import
     }
 
     /// <summary>Helpers of the engine for the source files read as CSV.</summary>
-    public static class FichierSourceCSV
+    public static partial class FichierSourceCSV
     {
         /// <summary>Gives the columns of the added contacts the transformations of the first contact's same column.</summary>
         public static void ReprendreTransformationPourContactEtAdresseLivraison(ImportDonneesManager moteurImport)

@@ -157,6 +157,8 @@ namespace Lanlavik.Windows
     public enum DialogResult
     {
         None,
+        // named by the product import wizard, which reads it as a form's result before any button answered it (None)
+        Close = None,
         OK,
         Cancel,
         Abort,

@@ -17,6 +17,7 @@ namespace Lanlavik.GC.GestionCom.Import.Produits
     using Lanlavik.Windows;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.Internal;
+    using DialogResult = System.Windows.Forms.DialogResult;
 
     /// <summary>
     /// Wizard module that imports product or price-list files. It drives the step sequence

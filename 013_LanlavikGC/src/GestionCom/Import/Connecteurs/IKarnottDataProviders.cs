@@ -22,8 +22,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
     /// </summary>
     public interface IProduitKarnottDataProvider
     {
-        BusinessResult<Produits.Produit> DonnerProduit(Guid id);
+        BusinessResult<GestionCom.Produits.Produit> DonnerProduit(Guid id);
 
-        BusinessResult<Produits.UniteVente> DonnerUniteVente(string code);
+        BusinessResult<GestionCom.Produits.UniteVente> DonnerUniteVente(string code);
     }
 }
