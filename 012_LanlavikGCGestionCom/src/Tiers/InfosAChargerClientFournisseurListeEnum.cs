@@ -140,6 +140,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers: no information beyond the list's own (None under their names)
         Aucun = None,
         Aucune = None,
+        // named by the connector's customer correspondences: the list's own information (code and name) (None)
+        CLIENT = None,
         // named by callers (the client and supplier streaming services): the flags above under other names
         CoordonneesLivraison = CoordonneesLivraisonParDefaut,
         InfosGrc = InfosGRC,

@@ -12,6 +12,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     {
         // named by callers; no file shows its code
         EntityPropertyChanged = 1,
+        // named by the connector's customer correspondences: the same trigger
+        OnEntityChange = EntityPropertyChanged,
         // named by callers (the connector list's Excel export): also asked again when a property of its view changes
         PropertyOrCollectionsChanged = 2,
         // named by callers (the connector settings' save command): asked again when a property of its view changes

@@ -92,6 +92,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // named by the connector settings screen; no file shows their codes: the names stand as the codes
         [EnumMember] [EnumValueDescription("Webservice", "Webservice")] Webservice,
         [EnumMember] [EnumValueDescription("Standard", "Standard")] Standard,
-        [EnumMember] [EnumValueDescription("ERPStandard", "ERPStandard")] ERPStandard
+        [EnumMember] [EnumValueDescription("ERPStandard", "ERPStandard")] ERPStandard,
+        // named by the connector's product correspondences: members above under other names (same value)
+        prestashop = Prestashop,
+        karnott = Karnott
     }
 }

@@ -40,6 +40,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // named by callers (PrestashopWebServiceHelper: shop orders and products): other names of the members above (same value)
         Ventes = Document,
         Produits = Article,
+        // named by the connector's product correspondences: the products (same value)
+        Articles = Article,
         // named by callers (KarnottUIRules: Karnott's equipments and clusters): the products and the customers (same values)
         Produit = Article,
         Tiers = Client,

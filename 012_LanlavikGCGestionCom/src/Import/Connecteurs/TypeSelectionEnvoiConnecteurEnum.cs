@@ -32,6 +32,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [EnumMember] [EnumValueDescription("SelectionFiltreCode", "SelectionFiltreCode")] SelectionFiltreCode = Liste + 1,
         // named by the connector settings screen: no articles/customers, or all those the filter keeps (the filter is editable then)
         [EnumMember] AucunArticle = Aucun,
+        // named by the connector's product correspondences: the commercial list, and the works filter chosen by its code (same values)
+        [EnumMember] ListeCommerciale = Liste,
+        [EnumMember] Travaux = SelectionFiltreCode,
         [EnumMember] AucunClient = Aucun,
         [EnumMember] ToutArticlesSaufSelection = Filtre,
         [EnumMember] ToutClientsSaufSelection = Filtre,

@@ -27,6 +27,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
     using Lanlavik.GC.Common.Entities;
     using Lanlavik.GC.GestionCom.Interop;
 	using System.Linq;
+    using Produits = Lanlavik.GC.GestionCom.Produits;
     #endregion Using Directives
 
 	#region Module

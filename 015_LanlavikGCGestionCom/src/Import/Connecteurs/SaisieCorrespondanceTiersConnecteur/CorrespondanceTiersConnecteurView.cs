@@ -9,11 +9,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieCorrespondanceTiersCon
     public class CorrespondanceTiersConnecteurView : EntityViewBase<CorrespondanceTiersConnecteur>
     {
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityInstanceProperty<CorrespondanceTiersConnecteur, CorrespondanceTiersConnecteurView>  CorrespondanceTiersConnecteurViewInstance = new EntityInstanceProperty<GC.GestionCom.Entities.CorrespondanceTiersConnecteur, SaisieCorrespondanceTiersConnecteur.CorrespondanceTiersConnecteurView>();
+        public static readonly EntityInstanceProperty<CorrespondanceTiersConnecteur, CorrespondanceTiersConnecteurView>  CorrespondanceTiersConnecteurViewInstance = new EntityInstanceProperty<CorrespondanceTiersConnecteur, SaisieCorrespondanceTiersConnecteur.CorrespondanceTiersConnecteurView>();
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<GC.GestionCom.Entities.CorrespondanceTiersConnecteur, SaisieCorrespondanceTiersConnecteur.CorrespondanceTiersConnecteurView, System.Guid> TiersIdProperty = new EntityValueProperty<GC.GestionCom.Entities.CorrespondanceTiersConnecteur, SaisieCorrespondanceTiersConnecteur.CorrespondanceTiersConnecteurView, System.Guid>("TiersId");
+        public static readonly EntityValueProperty<CorrespondanceTiersConnecteur, SaisieCorrespondanceTiersConnecteur.CorrespondanceTiersConnecteurView, System.Guid> TiersIdProperty = new EntityValueProperty<CorrespondanceTiersConnecteur, SaisieCorrespondanceTiersConnecteur.CorrespondanceTiersConnecteurView, System.Guid>("TiersId");
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityValueProperty<GC.GestionCom.Entities.CorrespondanceTiersConnecteur, SaisieCorrespondanceTiersConnecteur.CorrespondanceTiersConnecteurView, string> CodeExterneProperty = new EntityValueProperty<GC.GestionCom.Entities.CorrespondanceTiersConnecteur, SaisieCorrespondanceTiersConnecteur.CorrespondanceTiersConnecteurView, string>("CodeExterne");
+        public static readonly EntityValueProperty<CorrespondanceTiersConnecteur, SaisieCorrespondanceTiersConnecteur.CorrespondanceTiersConnecteurView, string> CodeExterneProperty = new EntityValueProperty<CorrespondanceTiersConnecteur, SaisieCorrespondanceTiersConnecteur.CorrespondanceTiersConnecteurView, string>("CodeExterne");
 
         public CorrespondanceTiersConnecteurView()
             : base()
