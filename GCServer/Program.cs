@@ -304,6 +304,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Divers.VisibiliteGestionComService),
             typeof(Lanlavik.GC.GestionCom.Divers.InitialisationService),
             typeof(Lanlavik.GC.GestionCom.Utilitaires.DuplicationParametragesService),
+            typeof(Lanlavik.GC.GestionCom.Utilitaires.GestionBaseService),
             typeof(Lanlavik.GC.Common.VisibiliteCommunService),
             typeof(Lanlavik.GC.Common.CoordonneesService),
             typeof(Lanlavik.GC.Common.Protection.ModuleApplicatifSessionService),

@@ -15,5 +15,7 @@ namespace Lanlavik.Progiciel.Data.Treatment
         Erreur = Error,
         // (till) a treatment stopped because another holds what it needs (a till session already open).
         BlockedTreatment,
+        // (history purge) a step not yet started: NotStarted under another name.
+        Waiting = NotStarted,
     }
 }

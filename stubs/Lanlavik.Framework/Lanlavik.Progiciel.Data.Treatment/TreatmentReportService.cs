@@ -45,6 +45,8 @@ namespace Lanlavik.Progiciel.Treatment
         StartDateDT,
         // named by the integrity check (part 015: its reports, "domain 3001"): the number the report's type is stored under
         Domain,
+        // named by the history purge (part 015: its reports by type): the report's type
+        TreatmentType,
     }
 
     public partial class TreatmentReportFilterDateInterval
@@ -103,6 +105,7 @@ namespace Lanlavik.Progiciel.Treatment
             { TreatmentReportProperty.StartDate, "TRR_DateDebut" },
             { TreatmentReportProperty.StartDateDT, "TRR_DateDebut" },
             { TreatmentReportProperty.Domain, "TRR_TRE_TYPE" },
+            { TreatmentReportProperty.TreatmentType, "TRR_TRE_TYPE" },
         };
 
         public StreamResponse LoadByQuery(TreatmentReportParameters parameters)

@@ -17,6 +17,9 @@ namespace Lanlavik.GC.Common.Utilitaires.PurgeDonnees
         PurgeParadox,
 
         // named by callers (PurgeParadoxInteropService); no file shows its code
-        PurgeHistorique
+        PurgeHistorique,
+
+        // named by the history purge screen (part 015): the company files' step; no file shows its code
+        Dossier
     }
 }
