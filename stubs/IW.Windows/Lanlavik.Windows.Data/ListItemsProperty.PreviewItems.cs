@@ -1,6 +1,6 @@
-// Stands in for the maker's list-module item previews (ListItemsProperty.PreviewAddItem / PreviewDeleteItems,
-// PreviewAddItemEventArgs.NewItem): before an item goes into a list module's items (a new one, or one given as an entity), the
-// handlers of its items description get that item (one that sets Handled keeps it out); before items are taken out,
+// Stands in for the maker's list-module item previews (ListItemsProperty.PreviewAddItem / PreviewDeleteItems): before an
+// item goes into a list module's items (a new one, or one given as an entity), the handlers of its items description get
+// that item (one that sets Handled keeps it out); before items are taken out,
 // the PreviewDeleteItems handlers run (one that sets Handled keeps them). A list module's items also take entities
 // (AddRangeEntity), one new view each.
 using System;
@@ -8,12 +8,6 @@ using System.Collections.Generic;
 
 namespace Lanlavik.Windows.Data
 {
-    public partial class PreviewAddItemEventArgs<TItemView>
-    {
-        /// <summary>The item about to go into the list.</summary>
-        public TItemView NewItem { get; internal set; }
-    }
-
     public partial class ListView<TView>
     {
         /// <summary>Asked with each item that Add or AddRangeEntity is about to put in the list; false keeps it out.</summary>
