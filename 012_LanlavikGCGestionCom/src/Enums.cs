@@ -217,6 +217,10 @@ namespace Lanlavik.GC.GestionCom
         CINEtatFiscalLogeAdditionel = 61,
         CINEmplacement = 62,
         CINDepot = 63,
+        // named by the start-up inventory wizard; no file shows their codes (the next free numbers)
+        EtatFiscal = 64,
+        DynamiqueLotIdentifiant = 65,
+        DynamiqueEmplacementIdentifiant = 66,
     }
 }
 

@@ -33,6 +33,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         [EnumValueDescription("Standard", "Standard")] Standard,
         // named by callers (the saleable-stock transfer: champagne lots); no file shows its code
         [EnumValueDescription("CePro", "CePro")] CePro,
+        // named by the start-up inventory wizard (one lot per bottling); no file shows its code
+        [EnumValueDescription("Individuel", "Individuel")] Individuel,
     }
 
     #endregion

@@ -55,5 +55,21 @@ namespace Lanlavik.GC.GestionCom.GRC
         SelectionArticles,
         // named by the connector settings screen: the breadcrumb being reset (no step)
         Reinitialiser,
+        // named by the start-up inventory wizard (its steps in the breadcrumb); no file shows their codes
+        Debut,
+        Tirage,
+        NonCommercialisables,
+        Commercialisables,
+        AutresVrac,
+        AutresVracs,
+        AutresLoges,
+        AutresConteneurs,
+        DatesTirage,
+        LotsSaisis,
+        LotACommercialiser,
+        LotEnCours,
+        LotNonCommercialisable,
+        Inventaire,
+        Aucune,
     }
 }

@@ -21,5 +21,16 @@ namespace Lanlavik.GC.GestionCom.Stock
         SaisieLignesAutresVracs,
         SaisieLignesDateCommercialisable,
         SaisieLignesDateTirage,
+        // named by the start-up inventory wizard and its views; no file shows their codes
+        Debut,
+        Inventaire,
+        AutresConteneurs,
+        Champagne,
+        ChampagneApart,
+        ProduitAlcool,
+        ProduitAlcoolApart,
+        CommercAlcool,
+        RetraitRegistreCave,
+        VinBu,
     }
 }

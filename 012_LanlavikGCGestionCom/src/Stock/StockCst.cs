@@ -1237,6 +1237,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("TousTypeArt", "TousTypeArt")] TousTypeArt,
             [EnumValueDescription("CompteMat", "CompteMat")] CompteMat,
             [EnumValueDescription("Article", "Article")] Article,
+            // named by the start-up inventory wizard (the articles of a group); no file shows its code
+            [EnumValueDescription("Groupe", "Groupe")] Groupe,
         }
         #endregion StockTypeArticleEnum
 
@@ -1424,6 +1426,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Conserve", 19)]
             [EnumMember]
             Conserve = 19,
+            // named by the start-up inventory wizard (bulk, not yet put up for sale); no file shows its code: the next free value
+            [EnumValueDescription("Vrac", (int)TypeCommercialisation.Vrac)]
+            [EnumMember]
+            Vrac = 20,
         }
         #endregion
 

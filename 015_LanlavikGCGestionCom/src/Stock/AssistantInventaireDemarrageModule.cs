@@ -8,7 +8,6 @@ using Lanlavik.GC.GestionCom.Interop;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Produits.Lookup;
 using Lanlavik.GC.GestionCom.Stock.AssistantInventaireDemarrage;
-using Lanlavik.String;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;

@@ -61,6 +61,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         {
             var handler = DeleteItems;
             if (handler != null) handler(view, new DeleteItemsEventArgs<TItemView>(list, items));
+            foreach (var item in items) PropertyDescription.EntityInstanceProperty<TItem, TItemView>.SignalerSuppression(item);
         }
     }
 }

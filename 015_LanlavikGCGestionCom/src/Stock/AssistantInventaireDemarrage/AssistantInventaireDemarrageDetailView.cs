@@ -160,7 +160,7 @@ namespace Lanlavik.GC.GestionCom.Stock.AssistantInventaireDemarrage {
                                                           StockCst.StockTypeArticleEnum.Groupe,
                                                           Lanlavik.Windows.UIContextBase<Lanlavik.GC.Common.InfosAppliUIContext>.DefaultContext.EstLogicielCuve,
                                                           Lanlavik.Windows.UIContextBase<Lanlavik.GC.Common.InfosDossierUIContext>.DefaultContext.PossedeModuleERPActif);
-            AssistantInventaireDemarrageRules.CompleterProduitListeFiltre(this.EtapeCourante, appliquerFiltreProduit: this.AppliquerFiltreSupplementaireProduit, filtreProduit: e.Params, desactiverLocalisationFiltreCommun: Lanlavik.Windows.UIContextBase<Lanlavik.GC.Common.InfosDossierUIContext>.DefaultContext.PossedeModuleRegistreDeCaveAutonomeActif);
+            AssistantInventaireDemarrageRules.CompleterProduitListeFiltre(this.EtapeCourante, filtreProduitSupplementaire: this.AppliquerFiltreSupplementaireProduit, produitListeFiltre: e.Params, estRegistreCaveAutonomeActif: Lanlavik.Windows.UIContextBase<Lanlavik.GC.Common.InfosDossierUIContext>.DefaultContext.PossedeModuleRegistreDeCaveAutonomeActif);
         }
 
         private static void AssistantInventaireDemarrageDetailViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<AssistantInventaireDemarrageDetail, AssistantInventaireDemarrageDetailView> e) {

@@ -1,0 +1,15 @@
+namespace Lanlavik.GC.Common
+{
+    public static partial class ExceptionHelper
+    {
+        /// <summary>
+        /// Sur un état dont un écran ne peut pas repartir (l'assistant d'inventaire de démarrage sans contexte), montre le
+        /// message puis arrête l'application, comme le fait la méthode du même nom du framework.
+        /// </summary>
+        /// <param name="message">Le message montré.</param>
+        public static void AfficherMessageSortieAppli(string message)
+        {
+            Lanlavik.ExceptionHelper.AfficherMessageSortieAppli(message);
+        }
+    }
+}
