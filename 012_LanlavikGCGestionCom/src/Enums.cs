@@ -222,6 +222,9 @@ namespace Lanlavik.GC.GestionCom
         CINEtatFiscalLogeAdditionel = 65,
         CINEmplacement = 66,
         CINDepot = 67,
+        // named by the start-up inventory wizard (with EtatFiscal above); no file shows their codes (the next free numbers)
+        DynamiqueLotIdentifiant = 70,
+        DynamiqueEmplacementIdentifiant = 71,
     }
 }
 
