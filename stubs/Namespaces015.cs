@@ -1114,7 +1114,6 @@ namespace Lanlavik.CFGIP.General.Runtime.ObjectModel { }
 namespace Lanlavik.CFGIP.General.Services { }
 namespace Lanlavik.CFGIP.General.Services.Contrats { }
 namespace Lanlavik.CFGIP.General.Tiers.Banques { }
-namespace Lanlavik.CFGIP.General.Tiers.CFGIPTiersNotifierDescriptions { }
 namespace Lanlavik.CFGIP.General.Tiers.CommonCst { }
 namespace Lanlavik.CFGIP.General.Tiers.Contacts { }
 namespace Lanlavik.CFGIP.General.Tiers.Entite { }
@@ -1978,3 +1977,5 @@ namespace Lanlavik.GC.Cuverie.Parametres.ConfigurationVinAlc { }
 namespace Lanlavik.Badges { }
 namespace Lanlavik.Lookups { }
 namespace Lanlavik.GC.GestionCom.CommonFrameworkGC { }
+namespace GestionCom { }
+namespace Lanlavik.CFGIP.General.UIServices { }

@@ -9,7 +9,7 @@ using Lanlavik.CFGIP.Common;
 using Lanlavik.CFGIP.Common.StreamingSQL;
 using Lanlavik.CFGIP.General.Parametres.Tiers;
 using Lanlavik.CFGIP.General.Tiers;
-using Lanlavik.CFGIP.General.Tiers.CFGIPTiersNotifierDescriptions;
+using static Lanlavik.CFGIP.General.Tiers.CFGIPTiersNotifierDescriptions;
 using Lanlavik.ComponentModel;
 using Lanlavik.ComponentModel.Notifications;
 using Lanlavik.Compta.External.Common;

@@ -6,11 +6,12 @@ using System.Linq;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.ServiceModel;
+using Lanlavik.CFGIP.General.Tiers.Lookup;
 using Lanlavik.Windows.Lookups;
 
 namespace Lanlavik.CFGIP.General.Parametres.Tiers.Lookup
 {
-    public abstract class TitreLookupModule<TSelf> : UICustomLookupModule<TSelf, Titre, Guid>
+    public abstract class TitreLookupModule<TSelf> : UICustomLookupModule<TSelf, Titre, Guid, TitreLookupParam>
         where TSelf : TitreLookupModule<TSelf>
     {
         protected override IEnumerable<Titre> LoadEntities()

@@ -13,5 +13,9 @@ namespace Lanlavik.Windows.Controls
         NextButton = 4,
         SortButton = 8,
         ExportButton = 16,
+        // named by the contacts of a customer/supplier (a site other than the central one may only add); chosen
+        AddButtonVisible = 32,
+        // the navigator's usual buttons; no file shows them: chosen as the buttons above but adding
+        Default = SearchButton | PreviousButton | NextButton | SortButton | ExportButton,
     }
 }

@@ -16,13 +16,6 @@ namespace Lanlavik.Windows.Data
         public bool Handled { get; set; }
     }
 
-    public partial class DeleteItemsEventArgs<TItemView> : EventArgs
-    {
-        public DeleteItemsEventArgs(ListView<TItemView> listView, IList<TItemView> deleteItems) { ListView = listView; DeleteItems = deleteItems; }
-        public ListView<TItemView> ListView { get; private set; }
-        public IList<TItemView> DeleteItems { get; private set; }
-    }
-
     public partial class ListView<TView>
     {
         internal Func<IList<TView>, bool> PreviewDelete;
@@ -44,6 +37,14 @@ namespace Lanlavik.Windows.Data
 
 namespace Lanlavik.Windows.Data.PropertyDescription
 {
+    // Read under Lanlavik.Windows.Data.PropertyDescription, as the property descriptions' other event arguments.
+    public partial class DeleteItemsEventArgs<TItemView> : EventArgs
+    {
+        public DeleteItemsEventArgs(ListView<TItemView> listView, IList<TItemView> deleteItems) { ListView = listView; DeleteItems = deleteItems; }
+        public ListView<TItemView> ListView { get; private set; }
+        public IList<TItemView> DeleteItems { get; private set; }
+    }
+
     public partial class EntityListProperty<TEntity, TView, TItem, TItemView>
     {
         public event EventHandler<PreviewDeleteItemsEventArgs<TItemView>> PreviewDeleteItems;

@@ -68,6 +68,8 @@ namespace Lanlavik.Rights
         InputHidden = None, Edition = Allow,
         // Names the GRC screens give the same rights.
         ReadAndWrite = Allow, Allowed = Allow,
+        // Name the contacts of a customer/supplier give the same right (a field or entry allowed).
+        Authorized = Allow,
         // Names the vintage settings and the customer/supplier record give the same rights: a shown-only line, a line being
         // created, a greyed field, a read-only one and full rights.
         Consultation = Read, Create = Allow, Disable = Read, LectureSeule = Read, FullAcces = Allow,

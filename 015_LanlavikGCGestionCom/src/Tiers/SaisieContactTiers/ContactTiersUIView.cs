@@ -222,11 +222,11 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieContactTiers
         /// ContactTiers
         /// </summary>		
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.GestionCom.Entities.Tiers.ContactTiersGCView ContactTiers
+        public ContactTiersGCView ContactTiers
         {
             get
             {
-                return this.GetValue<Lanlavik.GC.GestionCom.Entities.Tiers.ContactTiersGCView>(ContactTiersProperty);
+                return this.GetValue<ContactTiersGCView>(ContactTiersProperty);
             }
         }
 
@@ -256,7 +256,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieContactTiers
         /// Input property 'ContactTiers' for view 'ContactTiersUI'.
         /// </summary>	
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<ContactTiersUI, ContactTiersUIView, Lanlavik.GC.GestionCom.Entities.Tiers.ContactTiersGC, Lanlavik.GC.GestionCom.Entities.Tiers.ContactTiersGCView> ContactTiersProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<ContactTiersUI, ContactTiersUIView, Lanlavik.GC.GestionCom.Entities.Tiers.ContactTiersGC, Lanlavik.GC.GestionCom.Entities.Tiers.ContactTiersGCView>("ContactTiers");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<ContactTiersUI, ContactTiersUIView, ContactTiersGC, ContactTiersGCView> ContactTiersProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<ContactTiersUI, ContactTiersUIView, ContactTiersGC, ContactTiersGCView>("ContactTiers");
 
         /// <summary>
         /// Input property 'IdFictifOutils' for view 'ContactTiersUI'.
