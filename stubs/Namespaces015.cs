@@ -1979,3 +1979,4 @@ namespace Lanlavik.Lookups { }
 namespace Lanlavik.GC.GestionCom.CommonFrameworkGC { }
 namespace GestionCom { }
 namespace Lanlavik.CFGIP.General.UIServices { }
+namespace Lanlavik.SystemEx { }

@@ -530,6 +530,11 @@ namespace Lanlavik.GC.GestionCom.Compta
         ComptesGeneriques = IntervalleCompteGene,
         // named by callers (the account lookup: no range restriction); no file shows its value; chosen as None
         Inconnu = 0,
+        // named by the third-party families (015: the accounts offered for the customers', early-sale customers' and suppliers'
+        // cheque payments); no file shows their values; chosen as the customer, early-sale and supplier intervals above
+        IntervalleReglementClientChq = Client,
+        IntervalleReglementPrimeurChq = Primeur,
+        IntervalleReglementFournChq = Fournisseur,
         // named by callers (ComptaUIRules, the central third-party accounts); no file shows its value; chosen: the customer and supplier ranges
         ComptesCentralisateursTiers = Classe411a418 | Classe401a408,
         // named by callers (the customer/supplier record's accounting); no file shows their values: an account of any range,

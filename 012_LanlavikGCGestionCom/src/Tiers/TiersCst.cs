@@ -144,6 +144,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // Named by the customer/supplier record (015): TTC under another spelling.
             [EnumValueDescription("TTC", "T")]
             Ttc = TTC,
+            // Named by the third-party families (015): a new family's billing type; no file shows it; chosen as HT, the first value.
+            [EnumValueDescription("HT", "H")]
+            ParDefaut = HT,
             // The three below: named by the import of third parties (part 013); no file shows their codes.
             [EnumValueDescription("DetailFamille", "DetailFamille"), EnumMember]
             DetailFamille,
