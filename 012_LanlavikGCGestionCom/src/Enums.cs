@@ -249,6 +249,8 @@ namespace Lanlavik.GC.GestionCom.Compta
         ParRegroupement = 16,
         TVA = 32,
         TVAReference = 64,
+        // named by the connector's sending summary (sale and purchase reference rates); no file shows it: chosen, Tout
+        VenteAchat = Tout,
         NonTypee = 128,
     }
 

@@ -95,6 +95,13 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// </summary>
         [EnumMember]
         ProduitParamStockEtLot = 4096,
+        // named by the connector's sending summary; no file shows them: chosen, the product's header and codes are its
+        // information and identification, its accounting taxes, free values and movement complements the blocks of those names
+        EnTetes = ProduitInfos,
+        Codes = ProduitIdentification,
+        TaxeComptables = ProduitInfosComptables,
+        Valeurs = ProduitZonesLibres,
+        ProduitMouvementCompl = ProduitParamStockEtLot,
 
         /// <summary>
         /// Ensemble des informations à renseigner sur le Net

@@ -82,6 +82,13 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers; no file shows its code
         Complet,
         ADDITIONALINFO = 1 << 13,
+        // named by the connector's sending summary; no file shows them: chosen, the customer itself (None), its complement
+        // (ADDITIONALINFO), its address book and carrier (delivery), its free values
+        Client = None,
+        ClientFournisseurCompl = ADDITIONALINFO,
+        CarnetAdresse = Livraison,
+        Transporteur = Livraison,
+        Valeur = ValeursZonesLibres,
         // named by callers; no file shows its code: the blocks above under the names callers give them
         AucuneInfo = None,
         Aucun = None,

@@ -28,6 +28,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // receiving settings
         Etape1 = ParamBase,
         Etape2 = ParamEnvois,
-        Etape3 = ParamReceptions
+        Etape3 = ParamReceptions,
+        // named by the connector's sending summary: the sending settings' step
+        Envoi = ParamEnvois
     }
 }

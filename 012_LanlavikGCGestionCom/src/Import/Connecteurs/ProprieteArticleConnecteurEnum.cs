@@ -224,6 +224,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [EnumValueDescription("Boolean_Commentaire_2", "Boolean_Commentaire_2")] Boolean_Commentaire_2 = 0x800000000000L,
         [EnumValueDescription("Boolean_Commentaire_3", "Boolean_Commentaire_3")] Boolean_Commentaire_3 = 0x1000000000000L,
         [EnumValueDescription("Boolean_Commentaire_4", "Boolean_Commentaire_4")] Boolean_Commentaire_4 = 0x2000000000000L,
+        // named by the connector's sending summary (the photo's address); no file shows its code: the next free bit, its name as code
+        [EnumValueDescription("URLPhoto", "URLPhoto")] URLPhoto = 0x4000000000000L,
         // named by the connector settings screen: the mapping it keeps when the others are removed, the GC's article code
         [EnumValueDescription("CodeArticle", "CODAR")] RefInterneArticle = CodeArticle
     }

@@ -93,8 +93,15 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [EnumMember] [EnumValueDescription("Webservice", "Webservice")] Webservice,
         [EnumMember] [EnumValueDescription("Standard", "Standard")] Standard,
         [EnumMember] [EnumValueDescription("ERPStandard", "ERPStandard")] ERPStandard,
+        // named by the connector's sending summary (its CSV file connectors); no file shows their codes: the names stand as the codes
+        [EnumMember] [EnumValueDescription("FichierCsvEcritureComptable", "FichierCsvEcritureComptable")] FichierCsvEcritureComptable,
+        [EnumMember] [EnumValueDescription("FichierCsvTravauxGlobaux", "FichierCsvTravauxGlobaux")] FichierCsvTravauxGlobaux,
+        [EnumMember] [EnumValueDescription("FichierCsvEtatSortie", "FichierCsvEtatSortie")] FichierCsvEtatSortie,
+        [EnumMember] [EnumValueDescription("FichierCsvEcritureRegroupee", "FichierCsvEcritureRegroupee")] FichierCsvEcritureRegroupee,
+        [EnumMember] [EnumValueDescription("FichierCsvDocumentsValides", "FichierCsvDocumentsValides")] FichierCsvDocumentsValides,
         // named by the connector's product correspondences: members above under other names (same value)
         prestashop = Prestashop,
-        karnott = Karnott
+        karnott = Karnott,
+        PrestaShop = Prestashop
     }
 }

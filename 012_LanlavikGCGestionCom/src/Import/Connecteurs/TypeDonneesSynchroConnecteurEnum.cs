@@ -45,5 +45,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // named by callers (KarnottUIRules: Karnott's equipments and clusters): the products and the customers (same values)
         Produit = Article,
         Tiers = Client,
+        // named by the connector's sending summary: the customers (same value)
+        Clients = Client,
     }
 }

@@ -36,6 +36,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [EnumMember] ListeCommerciale = Liste,
         [EnumMember] Travaux = SelectionFiltreCode,
         [EnumMember] AucunClient = Aucun,
+        // named by the connector's sending summary: the products chosen by hand (Selection) and every active customer (Tous)
+        [EnumMember] SelectionManuelle = Selection,
+        [EnumMember] ClientsActifs = Tous,
         [EnumMember] ToutArticlesSaufSelection = Filtre,
         [EnumMember] ToutClientsSaufSelection = Filtre,
         // named by the connector settings screen: every article sent
