@@ -68,5 +68,8 @@ namespace Lanlavik.GC.ComptaMat
         Degre = 102,
         GChamp_Is_Mil = 103,
         GChamp_Is_Alc = 104,
+        // named by the register print (the tax-warehouse type panel, the spirits' entries/exits register); no file shows their codes
+        PanelEntrFiscType = 105,
+        ImpressionRegistreAlcoolFortEntreeSortie = 106,
     }
 }

@@ -5008,6 +5008,18 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             TP,
             TR,
             TV,
+            // named by the register print (the registers' titles and the missing-goods lines); no file shows their codes: their
+            // names stand as their codes, each takes the next free value
+            [EnumMember] [EnumValueDescription("ManquantDebitants", "ManquantDebitants")] ManquantDebitants = 143,
+            [EnumMember] [EnumValueDescription("ANN_ECP", "ANN_ECP")] ANN_ECP = 144,
+            [EnumMember] [EnumValueDescription("Embou", "Embou")] Embou = 145,
+            [EnumMember] [EnumValueDescription("MA", "MA")] MA = 146,
+            [EnumMember] [EnumValueDescription("UCH", "UCH")] UCH = 147,
+            [EnumMember] [EnumValueDescription("EV", "EV")] EV = 148,
+            [EnumMember] [EnumValueDescription("ED", "ED")] ED = 149,
+            [EnumMember] [EnumValueDescription("VPB", "VPB")] VPB = 150,
+            [EnumMember] [EnumValueDescription("ENO", "ENO")] ENO = 151,
+            [EnumMember] [EnumValueDescription("ANN_SUC", "ANN_SUC")] ANN_SUC = 152,
         }
         #endregion
 
@@ -5164,6 +5176,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Simple", "Simple")] Simple,
             // the name the regional settings' checks give the wine-trade declarant with vinification (their "NV" wording)
             NegoceWine = NegociantVinificateur,
+            // named by the register print; no file shows its code
+            [EnumMember] [EnumValueDescription("AutreViticulteurs", "AutreViticulteurs")] AutreViticulteurs = 35,
         };
         #endregion
 

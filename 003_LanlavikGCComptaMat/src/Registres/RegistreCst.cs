@@ -14,7 +14,7 @@ namespace Lanlavik.GC.ComptaMat.Registres
         /// Types de registre
         /// </summary>
         [System.Flags]
-        public enum TypeRegistreES
+        public enum TypeRegistreES : long
         {
             /// <summary>
             /// Aucun type de registre
@@ -155,6 +155,39 @@ namespace Lanlavik.GC.ComptaMat.Registres
             SortieElabartvigne1 = -8,
             [EnumValueDescription("Manquant", "Manquant")]
             Manquant = -9,
+            // named by the register print (ImpressionRegistreModule), which ORs them as flags and reads each ticked one
+            // (GetFlags); no file shows their codes: their names stand as their codes. An int held no bit for them: the enum
+            // is a long, and each takes the next free bit.
+            [EnumValueDescription("", "AUCUN")]
+            Aucun = None,
+            [EnumValueDescription("EntreeLiquidite", "EntreeLiquidite")]
+            EntreeLiquidite = 1L << 29,
+            [EnumValueDescription("EntreeElaboration", "EntreeElaboration")]
+            EntreeElaboration = 1L << 30,
+            [EnumValueDescription("EmbouteillageTirage", "EmbouteillageTirage")]
+            EmbouteillageTirage = 1L << 31,
+            [EnumValueDescription("Embouteillage", "Embouteillage")]
+            Embouteillage = 1L << 32,
+            [EnumValueDescription("EntreeEmbouteilles", "EntreeEmbouteilles")]
+            EntreeEmbouteilles = 1L << 33,
+            [EnumValueDescription("EntreeVracSuccession", "EntreeVracSuccession")]
+            EntreeVracSuccession = 1L << 34,
+            [EnumValueDescription("EntreeEffervescents", "EntreeEffervescents")]
+            EntreeEffervescents = 1L << 35,
+            [EnumValueDescription("EntreeVinsDelimitesQualitesRegion", "EntreeVinsDelimitesQualitesRegion")]
+            EntreeVinsDelimitesQualitesRegion = 1L << 36,
+            [EnumValueDescription("EntreeRatafia", "EntreeRatafia")]
+            EntreeRatafia = 1L << 37,
+            [EnumValueDescription("EntreeAlcool", "EntreeAlcool")]
+            EntreeAlcool = 1L << 38,
+            [EnumValueDescription("EntreeAutreViticole", "EntreeAutreViticole")]
+            EntreeAutreViticole = 1L << 39,
+            [EnumValueDescription("EntreeAutreNonViticole", "EntreeAutreNonViticole")]
+            EntreeAutreNonViticole = 1L << 40,
+            [EnumValueDescription("EntreeElabChampRetour", "EntreeElabChampRetour")]
+            EntreeElabChampRetour = 1L << 41,
+            [EnumValueDescription("ToutesFamilles", "ToutesFamilles")]
+            ToutesFamilles = 1L << 42,
         }
 
         /// <summary>
@@ -205,7 +238,17 @@ namespace Lanlavik.GC.ComptaMat.Registres
             /// <summary>
             /// Registres du liquide de tirage/expédition
             /// </summary>
-            Tirage
+            Tirage,
+
+            // named by the register print (ImpressionRegistreModule); no file shows their values: each takes the next free one
+            RegistreUtilisationSucreRegistreLiqueurMCRGrandeContenance = 9,
+            RegistreUtilisationCharbonDecoloration = 10,
+            RegistreModificationAcidite = 11,
+            RegistreExportationVrac = 12,
+            EtatDiversLoiFiscale = 13,
+            VentesPetitesBouteilles = 14,
+            OpWinesSecondDegre = 15,
+            AnnexeSucre = 16
         }
 
         /// <summary>
@@ -236,7 +279,14 @@ namespace Lanlavik.GC.ComptaMat.Registres
             /// <summary>
             /// Registre de liquide de tirage
             /// </summary>
-            Tirage
+            Tirage,
+
+            // named by the register print (ImpressionRegistreModule); no file shows their values: each takes the next free one
+            RegistreTirage = 5,
+            RegistreEmbouteillage = 6,
+            RegistreEmbouteillagePertes = 7,
+            RegistreEmbouteillageAlcoolPur = 8,
+            RegistreEmbouteillageNumCmpt = 9
         }
 
         #endregion

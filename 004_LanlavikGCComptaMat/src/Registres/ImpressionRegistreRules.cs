@@ -77,7 +77,13 @@ namespace Lanlavik.GC.ComptaMat.Registres
             /// <summary>
             /// Présence d'un vin d'AOC Spiritueux.
             /// </summary>
-            Alcool = 32
+            Alcool = 32,
+
+            // named by the register print: no family (the start of the families found), the Coteaux champenois and the Rosé
+            // des Riceys that ControlePresenceTypeFamille sets; the same flags under the names the print reads
+            Aucune = None,
+            Coteaux = CoteauxChampenois,
+            Rose = RoseDesRiceys
         }
 
         #region Attribuer

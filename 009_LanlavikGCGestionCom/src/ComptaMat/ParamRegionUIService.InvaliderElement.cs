@@ -1,6 +1,6 @@
 // Missing from the first commit, written from its caller (part 005's regional details window, which saves the details of a
 // custom regional setting): the setting dropped from the client cache, for every bonded warehouse it was kept for, so that it
-// is read again from IParamRegionService; and the cache as the excise-accounting data provider gives it.
+// is read again from IParamRegionService.
 using System;
 using System.Linq;
 
@@ -15,14 +15,6 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             {
                 _parEntrFisc.Remove(entrFiscId);
             }
-        }
-    }
-
-    public partial class ParametreComptaMatDataProvider
-    {
-        public ParamRegionUIService ParamRegionUIService
-        {
-            get { return InstanceFor<ParamRegionUIService>(ParamRegionUIService.DefaultDescription); }
         }
     }
 }

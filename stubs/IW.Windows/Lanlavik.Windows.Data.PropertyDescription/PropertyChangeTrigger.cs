@@ -16,6 +16,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         CurrentValueChanged = User,
         // named by the regional settings' checks: a value typed by hand (not picked from a list)
         Manual = User,
+        // named by the register print; no file shows its value: the next free one (no stand-in view raises it)
+        None = 2,
     }
 
     public abstract partial class InputPropertyDescriptorEventArgs<TEntity, TView, T>

@@ -25,6 +25,8 @@ namespace Lanlavik
         ComparisonOnly = DateTimeComparison,
         // named by callers (the DRM print screen): the year and month only
         Month,
+        // named by callers (the register print): the day only, time left out
+        Dates = 13,
     }
 
     public static partial class DateHelper

@@ -1,4 +1,4 @@
-// Missing from the first commit, written from its callers (part 005's DRM print screen: its DRM and DAI prints and its PDF folder): the excise-accounting prints of the
+// Missing from the first commit, written from its callers (part 005's DRM print screen: its DRM and DAI prints and its PDF folder; the register print): the excise-accounting prints of the
 // report renderer, reached as the other report interop services reach theirs (ReportGInteropService): through the native
 // report manager TReportGComptaMatInteropManager, each call naming its command and passing its parameters serialised. The
 // native manager is not to be had here: a call stops at the missing native connector, as the other interop services do.
@@ -7,6 +7,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Interop;
 using Lanlavik.GC.ComptaMat.Declarations;
+using Lanlavik.GC.ComptaMat.Registres;
 
 namespace Lanlavik.GC.ComptaMat.Interop
 {
@@ -24,6 +25,12 @@ namespace Lanlavik.GC.ComptaMat.Interop
 
         /// <summary>The folder where the renderer writes the DRM prints' PDF archives.</summary>
         string DonnerCheminGenerationPdfDRM(out BusinessResult gestionErreurs);
+
+        /// <summary>Prints a cellar register (the register print screen), letting the user choose where.</summary>
+        RegistreInfoRetour ImprimerRegistre(RegistreParamRG registreParamRG, out BusinessResult gestionErreurs);
+
+        /// <summary>Prints a further register to the destination of the first (run without dialog); its errors join the result.</summary>
+        RegistreInfoRetour ImprimerRegistreAvecRgRun(RegistreParamRG registreParamRG, ref BusinessResult gestionErreurs);
     }
 
     /// <summary>The one instance of the service.</summary>
@@ -79,6 +86,43 @@ namespace Lanlavik.GC.ComptaMat.Interop
         public string DonnerCheminGenerationPdfDRM(out BusinessResult gestionErreurs)
         {
             return ExecuteToNativeWorld("DonnerCheminGenerationPdfDRM", string.Empty, out gestionErreurs);
+        }
+
+        public RegistreInfoRetour ImprimerRegistre(RegistreParamRG registreParamRG, out BusinessResult gestionErreurs)
+        {
+            return ImprimerRegistre("ImprimerRegistre", registreParamRG, out gestionErreurs);
+        }
+
+        public RegistreInfoRetour ImprimerRegistreAvecRgRun(RegistreParamRG registreParamRG, ref BusinessResult gestionErreurs)
+        {
+            BusinessResult erreurs;
+            RegistreInfoRetour infoRetour = ImprimerRegistre("ImprimerRegistreAvecRgRun", registreParamRG, out erreurs);
+            if (gestionErreurs == null)
+            {
+                gestionErreurs = erreurs;
+            }
+            else
+            {
+                gestionErreurs.Merge(erreurs);
+            }
+            return infoRetour;
+        }
+
+        /// <summary>An empty answer is the user cancelling: the result is then marked Abandon.</summary>
+        private RegistreInfoRetour ImprimerRegistre(string commande, RegistreParamRG registreParamRG, out BusinessResult gestionErreurs)
+        {
+            string retour = ExecuteToNativeWorld(commande, InteropHelper.SerializerObjet(registreParamRG), out gestionErreurs);
+            RegistreInfoRetour infoRetour;
+            if (string.IsNullOrEmpty(retour))
+            {
+                infoRetour = new RegistreInfoRetour();
+                infoRetour.Abandon = true;
+            }
+            else
+            {
+                InteropHelper.DeserialiseString(retour, out infoRetour);
+            }
+            return infoRetour;
         }
 
         /// <summary>An empty answer is the user cancelling: the result is then marked Abandon.</summary>
