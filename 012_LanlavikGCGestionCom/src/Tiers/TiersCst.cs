@@ -149,7 +149,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             ParDefaut = HT,
             // The three below: named by the import of third parties (part 013); no file shows their codes.
             [EnumValueDescription("DetailFamille", "DetailFamille"), EnumMember]
-            DetailFamille,
+            DetailFamille = 2,
             [EnumValueDescription("TotalClient", "TotalClient"), EnumMember]
             TotalClient,
             [EnumValueDescription("Annuel", "Annuel"), EnumMember]
