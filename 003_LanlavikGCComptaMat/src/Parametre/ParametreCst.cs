@@ -1762,6 +1762,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Suspendu,
             // named by callers; no file shows its code
             PaiementAuMoment,
+            // named by the capsule purchase entry (015); no file shows its code
+            [EnumMember] [EnumValueDescription("Capsule", "Capsule")] Capsule,
         };
         #endregion
 
@@ -5459,6 +5461,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             DCapsulePerso,
             PaiementMiseBt,
             Pression,
+            // named by the capsule purchase entry (015): other names of the banal, personalised and neutral capsules
+            CapsBanal = Banalisee, CapsuleBanale = Banalisee, CapsPerso = Personnalisee, CapsulePerso = Personnalisee, CapsNeutre = Neutre,
+            // named by the capsule purchase entry (015); no file shows their codes
+            [EnumMember] [EnumValueDescription("CapsRevendeur", "CapsRevendeur")] CapsRevendeur = 1000,
+            [EnumMember] [EnumValueDescription("CapsuleCounterCulture", "CapsuleCounterCulture")] CapsuleCounterCulture,
+            [EnumMember] [EnumValueDescription("CapsulePerte", "CapsulePerte")] CapsulePerte,
         };
         #endregion
 

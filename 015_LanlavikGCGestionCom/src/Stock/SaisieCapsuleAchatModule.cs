@@ -18,6 +18,7 @@ using Lanlavik.Windows.Data;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using ExoComptaMatRules = Lanlavik.GC.GestionCom.Compta.ExoComptaMatRules;
     public class SaisieCapsuleAchatModule :
         SaisieMetierUIItemModule<CapsuleAchat, CapsuleAchatView, EnteteMvtListe, EnteteMvtListeNavigationModule>
     {

@@ -11,7 +11,6 @@ using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Data;
 using Lanlavik.Base;
 using Lanlavik.ServiceModel;
-using Lanlavik.GC.Rights.DescriptorsGCPR;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.Common;
 using System.Windows;
