@@ -1766,6 +1766,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             PaiementAuMoment,
             // named by the inventory entry; no file shows its code
             ParProduit,
+            // named by the capsule purchase entry (015); no file shows its code
+            [EnumMember] [EnumValueDescription("Capsule", "Capsule")] Capsule,
         };
         #endregion
 
@@ -5488,6 +5490,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Regles,
             NonReglees,
             FinCampagne,
+            // named by the capsule purchase entry (015): other names of the banal, personalised and neutral capsules
+            CapsBanal = Banalisee, CapsuleBanale = Banalisee, CapsPerso = Personnalisee, CapsulePerso = Personnalisee, CapsNeutre = Neutre,
+            // named by the capsule purchase entry (015); no file shows their codes
+            [EnumMember] [EnumValueDescription("CapsRevendeur", "CapsRevendeur")] CapsRevendeur = 1000,
+            [EnumMember] [EnumValueDescription("CapsuleCounterCulture", "CapsuleCounterCulture")] CapsuleCounterCulture,
+            [EnumMember] [EnumValueDescription("CapsulePerte", "CapsulePerte")] CapsulePerte,
         };
         #endregion
 
