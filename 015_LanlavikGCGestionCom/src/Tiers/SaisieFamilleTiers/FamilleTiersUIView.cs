@@ -6,7 +6,7 @@ using System.Windows;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.Data.DependOn;
-using Lanlavik.Data.PropertyDescription;
+using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Data.Rule;
 using Lanlavik.Data.Validation;
 using Lanlavik.GC.Common;
