@@ -5,6 +5,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.Internal;
     using Lanlavik.Windows.Host;
+    using Common = Lanlavik.GC.Common;
 
 
 
