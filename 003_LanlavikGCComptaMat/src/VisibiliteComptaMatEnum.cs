@@ -71,5 +71,9 @@ namespace Lanlavik.GC.ComptaMat
         // named by the register print (the tax-warehouse type panel, the spirits' entries/exits register); no file shows their codes
         PanelEntrFiscType = 105,
         ImpressionRegistreAlcoolFortEntreeSortie = 106,
+        // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
+        [EnumMember] ImpressionParfois = 107,
+        [EnumMember] ComptaMatGC = 108,
+        [EnumMember] CommentaireParametreRegional = 109,
     }
 }

@@ -156,6 +156,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             Semestrielle = 3,
             // other names the DRM print screen (part 005) gives the same members (a movement register is kept by month, a yearly consultation by year)
             RegistreMouvement = Mensuel, ConsultationAnnuele = Annuel, Semestriel = Semestrielle,
+            // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
+            [EnumMember] [EnumValueDescription("Aucun", "Aucun")] Aucun = 4,
         }
 
         /// <summary>
@@ -170,7 +172,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             [EnumValueDescription("TRIME", "TRIME")]
             [EnumMember()]
-            Trimestriel = 1
+            Trimestriel = 1,
+            // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
+            [EnumMember] [EnumValueDescription("Aucun", "Aucun")] Aucun = 2,
         }
 
         /// <summary>
@@ -373,6 +377,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             DRM_ColMvtStockCapsuleGcComptaMat = 32768,
             // other names the DRM print screen (part 005) gives the same members
             Impot_Espagne = BalanceImpotEspagne,
+            // named by the regional settings entry; no file shows its code: the next free flag
+            [EnumMember] [EnumValueDescription("Balance", "Balance")] Balance = 1 << 16,
         }
 
         /// <summary>
@@ -549,6 +555,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             [EnumValueDescription("Expedition", "Expedition")]
             [EnumMember()]
             Expedition,
+            // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
+            [EnumMember] [EnumValueDescription("PRODUIT_INIT_MVT_INI", "PRODUIT_INIT_MVT_INI")] PRODUIT_INIT_MVT_INI = 28,
+            [EnumMember] [EnumValueDescription("PRODUIT_INIT_INV", "PRODUIT_INIT_INV")] PRODUIT_INIT_INV = 29,
         }
     }
 }

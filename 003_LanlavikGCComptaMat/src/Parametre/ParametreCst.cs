@@ -1766,6 +1766,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             PaiementAuMoment,
             // named by the inventory entry; no file shows its code
             ParProduit,
+            // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
+            [EnumMember] [EnumValueDescription("Apposition", "Apposition")] Apposition = 36,
         };
         #endregion
 
@@ -3957,6 +3959,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // Other names the Stock DALs of part 014 give the wine/alcohol and oenological lines (the codes MvtComptaMatRules writes).
             [EnumValueDescription("VinAlc", "VA")] FamilleVA = VinAlc,
             [EnumValueDescription("ProduitOenologique", "PO")] ProduitOeno = ProduitOenologique,
+            // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
+            [EnumMember] [EnumValueDescription("Initial", "Initial")] Initial = 85,
         };
         #endregion
 
@@ -4003,6 +4007,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Editions,
             // named by callers (part 005's DRM print screen); no file shows its code
             [EnumValueDescription("DRM", "DRM")] DRM = 100,
+            // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
+            [EnumValueDescription("Recapitulatif", "Recapitulatif")] Recapitulatif = 101,
+            [EnumValueDescription("DocAdminisElec", "DocAdminisElec")] DocAdminisElec = 102,
         }
         #endregion
 
@@ -4152,6 +4159,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Annuelle = AAC, Campagne = ACV,
             // named by the regional details window (no sugar-tax period: NON)
             Aucune = NON,
+            // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
+            [EnumMember] [EnumValueDescription("ColMensuelle_ExpBloqTrimestrielle", "ColMensuelle_ExpBloqTrimestrielle")] ColMensuelle_ExpBloqTrimestrielle = 4,
+            [EnumMember] [EnumValueDescription("Trimestre", "Trimestre")] Trimestre = 5,
+            [EnumMember] [EnumValueDescription("ColExpBloqMensuelle", "ColExpBloqMensuelle")] ColExpBloqMensuelle = 6,
         }
         #endregion
 
@@ -4227,6 +4238,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // other names the Spanish register exports give the same members: the harvest year, the calendar year, the accounting
             // year (its start month from the company's last year) and a campaign of the warehouse's own start month (Autre)
             Vendage = CampagneViticole, Civil = AnneeCivile, PeriodeSpeciale = ExerciceComptable, Campagne = Autre,
+            // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
+            [EnumMember] [EnumValueDescription("calendaire", "calendaire")] calendaire = 103,
+            [EnumMember] [EnumValueDescription("viticole", "viticole")] viticole = 104,
+            [EnumMember] [EnumValueDescription("fiscale", "fiscale")] fiscale = 105,
+            [EnumMember] [EnumValueDescription("specifique", "specifique")] specifique = 106,
         }
         #endregion
 
@@ -4270,6 +4286,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Applicable,
             // named by the warehouse view (regional settings): the monthly payment (MEN)
             Mensuel = MEN,
+            // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
+            [EnumMember] [EnumValueDescription("Trimestre", "Trimestre")] Trimestre = 6,
         }
         #endregion
 
@@ -5178,6 +5196,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             NegoceWine = NegociantVinificateur,
             // named by the register print; no file shows its code
             [EnumMember] [EnumValueDescription("AutreViticulteurs", "AutreViticulteurs")] AutreViticulteurs = 35,
+            // named by the regional settings entry (Aucun: the declarant without status); no file shows their codes, the others take the next free values
+            Aucun = AucunStatutDeclarant,
+            [EnumMember] [EnumValueDescription("Collecteur", "Collecteur")] Collecteur = 36,
+            [EnumMember] [EnumValueDescription("ExpeditBloque", "ExpeditBloque")] ExpeditBloque = 37,
         };
         #endregion
 
@@ -5268,6 +5290,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Opt3 = PreValide,
             // named by the warehouse view (regional settings) for the pre-validation system, whose titles are pre-validated (PreValide)
             ValidationEnPrevalidation = PreValide,
+            // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
+            [EnumMember] [EnumValueDescription("SAD", "SAD")] SAD = 12,
+            [EnumMember] [EnumValueDescription("Machine", "Machine")] Machine = 13,
         }
         #endregion
 
@@ -5830,6 +5855,16 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("AHieronyme", "AHieronyme")] AHieronyme = 1005,
             // named by the loss entry (015); no file shows its code
             [EnumValueDescription("DemaO", "DemaO")] DemaO = 1006,
+            // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
+            [EnumMember] [EnumValueDescription("Vide", "Vide")] Vide = 1007,
+            [EnumMember] [EnumValueDescription("Castillon", "Castillon")] Castillon = 1008,
+            [EnumMember] [EnumValueDescription("Pomerol", "Pomerol")] Pomerol = 1009,
+            [EnumMember] [EnumValueDescription("SaintEmilion", "SaintEmilion")] SaintEmilion = 1010,
+            [EnumMember] [EnumValueDescription("Duras", "Duras")] Duras = 1011,
+            [EnumMember] [EnumValueDescription("SaintAstier", "SaintAstier")] SaintAstier = 1012,
+            [EnumMember] [EnumValueDescription("Paulliac", "Paulliac")] Paulliac = 1013,
+            [EnumMember] [EnumValueDescription("Champagne", "Champagne")] Champagne = 1014,
+            [EnumMember] [EnumValueDescription("Bordeaux", "Bordeaux")] Bordeaux = 1015,
         }
         #endregion
 

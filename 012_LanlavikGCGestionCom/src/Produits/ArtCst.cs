@@ -206,6 +206,11 @@ namespace Lanlavik.GC.GestionCom.Produits
             Capsules = Tous,
             // named by callers (part 005's DRM print screen); no file shows its code: the capsule kinds of excise accounting (chosen: the four customs kinds)
             CapsulesComptaMat = Personnalisee | Banalisee | Neutre | BanaliseeAcquitte,
+            // named by the regional settings entry; no file shows their codes: each the next free flag
+            [EnumMember] CIVC = 1 << 14,
+            [EnumMember] CIEL = 1 << 15,
+            [EnumMember] Personalisee = 1 << 16,
+            [EnumMember] CochePasDeCapsule = 1 << 17,
         }
     }
 }

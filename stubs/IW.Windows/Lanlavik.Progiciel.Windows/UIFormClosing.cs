@@ -24,6 +24,9 @@ namespace Lanlavik.Windows.Controls
     {
         IncreaseActionTaken,
         DecreaseActionTaken,
+        // the names the regional settings entry reads the same actions under
+        Increment = IncreaseActionTaken,
+        Decrement = DecreaseActionTaken,
     }
 
     public partial class IncrementRoutedEventArgs
