@@ -96,8 +96,6 @@ namespace Lanlavik.Rights
         Readable = Read,
         // Name the unbottling entry gives a read-only field.
         Readonly = Read,
-        // Name the capsule purchase entry gives a shown-only field.
-        Display = Read,
         // Name the saleable-stock transfer gives a writable field that may stay empty (Required above).
         Optional = Allow,
         // Names the regional settings' checks give the Interpro code's box: to be entered, or shown only.
