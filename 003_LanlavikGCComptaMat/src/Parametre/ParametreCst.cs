@@ -1948,6 +1948,15 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("RCTIE", "RCTIE")]
             ReceptionTravailAFaconPourUnTiers,
+            // Read by the miscellaneous movements (SaisieMvtDivers); no file gives their data codes: they read as their names.
+            [EnumMember]
+            DivSortieRestamationPulpe = 27,
+            [EnumMember]
+            DivSortieTransformationVinusBrut = 28,
+            [EnumMember]
+            DivSortieTransformationVinusGrains = 29,
+            [EnumMember]
+            DivSortieLettreVoituree = 30,
             /// <summary>
             /// Achat5Pourcent
             /// </summary>

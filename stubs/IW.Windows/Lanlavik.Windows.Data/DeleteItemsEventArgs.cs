@@ -47,7 +47,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
 
     public partial class EntityListProperty<TEntity, TView, TItem, TItemView>
     {
-        public event EventHandler<PreviewDeleteItemsEventArgs<TItemView>> PreviewDeleteItems;
+        public override event EventHandler<PreviewDeleteItemsEventArgs<TItemView>> PreviewDeleteItems;
         public event EventHandler<DeleteItemsEventArgs<TItemView>> DeleteItems;
 
         internal bool SuppressionAcceptee(object view, ListView<TItemView> list, IList<TItemView> items)

@@ -49,7 +49,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         }
     }
 
-    public partial class EntityListProperty<TEntity, TView, TItem, TItemView> : ViewProperty<ListView<TItemView>>
+    public partial class EntityListProperty<TEntity, TView, TItem, TItemView> : ListPropertyDescriptor<TEntity, TView, TItem, TItemView, ListView<TItemView>>
         where TEntity : class where TView : EntityViewBase<TEntity> where TItem : class where TItemView : EntityViewBase<TItem>, new()
     {
         public EntityListProperty(string name) : base(name) { }
@@ -69,6 +69,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             list.ItemAdded = itemView => RaiseAddItem(v, list, itemView);
             list.PreviewDelete = deleted => SuppressionAcceptee(v, list, deleted);
             list.AfterDelete = deleted => SuppressionFaite(v, list, deleted);
+            list.PreviewInsert = itemView => InsertionAcceptee(v, entityList, itemView, itemView == null ? null : itemView.Entity);
             if (entityList != null)
                 list.NewItem = () =>
                 {

@@ -19,7 +19,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
 {
     public partial class EntityListProperty<TEntity, TView, TItem, TItemView>
     {
-        public event EventHandler<PreviewAddItemEventArgs<TItemView>> PreviewAddItem;
+        public override event EventHandler<PreviewAddItemEventArgs<TItemView>> PreviewAddItem;
 
         internal bool AjoutAccepte(object view, ListView<TItemView> list)
         {
