@@ -49,6 +49,11 @@ namespace Lanlavik.GC.Cuverie.Parametres
             get { return InstanceFor<TypeCuveUIService>(TypeCuveUIService.DefaultDescription); }
         }
 
+        public ParamSynchroUIService ParamSynchroUIService
+        {
+            get { return InstanceFor<ParamSynchroUIService>(ParamSynchroUIService.DefaultDescription); }
+        }
+
         /// <summary>
         /// Les données du paramétrage viennent par les données de référence de la cuverie : rien à charger ici.
         /// </summary>

@@ -5,7 +5,7 @@ using Lanlavik.Windows;
 
 namespace Lanlavik.GC.Cuverie.Parametres
 {
-    public class SaisieProduitOenologiqueFormProxy : UIFormProxyBase
+    public partial class SaisieProduitOenologiqueFormProxy : UIFormProxyBase
     {
         protected override string FormTypeName
         {
@@ -13,7 +13,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         }
     }
 
-    public class SaisieMatiereSecheFormProxy : UIFormProxyBase
+    public partial class SaisieMatiereSecheFormProxy : UIFormProxyBase
     {
         protected override string FormTypeName
         {
