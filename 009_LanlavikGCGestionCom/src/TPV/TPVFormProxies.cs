@@ -22,7 +22,24 @@ namespace Lanlavik.GC.GestionCom.TPV
             }
             var form = System.Activator.CreateInstance(formType);
             FormInstance = form;
+            _formeOuverte = form;
             return (ModeFonctionnementBalanceEnum)formType.GetMethod("OuvertureDepuisInitialisationTPV").Invoke(form, null);
+        }
+
+        /// <summary>The window last opened through any instance of this proxy (its module closes it through UIFormProxy's own instance).</summary>
+        private static object _formeOuverte;
+
+        /// <summary>Closes the open window (the window's own FermerModale), once its module has recorded the mode chosen.</summary>
+        public void FermerModale()
+        {
+            var form = FormInstance ?? _formeOuverte;
+            if (form == null)
+            {
+                return;
+            }
+            form.GetType().GetMethod("FermerModale").Invoke(form, null);
+            FormInstance = null;
+            _formeOuverte = null;
         }
 
         protected override string FormTypeName

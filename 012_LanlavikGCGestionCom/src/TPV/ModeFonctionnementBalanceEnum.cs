@@ -40,5 +40,17 @@ namespace Lanlavik.GC.GestionCom.TPV
         Refuse = 4,
         [EnumValueDescription("Dde", "D")]
         Dde = 5,
+
+        // Named by the scales status window (AffichageEtatBalanceModule/Form): its Ok keeps the standard mode, its Cancel the
+        // manual mode, its fallback button the former mode, and the form reads PasDeBalance as "plug in a virtual scale".
+        // No file shows their codes: chosen "T", "N", "O" and "B".
+        [EnumValueDescription("ModeStd", "T")]
+        ModeStd = 6,
+        [EnumValueDescription("ModeManuel", "N")]
+        ModeManuel = 7,
+        [EnumValueDescription("AncienMode", "O")]
+        AncienMode = 8,
+        [EnumValueDescription("PasDeBalance", "B")]
+        PasDeBalance = 9,
     }
 }

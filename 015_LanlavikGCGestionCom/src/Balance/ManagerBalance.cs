@@ -100,7 +100,7 @@ namespace Lanlavik.GC.GestionCom.Balance
         public static InfoAssemblyBalance About()
         {
             var nom = typeof(ManagerBalance).Assembly.GetName();
-            return new InfoAssemblyBalance { Nom = nom.Name, Version = nom.Version.ToString(), Checksum = null };
+            return new InfoAssemblyBalance { NomDLL = nom.Name, VersionDLL = nom.Version.ToString(), Checksum = null };
         }
     }
 }

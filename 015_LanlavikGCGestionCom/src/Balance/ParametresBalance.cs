@@ -48,8 +48,8 @@ namespace Lanlavik.GC.GestionCom.Balance
     /// <summary>The driver's identity; Checksum is the SHA of the driver file the till checks before trusting it.</summary>
     public class InfoAssemblyBalance
     {
-        public string Nom { get; set; }
-        public string Version { get; set; }
+        public string NomDLL { get; set; }
+        public string VersionDLL { get; set; }
         public string Checksum { get; set; }
     }
 }

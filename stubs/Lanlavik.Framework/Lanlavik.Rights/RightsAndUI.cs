@@ -206,6 +206,11 @@ namespace Lanlavik.Windows
         Custom = 101,
         // named by callers (the regional settings: the details window closed by its save button); no file shows its code
         Valider = 19,
+        // named by the till's scales status window (OuvertureDepuisTPV): a virtual scale plugged in, the scale and display
+        // accepted (Ok), or refused (Cancel); no file shows their codes
+        BalanceVirtuelle = 20,
+        AfficheurBalanceOk = 21,
+        AfficheurBalancePasOk = 22,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
