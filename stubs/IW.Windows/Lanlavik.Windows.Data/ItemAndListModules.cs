@@ -96,7 +96,7 @@ namespace Lanlavik.Windows.Data
         public partial class ItemModuleManager : UIModuleManager
         {
             protected internal ItemModuleManager(UIItemModule<TEntity, TView> module) { Owner = module; }
-            public void MoveCurrentToFirst() { First(); }
+            public bool MoveCurrentToFirst() { return First(); }
         }
     }
 

@@ -16,6 +16,7 @@ using Lanlavik.Windows.Input;
 
 namespace Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine
 {
+    using Produits = Lanlavik.GC.GestionCom.Produits;
     /// <summary>
     /// Module de saisie des paramètres d'envoi des produits vers CodeOnLine.
     /// </summary>
