@@ -21,12 +21,6 @@ namespace Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine
         [EnumValueDescription("SelectionProduits", 3)]
         SelectionProduits,
         [EnumValueDescription("Envoi", 4)]
-        Envoi,
-        /// <summary>
-        /// The step the entry module shows Send on (no file shows its code: the next free value). A sixth name makes
-        /// the module's last step (name count - 1) this one, so the steps stay numbered 1 to 5 without a gap.
-        /// </summary>
-        [EnumValueDescription("Etape4", 5)]
-        Etape4 = 5
+        Etape4
     }
 }
