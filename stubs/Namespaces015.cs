@@ -1980,3 +1980,6 @@ namespace Lanlavik.GC.GestionCom.CommonFrameworkGC { }
 namespace GestionCom { }
 namespace Lanlavik.CFGIP.General.UIServices { }
 namespace Lanlavik.SystemEx { }
+namespace Lanlavik.Windows.DataVisualization { }
+namespace Lanlavik.Windows.UI.Xml.EntityModel { }
+namespace Lanlavik.Windows.View.Interop { }
