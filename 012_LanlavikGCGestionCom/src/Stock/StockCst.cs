@@ -1499,7 +1499,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Edition de type Forme</summary>
             Forme = 0,
             /// <summary>Edition de type PDF</summary>
-            Pdf
+            Pdf,
+            /// <summary>Generated declaration (read by SaisieDeclarationTirageModule)</summary>
+            Generation = 2
         }
         #endregion TypeEditionDeclarationFinTirageEnum
 
