@@ -229,7 +229,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                     //N'afficher dans le lookup VDT, aucune autre qualité d'alcool ne sera proposée
                     //Non valable dans le cas de seulement du "menage" dans un dépot - Ou déclasser de l'alc brut
-                    if (this.Module.CurrentItem.TypeSortie == StockCst.TypeSortieDeclaRepliEnum.Replie)
+                    if (this.Module.CurrentItem.TypeSortie == StockCst.TypeSortieDeclaRepliEnum.Repli)
                     {
                         // A fallback restricts the destination to the VDT alcohol quality. A
                         // downgrade leaves quality open.

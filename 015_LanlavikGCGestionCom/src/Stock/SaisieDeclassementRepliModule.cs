@@ -354,7 +354,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 case StockCst.TypeSortieDeclaRepliEnum.Repli:
                     typeMouvement = ApplicationResources.Instance.GetString("GestionCom.Stock.SaisieDeclassementRepliForm.Repli");
                     break;
-                case StockCst.TypeSortieDeclaRepliEnum.Déclassement:
+                case StockCst.TypeSortieDeclaRepliEnum.Declassement:
                     typeMouvement = ApplicationResources.Instance.GetString("GestionCom.Stock.SaisieDeclassementRepliForm.Declassement");
                     break;
             }

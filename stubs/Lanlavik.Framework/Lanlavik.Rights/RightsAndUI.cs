@@ -98,6 +98,8 @@ namespace Lanlavik.Rights
         Readonly = Read,
         // Name the saleable-stock transfer gives a writable field that may stay empty (Required above).
         Optional = Allow,
+        // Names the declassification entry gives: its taxation element allowed or forbidden, a hidden field.
+        Autorise = Allow, Interdit = None, Collapsed = None,
         // Names the regional settings' checks give the Interpro code's box: to be entered, or shown only.
         MandatoryTextBox = Allow, ReadOnlyTextBox = Read,
         // Names the inventory entry gives: a field the user may change (Modulation, VuEtAJour), a forced one, an unavailable one.
