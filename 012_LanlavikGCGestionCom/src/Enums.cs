@@ -225,6 +225,8 @@ namespace Lanlavik.GC.GestionCom
         // named by the start-up inventory wizard (with EtatFiscal above); no file shows their codes (the next free numbers)
         DynamiqueLotIdentifiant = 70,
         DynamiqueEmplacementIdentifiant = 71,
+        // named by the declassification entry (its taxation right); no file shows its code (the next free number)
+        Fiscalisation = 72,
     }
 }
 
