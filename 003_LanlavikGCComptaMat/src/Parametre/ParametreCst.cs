@@ -1948,15 +1948,6 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("RCTIE", "RCTIE")]
             ReceptionTravailAFaconPourUnTiers,
-            // Read by the miscellaneous movements (SaisieMvtDivers); no file gives their data codes: they read as their names.
-            [EnumMember]
-            DivSortieRestamationPulpe = 27,
-            [EnumMember]
-            DivSortieTransformationVinusBrut = 28,
-            [EnumMember]
-            DivSortieTransformationVinusGrains = 29,
-            [EnumMember]
-            DivSortieLettreVoituree = 30,
             /// <summary>
             /// Achat5Pourcent
             /// </summary>
@@ -3733,6 +3724,15 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("FactureVente", "FactureVente")] FactureVente, [EnumMember] [EnumValueDescription("AvoirVente", "AvoirVente")] AvoirVente, [EnumMember] [EnumValueDescription("FactureAchat", "FactureAchat")] FactureAchat,
             // named by callers; no file shows its code
             [EnumMember] [EnumValueDescription("OperationSurStock", "OperationSurStock")] OperationSurStock,
+            // Read by the miscellaneous movements (SaisieMvtDivers); no file gives their data codes: they read as their names.
+            [EnumMember]
+            DivSortieRestamationPulpe = 621,
+            [EnumMember]
+            DivSortieTransformationVinusBrut = 622,
+            [EnumMember]
+            DivSortieTransformationVinusGrains = 623,
+            [EnumMember]
+            DivSortieLettreVoituree = 624
         };
         #endregion
 
