@@ -5,6 +5,7 @@ using System;
 
 namespace Lanlavik.GC.GestionCom.TPV
 {
+    using Common = Lanlavik.GC.Common;
     public partial class SaisieAvanceeLigneTicketForm : Common.UIFormGC
     {
         public SaisieAvanceeLigneTicketForm()

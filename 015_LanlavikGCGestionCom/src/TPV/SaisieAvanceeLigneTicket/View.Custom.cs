@@ -8,6 +8,7 @@ using Lanlavik.GC.GestionCom.Produits.Lookup;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.Windows.Utilities;
 using Lanlavik.Windows.Lookups;
+using Lanlavik.GC.GestionCom.TPV.UIEntities;
 
 namespace Lanlavik.GC.GestionCom.TPV.SaisieAvanceeLigneTicket
 {
