@@ -34,15 +34,7 @@ namespace Lanlavik.GC.Common
         /// <summary>The value as data-contract XML (UTF-8 text); null for null.</summary>
         public static string SerialiszerVersXML<T>(T valeur)
         {
-            if (valeur == null)
-            {
-                return null;
-            }
-            using (var flux = new MemoryStream())
-            {
-                new DataContractSerializer(typeof(T)).WriteObject(flux, valeur);
-                return Encoding.UTF8.GetString(flux.ToArray());
-            }
+            return EtatFenetreHelper.Serialiser(valeur);
         }
 
         /// <summary>The value of the XML that <see cref="SerialiszerVersXML{T}"/> wrote.</summary>
