@@ -75,5 +75,7 @@ namespace Lanlavik.GC.ComptaMat
         [EnumMember] ImpressionParfois = 107,
         [EnumMember] ComptaMatGC = 108,
         [EnumMember] CommentaireParametreRegional = 109,
+        // named by the re-entry (015: the third-party CRD accounting); no file shows its code: the next free value
+        [EnumMember] ComptaTiersCRD = 110,
     }
 }

@@ -227,6 +227,8 @@ namespace Lanlavik.GC.GestionCom
         DynamiqueEmplacementIdentifiant = 71,
         // named by the declassification entry (its taxation right); no file shows its code (the next free number)
         Fiscalisation = 72,
+        // named by the re-entry (015: the fiscal state of saleable products); no file shows its code (the next free number)
+        GestionEtatFiscalCsg = 73,
     }
 }
 

@@ -35,6 +35,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         [EnumValueDescription("CePro", "CePro")] CePro,
         // named by the start-up inventory wizard (one lot per bottling); no file shows its code
         [EnumValueDescription("Individuel", "Individuel")] Individuel,
+        // named by the re-entry line (015: a lot must be given); no file shows its code: its name stands as its code, the next free value
+        [EnumValueDescription("Obligatoire", "Obligatoire")] Obligatoire = 8,
     }
 
     #endregion

@@ -1770,6 +1770,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Capsule", "Capsule")] Capsule,
             // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
             [EnumMember] [EnumValueDescription("Apposition", "Apposition")] Apposition = 37,
+            // named by the re-entry (015: capsules paid by a third party); no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("TiersPayeur", "TiersPayeur")] TiersPayeur = 38,
         };
         #endregion
 
@@ -5530,6 +5532,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("CapsRevendeur", "CapsRevendeur")] CapsRevendeur = 1000,
             [EnumMember] [EnumValueDescription("CapsuleCounterCulture", "CapsuleCounterCulture")] CapsuleCounterCulture,
             [EnumMember] [EnumValueDescription("CapsulePerte", "CapsulePerte")] CapsulePerte,
+            // named by the re-entry line (015): the capsules under CRD (manual, automatic, active); no file shows their codes: their names stand
+            // as their codes, the next free values
+            [EnumMember] [EnumValueDescription("Manuelle", "Manuelle")] Manuelle = 1003,
+            [EnumMember] [EnumValueDescription("Automatique", "Automatique")] Automatique = 1004,
+            [EnumMember] [EnumValueDescription("Active", "Active")] Active = 1005,
+            // named by the re-entry (015) beside Banale: the personalised capsules under another name
+            Perso = Personnalisee,
         };
         #endregion
 

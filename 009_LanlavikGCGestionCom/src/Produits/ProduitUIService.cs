@@ -12,7 +12,7 @@ namespace Lanlavik.GC.GestionCom.Produits
     /// <summary>
     /// Service de gestion de l'entité du domaine [Produit].
     /// </summary>
-    public class ProduitUIService : global::Lanlavik.GC.Common.UIServiceCacheBase<ProduitUIService, global::System.Guid, global::Lanlavik.GC.GestionCom.Produits.Produit>
+    public partial class ProduitUIService : global::Lanlavik.GC.Common.UIServiceCacheBase<ProduitUIService, global::System.Guid, global::Lanlavik.GC.GestionCom.Produits.Produit>
     {
         /// <summary>
         /// Description du service fournissant le type d'un produit additionnel.

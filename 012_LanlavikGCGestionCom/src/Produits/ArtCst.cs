@@ -213,6 +213,10 @@ namespace Lanlavik.GC.GestionCom.Produits
             [EnumMember] CIEL = 1 << 15,
             [EnumMember] Personalisee = 1 << 16,
             [EnumMember] CochePasDeCapsule = 1 << 17,
+            // named by the re-entry line (015): the capsules under CRD (the customs kinds other than the neutral one) and those with the neutral
+            // ones; no file shows their codes
+            [EnumMember] SousCRD = Personnalisee | Banalisee | BanaliseeAcquitte,
+            [EnumMember] NeutreEtSousCRD = SousCRD | Neutre,
         }
     }
 }

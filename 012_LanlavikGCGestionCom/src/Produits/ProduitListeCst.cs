@@ -115,6 +115,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    FamilleMonoValideAvecFamilleProprietesCrd = 256,
 		    // named by the unbottling and loss entries (015); no file shows their codes (the next free bits)
 		    ConditionnableOuProduitEnBarrique = 512, PiedLibre = 1024, Etabli = 2048, Produit = 4096,
+		    // named by the re-entry (015: products with a family); no file shows its code (the next free bit)
+		    AFamille = 8192,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -357,6 +359,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Cuverie, Vinificateur, VitiGC, Saisie,
 		    // named by the unbottling and loss entries (015); no file shows their codes
 		    ProduitStockVrac, Condi, PalBouteilles, Vrac, VracIP, Cuve,
+		    // named by the re-entry (015: the products that can leave stock); no file shows its code: the next free value
+		    Sortie = 268435543,
 		}
 	}
 

@@ -780,6 +780,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             SaisieCapsuleDestruction = CapsuleDestru,
             // named by the stock entries (015: oenological products, reconditioning, 5% purchase): the entry of the same movement
             SaisieMvtProduitOeno = MvtProduitOeno, SaisieReconditionnement = Reconditionnement, SaisieMvtStockAchatCinqPourcent = AchatCinqPourcent,
+            // named by the re-entry entry (015); no file shows its code: the next free value
+            BonReintegration = 41,
         }
         #endregion
 
@@ -1430,6 +1432,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Vrac", (int)TypeCommercialisation.Vrac)]
             [EnumMember]
             Vrac = 20,
+            // named by the re-entry line (015: a lot both saleable and not); no file shows its code: the next free value
+            [EnumMember] Mixte = 21,
         }
         #endregion
 

@@ -17,8 +17,6 @@ using IGCU = Lanlavik.GC.ComptaMat.UIEntities;
 using IGGCE = Lanlavik.GC.GestionCom.Client;
 using IGGCR = Lanlavik.GC.GestionCom.Rules;
 using CG = CFGIP.General;
-using IFilter = Lanlavik.GC.GestionCom.Client.Contracts.IFilter;
-using ErrorStatus = Lanlavik.GC.GestionCom.UIEntities.ErrorStatus;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {

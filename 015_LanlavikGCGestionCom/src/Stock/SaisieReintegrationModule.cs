@@ -24,6 +24,7 @@ using Lanlavik.Windows.Data;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using ExoComptaMatRules = Lanlavik.GC.GestionCom.Compta.ExoComptaMatRules;
     public class SaisieReintegrationModule : SaisieMetierUIItemModule<ReintegrationUI, ReintegrationUIView, EnteteMvtListe, EnteteMvtListeNavigationModule>, IStockProduit, ISaisieReintegrationModule
     {
 

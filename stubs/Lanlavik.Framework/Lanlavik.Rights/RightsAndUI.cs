@@ -107,6 +107,8 @@ namespace Lanlavik.Rights
         // Names the Spanish register export gives its edition choice's right: shown and writable for a definitive edition,
         // else shown only (as Read).
         Show = Allow, Security = Read,
+        // names the re-entry entry gives the same rights: a read-only field, a hidden one
+        EnLecture = Read, Masque = None,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

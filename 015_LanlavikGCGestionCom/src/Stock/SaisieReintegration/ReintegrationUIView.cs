@@ -7,6 +7,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieReintegration {
     using Lanlavik.Data.Linq;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.PropertyDescription;
+    using Lanlavik.GC.GestionCom.Produits;
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
     public class ReintegrationUIView : EntityViewBase<ReintegrationUI> {
         

@@ -37,7 +37,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieReintegration
    using Lanlavik.Data.Db;
 
 
-   public class ReintegrationView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.GC.GestionCom.Stock.SaisieReintegration.Reintegration>
+   public class ReintegrationView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.GC.GestionCom.Stock.Reintegration>
    {
       #region Descripteurs
 
@@ -470,7 +470,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieReintegration
 				e.BusinessResult.Merge(result);
 				if (e.BusinessResult.IsSuccess == true && result.Value == false)
 				{
-					Lanlavik.GC.GestionCom.Stock.SaisieReintegration.Reintegration reintegration = e.EntityView.Entity;
+					Lanlavik.GC.GestionCom.Stock.Reintegration reintegration = e.EntityView.Entity;
 					e.BusinessResult.AddError<System.DateTime>(() => reintegration.Dt, Lanlavik.GC.ComptaMat.BusinessErrorKindsComptaMat.MvtComptaMat.DateSaisieHorsCampagne, Lanlavik.GC.ComptaMat.BusinessErrorResComptaMat.MvtComptaMat.DateSaisieHorsCampagne);
 				}
 
@@ -482,7 +482,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieReintegration
 					e.BusinessResult.Merge(result2);
 					if (e.BusinessResult.IsSuccess == true && result2.Value == false)
 					{
-						Lanlavik.GC.GestionCom.Stock.SaisieReintegration.Reintegration reintegration = e.EntityView.Entity;
+						Lanlavik.GC.GestionCom.Stock.Reintegration reintegration = e.EntityView.Entity;
 						if(isExiste)
 						{
 							if(Lanlavik.Windows.DialogBox.ShowMessage(
