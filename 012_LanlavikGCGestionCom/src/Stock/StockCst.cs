@@ -1609,6 +1609,9 @@ namespace Lanlavik.GC.GestionCom.Stock
         }
         #endregion TypeGestStockTirBouEnum
 
+        /// <summary>Nom de la propriété de l'écart (inventaire - théorique) d'une ligne d'inventaire.</summary>
+        public static readonly string ECART_PROPERTYNAME = "Ecart";
+
         #region TypeInventaireEnum
         /// <summary>
         /// Implicit values 0 to 4 in declaration order. The short codes (REG, FC, DEM, CRD, DOUAN)

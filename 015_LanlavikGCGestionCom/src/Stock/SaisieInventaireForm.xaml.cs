@@ -25,7 +25,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         private void InitializeModule()
         {
-            this.Module = new Stock.SaisieInventaireModule();
+            this.Module = new global::Lanlavik.GC.GestionCom.Stock.SaisieInventaireModule();
         }
 
         /// <summary>

@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data.SqlClient;
+using System.IO;
+using System.Runtime.Serialization;
 using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Declarations;
+using Lanlavik.GC.GestionCom.Stock;
 using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
 using Xunit;
@@ -44,6 +47,31 @@ namespace LanlavikGC.Tests.Part015.Stock
             var faute = Assert.Throws<FaultException<ExceptionDetail>>(() =>
                 service.ExisterInventaireFinCampagneCRD(Guid.NewGuid(), new DateTime(2026, 7, 31), new BusinessResult()));
             Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
+
+        // The inventory's save (SaisieInventaireModule.SauvegardeEnStreaming) writes the inventory into a stream with the
+        // data-contract serializer and hands it to the hosted streaming service, which reads it back and saves it
+        // (InventaireServices.Sauver): its first step reads the unusable articles in the database.
+        [Fact]
+        public void Job_TheEnteredInventoryIsSavedThroughTheStreamingService()
+        {
+            var inventaire = new Inventaire
+            {
+                Dt = new DateTime(2026, 7, 31),
+                TypeInventaireId = StockCst.TypeInventaireEnum.Regulier,
+                SocieteId = Guid.NewGuid(),
+                DepotsId = new List<Guid> { Guid.NewGuid() },
+                Details = { new InventaireDetail { ProduitId = Guid.NewGuid(), QtInventaire = 12, QtTheorique = 10 } },
+            };
+            using (Stream flux = new MemoryStream())
+            {
+                new DataContractSerializer(typeof(Inventaire)).WriteObject(flux, inventaire);
+                flux.Position = 0;
+                var parametres = new InventaireEnregistrerStreamParameters { InStream = flux };
+                var faute = Assert.Throws<FaultException<ExceptionDetail>>(() =>
+                    ServiceProviderHelper<IInventaireStreamingService>.Instance.EnregistrerInventaire(parametres));
+                Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+            }
         }
     }
 }
