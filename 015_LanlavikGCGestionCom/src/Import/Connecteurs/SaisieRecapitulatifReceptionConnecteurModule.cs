@@ -18,6 +18,7 @@ using Lanlavik.GC.GestionCom.Reglements;
 
 namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 {
+    using CorrespondanceTiersConnecteurParam = Lanlavik.GC.GestionCom.Import.Connecteurs.Lookup.CorrespondanceTiersConnecteurParam;
     public partial class SaisieRecapitulatifReceptionConnecteurModule : UICustomModule<RecapitulatifReceptionConnecteurUI>,
                                                                 IDocumentKarnottDataProvider,
                                                                 ITiersConnecteurDataProvider
