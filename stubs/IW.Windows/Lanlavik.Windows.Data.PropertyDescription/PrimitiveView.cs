@@ -1,6 +1,6 @@
 // Stands in for the maker's view layer (Lanlavik.Windows.Data.PropertyDescription.CurrentItemChangeEventArgs, moved here
 // from the module layer's file where it stood under Lanlavik.Windows.Data; Lanlavik.Windows.Data.PrimitiveView and
-// EntityListPrimitiveProperty.CurrentItemChange): a list of plain values (ids, days) shows each value through a view,
+// EntityListPrimitiveProperty.CurrentItemChange; Lanlavik.Windows.Lookups.Internal.ValueEntity): a list of plain values (ids, days) shows each value through a view,
 // and the list property tells when the list's current value changes.
 using System;
 
@@ -31,13 +31,18 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     }
 }
 
-namespace Lanlavik.Windows.Data
+namespace Lanlavik.Windows.Lookups.Internal
 {
-    /// <summary>One plain value of a list, as an entity.</summary>
+    /// <summary>One plain value of a list or of a value lookup, as an entity (read where Lanlavik.Windows.Lookups.Internal is open).</summary>
     public partial class ValueEntity<T>
     {
         public T Value { get; set; }
     }
+}
+
+namespace Lanlavik.Windows.Data
+{
+    using Lanlavik.Windows.Lookups.Internal;
 
     /// <summary>The view of one plain value of a list.</summary>
     public partial class PrimitiveView<T> : EntityViewBase<ValueEntity<T>>

@@ -1,5 +1,5 @@
 // Stands in for the maker's lookup modules (Lanlavik.Windows.Lookups: UICustomLookupModule, EnumLookupModule,
-// UIValueLookupModule, InitializeTrigger; Lanlavik.Windows.Lookups.Internal: UILookupModuleBase, UILookupModuleEntity, LookupParamsEmpty,
+// UIValueLookupModule, UnknownValueToNewItemArgs, InitializeTrigger; Lanlavik.Windows.Lookups.Internal: UILookupModuleBase, UILookupModuleEntity, LookupParamsEmpty,
 // the per-source LookupEvents): a lookup module holds its search parameters, the items its LoadEntities gives,
 // and the chosen item; opening it for a source (a property description or a control) first raises that source's
 // Initialize handlers so that they fill the parameters.
@@ -161,6 +161,9 @@ namespace Lanlavik.Windows.Lookups.Internal
         /// <summary>The entity made from a text that matches no item; none by default.</summary>
         protected virtual TEntity UnknownValueToNewEntity(string text) { return null; }
 
+        /// <summary>The entity made from a text that matches no item; the module may refuse the text (e.CancelValue).</summary>
+        protected virtual TEntity UnknownValueToNewEntity(string text, UnknownValueToNewItemArgs e) { return UnknownValueToNewEntity(text); }
+
         /// <summary>Puts the search parameters back to new ones.</summary>
         public virtual void ClearFilters()
         {
@@ -214,8 +217,9 @@ namespace Lanlavik.Windows.Lookups.Internal
             var found = Items.FirstOrDefault(v => string.Equals(ViewToText(v), text, StringComparison.CurrentCultureIgnoreCase));
             if (found == null)
             {
-                var entity = UnknownValueToNewEntity(text);
-                if (entity != null) found = EntityViewFactory.Create<TView, TEntity>(entity, this);
+                var args = new UnknownValueToNewItemArgs();
+                var entity = UnknownValueToNewEntity(text, args);
+                if (entity != null && !args.CancelValue) found = EntityViewFactory.Create<TView, TEntity>(entity, this);
             }
             SelectedItem = found;
             return found;
@@ -249,40 +253,41 @@ namespace Lanlavik.Windows.Lookups
         where TEntity : class
     { }
 
-    /// <summary>An item of a value lookup: one value.</summary>
-    public partial class LookupValue<TValue>
-    {
-        public LookupValue(TValue value) { Value = value; }
-        public TValue Value { get; private set; }
-        public override string ToString() { return Convert.ToString(Value); }
-    }
-
-    /// <summary>A lookup over plain values that its LoadValues gives.</summary>
+    /// <summary>A lookup over plain values that its LoadValues gives, each item a ValueEntity shown by ValueToText.</summary>
     public abstract partial class UIValueLookupModule<TSelf, TValue, TParams>
-        : UICustomLookupModule<TSelf, LookupValue<TValue>, TValue, TParams>
+        : UICustomLookupModule<TSelf, ValueEntity<TValue>, TValue, TParams>
         where TParams : class, new()
     {
         protected abstract IEnumerable<TValue> LoadValues();
 
-        protected override IEnumerable<LookupValue<TValue>> LoadEntities()
+        protected override IEnumerable<ValueEntity<TValue>> LoadEntities()
         {
-            return (LoadValues() ?? Enumerable.Empty<TValue>()).Select(v => new LookupValue<TValue>(v)).ToList();
+            return (LoadValues() ?? Enumerable.Empty<TValue>()).Select(v => new ValueEntity<TValue> { Value = v }).ToList();
         }
 
-        protected override LookupValue<TValue> KeyToEntity(TValue key) { return new LookupValue<TValue>(key); }
-        protected override TValue EntityToKey(LookupValue<TValue> entity) { return entity == null ? default(TValue) : entity.Value; }
-        protected override string ViewToText(EntityViewBase<LookupValue<TValue>> view) { return view.Entity.ToString(); }
+        protected override ValueEntity<TValue> KeyToEntity(TValue key) { return new ValueEntity<TValue> { Value = key }; }
+        protected override TValue EntityToKey(ValueEntity<TValue> entity) { return entity == null ? default(TValue) : entity.Value; }
+        protected override string ViewToText(EntityViewBase<ValueEntity<TValue>> view) { return view == null || view.Entity == null ? string.Empty : ValueToText(view.Entity.Value); }
+
+        /// <summary>The text shown for a value.</summary>
+        protected virtual string ValueToText(TValue value) { return Convert.ToString(value); }
     }
 
     /// <summary>A lookup over the values of an enum that its LoadValues gives, shown by their description.</summary>
     public abstract partial class EnumLookupModule<TSelf, TEnum, TParams> : UIValueLookupModule<TSelf, TEnum, TParams>
         where TEnum : struct where TParams : class, new()
     {
-        protected override string ViewToText(EntityViewBase<LookupValue<TEnum>> view)
+        protected override string ValueToText(TEnum value)
         {
-            var description = Lanlavik.Data.EnumHelper.GetValueDescription(view.Entity.Value);
-            return description != null && !string.IsNullOrEmpty(description.description) ? description.description : view.Entity.ToString();
+            var description = Lanlavik.Data.EnumHelper.GetValueDescription(value);
+            return description != null && !string.IsNullOrEmpty(description.description) ? description.description : value.ToString();
         }
+    }
+
+    /// <summary>What a lookup does with a text that matches none of its items: CancelValue refuses the text.</summary>
+    public partial class UnknownValueToNewItemArgs : EventArgs
+    {
+        public bool CancelValue { get; set; }
     }
 
     public abstract partial class EnumLookupModule<TSelf, TEnum> : EnumLookupModule<TSelf, TEnum, LookupParamsEmpty>

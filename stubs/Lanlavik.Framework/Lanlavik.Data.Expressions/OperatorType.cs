@@ -1,0 +1,10 @@
+// Stands in for the maker's query operators (Lanlavik.Data.Expressions.OperatorType): how a search compares a column's
+// value with the text searched.
+namespace Lanlavik.Data.Expressions
+{
+    public enum OperatorType
+    {
+        /// <summary>The value holds the text anywhere (case ignored).</summary>
+        Contains = 0,
+    }
+}
