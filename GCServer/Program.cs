@@ -195,6 +195,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Documents.ApurementService),
             typeof(GestionCom.Documents.ExportItalie.ParamsDocItalieService),
             typeof(Lanlavik.GC.Common.ProtectionService),
+            typeof(GestionCom.Stock.ParamGenerauxRegionauxService),
             typeof(Lanlavik.GC.GestionCom.Produits.CompoCodeService),
             typeof(Lanlavik.GC.GestionCom.Produits.FamArtService),
             typeof(GestionCom.Stock.ExerciceService),

@@ -17,7 +17,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 
     [ServiceContract]
     [StandardFaults]
-    public interface IParamGenerauxComptaMatService : IServiceBase
+    public partial interface IParamGenerauxComptaMatService : IServiceBase
     {
         /// <summary>Les codes INAO regroupés du portail, par code INAO.</summary>
         [OperationContract]

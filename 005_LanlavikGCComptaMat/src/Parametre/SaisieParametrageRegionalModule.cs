@@ -40,8 +40,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 	using Lanlavik.GC.GestionCom.Produits;
 	using Lanlavik.GC.GestionCom.Produits.FamilleArticle;
 	using Lanlavik.GC.GestionCom.Stock;
+	using ParamRegionRules = Lanlavik.GC.ComptaMat.Stock.ParamRegionRules;
 
-    public class SaisieParametrageRegionalModule : UIItemModuleGC<ParamGenerauxRegionauxUI, ParamGenerauxRegionauxUIView, EntrFiscLookup, EntrFiscListeNavigationModule>, IParamRegionRulesDataProvider
+    public partial class SaisieParametrageRegionalModule : UIItemModuleGC<ParamGenerauxRegionauxUI, ParamGenerauxRegionauxUIView, EntrFiscLookup, EntrFiscListeNavigationModule>, IParamRegionRulesDataProvider
 	{
         private int _nbChangementsParamRegion;
         private List<ParamRegion> _listeParamRegion = new List<ParamRegion>();
@@ -1863,7 +1864,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 							_periodDeclarImpotRightType = RightTypeHelper.GetMoreRestritive(rightTypeMoins, rightTypePlus);
 							_periodPaieTaxeRightType = RightTypeHelper.VisibilityToRightType(BoolToVisibility(UIContextBase<InfosAppliUIContext>.DefaultContext.EstAppliFrance));
 
-							resultat.DescriptionEntrFisc = " " + Lanlavik.GC.ComptaMat.EntrFiscRules.EntrFiscLib(resultat.EntrFisc);
+							resultat.DescriptionEntrFisc = " " + Lanlavik.GC.ComptaMat.Parametre.EntrFiscRules.EntrFiscLib(resultat.EntrFisc);
 						}
 						else
 						{

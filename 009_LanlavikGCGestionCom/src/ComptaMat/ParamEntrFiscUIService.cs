@@ -9,7 +9,7 @@ using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.ComptaMat.Parametre
 {
-    public class ParamEntrFiscUIService : UIServiceListeCacheBase<ParamEntrFiscUIService, Guid, ParamEntrFisc>
+    public partial class ParamEntrFiscUIService : UIServiceListeCacheBase<ParamEntrFiscUIService, Guid, ParamEntrFisc>
     {
         private static readonly CacheDescription<Guid, ParamEntrFisc> ParamEntrFiscCacheDescription = new CacheDescription<Guid, ParamEntrFisc>(ObjectScope.Session);
 

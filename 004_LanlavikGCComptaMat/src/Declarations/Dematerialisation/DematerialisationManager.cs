@@ -12,7 +12,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
     /// 3. Des lignes issues des pages NAPUR d'une liasse DRM.
     /// 4. Des lignes issues des pages TITREMVT d'une liasse DRM.
     /// </summary>
-    public abstract class DematerialisationManager
+    public abstract class DematerialisationManager : IDematerialisationManager
     {
         #region Méthodes publiques
 
