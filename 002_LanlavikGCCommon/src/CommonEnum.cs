@@ -29,6 +29,10 @@ namespace Lanlavik.GC.Common
         ReadCuverie,
         // named by callers; no file shows its code
         Cuverie,
+        // named by the sugar melt and disgorging entries (015), each for the application it is: the one that the DALs of part 014 stamp on
+        // the melts (GCApp) and disgorgings (GA) they load
+        GESCOML = GCApp,
+        ERPGescovitiAppliGC = GA,
     }
 
     /// <summary>

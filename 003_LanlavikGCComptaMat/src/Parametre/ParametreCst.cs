@@ -4667,6 +4667,17 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("GenerationProduitAdditionnel", "GenerationProduitAdditionnel")]
             GenerationProduitAdditionnel,
+            // named by the sugar melt entry (015: the kinds of liqueur it makes); no file shows their codes: their names stand as their codes,
+            // the next free values
+            [EnumMember]
+            [EnumValueDescription("LiqueurdePresse", "LiqueurdePresse")]
+            LiqueurdePresse = 124,
+            [EnumMember]
+            [EnumValueDescription("MareEgouttage", "MareEgouttage")]
+            MareEgouttage = 125,
+            [EnumMember]
+            [EnumValueDescription("Tirage", "Tirage")]
+            Tirage = 126,
         }
         #endregion
 

@@ -54,6 +54,11 @@ namespace Lanlavik.GC.Cuverie.Parametres
             get { return InstanceFor<ParamSynchroUIService>(ParamSynchroUIService.DefaultDescription); }
         }
 
+        public ParamUniteContenuUIService ParamUniteContenuUIService
+        {
+            get { return InstanceFor<ParamUniteContenuUIService>(ParamUniteContenuUIService.DefaultDescription); }
+        }
+
         /// <summary>
         /// Les données du paramétrage viennent par les données de référence de la cuverie : rien à charger ici.
         /// </summary>

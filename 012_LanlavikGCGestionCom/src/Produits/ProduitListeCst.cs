@@ -117,6 +117,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    ConditionnableOuProduitEnBarrique = 512, PiedLibre = 1024, Etabli = 2048, Produit = 4096,
 		    // named by the re-entry (015: products with a family); no file shows its code (the next free bit)
 		    AFamille = 8192,
+		    // named by the sugar melt entry (015: the bottle families); no file shows its code (the next free bit)
+		    Bouteille = 16384,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -361,6 +363,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    ProduitStockVrac, Condi, PalBouteilles, Vrac, VracIP, Cuve,
 		    // named by the re-entry (015: the products that can leave stock); no file shows its code: the next free value
 		    Sortie = 268435543,
+		    // named by the sugar melt entry (015: the products kept in stock); no file shows its code: the next free value
+		    ProduitStock = 268435544,
 		}
 	}
 

@@ -1899,6 +1899,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("SelonPmpa", "SelonPmpa")] SelonPmpa,
             // named by callers; no file shows its code
             PrixRevient = 4,
+            // named by the sugar melt entry (015: no valuation of the manufacture, valued before it, after it); no file shows their codes: their
+            // names stand as their codes, the next free values
+            [EnumValueDescription("Aucun", "Aucun")] Aucun = 5,
+            [EnumValueDescription("Avant", "Avant")] Avant = 6,
+            [EnumValueDescription("Apres", "Apres")] Apres = 7,
         }
         #endregion TypeValFabricationEnum
 

@@ -38,6 +38,7 @@ using Lanlavik.ServiceModel;
 using Lanlavik.ServiceModel.Streaming;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Lanlavik.Windows.Rights;
@@ -57,7 +58,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // The consultation right depends on whether the running software is the
                 // wine-growing one; the creation, modification, deletion and printing codes are
                 // the same in both cases.
-                return (DefaultContext.EstLogicielViticole) ? IdentifiantsFonctionnalites.Stocks.MvtStockFonteSucreConsultation : IdentifiantsFonctionnalites.Effervescents.TravailEnCaveFonteSucreConsultation;
+                return (UIContext.DefaultContext.EstLogicielViticole) ? IdentifiantsFonctionnalites.Stocks.MvtStockFonteSucreConsultation : IdentifiantsFonctionnalites.Effervescents.TravailEnCaveFonteSucreConsultation;
             }
         }
 
@@ -268,7 +269,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             Manager.OnNeedSelection += Manager_OnNeedSelection;
 
             BusinessResult br;
-            LibelleCuvee = InstanceFor<NotionCuveeUIService>().GetNotionCuveeResLocale("GestionCom.Stock.SaisieCuvee", "Notion", DefaultContext.NotionCuvee, out br);
+            LibelleCuvee = InstanceFor<NotionCuveeUIService>().GetNotionCuveeResLocale("GestionCom.Stock.SaisieCuvee", "Notion", UIContext.DefaultContext.NotionCuvee, out br);
             CheckBusinessResult(br);
 
             FonteSucreUIView.FonteSucreUIViewInstance.SetDefaultValues += FonteSucreUIViewInstance_SetDefaultValues;
@@ -299,7 +300,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         {
             // Editing rights follow whether an ERP module is active; the navigator below uses the
             // opposite of the same flag.
-            get { return RightTypeHelper.ReadOnlyToRightType(DefaultContext.PossedeModuleERPActif); }
+            get { return RightTypeHelper.ReadOnlyToRightType(UIContext.DefaultContext.PossedeModuleERPActif); }
         }
 
         /// <summary>
@@ -307,7 +308,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         public Visibility NavigateurVisibility
         {
-            get { return BoolToVisibility(!DefaultContext.PossedeModuleERPActif); }
+            get { return BoolToVisibility(!UIContext.DefaultContext.PossedeModuleERPActif); }
         }
 
         public static readonly ViewBase<ItemOfEntity<FonteSucreUI>>.ViewValueProperty<SaisieFonteSucreModule, Visibility> ConsultationAncienneSaisieAutreERPAppliVisibilityProperty =
@@ -515,7 +516,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     return;
 
                 // The entry leaves the navigation list only once the service confirms the delete.
-                BusinessResult<FonteSucre> result = ServiceProviderHelper<IFonteSucreService>.Instance.SupprimerFonteSucreParId(CurrentItem.FonteSucre.Id);
+                BusinessResult result = ServiceProviderHelper<IFonteSucreService>.Instance.SupprimerFonteSucreParId(CurrentItem.FonteSucre.Id);
                 if (CheckBusinessResult(result))
                 {
                     Manager.SupprimerElementCourant();

@@ -109,6 +109,8 @@ namespace Lanlavik.Rights
         Show = Allow, Security = Read,
         // names the re-entry entry gives the same rights: a read-only field, a hidden one
         EnLecture = Read, Masque = None,
+        // name the sugar melt entry gives a hidden element
+        Cache = None,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

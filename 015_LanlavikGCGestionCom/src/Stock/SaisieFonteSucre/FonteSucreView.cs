@@ -32,27 +32,27 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre
         /// <summary>
         /// Volume total
         /// </summary>
-        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>> VolumeTotalProperty;
+        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>> VolumeTotalProperty;
 
         /// <summary>
         /// Quantité de sucre total
         /// </summary>
-        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>> KgSucreTotalProperty;
+        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>> KgSucreTotalProperty;
 
         /// <summary>
         /// Densité du volume obtenu
         /// </summary>
-        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>> DensiteProperty;
+        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>> DensiteProperty;
 
         /// <summary>
         /// Volume liqueur obtenu
         /// </summary>
-        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>> VolumeLiqueurObtenueProperty;
+        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>> VolumeLiqueurObtenueProperty;
 
         /// <summary>
         /// Libellé vin concerné
         /// </summary>
-        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.String> LibelleVinConcerneProperty;
+        public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.String> LibelleVinConcerneProperty;
 
         /// <summary>
         /// Volume total
@@ -622,11 +622,11 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre
 
         static FonteSucreView()
 		{
-            VolumeTotalProperty = new Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>>(name: "VolumeTotal");
-            KgSucreTotalProperty = new Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>>(name: "KgSucreTotal");
-            DensiteProperty = new Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>>(name: "Densite");
-            VolumeLiqueurObtenueProperty = new Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>>(name: "VolumeLiqueurObtenue");
-            LibelleVinConcerneProperty = new Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.String>(name: "LibelleVinConcerne");
+            VolumeTotalProperty = new Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>>(name: "VolumeTotal");
+            KgSucreTotalProperty = new Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>>(name: "KgSucreTotal");
+            DensiteProperty = new Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>>(name: "Densite");
+            VolumeLiqueurObtenueProperty = new Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.Nullable<System.Decimal>>(name: "VolumeLiqueurObtenue");
+            LibelleVinConcerneProperty = new Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.FonteSucre>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, System.String>(name: "LibelleVinConcerne");
 
             FonteSucreViewInstance.Initialized += new System.EventHandler<EntityInstancePropertyInitializedEventArgs<FonteSucre, FonteSucreView>>(FonteSucreViewInstance_Initialized);
             FonteSucreViewInstance.Validating += new System.EventHandler<EntityInstancePropertyValidatingEventArgs<FonteSucre, FonteSucreView>>(FonteSucreViewInstance_Validating);
@@ -702,7 +702,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre
         /// <summary>
         /// Lorsque la valeur du pmpa détail est changé
         /// </summary>
-        private void PMPADetailProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreDetail, Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreDetailView, System.Nullable<System.Double>> e)
+        private void PMPADetailProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Stock.FonteSucreDetail, Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreDetailView, System.Nullable<System.Double>> e)
         {
             CalculerPrixDeRevient();
         }
@@ -710,7 +710,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre
         /// <summary>
         /// Lorsque la valeur du pmpa produit utilisé est changé
         /// </summary>
-        private void PMPAProduitUtiliseProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucre, Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, Nullable<double>> e)
+        private void PMPAProduitUtiliseProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Stock.FonteSucre, Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView, Nullable<double>> e)
         {
             CalculerPrixDeRevient();
         }
@@ -721,7 +721,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre
         /// </summary>
         /// <param name="sender">Source de l'évènment</param>
         /// <param name="e">Argument de l'évènement</param>
-        private static void FonteSucreViewInstance_Initialized(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucre, Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView> e)
+        private static void FonteSucreViewInstance_Initialized(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<Lanlavik.GC.GestionCom.Stock.FonteSucre, Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView> e)
         {
             //Format de la propriété quatité
             if (e.EntityView.Module != null)
@@ -749,7 +749,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre
         /// </summary>
         /// <param name="sender">La source de l'événement</param>
         /// <param name="e">Les data de l'événement</param>
-        private void FonteSucreViewInstance_SetDefaultValues(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucre, Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView> e)
+        private void FonteSucreViewInstance_SetDefaultValues(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<Lanlavik.GC.GestionCom.Stock.FonteSucre, Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre.FonteSucreView> e)
         {
             //Init de base de la pièce : (id, dates, document, société,users)
             FonteSucreRules.Initialiser(e.NewEntity);
