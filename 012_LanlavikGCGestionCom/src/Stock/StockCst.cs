@@ -1690,6 +1690,12 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("PriseEnCompteComplete", "PriseEnCompteComplete")] PriseEnCompteComplete,
             [EnumValueDescription("PriseEnCompteAvecRuptureDistributeur", "PriseEnCompteAvecRuptureDistributeur")] PriseEnCompteAvecRuptureDistributeur,
             [EnumValueDescription("PriseEnCompteFamilleIncomplete", "PriseEnCompteFamilleIncomplete")] PriseEnCompteFamilleIncomplete,
+            // named by the end-of-campaign CRD inventory screen (SaisieInventaireCRDForm); no file shows their codes: their names stand as their codes
+            [EnumValueDescription("REGULIER", "REGULIER")] REGULIER = 48,
+            [EnumValueDescription("FINCPG", "FINCPG")] FINCPG = 49,
+            [EnumValueDescription("DEMARRAGE", "DEMARRAGE")] DEMARRAGE = 50,
+            [EnumValueDescription("DOUANE", "DOUANE")] DOUANE = 51,
+            [EnumValueDescription("CRD", "CRD")] CRD = 52,
         }
         #endregion TypeInventaireEnum
 
@@ -1898,6 +1904,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("SelonPmpa", "SelonPmpa")] SelonPmpa,
             // named by callers; no file shows its code
             PrixRevient = 4,
+            // named by the dressing and bottling prints (ImpressionHabillage, ImpressionMisesBt); no file shows their codes
+            PruMoyenUnitaire = 5,
+            ValFabricationPums = 6,
         }
         #endregion TypeValFabricationEnum
 

@@ -43,6 +43,12 @@ namespace Microsoft.Windows.Controls
             get { return _colonne.ActualWidth; }
         }
 
+        public int DisplayIndex
+        {
+            get { return _colonne.DisplayIndex; }
+            set { _colonne.DisplayIndex = value; }
+        }
+
         public Visibility Visibility
         {
             get { return _colonne.Visibility; }

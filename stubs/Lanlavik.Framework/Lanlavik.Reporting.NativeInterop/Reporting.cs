@@ -143,6 +143,8 @@ namespace Lanlavik.Reporting.Data.ReportDescription
         public SortDescriptionCollection SortDescriptions { get { return _sortDescriptions; } }
         /// <summary>The rows of the iteration, as read by the renderer.</summary>
         public IDataReader DataSource { get; set; }
+        /// <summary>The row of the data source the renderer stands on.</summary>
+        public IDataRecord CurrentDataRecord { get { return DataSource; } }
     }
 }
 

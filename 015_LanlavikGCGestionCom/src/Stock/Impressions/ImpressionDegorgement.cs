@@ -31,6 +31,7 @@ using System.IO;
 
 namespace Lanlavik.GC.GestionCom.Stock.Impressions
 {
+    using Reporting = Lanlavik.Reporting;
     /// <summary>
     /// Classe d'accès au service d'impression de l'état de dégorgement
     /// </summary>
