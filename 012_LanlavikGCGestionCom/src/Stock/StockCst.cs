@@ -1694,6 +1694,12 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("PriseEnCompteComplete", "PriseEnCompteComplete")] PriseEnCompteComplete,
             [EnumValueDescription("PriseEnCompteAvecRuptureDistributeur", "PriseEnCompteAvecRuptureDistributeur")] PriseEnCompteAvecRuptureDistributeur,
             [EnumValueDescription("PriseEnCompteFamilleIncomplete", "PriseEnCompteFamilleIncomplete")] PriseEnCompteFamilleIncomplete,
+            // named by the end-of-campaign CRD inventory screen (SaisieInventaireCRDForm); no file shows their codes: their names stand as their codes
+            [EnumValueDescription("REGULIER", "REGULIER")] REGULIER = 48,
+            [EnumValueDescription("FINCPG", "FINCPG")] FINCPG = 49,
+            [EnumValueDescription("DEMARRAGE", "DEMARRAGE")] DEMARRAGE = 50,
+            [EnumValueDescription("DOUANE", "DOUANE")] DOUANE = 51,
+            [EnumValueDescription("CRD", "CRD")] CRD = 52,
         }
         #endregion TypeInventaireEnum
 
@@ -1907,6 +1913,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Aucun", "Aucun")] Aucun = 5,
             [EnumValueDescription("Avant", "Avant")] Avant = 6,
             [EnumValueDescription("Apres", "Apres")] Apres = 7,
+            // named by the dressing and bottling prints (ImpressionHabillage, ImpressionMisesBt); no file shows their codes
+            PruMoyenUnitaire = 8,
+            ValFabricationPums = 9,
         }
         #endregion TypeValFabricationEnum
 
