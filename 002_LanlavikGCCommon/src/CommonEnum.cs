@@ -413,6 +413,8 @@ namespace Lanlavik.GC.Common
         Fixe,
         Mobile,
         Fax,
+        // named by the customer/supplier record (015): a personal mobile; no file shows its code
+        PortablePerso = 3,
     }
 
     [DataContract]

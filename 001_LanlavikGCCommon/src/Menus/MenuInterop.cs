@@ -77,5 +77,7 @@ namespace Lanlavik.GC.Menus
         public string TypeDocument { get; set; }
         public string CodeDossier { get; set; }
         public List<string> Codes { get; set; }
+        // the third party whose screens the customer/supplier record opens (its code)
+        public string CodeTiers { get; set; }
     }
 }

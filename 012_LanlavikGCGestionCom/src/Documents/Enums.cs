@@ -68,5 +68,8 @@ namespace Lanlavik.GC.GestionCom.Documents
       // and of items per third party (the plain ones)
       Standard = Article | ArticleTiers,
       Facturation = Article | ArticleTiers,
+      // named by the customer and supplier records' modules (015), the taxes they propose: the plain ones, as Standard
+      TVA = Article | ArticleTiers,
+      TvaSuureHautOrigine = Article | ArticleTiers,
   }
 }

@@ -11,6 +11,9 @@ namespace Lanlavik.GC.GestionCom.Reglements
             Especes,
             // named by callers; no file shows its code
             Comptant,
+            // named by the customer/supplier record (015): a direct-debit mandate and a pledge; no file shows their codes
+            MandatPrelevement = 2,
+            Nantissement = 3,
         }
 
         /// <summary>Direction of a cash movement at the point of sale.</summary>

@@ -21,6 +21,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         Tous = 2,
         // named by callers; no file shows its code: the usable contacts under other names
         ChargerContactUtilisable = Utilisable,
-        ChargerContactsUtilisables = Utilisable
+        ChargerContactsUtilisables = Utilisable,
+        // named by the record's contacts module (015): every contact, the unusable ones too, as Tous
+        AucunFiltre = Tous,
+        RecupInutilisable = Tous
     }
 }

@@ -30,6 +30,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         Oui = AdresseFacturation,
         ForcerAdresseLivraisonAEtreFaturante = AdresseFacturation,
         MultiAdresse = GestionMultiAdresses,
-        AutorisationCreationAdresseLivraison = GestionMultiAdresses
+        AutorisationCreationAdresseLivraison = GestionMultiAdresses,
+        // named by the record's modules and transformation (015): delivery at the billing address, or at addresses of its own
+        AdresseFacturante = AdresseFacturation,
+        AdressesMultiples = GestionMultiAdresses
     }
 }

@@ -130,5 +130,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by the customer/supplier record (015): the document forms and the free-field values, under other names
         DonneesDocument = FormesDocuments,
         ValeurZonesLibresTiers = ValeursZonesLibres,
+        // named by the customer record's module (015), the blocks it loads a customer with: all of them, as Tout
+        ClientFournisseurCoordEntrepriseReglementEchG = Tout,
     }
 }

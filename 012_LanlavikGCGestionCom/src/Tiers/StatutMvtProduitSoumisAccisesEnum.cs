@@ -56,6 +56,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         [EnumValueDescription("EXONERE", "EXONERE")]
         OperateurExonere = 8,
         [EnumValueDescription("AUCUN", "AUCUN")]
-        NonSoumis = Aucun
+        NonSoumis = Aucun,
+        // named by the record's transformation (015), a till customer's status: not subject, as Aucun
+        [EnumValueDescription("AUCUN", "AUCUN")]
+        Non = Aucun
     }
 }

@@ -1,5 +1,5 @@
 // GC's own UI entity (Lanlavik GC client): the data that the ClientFournisseur screen edits, written from what its view and
-// callers in part 015 read and write.
+// callers in part 015 read and write. Flags the record's transformation copies onto the stored records as bool are held as bool (its views read them as bool?).
 using System;
 using System.Collections.Generic;
 
@@ -11,22 +11,22 @@ namespace Lanlavik.GC.GestionCom.Tiers
         public string Code { get; set; }
         public System.Nullable<System.Guid> ComiteEntrepriseId { get; set; }
         public System.Nullable<bool> CommentaireModifie { get; set; }
-        public System.Nullable<bool> ConsignesToutesAdrLivr { get; set; }
+        public bool ConsignesToutesAdrLivr { get; set; }
         public System.Guid FamilleTiersId { get; set; }
         public Lanlavik.GC.GestionCom.Tiers.InformationsBanquesUI InformationsBanques { get; set; }
         public System.Guid Id { get; set; }
-        public System.Nullable<bool> Inutilisable { get; set; }
+        public bool Inutilisable { get; set; }
         public Lanlavik.GC.GestionCom.Tiers.ListeFormesDocuments ListeFormesDocuments { get; set; }
         public Lanlavik.GC.GestionCom.Tiers.ListeValeursZonesLibresTiers ListeValeursZonesLibresTiers { get; set; }
         public Lanlavik.GC.GestionCom.Tiers.GestionMultiAdressesEnum LivrerAAdresseFact { get; set; }
         public string Nom { get; set; }
         public System.Nullable<System.Guid> ParrainId { get; set; }
         public string Prenom { get; set; }
-        public System.Nullable<bool> RemarquesToutesAdrLivr { get; set; }
+        public bool RemarquesToutesAdrLivr { get; set; }
         public System.Nullable<System.Guid> Titre { get; set; }
         public Lanlavik.CFGIP.General.Parametres.Tiers.TypeDenomination TypeDenomination { get; set; }
-        public System.Nullable<bool> ValeursExpedToutesAdrLivr { get; set; }
-        public System.Nullable<bool> Visibilite { get; set; }
+        public bool ValeursExpedToutesAdrLivr { get; set; }
+        public bool Visibilite { get; set; }
         public Lanlavik.GC.GestionCom.Tiers.InformationsFacturation InformationsFacturation { get; set; }
         public List<Lanlavik.GC.Common.Telephone> Telephones { get; set; } = new List<Lanlavik.GC.Common.Telephone>();
         public List<Lanlavik.GC.GestionCom.GRC.EvenementGRCListe> ListeRelationsGRC { get; set; } = new List<Lanlavik.GC.GestionCom.GRC.EvenementGRCListe>();

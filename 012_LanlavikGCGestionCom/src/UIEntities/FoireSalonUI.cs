@@ -8,7 +8,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
     public partial class FoireSalonUI
     {
         public string Code { get; set; }
-        public System.Nullable<bool> EstSelectionne { get; set; }
+        public bool EstSelectionne { get; set; }
         public System.Guid Id { get; set; }
         public string Libelle { get; set; }
     }

@@ -9,7 +9,7 @@ namespace Lanlavik.GC.GestionCom.Documents
     {
         public string Code { get; set; }
         public string Libelle { get; set; }
-        public bool? EstSelectionne { get; set; }
+        public bool EstSelectionne { get; set; }
         public Guid IdFictifOutils { get; set; }
     }
 }

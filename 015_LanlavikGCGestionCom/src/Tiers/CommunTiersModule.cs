@@ -29,6 +29,7 @@ using Lanlavik.ServiceModel.Streaming;
 
 namespace Lanlavik.GC.GestionCom.Tiers
 {
+	using Message = Lanlavik.Data.Messaging.Message;
 	public partial class CommunTiersModule : UICustomModule<CommunTiersUI>
 	{
 		/// <summary>

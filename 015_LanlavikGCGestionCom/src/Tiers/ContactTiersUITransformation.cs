@@ -16,7 +16,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// </summary>
         /// <param name="unContactTiers">ContactTiersGC a transformer</param>
         /// <returns>Le ContactTiersUI</returns>
-        public static ContactTiersUI ContactTiersVersContactTiersUI(ContactTiersGC unContactTiers)
+        public static ContactTiersUI ContactTiersVersContactTiersUI(this ContactTiersGC unContactTiers)
         {
             // Null input gives null output, so callers must handle a null ContactTiersUI.
             ContactTiersUI monContactTiersUI = null;
@@ -37,7 +37,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// </summary>
         /// <param name="listeContactTiers">La liste de ContactTiersGC a transformer</param>
         /// <returns>La liste de ContactTiersUI</returns>
-        public static List<ContactTiersUI> ListeContactTiersVersListeContactTiersUI(List<ContactTiersGC> listeContactTiers)
+        public static List<ContactTiersUI> ListeContactTiersVersListeContactTiersUI(this List<ContactTiersGC> listeContactTiers)
         {
             // Only the list itself must be non-null; its elements may be null.
             Requires.NotNull(listeContactTiers, "listeContactTiers");
@@ -63,7 +63,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// </summary>
         /// <param name="unContactTiersUI">ContactTiersUI a transformer</param>
         /// <returns>Le ContactTiersGC</returns>
-        public static ContactTiersGC ContactTiersUIVersContactTiers(ContactTiersUI unContactTiersUI)
+        public static ContactTiersGC ContactTiersUIVersContactTiers(this ContactTiersUI unContactTiersUI)
         {
             // Null input gives null output, the mirror of ContactTiersVersContactTiersUI.
             ContactTiersGC monContactTiers = null;
@@ -83,7 +83,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// </summary>
         /// <param name="listeContactTiersUI">La liste de ContactTiersUI a transformer</param>
         /// <returns>La liste de ContactTiersGC</returns>
-        public static List<ContactTiersGC> ListeContactTiersUIVersListeContactTiers(List<ContactTiersUI> listeContactTiersUI)
+        public static List<ContactTiersGC> ListeContactTiersUIVersListeContactTiers(this List<ContactTiersUI> listeContactTiersUI)
         {
             Requires.NotNull(listeContactTiersUI, "listeContactTiersUI");
 

@@ -1058,7 +1058,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     {
                         //Passage en mode classique sur le noeud des informations comptables
                         EnSaisieRapide = false;
-                        MenuTreeViewModule.SelectionnerElementParId(Tiers.ClientFournisseurSectionEnum.InformationsComptables.ToString());
+                        MenuTreeViewModule.SelectionnerElementParId(Lanlavik.GC.GestionCom.Tiers.ClientFournisseurSectionEnum.InformationsComptables.ToString());
                     }
                 }
             }

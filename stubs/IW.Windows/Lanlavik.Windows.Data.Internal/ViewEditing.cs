@@ -40,6 +40,9 @@ namespace Lanlavik.Windows.Data.Internal
                 .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0).ToDictionary(p => p, p => p.GetValue(edited, null));
             _editState = _isNew ? EditState.Adding : EditState.Editing;
             OnPropertyChanged("IsEditing");
+            // the view's Edit, then its module's (a list module is in edit while one of its items is)
+            PropertyDescription.EntityInstanceEdition.Raise(this);
+            if (Module != null && !ReferenceEquals(Module, this)) PropertyDescription.EntityInstanceEdition.Raise(Module);
         }
 
         public virtual void EndEdit()
@@ -53,8 +56,13 @@ namespace Lanlavik.Windows.Data.Internal
         public virtual void CancelEdit()
         {
             if (!IsEditing) return;
-            CancelEditInternal();
+            IsCancelingEdit = true;
+            try { CancelEditInternal(); }
+            finally { IsCancelingEdit = false; }
         }
+
+        /// <summary>True while the view's edit is being cancelled (its values put back).</summary>
+        public bool IsCancelingEdit { get; private set; }
 
         /// <summary>Puts back the values the edit kept (a view adds what its cancel also undoes).</summary>
         protected virtual void CancelEditInternal()

@@ -49,6 +49,8 @@ namespace Lanlavik.Data
         // names the inventory entry gives an error and a missing required value: both block like an error
         ErrorLevel = Error,
         Mandatory = Error,
+        // named by the customer/supplier record's module: information for the user, as Message
+        Information = Message,
     }
 
     [DataContract]

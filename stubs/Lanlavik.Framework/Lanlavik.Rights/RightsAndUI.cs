@@ -58,6 +58,8 @@ namespace Lanlavik.Rights
         Crud = Allow, NoRight = None,
         // named by the customer/supplier record (015): a hidden element, as Hidden
         Masquee = None,
+        // named by the customer record's module, the right its code takes once the customer is saved, as Enabled
+        E = Enabled,
         // Names the till screens give the same rights.
         Consult = Read, RightRead = Read, Denied = None,
         // named by callers; no file shows its code (full rights on a function, above read-write)

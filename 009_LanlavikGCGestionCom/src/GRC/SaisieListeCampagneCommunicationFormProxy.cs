@@ -1,0 +1,14 @@
+// Missing from the first commit, written from its callers (part 015's customer and supplier records, which refuse a deletion while the campaign list is open): the proxy of GC.GestionCom.UI's SaisieListeCampagneCommunicationForm, found by its
+// name; the callers ask whether the form it opened is showing.
+using Lanlavik.Windows;
+
+namespace Lanlavik.GC.GestionCom.GRC
+{
+    public partial class SaisieListeCampagneCommunicationFormProxy : UIFormProxyBase
+    {
+        protected override string FormTypeName
+        {
+            get { return "Lanlavik.GC.GestionCom.GRC.SaisieListeCampagneCommunicationForm, GC.GestionCom.UI"; }
+        }
+    }
+}
