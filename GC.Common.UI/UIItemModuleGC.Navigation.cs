@@ -72,6 +72,13 @@ namespace Lanlavik.GC.Common
             /// <summary>Ajoute l'entité enregistrée à la liste de navigation.</summary>
             public void AjouterElement(TEntityList entite) { ListeNavigation.Ajouter(entite); }
 
+            /// <summary>Ajoute l'entité à la liste de navigation ; elle en devient l'élément courant si demandé.</summary>
+            public void AjouterElement(TEntityList entite, bool rendreCourant)
+            {
+                var view = ListeNavigation.Ajouter(entite);
+                if (rendreCourant) ListeNavigation.CurrentItem = view;
+            }
+
             /// <summary>Met à jour l'élément de la liste qui est celui du module (le courant sinon) avec l'entité enregistrée.</summary>
             public void ModifierElement(TEntityList entite)
             {

@@ -270,6 +270,13 @@ namespace Lanlavik.GC.GestionCom.Compta
         // named by the connector's sending summary (sale and purchase reference rates); no file shows it: chosen, Tout
         VenteAchat = Tout,
         NonTypee = 128,
+        // named by the till's cash categories: another name of Achat (the purchase VAT read for their rate), and of the
+        // "nothing set" value 0 that Achat is
+        Achats = Achat,
+        None = Achat,
+        // named by the till settings (VAT on receipts) and the cash-category entry (VAT due); no file shows their codes
+        TTVAEncaissement = 256,
+        TVADue = 512,
     }
 
     /// <summary>
@@ -550,6 +557,10 @@ namespace Lanlavik.GC.GestionCom.Compta
         CompteCentralisateurClient = Client,
         CompteCentralisateurFournisseur = Fournisseur,
         CompteCentralisateurPrimeur = Primeur,
+        // named by the till settings' cash categories (expense and bank accounts); no file shows their values; chosen: class 6
+        // (charges) and class 5 (financial accounts)
+        Charge = Classe6,
+        Banque = Classe5,
     }
 
     /// <summary>

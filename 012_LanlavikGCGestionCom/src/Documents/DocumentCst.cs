@@ -552,7 +552,12 @@ namespace Lanlavik.GC.GestionCom.Documents
             CodeClientPassage,
             // no file shows its code
             [EnumValueDescription("Detail", "Detail")]
-            Detail
+            Detail,
+            // named by the till settings' defaults (Spain: every invoice; elsewhere: online numbering); no file shows their codes
+            [EnumValueDescription("AllInvoice", "AllInvoice")]
+            AllInvoice = 3,
+            [EnumValueDescription("NumOnLine", "NumOnLine")]
+            NumOnLine = 4
         }
     }
 }

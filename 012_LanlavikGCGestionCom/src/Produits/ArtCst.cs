@@ -130,7 +130,9 @@ namespace Lanlavik.GC.GestionCom.Produits
 		/// </summary>
 		alkStockSelectTypeCapsEtAdditionnel,
         // named by the mixing entry's product lookup (no list restriction): no list kind under another name
-        Indifferent = None
+        Indifferent = None,
+        // named by the till settings' preferred-product choice (every family); no file shows its code
+        ListeArticleLookupToutesFamilles = 24
     }
 
     /// <summary>

@@ -13,6 +13,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		aNonVinAlc,
 		aTous,
 		// named by the mixing entry's product lookup (no family restriction): all families under another name
-		Indifferent = aTous
+		Indifferent = aTous,
+		// named by the till settings' preferred-product choice (family type not given): another name of None
+		Unknown = None
 	}
 }

@@ -27,6 +27,8 @@ namespace Lanlavik.GC.GestionCom.TPV
         Caracteristiques = 2,
         // no file shows its code
         [EnumValueDescription("Libelle", "Libelle")]
-        Libelle
+        Libelle,
+        // named by the till settings: another name of Caracteristiques
+        parCaracteristique = Caracteristiques
     }
 }

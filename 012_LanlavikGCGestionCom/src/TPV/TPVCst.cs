@@ -171,6 +171,10 @@ namespace Lanlavik.GC.GestionCom.TPV
             Quantite = 1,
             // named by the cash-movement entry: another name of Aucune
             None = Aucune,
+            // named by the till settings: another name of Aucune
+            Aucun = Aucune,
+            // named by the cash-category entry (the categories other than cash-in); no file shows its code
+            Societe = 2,
         }
 
         /// <summary>
@@ -186,7 +190,9 @@ namespace Lanlavik.GC.GestionCom.TPV
             [EnumValueDescription("GenerationBorderauAvecCompta", "BORCO"), EnumMember()]
             GenerationBorderauAvecCompta = 2,
             [EnumValueDescription("GenerationBorderauSansCompta", "BORDE"), EnumMember()]
-            GenerationBorderauSansCompta = 3
+            GenerationBorderauSansCompta = 3,
+            // named by the till settings (a payment method posted as the till settings say); no file shows its code
+            ParameterTPV = 4
         }
 
         /// <summary>
@@ -244,6 +250,26 @@ namespace Lanlavik.GC.GestionCom.TPV
             Entree = 7,
             // named by the cash-movement entry for the categories of its contributions (apports): another name of Apport
             DesItemCaisse = Apport,
+            // named by the till settings' default categories and their lists: other names of Apport, Sortie and Depense
+            ApportEspeces = Apport,
+            SortieEspeces = Sortie,
+            DepenseEspeces = Depense,
+            // named by callers (the cash-category entry: cash in, cash out, loss; the category's account lookup: till,
+            // card, cheque; the category control's default); no file shows their codes
+            [EnumMember()]
+            ENC = 8,
+            [EnumMember()]
+            CRE = 9,
+            [EnumMember()]
+            PERTE = 10,
+            [EnumMember()]
+            Caisse = 11,
+            [EnumMember()]
+            CB = 12,
+            [EnumMember()]
+            Cheque = 13,
+            [EnumMember()]
+            CATEGORIEENTREESORTIE = 14,
         }
         #endregion
 
@@ -303,6 +329,10 @@ namespace Lanlavik.GC.GestionCom.TPV
             MvtEspece = 8,
             // named by callers (part 009's till-settings interop: the tab of the cash-movement categories), same value
             TPV_ParamCateg = MvtEspece,
+            // named by the till settings (the cash-category tab, the payment-method tab): other names of MvtEspece and Reglement
+            Categories = MvtEspece,
+            ParamCateMvtEspeceTPV = MvtEspece,
+            ModesReglement = Reglement,
       }
         #endregion
     }

@@ -15,7 +15,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public Guid? DescriptionPrixId { get; set; }
         public bool? EstImportNorme { get; set; }
         public Guid Id { get; set; }
-        public int? LongueurCodeBarre { get; set; }
+        public int LongueurCodeBarre { get; set; }
         public int? PoidsA { get; set; }
         public int? PoidsDe { get; set; }
         public string Prefixe { get; set; }

@@ -42,8 +42,8 @@ namespace Lanlavik.GC.GestionCom.TPV
 			
 			// The lookup's selected key is the printer name and is bound two-way by default, so
 			// choosing a printer updates the bound value.
-			this.CreateDataLink(this.xLkChoixImprimanteTicket, Lookup.SelectedKeyProperty, "NomImprimanteTicket");
-			this.CreateDataLink(this.xLkChoixImprimanteFacture, Lookup.SelectedKeyProperty, "NomImprimanteFacture");
+			this.CreateDataLink(this.xLkChoixImprimanteTicket, Lanlavik.Windows.Controls.Lookup.SelectedKeyProperty, "NomImprimanteTicket");
+			this.CreateDataLink(this.xLkChoixImprimanteFacture, Lanlavik.Windows.Controls.Lookup.SelectedKeyProperty, "NomImprimanteFacture");
 		}
 
 		/// <summary>

@@ -14,7 +14,7 @@ using System.Windows;
 
 namespace Lanlavik.GC.GestionCom.TPV
 {
-    using Parameters = Lanlavik.Configuration.Parameters;
+    using Parameters = Lanlavik.Progiciel.Windows.Parameters;
     /// <summary>
     /// Saisie param TPVSDModule de Lanlavik.GC.GestionCom
     /// </summary>

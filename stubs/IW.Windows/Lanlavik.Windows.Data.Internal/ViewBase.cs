@@ -21,8 +21,12 @@ namespace Lanlavik.Windows.Data.Internal
 
         public void SetValue<T>(ViewProperty<T> property, T value) { property.Write(this, value); }
 
+        // Whether the view's last validation passed with no value changed since (EntityViewBase.IsValidated).
+        internal bool Validated;
+
         protected internal void OnPropertyChanged(string propertyName)
         {
+            Validated = false;
             var handler = PropertyChanged;
             if (handler == null) return;
             handler(this, new PropertyChangedEventArgs(propertyName));

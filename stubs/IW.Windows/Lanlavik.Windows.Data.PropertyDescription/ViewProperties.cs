@@ -46,6 +46,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         PropagateChanges = 4194304,
         // named by the shipment's mixing view: the plain options under another name
         Standard = None,
+        // named by the till settings' views; no file shows their codes
+        NoValueChangedEvent = 33554432,
+        AffectsIsChanged = 67108864,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

@@ -1,5 +1,5 @@
 // Stands in for the maker's list view (Lanlavik.Windows.Data.ListView<TView>.AddRangeEntityWithoutMove): entities added as
-// item views while the list's current item stays where it was, the added views then validated when asked.
+// item views while the list's current item stays where it was, the added views then validated when asked (not unless asked).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -17,7 +17,7 @@ namespace Lanlavik.Windows.Data
 
     public partial class ListView<TView>
     {
-        public void AddRangeEntityWithoutMove<TEntity>(IEnumerable<TEntity> entities, ListViewAddRangeTriggerValidation validation)
+        public void AddRangeEntityWithoutMove<TEntity>(IEnumerable<TEntity> entities, ListViewAddRangeTriggerValidation validation = 0)
         {
             var vue = CollectionViewSource.GetDefaultView(this);
             int position = vue.CurrentPosition;

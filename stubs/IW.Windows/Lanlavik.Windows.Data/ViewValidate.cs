@@ -23,6 +23,7 @@ namespace Lanlavik.Windows.Data
                 result.Merge((BusinessResult)type.GetMethod("Validate").Invoke(instance, new object[] { this }));
             }
             bool valide = CheckBusinessResult(result);
+            Validated = valide;
             OnValidationChecked();
             return valide;
         }

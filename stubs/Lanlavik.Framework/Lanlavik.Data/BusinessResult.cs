@@ -49,6 +49,9 @@ namespace Lanlavik.Data
         // names the inventory entry gives an error and a missing required value: both block like an error
         ErrorLevel = Error,
         Mandatory = Error,
+        // names the till settings give a blocking error: both block like an error
+        Critical = Error,
+        CriticalError = Error,
     }
 
     [DataContract]

@@ -66,6 +66,8 @@ namespace Lanlavik.Rights
         Undefined = Undetermined,
         // names the oenological-product movement entry gives a hidden input and a writable one
         InputHidden = None, Edition = Allow,
+        // named by the till settings: an element hidden with its container, as Hidden
+        HiddenViaContainer = None,
         // Names the GRC screens give the same rights.
         ReadAndWrite = Allow, Allowed = Allow,
         // Name the contacts of a customer/supplier give the same right (a field or entry allowed).
@@ -196,6 +198,8 @@ namespace Lanlavik.Windows
         Reset,
         // named by callers (the till-settings help's custom button); no file shows its code
         Custom5,
+        // named by the till settings, which read the same custom button (OuvrirModaleAideUtilisateurOkEtCustomUn) under this name
+        Custom1 = Custom5,
         // The same result as Cancel, under the name the third-party lookups use.
         Annuler = Cancel,
         // named by callers (the Spanish register exports): the same result as OK
@@ -323,9 +327,15 @@ namespace Lanlavik.Windows.Controls
 
         public string KindId { get; set; }
         public bool IsMultiSelection { get; set; }
-        public List<string> SelectedKeys { get; set; }
+        public IList<string> SelectedKeys { get; set; }
 
         public static LookupHelper CreateHelper()
+        {
+            return new LookupHelper();
+        }
+
+        /// <summary>A helper opened from a module: the module's lookup events are keyed by the helper itself.</summary>
+        public static LookupHelper CreateHelper(object owner)
         {
             return new LookupHelper();
         }

@@ -33,6 +33,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
     using Application = System.Windows.Application;
     using EntrepriseFacturante = Lanlavik.GC.Common.Tiers.EntrepriseFacturante;
     using ModeReglement = Lanlavik.GC.GestionCom.Reglements.ModeReglement;
+    using DialogBox = Lanlavik.Windows.DialogBox;
     public class ParamGenCaisseUIView : EntityViewBase<ParamGenCaisseUI>
     {
         private List<TypeAideUtilisateurEnum> _listeAidesUtilisateurDejaAffichees = new List<TypeAideUtilisateurEnum>();

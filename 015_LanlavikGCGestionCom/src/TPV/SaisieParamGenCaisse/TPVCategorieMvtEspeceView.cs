@@ -91,10 +91,10 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
 			TPVCategorieMvtEspeceViewInstance.Validating += TPVCategorieMvtEspeceViewInstance_Validating;
 			TPVCategorieMvtEspeceViewInstance.Validated += TPVCategorieMvtEspeceViewInstance_Validated;
 
-			LookupEvents[CompteKeyProperty].Initialize += CompteKeyInitialize;
+			Compta.Lookup.Compte.CompteLookupModule.LookupEvents[CompteKeyProperty].Initialize += CompteKeyInitialize;
 
-			LookupEvents[TauxTvaProperty].Initialize += TauxTVAInitialize;
-			LookupEvents[CodeTvaProperty].Initialize += CodeTVAInitialize;
+			TauxTvaLookupModule.LookupEvents[TauxTvaProperty].Initialize += TauxTVAInitialize;
+			TvaLookupModule.LookupEvents[CodeTvaProperty].Initialize += CodeTVAInitialize;
 
 			CompteKeyProperty.Changed += CompteKeyProperty_Changed;
 			CodeTvaProperty.Changed += CodeTvaProperty_Changed;

@@ -1,10 +1,11 @@
-// Stands in for the framework's own settings root (Parameters.Default and its UI section: whether the on-screen
+// Stands in for the framework's own settings root (Lanlavik.Progiciel.Windows.Parameters.Default and its UI section: whether the on-screen
 // keyboard may show), kept per user in a settings file.
 using System;
 using System.Configuration;
 using System.IO;
+using Lanlavik.Configuration;
 
-namespace Lanlavik.Configuration
+namespace Lanlavik.Progiciel.Windows
 {
     [SettingsGroupName("Default")]
     public class Parameters : ParameterSectionBase
