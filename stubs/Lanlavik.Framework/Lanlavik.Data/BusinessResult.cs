@@ -51,6 +51,9 @@ namespace Lanlavik.Data
         Mandatory = Error,
         // named by the customer/supplier record's module: information for the user, as Message
         Information = Message,
+        // names the till settings give a blocking error: both block like an error
+        Critical = Error,
+        CriticalError = Error,
     }
 
     [DataContract]
