@@ -1983,3 +1983,7 @@ namespace Lanlavik.SystemEx { }
 namespace Lanlavik.Windows.DataVisualization { }
 namespace Lanlavik.Windows.UI.Xml.EntityModel { }
 namespace Lanlavik.Windows.View.Interop { }
+namespace Lanlavik.GC.GestionCom.Stock.Interop { }
+namespace Lanlavik.GC.GestionCom.Tiers.Interop { }
+namespace Lanlavik.GC.ComptaMat.Declarations.Interop { }
+namespace Lanlavik.GC.ComptaMat.Parametre.Interop { }

@@ -75,5 +75,8 @@ namespace Lanlavik.GC.ComptaMat
         [EnumMember] ImpressionParfois = 107,
         [EnumMember] ComptaMatGC = 108,
         [EnumMember] CommentaireParametreRegional = 109,
+        // named by the wine and alcohol family entry (the favourite and wine/alcohol lists); no file shows their codes (free values)
+        [EnumMember] VisiListeFavori = 111,
+        [EnumMember] VisiListeVinAlc = 112,
     }
 }

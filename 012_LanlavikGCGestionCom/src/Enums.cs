@@ -227,6 +227,9 @@ namespace Lanlavik.GC.GestionCom
         DynamiqueEmplacementIdentifiant = 71,
         // named by the declassification entry (its taxation right); no file shows its code (the next free number)
         Fiscalisation = 72,
+        // named by the wine and alcohol family entry (the wine product list, the wine cuvées); no file shows their codes (free numbers)
+        ListeArticleVin = 74,
+        CuveeVin = 75,
     }
 }
 

@@ -35,6 +35,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         [EnumValueDescription("CePro", "CePro")] CePro,
         // named by the start-up inventory wizard (one lot per bottling); no file shows its code
         [EnumValueDescription("Individuel", "Individuel")] Individuel,
+        // named by the wine and alcohol family entry (lots managed by the cellar register, or on their own); no file shows their
+        // codes, their names stand as their codes (free values)
+        [EnumValueDescription("Gerer", "Gerer")] Gerer = 9,
+        [EnumValueDescription("Autonome", "Autonome")] Autonome = 10,
     }
 
     #endregion

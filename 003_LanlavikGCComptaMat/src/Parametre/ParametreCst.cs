@@ -5211,6 +5211,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Aucun = AucunStatutDeclarant,
             [EnumMember] [EnumValueDescription("Collecteur", "Collecteur")] Collecteur = 36,
             [EnumMember] [EnumValueDescription("ExpeditBloque", "ExpeditBloque")] ExpeditBloque = 37,
+            // named by the wine and alcohol family entry (a warehouse declaring duty-paid); no file shows its code (the next free value)
+            [EnumMember] [EnumValueDescription("Acquittant", "Acquittant")] Acquittant = 38,
         };
         #endregion
 

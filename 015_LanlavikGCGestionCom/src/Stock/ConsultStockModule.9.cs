@@ -112,7 +112,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             if (ImpressionCarnetCmdDataProvider.ListeProduitsAImprimer.Count > 0)
             {
                 Data.BusinessResult result;
-                Interop.ReportGInteropServiceProxy.Instance.ImprimerCarnetCmdParProduit("FRM01", out result);
+                GestionCom.Interop.ReportGInteropServiceProxy.Instance.ImprimerCarnetCmdParProduit("FRM01", out result);
             }
 
             // Runs whether or not anything was printed, so no selection carries over to the next

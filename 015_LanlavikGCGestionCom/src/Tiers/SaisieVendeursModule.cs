@@ -178,7 +178,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     {
                         // The deletion is checked against the salesperson's code before anything
                         // is deleted. Either an error or a false answer leads to the refusal path.
-                        BusinessResult<bool> instruction = Interop.TiersInteropServiceProxy.Instance.EstSuppressionVendeurAutorisee(DeletedEntities[0].Tiers.Code);
+                        BusinessResult<bool> instruction = GestionCom.Interop.TiersInteropServiceProxy.Instance.EstSuppressionVendeurAutorisee(DeletedEntities[0].Tiers.Code);
                         resultat.Merge(instruction);
                         if (!CheckBusinessResult(resultat) || !instruction.Value)
                         {
@@ -250,7 +250,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                             resultat.Merge(result);
                             if (!CheckBusinessResult(resultat)) return;
                             //IW_03640006 Supprime le vendeur de la liste locale des vendeurs pour qu'il ne déclenche plus la popup de suppression interdite au prochain enregistrement
-                            Interop.TiersInteropServiceProxy.Instance.SupprimerVendeurParCode(currentEntity.Tiers.Code);
+                            GestionCom.Interop.TiersInteropServiceProxy.Instance.SupprimerVendeurParCode(currentEntity.Tiers.Code);
                             InstanceFor<TiersDataProvider>(TiersDataProvider.DefaultDescription).VendeurUIService.InvaliderListe();
                         }
                     }
@@ -272,7 +272,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                         resultat.Merge(result);
                         if (!CheckBusinessResult(resultat)) return;
                         //IW_03640006 Met à jour la liste locale des vendeurs pour que le vendeur affiche la bonne information lors du prochain enregistrement
-                        Interop.TiersInteropServiceProxy.Instance.SauverVendeur(currentEntity.Tiers.Id);
+                        GestionCom.Interop.TiersInteropServiceProxy.Instance.SauverVendeur(currentEntity.Tiers.Id);
                         // mettre à jour le tiers.Code avec le code retourné par le service :
                         if (!StringHelper.IsNullOrEmpty(result.Value))
                         {

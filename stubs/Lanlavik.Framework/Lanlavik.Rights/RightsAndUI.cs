@@ -107,6 +107,9 @@ namespace Lanlavik.Rights
         // Names the Spanish register export gives its edition choice's right: shown and writable for a definitive edition,
         // else shown only (as Read).
         Show = Allow, Security = Read,
+        // Names the product family entries give: an element shown (Active); the family's right while it is created
+        // (RightCreate, writable) and once it is saved or loaded (RightModify: its code is then shown only, a chosen value).
+        Active = Allow, RightCreate = Allow, RightModify = Read,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

@@ -5,6 +5,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Droits;
 using Lanlavik.GC.GestionCom.Interop;
 using Lanlavik.Rights;
+using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
 

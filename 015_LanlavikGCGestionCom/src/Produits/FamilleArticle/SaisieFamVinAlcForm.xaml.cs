@@ -12,6 +12,8 @@ using Lanlavik.Windows.Data;
 
 namespace Lanlavik.GC.GestionCom.Produits.FamilleArticle
 {
+    using Host = Lanlavik.Windows.Host; // a namespace, read from here through this alias
+
 	/// <summary>
 	/// Logique d'interaction pour SaisieFamVinAlcForm.xaml
 	/// </summary>

@@ -48,6 +48,10 @@ using Lanlavik.GC.GestionCom.Tiers.Interop;
 
 namespace Lanlavik.GC.GestionCom.Produits.FamilleArticle
 {
+    using CuverieCst = Lanlavik.GC.Cuverie.CuverieCst; // a namespace, read from here through this alias
+    using IEditableObject = System.ComponentModel.IEditableObject; // Lanlavik.Data.IEditableObject would make it ambiguous
+    using SaisieVinAlc = Lanlavik.GC.ComptaMat.Parametre.SaisieVinAlc; // a namespace, read from here through this alias
+
 	public class SaisieFamVinAlcModule : UIItemModuleGC<FamVinAlcVisuel, SaisieFamArt.FamVinAlcVisuelView, FamArtListe,
 																FamVinAlcNavigationModule>,
 												 IVinAlc
@@ -1727,18 +1731,18 @@ namespace Lanlavik.GC.GestionCom.Produits.FamilleArticle
 		/// </summary>
 		private void ChargeListesParametres()
 		{
-			BusinessResult result;
+			BusinessResult result = new BusinessResult();
 			BusinessResult resultsatus = new BusinessResult();
 
-			this._listeDroitsTaxesDouanes = ServiceProviderHelper<IDroitsTaxesService>.Instance.ChargerListeDroitsTaxesDouane(out result);
+			this._listeDroitsTaxesDouanes = ServiceProviderHelper<IDroitsTaxesService>.Instance.ChargerListeDroitsTaxesDouane(ref result);
 			resultsatus.Merge(result);
 
 			// The same result object is passed by ref to later loads, so violations may be merged
 			// more than once.
-			this.ListeDroitsTaxesDouaneType = ServiceProviderHelper<IDroitsTaxesService>.Instance.ChargerListeTypeDroitTaxe(ref result);
+			this.ListeDroitsTaxesDouaneType = ServiceProviderHelper<IDroitsTaxesService>.Instance.ChargerListeTypeDroitTaxe(out result);
 			resultsatus.Merge(result);
 
-			this.ListeCategPdtImposables = ServiceProviderHelper<IDroitsTaxesService>.Instance.ChargerListeCategPdtImposable(ref result);
+			this.ListeCategPdtImposables = ServiceProviderHelper<IDroitsTaxesService>.Instance.ChargerListeCategPdtImposable(out result);
 			resultsatus.Merge(result);
 			if (resultsatus.HasViolations())
 			{

@@ -10,6 +10,7 @@ using Lanlavik.GC.Common;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieParamStock
 {
+    using Interop = Lanlavik.GC.GestionCom.Interop; // Lanlavik.GC.GestionCom.Stock.Interop would hide it otherwise
     using Common = Lanlavik.GC.Common;
     public partial class ParamStockView : EntityViewBase<ParamStock>
     {
