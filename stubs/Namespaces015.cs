@@ -1985,3 +1985,7 @@ namespace Lanlavik.Windows.UI.Xml.EntityModel { }
 namespace Lanlavik.Windows.View.Interop { }
 namespace Lanlavik.GC.GestionCom.Import.Connecteurs.Sage100i { }
 namespace Lanlavik.Windows.Converter { }
+namespace Lanlavik.GC.GestionCom.Stock.Interop { }
+namespace Lanlavik.GC.GestionCom.Tiers.Interop { }
+namespace Lanlavik.GC.ComptaMat.Declarations.Interop { }
+namespace Lanlavik.GC.ComptaMat.Parametre.Interop { }

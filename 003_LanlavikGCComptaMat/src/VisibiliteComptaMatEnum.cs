@@ -77,5 +77,8 @@ namespace Lanlavik.GC.ComptaMat
         [EnumMember] CommentaireParametreRegional = 109,
         // named by the re-entry (015: the third-party CRD accounting); no file shows its code: the next free value
         [EnumMember] ComptaTiersCRD = 110,
+        // named by the wine and alcohol family entry (the favourite and wine/alcohol lists); no file shows their codes (free values)
+        [EnumMember] VisiListeFavori = 111,
+        [EnumMember] VisiListeVinAlc = 112,
     }
 }

@@ -229,6 +229,9 @@ namespace Lanlavik.GC.GestionCom
         Fiscalisation = 72,
         // named by the re-entry (015: the fiscal state of saleable products); no file shows its code (the next free number)
         GestionEtatFiscalCsg = 73,
+        // named by the wine and alcohol family entry (the wine product list, the wine cuvées); no file shows their codes (free numbers)
+        ListeArticleVin = 74,
+        CuveeVin = 75,
     }
 }
 

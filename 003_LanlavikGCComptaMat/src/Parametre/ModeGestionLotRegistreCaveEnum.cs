@@ -37,6 +37,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         [EnumValueDescription("Individuel", "Individuel")] Individuel,
         // named by the re-entry line (015: a lot must be given); no file shows its code: its name stands as its code, the next free value
         [EnumValueDescription("Obligatoire", "Obligatoire")] Obligatoire = 8,
+        // named by the wine and alcohol family entry (lots managed by the cellar register, or on their own); no file shows their
+        // codes, their names stand as their codes (free values)
+        [EnumValueDescription("Gerer", "Gerer")] Gerer = 9,
+        [EnumValueDescription("Autonome", "Autonome")] Autonome = 10,
     }
 
     #endregion

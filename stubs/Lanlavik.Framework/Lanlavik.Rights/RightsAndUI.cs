@@ -115,6 +115,9 @@ namespace Lanlavik.Rights
         EnLecture = Read, Masque = None,
         // name the sugar melt entry gives a hidden element
         Cache = None,
+        // Names the product family entries give: an element shown (Active); the family's right while it is created
+        // (RightCreate, writable) and once it is saved or loaded (RightModify: its code is then shown only, a chosen value).
+        Active = Allow, RightCreate = Allow, RightModify = Read,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

@@ -1,27 +1,26 @@
-// Stands in for more of the maker's lookup helper (Lanlavik.Windows.Controls.LookupHelper): a helper created for the module
-// that owns it (CreateHelper(owner)), and Show, which opens the lookup of its kind and gives back what the user chose
-// (the items the registered lookup puts in SelectedItems), or null when the lookup was not confirmed.
+// Stands in for the maker's LookupHelper.Show() (Lanlavik.Windows.Controls): the lookup registered for the kind opens
+// (ShowDialog) and puts the keys chosen in SelectedItemKeys, as a list of the type its callers read (empty when nothing
+// is chosen); a lookup that is not confirmed gives no key.
+using System.Collections;
+
 namespace Lanlavik.Windows.Controls
 {
+    using Lanlavik.Windows;
+
     public partial class LookupHelper
     {
-        /// <summary>The module that opens the lookup.</summary>
-        public object Owner { get; private set; }
+        /// <summary>The keys of the items chosen, as the registered lookup gives them.</summary>
+        public IList SelectedItemKeys { get; set; }
 
-        /// <summary>What the user chose in the lookup (set by the lookup before it answers OK).</summary>
-        public object SelectedItems { get; set; }
-
-        public static LookupHelper CreateHelper(object owner)
+        /// <summary>Opens the lookup of the kind; gives the keys chosen.</summary>
+        public IList Show()
         {
-            var helper = CreateHelper();
-            helper.Owner = owner;
-            return helper;
-        }
-
-        public object Show()
-        {
-            SelectedItems = null;
-            return ShowDialog() == DialogResult.OK ? SelectedItems : null;
+            SelectedItemKeys = null;
+            if (ShowDialog() != DialogResult.OK && SelectedItemKeys != null)
+            {
+                SelectedItemKeys.Clear();
+            }
+            return SelectedItemKeys;
         }
     }
 }
