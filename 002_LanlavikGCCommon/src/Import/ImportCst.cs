@@ -104,7 +104,10 @@ namespace Lanlavik.GC.Common.Import
             ImportTarifsAvecAssistant = 15,
             ImportTarifsAvecAssistantStandard = 16,
             Configuration = 17,
-            Annulé = 18
+            Annulé = 18,
+            // named by the contributors' import (part 015), which reads its file as third parties: the standard import of
+            // third parties (same value)
+            ImportTiers = ImportStandardTiers
         }
 
         public enum TypeEncodageFichier

@@ -37,6 +37,11 @@ namespace Lanlavik.GC.Common.Import
         FournisseurRemarques1 = 24,
         // Named by the import wizard's added-column view (field kinds); no file shows their codes.
         Logical = 25, Decimal = 26, Integer = 27, Text = 28, DateTime = 29, Telephone = 30, Phone = 31, CodePostal = 32,
-        IdPiece = 33, IdSociete = 34, IdComptoir = 35, IdTiers = 36, Specifique = 37, CodeTiers = 38, RegionCode = 39, TrayListeAncienTiers = 40
+        IdPiece = 33, IdSociete = 34, IdComptoir = 35, IdTiers = 36, Specifique = 37, CodeTiers = 38, RegionCode = 39, TrayListeAncienTiers = 40,
+        // Named by the contributors' import (part 015): the kinds above under other names (same values), and the full name
+        // of a person in charge (no file shows its code: the next free value).
+        TelephoneFixe = TelFixe, TelephoneLivraison = TelLivraison, TelecopieFixe = Fax, TelecopieLivraison = FaxLivraison,
+        ZoneAlpha = ZoneLibreAlphanumerique, ZoneNumerique = ZoneLibreNumerique, ZoneDate = ZoneLibreDate, ZoneListe = ZoneLibreListe,
+        ListeLibelle = ZoneLibreListeLibelle, NomComplet = 41
     }
 }

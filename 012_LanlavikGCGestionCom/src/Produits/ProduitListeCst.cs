@@ -357,6 +357,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Cuverie, Vinificateur, VitiGC, Saisie,
 		    // named by the unbottling and loss entries (015); no file shows their codes
 		    ProduitStockVrac, Condi, PalBouteilles, Vrac, VracIP, Cuve,
+		    // named by the connector's reception summary (its product lookup); no file shows its code: the next free bit
+		    CodePch = (1 << 29),
 		}
 	}
 

@@ -130,5 +130,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by the customer/supplier record (015): the document forms and the free-field values, under other names
         DonneesDocument = FormesDocuments,
         ValeurZonesLibresTiers = ValeursZonesLibres,
+        // named by the connector's reception summary (the customers it updates); no file shows them: the next free bits
+        Adresses = 1 << 26,
+        MarqueActivite = 1 << 27,
+        Province = 1 << 28,
     }
 }

@@ -9,7 +9,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
     /// </summary>
     [Flags]
     [EnumDescription("GestionCom.Tiers.InfosAChargerClientFournisseurListe")]
-    public enum InfosAChargerClientFournisseurListeEnum
+    public enum InfosAChargerClientFournisseurListeEnum : long
     {
         /// <summary>
         /// Permet de spécifier qu'on ne chargera pas les coordonnées de facturation.
@@ -151,5 +151,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
         InformationBlocNotes = BlocNotes,
         // named by callers (the campaign statistics' customers); no file shows its code: the next free bit
         InfosAffichageActionCommerciale = 1073741824,
+        // named by the connector's reception summary (the customers it looks up); no file shows their codes: the next free
+        // bits, beyond an int's (the enum is widened to long for them)
+        Civilite = 2147483648,
+        DomaineActivite = 4294967296,
+        Site = 8589934592,
     }
 }

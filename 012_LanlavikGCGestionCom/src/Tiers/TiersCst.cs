@@ -153,7 +153,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
             [EnumValueDescription("TotalClient", "TotalClient"), EnumMember]
             TotalClient,
             [EnumValueDescription("Annuel", "Annuel"), EnumMember]
-            Annuel
+            Annuel,
+            // Named by the contributors' import (a supplier's default billing type): TTC under another name.
+            [EnumValueDescription("TTC", "T")]
+            TVATTC = TTC
         }
 
         /// <summary>

@@ -135,5 +135,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers (the record's accounting view); no file shows its code: the name stands as the code
         [EnumValueDescription("SALARIE", "SALARIE")]
 		Salarie = 21,
+        // named by the contributors' import, which reads its rows as suppliers (FournisseurAImporter) and saves them as
+        // suppliers; no file shows a value of its own: chosen, the supplier type (same value)
+		ApporteurCVO = Four,
     }
 }

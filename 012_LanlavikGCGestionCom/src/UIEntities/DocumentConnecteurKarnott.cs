@@ -9,9 +9,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
     {
         public string LibelleDocument { get; set; }
         public int EquipmentSessionId { get; set; } // an int: KarnottUIRules (part 009) gathers the sessions into a set of ints
-        public int? EquipmentId { get; set; }
+        // not nullable: the connector's reception summary gives a session left out (EquipmentSessionNonIntegreConnecteurKarnott,
+        // int and dates) these values as they are; the view reads them as nullable values
+        public int EquipmentId { get; set; }
         public Guid Id { get; set; }
-        public DateTime? FromDate { get; set; }
-        public DateTime? ToDate { get; set; }
+        public DateTime FromDate { get; set; }
+        public DateTime ToDate { get; set; }
     }
 }

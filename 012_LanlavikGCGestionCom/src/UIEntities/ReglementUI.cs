@@ -12,9 +12,11 @@ namespace Lanlavik.GC.GestionCom.Reglements
         public Guid SocieteId { get; set; }
         public Guid TiersId { get; set; }
         public string ModeReglementCode { get; set; }
-        public decimal? Montant { get; set; }
-        public decimal? Ecart { get; set; }
-        public DateTime? Dt { get; set; }
+        // not nullable: the connector's reception summary gives an allocation line (MvtAffectation, decimal and date) these
+        // values as they are; the view reads them as nullable values
+        public decimal Montant { get; set; }
+        public decimal Ecart { get; set; }
+        public DateTime Dt { get; set; }
         public List<MvtAffectation> Affectations { get; set; } = new List<MvtAffectation>();
         public string DeviseCode { get; set; }
         public string CptBq { get; set; }

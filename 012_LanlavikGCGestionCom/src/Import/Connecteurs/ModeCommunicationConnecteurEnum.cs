@@ -33,6 +33,17 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // named by the connector settings screen (its connection test): the remote mode, the web service
         [EnumMember]
         [EnumValueDescription("WEBSE", "WEBSE")]
-        Distant = WebService
+        Distant = WebService,
+        // named by the connector's reception summary; no file shows them: the file exchange is the CSV mode (same value), the
+        // connector's own exchange the web service (same value); FTP is a mode of its own, its name as its code
+        [EnumMember]
+        [EnumValueDescription("CSV", "CSV")]
+        Fichier = Csv,
+        [EnumMember]
+        [EnumValueDescription("WEBSE", "WEBSE")]
+        Connecteur = WebService,
+        [EnumMember]
+        [EnumValueDescription("FTP", "FTP")]
+        FTP = 3
     }
 }

@@ -17,6 +17,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         MAJ = Maj,
         Aucun = 2,
         // named by callers (the import of third parties); no file shows its code
-        EnCoursDeTraitement = 3
+        EnCoursDeTraitement = 3,
+        // named by the connector's reception summary (a third party left out of the reception); no file shows its code
+        NonReceptionne = 4
     }
 }

@@ -102,6 +102,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // named by the connector's product correspondences: members above under other names (same value)
         prestashop = Prestashop,
         karnott = Karnott,
-        PrestaShop = Prestashop
+        PrestaShop = Prestashop,
+        // named by the connector's reception summary; no file shows their codes: the names stand as the codes
+        [EnumMember] [EnumValueDescription("Neptune", "Neptune")] Neptune = 29,
+        [EnumMember] [EnumValueDescription("Shopopop", "Shopopop")] Shopopop = 30
     }
 }

@@ -47,5 +47,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         Tiers = Client,
         // named by the connector's sending summary: the customers (same value)
         Clients = Client,
+        // named by the connector's reception summary: the suppliers (same value), and the received documents, whose reports
+        // it drops when the volume is refused (the documents, same value)
+        Fournisseurs = Fournisseur,
+        Reception = Document,
     }
 }

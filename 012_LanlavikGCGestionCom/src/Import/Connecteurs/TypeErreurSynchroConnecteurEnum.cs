@@ -35,6 +35,12 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         // Named by the connector history screen: an error still to be handled.
         [EnumMember]
         [EnumValueDescription("NTRAI", "NTRAI")]
-        Active = NonTraitee
+        Active = NonTraitee,
+
+        // Named by the connector's reception summary (an error of a document received again); no file shows its code: its
+        // name stands for it.
+        [EnumMember]
+        [EnumValueDescription("DateSynchroConnecteur", "DateSynchroConnecteur")]
+        DateSynchroConnecteur = 4
     }
 }

@@ -42,6 +42,7 @@ using Lanlavik.ComptaMat.Entities.Rapprochement;
 
 namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 {
+    using DonneesSynchroConnecteurEnum = Lanlavik.GC.GestionCom.Import.Connecteurs.TypeDonneesSynchroConnecteurEnum;
 	public partial class SaisieRecapitulatifReceptionConnecteurModule : UICustomModule<RecapitulatifReceptionConnecteurUI>, IDocumentKarnottDataProvider, ITiersConnecteurDataProvider
     {
         #region Méthodes privées

@@ -19,6 +19,7 @@ using Lanlavik.GC.GestionCom.Reglements;
 namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 {
     using CorrespondanceTiersConnecteurParam = Lanlavik.GC.GestionCom.Import.Connecteurs.Lookup.CorrespondanceTiersConnecteurParam;
+    using Produits = Lanlavik.GC.GestionCom.Produits;
     public partial class SaisieRecapitulatifReceptionConnecteurModule : UICustomModule<RecapitulatifReceptionConnecteurUI>,
                                                                 IDocumentKarnottDataProvider,
                                                                 ITiersConnecteurDataProvider

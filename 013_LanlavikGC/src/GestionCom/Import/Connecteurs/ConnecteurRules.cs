@@ -572,7 +572,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// <param name="typeDonneesSynchro">Type du fichier (voir TYpeDonneesSynchroConnecteurEnum)</param>
         /// <param name="listeMessage">liste des messages d'erreurs liés au fichier</param>
         /// <returns>Retourne le rapport de synchro</returns>
-        public static RapportSynchroConnecteur CreerRapportSynchroConnecteur(string code, string nomFichier, bool estEnErreur, TypeDonneesSynchroConnecteurEnum typeDonneesSynchro, List<string> listeMessage)
+        public static RapportSynchroConnecteur CreerRapportSynchroConnecteur(string code, string nomFichier, bool estEnErreur, TypeDonneesSynchroConnecteurEnum typeDonneesSynchro, List<string> listeMessage = null)
         {
             RapportSynchroConnecteur rapportSynchro = new RapportSynchroConnecteur()
                 {
