@@ -365,6 +365,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Sortie = 268435543,
 		    // named by the sugar melt entry (015: the products kept in stock); no file shows its code: the next free value
 		    ProduitStock = 268435544,
+		    // named by the connector's reception summary (its product lookup); no file shows its code: the next free bit
+		    CodePch = (1 << 29),
 		}
 	}
 

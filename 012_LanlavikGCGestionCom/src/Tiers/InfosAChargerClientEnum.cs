@@ -132,5 +132,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         ValeurZonesLibresTiers = ValeursZonesLibres,
         // named by the customer record's module (015), the blocks it loads a customer with: all of them, as Tout
         ClientFournisseurCoordEntrepriseReglementEchG = Tout,
+        // named by the connector's reception summary (the customers it updates); no file shows them: the next free bits
+        Adresses = 1 << 26,
+        MarqueActivite = 1 << 27,
+        Province = 1 << 28,
     }
 }
