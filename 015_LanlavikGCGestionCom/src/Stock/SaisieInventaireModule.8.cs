@@ -135,7 +135,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     libelleCategPdtImposable = this.InstanceFor<ParametreComptaMatDataProvider>().CategPdtImposableUIService.DonnerElement(ligne.CategPdtImposable, out result).Libelle;
                 }
                 if (ligne != null)
-                    ImpressionLigneInventaireCache.Add(i, new Interop.ImpressionLigneInventaire
+                    ImpressionLigneInventaireCache.Add(i, new GestionCom.Interop.ImpressionLigneInventaire
                     {
                         Id = ligne.Id,
                         CodeDepot = ligne.CodeDepot,

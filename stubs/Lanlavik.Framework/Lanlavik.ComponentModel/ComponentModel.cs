@@ -45,7 +45,7 @@ namespace Lanlavik.ComponentModel
         // named by the till's payment module: not shared, a new instance each request (as PerResolve)
         Prototype = PerResolve,
         // named by the customer/supplier contacts module: one per control that asks for it (shared like the scopes above)
-        Control,
+        Control = Temporary + 1,
     }
 
     public interface IObjectDescription<out T> : IObjectDescription where T : class
