@@ -143,6 +143,8 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.ImpressionMisesBtService),
             typeof(GestionCom.Stock.RegCaveParamDomaineService),
             typeof(GestionCom.Stock.StockParamFixeService),
+            typeof(Lanlavik.GC.ComptaMat.Parametre.ComptaMatParamFixeService),
+            typeof(Lanlavik.CFGIP.General.Tiers.MAJAdresseStreamingService),
             typeof(GestionCom.Stock.ImpressionOrdreFabricationService),
             typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
             typeof(GestionCom.Divers.SynchroSaisieDecentraliseeStreamingService),

@@ -1984,3 +1984,4 @@ namespace Lanlavik.Windows.DataVisualization { }
 namespace Lanlavik.Windows.UI.Xml.EntityModel { }
 namespace Lanlavik.Windows.View.Interop { }
 namespace Lanlavik.Windows.Converter { }
+namespace Lanlavik.Progiciel.Windows.Protection2013.Client { }

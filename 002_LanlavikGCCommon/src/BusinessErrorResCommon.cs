@@ -21,6 +21,8 @@ namespace Lanlavik.GC.Common
             public static readonly string VolumeUtiliseNegatifRes = "GestionCom.Stock.SaisieMisesBt.MsgRenseignerVolUtilise";
             public static readonly string CodeObligatoire = "Common.Erreur.ErreursCommunes.CodeObligatoire";
             public static readonly string DonneeObligatoire = "Common.Erreur.ErreursCommunes.DonneeObligatoire";
+            /// <summary>Key chosen after its kind (ErreursCommunes.DonneeSupprimee) and the keys beside it; no file shows it.</summary>
+            public static readonly string DonneeSupprimee = "Common.Erreur.ErreursCommunes.DonneeSupprimee";
             /// <summary>Key chosen after its kind (ErreursCommunes.FormatDonneeNonValide) and the keys beside it; no file shows it.</summary>
             public static readonly string FormatDonneeNonValide = "Common.Erreur.ErreursCommunes.FormatDonneeNonValide";
             /// <summary>

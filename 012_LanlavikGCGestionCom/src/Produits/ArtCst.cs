@@ -213,6 +213,8 @@ namespace Lanlavik.GC.GestionCom.Produits
             [EnumMember] CIEL = 1 << 15,
             [EnumMember] Personalisee = 1 << 16,
             [EnumMember] CochePasDeCapsule = 1 << 17,
+            // named by the capsule-type update screen (its default origin and destination); no file shows its code: the next free flag
+            [EnumMember] Stock = 1 << 18,
         }
     }
 }

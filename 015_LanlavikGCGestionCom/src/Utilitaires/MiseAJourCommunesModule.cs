@@ -19,6 +19,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
     using Lanlavik.ServiceModel.Streaming;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Prototype.CFGIP;
+    using SocieteInteropServiceProxy = Lanlavik.GC.Common.Interop.SocieteInteropServiceProxy;
 
     /// <summary>
     /// Module de mise à jour des communes

@@ -32,6 +32,7 @@ using CommonCst = Lanlavik.GC.Common.CommonCst;
 
 namespace Lanlavik.GC.GestionCom.Utilitaires
 {
+	using RepresentantFiscal = Lanlavik.GC.GestionCom.Tiers.RepresentantFiscal;
 	public partial class SaisieDuplicationParametragesModule : UIItemModule<DuplicationParametragesUI, DuplicationParametragesUIView>
 	{
 		private string _baseSource = string.Empty;

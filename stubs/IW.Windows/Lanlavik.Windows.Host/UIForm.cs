@@ -55,15 +55,20 @@ namespace Lanlavik.Progiciel.Windows
         {
             _result = DialogResult.Cancel;
             var bar = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
-            foreach (var choice in Choices(buttons))
+            // The host's buttons, built again when the form changes its host's DialogHostButton.
+            var panel = new DialogHost(boutons =>
             {
-                var chosen = choice;
-                var button = new Button { Content = chosen.ToString(), IsDefault = chosen == DialogResult.OK || chosen == DialogResult.Yes, IsCancel = chosen == DialogResult.Cancel };
-                button.Click += (s, e) => { var answer = OnDialogButtonClick(chosen); if (answer == DialogResult.None) return; if (answer == DialogResult.Valider && !EnregistrerModule()) return; _result = answer; _host.Close(); };
-                bar.Children.Add(button);
-            }
-            AjouterBoutonsSpecifiques(bar);
-            var panel = new DockPanel();
+                bar.Children.Clear();
+                foreach (var choice in Choices(boutons))
+                {
+                    var chosen = choice;
+                    var button = new Button { Content = chosen.ToString(), IsDefault = chosen == DialogResult.OK || chosen == DialogResult.Yes, IsCancel = chosen == DialogResult.Cancel };
+                    button.Click += (s, e) => { var answer = OnDialogButtonClick(chosen); if (answer == DialogResult.None) return; if (answer == DialogResult.Valider && !EnregistrerModule()) return; _result = answer; _host.Close(); };
+                    bar.Children.Add(button);
+                }
+                AjouterBoutonsSpecifiques(bar);
+            });
+            panel.DialogHostButton = buttons;
             DockPanel.SetDock(bar, Dock.Bottom);
             panel.Children.Add(bar);
             panel.Children.Add(this);
