@@ -1989,3 +1989,4 @@ namespace Lanlavik.GC.GestionCom.Stock.Interop { }
 namespace Lanlavik.GC.GestionCom.Tiers.Interop { }
 namespace Lanlavik.GC.ComptaMat.Declarations.Interop { }
 namespace Lanlavik.GC.ComptaMat.Parametre.Interop { }
+namespace Lanlavik.Progiciel.Windows.Protection2013.Client { }

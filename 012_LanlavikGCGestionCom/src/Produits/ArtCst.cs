@@ -219,6 +219,8 @@ namespace Lanlavik.GC.GestionCom.Produits
             // ones; no file shows their codes
             [EnumMember] SousCRD = Personnalisee | Banalisee | BanaliseeAcquitte,
             [EnumMember] NeutreEtSousCRD = SousCRD | Neutre,
+            // named by the capsule-type update screen (its default origin and destination); no file shows its code: the next free flag
+            [EnumMember] Stock = 1 << 18,
         }
     }
 }
