@@ -156,6 +156,7 @@ namespace Lanlavik.GC.Server
             typeof(ComptaMat.Parametre.ReferentielComptaMatService),
             typeof(ComptaMat.Parametre.ParametreComptaMatDataProviderService),
             typeof(ComptaMat.Parametre.NomenclatureUEService),
+            typeof(ComptaMat.Declarations.Dematerialisation.DematerialisationService),
             typeof(GestionCom.Tiers.AdresseLivraisonService),
             typeof(GestionCom.Tiers.AdresseLivraisonStreamingService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ImportSuiviVinificationService),

@@ -1,6 +1,6 @@
 // Missing from the first commit, written from their callers (part 005's electronic-filing data provider): the latest
 // campaign of a tax warehouse, which CampagneService already answers, offered to the client; and the contract of the
-// grouped INAO codes of an electronic-filing portal (no file shows their table: the service is not written).
+// grouped INAO codes of an electronic-filing portal (served by 014's ParamGenerauxRegionauxService).
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;

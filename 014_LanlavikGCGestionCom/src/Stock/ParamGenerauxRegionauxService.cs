@@ -2,10 +2,12 @@
 // the service of IParamGenerauxComptaMatService. A warehouse's regional settings are read as the DALs and services beside read
 // each of them (EntrFiscDAL, ParamDomaineService, ParamRegionService with the warehouse's details, ParamEntrFiscDAL); the
 // regional settings are saved by RegulActivationDRMDematAlcoolService. No file shows the table of the portals' grouped INAO
-// codes: that call answers with an error saying so.
+// codes: chosen GCComptaMat.DrmDematCodeInaoRegroupement after the entity's properties (schema in 003
+// src/SchemaGcComptaMat.DRMDemat.sql), read by INAO code for one portal type.
 using System;
 using System.Collections.Generic;
 using Lanlavik.Data;
+using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat;
 using Lanlavik.GC.ComptaMat.Parametre;
@@ -15,9 +17,6 @@ namespace Lanlavik.GC.GestionCom.Stock
 {
     public class ParamGenerauxRegionauxService : Lanlavik.ServiceModel.ServiceBase, IParamGenerauxComptaMatService
     {
-        /// <summary>The message of the grouped INAO codes, whose table no file shows.</summary>
-        internal const string RegroupementsInaoIndisponibles = "The table of the portals' grouped INAO codes is in no file: they cannot be read";
-
         public void ChargerParamGenerauxComptaMat(Guid entrFiscId, ref EntrFisc entrFisc, ref ParamDomaine paramDomaine, ref ParamRegion paramRegion,
             ref ParamEntrFisc paramEntrFisc, ref BusinessResult businessResult)
         {
@@ -79,7 +78,27 @@ namespace Lanlavik.GC.GestionCom.Stock
         public BusinessResult<Dictionary<string, DrmDematCodeInaoRegroupement>> ChargerListeDrmDematCodeInaoRegroupement(ParametreCst.TypeDRMPortailDemat typeDRMPortailDemat)
         {
             var resultat = new BusinessResult<Dictionary<string, DrmDematCodeInaoRegroupement>> { Value = new Dictionary<string, DrmDematCodeInaoRegroupement>() };
-            resultat.AddError(BusinessErrorKindsCommon.ErreursCommunes.ErreurGenerique, RegroupementsInaoIndisponibles);
+            using (var session = new GCDataAccessSession(resultat, typeof(ParamGenerauxRegionauxService)))
+            {
+                using (DataAccessCommand command = session.CreateSqlCommand(
+                    "SELECT CodeInao, CodeInaoRegroupement FROM GCComptaMat.DrmDematCodeInaoRegroupement WHERE TypeDrmPortailDematId = @PORTAIL"))
+                {
+                    command.SetParam("PORTAIL", EnumHelper.GetDataValue(typeDRMPortailDemat));
+                    using (DataAccessReaderResult lecteur = command.ExecuteReader())
+                    {
+                        while (lecteur.Read())
+                        {
+                            var regroupement = new DrmDematCodeInaoRegroupement { TypeDrmPortailDemat = typeDRMPortailDemat, CodeInao = lecteur.GetValue<string>("CodeInao"),
+                                CodeInaoRegroupement = lecteur.GetValue<string>("CodeInaoRegroupement") };
+                            resultat.Value[regroupement.CodeInao] = regroupement;
+                        }
+                    }
+                }
+                if (resultat.IsSuccess)
+                {
+                    session.Complete();
+                }
+            }
             return resultat;
         }
     }
