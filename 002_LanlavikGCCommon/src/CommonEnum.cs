@@ -291,7 +291,9 @@ namespace Lanlavik.GC.Common
         ImportReussi = 0x8,
 
         [EnumMember]
-        ImportErreurs = 0x10
+        ImportErreurs = 0x10,
+        // named by the inventories' import (ImportInventairesArticlesModule): a file imported without error; no file shows its code
+        [EnumMember] OK = 0x20,
     }
 
     [DataContract(Namespace = "")]

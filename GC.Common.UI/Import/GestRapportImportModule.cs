@@ -7,7 +7,7 @@ using Lanlavik.Windows.Data;
 
 namespace Lanlavik.GC.Common.Import
 {
-    public abstract class GestRapportImportModule : UICustomModule<ParamMessageRapportErreurUI>
+    public abstract partial class GestRapportImportModule : UICustomModule<ParamMessageRapportErreurUI>
     {
         protected GestRapportImportModule()
         {

@@ -1428,6 +1428,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("ReelAvantDebou", "ReelAvantDebou")] ReelAvantDebou,
             // named by the inventory entry; no file shows its code
             [EnumMember] [EnumValueDescription("Deposition", "Deposition")] Deposition,
+            // named by the inventories' import (losses entered once a year); no file shows its code
+            [EnumMember] [EnumValueDescription("Annuelle", "Annuelle")] Annuelle = 11,
         };
         #endregion
 

@@ -1239,6 +1239,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Article", "Article")] Article,
             // named by the start-up inventory wizard (the articles of a group); no file shows its code
             [EnumValueDescription("Groupe", "Groupe")] Groupe,
+            // named by the inventories' import (ImportInventairesArticlesModule: N for other articles, V for wines and spirits); no file shows their codes: their names stand as their codes
+            [EnumValueDescription("N", "N")] N = 24,
+            [EnumValueDescription("V", "V")] V = 25,
         }
         #endregion StockTypeArticleEnum
 
@@ -1696,6 +1699,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("DEMARRAGE", "DEMARRAGE")] DEMARRAGE = 50,
             [EnumValueDescription("DOUANE", "DOUANE")] DOUANE = 51,
             [EnumValueDescription("CRD", "CRD")] CRD = 52,
+            // named by the inventories' import (ImportInventairesArticlesModule: the rolling inventory); no file shows its code: its name stands as its code
+            [EnumValueDescription("T", "T")] T = 53,
         }
         #endregion TypeInventaireEnum
 

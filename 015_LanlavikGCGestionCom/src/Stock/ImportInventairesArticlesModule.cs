@@ -1240,7 +1240,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         }
 
                         //On récupère les erreurs
-                        foreach (Lanlavik.Data.Internal.BusinessViolation bv in brInventaireArticle.Violations)
+                        foreach (Lanlavik.Data.BusinessViolation bv in brInventaireArticle.Violations)
                         {
                             GestRapportImportModule.AjouterMessageErreurLigne(this.ListeMessagesErreurs, fichierInfo.Name, numLigne, bv.Message);
                         }
