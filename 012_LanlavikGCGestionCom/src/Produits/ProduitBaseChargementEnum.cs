@@ -156,5 +156,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         // named by the shipment's mixing entry: nothing and the characteristics under other names
         Aucun = None,
         CaracteristiquesProduit = ProduitCaracteristique,
+        // named by the manufacturing order's print (ImprimerOrdreFabrication); no file shows its code: the next free bit
+        [EnumMember] InfosComplementeInterop = 1073741824,
     }
 }

@@ -16,6 +16,7 @@ using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.GestionCom.Stock.ImpressionOrdreFabrication
 {
+    using Reporting = Lanlavik.Reporting;
     /// <summary>
     /// Classe permettant d'imprimer un ordre de fabrication
     /// </summary>
