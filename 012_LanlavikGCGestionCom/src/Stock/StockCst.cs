@@ -1697,12 +1697,12 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("PriseEnCompteComplete", "PriseEnCompteComplete")] PriseEnCompteComplete,
             [EnumValueDescription("PriseEnCompteAvecRuptureDistributeur", "PriseEnCompteAvecRuptureDistributeur")] PriseEnCompteAvecRuptureDistributeur,
             [EnumValueDescription("PriseEnCompteFamilleIncomplete", "PriseEnCompteFamilleIncomplete")] PriseEnCompteFamilleIncomplete,
-            // named by the end-of-campaign CRD inventory screen (SaisieInventaireCRDForm); no file shows their codes: their names stand as their codes
-            [EnumValueDescription("REGULIER", "REGULIER")] REGULIER = 48,
-            [EnumValueDescription("FINCPG", "FINCPG")] FINCPG = 49,
-            [EnumValueDescription("DEMARRAGE", "DEMARRAGE")] DEMARRAGE = 50,
-            [EnumValueDescription("DOUANE", "DOUANE")] DOUANE = 51,
-            [EnumValueDescription("CRD", "CRD")] CRD = 52,
+            // named by the end-of-campaign CRD inventory screen (SaisieInventaireCRDForm): the kinds above under the names it gives them
+            REGULIER = Regulier,
+            FINCPG = FinCampagne,
+            DEMARRAGE = Demarrage,
+            DOUANE = Douane,
+            CRD = FinCampagneCRD,
             // named by the inventories' import (ImportInventairesArticlesModule: the rolling inventory); no file shows its code: its name stands as its code
             [EnumValueDescription("T", "T")] T = 53,
         }
