@@ -1,5 +1,5 @@
-// Missing from the first commit, written from its callers (part 015's inventories' import): the encoding of an import
-// file's content, read from the file itself (the same checks as for an open reader).
+// Missing from the first commit, written from its callers (part 015's imports: the contributors' import, the inventories'
+// import): the encoding of an import file's content, read from the file itself (the same checks as for an open reader).
 using System.IO;
 using System.Text;
 using Lanlavik.Data;
