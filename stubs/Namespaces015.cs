@@ -1983,3 +1983,4 @@ namespace Lanlavik.SystemEx { }
 namespace Lanlavik.Windows.DataVisualization { }
 namespace Lanlavik.Windows.UI.Xml.EntityModel { }
 namespace Lanlavik.Windows.View.Interop { }
+namespace Lanlavik.Windows.Converter { }

@@ -206,24 +206,6 @@ namespace Lanlavik.Windows
         public static object GetRightType(DependencyObject element) { return element.GetValue(RightTypeProperty); }
         public static void SetRightType(DependencyObject element, object value) { element.SetValue(RightTypeProperty, value); }
     }
-
-    /// <summary>Attached: marks the panel that holds a form's details.</summary>
-    public static partial class UIFormManager
-    {
-        public static readonly DependencyProperty DetailPanelProperty =
-            DependencyProperty.RegisterAttached("DetailPanel", typeof(bool), typeof(UIFormManager));
-        public static bool GetDetailPanel(DependencyObject element) { return (bool)element.GetValue(DetailPanelProperty); }
-        public static void SetDetailPanel(DependencyObject element, bool value) { element.SetValue(DetailPanelProperty, value); }
-    }
-
-    /// <summary>Attached: whether an element is being edited.</summary>
-    public static partial class IsEditingManagerHelper
-    {
-        public static readonly DependencyProperty IsEditingProperty =
-            DependencyProperty.RegisterAttached("IsEditing", typeof(bool), typeof(IsEditingManagerHelper));
-        public static bool GetIsEditing(DependencyObject element) { return (bool)element.GetValue(IsEditingProperty); }
-        public static void SetIsEditing(DependencyObject element, bool value) { element.SetValue(IsEditingProperty, value); }
-    }
 }
 
 namespace Lanlavik.Windows.Controls
