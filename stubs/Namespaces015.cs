@@ -1990,3 +1990,4 @@ namespace Lanlavik.GC.GestionCom.Tiers.Interop { }
 namespace Lanlavik.GC.ComptaMat.Declarations.Interop { }
 namespace Lanlavik.GC.ComptaMat.Parametre.Interop { }
 namespace Lanlavik.Progiciel.Windows.Protection2013.Client { }
+namespace Lanlavik.Windows.Converter { }

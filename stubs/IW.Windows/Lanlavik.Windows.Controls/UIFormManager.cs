@@ -1,6 +1,5 @@
-// Stands in for the maker's form manager (Lanlavik.Windows.Controls.UIFormManager, where XAML reads it through the
-// Lanlavik.Windows.Controls namespace): the attached property that marks the panel holding a form's details; and the
-// attached property that tells whether an element is being edited (IsEditingManagerHelper, read there too).
+// Stands in for the maker's UIFormManager (Lanlavik.Windows.Controls, as the till mail settings' XAML names it with the
+// IW.Windows controls' namespace): the attached property that marks the panel holding a form's details.
 using System.Windows;
 
 namespace Lanlavik.Windows.Controls
@@ -12,14 +11,5 @@ namespace Lanlavik.Windows.Controls
             DependencyProperty.RegisterAttached("DetailPanel", typeof(bool), typeof(UIFormManager));
         public static bool GetDetailPanel(DependencyObject element) { return (bool)element.GetValue(DetailPanelProperty); }
         public static void SetDetailPanel(DependencyObject element, bool value) { element.SetValue(DetailPanelProperty, value); }
-    }
-
-    /// <summary>Attached: whether an element is being edited.</summary>
-    public static partial class IsEditingManagerHelper
-    {
-        public static readonly DependencyProperty IsEditingProperty =
-            DependencyProperty.RegisterAttached("IsEditing", typeof(bool), typeof(IsEditingManagerHelper));
-        public static bool GetIsEditing(DependencyObject element) { return (bool)element.GetValue(IsEditingProperty); }
-        public static void SetIsEditing(DependencyObject element, bool value) { element.SetValue(IsEditingProperty, value); }
     }
 }
