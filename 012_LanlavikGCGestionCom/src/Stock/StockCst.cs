@@ -1899,11 +1899,14 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("SelonPmpa", "SelonPmpa")] SelonPmpa,
             // named by callers; no file shows its code
             PrixRevient = 4,
+            // named by the dressing and bottling prints (ImpressionHabillage, ImpressionMisesBt); no file shows their codes
+            PruMoyenUnitaire = 5,
+            ValFabricationPums = 6,
             // named by the sugar melt entry (015: no valuation of the manufacture, valued before it, after it); no file shows their codes: their
             // names stand as their codes, the next free values
-            [EnumValueDescription("Aucun", "Aucun")] Aucun = 5,
-            [EnumValueDescription("Avant", "Avant")] Avant = 6,
-            [EnumValueDescription("Apres", "Apres")] Apres = 7,
+            [EnumValueDescription("Aucun", "Aucun")] Aucun = 7,
+            [EnumValueDescription("Avant", "Avant")] Avant = 8,
+            [EnumValueDescription("Apres", "Apres")] Apres = 9,
         }
         #endregion TypeValFabricationEnum
 

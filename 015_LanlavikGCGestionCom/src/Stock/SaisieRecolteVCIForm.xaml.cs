@@ -3,6 +3,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Droits;
 using Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI;
 using Lanlavik.Windows;
+using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Host;
 using GC.GestionCom.Entities;
 using GC.GestionCom.UIEntities;

@@ -15,7 +15,6 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI
     using Lanlavik.GC.UIContracts;
     using Lanlavik.GC.UIContracts.DataContracts;
     using Lanlavik.IP.GC.Tools;
-    using Lanlavik.IW.Windows.Controls;
     using Lanlavik.Windows;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Prototype.CFGIP;
@@ -30,18 +29,18 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI
         #endregion
         #region RecolteDetailProperty
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI.RecolteDetailUI, Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI.RecolteDetailUIView, Lanlavik.GC.GestionCom.Entities.RecolteDetail, Lanlavik.GC.GestionCom.Entities.RecolteDetailView> RecolteDetailProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI.RecolteDetailUI, Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI.RecolteDetailUIView, Lanlavik.GC.GestionCom.Entities.RecolteDetail, Lanlavik.GC.GestionCom.Entities.RecolteDetailView>("RecolteDetail");
+        public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI.RecolteDetailUI, Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI.RecolteDetailUIView, Lanlavik.GC.GestionCom.Stock.RecolteDetail, Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI.RecolteDetailView> RecolteDetailProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityReferenceProperty<Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI.RecolteDetailUI, Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI.RecolteDetailUIView, Lanlavik.GC.GestionCom.Stock.RecolteDetail, Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI.RecolteDetailView>("RecolteDetail");
         #endregion
         #region RecolteDetail
         /// <summary>
         /// Gets the RecolteDetail.
         /// </summary>
         [System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public Lanlavik.GC.GestionCom.Entities.RecolteDetailView RecolteDetail
+        public Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI.RecolteDetailView RecolteDetail
         {
             get
             {
-                return this.GetValue<Lanlavik.GC.GestionCom.Entities.RecolteDetailView>(RecolteDetailProperty);
+                return this.GetValue<Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI.RecolteDetailView>(RecolteDetailProperty);
             }
         }
         #endregion
