@@ -130,7 +130,11 @@ namespace Lanlavik.GC.GestionCom.Produits
 		/// </summary>
 		alkStockSelectTypeCapsEtAdditionnel,
         // named by the mixing entry's product lookup (no list restriction): no list kind under another name
-        Indifferent = None
+        Indifferent = None,
+        // named by the other-article purchase entry (015: the container purchase articles of the tank software, the other purchase
+        // articles); no file shows their codes: the next free values
+        CONTENANT_ACHAT_SF_VRAC = 24,
+        AUTRES_ACHAT_SF_VRAC = 25,
     }
 
     /// <summary>

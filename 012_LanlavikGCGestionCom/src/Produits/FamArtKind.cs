@@ -13,6 +13,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		aNonVinAlc,
 		aTous,
 		// named by the mixing entry's product lookup (no family restriction): all families under another name
-		Indifferent = aTous
+		Indifferent = aTous,
+		// named by the other-article purchase entry (the articles of the families that are not wine or alcohol): aNonVinAlc under another name
+		Autres = aNonVinAlc,
 	}
 }

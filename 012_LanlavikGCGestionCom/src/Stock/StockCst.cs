@@ -314,6 +314,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("Entree", "Entree")] Entree,
             [EnumValueDescription("Sortie", "Sortie")] Sortie,
+            // named by the other-article purchase entry (015): a purchase return, as Retour (the label it shows is the return's), and the type of
+            // a new purchase; no file shows the latter's code: its name stands as its code, the next free value
+            RetourAchat = Retour,
+            [EnumValueDescription("Ttc", "Ttc")] Ttc = 5,
         }
         #endregion AchatAutreArticleTypeAchatEnum
 

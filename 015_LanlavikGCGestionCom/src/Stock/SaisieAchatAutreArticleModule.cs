@@ -22,10 +22,12 @@ using Lanlavik.GC.GestionCom.Compta;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle;
 
-using StockCst = Lanlavik.GC.GestionCom.Stock.SaisieMetier.StockCst;
+using StockCst = Lanlavik.GC.GestionCom.Stock.StockCst;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using Common = global::Lanlavik.GC.Common;
+    using ExoComptaMatRules = Lanlavik.GC.GestionCom.Compta.ExoComptaMatRules;
     /// <summary>
     /// Classe qui implémente de module de saisie de mvt stock
     /// </summary>

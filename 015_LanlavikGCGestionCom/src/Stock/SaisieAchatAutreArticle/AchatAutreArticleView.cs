@@ -117,7 +117,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle
             e.NewEntity.Dt = Lanlavik.GC.Common.InfosDossierUIContext.DefaultContext.DateTravail;
             // New purchases are tax-inclusive by default. The user can still change the type
             // afterwards.
-            e.NewEntity.TypeAchat = GestionCom.StockCst.AchatAutreArticleTypeAchatEnum.Ttc;
+            e.NewEntity.TypeAchat = GestionCom.Stock.StockCst.AchatAutreArticleTypeAchatEnum.Ttc;
         }
 
         private void AchatAutreArticleViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<AchatAutreArticle, AchatAutreArticleView> e)
@@ -247,7 +247,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle
 		/// Fournit ou définit la valeur de la propriété <c>TypeAchat</c>
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public global::Lanlavik.GC.GestionCom.StockCst.AchatAutreArticleTypeAchatEnum TypeAchat
+		public global::Lanlavik.GC.GestionCom.Stock.StockCst.AchatAutreArticleTypeAchatEnum TypeAchat
 		{
 			get { return GetValue(TypeAchatProperty); }
 			set { SetValue(TypeAchatProperty, value); }
@@ -268,73 +268,73 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle
 		/// Permet l'accès à l'instance de la vue de l'entité associée à la classe AchatAutreArticleView
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView> AchatAutreArticleViewInstance =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView>();
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView> AchatAutreArticleViewInstance =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView>();
 
 		/// <summary>
 		/// Fournit une description de la propriété <c>Id</c>
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid> IdProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid>("Id");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid> IdProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid>("Id");
 
 		/// <summary>
 		/// Fournit une description de la propriété <c>NrPiece</c>
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Int32?> NrPieceProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Int32?>("NrPiece");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Int32?> NrPieceProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Int32?>("NrPiece");
 
 		/// <summary>
 		/// Fournit une description de la propriété <c>Commentaire</c>
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.String> CommentaireProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.String>("Commentaire");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.String> CommentaireProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.String>("Commentaire");
 
 		/// <summary>
 		/// Fournit une description de la propriété <c>DtSysteme</c>
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.DateTime?> DtSystemeProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.DateTime?>("DtSysteme");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.DateTime?> DtSystemeProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.DateTime?>("DtSysteme");
 
 		/// <summary>
 		/// Fournit une description de la propriété <c>Dt</c>
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.DateTime?> DtProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.DateTime?>("Dt");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.DateTime?> DtProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.DateTime?>("Dt");
 
 		/// <summary>
 		/// Fournit une description de la propriété <c>MvtStockId</c>
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid> MvtStockIdProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid>("MvtStockId");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid> MvtStockIdProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid>("MvtStockId");
 
 		/// <summary>
 		/// Fournit une description de la propriété <c>MvtComptaMatId</c>
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid?> MvtComptaMatIdProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid?>("MvtComptaMatId");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid?> MvtComptaMatIdProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid?>("MvtComptaMatId");
 
 		/// <summary>
 		/// Fournit une description de la propriété <c>DepotId</c>
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid> DepotIdProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid>("DepotId");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid> DepotIdProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid>("DepotId");
 
 		/// <summary>
 		/// Fournit une description de la propriété <c>SocieteId</c>
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid> SocieteIdProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid>("SocieteId");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid> SocieteIdProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::System.Guid>("SocieteId");
 
 		/// <summary>
 		/// Fournit une description de la propriété <c>TypeAchat</c>
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::Lanlavik.GC.GestionCom.StockCst.AchatAutreArticleTypeAchatEnum> TypeAchatProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::Lanlavik.GC.GestionCom.StockCst.AchatAutreArticleTypeAchatEnum>("TypeAchat");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::Lanlavik.GC.GestionCom.Stock.StockCst.AchatAutreArticleTypeAchatEnum> TypeAchatProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::Lanlavik.GC.GestionCom.Stock.StockCst.AchatAutreArticleTypeAchatEnum>("TypeAchat");
 
 		/// <summary>
 		/// Fournit une description de la relation <c>Details</c>
 		/// </summary>
 		[global::System.CodeDom.Compiler.GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticleDetail, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleDetailView> DetailsProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::Lanlavik.GC.GestionCom.Stock.Internal.AchatAutreArticleDetail, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleDetailView>("Details");
+		public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticleDetail, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleDetailView> DetailsProperty =  new global::Lanlavik.Windows.Data.PropertyDescription.EntityListProperty<global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticle, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleView, global::Lanlavik.GC.GestionCom.Stock.AchatAutreArticleDetail, global::Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle.AchatAutreArticleDetailView>("Details");
 
 		#endregion
 	}
