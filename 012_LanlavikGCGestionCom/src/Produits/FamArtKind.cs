@@ -16,5 +16,7 @@ namespace Lanlavik.GC.GestionCom.Produits
 		Indifferent = aTous,
 		// named by the till settings' preferred-product choice (family type not given): another name of None
 		Unknown = None
+		// named by the other-article purchase entry (the articles of the families that are not wine or alcohol): aNonVinAlc under another name
+		Autres = aNonVinAlc,
 	}
 }

@@ -314,6 +314,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("Entree", "Entree")] Entree,
             [EnumValueDescription("Sortie", "Sortie")] Sortie,
+            // named by the other-article purchase entry (015): a purchase return, as Retour (the label it shows is the return's), and the type of
+            // a new purchase; no file shows the latter's code: its name stands as its code, the next free value
+            RetourAchat = Retour,
+            [EnumValueDescription("Ttc", "Ttc")] Ttc = 5,
         }
         #endregion AchatAutreArticleTypeAchatEnum
 
@@ -1913,14 +1917,14 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("SelonPmpa", "SelonPmpa")] SelonPmpa,
             // named by callers; no file shows its code
             PrixRevient = 4,
+            // named by the dressing and bottling prints (ImpressionHabillage, ImpressionMisesBt); no file shows their codes
+            PruMoyenUnitaire = 5,
+            ValFabricationPums = 6,
             // named by the sugar melt entry (015: no valuation of the manufacture, valued before it, after it); no file shows their codes: their
             // names stand as their codes, the next free values
-            [EnumValueDescription("Aucun", "Aucun")] Aucun = 5,
-            [EnumValueDescription("Avant", "Avant")] Avant = 6,
-            [EnumValueDescription("Apres", "Apres")] Apres = 7,
-            // named by the dressing and bottling prints (ImpressionHabillage, ImpressionMisesBt); no file shows their codes
-            PruMoyenUnitaire = 8,
-            ValFabricationPums = 9,
+            [EnumValueDescription("Aucun", "Aucun")] Aucun = 7,
+            [EnumValueDescription("Avant", "Avant")] Avant = 8,
+            [EnumValueDescription("Apres", "Apres")] Apres = 9,
         }
         #endregion TypeValFabricationEnum
 
