@@ -1,6 +1,6 @@
 // Stands in for the maker's form parameter hand-over (Lanlavik.Windows.ParamChangeEventArgs and the
 // PrepareParamChanged / ParamChanged events of UIForm): the parameter a form is opened with goes first
-// to its PrepareParamChanged handlers, then to its ParamChanged handlers.
+// to its PrepareParamChanged handlers, which may replace it, then to its ParamChanged handlers.
 using System;
 using Lanlavik.Windows.Host;
 
@@ -9,7 +9,7 @@ namespace Lanlavik.Windows
     public partial class ParamChangeEventArgs : EventArgs
     {
         public ParamChangeEventArgs(object param) { Param = param; }
-        public object Param { get; private set; }
+        public object Param { get; set; }
     }
 }
 
@@ -31,6 +31,7 @@ namespace Lanlavik.Progiciel.Windows
             Param = param;
             var e = new ParamChangeEventArgs(param);
             if (PrepareParamChanged != null) PrepareParamChanged(this, e);
+            Param = e.Param;
             if (ParamChanged != null) ParamChanged(this, e);
         }
 
