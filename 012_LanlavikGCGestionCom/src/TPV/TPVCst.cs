@@ -202,7 +202,13 @@ namespace Lanlavik.GC.GestionCom.TPV
         {
             Quotidienne = 0,
             Consolidee = 1,
-            Mensuelle = 2
+            Mensuelle = 2,
+            // named by the Z report and the monthly closing: the editions per closing over a period, consolidated over a
+            // period, consolidated over a month, and the month's total; other names of Quotidienne, Consolidee and Mensuelle
+            Periode = Quotidienne,
+            ConsolidePeriode = Consolidee,
+            ConsolideMensuel = Mensuelle,
+            TotalMois = Mensuelle
         }
         #endregion
 
@@ -291,7 +297,9 @@ namespace Lanlavik.GC.GestionCom.TPV
         public enum FormatEditionTPVEnum
         {
             A4 = 0,
-            Ticket = 1
+            Ticket = 1,
+            // named by the Z report (A4 landscape); no file shows its code
+            Paysage = 2
         };
         #endregion
 

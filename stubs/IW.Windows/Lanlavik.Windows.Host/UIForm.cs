@@ -63,7 +63,7 @@ namespace Lanlavik.Progiciel.Windows
                 bar.Children.Add(button);
             }
             AjouterBoutonsSpecifiques(bar);
-            var panel = new DockPanel();
+            var panel = new DialogHost(buttons, bar);
             DockPanel.SetDock(bar, Dock.Bottom);
             panel.Children.Add(bar);
             panel.Children.Add(this);

@@ -139,6 +139,8 @@ namespace Lanlavik.Reporting.Data.ReportDescription
 
         public string Name { get; set; }
         public Iteration ParentIteration { get; set; }
+        /// <summary>True for an iteration of the report's first level (no parent iteration).</summary>
+        public bool IsRoot { get { return ParentIteration == null; } }
         public Fields Fields { get { return _fields; } }
         public SortDescriptionCollection SortDescriptions { get { return _sortDescriptions; } }
         /// <summary>The rows of the iteration, as read by the renderer.</summary>

@@ -68,6 +68,8 @@ namespace Lanlavik.Rights
         InputHidden = None, Edition = Allow,
         // named by the till settings: an element hidden with its container, as Hidden
         HiddenViaContainer = None,
+        // named by the till's Z report: a shown, read-only element and a writable one
+        ReadEnable = Read, ReadWriteEnable = Allow,
         // Names the GRC screens give the same rights.
         ReadAndWrite = Allow, Allowed = Allow,
         // Name the contacts of a customer/supplier give the same right (a field or entry allowed).

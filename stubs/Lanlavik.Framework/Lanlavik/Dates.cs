@@ -27,6 +27,8 @@ namespace Lanlavik
         Month,
         // named by callers (the register print): the day only, time left out
         Dates = 13,
+        // named by the till's Z report: the year, month and day, as DayMonthYear
+        DiffYearMonthDay = DayMonthYear,
     }
 
     public static partial class DateHelper
