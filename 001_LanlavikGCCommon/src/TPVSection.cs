@@ -1,28 +1,14 @@
-using System;
+// Missing from the first commit, written from its caller (part 015's till opening): the till's section of the machine's
+// settings, Default.TPV: the code of the site whose till was opened last on this machine.
 using System.Configuration;
-
 using Lanlavik.Configuration;
-using Lanlavik.Data.Client;
-using Lanlavik.Progiciel.Configuration;
-using Lanlavik.Progiciel.ServiceModel;
-
-using Lanlavik.GC.Common;
 
 namespace Lanlavik.GC.Common
 {
-    /// <summary>
-    /// Class for section Default.TPV
-    /// </summary>
     [SettingsGroupName("Default.TPV")]
-    [SettingsProvider(typeof(ComputerApplicationProvider))]
+    [SettingsProvider(typeof(GCComputerConnectedApplicationProvider))]
     public class TPVSection : ParameterSectionBase
     {
-        /// <summary>
-        /// This section is saved through ComputerApplicationProvider, so the value is kept per
-        /// workstation.
-        /// </summary>
-        private ParameterPropertyInfo _dernierSiteCaisseOuvertProperty;
-
         public TPVSection()
         {
         }
@@ -32,27 +18,11 @@ namespace Lanlavik.GC.Common
         {
         }
 
-        /// <summary>
-        /// There is no default, so the value is null until a register has been opened on this
-        /// workstation; callers must handle null.
-        /// </summary>
         [SettingValue]
         public string DernierSiteCaisseOuvert
         {
             get { return (string)this["DernierSiteCaisseOuvert"]; }
             set { this["DernierSiteCaisseOuvert"] = value; }
-        }
-
-        public ParameterPropertyInfo DernierSiteCaisseOuvertProperty
-        {
-            get
-            {
-                if (_dernierSiteCaisseOuvertProperty == null)
-                {
-                    _dernierSiteCaisseOuvertProperty = new ParameterPropertyInfo(this.Properties["DernierSiteCaisseOuvert"]);
-                }
-                return _dernierSiteCaisseOuvertProperty;
-            }
         }
     }
 }

@@ -18,6 +18,10 @@ namespace Lanlavik.GC.GestionCom.Reglements
         {
             Entree,
             Sortie,
+            // named by the till's closing (a counted cash above the expected one is a debit of the till: money in): other
+            // names of Entree and Sortie
+            Debit = Entree,
+            Credit = Sortie,
         }
 
         /// <summary>Kind of cash movement at the point of sale.</summary>

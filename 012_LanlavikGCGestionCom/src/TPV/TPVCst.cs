@@ -341,6 +341,8 @@ namespace Lanlavik.GC.GestionCom.TPV
             Categories = MvtEspece,
             ParamCateMvtEspeceTPV = MvtEspece,
             ModesReglement = Reglement,
+            // named by the till's opening (the help's link to the cash-category settings): another name of MvtEspece
+            MouvementsDEspece = MvtEspece,
       }
         #endregion
     }

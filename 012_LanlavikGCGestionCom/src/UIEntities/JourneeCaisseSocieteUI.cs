@@ -10,9 +10,9 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieOuvertureClotureCaisse
     {
         public System.Nullable<System.Guid> CategorieMvtEspeceId { get; set; }
         public TPVJourneeCaisseSociete JourneeCaisseSociete { get; set; }
-        public System.Nullable<decimal> Montant { get; set; }
+        public decimal Montant { get; set; }
         public System.Nullable<decimal> MontantTheoriqueCaisse { get; set; }
-        public System.Nullable<bool> Selectionne { get; set; }
+        public bool Selectionne { get; set; }
         public System.Guid IdFictifOutils { get; set; }
         public System.Guid SiteId { get; set; }
     }

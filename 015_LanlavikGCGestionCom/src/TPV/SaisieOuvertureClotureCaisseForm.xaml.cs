@@ -37,6 +37,7 @@ namespace Lanlavik.GC.GestionCom.TPV
     using Lanlavik.Windows.Prototype.CFGIP;
     using Lanlavik.Windows.Controls.EntityPicker;
     using Lanlavik.Windows.Host;
+    using Lanlavik.Data;
     using GC.ComptaMat.Entities;
     using Lanlavik.GC.ComptaMat;
     

@@ -490,7 +490,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 
                         // On créé l'helper de lookup qui permet de gérer le document en attente
                         var helper = LookupHelper.CreateHelper();
-                        helper.KindId = LookupKind.ListeDocumentAttenteTPV;
+                        helper.KindId = Lanlavik.GC.GestionCom.LookupKind.ListeDocumentAttenteTPV;
                         helper.SetPresenter(UITouchPresenter.Instance);
                         // The filter handler is attached to this helper instance only. It narrows
                         // the lookup to the current register's pending documents.

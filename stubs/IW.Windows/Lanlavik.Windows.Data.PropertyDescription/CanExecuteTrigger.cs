@@ -24,7 +24,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         // named by callers (the campaign statistics' export): asked again once the view's validation has run
         ValidationChecked = 32,
         // named by the wine/alcohol record's commands: asked again when the view enters or leaves its edit
-        IsEditingChanged = 64
+        IsEditingChanged = 64,
+        // named by the till's opening/closing command: the framework's usual trigger, asked again when the view changes
+        Default = EntityView
     }
 }
 

@@ -194,6 +194,7 @@ namespace Lanlavik.Windows.Lookups.Internal
             var showing = new CancelEventArgs();
             OnShowing(showing);
             if (showing.Cancel) return false;
+            IsShow = true;
             LoadItems();
             OnInitialized();
             return true;

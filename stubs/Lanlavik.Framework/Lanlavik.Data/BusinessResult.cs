@@ -52,6 +52,8 @@ namespace Lanlavik.Data
         // names the till settings give a blocking error: both block like an error
         Critical = Error,
         CriticalError = Error,
+        // the name the till's opening gives a refused amount: it blocks like an error
+        Major = Error,
     }
 
     [DataContract]
