@@ -26,7 +26,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         // named by the wine/alcohol record's commands: asked again when the view enters or leaves its edit
         IsEditingChanged = 64,
         // named by the third-party role commands (CommunTiersModule): asked again when a property of its view changes
-        OnPropertyChanged = PropertyChanged
+        OnPropertyChanged = PropertyChanged,
+        // named by the till's opening/closing command: the framework's usual trigger, asked again when the view changes
+        Default = EntityView
     }
 }
 
