@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Lanlavik.ComponentModel;
 using Lanlavik.Reporting.Data;
 using Lanlavik.Reporting.Data.Behaviors.Request;
+using Lanlavik.Reporting.ReportDescription;
 using Lanlavik.Reporting.Rendering.NativeInterop;
 
 namespace Lanlavik.GC.Common
@@ -16,7 +17,7 @@ namespace Lanlavik.GC.Common
         /// <summary>Champ unique de la date d'édition.</summary>
         private const string ChampDateEdition = "ZZDATEEDITION";
 
-        private readonly ObjectContext _contexte;
+        private ObjectContext _contexte;
         private ImpressionCommonChampUniqueRG _infoBase;
 
         public ImpressionRGBase()

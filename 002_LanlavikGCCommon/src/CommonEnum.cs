@@ -245,6 +245,8 @@ namespace Lanlavik.GC.Common
         EnCours = 5,
         // other names the DRM print screen (part 005) gives the same members
         Imprimer = Imprimante,
+        // names the shipment prints give: an export or a file, a preview
+        Exporter = Fichier, File = Fichier, Apercu = Ecran, Preview = Ecran,
     }
     /// <summary>
     /// Explicit numbers are part of the service contract; append new formats rather than
@@ -436,6 +438,8 @@ namespace Lanlavik.GC.Common
         // named by the unbottling entry (015); no file shows its code
         [EnumMember]
         ChampLibreConcept = 0x5,
+        // names the shipment prints give the multi-company concept
+        Multisociete = MultiSociete, Multisocietaire = MultiSociete,
     }
 
     [DataContract]

@@ -63,12 +63,12 @@ namespace Lanlavik.GC.GestionCom
 		/// </summary>
 		protected Lanlavik.GC.ComptaMat.Parametre.EntrFisc EntrFisc { get { BusinessResult<Lanlavik.GC.ComptaMat.Parametre.EntrFisc> entrFiscRes = InstanceFor<Lanlavik.GC.ComptaMat.Parametre.EntrFiscUIService>().DonnerElement(InfosDomaine.EntrFiscId.Value); this.globalBr.Merge(entrFiscRes); return entrFiscRes.Value; } }
 
-		private Expedition _expedition;
+		private Expeditions.Expedition _expedition;
 		/// <summary>
 		/// Loaded once per instance; if the load fails the error goes into GlobalBr and the
 		/// property can stay null.
 		/// </summary>
-		protected Expedition Expedition
+		protected Expeditions.Expedition Expedition
 		{
 			get
 			{
@@ -103,7 +103,7 @@ namespace Lanlavik.GC.GestionCom
 					isOk = true;
 					break;
 				case "ZZDOSSIERMULTISOCIETE":
-					texte = Common.VisibiliteCommunUIService.EstVisibleConcept(Lanlavik.GC.Common.VisibiliteCommunEnum.MultiSociete) ? Common.CommonCst.CODE_OUI : Common.CommonCst.CODE_NON;
+					texte = GC.Common.VisibiliteCommunUIService.EstVisibleConcept(Lanlavik.GC.Common.VisibiliteCommunEnum.MultiSociete) ? GC.Common.CommonCst.CODE_OUI : GC.Common.CommonCst.CODE_NON;
 					isOk = true;
 					break;
 				case "ZZCODEVOLUME":
@@ -135,7 +135,7 @@ namespace Lanlavik.GC.GestionCom
 					isOk = true;
 					break;
 				case "ZZCOPYRIGHTCLIENT":
-					texte = Windows.UIContextBase<Common.InfosAppliUIContext>.DefaultContext.CopyRightClient;
+					texte = Windows.UIContextBase<GC.Common.InfosAppliUIContext>.DefaultContext.CopyRightClient;
 					isOk = true;
 					break;
 				case "ZZNRACCISESOCIE":
@@ -207,7 +207,7 @@ namespace Lanlavik.GC.GestionCom
 					isOk = true;
 					break;
 				case "ZZDATEDUJOUR":
-					date = Lanlavik.Windows.UIContextBase<Common.InfosDossierUIContext>.DefaultContext.DateTravail;
+					date = Lanlavik.Windows.UIContextBase<GC.Common.InfosDossierUIContext>.DefaultContext.DateTravail;
 					isOk = true;
 					break;
 			}

@@ -1668,6 +1668,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by callers (deposit in the cellar / overseas, which carry no movement document); no file shows their codes
             [EnumMember] [EnumValueDescription("DepotChai", "DepotChai")] DepotChai,
             [EnumMember] [EnumValueDescription("DepotOutreMer", "DepotOutreMer")] DepotOutreMer,
+            // named by the associated-articles print (goods under capsule); no file shows its code: the next value
+            [EnumValueDescription("SOUS_CRD", "SOUS_CRD")] SOUS_CRD = Aucun + 1,
         };
         #endregion
 
@@ -6117,6 +6119,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by callers (the register print numbers them as DSA and DSA EXO)
             TitreExoProduction = DSA,
             TitreExoOperation = DSAEX,
+            // name the associated-articles print gives no movement document
+            AUCUN = Aucun,
         }
         #endregion
 

@@ -125,6 +125,8 @@ namespace Lanlavik.GC.GestionCom.Documents
         AvecDocumentSynthese = DocumentSynthese,
         AvecDocumentInformation = DocumentInformations,
         ChargerDetailsSeulementLignesSuivantesHeader = DocumentBase | DocumentDetails,
+        // name the associated-articles print gives no load
+        AUCUN = None,
     }
 
     /// <summary>
@@ -286,6 +288,8 @@ namespace Lanlavik.GC.GestionCom.Documents
         EnteteDetail = DocumentDetailBase,
         AvecCalculTotaux = DocumentDetailSynthese,
         ChargerLigneACatButVentAConsigne = DocumentDetailBase | DocumentProduit,
+        // names the associated-articles print gives: the line's information and product, and its ids (chosen: the line's base)
+        DOCUMENT_DETAIL_INFORMATION = DocumentDetailInformation, PRODUIT = DocumentProduit, ID = DocumentDetailBase,
     }
 
     /// <summary>

@@ -18,7 +18,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions
     Code,
 
     [EnumValueDescription("VOL", "VOL")]
-    Volume
+    Volume,
+      // names the shipment prints give the same groupings: by packaging or parcel (the code, printed "C"), by pallet (the
+      // volume, printed "V")
+      Conditionnement = Code, Colis = Code, Palette = Volume
   }
   #endregion enums
 }

@@ -24,6 +24,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         /// Regroupement par quantité.
         /// </summary>
         [EnumValueDescription("QT", "QT")]
-        Quantite = 2
+        Quantite = 2,
+        // names the shipment prints give the same groupings: by parcel (the code, printed "C"), by pallet (the quantity, printed "Q")
+        Colis = Code, Palette = Quantite
     }
 }

@@ -156,5 +156,10 @@ namespace Lanlavik.GC.GestionCom.Produits
         // named by the shipment's mixing entry: nothing and the characteristics under other names
         Aucun = None,
         CaracteristiquesProduit = ProduitCaracteristique,
+        // names the shipment prints give the same loads: stock and lot settings, none, free zones (and their list values), characteristics
+        ParamStockEtLot = ProduitParamStockEtLot, SansChargement = None, ZonesLibres = ProduitZonesLibres, ZoneLibreListe = ProduitZonesLibres,
+        Caracteristique = ProduitCaracteristique, Caracteristiques = ProduitCaracteristique,
+        // named by the associated-articles print (the packagings); no file shows its value: the next free bit
+        CONDI = 33554432,
     }
 }

@@ -72,6 +72,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
             RefAdminTransporteur = ReferencesAdmin,
             GrilleTarifFrais = FraisPort,
             Infos = None,
+            // named by the shipment note (the carrier's company); no file shows its value: the next free bit
+            Entreprise = 128,
         };
 
         /// <summary>

@@ -1,3 +1,4 @@
+using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Expeditions.SelectionExpedition;
 using Lanlavik.ServiceModel;

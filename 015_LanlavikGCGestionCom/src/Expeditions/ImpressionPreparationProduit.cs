@@ -891,7 +891,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     // The direction is applied to every column of the group, not only the last.
                     // For example, a descending standard sort gives "ColisPanache DESC,
                     // ArticleCompose DESC, … TypeCicrulation DESC".
-                    string sens = sortCritere.SortDirection == ReportDescription.SortDirection.Descending ? " DESC" : string.Empty;
+                    string sens = sortCritere.SortDirection == SortDirection.Descending ? " DESC" : string.Empty;
                     string separateur = sens + ", ";
                     listeCriteres.Add(string.Join(separateur, listeChamps) + sens);
                 }

@@ -28,7 +28,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
     /// <summary>
     /// Impression de la proposition de colisage.
     /// </summary>
-    public class ImpressionPropositionColisage : ImpressionExpedition, IDocenBaseRGTransformationComplement, IDocliBaseRGTransformationLibelle, IDocenBaseRGTransformationFournisseurDonnees
+    public partial class ImpressionPropositionColisage : ImpressionExpedition, IDocenBaseRGTransformationComplement, IDocliBaseRGTransformationLibelle, IDocenBaseRGTransformationFournisseurDonnees
     {
         #region Champs privés
 
@@ -725,11 +725,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                                 // another grouping, the field gets no value.
                                 if (this.Expedition.Colisages != null && this.Expedition.Colisages.Count > 0)
                                 {
-                                    if (this.Expedition.Colisages[0].RegrpCondi == Lanlavik.GC.GestionCom.Produits.RegrpCondi.Colis)
+                                    if (this.Expedition.Colisages[0].RegrpCondi == RegrpCondi.Colis)
                                     {
                                         fieldData.Value = "C";
                                     }
-                                    else if (this.Expedition.Colisages[0].RegrpCondi == Lanlavik.GC.GestionCom.Produits.RegrpCondi.Palette)
+                                    else if (this.Expedition.Colisages[0].RegrpCondi == RegrpCondi.Palette)
                                     {
                                         fieldData.Value = "V";
                                     }
@@ -744,11 +744,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                                 // first entry: "C" for parcel, "Q" for pallet.
                                 if (this.Expedition.Colisages != null && this.Expedition.Colisages.Count > 0)
                                 {
-                                    if (this.Expedition.Colisages[0].RegrpEmballage == Lanlavik.GC.GestionCom.Produits.RegrpEmballage.Colis)
+                                    if (this.Expedition.Colisages[0].RegrpEmballage == RegrpEmballage.Colis)
                                     {
                                         fieldData.Value = "C";
                                     }
-                                    else if (this.Expedition.Colisages[0].RegrpEmballage == Lanlavik.GC.GestionCom.Produits.RegrpEmballage.Palette)
+                                    else if (this.Expedition.Colisages[0].RegrpEmballage == RegrpEmballage.Palette)
                                     {
                                         fieldData.Value = "Q";
                                     }

@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.Data.SqlClient;
+using System.ServiceModel;
+using Lanlavik.Data;
+using Lanlavik.GC.GestionCom.Expeditions;
+using Lanlavik.ServiceModel;
+using LanlavikGC.Tests.Part008;
+using Xunit;
+
+namespace LanlavikGC.Tests.Part015.Expeditions
+{
+    [Collection("GCServer")]
+    public class ImpressionAvisExpeditionTests
+    {
+        public ImpressionAvisExpeditionTests(GCServerEnCours serveur)
+        {
+            ServiceProvider.ServerAddress = new Uri("http://" + ConfigurationManager.AppSettings["GCServer.Adresse"] + ":" + serveur.Port + "/");
+        }
+
+        /// <summary>Lets the test play the report engine, which asks the printout for its lines.</summary>
+        private class Moteur : ImpressionAvisExpedition
+        {
+            public DataTable Lignes(List<string> champs, out BusinessResult br)
+            {
+                return RenvoyerDtResultatService(champs, out br);
+            }
+        }
+
+        // The shipment advice print (ImpressionAvisExpedition) reads the lines of its shipment through the hosted print
+        // service, which reads them from the database.
+        [Fact]
+        public void Job_ShipmentAdviceLinesReachTheDatabase()
+        {
+            BusinessResult resultat;
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => new Moteur().Lignes(new List<string> { "ZZNUMEXPED" }, out resultat));
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
+    }
+}
