@@ -158,5 +158,10 @@ namespace Lanlavik.GC.GestionCom.Produits
         CaracteristiquesProduit = ProduitCaracteristique,
         // named by the manufacturing order's print (ImprimerOrdreFabrication); no file shows its code: the next free bit
         [EnumMember] InfosComplementeInterop = 1073741824,
+        // names the shipment prints give the same loads: stock and lot settings, none, free zones (and their list values), characteristics
+        ParamStockEtLot = ProduitParamStockEtLot, SansChargement = None, ZonesLibres = ProduitZonesLibres, ZoneLibreListe = ProduitZonesLibres,
+        Caracteristique = ProduitCaracteristique, Caracteristiques = ProduitCaracteristique,
+        // named by the associated-articles print (the packagings); no file shows its value: the next free bit
+        CONDI = 33554432,
     }
 }
