@@ -132,11 +132,11 @@ namespace Lanlavik.GC.GestionCom.Produits
         // named by the mixing entry's product lookup (no list restriction): no list kind under another name
         Indifferent = None,
         // named by the till settings' preferred-product choice (every family); no file shows its code
-        ListeArticleLookupToutesFamilles = 24
+        ListeArticleLookupToutesFamilles = 24,
         // named by the other-article purchase entry (015: the container purchase articles of the tank software, the other purchase
         // articles); no file shows their codes: the next free values
-        CONTENANT_ACHAT_SF_VRAC = 24,
-        AUTRES_ACHAT_SF_VRAC = 25,
+        CONTENANT_ACHAT_SF_VRAC = 25,
+        AUTRES_ACHAT_SF_VRAC = 26,
     }
 
     /// <summary>

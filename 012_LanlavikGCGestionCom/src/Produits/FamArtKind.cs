@@ -15,7 +15,7 @@ namespace Lanlavik.GC.GestionCom.Produits
 		// named by the mixing entry's product lookup (no family restriction): all families under another name
 		Indifferent = aTous,
 		// named by the till settings' preferred-product choice (family type not given): another name of None
-		Unknown = None
+		Unknown = None,
 		// named by the other-article purchase entry (the articles of the families that are not wine or alcohol): aNonVinAlc under another name
 		Autres = aNonVinAlc,
 	}

@@ -162,6 +162,6 @@ namespace Lanlavik.GC.GestionCom.Produits
         ParamStockEtLot = ProduitParamStockEtLot, SansChargement = None, ZonesLibres = ProduitZonesLibres, ZoneLibreListe = ProduitZonesLibres,
         Caracteristique = ProduitCaracteristique, Caracteristiques = ProduitCaracteristique,
         // named by the associated-articles print (the packagings); no file shows its value: the next free bit
-        CONDI = 33554432,
+        CONDI = 1 << 31,
     }
 }

@@ -90,12 +90,22 @@ namespace Lanlavik.Reporting.Rendering.NativeInterop
     }
 }
 
-namespace Lanlavik.Reporting.Data
+namespace Lanlavik.Reporting.ReportDescription
 {
+    /// <summary>The data type of a report field, as the prints open it (Lanlavik.Reporting.ReportDescription).</summary>
     public enum FieldType
     {
         AlphaNumerique,
         Date,
+        // named by the shipment prints: a number, a decimal, a double, a binary value (a picture); alphanumeric and date
+        // fields under the names they give them
+        Numeric,
+        Decimal,
+        Double,
+        Blob,
+        Alpha = AlphaNumerique,
+        String = AlphaNumerique,
+        Datetime = Date,
     }
 }
 
@@ -124,7 +134,7 @@ namespace Lanlavik.Reporting.Data.ReportDescription
     {
         public string Name { get; set; }
         public string DataColumnName { get; set; }
-        public FieldType FieldType { get; set; }
+        public Lanlavik.Reporting.ReportDescription.FieldType FieldType { get; set; }
     }
 
     public class Fields : Collection<Field>
