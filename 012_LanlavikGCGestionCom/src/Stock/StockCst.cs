@@ -784,8 +784,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             SaisieCapsuleDestruction = CapsuleDestru,
             // named by the stock entries (015: oenological products, reconditioning, 5% purchase): the entry of the same movement
             SaisieMvtProduitOeno = MvtProduitOeno, SaisieReconditionnement = Reconditionnement, SaisieMvtStockAchatCinqPourcent = AchatCinqPourcent,
-            // named by the re-entry entry (015); no file shows its code: the next free value
-            BonReintegration = 41,
+            // named by the re-entry entry (015): the entry of the same movement (the re-entry voucher)
+            BonReintegration = Reintegration,
         }
         #endregion
 

@@ -354,7 +354,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCapsuleDestruction
                 CheckBusinessResult(paramStock_businessResult);
 
                 // -Récuperation du stock correspondant à la couple capsule/Depot/emplacement
-                Stock stockForStockService = StockRules.DetermineCritereStock(e.EntityView.UpdatingEntity.CapsuleDestructionVersMvtStockDetailFictif(Produit.UniteStockId), paramStock, e.EntityView.Produit, e.EntityView.FamArt, null, false, InfosAppliUIContext.DefaultContext.EstLogicielViticole);
+                Stock stockForStockService = StockRules.DetermineCritereStock(CapsuleDestructionTransformation.CapsuleDestructionVersMvtStockDetailFictif(e.EntityView.UpdatingEntity, Produit.UniteStockId), paramStock, e.EntityView.Produit, e.EntityView.FamArt, null, false, InfosAppliUIContext.DefaultContext.EstLogicielViticole, e.EntityView.EmplacementId.HasValue);
                 BusinessResult<Stock> stockBusinessResult = ServiceProviderHelper<IStockService>.Instance.ChargerQuantiteStock(stockForStockService);
                 e.BusinessResult.Merge(stockBusinessResult);
 
