@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.ServiceModel;
 using Lanlavik.Data;
+using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Expeditions;
 using Lanlavik.ServiceModel;
 using LanlavikGC.Tests.Part008;
@@ -29,14 +30,26 @@ namespace LanlavikGC.Tests.Part015.Expeditions
             }
         }
 
-        // The shipment advice print (ImpressionAvisExpedition) reads the lines of its shipment through the hosted print
-        // service, which reads them from the database.
+        // The shipment advice print (ImpressionAvisExpedition.Imprimer) first loads the shipment's single fields through the
+        // hosted print service, which reads them from the database.
         [Fact]
-        public void Job_ShipmentAdviceLinesReachTheDatabase()
+        public void Job_PrintingAShipmentAdviceReachesTheDatabase()
         {
             BusinessResult resultat;
-            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => new Moteur().Lignes(new List<string> { "ZZNUMEXPED" }, out resultat));
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => new ImpressionAvisExpedition().Imprimer(Guid.NewGuid(),
+                new List<Guid> { Guid.NewGuid() }, new List<Guid>(), null, new ReportGInfoRetour(), false, out resultat));
             Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
+
+        // Asked for its lines with no document of the shipment chosen, the hosted service refuses before reading anything:
+        // no table, an error in the result.
+        [Fact]
+        public void LinesOfAnAdviceWithoutDocumentsAreRefused()
+        {
+            BusinessResult resultat;
+            DataTable lignes = new Moteur().Lignes(new List<string> { "ZZNUMEXPED" }, out resultat);
+            Assert.Null(lignes);
+            Assert.False(resultat.IsSuccess);
         }
     }
 }
