@@ -35,7 +35,6 @@ using Lanlavik.GC.Cuverie.UI;
 using Lanlavik.GC.Cuverie.Remote.Impl;
 using Lanlavik.GC.Cuverie.Impl;
 using Lanlavik.GC.Cuverie.Lookup;
-using Lanlavik.GC.GestionCom.Stock.Stock.Balance;
 
 #endregion Using Directives
 
