@@ -16,6 +16,9 @@ using Lanlavik.Windows.Lookup;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
 {
+    using Stock = Lanlavik.GC.GestionCom.Stock;
+    using Common = Lanlavik.GC.Common;
+    using Lanlavik.Windows.Data.PropertyDescription;
     public partial class MisesBtView
     {
         #region proprietes calculées

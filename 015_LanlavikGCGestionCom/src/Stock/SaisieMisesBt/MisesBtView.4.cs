@@ -14,6 +14,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
 {
+    using Stock = Lanlavik.GC.GestionCom.Stock;
     public partial class MisesBtView : EntityViewBase<Stock.MisesBt>
     {
         #region Méthodes
