@@ -11,7 +11,7 @@ using System.Windows.Media;
 namespace Lanlavik.GC.Common
 {
     /// <summary>Row choice in the grids of lookup screens.</summary>
-    public static class GCDataGridHelper
+    public static partial class GCDataGridHelper
     {
         /// <summary>
         /// A double-click on a row (not on a header or a scroll bar) chooses the row's item: it becomes the grid's

@@ -4,5 +4,6 @@ namespace Lanlavik.Data.Query
     public enum SearchOrientation
     {
         Vertical,
+        Contains,
     }
 }

@@ -25,6 +25,7 @@ namespace Lanlavik.Windows.Controls
         public int Index { get; set; }
         public bool IsDefault { get; set; }
         public bool CanUserChoose { get; set; }
+        public string Label { get; set; }
     }
 
     public partial class SearchControl

@@ -9,6 +9,8 @@ namespace Lanlavik.GC.GestionCom.Produits.Lookup
         /// Implicit values: AffichageSimple is 0, the default, and AffichageStock is 1.
         /// </summary>
         AffichageSimple,
-        AffichageStock
+        AffichageStock,
+        Simple = AffichageSimple,
+        PopupFluxMouvtStockExport = AffichageStock
     }
 }

@@ -183,12 +183,12 @@ namespace Lanlavik.GC.GestionCom.Produits.Lookup
 
             // Posted at Loaded priority so the selection and focus are applied after the grid has
             // generated its rows and the search part is in the visual tree.
-            this.Dispatcher.BeginInvoke(new Action(() =>
+            this.Dispatcher.BeginInvoke(new System.Action(() =>
                 {
                     this.Module.AppliquerSelection(lstKey);
                 }), System.Windows.Threading.DispatcherPriority.Loaded);
 
-            this.Dispatcher.BeginInvoke(new Action(() =>
+            this.Dispatcher.BeginInvoke(new System.Action(() =>
             {
                 _searchControl.Focus();
             }), System.Windows.Threading.DispatcherPriority.Loaded);

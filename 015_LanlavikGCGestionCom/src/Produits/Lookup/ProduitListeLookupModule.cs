@@ -10,7 +10,7 @@ namespace Lanlavik.GC.GestionCom.Produits.Lookup
     /// état fiscal logé, unité de stock), lus par le service de stock (ChargerListeProduit) selon le filtre des appelants
     /// (ProduitListeFilter) ; un produit est relu par le service des produits-liste du client (ProduitListeUIService).
     /// </summary>
-    public class ProduitListeLookupModule : UICustomLookupModule<ProduitListeLookupModule, ProduitListe, ProduitListeView, EntityKey, ProduitListeFilter, ProduitListeFilterView>
+    public partial class ProduitListeLookupModule : UICustomLookupModule<ProduitListeLookupModule, ProduitListe, ProduitListeView, EntityKey, ProduitListeFilter, ProduitListeFilterView>
     {
         protected override IEnumerable<ProduitListe> LoadEntities()
         {
