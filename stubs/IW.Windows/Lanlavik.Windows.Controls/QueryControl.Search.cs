@@ -76,7 +76,7 @@ namespace Lanlavik.Windows.Controls
             {
                 foreach (var colonne in plugin.ColumnDescriptions.OrderBy(c => c.Index))
                 {
-                    object valeur = Valeur(item, colonne.Path);
+                    object valeur = SearchControl.Valeur(item, colonne.Path);
                     if (valeur != null && Correspond(plugin.DefaultOperator, Convert.ToString(valeur, CultureInfo.CurrentCulture), texte)) return true;
                 }
             }
@@ -92,19 +92,6 @@ namespace Lanlavik.Windows.Controls
                 default:
                     throw new NotSupportedException(operateur.ToString());
             }
-        }
-
-        private static object Valeur(object item, string path)
-        {
-            object valeur = item;
-            foreach (var nom in (path ?? string.Empty).Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                if (valeur == null) return null;
-                var propriete = valeur.GetType().GetProperty(nom);
-                if (propriete == null) return null;
-                valeur = propriete.GetValue(valeur, null);
-            }
-            return valeur;
         }
     }
 }

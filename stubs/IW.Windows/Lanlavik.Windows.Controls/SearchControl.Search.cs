@@ -94,7 +94,8 @@ namespace Lanlavik.Windows.Controls
             return false;
         }
 
-        private static object Valeur(object item, string path)
+        /// <summary>The value at a column's Path (properties separated by dots), null where one is missing.</summary>
+        internal static object Valeur(object item, string path)
         {
             object valeur = item;
             foreach (var nom in (path ?? string.Empty).Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries))
