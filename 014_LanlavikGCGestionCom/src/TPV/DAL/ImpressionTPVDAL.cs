@@ -102,10 +102,15 @@ namespace Lanlavik.GC.GestionCom.TPV.DAL
         /// <summary>The company's monthly closings of the site's till up to the month of dt, with their grand totals.</summary>
         public static BusinessResult<DataTable> ChargerEditionMensuelle(Guid societeId, Guid siteId, DateTime dt)
         {
+            // The collaborator who closed the month is given by his full name (first name, then usage name), as the Z report shows it.
             var sql = new StringBuilder("SELECT CM.DtSystemeCloture AS DateCloture, CM.CollaborateurId AS CollaborateurId, CMS.GrandTotal AS TotalMensuel,"
+                + " LTRIM(ISNULL(PP.Prenom, '') + ' ' + ISNULL(PPD.NomUsage, '')) AS NomComplet,"
                 + " CMS.GrandTotalPerpetuel AS TotalPerpetuel, CMS.GrandTotalPeriodique AS TotalPeriodique FROM GCGestCom.TPVClotureMensuelle CM"
                 + " INNER JOIN GCGestCom.TPVClotureMensuelleSociete CMS ON CMS.DomaineId = CM.DomaineId AND CMS.TPVClotureMensuelleTPVCaisseId = CM.TPVCaisseId"
                 + " AND CMS.TPVClotureMensuelleMoisAnnee = CM.MoisAnnee INNER JOIN GCGestCom.TPVCaisse C ON C.DomaineId = CM.DomaineId AND C.Id = CM.TPVCaisseId"
+                + " LEFT JOIN CFGIP.VuePersonnePhysique PP ON PP.DomaineId = CM.DomaineId AND PP.TiersId = CM.CollaborateurId"
+                + " LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPD ON PPD.DomaineId = PP.DomaineId AND PPD.PersonnePhysiqueTiersId = PP.TiersId"
+                + " AND PPD.ADate = PP.DerniereDescriptionADate"
                 + " WHERE CM.DomaineId = @DOMAINEID AND CMS.SocieteId = @SOCIETEID AND C.SiteId = @SITEID AND CM.MoisAnnee <= @DATEFIN ORDER BY CM.MoisAnnee");
             return Resultat(br => LireTable(br, "EditionMensuelle", command => ParametrerCloture(command, societeId, siteId, null, dt), sql));
         }
