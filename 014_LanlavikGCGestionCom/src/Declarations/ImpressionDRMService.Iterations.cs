@@ -1,12 +1,24 @@
 // Missing from the first commit, written from its callers (part 005's DRM print screen, through IImpressionDRMService and
-// ImpressionDRMUIService): the lines of a month's DRM prints. Their computation (the balance of each wine and spirit from the
-// month's movements, the capsules, the duties, the titles...) is in no file of the first commit and no file shows its rules;
-// the service answers with an error saying so, and the lists empty, rather than a balance of its own invention.
+// ImpressionDRMUIService): the lines of a month's DRM prints. The warehouse's movement lines up to the declaration's last day
+// (MvtComptaMatDAL.ChargerLignesEntrFisc) are made into the month's lines with their opening stocks and converted by part
+// 004's DRMBalanceCalculRules (from the first commit's DematerialisationRules and DRMRules): the balance (BALAN), the
+// electronic capsule lines (CAPSUDemat) and the ANIVIN lines; the lookups the conversion asks for are read by
+// ImpressionDRMDematFournisseur. A definitive print marks nothing here: the month is closed by the closing service.
+// Not worked out, for want of any file showing how: the printed capsule account (CAPSU and its sort criteria), the duties
+// (LIQUID and the liquidation: no file shows which exits are taxed, and the wines' duties are not read), the purchase
+// contracts (CONTRAT), the blocked wines (VINBQ), the undischarged documents (NAPUR), the movement documents list (TITREMVT
+// and the range of former numbers) and the justifying detail lines; those lists come back empty, with a warning saying so,
+// and the selection by movement mode is not applied (no file shows where a line's mode is read). The print goes on with
+// the lines worked out.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
+using Lanlavik.GC.ComptaMat.Declarations.DAL;
+using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 using Lanlavik.GC.ComptaMat.Parametre;
+using Lanlavik.GC.ComptaMat.Parametre.DAL;
 using Lanlavik.GC.ComptaMat.Registres;
 
 namespace Lanlavik.GC.ComptaMat.Declarations
@@ -15,6 +27,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
     {
         /// <summary>The message of a DRM computation that no file holds.</summary>
         internal const string CalculDRMIndisponible = "ComptaMat.Declarations.Erreur.ImpressionDRM.CalculIndisponible";
+
+        /// <summary>The message of the DRM print's lists that no file shows how to work out (they come back empty).</summary>
+        internal const string ListesDRMNonCalculees = "ComptaMat.Declarations.Avertissement.ImpressionDRM.ListesNonCalculees";
 
         public void ChargerDRMIterations(DeclarationCst.ImpressionsDRMEnum impressions, ExoComptaMat exoComptaNegociant, Guid entrFiscId, DateTime dtFinDeclaration, Guid marquageEditionId, bool definitive,
             out List<DRMBalanceIterationBALAN> iterationBALAN, out List<DRMBalanceIterationCAPSU> iterationCAPSU, out List<CritereTriIterationRG> critereTriCAPSU,
@@ -39,7 +54,41 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             listeDetail = new List<ImpressionMvtComptaMatDetail>();
             plageAncienTitre = null;
             businessResult = new BusinessResult();
-            businessResult.AddError(BusinessErrorKindsComptaMat.ImpressionDRM.ManqueInfoRegistre, CalculDRMIndisponible);
+
+            BusinessResult brEntrFisc;
+            EntrFisc entrFisc = new EntrFiscService().ChargerEntrFiscParId(entrFiscId, out brEntrFisc);
+            businessResult.Merge(brEntrFisc);
+            if (!businessResult.IsSuccess)
+            {
+                return;
+            }
+            if (entrFisc == null)
+            {
+                businessResult.AddError(BusinessErrorKindsComptaMat.ImpressionDRM.ManqueInfoRegistre, CalculDRMIndisponible);
+                return;
+            }
+            List<VinAlc> listeVinAlc = VinAlcDAL.ChargerEtenduListeVinAlc(VinAlcChargementEnum.CarAccise, businessResult);
+            List<MvtComptaMatDetail> lignes = MvtComptaMatDAL.ChargerLignesEntrFisc(entrFiscId, dtFinDeclaration, businessResult);
+            if (!businessResult.IsSuccess)
+            {
+                return;
+            }
+
+            DateTime dtDebut = new DateTime(dtFinDeclaration.Year, dtFinDeclaration.Month, 1);
+            List<AideDRMDematDetail> lignesMois = DRMBalanceCalculRules.ConstruireLignesPeriode(lignes, dtDebut, dtFinDeclaration, true);
+            BusinessResult<List<DRMBalanceIterationBALAN>> brBalance = DRMBalanceCalculRules.CalculerIterationsBALAN(lignesMois, listeVinAlc, entrFisc,
+                new ImpressionDRMDematFournisseur(), selectionAvanceeVinAlc, listeSelectionVinAlc, iterationANIVIN);
+            businessResult.Merge(brBalance);
+            BusinessResult<List<DRMBalanceIterationCAPSUDemat>> brCapsules = DRMBalanceCalculRules.CalculerIterationsCAPSUDemat(lignesMois, entrFisc);
+            businessResult.Merge(brCapsules);
+            if (!businessResult.IsSuccess)
+            {
+                iterationANIVIN.Clear();
+                return;
+            }
+            iterationBALAN = brBalance.Value;
+            iterationCAPSUDemat = brCapsules.Value;
+            businessResult.AddWarning(BusinessErrorKindsComptaMat.ImpressionDRM.ManqueInfoRegistre, ListesDRMNonCalculees);
         }
     }
 }

@@ -12,8 +12,8 @@ using Xunit;
 
 namespace LanlavikGC.Tests.Part005.Registres
 {
-    // The register print loads a register's lines over the hosted server, then their products: the lines are refused (no file
-    // shows how they are read) with a readable empty list, and the products' read reports the unreachable database.
+    // The register print loads a register's lines over the hosted server, then their products: both read the movement lines and
+    // the products in the database, and report that it is unreachable.
     [Collection("GCServer")]
     public class ImpressionRegistreStreamingServiceTests
     {
@@ -23,15 +23,16 @@ namespace LanlavikGC.Tests.Part005.Registres
         }
 
         [Fact]
-        public void Job_LignesDuRegistreESRefuseesAvecUneListeVide()
+        public void Job_LignesDuRegistreESLuesEnBase()
         {
-            var parametres = new ImpressionRegistreESParameters { ImpressionRegistreES = new ImpressionRegistreES(), ContexteAideDematDRM = false };
-            using (var iterations = ServiceProviderHelper<IImpressionRegistreStreamingService>.Instance.ChargerRegistreESIterations(parametres))
-            {
-                Assert.False(iterations.Br.IsSuccess);
-                Assert.True(iterations.Br.HasViolations(BusinessErrorKindsComptaMat.ImpressionDRM.ManqueInfoRegistre));
-                Assert.Empty(ImpressionRegistreStreamingHelper.LireReponseChargerRegistre(iterations.Stream));
-            }
+            var demande = new ImpressionRegistreES();
+            demande.ImpressionRegistreCommun.EntrFiscId = Guid.NewGuid();
+            demande.ImpressionRegistreCommun.DateDebut = new DateTime(2026, 8, 1);
+            demande.ImpressionRegistreCommun.DateFin = new DateTime(2026, 8, 31);
+            var parametres = new ImpressionRegistreESParameters { ImpressionRegistreES = demande, ContexteAideDematDRM = false };
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() =>
+                ServiceProviderHelper<IImpressionRegistreStreamingService>.Instance.ChargerRegistreESIterations(parametres));
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
         }
 
         [Fact]

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Data.SqlClient;
+using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.Declarations;
@@ -13,7 +15,7 @@ using Xunit;
 namespace LanlavikGC.Tests.Part014.Declarations
 {
     // Printing a month's DRM: the DRM print screen loads the lines of its prints through its client service and the hosted
-    // service; their computation is in no file, so the print is refused with an error and no line, never with figures made up.
+    // service, which reads the warehouse and its movement lines in the database and reports that it is unreachable.
     [Collection("GCServer")]
     public class ImpressionDRMServiceTests
     {
@@ -23,7 +25,7 @@ namespace LanlavikGC.Tests.Part014.Declarations
         }
 
         [Fact]
-        public void Job_LignesDeLaDRMRefuseesSansCalcul()
+        public void Job_LignesDeLaDRMLuesEnBase()
         {
             List<DRMBalanceIterationBALAN> balan;
             List<DRMBalanceIterationCAPSU> capsu;
@@ -39,12 +41,10 @@ namespace LanlavikGC.Tests.Part014.Declarations
             List<ImpressionMvtComptaMatDetail> details;
             DRMPlageTitreMouvement plage;
             BusinessResult resultat;
-            new ImpressionDRMUIService().ChargerDRMIterations(DeclarationCst.ImpressionsDRMEnum.BalanceFrance, null, Guid.NewGuid(), new DateTime(2026, 8, 31), Guid.Empty, false,
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => new ImpressionDRMUIService().ChargerDRMIterations(DeclarationCst.ImpressionsDRMEnum.BalanceFrance, null, Guid.NewGuid(), new DateTime(2026, 8, 31), Guid.Empty, false,
                 out balan, out capsu, out triCapsu, out capsuDemat, out liquid, out liquidation, out contrat, out vinBq, out triVinBq, out napur, out titres, out anivin,
-                out details, false, new List<string>(), false, new List<Guid>(), out plage, out resultat, null);
-
-            Assert.False(resultat.IsSuccess);
-            Assert.Empty(balan);
+                out details, false, new List<string>(), false, new List<Guid>(), out plage, out resultat, null));
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
         }
     }
 }

@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Lanlavik.Data;
+using Lanlavik.GC.Common;
+using Lanlavik.GC.ComptaMat.Declarations;
+using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
+using Lanlavik.GC.ComptaMat.Parametre;
+using Xunit;
+
+namespace LanlavikGC.Tests.Part004.Declarations
+{
+    // A month's DRM balance worked out from the warehouse's movement lines: the lines before the month give the wine's opening
+    // stock (StkVin), the month's lines its entries and exits (MvtVin), and the closing stock the e-declarations work out
+    // from them is opening + entries - exits.
+    public class DRMBalanceCalculRulesTests
+    {
+        private sealed class Fournisseur : IDematerialisationProvider
+        {
+            public BusinessResult<Millesime> DonnerMillesime(Guid millesimeId) { return new BusinessResult<Millesime> { Value = new Millesime { Id = millesimeId, Code = "2025" } }; }
+            public BusinessResult<DRM> DonnerDRM(Guid dRMId) { return new BusinessResult<DRM>(); }
+            public BusinessResult<Pays> DonnerPaysOrigine(string paysId) { return new BusinessResult<Pays>(); }
+            public BusinessResult<string> DonnerProduitLibelle(Guid produitId) { return new BusinessResult<string>(); }
+            public BusinessResult<string> DonnerProduitCode(Guid produitId) { return new BusinessResult<string>(); }
+            public BusinessResult<ProduitDerive> DonnerProduitDerive(string produitDeriveId) { return new BusinessResult<ProduitDerive>(); }
+            public BusinessResult<TypeVinAlc> DonnerTypeVinAlc(int typeVinAlcId) { return new BusinessResult<TypeVinAlc>(); }
+            public BusinessResult<INAOAppellation> DonnerINAOAppellation(int iNAOAppellationId) { return new BusinessResult<INAOAppellation>(); }
+            public BusinessResult<INAODenomination> DonnerINAODenomination(int iNAODenominationId) { return new BusinessResult<INAODenomination>(); }
+            public BusinessResult<INAOProduit> DonnerINAOProduit(int iNAOProduitId) { return new BusinessResult<INAOProduit>(); }
+        }
+
+        private static MvtComptaMatDetail Ligne(Guid vinAlcId, DateTime dt, string sens, string nature, decimal volume)
+        {
+            return new MvtComptaMatDetail
+            {
+                Id = Guid.NewGuid(), MvtComptaMatId = Guid.NewGuid(), TypeMvtId = "VA", VinAlcId = vinAlcId, DetentionDroitId = "S",
+                MvtComptaMatSensId = sens, MvtComptaMatNatureId = nature, Dt = dt, Volume = volume, Degre = 12.5, RegistreId = "ES",
+            };
+        }
+
+        [Fact]
+        public void Job_BalanceDuMoisDepuisLesMouvements()
+        {
+            var vinAlc = new VinAlc { Id = Guid.NewGuid(), Code = "BLANC", Libelle = "Blanc", OrdreTri = 1 };
+            var lignes = new List<MvtComptaMatDetail>
+            {
+                Ligne(vinAlc.Id, new DateTime(2026, 6, 10), "E", "RECOL", 120m),
+                Ligne(vinAlc.Id, new DateTime(2026, 7, 20), "S", "DOCVT", 20m),
+                Ligne(vinAlc.Id, new DateTime(2026, 8, 5), "S", "DOCVT", 30m),
+                Ligne(vinAlc.Id, new DateTime(2026, 8, 12), "E", "ACHAT", 10m),
+                Ligne(vinAlc.Id, new DateTime(2026, 9, 2), "S", "DOCVT", 5m),
+            };
+
+            List<AideDRMDematDetail> lignesMois = DRMBalanceCalculRules.ConstruireLignesPeriode(lignes, new DateTime(2026, 8, 1), new DateTime(2026, 8, 31), true);
+            var anivin = new List<DRMAnivinIterationANIVIN>();
+            BusinessResult<List<DRMBalanceIterationBALAN>> balance = DRMBalanceCalculRules.CalculerIterationsBALAN(lignesMois, new List<VinAlc> { vinAlc },
+                new EntrFisc { Id = Guid.NewGuid() }, new Fournisseur(), false, new List<Guid>(), anivin);
+
+            Assert.True(balance.IsSuccess);
+            DRMBalanceIterationBALAN stock = Assert.Single(balance.Value, i => i.NatureLigne == DeclarationCst.NatureLigneDRMBalance.StkVin);
+            Assert.Equal(100m, stock.VolEffEntree);
+            Assert.Equal(1250m, stock.VolAPEntree);
+            Assert.Equal(2, balance.Value.Count(i => i.NatureLigne == DeclarationCst.NatureLigneDRMBalance.MvtVin));
+            Assert.Equal("BLANC", stock.VinAlcCode);
+            decimal stockFin = balance.Value.Where(i => i.NatureLigne == DeclarationCst.NatureLigneDRMBalance.MvtVin)
+                .Aggregate(stock.VolEffEntree, (fin, i) => DematerialisationRules.MettreAJourStockFin(i, fin, vinAlc));
+            Assert.Equal(80m, stockFin);
+        }
+    }
+}

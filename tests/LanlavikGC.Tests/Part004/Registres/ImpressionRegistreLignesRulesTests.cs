@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Lanlavik.GC.ComptaMat.Declarations;
+using Lanlavik.GC.ComptaMat.Parametre;
+using Lanlavik.GC.ComptaMat.Registres;
+using Xunit;
+
+namespace LanlavikGC.Tests.Part004.Registres
+{
+    // The entries/exits register of a month: an opening-stock line ("ST") per product from the lines before the month, then the
+    // month's lines of the duty statuses ticked, in the unit asked.
+    public class ImpressionRegistreLignesRulesTests
+    {
+        private static MvtComptaMatDetail Ligne(Guid vinAlcId, string detention, DateTime dt, string sens, decimal volume)
+        {
+            return new MvtComptaMatDetail
+            {
+                Id = Guid.NewGuid(), TypeMvtId = "VA", VinAlcId = vinAlcId, DetentionDroitId = detention, MvtComptaMatSensId = sens,
+                MvtComptaMatNatureId = "DOCVT", Dt = dt, Volume = volume, Degre = 12,
+            };
+        }
+
+        [Fact]
+        public void Job_RegistreESDuMoisAvecSonStockDOuverture()
+        {
+            Guid vinAlcId = Guid.NewGuid();
+            var lignes = new List<MvtComptaMatDetail>
+            {
+                Ligne(vinAlcId, "S", new DateTime(2026, 7, 1), "E", 2m),
+                Ligne(vinAlcId, "S", new DateTime(2026, 7, 15), "S", 0.5m),
+                Ligne(vinAlcId, "S", new DateTime(2026, 8, 3), "S", 0.25m),
+                Ligne(vinAlcId, "A", new DateTime(2026, 8, 4), "E", 1m),
+            };
+            var demande = new ImpressionRegistreES { ArticlesSuspendus = true, ArticlesAcquites = false };
+            demande.ImpressionRegistreCommun.DateDebut = new DateTime(2026, 8, 1);
+            demande.ImpressionRegistreCommun.DateFin = new DateTime(2026, 8, 31);
+            demande.ImpressionRegistreCommun.MouvementsEnAttente = true;
+            demande.ImpressionRegistreCommun.Volumes = ParametreCst.UnitesVolumes.EnLitre;
+
+            List<ImpressionMvtComptaMatDetail> registre = ImpressionRegistreLignesRules.ConstruireLignesRegistreES(lignes, demande);
+
+            Assert.Equal(2, registre.Count);
+            Assert.Equal(ParametreCst.STOCK, registre[0].MvtComptaMatNatureId);
+            Assert.Equal(150m, registre[0].Volume);
+            Assert.Equal(25m, registre[1].Volume);
+            Assert.True(registre.All(l => l.DetentionDroitId == "S"));
+        }
+    }
+}
