@@ -273,6 +273,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.ComptaMat.Declarations.ImpressionDAIService),
             typeof(Lanlavik.GC.ComptaMat.Declarations.RegistreEspagneStreamingService),
             typeof(Lanlavik.GC.ComptaMat.Registres.ImpressionRegistreStreamingService),
+            typeof(Lanlavik.GC.ComptaMat.Registres.ImpressionRegistreService),
             typeof(Lanlavik.GC.ComptaMat.Parametre.ProduitComptaMatService),
             typeof(Lanlavik.GC.ComptaMat.Declarations.InventaireFinCpgService),
             typeof(Lanlavik.GC.GestionCom.Produits.ProduitBaseService),

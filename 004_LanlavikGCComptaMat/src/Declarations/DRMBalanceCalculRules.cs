@@ -65,7 +65,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             return ConstruireLignesPeriode<Registres.ImpressionMvtComptaMatDetail>(lignes, dtDebut, dtFin, avecStocksSansMouvement);
         }
 
-        private static List<T> ConstruireLignesPeriode<T>(IEnumerable<MvtComptaMatDetail> lignes, DateTime dtDebut, DateTime dtFin, bool avecStocksSansMouvement)
+        /// <summary>The same lines as ConstruireLignesPeriode, as lines of type T.</summary>
+        public static List<T> ConstruireLignesPeriode<T>(IEnumerable<MvtComptaMatDetail> lignes, DateTime dtDebut, DateTime dtFin, bool avecStocksSansMouvement)
             where T : Registres.ImpressionMvtComptaMatDetail, new()
         {
             Requires.NotNull(lignes, "lignes");

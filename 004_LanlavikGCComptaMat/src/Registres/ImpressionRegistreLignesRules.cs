@@ -32,9 +32,16 @@ namespace Lanlavik.GC.ComptaMat.Registres
         /// <summary>The entries/exits register's lines.</summary>
         public static List<ImpressionMvtComptaMatDetail> ConstruireLignesRegistreES(IEnumerable<MvtComptaMatDetail> lignes, ImpressionRegistreES demande)
         {
+            return ConstruireLignesRegistreES<ImpressionMvtComptaMatDetail>(lignes, demande);
+        }
+
+        /// <summary>The entries/exits register's lines, as lines of type T (the DRM help reads them as AideDRMDematDetail).</summary>
+        public static List<ImpressionMvtComptaMatDetail> ConstruireLignesRegistreES<T>(IEnumerable<MvtComptaMatDetail> lignes, ImpressionRegistreES demande)
+            where T : ImpressionMvtComptaMatDetail, new()
+        {
             Requires.NotNull(demande, "demande");
             ImpressionRegistreCommun commun = demande.ImpressionRegistreCommun;
-            IEnumerable<ImpressionMvtComptaMatDetail> resultat = DRMBalanceCalculRules.ConstruireLignesRegistrePeriode(lignes, commun.DateDebut, commun.DateFin, demande.SelectionArtsNonMvt)
+            IEnumerable<ImpressionMvtComptaMatDetail> resultat = DRMBalanceCalculRules.ConstruireLignesPeriode<T>(lignes, commun.DateDebut, commun.DateFin, demande.SelectionArtsNonMvt).Cast<ImpressionMvtComptaMatDetail>()
                 .Where(l => GarderEtatInscription(l, commun))
                 .Where(l => l.DetentionDroitId == null
                     || (demande.ArticlesAcquites && string.Equals(l.DetentionDroitId, ParametreCst.DetentionDroitCode.Acquitte, StringComparison.OrdinalIgnoreCase))

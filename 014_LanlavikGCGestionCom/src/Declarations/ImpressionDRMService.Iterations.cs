@@ -2,12 +2,13 @@
 // ImpressionDRMUIService): the lines of a month's DRM prints. The warehouse's movement lines up to the declaration's last day
 // (MvtComptaMatDAL.ChargerLignesEntrFisc) are made into the month's lines with their opening stocks and converted by part
 // 004's DRMBalanceCalculRules (from the first commit's DematerialisationRules and DRMRules): the balance (BALAN), the
-// electronic capsule lines (CAPSUDemat) and the ANIVIN lines; the lookups the conversion asks for are read by
+// electronic capsule lines (CAPSUDemat) and the ANIVIN lines; for a justifying print (DRMRules.EstImpressionEnContexteJustificatif)
+// the detail lines are the month's register lines with their opening stocks; the lookups the conversion asks for are read by
 // ImpressionDRMDematFournisseur. A definitive print marks nothing here: the month is closed by the closing service.
 // Not worked out, for want of any file showing how: the printed capsule account (CAPSU and its sort criteria), the duties
 // (LIQUID and the liquidation: no file shows which exits are taxed, and the wines' duties are not read), the purchase
 // contracts (CONTRAT), the blocked wines (VINBQ), the undischarged documents (NAPUR), the movement documents list (TITREMVT
-// and the range of former numbers) and the justifying detail lines; those lists come back empty, with a warning saying so,
+// and the range of former numbers); those lists come back empty, with a warning saying so,
 // and the selection by movement mode is not applied (no file shows where a line's mode is read). The print goes on with
 // the lines worked out.
 using System;
@@ -88,6 +89,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             }
             iterationBALAN = brBalance.Value;
             iterationCAPSUDemat = brCapsules.Value;
+            if (DRMRules.EstImpressionEnContexteJustificatif(impressions))
+            {
+                listeDetail = DRMBalanceCalculRules.ConstruireLignesRegistrePeriode(lignes, dtDebut, dtFinDeclaration, true);
+            }
             businessResult.AddWarning(BusinessErrorKindsComptaMat.ImpressionDRM.ManqueInfoRegistre, ListesDRMNonCalculees);
         }
     }

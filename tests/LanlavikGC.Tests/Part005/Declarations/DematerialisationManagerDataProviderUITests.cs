@@ -10,8 +10,8 @@ using Xunit;
 
 namespace LanlavikGC.Tests.Part005.Declarations
 {
-    // The electronic-filing data provider of the DRM print and the regional settings reads the filing settings and the portal's
-    // grouped INAO codes from the hosted services, which stop at the unreachable database.
+    // The electronic-filing data provider of the DRM print and the regional settings reads the filing settings, the portal's
+    // grouped INAO codes and the month's VCI register from the hosted services, which stop at the unreachable database.
     [Collection("GCServer")]
     public class DematerialisationManagerDataProviderUITests
     {
@@ -32,6 +32,14 @@ namespace LanlavikGC.Tests.Part005.Declarations
         {
             var faute = Assert.Throws<FaultException<ExceptionDetail>>(() =>
                 new DematerialisationManagerDataProviderUI(null).DonnerListeDrmDematCodeInaoRegroupement(ParametreCst.TypeDRMPortailDemat.BORDE));
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
+
+        [Fact]
+        public void Job_RegistreVCIDuMoisLuParLeServiceHeberge()
+        {
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() =>
+                new DematerialisationManagerDataProviderUI(null).DonnerRegistreVCI(Guid.NewGuid(), new DateTime(2026, 8, 31)));
             Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
         }
     }
