@@ -1991,3 +1991,16 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Interop { }
 namespace Lanlavik.GC.ComptaMat.Parametre.Interop { }
 namespace Lanlavik.Progiciel.Windows.Protection2013.Client { }
 namespace Lanlavik.Windows.Converter { }
+// The maker's Lanlavik.IW.* namespaces that the connector history controls open (they take no type from them).
+// Declared here, the name IW read inside Lanlavik.* finds Lanlavik.IW first: the built files of 015 that read IW.X
+// there either hold their IW alias inside their namespace (found before Lanlavik.IW), leave it unused, or open
+// IW.WPFToolkit.Controls/.Primitives inside it (the connector views), which therefore stand in Lanlavik.IW too, empty as they are.
+namespace Lanlavik.IW.Base.Data { }
+namespace Lanlavik.IW.Reporting { }
+namespace Lanlavik.IW.ServiceModel { }
+namespace Lanlavik.IW.Windows { }
+namespace Lanlavik.IW.Windows.Gabarits { }
+namespace Lanlavik.IW.Windows.GestionSauvegarde { }
+namespace Lanlavik.IW.Windows.UIContracts { }
+namespace Lanlavik.IW.WPFToolkit.Controls { }
+namespace Lanlavik.IW.WPFToolkit.Controls.Primitives { }
