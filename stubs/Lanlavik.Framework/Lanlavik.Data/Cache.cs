@@ -164,7 +164,7 @@ namespace Lanlavik.Data
     /// <summary>A key made of several values, equal to another key holding the same values.</summary>
     public partial class EntityKey : IEquatable<EntityKey>
     {
-        private readonly object[] _values = new object[0];
+        private object[] _values = new object[0];
 
         public EntityKey()
         {
