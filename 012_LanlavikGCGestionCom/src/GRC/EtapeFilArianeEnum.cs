@@ -71,5 +71,10 @@ namespace Lanlavik.GC.GestionCom.GRC
         LotNonCommercialisable,
         Inventaire,
         Aucune,
+        // named by the Italian export's settings screen: no step yet (the breadcrumb's default), the company step of
+        // the XML export and the documents' export step; no file shows their codes
+        AucuneEtape = None,
+        EtapeParametrageSocieteExportXmlDocItalie = 57,
+        EtapeExportDocumentXmlItalie = 58,
     }
 }

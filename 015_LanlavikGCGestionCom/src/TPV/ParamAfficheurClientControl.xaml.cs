@@ -85,7 +85,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 			// also its own DataContext, so outside bindings reach the inner controls through these
 			// properties.
 			this.CreateDataLink(this.xCheckBoxUtiliseAfficheurClient, ExtendedCheckBox.IsCheckedProperty, "UtiliseAfficheur");
-			this.CreateDataLink(this.xLookupPortsCom, Lookup.SelectedKeyProperty, "NomPortCom");
+			this.CreateDataLink(this.xLookupPortsCom, Lanlavik.Windows.Controls.Lookup.SelectedKeyProperty, "NomPortCom");
 			// Access rights for each inner control are supplied from outside through the Acces
 			// properties rather than being computed here.
 			this.CreateDataLink(this.xLookupPortsCom, FunctionManager.OverrideRightTypeProperty, "AccesPortsComLookup");

@@ -12,7 +12,7 @@ namespace Lanlavik.Windows
             return FormInstance != null;
         }
 
-        public object GetInstance()
+        public virtual object GetInstance()
         {
             return FormInstance;
         }

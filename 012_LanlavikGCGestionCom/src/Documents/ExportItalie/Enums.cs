@@ -54,6 +54,8 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
       ParametrageTVA,
       ReglementTaxe,
       SelectionArticles,
+      // named by the settings screen as its first step (the XML file's format); no file shows its code
+      EtapePFormatFichierXmlItalie = 36,
   }
 
   #endregion AIT_PARAM_XML_ITALIE

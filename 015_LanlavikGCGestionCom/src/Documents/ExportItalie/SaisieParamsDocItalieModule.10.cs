@@ -19,6 +19,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
     using Lanlavik.GC.GestionCom.Rules;
     using Lanlavik.GC.GestionCom.Tiers;
     using Lanlavik.ServiceModel;
+    using Lanlavik.Windows;
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.Internal;
     using Lanlavik.Windows.Data.PropertyDescription;
@@ -47,7 +48,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
                 // other step must pass the check, which also takes the VAT list loaded just
                 // before.
                 if (e.EntityView.EtapeCreationParamDocItalie == EtapeCreationParamDocItalieEnum.CreationMandataire 
-                    || e.EntityView.CheckBusinessResult(ParamsDocItalieRules.Controler(paramsDocItalieASauvegarder, e.EntityView.EtapeCreationParamDocItalie, e.EntityView.ListeMandataireAParametrer, e.EntityView.ListeSocieteAParametrer, e.EntityView.ListeClientAParametrer, e.EntityView.ListeArticleCommentaireAParametrer, e.EntityView.ListeTaxeAParametrer, businessResult.Value)))
+                    || e.EntityView.CheckBusinessResult(ParamsDocItalieRules.Controler(paramsDocItalieASauvegarder, e.EntityView.EtapeCreationParamDocItalie, e.EntityView.ListeMandataireAParametrer, e.EntityView.ListeSocieteAParametrer, e.EntityView.ListeClientAParametrer, e.EntityView.ListeArticleCommentaireAParametrer, e.EntityView.ListeTaxeAParametrer, businessResult.Value, false)))
                 {
                     // On the agent step the list of agent settings is emptied before saving, but
                     // only when it holds entries.
@@ -57,7 +58,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
                         e.EntityView.CurrentItem.ParamsDocItalie.ListeParamDocItalieMandataire.Clear();
                     }
 
-                    if (e.EntityView.CheckBusinessResult(ServiceProviderHelper<IParamsDocItalieService>.Instance.SauverParamsDocItalie(paramsDocItalieASauvegarder, e.EntityView.EtapeCreationParamDocItalie)))
+                    if (e.EntityView.CheckBusinessResult(ServiceProviderHelper<IParamsDocItalieService>.Instance.SauverParamsDocItalie(paramsDocItalieASauvegarder, e.EntityView.EtapeCreationParamDocItalie, true)))
                     {
                         if (e.EntityView.EtapeCreationParamDocItalie == EtapeCreationParamDocItalieEnum.CreationTVA)
                         {

@@ -173,7 +173,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
                     }
 
                     if (GuidHelper.IsNullOrEmpty(paramDocItalieSociete.Id))
-                        ParamsDocItalieRules.InitialiserParamSociete(paramDocItalieSociete, entrepriseFacturante.Id);
+                        ParamsDocItalieRules.InitialiserParamSociete(paramDocItalieSociete, entrepriseFacturante.Id, null);
                     
                     // Every company to configure gets exactly one entry, whether it was stored or
                     // freshly set up.

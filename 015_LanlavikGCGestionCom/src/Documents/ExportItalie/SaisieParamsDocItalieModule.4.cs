@@ -23,6 +23,7 @@ using Lanlavik.GC.GestionCom.Interop;
 
 namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
 {
+    using Common = Lanlavik.GC.Common;
     public partial class SaisieParamsDocItalieModule: UIItemModuleGC<ParamsDocItalieUI, ParamsDocItalieUIView> 
     {
         /// <summary>

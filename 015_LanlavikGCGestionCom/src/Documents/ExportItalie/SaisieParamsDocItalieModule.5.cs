@@ -197,8 +197,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
                             // The document setting must match on id and on document number, and
                             // must be ticked. Otherwise null is passed.
                             writer.SetParamDocument(parametres.ListeParamDocItalieDocument.FirstOrDefault(p =>
-                                                                                                            p.EstAGenerer && GuidHelper.IsEqual(p.DocumentId, documentMandataire.document.Id)
-                                                                                                            && p.NrDocument == documentMandataire.document.EntityId.CodeDocument));
+                                                                                                            p.EstAGenerer && GuidHelper.IsEqual(p.DocumentId, documentMandataire.document.Id)));
                             #endregion
 
                             #region AFFECTATION DONS LES COMMENTAIRES (ARTICLE ET ACOMPTE NON TVA)

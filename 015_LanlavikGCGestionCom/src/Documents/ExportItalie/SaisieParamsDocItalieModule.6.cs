@@ -144,12 +144,12 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
 						}
 						else
 						{
-							br.Merge(this.AjouterErreurDocAvecTvaAchat(document.NrDocument, docDetail.NrLigne));
+							br.Merge(AjouterErreurDocAvecTvaAchat(document.NrDocument, docDetail.NrLigne));
 						}
 					}
 					else
 					{
-						br.Merge(this.AjouterErreurDocSansTvaLigne(document.NrDocument, docDetail.NrLigne));
+						br.Merge(AjouterErreurDocSansTvaLigne(document.NrDocument, docDetail.NrLigne));
 					}
 				}
 				else if (string.Equals(brProduit.Value.TypeProduitId, typeProduitCommentaire, StringComparison.Ordinal))
@@ -296,7 +296,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
 				}
 				else if (!br.HasViolations(GC.GestionCom.BusinessErrorKindsGestionCom.ParamDocItalie.DocAvecTvaAchat))
 				{
-					br.Merge(this.AjouterErreurDocAvecTvaAchat(document.NrDocument));
+					br.Merge(AjouterErreurDocAvecTvaAchat(document.NrDocument));
 				}
 			}
 		}
