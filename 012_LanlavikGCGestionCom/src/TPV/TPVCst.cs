@@ -155,7 +155,11 @@ namespace Lanlavik.GC.GestionCom.TPV
         public enum TypeTriEditionEnum
         {
             SocieteCaisse = 0,
-            CaisseSociete = 1
+            CaisseSociete = 1,
+            // the names the till's prints give the same sort orders: by company first, by till (site) first
+            Societe = SocieteCaisse,
+            Caisse = CaisseSociete,
+            Site = CaisseSociete
         }
 
         [EnumDescription("GestionCom.TPV.SaisieParamGenCaisseForm")]

@@ -5,5 +5,7 @@ namespace Lanlavik.Data.Query
     {
         Vertical,
         Contains,
+        // named by the till's customer lookup: its criteria on the left of the list
+        Left,
     }
 }

@@ -20,7 +20,7 @@ namespace Lanlavik.Windows.Controls
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((QueryControl)d).TexteChange()));
 
         private readonly List<SearchPlugin> _plugins = new List<SearchPlugin>();
-        private DataGrid _grid;
+        private ItemsControl _grid;
 
         public QueryControl()
         {
@@ -37,8 +37,8 @@ namespace Lanlavik.Windows.Controls
             set { SetValue(SearchTextProperty, value); }
         }
 
-        /// <summary>The grid whose items the search filters.</summary>
-        public DataGrid AttachedDataGrid
+        /// <summary>The grid (or list) whose items the search filters.</summary>
+        public ItemsControl AttachedDataGrid
         {
             get { return _grid; }
             set

@@ -8,6 +8,7 @@ using Lanlavik.GC.GestionCom.Tiers.Lookup;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
 using Lanlavik.Windows.Input;
+using Action = System.Action;
 
 
 
