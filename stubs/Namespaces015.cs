@@ -2004,3 +2004,4 @@ namespace Lanlavik.IW.Windows.GestionSauvegarde { }
 namespace Lanlavik.IW.Windows.UIContracts { }
 namespace Lanlavik.IW.WPFToolkit.Controls { }
 namespace Lanlavik.IW.WPFToolkit.Controls.Primitives { }
+namespace CSC.Windows.Controls.Primitives.TouchCatalog { }
