@@ -33,6 +33,8 @@ namespace Lanlavik.GC.Common
         // the melts (GCApp) and disgorgings (GA) they load
         GESCOML = GCApp,
         ERPGescovitiAppliGC = GA,
+        // named by the chaptalisation entry (015: the commercial-management application); no file shows its code: the next free bit
+        GestionCom = 16,
     }
 
     /// <summary>

@@ -80,5 +80,7 @@ namespace Lanlavik.GC.ComptaMat
         // named by the wine and alcohol family entry (the favourite and wine/alcohol lists); no file shows their codes (free values)
         [EnumMember] VisiListeFavori = 111,
         [EnumMember] VisiListeVinAlc = 112,
+        // named by the blend entry (015: the vintages); no file shows its code: the next free value
+        Millesimes = 113,
     }
 }

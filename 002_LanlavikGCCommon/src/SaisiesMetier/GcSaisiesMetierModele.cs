@@ -58,5 +58,10 @@ namespace Lanlavik.GC.Common.SaisiesMetier
          [EnumValueDescriptionAttribute("Volume", "Volume")] Volume,
          // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
          [EnumValueDescription("ProduitAdditionnel", "ProduitAdditionnel")] ProduitAdditionnel,
+         // named by the chaptalisation entry (015: an addition of sugar, of alcohol, or not yet known); no file shows their codes:
+         // their names stand as their codes, each the next free value
+         [EnumValueDescription("AddSucre", "AddSucre")] AddSucre = 7,
+         [EnumValueDescription("AddAlcool", "AddAlcool")] AddAlcool = 8,
+         [EnumValueDescription("Inconnue", "Inconnue")] Inconnue = 9,
     };
 }

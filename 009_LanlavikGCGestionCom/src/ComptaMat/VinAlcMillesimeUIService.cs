@@ -32,6 +32,14 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             return vinAlcMillesime;
         }
 
+        /// <summary>Le degré du vin/alcool pour ce millésime, la clé donnant VinAlcId et MillesimeId (la saisie des coupages et
+        /// des déclassements/replis, qui la construisent sur un VinAlcMillesime).</summary>
+        public VinAlcMillesime DonnerElement(EntityKey cle, out BusinessResult businessResult)
+        {
+            object millesimeId = cle["MillesimeId"];
+            return DonnerElementParEntityKey((Guid)cle["VinAlcId"], millesimeId == null ? Guid.Empty : (Guid)millesimeId, out businessResult);
+        }
+
         /// <summary>Vide le cache : les degrés seront relus du serveur (la saisie des pertes, quand un degré a changé).</summary>
         public void InvaliderListe()
         {

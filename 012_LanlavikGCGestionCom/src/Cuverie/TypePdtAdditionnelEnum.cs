@@ -26,5 +26,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         ProduitAuxLauresProprietaire,
         ProduitAuxLauresTiers,
         ProduitUniteContenu,
+        // named by the chaptalisation entry (015: the liqueur put in contact, the sugar melt); no file shows their codes: the next free values
+        LiqueurMiseEnContact = 20, FonteSucre = 21,
     }
 }

@@ -119,6 +119,10 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    AFamille = 8192,
 		    // named by the sugar melt entry (015: the bottle families); no file shows its code (the next free bit)
 		    Bouteille = 16384,
+		    // named by the blend entry (015: its obtained product's families); no file shows its code: the next free bit
+		    Filtre = 32768,
+		    // named by the chaptalisation entry (015: every family); no file shows its code: the next free bit
+		    Tous = 65536,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -149,6 +153,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    TIRE_BOUCHE = 256,
 		    // named by the unbottling and loss entries (015); no file shows their codes (the next free bits)
 		    TypesSansConditionnements = 512, SansLot = 1024, AvecLot = 2048,
+		    // named by the chaptalisation entry (015: every packaging); no file shows its code: the next free bit
+		    Toutes_Inscriptions = 4096,
 		}
 
 		/// <summary>
@@ -367,6 +373,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    ProduitStock = 268435544,
 		    // named by the connector's reception summary (its product lookup); no file shows its code: the next free bit
 		    CodePch = (1 << 29),
+		    // named by the blend entry (015: the products of its lines, and its obtained product); no file shows their codes: the next free values
+		    StockCoupage = 536870913, ProduitNonStockageServiceEtCollection = 536870914,
 		}
 	}
 

@@ -26,6 +26,7 @@ using System.Windows;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using ExoComptaMatRules = Lanlavik.GC.GestionCom.Compta.ExoComptaMatRules; // Lanlavik.GC.Common holds another
     public class SaisieChaptalisationModule : Lanlavik.GC.GestionCom.SaisieMetierUIItemModule<Chaptalisation, SaisieChaptalisation.ChaptalisationView, EnteteMvtListe, EnteteMvtListeNavigationModule>
     {
         #region Droits

@@ -16,6 +16,7 @@ using Lanlavik.Data;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using ExoComptaMatRules = Lanlavik.GC.GestionCom.Compta.ExoComptaMatRules; // Lanlavik.GC.Common holds another
     /// <summary>
     /// Module la saisie du coupage
     /// </summary>
@@ -212,7 +213,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     });
                 // Runs only when the save succeeded; a failure here still turns the outcome to
                 // failure after the blend itself has been stored.
-                rBusiness.Merge(this.PrixRevientUIService.MettreAJourPrixRevient(prixRevientList));
+                rBusiness.Merge(PrixRevientUIService.MettreAJourPrixRevient(prixRevientList));
             }
 
             if (rBusiness.IsSuccess)

@@ -12,9 +12,10 @@ using Lanlavik.Progiciel;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using Common = Lanlavik.GC.Common; // Lanlavik.GC.GestionCom.Common would hide it otherwise
     /// <include file='SaisieDeclarationTirageModule.xml' path='doc/class[@name="SaisieDeclarationTirageModule"]/member[@name="M"]/*' />
 
-    public class SaisieDeclarationTirageModule : UIItemModuleGC<DeclarationTirageUI, Stock.SaisieDeclarationTirage.DeclarationTirageUIView>
+    public class SaisieDeclarationTirageModule : UIItemModuleGC<DeclarationTirageUI, Lanlavik.GC.GestionCom.Stock.SaisieDeclarationTirage.DeclarationTirageUIView>
     {
         #region Constructeur
         /// <include file='SaisieDeclarationTirageModule.xml' path='doc/class[@name="SaisieDeclarationTirageModule"]/member[@name=".ctor"]/*' />

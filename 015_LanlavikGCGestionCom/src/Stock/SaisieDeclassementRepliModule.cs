@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Xml.Serialization;
-using CDC = Lanlavik.Common.Conversions;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.ServiceModel;
@@ -10,8 +9,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Documents;
 using Lanlavik.Windows.Reports;
 using Lanlavik.Windows.Reports.Rendering;
-using WPFToolkit = Lanlavik.IW.Windows.WPFToolkit;
-using IW = Lanlavik.IW.Base;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.UI;
 using Lanlavik.GC.GestionCom.Produits;

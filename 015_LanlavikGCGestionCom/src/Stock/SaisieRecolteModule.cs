@@ -29,6 +29,8 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Input;
+using Lanlavik.Windows.Data.PropertyDescription;
+using Manipulation = Lanlavik.GC.ComptaMat.Parametre.Manipulation;
 using KindsCommon = Lanlavik.GC.Common.BusinessErrorKindsCommon;
 using KindsGestionCom = Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom;
 using ResCommon = Lanlavik.GC.Common.BusinessErrorResCommon;
@@ -52,7 +54,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
         private ExoComptaMatRulesDataProviderUI _fournisseurDonnee;
 
-        private Lanlavik.GC.GestionCom.Parametre.ParamStock _paramStock;
+        private ParamStock _paramStock;
 
         private bool _gestionVsiVci;
 
@@ -126,7 +128,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             Manager.Add();
 
             // Paramétrage de la liste de navigation
-            Manager.ListeNavigation.TypeSaisieEnteteMvt = Lanlavik.GC.GestionCom.Interop.StockCst.IEnteteMvtSaisie.Recolte;
+            Manager.ListeNavigation.TypeSaisieEnteteMvt = StockCst.IEnteteMvtSaisie.Recolte;
             Manager.ListeNavigation.Libelle = ApplicationResources.Instance.GetString("GestionCom.Stock.StockPiece.Commentaire");
             Manager.OnNavigationChanged += this.NavigationListeManager_OnNavigationChanged;
             Manager.OnNeedSelection += this.NavigationListeManager_OnNeedSelection;
@@ -933,7 +935,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         /// <param name="uniteVol">Unité de Volume en cours</param>
         /// <returns>le service retourne la liste des warnings détectés lors de la vérification de la cohérence.</returns>
-        private BusinessResult MettreAJourPrixRevient(Lanlavik.GC.GestionCom.Interop.StockCst.UnitesVolEnum uniteVol)
+        private BusinessResult MettreAJourPrixRevient(StockCst.UnitesVolEnum uniteVol)
         {
             BusinessResult functionResult = new BusinessResult();
 
@@ -1676,7 +1678,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>
         /// <see cref="StockDataProvider.ParamStockUIService"/>
         /// </summary>
-        public Lanlavik.GC.GestionCom.Parametre.ParamStock ParamStock
+        public ParamStock ParamStock
         {
             get
             {

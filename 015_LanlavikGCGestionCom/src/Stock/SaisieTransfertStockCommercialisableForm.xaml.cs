@@ -18,7 +18,6 @@ using Lanlavik.GC.Common.Parametre.Securite;
 using Lanlavik.GC.Common.Droits;
 using Lanlavik.Data.PredicateBuilder;
 using Lanlavik.Windows.Validation.ValidationRuleController;
-using Lanlavik.ApplicationResources.UI;
 using Lanlavik.GC.GestionCom.Pac.FamillePac;
 using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.GC.GestionCom.Stock.SaisieTransfertStockCommercialisable;
@@ -35,7 +34,6 @@ using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Parametre;
 using Lanlavik.GC.GestionCom.Parametre.Divers;
 using Lanlavik.GC.GestionCom.Pac;
-using Lanlavik.GC.GC.Common.Parametre.GestionNegoce.Vin;
 using Lanlavik.ServiceModel.Streaming;
 using Lanlavik.Data.ValueConverters;
 using Lanlavik.GC.ComptaMat.Parametre;
@@ -46,7 +44,6 @@ using Lanlavik.ServiceModel.UI;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.GC.Cuverie.Interfaces;
 using Lanlavik.GC.Common.Droits.Module;
-using Lanlavik.GC.GC.Common.Parametre.GestionNegoce.Interfaces;
 using System.Windows.Controls;
 
 namespace Lanlavik.GC.GestionCom.Stock

@@ -49,6 +49,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         // named by the till settings' views; no file shows their codes
         NoValueChangedEvent = 33554432,
         AffectsIsChanged = 67108864,
+        // named by the chaptalisation entry (015: a value the user enters); no file shows its code: the next free bit
+        Input = 134217728,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

@@ -85,6 +85,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             v.ViewValues[Name] = new KeyValuePair<object, ListView<TItemView>>(v.Entity, list);
             SuivreTri(v, list);
             SuivreCourant(v, list);
+            RaiseCreated(v, list);
             return list;
         }
 

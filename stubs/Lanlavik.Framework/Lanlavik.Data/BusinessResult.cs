@@ -56,6 +56,8 @@ namespace Lanlavik.Data
         CriticalError = Error,
         // the name the till's opening gives a refused amount: it blocks like an error
         Major = Error,
+        // named by the blend entry (015: the success message a save leaves); no file shows its code: neither a warning nor an error
+        Succes = 6,
     }
 
     [DataContract]

@@ -19,6 +19,7 @@ using Lanlavik.GC.GestionCom.Produits.Lookup;
 using Lanlavik.GC.GestionCom.Produits.FamilleArticle;
 using Lanlavik.GC.Common.Rights;
 using Lanlavik.Windows.Rights;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieCoupage
 {

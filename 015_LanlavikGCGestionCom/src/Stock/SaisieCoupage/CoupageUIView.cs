@@ -26,7 +26,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCoupage
         #region Static Reference Declaration.
         
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
-        public static readonly EntityReferenceProperty<CoupageUI, CoupageUIView, GC.GestionCom.Entities.Coupage, CoupageView> CoupageProperty=new EntityReferenceProperty<CoupageUI, CoupageUIView, GC.GestionCom.Entities.Coupage, CoupageView>("Coupage");
+        public static readonly EntityReferenceProperty<CoupageUI, CoupageUIView, Lanlavik.GC.GestionCom.Stock.Coupage, CoupageView> CoupageProperty=new EntityReferenceProperty<CoupageUI, CoupageUIView, Lanlavik.GC.GestionCom.Stock.Coupage, CoupageView>("Coupage");
         
         #endregion
         
@@ -42,7 +42,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCoupage
 
         void CoupageUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<CoupageUI, CoupageUIView> e)
         {
-            e.NewEntity.Coupage = new GC.GestionCom.Entities.Coupage();
+            e.NewEntity.Coupage = new Lanlavik.GC.GestionCom.Stock.Coupage();
         }
         #endregion
         

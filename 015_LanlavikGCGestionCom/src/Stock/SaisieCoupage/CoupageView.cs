@@ -22,7 +22,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCoupage
 	{		
 		#region Fields
 		
-		public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.SaisieCoupage.Coupage>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieCoupage.CoupageView, bool> PUSaisieManuelleProperty;
+		public static readonly Lanlavik.Windows.Data.Internal.ViewBase<Lanlavik.GC.GestionCom.Stock.Coupage>.ViewValueProperty<Lanlavik.GC.GestionCom.Stock.SaisieCoupage.CoupageView, bool> PUSaisieManuelleProperty;
 
 		[System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
 		public static readonly EntityInstanceProperty<Coupage, CoupageView> CoupageViewInstance;
@@ -277,7 +277,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCoupage
 			e.NewEntity.EmplacementId = this.EmplacementObtenuId;
 		}
 
-		private void DepotIdUtiliseProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.Stock.SaisieCoupage.CoupageDetail,CoupageDetailView,System.Guid> e)
+		private void DepotIdUtiliseProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.Stock.CoupageDetail,CoupageDetailView,System.Guid> e)
 		{
 			if (DepotSociete != null)
 			{
@@ -293,7 +293,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCoupage
 			}
 		}
 
-		private void CoupageViewInstance_SetDefaultValues(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<Lanlavik.GC.GestionCom.Stock.SaisieCoupage.Coupage, Lanlavik.GC.GestionCom.Stock.SaisieCoupage.CoupageView> e)
+		private void CoupageViewInstance_SetDefaultValues(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<Lanlavik.GC.GestionCom.Stock.Coupage, Lanlavik.GC.GestionCom.Stock.SaisieCoupage.CoupageView> e)
 		{
 			e.NewEntity.Dt = Lanlavik.Windows.UIContextBase<Lanlavik.GC.Common.InfosDossierUIContext>.DefaultContext.DateTravail;
 			e.NewEntity.SocieteId = this.InfosDomaine.SocieteId;
@@ -343,7 +343,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCoupage
 				e.BusinessResult.Merge(retVal);
 				if (e.BusinessResult.IsSuccess && !retVal.Value)
 				{
-					Lanlavik.GC.GestionCom.Stock.SaisieCoupage.Coupage entite = e.EntityView.Entity;
+					Lanlavik.GC.GestionCom.Stock.Coupage entite = e.EntityView.Entity;
 					e.BusinessResult.AddError(
 						() => entite.Dt,
 						Lanlavik.GC.ComptaMat.BusinessErrorKindsComptaMat.MvtComptaMat.DateSaisieHorsCampagne,

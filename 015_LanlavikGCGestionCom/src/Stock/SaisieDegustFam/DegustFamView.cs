@@ -36,6 +36,7 @@ using Lanlavik.Report;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieDegustFam
 {
+    using RightType = Lanlavik.Rights.RightType;
 	/// <summary>
 	/// <para>View of the <see cref="DegustFam" /> entity.</para>
 	/// </summary>
