@@ -82,5 +82,9 @@ namespace Lanlavik.GC.ComptaMat
         [EnumMember] VisiListeVinAlc = 112,
         // named by the blend entry (015: the vintages); no file shows its code: the next free value
         Millesimes = 113,
+        // named by the declassification entry (015: the declared wines and alcohols); no file shows its code: the next free value
+        VinsEtAlcoolsDeclaratifs = 114,
+        // named by the family tasting entry (015); no file shows their codes: the next free values
+        PaiementCRD = 115, CapsulesDegustationFamille = 116, PaiementDroitDegustationFamille = 117,
     }
 }

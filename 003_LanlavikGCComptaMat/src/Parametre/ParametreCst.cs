@@ -10,7 +10,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
     /// <summary>
     /// Constantes pour les paramétres
     /// </summary>
-    public static class ParametreCst
+    public static partial class ParametreCst
     {
         #region constantes
         /// <summary>
@@ -1776,6 +1776,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Apposition", "Apposition")] Apposition = 37,
             // named by the re-entry (015: capsules paid by a third party); no file shows its code: its name stands as its code, the next free value
             [EnumMember] [EnumValueDescription("TiersPayeur", "TiersPayeur")] TiersPayeur = 38,
+            // named by the family tasting entry (015); no file shows their codes: their names stand as their codes, the next free values
+            [EnumMember] [EnumValueDescription("ArticleDefautDeDgstn", "ArticleDefautDeDgstn")] ArticleDefautDeDgstn = 39,
+            [EnumMember] [EnumValueDescription("Casier", "Casier")] Casier = 40,
         };
         #endregion
 
@@ -5230,6 +5233,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("ExpeditBloque", "ExpeditBloque")] ExpeditBloque = 37,
             // named by the wine and alcohol family entry (a warehouse declaring duty-paid); no file shows its code (the next free value)
             [EnumMember] [EnumValueDescription("Acquittant", "Acquittant")] Acquittant = 38,
+            // named by the declassification entry (015: the harvester and négociant-harvester declarants): Recoltant and
+            // RecoltantNegociant under other names
+            Recolteur = Recoltant, NegoRecoltant = RecoltantNegociant,
+            // named by the family tasting entry (015, through ParametreCst.StatFiscId): a declaring warehouse; no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("Declarant", "Declarant")] Declarant = 39,
         };
         #endregion
 
@@ -5556,6 +5564,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Active", "Active")] Active = 1005,
             // named by the re-entry (015) beside Banale: the personalised capsules under another name
             Perso = Personnalisee,
+            // named by the family tasting entry (015); no file shows their codes: their names stand as their codes, the next free values
+            [EnumMember] [EnumValueDescription("AucuneCapsule", "AucuneCapsule")] AucuneCapsule = 1006,
+            [EnumMember] [EnumValueDescription("TypeBouchon", "TypeBouchon")] TypeBouchon = 1007,
+            [EnumMember] [EnumValueDescription("TypeFiscale", "TypeFiscale")] TypeFiscale = 1008,
+            [EnumMember] [EnumValueDescription("TypeBouchonHorsCaisse", "TypeBouchonHorsCaisse")] TypeBouchonHorsCaisse = 1009,
         };
         #endregion
 

@@ -48,7 +48,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         }
     }
 
-    public class MillesimeUIService : UIServiceListeCacheBase<MillesimeUIService, Guid, Millesime>
+    public partial class MillesimeUIService : UIServiceListeCacheBase<MillesimeUIService, Guid, Millesime>
     {
         private static readonly CacheDescription<Guid, Millesime> MillesimeCacheDescription = new CacheDescription<Guid, Millesime>(ObjectScope.Session);
 

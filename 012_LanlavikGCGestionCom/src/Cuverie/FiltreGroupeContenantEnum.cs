@@ -10,5 +10,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
         AvecGroupe,
         // named by the bottling additions' liqueur lookup (015); no file shows its code
         TousLesContenus,
+        // named by the family tasting entry (015); no file shows their codes: the next free value
+        Sans = 4,
     }
 }

@@ -225,6 +225,8 @@ namespace Lanlavik.GC.GestionCom.Produits
             [EnumMember] NeutreEtSousCRD = SousCRD | Neutre,
             // named by the capsule-type update screen (its default origin and destination); no file shows its code: the next free flag
             [EnumMember] Stock = 1 << 18,
+            // named by the family tasting entry (015); no file shows their codes: the next free flags
+            ListeParTypeConditionnement = 524288, CapsulePasDeCRD = 1048576, ListeParTypeConditionnementAvecPasse = 2097152,
         }
     }
 }

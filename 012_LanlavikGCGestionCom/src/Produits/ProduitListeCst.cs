@@ -123,6 +123,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Filtre = 32768,
 		    // named by the chaptalisation entry (015: every family); no file shows its code: the next free bit
 		    Tous = 65536,
+		    // named by the declassification entry (015: the families the other side excludes); no file shows its code: the next free bit
+		    Exclure = 131072,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -155,6 +157,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    TypesSansConditionnements = 512, SansLot = 1024, AvecLot = 2048,
 		    // named by the chaptalisation entry (015: every packaging); no file shows its code: the next free bit
 		    Toutes_Inscriptions = 4096,
+		    // named by the declassification entry (015: the packagings the other side excludes); no file shows its code: the next free bit
+		    Exclure = 8192,
 		}
 
 		/// <summary>
@@ -375,6 +379,10 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    CodePch = (1 << 29),
 		    // named by the blend entry (015: the products of its lines, and its obtained product); no file shows their codes: the next free values
 		    StockCoupage = 536870913, ProduitNonStockageServiceEtCollection = 536870914,
+		    // named by the declassification entry (015: saleable, wine/alcohol and derived products); no file shows their codes: aliases of the members of those names
+		    COMMERCIALISABLE = Commercialisable, VINALC = ProduitVinAlcoolOuDeriveBVD, DERIVE = ProduitDerive,
+		    // named by the family tasting entry (015); no file shows their codes: the next free values
+		    PRODUIT_CHAIS = 536870915, PRODUIT_VIN_VRAC = 536870916,
 		}
 	}
 

@@ -533,6 +533,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Degust", "Degust")] Degust,
             // No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
             [EnumValueDescription("Couvreur", "Couvreur")] Couvreur,
+            // named by the family tasting entry (015); no file shows their codes: their names stand as their codes, the next free values
+            [EnumMember] [EnumValueDescription("ConsommationMaison", "ConsommationMaison")] ConsommationMaison = 6,
+            [EnumMember] [EnumValueDescription("DegustationProduits", "DegustationProduits")] DegustationProduits = 7,
+            [EnumMember] [EnumValueDescription("VERRE", "VERRE")] VERRE = 8,
         }
         #endregion DegustFamTypeSortie
 
@@ -786,6 +790,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             SaisieMvtProduitOeno = MvtProduitOeno, SaisieReconditionnement = Reconditionnement, SaisieMvtStockAchatCinqPourcent = AchatCinqPourcent,
             // named by the re-entry entry (015): the entry of the same movement (the re-entry voucher)
             BonReintegration = Reintegration,
+            // named by the family tasting entry (015): the entry of the same movement
+            DegustationFamille = DegustFam,
         }
         #endregion
 

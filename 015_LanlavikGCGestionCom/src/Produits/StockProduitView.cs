@@ -29,7 +29,7 @@ namespace Lanlavik.GC.GestionCom.Produits
     /// <summary>
     /// Vue pour l'entité <see cref="StockProduit" />.
     /// </summary>
-    public class StockProduitView : EntityViewBase<StockProduit>
+    public partial class StockProduitView : EntityViewBase<StockProduit>
     {
         private bool _isSelectLookupProduit = false;
 

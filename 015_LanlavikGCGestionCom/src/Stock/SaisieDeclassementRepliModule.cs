@@ -552,7 +552,9 @@ namespace Lanlavik.GC.GestionCom.Stock
         public enum NomDesLookups
         {
             LookupVinAlcADeclasserOuReplier,
-            LookupVinAlcDeDestination
+            LookupVinAlcDeDestination,
+            // named by its view (no lookup fired yet); no file shows its code: the next free value
+            Aucun = 2,
         }
     }
 }

@@ -120,6 +120,8 @@ namespace Lanlavik.Rights
         // Names the product family entries give: an element shown (Active); the family's right while it is created
         // (RightCreate, writable) and once it is saved or loaded (RightModify: its code is then shown only, a chosen value).
         Active = Allow, RightCreate = Allow, RightModify = Read,
+        // named by the family tasting entry (015): a writable element, as Allow
+        Writeable = Allow,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

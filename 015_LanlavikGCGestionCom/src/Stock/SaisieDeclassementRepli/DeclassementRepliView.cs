@@ -27,6 +27,7 @@ using UIContext = Lanlavik.Windows.UIContextBase<Lanlavik.GC.Common.InfosDossier
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieDeclassementRepli
 {
+    using Manipulation = Lanlavik.GC.ComptaMat.Parametre.Manipulation; // System.Windows.Input holds another
     public partial class DeclassementRepliView
     {
         private bool estProduitStockVitiIdAVerifier = false;

@@ -37,6 +37,7 @@ using Lanlavik.Report;
 namespace Lanlavik.GC.GestionCom.Stock.SaisieDegustFam
 {
     using RightType = Lanlavik.Rights.RightType;
+    using Lanlavik.ServiceModel;
 	/// <summary>
 	/// <para>View of the <see cref="DegustFam" /> entity.</para>
 	/// </summary>
