@@ -80,5 +80,11 @@ namespace Lanlavik.GC.ComptaMat
         // named by the wine and alcohol family entry (the favourite and wine/alcohol lists); no file shows their codes (free values)
         [EnumMember] VisiListeFavori = 111,
         [EnumMember] VisiListeVinAlc = 112,
+        // named by the blend entry (015: the vintages); no file shows its code: the next free value
+        Millesimes = 113,
+        // named by the declassification entry (015: the declared wines and alcohols); no file shows its code: the next free value
+        VinsEtAlcoolsDeclaratifs = 114,
+        // named by the family tasting entry (015); no file shows their codes: the next free values
+        PaiementCRD = 115, CapsulesDegustationFamille = 116, PaiementDroitDegustationFamille = 117,
     }
 }

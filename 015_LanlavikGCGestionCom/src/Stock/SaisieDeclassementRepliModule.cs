@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Xml.Serialization;
-using CDC = Lanlavik.Common.Conversions;
 using Lanlavik.ComponentModel;
 using Lanlavik.Data;
 using Lanlavik.ServiceModel;
@@ -10,8 +9,6 @@ using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Documents;
 using Lanlavik.Windows.Reports;
 using Lanlavik.Windows.Reports.Rendering;
-using WPFToolkit = Lanlavik.IW.Windows.WPFToolkit;
-using IW = Lanlavik.IW.Base;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.UI;
 using Lanlavik.GC.GestionCom.Produits;
@@ -555,7 +552,9 @@ namespace Lanlavik.GC.GestionCom.Stock
         public enum NomDesLookups
         {
             LookupVinAlcADeclasserOuReplier,
-            LookupVinAlcDeDestination
+            LookupVinAlcDeDestination,
+            // named by its view (no lookup fired yet); no file shows its code: the next free value
+            Aucun = 2,
         }
     }
 }
