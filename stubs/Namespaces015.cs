@@ -115,6 +115,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCuvee { }
 namespace Lanlavik.GC.GestionCom.Stock.SaisieInventaire { }
 namespace Lanlavik.GC.GestionCom.Stock.SaisieTransfertStockCommercialisable { }
 namespace Lanlavik.GC.GestionCom.Stock.WPF { }
+namespace Lanlavik.GC.GestionCom.Stock.Mvt { }
 namespace Lanlavik.GC.GestionCom.Tarifs { }
 namespace Lanlavik.GC.GestionCom.Tiers.Properties { }
 namespace Lanlavik.GC.GestionCom.Tiers.SaisieMessInst { }

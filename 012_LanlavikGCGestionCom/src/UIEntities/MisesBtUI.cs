@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using Lanlavik.GC.GestionCom.Stock;
 
-namespace Lanlavik.GC.GestionCom.Stock
+namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
 {
     public partial class MisesBtUI
     {

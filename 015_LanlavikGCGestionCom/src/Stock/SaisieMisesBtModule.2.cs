@@ -20,8 +20,8 @@ namespace Lanlavik.GC.GestionCom.Stock
     using Lanlavik.Windows.Data;
     using Lanlavik.Windows.Data.PropertyDescription;
     using Lanlavik.Windows.Input;
-    using Stock.SaisieMisesBt;
-    using Stock.Mvt;
+    using Lanlavik.GC.GestionCom.Stock.SaisieMisesBt;
+    using Lanlavik.GC.GestionCom.Stock.Mvt;
     using System;
     using System.Collections.Generic;
     using System.Linq;

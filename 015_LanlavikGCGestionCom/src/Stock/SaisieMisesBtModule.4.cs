@@ -28,8 +28,10 @@ using System.Windows;
 using System.Windows.Input;
 
 using System.Linq.Expressions;
+using Produit = Lanlavik.GC.GestionCom.Produits.Produit;
 
 namespace Lanlavik.GC.GestionCom.Stock {
+    using Common = Lanlavik.GC.Common;
     /// <summary>
     /// Module de saisie d'une mise en bouteilles.
     /// </summary>

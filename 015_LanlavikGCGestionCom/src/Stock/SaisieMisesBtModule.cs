@@ -101,7 +101,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
         public bool EnFermeture { get; set; }
 
-        public Lookup lkProduitUtilise { get; set; }
+        public Lanlavik.Windows.Controls.Lookup lkProduitUtilise { get; set; }
 
         protected override EtatFenetre GetInfosEtatFenetre
         {
@@ -455,12 +455,10 @@ namespace Lanlavik.GC.GestionCom.Stock
 
         #region Commande OuvrirSaisieMisesBtAddition
         public static readonly ViewBase<ItemOfEntity<MisesBtUI>>.ViewCommandProperty<SaisieMisesBtModule> OuvrirSaisieMisesBtAdditionCommandProperty = new ViewBase<ItemOfEntity<MisesBtUI>>.ViewCommandProperty<SaisieMisesBtModule>(HandlerHelper.GetControlerName(() => new SaisieMisesBtModule().OuvrirSaisieMisesBtAdditionCommand), octo => octo.CanExecuteDefault());
-        public ViewCommand OuvrirSaisieMisesBtAdditionCommand { get { return GetValue(OuvrirSaisieMisesBtAdditionCommandProperty); } }
         #endregion
 
         #region Commande OuvrirSaisieEntretiens
         public static readonly ViewBase<ItemOfEntity<MisesBtUI>>.ViewCommandProperty<SaisieMisesBtModule> OuvrirSaisieEntretiensCommandProperty = new ViewBase<ItemOfEntity<MisesBtUI>>.ViewCommandProperty<SaisieMisesBtModule>(HandlerHelper.GetControlerName(() => new SaisieMisesBtModule().OuvrirSaisieEntretiensCommand), octo => octo.CanExecuteDefault());
-        public ViewCommand OuvrirSaisieEntretiensCommand { get { return GetValue(OuvrirSaisieEntretiensCommandProperty); } }
         #endregion
     }
 }

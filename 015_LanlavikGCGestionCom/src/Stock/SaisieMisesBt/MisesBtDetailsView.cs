@@ -9,8 +9,6 @@ using System.Globalization;
 using Lanlavik.Rights;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
-using Lanlavik.Windows.DialogBox.PropertyDescription;
-using Lanlavik.Windows.DialogBox.PropertyDescription.Varieties;
 using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Rights;
 

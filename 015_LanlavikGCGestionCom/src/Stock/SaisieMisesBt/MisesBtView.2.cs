@@ -246,9 +246,6 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
                 e.EntityView.ProduitObtenuId = null;
             }
         }
-        private static void CuveeUtiliseIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<MisesBt, MisesBtView, Guid?> e)
-        {
-        }
         #endregion
     }
 }

@@ -11,7 +11,6 @@ using Lanlavik.GC.ComptaMat.Parametre;
 using VinAlc = Lanlavik.GC.ComptaMat.Parametre.VinAlc;
 using Lanlavik.GC.ComptaMat.Produits;
 using Lanlavik.GC.ComptaMat.Stock.Lookup;
-using Lanlavik.GC.Compte;
 using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.Entities;
 using Lanlavik.GC.GestionCom.Common;
@@ -39,9 +38,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
-using Lanlavik.GC.Compte.ContratCirculation.UIEntities.Lookup;
-using Lanlavik.GC.Compte.ContratCirculation.UIEntities;
-using Lanlavik.GC.GestionCom.Compte.UIEntities.Lookup;
 using Lanlavik.GC.Common.UIEntities.Lookup.GeographieLication;
 using Lanlavik.GC.GestionCom.Stock.UIEntities.Lookup;
 
