@@ -80,5 +80,9 @@ namespace Lanlavik.GC.ComptaMat
         // named by the wine and alcohol family entry (the favourite and wine/alcohol lists); no file shows their codes (free values)
         [EnumMember] VisiListeFavori = 111,
         [EnumMember] VisiListeVinAlc = 112,
+        // Appended: named by the bottling and consumption screens (015); no file shows their values: the next free numbers.
+        [EnumMember] Millésime = 113,
+        [EnumMember] DegreAlcool = 114,
+        [EnumMember] NumDetentionDroit = 115,
     }
 }

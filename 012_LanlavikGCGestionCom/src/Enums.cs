@@ -232,6 +232,17 @@ namespace Lanlavik.GC.GestionCom
         // named by the wine and alcohol family entry (the wine product list, the wine cuvées); no file shows their codes (free numbers)
         ListeArticleVin = 74,
         CuveeVin = 75,
+        // Appended: named by the bottling and consumption screens (015); no file shows their values: the next free numbers.
+        DepotStock = 76,
+        VinAlcCuvee = 77,
+        NrNomenclatureObtenu = 78,
+        NomenclatureGestionNomenclature = 79,
+        Nomenclature = 80,
+        Emplacements = 81,
+        EmplacementStockCave = 82,
+        DepotProduitMouvementStockVisible = 83,
+        CuveeUtilise = 84,
+        ClientObtenu = 85,
     }
 }
 

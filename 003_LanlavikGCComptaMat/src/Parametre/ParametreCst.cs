@@ -5230,6 +5230,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("ExpeditBloque", "ExpeditBloque")] ExpeditBloque = 37,
             // named by the wine and alcohol family entry (a warehouse declaring duty-paid); no file shows its code (the next free value)
             [EnumMember] [EnumValueDescription("Acquittant", "Acquittant")] Acquittant = 38,
+            // Appended: named by the bottling and consumption screens (015); no file shows their values: the next free numbers.
+            [EnumMember] [EnumValueDescription("ReprésentantFiscalRegion", "ReprésentantFiscalRegion")] ReprésentantFiscalRegion = 39,
+            [EnumMember] [EnumValueDescription("Autorisé", "Autorisé")] Autorisé = 40,
         };
         #endregion
 

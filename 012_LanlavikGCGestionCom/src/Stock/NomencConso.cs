@@ -84,6 +84,37 @@ namespace Lanlavik.GC.GestionCom.Stock
             ProduitModifie,
             QuantiteAFabriquer,
             SocieteID,
+            // Appended: named by the consumption views and the bottling, dressing, disgorging and repackaging screens (015); no file shows their values: the next free numbers.
+            AfficherArticle = 20,
+            AfficherClient = 21,
+            AfficherNbClavage = 22,
+            AfficherNomenclature = 23,
+            Capsule = 24,
+            CapsuleLot = 25,
+            ChangementClientId = 26,
+            ChangementCondiId = 27,
+            ChangementMiseBtId = 28,
+            ChangementNomencItemId = 29,
+            ChangementProduitId = 30,
+            ChangementQuantiteNomencItem = 31,
+            Colle = 32,
+            Condi = 33,
+            ConsoTotale = 34,
+            Contenant = 35,
+            Depot = 36,
+            DepotIdChangee = 37,
+            DépotParDéfaut = 38,
+            Habillage = 39,
+            Ligne = 40,
+            Nomenc = 41,
+            Nomenclature = 42,
+            Quantite = 43,
+            QuantiteConso = 44,
+            Societe = 45,
+            SocieteIdChangee = 46,
+            Société = 47,
+            TermeProduit = 48,
+            VinAlc = 49,
         }
         #endregion
 
@@ -110,6 +141,27 @@ namespace Lanlavik.GC.GestionCom.Stock
             CHAI = 9,
             // No file shows the codes of the members below: their names stand as their codes.
             ConsommmationMutage,
+            // Appended: named by the consumption views and the bottling and dressing modules (015); no file shows their values: the next free numbers.
+            Assemblage = 11,
+            Aucun = 12,
+            CommeSortieAtelier = 13,
+            CommeSortieRetiraison = 14,
+            ConditionnementVracInterne = 15,
+            Desossage = 16,
+            Destruction_sil = 17,
+            Encuvage = 18,
+            EnsachageVracEnZoneDeConditionnement = 19,
+            EnsachageVracEnZoneDeVrac = 20,
+            FiltrationPureEnZoneTraitement = 21,
+            InventaireStock = 22,
+            NonProduits = 23,
+            OperationLie = 24,
+            Produits = 25,
+            ReformeViticole = 26,
+            SaisieHabillage = 27,
+            Soutirage = 28,
+            VariationQt = 29,
+            Vendanges = 30,
         }
         #endregion
 
@@ -122,6 +174,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below: their names stand as their codes.
             Consommation,
             SaisieMetierCorrection,
+            // Appended: named by the consumption line view and the bottling, dressing and manufacturing modules (015); no file shows their values: the next free numbers.
+            Aucun = 4,
+            Aucune = 5,
+            ViaMultiNomencEtPropsNomenc = 6,
+            ViaNomenclatureStandard = 7,
         }
         #endregion
     }

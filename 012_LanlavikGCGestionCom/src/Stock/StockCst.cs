@@ -1925,6 +1925,12 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Aucun", "Aucun")] Aucun = 7,
             [EnumValueDescription("Avant", "Avant")] Avant = 8,
             [EnumValueDescription("Apres", "Apres")] Apres = 9,
+            // Appended: named by the bottling and consumption screens (015); no file shows their values: the next free numbers.
+            [EnumValueDescription("Pmpa", "Pmpa")] Pmpa = 10,
+            [EnumValueDescription("FIFO", "FIFO")] FIFO = 11,
+            [EnumValueDescription("Donnee", "Donnee")] Donnee = 12,
+            [EnumValueDescription("Calculee", "Calculee")] Calculee = 13,
+            [EnumValueDescription("Calcul", "Calcul")] Calcul = 14,
         }
         #endregion TypeValFabricationEnum
 

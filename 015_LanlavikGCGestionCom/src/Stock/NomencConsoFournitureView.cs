@@ -9,7 +9,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
-    public class NomencConsoFournitureView : EntityViewBase<NomencConsoFourniture>
+    public partial class NomencConsoFournitureView : EntityViewBase<NomencConsoFourniture>
     {
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public Guid Id

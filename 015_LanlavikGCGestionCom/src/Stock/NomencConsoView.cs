@@ -42,7 +42,7 @@ using Lanlavik.GC.Cuverie.Lookup;
  
 namespace Lanlavik.GC.GestionCom.Stock   
 {   
-    public class NomencConsoView : EntityViewBase<NomencConso>   
+    public partial class NomencConsoView : EntityViewBase<NomencConso>   
     { 
      #region SyntheseFourniture 
         /// <summary> 

@@ -115,7 +115,7 @@ namespace Lanlavik.Windows.Data
         public override bool IsEditing { get { return CurrentItem.IsEditing; } }
         public override void BeginEdit() { CurrentItem.BeginEdit(); }
         public override void EndEdit() { CurrentItem.EndEdit(); }
-        public override void CancelEdit() { CurrentItem.CancelEdit(); }
+        public override void CancelEdit() { BeginClearCancelEdit(); CurrentItem.CancelEdit(); }
         public override void AcceptChanges() { CurrentItem.AcceptChanges(); }
     }
 

@@ -49,6 +49,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         // named by the till settings' views; no file shows their codes
         NoValueChangedEvent = 33554432,
         AffectsIsChanged = 67108864,
+        // named by the consumption line and bottling detail views (015); no file shows their codes: the next free flags
+        NoTracking = 134217728,
+        RaiseChangedEventWhenSetValue = 268435456,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
