@@ -86,5 +86,9 @@ namespace Lanlavik.GC.ComptaMat
         VinsEtAlcoolsDeclaratifs = 114,
         // named by the family tasting entry (015); no file shows their codes: the next free values
         PaiementCRD = 115, CapsulesDegustationFamille = 116, PaiementDroitDegustationFamille = 117,
+        // Appended: named by the bottling and consumption screens (015); no file shows their values: the next free numbers.
+        Millésime = Millesimes, // the vintages, under the blend entry's name
+        [EnumMember] DegreAlcool = 118,
+        [EnumMember] NumDetentionDroit = 119,
     }
 }

@@ -234,6 +234,17 @@ namespace Lanlavik.GC.GestionCom
         CuveeVin = 75,
         // named by the family tasting entry (015); no file shows their codes: the next free value
         EtatFisc = 76,
+        // Appended: named by the bottling and consumption screens (015); no file shows their values: the next free numbers.
+        DepotStock = 77,
+        VinAlcCuvee = 78,
+        NrNomenclatureObtenu = 79,
+        NomenclatureGestionNomenclature = 80,
+        Nomenclature = 81,
+        Emplacements = 82,
+        EmplacementStockCave = 83,
+        DepotProduitMouvementStockVisible = 84,
+        CuveeUtilise = 85,
+        ClientObtenu = 86,
     }
 }
 

@@ -5238,6 +5238,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Recolteur = Recoltant, NegoRecoltant = RecoltantNegociant,
             // named by the family tasting entry (015, through ParametreCst.StatFiscId): a declaring warehouse; no file shows its code: its name stands as its code, the next free value
             [EnumMember] [EnumValueDescription("Declarant", "Declarant")] Declarant = 39,
+            // Appended: named by the bottling and consumption screens (015); no file shows their values: the next free numbers.
+            [EnumMember] [EnumValueDescription("ReprésentantFiscalRegion", "ReprésentantFiscalRegion")] ReprésentantFiscalRegion = 40,
+            [EnumMember] [EnumValueDescription("Autorisé", "Autorisé")] Autorisé = 41,
         };
         #endregion
 

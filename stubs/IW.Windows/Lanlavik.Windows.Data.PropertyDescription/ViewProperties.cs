@@ -51,6 +51,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         AffectsIsChanged = 67108864,
         // named by the chaptalisation entry (015: a value the user enters); no file shows its code: the next free bit
         Input = 134217728,
+        // named by the consumption line and bottling detail views (015); no file shows their codes: the next free flags
+        NoTracking = 268435456,
+        RaiseChangedEventWhenSetValue = 536870912,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor
