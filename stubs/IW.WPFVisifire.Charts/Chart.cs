@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace Visifire.Charts
 {
-    public class Chart : Control
+    public partial class Chart : Control
     {
     }
 }

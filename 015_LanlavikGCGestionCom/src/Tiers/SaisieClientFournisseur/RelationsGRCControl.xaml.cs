@@ -4,6 +4,7 @@ using Lanlavik.GC.GestionCom.Client;
 using Lanlavik.GC.GestionCom.Contracts;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
+using Lanlavik.GC.Common;
 
 namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
 {
