@@ -232,6 +232,19 @@ namespace Lanlavik.GC.GestionCom
         // named by the wine and alcohol family entry (the wine product list, the wine cuvées); no file shows their codes (free numbers)
         ListeArticleVin = 74,
         CuveeVin = 75,
+        // named by the article interop manager (015: the native article screen tells which settings changed: the bill-of-materials
+        // object per document kind, the stock entries' unit price, costs and manufacture); no file shows their codes (the next free numbers)
+        NomenclatureObjetDevis = 76,
+        NomenclatureObjetBonEnlevement = 77,
+        NomenclatureObjetBonCommande = 78,
+        NomenclatureObjetBonLivraison = 79,
+        NomenclatureObjetFacture = 80,
+        NomenclatureObjetFactureChampagne = 81,
+        NomenclatureObjetAvoir = 82,
+        NomenclatureObjetAvoirChampagne = 83,
+        EntreeStockPUI = 84,
+        EntreeStockFrais = 85,
+        EntreeStockFab = 86,
     }
 }
 
@@ -282,6 +295,9 @@ namespace Lanlavik.GC.GestionCom.Compta
         // named by the till settings (VAT on receipts) and the cash-category entry (VAT due); no file shows their codes
         TTVAEncaissement = 256,
         TVADue = 512,
+        // named by the shipment's carriage-cost screens (the VAT rates read for the carriage-cost article): TVA, and every rate, under other names
+        Tva = TVA,
+        DedieEtNormal = Tout,
     }
 
     /// <summary>

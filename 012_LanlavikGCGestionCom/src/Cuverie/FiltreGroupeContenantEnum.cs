@@ -10,5 +10,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
         AvecGroupe,
         // named by the bottling additions' liqueur lookup (015); no file shows its code
         TousLesContenus,
+        // named by the document interop manager's content lookup (the containers, without their groups): ContenantsSansGroupes under another name
+        Contenants = ContenantsSansGroupes,
     }
 }

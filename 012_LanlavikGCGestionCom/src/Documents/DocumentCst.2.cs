@@ -127,6 +127,25 @@ namespace Lanlavik.GC.GestionCom.Documents
         ChargerDetailsSeulementLignesSuivantesHeader = DocumentBase | DocumentDetails,
         // name the associated-articles print gives no load
         AUCUN = None,
+        // named by the shipment entry, its dialogs and the document interop manager; no file shows their codes and no bit is
+        // left: chosen, the loads they name under other names (header, third party, lines, stock, summary, information, delivery)
+        Aucun = None,
+        AlimentationDonnees = DocumentBase, ChargementSimple = DocumentBase, DocParId = DocumentBase, Entete = DocumentBase,
+        UserCreation = DocumentBase, ME = DocumentBase | DocumentTiers,
+        Client = DocumentTiers, DocTiers = DocumentTiers,
+        DocumentTieres = DocumentBase | DocumentTiers | DocumentLivraison,
+        Standard = DocumentBase | DocumentTiers,
+        DocInformations = DocumentInformations, Caracteristique = DocumentInformations,
+        Stock = DocumentStockComptaMat, SyntheseStock = DocumentSynthese | DocumentStockComptaMat,
+        TransporteExpedition = DocumentLivraison, TransporteurExpedition = DocumentLivraison,
+        Ligne = DocumentDetails, Lignes = DocumentDetails, LignesDocumentLigneSimple = DocumentDetails, LignesKits = DocumentDetails,
+        LignesRapport = DocumentDetails, LignesSousDetails = DocumentDetails,
+        EnteteLignes = DocumentBase | DocumentDetails,
+        RecapitulatifInitialisationEtiquetteArticles = DocumentBase | DocumentDetails,
+        WEM_MEMU_ME = DocumentBase | DocumentTiers | DocumentInformations | DocumentDetails,
+        DetailsEtAjoutExpedition = DocumentBase | DocumentDetails | DocumentLivraison,
+        ToutColisage = DocumentBase | DocumentDetails | DocumentLivraison,
+        ChargeDocumentEdition = DocumentBase | DocumentTiers | DocumentAdresseLivraison | DocumentLivraison,
     }
 
     /// <summary>
@@ -290,6 +309,19 @@ namespace Lanlavik.GC.GestionCom.Documents
         ChargerLigneACatButVentAConsigne = DocumentDetailBase | DocumentProduit,
         // names the associated-articles print gives: the line's information and product, and its ids (chosen: the line's base)
         DOCUMENT_DETAIL_INFORMATION = DocumentDetailInformation, PRODUIT = DocumentProduit, ID = DocumentDetailBase,
+        // named by the shipment entry, its dialogs and the document interop manager; no file shows their codes: chosen, the
+        // line loads they name under other names (base, information, product, summary), the pallet lines with the line's product
+        Aucun = None, E_00000 = None,
+        All = Tout, Toutes = Tout,
+        LignesDocument = DocumentDetailBase, LignesAffaire = DocumentDetailBase, Liste = DocumentDetailBase, ListeLigne = DocumentDetailBase,
+        LigneCommentaire = DocumentDetailBase, ListeColisageExpedition = DocumentDetailBase, ChargementActivationColisage = DocumentDetailBase,
+        Tiers = DocumentDetailBase, TiersLigneDocument = DocumentDetailBase,
+        AdresseLivraison = DocumentDetailInformation, Caracteristique = DocumentDetailInformation, LigneDescriptifLigne = DocumentDetailInformation,
+        ChargementDetailArticle = DocumentProduit, LignesProduitTaxe = DocumentProduit, UniteRendue = DocumentProduit,
+        ChargementInfosTVA = DocumentDetailSynthese, Synthese = DocumentDetailSynthese,
+        ME_001E_00E0_002I_000X = DocumentDetailBase | DocumentDetailInformation | DocumentProduit,
+        RecapitulatifInitialisationEtiquetteArticles = DocumentDetailBase | DocumentProduit,
+        PourPalettisation = Palettisation | DocumentDetailBase | DocumentProduit,
     }
 
     /// <summary>

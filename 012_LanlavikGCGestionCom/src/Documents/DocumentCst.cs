@@ -11,7 +11,7 @@ namespace Lanlavik.GC.GestionCom.Documents
     /// Groupings of TypeDocumentEnum flags. Each property builds a new combined value on every
     /// read, so callers test membership with a bitwise AND or HasFlag against one of these masks.
     /// </summary>
-    public static class DocumentCst
+    public static partial class DocumentCst
     {
         /// <summary>
         /// All document types handled, purchase quotes included. RetourLivraison, Avoir,
@@ -529,6 +529,8 @@ namespace Lanlavik.GC.GestionCom.Documents
             TypeFacturationTTC = TTC,
             HorsTaxe = HT,
             TaxeComprise = TTC,
+            // named by the shipment entry (no billing type found yet): None under another name
+            Aucun = None,
         }
 
         

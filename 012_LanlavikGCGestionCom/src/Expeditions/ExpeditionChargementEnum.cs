@@ -42,7 +42,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
     [EnumMember] documentExpeditionBase = 0x00000040,
     [EnumMember] palettes = 0x00000080,
     [EnumMember] palettesidentite = 0x00000100,
-    [EnumMember] packinglist = 0x00000200
+    [EnumMember] packinglist = 0x00000200,
+    // named by the shipment entry; no file shows their codes: chosen, the loads they name under other names
+    DocumentsExpeditions = DocumentsExpedition, DocumentsSourceExpedition = Documents, CalculMontantsPrix = Documents,
+    ConsignesExpedition = documentExpeditionBase, ClientUI = Documents, CheminColisage = Colisage, HeaderFooter = documentExpeditionBase,
+    TransportSSC = palettesidentite
   }
   #endregion
 }

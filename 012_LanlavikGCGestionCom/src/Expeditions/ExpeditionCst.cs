@@ -11,7 +11,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
     /// Groups the shipping enumerations and helper types, so callers reach them through
     /// ExpeditionCst, for example ExpeditionCst.TypePortEnum.
     /// </summary>
-    public static class ExpeditionCst
+    public static partial class ExpeditionCst
     {
         /// <summary>
         /// La source d'appel me permet de savoir quand j'ai besoin de charger le document principale
@@ -37,6 +37,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             EXPOngletBonTransport,
             // named by callers; no file shows its code
             ONGLET_EXPEDITION,
+            // named by the shipment entry (its documents, its transport note's lines, a loaded shipment's documents): the callers above under other names
+            DocumentExpedition = EXPOngletDocument,
+            BonTransport = EXPOngletBonTransport,
+            TransporteurFraisTransport = EXPOngletBonTransport,
+            Expedition = ONGLET_EXPEDITION,
         }
 
         /// <summary>
@@ -52,6 +57,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             Recherche,
             // named by callers; no file shows its code
             ToutesTypesExpeditions,
+            // named by the shipment entry's document lookup (documents that are in no shipment); no file shows its code: the next free one
+            SansExpedition = 3,
         }
 
         /// <summary>
@@ -66,6 +73,13 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             OngletDocument,
             OngletColisage,
             OngletPalettisation,
+            // named by the document interop manager (a document's shipment, packing and palletisation): the tabs above under other names
+            ExpeditionDocument = OngletDocument,
+            SaisieColisageDocument = OngletColisage,
+            PalettisationDocument = OngletPalettisation,
+            // named by the shipment entry (opened from the SSCC traceability on a shipment or on a pallet); no file shows their codes: the next free ones
+            SaisieDepuisTraceExpedition = 3,
+            SaisieDepuisTracePalette = 4,
         }
 
         /// <summary>
@@ -144,7 +158,13 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             Modification,
             Visualisation,
             // named by callers (the palletisation entry: read-only, navigating over the pallets); no file shows its code
-            ModeUltra
+            ModeUltra,
+            // named by the shipment entry's palletisation: the modes above under other names (creating, changing, looking through the pallets;
+            // after the automatic palletisation, creating)
+            manuelCreationPalettisation = Creation,
+            manuelModificationPalettisation = Modification,
+            manuelNavigation = Visualisation,
+            Avec = Creation,
         }
 
         /// <summary>
@@ -177,7 +197,20 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             BonTransport = 4,
 
             [EnumValueDescription("ARTIC", "ARTIC")]
-            Articles = 5
+            Articles = 5,
+            // named by the shipment entry (its tabs and their lists); no file shows their codes: the tabs above under other names
+            DocumentSelectionne = Documents,
+            DocumentAlloti = Documents,
+            DocumentsPasTraites = Documents,
+            DocumentsEnCoursTraitement = Documents,
+            DocumentsTraites = Documents,
+            ColisageANumeroter = Colisage,
+            PaletteCol = Colisage,
+            Palletisation = Palettisation,
+            PalettesNonChargees = Palettisation,
+            BonsTransport = BonTransport,
+            Expeditions = BonTransport,
+            RecapitulatifArticle = Articles,
         }
 
         /// <summary>
@@ -270,6 +303,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             CartonSuivantBareme = UniteTransporteur,
             // named by the carriage-cost rules (a count read from the volume); no file shows its code
             Ispm = UT_SUIVANTE_REF + 1,
+            // named by the carriage-cost optimisation (a document's first unit, its unit in 75 cl equivalents): the units above under other names
+            Unite1 = Quantite,
+            UniteVN = Equivalent75,
         }
 
         /// <summary>
@@ -320,7 +356,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             ChoixDirect,
             ChoixOptimum,
             // named by callers; no file shows its code
-            Aucun
+            Aucun,
+            // named by the carriage-cost wizard (the carrier chosen in its range, or by optimisation): the choices above under other names
+            GammeTransporteur = ChoixDirect,
+            Optimisation = ChoixOptimum,
         }
     }
 }

@@ -15,5 +15,8 @@ namespace Lanlavik.GC.GestionCom.GRC
         Fournisseur_MaillingEtiquette = 6,
         Courrier = Client,
         Mailing = Fournisseur,
+        // named by the third-party interop manager (the mailing opened on customers or on suppliers): the cases above under other names
+        MailingClient = Client,
+        MailingFournisseur = Fournisseur,
     }
 }

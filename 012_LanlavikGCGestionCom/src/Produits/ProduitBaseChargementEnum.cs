@@ -163,5 +163,13 @@ namespace Lanlavik.GC.GestionCom.Produits
         Caracteristique = ProduitCaracteristique, Caracteristiques = ProduitCaracteristique,
         // named by the associated-articles print (the packagings); no file shows its value: the next free bit
         CONDI = 1 << 31,
+        // named by the shipment entry and its dialogs; no file shows their codes: chosen, the blocks they name under other names
+        Entete = ProduitInfos, Fiche = ProduitInfos | ProduitIdentification, Standard = ProduitInfos | ProduitIdentification,
+        Clients = ProduitInfos, DonneesCommerciales = ProduitInfos | ProduitTarif,
+        InfosComptables = ProduitInfosComptables, ProduitInfosTarifTvaUnite = ProduitInfos | ProduitTarif | ProduitInfosComptables,
+        ProduitComplemente = ProduitInfos | ProduitComplementIterop,
+        ProduitDominanteInfosUnites = ProduitInfos | ProduitCaracteristique,
+        FicheLogistique = ProduitInfos | ProduitParamStockEtLot, ProduitEmballage = ProduitParamStockEtLot, ProduitConditionnement = ProduitParamStockEtLot,
+        PaletteDefinitionGenerale = Palette,
     }
 }

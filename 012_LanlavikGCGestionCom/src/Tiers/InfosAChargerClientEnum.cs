@@ -136,5 +136,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         Adresses = 1 << 26,
         MarqueActivite = 1 << 27,
         Province = 1 << 28,
+        // named by the document interop manager (a customer read with its lines of settings: billing and delivery); no file shows it
+        Lignes = InformationsFacturation | Livraison,
     }
 }

@@ -74,6 +74,11 @@ namespace Lanlavik.GC.GestionCom.Tiers
             Infos = None,
             // named by the shipment note (the carrier's company); no file shows its value: the next free bit
             Entreprise = 128,
+            // named by the shipment's carriage-cost screens (all a carrier's data; its address with its carriage-cost scale, for
+            // loading and for the shipment): the blocks above under other names
+            All = Adresse | ReferencesAdmin | FraisPort | Codes | Entreprise,
+            Chargement = Adresse | FraisPort,
+            Expedition = Adresse | ReferencesAdmin | FraisPort,
         };
 
         /// <summary>

@@ -2,6 +2,7 @@
 // callers in part 015 read and write.
 using System;
 using Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition;
+using Lanlavik.GC.GestionCom.Entities.Expeditions;
 using System.Collections.Generic;
 
 namespace Lanlavik.GC.GestionCom.Expeditions

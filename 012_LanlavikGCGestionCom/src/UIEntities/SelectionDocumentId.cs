@@ -2,8 +2,9 @@
 // callers in part 015 read and write.
 using System;
 using System.Collections.Generic;
+using Lanlavik.GC.GestionCom.Expeditions;
 
-namespace Lanlavik.GC.GestionCom.Expeditions
+namespace Lanlavik.GC.GestionCom.Entities.Expeditions
 {
     public partial class SelectionDocumentId
     {

@@ -22,6 +22,8 @@ using Lanlavik.Windows.Lookups;
 
 namespace Lanlavik.GC.GestionCom.Expeditions
 {
+    using ActionCommerciale = Lanlavik.GC.GestionCom.GRC.ActionCommerciale;
+
     public class SelectionExpeditionModule : UIItemModule<SelectionExpeditionUI, SelectionExpedition.SelectionExpeditionUIView>
     {
         #region fields

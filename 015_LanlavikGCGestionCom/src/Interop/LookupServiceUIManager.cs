@@ -26,6 +26,7 @@ using Lanlavik.Runtime.InteropServices.Serialization;
 using Lanlavik.ServiceModel;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Controls;
+using Lanlavik.Windows.Lookups;
 using Lanlavik.Windows.Lookups.Internal;
 using Tools.IP.GC.Common;
 

@@ -37,6 +37,7 @@ using Lanlavik.Reporting.Data;
 
 namespace Lanlavik.GC.GestionCom.Interop
 {
+    using Message = Lanlavik.Data.Messaging.Message;
     public class TiersInteropUIManager : InteropServiceBase
     {
         private const string ClassNameInterop = "TTiersInteropUIManager";

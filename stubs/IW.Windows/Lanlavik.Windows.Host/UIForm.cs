@@ -22,7 +22,9 @@ namespace Lanlavik.Windows.Host
         ByDefault = OkCancel,
         // named by the regional details window, beside Yes (Yes | SaveCancel): a save button (DialogResult.Valider, which saves
         // the form's module first) and Cancel; no file shows its code
-        SaveCancel = 16 }
+        SaveCancel = 16,
+        // named by the shipment entry (the carriage-cost wizard): a save button, as SaveCancel without Cancel; no file shows its code
+        Valider = 17 }
 }
 
 namespace Lanlavik.Windows.Data
@@ -100,6 +102,7 @@ namespace Lanlavik.Progiciel.Windows
                 case DialogHostButton.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
                 case DialogHostButton.None: return new DialogResult[0];
                 case DialogHostButton.SaveCancel: return new[] { DialogResult.Valider, DialogResult.Cancel };
+                case DialogHostButton.Valider: return new[] { DialogResult.Valider };
                 case DialogHostButton.Yes | DialogHostButton.SaveCancel: return new[] { DialogResult.Yes, DialogResult.Valider, DialogResult.Cancel };
                 default: return new[] { DialogResult.Cancel };
             }

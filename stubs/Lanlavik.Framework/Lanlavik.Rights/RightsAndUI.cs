@@ -120,6 +120,8 @@ namespace Lanlavik.Rights
         // Names the product family entries give: an element shown (Active); the family's right while it is created
         // (RightCreate, writable) and once it is saved or loaded (RightModify: its code is then shown only, a chosen value).
         Active = Allow, RightCreate = Allow, RightModify = Read,
+        // names the shipment screens give: an element allowed or denied (Accept/Deny), a command shown but not enabled (Available), one not available (NotAvailable)
+        Accept = Allow, Deny = None, Available = Read, NotAvailable = None,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -228,6 +230,8 @@ namespace Lanlavik.Windows
         BalanceVirtuelle = 20,
         AfficheurBalanceOk = 21,
         AfficheurBalancePasOk = 22,
+        // named by the quantity-discount wizard: its result when cancelled (the caller tells it from OK); no file shows its code
+        OK_CANCEL = 102,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>

@@ -5,7 +5,7 @@ using Lanlavik.Windows.Data;
 
 namespace Lanlavik.GC.GestionCom.Expeditions.SelectionExpedition
 {
-    public class SelectionExpeditionUIView : EntityViewBase<SelectionExpeditionUI>
+    public partial class SelectionExpeditionUIView : EntityViewBase<SelectionExpeditionUI>
     {
         public static readonly ViewValueProperty<SelectionExpeditionUIView, bool> UnDocumentSelectionneProperty =
             new ViewValueProperty<SelectionExpeditionUIView, bool>("UnDocumentSelectionne");
