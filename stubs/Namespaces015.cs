@@ -2006,3 +2006,4 @@ namespace Lanlavik.IW.Windows.UIContracts { }
 namespace Lanlavik.IW.WPFToolkit.Controls { }
 namespace Lanlavik.IW.WPFToolkit.Controls.Primitives { }
 namespace CSC.Windows.Controls.Primitives.TouchCatalog { }
+namespace Shared.Schedule.PlanningMagasinUI.TypeArticle { }

@@ -245,6 +245,19 @@ namespace Lanlavik.GC.GestionCom
         DepotProduitMouvementStockVisible = 84,
         CuveeUtilise = 85,
         ClientObtenu = 86,
+        // named by the article interop manager (015: the native article screen tells which settings changed: the bill-of-materials
+        // object per document kind, the stock entries' unit price, costs and manufacture); no file shows their codes (the next free numbers)
+        NomenclatureObjetDevis = 87,
+        NomenclatureObjetBonEnlevement = 88,
+        NomenclatureObjetBonCommande = 89,
+        NomenclatureObjetBonLivraison = 90,
+        NomenclatureObjetFacture = 91,
+        NomenclatureObjetFactureChampagne = 92,
+        NomenclatureObjetAvoir = 93,
+        NomenclatureObjetAvoirChampagne = 94,
+        EntreeStockPUI = 95,
+        EntreeStockFrais = 96,
+        EntreeStockFab = 97,
     }
 }
 
@@ -295,6 +308,9 @@ namespace Lanlavik.GC.GestionCom.Compta
         // named by the till settings (VAT on receipts) and the cash-category entry (VAT due); no file shows their codes
         TTVAEncaissement = 256,
         TVADue = 512,
+        // named by the shipment's carriage-cost screens (the VAT rates read for the carriage-cost article): TVA, and every rate, under other names
+        Tva = TVA,
+        DedieEtNormal = Tout,
     }
 
     /// <summary>

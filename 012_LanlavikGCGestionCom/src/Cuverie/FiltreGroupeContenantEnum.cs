@@ -12,5 +12,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
         TousLesContenus,
         // named by the family tasting entry (015); no file shows their codes: the next free value
         Sans = 4,
+        // named by the document interop manager's content lookup (the containers, without their groups): ContenantsSansGroupes under another name
+        Contenants = ContenantsSansGroupes,
     }
 }

@@ -122,6 +122,8 @@ namespace Lanlavik.Rights
         Active = Allow, RightCreate = Allow, RightModify = Read,
         // named by the family tasting entry (015): a writable element, as Allow
         Writeable = Allow,
+        // names the shipment screens give: an element allowed or denied (Accept/Deny), a command shown but not enabled (Available), one not available (NotAvailable)
+        Accept = Allow, Deny = None, Available = Read, NotAvailable = None,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -230,6 +232,8 @@ namespace Lanlavik.Windows
         BalanceVirtuelle = 20,
         AfficheurBalanceOk = 21,
         AfficheurBalancePasOk = 22,
+        // named by the quantity-discount wizard: its result when cancelled (the caller tells it from OK); no file shows its code
+        OK_CANCEL = 102,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
