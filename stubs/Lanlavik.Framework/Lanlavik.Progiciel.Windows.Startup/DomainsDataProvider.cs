@@ -1,6 +1,6 @@
-// Stands in for the maker's startup layer (Lanlavik.Progiciel.Windows.Startup: DomainsDataProvider, UIDomainLocation,
+// Stands in for the maker's startup layer (Lanlavik.Progiciel.Windows.Startup: DomainsDataProvider, UIDomainLocation, UIDomainLocations,
 // ApplicationInfoProvider, ApplicationInfo): where a domain (dossier) chosen by its key stands (its database, data set and
-// id), read from the sign-in platform's domain directory. That platform is not part of these sources: the location of a
+// id, its base version), read from the sign-in platform's domain directory. That platform is not part of these sources: the location of a
 // domain is refused.
 using System;
 using Lanlavik.ComponentModel;
