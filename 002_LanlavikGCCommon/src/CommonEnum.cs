@@ -479,5 +479,8 @@ namespace Lanlavik.GC.Common
         GestionComEtAutresModules = 0x40,
         // the name the inventory entry gives the stock entry flag
         Stock = SaisieMetierStock,
+        // named by the cellar register (015's SaisieRegistreCaveModule); no file shows its code (the next free bit)
+        [EnumMember]
+        Famille = 0x80,
     }
 }

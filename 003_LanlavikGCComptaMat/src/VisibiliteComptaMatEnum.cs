@@ -80,5 +80,7 @@ namespace Lanlavik.GC.ComptaMat
         // named by the wine and alcohol family entry (the favourite and wine/alcohol lists); no file shows their codes (free values)
         [EnumMember] VisiListeFavori = 111,
         [EnumMember] VisiListeVinAlc = 112,
+        // the name the cellar register (015's SaisieRegistreCaveModule) gives the fiscal warehouse's visibility
+        VISIBLE_COMPTAMAT_ENTRFISC = EntrFisc,
     }
 }

@@ -371,10 +371,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             [EnumValueDescription("TSA", "TSA")]
             TSA,
             // named by callers; no file shows its code
-            DRM_ColCalculStockArticleGcComptaMat = 4096,
-            DRM_ColCalculStockCapsuleGcComptaMat = 8192,
-            DRM_ColMvtStockArticleGcComptaMat = 16384,
-            DRM_ColMvtStockCapsuleGcComptaMat = 32768,
+            [EnumMember] DRM_ColCalculStockArticleGcComptaMat = 4096,
+            [EnumMember] DRM_ColCalculStockCapsuleGcComptaMat = 8192,
+            [EnumMember] DRM_ColMvtStockArticleGcComptaMat = 16384,
+            [EnumMember] DRM_ColMvtStockCapsuleGcComptaMat = 32768,
             // other names the DRM print screen (part 005) gives the same members
             Impot_Espagne = BalanceImpotEspagne,
             // named by the regional settings entry; no file shows its code: the next free flag
@@ -445,7 +445,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             [EnumMember]
             [EnumValueDescription("DAI", "DAI")]
-            DAI = 3
+            DAI = 3,
+
+            // named by the cellar register (015's SaisieRegistreCaveModule: the PDF of its definitive print); no file shows its code
+            [EnumMember]
+            [EnumValueDescription("RegistreCave", "REGCAVE")]
+            RegistreCave = 4
         }
 
         public enum DRMLiquidationUIMotif

@@ -1776,6 +1776,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Apposition", "Apposition")] Apposition = 37,
             // named by the re-entry (015: capsules paid by a third party); no file shows its code: its name stands as its code, the next free value
             [EnumMember] [EnumValueDescription("TiersPayeur", "TiersPayeur")] TiersPayeur = 38,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its code
+            [EnumMember] [EnumValueDescription("PaiementObligatoire", "PaiementObligatoire")] PaiementObligatoire = 39,
         };
         #endregion
 
@@ -5066,6 +5068,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("VPB", "VPB")] VPB = 150,
             [EnumMember] [EnumValueDescription("ENO", "ENO")] ENO = 151,
             [EnumMember] [EnumValueDescription("ANN_SUC", "ANN_SUC")] ANN_SUC = 152,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its codes
+            [EnumMember] [EnumValueDescription("Capsule", "Capsule")] Capsule = 153,
+            [EnumMember] [EnumValueDescription("CaveOrdinaire", "CaveOrdinaire")] CaveOrdinaire = 154,
+            [EnumMember] [EnumValueDescription("Cvi", "Cvi")] Cvi = 155,
+            [EnumMember] [EnumValueDescription("InterFictif", "InterFictif")] InterFictif = 156,
+            [EnumMember] [EnumValueDescription("LocalAlcool", "LocalAlcool")] LocalAlcool = 157,
         }
         #endregion
 
@@ -5556,6 +5564,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Active", "Active")] Active = 1005,
             // named by the re-entry (015) beside Banale: the personalised capsules under another name
             Perso = Personnalisee,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its codes
+            [EnumMember] [EnumValueDescription("Miastzab", "Miastzab")] Miastzab = 1006,
+            [EnumMember] [EnumValueDescription("Taxe", "Taxe")] Taxe = 1007,
         };
         #endregion
 

@@ -225,6 +225,9 @@ namespace Lanlavik.GC.GestionCom.Produits
             [EnumMember] NeutreEtSousCRD = SousCRD | Neutre,
             // named by the capsule-type update screen (its default origin and destination); no file shows its code: the next free flag
             [EnumMember] Stock = 1 << 18,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its codes (the next free flags)
+            [EnumMember] SansPlafond = 524288,
+            [EnumMember] ParametreInterne = 1048576,
         }
     }
 }

@@ -367,6 +367,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    ProduitStock = 268435544,
 		    // named by the connector's reception summary (its product lookup); no file shows its code: the next free bit
 		    CodePch = (1 << 29),
+		    // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its code (the next free flag)
+		    Tout = 1073741824,
 		}
 	}
 

@@ -56,5 +56,12 @@ namespace Lanlavik.GC.GestionCom.Stock
         Tp = 2048,
         Tr = 4096,
         Tv = 8192,
+        // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its codes (the next free flags)
+        RegCapsule = 16384,
+        RegCavedOrdinaire = 32768,
+        RegCvi = 65536,
+        RegInterFictif = 131072,
+        RegLocAlc = 262144,
+        RegInconnu = 524288,
     }
 }

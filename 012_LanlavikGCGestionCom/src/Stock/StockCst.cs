@@ -455,6 +455,14 @@ namespace Lanlavik.GC.GestionCom.Stock
             Enlevement,
             PlatEtLoge,
             TotalRegistreCave,
+            // The cellar register screen (015's SaisieRegistreCaveModule) names the three choices of exits by these codes:
+            // the same values as the members above.
+            /// <summary>Toutes sorties.</summary>
+            TOUS = ToutesSorties,
+            /// <summary>Sorties de CRD uniquement.</summary>
+            CRDUNIQUEMENT = CRDUniquement,
+            /// <summary>Sans les sorties de CRD.</summary>
+            SSCRD = SansCRD,
         }
         #endregion ChoixMvtComptaMatEnum
 
@@ -1248,6 +1256,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by the inventories' import (ImportInventairesArticlesModule: N for other articles, V for wines and spirits); no file shows their codes: their names stand as their codes
             [EnumValueDescription("N", "N")] N = 24,
             [EnumValueDescription("V", "V")] V = 25,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its code
+            Boisson = 26,
         }
         #endregion StockTypeArticleEnum
 
@@ -1476,6 +1486,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             FamilleVinAlc = 9,
             MillesimeOuAnneeRecolte = 10,
             TypeOperationTraitement = 11,
+            // named by the cellar register (015's SaisieRegistreCaveModule: the missing mappings of an export); no file shows their codes
+            EntrepriseFacturante = 12,
+            EntrepriseGerance = 13,
+            ProduitVin = 14,
         }
         #endregion TypeCorresEnum
 
@@ -1525,7 +1539,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Edition globale</summary>
             Globale = 0,
             /// <summary>Edition détaillée</summary>
-            Detaillee
+            Detaillee,
+            /// <summary>Registre des entrées et sorties (the cellar register's print, 015's SaisieRegistreCaveModule).</summary>
+            RegistreES = 2,
         }
         #endregion TypeEditionEnum
 
@@ -1801,6 +1817,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             Produit = 4,
             // named by callers (the stock print generator); no file shows its code
             Emballages, ProduitsCourants,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its code
+            Tous = 7,
         }
         #endregion TypeProduitRecherche
 
@@ -1820,6 +1838,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             MvtStock,
             // named by callers (the stock print generator); no file shows its code: its name says its value
             Valeur0 = 0,
+            // the names the GC/excise stock justification (015's JustificationStockGcComptaMat screen) gives the physical stock and movement searches
+            Physique = Stock,
+            EcartStockPhysique = Stock,
+            EcartMvt = MvtStock,
         }
         #endregion TypeRechercheEcart
 
@@ -1838,6 +1860,12 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by callers; no file shows its code
             Exclu = 3,
             Uniquement = 4,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its codes
+            BaseDrm = 5,
+            BaseHistorique = 6,
+            BasePeriode = 7,
+            Majuscule = 8,
+            Normal = 9,
         }
         #endregion TypeRecoupement
 
@@ -1958,6 +1986,12 @@ namespace Lanlavik.GC.GestionCom.Stock
             LitreAlcoolPur,
             // named by callers (the stock print generator); no file shows its code
             VP,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its codes
+            Hecto = 11,
+            LitreAPAlc = 12,
+            LitreSansAlcool = 13,
+            LitreAvecAlcool = 14,
+            UniteLap = 15,
         }
         #endregion
 

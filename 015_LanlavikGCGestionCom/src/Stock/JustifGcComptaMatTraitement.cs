@@ -1036,7 +1036,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             // Lines where every quantity and chosen volume is zero on both sides are dropped. This
             // happens after the gap checks, because register lines created for unmatched movements
             // can net to zero.
-            iterations.RemoveAll(i => i.GcQuantite == decimal.Zero && i.GcVolumeChoisi == decimal.Zero && i.RegistreAutreQuantite == decimal.Zero && i.RegistreAutreVolumeChoisi == decimal.Zero && i.RegistreESQuantite == decimal.Zero && i.RegistreESVolumeChoisi == decimal.Zero);
+            iterations.RemoveAll(i => i.GcQuantite == 0 && i.GcVolumeChoisi == decimal.Zero && i.RegistreAutreQuantite == 0 && i.RegistreAutreVolumeChoisi == decimal.Zero && i.RegistreESQuantite == 0 && i.RegistreESVolumeChoisi == decimal.Zero);
             // Filtering on gaps happens after the gap reasons are computed and before sorting.
             if (parametres.EcartUniquement)
                 iterations.RemoveAll(i => i.EcartStock == false);

@@ -146,7 +146,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 if (result.IsSuccess && !infoRetour.Abandon)
                 {
                     Wait.EnableWaitStatus();
-                    Reporting.Rendering.DocumentRender documentRender = null;
+                    Lanlavik.Reporting.Rendering.DocumentRender documentRender = null;
 
                     JustifGcComptaMatParametresImpression parametresImpression = new JustifGcComptaMatParametresImpression();
 

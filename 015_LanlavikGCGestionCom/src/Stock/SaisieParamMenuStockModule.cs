@@ -12,7 +12,6 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Droits;
 using GC.Common.Entities;
 using GC.ComptaMat.Client;
-using Lanlavik.GC.ServiceModel;
 using GC.GestionCom.Client;
 using System.Windows;
 using GC.GestionCom.Entities;

@@ -38,6 +38,9 @@ namespace Lanlavik.Data
         Incoherency = 4,
         /// <summary>A violation that stops the save (HabillageService): it blocks like an error.</summary>
         Stopping = Error,
+        /// <summary>The same levels as Error and Warning, under the capitalised names the cellar register screen uses.</summary>
+        ERROR = Error,
+        WARNING = Warning,
         /// <summary>An alert raised to the native side (InitBaseSQLInteropService: a missing path): it blocks like an error.</summary>
         Alert = Error,
         // named by callers (part 005's DRM liquidation entry); no file shows its code: a value refused blocks like an error
@@ -56,6 +59,8 @@ namespace Lanlavik.Data
         CriticalError = Error,
         // the name the till's opening gives a refused amount: it blocks like an error
         Major = Error,
+        // named by the GC/excise stock justification (a violation the user confirms); no file shows its code
+        Confirmation = 6,
     }
 
     [DataContract]

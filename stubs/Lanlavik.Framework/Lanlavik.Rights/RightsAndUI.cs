@@ -228,6 +228,9 @@ namespace Lanlavik.Windows
         BalanceVirtuelle = 20,
         AfficheurBalanceOk = 21,
         AfficheurBalancePasOk = 22,
+        // named by the cellar register (SaisieRegistreCaveModule): the result of the old months' closing dialog when it
+        // closed months; no file shows its code
+        Strong = 23,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>

@@ -17,6 +17,9 @@ namespace Lanlavik.GC.ComptaMat.Interop
         /// <summary>Prints the month's DRM declarations its parameters tick, letting the user choose where.</summary>
         DRMInfoRetour ImprimerDRM(DRMParamRG drmParamRG, out BusinessResult gestionErreurs);
 
+        /// <summary>Prints the declarant's balance of the month (the cellar register's print), letting the user choose where.</summary>
+        DRMInfoRetour ImprimerDRMBalance(DRMParamRG drmParamRG, out BusinessResult gestionErreurs);
+
         /// <summary>Prints the end-of-campaign inventory declaration (DAI), letting the user choose where.</summary>
         DAIInfoRetour ImprimerDAI(DAIParamRG daiParamRG, out BusinessResult gestionErreurs);
 
@@ -60,6 +63,22 @@ namespace Lanlavik.GC.ComptaMat.Interop
         public DRMInfoRetour ImprimerDRM(DRMParamRG drmParamRG, out BusinessResult gestionErreurs)
         {
             string retour = ExecuteToNativeWorld("ImprimerDRM", InteropHelper.SerializerObjet(drmParamRG), out gestionErreurs);
+            DRMInfoRetour infoRetour;
+            if (string.IsNullOrEmpty(retour))
+            {
+                infoRetour = new DRMInfoRetour();
+                infoRetour.Abandon = true;
+            }
+            else
+            {
+                InteropHelper.DeserialiseString(retour, out infoRetour);
+            }
+            return infoRetour;
+        }
+
+        public DRMInfoRetour ImprimerDRMBalance(DRMParamRG drmParamRG, out BusinessResult gestionErreurs)
+        {
+            string retour = ExecuteToNativeWorld("ImprimerDRMBalance", InteropHelper.SerializerObjet(drmParamRG), out gestionErreurs);
             DRMInfoRetour infoRetour;
             if (string.IsNullOrEmpty(retour))
             {
