@@ -1991,3 +1991,4 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Interop { }
 namespace Lanlavik.GC.ComptaMat.Parametre.Interop { }
 namespace Lanlavik.Progiciel.Windows.Protection2013.Client { }
 namespace Lanlavik.Windows.Converter { }
+namespace Lanlavik.GC.GestionCom.Stock.Entities.TraitementPartieRegimeRgp { }

@@ -1364,6 +1364,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             Editable,
             // named by callers (the stock print generator); no file shows its code
             Info, Infox0,
+            // named by the advanced stock print's sort lookup (015's ImpressionAvanceeStockTriLookupModule: the sort-notion columns); no file shows its code
+            NotionTriEdition = 4,
         }
         #endregion TypeColonneEditionAvanceeStockEnum
 
@@ -1379,6 +1381,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             NonVisible,
             // named by callers (the stock print generator); no file shows its code
             VisibleVisibleOuGrise, VisibleMisEnCache,
+            // named by the advanced stock print's sort lookup (015's ImpressionAvanceeStockTriLookupModule: the fields offered for sorting); no file shows its code
+            TriVisible = 4,
         }
         #endregion TypeColonneEditionAvanceeVisibiliteEnum
 

@@ -7,7 +7,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Dematerialisation
 {
     public partial class DRMMoisCloture
     {
-        public System.Nullable<System.DateTime> Mois { get; set; }
+        public System.DateTime Mois { get; set; }
         public string MoisLib { get; set; }
     }
 }

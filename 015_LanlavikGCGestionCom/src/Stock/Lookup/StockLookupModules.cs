@@ -34,6 +34,8 @@ using Declarations = Lanlavik.GC.ComptaMat.Declarations;
 
 namespace Lanlavik.GC.GestionCom.Stock.Lookup
 {
+    using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation; // mended: the types of the tag lookup (CodeLibelleBaliseDemat, CodeBaliseParam)
+    using Declarations = Lanlavik.GC.ComptaMat.Declarations; // mended: within Lanlavik.GC.GestionCom, Declarations names the namespace Lanlavik.GC.GestionCom.Declarations before the alias above
     /// <summary>
     /// Lists the stock movement types that are active for the current application and file, sorted
     /// by their enum name.
