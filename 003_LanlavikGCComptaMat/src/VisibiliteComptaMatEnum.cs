@@ -82,5 +82,7 @@ namespace Lanlavik.GC.ComptaMat
         [EnumMember] VisiListeVinAlc = 112,
         // the name the cellar register (015's SaisieRegistreCaveModule) gives the fiscal warehouse's visibility
         VISIBLE_COMPTAMAT_ENTRFISC = EntrFisc,
+        // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its code
+        [EnumMember] ArticleDroitsTaxes = 113,
     }
 }

@@ -1391,6 +1391,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             L,
             // named by callers (the DAI print: duties based on the quantity of pure alcohol, in hl of alcohol)
             QTE_ALCOOL_100 = HLALC,
+            // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its codes
+            [EnumMember] [EnumValueDescription("VinsDeclasses", "VinsDeclasses")] VinsDeclasses = 8,
+            [EnumMember] [EnumValueDescription("Droits", "Droits")] Droits = 9,
+            [EnumMember] [EnumValueDescription("ParticipationCoop", "ParticipationCoop")] ParticipationCoop = 10,
         }
         #endregion
 
@@ -3980,6 +3984,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("ProduitOenologique", "PO")] ProduitOeno = ProduitOenologique,
             // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
             [EnumMember] [EnumValueDescription("Initial", "Initial")] Initial = 85,
+            // the names the DRM help print (015's AideDRMAvanceeModule) gives the wine/alcohol and capsule movements, with their codes
+            [EnumValueDescription("VinAlc", "VA")] VinsEtMoutsAlcoolHorsCapsule = VinAlc,
+            [EnumValueDescription("Capsule", "CA")] CapsuleCommerciale = Capsule,
         };
         #endregion
 
@@ -5074,6 +5081,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Cvi", "Cvi")] Cvi = 155,
             [EnumMember] [EnumValueDescription("InterFictif", "InterFictif")] InterFictif = 156,
             [EnumMember] [EnumValueDescription("LocalAlcool", "LocalAlcool")] LocalAlcool = 157,
+            // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its code
+            [EnumMember] [EnumValueDescription("ReleveDRM", "ReleveDRM")] ReleveDRM = 158,
         }
         #endregion
 
@@ -5919,6 +5928,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Paulliac", "Paulliac")] Paulliac = 1013,
             [EnumMember] [EnumValueDescription("Champagne", "Champagne")] Champagne = 1014,
             [EnumMember] [EnumValueDescription("Bordeaux", "Bordeaux")] Bordeaux = 1015,
+            // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its codes; Prodouane is the customs portal PRODO under its name
+            [EnumMember] [EnumValueDescription("AccuseRec", "AccuseRec")] AccuseRec = 1016,
+            [EnumValueDescription("PRODO", "PRODO")] Prodouane = PRODO,
         }
         #endregion
 

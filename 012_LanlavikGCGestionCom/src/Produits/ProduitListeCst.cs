@@ -119,6 +119,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    AFamille = 8192,
 		    // named by the sugar melt entry (015: the bottle families); no file shows its code (the next free bit)
 		    Bouteille = 16384,
+		    // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its code (the next free flag)
+		    [EnumMember] AvecFamille = 32768,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -149,6 +151,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    TIRE_BOUCHE = 256,
 		    // named by the unbottling and loss entries (015); no file shows their codes (the next free bits)
 		    TypesSansConditionnements = 512, SansLot = 1024, AvecLot = 2048,
+		    // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its code (the next free flag)
+		    [EnumMember] SansColisage = 4096,
 		}
 
 		/// <summary>
@@ -369,6 +373,9 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    CodePch = (1 << 29),
 		    // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its code (the next free flag)
 		    Tout = 1073741824,
+		    // the names the DRM help print (015's AideDRMAvanceeModule, ImpressionAideDRMDematUIView) gives the lists of all products and of the products kept in stock; no int flag is left for them
+		    ToutCharger = Tout,
+		    ModuleStocks = ProduitStock,
 		}
 	}
 

@@ -108,6 +108,9 @@ namespace Lanlavik.Rights
         Autorise = Allow, Interdit = None, Collapsed = None,
         // Names the regional settings' checks give the Interpro code's box: to be entered, or shown only.
         MandatoryTextBox = Allow, ReadOnlyTextBox = Read,
+        // Names the DRM help print (015's AideDRMAvanceeModule, ImpressionAideDRMDematUIView) gives the two states it switches a
+        // field between: writable (update, as Edit) and closed to input (Close, allDefined: shown read-only).
+        update = Allow, Close = Read, allDefined = Read,
         // Names the inventory entry gives: a field the user may change (Modulation, VuEtAJour), a forced one, an unavailable one.
         Modulation = Allow, VuEtAJour = Allow, Forced = Allow, Unavailable = None,
         // Names the Spanish register export gives its edition choice's right: shown and writable for a definitive edition,

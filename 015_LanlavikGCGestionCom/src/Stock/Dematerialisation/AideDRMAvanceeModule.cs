@@ -546,7 +546,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Dematerialisation
             aideDRMAvanceeModule.ImpressionRegistreDataProvider.ListeIterationAImprimer.AddRange(businessResultIterationESRegistre.Value);
 
             var registreParamRG = new RegistreParamRG();
-            registreParamRG.FormeRegistre = Common.CommonCst.CodeForm.CodeForm_Dematerialisation;
+            registreParamRG.FormeRegistre = Lanlavik.GC.Common.CommonCst.CodeForm.CodeForm_Dematerialisation;
             BusinessResult resultImpression;
             ReportGComptaMatServiceProxy.Instance.ImprimerRegistre(registreParamRG, out resultImpression);
             
@@ -758,7 +758,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Dematerialisation
             BusinessResult businessResult;
             // The billing company gives the file code used to find the material accounting
             // exercise.
-            Common.Tiers.EntrepriseFacturante entrepriseFacturante = aideDRMAvanceeModule.InstanceFor<EntrepriseFacturanteUIService>().DonnerElement(entrFisc.SocieteId, out businessResult);
+            Lanlavik.GC.Common.Tiers.EntrepriseFacturante entrepriseFacturante = aideDRMAvanceeModule.InstanceFor<EntrepriseFacturanteUIService>().DonnerElement(entrFisc.SocieteId, out businessResult);
             resultat.Merge(businessResult);
             if (!resultat.IsSuccess || entrepriseFacturante == null)
             {

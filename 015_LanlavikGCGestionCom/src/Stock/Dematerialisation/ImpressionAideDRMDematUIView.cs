@@ -14,6 +14,7 @@ using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.ComptaMat.Registres;
 using Lanlavik.GC.Common;
+using Lanlavik.GC.ComptaMat; // mended: BusinessErrorKindsComptaMat and BusinessErrorResComptaMat
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Produits.Lookup;
