@@ -1992,3 +1992,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre.Interop { }
 namespace Lanlavik.Progiciel.Windows.Protection2013.Client { }
 namespace Lanlavik.Windows.Converter { }
 namespace Lanlavik.GC.GestionCom.Stock.Entities.TraitementPartieRegimeRgp { }
+namespace Lanlavik.Rights.EntityProviders { }
+namespace Lanlavik.Windows.Data.Transaction { }
+namespace Lanlavik.Data.EntityFramework { }
+namespace Lanlavik.Windows.WindowsServices.PropertyDescription { }
+namespace Lanlavik.GC.GestionCom.DonneesSpecifiques { }
+namespace Lanlavik.GC.GestionCom.Stock.DashBoard { }
+namespace Lanlavik.GC.GestionCom.Stock.Saisie { }
+namespace Lanlavik.GC.GestionCom.Stock.Flux { }
+namespace Lanlavik.GC.GestionCom.Stock.MediaStock { }

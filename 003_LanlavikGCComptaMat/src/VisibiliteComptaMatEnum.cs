@@ -84,5 +84,8 @@ namespace Lanlavik.GC.ComptaMat
         VISIBLE_COMPTAMAT_ENTRFISC = EntrFisc,
         // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its code
         [EnumMember] ArticleDroitsTaxes = 113,
+        // named by the advanced stock print (015's ImpressionStockAvanceeModule); no file shows their codes
+        [EnumMember] EstAppliFranceVisible = 114,
+        [EnumMember] TotalAlcoolVTVTVisible = 115,
     }
 }

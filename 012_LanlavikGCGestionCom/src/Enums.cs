@@ -232,6 +232,8 @@ namespace Lanlavik.GC.GestionCom
         // named by the wine and alcohol family entry (the wine product list, the wine cuvées); no file shows their codes (free numbers)
         ListeArticleVin = 74,
         CuveeVin = 75,
+        // named by the advanced stock print (015's ImpressionStockAvanceeModule): the fiscal state's visibility
+        EtatFiscalVisible = EtatFiscalLoge,
     }
 }
 

@@ -208,5 +208,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         TransfertLot = 1L << 52, TransfertLotAversDepotEvt = 1L << 53, InscriptionRCCommercialisation = 1L << 54,
         // named by callers (the stock print generator); no file shows its code: each stands for the nature of the same movement
         MvtAchat = CapsuleAchat, MvtDestruction = CapsuleDestru, MvtRecolte = Recolte, MvtDegustConsoFamille = DegustFam, MvtChaptalisation = Chaptalisation, MvtAchatSucre = AchatSucre, MvtDecondiBt = DecondiBt, MvtFabrication = Fabrication, MvtTravailAFaçon = TravailAFacon, MvtReintegrationCooperative = ReintegrationCooperative, MvtMiseBt = MiseEnBouteille, MvtHabillage = Habillage, MvtDeclaRepli = DeclassementRepli, MvtPerte = Perte, MvtAutreAchat = AchatAutreArticle, MvtCoupage = Coupage, MvtDistillerie = Distillerie, MvtReintegration = Reintegration, MvtProduitOenologique = MvtProduitOeno, MvtFonteSucre = FonteSucre, MvtDegorgement = Degorgement, MvtMutage = Mutage, MvtDocVente = DocVente, MvtReconditionnement = Reconditionnement, MvtAchatCinqPourcent = AchatCinqPourcent,
+        // named by the advanced stock print (015's ImpressionStockAvanceeModule): no nature, and every nature (all flags)
+        Aucun = None,
+        Tout = -1,
     }
 }

@@ -344,6 +344,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumMember] AvecSelectionDocAchateHorsRCAAutonome,
             [EnumMember] AvecSelectionDocVenteHorsRCAAutonome,
             [EnumMember] AvecSelectionSensMvt,
+            // named by the advanced stock print (015's ImpressionStockAvanceeModule): the selections it sets from its movement-direction, sales and purchase choices
+            AvecCuvee = SensMvt,
+            AvecDocVente = DocVente,
+            AvecDocAchat = DocAchat,
         }
         #endregion AvecSelectionEnum
 
@@ -565,6 +569,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             Tout,
             // named by callers (the stock print generator); no file shows its code
             JStockAvec, UnParCategorieParAge,
+            // named by the advanced stock print (015's ImpressionStockAvanceeModule): the inclusion of a whole selection, as Inclure
+            ToutInclure = Inclure,
         }
         #endregion EditionJournalStockAvanceTypeSelection
 
@@ -1515,6 +1521,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("EtatDeStock", "EtatDeStock")] EtatDeStock,
             // named by callers (the stock print generator); no file shows its code
             AEditerSurLigneCompose, AEditerSurLigneUnitaire, Avancee, Simple, StockParArticle, StockParLot,
+            // named by the advanced stock print (015's ImpressionStockAvanceeModule): the stock state and the movement detail under these names, with their codes
+            [EnumValueDescription("EtatStock", "ETATSTOCK")] Stock = EtatStock,
+            [EnumValueDescription("DetailMvtStock", "DETAILMVTSTOCK")] Mouvement = DetailMvtStock,
         }
         #endregion TypeEditionAvanceeStockEnum
 
@@ -2067,6 +2076,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             Vol, A_FAIRE, hL = EnHL, HL = EnHL, EnHl = EnHL, EQ75 = EnEquivalent75, EqBout75cl = EnEquivalent75, VOLAP = EnVolAlcPur, VolAP = EnVolAlcPur, QTE = EnQuantite, Quantite = EnQuantite, Litre = EnLitre,
             // named by callers (the simplified stock print); Pmn (its column titles say pure alcohol) stands for EnVolAlcPur
             Hl = EnHL, Equ75cl = EnEquivalent75, Pmn = EnVolAlcPur,
+            // named by the advanced stock print (015's ImpressionStockAvanceeModule); no file shows their codes
+            NonCalcule = 17,
+            Brut = 18,
         }
         #endregion VolAExprimerEnum
     }
