@@ -2007,3 +2007,13 @@ namespace Lanlavik.IW.WPFToolkit.Controls { }
 namespace Lanlavik.IW.WPFToolkit.Controls.Primitives { }
 namespace CSC.Windows.Controls.Primitives.TouchCatalog { }
 namespace Shared.Schedule.PlanningMagasinUI.TypeArticle { }
+namespace Lanlavik.GC.GestionCom.Stock.Entities.TraitementPartieRegimeRgp { }
+namespace Lanlavik.Rights.EntityProviders { }
+namespace Lanlavik.Windows.Data.Transaction { }
+namespace Lanlavik.Data.EntityFramework { }
+namespace Lanlavik.Windows.WindowsServices.PropertyDescription { }
+namespace Lanlavik.GC.GestionCom.DonneesSpecifiques { }
+namespace Lanlavik.GC.GestionCom.Stock.DashBoard { }
+namespace Lanlavik.GC.GestionCom.Stock.Saisie { }
+namespace Lanlavik.GC.GestionCom.Stock.Flux { }
+namespace Lanlavik.GC.GestionCom.Stock.MediaStock { }

@@ -90,5 +90,12 @@ namespace Lanlavik.GC.ComptaMat
         Millésime = Millesimes, // the vintages, under the blend entry's name
         [EnumMember] DegreAlcool = 118,
         [EnumMember] NumDetentionDroit = 119,
+        // the name the cellar register (015's SaisieRegistreCaveModule) gives the fiscal warehouse's visibility
+        VISIBLE_COMPTAMAT_ENTRFISC = EntrFisc,
+        // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its code
+        [EnumMember] ArticleDroitsTaxes = 120,
+        // named by the advanced stock print (015's ImpressionStockAvanceeModule); no file shows their codes
+        [EnumMember] EstAppliFranceVisible = 121,
+        [EnumMember] TotalAlcoolVTVTVisible = 122,
     }
 }

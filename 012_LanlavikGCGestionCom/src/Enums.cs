@@ -258,6 +258,8 @@ namespace Lanlavik.GC.GestionCom
         EntreeStockPUI = 95,
         EntreeStockFrais = 96,
         EntreeStockFab = 97,
+        // named by the advanced stock print (015's ImpressionStockAvanceeModule): the fiscal state's visibility
+        EtatFiscalVisible = EtatFiscalLoge,
     }
 }
 

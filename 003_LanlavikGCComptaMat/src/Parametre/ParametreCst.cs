@@ -1391,6 +1391,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             L,
             // named by callers (the DAI print: duties based on the quantity of pure alcohol, in hl of alcohol)
             QTE_ALCOOL_100 = HLALC,
+            // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its codes
+            [EnumMember] [EnumValueDescription("VinsDeclasses", "VinsDeclasses")] VinsDeclasses = 8,
+            [EnumMember] [EnumValueDescription("Droits", "Droits")] Droits = 9,
+            [EnumMember] [EnumValueDescription("ParticipationCoop", "ParticipationCoop")] ParticipationCoop = 10,
         }
         #endregion
 
@@ -1779,6 +1783,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by the family tasting entry (015); no file shows their codes: their names stand as their codes, the next free values
             [EnumMember] [EnumValueDescription("ArticleDefautDeDgstn", "ArticleDefautDeDgstn")] ArticleDefautDeDgstn = 39,
             [EnumMember] [EnumValueDescription("Casier", "Casier")] Casier = 40,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its code
+            [EnumMember] [EnumValueDescription("PaiementObligatoire", "PaiementObligatoire")] PaiementObligatoire = 41,
         };
         #endregion
 
@@ -3981,6 +3987,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("ProduitOenologique", "PO")] ProduitOeno = ProduitOenologique,
             // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
             [EnumMember] [EnumValueDescription("Initial", "Initial")] Initial = 85,
+            // the names the DRM help print (015's AideDRMAvanceeModule) gives the wine/alcohol and capsule movements, with their codes
+            [EnumValueDescription("VinAlc", "VA")] VinsEtMoutsAlcoolHorsCapsule = VinAlc,
+            [EnumValueDescription("Capsule", "CA")] CapsuleCommerciale = Capsule,
         };
         #endregion
 
@@ -5069,6 +5078,14 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("VPB", "VPB")] VPB = 150,
             [EnumMember] [EnumValueDescription("ENO", "ENO")] ENO = 151,
             [EnumMember] [EnumValueDescription("ANN_SUC", "ANN_SUC")] ANN_SUC = 152,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its codes
+            [EnumMember] [EnumValueDescription("Capsule", "Capsule")] Capsule = 153,
+            [EnumMember] [EnumValueDescription("CaveOrdinaire", "CaveOrdinaire")] CaveOrdinaire = 154,
+            [EnumMember] [EnumValueDescription("Cvi", "Cvi")] Cvi = 155,
+            [EnumMember] [EnumValueDescription("InterFictif", "InterFictif")] InterFictif = 156,
+            [EnumMember] [EnumValueDescription("LocalAlcool", "LocalAlcool")] LocalAlcool = 157,
+            // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its code
+            [EnumMember] [EnumValueDescription("ReleveDRM", "ReleveDRM")] ReleveDRM = 158,
         }
         #endregion
 
@@ -5572,6 +5589,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("TypeBouchon", "TypeBouchon")] TypeBouchon = 1007,
             [EnumMember] [EnumValueDescription("TypeFiscale", "TypeFiscale")] TypeFiscale = 1008,
             [EnumMember] [EnumValueDescription("TypeBouchonHorsCaisse", "TypeBouchonHorsCaisse")] TypeBouchonHorsCaisse = 1009,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its codes
+            [EnumMember] [EnumValueDescription("Miastzab", "Miastzab")] Miastzab = 1010,
+            [EnumMember] [EnumValueDescription("Taxe", "Taxe")] Taxe = 1011,
         };
         #endregion
 
@@ -5924,6 +5944,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Paulliac", "Paulliac")] Paulliac = 1013,
             [EnumMember] [EnumValueDescription("Champagne", "Champagne")] Champagne = 1014,
             [EnumMember] [EnumValueDescription("Bordeaux", "Bordeaux")] Bordeaux = 1015,
+            // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its codes; Prodouane is the customs portal PRODO under its name
+            [EnumMember] [EnumValueDescription("AccuseRec", "AccuseRec")] AccuseRec = 1016,
+            [EnumValueDescription("PRODO", "PRODO")] Prodouane = PRODO,
         }
         #endregion
 

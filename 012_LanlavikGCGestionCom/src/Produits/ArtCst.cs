@@ -227,6 +227,9 @@ namespace Lanlavik.GC.GestionCom.Produits
             [EnumMember] Stock = 1 << 18,
             // named by the family tasting entry (015); no file shows their codes: the next free flags
             ListeParTypeConditionnement = 524288, CapsulePasDeCRD = 1048576, ListeParTypeConditionnementAvecPasse = 2097152,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its codes (the next free flags)
+            [EnumMember] SansPlafond = 4194304,
+            [EnumMember] ParametreInterne = 8388608,
         }
     }
 }

@@ -125,6 +125,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Tous = 65536,
 		    // named by the declassification entry (015: the families the other side excludes); no file shows its code: the next free bit
 		    Exclure = 131072,
+		    // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its code (the next free flag)
+		    [EnumMember] AvecFamille = 262144,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -159,6 +161,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Toutes_Inscriptions = 4096,
 		    // named by the declassification entry (015: the packagings the other side excludes); no file shows its code: the next free bit
 		    Exclure = 8192,
+		    // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its code (the next free flag)
+		    [EnumMember] SansColisage = 16384,
 		}
 
 		/// <summary>
@@ -383,6 +387,11 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    COMMERCIALISABLE = Commercialisable, VINALC = ProduitVinAlcoolOuDeriveBVD, DERIVE = ProduitDerive,
 		    // named by the family tasting entry (015); no file shows their codes: the next free values
 		    PRODUIT_CHAIS = 536870915, PRODUIT_VIN_VRAC = 536870916,
+		    // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its code (the next free flag)
+		    Tout = 1073741824,
+		    // the names the DRM help print (015's AideDRMAvanceeModule, ImpressionAideDRMDematUIView) gives the lists of all products and of the products kept in stock; no int flag is left for them
+		    ToutCharger = Tout,
+		    ModuleStocks = ProduitStock,
 		}
 	}
 

@@ -344,6 +344,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumMember] AvecSelectionDocAchateHorsRCAAutonome,
             [EnumMember] AvecSelectionDocVenteHorsRCAAutonome,
             [EnumMember] AvecSelectionSensMvt,
+            // named by the advanced stock print (015's ImpressionStockAvanceeModule): the selections it sets from its movement-direction, sales and purchase choices
+            AvecCuvee = SensMvt,
+            AvecDocVente = DocVente,
+            AvecDocAchat = DocAchat,
         }
         #endregion AvecSelectionEnum
 
@@ -455,6 +459,14 @@ namespace Lanlavik.GC.GestionCom.Stock
             Enlevement,
             PlatEtLoge,
             TotalRegistreCave,
+            // The cellar register screen (015's SaisieRegistreCaveModule) names the three choices of exits by these codes:
+            // the same values as the members above.
+            /// <summary>Toutes sorties.</summary>
+            TOUS = ToutesSorties,
+            /// <summary>Sorties de CRD uniquement.</summary>
+            CRDUNIQUEMENT = CRDUniquement,
+            /// <summary>Sans les sorties de CRD.</summary>
+            SSCRD = SansCRD,
         }
         #endregion ChoixMvtComptaMatEnum
 
@@ -561,6 +573,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             Tout,
             // named by callers (the stock print generator); no file shows its code
             JStockAvec, UnParCategorieParAge,
+            // named by the advanced stock print (015's ImpressionStockAvanceeModule): the inclusion of a whole selection, as Inclure
+            ToutInclure = Inclure,
         }
         #endregion EditionJournalStockAvanceTypeSelection
 
@@ -1254,6 +1268,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by the inventories' import (ImportInventairesArticlesModule: N for other articles, V for wines and spirits); no file shows their codes: their names stand as their codes
             [EnumValueDescription("N", "N")] N = 24,
             [EnumValueDescription("V", "V")] V = 25,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its code
+            Boisson = 26,
         }
         #endregion StockTypeArticleEnum
 
@@ -1360,6 +1376,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             Editable,
             // named by callers (the stock print generator); no file shows its code
             Info, Infox0,
+            // named by the advanced stock print's sort lookup (015's ImpressionAvanceeStockTriLookupModule: the sort-notion columns); no file shows its code
+            NotionTriEdition = 4,
         }
         #endregion TypeColonneEditionAvanceeStockEnum
 
@@ -1375,6 +1393,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             NonVisible,
             // named by callers (the stock print generator); no file shows its code
             VisibleVisibleOuGrise, VisibleMisEnCache,
+            // named by the advanced stock print's sort lookup (015's ImpressionAvanceeStockTriLookupModule: the fields offered for sorting); no file shows its code
+            TriVisible = 4,
         }
         #endregion TypeColonneEditionAvanceeVisibiliteEnum
 
@@ -1482,6 +1502,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             FamilleVinAlc = 9,
             MillesimeOuAnneeRecolte = 10,
             TypeOperationTraitement = 11,
+            // named by the cellar register (015's SaisieRegistreCaveModule: the missing mappings of an export); no file shows their codes
+            EntrepriseFacturante = 12,
+            EntrepriseGerance = 13,
+            ProduitVin = 14,
         }
         #endregion TypeCorresEnum
 
@@ -1503,6 +1527,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("EtatDeStock", "EtatDeStock")] EtatDeStock,
             // named by callers (the stock print generator); no file shows its code
             AEditerSurLigneCompose, AEditerSurLigneUnitaire, Avancee, Simple, StockParArticle, StockParLot,
+            // named by the advanced stock print (015's ImpressionStockAvanceeModule): the stock state and the movement detail under these names, with their codes
+            [EnumValueDescription("EtatStock", "ETATSTOCK")] Stock = EtatStock,
+            [EnumValueDescription("DetailMvtStock", "DETAILMVTSTOCK")] Mouvement = DetailMvtStock,
         }
         #endregion TypeEditionAvanceeStockEnum
 
@@ -1531,7 +1558,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             /// <summary>Edition globale</summary>
             Globale = 0,
             /// <summary>Edition détaillée</summary>
-            Detaillee
+            Detaillee,
+            /// <summary>Registre des entrées et sorties (the cellar register's print, 015's SaisieRegistreCaveModule).</summary>
+            RegistreES = 2,
         }
         #endregion TypeEditionEnum
 
@@ -1807,6 +1836,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             Produit = 4,
             // named by callers (the stock print generator); no file shows its code
             Emballages, ProduitsCourants,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its code
+            Tous = 7,
         }
         #endregion TypeProduitRecherche
 
@@ -1826,6 +1857,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             MvtStock,
             // named by callers (the stock print generator); no file shows its code: its name says its value
             Valeur0 = 0,
+            // the names the GC/excise stock justification (015's JustificationStockGcComptaMat screen) gives the physical stock and movement searches
+            Physique = Stock,
+            EcartStockPhysique = Stock,
+            EcartMvt = MvtStock,
         }
         #endregion TypeRechercheEcart
 
@@ -1844,6 +1879,12 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by callers; no file shows its code
             Exclu = 3,
             Uniquement = 4,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its codes
+            BaseDrm = 5,
+            BaseHistorique = 6,
+            BasePeriode = 7,
+            Majuscule = 8,
+            Normal = 9,
         }
         #endregion TypeRecoupement
 
@@ -1970,6 +2011,12 @@ namespace Lanlavik.GC.GestionCom.Stock
             LitreAlcoolPur,
             // named by callers (the stock print generator); no file shows its code
             VP,
+            // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its codes
+            Hecto = 11,
+            LitreAPAlc = 12,
+            LitreSansAlcool = 13,
+            LitreAvecAlcool = 14,
+            UniteLap = 15,
         }
         #endregion
 
@@ -2041,6 +2088,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             Vol, A_FAIRE, hL = EnHL, HL = EnHL, EnHl = EnHL, EQ75 = EnEquivalent75, EqBout75cl = EnEquivalent75, VOLAP = EnVolAlcPur, VolAP = EnVolAlcPur, QTE = EnQuantite, Quantite = EnQuantite, Litre = EnLitre,
             // named by callers (the simplified stock print); Pmn (its column titles say pure alcohol) stands for EnVolAlcPur
             Hl = EnHL, Equ75cl = EnEquivalent75, Pmn = EnVolAlcPur,
+            // named by the advanced stock print (015's ImpressionStockAvanceeModule); no file shows their codes
+            NonCalcule = 17,
+            Brut = 18,
         }
         #endregion VolAExprimerEnum
     }

@@ -108,6 +108,9 @@ namespace Lanlavik.Rights
         Autorise = Allow, Interdit = None, Collapsed = None,
         // Names the regional settings' checks give the Interpro code's box: to be entered, or shown only.
         MandatoryTextBox = Allow, ReadOnlyTextBox = Read,
+        // Names the DRM help print (015's AideDRMAvanceeModule, ImpressionAideDRMDematUIView) gives the two states it switches a
+        // field between: writable (update, as Edit) and closed to input (Close, allDefined: shown read-only).
+        update = Allow, Close = Read, allDefined = Read,
         // Names the inventory entry gives: a field the user may change (Modulation, VuEtAJour), a forced one, an unavailable one.
         Modulation = Allow, VuEtAJour = Allow, Forced = Allow, Unavailable = None,
         // Names the Spanish register export gives its edition choice's right: shown and writable for a definitive edition,
@@ -234,6 +237,9 @@ namespace Lanlavik.Windows
         AfficheurBalancePasOk = 22,
         // named by the quantity-discount wizard: its result when cancelled (the caller tells it from OK); no file shows its code
         OK_CANCEL = 102,
+        // named by the cellar register (SaisieRegistreCaveModule): the result of the old months' closing dialog when it
+        // closed months; no file shows its code
+        Strong = 23,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>
