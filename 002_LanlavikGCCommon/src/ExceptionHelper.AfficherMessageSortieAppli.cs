@@ -11,5 +11,11 @@ namespace Lanlavik.GC.Common
         {
             Lanlavik.ExceptionHelper.AfficherMessageSortieAppli(message);
         }
+
+        /// <summary>La même sortie sans message propre (l'ordre de fabrication dont l'état ne permet pas de continuer).</summary>
+        public static void AfficherMessageSortieAppli()
+        {
+            Lanlavik.ExceptionHelper.AfficherMessageSortieAppli();
+        }
     }
 }

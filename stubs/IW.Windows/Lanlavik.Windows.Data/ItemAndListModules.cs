@@ -53,7 +53,12 @@ namespace Lanlavik.Windows.Data
         public bool Cancel() { return Raise(Owner, CancelExecuted); }
         public bool Next() { return Raise(Owner, NextExecuted); }
         public bool Finish() { return Raise(Owner, FinishExecuted); }
-        public bool Delete() { return Raise(Owner, DeleteCurrentItem); }
+        public bool Delete()
+        {
+            var e = new ExecutedEventArgs { Parameter = DeleteParameter == null ? null : DeleteParameter() };
+            if (DeleteCurrentItem != null) DeleteCurrentItem(Owner, e);
+            return e.Success;
+        }
 
         /// <summary>The command bindings the module's handlers give for its screen.</summary>
         public CommandBindingCollection GetCommandBindings()
@@ -95,7 +100,7 @@ namespace Lanlavik.Windows.Data
 
         public partial class ItemModuleManager : UIModuleManager
         {
-            protected internal ItemModuleManager(UIItemModule<TEntity, TView> module) { Owner = module; }
+            protected internal ItemModuleManager(UIItemModule<TEntity, TView> module) { Owner = module; DeleteParameter = () => module.CurrentEntity; }
             public bool MoveCurrentToFirst() { return First(); }
         }
     }

@@ -108,6 +108,8 @@ namespace Lanlavik.Rights
         Autorise = Allow, Interdit = None, Collapsed = None,
         // Names the regional settings' checks give the Interpro code's box: to be entered, or shown only.
         MandatoryTextBox = Allow, ReadOnlyTextBox = Read,
+        // Names the manufacturing-order and bottling entries give: an element enabled (writable), and one shown only.
+        Enable = Allow, View = Read,
         // Names the inventory entry gives: a field the user may change (Modulation, VuEtAJour), a forced one, an unavailable one.
         Modulation = Allow, VuEtAJour = Allow, Forced = Allow, Unavailable = None,
         // Names the Spanish register export gives its edition choice's right: shown and writable for a definitive edition,
