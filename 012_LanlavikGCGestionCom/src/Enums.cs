@@ -243,6 +243,9 @@ namespace Lanlavik.GC.GestionCom
         DepotProduitMouvementStockVisible = 83,
         CuveeUtilise = 84,
         ClientObtenu = 85,
+        // Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
+        AssComp = 86,
+        NomenclatureClient = 87,
     }
 }
 

@@ -41,6 +41,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         // codes, their names stand as their codes (free values)
         [EnumValueDescription("Gerer", "Gerer")] Gerer = 9,
         [EnumValueDescription("Autonome", "Autonome")] Autonome = 10,
+        // Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
+        [EnumValueDescription("Aucun", "Aucun")] Aucun = 11,
     }
 
     #endregion

@@ -119,6 +119,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    AFamille = 8192,
 		    // named by the sugar melt entry (015: the bottle families); no file shows its code (the next free bit)
 		    Bouteille = 16384,
+			// Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
+			Reconditionnement = 32768,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -149,6 +151,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    TIRE_BOUCHE = 256,
 		    // named by the unbottling and loss entries (015); no file shows their codes (the next free bits)
 		    TypesSansConditionnements = 512, SansLot = 1024, AvecLot = 2048,
+			// Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
+			BouteilleBlocVide = 4096,
 		}
 
 		/// <summary>
@@ -367,6 +371,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    ProduitStock = 268435544,
 		    // named by the connector's reception summary (its product lookup); no file shows its code: the next free bit
 		    CodePch = (1 << 29),
+			// Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
+			ProduitCommercialisation = 1073741824,
 		}
 	}
 

@@ -1931,6 +1931,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Donnee", "Donnee")] Donnee = 12,
             [EnumValueDescription("Calculee", "Calculee")] Calculee = 13,
             [EnumValueDescription("Calcul", "Calcul")] Calcul = 14,
+            // Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
+            [EnumValueDescription("Pmp", "Pmp")] Pmp = 15,
+            [EnumValueDescription("PR", "PR")] PR = 16,
+            [EnumValueDescription("PMP", "PMP")] PMP = 17,
         }
         #endregion TypeValFabricationEnum
 
