@@ -7,6 +7,7 @@ using System.Text;
 using Lanlavik.Rights;
 using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Host;
 using Lanlavik.Windows.Resources;
 using Lanlavik.Windows.Rights;
@@ -44,7 +45,7 @@ namespace Lanlavik.GC.GestionCom.Stock
     /// <summary>
     /// Module de saisie d'un Dégorgement
     /// </summary>
-    public class SaisieDegorgementModule : SaisieMetierUIItemModule<Lanlavik.GC.GestionCom.Stock.SaisieDegorgement.DegorgementUI, Lanlavik.GC.GestionCom.Stock.SaisieDegorgement.DegorgementUIView, Lanlavik.GC.Common.EnteteMvtListe, Lanlavik.GC.Common.EnteteMvtListeNavigationModule>, IStockProduit, INomencConsoView
+    public class SaisieDegorgementModule : SaisieMetierUIItemModule<Lanlavik.GC.GestionCom.Stock.SaisieDegorgement.DegorgementUI, Lanlavik.GC.GestionCom.Stock.SaisieDegorgement.DegorgementUIView, EnteteMvtListe, EnteteMvtListeNavigationModule>, IStockProduit, INomencConsoView
     {
         #region Données membres privées
 

@@ -28,6 +28,9 @@ namespace Lanlavik.Windows.Controls
         /// <summary>The table's columns, in order (ColumnDefinition or TableColumnDefinition).</summary>
         public Collection<object> ColumnDefinitions { get { return _columns; } }
 
+        /// <summary>The same columns, under the name the disgorging form writes (TablePanel.Columns).</summary>
+        public Collection<object> Columns { get { return _columns; } }
+
         public Visibility GridLinesVisibility { get; set; }
     }
 

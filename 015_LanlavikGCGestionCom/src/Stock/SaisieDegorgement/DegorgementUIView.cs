@@ -8,6 +8,7 @@ using Lanlavik.GC.Common;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
 {
+    using Stock = Lanlavik.GC.GestionCom.Stock;
     public class DegorgementUIView : EntityViewBase<DegorgementUI>
     {
         public DegorgementUIView()

@@ -22,8 +22,6 @@ using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.GestionCom.BusinessErrorKinds;
 using Lanlavik.GC.GestionCom.BusinessErrorResources;
 using Lanlavik.GC.GestionCom.ComparableItem;
-using Lanlavik.GC.GestionCom.ComptaMat;
-using Lanlavik.GC.GestionCom.ComptaMat.ParametresCompta;
 using Lanlavik.GC.GestionCom.ExternalService;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Produits.Cuvees;
