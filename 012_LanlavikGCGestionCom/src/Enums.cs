@@ -260,6 +260,9 @@ namespace Lanlavik.GC.GestionCom
         EntreeStockFab = 97,
         // named by the advanced stock print (015's ImpressionStockAvanceeModule): the fiscal state's visibility
         EtatFiscalVisible = EtatFiscalLoge,
+        // Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
+        AssComp = 98,
+        NomenclatureClient = 99,
     }
 }
 

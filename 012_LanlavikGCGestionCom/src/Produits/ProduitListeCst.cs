@@ -127,6 +127,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Exclure = 131072,
 		    // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its code (the next free flag)
 		    [EnumMember] AvecFamille = 262144,
+			// Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
+			Reconditionnement = 524288,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -163,6 +165,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Exclure = 8192,
 		    // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its code (the next free flag)
 		    [EnumMember] SansColisage = 16384,
+			// Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
+			BouteilleBlocVide = 32768,
 		}
 
 		/// <summary>
@@ -392,6 +396,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    // the names the DRM help print (015's AideDRMAvanceeModule, ImpressionAideDRMDematUIView) gives the lists of all products and of the products kept in stock; no int flag is left for them
 		    ToutCharger = Tout,
 		    ModuleStocks = ProduitStock,
+			// Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
+			ProduitCommercialisation = 536870917,
 		}
 	}
 
