@@ -236,6 +236,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Stock.MvtDiversService),
             typeof(Lanlavik.GC.GestionCom.Stock.ChaptalisationService),
             typeof(Lanlavik.GC.GestionCom.Stock.CoupageService),
+            typeof(Lanlavik.GC.GestionCom.Stock.RegistreCaveVenteService),
             typeof(Lanlavik.GC.GestionCom.Stock.ReconditionnementService),
             typeof(Lanlavik.GC.GestionCom.Stock.PerteService),
             typeof(Lanlavik.GC.GestionCom.Stock.TravailAFaconService),

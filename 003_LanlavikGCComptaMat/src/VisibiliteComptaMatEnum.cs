@@ -86,5 +86,7 @@ namespace Lanlavik.GC.ComptaMat
         VinsEtAlcoolsDeclaratifs = 114,
         // named by the family tasting entry (015); no file shows their codes: the next free values
         PaiementCRD = 115, CapsulesDegustationFamille = 116, PaiementDroitDegustationFamille = 117,
+        // named by the cellar register sales entry (015); no file shows its code: the next free value
+        DegreAlcoolFort = 118,
     }
 }

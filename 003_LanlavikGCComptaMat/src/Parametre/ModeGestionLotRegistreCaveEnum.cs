@@ -41,6 +41,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         // codes, their names stand as their codes (free values)
         [EnumValueDescription("Gerer", "Gerer")] Gerer = 9,
         [EnumValueDescription("Autonome", "Autonome")] Autonome = 10,
+        // named by the cellar register sales entry (015); no file shows its code: its name stands as its code, the next free value
+        [EnumValueDescription("Oui", "Oui")] Oui = 11,
     }
 
     #endregion

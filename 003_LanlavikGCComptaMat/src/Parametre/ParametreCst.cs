@@ -3741,7 +3741,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             DivSortieTransformationVinusGrains = 623,
             [EnumMember]
-            DivSortieLettreVoituree = 624
+            DivSortieLettreVoituree = 624,
+            // named by the cellar register sales entry (015); no file shows their codes: the next free values
+            CRDFranceConsommationInterne = 625, CRDFranceOutil = 626, CRDFranceEditionTalonsPlombsCheques = 627, CRDFranceSortieAvecAvoir = 628, CRDFranceConsommationInterneSansEtiquetteTracabilite = 629, CRDFranceOutilSansEtiquetteTracabilite = 630, CRDFranceEditionTalonsPlombsChequesSansEtiquetteTracabilite = 631, RegistreCaveMagasinDiffere = 632,
         };
         #endregion
 
@@ -5569,6 +5571,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("TypeBouchon", "TypeBouchon")] TypeBouchon = 1007,
             [EnumMember] [EnumValueDescription("TypeFiscale", "TypeFiscale")] TypeFiscale = 1008,
             [EnumMember] [EnumValueDescription("TypeBouchonHorsCaisse", "TypeBouchonHorsCaisse")] TypeBouchonHorsCaisse = 1009,
+            // named by the cellar register sales entry (015); no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("CapsuleFranco", "CapsuleFranco")] CapsuleFranco = 1010,
         };
         #endregion
 
@@ -6005,7 +6009,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             RegistreCaveVente,
             // No file shows its code: the entry mode the justification lookup (part 005) tests.
-            Justification
+            Justification,
+            // named by the cellar register sales entry (015); no file shows its code: the next free value
+            Specifique = 2,
         }
         #endregion
 
@@ -6024,7 +6030,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// Apposition
             /// </summary>
             [EnumValueDescription("Apposition", "APPOS")]
-            Apposition
+            Apposition,
+            // named by the cellar register sales entry (015); no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("TypeSortieForceCRD1", "TypeSortieForceCRD1")] TypeSortieForceCRD1 = 2,
         }
         #endregion
 

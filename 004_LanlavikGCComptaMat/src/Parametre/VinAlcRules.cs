@@ -210,7 +210,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         /// </summary>
         /// <param name="listeVinAlc">Liste des VinAlcs que l'on souhaite filtrer</param>
         /// <returns>Liste filtrée des VinAlcs sélectionnable sur la production</returns>
-        public static IEnumerable<VinAlc> DonnerListeSelonAppellationINAO(IEnumerable<VinAlc> listeVinAlc,
+        public static IEnumerable<VinAlc> DonnerListeSelonAppellationINAO(this IEnumerable<VinAlc> listeVinAlc,
             Func<int, bool> estINAOAppellation, bool possedeAppellation)
         {
             Requires.NotNull(listeVinAlc, nameof(listeVinAlc));

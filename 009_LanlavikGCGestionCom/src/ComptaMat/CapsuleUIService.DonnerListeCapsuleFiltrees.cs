@@ -11,11 +11,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         /// Les capsules du type du filtre, réduites aux couleurs demandées et, s'il est donné, au choix BIB ou non
         /// (la capsule ne porte pas de centilisation : ce critère reste au service).
         /// </summary>
-        public BusinessResult<List<Capsule>> DonnerListeCapsuleFiltrees(CapsuleListeFilter filtre)
+        public BusinessResult<IEnumerable<Capsule>> DonnerListeCapsuleFiltrees(CapsuleListeFilter filtre)
         {
             BusinessResult br;
             List<Capsule> capsules = DonnerListeParType(filtre.TypeCapsule, out br);
-            var resultat = new BusinessResult<List<Capsule>>();
+            var resultat = new BusinessResult<IEnumerable<Capsule>>();
             if (br != null) resultat.Merge(br);
             resultat.Value = (capsules ?? new List<Capsule>())
                 .Where(c => filtre.ListeCouleurCapsule == null || filtre.ListeCouleurCapsule.Count == 0 || filtre.ListeCouleurCapsule.Contains(c.CouleurCapsuleId))

@@ -34,5 +34,28 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             }
             return paramRegion != null && string.Equals(paramRegion.Id, paramRegionId, StringComparison.Ordinal) ? paramRegion : null;
         }
+
+        /// <summary>
+        /// Le paramétrage régional de l'entrepôt fiscal quand il est celui demandé, avec le résultat du service (la saisie du
+        /// registre de cave des ventes, 015) : une erreur du service y reste, et aucun paramétrage n'est donné.
+        /// </summary>
+        public BusinessResult<ParamRegion> DonnerElementParEntrFiscAvecBusinessResult(string paramRegionId, Guid entrFiscId)
+        {
+            var resultat = new BusinessResult<ParamRegion>();
+            ParamRegion paramRegion;
+            if (!_parEntrFisc.TryGetValue(entrFiscId, out paramRegion))
+            {
+                BusinessResult businessResult;
+                paramRegion = ServiceProviderHelper<IParamRegionService>.Instance.ChargerParamRegionParEntrFisc(entrFiscId, out businessResult);
+                resultat.Merge(businessResult);
+                if (!businessResult.IsSuccess)
+                {
+                    return resultat;
+                }
+                _parEntrFisc[entrFiscId] = paramRegion;
+            }
+            resultat.Value = paramRegion != null && string.Equals(paramRegion.Id, paramRegionId, StringComparison.Ordinal) ? paramRegion : null;
+            return resultat;
+        }
     }
 }

@@ -19,6 +19,6 @@ namespace Lanlavik.GC.GestionCom.Stock
 
         /// <summary>The handling operations stored for a wine/alcohol and a vintage.</summary>
         [OperationContract]
-        BusinessResult<List<Manipulation>> ChargerManipulationListeVinAlc(Guid vinAlcId, Guid millesimeId);
+        BusinessResult<List<Manipulation>> ChargerManipulationListeVinAlc(Guid vinAlcId, Guid? millesimeId);
     }
 }

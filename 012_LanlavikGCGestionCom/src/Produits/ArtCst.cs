@@ -227,6 +227,8 @@ namespace Lanlavik.GC.GestionCom.Produits
             [EnumMember] Stock = 1 << 18,
             // named by the family tasting entry (015); no file shows their codes: the next free flags
             ListeParTypeConditionnement = 524288, CapsulePasDeCRD = 1048576, ListeParTypeConditionnementAvecPasse = 2097152,
+            // named by the cellar register sales entry (015); no file shows their codes: the next free flags
+            CapsuleSap = 4194304, CapsuleRCC = 8388608,
         }
     }
 }

@@ -73,6 +73,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 			// No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
 			[EnumMember] LogeSeulement,
 			[EnumMember] NonLogeSeulement,
+			// named by the cellar register sales entry (015); no file shows its code: the next free value
+			Indifferent = 4,
 		}
 
 		/// <summary>

@@ -1447,6 +1447,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             Vrac = 20,
             // named by the re-entry line (015: a lot both saleable and not); no file shows its code: the next free value
             [EnumMember] Mixte = 21,
+            // named by the cellar register sales entry (015); no file shows their codes: the next free values
+            Tous = 22, Commercialise = 23,
         }
         #endregion
 

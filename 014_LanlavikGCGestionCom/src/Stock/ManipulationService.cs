@@ -17,7 +17,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             return ManipulationDAL.ChargerManipulationListe(null, null);
         }
 
-        public BusinessResult<List<Manipulation>> ChargerManipulationListeVinAlc(Guid vinAlcId, Guid millesimeId)
+        public BusinessResult<List<Manipulation>> ChargerManipulationListeVinAlc(Guid vinAlcId, Guid? millesimeId)
         {
             return ManipulationDAL.ChargerManipulationListe(vinAlcId, millesimeId);
         }

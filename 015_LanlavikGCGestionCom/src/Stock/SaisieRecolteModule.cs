@@ -21,6 +21,7 @@ using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Produits.FamilleArticle;
 using static Lanlavik.GC.GestionCom.Produits.ProduitCst;
 using Lanlavik.GC.GestionCom.Stock.SaisieRecolte;
+using ParamSaisieRecolteVCIUI = Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI.ParamSaisieRecolteVCIUI;
 using Lanlavik.GC.Produits.Parametre;
 using Lanlavik.GestionCom.Stock;
 using Lanlavik.ServiceModel;
@@ -330,9 +331,9 @@ namespace Lanlavik.GC.GestionCom.Stock
                     }
                     else
                     {
-                        this.InstanceFor<CampagneUIService>(CampagneUIService.DefaultDescription).ChargerElementParEntrFiscDt(depotSociete.EntrFiscId.Value, dt, ref br);
+                        this.InstanceFor<CampagneUIService>(CampagneUIService.DefaultDescription).ChargerElementParEntrFiscDt(depotSociete.EntrFiscId.Value, dt, out br);
                         drBr.Merge(br);
-                        var campagne = this.InstanceFor<CampagneUIService>(CampagneUIService.DefaultDescription).ChargerElementParEntrFiscDt(depotSociete.EntrFiscId.Value, dt, ref br);
+                        var campagne = this.InstanceFor<CampagneUIService>(CampagneUIService.DefaultDescription).ChargerElementParEntrFiscDt(depotSociete.EntrFiscId.Value, dt, out br);
                         drBr.Merge(br);
                         // Value is only set when every lookup succeeded and a campaign exists.
                         // Otherwise the caller falls back to computing the period.
@@ -688,7 +689,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             filtre.LieuId = this.CurrentEntity.DepotId;
 
             // Ce service récupère les valeurs de VSI + VCI de l'exercice précédent.
-            List<StockEnCaveParFamille> listeFamille = ServiceProviderHelper<IInventaireService>.Instance.DonnerStockEnCaveParFamille(filtre, ref br);
+            List<StockEnCaveParFamille> listeFamille = ServiceProviderHelper<IInventaireService>.Instance.DonnerStockEnCaveParFamille(filtre, out br);
 
             // Ouverture du pop-up pour importer les stocks par familles.
             if (listeFamille.Count > 0 && br.IsSuccess && UIFormProxy<ImportRecolteCuverieFormProxy>.Instance.ShowDialog(listeFamille, DialogHostButton.None) == DialogResult.OK)

@@ -51,6 +51,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         AffectsIsChanged = 67108864,
         // named by the chaptalisation entry (015: a value the user enters); no file shows its code: the next free bit
         Input = 134217728,
+        // named by the harvest entry (015: a value whose changes are notified; a flag that changes without starting an edit); no file shows their codes: the next free bits
+        NotifyChanges = 268435456, NotAffectedByEditMode = 536870912,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

@@ -189,7 +189,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <param name="resourceId"> Identifiant de la ressource. </param>
         /// <param name="arg1"> Argument de mise en forme. </param>
         /// <returns> Le texte de la ressource. </returns>
-        public static string ObtenirResourceSaisieRecolte(string resourceId, object arg1)
+        public static string ObtenirResourceSaisieRecolte(string resourceId, object arg1 = null)
         {
             // Resource keys are built by prefixing the harvest entry screen's namespace. The
             // lookup uses the current UI culture.

@@ -32,7 +32,8 @@ using Lanlavik.GC.Common.UI;
 using Lanlavik.Windows;
 namespace Lanlavik.GC.GestionCom.Stock.SaisieRegistreCaveVente
 {
-    public class RegistreCaveVenteDetailView : EntityViewBase<RegistreCaveVenteDetail>
+    using EntrepriseFacturanteLookupModule = Lanlavik.GC.GestionCom.Tiers.Lookup.EntrepriseFacturanteLookupModule;
+    public partial class RegistreCaveVenteDetailView : EntityViewBase<RegistreCaveVenteDetail>
     {
         public Lanlavik.GC.GestionCom.Produits.Capsule CapsuleUtilise
         {

@@ -36,6 +36,7 @@ using DetentionDroitCode = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.Detentio
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieRegistreCaveVente
 {
+    using Application = System.Windows.Application; // Lanlavik.Application would hide it otherwise
     public class RegistreCaveVenteView : EntityViewBase<RegistreCaveVente>, IRegistreCaveVenteDataProvider
     {
         #region Champs
