@@ -450,6 +450,8 @@ namespace Lanlavik.GC.Common
         ChampLibreConcept = 0x5,
         // names the shipment prints give the multi-company concept
         Multisociete = MultiSociete, Multisocietaire = MultiSociete,
+        // named by the contract-work entry (015); no file shows its code: the next free value
+        LoiSoleil = 0x6,
     }
 
     [DataContract]
@@ -481,5 +483,7 @@ namespace Lanlavik.GC.Common
         GestionComEtAutresModules = 0x40,
         // the name the inventory entry gives the stock entry flag
         Stock = SaisieMetierStock,
+        // named by the contract-work entry (015): the article families; no file shows its code: the next free bit
+        Article = 0x80,
     }
 }

@@ -88,5 +88,9 @@ namespace Lanlavik.GC.ComptaMat
         PaiementCRD = 115, CapsulesDegustationFamille = 116, PaiementDroitDegustationFamille = 117,
         // named by the cellar register sales entry (015); no file shows its code: the next free value
         DegreAlcoolFort = 118,
+        // named by the contract-work entry (015); no file shows their codes: the next free values
+        D = 119, ParametreCompta = 120, ParametreComptaFonctionGeneraleDroit = 121,
+        // named by the miscellaneous movements entry (015); no file shows their codes: the next free values
+        ComptaTypeDroitPaiement = 122, ComptaAfficherMillesime = 123, ComptaVolPur = 124,
     }
 }

@@ -234,6 +234,10 @@ namespace Lanlavik.GC.GestionCom
         CuveeVin = 75,
         // named by the family tasting entry (015); no file shows their codes: the next free value
         EtatFisc = 76,
+        // named by the contract-work entry (015); no file shows their codes: the next free values
+        ParametreVin = 77, Stock = 78, Immo = 79,
+        // named by the miscellaneous movements entry (015); no file shows their codes: the next free values
+        AfficherLeDepot = 80, ZoneStockage = 81, AfficherListeEtatFiscal = 82, AfficherLaNotionCuvee = 83,
     }
 }
 

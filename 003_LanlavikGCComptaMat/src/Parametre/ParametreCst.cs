@@ -1672,6 +1672,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("DepotOutreMer", "DepotOutreMer")] DepotOutreMer,
             // named by the associated-articles print (goods under capsule); no file shows its code: the next value
             [EnumValueDescription("SOUS_CRD", "SOUS_CRD")] SOUS_CRD = Aucun + 1,
+            // named by the miscellaneous movements entry (015) (tastings for professionals, free tastings, unstrawing); no file shows their codes: their names stand as their codes, the next free values
+            [EnumMember] [EnumValueDescription("DegustationPro", "DegustationPro")] DegustationPro = 72,
+            [EnumMember] [EnumValueDescription("DegustationGratuite", "DegustationGratuite")] DegustationGratuite = 73,
+            [EnumMember] [EnumValueDescription("Despaillage", "Despaillage")] Despaillage = 74,
         };
         #endregion
 
@@ -1779,6 +1783,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by the family tasting entry (015); no file shows their codes: their names stand as their codes, the next free values
             [EnumMember] [EnumValueDescription("ArticleDefautDeDgstn", "ArticleDefautDeDgstn")] ArticleDefautDeDgstn = 39,
             [EnumMember] [EnumValueDescription("Casier", "Casier")] Casier = 40,
+            // named by the miscellaneous movements entry (015) (capsules paid at bottling); no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("MiseABouteille", "MiseABouteille")] MiseABouteille = 41,
         };
         #endregion
 
@@ -3744,6 +3750,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             DivSortieLettreVoituree = 624,
             // named by the cellar register sales entry (015); no file shows their codes: the next free values
             CRDFranceConsommationInterne = 625, CRDFranceOutil = 626, CRDFranceEditionTalonsPlombsCheques = 627, CRDFranceSortieAvecAvoir = 628, CRDFranceConsommationInterneSansEtiquetteTracabilite = 629, CRDFranceOutilSansEtiquetteTracabilite = 630, CRDFranceEditionTalonsPlombsChequesSansEtiquetteTracabilite = 631, RegistreCaveMagasinDiffere = 632,
+            // named by the miscellaneous movements entry (015); no file shows their codes: the next free values
+            DivSortieLiesEtMarcsRouge = 633, DivSortieNonAchatGalon = 634, DivJustificationAchat = 635, DivEntreeNonAchat = 636, DivSortieNonAchat = 637, MvtAchat = 638, MvtUSAch = 639, MvtUSDet = 640, MvtRecu = 641,
         };
         #endregion
 
@@ -5240,6 +5248,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Recolteur = Recoltant, NegoRecoltant = RecoltantNegociant,
             // named by the family tasting entry (015, through ParametreCst.StatFiscId): a declaring warehouse; no file shows its code: its name stands as its code, the next free value
             [EnumMember] [EnumValueDescription("Declarant", "Declarant")] Declarant = 39,
+            // named by the contract-work entry (015) (a secondary warehouse); no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("Secondaire", "Secondaire")] Secondaire = 40,
+            // named by the miscellaneous movements entry (015) (the micro and simplified declarants); no file shows their codes: their names stand as their codes, the next free values
+            [EnumMember] [EnumValueDescription("Micro", "Micro")] Micro = 41,
+            [EnumMember] [EnumValueDescription("Simplifie", "Simplifie")] Simplifie = 42,
         };
         #endregion
 
@@ -5573,6 +5586,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("TypeBouchonHorsCaisse", "TypeBouchonHorsCaisse")] TypeBouchonHorsCaisse = 1009,
             // named by the cellar register sales entry (015); no file shows its code: its name stands as its code, the next free value
             [EnumMember] [EnumValueDescription("CapsuleFranco", "CapsuleFranco")] CapsuleFranco = 1010,
+            // named by the miscellaneous movements entry (015); no file shows their codes: their names stand as their codes, the next free values
+            [EnumMember] [EnumValueDescription("CapsuleNeutre", "CapsuleNeutre")] CapsuleNeutre = 1011,
+            [EnumMember] [EnumValueDescription("CapsulesBouteillesVidees", "CapsulesBouteillesVidees")] CapsulesBouteillesVidees = 1012,
         };
         #endregion
 
@@ -5925,6 +5941,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Paulliac", "Paulliac")] Paulliac = 1013,
             [EnumMember] [EnumValueDescription("Champagne", "Champagne")] Champagne = 1014,
             [EnumMember] [EnumValueDescription("Bordeaux", "Bordeaux")] Bordeaux = 1015,
+            // named by the miscellaneous movements entry (015); no file shows their codes: their names stand as their codes, the next free values
+            [EnumMember] [EnumValueDescription("DEMAT_DRM_EASYDRM_3", "DEMAT_DRM_EASYDRM_3")] DEMAT_DRM_EASYDRM_3 = 1016,
+            [EnumMember] [EnumValueDescription("Pivoine", "Pivoine")] Pivoine = 1017,
+            [EnumMember] [EnumValueDescription("PortailPlantNet", "PortailPlantNet")] PortailPlantNet = 1018,
         }
         #endregion
 
@@ -6164,6 +6184,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             TitreExoOperation = DSAEX,
             // name the associated-articles print gives no movement document
             AUCUN = Aucun,
+            // named by the miscellaneous movements entry (015); no file shows their codes: their names stand as their codes, the next free values
+            [EnumMember] [EnumValueDescription("TypeBanBouche", "TypeBanBouche")] TypeBanBouche = 27,
+            [EnumMember] [EnumValueDescription("RetraitDegustation", "RetraitDegustation")] RetraitDegustation = 28,
         }
         #endregion
 

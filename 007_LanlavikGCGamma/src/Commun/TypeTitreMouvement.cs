@@ -26,6 +26,8 @@ namespace Lanlavik.GC.Gamma.Commun
         /// Type DSAE
         /// </summary>
         [EnumValueDescription("DSAE", "DSAE")]
-        DSAE
+        DSAE,
+        // named by the miscellaneous movements entry (015) (a movement document TRM); no file shows its code: its name stands as its code, the next free value
+        TRM = 4,
     }
 }

@@ -12,5 +12,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
         TousLesContenus,
         // named by the family tasting entry (015); no file shows their codes: the next free value
         Sans = 4,
+        // named by the contract-work entry (015); no file shows their codes: the next free values
+        GroupeRemplissage = 5, Tous = 6,
     }
 }

@@ -229,6 +229,10 @@ namespace Lanlavik.GC.GestionCom.Produits
             ListeParTypeConditionnement = 524288, CapsulePasDeCRD = 1048576, ListeParTypeConditionnementAvecPasse = 2097152,
             // named by the cellar register sales entry (015); no file shows their codes: the next free flags
             CapsuleSap = 4194304, CapsuleRCC = 8388608,
+            // named by the contract-work entry (015): capsules under CRD and without, as SousCRD and Neutre
+            AvecCRD = SousCRD, SansCRD = Neutre, Acquittee = BanaliseeAcquitte,
+            // named by the contract-work entry (015); no file shows their codes: the next free flags
+            Utilisable = 16777216, Objectif = 33554432,
         }
     }
 }

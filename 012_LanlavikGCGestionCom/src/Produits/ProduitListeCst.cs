@@ -62,6 +62,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    // named by callers; no file shows its code
 		    Tous,
 		    Vrac,
+		    // named by the contract-work entry (015); no file shows its code: the next free value
+		    Rectificacion = 5,
 		}
 		[DataContract]
 		public enum ContenantLogeVrac
@@ -127,6 +129,10 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Tous = 65536,
 		    // named by the declassification entry (015: the families the other side excludes); no file shows its code: the next free bit
 		    Exclure = 131072,
+		    // named by the contract-work entry (015); no file shows their codes: the next free bits
+		    CommerciableCapsuleProduitEnfant = 262144, Rectificacion = 524288,
+		    // named by the miscellaneous movements entry (015); no file shows its code: the next free bit
+		    FiltreFamPdtOenoCpt = 1048576,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -161,6 +167,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Toutes_Inscriptions = 4096,
 		    // named by the declassification entry (015: the packagings the other side excludes); no file shows its code: the next free bit
 		    Exclure = 8192,
+		    // named by the contract-work entry (015); no file shows its code: the next free bit
+		    Rectificacion = 16384,
 		}
 
 		/// <summary>
@@ -385,6 +393,10 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    COMMERCIALISABLE = Commercialisable, VINALC = ProduitVinAlcoolOuDeriveBVD, DERIVE = ProduitDerive,
 		    // named by the family tasting entry (015); no file shows their codes: the next free values
 		    PRODUIT_CHAIS = 536870915, PRODUIT_VIN_VRAC = 536870916,
+		    // named by the contract-work entry (015); no file shows their codes: the next free values
+		    VinAlcoolCommerciableCapsuleProduitDerive = 536870917, SaisiTravailAFaconPrestationTiers = 536870918,
+		    // named by the miscellaneous movements entry (015); no file shows their codes: the next free values
+		    VRC_CPT_BOX_ACT_INACT = 536870919, PDT_OENO_CPT_ACTIF = 536870920, COMMERCIALISABLE_ERP_CPT_INACT_ACT = 536870921, COMMERCIALISABLE_CPT_ACTIF = 536870922,
 		}
 	}
 

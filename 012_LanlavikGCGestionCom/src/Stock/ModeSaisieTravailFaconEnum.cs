@@ -19,5 +19,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         // named by callers; no file shows its code
         PassagePresRec,
         Seul,
+        // named by the contract-work entry (015): the contract-work and cooperative re-entry modes, as TravailFacon and MouvementCooperateur
+        ModeTravailAFacon = TravailFacon, MouvementStockTravailAFacon = TravailFacon, ModeReinegrationCooperative = MouvementCooperateur, MouvementStockReintegrationCooperative = MouvementCooperateur,
     }
 }

@@ -792,6 +792,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             BonReintegration = Reintegration,
             // named by the family tasting entry (015): the entry of the same movement
             DegustationFamille = DegustFam,
+            // named by the miscellaneous movements entry (015): the entry of the same movement
+            Divers = MvtDivers,
         }
         #endregion
 
@@ -1277,6 +1279,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumValueDescription("Entree", "Entree")] Entree,
             [EnumValueDescription("Sortie", "Sortie")] Sortie,
+            // named by the contract-work entry (015): sending and receiving, as Envoi and Retour
+            Envoyer = Envoi, ENVOI = Envoi, Receptionner = Retour,
+            // named by the contract-work entry (015): the re-entry; no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("REINTEGRATION", "REINTEGRATION")] REINTEGRATION = 4,
         }
         #endregion TravailAFacon
 

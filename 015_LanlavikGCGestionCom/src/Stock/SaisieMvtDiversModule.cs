@@ -21,6 +21,7 @@ using System.Windows;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using ExoComptaMatRules = Lanlavik.GC.GestionCom.Compta.ExoComptaMatRules; // Lanlavik.GC.Common holds another
     /// <summary>
     /// Module gérant la saisie du mouvement de diverses, affiche la Liste des mouvements
     /// dans une <see cref="DiversView"/> et les informations dans une collection de <see cref="DiversDetailView"/>.

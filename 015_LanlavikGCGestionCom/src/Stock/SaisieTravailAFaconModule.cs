@@ -24,6 +24,7 @@ using IdentifiantsFonctionnalites = Lanlavik.GC.Common.Droits.IdentifiantsFoncti
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using ExoComptaMatRules = Lanlavik.GC.GestionCom.Compta.ExoComptaMatRules; // Lanlavik.GC.Common holds another
     /// <summary>
     /// Module de saisie métier pour les saisies concernant le module Stock
     /// </summary>

@@ -34,6 +34,8 @@ namespace Lanlavik.Windows.Data.Internal
         public virtual void BeginEdit()
         {
             if (IsEditing) return;
+            // a handler of the view's PreviewEdit may refuse the edit
+            if (PropertyDescription.EntityInstancePreviewEdit.Raise(this)) return;
             _stateBeforeEdit = _editState;
             var edited = EditedObject;
             _valuesBeforeEdit = edited == null ? null : edited.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)

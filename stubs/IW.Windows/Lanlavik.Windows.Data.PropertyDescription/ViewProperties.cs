@@ -53,6 +53,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         Input = 134217728,
         // named by the harvest entry (015: a value whose changes are notified; a flag that changes without starting an edit); no file shows their codes: the next free bits
         NotifyChanges = 268435456, NotAffectedByEditMode = 536870912,
+        // named by the contract-work entry (015) (a value whose change asks a new validation); no file shows its code: the next free bit
+        AffectsValidation = 1073741824,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

@@ -122,6 +122,8 @@ namespace Lanlavik.Rights
         Active = Allow, RightCreate = Allow, RightModify = Read,
         // named by the family tasting entry (015): a writable element, as Allow
         Writeable = Allow,
+        // named by the miscellaneous movements entry (015): an element made writable whatever else decides, as Allow
+        ForcedEnabled = Allow,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

@@ -27,6 +27,7 @@ using Lanlavik.Windows.Rights;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieTravailAFacon
 {
+    using Common = Lanlavik.GC.Common; // Lanlavik.GC.GestionCom.Common would hide it otherwise
     public class TravailAFaconDetailView : EntityViewBase<TravailAFaconDetail>
     {
         private State _stateModifCRDTiers;

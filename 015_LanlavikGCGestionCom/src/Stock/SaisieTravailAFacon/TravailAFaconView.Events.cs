@@ -24,6 +24,7 @@ using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieTravailAFacon
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client; // the namespace Lanlavik.GC.GestionCom.Client would hide it otherwise
     #region TravailAFaconViewGeneratedCodeDom
 
     public partial class TravailAFaconView
