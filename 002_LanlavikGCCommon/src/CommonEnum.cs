@@ -450,6 +450,8 @@ namespace Lanlavik.GC.Common
         ChampLibreConcept = 0x5,
         // names the shipment prints give the multi-company concept
         Multisociete = MultiSociete, Multisocietaire = MultiSociete,
+        // named by the contract-work entry (015); no file shows its code: the next free value
+        LoiSoleil = 0x6,
     }
 
     [DataContract]
@@ -484,5 +486,7 @@ namespace Lanlavik.GC.Common
         // named by the cellar register (015's SaisieRegistreCaveModule); no file shows its code (the next free bit)
         [EnumMember]
         Famille = 0x80,
+        // named by the contract-work entry (015): the article families; no file shows its code: the next free bit
+        Article = 256,
     }
 }

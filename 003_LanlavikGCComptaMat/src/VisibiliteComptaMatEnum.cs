@@ -97,5 +97,11 @@ namespace Lanlavik.GC.ComptaMat
         // named by the advanced stock print (015's ImpressionStockAvanceeModule); no file shows their codes
         [EnumMember] EstAppliFranceVisible = 121,
         [EnumMember] TotalAlcoolVTVTVisible = 122,
+        // named by the cellar register sales entry (015); no file shows its code: the next free value
+        DegreAlcoolFort = 125,
+        // named by the contract-work entry (015); no file shows their codes: the next free values
+        D = 126, ParametreCompta = 127, ParametreComptaFonctionGeneraleDroit = 128,
+        // named by the miscellaneous movements entry (015); no file shows their codes: the next free values
+        ComptaTypeDroitPaiement = 129, ComptaAfficherMillesime = 123, ComptaVolPur = 124,
     }
 }

@@ -263,6 +263,10 @@ namespace Lanlavik.GC.GestionCom
         // Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
         AssComp = 98,
         NomenclatureClient = 99,
+        // named by the contract-work entry (015); no file shows their codes: the next free values
+        ParametreVin = 100, Stock = 101, Immo = 102,
+        // named by the miscellaneous movements entry (015); no file shows their codes: the next free values
+        AfficherLeDepot = 103, ZoneStockage = 104, AfficherListeEtatFiscal = 105, AfficherLaNotionCuvee = 106,
     }
 }
 

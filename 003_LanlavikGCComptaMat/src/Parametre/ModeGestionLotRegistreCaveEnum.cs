@@ -43,6 +43,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         [EnumValueDescription("Autonome", "Autonome")] Autonome = 10,
         // Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
         [EnumValueDescription("Aucun", "Aucun")] Aucun = 11,
+        // named by the cellar register sales entry (015); no file shows its code: its name stands as its code, the next free value
+        [EnumValueDescription("Oui", "Oui")] Oui = 12,
     }
 
     #endregion

@@ -1676,6 +1676,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("DepotOutreMer", "DepotOutreMer")] DepotOutreMer,
             // named by the associated-articles print (goods under capsule); no file shows its code: the next value
             [EnumValueDescription("SOUS_CRD", "SOUS_CRD")] SOUS_CRD = Aucun + 1,
+            // named by the miscellaneous movements entry (015) (tastings for professionals, free tastings, unstrawing); no file shows their codes: their names stand as their codes, the next free values
+            [EnumMember] [EnumValueDescription("DegustationPro", "DegustationPro")] DegustationPro = 72,
+            [EnumMember] [EnumValueDescription("DegustationGratuite", "DegustationGratuite")] DegustationGratuite = 73,
+            [EnumMember] [EnumValueDescription("Despaillage", "Despaillage")] Despaillage = 74,
         };
         #endregion
 
@@ -1785,6 +1789,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("Casier", "Casier")] Casier = 40,
             // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its code
             [EnumMember] [EnumValueDescription("PaiementObligatoire", "PaiementObligatoire")] PaiementObligatoire = 41,
+            // named by the miscellaneous movements entry (015) (capsules paid at bottling); no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("MiseABouteille", "MiseABouteille")] MiseABouteille = 42,
         };
         #endregion
 
@@ -3747,7 +3753,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             DivSortieTransformationVinusGrains = 623,
             [EnumMember]
-            DivSortieLettreVoituree = 624
+            DivSortieLettreVoituree = 624,
+            // named by the cellar register sales entry (015); no file shows their codes: the next free values
+            CRDFranceConsommationInterne = 625, CRDFranceOutil = 626, CRDFranceEditionTalonsPlombsCheques = 627, CRDFranceSortieAvecAvoir = 628, CRDFranceConsommationInterneSansEtiquetteTracabilite = 629, CRDFranceOutilSansEtiquetteTracabilite = 630, CRDFranceEditionTalonsPlombsChequesSansEtiquetteTracabilite = 631, RegistreCaveMagasinDiffere = 632,
+            // named by the miscellaneous movements entry (015); no file shows their codes: the next free values
+            DivSortieLiesEtMarcsRouge = 633, DivSortieNonAchatGalon = 634, DivJustificationAchat = 635, DivEntreeNonAchat = 636, DivSortieNonAchat = 637, MvtAchat = 638, MvtUSAch = 639, MvtUSDet = 640, MvtRecu = 641,
         };
         #endregion
 
@@ -5258,6 +5268,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // Appended: named by the bottling and consumption screens (015); no file shows their values: the next free numbers.
             [EnumMember] [EnumValueDescription("ReprésentantFiscalRegion", "ReprésentantFiscalRegion")] ReprésentantFiscalRegion = 40,
             [EnumMember] [EnumValueDescription("Autorisé", "Autorisé")] Autorisé = 41,
+            // named by the contract-work entry (015) (a secondary warehouse); no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("Secondaire", "Secondaire")] Secondaire = 43,
+            // named by the miscellaneous movements entry (015) (the micro and simplified declarants); no file shows their codes: their names stand as their codes, the next free values
+            [EnumMember] [EnumValueDescription("Micro", "Micro")] Micro = 44,
+            [EnumMember] [EnumValueDescription("Simplifie", "Simplifie")] Simplifie = 42,
         };
         #endregion
 
@@ -5592,6 +5607,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its codes
             [EnumMember] [EnumValueDescription("Miastzab", "Miastzab")] Miastzab = 1010,
             [EnumMember] [EnumValueDescription("Taxe", "Taxe")] Taxe = 1011,
+            // named by the cellar register sales entry (015); no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("CapsuleFranco", "CapsuleFranco")] CapsuleFranco = 1013,
+            // named by the miscellaneous movements entry (015); no file shows their codes: their names stand as their codes, the next free values
+            [EnumMember] [EnumValueDescription("CapsuleNeutre", "CapsuleNeutre")] CapsuleNeutre = 1014,
+            [EnumMember] [EnumValueDescription("CapsulesBouteillesVidees", "CapsulesBouteillesVidees")] CapsulesBouteillesVidees = 1012,
         };
         #endregion
 
@@ -5947,6 +5967,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by the DRM help print (015's AideDRMAvanceeModule / ImpressionAideDRMDematUIView); no file shows its codes; Prodouane is the customs portal PRODO under its name
             [EnumMember] [EnumValueDescription("AccuseRec", "AccuseRec")] AccuseRec = 1016,
             [EnumValueDescription("PRODO", "PRODO")] Prodouane = PRODO,
+            // named by the miscellaneous movements entry (015); no file shows their codes: their names stand as their codes, the next free values
+            [EnumMember] [EnumValueDescription("DEMAT_DRM_EASYDRM_3", "DEMAT_DRM_EASYDRM_3")] DEMAT_DRM_EASYDRM_3 = 1019,
+            [EnumMember] [EnumValueDescription("Pivoine", "Pivoine")] Pivoine = 1017,
+            [EnumMember] [EnumValueDescription("PortailPlantNet", "PortailPlantNet")] PortailPlantNet = 1018,
         }
         #endregion
 
@@ -6031,7 +6055,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// </summary>
             RegistreCaveVente,
             // No file shows its code: the entry mode the justification lookup (part 005) tests.
-            Justification
+            Justification,
+            // named by the cellar register sales entry (015); no file shows its code: the next free value
+            Specifique = 2,
         }
         #endregion
 
@@ -6050,7 +6076,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             /// Apposition
             /// </summary>
             [EnumValueDescription("Apposition", "APPOS")]
-            Apposition
+            Apposition,
+            // named by the cellar register sales entry (015); no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("TypeSortieForceCRD1", "TypeSortieForceCRD1")] TypeSortieForceCRD1 = 2,
         }
         #endregion
 
@@ -6182,6 +6210,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             TitreExoOperation = DSAEX,
             // name the associated-articles print gives no movement document
             AUCUN = Aucun,
+            // named by the miscellaneous movements entry (015); no file shows their codes: their names stand as their codes, the next free values
+            [EnumMember] [EnumValueDescription("TypeBanBouche", "TypeBanBouche")] TypeBanBouche = 27,
+            [EnumMember] [EnumValueDescription("RetraitDegustation", "RetraitDegustation")] RetraitDegustation = 28,
         }
         #endregion
 

@@ -14,5 +14,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
         Sans = 4,
         // named by the document interop manager's content lookup (the containers, without their groups): ContenantsSansGroupes under another name
         Contenants = ContenantsSansGroupes,
+        // named by the contract-work entry (015); no file shows their codes: the next free values
+        GroupeRemplissage = 5, Tous = 6,
     }
 }

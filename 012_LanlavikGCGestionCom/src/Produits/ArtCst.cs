@@ -230,6 +230,12 @@ namespace Lanlavik.GC.GestionCom.Produits
             // named by the GC/excise stock justification (015's JustificationStockGcComptaMat screen); no file shows its codes (the next free flags)
             [EnumMember] SansPlafond = 4194304,
             [EnumMember] ParametreInterne = 8388608,
+            // named by the cellar register sales entry (015); no file shows their codes: the next free flags
+            CapsuleSap = 67108864, CapsuleRCC = 134217728,
+            // named by the contract-work entry (015): capsules under CRD and without, as SousCRD and Neutre
+            AvecCRD = SousCRD, SansCRD = Neutre, Acquittee = BanaliseeAcquitte,
+            // named by the contract-work entry (015); no file shows their codes: the next free flags
+            Utilisable = 16777216, Objectif = 33554432,
         }
     }
 }

@@ -62,6 +62,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    // named by callers; no file shows its code
 		    Tous,
 		    Vrac,
+		    // named by the contract-work entry (015); no file shows its code: the next free value
+		    Rectificacion = 5,
 		}
 		[DataContract]
 		public enum ContenantLogeVrac
@@ -73,6 +75,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 			// No file shows the codes of the members below (the Stock DALs and services of part 014 read them): their names stand as their codes.
 			[EnumMember] LogeSeulement,
 			[EnumMember] NonLogeSeulement,
+			// named by the cellar register sales entry (015); no file shows its code: the next free value
+			Indifferent = 4,
 		}
 
 		/// <summary>
@@ -129,6 +133,10 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    [EnumMember] AvecFamille = 262144,
 			// Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
 			Reconditionnement = 524288,
+		    // named by the contract-work entry (015); no file shows their codes: the next free bits
+		    CommerciableCapsuleProduitEnfant = 2097152, Rectificacion = 4194304,
+		    // named by the miscellaneous movements entry (015); no file shows its code: the next free bit
+		    FiltreFamPdtOenoCpt = 1048576,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -167,6 +175,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    [EnumMember] SansColisage = 16384,
 			// Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
 			BouteilleBlocVide = 32768,
+		    // named by the contract-work entry (015); no file shows its code: the next free bit
+		    Rectificacion = 65536,
 		}
 
 		/// <summary>
@@ -398,6 +408,10 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    ModuleStocks = ProduitStock,
 			// Appended: named by the repackaging entry (015); no file shows their values: the next free ones.
 			ProduitCommercialisation = 536870917,
+		    // named by the contract-work entry (015); no file shows their codes: the next free values
+		    VinAlcoolCommerciableCapsuleProduitDerive = 1073741825, SaisiTravailAFaconPrestationTiers = 536870918,
+		    // named by the miscellaneous movements entry (015); no file shows their codes: the next free values
+		    VRC_CPT_BOX_ACT_INACT = 536870919, PDT_OENO_CPT_ACTIF = 536870920, COMMERCIALISABLE_ERP_CPT_INACT_ACT = 536870921, COMMERCIALISABLE_CPT_ACTIF = 536870922,
 		}
 	}
 

@@ -806,6 +806,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             BonReintegration = Reintegration,
             // named by the family tasting entry (015): the entry of the same movement
             DegustationFamille = DegustFam,
+            // named by the miscellaneous movements entry (015): the entry of the same movement
+            Divers = MvtDivers,
         }
         #endregion
 
@@ -1293,6 +1295,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             // No file shows the codes of the members below: their names stand as their codes.
             [EnumValueDescription("Entree", "Entree")] Entree,
             [EnumValueDescription("Sortie", "Sortie")] Sortie,
+            // named by the contract-work entry (015): sending and receiving, as Envoi and Retour
+            Envoyer = Envoi, ENVOI = Envoi, Receptionner = Retour,
+            // named by the contract-work entry (015): the re-entry; no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("REINTEGRATION", "REINTEGRATION")] REINTEGRATION = 4,
         }
         #endregion TravailAFacon
 
@@ -1467,6 +1473,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             Vrac = 20,
             // named by the re-entry line (015: a lot both saleable and not); no file shows its code: the next free value
             [EnumMember] Mixte = 21,
+            // named by the cellar register sales entry (015); no file shows their codes: the next free values
+            Tous = 22, Commercialise = 23,
         }
         #endregion
 

@@ -10,7 +10,7 @@ using Lanlavik.Windows.Data.Internal;
 namespace Lanlavik.Windows.Data.PropertyDescription
 {
     [Flags]
-    public enum ViewPropertyOptions { None = 0, Designable = 1, Validating = 2, NotSerialized = 4, Internal = 8,
+    public enum ViewPropertyOptions : long { None = 0, Designable = 1, Validating = 2, NotSerialized = 4, Internal = 8,
         // named by callers; no file shows its code
         Bindable = 16,
         DelegateToEntity = 32,
@@ -54,6 +54,10 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         // named by the consumption line and bottling detail views (015); no file shows their codes: the next free flags
         NoTracking = 268435456,
         RaiseChangedEventWhenSetValue = 536870912,
+        // named by the harvest entry (015: a value whose changes are notified; a flag that changes without starting an edit); no file shows their codes: the next free bits
+        NotifyChanges = 2147483648, NotAffectedByEditMode = 4294967296,
+        // named by the contract-work entry (015) (a value whose change asks a new validation); no file shows its code: the next free bit
+        AffectsValidation = 1073741824,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

@@ -129,6 +129,8 @@ namespace Lanlavik.Rights
         Writeable = Allow,
         // names the shipment screens give: an element allowed or denied (Accept/Deny), a command shown but not enabled (Available), one not available (NotAvailable)
         Accept = Allow, Deny = None, Available = Read, NotAvailable = None,
+        // named by the miscellaneous movements entry (015): an element made writable whatever else decides, as Allow
+        ForcedEnabled = Allow,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
