@@ -8,7 +8,7 @@ namespace Lanlavik.GC.Common
 {
     /// <summary>Module de liste des écrans GC : le module de liste du cadre sur les vues de ses entités.</summary>
     public abstract partial class UIListModuleGC<TEntity, TView> : UIListModule<TEntity, TView>
-        where TEntity : class, new() where TView : EntityViewBase<TEntity>, new()
+        where TEntity : class, new() where TView : EntityViewBase<TEntity>
     {
         protected UIListModuleGC() { }
 

@@ -127,7 +127,7 @@ namespace Lanlavik.Windows.Data
         /// <summary>A new view of a new entity of the list.</summary>
         internal TView NewView()
         {
-            var view = new TView { Module = this };
+            var view = CreerVue(this, null);
             view.MarkAsNew();
             view.Entity = new TEntity();
             return view;
@@ -178,7 +178,7 @@ namespace Lanlavik.Windows.Data
             /// <summary>Adds a new entity to the list.</summary>
             public void Add(TEntity entity)
             {
-                var view = new TView { Module = _module };
+                var view = CreerVue(_module, null);
                 view.MarkAsNew();
                 view.Entity = entity;
                 _module.CurrentItems.Add(view);

@@ -31,7 +31,7 @@ namespace Lanlavik.Windows.Data
             /// <summary>Inserts a new entity at that position.</summary>
             public void Insert(int index, TEntity entity)
             {
-                var view = new TView { Module = _module };
+                var view = CreerVue(_module, null);
                 view.MarkAsNew();
                 view.Entity = entity;
                 _module.CurrentItems.Insert(index, view);

@@ -102,7 +102,7 @@ namespace Lanlavik.Windows.Data
 
     /// <summary>A list module: the views of its entities and the current one.</summary>
     public abstract partial class UIListModule<TEntity, TView> : ViewBase<ListOfEntities<TEntity>>
-        where TEntity : class, new() where TView : EntityViewBase<TEntity>, new()
+        where TEntity : class, new() where TView : EntityViewBase<TEntity>
     {
         private TView _currentItem;
 
@@ -142,7 +142,7 @@ namespace Lanlavik.Windows.Data
         public void SetEntities(IEnumerable<TEntity> entities)
         {
             CurrentItems.Clear();
-            foreach (var entity in entities ?? Enumerable.Empty<TEntity>()) CurrentItems.Add(new TView { Module = this, Entity = entity });
+            foreach (var entity in entities ?? Enumerable.Empty<TEntity>()) CurrentItems.Add(CreerVue(this, entity));
             CurrentItem = CurrentItems.FirstOrDefault();
         }
 

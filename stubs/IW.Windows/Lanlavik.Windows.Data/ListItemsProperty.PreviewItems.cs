@@ -22,7 +22,7 @@ namespace Lanlavik.Windows.Data
             CurrentItems.PreviewInsert = v => CurrentItemsProperty.AjoutAccepte(this, v);
             CurrentItems.PreviewDelete = items => CurrentItemsProperty.SuppressionAcceptee(this, CurrentItems, items);
             CurrentItems.AfterDelete = items => CurrentItemsProperty.RaiseDeleteItems(this, CurrentItems, items);
-            CurrentItems.AddEntityItem = e => new TView { Module = this, Entity = (TEntity)e };
+            CurrentItems.AddEntityItem = e => CreerVue(this, (TEntity)e);
         }
     }
 }

@@ -1,0 +1,8 @@
+// GC's own UI entity (Lanlavik GC client), the rest of RepresentantFiscalUI: it is the UI entity of a third-party list screen
+// (SaisieTiersListModuleBase, part 015), holding the third party it edits.
+namespace Lanlavik.GC.GestionCom.Tiers
+{
+    public partial class RepresentantFiscalUI : Lanlavik.GC.GestionCom.Tiers.ITiersUI<RepresentantFiscal>
+    {
+    }
+}
