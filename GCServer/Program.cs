@@ -145,6 +145,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Stock.StockParamFixeService),
             typeof(Lanlavik.GC.ComptaMat.Parametre.ComptaMatParamFixeService),
             typeof(Lanlavik.CFGIP.General.Tiers.MAJAdresseStreamingService),
+            typeof(Lanlavik.CFGIP.Common.StreamingSQL.CommentaireStreamingService),
             typeof(GestionCom.Stock.ImpressionOrdreFabricationService),
             typeof(GestionCom.Divers.ArchiveExerciceStreamingService),
             typeof(GestionCom.Divers.SynchroSaisieDecentraliseeStreamingService),
