@@ -1,4 +1,5 @@
 using Lanlavik.GC.GestionCom.Produits;
+using Lanlavik.GC.GestionCom.Produits.ProduitsPreferentiels;
 using Lanlavik.Windows.Data.Internal;
 using Lanlavik.Windows.Input;
 using System;

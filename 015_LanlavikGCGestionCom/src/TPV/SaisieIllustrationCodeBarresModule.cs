@@ -10,6 +10,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 namespace Lanlavik.GC.GestionCom.TPV
 {
     using System.Collections.Generic;
+    using Common = Lanlavik.GC.Common;
     using Produits;
     using SaisieIllustrationCodeBarres;
 
