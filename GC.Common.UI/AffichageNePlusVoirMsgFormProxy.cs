@@ -1,5 +1,6 @@
 // GC's own proxy (GC.Common.UI), missing from the first commit, written from its callers (part 009's till-settings interop): the
-// proxy of the "don't show again" message window, which it opens modal and whose closing button it gives back.
+// proxy of the "don't show again" message window, which it opens modal and whose closing button it gives back (part 015's EU
+// VAT export check opens it with its own buttons).
 using Lanlavik.Windows;
 
 namespace Lanlavik.GC.Common
@@ -22,6 +23,15 @@ namespace Lanlavik.GC.Common
         public DialogResult OuvrirModaleAideUtilisateurOkEtCustomUn(NePlusVoirMsgUI message, string cleLibelleBoutonCustom)
         {
             var form = new AffichageNePlusVoirMsgForm(message, ApplicationResources.Instance.GetString(cleLibelleBoutonCustom));
+            FormInstance = form;
+            form.ShowDialog();
+            return form.Resultat;
+        }
+
+        /// <summary>Shows the message with the buttons given; the one clicked gives the result its flag names.</summary>
+        public DialogResult OuvrirModaleAvecBoutonsPerso(NePlusVoirMsgUI message, System.Collections.Generic.List<Lanlavik.Windows.Host.DialogButtonDescription> boutonsPersos)
+        {
+            var form = new AffichageNePlusVoirMsgForm(message, boutonsPersos);
             FormInstance = form;
             form.ShowDialog();
             return form.Resultat;
