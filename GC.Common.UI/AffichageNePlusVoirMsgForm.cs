@@ -33,6 +33,56 @@ namespace Lanlavik.GC.Common
             Resultat = Lanlavik.Windows.DialogResult.Cancel;
         }
 
+        /// <summary>
+        /// The message with the caller's own buttons (EU VAT export warning): each closes the window with the result its
+        /// DialogHostFlags names (YesButton: Yes, OKButton: OK, CancelButton or NoButton: No, the stop asked for); the box
+        /// takes the message's own text, and is hidden when the message asks so.
+        /// </summary>
+        public AffichageNePlusVoirMsgForm(NePlusVoirMsgUI message, System.Collections.Generic.IEnumerable<Lanlavik.Windows.Host.DialogButtonDescription> boutonsPersos)
+        {
+            _message = message;
+            Title = message.Titre;
+            SizeToContent = SizeToContent.WidthAndHeight;
+            WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            _nePlusVoir.Content = string.IsNullOrEmpty(message.NePlusVoirMsgTexte)
+                ? ApplicationResources.Instance.GetString("Common.AideUtilisateur.NePlusVoirMsg")
+                : message.NePlusVoirMsgTexte;
+            _nePlusVoir.Visibility = message.EstMasquerNePlusVoir ? Visibility.Collapsed : Visibility.Visible;
+            var boutons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
+            foreach (var bouton in boutonsPersos)
+            {
+                var description = bouton;
+                description.Margin = new Thickness(4, 0, 0, 0);
+                description.Click += (s, e) => Fermer(ResultatDe(description.Button));
+                boutons.Children.Add(description);
+            }
+            var contenu = new StackPanel { Margin = new Thickness(12), MaxWidth = 480 };
+            contenu.Children.Add(new TextBlock { Text = message.MessagePrincipal, TextWrapping = TextWrapping.Wrap });
+            contenu.Children.Add(_nePlusVoir);
+            contenu.Children.Add(boutons);
+            Content = contenu;
+            Resultat = Lanlavik.Windows.DialogResult.Cancel;
+        }
+
+        private static Lanlavik.Windows.DialogResult ResultatDe(Lanlavik.Windows.Host.DialogHostFlags bouton)
+        {
+            switch (bouton)
+            {
+                case Lanlavik.Windows.Host.DialogHostFlags.YesButton:
+                case Lanlavik.Windows.Host.DialogHostFlags.Yes:
+                    return Lanlavik.Windows.DialogResult.Yes;
+                case Lanlavik.Windows.Host.DialogHostFlags.OKButton:
+                case Lanlavik.Windows.Host.DialogHostFlags.OK:
+                    return Lanlavik.Windows.DialogResult.OK;
+                case Lanlavik.Windows.Host.DialogHostFlags.CancelButton:
+                case Lanlavik.Windows.Host.DialogHostFlags.Cancel:
+                case Lanlavik.Windows.Host.DialogHostFlags.No:
+                    return Lanlavik.Windows.DialogResult.No;
+                default:
+                    return Lanlavik.Windows.DialogResult.None;
+            }
+        }
+
         /// <summary>The button that closed the window (Cancel when it was closed otherwise).</summary>
         public Lanlavik.Windows.DialogResult Resultat { get; private set; }
 

@@ -26,5 +26,14 @@ namespace Lanlavik.GC.Common
             form.ShowDialog();
             return form.Resultat;
         }
+
+        /// <summary>Shows the message with the caller's own buttons; gives the result of the button that closed it.</summary>
+        public DialogResult OuvrirModaleAvecBoutonsPerso(NePlusVoirMsgUI message, System.Collections.Generic.List<Lanlavik.Windows.Host.DialogButtonDescription> boutonsPersos)
+        {
+            var form = new AffichageNePlusVoirMsgForm(message, boutonsPersos);
+            FormInstance = form;
+            form.ShowDialog();
+            return form.Resultat;
+        }
     }
 }

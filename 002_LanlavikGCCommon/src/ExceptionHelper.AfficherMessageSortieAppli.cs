@@ -11,5 +11,13 @@ namespace Lanlavik.GC.Common
         {
             Lanlavik.ExceptionHelper.AfficherMessageSortieAppli(message);
         }
+
+        /// <summary>
+        /// Le même arrêt, avec le message par défaut du framework (l'expédition sans paramètres EDI de la société).
+        /// </summary>
+        public static void AfficherMessageSortieAppli()
+        {
+            Lanlavik.ExceptionHelper.AfficherMessageSortieAppli();
+        }
     }
 }

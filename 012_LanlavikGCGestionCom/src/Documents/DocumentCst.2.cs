@@ -146,6 +146,7 @@ namespace Lanlavik.GC.GestionCom.Documents
         DetailsEtAjoutExpedition = DocumentBase | DocumentDetails | DocumentLivraison,
         ToutColisage = DocumentBase | DocumentDetails | DocumentLivraison,
         ChargeDocumentEdition = DocumentBase | DocumentTiers | DocumentAdresseLivraison | DocumentLivraison,
+        EnteteTiers = DocumentTiers, EnteteLivraison = DocumentLivraison, EnteteInformation = DocumentInformations, EnteteFinancier = DocumentSynthese,
     }
 
     /// <summary>

@@ -10,7 +10,7 @@ namespace Lanlavik.GC.GestionCom.Documents
     /// Service contract for one document line together with its detail parts.
     /// </summary>
     [DataContract]
-    public class DocumentDetailBase
+    public partial class DocumentDetailBase
     {
         [Key, DataMember]
         public Guid Id { get; set; }

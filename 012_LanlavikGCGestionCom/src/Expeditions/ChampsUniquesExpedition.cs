@@ -7,7 +7,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
     /// Liste des champs qui sont uniques pour un bordereau d'Expedition
     /// </summary>
     /// <since>GC 11.5.102</since>
-    public class ChampsUniquesExpedition
+    public partial class ChampsUniquesExpedition
     {
         /// <summary>
         /// Poids net

@@ -9,7 +9,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 	/// Entité Colis Identite
 	/// </summary>
 	[DataContract()]
-	public class ColisIdentite
+	public partial class ColisIdentite
 	{
 		#region Membres de ColisIdentite
 

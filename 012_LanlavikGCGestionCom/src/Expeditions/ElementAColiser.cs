@@ -6,7 +6,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
     /// One item to be packed, tied to a document, packaging and conditioning, with its weights,
     /// volume and dates.
     /// </summary>
-    public class ElementAColiser
+    public partial class ElementAColiser
     {
         public Guid Id { get; set; }
         

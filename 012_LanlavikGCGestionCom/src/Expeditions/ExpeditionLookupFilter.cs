@@ -28,7 +28,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         public List<Guid> ListeDocumentId
         {
             get { return _listeDocumentId; }
-            private set { _listeDocumentId = value; }
+            set { _listeDocumentId = value; }
         }
         /// <summary>
         /// Permet de savoir si on doit filter par expedition id ou par document id

@@ -6,7 +6,7 @@ namespace Lanlavik.GC.GestionCom.Interop
 	/// <summary>
     /// Classe RecapDetailEditionBonTransportInterop
 	/// </summary>
-    public class RecapDetailEditionBonTransportInterop
+    public partial class RecapDetailEditionBonTransportInterop
     {
         /// <summary>
         /// CodeTransporteur propriété de RecapDetailEditionBonTransportInterop

@@ -11,7 +11,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
     {
         public Guid Id { get; set; }
         public int? Nr { get; set; }
-        public DateTime? DtExpedition { get; set; }
+        public DateTime DtExpedition { get; set; }
         public string ConsignesExpedition { get; set; }
         public string CMR { get; set; }
         public string CommentairePalette { get; set; }

@@ -10,8 +10,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         public System.Guid TransporteurId { get; set; }
         public string CodeTransporteur { get; set; }
         public string LibelleTransporteur { get; set; }
-        public System.Nullable<double> TotalTTC { get; set; }
-        public System.Nullable<double> TotalHT { get; set; }
+        public double TotalTTC { get; set; }
+        public double TotalHT { get; set; }
         public System.Nullable<double> PuTTC { get; set; }
         public System.Nullable<double> PuHT { get; set; }
         public System.Nullable<double> Frais { get; set; }

@@ -10,8 +10,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         public System.Guid DocumentId { get; set; }
         public ExpeditionCst.UniteTransportEnum TypeUniteTransporteur { get; set; }
         public double? PortTTC { get; set; }
-        public double? PortHT { get; set; }
-        public double? TauxTVA { get; set; }
+        public double PortHT { get; set; }
+        public double TauxTVA { get; set; }
         public double? TotalNbUnite { get; set; }
     }
 }

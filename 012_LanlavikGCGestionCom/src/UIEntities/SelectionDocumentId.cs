@@ -10,16 +10,16 @@ namespace Lanlavik.GC.GestionCom.Entities.Expeditions
     {
         public System.Guid DocumentId { get; set; }
         public ExpeditionCst.ChargementDocumentAppelantEnum? ChargementDocumentAppelant { get; set; }
-        public bool? EstLigneSelectionneeDocument { get; set; }
-        public bool? EstEtiquetteColisEditee { get; set; }
-        public bool? EstPreparationProduitsEditee { get; set; }
-        public bool? EstBordereauExpeditionEditee { get; set; }
-        public bool? EstPropositionColisageEditee { get; set; }
-        public bool? EstEtiquettePaletteEditee { get; set; }
-        public bool? EstPackingListEditee { get; set; }
-        public bool? EstAvisExpeditionEditee { get; set; }
-        public bool? EstDAADSAEditee { get; set; }
-        public bool? EstExpedie { get; set; }
+        public bool EstLigneSelectionneeDocument { get; set; }
+        public bool EstEtiquetteColisEditee { get; set; }
+        public bool EstPreparationProduitsEditee { get; set; }
+        public bool EstBordereauExpeditionEditee { get; set; }
+        public bool EstPropositionColisageEditee { get; set; }
+        public bool EstEtiquettePaletteEditee { get; set; }
+        public bool EstPackingListEditee { get; set; }
+        public bool EstAvisExpeditionEditee { get; set; }
+        public bool EstDAADSAEditee { get; set; }
+        public bool EstExpedie { get; set; }
         public int? NrOrdreInterne { get; set; }
         public int? NrOrdre { get; set; }
         public string RemarquesLivraison { get; set; }

@@ -8,6 +8,6 @@ namespace Lanlavik.GC.GestionCom.Expeditions
     public partial class UniteExpeditionUI
     {
         public ExpeditionCst.UniteTransportEnum Code { get; set; }
-        public Nullable<double> Quantite { get; set; }
+        public double Quantite { get; set; }
     }
 }

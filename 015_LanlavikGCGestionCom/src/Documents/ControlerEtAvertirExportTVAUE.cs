@@ -17,6 +17,7 @@ using Lanlavik.GC.Common.Rules;
 
 namespace Lanlavik.GC.GestionCom.Documents
 {
+    using Application = System.Windows.Application;
     /// <summary>
     /// Classe de contrôle et d'avertissement du dépassement de seuil Export TVA UE.
     /// </summary>

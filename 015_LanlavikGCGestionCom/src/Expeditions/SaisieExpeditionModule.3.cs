@@ -47,6 +47,7 @@ using Lanlavik.GC.GestionCom.Documents.UIEntities;
 
 namespace Lanlavik.GC.GestionCom.Expeditions
 {
+    using Action = System.Action;
     using Common = Lanlavik.GC.Common; // Lanlavik.GC.GestionCom.Common would hide it otherwise
     public partial class SaisieExpeditionModule : Common.UIItemModuleGC<ExpeditionUI, SaisieExpedition.ExpeditionUIView, ExpeditionListe, ExpeditionListeNavigationModule>, INotifySelectAllChanginOnColisage
     {

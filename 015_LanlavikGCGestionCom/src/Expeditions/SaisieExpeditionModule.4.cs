@@ -6,6 +6,7 @@ using Lanlavik.Common.MessageManagement;
 
 namespace Lanlavik.GC.GestionCom.Expeditions
 {
+    using Action = System.Action;
 	using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -122,7 +123,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             {
                 SelectionDocumentIdView docOrder = CurrentItem.Documents.GetItemView(i);
                 // Boucler sur les colis du document en cours
-                foreach (ColisageUIView colis in CurrentItem.ColisageUI.Where(o => o.DocumentId.Value == docOrder.DocumentId))
+                foreach (ColisageUIView colis in CurrentItem.ColisageUI.Where(o => o.DocumentId == docOrder.DocumentId))
                 {
                     // PoidLigne is overwritten with the document's display index, so the first
                     // sort key groups packages by document in the on-screen document order. For

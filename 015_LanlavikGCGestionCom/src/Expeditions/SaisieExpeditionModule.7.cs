@@ -138,8 +138,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 {
                     impressionAvisExpedition.SetContext(e.EntityView.Context);
 
-                    var resultat = impressionAvisExpedition.Imprimer(e.EntityView.CurrentEntity.Id, e.EntityView.ListeVisuelleDocument(withDocumentAssociesAutommatiques: true),
-                            e.EntityView.ListeVisuelleColisage(withPalettes: true), null, null, false, out brImpression);
+                    var resultat = impressionAvisExpedition.Imprimer(e.EntityView.CurrentEntity.Id, e.EntityView.ListeVisuelleDocument(true),
+                            e.EntityView.ListeVisuelleColisage(true), null, null, false, out brImpression);
                     br.Merge(brImpression);
                     // Documents are marked as printed only when the print reports itself correct.
                     // A business success alone is not enough.

@@ -44,6 +44,8 @@ using Lanlavik.Windows.Prototype.CFGIP;
 
 namespace Lanlavik.GC.GestionCom.Expeditions
 {
+    using DocumentChargementEnum = Lanlavik.GC.GestionCom.Documents.DocumentChargementEnum;
+    using DocumentDetailChargementEnum = Lanlavik.GC.GestionCom.Documents.DocumentDetailChargementEnum;
     /// <summary>
     /// Module de saisie d'ue expédition comprenant une liste des expéditions.
     /// </summary>

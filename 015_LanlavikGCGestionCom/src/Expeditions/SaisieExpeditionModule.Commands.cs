@@ -510,7 +510,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             lookupHelper.KindId = "GC.GestionCom.Expedition";
             lookupHelper.ShowDialog();
 
-            IList<Guid> guids = lookupHelper.SelectedKeys;
+            IList<Guid> guids = lookupHelper.SelectedKeys.Select(Guid.Parse).ToList();
 
             if (lookupHelper.SelectedKeys.Count > 0)
             {

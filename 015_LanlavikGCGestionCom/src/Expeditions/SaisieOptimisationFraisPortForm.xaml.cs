@@ -47,7 +47,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         {
             // The fixed 800 by 500 size applies only when the form is shown as a dialog; hosted
             // elsewhere it keeps the size its container gives it.
-            if (Lanlavik.Windows.Host.UIManager.Instance.IsDialogShowing(this))
+            if (UIManager.Instance.IsDialogShowing(this))
             {
                 this.Height = 500;
                 this.Width = 800;
@@ -86,13 +86,13 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             // matching both would run both initialisations in this order.
             if (e.Param is ParamOptimisationFraisPort)
             {
-                Lanlavik.GC.GestionCom.Client.ParamOptimisationFraisPort paramOptimisationArticle = (Lanlavik.GC.GestionCom.Client.ParamOptimisationFraisPort)e.Param;
+                ParamOptimisationFraisPort paramOptimisationArticle = (ParamOptimisationFraisPort)e.Param;
                 Module.InitialisationParametreEchange(paramOptimisationArticle);
             }
 
             if (e.Param is ParamOptimisationFraisPortExpedition)
             {
-                Lanlavik.GC.GestionCom.Client.ParamOptimisationFraisPortExpedition paramExpedition = (Lanlavik.GC.GestionCom.Client.ParamOptimisationFraisPortExpedition)e.Param;
+                ParamOptimisationFraisPortExpedition paramExpedition = (ParamOptimisationFraisPortExpedition)e.Param;
                 Module.InitialisationParametreEchangeExpedition(paramExpedition);
             }
 

@@ -35,7 +35,7 @@ using System.Collections;
 
 namespace Lanlavik.GC.GestionCom.Interop
 {
-    public class DocumentInteropUIManager : InteropServiceBase, IDocumentInteropUIManager, IDocumentFacturXDataProvider
+    public partial class DocumentInteropUIManager : InteropServiceBase, IDocumentInteropUIManager, IDocumentFacturXDataProvider
     {
         #region ATTRIBUTS
 
@@ -433,7 +433,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                 }
                 
                 DialogResult dialogResult = _listeContenusLookupHelper.ShowDialog();
-                IList selectedKeys = _listeContenusLookupHelper.SelectedKeys;
+                IList selectedKeys = (IList)_listeContenusLookupHelper.SelectedKeys;
                 if (selectedKeys.Count > 0)
                 {
                     BusinessResult result = new BusinessResult();

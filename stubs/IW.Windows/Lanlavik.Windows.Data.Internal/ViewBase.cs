@@ -27,6 +27,7 @@ namespace Lanlavik.Windows.Data.Internal
         protected internal void OnPropertyChanged(string propertyName)
         {
             Validated = false;
+            PropertyDescription.EntityInstancePropertiesChanged.Raise(this, propertyName);
             var handler = PropertyChanged;
             if (handler == null) return;
             handler(this, new PropertyChangedEventArgs(propertyName));

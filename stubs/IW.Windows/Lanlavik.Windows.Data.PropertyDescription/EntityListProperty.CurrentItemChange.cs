@@ -23,7 +23,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
                 var ancien = courant;
                 courant = collectionView.CurrentItem as TItemView;
                 var handler = CurrentItemChange;
-                if (handler != null && !ReferenceEquals(ancien, courant)) handler(view, new CurrentItemChangeEventArgs<TItemView>(ancien, courant));
+                if (handler != null && !ReferenceEquals(ancien, courant)) handler(view, new CurrentItemChangeEventArgs<TItemView>(ancien, courant) { ListView = list });
             };
         }
 

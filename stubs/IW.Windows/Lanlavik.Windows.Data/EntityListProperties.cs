@@ -84,6 +84,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
                 list.AddEntityItem = e => { entityList.Add(e); return EntityMember.Wrap<TItem, TItemView>((TItem)e, v); };
             v.ViewValues[Name] = new KeyValuePair<object, ListView<TItemView>>(v.Entity, list);
             SuivreTri(v, list);
+            SuivreGroupes(v, list);
             SuivreCourant(v, list);
             return list;
         }

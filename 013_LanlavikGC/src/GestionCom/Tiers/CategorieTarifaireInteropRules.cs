@@ -37,7 +37,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// </summary>
         /// <param name="categorieTarifaireInterop">Catégorie tarifaire Interop</param>
         /// <returns>Retourner vrai si la <paramref name="categorieTarifaireInterop"/> est une catégorie tarifaire remise quantitative</returns>
-        public static bool EstCategorieTarifaireRemiseQuantitative(CategorieTarifaireInterop categorieTarifaireInterop)
+        public static bool EstCategorieTarifaireRemiseQuantitative(this CategorieTarifaireInterop categorieTarifaireInterop)
         {
             // A category counts as a quantity discount when it is not null and its
             // TypeRemiseQuantitative is set.

@@ -22,7 +22,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 namespace Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition
 {
 	using Client = Lanlavik.GC.GestionCom.Tiers.Client; // the namespace Lanlavik.GC.GestionCom.Client would hide it otherwise
-	public class ColisageUIView : EntityViewBase<ColisageUI>
+	public partial class ColisageUIView : EntityViewBase<ColisageUI>
 	{
 		#region EntityPropertyDescription static fields
 

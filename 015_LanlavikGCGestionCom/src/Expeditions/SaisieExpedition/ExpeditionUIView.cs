@@ -956,10 +956,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition
                 ligneBonTranspRecapUIView.PoidsTotal = LignesBonTransportDetail.DataTotal.GetTotal("PoidsTotal", ligneBonTranspRecapUIView.LibGroupTranspBonTransport).Value;
                 ligneBonTranspRecapUIView.Volume = LignesBonTransportDetail.DataTotal.GetTotal("Volume", ligneBonTranspRecapUIView.LibGroupTranspBonTransport).Value;
                 ligneBonTranspRecapUIView.Equivalent75 = LignesBonTransportDetail.DataTotal.GetTotal("Equivalent75", ligneBonTranspRecapUIView.LibGroupTranspBonTransport).Value;
-                ligneBonTranspRecapUIView.Quantite = LignesBonTransportDetail.DataTotal.GetTotal("Quantite", ligneBonTranspRecapUIView.LibGroupTranspBonTransport).Value;
+                ligneBonTranspRecapUIView.Quantite = (double)LignesBonTransportDetail.DataTotal.GetTotal("Quantite", ligneBonTranspRecapUIView.LibGroupTranspBonTransport).Value;
                 ligneBonTranspRecapUIView.NbPalettes = (int)LignesBonTransportDetail.DataTotal.GetTotal("NbPaletteEdition", ligneBonTranspRecapUIView.LibGroupTranspBonTransport).Value;
                 ligneBonTranspRecapUIView.PoidsNet = LignesBonTransportDetail.DataTotal.GetTotal("PoidsNet", ligneBonTranspRecapUIView.LibGroupTranspBonTransport).Value;
-                ligneBonTranspRecapUIView.QtTransporteur = LignesBonTransportDetail.DataTotal.GetTotal("QtTransporteur", ligneBonTranspRecapUIView.LibGroupTranspBonTransport).Value;
+                ligneBonTranspRecapUIView.QtTransporteur = (double)LignesBonTransportDetail.DataTotal.GetTotal("QtTransporteur", ligneBonTranspRecapUIView.LibGroupTranspBonTransport).Value;
             }
         }
 

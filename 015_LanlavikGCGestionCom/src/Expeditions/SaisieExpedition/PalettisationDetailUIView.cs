@@ -10,7 +10,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition
     /// palletisation entry alternates from one parcel to the next. The counts are read as nullable values, over the entity's
     /// plain numbers, as the shipment entry reads them.
     /// </summary>
-    public class PalettisationDetailUIView : EntityViewBase<PalettisationDetailUI>
+    public partial class PalettisationDetailUIView : EntityViewBase<PalettisationDetailUI>
     {
         public static readonly EntityInstanceProperty<PalettisationDetailUI, PalettisationDetailUIView> PalettisationDetailUIViewInstance = new EntityInstanceProperty<PalettisationDetailUI, PalettisationDetailUIView>();
 
@@ -29,7 +29,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition
         public static readonly EntityValueProperty<PalettisationDetailUI, PalettisationDetailUIView, decimal> PoidsNetProperty = new EntityValueProperty<PalettisationDetailUI, PalettisationDetailUIView, decimal>("PoidsNet");
         public static readonly EntityValueProperty<PalettisationDetailUI, PalettisationDetailUIView, decimal?> TareEmballageColisageProperty = new EntityValueProperty<PalettisationDetailUI, PalettisationDetailUIView, decimal?>("TareEmballageColisage");
         public static readonly EntityValueProperty<PalettisationDetailUI, PalettisationDetailUIView, decimal?> QuantiteEq75Property = new EntityValueProperty<PalettisationDetailUI, PalettisationDetailUIView, decimal?>("QuantiteEq75");
-        public static readonly EntityValueProperty<PalettisationDetailUI, PalettisationDetailUIView, bool> EstPremiereLignePaletProperty = new EntityValueProperty<PalettisationDetailUI, PalettisationDetailUIView, bool>("EstPremiereLignePalet");
+        public static readonly EntityValueProperty<PalettisationDetailUI, PalettisationDetailUIView, bool?> EstPremiereLignePaletProperty = new EntityValueProperty<PalettisationDetailUI, PalettisationDetailUIView, bool?>("EstPremiereLignePalet");
         public static readonly ViewValueProperty<PalettisationDetailUI, PalettisationDetailUIView, Brush> CouleurFondLigneProperty = new ViewValueProperty<PalettisationDetailUI, PalettisationDetailUIView, Brush>("CouleurFondLigne", ViewPropertyOptions.None);
 
         public Guid Id { get { return GetValue(IdProperty); } set { SetValue(IdProperty, value); } }
@@ -47,7 +47,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition
         public decimal PoidsNet { get { return GetValue(PoidsNetProperty); } set { SetValue(PoidsNetProperty, value); } }
         public decimal? TareEmballageColisage { get { return GetValue(TareEmballageColisageProperty); } set { SetValue(TareEmballageColisageProperty, value); } }
         public decimal? QuantiteEq75 { get { return GetValue(QuantiteEq75Property); } set { SetValue(QuantiteEq75Property, value); } }
-        public bool EstPremiereLignePalet { get { return GetValue(EstPremiereLignePaletProperty); } set { SetValue(EstPremiereLignePaletProperty, value); } }
+        public bool? EstPremiereLignePalet { get { return GetValue(EstPremiereLignePaletProperty); } set { SetValue(EstPremiereLignePaletProperty, value); } }
         public Brush CouleurFondLigne { get { return GetValue(CouleurFondLigneProperty); } set { SetValue(CouleurFondLigneProperty, value); } }
     }
 }

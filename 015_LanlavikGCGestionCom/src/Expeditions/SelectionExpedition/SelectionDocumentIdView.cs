@@ -20,7 +20,7 @@ using Lanlavik.Windows;
 
 namespace Lanlavik.GC.GestionCom.Expeditions.SelectionExpedition
 {
-    public class SelectionDocumentIdView : EntityViewBase<SelectionDocumentId>
+    public partial class SelectionDocumentIdView : EntityViewBase<SelectionDocumentId>
     {
         private const string ONGLET_DOCUMENT_CONTROL = "GestionCom.Expeditions.OngletDocumentControl";
         /// <summary>

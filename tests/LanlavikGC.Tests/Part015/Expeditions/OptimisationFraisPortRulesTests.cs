@@ -35,13 +35,13 @@ namespace LanlavikGC.Tests.Part015.Expeditions
 
             Assert.Equal(new[] { "FORFAIT", "UNITE", "KG" }, resultats.ConvertAll(r => r.CodeTransporteur).ToArray());
             // flat rate: 20 + the fixed fee 5 + the prepaid fee 1, once for the shipment
-            Assert.Equal(26, resultats[0].TotalHT.Value, 6);
+            Assert.Equal(26, resultats[0].TotalHT, 6);
             Assert.Equal(2.6, resultats[0].PuHT.Value, 6);
             // per unit: 3 + 10 % diesel + (5 + 1) / 10 per parcel, for 10 parcels
             Assert.Equal(3.9, resultats[1].PuHT.Value, 6);
-            Assert.Equal(39, resultats[1].TotalHT.Value, 6);
-            Assert.Equal(46.8, resultats[1].TotalTTC.Value, 6);
-            Assert.Equal(0d, resultats[2].TotalHT.Value);
+            Assert.Equal(39, resultats[1].TotalHT, 6);
+            Assert.Equal(46.8, resultats[1].TotalTTC, 6);
+            Assert.Equal(0d, resultats[2].TotalHT);
             Assert.Equal(new[] { 0, 1, 2 }, resultats.ConvertAll(r => r.Position.Value).ToArray());
         }
     }
