@@ -28,7 +28,7 @@ namespace Lanlavik.GC.Common
             return form.Resultat;
         }
 
-        /// <summary>Shows the message with the buttons given; the one clicked gives the result its flag names.</summary>
+        /// <summary>Shows the message with the caller's own buttons; gives the result of the button that closed it.</summary>
         public DialogResult OuvrirModaleAvecBoutonsPerso(NePlusVoirMsgUI message, System.Collections.Generic.List<Lanlavik.Windows.Host.DialogButtonDescription> boutonsPersos)
         {
             var form = new AffichageNePlusVoirMsgForm(message, boutonsPersos);

@@ -12,7 +12,10 @@ namespace Lanlavik.GC.Common
             Lanlavik.ExceptionHelper.AfficherMessageSortieAppli(message);
         }
 
-        /// <summary>La même sortie sans message propre (l'ordre de fabrication dont l'état ne permet pas de continuer).</summary>
+        /// <summary>
+        /// Le même arrêt, avec le message par défaut du framework (l'ordre de fabrication dont l'état ne permet pas de
+        /// continuer, l'expédition sans paramètres EDI de la société).
+        /// </summary>
         public static void AfficherMessageSortieAppli()
         {
             Lanlavik.ExceptionHelper.AfficherMessageSortieAppli();
