@@ -13,34 +13,6 @@ namespace Lanlavik.GC.Common
         private readonly NePlusVoirMsgUI _message;
         private readonly CheckBox _nePlusVoir = new CheckBox { Margin = new Thickness(0, 8, 0, 8) };
 
-        /// <summary>The message with the buttons its caller gives (each closes the window with the result its flag names:
-        /// YesButton Yes, NoButton No, CancelButton Cancel, OKButton OK...; the text of the box is the message's own when it
-        /// gives one, and the box is left out when the message hides it.</summary>
-        public AffichageNePlusVoirMsgForm(NePlusVoirMsgUI message, IEnumerable<Lanlavik.Windows.Host.DialogButtonDescription> boutonsPersos)
-            : this(message, (string)null)
-        {
-            var contenu = (StackPanel)Content;
-            var boutons = (StackPanel)contenu.Children[contenu.Children.Count - 1];
-            boutons.Children.Clear();
-            foreach (var description in boutonsPersos)
-            {
-                Lanlavik.Windows.DialogResult resultat;
-                string nom = description.Button.ToString();
-                if (nom.EndsWith("Button", System.StringComparison.Ordinal)) nom = nom.Substring(0, nom.Length - "Button".Length);
-                if (!System.Enum.TryParse(nom, true, out resultat)) resultat = Lanlavik.Windows.DialogResult.Cancel;
-                var bouton = new Button { Content = description.Content, MinWidth = 75, Margin = new Thickness(4, 0, 0, 0) };
-                if (description.Icon != null)
-                {
-                    bouton.Content = new StackPanel { Orientation = Orientation.Horizontal, Children = { new Image { Source = description.Icon, Height = 16 }, new TextBlock { Text = System.Convert.ToString(description.Content) } } };
-                }
-                var r = resultat;
-                bouton.Click += (s, e) => Fermer(r);
-                boutons.Children.Add(bouton);
-            }
-            if (!string.IsNullOrEmpty(message.NePlusVoirMsgTexte)) _nePlusVoir.Content = message.NePlusVoirMsgTexte;
-            if (message.EstMasquerNePlusVoir) _nePlusVoir.Visibility = Visibility.Collapsed;
-        }
-
         public AffichageNePlusVoirMsgForm(NePlusVoirMsgUI message, string libelleBoutonCustom)
         {
             _message = message;

@@ -2005,6 +2005,12 @@ namespace Lanlavik.IW.Windows.GestionSauvegarde { }
 namespace Lanlavik.IW.Windows.UIContracts { }
 namespace Lanlavik.IW.WPFToolkit.Controls { }
 namespace Lanlavik.IW.WPFToolkit.Controls.Primitives { }
+// The shipment entry (SaisieExpeditionModule) opens IW.WPFVisifire.Charts and IW.Reporting.* inside its Lanlavik.GC namespace,
+// where IW now reads as Lanlavik.IW; it takes no type from them: they stand in Lanlavik.IW too, empty.
+namespace Lanlavik.IW.WPFVisifire.Charts { }
+namespace Lanlavik.IW.Reporting.UI.VForm { }
+namespace Lanlavik.IW.Reporting.Windows { }
+namespace Lanlavik.IW.Reporting.Data.Model { }
 namespace CSC.Windows.Controls.Primitives.TouchCatalog { }
 namespace Shared.Schedule.PlanningMagasinUI.TypeArticle { }
 namespace Lanlavik.GC.GestionCom.Stock.Entities.TraitementPartieRegimeRgp { }
