@@ -43,6 +43,9 @@ namespace Lanlavik.Windows.Data.Internal
             // the view's Edit, then its module's (a list module is in edit while one of its items is)
             PropertyDescription.EntityInstanceEdition.Raise(this);
             if (Module != null && !ReferenceEquals(Module, this)) PropertyDescription.EntityInstanceEdition.Raise(Module);
+            // an item module is told which of its views started the edit
+            var declencheur = Module as Lanlavik.Windows.Data.IEditionDeclencheeParUneVue;
+            if (declencheur != null && !ReferenceEquals(Module, this)) declencheur.EditionDeclenchee(this);
         }
 
         public virtual void EndEdit()

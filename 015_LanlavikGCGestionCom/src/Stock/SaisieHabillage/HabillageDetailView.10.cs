@@ -16,7 +16,6 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
     using Lanlavik.GC.ComptaMat.Lookup;
     using Lanlavik.GC.ComptaMat.Parametre;
     using Lanlavik.GC.ComptaMat.UIEntities;
-    using Lanlavik.GC.GestionCom.Dossier;
     using Lanlavik.GC.GestionCom.EmballageNomencConso;
     using Lanlavik.GC.GestionCom.Produits;
     using Lanlavik.GC.GestionCom.Stock;

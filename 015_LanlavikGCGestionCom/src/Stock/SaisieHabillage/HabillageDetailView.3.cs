@@ -16,7 +16,6 @@ using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Stock;
 using static Lanlavik.GC.GestionCom.Stock.Habillage;
-using Lanlavik.GC.GestionCom.Stock.Habillage.Exceptions;
 using Lanlavik.Windows.Controls;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage

@@ -22,6 +22,7 @@ using ConcreteEntityType = Lanlavik.GC.GestionCom.Stock.HabillageDetail;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client;
     /// <summary>
     /// Vue détail des Habillages.
     /// </summary>
