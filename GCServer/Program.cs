@@ -198,6 +198,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Documents.ApurementService),
             typeof(GestionCom.Documents.ExportItalie.ParamsDocItalieService),
             typeof(Lanlavik.GC.Common.ProtectionService),
+            typeof(Lanlavik.GC.Common.MotDePasseDossierService),
             typeof(GestionCom.Stock.ParamGenerauxRegionauxService),
             typeof(Lanlavik.GC.GestionCom.Produits.CompoCodeService),
             typeof(Lanlavik.GC.GestionCom.Produits.FamArtService),

@@ -46,6 +46,8 @@ namespace Lanlavik.Data
         Tips = 5,
         /// <summary>A blocking error (the regional settings' checks): counts as Error.</summary>
         BlockingError = Error,
+        /// <summary>An error on the whole entry (the till identification's missing code, company or wrong password): counts as Error.</summary>
+        GlobalError = Error,
         // names the inventory entry gives an error and a missing required value: both block like an error
         ErrorLevel = Error,
         Mandatory = Error,
