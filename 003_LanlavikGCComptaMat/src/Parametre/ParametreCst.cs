@@ -3834,7 +3834,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember]
             [EnumValueDescription("ProduitOenologique", "PO")]
             ProduitOenologique,
-            // No file shows these members' codes: their names stand as their codes.
+            // No file shows these members' codes: their names stand as their codes, but for Stock, Embouteillage and Detention:
+            // the register rules (004 ImpressionRegistreRules) and the stock calculation read them as the stored codes of the
+            // wine, by-product and capsule movements (VA, PD, CA).
             [EnumMember]
             [EnumValueDescription("Vin", "Vin")]
             Vin,
@@ -3842,7 +3844,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("Produit", "Produit")]
             Produit,
             [EnumMember]
-            [EnumValueDescription("Stock", "Stock")]
+            [EnumValueDescription("Stock", "VA")]
             Stock,
             [EnumMember]
             [EnumValueDescription("VinAlcoolise", "VinAlcoolise")]
@@ -3860,10 +3862,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumValueDescription("EnCours", "EnCours")]
             EnCours,
             [EnumMember]
-            [EnumValueDescription("Embouteillage", "Embouteillage")]
+            [EnumValueDescription("Embouteillage", "PD")]
             Embouteillage,
             [EnumMember]
-            [EnumValueDescription("Detention", "Detention")]
+            [EnumValueDescription("Detention", "CA")]
             Detention,
             [EnumMember]
             [EnumValueDescription("VIN_AB", "VIN_AB")]

@@ -46,5 +46,23 @@ namespace LanlavikGC.Tests.Part004.Registres
             Assert.Equal(25m, registre[1].Volume);
             Assert.True(registre.All(l => l.DetentionDroitId == "S"));
         }
+
+        // The register's order reads the movement types under their stored codes: wines (VA) first, then by-products (PD),
+        // then capsules (CA).
+        [Fact]
+        public void OrdreDuRegistre_LesVinsPuisLesProduitsDerivesPuisLesCapsules()
+        {
+            var lignes = new List<ImpressionMvtComptaMatDetail>
+            {
+                new ImpressionMvtComptaMatDetail { TypeMvtId = "CA", Volume = 1m },
+                new ImpressionMvtComptaMatDetail { TypeMvtId = "PD", Volume = 1m },
+                new ImpressionMvtComptaMatDetail { TypeMvtId = "VA", Volume = 1m },
+            };
+
+            List<ImpressionMvtComptaMatDetail> registre = ImpressionRegistreRules.OrdonancerListeIteration(
+                lignes, ParametreCst.UnitesVolumes.EnHlitre, null, null, null, null, null, null, null);
+
+            Assert.Equal(new[] { "VA", "PD", "CA" }, registre.Select(l => l.TypeMvtId).ToArray());
+        }
     }
 }
