@@ -6,7 +6,7 @@ using System.Windows.Controls;
 
 namespace Lanlavik.GC.Common
 {
-    public class AffichageNePlusVoirMsgForm : Window
+    public partial class AffichageNePlusVoirMsgForm : Window
     {
         private readonly NePlusVoirMsgUI _message;
         private readonly CheckBox _nePlusVoir = new CheckBox { Margin = new Thickness(0, 8, 0, 8) };

@@ -1345,8 +1345,6 @@ namespace Lanlavik.GC.GestionCom.PostTraitements.Internal { }
 namespace Lanlavik.GC.GestionCom.RdvCommerciaux { }
 namespace Lanlavik.GC.GestionCom.Registry { }
 namespace Lanlavik.GC.GestionCom.Registry.Rules { }
-namespace Lanlavik.GC.GestionCom.RepresentantFiscal.Rules { }
-namespace Lanlavik.GC.GestionCom.RepresentantFiscal.UI.Properties { }
 namespace Lanlavik.GC.GestionCom.Resource { }
 namespace Lanlavik.GC.GestionCom.Rules.DataProviders { }
 namespace Lanlavik.GC.GestionCom.Rules.Documents.Reglement { }
@@ -1656,6 +1654,7 @@ namespace Lanlavik.GC.Gamma.CBA { }
 namespace Lanlavik.GC.Gamma.ConcertoCOPY { }
 namespace Lanlavik.GC.Gamma.ConcertoCngK { }
 namespace Lanlavik.GC.Gamma.ConcertoCngVin { }
+namespace Lanlavik.GC.Gamma.MAI872 { }
 namespace Lanlavik.GC.Gamma.Mareva { }
 namespace Lanlavik.GC.Gamma.Messages { }
 namespace Lanlavik.GC.Gamma.ValidationDonnees { }

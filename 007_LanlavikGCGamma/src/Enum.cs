@@ -12,7 +12,11 @@ namespace Lanlavik.GC.Gamma
         [Lanlavik.Data.EnumValueDescription("QV", "QV")]
         QV,
         [Lanlavik.Data.EnumValueDescription("QW", "QW")]
-        QW
+        QW,
+        // named by the movement-title GAMMA messages for a destination country missing from the third-country reference table:
+        // the customs codes of countries not specified within intra-Community trade (QV) and within trade with third countries (QW)
+        NonCommunautaireUnionEuropeenne = QV,
+        NonCommunautaire = QW
     };
 
     /// <summary>
@@ -80,7 +84,12 @@ namespace Lanlavik.GC.Gamma
         X001,
         [XmlEnum(Name = "X002")]
         [Lanlavik.Data.EnumValueDescription("CapsulesCRD", "X002")]
-        X002
+        X002,
+        // named by the movement-title GAMMA messages (bulk and bag-in-box lines take their quantity rounded up); no file shows their codes: their names stand as their codes
+        [Lanlavik.Data.EnumValueDescription("VRAC", "VRAC")]
+        VRAC = 12,
+        [Lanlavik.Data.EnumValueDescription("BIBCARTON", "BIBCARTON")]
+        BIBCARTON = 13
     }
 
     /// <summary>
@@ -125,7 +134,9 @@ namespace Lanlavik.GC.Gamma
         Entrepot,
         [XmlEnum(Name = "2")]
         [Lanlavik.Data.EnumValueDescription("Importation", "2")]
-        Importation
+        Importation,
+        // named by the movement-title GAMMA messages: a document of GC leaves the fiscal warehouse (origin 1)
+        Document = Entrepot
     }
 
     /// <summary>
@@ -138,7 +149,11 @@ namespace Lanlavik.GC.Gamma
         Intracommunautaire,
         [XmlEnum(Name = "N")]
         [Lanlavik.Data.EnumValueDescription("National", "N")]
-        National
+        National,
+        // named by the movement-title DSA message: an EU destination other than France is intra-Community; otherwise (France: the
+        // message takes no destination outside France and the EU) the circulation is national
+        NonExport = Intracommunautaire,
+        Export = National
     }
 
     /// <summary>

@@ -4073,8 +4073,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Recolte,
             // No file shows the code of the member below (the movement-title DAL of part 014 reads it): its name stands as its code.
             [EnumValueDescription("GuideAccompagnementVRAC", "GuideAccompagnementVRAC")]
-            GuideAccompagnementVRAC
+            GuideAccompagnementVRAC,
 
+            // named by the movement-title view (a shipment from the fiscal warehouse); no file shows its code: the name stands as the code
+            [EnumValueDescription("Entrepot", "Entrepot")] Entrepot = 9,
         }
         #endregion
 
@@ -5334,6 +5336,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
             [EnumMember] [EnumValueDescription("SAD", "SAD")] SAD = 12,
             [EnumMember] [EnumValueDescription("Machine", "Machine")] Machine = 13,
+            // named by the movement-title view, whose comment names it the DAE: the electronic administrative document under another name
+            EDI = DocumentAdministratifElectronique,
+            // named by the movement-title view (DAA or DSA numbering, manual entry, DTI+ sending); no file shows their codes: their names stand as their codes
+            [EnumMember] [EnumValueDescription("VCA", "VCA")] VCA = 14,
+            [EnumMember] [EnumValueDescription("Manuel", "Manuel")] Manuel = 15,
+            [EnumMember] [EnumValueDescription("DTIPlus", "DTIPlus")] DTIPlus = 16,
         }
         #endregion
 
@@ -6159,6 +6167,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             TitreExoOperation = DSAEX,
             // name the associated-articles print gives no movement document
             AUCUN = Aucun,
+            // named by the movement-title view: the exempted DSA (DSA EXO) under another name
+            DSAExologee = DSAEX,
+            // named by the movement-title entry (the title taken from the document interop); no file shows its code: the name stands as the code
+            [EnumMember] [EnumValueDescription("FRO", "FRO")] FRO = 27,
         }
         #endregion
 
@@ -6198,7 +6210,14 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             GestionCommerciale,
             // No file shows the code of the member below (the movement-title service of part 014 compares it): its name stands as its code.
             [EnumValueDescription("RetourRelogement", "RetourRelogement")]
-            RetourRelogement
+            RetourRelogement,
+            // named by the movement-title entry (no specific title); no file shows its code: the name stands as the code
+            [EnumValueDescription("Aucun", "Aucun")] Aucun = 8,
+            // named by the movement-title entry and view: the distillery and rehousing DAA under other names
+            Disti = DAADistillerie,
+            DISTILLATION = DAADistillerie,
+            Relog = DAARelogement,
+            RELOGEMENT = DAARelogement,
         }
         #endregion
 

@@ -11,6 +11,13 @@ using Lanlavik.GC.ComptaMat.Parametre.DAL;
 
 namespace Lanlavik.GC.ComptaMat.Parametre
 {
+    // Part 015's movement-title entry reads the settings of the title's bonded warehouse through the contract.
+    public partial interface IParamEntrFiscService
+    {
+        [System.ServiceModel.OperationContract]
+        ParamEntrFisc ChargerParamEntrFiscParEntrFiscId(Guid entrFiscId, out BusinessResult businessResult);
+    }
+
     public partial class ParamEntrFiscService
     {
         /// <summary>The declaration settings of this bonded warehouse (null when it has none).</summary>

@@ -94,5 +94,7 @@ namespace Lanlavik.GC.Gamma.Commun
         CodeProduitAccise,
         ZoneViti,
         TypeCirculation,
+        // named by the movement-title GAMMA messages: the ISO codes of third countries under another name
+        PaysTiers = CodeIsoEtatTiers,
     }
 }

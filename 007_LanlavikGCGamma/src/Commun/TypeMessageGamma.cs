@@ -25,6 +25,11 @@ namespace Lanlavik.GC.Gamma.Commun
         MFR815DSA = 0x04,
 
         [EnumValueDescription("MFR1004DSA", "1004D")]
-        MFR1004DSA = 0x08
+        MFR1004DSA = 0x08,
+        // named by the movement-title entry: the message types under other names
+        MessageFR815 = MFR815,
+        MessageMFR1004 = MFR1004,
+        MessageFR815DSA = MFR815DSA,
+        MessageMFR1004DSA = MFR1004DSA
     }
 }

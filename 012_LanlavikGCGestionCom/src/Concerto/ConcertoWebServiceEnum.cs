@@ -13,6 +13,10 @@ namespace Lanlavik.GC.GestionCom.Concerto
         /// default.
         /// </summary>
         COGNAC,
-        ARMAGNAC
+        ARMAGNAC,
+        // named by the movement-title entry: the Cognac exchange under another name, and the champagne merchants' exchange
+        // (no file shows its code)
+        Cognac = COGNAC,
+        ChampagneNegociant = 2
     }
 }

@@ -249,6 +249,8 @@ namespace Lanlavik.GC.GestionCom.Documents
             TransportParInstallationFixe,
             [EnumValueDescription("8", "8")]
             TransportParVoieNavigable,
+            // named by the movement-title view (its default mode): road transport under another name
+            Route = TransportRoutier,
         }
 
         /// <summary>
@@ -293,7 +295,11 @@ namespace Lanlavik.GC.GestionCom.Documents
             [EnumValueDescription("HorsTerritoire", "HorsTerritoire")]
             HorsTerritoire,
             [EnumValueDescription("Travailleur", "Travailleur")]
-            Travailleur            
+            Travailleur,
+            // named by the movement-title entry; no file shows their codes: their names stand as their codes
+            [EnumValueDescription("AprésDistribution", "AprésDistribution")] AprésDistribution = 8,
+            [EnumValueDescription("DepotTransitaire", "DepotTransitaire")] DepotTransitaire = 9,
+            [EnumValueDescription("Transitaire", "Transitaire")] Transitaire = 10,
         }        
 
         /// <summary>
@@ -310,7 +316,10 @@ namespace Lanlavik.GC.GestionCom.Documents
             Autre,
             // Appended: no file shows the code of the member(s) below; the name stands as the code.
             [EnumValueDescription("Aucun", "Aucun")]
-            Aucun
+            Aucun,
+            // named by the movement-title view: days and hours under other names
+            Jours = Jour,
+            Heures = Heure,
         }
 
         public static class LieuTaxationCode
@@ -493,7 +502,20 @@ namespace Lanlavik.GC.GestionCom.Documents
             [EnumValueDescription("Aucun", "Aucun")] Aucun = 0,
             // named by the connector settings screen: the order and the delivery note under other names
             [EnumValueDescription("CM", "CM")] BonCommande = Commande,
-            [EnumValueDescription("LV", "LV")] BonLivraison = Livraison
+            [EnumValueDescription("LV", "LV")] BonLivraison = Livraison,
+            // named by the movement-title view (purchase, reservation, order and EDI documents); no file shows their codes: their names stand as their codes, each the next free value
+            [EnumValueDescription("ENFO_Bordereau", "ENFO_Bordereau")] ENFO_Bordereau = int.MinValue + 11,
+            [EnumValueDescription("LIVC_Moussage", "LIVC_Moussage")] LIVC_Moussage = int.MinValue + 12,
+            [EnumValueDescription("ENFO_Raccompte", "ENFO_Raccompte")] ENFO_Raccompte = int.MinValue + 13,
+            [EnumValueDescription("LIVC_OSD", "LIVC_OSD")] LIVC_OSD = int.MinValue + 14,
+            [EnumValueDescription("ENLE_brutANO", "ENLE_brutANO")] ENLE_brutANO = int.MinValue + 15,
+            [EnumValueDescription("ENLE_Bordereau", "ENLE_Bordereau")] ENLE_Bordereau = int.MinValue + 16,
+            [EnumValueDescription("ENFO_Stock", "ENFO_Stock")] ENFO_Stock = int.MinValue + 17,
+            [EnumValueDescription("ENLE_Broker", "ENLE_Broker")] ENLE_Broker = int.MinValue + 18,
+            [EnumValueDescription("BL4_1", "BL4_1")] BL4_1 = int.MinValue + 19,
+            [EnumValueDescription("CDV_Commande", "CDV_Commande")] CDV_Commande = int.MinValue + 20,
+            [EnumValueDescription("ENLE_Facture", "ENLE_Facture")] ENLE_Facture = int.MinValue + 21,
+            [EnumValueDescription("LIVC_Livraison", "LIVC_Livraison")] LIVC_Livraison = int.MinValue + 22,
         }
 
 

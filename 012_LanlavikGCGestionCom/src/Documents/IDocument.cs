@@ -157,6 +157,16 @@ namespace Lanlavik.GC.GestionCom.Documents
         Vrac,
         // named by callers; no file shows its code
         [Lanlavik.Data.EnumValueDescription("ConsommationImpot", "ConsommationImpot")]
-        ConsommationImpot
+        ConsommationImpot,
+        // named by the movement-title view and entry: the fiscal warehouse and export under other names
+        EntrepotFiscal = Entrepot,
+        Export = Exportation,
+        // named by the movement-title view and entry; no file shows their codes: their names stand as their codes
+        [Lanlavik.Data.EnumValueDescription("RepresentantFiscal", "RepresentantFiscal")] RepresentantFiscal = 14,
+        [Lanlavik.Data.EnumValueDescription("Personne", "Personne")] Personne = 15,
+        [Lanlavik.Data.EnumValueDescription("Particulier", "Particulier")] Particulier = 16,
+        [Lanlavik.Data.EnumValueDescription("PayementNormal", "PayementNormal")] PayementNormal = 17,
+        [Lanlavik.Data.EnumValueDescription("PayementDifere", "PayementDifere")] PayementDifere = 18,
+        [Lanlavik.Data.EnumValueDescription("PayementExport", "PayementExport")] PayementExport = 19,
     }
 }

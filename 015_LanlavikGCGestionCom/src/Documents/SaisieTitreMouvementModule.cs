@@ -66,6 +66,9 @@ namespace Lanlavik.GC.GestionCom.Documents
 
     using Telerik.Windows.Controls;
 
+    using Common = Lanlavik.GC.Common;
+    using Transporteur = Lanlavik.GC.GestionCom.Tiers.Transporteur;
+
     /// <summary>
     /// Implémentation du module SaisieTitreMouvementModule.
     /// </summary>

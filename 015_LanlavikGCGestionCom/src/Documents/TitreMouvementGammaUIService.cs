@@ -29,6 +29,7 @@ using Lanlavik.GC.Common.UIServices;
 using Lanlavik.GC.GestionCom.Remises;
 using Lanlavik.ServiceModel;
 using TypeTitreMvtEnum = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.TypeTitreMvtEnum;
+using Transporteur = Lanlavik.GC.Gamma.Transporteur;
 
 namespace Lanlavik.GC.GestionCom.Documents
 {
@@ -1083,7 +1084,7 @@ namespace Lanlavik.GC.GestionCom.Documents
         {
             DestinataireConcerto objConcertoDestinataire = new DestinataireConcerto
                 {
-                    Destination = new EnumType<TypeDestinationEnum>(titreMouvementView.TypeDestination),
+                    Destination = new EnumType<Lanlavik.GC.Gamma.TypeDestinationEnum>(titreMouvementView.TypeDestination),
                     Nom = StringHelperGc.TruncateIfExceed(titreMouvementView.DestNom, 182),
                     NumeroAccise = FormaterNumeroAccise(titreMouvementView.DestNumAccise),
                     Tva = FormaterNrTVA(titreMouvementView.DestNumTVA),

@@ -17,5 +17,11 @@ namespace Lanlavik.Windows.Controls
         AddButtonVisible = 32,
         // the navigator's usual buttons; no file shows them: chosen as the buttons above but adding
         Default = SearchButton | PreviousButton | NextButton | SortButton | ExportButton,
+        // named by the movement-title entry (opened from a shipment: previous, next and close only); no file shows them:
+        // Previous and Next are the buttons above under other names, Close the next free bit, All every button
+        Previous = PreviousButton,
+        Next = NextButton,
+        Close = 64,
+        All = SearchButton | PreviousButton | NextButton | SortButton | ExportButton | AddButtonVisible | Close,
     }
 }

@@ -32,6 +32,12 @@ namespace Lanlavik.Windows.Data
                 module.CurrentEntity = Activator.CreateInstance<TEntity>();
                 return module.CurrentItem;
             }
+
+            /// <summary>The default behaviour of the screen's New command: a new entity becomes the current item.</summary>
+            public void AppendExecutedDefault(object sender)
+            {
+                Add();
+            }
         }
     }
 }

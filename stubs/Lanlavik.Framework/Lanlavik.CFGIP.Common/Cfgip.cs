@@ -187,6 +187,15 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
             return ServiceProviderHelper<IAdresseService>.Instance.GetCity(filter, out br);
         }
 
+        /// <summary>The town of the filter, with the service's violations, in one result.</summary>
+        public BusinessResult<City> GetCity(LocationFilter filter)
+        {
+            BusinessResult br;
+            var resultat = new BusinessResult<City> { Value = GetCity(filter, out br) };
+            resultat.Merge(br);
+            return resultat;
+        }
+
         public BusinessResult<RegionLevel2> GetRegionLevel2(LocationFilter filter)
         {
             return ServiceProviderHelper<IAdresseService>.Instance.GetRegionLevel2(filter);

@@ -60,6 +60,8 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         Physique = PersonnePhysique,
         ePersonnePhysique = PersonnePhysique,
         PERSONNE_PHYSIQUE = PersonnePhysique,
+        // named by the movement-title entry (a carrier that is a natural person gives a last and a first name)
+        PP = PersonnePhysique,
         eEntreprise = Entreprise,
         eAssociation = Association,
         Personne_Physique = PersonnePhysique,

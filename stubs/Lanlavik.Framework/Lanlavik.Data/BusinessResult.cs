@@ -25,6 +25,8 @@ namespace Lanlavik.Data
         Job = Error,
         /// <summary>A violation that stops the operation; it blocks like an error.</summary>
         Blocking = Error,
+        /// <summary>An error (the movement-title entry's name): counts as Error.</summary>
+        IsError = Error,
         /// <summary>Information for the user: neither a warning nor an error.</summary>
         Message,
         /// <summary>The same level as Warning, under the name some callers use.</summary>

@@ -131,7 +131,20 @@ namespace Lanlavik.GC.GestionCom.Concerto.Enums
         VersLaMetropole,
         [XmlEnum("VersLaCirco")]
         [EnumValueDescription("VersLaCirco", "VersLaCirco")]
-        VersLaCirco
+        VersLaCirco,
+        // named by the movement-title Concerto message (state wines); no file shows their codes: their names stand as their codes
+        [XmlEnum("VinDEtatUniCir_Entre_Etat_Membre")]
+        [EnumValueDescription("VinDEtatUniCir_Entre_Etat_Membre", "VinDEtatUniCir_Entre_Etat_Membre")]
+        VinDEtatUniCir_Entre_Etat_Membre = 12,
+        [XmlEnum("VinDEtat_DiverCir_Export")]
+        [EnumValueDescription("VinDEtat_DiverCir_Export", "VinDEtat_DiverCir_Export")]
+        VinDEtat_DiverCir_Export = 13,
+        [XmlEnum("VinDEtat_UniCir_Export")]
+        [EnumValueDescription("VinDEtat_UniCir_Export", "VinDEtat_UniCir_Export")]
+        VinDEtat_UniCir_Export = 14,
+        [XmlEnum("VinDEtat_UniCir_Entre_Etat_Membre_Sortie")]
+        [EnumValueDescription("VinDEtat_UniCir_Entre_Etat_Membre_Sortie", "VinDEtat_UniCir_Entre_Etat_Membre_Sortie")]
+        VinDEtat_UniCir_Entre_Etat_Membre_Sortie = 15,
     }
 
     #endregion
@@ -186,7 +199,14 @@ namespace Lanlavik.GC.GestionCom.Concerto.Enums
         BRSViti,
         [XmlEnum("FMV")]
         [EnumValueDescription("FMV", "FMV")]
-        FMV
+        FMV,
+        // named by the movement-title Concerto message; no file shows their codes: their names stand as their codes
+        [XmlEnum("CidrePoire")]
+        [EnumValueDescription("CidrePoire", "CidrePoire")]
+        CidrePoire = 8,
+        [XmlEnum("VinEtat")]
+        [EnumValueDescription("VinEtat", "VinEtat")]
+        VinEtat = 9,
     }
 
     #endregion
@@ -232,6 +252,13 @@ namespace Lanlavik.GC.GestionCom.Concerto.Enums
         [XmlEnum("GRV")]
         [EnumValueDescription("Grand Récipient Vrac", "GRV")]
         GrandRecipientVrac,
+        // named by the movement-title Concerto message; no file shows their codes: their names stand as their codes
+        [XmlEnum("EgazotOuDolium")]
+        [EnumValueDescription("EgazotOuDolium", "EgazotOuDolium")]
+        EgazotOuDolium = 5,
+        [XmlEnum("BouteilleOuAutre")]
+        [EnumValueDescription("BouteilleOuAutre", "BouteilleOuAutre")]
+        BouteilleOuAutre = 6,
     }
 
 
@@ -280,7 +307,11 @@ namespace Lanlavik.GC.GestionCom.Concerto.Enums
         /// </summary>
         [XmlEnum("LPA")]
         [EnumValueDescription("Litres d'alcool pur", "LPA")]
-        LitresAlcoolPur
+        LitresAlcoolPur,
+        // named by the movement-title Concerto message; no file shows its code: its name stands as its code
+        [XmlEnum("Hectolitres")]
+        [EnumValueDescription("Hectolitres", "Hectolitres")]
+        Hectolitres = 2
     }
 
     #endregion
