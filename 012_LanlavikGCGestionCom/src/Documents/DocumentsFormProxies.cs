@@ -15,6 +15,14 @@ namespace Lanlavik.GC.GestionCom.Documents
 
     public class SaisieTitreMouvementFormProxy : UIFormProxyBase
     {
+        private static readonly SaisieTitreMouvementFormProxy _instance = new SaisieTitreMouvementFormProxy();
+
+        /// <summary>The proxy that the documents' interop (TitreMouvementInteropUIManager) opens the entry through.</summary>
+        public static SaisieTitreMouvementFormProxy Instance
+        {
+            get { return _instance; }
+        }
+
         protected override string FormTypeName
         {
             get { return "Lanlavik.GC.GestionCom.Documents.SaisieTitreMouvementForm, GC.GestionCom.UI"; }
