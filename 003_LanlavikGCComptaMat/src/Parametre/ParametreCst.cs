@@ -4094,8 +4094,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Recolte,
             // No file shows the code of the member below (the movement-title DAL of part 014 reads it): its name stands as its code.
             [EnumValueDescription("GuideAccompagnementVRAC", "GuideAccompagnementVRAC")]
-            GuideAccompagnementVRAC
+            GuideAccompagnementVRAC,
 
+            // named by the movement-title view (a shipment from the fiscal warehouse); no file shows its code: the name stands as the code
+            [EnumValueDescription("Entrepot", "Entrepot")] Entrepot = 9,
         }
         #endregion
 
@@ -5368,6 +5370,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
             [EnumMember] [EnumValueDescription("SAD", "SAD")] SAD = 12,
             [EnumMember] [EnumValueDescription("Machine", "Machine")] Machine = 13,
+            // named by the movement-title view, whose comment names it the DAE: the electronic administrative document under another name
+            EDI = DocumentAdministratifElectronique,
+            // named by the movement-title view (DAA or DSA numbering, manual entry, DTI+ sending); no file shows their codes: their names stand as their codes
+            [EnumMember] [EnumValueDescription("VCA", "VCA")] VCA = 14,
+            [EnumMember] [EnumValueDescription("Manuel", "Manuel")] Manuel = 15,
+            [EnumMember] [EnumValueDescription("DTIPlus", "DTIPlus")] DTIPlus = 16,
         }
         #endregion
 
@@ -6215,6 +6223,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by the miscellaneous movements entry (015); no file shows their codes: their names stand as their codes, the next free values
             [EnumMember] [EnumValueDescription("TypeBanBouche", "TypeBanBouche")] TypeBanBouche = 27,
             [EnumMember] [EnumValueDescription("RetraitDegustation", "RetraitDegustation")] RetraitDegustation = 28,
+            // named by the movement-title view: the exempted DSA (DSA EXO) under another name
+            DSAExologee = DSAEX,
+            // named by the movement-title entry (the title taken from the document interop); no file shows its code: the name stands as the code
+            [EnumMember] [EnumValueDescription("FRO", "FRO")] FRO = 29,
         }
         #endregion
 
@@ -6254,7 +6266,14 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             GestionCommerciale,
             // No file shows the code of the member below (the movement-title service of part 014 compares it): its name stands as its code.
             [EnumValueDescription("RetourRelogement", "RetourRelogement")]
-            RetourRelogement
+            RetourRelogement,
+            // named by the movement-title entry (no specific title); no file shows its code: the name stands as the code
+            [EnumValueDescription("Aucun", "Aucun")] Aucun = 8,
+            // named by the movement-title entry and view: the distillery and rehousing DAA under other names
+            Disti = DAADistillerie,
+            DISTILLATION = DAADistillerie,
+            Relog = DAARelogement,
+            RELOGEMENT = DAARelogement,
         }
         #endregion
 
