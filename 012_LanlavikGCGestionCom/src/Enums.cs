@@ -267,6 +267,8 @@ namespace Lanlavik.GC.GestionCom
         ParametreVin = 100, Stock = 101, Immo = 102,
         // named by the miscellaneous movements entry (015); no file shows their codes: the next free values
         AfficherLeDepot = 103, ZoneStockage = 104, AfficherListeEtatFiscal = 105, AfficherLaNotionCuvee = 106,
+        // named by the fortification entry (015); no file shows their codes: the next free values
+        ConsoProduits = 107, ClientProduitFini = 108,
     }
 }
 

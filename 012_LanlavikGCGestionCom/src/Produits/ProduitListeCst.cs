@@ -412,6 +412,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    VinAlcoolCommerciableCapsuleProduitDerive = 1073741825, SaisiTravailAFaconPrestationTiers = 536870918,
 		    // named by the miscellaneous movements entry (015); no file shows their codes: the next free values
 		    VRC_CPT_BOX_ACT_INACT = 536870919, PDT_OENO_CPT_ACTIF = 536870920, COMMERCIALISABLE_ERP_CPT_INACT_ACT = 536870921, COMMERCIALISABLE_CPT_ACTIF = 536870922,
+		    // named by the fortification entry (015: the must lookup); no file shows its code: the next free value
+		    Produit = 536870923,
 		}
 	}
 

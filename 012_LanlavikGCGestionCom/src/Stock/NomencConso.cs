@@ -115,6 +115,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             Société = 47,
             TermeProduit = 48,
             VinAlc = 49,
+            // Appended: named by the fortification entry (015); no file shows their values: the next free numbers.
+            Produit = 50,
+            ClientId = 51,
         }
         #endregion
 

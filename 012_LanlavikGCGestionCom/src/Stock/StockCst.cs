@@ -1990,6 +1990,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("Pmp", "Pmp")] Pmp = 15,
             [EnumValueDescription("PR", "PR")] PR = 16,
             [EnumValueDescription("PMP", "PMP")] PMP = 17,
+            // Appended: named by the fortification entry (015); no file shows their values: the next free ones.
+            [EnumValueDescription("PMPA", "PMPA")] PMPA = 18,
+            [EnumValueDescription("Nomenclature", "Nomenclature")] Nomenclature = 19,
+            [EnumValueDescription("PrixMoyen", "PrixMoyen")] PrixMoyen = 20,
         }
         #endregion TypeValFabricationEnum
 
