@@ -1047,6 +1047,7 @@ namespace Lanlavik.Windows.EnvironmentManagement { }
 namespace Lanlavik.Windows.FormBuilding.NavigationTree { }
 namespace Lanlavik.Windows.Utilities.Common { }
 namespace Microsoft.Windows.Controls { }
+namespace Microsoft.Windows.Controls.Primitives { }
 namespace Lanlavik.GC.IP.Client { }
 namespace Lanlavik.ApplicationResources_GC.GestionCom { }
 namespace Lanlavik.Windows.UIFormProxy { }

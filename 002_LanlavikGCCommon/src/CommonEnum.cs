@@ -425,6 +425,8 @@ namespace Lanlavik.GC.Common
         Fax,
         // named by the customer/supplier record (015): a personal mobile; no file shows its code
         PortablePerso = 3,
+        // named by the list screens of third parties (015) for the mobile field (TelephonePortable): the mobile itself
+        Portable = Mobile,
     }
 
     [DataContract]

@@ -267,6 +267,9 @@ namespace Lanlavik.GC.GestionCom
         ParametreVin = 100, Stock = 101, Immo = 102,
         // named by the miscellaneous movements entry (015); no file shows their codes: the next free values
         AfficherLeDepot = 103, ZoneStockage = 104, AfficherListeEtatFiscal = 105, AfficherLaNotionCuvee = 106,
+        // named by the depot entry (015), which notifies them once depots are saved or deleted: the screens that show depots
+        // by their empty or loaded state; no file shows their codes: the next free values
+        DepotÉtatVide = 107, DepotÉtatChargé = 108,
     }
 }
 

@@ -65,7 +65,7 @@ namespace Lanlavik.GC.Common.Tiers
         }
 
         /// <summary>The name the company goes by (that of its folder's company description).</summary>
-        public static string DonnerRaisonSociale(EntrepriseFacturante entrepriseFacturante)
+        public static string DonnerRaisonSociale(this EntrepriseFacturante entrepriseFacturante)
         {
             return EntrepriseDescriptionRules.DonnerNom(entrepriseFacturante.Dossier.Entreprise.Description);
         }

@@ -160,7 +160,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 		/// </summary>
 		/// <param name="entrFisc"></param>
 		/// <returns></returns>
-		public static string EntrFiscLibelle(EntrFisc entrFisc)
+		public static string EntrFiscLibelle(this EntrFisc entrFisc)
 		{
 			Requires.NotNull(entrFisc, "entrFisc");
 

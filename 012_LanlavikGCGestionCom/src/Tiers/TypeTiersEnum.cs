@@ -138,5 +138,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by the contributors' import, which reads its rows as suppliers (FournisseurAImporter) and saves them as
         // suppliers; no file shows a value of its own: chosen, the supplier type (same value)
 		ApporteurCVO = Four,
+        // named by the representatives' list (015's SaisieRepresentantsModule): the representative under its upper-case name
+		REPRESENTANT = Representant,
     }
 }

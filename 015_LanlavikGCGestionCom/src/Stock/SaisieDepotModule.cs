@@ -525,7 +525,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 // Only ticked rows become links. The copies carry depot, company, fiscal warehouse
                 // and excise fields.
-                if (item.Selection)
+                if (item.Selection == true)
                 {
                     DepotSociete unDepotSociete = new DepotSociete
                     {

@@ -96,7 +96,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // "xNom".
             if (Module.CurrentItems.CurrentItem != null && Module.CurrentItems.CurrentItem.Tiers.Entreprise.Description.TypeEntreprise == Lanlavik.CFGIP.General.Parametres.Tiers.TypeDenomination.Entreprise)
             {
-                Action actionFocus = () =>
+                System.Action actionFocus = () =>
                     GCUIFocusManager.DonnerFocusSurIInputElementAPartirDeSonNom(this.xDenominationEntreprise, "xDenomination");
                 // Queued at Background priority so focus is set after pending layout and
                 // rendering, once the named field exists and can take focus; a direct call from
@@ -105,7 +105,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             }
             else
             {
-                Action actionFocus = () =>
+                System.Action actionFocus = () =>
                     GCUIFocusManager.DonnerFocusSurIInputElementAPartirDeSonNom(this.xDenominationEntreprise, "xNom");
                 Dispatcher.CurrentDispatcher.BeginInvoke(actionFocus, DispatcherPriority.Background);
             }

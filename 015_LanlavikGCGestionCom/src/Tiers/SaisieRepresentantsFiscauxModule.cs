@@ -331,7 +331,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         {
             // Pushes the focused field's pending value into the entity before the excise number is
             // checked.
-            Windows.Data.BindingHelper.UpdateSourceFromFocusedElement();
+            Windows.BindingHelper.UpdateSourceFromFocusedElement();
             // The excise number is validated first; the information window opens only when the
             // check has no error.
             if (e.EntityView.CurrentItems.CurrentItem != null && e.EntityView.CurrentItems.CurrentItem.Tiers != null && e.EntityView.CheckBusinessResult(RepresentantFiscalRules.VerifierNumeroAcciseRepresentantFiscal(e.EntityView.CurrentItems.CurrentItem.Tiers.UpdatingEntity)))

@@ -94,7 +94,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // Focus is set through a Background-priority dispatch so it runs after pending layout
             // and rendering work; setting it synchronously could target a name box that is not yet
             // loaded or visible.
-            Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() =>
+            Dispatcher.CurrentDispatcher.BeginInvoke(new System.Action(() =>
             {
                 UIFocusManager.SetFocus(this.xIdentifiantsPersonnePhysiqueControl1.xTextBoxNom);
             }), DispatcherPriority.Background, null);

@@ -71,6 +71,8 @@ namespace Lanlavik.Windows.Data
 
         /// <summary>Runs the command's own handlers (the default behaviour of the command).</summary>
         public void LoadExecutedDefault(object sender) { Raise(sender, LoadExecuted); }
+        /// <summary>Runs the load command's own handlers for the module of this manager.</summary>
+        public void LoadExecutedDefault() { LoadExecutedDefault(Owner); }
         public bool SaveExecutedDefault(object sender) { return Raise(sender, SaveExecuted); }
         public void CancelExecutedDefault(object sender) { Raise(sender, CancelExecuted); }
     }
@@ -106,21 +108,21 @@ namespace Lanlavik.Windows.Data
     }
 
     /// <summary>A list module: the views of its entities and the current one.</summary>
-    public abstract partial class UIListModule<TEntity, TView> : ViewBase<ListOfEntities<TEntity>>
+    public abstract partial class UIListModule<TEntity, TView> : UIModuleBase<ListOfEntities<TEntity>, UIListModuleManager>
         where TEntity : class, new() where TView : EntityViewBase<TEntity>
     {
         private TView _currentItem;
 
         protected UIListModule()
         {
-            Manager = new ListModuleManager(this);
+            base.Manager = new ListModuleManager(this);
             CurrentItems = new ListView<TView>();
             CurrentItems.NewItem = NewView;
             CurrentItems.ItemAdded = v => CurrentItemsProperty.RaiseAddItem(this, v);
             RelierApercusElements();
         }
 
-        public ListModuleManager Manager { get; private set; }
+        public new ListModuleManager Manager { get { return (ListModuleManager)base.Manager; } }
 
         public ListView<TView> CurrentItems { get; private set; }
 
@@ -157,10 +159,10 @@ namespace Lanlavik.Windows.Data
 
         public T InstanceFor<T>() where T : class, new() { return ModuleInstances.For<T>(); }
 
-        public partial class ListModuleManager : ModuleManager
+        public partial class ListModuleManager : UIListModuleManager
         {
             private readonly UIListModule<TEntity, TView> _module;
-            internal ListModuleManager(UIListModule<TEntity, TView> module) { _module = module; Owner = module; }
+            internal ListModuleManager(UIListModule<TEntity, TView> module) : base(module) { _module = module; }
 
             /// <summary>Adds a new entity to the list and makes it current.</summary>
             public TView Add()

@@ -109,5 +109,16 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         Professionnel = Societe,
         Morale = PersonneMorale,
         Mixte = 14,
+        // named by the depot entry (015), the level at which a depot's name is kept: a depot of an invoicing company, a depot
+        // that is also a carrier, a plain depot; no file shows their codes: the next free values
+        TiersDepotEntFact = 15,
+        TiersTransporteurDepot = 16,
+        TiersDepot = 17,
+        // named by the representative's view (015's RepresentantUIView), its three kinds: a natural person (PP), a company
+        // known by a person's name and first name (SARL: the view carries them over from the person) and a company known by
+        // its trade name (EURL)
+        PP = PersonnePhysique,
+        SARL = EntrepriseIndividuelle,
+        EURL = Societe,
     }
 }
