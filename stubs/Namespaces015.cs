@@ -175,6 +175,10 @@ namespace LANRIREN.ResourcesReadWrite.Model { }
 namespace WPFCSII.Persistence { }
 namespace GDSD.UI { }
 namespace Lanlavik.GC.GestionCom.Client.Proxy { }
+namespace Lanlavik.GC.GestionCom.Client.Tiers { }
+namespace Lanlavik.GC.GestionCom.Client.Tiers.SaisieRepresentant { }
+namespace Lanlavik.GC.GestionCom.Client.Tiers.SaisieRepresentants { }
+namespace Lanlavik.Windows.Mail { }
 namespace GC.Common.Droits { }
 namespace GC.Common.Entities.ValidationResult { }
 namespace GC.Common.UIEntities.Localization { }

@@ -108,7 +108,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             {
                 // A legal entity gets focus on its company-name field, anyone else on the surname
                 // field. Both fields are looked up by name inside the denomination control.
-                Action act = delegate
+                System.Action act = delegate
                 {
                     GCUIFocusManager.DonnerFocusSurIInputElementAPartirDeSonNom(this.xDenominationEntreprise, "xDenomination");
                 };
@@ -119,7 +119,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             }
             else
             {
-                Action act = delegate
+                System.Action act = delegate
                 {
                     GCUIFocusManager.DonnerFocusSurIInputElementAPartirDeSonNom(this.xDenominationEntreprise, "xNom");
                 };
