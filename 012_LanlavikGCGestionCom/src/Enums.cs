@@ -269,6 +269,9 @@ namespace Lanlavik.GC.GestionCom
         AfficherLeDepot = 103, ZoneStockage = 104, AfficherListeEtatFiscal = 105, AfficherLaNotionCuvee = 106,
         // named by the fortification entry (015); no file shows their codes: the next free values
         ConsoProduits = 107, ClientProduitFini = 108,
+        // named by the depot entry (015), which notifies them once depots are saved or deleted: the screens that show depots
+        // by their empty or loaded state; no file shows their codes: the next free values
+        DepotÉtatVide = 109, DepotÉtatChargé = 110,
     }
 }
 
