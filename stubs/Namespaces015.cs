@@ -1350,6 +1350,8 @@ namespace Lanlavik.GC.GestionCom.PostTraitements.Internal { }
 namespace Lanlavik.GC.GestionCom.RdvCommerciaux { }
 namespace Lanlavik.GC.GestionCom.Registry { }
 namespace Lanlavik.GC.GestionCom.Registry.Rules { }
+namespace Lanlavik.GC.GestionCom.RepresentantFiscal.Rules { }
+namespace Lanlavik.GC.GestionCom.RepresentantFiscal.UI.Properties { }
 namespace Lanlavik.GC.GestionCom.Resource { }
 namespace Lanlavik.GC.GestionCom.Rules.DataProviders { }
 namespace Lanlavik.GC.GestionCom.Rules.Documents.Reglement { }

@@ -116,10 +116,9 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         TiersDepotEntFact = 15,
         TiersTransporteurDepot = 16,
         TiersDepot = 17,
-        // named by the representative's view (015's RepresentantUIView), its three kinds: a natural person (PP), a company
+        // named by the representative's view (015's RepresentantUIView), its three kinds: a natural person (PP, above), a company
         // known by a person's name and first name (SARL: the view carries them over from the person) and a company known by
         // its trade name (EURL)
-        PP = PersonnePhysique,
         SARL = EntrepriseIndividuelle,
         EURL = Societe,
     }

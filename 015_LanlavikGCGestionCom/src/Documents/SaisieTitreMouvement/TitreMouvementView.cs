@@ -34,6 +34,8 @@ using PostalAddress = Lanlavik.Progiciel.PostalAddress;
 
 namespace Lanlavik.GC.GestionCom.Documents.SaisieTitreMouvement
 {
+    using RepresentantFiscal = Lanlavik.GC.GestionCom.Tiers.RepresentantFiscal;
+
     // Classe permettant de gérer la vue d'une entité de type TitreMouvement.
     public class TitreMouvementView
         : EntityViewBase<TitreMouvement>
