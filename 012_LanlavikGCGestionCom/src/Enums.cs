@@ -386,7 +386,24 @@ namespace Lanlavik.GC.GestionCom.Compta
         [EnumValueDescription("Reapprovisionnement")]
         Reapprovisionnement,
         // named by callers (the company's accounting settings): the miscellaneous operations under their short name
-        OD = OperationsDiverses
+        OD = OperationsDiverses,
+        // named by the native side's journal lookup (LookupServiceUIManager): the bank journal as the treasury one, the
+        // operations as the miscellaneous ones, the stock and investment journals as the stock and fixed-asset ones
+        Banque = Tresorerie,
+        Operations = OperationsDiverses,
+        MatStocks = Stocks,
+        MatInvestissement = Immobilisation,
+        // named by the same lookup; no file shows their codes: the names stand as the codes, on the next free values
+        [EnumValueDescription("ACLotissement")]
+        ACLotissement = 20,
+        [EnumValueDescription("Diversification")]
+        Diversification = 21,
+        [EnumValueDescription("FraisTransactions")]
+        FraisTransactions = 22,
+        [EnumValueDescription("Paie")]
+        Paie = 23,
+        [EnumValueDescription("Commission")]
+        Commission = 24,
     }
 
     /// <summary>
@@ -433,7 +450,7 @@ namespace Lanlavik.GC.GestionCom.Compta
     /// Enumérateur sur les intervalles de comptes
     /// </summary>
     [Flags]
-    public enum IntervalleCompteEnum
+    public enum IntervalleCompteEnum : long
     {
         /// <summary>
         /// Every range takes one bit, so ranges combine. For example, Classe4 | Classe44 = 1040.
@@ -581,7 +598,7 @@ namespace Lanlavik.GC.GestionCom.Compta
         // named by callers; no file shows its code (ParamGenComptaUIRules.DonnerIntervallePourPropriete); Aucun chosen as None
         Client = 536870912,
         Primeur = 1073741824,
-        Fournisseur = unchecked((int)0x80000000),
+        Fournisseur = 0x80000000, // the same 32 bits as before the enum was widened to long
         Aucun = 0,
         // named by callers (the till's cash-movement categories); no file shows this value and no bit is free; chosen: the general accounts' interval
         ComptesGeneriques = IntervalleCompteGene,
@@ -604,6 +621,21 @@ namespace Lanlavik.GC.GestionCom.Compta
         // (charges) and class 5 (financial accounts)
         Charge = Classe6,
         Banque = Classe5,
+        // named by the native side's account lookup (LookupServiceUIManager), each with the range of an existing member
+        // (its bounds there): 6, 7, 6 and 7, 4, 47, 411 to 418, 401 to 408, 419, 409, 44
+        MatBilan = Classe6,
+        MatResultat = Classe7,
+        MatVarStock = Classe6et7,
+        PlanComptableGeneral = Classe4,
+        AvancesClients = Classe47,
+        CreanceClients = Classe411a418,
+        DetteFournisseurs = Classe401a408,
+        EffetsAEscompter = Classe419,
+        EffetsAPayer = Classe409,
+        TVAAPayer = Classe44,
+        // named by the same lookup with the bounds of class 5, which Banque (Classe5) already holds and from which its switch
+        // must tell it apart: the next free bit, beyond an int's (the enum is widened to long for it)
+        Charges = 0x100000000,
     }
 
     /// <summary>

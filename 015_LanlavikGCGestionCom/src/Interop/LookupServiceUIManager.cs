@@ -32,6 +32,7 @@ using Tools.IP.GC.Common;
 
 namespace Lanlavik.GC.GestionCom.Interop
 {
+    using Journal = Lanlavik.GC.GestionCom.Compta.Journal;
     /// <summary>
     /// InteropHelper spécifique au module Common
     /// </summary>

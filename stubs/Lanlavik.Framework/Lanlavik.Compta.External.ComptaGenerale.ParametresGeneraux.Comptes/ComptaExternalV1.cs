@@ -102,6 +102,8 @@ namespace Lanlavik.Compta.External.ComptaGenerale.TVAs
         [DataMember] public Guid EntrepriseId { get; set; }
         [DataMember] public Guid ExerciceId { get; set; }
         [DataMember] public bool InclureInexistantSurExercice { get; set; }
+        // named by the GC's rate check (LookupServiceUIManager): the date at which the rates are read
+        [DataMember] public DateTime DateReference { get; set; }
     }
 
     [ServiceContract]
