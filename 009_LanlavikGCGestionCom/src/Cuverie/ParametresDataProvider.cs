@@ -5,7 +5,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
 {
     /// <summary>
     /// Fournisseur des services clients du paramétrage de la cuverie (produits œnologiques, unités d'utilisation,
-    /// produits additionnels).
+    /// produits additionnels et d'entretien).
     /// </summary>
     public class ParametresDataProvider : DataProviderGCBase<ParametresDataProvider, CuverieRequetesCache>
     {
@@ -22,6 +22,11 @@ namespace Lanlavik.GC.Cuverie.Parametres
         public ProduitAdditionnelUIService ProduitAdditionnelUIService
         {
             get { return InstanceFor<ProduitAdditionnelUIService>(ProduitAdditionnelUIService.DefaultDescription); }
+        }
+
+        public ProduitEntretienUIService ProduitEntretienUIService
+        {
+            get { return InstanceFor<ProduitEntretienUIService>(ProduitEntretienUIService.DefaultDescription); }
         }
 
         public BatimentUIService BatimentUIService
