@@ -266,6 +266,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.GestionCom.Stock.CuveeService),
             typeof(Lanlavik.GC.GestionCom.Stock.MvtProduitOenoService),
             typeof(Lanlavik.GC.GestionCom.Stock.ParamStockService),
+            typeof(Lanlavik.GC.GestionCom.Stock.CalculStockServices),
             // internal to its part (as the first commit declares it): named, as a host names the services it loads
             Type.GetType("Lanlavik.GC.GestionCom.Stock.RecolteService, 014_LanlavikGCGestionCom", true),
             typeof(Lanlavik.GC.GestionCom.Stock.RegistreCaveService),
