@@ -279,7 +279,7 @@ namespace Lanlavik.Windows
         protected abstract string FormTypeName { get; }
 
         /// <summary>Builds the form with these arguments, shows it modally and gives its result.</summary>
-        public object ShowDialog(params object[] arguments)
+        public override object ShowDialog(params object[] arguments)
         {
             var formType = Type.GetType(FormTypeName, false);
             if (formType == null)

@@ -18,6 +18,9 @@ namespace Lanlavik.Windows
         }
 
         public abstract void Show(params object[] arguments);
+
+        /// <summary>Opens the form modal with these arguments and gives its result (callers holding the non-generic proxy).</summary>
+        public abstract object ShowDialog(params object[] arguments);
     }
 
     public abstract partial class UIFormProxyBase : UIFormProxy
