@@ -1,0 +1,16 @@
+// GC's own proxy (Lanlavik GC client), missing from the first commit, written from its caller (part 015's standard import
+// interop manager, which runs it from the native side to import the containers' inventory): the proxy of that import's
+// module. No file holds that module: its name below is chosen (beside the articles' inventory import,
+// ImportInventairesArticlesModule), and running the proxy says the module is not available.
+using Lanlavik.Windows;
+
+namespace Lanlavik.GC.GestionCom.Stock
+{
+    public partial class ImportInventairesModuleProxy : ModuleProxy
+    {
+        protected override string ModuleTypeName
+        {
+            get { return "Lanlavik.GC.GestionCom.Stock.ImportInventairesModule, GC.GestionCom.UI"; }
+        }
+    }
+}
