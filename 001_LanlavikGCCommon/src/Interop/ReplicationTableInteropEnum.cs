@@ -102,7 +102,16 @@ namespace Lanlavik.GC.Common.Interop
         [EnumValueDescription("Paradox", "Paradox")]
         Paradox = 16384,
         [EnumValueDescription("")]
-        PrerequisArchivage = docli | docen | doctv | doctax | doclitax | reglt | borde | modrg
+        PrerequisArchivage = docli | docen | doctv | doctax | doclitax | reglt | borde | modrg,
+
+        // named by the customer work filter (ClientFournisseurListeUIRules.DonnerTablesARepliquer): no table, the customers'
+        // and their documents' tables under other names, and the documents' lines, which no member holds (no file shows
+        // its code: the name stands as the code, on the next free bit)
+        AucuneTable = None,
+        Tiers = clien,
+        Documents = docli,
+        [EnumValueDescription("LigneDocuments", "LigneDocuments")]
+        LigneDocuments = 32768,
 
     }
 }

@@ -156,5 +156,18 @@ namespace Lanlavik.GC.GestionCom.Tiers
         Civilite = 2147483648,
         DomaineActivite = 4294967296,
         Site = 8589934592,
+        // named by the customer/supplier lookup's columns (ClientFournisseurListeUIRules), each the part its columns bind
+        // under (InfosFacturation, InfosEntreprise, InfosComptables, Regroupements, CoordonneesLivraisonDefaut,
+        // InfosTransport, InfosEDI, InfosAccises), the bank details and the other contacts ("NomContacts")
+        Commercial = InfosFacturation,
+        Entreprise = InfosEntreprise,
+        Comptable = InfosComptables,
+        Regroupement = Regroupements,
+        Livraison = CoordonneesLivraisonDefaut,
+        Transport = InfosTransport,
+        Edi = InfosEDI,
+        Accises = InfosAccises,
+        Bancaire = CoordonneesBancaires,
+        AutresContacts = Contacts,
     }
 }

@@ -138,5 +138,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by the contributors' import, which reads its rows as suppliers (FournisseurAImporter) and saves them as
         // suppliers; no file shows a value of its own: chosen, the supplier type (same value)
 		ApporteurCVO = Four,
+        // named by the customer/supplier lookup's free zones (ClientFournisseurListeUIRules): the client and the supplier
+		eTiersClient = Cli,
+		eTiersFournisseur = Four,
     }
 }

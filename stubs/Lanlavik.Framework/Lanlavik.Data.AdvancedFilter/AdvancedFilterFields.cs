@@ -22,6 +22,20 @@ namespace Lanlavik.Data.AdvancedFilter
         ModalComboBox,
         Boolean,
         Integer,
+        // named by the customer/supplier lookup's columns (ClientFournisseurListeUIRules): the kinds above under other names
+        // (text, number, key picked in a lookup, coded value shown through a lookup)
+        String = STRING,
+        Number = DECIMAL,
+        Key = KeyLookUp,
+        Enumeration = LOOKUP,
+    }
+
+    /// <summary>The comparisons an advanced-search field offers (named by the customer/supplier lookup: "contains").</summary>
+    [Flags]
+    public enum Criterion
+    {
+        None = 0,
+        Containing = 1,
     }
 
     public partial class FilterField
@@ -33,6 +47,8 @@ namespace Lanlavik.Data.AdvancedFilter
         [DataMember] public string Category { get; set; }
         [DataMember] public string LookupKind { get; set; }
         [DataMember] public bool IsComboField { get; set; }
+        /// <summary>The comparisons the field offers; None: those of its kind.</summary>
+        [DataMember] public Criterion AllowedCriteria { get; set; }
     }
 }
 
