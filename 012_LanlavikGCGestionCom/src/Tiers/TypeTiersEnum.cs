@@ -140,5 +140,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
 		ApporteurCVO = Four,
         // named by the representatives' list (015's SaisieRepresentantsModule): the representative under its upper-case name
 		REPRESENTANT = Representant,
+        // named by the customer/supplier lookup's free zones (ClientFournisseurListeUIRules): the client and the supplier
+		eTiersClient = Cli,
+		eTiersFournisseur = Four,
     }
 }
