@@ -6,7 +6,7 @@ namespace Lanlavik.GC.Common
     /// View over a postal address (AdressePostale), as the ComptaMat and GestionCom views name it
     /// (Lanlavik.GC.Common.AdressePostaleView) for their address references.
     /// </summary>
-    public class AdressePostaleView : EntityViewBase<AdressePostale>
+    public partial class AdressePostaleView : EntityViewBase<AdressePostale>
     {
     }
 }

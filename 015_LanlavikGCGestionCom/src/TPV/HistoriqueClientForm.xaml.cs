@@ -57,9 +57,9 @@ namespace Lanlavik.GC.GestionCom.TPV
         void HistoriqueClientForm_PrepareParamChanged(object sender, Lanlavik.Windows.ParamChangeEventArgs e)
         {
             // Only a Client parameter opens a customer history. Other parameter types are ignored.
-            if (e.Param is Client)
+            if (e.Param is Tiers.Client)
             {
-                Client cli = e.Param as Client;
+                Tiers.Client cli = e.Param as Tiers.Client;
                 Module.SaisieDepuisTicket(cli);
             }
         }

@@ -138,7 +138,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 
             // Preselects the company the application was opened with; if no company matches, none
             // is selected.
-            var firstSociete = Societes.Where(soc => GuidHelper.IsEqual(soc.Id, UIContextBase<Common.InfosDossierUIContext>.DefaultContext.SocieteEntreeAppliId)).FirstOrDefault();
+            var firstSociete = Societes.Where(soc => GuidHelper.IsEqual(soc.Id, UIContextBase<GC.Common.InfosDossierUIContext>.DefaultContext.SocieteEntreeAppliId)).FirstOrDefault();
             if (firstSociete != null)
             {
                 firstSociete.IsSelected = true;

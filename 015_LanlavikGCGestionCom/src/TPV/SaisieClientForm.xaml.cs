@@ -56,7 +56,7 @@ namespace Lanlavik.GC.GestionCom.TPV
             xVilleFact.KeyDown += XLibelleLookupVilleFact_KeyDown;
             // Focus is queued at Loaded priority because the text box cannot take keyboard focus
             // until the visual tree is loaded.
-            this.Dispatcher.BeginInvoke((Action)(() => { xSaisieNom.Focus(); }), DispatcherPriority.Loaded);
+            this.Dispatcher.BeginInvoke((System.Action)(() => { xSaisieNom.Focus(); }), DispatcherPriority.Loaded);
             this.Loaded += SaisieClientForm_Loaded;
             this.Unloaded += SaisieClientForm_Unloaded;
         }
@@ -117,9 +117,9 @@ namespace Lanlavik.GC.GestionCom.TPV
 
         private void SaisieClientForm_PrepareParamChanged(object sender, ParamChangeEventArgs e)
         {
-            if (e.Param is Client)
+            if (e.Param is Tiers.Client)
             {
-                Client clt = e.Param as Client;
+                Tiers.Client clt = e.Param as Tiers.Client;
                 Module.SaisieDepuisTicket(clt);
             }
         }

@@ -45,7 +45,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public SaisieClientModule()
         {
             Manager.SaveExecuted += new EventHandler<ExecutedEventArgs>(Manager_SaveExecuted);
-            SaisieClient.ClientView.ClientViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<Client, SaisieClient.ClientView>>(ClientViewInstance_SetDefaultValues);
+            SaisieClient.ClientView.ClientViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<Tiers.Client, SaisieClient.ClientView>>(ClientViewInstance_SetDefaultValues);
             // The new item is created after the default-values handler is attached, so the new
             // customer gets the tiers defaults.
             this.Manager.Add();
@@ -86,7 +86,7 @@ namespace Lanlavik.GC.GestionCom.TPV
             }
         }
 
-        private void ClientViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<Client, SaisieClient.ClientView> e)
+        private void ClientViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<Tiers.Client, SaisieClient.ClientView> e)
         {
             BusinessResult br = new BusinessResult();
             BusinessResult<ParamGenTiers> brdParam = this.InstanceFor<ParamGenTiersUIService>(ParamGenTiersUIService.DefaultDescription).DonnerElement();
@@ -192,7 +192,7 @@ namespace Lanlavik.GC.GestionCom.TPV
             CheckBusinessResult(result);
         }
 
-        public void SaisieDepuisTicket(Client clt)
+        public void SaisieDepuisTicket(Tiers.Client clt)
         {
             CurrentEntity.Client = clt;
         }
