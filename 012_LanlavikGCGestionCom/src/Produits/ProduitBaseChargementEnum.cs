@@ -171,5 +171,9 @@ namespace Lanlavik.GC.GestionCom.Produits
         ProduitDominanteInfosUnites = ProduitInfos | ProduitCaracteristique,
         FicheLogistique = ProduitInfos | ProduitParamStockEtLot, ProduitEmballage = ProduitParamStockEtLot, ProduitConditionnement = ProduitParamStockEtLot,
         PaletteDefinitionGenerale = Palette,
+        // named by the till's quick catalogue (its product list and sheet); no file shows their codes: chosen, the blocks they
+        // name under other names (main data, purchase and sale prices, stock, the descriptions that hold the nutritional values)
+        Principaux = ProduitInfos | ProduitIdentification | ProduitCaracteristique, Achat = ProduitTarif, Vente = ProduitTarif,
+        Stocks = Stock | ProduitParamStockEtLot, SituationStock = Stock, ValeurNutritionnelles = ProduitDescription,
     }
 }

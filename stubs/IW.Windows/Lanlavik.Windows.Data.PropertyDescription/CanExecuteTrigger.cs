@@ -1,11 +1,13 @@
-// Stands in for the maker's command re-evaluation trigger (CanExecuteTrigger and the ViewCommandProperty constructor
+// Stands in for the maker's command re-evaluation trigger (Lanlavik.Windows.Input.CanExecuteTrigger, the namespace the quick
+// catalogue names it in, and the ViewCommandProperty constructor
 // that takes one): with EntityPropertyChanged, a view's command asks CanExecute again whenever a property of its view
 // changes.
 using System;
 using System.ComponentModel;
 using Lanlavik.Windows.Data.PropertyDescription;
+using Lanlavik.Windows.Input;
 
-namespace Lanlavik.Windows.Data.PropertyDescription
+namespace Lanlavik.Windows.Input
 {
     [Flags]
     public enum CanExecuteTrigger
@@ -28,7 +30,9 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         // named by the third-party role commands (CommunTiersModule): asked again when a property of its view changes
         OnPropertyChanged = PropertyChanged,
         // named by the till's opening/closing command: the framework's usual trigger, asked again when the view changes
-        Default = EntityView
+        Default = EntityView,
+        // named by the quick catalogue's product steps: asked again on every change the view tells (its properties, its edit, its validation)
+        Always = EntityPropertyChanged | EntityView | ValidationChecked | IsEditingChanged
     }
 }
 

@@ -75,6 +75,7 @@ namespace Lanlavik.Progiciel.Windows
             panel.Children.Add(bar);
             panel.Children.Add(this);
             _host = new Window { Content = panel, SizeToContent = SizeToContent.WidthAndHeight, WindowStartupLocation = WindowStartupLocation.CenterOwner };
+            if (TransparentHost) { _host.WindowStyle = WindowStyle.None; _host.AllowsTransparency = true; _host.Background = System.Windows.Media.Brushes.Transparent; }
             _host.Closing += (s, e) => OnClosing(e);
             _host.Activated += (s, e) => OnSelected();
             _host.ShowDialog();

@@ -58,6 +58,8 @@ namespace Lanlavik.Rights
         Crud = Allow, NoRight = None,
         // named by the customer/supplier record (015): a hidden element, as Hidden
         Masquee = None,
+        // named by the till's quick catalogue: its filters shown but not usable while a product sheet is open (as Disabled)
+        Blocked = Read,
         // named by the customer record's module, the right its code takes once the customer is saved, as Enabled
         E = Enabled,
         // Names the till screens give the same rights.
