@@ -9,7 +9,7 @@ namespace Lanlavik.GC.Common
     /// country and contact numbers of the entity, and, for the screens that pick the town from the postal-address
     /// lookups (the movement documents), the lookups' city ids of the post code and of the town.
     /// </summary>
-    public class AdressePostaleView : EntityViewBase<AdressePostale>
+    public partial class AdressePostaleView : EntityViewBase<AdressePostale>
     {
         public static readonly EntityInstanceProperty<AdressePostale, AdressePostaleView> AdressePostaleViewInstance = new EntityInstanceProperty<AdressePostale, AdressePostaleView>();
 
