@@ -1,5 +1,5 @@
-// Stands in for the platform's town search (Lanlavik.CFGIP.General.Parametres.Tiers.CFGIPAdresseDataProvider.GetCity /
-// GetCitiesCommencantParCPOuVille, LocationFilter.CountryCodeISO): the town of an id, and the towns whose postal code or name
+// Stands in for the platform's town search (Lanlavik.CFGIP.General.Parametres.Tiers.CFGIPAdresseDataProvider.
+// GetCitiesCommencantParCPOuVille, LocationFilter.CountryCodeISO): the towns whose postal code or name
 // starts with the filter's, in the filter's country, read through the platform's address service.
 using System.Collections.Generic;
 using System.Runtime.Serialization;
@@ -27,17 +27,6 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
 
     public partial class CFGIPAdresseDataProvider
     {
-        /// <summary>The town of the filter (its CityId), with the reason of a failure.</summary>
-        public BusinessResult<City> GetCity(LocationFilter filter)
-        {
-            BusinessResult br;
-            City city = GetCity(filter, out br);
-            var result = new BusinessResult<City>();
-            result.Merge(br);
-            result.Value = city;
-            return result;
-        }
-
         /// <summary>The towns whose postal code or name starts with the filter's, in its country.</summary>
         public BusinessResult<List<City>> GetCitiesCommencantParCPOuVille(LocationFilter filter)
         {
