@@ -174,6 +174,7 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.Parametres.PileBarriquesService),
             typeof(Lanlavik.GC.Cuverie.Parametres.LotBouteillesService),
             typeof(Lanlavik.GC.Cuverie.Parametres.ProduitService),
+            typeof(Lanlavik.GC.GestionCom.Produits.ProduitService),
             typeof(Lanlavik.GC.Cuverie.Entretiens.EntretienService),
             typeof(Lanlavik.GC.Cuverie.Entretiens.ImpressionEntretienService),
             typeof(Lanlavik.GC.Cuverie.Moulinette.ContenuService1270),
@@ -341,7 +342,7 @@ namespace Lanlavik.GC.Server
 
         /// <summary>
         /// Passe la chaîne de connexion de la configuration à l'accès aux données et ouvre chaque service
-        /// en BasicHttpBinding à http://GCServer.Adresse:port/contrat.
+        /// en BasicHttpBinding à http://GCServer.Adresse:port/nom complet du contrat (deux contrats portent le nom IProduitService).
         /// </summary>
         public static List<ServiceHost> Demarrer(int port)
         {
@@ -359,7 +360,7 @@ namespace Lanlavik.GC.Server
             {
                 Type contrat = Contrat(service);
                 ServiceHost hote = new ServiceHost(service);
-                hote.AddServiceEndpoint(contrat, new BasicHttpBinding(), new Uri("http://" + adresse + ":" + port + "/" + contrat.Name));
+                hote.AddServiceEndpoint(contrat, new BasicHttpBinding(), new Uri("http://" + adresse + ":" + port + "/" + contrat.FullName));
                 // Le client reçoit le message de l'erreur du serveur (base de données injoignable...).
                 hote.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
                 hote.Open();

@@ -47,7 +47,7 @@ namespace Lanlavik.ServiceModel
 
         public static Uri AddressOf(Type contract)
         {
-            return new Uri(ServerAddress, contract.Name);
+            return new Uri(ServerAddress, contract.FullName);
         }
 
         /// <summary>The generated proxy of T where one is loaded (see Part010), else the channel to T.</summary>

@@ -39,7 +39,7 @@ namespace LanlavikGC.Tests.Part008
 
         public T Canal<T>()
         {
-            string adresse = "http://" + ConfigurationManager.AppSettings["GCServer.Adresse"] + ":" + _port + "/" + typeof(T).Name;
+            string adresse = "http://" + ConfigurationManager.AppSettings["GCServer.Adresse"] + ":" + _port + "/" + typeof(T).FullName;
             return new ChannelFactory<T>(new BasicHttpBinding(), adresse).CreateChannel();
         }
 

@@ -42,6 +42,14 @@ namespace LanlavikGC.Tests.Part014
             AtteintLaBase(() => ServiceProviderHelper<ICompoCodeService>.Instance.CompositionCode(out resultat));
         }
 
+        // The GestionCom product service and the cellar's share the contract name IProduitService: each is hosted at its full name.
+        [Fact]
+        public void Job_ProductLoadsByCode()
+        {
+            BusinessResult resultat;
+            AtteintLaBase(() => ServiceProviderHelper<IProduitService>.Instance.ChargerProduitParCode("P1", out resultat));
+        }
+
         [Fact]
         public void Pmpa_EntryIsWeightedWithTheStockInHand() =>
             Assert.Equal(6.5d, PmpaDAL.CalculerPmpa(10d, 5d, 10d, 8d), 6);
