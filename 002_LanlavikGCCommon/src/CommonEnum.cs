@@ -302,6 +302,8 @@ namespace Lanlavik.GC.Common
         ImportErreurs = 0x10,
         // named by the inventories' import (ImportInventairesArticlesModule): a file imported without error; no file shows its code
         [EnumMember] OK = 0x20,
+        // named by the customer/supplier import wizard (015): the report of a file whose third parties were updated; no file shows its code
+        [EnumMember] MAJ = 0x40,
     }
 
     [DataContract(Namespace = "")]

@@ -397,5 +397,7 @@ namespace Lanlavik.GC.GestionCom.Documents
         // named by the customer/supplier record (015): a customer's invoice (sale) and a supplier's purchase, under other names
         ClientFacture = Vente,
         FournisseurAchat = Achat,
+        // named by the customer/supplier import wizard (015): the taxes of the till's documents; no file shows its code: the next free bit
+        TPV = 16,
     }
 }

@@ -71,5 +71,7 @@ namespace Lanlavik.GC.GestionCom.Documents
       // named by the customer and supplier records' modules (015), the taxes they propose: the plain ones, as Standard
       TVA = Article | ArticleTiers,
       TvaSuureHautOrigine = Article | ArticleTiers,
+      // named by the customer/supplier import wizard (015), the taxes it proposes to the imported third parties: the plain ones, as Standard
+      Client = Article | ArticleTiers,
   }
 }

@@ -58,6 +58,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         NotifyChanges = 2147483648, NotAffectedByEditMode = 4294967296,
         // named by the contract-work entry (015) (a value whose change asks a new validation); no file shows its code: the next free bit
         AffectsValidation = 1073741824,
+        // named by the customer/supplier import wizard (015): a module value kept between openings; no file shows its code: the next free bit
+        SaveValue = 8589934592,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

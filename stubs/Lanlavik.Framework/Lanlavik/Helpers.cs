@@ -152,6 +152,12 @@ namespace Lanlavik.IO
             return _values.Where(v => string.Equals(v.Key, key, StringComparison.OrdinalIgnoreCase)).Select(v => v.Value).FirstOrDefault();
         }
 
+        /// <summary>The keys of the section, in the file's order.</summary>
+        public string[] GetKeys()
+        {
+            return _values.Select(v => v.Key).ToArray();
+        }
+
         public void Set(string key, string value)
         {
             var index = _values.FindIndex(v => string.Equals(v.Key, key, StringComparison.OrdinalIgnoreCase));

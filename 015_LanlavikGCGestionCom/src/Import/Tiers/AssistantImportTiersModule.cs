@@ -744,7 +744,7 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers
                 ImportTierUI importTiersUI =
                     CurrentItem.UpdatingEntity.ListeImportTierUI.FirstOrDefault(
                         x => Equals(x.TiersId, pair.Key));
-                if (importTiersUI != null && importTiersUI.EstEnErreur)
+                if (importTiersUI != null && importTiersUI.EstEnErreur == true)
                 {
                     listeClientFournisseurEnErreur.Add(pair.Value);
                 }

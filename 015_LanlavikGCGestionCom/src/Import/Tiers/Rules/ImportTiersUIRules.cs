@@ -19,7 +19,7 @@ using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.GestionCom.Import.Tiers.Rules
 {
-    public static class ImportTiersUIRules
+    public static partial class ImportTiersUIRules
     {
         /// <summary>
         /// Fills the annex data of an import with what the dossier already holds (families, titles, VAT situations, phone
