@@ -43,7 +43,10 @@ namespace Lanlavik.GC.Common
         /// <summary>L'entité de filtre.</summary>
         public TFiltre FiltreEntite { get { return Entity.Filtre; } }
 
-        public event EventHandler FilterChanged;
+        /// <summary>The handler of FilterChanged (named by the campaigns list).</summary>
+        public delegate void FilterChangedEventHandler(object sender, EventArgs e);
+
+        public event FilterChangedEventHandler FilterChanged;
 
         /// <summary>Signale à la liste que le filtre a changé.</summary>
         public void SignalerChangementFiltre()

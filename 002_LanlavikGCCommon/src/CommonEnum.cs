@@ -418,6 +418,8 @@ namespace Lanlavik.GC.Common
         // named by callers (the ChorusPro and CodeOnLine helpers): JSON under another name, and a plain-text answer
         JSon = Json,
         Text = 7,
+        // named by the campaigns list (015): JSON under another name
+        JSON = Json,
     }
 
     public enum TypeTelephoneEnum

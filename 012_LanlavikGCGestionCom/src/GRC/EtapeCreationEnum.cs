@@ -45,6 +45,16 @@ namespace Lanlavik.GC.GestionCom.GRC
         // named by callers (the campaign view's step buttons: recipients, message, statistics): the steps under the screen's names
         Destinataire = SelectionListeTiers,
         Message = CreationMail,
-        Stats = Envoyee
+        Stats = Envoyee,
+        // named by the campaigns list (015): a campaign stopped at the choice of its mail, at its commercial recipients, at
+        // its summary before sending, and one finished; no file shows their codes: the names stand as the codes, the next free values
+        [EnumValueDescription("SelectionMail", "SelectionMail")]
+        SelectionMail = 7,
+        [EnumValueDescription("DestinatairesCommerciaux", "DestinatairesCommerciaux")]
+        DestinatairesCommerciaux = 8,
+        [EnumValueDescription("Resume", "Resume")]
+        Resume = 9,
+        [EnumValueDescription("Termine", "Termine")]
+        Termine = 10
     }
 }

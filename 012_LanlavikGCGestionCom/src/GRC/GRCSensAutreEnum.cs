@@ -32,6 +32,11 @@ namespace Lanlavik.GC.GestionCom.GRC
         // named by callers; no file shows its code: the name stands as the code
         [EnumMember]
         [EnumValueDescription("Emetteur", "Emetteur")]
-        Emetteur
+        Emetteur,
+
+        // named by the campaigns list (015), the direction of a campaign's e-mail action: outgoing (sent) and incoming
+        // (received), Envoye and Recue under other names
+        Sortant = Envoye,
+        Entrant = Recue
     }
 }

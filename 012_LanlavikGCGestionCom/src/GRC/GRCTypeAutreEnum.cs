@@ -32,6 +32,9 @@ namespace Lanlavik.GC.GestionCom.GRC
         // named by callers; no file shows its code: the name stands as the code
         [EnumMember]
         [EnumValueDescription("Telephone", "Telephone")]
-        Telephone
+        Telephone,
+
+        // named by the campaigns list (015), the commercial action it writes for a campaign's e-mail: EMail under another name
+        Email = EMail
     }
 }

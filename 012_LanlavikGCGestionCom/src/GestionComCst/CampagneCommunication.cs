@@ -25,6 +25,15 @@ namespace Lanlavik.GC.GestionCom.GestionComCst
         /// <summary>The start of the name of the recipients file (the campaign's name follows). No file shows this value; chosen.</summary>
         public static readonly string NomFichierListeTiers = "ListeTiers";
 
+        /// <summary>The campaigns list (015): the marker in the name of the portal's test (spam score) jobs, which are not imported.</summary>
+        public static string OdysseySpamScore { get { return Lire("OdysseySpamScore"); } }
+
+        /// <summary>The campaigns list (015): the credentials of the portal's main account (a secret: read from the settings).</summary>
+        public static string IdsCpOdyssey { get { return Lire("IdsCpOdyssey"); } }
+
+        /// <summary>The campaigns list (015): the code of the commercial actions' category of the campaigns' e-mails.</summary>
+        public static string CodeSujetMail { get { return Lire("CodeSujetMail"); } }
+
         private static string Lire(string nom)
         {
             string valeur = ConfigurationManager.AppSettings["GC.CampagneCommunication." + nom];
