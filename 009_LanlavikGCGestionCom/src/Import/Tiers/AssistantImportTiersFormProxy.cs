@@ -1,15 +1,38 @@
-// GC's own proxy (Lanlavik GC client), missing from the first commit, written from its caller (part 015's interop manager
-// of the customer's standard recovery, which opens it from the native side): the proxy of part 015's third-party import
-// wizard, found by its name when it is opened (that form stays out of the build for now: opening it then says so).
+// Missing from the first commit, written from its callers (part 015's standard-import interops,
+// ImportStandardInteropUIManager and RecupStandardClientInteropUIManager): the proxy of GC.GestionCom.UI's
+// customer/supplier import wizard, opened modal on the kind of third party to import (the form takes it as its
+// parameter).
+using System;
+using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.Windows;
 
 namespace Lanlavik.GC.GestionCom.Import.Tiers
 {
-    public partial class AssistantImportTiersFormProxy : UIFormProxyBase
+    public class AssistantImportTiersFormProxy : UIFormProxyBase
     {
         protected override string FormTypeName
         {
             get { return "Lanlavik.GC.GestionCom.Import.Tiers.AssistantImportTiersForm, GC.GestionCom.UI"; }
+        }
+
+        /// <summary>Opens the wizard modal on this kind of third party and gives the result.</summary>
+        public DialogResult ShowDialog(TypeTiersEnum typeTiers)
+        {
+            var formType = Type.GetType(FormTypeName, false);
+            if (formType == null)
+            {
+                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
+            }
+            var form = Activator.CreateInstance(formType);
+            FormInstance = form;
+            try
+            {
+                return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(object) }).Invoke(form, new object[] { typeTiers }));
+            }
+            finally
+            {
+                FormInstance = null;
+            }
         }
     }
 }
