@@ -18,13 +18,6 @@ namespace Lanlavik.Windows.Data
         public override string ToString() { return Name; }
     }
 
-    /// <summary>The list modules' options, named by the campaigns list (015): its lines saved one at a time, each save confirmed.</summary>
-    public static partial class UIListModuleOptions
-    {
-        public static readonly UIModuleOption ItemSaveMode = new UIModuleOption("ItemSaveMode");
-        public static readonly UIModuleOption ItemSaveConfirm = new UIModuleOption("ItemSaveConfirm");
-    }
-
     public static partial class UIModuleBaseOptions
     {
         public static readonly UIModuleOption ReadOnly = new UIModuleOption("ReadOnly");
