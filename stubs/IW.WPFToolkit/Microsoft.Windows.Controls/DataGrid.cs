@@ -1,6 +1,6 @@
 // Stands in for the WPF Toolkit's DataGrid (Microsoft.Windows.Controls), as screens written for the toolkit's grid read
 // their grid through it. The grid stand-in (ExtendedDataGrid) is WPF's own grid: this grid is the WPF grid it is taken
-// from, and its columns are that grid's columns, read as the toolkit's columns.
+// from, and its columns are that grid's columns, each read as the toolkit's column that it implements.
 using System.Collections.Generic;
 using System.Linq;
 

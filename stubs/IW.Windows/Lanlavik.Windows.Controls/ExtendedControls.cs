@@ -23,7 +23,7 @@ namespace Lanlavik.Windows.Controls
     }
 
     /// <summary>A text column bound to the item's property named by PropertyPath.</summary>
-    public partial class ExtendedDataGridTextColumn : DataGridTextColumn
+    public partial class ExtendedDataGridTextColumn : DataGridTextColumn, Microsoft.Windows.Controls.DataGridColumn
     {
         private string _propertyPath;
 

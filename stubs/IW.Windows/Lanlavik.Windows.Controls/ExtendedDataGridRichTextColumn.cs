@@ -5,7 +5,7 @@ using System.Windows.Controls;
 
 namespace Lanlavik.Windows.Controls
 {
-    public partial class ExtendedDataGridRichTextColumn : DataGridBoundColumn
+    public partial class ExtendedDataGridRichTextColumn : DataGridBoundColumn, Microsoft.Windows.Controls.DataGridColumn
     {
         protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem)
         {

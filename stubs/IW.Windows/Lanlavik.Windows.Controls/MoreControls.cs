@@ -17,15 +17,15 @@ namespace Lanlavik.Windows.Controls
     public partial class ExtendedTreeView : TreeView { }
     public partial class ExtendedSlider : Slider { }
 
-    public partial class ExtendedDataGridCheckBoxColumn : DataGridCheckBoxColumn { }
-    public partial class ExtendedDataGridTemplateColumn : DataGridTemplateColumn { }
-    public partial class ExtendedDataGridDynamicColumn : DataGridTemplateColumn { }
+    public partial class ExtendedDataGridCheckBoxColumn : DataGridCheckBoxColumn, Microsoft.Windows.Controls.DataGridColumn { }
+    public partial class ExtendedDataGridTemplateColumn : Microsoft.Windows.Controls.ExtendedDataGridTemplateColumn { }
+    public partial class ExtendedDataGridDynamicColumn : DataGridTemplateColumn, Microsoft.Windows.Controls.DataGridColumn { }
 
     /// <summary>A text column whose value is picked from a lookup.</summary>
-    public partial class ExtendedDataGridLookupColumn : DataGridTextColumn { }
+    public partial class ExtendedDataGridLookupColumn : DataGridTextColumn, Microsoft.Windows.Controls.DataGridColumn { }
 
     /// <summary>A date column: shows the date, edits it with a date picker.</summary>
-    public partial class ExtendedDataGridDatePickerColumn : DataGridBoundColumn
+    public partial class ExtendedDataGridDatePickerColumn : DataGridBoundColumn, Microsoft.Windows.Controls.DataGridColumn
     {
         protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem)
         {
@@ -43,7 +43,7 @@ namespace Lanlavik.Windows.Controls
     }
 
     /// <summary>An image column: shows the image the binding gives.</summary>
-    public partial class ExtendedDataGridImageColumn : DataGridBoundColumn
+    public partial class ExtendedDataGridImageColumn : DataGridBoundColumn, Microsoft.Windows.Controls.DataGridColumn
     {
         protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem)
         {
