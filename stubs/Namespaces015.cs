@@ -2029,3 +2029,6 @@ namespace Lanlavik.GC.GestionCom.Stock.DashBoard { }
 namespace Lanlavik.GC.GestionCom.Stock.Saisie { }
 namespace Lanlavik.GC.GestionCom.Stock.Flux { }
 namespace Lanlavik.GC.GestionCom.Stock.MediaStock { }
+
+// Opened by the advanced stock print (ImpressionStockAvanceeForm), which takes no type from it.
+namespace Lanlavik.Windows.Lookups.LookupView { }

@@ -87,7 +87,7 @@ namespace Lanlavik.Windows.Controls
 namespace Lanlavik.Windows.Input
 {
     /// <summary>An action offered to the user (a tree or menu entry): a header, a command, sub-actions.</summary>
-    public partial class Action : HeaderedItemsControl
+    public partial class Action : Lanlavik.Windows.Input.Primitives.MenuActionBase
     {
         public static readonly DependencyProperty CommandProperty =
             DependencyProperty.Register("Command", typeof(System.Windows.Input.ICommand), typeof(Action));

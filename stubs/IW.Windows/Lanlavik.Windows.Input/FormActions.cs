@@ -44,6 +44,16 @@ namespace Lanlavik.Windows.Input
     public partial class ToolBarSplitButtonAction : ToolBarActionBase { }
     public partial class ToolBarDropDownButtonAction : ToolBarActionBase { }
     public partial class ToolBarMenuItemAction : ToolBarActionBase { }
+
+    /// <summary>An entry of the ribbon that shows a control of the form's own (its settings panel).</summary>
+    public partial class ToolBarUIControlAction : ToolBarActionBase
+    {
+        public static readonly DependencyProperty ControlProperty =
+            DependencyProperty.Register("Control", typeof(FrameworkElement), typeof(ToolBarUIControlAction));
+
+        /// <summary>The control the entry shows.</summary>
+        public FrameworkElement Control { get { return (FrameworkElement)GetValue(ControlProperty); } set { SetValue(ControlProperty, value); } }
+    }
 }
 
 namespace Lanlavik.Windows.Host
