@@ -356,7 +356,8 @@ namespace Lanlavik.Windows.Controls
 
         public string KindId { get; set; }
         public bool IsMultiSelection { get; set; }
-        public IList<string> SelectedKeys { get; set; }
+        /// <summary>The keys chosen: the lookup's own keys (text, entity keys, rates), as the opener gave or reads them.</summary>
+        public System.Collections.IList SelectedKeys { get; set; }
 
         public static LookupHelper CreateHelper()
         {
