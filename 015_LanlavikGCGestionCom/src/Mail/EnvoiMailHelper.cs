@@ -24,7 +24,7 @@ namespace Lanlavik.GC.GestionCom.Mail
     /// <summary>
     /// Classe d'helper pour l'envoi de mail.
     /// </summary>
-    public static class EnvoiMailHelper
+    public static partial class EnvoiMailHelper
     {
         /// <summary>
         /// Contante nouvelle ligne.
