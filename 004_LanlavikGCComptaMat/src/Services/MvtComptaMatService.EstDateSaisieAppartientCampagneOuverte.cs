@@ -99,7 +99,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         }
 
         /// <summary>Les entrepôts fiscaux (distincts) que la société a sur ces dépôts.</summary>
-        private static List<Guid> EntrepotsFiscaux(DataAccessSession session, Guid societeId, List<Guid> depotIds)
+        internal static List<Guid> EntrepotsFiscaux(DataAccessSession session, Guid societeId, List<Guid> depotIds)
         {
             var entrepots = new List<Guid>();
             List<Guid> depots = (depotIds ?? new List<Guid>()).Distinct().ToList();
