@@ -1,6 +1,5 @@
 // Stands in for the maker's default values of a new entity (EntityInstanceProperty<TEntity, TView>.SetDefaultValues): a
 // module's new entity is handed to the SetDefaultValues handlers of the instance descriptions its class declares.
-using System.Reflection;
 
 namespace Lanlavik.Windows.Data.PropertyDescription
 {
@@ -24,13 +23,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         /// <summary>Raises SetDefaultValues for the new entity on the instance descriptions declared by the view's class and its bases.</summary>
         internal static void Raise(object view, object newEntity)
         {
-            for (var type = view.GetType(); type != null; type = type.BaseType)
-                foreach (var field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly))
-                {
-                    if (!typeof(IEntityInstanceDefaults).IsAssignableFrom(field.FieldType)) continue;
-                    var description = field.GetValue(null) as IEntityInstanceDefaults;
-                    if (description != null) description.SetDefaults(view, newEntity);
-                }
+            foreach (var description in ViewInstanceDescriptions.Of<IEntityInstanceDefaults>(view)) description.SetDefaults(view, newEntity);
         }
     }
 }

@@ -2,8 +2,6 @@
 // view enters its edit, and, for a module, when one of the item views it shows does (the customer/supplier record puts
 // itself in edit when one of its contacts is edited).
 using System;
-using System.Linq;
-using System.Reflection;
 using Lanlavik.Windows.Data.Internal;
 
 namespace Lanlavik.Windows.Data.PropertyDescription
@@ -38,13 +36,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         internal static void Raise(object view)
         {
             if (view == null) return;
-            for (var type = view.GetType(); type != null; type = type.BaseType)
-                foreach (var field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly)
-                    .Where(f => typeof(IEntityInstanceEdit).IsAssignableFrom(f.FieldType)))
-                {
-                    var description = field.GetValue(null) as IEntityInstanceEdit;
-                    if (description != null) description.OnEdit(view);
-                }
+            foreach (var description in ViewInstanceDescriptions.Of<IEntityInstanceEdit>(view)) description.OnEdit(view);
         }
     }
 }

@@ -2,8 +2,6 @@
 // .Initialized, EntityInstancePropertyInitializedEventArgs): raised each time a view receives its entity,
 // for the instance descriptions that the view's class declares.
 using System;
-using System.Linq;
-using System.Reflection;
 using Lanlavik.Windows.Data.Internal;
 
 namespace Lanlavik.Windows.Data.PropertyDescription
@@ -26,13 +24,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         /// <summary>Raises Initialized on the instance descriptions declared by the view's class and its bases.</summary>
         internal static void RaiseInitialized(object view)
         {
-            for (var type = view.GetType(); type != null; type = type.BaseType)
-                foreach (var field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly)
-                    .Where(f => typeof(IEntityInstanceProperty).IsAssignableFrom(f.FieldType)))
-                {
-                    var description = field.GetValue(null) as IEntityInstanceProperty;
-                    if (description != null) description.OnInitialized(view);
-                }
+            foreach (var description in ViewInstanceDescriptions.Of<IEntityInstanceProperty>(view)) description.OnInitialized(view);
         }
     }
 

@@ -2,7 +2,6 @@
 // for each item view a list is about to delete; a handler that sets Handled keeps the item (the delete is refused).
 using System;
 using System.Linq;
-using System.Reflection;
 using Lanlavik.Windows.Data.Internal;
 
 namespace Lanlavik.Windows.Data.PropertyDescription
@@ -28,14 +27,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         /// <summary>True when a handler of a description of the view's type keeps the item.</summary>
         internal static bool RaisePreviewDelete(object view)
         {
-            for (var type = view.GetType(); type != null; type = type.BaseType)
-                foreach (var field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly)
-                    .Where(f => typeof(IEntityInstancePreviewDelete).IsAssignableFrom(f.FieldType)))
-                {
-                    var description = field.GetValue(null) as IEntityInstancePreviewDelete;
-                    if (description != null && description.OnPreviewDelete(view)) return true;
-                }
-            return false;
+            return ViewInstanceDescriptions.Of<IEntityInstancePreviewDelete>(view).Any(description => description.OnPreviewDelete(view));
         }
     }
 

@@ -2,7 +2,6 @@
 // before a view starts an edit; a handler that sets Handled refuses the edit (the view stays as it is).
 using System;
 using System.Linq;
-using System.Reflection;
 using Lanlavik.Windows.Data.Internal;
 
 namespace Lanlavik.Windows.Data.PropertyDescription
@@ -31,14 +30,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         /// <summary>True when a handler of a description of the view's type refuses the edit.</summary>
         internal static bool Raise(object view)
         {
-            for (var type = view.GetType(); type != null; type = type.BaseType)
-                foreach (var field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly)
-                    .Where(f => typeof(IEntityInstancePreviewEdit).IsAssignableFrom(f.FieldType)))
-                {
-                    var description = field.GetValue(null) as IEntityInstancePreviewEdit;
-                    if (description != null && description.OnPreviewEdit(view)) return true;
-                }
-            return false;
+            return ViewInstanceDescriptions.Of<IEntityInstancePreviewEdit>(view).Any(description => description.OnPreviewEdit(view));
         }
     }
 }

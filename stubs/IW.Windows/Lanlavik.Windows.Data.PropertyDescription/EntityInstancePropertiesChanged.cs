@@ -2,8 +2,6 @@
 // raised after any property of a view of that kind changed, for the instance descriptions that the view's class declares
 // (the shipment entry refreshes its commands when its shipment changes).
 using System;
-using System.Linq;
-using System.Reflection;
 using Lanlavik.Windows.Data.Internal;
 
 namespace Lanlavik.Windows.Data.PropertyDescription
@@ -21,13 +19,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         internal static void Raise(object view, string propertyName)
         {
             if (!Abonnes) return;
-            for (var type = view.GetType(); type != null; type = type.BaseType)
-                foreach (var field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly)
-                    .Where(f => typeof(IEntityInstancePropertiesChanged).IsAssignableFrom(f.FieldType)))
-                {
-                    var description = field.GetValue(null) as IEntityInstancePropertiesChanged;
-                    if (description != null) description.OnPropertiesChanged(view, propertyName);
-                }
+            foreach (var description in ViewInstanceDescriptions.Of<IEntityInstancePropertiesChanged>(view)) description.OnPropertiesChanged(view, propertyName);
         }
     }
 
