@@ -2032,3 +2032,4 @@ namespace Lanlavik.GC.GestionCom.Stock.MediaStock { }
 
 // Opened by the advanced stock print (ImpressionStockAvanceeForm), which takes no type from it.
 namespace Lanlavik.Windows.Lookups.LookupView { }
+namespace Lanlavik.Compta.External.ComptaGenerale.Balances { }

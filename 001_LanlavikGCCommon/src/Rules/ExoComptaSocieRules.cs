@@ -16,7 +16,7 @@ namespace Lanlavik.GC.Common
                 DtDebut = exercice.DtDeb,
                 DtFin = exercice.DtFin,
                 Cloture = exercice.EstCloture,
-                CodeExercice = exercice.Code,
+                CodeExercice = exercice.Code.ToString(System.Globalization.CultureInfo.InvariantCulture),
                 Id = exercice.Id,
             }).ToList();
         }

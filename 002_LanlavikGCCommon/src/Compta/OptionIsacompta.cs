@@ -41,6 +41,9 @@ namespace Lanlavik.GC.Common.Compta
         /// Added without a comment; like the others its value comes from its position, so append
         /// after it.
         /// </summary>
-        FusionComptaGC
+        FusionComptaGC,
+
+        // Clôture d'exercice lancée par la clôture silencieuse (015, ClotureSilencieuseExerciceModule)
+        ClotureExercice = 11
     }
 }

@@ -47,7 +47,7 @@ namespace Lanlavik.GC.Common.Tiers
                 DtDebut = dernier.DtDeb,
                 DtFin = dernier.DtFin,
                 Cloture = dernier.EstCloture,
-                CodeExercice = dernier.Code,
+                CodeExercice = dernier.Code.ToString(System.Globalization.CultureInfo.InvariantCulture),
                 Id = dernier.Id,
             };
         }

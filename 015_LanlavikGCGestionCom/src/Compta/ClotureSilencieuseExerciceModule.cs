@@ -19,7 +19,7 @@ using Lanlavik.CFGIP.General.Parametres.Droits;
 using Lanlavik.GC.Common;
 using Lanlavik.Compta.External.Periodes.Exercices;
 using Lanlavik.GC.GestionCom;
-using Lanlavik.GC.Progiciel;
+using Progiciel = Lanlavik.Progiciel;
 using Lanlavik.GC.ComptaMat.IODipac;
 using Lanlavik.Compta.External.ComptaGenerale.Comptes;
 using Lanlavik.Compta.External.ComptaGenerale.ParametresGeneraux.CentresAnalytiques;

@@ -37,7 +37,7 @@ namespace Lanlavik.Compta.External.ComptaGenerale.ParametresGeneraux.Comptes
 
 namespace Lanlavik.Compta.External.ComptaGenerale.ParametresGeneraux.Journaux
 {
-    public enum TypeJournalV1 { Aucun, Achat, Avis, OD, Bordereau, Caisse, CPC, Immobilisation, OperationCourante, PaimentTIP, Relance, Reapprovisionnement }
+    public enum TypeJournalV1 { Aucun, Achat, Avis, OD, Bordereau, Caisse, CPC, Immobilisation, OperationCourante, PaimentTIP, Relance, Reapprovisionnement, Vente = 12 }
 
     [DataContract]
     public partial class JournalV1
@@ -59,6 +59,11 @@ namespace Lanlavik.Compta.External.ComptaGenerale.ParametresGeneraux.Journaux
 
         [OperationContract]
         SimpleBusinessResultV2<List<JournalV1>> ChargerListeJournalEtalon(ExternalContextV1 contexte, Guid entrepriseId);
+
+        // the silent year closing (015): the journal of this code in the year of this code of the dossier, created there
+        // when missing (the service decides whether it must create it or take the one of the year's settings)
+        [OperationContract]
+        SimpleBusinessResultV2<JournalV1> CreerJournalEnAutomatique(ExternalContextV1 contexte, string codeDossier, int codeExercice, string codeJournal);
     }
 }
 

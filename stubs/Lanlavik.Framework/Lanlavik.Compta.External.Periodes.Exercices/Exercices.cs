@@ -8,6 +8,8 @@ namespace Lanlavik.Compta.External.Periodes.Exercices
     {
         Ouvert,
         Cloture,
+        // a year that is not closed yet (the silent year closing counts them)
+        NonCloture = 2,
     }
 
     public partial class ExerciceV1

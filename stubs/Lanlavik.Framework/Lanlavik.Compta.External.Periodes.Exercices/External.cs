@@ -20,7 +20,7 @@ namespace Lanlavik.Compta.External.Periodes.Exercices
     {
         [DataMember] public Guid Id { get; set; }
         [DataMember] public Guid EntrepriseId { get; set; }
-        [DataMember] public string Code { get; set; }
+        [DataMember] public int Code { get; set; }
         [DataMember] public DateTime DtDeb { get; set; }
         [DataMember] public DateTime DtFin { get; set; }
         [DataMember] public bool EstCloture { get; set; }
