@@ -304,6 +304,9 @@ namespace Lanlavik.GC.Common
         [EnumMember] OK = 0x20,
         // named by the customer/supplier import wizard (015): the report of a file whose third parties were updated; no file shows its code
         [EnumMember] MAJ = 0x40,
+        // named by the settings duplication (015): a step done (another name of OK) and a step that failed; no file shows the latter's code
+        Ok = OK,
+        [EnumMember] ImportBloque = 0x80,
     }
 
     [DataContract(Namespace = "")]

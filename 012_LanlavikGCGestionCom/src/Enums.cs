@@ -596,6 +596,9 @@ namespace Lanlavik.GC.GestionCom.Compta
         /// </summary>
         Tout = 67108864,
 
+        // named by the settings duplication (015): every account, another name of Tout
+        Toutes = Tout,
+
         // The members below: no file shows their values.
         IntervalleCompteGene = 134217728,
         PROVISION_CONGE = 268435456,

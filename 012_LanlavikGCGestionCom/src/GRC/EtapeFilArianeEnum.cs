@@ -76,5 +76,12 @@ namespace Lanlavik.GC.GestionCom.GRC
         AucuneEtape = None,
         EtapeParametrageSocieteExportXmlDocItalie = 57,
         EtapeExportDocumentXmlItalie = 58,
+        // named by the settings duplication (015, SaisieDuplicationParametragesModule): no step yet (the breadcrumb's default,
+        // whose change is not checked), then its input, export, support and end steps; no file shows their codes
+        Aucun = None,
+        ModuleSaisie = 59,
+        ModuleExport = 60,
+        ModuleSupport = 61,
+        ModuleFin = 62,
     }
 }

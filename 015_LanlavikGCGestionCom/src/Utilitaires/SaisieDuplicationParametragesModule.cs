@@ -922,7 +922,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
 			{
 				messageRapportErreurUI.StatutImport = StatutImportEnum.Ok;
 				messageRapportErreurUI.Libelle = ApplicationResources.Instance.GetString(libelle);
-				foreach (Lanlavik.Data.Internal.BusinessViolation violation in br.Violations)
+				foreach (Lanlavik.Data.BusinessViolation violation in br.Violations)
 				{
 					messageRapportErreurUI.ErreursFichier.Add(violation.Message);
 				}
@@ -932,7 +932,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
 				messageRapportErreurUI.StatutImport = StatutImportEnum.ImportBloque;
 				messageRapportErreurUI.Libelle = ApplicationResources.Instance.GetString(libelle);
 				messageRapportErreurUI.ErreursFichier.Add(ApplicationResources.Instance.GetString(erreur));
-				foreach (Lanlavik.Data.Internal.BusinessViolation violation in br.Violations)
+				foreach (Lanlavik.Data.BusinessViolation violation in br.Violations)
 				{
 					messageRapportErreurUI.ErreursFichier.Add(violation.Message);
 				}

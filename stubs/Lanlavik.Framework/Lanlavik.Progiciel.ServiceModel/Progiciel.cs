@@ -154,9 +154,9 @@ namespace Lanlavik.Progiciel.Data.Licence
         School,
     }
 
-    public partial class LicenceModule
+    // a module of the installed licence: the licence's module (its code), which the settings duplication reads as one
+    public partial class LicenceModule : Lanlavik.Progiciel.Data.Licence.Module
     {
-        public string Code { get; set; }
     }
 
     public partial class Volume
