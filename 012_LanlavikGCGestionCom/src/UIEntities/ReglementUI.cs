@@ -8,7 +8,9 @@ namespace Lanlavik.GC.GestionCom.Reglements
     public partial class ReglementUI
     {
         public Guid Id { get; set; }
-        public int? NrReglement { get; set; }
+        // not nullable: the payments' transformation to the native side (ReglementUITransformation, 015) gives it to
+        // ReglementInterop.NrReglement (an int) as it is; the view reads it as a nullable value
+        public int NrReglement { get; set; }
         public Guid SocieteId { get; set; }
         public Guid TiersId { get; set; }
         public string ModeReglementCode { get; set; }
