@@ -494,5 +494,8 @@ namespace Lanlavik.GC.Common
         Famille = 0x80,
         // named by the contract-work entry (015): the article families; no file shows its code: the next free bit
         Article = 256,
+        // named by the dressing entry (015): the article's accounting account; no file shows its code: the next free bit
+        [EnumMember]
+        CompteComptableArticle = 512,
     }
 }

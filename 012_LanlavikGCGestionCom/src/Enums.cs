@@ -272,6 +272,8 @@ namespace Lanlavik.GC.GestionCom
         // named by the depot entry (015), which notifies them once depots are saved or deleted: the screens that show depots
         // by their empty or loaded state; no file shows their codes: the next free values
         DepotÉtatVide = 109, DepotÉtatChargé = 110,
+        // named by the dressing entry (015): the stock locations' visibility, the member Emplacement under another name
+        StockEmplacement = Emplacement,
     }
 }
 

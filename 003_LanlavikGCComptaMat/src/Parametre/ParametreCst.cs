@@ -1791,6 +1791,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             [EnumMember] [EnumValueDescription("PaiementObligatoire", "PaiementObligatoire")] PaiementObligatoire = 41,
             // named by the miscellaneous movements entry (015) (capsules paid at bottling); no file shows its code: its name stands as its code, the next free value
             [EnumMember] [EnumValueDescription("MiseABouteille", "MiseABouteille")] MiseABouteille = 42,
+            // named by the dressing entry (015): capsules paid at apposition, the code EntrFiscRules compares with (APP)
+            PaiementApposition = APP,
         };
         #endregion
 
@@ -5622,6 +5624,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by the miscellaneous movements entry (015); no file shows their codes: their names stand as their codes, the next free values
             [EnumMember] [EnumValueDescription("CapsuleNeutre", "CapsuleNeutre")] CapsuleNeutre = 1014,
             [EnumMember] [EnumValueDescription("CapsulesBouteillesVidees", "CapsulesBouteillesVidees")] CapsulesBouteillesVidees = 1012,
+            // named by the dressing entry (015): the plain and personalised capsules under other names, and the back label that
+            // an apposition other than CRD takes; no file shows its code: its name stands as its code, the next free value
+            TypeCapsuleBanale = Banalisee, TypeCapsulePerso = Personnalisee,
+            [EnumMember] [EnumValueDescription("Contre_Etiquette", "Contre_Etiquette")] Contre_Etiquette = 1015,
         };
         #endregion
 

@@ -1,6 +1,7 @@
 // Missing from the first commit, written from its caller (part 015's family tasting line, which offers the capsules that
 // fit its packaging and its wine): the cached capsules still usable, of the packaging's volume (a capsule with no volume
 // fits any), for a bag-in-box or not as the packaging is, and of one of the colours given (no colour given keeps them all).
+// A list, since the dressing line (015) takes the first one it finds.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +12,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 {
     public partial class CapsuleUIService
     {
-        public IEnumerable<Capsule> DonnerListeFiltreeSuivantListeCapsule(decimal centilisation, List<string> listeCouleurCapsule, bool estBib, out BusinessResult br)
+        public IList<Capsule> DonnerListeFiltreeSuivantListeCapsule(decimal centilisation, List<string> listeCouleurCapsule, bool estBib, out BusinessResult br)
         {
             IEnumerable<Capsule> capsules = DonnerListe(out br);
             if (capsules == null)

@@ -236,6 +236,9 @@ namespace Lanlavik.GC.GestionCom.Produits
             AvecCRD = SousCRD, SansCRD = Neutre, Acquittee = BanaliseeAcquitte,
             // named by the contract-work entry (015); no file shows their codes: the next free flags
             Utilisable = 16777216, Objectif = 33554432,
+            // named by the dressing line (015): the capsules of a CRD apposition (those under CRD), and those put on the product
+            // otherwise; no file shows the latter's flag: the next free bit
+            CRD = SousCRD, AppositionSurProduit = 268435456,
         }
     }
 }

@@ -1994,6 +1994,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumValueDescription("PMPA", "PMPA")] PMPA = 18,
             [EnumValueDescription("Nomenclature", "Nomenclature")] Nomenclature = 19,
             [EnumValueDescription("PrixMoyen", "PrixMoyen")] PrixMoyen = 20,
+            // named by the dressing entry (015): the cost carried on the finished product (the bottling entry's PrixRevient) and the
+            // price of the materials used (the sum of the associated articles' costs): the same members under other names
+            RevientProduitFini = PrixRevient, PrixMatiere = SommeArticlesAssocies,
         }
         #endregion TypeValFabricationEnum
 

@@ -43,13 +43,16 @@ using System.Reflection;
 using Lanlavik.GC.Cuverie.UIEntities.Inventaire;
 using IdentifiantsFonctionnalites = Lanlavik.GC.Common.Droits.IdentifiantsFonctionnalites;
 using Lanlavik.GC.GestionCom.Tiers.Services;
+using ProduitUIService = Lanlavik.GC.GestionCom.Produits.ProduitUIService;
+using ExoComptaMatRules = Lanlavik.GC.GestionCom.Compta.ExoComptaMatRules;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client; // Client alone reads the namespace Lanlavik.GC.GestionCom.Client
     /// <summary>
     /// Module de saisie d'un Habillage.
     /// </summary>
-    public class SaisieHabillageModule : SaisieMetierUIItemModule<HabillageUI, HabillageUIView, EnteteMvtListe, EnteteMvtListeNavigationModule>, INomencConsoView, IHabillageRulesDataProvider
+    public partial class SaisieHabillageModule : SaisieMetierUIItemModule<HabillageUI, HabillageUIView, EnteteMvtListe, EnteteMvtListeNavigationModule>, INomencConsoView, IHabillageRulesDataProvider
     {
         #region Constantes
 
@@ -1318,7 +1321,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <param name="depotIdParDefaut">Dépôt par défaut</param>
         public void InitialiserConso(NomencConso consommation, Guid? societeIdParDefaut, Guid? depotIdParDefaut)
         {
-            NomencConsoEnum.SaisieMetier saisieMetier = Lanlavik.GC.GestionCom.Compta.NomencConsoEnum.SaisieMetier.SaisieHabillage;
+            NomencConsoEnum.SaisieMetier saisieMetier = Lanlavik.GC.GestionCom.Stock.NomencConsoEnum.SaisieMetier.SaisieHabillage;
             // When the company or depot is null or empty, the one of the domain is used.
             Guid societeId = !GuidHelper.IsNullOrEmpty(societeIdParDefaut) ? societeIdParDefaut.Value : InfosDomaine.SocieteId;
             Guid depotId = !GuidHelper.IsNullOrEmpty(depotIdParDefaut) ? depotIdParDefaut.Value : InfosDomaine.DepotId;

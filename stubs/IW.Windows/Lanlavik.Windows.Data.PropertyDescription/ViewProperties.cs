@@ -111,6 +111,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             Store(v, changing.ProposedValue);
             v.OnPropertyChanged(Name);
             if (Changed != null) Changed(this, new UpdatablePropertyChangedEventArgs<TEntity, TView, T>(v, this, current, changing.ProposedValue));
+            Notify(v);
         }
     }
 

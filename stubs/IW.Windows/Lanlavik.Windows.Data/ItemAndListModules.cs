@@ -92,8 +92,16 @@ namespace Lanlavik.Windows.Data
         public TEntity CurrentEntity
         {
             get { return ((EntityViewBase<TEntity>)(object)CurrentItem).Entity; }
-            set { ((EntityViewBase<TEntity>)(object)CurrentItem).Entity = value; OnPropertyChanged("CurrentItem"); OnPropertyChanged("CurrentEntity"); }
+            set
+            {
+                IsLoadingEntity = true;
+                try { ((EntityViewBase<TEntity>)(object)CurrentItem).Entity = value; OnPropertyChanged("CurrentItem"); OnPropertyChanged("CurrentEntity"); }
+                finally { IsLoadingEntity = false; }
+            }
         }
+
+        /// <summary>True while the entity edited is being shown in the current item (the view's handlers run for a load, not for an entry).</summary>
+        public bool IsLoadingEntity { get; private set; }
 
         /// <summary>Called once the module is built and shown: loads the first item.</summary>
         public virtual void OnInitialized() { }

@@ -108,6 +108,8 @@ namespace Lanlavik.Rights
         Optional = Allow,
         // Names the declassification entry gives: its taxation element allowed or forbidden, a hidden field.
         Autorise = Allow, Interdit = None, Collapsed = None,
+        // Name the dressing entry gives a locked element (its navigator while entered from a bottling, a price it may not change): shown, not editable.
+        Lock = Read,
         // Names the regional settings' checks give the Interpro code's box: to be entered, or shown only.
         MandatoryTextBox = Allow, ReadOnlyTextBox = Read,
         // Names the DRM help print (015's AideDRMAvanceeModule, ImpressionAideDRMDematUIView) gives the two states it switches a

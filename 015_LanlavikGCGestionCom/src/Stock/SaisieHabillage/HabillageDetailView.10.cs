@@ -225,7 +225,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
                         if (!MathHelper.IsDoubleNull((double)(this.QtUtilise - Math.Truncate((double)this.QtUtilise))))
                         {
                             BusinessResult businessResult = new BusinessResult();
-                            businessResult.EntitiesRef[this.Entity].PropertiesRef[this.QtHabilleProperty.Name].Violations.Add(BusinessErrorKindsGestionCom.Habillage.QtColisTireBoucheNonEntier, BusinessViolationLevel.Error, BusinessErrorResGestionCom.Habillage.QtColisTireBoucheNonEntier);
+                            businessResult.EntitiesRef[this.Entity].PropertiesRef[QtHabilleProperty.Name].Violations.Add(BusinessErrorKindsGestionCom.Habillage.QtColisTireBoucheNonEntier, BusinessViolationLevel.Error, BusinessErrorResGestionCom.Habillage.QtColisTireBoucheNonEntier);
                             this.ThrowBusinessResult(businessResult);
                         }
                     }

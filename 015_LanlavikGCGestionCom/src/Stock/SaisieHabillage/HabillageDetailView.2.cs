@@ -3,6 +3,7 @@ using System.Windows;
 using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage {
+	using Common = Lanlavik.GC.Common;
 	#region HabillageDetailView View Class
 
 	/// <summary>

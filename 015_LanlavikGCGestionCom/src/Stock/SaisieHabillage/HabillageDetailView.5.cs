@@ -19,6 +19,7 @@ using Lanlavik.GC.GestionCom.Tarifs;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
 {
+    using ProduitService = Lanlavik.GC.GestionCom.Produits.ProduitUIService;
     /// <summary>
     /// Détail d'un habillage
     /// </summary>

@@ -39,6 +39,7 @@ using Lanlavik.GC.Common.UIEntities.Rights;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
 {
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client;
 	/// <summary>
 	/// View on GC_HabillageDetail entity.
 	/// </summary>

@@ -23,6 +23,7 @@ using ConcreteEntityType = Lanlavik.GC.GestionCom.Stock.HabillageDetail;
 namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
 {
     using Client = Lanlavik.GC.GestionCom.Tiers.Client;
+    using IP = Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursCommunes;
     /// <summary>
     /// Vue détail des Habillages.
     /// </summary>
