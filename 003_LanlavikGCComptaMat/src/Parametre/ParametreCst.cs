@@ -5628,6 +5628,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // an apposition other than CRD takes; no file shows its code: its name stands as its code, the next free value
             TypeCapsuleBanale = Banalisee, TypeCapsulePerso = Personnalisee,
             [EnumMember] [EnumValueDescription("Contre_Etiquette", "Contre_Etiquette")] Contre_Etiquette = 1015,
+            // named by the manufacturing entry (015), which keeps the supplies whose capsule is of another kind; no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("VcfJ", "VcfJ")] VcfJ = 1016,
         };
         #endregion
 

@@ -1997,6 +1997,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by the dressing entry (015): the cost carried on the finished product (the bottling entry's PrixRevient) and the
             // price of the materials used (the sum of the associated articles' costs): the same members under other names
             RevientProduitFini = PrixRevient, PrixMatiere = SommeArticlesAssocies,
+            // named by the manufacturing entry (015): the manual valuation and the valuation by product (a price entered, which becomes the
+            // product's cost price), the valuation by lot (the cost of the supplies used): the same members under other names
+            Manuelle = SaisiePrixManuelle, ValoProduit = SaisiePrixManuelle, ValoLot = SommeArticlesAssocies,
         }
         #endregion TypeValFabricationEnum
 

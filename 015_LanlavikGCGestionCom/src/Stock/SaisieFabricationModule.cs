@@ -18,6 +18,7 @@ using Lanlavik.GC.GestionCom.Compta;
 using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.Windows.Rights;
 using Lanlavik.Rights;
+using ExoComptaMatRules = Lanlavik.GC.GestionCom.Compta.ExoComptaMatRules; // Lanlavik.GC.Common holds another
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
