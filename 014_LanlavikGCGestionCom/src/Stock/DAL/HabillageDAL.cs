@@ -27,7 +27,9 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             { "ProduitHabilleId", "PdtHabilleProduitId" }, { "CondiHabilleId", "CondiHabilleProduitId" }, { "LotHabilleId", "PdtHabilleLotId" },
             { "EmplacementHabilleId", "PdtHabilleEmplacementId" }, { "NomencHabilleId", "PdtHabilleNomenclatureId" },
             { "UniteStockHabilleId", "PdtHabilleUniteStockId" }, { "QtHabille", "QtHabille" }, { "PuHabille", "PuHabille" }, { "Degre", "Degre" },
-            { "CapsuleId", "CapsuleId" }, { "AppositionModeId", "AppositionModeId" }
+            { "CapsuleId", "CapsuleId" }, { "AppositionModeId", "AppositionModeId" },
+            // the capsule lot and the apposition alone of the dressing screen's line (ParametresSQLStock.HabillageDetail names them)
+            { "CapsuleLotId", "CapsuleLotId" }, { "AppositionSeule", "AppositionSeule" }
         };
 
         private static readonly Dictionary<string, string> ColonnesFourniture = new Dictionary<string, string>
