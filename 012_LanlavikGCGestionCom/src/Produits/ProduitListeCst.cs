@@ -414,6 +414,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    VRC_CPT_BOX_ACT_INACT = 536870919, PDT_OENO_CPT_ACTIF = 536870920, COMMERCIALISABLE_ERP_CPT_INACT_ACT = 536870921, COMMERCIALISABLE_CPT_ACTIF = 536870922,
 		    // named by the fortification entry (015: the must lookup); no file shows its code: the next free value
 		    Produit = 536870923,
+		    // named by the tank movement entry and the advanced stock print (015: the tank products; all but the SQP products, with or without the ERP ones); no file shows their codes: the next free values
+		    Cuvee = 536870924, _ChampTousSauf_SQPouERP = 536870925, _ChampTousSauf_SQP = 536870926,
 		}
 	}
 

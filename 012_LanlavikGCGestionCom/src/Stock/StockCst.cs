@@ -1538,6 +1538,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by the advanced stock print (015's ImpressionStockAvanceeModule): the stock state and the movement detail under these names, with their codes
             [EnumValueDescription("EtatStock", "ETATSTOCK")] Stock = EtatStock,
             [EnumValueDescription("DetailMvtStock", "DETAILMVTSTOCK")] Mouvement = DetailMvtStock,
+            // named by the advanced stock print's form (015's ImpressionStockAvanceeForm): its movements tab, the movement detail
+            [EnumValueDescription("DetailMvtStock", "DETAILMVTSTOCK")] Mouvements = DetailMvtStock,
         }
         #endregion TypeEditionAvanceeStockEnum
 

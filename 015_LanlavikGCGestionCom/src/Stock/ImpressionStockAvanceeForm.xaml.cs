@@ -946,14 +946,14 @@ namespace Lanlavik.GC.GestionCom.Stock
             // Choosing at least one product forces non-visible articles to be shown, presumably so
             // a chosen product is not hidden by its visibility; clearing the selection does not
             // switch it back off.
-            if (sender is Lookup && (sender as Lookup).SelectedKeys.Count > 0)
+            if (sender is Lanlavik.Windows.Controls.Lookup && (sender as Lanlavik.Windows.Controls.Lookup).SelectedKeys.Count > 0)
             {
                 this.Module.ImpressionOptions.AfficherArtNonVisibles = true;
             }
         }
         private void xLkProduitsMvt_Commited(object sender, EventArgs e)
         {
-            if (sender is Lookup && (sender as Lookup).SelectedKeys.Count > 0)
+            if (sender is Lanlavik.Windows.Controls.Lookup && (sender as Lanlavik.Windows.Controls.Lookup).SelectedKeys.Count > 0)
             {
                 this.Module.ImpressionOptions.AfficherArtNonVisibles = true;
             }
