@@ -458,6 +458,8 @@ namespace Lanlavik.GC.Common
         Multisociete = MultiSociete, Multisocietaire = MultiSociete,
         // named by the contract-work entry (015); no file shows its code: the next free value
         LoiSoleil = 0x6,
+        // named by the tank movement entry (015: a default loaded with the reference data); no file shows its code: the next free value
+        GestionArticlePourfournisseurDefaut = 0x7,
     }
 
     [DataContract]
@@ -494,5 +496,7 @@ namespace Lanlavik.GC.Common
         Famille = 0x80,
         // named by the contract-work entry (015): the article families; no file shows its code: the next free bit
         Article = 256,
+        // named by the tank movement entry (015: the reference data family); no file shows its code: the next free bit
+        DonneesReference = 512,
     }
 }

@@ -272,6 +272,10 @@ namespace Lanlavik.GC.GestionCom
         // named by the depot entry (015), which notifies them once depots are saved or deleted: the screens that show depots
         // by their empty or loaded state; no file shows their codes: the next free values
         DepotÉtatVide = 109, DepotÉtatChargé = 110,
+        // named by the tank movement entry (015: the defaults loaded with the reference data); no file shows their codes: the next free values
+        TouteManipulationAutoriseeDefaut = 111, Stock_MvtAuto_GestionActiveDefaut = 112, Stock_MultiCondi_GestionActiveDefaut = 113, Stock_NumeroLot_GestionActiveDefaut = 114,
+        // named by the disgorging entry (015: its destination's nomenclature and duty-holder for the e-documents); no file shows their codes: the next free values
+        NomenclatureEntreeDacc = 115, ClientDetenteurDroitDacc = 116,
     }
 }
 

@@ -63,5 +63,11 @@ namespace Lanlavik.GC.Common.SaisiesMetier
          [EnumValueDescription("AddSucre", "AddSucre")] AddSucre = 7,
          [EnumValueDescription("AddAlcool", "AddAlcool")] AddAlcool = 8,
          [EnumValueDescription("Inconnue", "Inconnue")] Inconnue = 9,
+         // named by the disgorging entry (015): no addition, under its names; a grouped addition (liqueur and MCR), MCR only,
+         // liqueur only; no file shows their codes: their names stand as their codes, each the next free value
+         [EnumValueDescription("AUCUN", "AUCUN")] Aucune = Aucun, [EnumValueDescription("AUCUN", "AUCUN")] Pas = Aucun, [EnumValueDescription("AUCUN", "AUCUN")] AucuneAddition = Aucun,
+         [EnumValueDescription("Groupee", "Groupee")] Groupee = 10,
+         [EnumValueDescription("MCRSeule", "MCRSeule")] MCRSeule = 11,
+         [EnumValueDescription("LiqueurSeule", "LiqueurSeule")] LiqueurSeule = 12,
     };
 }

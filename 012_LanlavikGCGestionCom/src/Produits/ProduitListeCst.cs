@@ -137,6 +137,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    CommerciableCapsuleProduitEnfant = 2097152, Rectificacion = 4194304,
 		    // named by the miscellaneous movements entry (015); no file shows its code: the next free bit
 		    FiltreFamPdtOenoCpt = 1048576,
+		    // named by the tank movement entry (015: the wine families); no file shows its code: the next free bit
+		    FamilleVin = 8388608,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -177,6 +179,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 			BouteilleBlocVide = 32768,
 		    // named by the contract-work entry (015); no file shows its code: the next free bit
 		    Rectificacion = 65536,
+		    // named by the tank movement entry (015: the used product's generic packagings, the obtained product's specific ones); no file shows their codes: the next free bits
+		    FiltreGenerique = 131072, FiltreSpecifique = 262144,
 		}
 
 		/// <summary>
@@ -416,6 +420,10 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Produit = 536870923,
 		    // named by the tank movement entry and the advanced stock print (015: the tank products; all but the SQP products, with or without the ERP ones); no file shows their codes: the next free values
 		    Cuvee = 536870924, _ChampTousSauf_SQPouERP = 536870925, _ChampTousSauf_SQP = 536870926,
+		    // named by the tank movement entry (015: the obtained products of a bulk wine used, outside the tank products); no file shows its code: the next free value
+		    Divers = 536870927,
+		    // named by the disgorging entry (015: its destination's packagings, its liqueur and MCR products, its bottled tank wines); no file shows their codes: the next free values
+		    Conditionnement = 536870928, ProduitDegorgLiqueur = 536870929, ProduitMCR = 536870930, CuvTueEnBouteille = 536870931,
 		}
 	}
 

@@ -808,6 +808,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             DegustationFamille = DegustFam,
             // named by the miscellaneous movements entry (015): the entry of the same movement
             Divers = MvtDivers,
+            // named by the disgorging entry (015: its navigation list and its entry type): the entry of the disgorging movement
+            FabricationAutomatiqueEffervescents = Degorgement,
         }
         #endregion
 

@@ -60,6 +60,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         AffectsValidation = 1073741824,
         // named by the customer/supplier import wizard (015): a module value kept between openings; no file shows its code: the next free bit
         SaveValue = 8589934592,
+        // named by the disgorging entry (015: a reference that is an entity of its own; a value of the view only); no file shows their codes: the next free bits
+        IsEntity = 17179869184, ViewOnly = 34359738368,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

@@ -67,6 +67,8 @@ namespace Lanlavik.Data
         Succes = 6,
         // named by the GC/excise stock justification (a violation the user confirms); no file shows its code
         Confirmation = 7,
+        // named by the disgorging entry (015: a destination equal to its origin, refused at once): it blocks like an error
+        Forced = Error,
     }
 
     [DataContract]
