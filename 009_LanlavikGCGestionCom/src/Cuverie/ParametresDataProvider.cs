@@ -67,6 +67,11 @@ namespace Lanlavik.GC.Cuverie.Parametres
         /// <summary>
         /// Les données du paramétrage viennent par les données de référence de la cuverie : rien à charger ici.
         /// </summary>
+        public ParamDegorgementUIService ParamDegorgementUIService
+        {
+            get { return InstanceFor<ParamDegorgementUIService>(ParamDegorgementUIService.DefaultDescription); }
+        }
+
         protected override void ChargerRequetesCache(CuverieRequetesCache requetesCache, out BusinessResult br)
         {
             br = new BusinessResult();

@@ -1076,7 +1076,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 ExoComptaMat exoComptaMat = null;
                 // A null date makes .Value throw; when the lookup fails, null is returned and
                 // passed on to the save and delete calls.
-                BusinessResult<ExoComptaMat> brExo = ExoComptaMatRules.DonnerExoComptaNegociant(CurrentItem.Degorgement.SocieteId, CurrentItem.Degorgement.DepotId, CurrentItem.Degorgement.Dt.Value, FournisseurDonnee);
+                BusinessResult<ExoComptaMat> brExo = Lanlavik.GC.GestionCom.Compta.ExoComptaMatRules.DonnerExoComptaNegociant(CurrentItem.Degorgement.SocieteId, CurrentItem.Degorgement.DepotId, CurrentItem.Degorgement.Dt.Value, FournisseurDonnee);
                 if (CheckBusinessResult(brExo))
                     exoComptaMat = brExo.Value;
                 return exoComptaMat;
