@@ -461,6 +461,8 @@ namespace Lanlavik.GC.Common
         Multisociete = MultiSociete, Multisocietaire = MultiSociete,
         // named by the contract-work entry (015); no file shows its code: the next free value
         LoiSoleil = 0x6,
+        // named by the tank movement entry (015: a default loaded with the reference data); no file shows its code: the next free value
+        GestionArticlePourfournisseurDefaut = 0x7,
     }
 
     [DataContract]
@@ -500,5 +502,7 @@ namespace Lanlavik.GC.Common
         // named by the dressing entry (015): the article's accounting account; no file shows its code: the next free bit
         [EnumMember]
         CompteComptableArticle = 512,
+        // named by the tank movement entry (015: the reference data family); no file shows its code: the next free bit
+        DonneesReference = 1024,
     }
 }

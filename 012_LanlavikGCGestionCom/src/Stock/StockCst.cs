@@ -808,6 +808,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             DegustationFamille = DegustFam,
             // named by the miscellaneous movements entry (015): the entry of the same movement
             Divers = MvtDivers,
+            // named by the disgorging entry (015: its navigation list and its entry type): the entry of the disgorging movement
+            FabricationAutomatiqueEffervescents = Degorgement,
         }
         #endregion
 
@@ -1538,6 +1540,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // named by the advanced stock print (015's ImpressionStockAvanceeModule): the stock state and the movement detail under these names, with their codes
             [EnumValueDescription("EtatStock", "ETATSTOCK")] Stock = EtatStock,
             [EnumValueDescription("DetailMvtStock", "DETAILMVTSTOCK")] Mouvement = DetailMvtStock,
+            // named by the advanced stock print's form (015's ImpressionStockAvanceeForm): its movements tab, the movement detail
+            [EnumValueDescription("DetailMvtStock", "DETAILMVTSTOCK")] Mouvements = DetailMvtStock,
         }
         #endregion TypeEditionAvanceeStockEnum
 
