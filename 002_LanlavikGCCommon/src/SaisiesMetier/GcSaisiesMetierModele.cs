@@ -63,5 +63,7 @@ namespace Lanlavik.GC.Common.SaisiesMetier
          [EnumValueDescription("AddSucre", "AddSucre")] AddSucre = 7,
          [EnumValueDescription("AddAlcool", "AddAlcool")] AddAlcool = 8,
          [EnumValueDescription("Inconnue", "Inconnue")] Inconnue = 9,
+         // named by the bottling screen (015) for the two addition kinds: the liqueur and the additional products under other names
+         AdditionLiqueur = Liqueur, AdditionProduitAdditionnel = ProduitAdditionnel, Produit = ProduitAdditionnel,
     };
 }

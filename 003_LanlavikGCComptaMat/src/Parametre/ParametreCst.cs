@@ -5134,6 +5134,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             DateNonComprise,
             // named by the blocked-wine entry (stock): a date still to declare; no file shows its code
             ADeclarer,
+            // named by the bottling screen (015): a month with no declaration information is taken as closed (the closed month under another name)
+            Clos = MoisCloture,
         }
         #endregion
 

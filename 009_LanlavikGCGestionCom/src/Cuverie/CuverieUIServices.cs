@@ -13,7 +13,7 @@ using Lanlavik.ServiceModel;
 namespace Lanlavik.GC.Cuverie.Inventaire
 {
     /// <summary>Les contenants de la cuverie (avec leur code), chargés une fois (seuls ou avec les données de référence de la cuverie).</summary>
-    public class ListeContenantsUIService : UIServiceListeCacheBase<ListeContenantsUIService, Guid, ContenantListe>
+    public partial class ListeContenantsUIService : UIServiceListeCacheBase<ListeContenantsUIService, Guid, ContenantListe>
     {
         private static readonly CacheDescription<Guid, ContenantListe> _contenantsCacheDescription = new CacheDescription<Guid, ContenantListe>(ObjectScope.Session);
 

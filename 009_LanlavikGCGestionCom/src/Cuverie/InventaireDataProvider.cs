@@ -31,11 +31,14 @@ namespace Lanlavik.GC.Cuverie.Inventaire
     }
 
     /// <summary>Les contenus de la cuverie déjà lus pendant la session, par id, tels qu'ils sont aujourd'hui.</summary>
-    public class ListeContenusUIService
+    public partial class ListeContenusUIService
     {
         public static readonly ObjectDescription<ListeContenusUIService> DefaultDescription = new ObjectDescription<ListeContenusUIService>(ObjectScope.Session);
 
-        private readonly Dictionary<Guid, ContenuListe> _contenus = new Dictionary<Guid, ContenuListe>();
+        /// <summary>The session's cache of the contents read (emptied by CacheHelper.ClearAllCache or InvaliderListe).</summary>
+        public static readonly CacheDescription<Guid, ContenuListe> ListeContenusCacheDescription = new CacheDescription<Guid, ContenuListe>(ObjectScope.Session);
+
+        private Cache<Guid, ContenuListe> _contenus { get { return ObjectContext.Resolve(ListeContenusCacheDescription); } }
 
         public ContenuListe DonnerElement(Guid contenuId, out BusinessResult br)
         {
@@ -48,7 +51,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
         {
             var resultat = new BusinessResult<ContenuListe>();
             ContenuListe contenu;
-            if (!_contenus.TryGetValue(contenuId, out contenu))
+            if (!_contenus.TryGetByTechnicalKey(contenuId, out contenu))
             {
                 BusinessResult br;
                 contenu = ServiceProviderHelper<IInventaireService>.Instance.ChargerContenuListe(contenuId, null, null, DateTime.Today,
@@ -56,7 +59,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
                 resultat.Merge(br);
                 if (resultat.IsSuccess && contenu != null)
                 {
-                    _contenus[contenuId] = contenu;
+                    _contenus.Add(contenuId, contenu);
                 }
             }
             resultat.Value = contenu;

@@ -7,7 +7,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
     /// Fournisseur des services clients du paramétrage de la cuverie (produits œnologiques, unités d'utilisation,
     /// produits additionnels et d'entretien).
     /// </summary>
-    public class ParametresDataProvider : DataProviderGCBase<ParametresDataProvider, CuverieRequetesCache>
+    public partial class ParametresDataProvider : DataProviderGCBase<ParametresDataProvider, CuverieRequetesCache>
     {
         public ProduitOenologiqueUIService ProduitOenologiqueUIService
         {

@@ -88,6 +88,8 @@ namespace Lanlavik.GC.Cuverie.BusinessErrorResCuverie
     public static class ErreursCommunesCV
     {
         public static readonly string CodeExisteDeja = "Cuverie.Erreur.ErreursCommunesCV.CodeExisteDeja";
+        // named by the bottling screen (015: a time of day out of range); no file shows its key: in the form of the others
+        public static readonly string HeureIncorrecte = "Cuverie.Erreur.ErreursCommunesCV.HeureIncorrecte";
         public static readonly string CodeObligatoire = "Cuverie.Erreur.ErreursCommunesCV.CodeObligatoire";
         public static readonly string TypeProduitObligatoire = "Cuverie.Erreur.ErreursCommunesCV.TypeProduitObligatoire";
         public static readonly string ContenantObligatoire = "Cuverie.Erreur.ErreursCommunesCV.ContenantObligatoire";

@@ -16,5 +16,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
         Contenants = ContenantsSansGroupes,
         // named by the contract-work entry (015); no file shows their codes: the next free values
         GroupeRemplissage = 5, Tous = 6,
+        // named by the bottling screen (015): the empty containers; no file shows its code: the next free value
+        Vides = 7,
     }
 }

@@ -23,7 +23,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
     public partial class VolumeContenant
     {
         [DataMember] public string CodeContenant { get; set; }
-        [DataMember] public Guid ContenuId { get; set; }
+        // nullable as its first-commit callers read it (the bottling entry: GetValueOrDefault)
+        [DataMember] public Guid? ContenuId { get; set; }
         [DataMember] public Guid ContenantId { get; set; }
         [DataMember] public decimal VolumeInitial { get; set; }
         [DataMember] public decimal Capacite { get; set; }

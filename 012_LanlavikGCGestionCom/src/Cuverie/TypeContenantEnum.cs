@@ -48,5 +48,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         // named by callers (BDDAnalyseurTableContenu: no kind read yet, lots of casks); no file shows its code
         Inconnu = 0,
         LotFutailles = 1 << 20,
+        // named by the bottling screen (015: the cellar containers, the containers and the bulk); no file shows their codes: the next free bits
+        Cuverie = 1 << 21, Container = 1 << 22, Vrac = 1 << 23,
     }
 }

@@ -137,6 +137,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    CommerciableCapsuleProduitEnfant = 2097152, Rectificacion = 4194304,
 		    // named by the miscellaneous movements entry (015); no file shows its code: the next free bit
 		    FiltreFamPdtOenoCpt = 1048576,
+		    // named by the bottling screen (015: the wine or alcohol to bottle, bulk, premium or fine product); no file shows its code: the next free bit
+		    VinAlcoolEtVracOuProduitPremiumFriand = 8388608,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -414,6 +416,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    VRC_CPT_BOX_ACT_INACT = 536870919, PDT_OENO_CPT_ACTIF = 536870920, COMMERCIALISABLE_ERP_CPT_INACT_ACT = 536870921, COMMERCIALISABLE_CPT_ACTIF = 536870922,
 		    // named by the fortification entry (015: the must lookup); no file shows its code: the next free value
 		    Produit = 536870923,
+		    // named by the bottling screen (015: the stock of products with a barcode in the inventory); no file shows its code: the next free value
+		    StockAvecCodeBarreDansInventaire = 536870924,
 		}
 	}
 

@@ -9,7 +9,7 @@ namespace Lanlavik.GC.GestionCom.Stock
     /// so they cannot be used as switch case labels or as attribute arguments. Code that compares
     /// movement, unit or state codes must match these strings exactly, including case and length.
     /// </summary>
-    public static class StockCst
+    public static partial class StockCst
     {
         #region Constantes MvtStockNatureCode
         /// <summary>
@@ -808,6 +808,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             DegustationFamille = DegustFam,
             // named by the miscellaneous movements entry (015): the entry of the same movement
             Divers = MvtDivers,
+            // named by the bottling screen (015): the entry of the same movement
+            MiseBouteilles = MiseBt,
         }
         #endregion
 
@@ -1475,6 +1477,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             [EnumMember] Mixte = 21,
             // named by the cellar register sales entry (015); no file shows their codes: the next free values
             Tous = 22, Commercialise = 23,
+            // named by the bottling screen (015: a run of sparkling wine put on its tirage, champagne and the like); no file shows their codes: the next free values
+            Tirage = 24, ChampagneEtAutres = 25,
         }
         #endregion
 

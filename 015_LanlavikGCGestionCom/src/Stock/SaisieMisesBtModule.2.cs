@@ -27,6 +27,7 @@ namespace Lanlavik.GC.GestionCom.Stock
     using System.Linq;
     using System.Windows.Input;
 
+    using CuverieCst = Lanlavik.GC.Cuverie.CuverieCst;
     public partial class SaisieMisesBtModule : SaisieMetierUIItemModule<MisesBtUI, MisesBtUIView, EnteteMvtListe, EnteteMvtListeNavigationModule>, INomencConsoView
     {
         public ViewCommand OuvrirSaisieMisesBtAdditionCommand

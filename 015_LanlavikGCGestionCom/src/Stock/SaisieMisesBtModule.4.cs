@@ -32,6 +32,7 @@ using Produit = Lanlavik.GC.GestionCom.Produits.Produit;
 
 namespace Lanlavik.GC.GestionCom.Stock {
     using Common = Lanlavik.GC.Common;
+    using ProduitUIService = Lanlavik.GC.GestionCom.Produits.ProduitUIService;
     /// <summary>
     /// Module de saisie d'une mise en bouteilles.
     /// </summary>

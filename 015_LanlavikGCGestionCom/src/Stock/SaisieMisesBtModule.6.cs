@@ -52,6 +52,9 @@ using Lanlavik.Windows.Touch;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using BusinessErrorKindsCuverie = Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie;
+    using Produit = Lanlavik.GC.GestionCom.Produits.Produit;
+    using Client = Lanlavik.GC.GestionCom.Tiers.Client;
     public partial class SaisieMisesBtModule : SaisieMetierUIItemModule<SaisieMisesBt.MisesBtUI, SaisieMisesBt.MisesBtUIView, EnteteMvtListe
       , EnteteMvtListeNavigationModule>, INomencConsoView
     {
@@ -310,7 +313,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 }
             }
 
-            uIConso.Addition = new SaisieMisesBt.MisesBtAdditionUI();
+            uIConso.Addition = new MisesBtAdditionUI();
             // Liqueurs take priority; additional products are loaded only when there are no
             // liqueurs, so the screen shows one addition kind.
             if (miseBt.Liqueurs.Any())

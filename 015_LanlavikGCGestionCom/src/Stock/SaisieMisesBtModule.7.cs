@@ -32,6 +32,11 @@ using Lanlavik.GC.GestionCom.Parametres;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using RightTypeHelper = Lanlavik.Windows.Rights.RightTypeHelper;
+    using Common = Lanlavik.GC.Common;
+    using VinAlc = Lanlavik.GC.ComptaMat.Parametre.VinAlc;
+    using VinAlcUIService = Lanlavik.GC.ComptaMat.Parametre.VinAlcUIService;
+    using VinAlcRules = Lanlavik.GC.ComptaMat.Parametre.VinAlcRules;
     public partial class SaisieMisesBtModule
         : SaisieMetierUIItemModule<MisesBtUI
             , MisesBtUIView

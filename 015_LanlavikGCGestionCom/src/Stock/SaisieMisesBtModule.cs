@@ -29,6 +29,7 @@ using Lanlavik.Windows.Input;
 
 namespace Lanlavik.GC.GestionCom.Stock
 {
+    using ContenuListe = Lanlavik.GC.Cuverie.Inventaire.ContenuListe;
     public partial class SaisieMisesBtModule : SaisieMetierUIItemModule<MisesBtUI, MisesBtUIView, EnteteMvtListe, EnteteMvtListeNavigationModule>, INomencConsoView
     {
         private Guid _condiVracId;

@@ -37,5 +37,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
         // bottling, which it saves back, with its contents; for ID, only the intervention's own data (its id).
         MiseBouteilleGC = Tout,
         ID = InfosPrincipales,
+        // named by the bottling screen (015: the intervention of a bottling read back with its update options, its contents,
+        // its origins and destinations); no file shows their codes: the next free bits, or the members loading the same
+        UpdateOptions = 128, Destinations = 256, Origines = Origine, Contenus = AvecListeContenus,
     }
 }

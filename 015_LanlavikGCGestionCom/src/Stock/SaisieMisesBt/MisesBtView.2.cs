@@ -219,7 +219,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
             // id clears it.
             if (!e.CurrentValue.IsNullOrEmpty())
             {
-                Lanlavik.Data.BusinessResult<Cuverie.Parametres.Produit> resultatcuverie = e.EntityView.Module.InstanceFor<Cuverie.Parametres.ProduitUIService>().DonnerElement(e.CurrentValue.Value);
+                Lanlavik.Data.BusinessResult<Cuverie.Produit> resultatcuverie = e.EntityView.Module.InstanceFor<Cuverie.ProduitUIService>().DonnerElement(e.CurrentValue.Value);
                 // CheckBusinessResult is used here instead of ThrowBusinessResult, so a failed
                 // lookup ends the derivation quietly rather than throwing out of the change
                 // handler.

@@ -15,6 +15,7 @@ using Lanlavik.Windows.Data.PropertyDescription;
 namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
 {
     using Stock = Lanlavik.GC.GestionCom.Stock;
+    using Common = Lanlavik.GC.Common;
     public partial class MisesBtView : EntityViewBase<Stock.MisesBt>
     {
         #region Méthodes

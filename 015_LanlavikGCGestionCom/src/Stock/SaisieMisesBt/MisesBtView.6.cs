@@ -47,48 +47,48 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
 	{
 		public MisesBtView()
 		{
-			this.DtDebutProperty.Changed +=DtDebutProperty_Changed;
-			this.DtProperty.Changed +=DtProperty_Changed;
-			this.SocieteIdProperty.Changed +=SocieteIdProperty_Changed;
-            this.ProduitUtiliseIdProperty.Changed += ProduitUtiliseIdProperty_Changed;
-            this.ProduitObtenuIdProperty.Changed += ProduitObtenuIdProperty_Changed;
-            this.ProduitUtiliseDepotIdProperty.Changed += ProduitUtiliseDepotIdProperty_Changed;
-			this.VinObtenuDepotIdProperty.Changing += VinObtenuDepotIdProperty_Changing;
-			this.ProduitUtiliseKeyProperty.Changed +=ProduitUtiliseKeyProperty_Changed;
+			DtDebutProperty.Changed +=DtDebutProperty_Changed;
+			DtProperty.Changed +=DtProperty_Changed;
+			SocieteIdProperty.Changed +=SocieteIdProperty_Changed;
+            ProduitUtiliseIdProperty.Changed += ProduitUtiliseIdProperty_Changed;
+            ProduitObtenuIdProperty.Changed += ProduitObtenuIdProperty_Changed;
+            ProduitUtiliseDepotIdProperty.Changed += ProduitUtiliseDepotIdProperty_Changed;
+			VinObtenuDepotIdProperty.Changing += VinObtenuDepotIdProperty_Changing;
+			ProduitUtiliseKeyProperty.Changed +=ProduitUtiliseKeyProperty_Changed;
 			ProduitListeLookupModule.LookupEvents[ProduitUtiliseKeyProperty].Initialize += MisesBtView_Initialize;
-            this.LotUtiliseIdProperty.Changed += LotUtiliseIdProperty_Changed;
-            this.MillesimeIdProperty.Changed += MillesimeIdProperty_Changed;
-            this.EmplacementUtiliseIdProperty.Changed += EmplacementUtiliseIdProperty_Changed;
+            LotUtiliseIdProperty.Changed += LotUtiliseIdProperty_Changed;
+            MillesimeIdProperty.Changed += MillesimeIdProperty_Changed;
+            EmplacementUtiliseIdProperty.Changed += EmplacementUtiliseIdProperty_Changed;
 			EmplacementLookupModule.LookupEvents[EmplacementUtiliseIdProperty].Initialize += MisesBtView_InitializeEmplacement;
             LotInteropLookupModule.LookupEvents[LotUtiliseIdProperty].Initialize += MisesBtView_LotUtiliseIdInitialize;
             MisesBtDetailsView.CondiIdProperty.Changed += CondiIdProperty_Changed;
             MisesBtDetailsView.QuantiteProperty.Changed += QuantiteProperty_Changed;
             VinObtenuDepotIdProperty.Changed += VinObtenuDepotIdProperty_Changed;
-            this.PuUtiliseProperty.Changing += PuUtiliseProperty_Changing;
+            PuUtiliseProperty.Changing += PuUtiliseProperty_Changing;
 			MisesBtEcartsView.VolumeProperty.Changed += VolumeProperty_Changed;
-			this.VolUtiliseProperty.Changed += VolUtiliseProperty_Changed;
-			this.VolEnCaveProperty.Changed +=VolEnCaveProperty_Changed;
-			this.VolRestantProperty.Changed +=VolRestantProperty_Changed;
-			this.VolEcartProperty.Changed +=VolEcartProperty_Changed;
-			this.VolAdditionProperty.Changed +=VolAdditionProperty_Changed;
-			this.EcartIdParDefautProperty.Changed +=EcartIdParDefautProperty_Changed;
-            this.DetailsProperty.DeleteItems += DetailsProperty_DeleteItems;
+			VolUtiliseProperty.Changed += VolUtiliseProperty_Changed;
+			VolEnCaveProperty.Changed +=VolEnCaveProperty_Changed;
+			VolRestantProperty.Changed +=VolRestantProperty_Changed;
+			VolEcartProperty.Changed +=VolEcartProperty_Changed;
+			VolAdditionProperty.Changed +=VolAdditionProperty_Changed;
+			EcartIdParDefautProperty.Changed +=EcartIdParDefautProperty_Changed;
+            DetailsProperty.DeleteItems += DetailsProperty_DeleteItems;
             MisesBtDetailsView.ProduitIdProperty.Changed += ProduitIdProperty_Changed;
             MisesBtDetailsView.MisesBtDetailsViewInstance.Validating += MisesBtDetailsViewInstance_Validating;
-            this.ListeContenuIdProperty.ItemsChanged += ListeContenuIdProperty_ItemsChanged;
-            this.ListeContenuIdProperty.ItemsChanging += ListeContenuIdProperty_ItemsChanging;
+            ListeContenuIdProperty.ItemsChanged += ListeContenuIdProperty_ItemsChanged;
+            ListeContenuIdProperty.ItemsChanging += ListeContenuIdProperty_ItemsChanging;
             MisesBtDetailsView.CodeContenantProperty.Changing+=CodeContenantProperty_Changing;
-			this.HeureEnMinutesProperty.Changing+=HeureEnMinutesProperty_Changing;
-            this.HeureEnMinutesProperty.Changed+=HeureEnMinutesProperty_Changed;
+			HeureEnMinutesProperty.Changing+=HeureEnMinutesProperty_Changing;
+            HeureEnMinutesProperty.Changed+=HeureEnMinutesProperty_Changed;
             MisesBtDetailsView.MisesBtDetailsViewInstance.Initialized+=MisesBtDetailsViewInstance_Initialized;
-            this.VolLiesProperty.Changed += VolLiesProperty_Changed;
-            this.VolLiesProperty.Changing += VolLiesProperty_Changing;
-            this.VolPerteEmbProperty.Changed += VolPerteEmbProperty_Changed;
-            this.VolPerteEmbProperty.Changing += VolPerteEmbProperty_Changing;
-            this.LiesContenuIdProperty.Changed += LiesContenuIdProperty_Changed;
-            this.EmbouteilleurIdProperty.Changing += EmbouteilleurIdProperty_Changing;
+            VolLiesProperty.Changed += VolLiesProperty_Changed;
+            VolLiesProperty.Changing += VolLiesProperty_Changing;
+            VolPerteEmbProperty.Changed += VolPerteEmbProperty_Changed;
+            VolPerteEmbProperty.Changing += VolPerteEmbProperty_Changing;
+            LiesContenuIdProperty.Changed += LiesContenuIdProperty_Changed;
+            EmbouteilleurIdProperty.Changing += EmbouteilleurIdProperty_Changing;
             Lanlavik.GC.Cuverie.Lookup.ProduitLookupModule.LookupEvents[ProduitCuverieObtenuIdProperty].Initialize += ProduitCuverieObtenuLookup_Initialize;
-            this.DegreProperty.Changed += DegreProperty_Changed;
+            DegreProperty.Changed += DegreProperty_Changed;
             // Rejects degrees outside the range allowed by VinAlcRules before any line receives
             // them.
             DegreProperty.MinValue = VinAlcRules.DegreAlcoolMinimumAdmis;
@@ -101,7 +101,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
         /// </summary>
         private void MisesBtDetailsViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<MisesBtDetails, MisesBtDetailsView> e)
         {
-            if (EstGestionDegreSurTireBoucheVisibilite() is false)
+            if (EstGestionDegreSurTireBoucheVisibilite() != System.Windows.Visibility.Visible)
             {
                 e.EntityView.Degre = this.Degre.HasValue ? this.Degre.Value : 0;
             }
@@ -113,7 +113,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
         /// </summary>
         private void DegreProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<MisesBt, MisesBtView, double?> e)
         {
-            if (EstGestionDegreSurTireBoucheVisibilite() is false)
+            if (EstGestionDegreSurTireBoucheVisibilite() != System.Windows.Visibility.Visible)
             {
                 foreach (MisesBtDetailsView misesBtDetailsView in e.EntityView.Details)
                 {
@@ -155,7 +155,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
         /// </summary>
         private void DtDebutProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<MisesBt, MisesBtView, DateTime?> e)
         {
-            if (DtDebutVisibilite is false)
+            if (DtDebutVisibilite != System.Windows.Visibility.Visible)
             {
                 Dt = DtDebut;
             }

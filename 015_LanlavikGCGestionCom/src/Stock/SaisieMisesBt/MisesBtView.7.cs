@@ -17,6 +17,7 @@ using Lanlavik.GC.Cuverie.Inventaire;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
 {
+    using BusinessErrorResCuverie = Lanlavik.GC.Cuverie.BusinessErrorResCuverie;
 	public partial class MisesBtView : Lanlavik.Windows.Data.EntityViewBase<Lanlavik.GC.GestionCom.Stock.MisesBt>
 	{
 		private void HeureEnMinutesProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Stock.MisesBt, Lanlavik.GC.GestionCom.Stock.SaisieMisesBt.MisesBtView, System.Nullable<System.Int32>> e)
@@ -267,6 +268,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
 }
 namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
 {
+    using Produit = Lanlavik.GC.GestionCom.Produits.Produit;
 	public partial class MisesBtView
 	{
 		private void MisesBtView_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.GC.GestionCom.Produits.ProduitListeFilter> e)//BR-Lookup_Produit_003

@@ -1,5 +1,6 @@
 namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
 {
+	using Stock = Lanlavik.GC.GestionCom.Stock;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
@@ -746,13 +747,13 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
     /// </summary>
     public System.Nullable<System.Guid> ProduitCuverieObtenuId
     {
-      get { return this.GetValue<System.Nullable<System.Guid>>(this.ProduitCuverieObtenuIdProperty); }
-      set { this.SetValue<System.Nullable<System.Guid>>(this.ProduitCuverieObtenuIdProperty, value); }
+      get { return this.GetValue<System.Nullable<System.Guid>>(ProduitCuverieObtenuIdProperty); }
+      set { this.SetValue<System.Nullable<System.Guid>>(ProduitCuverieObtenuIdProperty, value); }
     }
     public decimal VolEcart 
     {
-      get { return this.GetValue<decimal>(this.VolEcartProperty); }
-      set { this.SetValue<decimal>(this.VolEcartProperty, value); }
+      get { return this.GetValue<decimal>(VolEcartProperty); }
+      set { this.SetValue<decimal>(VolEcartProperty, value); }
     }
 
 

@@ -429,7 +429,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
                         ? ((double)(0))
                         : ((recupStockResult.Value.QtPhysique - recupStockResult.Value.QtBCVente) - recupStockResult.Value.QtBRVente));
             // A zero reliquat or no criteria leaves VolEnCave at 0 rather than converting.
-            if ((ZCOM::MathHelper.IsDoubleNull(qteReliquat) == false 
+            if ((Lanlavik.MathHelper.IsDoubleNull(qteReliquat) == false 
                   && (recStock != null)))
             {
               Nullable<System.Guid> condiIdForUnitDetail = condiId;

@@ -23,9 +23,9 @@ using Lanlavik.Windows.Data.Utilities;
 using Lanlavik.Windows.Misc;
 using Lanlavik.Windows.Rights;
 using LogicielGC = Lanlavik.GC.Common.CommonCst.LogicielGC;
-using Parametre = Lanlavik.GC.ComptaMat.Parametre;
 namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
 {
+    using Parametre = Lanlavik.GC.ComptaMat.Parametre;
     /// <summary>
     /// Generated class, do not modify directly !!
     /// </summary>
