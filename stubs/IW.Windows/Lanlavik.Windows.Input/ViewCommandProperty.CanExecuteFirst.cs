@@ -13,10 +13,17 @@ namespace Lanlavik.Windows.Data.Internal
                 : this(name, execute, canExecute) { }
 
             public ViewCommandProperty(string name, Func<TView, bool> canExecute, EventHandler<ViewCommandExecutedEventArgs<TView>> execute)
-                : this(name, execute, (s, e) => e.CanExecute = canExecute(e.EntityView)) { }
+                : this(name, execute, Regle(canExecute)) { }
 
             public ViewCommandProperty(string name, Func<TView, bool> canExecute)
-                : this(name, (EventHandler<ViewCommandExecutedEventArgs<TView>>)null, (s, e) => e.CanExecute = canExecute(e.EntityView)) { }
+                : this(name, (EventHandler<ViewCommandExecutedEventArgs<TView>>)null, Regle(canExecute)) { }
+
+            /// <summary>The rule as a handler (none when no rule is given).</summary>
+            private static EventHandler<ViewCommandCanExecuteEventArgs<TView>> Regle(Func<TView, bool> canExecute)
+            {
+                if (canExecute == null) return null;
+                return (s, e) => e.CanExecute = canExecute(e.EntityView);
+            }
         }
     }
 }
