@@ -304,6 +304,9 @@ namespace Lanlavik.GC.Common
         [EnumMember] OK = 0x20,
         // named by the customer/supplier import wizard (015): the report of a file whose third parties were updated; no file shows its code
         [EnumMember] MAJ = 0x40,
+        // named by the settings duplication (015): a step done (another name of OK) and a step that failed; no file shows the latter's code
+        Ok = OK,
+        [EnumMember] ImportBloque = 0x80,
     }
 
     [DataContract(Namespace = "")]
@@ -496,5 +499,8 @@ namespace Lanlavik.GC.Common
         Article = 256,
         // named by the bottling screen (015): the transaction dialogues; no file shows its code: a free bit (512 is taken on the dressing screen's branch)
         TransactionDialogue = 1024,
+        // named by the dressing entry (015): the article's accounting account; no file shows its code: the next free bit
+        [EnumMember]
+        CompteComptableArticle = 512,
     }
 }

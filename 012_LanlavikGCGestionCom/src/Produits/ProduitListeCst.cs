@@ -418,6 +418,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Produit = 536870923,
 		    // named by the bottling screen (015: the stock of products with a barcode in the inventory); no file shows its code: a free value (536870924-5 are taken on the manufacturing screen's branch)
 		    StockAvecCodeBarreDansInventaire = 536870926,
+		    // named by the manufacturing entry (015: the raw materials other than the products made, in the wine software; the finished products otherwise); no file shows their codes: the next free values
+		    MATIERE_EX_PRODUIT_FABRIQUE = 536870924, PRODUIT_FINI = 536870925,
 		}
 	}
 
