@@ -69,5 +69,7 @@ namespace Lanlavik.GC.Common.SaisiesMetier
          [EnumValueDescription("Groupee", "Groupee")] Groupee = 10,
          [EnumValueDescription("MCRSeule", "MCRSeule")] MCRSeule = 11,
          [EnumValueDescription("LiqueurSeule", "LiqueurSeule")] LiqueurSeule = 12,
+         // named by the bottling screen (015) for the two addition kinds: the liqueur and the additional products under other names
+         AdditionLiqueur = Liqueur, AdditionProduitAdditionnel = ProduitAdditionnel, Produit = ProduitAdditionnel,
     };
 }

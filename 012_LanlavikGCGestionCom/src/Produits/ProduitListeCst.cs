@@ -139,6 +139,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    FiltreFamPdtOenoCpt = 1048576,
 		    // named by the tank movement entry (015: the wine families); no file shows its code: the next free bit
 		    FamilleVin = 8388608,
+		    // named by the bottling screen (015: the wine or alcohol to bottle, bulk, premium or fine product); no file shows its code: the next free bit
+		    VinAlcoolEtVracOuProduitPremiumFriand = 16777216,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -418,14 +420,16 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    VRC_CPT_BOX_ACT_INACT = 536870919, PDT_OENO_CPT_ACTIF = 536870920, COMMERCIALISABLE_ERP_CPT_INACT_ACT = 536870921, COMMERCIALISABLE_CPT_ACTIF = 536870922,
 		    // named by the fortification entry (015: the must lookup); no file shows its code: the next free value
 		    Produit = 536870923,
+		    // named by the bottling screen (015: the stock of products with a barcode in the inventory); no file shows its code: a free value (536870924-5 are taken on the manufacturing screen's branch)
+		    StockAvecCodeBarreDansInventaire = 536870926,
 		    // named by the manufacturing entry (015: the raw materials other than the products made, in the wine software; the finished products otherwise); no file shows their codes: the next free values
 		    MATIERE_EX_PRODUIT_FABRIQUE = 536870924, PRODUIT_FINI = 536870925,
 		    // named by the tank movement entry and the advanced stock print (015: the tank products; all but the SQP products, with or without the ERP ones); no file shows their codes: the next free values
-		    Cuvee = 536870926, _ChampTousSauf_SQPouERP = 536870927, _ChampTousSauf_SQP = 536870928,
+		    Cuvee = 536870927, _ChampTousSauf_SQPouERP = 536870928, _ChampTousSauf_SQP = 536870929,
 		    // named by the tank movement entry (015: the obtained products of a bulk wine used, outside the tank products); no file shows its code: the next free value
-		    Divers = 536870929,
+		    Divers = 536870930,
 		    // named by the disgorging entry (015: its destination's packagings, its liqueur and MCR products, its bottled tank wines); no file shows their codes: the next free values
-		    Conditionnement = 536870930, ProduitDegorgLiqueur = 536870931, ProduitMCR = 536870932, CuvTueEnBouteille = 536870933,
+		    Conditionnement = 536870931, ProduitDegorgLiqueur = 536870932, ProduitMCR = 536870933, CuvTueEnBouteille = 536870934,
 		}
 	}
 
