@@ -35,6 +35,10 @@ namespace Lanlavik.GC.GestionCom
         /// </summary>
         [EnumValueDescription("GestionCom.Documents.SaisieJournalDocumentAttenteSupprimeForm.Standard", "STD")]
         STD = 1,
+
+        // named by the till ticket: a ticket deleted while the tills synchronise (its journal entry); no file shows its code: chosen "SYNC"
+        [EnumValueDescription("GestionCom.Documents.SaisieJournalDocumentAttenteSupprimeForm.Synchro", "SYNC")]
+        Synchro = 2,
     }
 
     /// <summary>

@@ -516,6 +516,9 @@ namespace Lanlavik.GC.GestionCom.Documents
             [EnumValueDescription("CDV_Commande", "CDV_Commande")] CDV_Commande = int.MinValue + 20,
             [EnumValueDescription("ENLE_Facture", "ENLE_Facture")] ENLE_Facture = int.MinValue + 21,
             [EnumValueDescription("LIVC_Livraison", "LIVC_Livraison")] LIVC_Livraison = int.MinValue + 22,
+            // named by the till's tickets-and-invoices printout (ImpressionTPVTicketsFacturesModule): the invoice and the ticket under their codes, as BonCommande/BonLivraison above
+            [EnumValueDescription("FA", "FA")] FA = Facture,
+            [EnumValueDescription("TK", "TK")] TK = Ticket,
         }
 
 

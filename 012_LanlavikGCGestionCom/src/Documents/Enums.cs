@@ -33,6 +33,11 @@ namespace Lanlavik.GC.GestionCom.Documents
     Edition = 4,
     // named by callers; no file shows its code
     [EnumValueDescription("DocumentEnregistre", "DocumentEnregistre")] DocumentEnregistre = 5,
+    // Named by the till ticket and its "other actions" screen, under the stored codes above: the ticket's creation (its
+    // initialisation), a line cancelled (deleted) and a document printed (edited).
+    Creation = InitialisationTicket,
+    Annulation = Suppression,
+    ImpressionDocument = Edition,
   }
   /// <summary>
   /// Values are single bits, so both kinds can be combined in one value; a new kind must take the

@@ -91,6 +91,10 @@ namespace Lanlavik.GC.GestionCom.Documents
         PrixUnitaire,
         Quantite,
         TauxRemise,
+        // named by the till ticket's change history, under the coded members above: the unit quantity, the (tax-inclusive) unit price, the discount rate
+        QuantiteUnitaire = QuantiteU,
+        PrixUnitaireTTC = PrixU,
+        PourcentageRemise = Remise,
     }
 
     /// <summary>
@@ -112,6 +116,10 @@ namespace Lanlavik.GC.GestionCom.Documents
 
         [Lanlavik.Data.EnumValueDescription("CodeVendeur", "CVEND")]
         CodeVendeur,
+        // named by the till ticket's change history, under the coded members above: the customer's code, the discount rate, the vendor
+        ClientCode = CodeClient,
+        PourcentageRemise = TauxRemise,
+        VendeurId = CodeVendeur,
     }
 
     public enum TypeDestinationEnum

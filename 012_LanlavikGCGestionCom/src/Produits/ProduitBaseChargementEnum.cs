@@ -175,5 +175,10 @@ namespace Lanlavik.GC.GestionCom.Produits
         // name under other names (main data, purchase and sale prices, stock, the descriptions that hold the nutritional values)
         Principaux = ProduitInfos | ProduitIdentification | ProduitCaracteristique, Achat = ProduitTarif, Vente = ProduitTarif,
         Stocks = Stock | ProduitParamStockEtLot, SituationStock = Stock, ValeurNutritionnelles = ProduitDescription,
+        // named by the till ticket; no file shows their codes and no bit is free: the blocks they name under other names (the
+        // prices and the maximum discount in the price block, the sale unit and the slow-seller marks with the product's
+        // information, and the stock of a product sold, which its cache drops after a sale)
+        Prix = ProduitTarif, ChargerProduitRemiseMaximum = ProduitTarif, ChargerUniteVente = ProduitInfos,
+        ChargerRalentisseurs = ProduitInfos, ProduitNonGerable = Stock,
     }
 }

@@ -414,6 +414,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    VRC_CPT_BOX_ACT_INACT = 536870919, PDT_OENO_CPT_ACTIF = 536870920, COMMERCIALISABLE_ERP_CPT_INACT_ACT = 536870921, COMMERCIALISABLE_CPT_ACTIF = 536870922,
 		    // named by the fortification entry (015: the must lookup); no file shows its code: the next free value
 		    Produit = 536870923,
+		    // named by the till ticket (the products its lookup offers: those available at the till); no file shows its code: the next free value
+		    DisponibleTPV = 536870924,
 		}
 	}
 

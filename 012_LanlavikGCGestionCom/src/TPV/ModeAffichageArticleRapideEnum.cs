@@ -29,6 +29,12 @@ namespace Lanlavik.GC.GestionCom.TPV
         [EnumValueDescription("Libelle", "Libelle")]
         Libelle,
         // named by the till settings: another name of Caracteristiques
-        parCaracteristique = Caracteristiques
+        parCaracteristique = Caracteristiques,
+        // named by the till ticket: the preferred articles and the characteristics under other names, and the catalogue its
+        // quick panel opens on (no file shows its code; the name stands as the code)
+        Preferentiel = ArticlesPreferentiels,
+        Caracteristique = Caracteristiques,
+        [EnumValueDescription("Catalogue", "Catalogue")]
+        Catalogue = 4,
     }
 }

@@ -52,5 +52,20 @@ namespace Lanlavik.GC.GestionCom.TPV
         AncienMode = 8,
         [EnumValueDescription("PasDeBalance", "B")]
         PasDeBalance = 9,
+
+        // Named by the till ticket (SaisieTicketModule): the scale read (LectureBalance, and a line weighed on it: Balance) as
+        // Automatique, a weight keyed in after the scale was let go (LectureManuelle) as Manuel, a weight asked when a
+        // weighed product is rung up with none (Saisie) as Dde, and a line weighed with no scale (Aucun) as Sans. A scale that
+        // also rings up (Multifonctionnel) and a line whose weighing is not known (Inconnu) are modes of their own; no file
+        // shows their codes: chosen "F" and "I".
+        LectureBalance = Automatique,
+        Balance = Automatique,
+        LectureManuelle = Manuel,
+        Saisie = Dde,
+        Aucun = Sans,
+        [EnumValueDescription("Multifonctionnel", "F")]
+        Multifonctionnel = 10,
+        [EnumValueDescription("Inconnu", "I")]
+        Inconnu = 11,
     }
 }

@@ -108,7 +108,16 @@ namespace Lanlavik.GC.GestionCom.TPV
             // The areas below: no file shows their values.
             ListeArticles,
             FondCaisse,
-            Client
+            Client,
+            // Named by the till ticket's module and form: the product entry field (its code, reference or stock product:
+            // the form's xETBProduitStock) as CodeArticle, the unit price as PrixUnitaire, the weight of a weighed product
+            // (its quantity) as Quantite, the line amount as Montant.
+            Reference = CodeArticle,
+            CodeProduit = CodeArticle,
+            ProduitStock = CodeArticle,
+            PU = PrixUnitaire,
+            Poids = Quantite,
+            MontantHT = Montant,
         }
         /// <summary>
         /// ZCaisseMensuel = 3 adds a monthly Z report to the daily X and Z reports.
@@ -294,6 +303,10 @@ namespace Lanlavik.GC.GestionCom.TPV
             UniqueTPV = 0,
             [EnumValueDescription("Client", "CLIEN"), EnumMember()]
             Client = 1,           
+            // named by the till ticket: the customer's category, which the ticket takes from its customer (ModifiableSurTicket)
+            // and which may not change once lines are rung up (AchatPrix), as Client
+            ModifiableSurTicket = Client,
+            AchatPrix = Client,
         }
         #endregion
 
@@ -347,6 +360,8 @@ namespace Lanlavik.GC.GestionCom.TPV
             ModesReglement = Reglement,
             // named by the till's opening (the help's link to the cash-category settings): another name of MvtEspece
             MouvementsDEspece = MvtEspece,
+            // named by the till's cash-movement entry (its help's link to the cash-category settings, gift vouchers and loyalty cards among them): another name of MvtEspece
+            AutresModesRecherche = MvtEspece,
       }
         #endregion
     }

@@ -12,6 +12,8 @@ namespace Lanlavik.Windows.Host
         None, OK, Cancel, Yes, No, Close, OKButton, CancelButton, YesButton, Button1, Button2, Button3,
         ButtonCustom1, ButtonCustom2, CUSTOM, DefaultCancel, IsCancel, IsClose, IsDefault, Response1, Response2,
         UICancelButton, UIValidButton, Recevoir,
+        // the till's mail dialog's send and print buttons (their results are DialogResult.Send and AdvancedCommand)
+        Send, AdvancedCommand,
         Ok = OK, OkButton = OKButton,
     }
 
@@ -65,6 +67,8 @@ namespace Lanlavik.Progiciel.Windows
                 case DialogResult.No: return DialogHostFlags.No;
                 case DialogResult.Cancel: return DialogHostFlags.Cancel;
                 case DialogResult.Valider: return DialogHostFlags.UIValidButton;
+                case DialogResult.Send: return DialogHostFlags.Send;
+                case DialogResult.AdvancedCommand: return DialogHostFlags.AdvancedCommand;
                 default: return DialogHostFlags.Close;
             }
         }

@@ -24,7 +24,9 @@ namespace Lanlavik.Windows.Host
         // the form's module first) and Cancel; no file shows its code
         SaveCancel = 16,
         // named by the shipment entry (the carriage-cost wizard): a save button, as SaveCancel without Cancel; no file shows its code
-        Valider = 17 }
+        Valider = 17,
+        // named by the till ticket (its customer entry and advanced line entry): validate or cancel, the same buttons as OkCancel
+        Validate = OkCancel }
 }
 
 namespace Lanlavik.Windows.Data

@@ -41,7 +41,12 @@ namespace Lanlavik.Progiciel.Windows
                 {
                     bouton.Content = new StackPanel { Orientation = Orientation.Horizontal, Children = { new Image { Source = bouton.Icon, Height = 16 }, new TextBlock { Text = Convert.ToString(bouton.Content) } } };
                 }
-                bouton.Click += (s, e) => { _result = resultat; _host.Close(); };
+                bouton.Click += (s, e) =>
+                {
+                    // The form's DialogButtonClick handlers hear the button and may change the result (None keeps the window open).
+                    _result = OnDialogButtonClick(resultat);
+                    if (_result != DialogResult.None) _host.Close();
+                };
                 if (bouton.Parent is Panel ancienne)
                 {
                     ancienne.Children.Remove(bouton);

@@ -46,6 +46,8 @@ namespace Lanlavik.ComponentModel
         Prototype = PerResolve,
         // named by the customer/supplier contacts module: one per control that asks for it (shared like the scopes above)
         Control = Temporary + 1,
+        // named by the till's "other actions" module: one per screen that asks for it (shared like the scopes above)
+        View = Temporary + 2,
     }
 
     public interface IObjectDescription<out T> : IObjectDescription where T : class

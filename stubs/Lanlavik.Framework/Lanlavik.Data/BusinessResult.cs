@@ -34,6 +34,10 @@ namespace Lanlavik.Data
         ValidationWarning = Warning,
         /// <summary>Inconsistent data: it blocks like an error.</summary>
         Inconsistency = Error,
+        /// <summary>A violation that breaks the entry (the till's tickets-and-invoices printout: no document type chosen): it blocks like an error.</summary>
+        Breaking = Error,
+        /// <summary>Information for the user (the till ticket's name), as Message.</summary>
+        Info = Message,
         /// <summary>A critical violation: it blocks like an error.</summary>
         Critique = Error,
         // named by callers; no file shows its code

@@ -6,6 +6,8 @@ namespace Lanlavik.Data.Internal
     {
         Element,
         MessageBox,
+        // named by the till ticket: shown as a tooltip on the element it is about (as Element)
+        InlineToolTip = Element,
     }
 }
 

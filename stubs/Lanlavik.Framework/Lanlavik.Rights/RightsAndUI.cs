@@ -133,6 +133,8 @@ namespace Lanlavik.Rights
         Accept = Allow, Deny = None, Available = Read, NotAvailable = None,
         // named by the miscellaneous movements entry (015): an element made writable whatever else decides, as Allow
         ForcedEnabled = Allow,
+        // named by the till ticket: an element shown and usable (its company choice, its product code), as Allow
+        Selected = Allow, UpdatableRight = Allow,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
@@ -246,6 +248,10 @@ namespace Lanlavik.Windows
         // named by the cellar register (SaisieRegistreCaveModule): the result of the old months' closing dialog when it
         // closed months; no file shows its code
         Strong = 23,
+        // named by the till's mail dialog (SaisieEnvoiMailDocumentTPVForm): its print button's result; no file shows its code
+        AdvancedCommand = 24,
+        // named by the till's dialogs (the global quantity update, the customer entry, the advanced line entry): their validation, as OK
+        Validate = OK,
     }
 
     /// <summary>The user's rights, read again once invalidated.</summary>

@@ -84,6 +84,8 @@ namespace Lanlavik.Diagnostics
         Verbose,
         // The name some callers give Info.
         Information = Info,
+        // The name the till ticket gives Verbose (its site trace).
+        Debug = Verbose,
     }
 
     public static partial class Trace
