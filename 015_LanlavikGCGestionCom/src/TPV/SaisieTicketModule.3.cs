@@ -99,7 +99,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 
             Lanlavik.Diagnostics.Trace.WriteLine("Guid du site de la caisse : " + SiteCaisseId.ToString(), Lanlavik.Diagnostics.TraceLevel.Debug);
 
-            (this.MontantTTCUIProperty as ValuePropertyDescriptor<ItemOfEntity<DocumentUI>, SaisieTicketModule, decimal?>).FormatText = StringFormatHelperGC.FormatTextMonetaire(DeviseCourante, false);
+            (MontantTTCUIProperty as ValuePropertyDescriptor<ItemOfEntity<DocumentUI>, SaisieTicketModule, decimal?>).FormatText = StringFormatHelperGC.FormatTextMonetaire(DeviseCourante, false);
 
             StockProduitView.ProduitKeyProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<StockProduit, StockProduitView, EntityKey>>(ProduitKeyProperty_Changed);
             EstFactureProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ItemOfEntity<DocumentUI>, SaisieTicketModule, bool>>(EstFactureProperty_Changed);

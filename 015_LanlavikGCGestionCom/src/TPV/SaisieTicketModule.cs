@@ -108,7 +108,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> HistoriqueClientCommandProperty
                     = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                 parameters: new TransactionalParameter[] { NewStatusBar },
-                                action: HistoriqueClientCommand));
+                                action: HistoriqueClientCommandProperty_Execute));
 
         /// <summary>
         /// Bouton de création de nouveau client
@@ -116,7 +116,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> CreationNouveauClientCommandProperty
                     = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                   parameters: new TransactionalParameter[] { NewStatusBar },
-                                  action: CreationNouveauClientCommand));
+                                  action: CreationNouveauClientCommandProperty_Execute));
 
         /// <summary>
         /// Bouton de fiche client
@@ -124,7 +124,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> FicheClientCommandProperty
                     = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                 parameters: new TransactionalParameter[] { NewStatusBar },
-                                action: FicheClientCommand));
+                                action: FicheClientCommandProperty_Execute));
 
         // Boutons de grille de touches
         /// <summary>
@@ -133,7 +133,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> SelectionAvanceCommandProperty
                         = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                     parameters: new TransactionalParameter[] { NewStatusBar },
-                                    action: SelectionAvanceCommand));
+                                    action: SelectionAvanceCommandProperty_Execute));
 
         /// <summary>
         /// Bouton de sélection d'articles
@@ -141,7 +141,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> SelectionArticleCommandProperty
                         = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                     parameters: new TransactionalParameter[] { NewStatusBar },
-                                    action: SelectionArticleCommand));
+                                    action: SelectionArticleCommandProperty_Execute));
 
         /// <summary>
         /// Bouton de sélection d'articles depuis le catalogue
@@ -149,14 +149,14 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> OuvertureCatalogueCommandProperty
                         = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                     parameters: new TransactionalParameter[] { NewStatusBar },
-                                    action: OuvertureCatalogueCommand));
+                                    action: OuvertureCatalogueCommandProperty_Execute));
         /// <summary>
         /// Bouton de sélection d'articles depuis le catalogue rapide
         /// </summary>
         public static readonly ViewCommandProperty<SaisieTicketModule> OuvertureCatalogueRapideCommandProperty
                         = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                     parameters: new TransactionalParameter[] { NewStatusBar },
-                                    action: OuvertureCatalogueRapideCommand));
+                                    action: OuvertureCatalogueRapideCommandProperty_Execute));
 
         /// <summary>
         /// Bouton de prise en compte des chiffres tapés sur le pavé numérique
@@ -164,7 +164,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> BtPnPressCommandProperty
                        = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                    parameters: new TransactionalParameter[] { },
-                                   action: BtPnPressCommand));
+                                   action: BtPnPressCommandProperty_Execute));
 
         /// <summary>
         /// Bouton de suppression d'une ligne
@@ -172,7 +172,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> SuppressionLigneCommandProperty
                         = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                     parameters: new TransactionalParameter[] { NewStatusBar },
-                                    action: SuppressionLigneCommand));
+                                    action: SuppressionLigneCommandProperty_Execute));
 
         /// <summary>
         /// Bouton de saisie de remise
@@ -180,7 +180,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> SaisieRemiseCommandProperty
                         = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                     parameters: new TransactionalParameter[] { NewStatusBar },
-                                    action: SaisieRemiseCommand));
+                                    action: SaisieRemiseCommandProperty_Execute));
 
         /// <summary>
         /// Bouton d'abandon de ticket
@@ -188,7 +188,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> AbandonTicketCommandProperty
                         = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                       parameters: new TransactionalParameter[] { NewStatusBar },
-                                      action: AbandonTicketCommand));
+                                      action: AbandonTicketCommandProperty_Execute));
 
         /// <summary>
         /// Pas de règlements disponibles pour les modes de règlement courants
@@ -201,7 +201,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> SelectionReglementCommandProperty
                         = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                       parameters: new TransactionalParameter[] { NewStatusBar },
-                                      action: SelectionReglementCommand));
+                                      action: SelectionReglementCommandProperty_Execute));
 
         /// <summary>
         /// Commande d'ouverture du tiroir caisse
@@ -209,7 +209,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> OuvertureTiroirCaisseCommandProperty
                         = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                       parameters: new TransactionalParameter[] { NewStatusBar },
-                                      action: OuvertureTiroirCaisseCommand));
+                                      action: OuvertureTiroirCaisseCommandProperty_Execute));
 
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> DeconnexionCommandProperty
                    = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                   parameters: new TransactionalParameter[] { NewStatusBar },
-                                  action: DeconnexionCommand));
+                                  action: DeconnexionCommandProperty_Execute));
 
         /// <summary>
         /// Commande pour vérouiller l'utilisateur et bloquer le logiciel par le l'ouverture de session désirée
@@ -226,7 +226,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> VerrouillerCommandProperty
                    = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                   parameters: new TransactionalParameter[] { NewStatusBar },
-                                  action: VerrouillerCommand));
+                                  action: VerrouillerCommandProperty_Execute));
 
 
         /// <summary>
@@ -235,7 +235,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> AutresActionsCommandProperty
                    = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                   parameters: new TransactionalParameter[] { NewStatusBar },
-                                  action: AutresActionsCommand));
+                                  action: AutresActionsCommandProperty_Execute));
 
 
         /// <summary>
@@ -244,7 +244,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> MiseEnAttenteCommandProperty
                    = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                   parameters: new TransactionalParameter[] { NewStatusBar },
-                                  action: MiseEnAttenteCommand));
+                                  action: MiseEnAttenteCommandProperty_Execute));
 
         /// <summary>
         /// Commande pour ouvrir l'écran de gestion des tickets en attente
@@ -252,7 +252,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> OuvrirListeDocumentAttenteCommandProperty
                    = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                   parameters: new TransactionalParameter[] { NewStatusBar },
-                                  action: OuvrirListeDocumentAttenteCommand));
+                                  action: OuvrirListeDocumentAttenteCommandProperty_Execute));
 
         /// <summary>
         /// Commande pour valider le code article et ajouter la ligne
@@ -260,7 +260,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> SaisieArticleCommandProperty
                    = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                   parameters: new TransactionalParameter[] { NewStatusBar },
-                                  action: SaisieArticleCommand));
+                                  action: SaisieArticleCommandProperty_Execute));
 
         /// <summary>
         /// Commande pour afficher le total TTC pour la synchro avec le PAT
@@ -268,7 +268,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         public static readonly ViewCommandProperty<SaisieTicketModule> AfficherTotalTTCCommandProperty
                    = CreateViewCommand<SaisieTicketModule>(ViewCommandPropertyInitInfo<SaisieTicketModule>.Create(
                                   parameters: new TransactionalParameter[] { NewStatusBar },
-                                  action: AfficherTotalTTCCommand));
+                                  action: AfficherTotalTTCCommandProperty_Execute));
 
         /// <summary>
         /// Libellé pour le nombre de document en attente
