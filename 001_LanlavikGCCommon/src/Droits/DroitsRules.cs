@@ -15,7 +15,7 @@ using ModulesNonLibres = Lanlavik.GC.Common.CommonCst.Protection2013.ModulesNonL
 
 namespace Lanlavik.GC.Common.Droits
 {
-	public static class DroitsRules
+	public static partial class DroitsRules
 	 {
         /// <summary>
         /// The object context is created lazily on first use and then shared by the whole static

@@ -519,6 +519,13 @@ namespace Lanlavik.GC.GestionCom.Documents
             // named by the till's tickets-and-invoices printout (ImpressionTPVTicketsFacturesModule): the invoice and the ticket under their codes, as BonCommande/BonLivraison above
             [EnumValueDescription("FA", "FA")] FA = Facture,
             [EnumValueDescription("TK", "TK")] TK = Ticket,
+            // named by the till ticket: the counter invoice and the till ticket under other names, and the type a ticket goes
+            // back to when it stops being an invoice (a till ticket)
+            [EnumValueDescription("FA", "FA")] FactureTPVComptoir = Facture,
+            [EnumValueDescription("TK", "TK")] TKTPV = Ticket,
+            [EnumValueDescription("TK", "TK")] AvoirDepart = Ticket,
+            // named by the till's "other actions" screen (its restaurant bills' list); no file shows its code: the name stands as the code, the next free value
+            [EnumValueDescription("NoteRestaurant", "NoteRestaurant")] NoteRestaurant = int.MinValue + 23,
         }
 
 

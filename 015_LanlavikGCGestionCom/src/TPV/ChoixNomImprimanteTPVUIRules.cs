@@ -43,5 +43,28 @@ namespace Lanlavik.GC.GestionCom.TPV
 			}
 			section.Save();
 		}
+
+		/// <summary>
+		/// Vérifie que les imprimantes choisies pour les factures et les tickets sont installées sur le poste (written from
+		/// its caller, the till ticket's opening: an unset or missing printer is an error it merges and shows).
+		/// </summary>
+		public static Lanlavik.Data.BusinessResult VerifierDisponibiliteImprimante()
+		{
+			var resultat = new Lanlavik.Data.BusinessResult();
+			var installees = new System.Collections.Generic.HashSet<string>(StringComparer.OrdinalIgnoreCase);
+			foreach (string nom in System.Drawing.Printing.PrinterSettings.InstalledPrinters)
+			{
+				installees.Add(nom);
+			}
+			if (string.IsNullOrEmpty(ChargerNomImprimanteTicket()) || !installees.Contains(ChargerNomImprimanteTicket()))
+			{
+				resultat.Violations.Add(GestionCom.BusinessErrorKindsGestionCom.ParamGenCaisse.ImprimanteNonDisponible, Lanlavik.Data.BusinessViolationLevel.Error, GestionCom.BusinessErrorResGestionCom.ParamGenCaisse.ImprimanteTicketNonDisponible);
+			}
+			if (string.IsNullOrEmpty(ChargerNomImprimanteFacture()) || !installees.Contains(ChargerNomImprimanteFacture()))
+			{
+				resultat.Violations.Add(GestionCom.BusinessErrorKindsGestionCom.ParamGenCaisse.ImprimanteNonDisponible, Lanlavik.Data.BusinessViolationLevel.Error, GestionCom.BusinessErrorResGestionCom.ParamGenCaisse.ImprimanteFactureNonDisponible);
+			}
+			return resultat;
+		}
 	}
 }

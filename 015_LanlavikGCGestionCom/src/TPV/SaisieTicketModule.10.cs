@@ -105,7 +105,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 
 				// The client lookup result replaces br; the address text below is built from the
 				// returned client whatever its result.
-				Client client = InstanceFor<ClientUIService>().DonnerElement(UpdatingEntity.CurrentItem.TiersId, out br);
+				Tiers.Client client = InstanceFor<ClientUIService>().DonnerElement(UpdatingEntity.CurrentItem.TiersId, out br);
 
 				if (!string.IsNullOrWhiteSpace(client.AdrLiv.Titre))
 				{

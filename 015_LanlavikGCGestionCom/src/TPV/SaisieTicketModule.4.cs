@@ -248,7 +248,7 @@ namespace Lanlavik.GC.GestionCom.TPV
             // error violation, while the change itself goes on.
             if (InfosDossierUIContext.DefaultContext.EstSurUnSiteCentral == false)
             {
-                Client client = TiersDataProvider.ClientUIService.DonnerElement(e.ProposedValue, out BusinessResult result);
+                Tiers.Client client = TiersDataProvider.ClientUIService.DonnerElement(e.ProposedValue, out BusinessResult result);
                 ThrowBusinessResult(result);
                 if (client != null && client.GereDematerialisationFacture)
                 {
@@ -257,7 +257,7 @@ namespace Lanlavik.GC.GestionCom.TPV
             }
             // The client is fetched a second time on every site, because the block above runs only
             // off a central site.
-            Client nouveauTiers = TiersDataProvider.ClientUIService.DonnerElement(e.ProposedValue, out BusinessResult resultat);
+            Tiers.Client nouveauTiers = TiersDataProvider.ClientUIService.DonnerElement(e.ProposedValue, out BusinessResult resultat);
             ThrowBusinessResult(resultat);
             if (ClientCourant != null && nouveauTiers != null)
             {

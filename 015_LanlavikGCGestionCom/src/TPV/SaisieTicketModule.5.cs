@@ -415,7 +415,7 @@ namespace Lanlavik.GC.GestionCom.TPV
             String path = Path.GetTempPath();
             string nomFic = ParamMailGRCRules.ConstruireNomFichierPDF(CurrentItem.TypeDocument.GetDataValue(),CurrentItem.NrDocument);
             string pathFic = Path.Combine(path,nomFic);
-            BusinessResult<Message> busresult;
+            BusinessResult<Lanlavik.Data.Messaging.Message> busresult;
             try
             {
                 // The PDF is generated into the temp folder before the "don't send" choice is
@@ -439,7 +439,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                 
                 //construction du message
                 Receiver to = new Receiver() { EMail = email, Id = CurrentItem.ClientCourant.Id };
-                Message message = ParamMailGRCRules.ConstruireMessageEnvoiMail(objetMessage, CurrentItem.ClientCourant, CurrentItem.Dt.HasValue ? CurrentItem.Dt.Value : DateTime.Now, CurrentItem.TypeDocument.GetDataValue() + CurrentItem.NrDocument, busResultCorpsMessage.Value, nomFic, pathFic);
+                Lanlavik.Data.Messaging.Message message = ParamMailGRCRules.ConstruireMessageEnvoiMail(objetMessage, CurrentItem.ClientCourant, CurrentItem.Dt.HasValue ? CurrentItem.Dt.Value : DateTime.Now, CurrentItem.TypeDocument.GetDataValue() + CurrentItem.NrDocument, busResultCorpsMessage.Value, nomFic, pathFic);
                 message.To.Add(to);
 
                 //envoi du message

@@ -179,7 +179,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 							// priority, so the removal waits until the current product-key change
 							// has finished instead of deleting the row from inside its own
 							// property-change handler.
-							Dispatcher.CurrentDispatcher.BeginInvoke((Action)(() =>
+							Dispatcher.CurrentDispatcher.BeginInvoke((System.Action)(() =>
 								{
 									SupprimerLigne(ligne);
 								}), DispatcherPriority.Loaded);
@@ -288,7 +288,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 
 		private static void CreationNouveauClientCommandProperty_Execute(object sender, ViewCommandExecutedEventArgs<SaisieTicketModule> e)
 		{
-			var nouveau = new Client();
+			var nouveau = new Tiers.Client();
 			if (SaisieClientFormProxy.Instance.ShowDialog(nouveau, DialogHostButton.Validate) == DialogResult.Validate)
 			{
 				// The new customer is selected only when the dialog is validated; otherwise the
@@ -334,7 +334,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 
 				// On vide le résultat en cache de manière à ce que le changement de remise de pied soit pris en compte par le service
 				e.EntityView.TiersDataProvider.ClientUIService.InvaliderElement(e.EntityView.ClientCourant.Id);
-				Client clientIj;
+				Tiers.Client clientIj;
 				BusinessResult resultBDD;
 				clientIj = e.EntityView.TiersDataProvider.ClientUIService.ChargerElementParCode(e.EntityView.ClientCourant.Code, out resultBDD, false);
 

@@ -226,6 +226,8 @@ namespace Lanlavik.Windows
         Custom5,
         // named by the till settings, which read the same custom button (OuvrirModaleAideUtilisateurOkEtCustomUn) under this name
         Custom1 = Custom5,
+        // named by the till's cash-movement entry, which reads the same custom button (OuvrirModaleAideUtilisateurOkEtCustomUn) under this name
+        CustomOne = Custom5,
         // The same result as Cancel, under the name the third-party lookups use.
         Annuler = Cancel,
         // named by callers (the Spanish register exports): the same result as OK
