@@ -1,5 +1,6 @@
 // Stands in for the touch assembly's list scroll buttons (Lanlavik.Windows.Touch.ListViewButton): up and down buttons
-// (template parts PART_BtUp, PART_BtDown) that scroll the list named by AttachedListView a page at a time.
+// (template parts PART_BtUp, PART_BtDown) that scroll the list named by AttachedListView, or the list object given in
+// AttachedListViewObject (the till ticket switches it between its lists), a page at a time.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -21,6 +22,16 @@ namespace Lanlavik.Windows.Touch
             set { SetValue(AttachedListViewProperty, value); }
         }
 
+        public static readonly DependencyProperty AttachedListViewObjectProperty =
+            DependencyProperty.Register("AttachedListViewObject", typeof(object), typeof(ListViewButton));
+
+        /// <summary>The list these buttons scroll, given as the object itself (it wins over AttachedListView).</summary>
+        public object AttachedListViewObject
+        {
+            get { return GetValue(AttachedListViewObjectProperty); }
+            set { SetValue(AttachedListViewObjectProperty, value); }
+        }
+
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
@@ -32,7 +43,7 @@ namespace Lanlavik.Windows.Touch
 
         private ScrollViewer Defilement()
         {
-            var liste = string.IsNullOrEmpty(AttachedListView) ? null : FindName(AttachedListView) as DependencyObject;
+            var liste = AttachedListViewObject as DependencyObject ?? (string.IsNullOrEmpty(AttachedListView) ? null : FindName(AttachedListView) as DependencyObject);
             return ExtendedVisualTreeHelper.GetChildByType(typeof(ScrollViewer), liste) as ScrollViewer;
         }
     }

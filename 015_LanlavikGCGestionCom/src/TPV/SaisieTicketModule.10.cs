@@ -369,7 +369,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                 }		
 				
 
-				Windows.DialogResult resultatOuverture = UIFormProxy<AffichageAttenteBalanceFormProxy>.Instance.AffichageAttente(paramAttenteBalanceUI);
+				Windows.DialogResult resultatOuverture = Lanlavik.Windows.UIFormProxy<AffichageAttenteBalanceFormProxy>.Instance.AffichageAttente(paramAttenteBalanceUI);
 
 				if(resultatOuverture == Lanlavik.Windows.DialogResult.Ok)
 				{

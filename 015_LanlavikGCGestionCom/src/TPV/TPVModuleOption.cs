@@ -3,7 +3,7 @@ using System;
 
 namespace Lanlavik.GC.GestionCom.TPV
 {
-    public class TPVModuleOption : UIModuleOption
+    public partial class TPVModuleOption : UIModuleOption
     {
         public TPVModuleOption(string name, bool isImmutable) : base(name, isImmutable) { }
 

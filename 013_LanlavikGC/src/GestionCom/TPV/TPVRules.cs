@@ -18,7 +18,7 @@ namespace Lanlavik.GC.GestionCom.TPV
     /// <summary>
     /// Class contenant les règles métier de la gestion de la caisse TPV (Pêle Mêle).
     /// </summary>
-    static public class TPVRules
+    static public partial class TPVRules
     {
         #region Gestion des prix
 
