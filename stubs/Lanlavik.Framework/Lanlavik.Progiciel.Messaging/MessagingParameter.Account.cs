@@ -1,6 +1,7 @@
 // Stands in for the maker's messaging settings (Lanlavik.Progiciel.Messaging.MessagingParameter): the kind of account
-// a user's mails leave through and the name of the mail client installed on the machine, and the settings of the
-// signed-in user, read through the messaging settings service.
+// a user's mails leave through, the name of the mail client installed on the machine and whether the mail client's
+// windows are shown while a mail is sent, and the settings of the signed-in user or of one id, read through the
+// messaging settings service.
 using System;
 using System.Runtime.Serialization;
 using System.ServiceModel;
@@ -14,6 +15,8 @@ namespace Lanlavik.Progiciel.Messaging
     {
         [DataMember] public AccountType AccountType { get; set; }
         [DataMember] public string MessagingClient { get; set; }
+        /// <summary>Whether the mail client's windows are shown while a mail is sent (the till turns them off while it mails a ticket).</summary>
+        [DataMember] public bool DisplayMessagingWindows { get; set; } = true;
     }
 
     public partial interface IMessagingParametersService
@@ -28,6 +31,19 @@ namespace Lanlavik.Progiciel.Messaging
         public BusinessResult<MessagingParameter> GetUserMessagingParameter(Guid userId)
         {
             return ServiceProviderHelper<IMessagingParametersService>.Instance.GetUserMessagingParameter(userId);
+        }
+
+        /// <summary>The mail settings of this id, among those the service gives (none when no setting has it).</summary>
+        public BusinessResult<MessagingParameter> GetMessagingParameter(Guid id)
+        {
+            var resultat = new BusinessResult<MessagingParameter>();
+            var tous = GetMessagingParameters();
+            resultat.Merge(tous);
+            if (tous.IsSuccess && tous.Value != null)
+            {
+                resultat.Value = tous.Value.Find(p => p.Id == id);
+            }
+            return resultat;
         }
     }
 }

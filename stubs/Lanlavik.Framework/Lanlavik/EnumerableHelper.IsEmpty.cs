@@ -22,9 +22,9 @@ namespace Lanlavik.Data
     public partial class BusinessResult
     {
         /// <summary>The violations of this kind, in a list of their own (the result may be changed while it is read).</summary>
-        public List<BusinessViolation> AllViolations(int errorKind)
+        public BusinessViolationCollection AllViolations(int errorKind)
         {
-            return Violations.Where(v => v.ErrorKind == errorKind).ToList();
+            return new BusinessViolationCollection(Violations.Where(v => v.ErrorKind == errorKind));
         }
     }
 
