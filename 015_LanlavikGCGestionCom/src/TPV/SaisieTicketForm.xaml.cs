@@ -318,7 +318,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                 }
 
                 // Chargement de la liste des produits préf.
-                ProduitsPreferentielsModule produitsPreferentielsModule = Module.InstanceFor<ProduitsPreferentielsModule>(ProduitsPreferentielsModule.Description);
+                Lanlavik.GC.GestionCom.Produits.ProduitsPreferentiels.ProduitsPreferentielsModule produitsPreferentielsModule = Module.InstanceFor<Lanlavik.GC.GestionCom.Produits.ProduitsPreferentiels.ProduitsPreferentielsModule>(Lanlavik.GC.GestionCom.Produits.ProduitsPreferentiels.ProduitsPreferentielsModule.Description);
                 produitsPreferentielsModule.Chargement(Module, siteCaisseId);
                 xProduitsPrefControl.DataContext = produitsPreferentielsModule;
 
