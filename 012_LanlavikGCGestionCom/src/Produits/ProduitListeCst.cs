@@ -430,6 +430,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Divers = 536870930,
 		    // named by the disgorging entry (015: its destination's packagings, its liqueur and MCR products, its bottled tank wines); no file shows their codes: the next free values
 		    Conditionnement = 536870931, ProduitDegorgLiqueur = 536870932, ProduitMCR = 536870933, CuvTueEnBouteille = 536870934,
+		    // named by the till ticket (the products its lookup offers: those available at the till); no file shows its code: the next free value
+		    DisponibleTPV = 536870935,
 		}
 	}
 
