@@ -26,7 +26,7 @@ namespace Lanlavik.GC.ComptaMat.DAL
                     continue;
                 }
                 Type type = Nullable.GetUnderlyingType(propriete.PropertyType) ?? propriete.PropertyType;
-                propriete.SetValue(entite, type.IsInstanceOfType(valeur) ? valeur : Convert.ChangeType(valeur, type));
+                propriete.SetValue(entite, type.IsInstanceOfType(valeur) ? valeur : type.IsEnum ? Enum.ToObject(type, valeur) : Convert.ChangeType(valeur, type));
             }
             return entite;
         }
