@@ -189,6 +189,37 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             return resultat;
         }
 
+        /// <summary>
+        /// The DRM's purchase contracts (CONTRAT): the month's balance movement lines that carry a purchase contract number (the
+        /// number the first commit's e-declaration rules read on the same lines), each with its removal number, volume moved
+        /// (its exit, else its entry), document and wine.
+        /// </summary>
+        public static List<DRMBalanceIterationCONTRAT> CalculerIterationsCONTRAT(List<DRMBalanceIterationBALAN> iterationsBALAN)
+        {
+            Requires.NotNull(iterationsBALAN, "iterationsBALAN");
+            return iterationsBALAN.Where(i => i.NatureLigne == DeclarationCst.NatureLigneDRMBalance.MvtVin && !string.IsNullOrWhiteSpace(i.NrContratAchat))
+                .Select(i => new DRMBalanceIterationCONTRAT
+                {
+                    OrdreTri = i.OrdreTri,
+                    Dt = i.Dt,
+                    NrContratAchat = i.NrContratAchat,
+                    NrBordRetir = i.NrBordRetir,
+                    VolEff = i.VolEffSortie != 0 ? i.VolEffSortie : i.VolEffEntree,
+                    RefTitre = i.RefTitre,
+                    TypeContenant = i.TypeContenant,
+                    VinAlcId = i.VinAlcId ?? Guid.Empty,
+                    VinAlcLib = i.VinAlcLib,
+                    VinAlc = i.VinAlcCode,
+                    Couleur = i.Couleur,
+                    Millesime = i.Millesime,
+                    CVI = i.CVI,
+                    CodeInterprof = i.CodeInterprof,
+                    TypeAlcool = i.TypeAlcool,
+                    LibelleCiel = i.LibelleCIEL,
+                    MvtComptaMatDetailId = i.MvtComptaMatDetailId,
+                }).ToList();
+        }
+
         /// <summary>The DRM capsule lines (stock and movements) of the period's capsule lines.</summary>
         public static BusinessResult<List<DRMBalanceIterationCAPSUDemat>> CalculerIterationsCAPSUDemat(List<AideDRMDematDetail> lignesPeriode, EntrFisc entrFisc)
         {

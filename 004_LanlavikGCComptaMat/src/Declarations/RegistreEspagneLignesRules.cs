@@ -13,7 +13,8 @@
 //   one whose MvtComptaMatId is the movement's (GCGestCom.Document), its type label from DRMEspRules.DonnerTypeDocumentRegistreAgri;
 // - the entries/exits register's opening stocks are added to by the lines in the template: its quantities are signed (exits
 //   negative); the customs registers carry entries and exits apart with a running stock from the lines before the period.
-// Chosen where no file shows more: pure alcohol is volume x degree / 100; a colour other than red counts as white only when it
+// - pure alcohol is degree x volume, as the first commit's DematerialisationRules works out a DRM line's (VolAPEntree/Sortie).
+// Chosen where no file shows more: a colour other than red counts as white only when it
 // is BLANC (other colours fill no colour column); the filter keeps the period's end at DateFinFiltre when earlier, the lines of
 // the chosen wines, and entries or exits alone when one of the two is ticked (the running stocks still count every line).
 // Left empty, no file showing their source among what is read: tank (Cuve, VinMoutCuve), grape variety (Cepage), zone, vintage,
@@ -472,7 +473,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
         private static double AlcoolPur(MvtComptaMatDetail ligne)
         {
-            return Convert.ToDouble(ligne.Volume) * ligne.Degre / 100;
+            return Convert.ToDouble(ligne.Volume) * ligne.Degre;
         }
 
         private static string TypeMouvement(MvtComptaMatDetail ligne)

@@ -5,9 +5,14 @@
 // electronic capsule lines (CAPSUDemat) and the ANIVIN lines; for a justifying print (DRMRules.EstImpressionEnContexteJustificatif)
 // the detail lines are the month's register lines with their opening stocks; the lookups the conversion asks for are read by
 // ImpressionDRMDematFournisseur. A definitive print marks nothing here: the month is closed by the closing service.
+// The undischarged documents (NAPUR) are the discharge screen's list (ApurementDAL.ChargerListe: exit documents not cancelled
+// and without a discharge date) of the documents removed up to the DRM's limit (MvtComptaMatRules.DateLimiteEnlevementDRM),
+// all warehouses of the domain as that list reads them; their volume, VAT and excise numbers, mode and nature are not in it.
+// The purchase contracts (CONTRAT) are the month's balance movement lines with a purchase contract number
+// (DRMBalanceCalculRules.CalculerIterationsCONTRAT; the lines' contract and removal numbers are read with them).
 // Not worked out, for want of any file showing how: the printed capsule account (CAPSU and its sort criteria), the duties
-// (LIQUID and the liquidation: no file shows which exits are taxed, and the wines' duties are not read), the purchase
-// contracts (CONTRAT), the blocked wines (VINBQ), the undischarged documents (NAPUR), the movement documents list (TITREMVT
+// (LIQUID and the liquidation: no file shows which exits are taxed, and the wines' duties are not read), the blocked wines
+// (VINBQ: kept per GestionCom product and depot in GCGestCom.VinBloque, no excise line carries them), the movement documents list (TITREMVT
 // and the range of former numbers); those lists come back empty, with a warning saying so,
 // and the selection by movement mode is not applied (no file shows where a line's mode is read). The print goes on with
 // the lines worked out.
@@ -21,6 +26,8 @@ using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.ComptaMat.Parametre.DAL;
 using Lanlavik.GC.ComptaMat.Registres;
+using Lanlavik.GC.GestionCom.Documents;
+using Lanlavik.GC.GestionCom.Documents.DAL;
 
 namespace Lanlavik.GC.ComptaMat.Declarations
 {
@@ -89,10 +96,24 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             }
             iterationBALAN = brBalance.Value;
             iterationCAPSUDemat = brCapsules.Value;
+            iterationCONTRAT = DRMBalanceCalculRules.CalculerIterationsCONTRAT(iterationBALAN);
             if (DRMRules.EstImpressionEnContexteJustificatif(impressions))
             {
                 listeDetail = DRMBalanceCalculRules.ConstruireLignesRegistrePeriode(lignes, dtDebut, dtFinDeclaration, true);
             }
+            List<Apurement> nonApures = ApurementDAL.ChargerListe(null, MvtComptaMatRules.DateLimiteEnlevementDRM(dtFinDeclaration), true, businessResult);
+            if (!businessResult.IsSuccess)
+            {
+                return;
+            }
+            iterationNAPUR = nonApures.Select(a => new DRMBalanceIterationNAPUR
+            {
+                TitreMvtId = a.Id,
+                NrTitre = a.NrTitreMvt,
+                PieceReference = a.NrDocument,
+                DtEnlev = a.DateExpedition ?? DateTime.MinValue,
+                Adresse = a.Adresse,
+            }).ToList();
             businessResult.AddWarning(BusinessErrorKindsComptaMat.ImpressionDRM.ManqueInfoRegistre, ListesDRMNonCalculees);
         }
 

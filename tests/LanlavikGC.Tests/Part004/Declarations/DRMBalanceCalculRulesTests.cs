@@ -66,5 +66,31 @@ namespace LanlavikGC.Tests.Part004.Declarations
                 .Aggregate(stock.VolEffEntree, (fin, i) => DematerialisationRules.MettreAJourStockFin(i, fin, vinAlc));
             Assert.Equal(80m, stockFin);
         }
+
+        [Fact]
+        public void Job_ContratsAchatDuMoisDepuisLaBalance()
+        {
+            var vinAlc = new VinAlc { Id = Guid.NewGuid(), Code = "ROUGE", Libelle = "Rouge", OrdreTri = 1 };
+            MvtComptaMatDetail vente = Ligne(vinAlc.Id, new DateTime(2026, 8, 5), "S", "DOCVT", 30m);
+            vente.NrContratAchat = "C-2026-014";
+            vente.NrBordRetiraison = "BR-7";
+            var lignes = new List<MvtComptaMatDetail>
+            {
+                Ligne(vinAlc.Id, new DateTime(2026, 6, 10), "E", "RECOL", 120m),
+                vente,
+                Ligne(vinAlc.Id, new DateTime(2026, 8, 12), "S", "DOCVT", 10m),
+            };
+
+            List<AideDRMDematDetail> lignesMois = DRMBalanceCalculRules.ConstruireLignesPeriode(lignes, new DateTime(2026, 8, 1), new DateTime(2026, 8, 31), true);
+            BusinessResult<List<DRMBalanceIterationBALAN>> balance = DRMBalanceCalculRules.CalculerIterationsBALAN(lignesMois, new List<VinAlc> { vinAlc },
+                new EntrFisc { Id = Guid.NewGuid() }, new Fournisseur(), false, new List<Guid>(), new List<DRMAnivinIterationANIVIN>());
+            List<DRMBalanceIterationCONTRAT> contrats = DRMBalanceCalculRules.CalculerIterationsCONTRAT(balance.Value);
+
+            DRMBalanceIterationCONTRAT contrat = Assert.Single(contrats);
+            Assert.Equal("C-2026-014", contrat.NrContratAchat);
+            Assert.Equal("BR-7", contrat.NrBordRetir);
+            Assert.Equal(30m, contrat.VolEff);
+            Assert.Equal(vinAlc.Id, contrat.VinAlcId);
+        }
     }
 }
