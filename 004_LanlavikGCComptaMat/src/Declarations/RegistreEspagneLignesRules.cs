@@ -3,22 +3,24 @@
 // non-cancelled excise movement lines. What the code shows:
 // - a line's register is its RegistreId, the first commit's codes of the Spanish registers (ParametreCst.Registre: CVMP raw
 //   material, CVELA elaboration, CVPF finished product, AGRMB bottling, AGRES entries/exits, AGRPO oenological practices;
-//   14's DocumentDAL moves lines between these and their forecast codes CVPFP, AGMBP, AGESP, AGPOP, which are not in a register);
+//   part 014's DocumentDAL moves lines between these and their forecast codes CVPFP, AGMBP, AGESP, AGPOP, which are not in a register);
 // - grapes and musts are the derived products RAIS and MOUT (ParametreCst.ProduitDerive), grapes counted by quantity (double, as
 //   the registers' grape columns), musts and wines by volume (decimal, as their litre columns); a wine line has no derived product;
 // - the colour is the wine's CouleurId (ParametreCst.CouleurCode ROUGE / BLANC);
 // - the direction travels as the data value of MvtComptaMatSens (SensLib, read back by the screen with GetValueOfEnum), the
 //   derived product as its data value, the movement type as the resource text of TypeMvtRegistreId (the screen compares it so);
+// - the vintage is the code of the line's MillesimeId (the vintages MillesimeService.ChargerMillesime reads);
 // - the supplier/recipient is the movement's third party (the screen reads its name and tax number from it), the document the
 //   one whose MvtComptaMatId is the movement's (GCGestCom.Document), its type label from DRMEspRules.DonnerTypeDocumentRegistreAgri;
 // - the entries/exits register's opening stocks are added to by the lines in the template: its quantities are signed (exits
 //   negative); the customs registers carry entries and exits apart with a running stock from the lines before the period.
 // - pure alcohol is degree x volume, as the first commit's DematerialisationRules works out a DRM line's (VolAPEntree/Sortie).
-// Chosen where no file shows more: a colour other than red counts as white only when it
-// is BLANC (other colours fill no colour column); the filter keeps the period's end at DateFinFiltre when earlier, the lines of
-// the chosen wines, and entries or exits alone when one of the two is ticked (the running stocks still count every line).
-// Left empty, no file showing their source among what is read: tank (Cuve, VinMoutCuve), grape variety (Cepage), zone, vintage,
-// destination, DAA, total degree, Cuvee, the oenological unit, dose and wine/must of an oenological practice.
+// Chosen where no file shows more: a colour other than red counts as white only when it is BLANC (other colours fill no
+// colour column); the filter keeps the period's end at DateFinFiltre when earlier, the lines of the chosen wines, and entries
+// or exits alone when one of the two is ticked (the running stocks still count every line).
+// Left empty, no file showing their source among what is read: tank (Cuve, VinMoutCuve: the lines' containers are not kept),
+// grape variety (Cepage) and zone (no file keeps the wine's CepageId and ZoneViticoleId in GCComptaMat.VinAlc), destination,
+// DAA, total degree, Cuvee, the oenological unit, dose and wine/must of an oenological practice.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,6 +45,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         private sealed class Contexte
         {
             public Dictionary<Guid, VinAlc> Vins;
+            public Dictionary<Guid, string> Millesimes;
             public IDictionary<Guid, DocumentRegistreEsp> Documents;
             public DateTime Debut;
             public DateTime Fin;
@@ -51,13 +54,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
         /// <summary>The registers asked for (registres) of the lines dated from dateDebut to dateFin, with their opening stocks.</summary>
         public static DrmEspXML Construire(IEnumerable<MvtComptaMatDetail> lignes, IEnumerable<VinAlc> vinsAlc, IDictionary<Guid, DocumentRegistreEsp> documents,
-            DateTime dateDebut, DateTime dateFin, DeclarationCst.RegistreEspagne registres, FiltreRegistreEsp filtre)
+            DateTime dateDebut, DateTime dateFin, DeclarationCst.RegistreEspagne registres, FiltreRegistreEsp filtre, IEnumerable<Millesime> millesimes = null)
         {
             Requires.NotNull(lignes, nameof(lignes));
             var contexte = new Contexte
             {
                 Vins = (vinsAlc ?? Enumerable.Empty<VinAlc>()).GroupBy(v => v.Id).ToDictionary(g => g.Key, g => g.First()),
                 Documents = documents ?? new Dictionary<Guid, DocumentRegistreEsp>(),
+                Millesimes = (millesimes ?? Enumerable.Empty<Millesime>()).GroupBy(m => m.Id).ToDictionary(g => g.Key, g => g.First().Code),
                 Debut = dateDebut.Date,
                 Fin = dateFin.Date,
                 Filtre = filtre,
@@ -285,6 +289,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                     Produit = Produit(ligne, contexte),
                     TypeFamille = vin?.Libelle,
                     Couleur = vin?.CouleurId,
+                    Millesime = Millesime(ligne, contexte),
                     DegreAcquis = ligne.Degre,
                     QteEnVolume = ligne.Volume,
                     NombreBoutEmb = ligne.Quantite,
@@ -351,6 +356,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                     TiersId = ligne.MvtComptaMat?.TiersId ?? Guid.Empty,
                     TypeFamille = Vin(ligne, contexte)?.Libelle,
                     Produit = Produit(ligne, contexte),
+                    Millesime = Millesime(ligne, contexte),
                     DegreAcquis = ligne.Degre,
                     Lot = ligne.NrLot,
                     Observation = ligne.MvtComptaMat?.Observations,
@@ -495,6 +501,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                 return ligne.Reference;
             }
             return Vin(ligne, contexte)?.Libelle ?? ligne.ProduitDeriveId;
+        }
+
+        /// <summary>The code of the line's vintage (its MillesimeId among the vintages).</summary>
+        private static string Millesime(MvtComptaMatDetail ligne, Contexte contexte)
+        {
+            string code;
+            return ligne.MillesimeId.HasValue && contexte.Millesimes.TryGetValue(ligne.MillesimeId.Value, out code) ? code : null;
         }
 
         private static DocumentRegistreEsp Document(MvtComptaMatDetail ligne, Contexte contexte)

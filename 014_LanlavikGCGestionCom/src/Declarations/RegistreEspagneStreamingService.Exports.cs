@@ -1,6 +1,7 @@
 // Missing from the first commit, written from its callers (part 005's Spanish agricultural and customs register exports, through
 // IRegistreEspagneStreamingService, part 004). The register lines (DrmEspXML, DataContract-serialised in the response's stream):
-// the warehouse's non-cancelled movement lines up to the period's end (MvtComptaMatDAL.ChargerLignesEntrFisc), its wines, and
+// the warehouse's non-cancelled movement lines up to the period's end (MvtComptaMatDAL.ChargerLignesEntrFisc), the wines, the
+// vintages, and
 // the documents the movements were written from (GCGestCom.Document by its MvtComptaMatId), made into the registers asked for by
 // part 004's RegistreEspagneLignesRules (which says what each column holds and which stay empty). The archive: the registers the
 // screen wrote (a DRMEsp, DataContract-serialised in the request's stream) are kept with the definitive declaration, one row per
@@ -32,6 +33,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             {
                 return response;
             }
+            BusinessResult brMillesimes;
+            List<Millesime> millesimes = new MillesimeService().ChargerMillesime(out brMillesimes);
+            businessResult.Merge(brMillesimes);
+            if (!businessResult.IsSuccess)
+            {
+                return response;
+            }
             List<MvtComptaMatDetail> lignes = MvtComptaMatDAL.ChargerLignesEntrFisc(registreEspGenFichierParameters.EntrFiscId, registreEspGenFichierParameters.DateFin, businessResult);
             if (!businessResult.IsSuccess)
             {
@@ -43,7 +51,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                 return response;
             }
             DrmEspXML drmEspXml = RegistreEspagneLignesRules.Construire(lignes, vinsAlc, documents, registreEspGenFichierParameters.DateDebut,
-                registreEspGenFichierParameters.DateFin, registreEspGenFichierParameters.RegistreARenvoyer, registreEspGenFichierParameters.Filtre);
+                registreEspGenFichierParameters.DateFin, registreEspGenFichierParameters.RegistreARenvoyer, registreEspGenFichierParameters.Filtre, millesimes);
             new DataContractSerializer(typeof(DrmEspXML)).WriteObject(response.Stream, drmEspXml);
             response.Stream.Position = 0;
             return response;
