@@ -10,9 +10,9 @@
 // all warehouses of the domain as that list reads them; their volume, VAT and excise numbers, mode and nature are not in it.
 // The purchase contracts (CONTRAT) are the month's balance movement lines with a purchase contract number
 // (DRMBalanceCalculRules.CalculerIterationsCONTRAT; the lines' contract and removal numbers are read with them).
+// The blocked wines (VINBQ) are read from the blocked-wine entries (ImpressionDRMService.VinsBloques.cs), without their sort criteria.
 // Not worked out, for want of any file showing how: the printed capsule account (CAPSU and its sort criteria), the duties
-// (LIQUID and the liquidation: no file shows which exits are taxed, and the wines' duties are not read), the blocked wines
-// (VINBQ: kept per GestionCom product and depot in GCGestCom.VinBloque, no excise line carries them), the movement documents list (TITREMVT
+// (LIQUID and the liquidation: no file shows which exits are taxed, and the wines' duties are not read), the movement documents list (TITREMVT
 // and the range of former numbers); those lists come back empty, with a warning saying so,
 // and the selection by movement mode is not applied (no file shows where a line's mode is read). The print goes on with
 // the lines worked out.
@@ -102,6 +102,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                 listeDetail = DRMBalanceCalculRules.ConstruireLignesRegistrePeriode(lignes, dtDebut, dtFinDeclaration, true);
             }
             List<Apurement> nonApures = ApurementDAL.ChargerListe(null, MvtComptaMatRules.DateLimiteEnlevementDRM(dtFinDeclaration), true, businessResult);
+            if (!businessResult.IsSuccess)
+            {
+                return;
+            }
+            iterationVINBQ = ChargerVinsBloques(entrFiscId, dtDebut, dtFinDeclaration, listeVinAlc, selectionAvanceeVinAlc, listeSelectionVinAlc, businessResult);
             if (!businessResult.IsSuccess)
             {
                 return;
