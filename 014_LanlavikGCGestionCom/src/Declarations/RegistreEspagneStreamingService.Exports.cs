@@ -11,7 +11,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Runtime.Serialization;
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
@@ -45,7 +44,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             {
                 return response;
             }
-            Dictionary<Guid, DocumentRegistreEsp> documents = ChargerDocuments(lignes.Select(l => l.MvtComptaMatId).Distinct().ToList(), businessResult);
+            Dictionary<Guid, DocumentRegistreEsp> documents = ChargerDocuments(registreEspGenFichierParameters.EntrFiscId, registreEspGenFichierParameters.DateFin, businessResult);
             if (!businessResult.IsSuccess)
             {
                 return response;
@@ -57,35 +56,29 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             return response;
         }
 
-        /// <summary>The documents (GCGestCom.Document) written with these movements, by movement id.</summary>
-        private static Dictionary<Guid, DocumentRegistreEsp> ChargerDocuments(List<Guid> mvtComptaMatIds, BusinessResult businessResult)
+        /// <summary>The documents (GCGestCom.Document) written with the warehouse's movements dated up to dtFin, by movement id.</summary>
+        private static Dictionary<Guid, DocumentRegistreEsp> ChargerDocuments(Guid entrFiscId, DateTime dtFin, BusinessResult businessResult)
         {
             var documents = new Dictionary<Guid, DocumentRegistreEsp>();
-            if (mvtComptaMatIds.Count == 0)
-            {
-                return documents;
-            }
             using (var session = new GCDataAccessSession(businessResult, typeof(RegistreEspagneStreamingService)))
             {
-                using (DataAccessCommand command = session.CreateSqlCommand("SELECT Id, TypeDocument, NrDocument, MvtComptaMatId FROM GCGestCom.Document"
-                    + " WHERE DomaineId = @DOMAINEID AND MvtComptaMatId = @MVTCOMPTAMATID"))
+                using (DataAccessCommand command = session.CreateSqlCommand("SELECT D.Id, D.TypeDocument, D.NrDocument, D.MvtComptaMatId FROM GCGestCom.Document D"
+                    + " WHERE D.DomaineId = @DOMAINEID AND D.MvtComptaMatId IN (SELECT MD.MvtComptaMatId FROM GCComptaMat.MvtComptaMatDetail MD"
+                    + " WHERE MD.DomaineId = @DOMAINEID AND MD.EntrFiscId = @ENTRFISCID AND MD.Dt <= @DTFIN)"))
                 {
-                    foreach (Guid mvtComptaMatId in mvtComptaMatIds)
+                    command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
+                    command.SetParam("ENTRFISCID", entrFiscId);
+                    command.SetParam("DTFIN", dtFin);
+                    using (DataAccessReaderResult lecteur = command.ExecuteReader())
                     {
-                        command.ClearParams();
-                        command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
-                        command.SetParam("MVTCOMPTAMATID", mvtComptaMatId);
-                        using (DataAccessReaderResult lecteur = command.ExecuteReader())
+                        while (lecteur.Read())
                         {
-                            if (lecteur.Read())
+                            documents[(Guid)lecteur["MvtComptaMatId"]] = new DocumentRegistreEsp
                             {
-                                documents[mvtComptaMatId] = new DocumentRegistreEsp
-                                {
-                                    Id = (Guid)lecteur["Id"],
-                                    TypeDocument = (lecteur["TypeDocument"] as string)?.Trim(),
-                                    NrDocument = lecteur["NrDocument"] as string,
-                                };
-                            }
+                                Id = (Guid)lecteur["Id"],
+                                TypeDocument = (lecteur["TypeDocument"] as string)?.Trim(),
+                                NrDocument = lecteur["NrDocument"] as string,
+                            };
                         }
                     }
                 }
