@@ -2032,3 +2032,7 @@ namespace Lanlavik.GC.GestionCom.Stock.MediaStock { }
 
 // Opened by the advanced stock print (ImpressionStockAvanceeForm), which takes no type from it.
 namespace Lanlavik.Windows.Lookups.LookupView { }
+// Opened under an alias (IWNavigation) by the works modules' UI rules (TravauxClientFournisseurUIRules), which take no type from it.
+namespace Lanlavik.Windows.Navigation { }
+// Opened by the planning dashboard forms (SaisieTableauBordGRCPlanningClientForm/FournisseurForm), which take no type from it.
+namespace WpfToolkit.Controls { }

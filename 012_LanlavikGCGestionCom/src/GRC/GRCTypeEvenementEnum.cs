@@ -89,6 +89,10 @@ namespace Lanlavik.GC.GestionCom.GRC
         Avoir = 13,
         [EnumMember]
         [EnumValueDescription("Devis", "Devis")]
-        Devis = 14
+        Devis = 14,
+
+        // named by the CRM planning dashboard (015): the appointment (relation) and the letter under other names
+        Relation = RendezVous,
+        Lettre = Courrier
     }
 }

@@ -18,5 +18,10 @@ namespace Lanlavik.GC.GestionCom.GRC
         // named by the third-party interop manager (the mailing opened on customers or on suppliers): the cases above under other names
         MailingClient = Client,
         MailingFournisseur = Fournisseur,
+        // named by the supplier works module (its labels mailing): the suppliers' labels case under another name
+        Etiquette = Fournisseur_MaillingEtiquette,
+        // named by the CRM planning dashboard (the mailing opened on the customers or on the suppliers of its events): the cases above under other names
+        ParamClient = Client,
+        ParamFournisseur = Fournisseur,
     }
 }

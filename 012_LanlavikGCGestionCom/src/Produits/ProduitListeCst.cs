@@ -137,6 +137,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    CommerciableCapsuleProduitEnfant = 2097152, Rectificacion = 4194304,
 		    // named by the miscellaneous movements entry (015); no file shows its code: the next free bit
 		    FiltreFamPdtOenoCpt = 1048576,
+		    // named by the customer works filter (015: the leaf families of its product lookup); no file shows its code: the next free bit
+		    Feuille = 8388608,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -177,6 +179,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 			BouteilleBlocVide = 32768,
 		    // named by the contract-work entry (015); no file shows its code: the next free bit
 		    Rectificacion = 65536,
+		    // named by the customer works filter (015: the main trade packaging of its product lookup); no file shows its code: the next free bit
+		    TC_PRINCIPAL_NEGOCE = 131072,
 		}
 
 		/// <summary>
@@ -414,6 +418,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    VRC_CPT_BOX_ACT_INACT = 536870919, PDT_OENO_CPT_ACTIF = 536870920, COMMERCIALISABLE_ERP_CPT_INACT_ACT = 536870921, COMMERCIALISABLE_CPT_ACTIF = 536870922,
 		    // named by the fortification entry (015: the must lookup); no file shows its code: the next free value
 		    Produit = 536870923,
+		    // named by the customer works filter (015: the manufacturing orders and the products of its product lookup); no file shows their codes: the next free values
+		    Mo = 536870924, Prd = 536870925,
 		}
 	}
 

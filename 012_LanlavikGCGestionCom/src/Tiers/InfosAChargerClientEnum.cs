@@ -138,5 +138,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         Province = 1 << 28,
         // named by the document interop manager (a customer read with its lines of settings: billing and delivery); no file shows it
         Lignes = InformationsFacturation | Livraison,
+        // named by the customer works module (015: the customer read for the stock view, with its third-party roles); no file shows it: the next free bit
+        GestionRolesTiers = 1 << 29,
     }
 }

@@ -29,6 +29,14 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         // No file shows its code.
         [EnumValueDescription("CalculesAPartirCAHT", "CalculesAPartirCAHT")]
-        CalculesAPartirCAHT
+        CalculesAPartirCAHT,
+
+        // named by callers (the customer information sheet's turnover figures): the modes above under other names
+        [EnumValueDescription("ANNEE", "ANNEE")]
+        ChiffreAffaireParPeriode = Annee,
+        [EnumValueDescription("EXCOM", "EXCOM")]
+        ChiffreAffaireParAnneeFiscale = ExCom,
+        [EnumValueDescription("NONE", "NONE")]
+        Aucun = None
     }
 }

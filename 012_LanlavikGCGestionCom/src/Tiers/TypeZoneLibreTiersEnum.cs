@@ -73,6 +73,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         [EnumValueDescription("NONE", "NONE")]
         Vide = None,
         [EnumValueDescription("NONE", "NONE")]
-        NonDefini = None
+        NonDefini = None,
+        // named by callers (the works modules' UI rules, free zones of the filter): no type under another name
+        [EnumValueDescription("NONE", "NONE")]
+        Aucun = None
     }
 }

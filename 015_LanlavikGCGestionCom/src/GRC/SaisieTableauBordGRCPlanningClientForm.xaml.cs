@@ -11,7 +11,6 @@ namespace Lanlavik.GC.GestionCom.GRC
     using Lanlavik.Windows.Presentation;
     using Tiers;
     using IP = Lanlavik.IP;
-    using IW = Lanlavik.IW;
 
     /// <summary>
     /// Logique d'interaction pour SaisieTableauBordGRCPlanningClientForm.xaml

@@ -16,7 +16,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 	/// Supplier list service that loads by filter or by identifiers and keeps every loaded item in
 	/// a cache keyed by its Guid.
 	/// </summary>
-	public class FournisseurListeUIService : UIServiceCacheBase<FournisseurListeUIService, Guid, FournisseurListe>
+	public partial class FournisseurListeUIService : UIServiceCacheBase<FournisseurListeUIService, Guid, FournisseurListe>
 	{
 		#region Cache
 

@@ -43,9 +43,11 @@ using Lanlavik.Windows.Prototype.CFGIP;
 using Lanlavik.GC.GestionCom.Rules;
 using Lanlavik.GC.GestionCom.Tiers.TravauxClientFournisseur;
 using System.Runtime.Serialization;
+using Action = System.Action;
 
 namespace Lanlavik.GC.GestionCom.Tiers
 {
+    using Message = Lanlavik.Data.Messaging.Message;
     /// <summary>
     /// Classe de base pour les modules de travaux sur les tiers clients et fournisseurs (TravauxClientModule et TravauxFournisseurModule)
     /// </summary>
@@ -1655,7 +1657,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             get
             {
                 // Add and exclude buttons show only on the list tab while a temporary list exists.
-                if (this.ItemsTravail.IsEmpty || this.OngletSelectionne == GestionCom.OngletSelectionneTravauxTiersEnum.Temporaire)
+                if (this.ItemsTravail.IsEmpty || this.OngletSelectionne == OngletSelectionneTravauxTiersEnum.Temporaire)
                 {
                     return System.Windows.Visibility.Collapsed;
                 }
@@ -1674,7 +1676,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         {
             get
             {
-                if (this.OngletSelectionne == GestionCom.OngletSelectionneTravauxTiersEnum.Temporaire)
+                if (this.OngletSelectionne == OngletSelectionneTravauxTiersEnum.Temporaire)
                 {
                     return System.Windows.Visibility.Collapsed;
                 }
@@ -1692,7 +1694,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         {
             get
             {
-                if (this.OngletSelectionne == GestionCom.OngletSelectionneTravauxTiersEnum.Liste)
+                if (this.OngletSelectionne == OngletSelectionneTravauxTiersEnum.Liste)
                 {
                     return System.Windows.Visibility.Collapsed;
                 }

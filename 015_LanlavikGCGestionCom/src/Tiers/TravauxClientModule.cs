@@ -292,7 +292,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             base.OnInitialized();
             // This runs after the base initialization so the information panel is bound to a fully
             // initialized module.
-            Lanlavik.GC.GestionCom.Tiers.FicheInformation.FicheInfoClientModule.InitializeModuleOwner(this);
+            FicheInfoClientModule.InitializeModuleOwner(this);
             // Vérifier si on doit charger un/des filtre.
             FiltreCollectionContainer filtreCollectionContainer = FiltresInteropServiceProxy.Instance.DonnerFiltreTravauxClient();
             // Migration runs only when the interop service returns at least one filter. Otherwise

@@ -431,7 +431,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // Both arguments are required. listMoyenContact is passed on without a check.
             Requires.NotNull(filtre, "filtre");
             Requires.NotNull(paramGenTiers, "paramGenTiers");
-            var travauxFicheClientFournisseurFiltreUI = TravauxClientFournisseurUIRules.InitialiserFiltreUI<TravauxClientFournisseurFiltreUI<TravauxClientFournisseurFiltre>>(filtre, Common.TypeTiersEnum.Fournisseur, listMoyenContact);
+            var travauxFicheClientFournisseurFiltreUI = TravauxClientFournisseurUIRules.InitialiserFiltreUI<TravauxClientFournisseurFiltreUI<TravauxClientFournisseurFiltre>>(filtre, TypeTiersEnum.Fournisseur, listMoyenContact);
             var filtreStandard = filtre.FiltreStandard;
             if (filtreStandard != null)
             {
@@ -452,7 +452,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 }
                 #endregion Recuperer Familles Clients / Fournisseur
             }
-            travauxFicheClientFournisseurFiltreUI.ListeValeursLibresTravauxTiers = TravauxClientFournisseurUIRules.InitialiserListeZonesLibres(filtre.FiltrePersonnalise, Common.TypeTiersEnum.Fournisseur, paramGenTiers.ListeZonesLibres);
+            travauxFicheClientFournisseurFiltreUI.ListeValeursLibresTravauxTiers = TravauxClientFournisseurUIRules.InitialiserListeZonesLibres(filtre.FiltrePersonnalise, TypeTiersEnum.Fournisseur, paramGenTiers.ListeZonesLibres);
             travauxFicheClientFournisseurFiltreUI.TravauxClientFournisseurFiltre.ChampsFiltrage.AddRange(DonnerListeChampsFiltrage());
             // The advanced filter content is updated last, after the free zones and filtering
             // fields are in place.

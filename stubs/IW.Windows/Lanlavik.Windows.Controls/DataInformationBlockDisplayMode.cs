@@ -11,5 +11,7 @@ namespace Lanlavik.Windows.Controls
         ErrorWarning,
         // named by callers (the connector history's filter banner): no banner
         None,
+        // named by callers (the CRM planning dashboard's filter banner: the list no longer matches the filter): the error banner
+        Error = ErrorWarning,
     }
 }

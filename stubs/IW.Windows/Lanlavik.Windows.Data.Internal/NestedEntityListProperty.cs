@@ -5,7 +5,7 @@ namespace Lanlavik.Windows.Data.Internal
     public abstract partial class ViewBase<TEntity>
     {
         public partial class EntityListProperty<TView, TItem, TItemView> : PropertyDescription.EntityListProperty<TEntity, TView, TItem, TItemView>
-            where TView : EntityViewBase<TEntity> where TItem : class where TItemView : EntityViewBase<TItem>, new()
+            where TView : EntityViewBase<TEntity> where TItem : class where TItemView : EntityViewBase<TItem>
         {
             public EntityListProperty(string name) : base(name) { }
         }

@@ -5,7 +5,7 @@ namespace Lanlavik.Windows.Data.Internal
     public abstract partial class ViewBase<TEntity>
     {
         public partial class EntityReferenceProperty<TView, TRef, TRefView> : PropertyDescription.EntityReferenceProperty<TEntity, TView, TRef, TRefView>
-            where TView : EntityViewBase<TEntity> where TRef : class where TRefView : EntityViewBase<TRef>, new()
+            where TView : EntityViewBase<TEntity> where TRef : class where TRefView : EntityViewBase<TRef>
         {
             public EntityReferenceProperty(string name) : base(name) { }
         }

@@ -9,7 +9,7 @@ namespace Lanlavik.Windows.Data.Internal
     public abstract partial class ViewBase<TEntity>
     {
         public void SetValueWithoutEdit<TView, TItem, TItemView>(EntityListProperty<TEntity, TView, TItem, TItemView> property, IEnumerable<TItem> items)
-            where TView : EntityViewBase<TEntity> where TItem : class where TItemView : EntityViewBase<TItem>, new()
+            where TView : EntityViewBase<TEntity> where TItem : class where TItemView : EntityViewBase<TItem>
         {
             var vue = this as EntityViewBase<TEntity>;
             var entity = vue == null ? null : vue.Entity;

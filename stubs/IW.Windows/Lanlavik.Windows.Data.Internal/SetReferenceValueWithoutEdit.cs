@@ -7,7 +7,7 @@ namespace Lanlavik.Windows.Data.Internal
     public abstract partial class ViewBase<TEntity>
     {
         public void SetValueWithoutEdit<TView, TRef, TRefView>(EntityReferenceProperty<TEntity, TView, TRef, TRefView> property, TRef value)
-            where TView : EntityViewBase<TEntity> where TRef : class where TRefView : EntityViewBase<TRef>, new()
+            where TView : EntityViewBase<TEntity> where TRef : class where TRefView : EntityViewBase<TRef>
         {
             var vue = this as EntityViewBase<TEntity>;
             var entity = vue == null ? null : vue.Entity;

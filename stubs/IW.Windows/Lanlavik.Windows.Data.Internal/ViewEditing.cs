@@ -41,6 +41,7 @@ namespace Lanlavik.Windows.Data.Internal
             _valuesBeforeEdit = edited == null ? null : edited.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0).ToDictionary(p => p, p => p.GetValue(edited, null));
             _editState = _isNew ? EditState.Adding : EditState.Editing;
+            BeginEditInternal(_editState);
             OnPropertyChanged("IsEditing");
             // the view's Edit, then its module's (a list module is in edit while one of its items is)
             PropertyDescription.EntityInstanceEdition.Raise(this);

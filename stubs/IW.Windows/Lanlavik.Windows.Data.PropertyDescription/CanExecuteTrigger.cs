@@ -32,7 +32,9 @@ namespace Lanlavik.Windows.Input
         // named by the till's opening/closing command: the framework's usual trigger, asked again when the view changes
         Default = EntityView,
         // named by the quick catalogue's product steps: asked again on every change the view tells (its properties, its edit, its validation)
-        Always = EntityPropertyChanged | EntityView | ValidationChecked | IsEditingChanged
+        Always = EntityPropertyChanged | EntityView | ValidationChecked | IsEditingChanged,
+        // named by the CRM planning dashboard's Excel export: asked again when a property of its view changes
+        DependsProperty = PropertyChanged
     }
 }
 

@@ -9,7 +9,7 @@ using Lanlavik.Windows.Data.Internal;
 
 namespace Lanlavik.Windows.Data
 {
-    public partial class ListView<TView> : ObservableCollection<TView>
+    public partial class ListView<TView> : ListViewBase<TView>
     {
         public ListView() { }
         public ListView(IEnumerable<TView> views) : base(views) { }
@@ -39,10 +39,10 @@ namespace Lanlavik.Windows.Data.PropertyDescription
             return entity == null ? null : entity.GetType().GetProperty(name).GetValue(entity, null);
         }
 
-        internal static TItemView Wrap<TItem, TItemView>(TItem item, object parent) where TItem : class where TItemView : EntityViewBase<TItem>, new()
+        internal static TItemView Wrap<TItem, TItemView>(TItem item, object parent) where TItem : class where TItemView : EntityViewBase<TItem>
         {
             if (item == null) return null;
-            var view = new TItemView();
+            var view = System.Activator.CreateInstance<TItemView>();
             view.ParentView = parent;
             view.Entity = item;
             return view;
@@ -50,7 +50,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     }
 
     public partial class EntityListProperty<TEntity, TView, TItem, TItemView> : ListPropertyDescriptor<TEntity, TView, TItem, TItemView, ListView<TItemView>>
-        where TEntity : class where TView : EntityViewBase<TEntity> where TItem : class where TItemView : EntityViewBase<TItem>, new()
+        where TEntity : class where TView : EntityViewBase<TEntity> where TItem : class where TItemView : EntityViewBase<TItem>
     {
         public EntityListProperty(string name) : base(name) { }
 
@@ -75,7 +75,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
                 {
                     var item = (TItem)System.Activator.CreateInstance(typeof(TItem));
                     entityList.Add(item);
-                    var itemView = new TItemView { ParentView = v, OwnerPropertyName = Name };
+                    var itemView = System.Activator.CreateInstance<TItemView>(); itemView.ParentView = v; itemView.OwnerPropertyName = Name;
                     itemView.MarkAsNew();
                     itemView.Entity = item;
                     return itemView;
@@ -97,7 +97,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
     }
 
     public partial class EntityReferenceProperty<TEntity, TView, TRef, TRefView> : ViewProperty<TRefView>
-        where TEntity : class where TView : EntityViewBase<TEntity> where TRef : class where TRefView : EntityViewBase<TRef>, new()
+        where TEntity : class where TView : EntityViewBase<TEntity> where TRef : class where TRefView : EntityViewBase<TRef>
     {
         public EntityReferenceProperty(string name) : base(name) { }
 

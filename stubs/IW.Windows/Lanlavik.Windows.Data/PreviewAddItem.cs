@@ -24,7 +24,7 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         internal bool AjoutAccepte(object view, ListView<TItemView> list)
         {
             // The item about to be added: a view of a new entity, not yet in the list.
-            var nouveau = new TItemView { ParentView = view, OwnerPropertyName = Name };
+            var nouveau = System.Activator.CreateInstance<TItemView>(); nouveau.ParentView = view; nouveau.OwnerPropertyName = Name;
             nouveau.Entity = (TItem)System.Activator.CreateInstance(typeof(TItem));
             var args = new PreviewAddItemEventArgs<TItemView> { NewItem = nouveau, ListView = list };
             var handler = PreviewAddItem;

@@ -62,7 +62,7 @@ namespace Lanlavik.Windows.Data.Internal
     public abstract partial class ViewBase<TEntity>
     {
         /// <summary>A command of the view, declared inside the view's entity scope.</summary>
-        public partial class ViewCommandProperty<TView> : ViewProperty<Input.ViewCommand> where TView : ViewBase<TEntity>
+        public partial class ViewCommandProperty<TView> : PropertyDescription.ViewCommandProperty<TEntity, TView> where TView : ViewBase<TEntity>
         {
             private EventHandler<ViewCommandExecutedEventArgs<TView>> _execute;
             private readonly EventHandler<ViewCommandCanExecuteEventArgs<TView>> _canExecute;

@@ -133,6 +133,8 @@ namespace Lanlavik.Rights
         Accept = Allow, Deny = None, Available = Read, NotAvailable = None,
         // named by the miscellaneous movements entry (015): an element made writable whatever else decides, as Allow
         ForcedEnabled = Allow,
+        // (the CRM planning dashboard's advanced filter) parameters that can be chosen but not defined: read
+        Selectable = Read,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

@@ -13,7 +13,6 @@ using Lanlavik.GC.Common;
 using Lanlavik.Windows.Framework;
 using Lanlavik.GC.GestionCom.Mail;
 using Lanlavik.GC.Common.Properties;
-using Lanlavik.GC.GestionCom.Data;
 using Lanlavik.GC.Common.CodeResult;
 using Lanlavik.GC.Common.ProfileXml;
 using Lanlavik.GC.Common.CodeResult.ParamsOutils;

@@ -1,5 +1,6 @@
 using System;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
 
 
 namespace Lanlavik.GC.GestionCom.Tiers.FicheInformation

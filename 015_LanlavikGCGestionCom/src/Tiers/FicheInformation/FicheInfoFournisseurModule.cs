@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using Lanlavik.Data;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Tiers;
 using Lanlavik.GC.GestionCom.Tiers;

@@ -1,6 +1,8 @@
 using System;
 using System.Text;
+using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
+using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.GC.Menus;
 

@@ -11,6 +11,8 @@ using Lanlavik.Windows.Data.PropertyDescription;
 using Lanlavik.Windows.Input;
 using Microsoft.Windows.Controls;
 using DataGrid=Microsoft.Windows.Controls.DataGrid;
+using DataGridColumnEventArgs = Microsoft.Windows.Controls.DataGridColumnEventArgs;
+using Action = System.Action;
 using ApplicationResources = Lanlavik.ApplicationResources;
 
 namespace Lanlavik.GC.GestionCom.Tiers.TravauxClientFournisseur
