@@ -55,6 +55,11 @@ namespace Lanlavik.GC.GestionCom.GRC
         [EnumValueDescription("Resume", "Resume")]
         Resume = 9,
         [EnumValueDescription("Termine", "Termine")]
-        Termine = 10
+        Termine = 10,
+        // named by the campaign entry (015: its model, recipients and generated list steps): the steps above under the
+        // screen's names
+        GestionModele = CreationCampagne,
+        SelectionDestinataire = SelectionListeTiers,
+        ListeGeneree = ExecutionEnvoi
     }
 }

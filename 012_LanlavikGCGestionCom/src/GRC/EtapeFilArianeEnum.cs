@@ -76,5 +76,14 @@ namespace Lanlavik.GC.GestionCom.GRC
         AucuneEtape = None,
         EtapeParametrageSocieteExportXmlDocItalie = 57,
         EtapeExportDocumentXmlItalie = 58,
+        // named by the campaign entry (015): no step, then its three steps (model, recipients, sending)
+        Aucun = None,
+        GestionModele = Etape1,
+        SelectionDestinataire = Etape2,
+        EnvoyerCampagne = Etape3,
+        // named by the mailing letters' entry (015): its three steps (search of the third parties, their choice, the letter's)
+        Recherche = Etape1,
+        SelectionTiers = Etape2,
+        SelectionDocument = Etape3,
     }
 }

@@ -51,6 +51,9 @@ namespace Lanlavik.GC.GestionCom.GRC
         OpenOffice = OpenOfficeWritter,
         OpenOfficeWriter = OpenOfficeWritter,
         Word365 = MicrosoftOfficeWord365,
-        Autre = AutreTraitementDeTexte
+        Autre = AutreTraitementDeTexte,
+        // named by the mailing letters' entry (its Word merge): the desktop Word and the Word of Office 365 under version names
+        Word2003 = MicrosoftOfficeWord,
+        Word2007 = MicrosoftOfficeWord365
     }
 }

@@ -1,6 +1,6 @@
 // Stands in for the maker's layout-state manager made for a control of a form (Lanlavik.Windows.UIFormatStateManager(control),
 // GetFormatState): the layout saved for one of the form's elements, found by its name in the layout of the form that holds
-// the control (in the elements of the controls holding others too).
+// the control (in the elements of the controls holding others too); a saved layout put into the one being loaded.
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -27,6 +27,20 @@ namespace Lanlavik.Windows
         {
             var main = Form != null && !ReferenceEquals(Form.FormatStateManager, this) ? Form.FormatStateManager.MainFormatState : MainFormatState;
             return main == null ? null : Chercher(main.FormatStates, name);
+        }
+
+        /// <summary>Puts the saved layout's elements into the layout being loaded, each replacing the element of its name.</summary>
+        public static void UpdateFormatState(MainFormatState cible, MainFormatState source)
+        {
+            if (cible == null || source == null)
+            {
+                return;
+            }
+            foreach (var etat in source.FormatStates.Where(f => f != null))
+            {
+                cible.FormatStates.RemoveAll(f => f != null && f.Name == etat.Name);
+                cible.FormatStates.Add(etat);
+            }
         }
 
         private static FormatStateElementBase Chercher(IEnumerable<FormatStateElementBase> etats, string name)

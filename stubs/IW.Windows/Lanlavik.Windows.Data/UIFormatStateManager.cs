@@ -1,5 +1,6 @@
 // Stands in for the maker's layout-state manager of a form (Lanlavik.Windows.UIFormatStateManager, the form's
-// FormatStateManager) and the module manager's layout events (ModuleManager.LoadFormatState / SaveFormatState):
+// FormatStateManager) and the module manager's layout events (ModuleManager.LoadFormatState / SaveFormatState /
+// AfterLoadFormatState):
 // when a form is loaded it asks its module's manager for the layout to show, and when it is unloaded it hands the
 // layout it shows to that manager's SaveFormatState handlers to be stored; the sender of both events is the form.
 using System;
@@ -19,7 +20,10 @@ namespace Lanlavik.Windows.Data
         /// <summary>Raised when the form showing the module hands over its layout to be stored.</summary>
         public event EventHandler<FormatStateEventArgs> SaveFormatState;
 
-        internal void RaiseLoadFormatState(object form, FormatStateEventArgs e) { LoadFormatState?.Invoke(form, e); }
+        /// <summary>Raised once the form showing the module has loaded its layout (after the LoadFormatState handlers).</summary>
+        public event EventHandler AfterLoadFormatState;
+
+        internal void RaiseLoadFormatState(object form, FormatStateEventArgs e) { LoadFormatState?.Invoke(form, e); AfterLoadFormatState?.Invoke(form, EventArgs.Empty); }
 
         internal void RaiseSaveFormatState(object form, FormatStateEventArgs e) { SaveFormatState?.Invoke(form, e); }
     }

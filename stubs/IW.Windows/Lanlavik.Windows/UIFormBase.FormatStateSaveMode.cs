@@ -6,7 +6,10 @@ namespace Lanlavik.Windows
     public enum FormatStateSaveMode
     {
         Default = 0,
-        VisualState = 1
+        VisualState = 1,
+        // named by the campaign entry (its size only) and the mailing letters' entry (its layout with the form's)
+        SizeOnly = 2,
+        SuperFormatAndForm = 3
     }
 
     public abstract partial class UIFormBase

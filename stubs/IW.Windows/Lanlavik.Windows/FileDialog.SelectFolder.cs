@@ -1,0 +1,27 @@
+// Stands in for the maker's folder dialog (Lanlavik.Windows.FileDialog.SelectFolder): the system's dialog, in which the user
+// opens the folder wanted and confirms; its path comes back in a BusinessResult (no value when the dialog is closed).
+using System.IO;
+using Lanlavik.Data;
+
+namespace Lanlavik.Windows
+{
+    public static partial class FileDialog
+    {
+        public static BusinessResult<string> SelectFolder()
+        {
+            var dialogue = new Microsoft.Win32.SaveFileDialog
+            {
+                FileName = "Dossier",
+                CheckPathExists = true,
+                OverwritePrompt = false,
+                ValidateNames = false,
+            };
+            var result = new BusinessResult<string>();
+            if (dialogue.ShowDialog() == true)
+            {
+                result.Value = Path.GetDirectoryName(dialogue.FileName);
+            }
+            return result;
+        }
+    }
+}
