@@ -85,5 +85,7 @@ namespace Lanlavik.GC.GestionCom.GRC
         Recherche = Etape1,
         SelectionTiers = Etape2,
         SelectionDocument = Etape3,
+        // named by the mailing letters' entry (015): the breadcrumb while the entry sets its first step; no file shows its code: the next free value
+        InitialisationDynamique = 59,
     }
 }

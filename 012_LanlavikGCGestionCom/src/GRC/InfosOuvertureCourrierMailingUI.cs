@@ -10,6 +10,6 @@ namespace Lanlavik.GC.GestionCom.GRC
         public List<Guid> ListeClientFournisseurIds { get; set; } = new List<Guid>();
         public ParamCourrierMailingEnum ParamCourrierMailing { get; set; }
         // named by the customer/supplier contacts (015): the contact (its natural person) the letter is written to
-        public Guid? ContactId { get; set; }
+        public Guid ContactId { get; set; }
     }
 }

@@ -1,5 +1,5 @@
 // Stands in for the maker's folder dialog (Lanlavik.Windows.FileDialog.SelectFolder): the system's dialog, in which the user
-// opens the folder wanted and confirms; its path comes back in a BusinessResult (no value when the dialog is closed).
+// opens the folder wanted and confirms; the folder comes back in a BusinessResult (no value when the dialog is closed).
 using System.IO;
 using Lanlavik.Data;
 
@@ -7,7 +7,7 @@ namespace Lanlavik.Windows
 {
     public static partial class FileDialog
     {
-        public static BusinessResult<string> SelectFolder()
+        public static BusinessResult<DirectoryInfo> SelectFolder()
         {
             var dialogue = new Microsoft.Win32.SaveFileDialog
             {
@@ -16,10 +16,10 @@ namespace Lanlavik.Windows
                 OverwritePrompt = false,
                 ValidateNames = false,
             };
-            var result = new BusinessResult<string>();
+            var result = new BusinessResult<DirectoryInfo>();
             if (dialogue.ShowDialog() == true)
             {
-                result.Value = Path.GetDirectoryName(dialogue.FileName);
+                result.Value = new DirectoryInfo(Path.GetDirectoryName(dialogue.FileName));
             }
             return result;
         }
