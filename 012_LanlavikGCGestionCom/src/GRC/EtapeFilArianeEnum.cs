@@ -83,5 +83,15 @@ namespace Lanlavik.GC.GestionCom.GRC
         ModuleExport = 60,
         ModuleSupport = 61,
         ModuleFin = 62,
+        // named by the campaign entry (015): its three steps (model, recipients, sending), and Aucun above
+        GestionModele = Etape1,
+        SelectionDestinataire = Etape2,
+        EnvoyerCampagne = Etape3,
+        // named by the mailing letters' entry (015): its three steps (search of the third parties, their choice, the letter's)
+        Recherche = Etape1,
+        SelectionTiers = Etape2,
+        SelectionDocument = Etape3,
+        // named by the mailing letters' entry (015): the breadcrumb while the entry sets its first step; no file shows its code: the next free value
+        InitialisationDynamique = 63,
     }
 }

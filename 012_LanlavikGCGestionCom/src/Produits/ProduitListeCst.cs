@@ -141,6 +141,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    FamilleVin = 8388608,
 		    // named by the bottling screen (015: the wine or alcohol to bottle, bulk, premium or fine product); no file shows its code: the next free bit
 		    VinAlcoolEtVracOuProduitPremiumFriand = 16777216,
+		    // named by the customer works filter (015: the leaf families of its product lookup); no file shows its code: the next free bit
+		    Feuille = 33554432,
 		}
 		/// <summary>
 		/// Same layout as FiltreFamille: PasDeFiltre is 1, and the zero default matches no member.
@@ -183,6 +185,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Rectificacion = 65536,
 		    // named by the tank movement entry (015: the used product's generic packagings, the obtained product's specific ones); no file shows their codes: the next free bits
 		    FiltreGenerique = 131072, FiltreSpecifique = 262144,
+		    // named by the customer works filter (015: the main trade packaging of its product lookup); no file shows its code: the next free bit
+		    TC_PRINCIPAL_NEGOCE = 524288,
 		}
 
 		/// <summary>
@@ -432,6 +436,8 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    Conditionnement = 536870931, ProduitDegorgLiqueur = 536870932, ProduitMCR = 536870933, CuvTueEnBouteille = 536870934,
 		    // named by the till ticket (the products its lookup offers: those available at the till); no file shows its code: the next free value
 		    DisponibleTPV = 536870935,
+		    // named by the customer works filter (015: the manufacturing orders and the products of its product lookup); no file shows their codes: the next free values
+		    Mo = 536870936, Prd = 536870937,
 		}
 	}
 

@@ -35,6 +35,8 @@ namespace Lanlavik.Windows.Input
         Always = EntityPropertyChanged | EntityView | ValidationChecked | IsEditingChanged,
         // named by the disgorging entry's commands: asked again once the view's validation has run
         IsValidChanged = ValidationChecked,
+        // named by the CRM planning dashboard's Excel export: asked again when a property of its view changes
+        DependsProperty = PropertyChanged
     }
 }
 

@@ -137,6 +137,8 @@ namespace Lanlavik.Rights
         ForcedEnabled = Allow,
         // named by the till ticket: an element shown and usable (its company choice, its product code), as Allow
         Selected = Allow, UpdatableRight = Allow,
+        // (the CRM planning dashboard's advanced filter) parameters that can be chosen but not defined: read
+        Selectable = Read,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).
