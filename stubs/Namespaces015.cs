@@ -2032,3 +2032,6 @@ namespace Lanlavik.GC.GestionCom.Stock.MediaStock { }
 
 // Opened by the advanced stock print (ImpressionStockAvanceeForm), which takes no type from it.
 namespace Lanlavik.Windows.Lookups.LookupView { }
+// opened by the carriers' entry form (015); hides no name (no file in Lanlavik.GC.Common.Controles names Tiers.X)
+namespace Lanlavik.GC.Common.Controles.Tiers.Rattaches { }
+namespace Lanlavik.GC.Common.Controles.Tiers.Documents { }

@@ -431,6 +431,8 @@ namespace Lanlavik.GC.Common
         PortablePerso = 3,
         // named by the list screens of third parties (015) for the mobile field (TelephonePortable): the mobile itself
         Portable = Mobile,
+        // named by the carriers' entry (015) for the fax field (TelephoneFax): the fax itself
+        TelephoneFax = Fax,
     }
 
     [DataContract]

@@ -272,6 +272,8 @@ namespace Lanlavik.GC.GestionCom
         // named by the depot entry (015), which notifies them once depots are saved or deleted: the screens that show depots
         // by their empty or loaded state; no file shows their codes: the next free values
         DepotÉtatVide = 109, DepotÉtatChargé = 110,
+        // named by the carriers' entry (015), which notifies it once a carrier is deleted; no file shows its code: the next free value
+        Transporteur = 111,
     }
 }
 

@@ -12,6 +12,8 @@ namespace Lanlavik.GC.Common.Controles.ExtendedDataGridWithDynamicColumn
         public Lanlavik.GC.Common.Controles.DynamicDataTypeEnum DataType { get; set; }
         /// <summary>Chemin de binding de la valeur.</summary>
         public string ValueBindingPath { get; set; }
+        /// <summary>Chemin de binding de l'élément de la ligne que montre la colonne (la valeur se lit sous ce chemin).</summary>
+        public string BindingBasePath { get; set; }
         /// <summary>Chemin de binding du fond de cellule.</summary>
         public string CellBackgroundBindingPath { get; set; }
         /// <summary>Chemin de binding de la couleur du texte de cellule.</summary>
@@ -21,7 +23,7 @@ namespace Lanlavik.GC.Common.Controles.ExtendedDataGridWithDynamicColumn
         /// <summary>Alignement du texte des cellules.</summary>
         public TextAlignment TextAlignment { get; set; }
         /// <summary>Largeur de la colonne.</summary>
-        public double Width { get; set; }
+        public System.Windows.Controls.DataGridLength Width { get; set; }
         /// <summary>Kind_Id du lookup d'une colonne de type lookup.</summary>
         public string Kind { get; set; }
     }

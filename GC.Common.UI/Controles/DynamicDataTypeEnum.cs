@@ -10,6 +10,8 @@ namespace Lanlavik.GC.Common.Controles
         Boolean,
         Lookup,
         Memo,
-        Phone
+        Phone,
+        // named by the carriers' tariff columns (015): a plain label cell, whose binding path the column sets
+        Label
     }
 }

@@ -33,5 +33,11 @@ namespace Lanlavik.GC.GestionCom.Tiers
         // named by callers (the address interop of part 015: the company's description, its registered office); another
         // name of the main identities
         DescriptionEntreprise = IdentitésPrincipales,
+        // named by the carriers' entry (015) when it loads the carrier shown, its shipping costs coming later; no file shows
+        // its value: the carrier with its company (the service reads nothing without the main identities)
+        Basique = Transporteur | IdentitésPrincipales,
+        // named by the carriers' list (015), which loads the country labels of the addresses for its search fields; no file
+        // shows its value: the next free bit, with the company that holds those addresses
+        PaysAdresseSeulement = 8 | IdentitésPrincipales,
     }
 }

@@ -35,6 +35,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
 		[EnumValueDescription("CLIFOUR", "CLIFOUR")]
 		ClientFournisseur = 3,
 		[EnumValueDescription("DEPOTUSERMIN", "DEPOTUSERMIN")]
-		DepotUserMinimum = 4
+		DepotUserMinimum = 4,
+		// named by the carriers' entry (015), which checks a carrier's code against it when the screen does not save; no file
+		// shows its code: the next free value
+		[EnumValueDescription("TIERS", "TIERS")]
+		TIERS = 5
 	}
 }

@@ -4,6 +4,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
     using System.Windows;
     using System.Windows.Controls;
     using Lanlavik.Rights;
+    using Lanlavik.Windows;
     using Lanlavik.Windows.Controls;
 
     /// <summary>
@@ -52,7 +53,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             this.CreateDataLink(this.xTextBoxCode, TextBox.TextProperty, "Code");
             // The title lookup binds its selected key, not text, to the nullable TitreId. Null
             // means no title is selected.
-            this.CreateDataLink(this.xLookupTitre, Lookup.SelectedKeyProperty, "TitreId");
+            this.CreateDataLink(this.xLookupTitre, Lanlavik.Windows.Controls.Lookup.SelectedKeyProperty, "TitreId");
             // The name box is linked to NomUsage, the registered property name, not to a "Nom"
             // property.
             this.CreateDataLink(this.xTextBoxNom, TextBox.TextProperty, "NomUsage");

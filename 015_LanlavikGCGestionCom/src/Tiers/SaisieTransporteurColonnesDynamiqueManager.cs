@@ -36,7 +36,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             Requires.NotNull(dynamicColumnDescription, "dynamicColumnDescription");
             // Il faut que la colonne soit une colonne de type label et non une colonne template
             // pour pouvoir définir le path du binding.
-            dynamicColumnDescription.DataType = Common.Controles.DynamicDataTypeEnum.Label;
+            dynamicColumnDescription.DataType = Lanlavik.GC.Common.Controles.DynamicDataTypeEnum.Label;
 
             StringBuilder sb = new StringBuilder();
             sb.Append("TarifsTransporteur[");

@@ -60,6 +60,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         AffectsValidation = 1073741824,
         // named by the customer/supplier import wizard (015): a module value kept between openings; no file shows its code: the next free bit
         SaveValue = 8589934592,
+        // named by the carrier's view (015: a view value whose change marks the record as changed); no file shows its code: the next free bit
+        AffectsIsDirty = 17179869184,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

@@ -225,7 +225,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieTransporteur {
 		}
 		
 		private static void OuvrirInfosAcciseCommandProperty_Execute(object sender, Lanlavik.Windows.Data.PropertyDescription.ViewCommandExecutedEventArgs<TransporteurView> e) {
-			Lanlavik.Windows.Data.BindingHelper.UpdateSourceFromFocusedElement();
+			Lanlavik.Windows.BindingHelper.UpdateSourceFromFocusedElement();
 			if ((e.EntityView.CheckBusinessResult(TransporteurRules.VerifierNumeroAcciseTransporteur(e.EntityView.UpdatingEntity)) == true)) {
 				Lanlavik.Windows.UIFormProxy<Lanlavik.GC.Gamma.InfosNrAcciseFormProxy>.Instance.ShowModal(e.EntityView.UpdatingEntity.NrAccise);
 			}
