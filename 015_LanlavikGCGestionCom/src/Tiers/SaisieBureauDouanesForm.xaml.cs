@@ -116,7 +116,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // Deferred at Background priority so the focus is set after layout and pending input
             // have run; focusing directly here could be overridden by the window's own initial
             // focus.
-            Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() =>
+            Dispatcher.CurrentDispatcher.BeginInvoke(new System.Action(() =>
                                                                       {
                                                                           UIFocusManager.SetFocus(this.xLookupNumBureauDouanes);
                                                                       }), DispatcherPriority.Background);

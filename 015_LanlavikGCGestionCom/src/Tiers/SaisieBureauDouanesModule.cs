@@ -41,7 +41,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             Manager.LoadExecutedDefault(this);
 
             // Changement du commentaire dans l'entité avant le son affichage dans l'onglet commentaire
-            OngletCommentaireSelectionneProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ListOfEntities<Tiers.BureauDouanesUI>, SaisieBureauDouanesModule, bool>>(OngletCommentaireSelectionneProperty_Changed);
+            OngletCommentaireSelectionneProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ListOfEntities<BureauDouanesUI>, SaisieBureauDouanesModule, bool>>(OngletCommentaireSelectionneProperty_Changed);
             CurrentItemsProperty.CurrentItemChange += new EventHandler<CurrentItemChangeEventArgs<SaisieBureauDouanes.BureauDouanesUIView>>(CurrentItemsProperty_CurrentItemChange);
 
             SaisieBureauDouanes.BureauDouanesView.NrBureauDouaneProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<BureauDouanes,
@@ -243,7 +243,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// </summary>
         /// <param name="sender">Expéditeur de l'événement</param>
         /// <param name="e">Arguments associés à l'événement</param>
-        private void OngletCommentaireSelectionneProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ListOfEntities<Tiers.BureauDouanesUI>, SaisieBureauDouanesModule, bool> e)
+        private void OngletCommentaireSelectionneProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ListOfEntities<BureauDouanesUI>, SaisieBureauDouanesModule, bool> e)
         {
             // The comment is loaded for the current item each time the tab selection changes.
             // ChargerCommentaire ignores the change when the tab is deselected.

@@ -34,11 +34,13 @@ namespace Lanlavik.Reporting.Rendering
 
     public partial class RenderSettings : IDisposable
     {
-        private readonly PrinterSettings _printerSettings = new PrinterSettings();
+        private PrinterSettings _printerSettings = new PrinterSettings();
 
         public PrinterSettings PrinterSettings
         {
             get { return _printerSettings; }
+            // named by the migration report's print (015), which renders on the printer chosen in the printer dialog
+            set { _printerSettings = value; }
         }
 
         public PrinterSettingsSelection PrinterSettingsSelection { get; set; }

@@ -9,7 +9,7 @@ using Lanlavik.GC.GestionCom.Entities.Tiers;
 using Lanlavik.GC.GestionCom.Entities.Tiers.ParametresTiers;
 using Lanlavik.GC.GestionCom.UIEntities;
 using Lanlavik.GC.GestionCom.UIService.Service.SaisieCollaborateurs;
-using Lanlavik.GC.GestionCom.Windows.Module.Tiers;
+// using Lanlavik.GC.GestionCom.Windows.Module.Tiers; (a namespace that, once declared, would hide Lanlavik.Windows from the GestionCom files that write Windows.X; nothing is taken from it)
 using Lanlavik.Progiciel.ServiceModel;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
