@@ -15,6 +15,7 @@ using Lanlavik.Progiciel.Data;
 using Lanlavik.Progiciel.Data.Information;
 using Lanlavik.Progiciel.Security.Data;
 using Lanlavik.Progiciel.ServiceModel;
+using Lanlavik.ServiceModel;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Tiers.SaisieCollaborateurs;
@@ -58,7 +59,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         private void Manager_LoadExecuted(object sender, ExecutedEventArgs e)
         {
-            BusinessResult<System.Collections.Generic.IEnumerable<CollaborateurGC>> Collaborateurs = ServiceProviderHelper<Lanlavik.GC.GestionCom.ICollaborateurGCService>.Instance.ChargerCollaborateursUtilisateurs();
+            BusinessResult<System.Collections.Generic.IEnumerable<CollaborateurGC>> Collaborateurs = ServiceProviderHelper<Lanlavik.GC.GestionCom.Tiers.ICollaborateurGCService>.Instance.ChargerCollaborateursUtilisateurs();
 
             if (this.CheckBusinessResult(Collaborateurs))
             {
@@ -95,7 +96,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 // Unticking removes the user link by clearing UtilisateurId, then saves each staff
                 // member on its own; a failed save does not stop the others.
                 utilisateur.Entity.UtilisateurId = null;
-                this.CheckBusinessResult(ServiceProviderHelper<Lanlavik.GC.GestionCom.ICollaborateurGCService>.Instance.SauverCollaborateurGC(utilisateur.Entity, false, true));
+                this.CheckBusinessResult(ServiceProviderHelper<Lanlavik.GC.GestionCom.Tiers.ICollaborateurGCService>.Instance.SauverCollaborateurGC(utilisateur.Entity, false, true));
             }
         }
     }

@@ -114,7 +114,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // rendering work; setting focus directly could target a text box that is not yet
             // loaded or visible.
             Dispatcher currentDispatcher = Dispatcher.CurrentDispatcher;
-            currentDispatcher.BeginInvoke(new Action(() =>
+            currentDispatcher.BeginInvoke(new System.Action(() =>
             {
                 UIFocusManager.SetFocus(this.xControlIdentifiants.xTextBoxNom);
             }), DispatcherPriority.Background);

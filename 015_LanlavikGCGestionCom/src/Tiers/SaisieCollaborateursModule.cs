@@ -562,7 +562,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             collaborateurGCUI.Tiers.RolesIds.Clear();
             if(collaborateurGCUI.Tiers.UtilisateurId.HasValue)
             {
-                IEnumerable<Guid> rolesIds = (from r in collaborateurGCUI.Roles where r.EstSelectionne select r.RoleId);
+                IEnumerable<Guid> rolesIds = (from r in collaborateurGCUI.Roles where r.EstSelectionne == true select r.RoleId);
                 collaborateurGCUI.Tiers.RolesIds.AddRange(rolesIds);
             }
 

@@ -24,7 +24,10 @@ namespace Lanlavik.Windows.Host
         // the form's module first) and Cancel; no file shows its code
         SaveCancel = 16,
         // named by the shipment entry (the carriage-cost wizard): a save button, as SaveCancel without Cancel; no file shows its code
-        Valider = 17 }
+        Valider = 17,
+        // named by the users' volume window (015), which adds its own buttons (OK, and Cancel under another label): only those,
+        // placed on the left, and none of the standard choices; no file shows its code: the next free value
+        Left = 18 }
 }
 
 namespace Lanlavik.Windows.Data
@@ -101,7 +104,7 @@ namespace Lanlavik.Progiciel.Windows
                 case DialogHostButton.OkCancelReset: return new[] { DialogResult.OK, DialogResult.Reset, DialogResult.Cancel };
                 case DialogHostButton.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
                 case DialogHostButton.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
-                case DialogHostButton.None: return new DialogResult[0];
+                case DialogHostButton.None: case DialogHostButton.Left: return new DialogResult[0];
                 case DialogHostButton.SaveCancel: return new[] { DialogResult.Valider, DialogResult.Cancel };
                 case DialogHostButton.Valider: return new[] { DialogResult.Valider };
                 case DialogHostButton.Yes | DialogHostButton.SaveCancel: return new[] { DialogResult.Yes, DialogResult.Valider, DialogResult.Cancel };

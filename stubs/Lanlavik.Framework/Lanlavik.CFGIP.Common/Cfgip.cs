@@ -92,8 +92,29 @@ namespace Lanlavik.CFGIP.General.Parametres.Droits
         /// <summary>The functions the user was given a right on, themselves (not their parents).</summary>
         public IEnumerable<Fonctionnalite> LireListeFonctionnalitesDroitsUtilisateur(Lanlavik.CFGIP.Common.Application application, string login, Guid societeId, out BusinessResult br)
         {
-            return ServiceProviderHelper<IParametresDroitsService>.Instance.LireListeFonctionnalitesDroitsUtilisateur(application, login, societeId, CriteresEtendueFonctionnalite.EtendueFonctionnalite, out br);
+            // kept per application, user and company once read without error, until InvalidateCacheFonctionnalitesDroitsUtilisateur
+            var cle = Tuple.Create(application, login, societeId);
+            List<Fonctionnalite> fonctionnalites;
+            lock (_fonctionnalitesDroitsUtilisateur)
+            {
+                if (_fonctionnalitesDroitsUtilisateur.TryGetValue(cle, out fonctionnalites))
+                {
+                    br = new BusinessResult();
+                    return fonctionnalites;
+                }
+            }
+            fonctionnalites = ServiceProviderHelper<IParametresDroitsService>.Instance.LireListeFonctionnalitesDroitsUtilisateur(application, login, societeId, CriteresEtendueFonctionnalite.EtendueFonctionnalite, out br);
+            if (br == null || br.IsSuccess)
+            {
+                lock (_fonctionnalitesDroitsUtilisateur)
+                {
+                    _fonctionnalitesDroitsUtilisateur[cle] = fonctionnalites;
+                }
+            }
+            return fonctionnalites;
         }
+
+        private readonly Dictionary<Tuple<Lanlavik.CFGIP.Common.Application, string, Guid>, List<Fonctionnalite>> _fonctionnalitesDroitsUtilisateur = new Dictionary<Tuple<Lanlavik.CFGIP.Common.Application, string, Guid>, List<Fonctionnalite>>();
     }
 }
 
@@ -111,6 +132,8 @@ namespace Lanlavik.CFGIP.General.Tiers.Utilisateurs
         Identite,
         IdentiteEtApplications,
         Identification,
+        // named by the collaborators' list (015), which reads the users with their roles; no file shows its code: the next free value
+        Role = 8,
     }
 
     [DataContract]

@@ -422,7 +422,7 @@ namespace Lanlavik
             }
         }
 
-        public string GetString(string name)
+        public override string GetString(string name)
         {
             lock (_managers)
             {
