@@ -7,5 +7,7 @@ namespace Lanlavik.Data.Query
         Contains,
         // named by the till's customer lookup: its criteria on the left of the list
         Left,
+        // named by the carriers' lookup (015): its criteria on several columns, any of which may match (as the search does)
+        Disjuncting = 3,
     }
 }

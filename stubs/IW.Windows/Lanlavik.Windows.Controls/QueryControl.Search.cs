@@ -89,6 +89,8 @@ namespace Lanlavik.Windows.Controls
             {
                 case OperatorType.Contains:
                     return CultureInfo.CurrentCulture.CompareInfo.IndexOf(valeur, texte, CompareOptions.IgnoreCase) >= 0;
+                case OperatorType.StartsWith:
+                    return CultureInfo.CurrentCulture.CompareInfo.IsPrefix(valeur, texte, CompareOptions.IgnoreCase);
                 default:
                     throw new NotSupportedException(operateur.ToString());
             }

@@ -6,5 +6,7 @@ namespace Lanlavik.Data.Expressions
     {
         /// <summary>The value holds the text anywhere (case ignored).</summary>
         Contains = 0,
+        /// <summary>The value starts with the text (case ignored). Named by the collaborators' lookup (015); no file shows its code: the next free value.</summary>
+        StartsWith = 1,
     }
 }

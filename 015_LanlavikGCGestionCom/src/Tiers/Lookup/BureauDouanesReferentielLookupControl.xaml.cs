@@ -139,7 +139,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
             // Focus is queued at Loaded priority so it runs after the lookup's own layout and
             // focus handling; a direct Focus() call here could be overridden before the user sees
             // the search box.
-            this.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() => xSearchContol.Focus()));
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new System.Action(() => xSearchContol.Focus()));
 
             if (LookupModule != null)
             {

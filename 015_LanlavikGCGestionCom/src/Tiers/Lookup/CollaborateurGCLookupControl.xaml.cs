@@ -84,14 +84,14 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
 
             // Focusing right away could be lost to layout still in progress; queuing at Loaded
             // priority moves focus to the search box once the control has finished loading.
-            Dispatcher.BeginInvoke(new Action(() => xSearchContol.Focus()), System.Windows.Threading.DispatcherPriority.Loaded);
+            Dispatcher.BeginInvoke(new System.Action(() => xSearchContol.Focus()), System.Windows.Threading.DispatcherPriority.Loaded);
 
             // Results come back ordered by code; SortDescriptions on the view sorts without
             // touching the source collection.
             this.LookupModule.Items.SortDescriptions.Add(new SortDescription("Code", ListSortDirection.Ascending));
         }
 
-        private void XGrilleTiers_Sorted(object sender, DataGridColumnEventArgs e)
+        private void XGrilleTiers_Sorted(object sender, Microsoft.Windows.Controls.DataGridColumnEventArgs e)
         {
             // After a column sort the current item stays on its old row, so it is reset to the
             // first row and Enter then selects the top result.

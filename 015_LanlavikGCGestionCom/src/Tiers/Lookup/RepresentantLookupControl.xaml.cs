@@ -69,7 +69,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
             // Focus is queued at Loaded priority so it runs after the loading pass finishes.
             // Focusing directly inside this handler may not take.
             Dispatcher.BeginInvoke(
-                new Action((() => { this.xSearchContol.Focus(); })),
+                new System.Action((() => { this.xSearchContol.Focus(); })),
                 DispatcherPriority.Loaded);
 
             (this.DataContext as RepresentantLookupModule).Items.SortDescriptions.Add(new SortDescription("Code", ListSortDirection.Ascending));

@@ -96,7 +96,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
 
             // Focus is queued at Loaded priority instead of called directly, so it runs once
             // layout has finished and is not taken back by the container's own focus handling.
-            Dispatcher.BeginInvoke(new Action(() => this.xSearchContol.Focus()), System.Windows.Threading.DispatcherPriority.Loaded);
+            Dispatcher.BeginInvoke(new System.Action(() => this.xSearchContol.Focus()), System.Windows.Threading.DispatcherPriority.Loaded);
 
             // LookupModule is null unless DataContext is a TransporteurLookupModule, so this line
             // needs that DataContext to be set before the control loads. The sort keeps the list
