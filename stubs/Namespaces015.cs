@@ -2035,3 +2035,10 @@ namespace Lanlavik.Windows.Lookups.LookupView { }
 // opened by the carriers' entry form (015); hides no name (no file in Lanlavik.GC.Common.Controles names Tiers.X)
 namespace Lanlavik.GC.Common.Controles.Tiers.Rattaches { }
 namespace Lanlavik.GC.Common.Controles.Tiers.Documents { }
+// opened by the quick customer entry control (015); hide no name (no file writes AnalyseCA.X, nor Analyse.X, Contrats.X, Tarifs.X
+// or Traitements.X inside Lanlavik.GC.GestionCom.UIEntities)
+namespace Lanlavik.GC.GestionCom.AnalyseCA { }
+namespace Lanlavik.GC.GestionCom.UIEntities.Analyse { }
+namespace Lanlavik.GC.GestionCom.UIEntities.Contrats { }
+namespace Lanlavik.GC.GestionCom.UIEntities.Tarifs { }
+namespace Lanlavik.GC.GestionCom.UIEntities.Traitements { }
