@@ -282,6 +282,8 @@ namespace Lanlavik.GC.GestionCom
         TouteManipulationAutoriseeDefaut = 111, Stock_MvtAuto_GestionActiveDefaut = 112, Stock_MultiCondi_GestionActiveDefaut = 113, Stock_NumeroLot_GestionActiveDefaut = 114,
         // named by the disgorging entry (015: its destination's nomenclature and duty-holder for the e-documents); no file shows their codes: the next free values
         NomenclatureEntreeDacc = 115, ClientDetenteurDroitDacc = 116,
+        // named by the carriers' entry (015), which notifies it once a carrier is deleted; no file shows its code: the next free value
+        Transporteur = 117,
     }
 }
 

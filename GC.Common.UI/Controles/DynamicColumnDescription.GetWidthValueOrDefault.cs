@@ -6,7 +6,7 @@ namespace Lanlavik.GC.Common.Controles.ExtendedDataGridWithDynamicColumn
     {
         public double GetWidthValueOrDefault(double largeurParDefaut)
         {
-            return Width > 0 ? Width : largeurParDefaut;
+            return Width.IsAbsolute && Width.Value > 0 ? Width.Value : largeurParDefaut;
         }
     }
 }

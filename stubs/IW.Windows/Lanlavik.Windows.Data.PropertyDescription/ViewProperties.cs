@@ -62,6 +62,8 @@ namespace Lanlavik.Windows.Data.PropertyDescription
         SaveValue = 8589934592,
         // named by the disgorging entry (015: a reference that is an entity of its own; a value of the view only); no file shows their codes: the next free bits
         IsEntity = 17179869184, ViewOnly = 34359738368,
+        // named by the carrier's view (015: a view value whose change marks the record as changed); no file shows its code: the next free bit
+        AffectsIsDirty = 68719476736,
     }
 
     public abstract partial class PropertyBase : InputPropertyDescriptor

@@ -26,7 +26,10 @@ namespace Lanlavik.Windows.Host
         // named by the shipment entry (the carriage-cost wizard): a save button, as SaveCancel without Cancel; no file shows its code
         Valider = 17,
         // named by the till ticket (its customer entry and advanced line entry): validate or cancel, the same buttons as OkCancel
-        Validate = OkCancel }
+        Validate = OkCancel,
+        // named by the users' volume window (015), which adds its own buttons (OK, and Cancel under another label): only those,
+        // placed on the left, and none of the standard choices; no file shows its code: the next free value
+        Left = 18 }
 }
 
 namespace Lanlavik.Windows.Data
@@ -103,7 +106,7 @@ namespace Lanlavik.Progiciel.Windows
                 case DialogHostButton.OkCancelReset: return new[] { DialogResult.OK, DialogResult.Reset, DialogResult.Cancel };
                 case DialogHostButton.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
                 case DialogHostButton.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
-                case DialogHostButton.None: return new DialogResult[0];
+                case DialogHostButton.None: case DialogHostButton.Left: return new DialogResult[0];
                 case DialogHostButton.SaveCancel: return new[] { DialogResult.Valider, DialogResult.Cancel };
                 case DialogHostButton.Valider: return new[] { DialogResult.Valider };
                 case DialogHostButton.Yes | DialogHostButton.SaveCancel: return new[] { DialogResult.Yes, DialogResult.Valider, DialogResult.Cancel };
