@@ -22,6 +22,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
+using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 using Lanlavik.GC.ComptaMat.Parametre;
 
@@ -236,6 +237,190 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                 resultat.Value.Add(brIteration.Value);
             }
             return resultat;
+        }
+
+        /// <summary>
+        /// The printed capsule account (CAPSU): per capsule type, colour (taxable category as the e-declaration reads it from the
+        /// colour), packaging and size, the opening stock (the period's "ST" lines), the entries (reintegrations, nature REINT,
+        /// apart), the exits (destructions, nature CAPDE, apart; the volume of the other exits), and among entries and exits those
+        /// made under a movement title (a line with a title line). Chosen where no file shows it: that split by nature and title.
+        /// </summary>
+        public static List<DRMBalanceIterationCAPSU> CalculerIterationsCAPSU(List<AideDRMDematDetail> lignesPeriode)
+        {
+            Requires.NotNull(lignesPeriode, "lignesPeriode");
+            string reintegration = ParametreCst.MvtComptaMatNature.Reintegration.GetDataValue();
+            string destruction = ParametreCst.MvtComptaMatNature.CapsuleDestruction.GetDataValue();
+            var iterations = new List<DRMBalanceIterationCAPSU>();
+            foreach (AideDRMDematDetail ligne in lignesPeriode.Where(EstCapsule))
+            {
+                TypeConditionnementEnum conditionnement = ligne.TypeConditionnementId ?? TypeConditionnementEnum.Bouteille;
+                DRMBalanceIterationCAPSU iteration = iterations.Find(i => string.Equals(i.Type, ligne.TypeCapsuleId, StringComparison.OrdinalIgnoreCase)
+                    && string.Equals(i.Couleur, ligne.CouleurCapsuleId, StringComparison.OrdinalIgnoreCase)
+                    && i.TypeConditionnementId == conditionnement && i.Centilisation == ligne.Centilisation);
+                if (iteration == null)
+                {
+                    iteration = new DRMBalanceIterationCAPSU
+                    {
+                        Type = ligne.TypeCapsuleId,
+                        Couleur = ligne.CouleurCapsuleId,
+                        CategPdt = MvtComptaMatRules.RenvoyerCategPdtImposableCapsule(ligne.CouleurCapsuleId),
+                        TypeConditionnementId = conditionnement,
+                        Centilisation = ligne.Centilisation,
+                    };
+                    iterations.Add(iteration);
+                }
+                bool sortie = string.Equals(ligne.MvtComptaMatSensId, SensSortie, StringComparison.OrdinalIgnoreCase);
+                if (EstLigneStock(ligne))
+                {
+                    iteration.QtStock += sortie ? -ligne.Quantite : ligne.Quantite;
+                }
+                else if (sortie)
+                {
+                    if (string.Equals(ligne.MvtComptaMatNatureId, destruction, StringComparison.OrdinalIgnoreCase))
+                    {
+                        iteration.QtSortieDetruite += ligne.Quantite;
+                    }
+                    else
+                    {
+                        iteration.QtSortie += ligne.Quantite;
+                        iteration.VolSortie += (double)ligne.Volume;
+                    }
+                    if (ligne.TitreMvtDetailId.HasValue)
+                    {
+                        iteration.QtSortieTitre += ligne.Quantite;
+                    }
+                }
+                else
+                {
+                    if (string.Equals(ligne.MvtComptaMatNatureId, reintegration, StringComparison.OrdinalIgnoreCase))
+                    {
+                        iteration.QtReintregre += ligne.Quantite;
+                    }
+                    else
+                    {
+                        iteration.QtEntree += ligne.Quantite;
+                    }
+                    if (ligne.TitreMvtDetailId.HasValue)
+                    {
+                        iteration.QtEntreeTitre += ligne.Quantite;
+                    }
+                }
+            }
+            return iterations;
+        }
+
+        /// <summary>
+        /// The duties of the month (the liquidation): the first commit's DRMRules.CalculMtTaxe run on each of the balance's
+        /// taxable exits (a movement line's exit whose balance line is a taxable exit, SortieTaxable "O", or whose movement line is
+        /// forced taxable or marked taxable, ForcerTaxable / EstTaxable "O" or "1", as the stock transformations mark them), with its
+        /// wine's duties and their rates in force (VinAlc.DroitsTaxes, one rate each), its volume and pure alcohol; the amount of
+        /// each liquidation line is its rate times its taxed volume, rounded to the cent (chosen: no file shows the rounding).
+        /// </summary>
+        public static BusinessResult<List<DRMLiquidation>> CalculerLiquidation(List<DRMBalanceIterationBALAN> iterationsBALAN, List<AideDRMDematDetail> lignesPeriode, List<VinAlc> listeVinAlc)
+        {
+            Requires.NotNull(iterationsBALAN, "iterationsBALAN");
+            Requires.NotNull(lignesPeriode, "lignesPeriode");
+            Requires.NotNull(listeVinAlc, "listeVinAlc");
+            var resultat = new BusinessResult<List<DRMLiquidation>> { Value = new List<DRMLiquidation>() };
+            foreach (DRMBalanceIterationBALAN iteration in iterationsBALAN.Where(i => i.NatureLigne == DeclarationCst.NatureLigneDRMBalance.MvtVin && i.VolEffSortie != 0))
+            {
+                VinAlc vinAlc = listeVinAlc.Find(v => GuidHelper.IsEqual(v.Id, iteration.VinAlcId));
+                if (vinAlc == null || !EstSortieTaxable(iteration, lignesPeriode))
+                {
+                    continue;
+                }
+                resultat.Merge(DRMRules.CalculMtTaxe(vinAlc, resultat.Value, iteration.VolEffSortie, iteration.VolAPSortie));
+                if (!resultat.IsSuccess)
+                {
+                    return resultat;
+                }
+            }
+            foreach (DRMLiquidation liquidation in resultat.Value)
+            {
+                liquidation.Montant = System.Math.Round(liquidation.Taux * liquidation.Volume, 2, MidpointRounding.AwayFromZero);
+            }
+            return resultat;
+        }
+
+        /// <summary>The printed duties (LIQUID): one line per liquidation line, with the customs code of its duty among the wines' duties.</summary>
+        public static List<DRMBalanceIterationLIQUID> CalculerIterationsLIQUID(List<DRMLiquidation> liquidation, List<VinAlc> listeVinAlc)
+        {
+            Requires.NotNull(liquidation, "liquidation");
+            Requires.NotNull(listeVinAlc, "listeVinAlc");
+            return liquidation.Select(l => new DRMBalanceIterationLIQUID
+            {
+                TaxeCode = listeVinAlc.SelectMany(v => v.DroitsTaxes)
+                    .Where(d => string.Equals(d.DroitsTaxesDouaneTypeId, l.TypeDroitId, StringComparison.OrdinalIgnoreCase)
+                        && string.Equals(d.CategPdtImposableId, l.CategPdtImposableId, StringComparison.OrdinalIgnoreCase))
+                    .Select(d => d.CodeDouane).FirstOrDefault(),
+                Taux = l.Taux,
+                BaseTaux = l.DroitTaxeDouaneBaseId,
+                TypeDroit = l.TypeDroitId,
+                CategPdtImposable = l.CategPdtImposableId,
+                VolumeTaxe = l.Volume,
+                MtDroit = l.Montant,
+            }).ToList();
+        }
+
+        private static bool EstSortieTaxable(DRMBalanceIterationBALAN iteration, List<AideDRMDematDetail> lignesPeriode)
+        {
+            if (string.Equals(iteration.SortieTaxable, CommonCst.CODE_OUI, StringComparison.OrdinalIgnoreCase))
+            {
+                return true;
+            }
+            AideDRMDematDetail ligne = lignesPeriode.Find(l => GuidHelper.IsEqual(l.Id, iteration.MvtComptaMatDetailId));
+            return ligne != null && (ligne.ForcerTaxable == true || string.Equals(ligne.EstTaxable, CommonCst.CODE_OUI, StringComparison.OrdinalIgnoreCase)
+                || string.Equals(ligne.EstTaxable, "1", StringComparison.Ordinal));
+        }
+
+        /// <summary>
+        /// The ranges of the month's movement titles by the warehouse's title validation system, as the first commit's
+        /// e-declaration rules group them (AjouterDocAccompagnement): under a stamping machine (or direct charging, or creation)
+        /// every title is an imprint; with pre-validated forms (or reception) the DAA titles make the DAA range and the DSA, DSA-DSAC,
+        /// internal and untyped titles the DSA range; the titles issued under the GAMMA fallback procedure make their own range.
+        /// A range reads "first - last" (chosen), numbers ordered by length then text; null when the month has no title.
+        /// </summary>
+        public static DRMPlageTitreMouvement CalculerPlageTitres(List<DRMListeTitreIterationTITREMVT> iterationsTITREMVT, IEnumerable<string> numerosSecours, EntrFisc entrFisc)
+        {
+            Requires.NotNull(iterationsTITREMVT, "iterationsTITREMVT");
+            Requires.NotNull(entrFisc, "entrFisc");
+            List<string> secours = Numeros(numerosSecours ?? Enumerable.Empty<string>());
+            List<string> titres = Numeros(iterationsTITREMVT.Select(t => t.TitreNum));
+            if (titres.Count == 0 && secours.Count == 0)
+            {
+                return null;
+            }
+            var plage = new DRMPlageTitreMouvement { GammaSecours = Plage(secours) };
+            switch (entrFisc.SystemeValidationTitre)
+            {
+                case ParametreCst.SystValidationTitreEnum.MachineATimbrer:
+                case ParametreCst.SystValidationTitreEnum.ImputationDirecte:
+                case ParametreCst.SystValidationTitreEnum.Creation:
+                    plage.Empreintes = Plage(titres);
+                    plage.NbEmpreintes = titres.Count;
+                    break;
+                case ParametreCst.SystValidationTitreEnum.PreValide:
+                case ParametreCst.SystValidationTitreEnum.Reception:
+                    List<string> daa = Numeros(iterationsTITREMVT.Where(t => t.TitreType.IsDataValueEqual(ParametreCst.TypeTitreMvtEnum.DAA)).Select(t => t.TitreNum));
+                    List<string> dsa = Numeros(iterationsTITREMVT.Where(t => !t.TitreType.IsDataValueEqual(ParametreCst.TypeTitreMvtEnum.DAA)).Select(t => t.TitreNum));
+                    plage.DAAPrevalides = Plage(daa);
+                    plage.NbDAAPrevalides = daa.Count;
+                    plage.DSAPrevalides = Plage(dsa);
+                    plage.NbDSAPrevalides = dsa.Count;
+                    break;
+            }
+            return plage;
+        }
+
+        private static List<string> Numeros(IEnumerable<string> numeros)
+        {
+            return numeros.Where(n => !string.IsNullOrWhiteSpace(n)).Select(n => n.Trim()).Distinct(StringComparer.Ordinal)
+                .OrderBy(n => n.Length).ThenBy(n => n, StringComparer.Ordinal).ToList();
+        }
+
+        private static string Plage(List<string> numeros)
+        {
+            return numeros.Count == 0 ? null : numeros.First() + " - " + numeros.Last();
         }
 
         private static bool EstCapsule(MvtComptaMatDetail ligne)

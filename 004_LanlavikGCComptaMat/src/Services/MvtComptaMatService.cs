@@ -212,7 +212,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.DAL
             "Id", "MvtComptaMatId", "EntrFiscId", "CampagneId", "DRMId", "RegistreId", "TypeMvtId", "MvtComptaMatNatureId",
             "VinAlcId", "ProduitDeriveId", "ProduitId", "Quantite", "Volume", "Degre", "MillesimeId", "Centilisation",
             "TypeContenantId", "TypeCapsuleId", "CouleurCapsuleId", "MvtComptaMatSensId", "DetentionDroitId", "EtatFiscalLogeId",
-            "NrLot", "Dt", "TitreMvtDetailId", "CompteurDouane", "EstRetourRelogement", "OrdreTri", "TypeMvtRegistreId", "NrContratAchat", "NrBordRetiraison"
+            "NrLot", "Dt", "TitreMvtDetailId", "CompteurDouane", "EstRetourRelogement", "OrdreTri", "TypeMvtRegistreId", "NrContratAchat", "NrBordRetiraison",
+            "ForcerTaxable"
         };
 
         internal static MvtComptaMat Charger(DataAccessSession session, Guid mvtComptaMatId)

@@ -185,9 +185,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             using (var session = new GCDataAccessSession(businessResult, typeof(ImpressionDRMService)))
             {
                 using (DataAccessCommand command = session.CreateSqlCommand("SELECT V.TypeVinAlcId, V.QualiteAlcId, V.DRMDematLibelleFiscalId,"
-                    + " (SELECT SUM(T.Montant) FROM GCComptaMat.VinAlcDroitTaxeDouane VD INNER JOIN GCComptaMat.DroitTaxeDouaneTaux T ON T.DroitTaxeDouaneId = VD.DroitTaxeDouaneId"
+                    + " (SELECT SUM(T.Montant) FROM GCComptaMat.VinAlcDroitTaxeDouane VD INNER JOIN GCComptaMat.DroitTaxeDouaneTaux T ON T.DroitsTaxesDouaneId = VD.DroitTaxeDouaneId"
                     + " WHERE VD.DomaineId = V.DomaineId AND VD.VinAlcId = V.Id AND T.Dt = (SELECT MAX(T2.Dt) FROM GCComptaMat.DroitTaxeDouaneTaux T2"
-                    + " WHERE T2.DroitTaxeDouaneId = VD.DroitTaxeDouaneId AND T2.Dt <= @DT)) AS Taux FROM GCComptaMat.VinAlc V WHERE V.DomaineId = @DOMAINEID AND V.Id = @VINALCID"))
+                    + " WHERE T2.DroitsTaxesDouaneId = VD.DroitTaxeDouaneId AND T2.Dt <= @DT)) AS Taux FROM GCComptaMat.VinAlc V WHERE V.DomaineId = @DOMAINEID AND V.Id = @VINALCID"))
                 {
                     command.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
                     command.SetParam("VINALCID", ligne.VinAlcId.Value);

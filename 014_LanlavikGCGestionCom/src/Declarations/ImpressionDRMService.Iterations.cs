@@ -11,11 +11,16 @@
 // The purchase contracts (CONTRAT) are the month's balance movement lines with a purchase contract number
 // (DRMBalanceCalculRules.CalculerIterationsCONTRAT; the lines' contract and removal numbers are read with them).
 // The blocked wines (VINBQ) are read from the blocked-wine entries (ImpressionDRMService.VinsBloques.cs), without their sort criteria.
-// Not worked out, for want of any file showing how: the printed capsule account (CAPSU and its sort criteria), the duties
-// (LIQUID and the liquidation: no file shows which exits are taxed, and the wines' duties are not read), the movement documents list (TITREMVT
-// and the range of former numbers); those lists come back empty, with a warning saying so,
-// and the selection by movement mode is not applied (no file shows where a line's mode is read). The print goes on with
-// the lines worked out.
+// The printed capsule account (CAPSU) is worked out from the month's capsule lines (DRMBalanceCalculRules.CalculerIterationsCAPSU;
+// its sort criteria are left to the print's defaults). The wines' duties with their rates in force at the month's end are read
+// (VinAlcDAL.ChargerDroitsTaxes) before the balance, whose first-commit conversion reads them; the liquidation (LIQUID) is the
+// first commit's DRMRules.CalculMtTaxe run on the balance's taxable exits (DRMBalanceCalculRules.CalculerLiquidation); the
+// carried-over and annualised duties are not in it (DRMService.ChargerLiquidationReport gives them to the closing). The movement
+// documents (TITREMVT) are the month's movement titles (ImpressionDRMService.TitresMouvement.cs) and the range of former numbers
+// their numbers by the warehouse's validation system (DRMBalanceCalculRules.CalculerPlageTitres).
+// Not applied, for want of any file showing how: the selection by movement mode (the balance line's mode is worked out by the
+// first commit's conversion from the line's movement title register, TitreMvtRegistre, which no DAL reads); when it is asked,
+// a warning says so. The print goes on with the lines worked out.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,8 +41,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         /// <summary>The message of a DRM computation that no file holds.</summary>
         internal const string CalculDRMIndisponible = "ComptaMat.Declarations.Erreur.ImpressionDRM.CalculIndisponible";
 
-        /// <summary>The message of the DRM print's lists that no file shows how to work out (they come back empty).</summary>
-        internal const string ListesDRMNonCalculees = "ComptaMat.Declarations.Avertissement.ImpressionDRM.ListesNonCalculees";
+        /// <summary>The message of the DRM print's selection by movement mode, which no file shows how to apply (not applied).</summary>
+        internal const string SelectionModeCircuNonAppliquee = "ComptaMat.Declarations.Avertissement.ImpressionDRM.SelectionModeCircuNonAppliquee";
 
         public void ChargerDRMIterations(DeclarationCst.ImpressionsDRMEnum impressions, ExoComptaMat exoComptaNegociant, Guid entrFiscId, DateTime dtFinDeclaration, Guid marquageEditionId, bool definitive,
             out List<DRMBalanceIterationBALAN> iterationBALAN, out List<DRMBalanceIterationCAPSU> iterationCAPSU, out List<CritereTriIterationRG> critereTriCAPSU,
@@ -76,6 +81,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                 return;
             }
             List<VinAlc> listeVinAlc = VinAlcDAL.ChargerEtenduListeVinAlc(VinAlcChargementEnum.CarAccise, businessResult);
+            if (businessResult.IsSuccess)
+            {
+                VinAlcDAL.ChargerDroitsTaxes(listeVinAlc, dtFinDeclaration, businessResult);
+            }
             List<MvtComptaMatDetail> lignes = MvtComptaMatDAL.ChargerLignesEntrFisc(entrFiscId, dtFinDeclaration, businessResult);
             if (!businessResult.IsSuccess)
             {
@@ -97,6 +106,16 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             iterationBALAN = brBalance.Value;
             iterationCAPSUDemat = brCapsules.Value;
             iterationCONTRAT = DRMBalanceCalculRules.CalculerIterationsCONTRAT(iterationBALAN);
+            iterationCAPSU = DRMBalanceCalculRules.CalculerIterationsCAPSU(lignesMois);
+            BusinessResult<List<DRMLiquidation>> brLiquidation = DRMBalanceCalculRules.CalculerLiquidation(iterationBALAN, lignesMois, listeVinAlc);
+            businessResult.Merge(brLiquidation);
+            if (!businessResult.IsSuccess)
+            {
+                return;
+            }
+            liquidationDRM = brLiquidation.Value;
+            liquidationDRM.ForEach(l => l.EntrFiscId = entrFiscId);
+            iterationLIQUID = DRMBalanceCalculRules.CalculerIterationsLIQUID(liquidationDRM, listeVinAlc);
             if (DRMRules.EstImpressionEnContexteJustificatif(impressions))
             {
                 listeDetail = DRMBalanceCalculRules.ConstruireLignesRegistrePeriode(lignes, dtDebut, dtFinDeclaration, true);
@@ -111,6 +130,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             {
                 return;
             }
+            var numerosSecours = new List<string>();
+            iterationTITREMVT = ChargerTitresMouvement(entrFiscId, dtDebut, dtFinDeclaration, listeVinAlc, numerosSecours, businessResult);
+            if (!businessResult.IsSuccess)
+            {
+                return;
+            }
+            plageAncienTitre = DRMBalanceCalculRules.CalculerPlageTitres(iterationTITREMVT, numerosSecours, entrFisc);
             iterationNAPUR = nonApures.Select(a => new DRMBalanceIterationNAPUR
             {
                 TitreMvtId = a.Id,
@@ -119,7 +145,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                 DtEnlev = a.DateExpedition ?? DateTime.MinValue,
                 Adresse = a.Adresse,
             }).ToList();
-            businessResult.AddWarning(BusinessErrorKindsComptaMat.ImpressionDRM.ManqueInfoRegistre, ListesDRMNonCalculees);
+            if (selectionAvanceeCircu && listeSelectionModeCircu != null && listeSelectionModeCircu.Count > 0)
+            {
+                businessResult.AddWarning(BusinessErrorKindsComptaMat.ImpressionDRM.ManqueInfoRegistre, SelectionModeCircuNonAppliquee);
+            }
         }
 
         /// <summary>The same lines for the cellar register's print (part 015): computed as ChargerDRMIterations computes them.</summary>

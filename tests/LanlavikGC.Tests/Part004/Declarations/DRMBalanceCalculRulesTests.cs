@@ -92,5 +92,80 @@ namespace LanlavikGC.Tests.Part004.Declarations
             Assert.Equal(30m, contrat.VolEff);
             Assert.Equal(vinAlc.Id, contrat.VinAlcId);
         }
+
+        [Fact]
+        public void Job_LiquidationDesDroitsSurLesSortiesTaxables()
+        {
+            var vinAlc = new VinAlc { Id = Guid.NewGuid(), Code = "ROUGE", Libelle = "Rouge", OrdreTri = 1 };
+            var droit = new DroitsTaxesDouane { Id = Guid.NewGuid(), DroitsTaxesDouaneTypeId = ParametreCst.DroitsTaxesDouaneTypeCode.CONSOMMATION, CategPdtImposableId = "T", CodeDouane = "VT" };
+            droit.Taux.Add(new DroitsTaxesDouaneTaux { DroitsTaxesDouaneId = droit.Id, DroitsTaxesDouaneBaseId = "HL", Montant = 3.92m });
+            vinAlc.DroitsTaxes.Add(droit);
+            MvtComptaMatDetail venteFrance = Ligne(vinAlc.Id, new DateTime(2026, 8, 5), "S", "DOCVT", 200m);
+            venteFrance.ForcerTaxable = true;
+            var lignes = new List<MvtComptaMatDetail>
+            {
+                Ligne(vinAlc.Id, new DateTime(2026, 6, 10), "E", "RECOL", 500m),
+                venteFrance,
+                Ligne(vinAlc.Id, new DateTime(2026, 8, 12), "S", "DOCVT", 50m),
+            };
+
+            List<AideDRMDematDetail> lignesMois = DRMBalanceCalculRules.ConstruireLignesPeriode(lignes, new DateTime(2026, 8, 1), new DateTime(2026, 8, 31), true);
+            BusinessResult<List<DRMBalanceIterationBALAN>> balance = DRMBalanceCalculRules.CalculerIterationsBALAN(lignesMois, new List<VinAlc> { vinAlc },
+                new EntrFisc { Id = Guid.NewGuid() }, new Fournisseur(), false, new List<Guid>(), new List<DRMAnivinIterationANIVIN>());
+            BusinessResult<List<DRMLiquidation>> liquidation = DRMBalanceCalculRules.CalculerLiquidation(balance.Value, lignesMois, new List<VinAlc> { vinAlc });
+            List<DRMBalanceIterationLIQUID> droits = DRMBalanceCalculRules.CalculerIterationsLIQUID(liquidation.Value, new List<VinAlc> { vinAlc });
+
+            Assert.True(liquidation.IsSuccess);
+            DRMBalanceIterationLIQUID ligneDroit = Assert.Single(droits);
+            Assert.Equal(2m, ligneDroit.VolumeTaxe);
+            Assert.Equal(7.84m, ligneDroit.MtDroit);
+            Assert.Equal("VT", ligneDroit.TaxeCode);
+        }
+
+        [Fact]
+        public void Job_CompteCapsulesDuMois()
+        {
+            Func<DateTime, string, string, double, MvtComptaMatDetail> capsule = (dt, sens, nature, quantite) => new MvtComptaMatDetail
+            {
+                Id = Guid.NewGuid(), MvtComptaMatId = Guid.NewGuid(), TypeMvtId = "CA", TypeCapsuleId = "CRD", CouleurCapsuleId = "1VER", Centilisation = 75m,
+                MvtComptaMatSensId = sens, MvtComptaMatNatureId = nature, Dt = dt, Quantite = quantite, Volume = (decimal)quantite * 0.75m,
+            };
+            var lignes = new List<MvtComptaMatDetail>
+            {
+                capsule(new DateTime(2026, 7, 1), "E", "RCAPS", 1000),
+                capsule(new DateTime(2026, 8, 3), "E", "RCAPS", 500),
+                capsule(new DateTime(2026, 8, 10), "S", "MISBT", 600),
+                capsule(new DateTime(2026, 8, 20), "S", "CAPDE", 12),
+            };
+
+            List<DRMBalanceIterationCAPSU> compte = DRMBalanceCalculRules.CalculerIterationsCAPSU(
+                DRMBalanceCalculRules.ConstruireLignesPeriode(lignes, new DateTime(2026, 8, 1), new DateTime(2026, 8, 31), true));
+
+            DRMBalanceIterationCAPSU ligne = Assert.Single(compte);
+            Assert.Equal(1000d, ligne.QtStock);
+            Assert.Equal(500d, ligne.QtEntree);
+            Assert.Equal(600d, ligne.QtSortie);
+            Assert.Equal(12d, ligne.QtSortieDetruite);
+            Assert.Equal(450d, ligne.VolSortie);
+        }
+
+        [Fact]
+        public void Job_PlageDesTitresDuMoisParSystemeDeValidation()
+        {
+            var titres = new List<DRMListeTitreIterationTITREMVT>
+            {
+                new DRMListeTitreIterationTITREMVT { TitreType = "DAA", TitreNum = "98" },
+                new DRMListeTitreIterationTITREMVT { TitreType = "DSA", TitreNum = "1203" },
+                new DRMListeTitreIterationTITREMVT { TitreType = "DAA", TitreNum = "101" },
+            };
+
+            DRMPlageTitreMouvement plage = DRMBalanceCalculRules.CalculerPlageTitres(titres, new List<string>(),
+                new EntrFisc { Id = Guid.NewGuid(), SystemeValidationTitre = ParametreCst.SystValidationTitreEnum.PreValide });
+
+            Assert.Equal("98 - 101", plage.DAAPrevalides);
+            Assert.Equal(2, plage.NbDAAPrevalides);
+            Assert.Equal("1203 - 1203", plage.DSAPrevalides);
+            Assert.Null(plage.Empreintes);
+        }
     }
 }
