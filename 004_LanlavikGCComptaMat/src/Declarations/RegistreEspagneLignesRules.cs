@@ -18,9 +18,12 @@
 // Chosen where no file shows more: a colour other than red counts as white only when it is BLANC (other colours fill no
 // colour column); the filter keeps the period's end at DateFinFiltre when earlier, the lines of the chosen wines, and entries
 // or exits alone when one of the two is ticked (the running stocks still count every line).
-// Left empty, no file showing their source among what is read: tank (Cuve, VinMoutCuve: the lines' containers are not kept),
-// grape variety (Cepage) and zone (no file keeps the wine's CepageId and ZoneViticoleId in GCComptaMat.VinAlc), destination,
-// DAA, total degree, Cuvee, the oenological unit, dose and wine/must of an oenological practice.
+// - the zone is the wine's wine-growing zone (VinAlc.ZoneViticoleId, a column of GCComptaMat.VinAlc as the first commit's
+//   VinAlcBaseRGIteration names it), the grape variety the wine's (VinAlc.CepageId, its label in GCComptaMat.Cepage, the
+//   variety VinAlcRules asks of a wine kept apart by variety), both where the line has a wine.
+// Left empty, no file showing their source among what is read: tank (Cuve, VinMoutCuve: a movement line keeps no tank, its
+// container TypeContenantId being a kind; the cellar's MvtComptaMatCuverie, set by 013's transformations, holds no tank and
+// is written by no DAL), destination, DAA, total degree, Cuvee, the oenological unit, dose and wine/must of an oenological practice.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -128,6 +131,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                     Produit = Produit(ligne, contexte),
                     ProduitDeriveId = ligne.ProduitDeriveId,
                     Couleur = Vin(ligne, contexte)?.CouleurId,
+                    Cepage = Cepage(Vin(ligne, contexte)),
                     FourDestId = ligne.MvtComptaMat?.TiersId ?? Guid.Empty,
                     DocType = DocType(ligne, contexte),
                     DocNumero = DocNumero(ligne, contexte),
@@ -291,6 +295,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                     Couleur = vin?.CouleurId,
                     Millesime = Millesime(ligne, contexte),
                     DegreAcquis = ligne.Degre,
+                    Cepage = Cepage(vin),
+                    Zone = vin?.ZoneViticoleId,
                     QteEnVolume = ligne.Volume,
                     NombreBoutEmb = ligne.Quantite,
                     CapaciteUnitaire = ligne.Centilisation,
@@ -358,6 +364,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                     Produit = Produit(ligne, contexte),
                     Millesime = Millesime(ligne, contexte),
                     DegreAcquis = ligne.Degre,
+                    Cepage = Cepage(Vin(ligne, contexte)),
+                    Zone = Vin(ligne, contexte)?.ZoneViticoleId,
                     Lot = ligne.NrLot,
                     Observation = ligne.MvtComptaMat?.Observations,
                     SensLib = ligne.MvtComptaMatSensId,
@@ -485,6 +493,12 @@ namespace Lanlavik.GC.ComptaMat.Declarations
         private static string TypeMouvement(MvtComptaMatDetail ligne)
         {
             return ligne.TypeMvtRegistreId.HasValue ? EnumHelper.GetResourceString(ligne.TypeMvtRegistreId.Value) : null;
+        }
+
+        /// <summary>The wine's grape variety: its label, else its code.</summary>
+        private static string Cepage(VinAlc vin)
+        {
+            return vin?.Cepage == null ? null : vin.Cepage.Libelle ?? vin.Cepage.Code;
         }
 
         private static VinAlc Vin(MvtComptaMatDetail ligne, Contexte contexte)

@@ -155,7 +155,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         private static readonly string[] Colonnes =
         {
             "Id", "Code", "Libelle", "CouleurId", "Millesime", "QualiteAlcId", "TypeVinAlcId", "DegreNonMillesime", "UniquementAcquittes",
-            "InaoAppelationId", "OrdreTri", "GestionVCI", "NbMoisAvantCommercialisation"
+            "InaoAppelationId", "OrdreTri", "GestionVCI", "NbMoisAvantCommercialisation", "ZoneViticoleId", "CepageId"
         };
 
         /// <summary>Colonnes dont le nom n'est pas celui de la propriété (d'après le SQL des autres fichiers).</summary>

@@ -18,7 +18,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre.DAL
         private static readonly string[] Colonnes =
         {
             "Id", "Code", "Libelle", "CouleurId", "Millesime", "QualiteAlcId", "TypeVinAlcId", "DegreNonMillesime", "UniquementAcquittes",
-            "InaoAppelationId", "OrdreTri", "GestionVCI", "NbMoisAvantCommercialisation", "InaoProduitId", "EstReserve", "DematLibelleFiscal"
+            "InaoAppelationId", "OrdreTri", "GestionVCI", "NbMoisAvantCommercialisation", "InaoProduitId", "EstReserve", "DematLibelleFiscal",
+            "ZoneViticoleId", "CepageId"
         };
 
         private static readonly string[] ColonnesAccise = { "EstPaiementMiseBt", "EstSansCapsuleCRD", "TauxPerteDAI" };

@@ -18,7 +18,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         {
             "Id", "Code", "Libelle", "CouleurId", "Millesime", "QualiteAlcId", "TypeVinAlcId", "DegreNonMillesime", "UniquementAcquittes",
             "InaoAppelationId", "OrdreTri", "GestionVCI", "NbMoisAvantCommercialisation", "InaoProduitId", "EstReserve", "DematLibelleFiscal",
-            "DematCodeINAO", "EstPaiementMiseBt", "EstSansCapsuleCRD", "TauxPerteDAI"
+            "DematCodeINAO", "EstPaiementMiseBt", "EstSansCapsuleCRD", "TauxPerteDAI", "ZoneViticoleId", "CepageId"
         };
 
         public void AjouterVinAlc(VinAlc vinAlc, out Guid vinAlcId, out BusinessResult businessResult, out bool autreVinAlcExiste, out bool autreVinAlcLibelleExiste)

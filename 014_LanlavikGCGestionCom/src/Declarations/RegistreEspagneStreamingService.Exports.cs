@@ -32,6 +32,14 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             {
                 return response;
             }
+            BusinessResult brCepages;
+            List<Cepage> cepages = new ReferentielComptaMatService().ChargerListeCepage(out brCepages);
+            businessResult.Merge(brCepages);
+            if (!businessResult.IsSuccess)
+            {
+                return response;
+            }
+            vinsAlc.ForEach(v => v.Cepage = v.CepageId.HasValue ? cepages.Find(c => c.Id == v.CepageId.Value) : null);
             BusinessResult brMillesimes;
             List<Millesime> millesimes = new MillesimeService().ChargerMillesime(out brMillesimes);
             businessResult.Merge(brMillesimes);

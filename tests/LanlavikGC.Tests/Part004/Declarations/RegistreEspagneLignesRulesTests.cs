@@ -81,5 +81,19 @@ namespace LanlavikGC.Tests.Part004.Declarations
             Assert.Equal(0m, es.LigneDeclaration[1].MoutsRouge);
             Assert.Equal(2, es.LigneDeclaration[1].Ordre);
         }
+
+        [Fact]
+        public void Job_RegistreAgriZoneEtCepageDuVin()
+        {
+            var vin = new VinAlc { Id = Guid.NewGuid(), Libelle = "Tinto", CouleurId = ParametreCst.CouleurCode.Rouge, ZoneViticoleId = "CIIIb", CepageId = 7,
+                Cepage = new Cepage { Id = 7, Code = "TEMP", Libelle = "Tempranillo" } };
+
+            RegAgriESXML es = RegistreEspagneLignesRules.Construire(new List<MvtComptaMatDetail> { Ligne("AGRES", vin.Id, new DateTime(2025, 3, 5), "S", null, 0, 80m) },
+                new List<VinAlc> { vin }, null, new DateTime(2025, 3, 1), new DateTime(2025, 3, 31), DeclarationCst.RegistreEspagne.RegAgriES, null).RegAgriES;
+
+            RegLigneAgriESXML ligne = Assert.Single(es.LigneDeclaration);
+            Assert.Equal("CIIIb", ligne.Zone);
+            Assert.Equal("Tempranillo", ligne.Cepage);
+        }
     }
 }
