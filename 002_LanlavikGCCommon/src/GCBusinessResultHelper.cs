@@ -7,14 +7,16 @@ namespace Lanlavik.GC.Common
 {
     public static partial class GCBusinessResultHelper
     {
-        /// <summary>Removes from the result, and from its per-entity results, the violations that match.</summary>
-        public static void RetirerViolations(BusinessResult businessResult, Func<BusinessViolation, bool> critere)
+        /// <summary>Removes from the result, and from its per-entity results, the violations that match; true when
+        /// at least one was removed (the till ticket reads it as "the mail sending failed").</summary>
+        public static bool RetirerViolations(BusinessResult businessResult, Func<BusinessViolation, bool> critere)
         {
-            businessResult.Violations.RemoveAll(violation => critere(violation));
+            bool retire = businessResult.Violations.RemoveAll(violation => critere(violation)) > 0;
             foreach (object entite in businessResult.EntitiesRef.Keys)
             {
-                RetirerViolations(businessResult.EntitiesRef[entite], critere);
+                retire |= RetirerViolations(businessResult.EntitiesRef[entite], critere);
             }
+            return retire;
         }
     }
 }

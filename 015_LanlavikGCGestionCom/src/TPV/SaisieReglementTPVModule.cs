@@ -477,7 +477,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                     }
                 }
                 // sinon si pas de règlement partiel, on applique l'écart au dernier règlement
-                else if (!CurrentEntity.ReglementPartiel)
+                else if (!CurrentEntity.ReglementPartiel.GetValueOrDefault())
                 {
                     // Le dernier règlement récupère l'écart pour équilibrer la somme
                     CurrentEntity.ReglementsUI.LastOrDefault().Ecart = CurrentItem.EcartGlobal.Value;

@@ -380,7 +380,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 					{
 						// The weight is kept only when the mode is still scale reading; a manual
 						// entry leaves the previous weight untouched.
-						_poidsBalance = paramAttenteBalanceUI.DonneesBalance.Poids;
+						_poidsBalance = paramAttenteBalanceUI.DonneesBalance.Poids.GetValueOrDefault();
 					}
 				}
 

@@ -129,7 +129,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 
             this.InstanceFor(NotifierDescriptions.EtatDocumentDescription).Notified += new EventHandler<EtatDocumentEventArgs>(SaisieTicketModule_Notified);
             UtiliseAfficheurClientProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ItemOfEntity<DocumentUI>, SaisieTicketModule, bool>>(UtiliseAfficheurClientProperty_Changed);
-            ListeDocumentAttenteLookupModule.LookupEvents[SaisieTicketModule.DocAttenteLookup].Initialize += new EventHandler<InitializeLookupModuleEventArgs<DocumentListeFiltre>>(ListeDocumentAttenteLookup_Initialize);
+            Lookup.ListeDocumentAttenteLookupModule.LookupEvents[DocAttenteLookup].Initialize += new EventHandler<InitializeLookupModuleEventArgs<DocumentListeFiltre>>(ListeDocumentAttenteLookup_Initialize);
         }
 
         #endregion

@@ -277,7 +277,7 @@ namespace Lanlavik.GC.GestionCom.TPV
             if (CurrentItem != null)
             {
                 /// On met à jour de montant depuis la zone MontantTTCUI du Form
-                CurrentItem.MontantTTC = e.CurrentValue;
+                CurrentItem.MontantTTC = e.CurrentValue.GetValueOrDefault();
             }
         }
 

@@ -404,7 +404,7 @@ namespace Lanlavik.GC.GestionCom.TPV
             }
 
             string email;
-            DialogResult result = SaisieEnvoiMailDocumentTPVFormProxy.Instance.OuvrirModaleEnvoiMail(eMailDefaut, out email, CurrentItem.TypeDocument, this.EnvoiMailActive(), CurrentItem.MontantTTC.Value, montantLimiteImpression);
+            DialogResult result = SaisieEnvoiMailDocumentTPVFormProxy.Instance.OuvrirModaleEnvoiMail(eMailDefaut, out email, CurrentItem.TypeDocument, this.EnvoiMailActive(), CurrentItem.MontantTTC, montantLimiteImpression);
             //l'utilisateur a refusé d'envoyer le mail ou pas de message à envoyer
             if (result == DialogResult.Cancel)
             {
@@ -439,7 +439,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                 
                 //construction du message
                 Receiver to = new Receiver() { EMail = email, Id = CurrentItem.ClientCourant.Id };
-                Lanlavik.Data.Messaging.Message message = ParamMailGRCRules.ConstruireMessageEnvoiMail(objetMessage, CurrentItem.ClientCourant, CurrentItem.Dt.HasValue ? CurrentItem.Dt.Value : DateTime.Now, CurrentItem.TypeDocument.GetDataValue() + CurrentItem.NrDocument, busResultCorpsMessage.Value, nomFic, pathFic);
+                Lanlavik.Data.Messaging.Message message = ParamMailGRCRules.ConstruireMessageEnvoiMail(objetMessage, CurrentItem.ClientCourant, CurrentItem.Dt != default(DateTime) ? CurrentItem.Dt : DateTime.Now, CurrentItem.TypeDocument.GetDataValue() + CurrentItem.NrDocument, busResultCorpsMessage.Value, nomFic, pathFic);
                 message.To.Add(to);
 
                 //envoi du message

@@ -238,7 +238,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                     // The amount limit applies only to the Spanish application and to documents
                     // that are not already invoices. Answering Yes turns the ticket into an
                     // invoice; answering No refuses the operation.
-                    if (!EstFacture && MontantTTCUI > brParamGenCaisse.Value.MontantMax)
+                    if (!EstFacture && MontantTTCUI > (decimal)brParamGenCaisse.Value.MontantMax)
                     {
                         if (DialogBox.ShowMessage(ApplicationResources.Instance.GetString("GestionCom.TPV.SaisieTicketForm.SeuilMontantDepasse", brParamGenCaisse.Value.MontantMax), MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                         {
