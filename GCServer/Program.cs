@@ -30,6 +30,7 @@ namespace Lanlavik.GC.Server
             typeof(DonneesReferenceServices),
             typeof(Lanlavik.GC.Common.RessourceSystemeService),
             typeof(Lanlavik.Progiciel.Treatment.TreatmentReportService),
+            typeof(Lanlavik.CFGIP.General.Parametres.Internet.ParametresInternetService),
             typeof(Lanlavik.GC.Cuverie.Traçabilite.ArcService),
             typeof(Lanlavik.GC.Cuverie.Traçabilite.TempsPassageService),
             typeof(Lanlavik.GC.Cuverie.PlansCaves.PlanCaveService),
