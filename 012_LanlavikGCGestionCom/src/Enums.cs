@@ -656,6 +656,13 @@ namespace Lanlavik.GC.GestionCom.Compta
         // named by the same lookup with the bounds of class 5, which Banque (Classe5) already holds and from which its switch
         // must tell it apart: the next free bit, beyond an int's (the enum is widened to long for it)
         Charges = 0x100000000,
+        // named by the grouped update of customers/suppliers (015), the ranges of its central-account lookups: a customer's and
+        // a supplier's central account (as the ones above), a customer's early-sale (primeur) one; no file shows their values.
+        // A supplier's second central account has no range above: the next free bit.
+        DebutClientEmis = Client,
+        DebutFournisseurEmis = Fournisseur,
+        DebutClientRecu = Primeur,
+        DebutFournisseurRecu = 0x200000000,
     }
 
     /// <summary>

@@ -399,5 +399,11 @@ namespace Lanlavik.GC.GestionCom.Documents
         FournisseurAchat = Achat,
         // named by the customer/supplier import wizard (015): the taxes of the till's documents; no file shows its code: the next free bit
         TPV = 16,
+        // named by the third-party families' entry (015) and the grouped update of customers/suppliers (015): a family's or
+        // a third party's taxes (those of its sales and purchases), a customer's (sales) and a supplier's (purchases)
+        FamilleTiers = Achat | Vente,
+        Tiers = Achat | Vente,
+        Client = Vente,
+        Fournisseur = Achat,
     }
 }

@@ -78,5 +78,10 @@ namespace Lanlavik.GC.GestionCom.Documents
       TvaSuureHautOrigine = Article | ArticleTiers,
       // named by the customer/supplier import wizard (015), the taxes it proposes to the imported third parties: the plain ones, as Standard
       Client = Article | ArticleTiers,
+      // named by the third-party families' entry (015) and the grouped update of customers/suppliers (015), the taxes they
+      // propose to a family or carry over to third parties: the plain ones, as Standard
+      PourTiers = Article | ArticleTiers,
+      Acquise = Article | ArticleTiers,
+      AReporter = Article | ArticleTiers,
   }
 }

@@ -102,6 +102,51 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// Groupement des informations GRF
         /// </summary>
         [EnumValueDescription("GRF", "GRF")]
-        GRF = 0x2001
+        GRF = 0x2001,
+
+        // Named by the grouped update's module (015), the groups above under the names it gives them: the delivery address,
+        // the carrier and its port billing, the documents' forms, the regroupings, the excise settings.
+        Livraison = CoordAdresseLivraison,
+        Transporteur = TranspExpAdresseLivraison,
+        DocFacture = Documents,
+        Regroupements = Regroupement,
+        SoumisAccise = Accises,
+
+        // Named by the grouped update's module (015); no file shows their codes: the next free bits.
+        /// <summary>
+        /// Groupement des informations communes aux clients et aux fournisseurs (type, titre, pays, famille...)
+        /// </summary>
+        [EnumValueDescription("GroupeClientEtFournisseur", "GROUPECLIENTETFOURNISSEUR")]
+        GroupeClientEtFournisseur = 0x4000,
+
+        /// <summary>
+        /// Groupement facturation et taxation (pays de taxation, situation TVA, facturation, règlement...)
+        /// </summary>
+        [EnumValueDescription("FactureTaxation", "FACTURETAXATION")]
+        FactureTaxation = 0x8000,
+
+        /// <summary>
+        /// Groupement identification (N° SIREN)
+        /// </summary>
+        [EnumValueDescription("Identification", "IDENTIFICATION")]
+        Identification = 0x10000,
+
+        /// <summary>
+        /// Groupement expédition (étiquettes colis et palettes)
+        /// </summary>
+        [EnumValueDescription("Expedition", "EXPEDITION")]
+        Expedition = 0x20000,
+
+        /// <summary>
+        /// Groupement enregistrement
+        /// </summary>
+        [EnumValueDescription("Enregistrement", "ENREGISTREMENT")]
+        Enregistrement = 0x40000,
+
+        /// <summary>
+        /// Groupement fabrication
+        /// </summary>
+        [EnumValueDescription("Fabrication", "FABRICATION")]
+        Fabrication = 0x80000
     }
 }

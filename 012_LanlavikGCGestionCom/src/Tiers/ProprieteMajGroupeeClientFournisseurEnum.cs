@@ -508,5 +508,119 @@ namespace Lanlavik.GC.GestionCom.Tiers
         FormeMailEtLigneEnCreation = 82,
         [EnumValueDescription("FormeModeleEmailEtLigneEnCreation", "FORMEMODELEEMAILETLIGNECREATION")]
         FormeModeleMailEtLigneEnCreationId = 83,
+        // named by the grouped update's screen (015: its module and detail view), the properties above under the names it
+        // gives them
+        AutoLiquidationTVA = AutoliquidationTVA,
+        CodeCE = CE,
+        CodeModeReglement = ModeReglement,
+        ContactPossible = AccepteContactsCommerciaux,
+        DepotId = Depot,
+        EmballageDefaut = EmballageParDefaut,
+        FamilleTiers = Famille,
+        FormeEmailBL = FormeEmailBonLivraison,
+        FormeEmailBonReservation = FormeEmailBonDeReservation,
+        FormeModeleEmailBL = FormeModeleEmailBonLivraison,
+        FormeModeleEmailBonReservation = FormeModeleEmailBonDeReservation,
+        FormePapierBonReservation = FormePapierBonDeReservation,
+        IdZoneLibreSalon = FoiresOuSalonsAssocies,
+        MoyenContactPref = MoyenContactPreferentiel,
+        NbExemplEtiquetteColis = NbExemplaireEtiquetteColis,
+        NbExemplEtiquettePalette = NbExemplaireEtiquettePalette,
+        NbExemplaireBonReservation = NbExemplaireBonDeReservation,
+        Parrain = ACommeParrain,
+        PaysAdresseLivraisonId = PaysAdrLivr,
+        PaysId = PaysAdresseFacturation,
+        PaysTaxationId = PaysTaxation,
+        RistourneLigne = RemiseLigne,
+        SIREN = NrSiren,
+        StatutMvtPrdtSoumisAccise = StatutPrMouvementsProduitsSoumisAccises,
+        Taxe = Taxes,
+        TitreAdresseLivraisonId = TitreLivraison,
+        TitreId = TitreFacturation,
+        TypeFacturation = Facturation,
+        TypeFacturationPort = ModeFacturationPort,
+        TypeRegroupementBC = RegroupementFactureBonCommande,
+        TypeRegroupementBR = RegroupementFactureBonDeReservation,
+        ValeursZonesLibresTiers = ZoneLibre,
+        ZONELIBRE = ZoneLibre,
+        ADRESSESITEWEB = SiteInternet,
+        ENCOURSPERMIS = EncoursAutorise,
+        TYPEETIQUETTECOLIS = FormeEtiquetteColis,
+        TYPEETIQUETTEPALETTE = FormeEtiquettePalette,
+        // named by the grouped update's detail view (015); no file shows their codes (their names stand as codes)
+        // the rows it keeps from being emptied
+        [EnumValueDescription("IDFICTIF", "IDFICTIF")]
+        IDFICTIF = 84,
+        [EnumValueDescription("GROUPEMENT", "GROUPEMENT")]
+        GROUPEMENT = 85,
+        [EnumValueDescription("CODERRELIE", "CODERRELIE")]
+        CODERRELIE = 86,
+        [EnumValueDescription("COMPTECENTRALISATEUREMIS", "COMPTECENTRALISATEUREMIS")]
+        COMPTECENTRALISATEUREMIS = 87,
+        [EnumValueDescription("COMPTECENTRALISATEURRECU", "COMPTECENTRALISATEURRECU")]
+        COMPTECENTRALISATEURRECU = 88,
+        [EnumValueDescription("NUMEROOPPOSITION", "NUMEROOPPOSITION")]
+        NUMEROOPPOSITION = 89,
+        [EnumValueDescription("DOMICILIATION", "DOMICILIATION")]
+        DOMICILIATION = 90,
+        [EnumValueDescription("CLEDEPOT", "CLEDEPOT")]
+        CLEDEPOT = 91,
+        [EnumValueDescription("CLEAFFAIRE", "CLEAFFAIRE")]
+        CLEAFFAIRE = 92,
+        // the one-digit keys (also kept from being emptied)
+        [EnumValueDescription("CLEJOURNAL", "CLEJOURNAL")]
+        CLEJOURNAL = 93,
+        [EnumValueDescription("CLECATEGORIE", "CLECATEGORIE")]
+        CLECATEGORIE = 94,
+        [EnumValueDescription("JOURBLOCAGEPAIEMENT", "JOURBLOCAGEPAIEMENT")]
+        JOURBLOCAGEPAIEMENT = 95,
+        [EnumValueDescription("CLEREMISE", "CLEREMISE")]
+        CLEREMISE = 96,
+        [EnumValueDescription("CLEFONCTION", "CLEFONCTION")]
+        CLEFONCTION = 97,
+        [EnumValueDescription("CLEMODEREGLEMENT", "CLEMODEREGLEMENT")]
+        CLEMODEREGLEMENT = 98,
+        [EnumValueDescription("NOMBRECOPIES", "NOMBRECOPIES")]
+        NOMBRECOPIES = 99,
+        // more rows it keeps from being emptied
+        [EnumValueDescription("CLERECOPROD", "CLERECOPROD")]
+        CLERECOPROD = 100,
+        [EnumValueDescription("TYPENOSINSTRUCT", "TYPENOSINSTRUCT")]
+        TYPENOSINSTRUCT = 101,
+        [EnumValueDescription("CLENATURETRANSAC", "CLENATURETRANSAC")]
+        CLENATURETRANSAC = 102,
+        // the rows that empty without undoing the row's changes
+        [EnumValueDescription("DEMASQUERLIGNE", "DEMASQUERLIGNE")]
+        DEMASQUERLIGNE = 103,
+        [EnumValueDescription("SUPPRIMERLIGNE", "SUPPRIMERLIGNE")]
+        SUPPRIMERLIGNE = 104,
+        // the documents' print forms (commercial, fiscal, shipping)
+        [EnumValueDescription("TYPEFACTURECOMM", "TYPEFACTURECOMM")]
+        TYPEFACTURECOMM = 105,
+        [EnumValueDescription("TYPEAVOIRCOMM", "TYPEAVOIRCOMM")]
+        TYPEAVOIRCOMM = 106,
+        [EnumValueDescription("TYPEBORDEREAUCOMM", "TYPEBORDEREAUCOMM")]
+        TYPEBORDEREAUCOMM = 107,
+        [EnumValueDescription("TYPEFACTUREFISC", "TYPEFACTUREFISC")]
+        TYPEFACTUREFISC = 108,
+        [EnumValueDescription("TYPEAVOIRFISC", "TYPEAVOIRFISC")]
+        TYPEAVOIRFISC = 109,
+        [EnumValueDescription("TYPEBORDEREAUFISC", "TYPEBORDEREAUFISC")]
+        TYPEBORDEREAUFISC = 110,
+        [EnumValueDescription("TYPEFACTUREEXP", "TYPEFACTUREEXP")]
+        TYPEFACTUREEXP = 111,
+        [EnumValueDescription("TYPEAVOIREXP", "TYPEAVOIREXP")]
+        TYPEAVOIREXP = 112,
+        [EnumValueDescription("TYPEEXPFICHEFRIGO", "TYPEEXPFICHEFRIGO")]
+        TYPEEXPFICHEFRIGO = 113,
+        [EnumValueDescription("TYPEBORDEREAUEXP", "TYPEBORDEREAUEXP")]
+        TYPEBORDEREAUEXP = 114,
+        // the amounts (two decimals)
+        [EnumValueDescription("SEUILBLOCAGEELG", "SEUILBLOCAGEELG")]
+        SEUILBLOCAGEELG = 115,
+        [EnumValueDescription("ENCOURSMAX", "ENCOURSMAX")]
+        ENCOURSMAX = 116,
+        [EnumValueDescription("ENCOURSINOPPOSABLE", "ENCOURSINOPPOSABLE")]
+        ENCOURSINOPPOSABLE = 117,
     }
 }

@@ -59,6 +59,16 @@ namespace Lanlavik.GC.GestionCom.Tiers
         NonSoumis = Aucun,
         // named by the record's transformation (015), a till customer's status: not subject, as Aucun
         [EnumValueDescription("AUCUN", "AUCUN")]
-        Non = Aucun
+        Non = Aucun,
+        // named by the grouped update of customers/suppliers (015): the statuses it offers a drinks retailer and the one it
+        // moves from when a third party becomes one; no file shows their codes: the names stand as codes
+        [EnumValueDescription("SaisieEnCours", "SaisieEnCours")]
+        SaisieEnCours = 9,
+        [EnumValueDescription("NonEditeEntrepositaireAgreeTigf", "NonEditeEntrepositaireAgreeTigf")]
+        NonEditeEntrepositaireAgreeTigf = 10,
+        [EnumValueDescription("EnCoursDEdition", "EnCoursDEdition")]
+        EnCoursDEdition = 11,
+        [EnumValueDescription("EditeRefusTotalOuPartielAdmin", "EditeRefusTotalOuPartielAdmin")]
+        EditeRefusTotalOuPartielAdmin = 12
     }
 }

@@ -163,7 +163,13 @@ namespace Lanlavik.GC.GestionCom.Tiers
             Annuel,
             // Named by the contributors' import (a supplier's default billing type): TTC under another name.
             [EnumValueDescription("TTC", "T")]
-            TVATTC = TTC
+            TVATTC = TTC,
+            // Named by the grouped update of customers/suppliers (015), the billing a family passes on to its third parties:
+            // by lines or by documents; no file shows their codes.
+            [EnumValueDescription("Lignes", "Lignes"), EnumMember]
+            Lignes = 5,
+            [EnumValueDescription("Documents", "Documents"), EnumMember]
+            Documents = 6
         }
 
         /// <summary>
@@ -212,7 +218,18 @@ namespace Lanlavik.GC.GestionCom.Tiers
             [EnumValueDescription("BCReserPrimeur", "BCReserPrimeur"), EnumMember]
             BCReserPrimeur = 10,
             [EnumValueDescription("BCSaisonMarche", "BCSaisonMarche"), EnumMember]
-            BCSaisonMarche = 11
+            BCSaisonMarche = 11,
+            // named by the third-party families' entry (015), which shows or hides each form by them; no file shows their
+            // codes. Not aliases of Devis, BCReserPrimeur, BCSaisonMarche or Facture, which they resemble: the loops that make
+            // one form per member (Enum.GetValues lists aliases too) would then make two forms of one type.
+            [EnumValueDescription("PrimeurBC", "PrimeurBC"), EnumMember]
+            PrimeurBC = 12,
+            [EnumValueDescription("DEVIS", "DEVIS"), EnumMember]
+            DEVIS = 13,
+            [EnumValueDescription("Confirmation", "Confirmation"), EnumMember]
+            Confirmation = 14,
+            [EnumValueDescription("PrimeurFA", "PrimeurFA"), EnumMember]
+            PrimeurFA = 15
         }
 
 

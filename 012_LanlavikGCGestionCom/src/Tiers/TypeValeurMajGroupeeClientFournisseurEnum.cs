@@ -88,6 +88,45 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// Propriété booléen
         /// </summary>
         [EnumValueDescription("BOOL", "BOOL")]
-        Booleen = 12
+        Booleen = 12,
+
+        // Named by the grouped update's screen (015: its module, detail view and template selector), the kinds above under
+        // the names it gives them: a text, a number, a date or a yes/no entered by the user; a list of codes (string values,
+        // the print forms among them) or a modal list (Guid values, the list free zones among them); the account lookups
+        // (the detail view ties CompteEmis and CompteRecu to the central and the "primeur" central account's lookups); the
+        // naming type (the only enum row), the invoicing type and the excise movement status; the text rows the detail view
+        // bounds (SiteWeb: the SIREN, the website, the free zones); the rows the template selector lists by ranking (Classement).
+        Alphanumerique = Alpha,
+        TexteUtilisateur = Alpha,
+        SiteWeb = Alpha,
+        Numerique = Num,
+        NombreUtilisateur = Num,
+        Decimal = Num,
+        DateUtilisateur = Date,
+        BooleenUtilisateur = Booleen,
+        ListeCodeUtilisateur = LookupString,
+        Classement = LookupString,
+        DocTypeFiscalOuImpression = LookupString,
+        ListeModaleUtilisateur = Lookup,
+        ListeZoneLibre = Lookup,
+        CompteCentralisateur = LookupCompteCentralisateur,
+        GCCompteUtilisateur = LookupCompteCentralisateur,
+        CompteEmis = LookupCompteCentralisateur,
+        CompteCentralisateurPrimeur = LookupCompteCentralisateurPrimeur,
+        GCComptePrimeurUtilisateur = LookupCompteCentralisateurPrimeur,
+        CompteRecu = LookupCompteCentralisateurPrimeur,
+        TypeDenomination = LookupEnumTypeDenomination,
+        EnumUtilisateur = LookupEnumTypeDenomination,
+        ModeleFacturationEnum = LookupEnumTypeDeFacturation,
+        GCTypeFacturationUtilisateur = LookupEnumTypeDeFacturation,
+        StatutMvtProduitSoumisAccises = LookupEnumStatutMvtPrdtSoumisAccise,
+        GCStatutMvtProduitSoumisAccisesUtilisateur = LookupEnumStatutMvtPrdtSoumisAccise,
+
+        /// <summary>
+        /// Propriété liée à une liste de types (named by the template selector, which gives it its own template); no file
+        /// shows its code
+        /// </summary>
+        [EnumValueDescription("TYPE", "TYPE")]
+        Type = 13
     }
 }

@@ -76,6 +76,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         NonDefini = None,
         // named by callers (the works modules' UI rules, free zones of the filter): no type under another name
         [EnumValueDescription("NONE", "NONE")]
-        Aucun = None
+        Aucun = None,
+        // named by callers (the grouped update of customers/suppliers, its free-zone rows): the numeric type under another name
+        [EnumValueDescription("NUM", "NUM")]
+        Nombre = Num
     }
 }

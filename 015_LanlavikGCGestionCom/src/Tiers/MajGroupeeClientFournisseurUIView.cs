@@ -2,6 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.Data.PropertyDescription;
+using Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur;
 
 namespace Lanlavik.GC.GestionCom.Tiers
 {

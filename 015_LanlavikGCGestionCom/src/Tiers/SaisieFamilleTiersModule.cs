@@ -27,6 +27,7 @@ using Lanlavik.GC.GestionCom.Tiers.SaisieFamilleTiers;
 using Lanlavik.GC.GestionCom.UIItems;
 using Lanlavik.GC.GestionCom.Interop;
 using IP.Client;
+using TaxeUIView = Lanlavik.GC.GestionCom.Tiers.SaisieFamilleTiers.TaxeUIView;
 
 namespace Lanlavik.GC.GestionCom.Tiers
 {

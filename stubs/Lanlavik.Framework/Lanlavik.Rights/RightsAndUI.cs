@@ -139,6 +139,9 @@ namespace Lanlavik.Rights
         Selected = Allow, UpdatableRight = Allow,
         // (the CRM planning dashboard's advanced filter) parameters that can be chosen but not defined: read
         Selectable = Read,
+        // named by the third-party families' entry (015): its code's right once the family is saved or loaded (a new one
+        // takes Modification); no file shows its code
+        ModificationCreation = 18,
     }
 
     // Lanlavik.Rights, as every file that names it opens (the rules of part 013 open only this one).

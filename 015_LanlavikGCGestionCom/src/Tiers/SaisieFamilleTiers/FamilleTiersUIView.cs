@@ -20,6 +20,7 @@ using Lanlavik.GC.GestionCom.TPV;
 using Lanlavik.GC.GestionCom.Tiers.Views;
 using Lanlavik.Rights;
 using Lanlavik.Validation;
+using Lanlavik.Windows;
 using Lanlavik.Windows.Data;
 using Lanlavik.Windows.UI;
 using Lanlavik.GC.Interop.Entities.GestionCom;
@@ -70,7 +71,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieFamilleTiers
 				{
 					if (!string.IsNullOrEmpty(FamilleTiers.CategorieTarifaire))
 					{
-						BusinessResult<CategorieTarifaireInterop> businessResult = base.Module.InstanceFor(DataProviderGCBase<TiersDataProvider, Lanlavik.GC.Common.Tiers.Client.TiersRequetesCache>.DefaultDescription).CategorieTarifaireUIService.DonnerElement(FamilleTiers.CategorieTarifaire);
+						BusinessResult<CategorieTarifaireInterop> businessResult = base.Module.InstanceFor(DataProviderGCBase<TiersDataProvider, TiersRequetesCache>.DefaultDescription).CategorieTarifaireUIService.DonnerElement(FamilleTiers.CategorieTarifaire);
 						if (CheckBusinessResult(businessResult) && businessResult.Value != null)
 						{
 							result = businessResult.Value.Libelle;
@@ -112,7 +113,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieFamilleTiers
 				{
 					if (!string.IsNullOrEmpty(FamilleTiers.TypeFacturationPort))
 					{
-						BusinessResult<Lanlavik.GC.Interop.Entities.GestionCom.TypeFacturationPort> businessResult = TiersProvider.TypeFacturationPortUIService.DonnerElement(FamilleTiers.TypeFacturationPort);
+						BusinessResult<TypeFacturationPort> businessResult = TiersProvider.TypeFacturationPortUIService.DonnerElement(FamilleTiers.TypeFacturationPort);
 						if (CheckBusinessResult(businessResult) && businessResult.Value != null)
 						{
 							result = businessResult.Value.Libelle;
