@@ -2047,3 +2047,13 @@ namespace Lanlavik.GC.GestionCom.UIEntities.Analyse { }
 namespace Lanlavik.GC.GestionCom.UIEntities.Contrats { }
 namespace Lanlavik.GC.GestionCom.UIEntities.Tarifs { }
 namespace Lanlavik.GC.GestionCom.UIEntities.Traitements { }
+// opened by GestionCom's bank-account and mandate controls (BanquesControl, MandatsControl), whose XAML names its toolkit there
+namespace GC.Tx { }
+// opened in using aliases by RegroupementControl.xaml.cs (the maker's prototype/designer layers), no type taken from them
+namespace Lanlavik.Windows.Designer { }
+namespace Lanlavik.Windows.UI.Binding { }
+namespace Lanlavik.Windows.Prototype.Sys { }
+namespace Lanlavik.Windows.Prototype.Presentation { }
+namespace Lanlavik.Windows.Prototype.Interface { }
+namespace Lanlavik.Windows.WPFToolkit { }
+namespace Lanlavik.Windows.Data.Structure.V3 { }
