@@ -40,7 +40,7 @@ namespace Lanlavik.GC.Common
 
         public static DateTime? DeserialiserDate(string valeur) { return Deserialiser<DateTime?>(valeur); }
 
-        public static bool? DeserialiserBool(string valeur) { return Deserialiser<bool?>(valeur); }
+        public static bool? DeserialiserBool(this string valeur) { return Deserialiser<bool?>(valeur); }
 
         public static int? DeserialiserInt(string valeur) { return Deserialiser<int?>(valeur); }
 

@@ -169,5 +169,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         Accises = InfosAccises,
         Bancaire = CoordonneesBancaires,
         AutresContacts = Contacts,
+        // named by the customer and supplier lookups (their search by typed code): no information beyond the list's own (None)
+        AucunInfo = None,
     }
 }

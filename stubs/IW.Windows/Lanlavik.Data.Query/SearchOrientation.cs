@@ -9,5 +9,7 @@ namespace Lanlavik.Data.Query
         Left,
         // named by the carriers' lookup (015): its criteria on several columns, any of which may match (as the search does)
         Disjuncting = 3,
+        // named by the customer and supplier lookups (015): the criteria mask above the list's grid; no file shows its code: the next free value
+        MaskAndGrid = 4,
     }
 }

@@ -13,5 +13,8 @@ namespace Lanlavik.Windows.Controls
         None,
         // named by callers (the CRM planning dashboard's filter banner: the list no longer matches the filter): the error banner
         Error = ErrorWarning,
+        // named by the customer and supplier lookups (015): the banner of a list up to date with its filter (only read
+        // errors would show); no file shows its code: the next free value
+        ReadError = 6,
     }
 }

@@ -18,7 +18,10 @@ namespace Lanlavik.Windows.Lookups
     {
         LookupOpening, ValueValidating,
         // named by callers; no file shows its code
-        Open, Initialize, Edit, New, Refresh, ValidationButton, DoubleClick
+        Open, Initialize, Edit, New, Refresh, ValidationButton, DoubleClick,
+        // named by the customer and supplier lookups (015), which restore their saved filter when their window shows: the
+        // lookup's opening (its window shows then)
+        Show = LookupOpening,
     }
 }
 
@@ -213,6 +216,11 @@ namespace Lanlavik.Windows.Lookups.Internal
 
         /// <summary>Chooses the item shown with this text; a text that matches none gives the module's new entity, if any.</summary>
         public TView SelectText(string text)
+        {
+            return SelectTextInFilter(() => SelectTextCore(text));
+        }
+
+        private TView SelectTextCore(string text)
         {
             BeforeValidate();
             var found = Items.FirstOrDefault(v => string.Equals(ViewToText(v), text, StringComparison.CurrentCultureIgnoreCase));

@@ -8,5 +8,7 @@ namespace Lanlavik.Data.Expressions
         Contains = 0,
         /// <summary>The value starts with the text (case ignored). Named by the collaborators' lookup (015); no file shows its code: the next free value.</summary>
         StartsWith = 1,
+        /// <summary>Named by the customer and supplier lookups (015): the same starts-with operator under another spelling.</summary>
+        StartWith = StartsWith,
     }
 }

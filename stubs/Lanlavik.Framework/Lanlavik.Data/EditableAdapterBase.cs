@@ -10,6 +10,12 @@ namespace Lanlavik.Data
             get { return EntiteEnEdition; }
         }
 
+        /// <summary>The entity that the adapter edits (read by the customer and supplier lookups for the code they show).</summary>
+        public TEntity Entity
+        {
+            get { return EntiteEnEdition; }
+        }
+
         /// <summary>The entity that the adapter edits; an adapter that edits none of its own gives none.</summary>
         protected virtual TEntity EntiteEnEdition
         {

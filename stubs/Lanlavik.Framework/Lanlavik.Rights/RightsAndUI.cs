@@ -238,6 +238,8 @@ namespace Lanlavik.Windows
         Valid = OK,
         // named by the stock consultation's interop, which reads the consultation's confirmation (OK) under this name
         Submit = OK,
+        // named by the customer and supplier lookups (015), which read the advanced filter dialog's confirmation (OK) under this name
+        ValidateOk = OK,
         // names the inventory entry reads: a line form validated (OK), closed after it created lines, and the custom button of a message
         Validated = OK,
         Closed = 100,

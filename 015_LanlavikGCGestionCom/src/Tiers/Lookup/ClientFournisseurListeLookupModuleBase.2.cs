@@ -18,7 +18,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Lanlavik.GC.Common;
 using System.ComponentModel;
-using CommonCst = Lanlavik.GC.GestionCom.Tiers.CommonCst;
+using CommonCst = Lanlavik.GC.Common.CommonCst;
 using System.Collections.Specialized;
 
 using Lanlavik.GC.GestionCom.Tiers;
@@ -34,7 +34,7 @@ using Lanlavik.GC.Common.Rules;
 using Lanlavik.GC.GestionCom.Entities;
 using Lanlavik.GC.GestionCom.Rules;
 using Lanlavik.GC.Common.UI;
-using EntityLookupCommonCst = Lanlavik.GC.GestionCom.Lookup.CommonCst;
+using EntityLookupCommonCst = Lanlavik.GC.Common.CommonCst;
 
 namespace Lanlavik.GC.GestionCom.Tiers.Lookup
 {

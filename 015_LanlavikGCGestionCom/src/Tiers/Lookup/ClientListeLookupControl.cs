@@ -17,6 +17,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup {
   using Lanlavik.GC.Common;
   using Lanlavik.Windows.Lookups.Internal;
   using Microsoft.Windows.Controls;
+  using Action = System.Action;
 
   /// <summary>
   /// Interaction logic for ClientListeLookupControl.xaml

@@ -19,6 +19,7 @@ using System.Text.RegularExpressions;
 
 namespace Lanlavik.GC.GestionCom.Tiers.Lookup
 {
+    using Common = global::Lanlavik.GC.Common;
     /// <summary>
     /// Lookup over customers keyed by Id; the entered text is the customer code, resolved against
     /// the server when it matches no loaded entry.

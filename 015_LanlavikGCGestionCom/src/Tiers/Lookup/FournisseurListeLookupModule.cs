@@ -20,6 +20,7 @@ using System.Text.RegularExpressions;
 
 namespace Lanlavik.GC.GestionCom.Tiers.Lookup
 {
+    using Common = global::Lanlavik.GC.Common;
     /// <summary>
     /// Lookup over suppliers keyed by Id, built like the customer lookup.
     /// </summary>
