@@ -2057,3 +2057,11 @@ namespace Lanlavik.Windows.Prototype.Presentation { }
 namespace Lanlavik.Windows.Prototype.Interface { }
 namespace Lanlavik.Windows.WPFToolkit { }
 namespace Lanlavik.Windows.Data.Structure.V3 { }
+// opened by the invoicing company's module (SaisieEntrepriseFacturanteModule, spelt LanlaVik) for no type
+namespace LanlaVik.Progiciel.Tools.GC.Tools { }
+// named by the invoicing company's view (EntrepriseFacturanteUIView) in using aliases only (BEntrepriseFacturanteRules,
+// BEntrepriseFacturanteFileRules) and read through neither: declared as namespaces, since a class of that name in
+// Lanlavik.GC.GestionCom.Rules.Tiers, which the same file opens, would make its EntrepriseFacturanteRules (of
+// Lanlavik.GC.Common.Tiers) ambiguous
+namespace Lanlavik.GC.GestionCom.Rules.Tiers.EntrepriseFacturanteRules { }
+namespace Lanlavik.GC.GestionCom.Rules.Tiers.EntrepriseFacturanteFileRules { }
