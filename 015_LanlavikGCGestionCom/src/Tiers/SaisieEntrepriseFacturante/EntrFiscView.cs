@@ -5,6 +5,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieEntrepriseFacturante
     using Lanlavik.Data.Internal;
     using Lanlavik.GC.ComptaMat;
     using Lanlavik.GC.Common;
+    using Common = global::Lanlavik.GC.Common;
     using Lanlavik.GC.Common.UI;
     using Lanlavik.GC.ComptaMat.Parametre;
     using System;
