@@ -103,5 +103,7 @@ namespace Lanlavik.GC.ComptaMat
         D = 126, ParametreCompta = 127, ParametreComptaFonctionGeneraleDroit = 128,
         // named by the miscellaneous movements entry (015); no file shows their codes: the next free values
         ComptaTypeDroitPaiement = 129, ComptaAfficherMillesime = 123, ComptaVolPur = 124,
+        // named by the invoicing company module (015: the notice sent once its fiscal warehouses changed); no file shows its code: the next free value
+        [EnumMember] Visible = 130,
     }
 }

@@ -44,6 +44,8 @@ namespace Lanlavik.GC.Common.Compta
         FusionComptaGC,
 
         // Clôture d'exercice lancée par la clôture silencieuse (015, ClotureSilencieuseExerciceModule)
-        ClotureExercice = 11
+        ClotureExercice = 11,
+        // Ouverture du plan comptable depuis l'entreprise facturante (015, SaisieEntrepriseFacturanteModule)
+        NouveauPlanComptable = 12
     }
 }

@@ -64,6 +64,48 @@ namespace Lanlavik.GC.Common.Tiers
             return EntrepriseRules.DonnerSiret(entrepriseFacturante.Dossier.Entreprise.Siren, entrepriseFacturante.Etablissement?.Nic);
         }
 
+        /// <summary>
+        /// Gives the company every part its entry screen edits (written from its callers, the invoicing company screen of 015, on
+        /// a new company and on one just loaded): its file, the file's company with its description, registered office address,
+        /// accounting information and contact details, and its establishment; the parts it already has are kept.
+        /// </summary>
+        public static void Initialiser(EntrepriseFacturante entrepriseFacturante)
+        {
+            if (entrepriseFacturante == null)
+            {
+                return;
+            }
+            if (entrepriseFacturante.Dossier == null)
+            {
+                entrepriseFacturante.Dossier = new Dossier();
+            }
+            if (entrepriseFacturante.Dossier.Entreprise == null)
+            {
+                entrepriseFacturante.Dossier.Entreprise = new Entreprise();
+            }
+            Entreprise entreprise = entrepriseFacturante.Dossier.Entreprise;
+            if (entreprise.Description == null)
+            {
+                entreprise.Description = new EntrepriseDescription();
+            }
+            if (entreprise.Description.AdresseSiegeSocial == null)
+            {
+                entreprise.Description.AdresseSiegeSocial = new Adresse();
+            }
+            if (entreprise.Description.InformationsComptables == null)
+            {
+                entreprise.Description.InformationsComptables = new EntrepriseDescriptionInfosComptables();
+            }
+            if (entreprise.Coordonnees == null)
+            {
+                entreprise.Coordonnees = new Coordonnees();
+            }
+            if (entrepriseFacturante.Etablissement == null)
+            {
+                entrepriseFacturante.Etablissement = new Etablissement();
+            }
+        }
+
         /// <summary>The name the company goes by (that of its folder's company description).</summary>
         public static string DonnerRaisonSociale(this EntrepriseFacturante entrepriseFacturante)
         {

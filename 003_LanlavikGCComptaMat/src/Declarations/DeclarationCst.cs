@@ -158,6 +158,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             RegistreMouvement = Mensuel, ConsultationAnnuele = Annuel, Semestriel = Semestrielle,
             // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
             [EnumMember] [EnumValueDescription("Aucun", "Aucun")] Aucun = 4,
+            // named by the invoicing company screen (015: a new Spanish fiscal warehouse's register); no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("Liquides", "Liquides")] Liquides = 5,
         }
 
         /// <summary>
@@ -175,6 +177,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             Trimestriel = 1,
             // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
             [EnumMember] [EnumValueDescription("Aucun", "Aucun")] Aucun = 2,
+            // named by the invoicing company screen (015: a new Spanish fiscal warehouse's register); no file shows its code: its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("Bouteilles", "Bouteilles")] Bouteilles = 3,
         }
 
         /// <summary>

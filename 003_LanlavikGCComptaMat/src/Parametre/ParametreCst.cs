@@ -4165,6 +4165,10 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Trimestrielle,
             // other names the DRM print screen (part 005) gives the same members
             Trimestriellement = Trimestrielle,
+            // named by the invoicing company screen (015: a new fiscal warehouse): the quarterly period under another name, and no period;
+            // no file shows the latter's code: its name stands as its code, the next free value
+            Trimestriel = Trimestrielle,
+            [EnumMember] [EnumValueDescription("None", "None")] None = 2,
         }
         #endregion
 
@@ -4333,6 +4337,9 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Mensuel = MEN,
             // named by the regional settings entry; no file shows their codes: their names stand as their codes, each the next free value
             [EnumMember] [EnumValueDescription("Trimestre", "Trimestre")] Trimestre = 6,
+            // named by the invoicing company screen (015: a new fiscal warehouse outside France): no periodicity; no file shows its code:
+            // its name stands as its code, the next free value
+            [EnumMember] [EnumValueDescription("None", "None")] None = 7,
         }
         #endregion
 
@@ -5281,6 +5288,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // named by the miscellaneous movements entry (015) (the micro and simplified declarants); no file shows their codes: their names stand as their codes, the next free values
             [EnumMember] [EnumValueDescription("Micro", "Micro")] Micro = 44,
             [EnumMember] [EnumValueDescription("Simplifie", "Simplifie")] Simplifie = 42,
+            // named by the invoicing company screen (015: a new fiscal warehouse has no declarant status yet): AucunStatutDeclarant under another name
+            None = AucunStatutDeclarant,
         };
         #endregion
 

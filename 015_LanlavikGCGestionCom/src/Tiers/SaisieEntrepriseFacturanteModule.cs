@@ -44,6 +44,8 @@ using LanlaVik.Progiciel.Tools.GC.Tools;
 
 namespace Lanlavik.GC.GestionCom.Tiers
 {
+	using RightType = Lanlavik.Rights.RightType;
+	using SocieteInteropServiceProxy = Lanlavik.GC.Common.Interop.SocieteInteropServiceProxy;
 	/// <summary>Module gérant la saisie d'une entreprise facturante, composée du nécessaire pour l'édition des états fiscaux.</summary>
 	public class SaisieEntrepriseFacturanteModule : UIItemModuleGC<EntrepriseFacturanteUI, EntrepriseFacturanteUIView, EntrepriseFacturante, EntrepriseFacturanteView, ListeEntreprisesFacturantesNavigationModule>, ICommunTiersModule
 	{

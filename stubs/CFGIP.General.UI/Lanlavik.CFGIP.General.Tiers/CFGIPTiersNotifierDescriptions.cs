@@ -14,7 +14,20 @@ namespace Lanlavik.CFGIP.General.Tiers
         }
 
         /// <summary>The notifier shared by the whole application.</summary>
-        public static readonly ObjectDescription<UINotifier<InvalidationCacheTitreNotifierEventArgs>> InvalidationCacheTitreNotifierDescription =
-            new ObjectDescription<UINotifier<InvalidationCacheTitreNotifierEventArgs>>(ObjectScope.Application);
+        public static readonly InvalidationCacheTitreNotifierObjectDescription InvalidationCacheTitreNotifierDescription =
+            new InvalidationCacheTitreNotifierObjectDescription();
+
+        /// <summary>The description of that notifier; the invoicing company module (015) reads it as InvalidationCacheTitreNotifierDescription.DefaultDescription.</summary>
+        public class InvalidationCacheTitreNotifierObjectDescription : ObjectDescription<UINotifier<InvalidationCacheTitreNotifierEventArgs>>
+        {
+            public InvalidationCacheTitreNotifierObjectDescription() : base(ObjectScope.Application)
+            {
+            }
+
+            public InvalidationCacheTitreNotifierObjectDescription DefaultDescription
+            {
+                get { return this; }
+            }
+        }
     }
 }

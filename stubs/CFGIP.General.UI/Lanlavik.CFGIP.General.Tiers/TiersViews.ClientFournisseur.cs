@@ -44,7 +44,7 @@ namespace Lanlavik.CFGIP.General.Tiers
     {
         public static readonly ViewValueProperty<Adresse, AdresseView, Guid?> IdCodePostalProperty = new ViewValueProperty<Adresse, AdresseView, Guid?>("IdCodePostal");
         public Guid? IdCodePostal { get { return GetValue(IdCodePostalProperty); } set { SetValue(IdCodePostalProperty, value); } }
-        public static readonly ViewValueProperty<Adresse, AdresseView, Guid?> IdVilleProperty = new ViewValueProperty<Adresse, AdresseView, Guid?>("IdVille");
-        public Guid? IdVille { get { return GetValue(IdVilleProperty); } set { SetValue(IdVilleProperty, value); } }
+        public static readonly ViewValueProperty<Adresse, AdresseView, string> IdVilleProperty = new ViewValueProperty<Adresse, AdresseView, string>("IdVille");
+        public string IdVille { get { return GetValue(IdVilleProperty); } set { SetValue(IdVilleProperty, value); } }
     }
 }

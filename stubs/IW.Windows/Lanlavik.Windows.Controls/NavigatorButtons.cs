@@ -23,5 +23,10 @@ namespace Lanlavik.Windows.Controls
         Next = NextButton,
         Close = 64,
         All = SearchButton | PreviousButton | NextButton | SortButton | ExportButton | AddButtonVisible | Close,
+        // named by the invoicing company screen (its fiscal warehouses' list): no button, the add button (as AddButtonVisible),
+        // and the update button, the next free bit
+        None = 0,
+        Add = AddButtonVisible,
+        Update = 128,
     }
 }

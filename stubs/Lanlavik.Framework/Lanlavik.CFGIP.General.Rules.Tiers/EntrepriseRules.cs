@@ -30,5 +30,16 @@ namespace Lanlavik.CFGIP.General.Rules.Tiers
             }
             return somme % 10 == 0;
         }
+
+        /// <summary>The SIREN a SIRET carries: its first nine characters once its spaces are taken out (the whole when shorter).</summary>
+        public static string DeduireSirenDeSiret(string siret)
+        {
+            if (string.IsNullOrEmpty(siret))
+            {
+                return siret;
+            }
+            string sansEspaces = siret.Replace(" ", "");
+            return sansEspaces.Length > 9 ? sansEspaces.Substring(0, 9) : sansEspaces;
+        }
     }
 }

@@ -60,7 +60,7 @@ namespace Lanlavik.CFGIP.General.Tiers
         [DataMember] public int? NbPartsSociales { get; set; }
         [DataMember] public int? RegimeFiscal { get; set; }
         [DataMember] public object MentionsLegales { get; set; }
-        [DataMember] public object InformationsComptables { get; set; }
+        [DataMember] public EntrepriseDescriptionInfosComptables InformationsComptables { get; set; }
         [DataMember] public object InformationsFiscales { get; set; }
         [DataMember] public object InformationsSociales { get; set; }
         [DataMember] public object InformationsTva { get; set; }

@@ -96,6 +96,8 @@ namespace Lanlavik.Rights
         Standard = Allow, Lache = None, DefinitelyNothing = None,
         // Names the DRM print screen gives: full rights, an editable element (Edit above), and the right granted on this computer only
         Admin = Allow, Computer = 17,
+        // Name the invoicing company screen (015) gives an editable field (as Allow).
+        FullControl = Allow,
         // Names the inventory's stock valuation window gives its gauge line's right: shown while the valuation runs, else none.
         AccessFull = Allow, Nothing = None,
         // Name the wine/alcohol record gives a hidden element (its visibility tests it against Collapsed).

@@ -61,6 +61,7 @@ using Lanlavik.GC.GestionCom.BalanceEntreVenteEtStocks;
 
 namespace Lanlavik.GC.GestionCom.Tiers.SaisieEntrepriseFacturante
 {
+	using EntrepriseRules = Lanlavik.CFGIP.General.Rules.Tiers.EntrepriseRules;
 	public class EntrepriseFacturanteUIView : EntityViewBase<EntrepriseFacturanteUI> 
 	{
 		
