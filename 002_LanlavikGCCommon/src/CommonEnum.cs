@@ -501,7 +501,7 @@ namespace Lanlavik.GC.Common
         Famille = 0x80,
         // named by the contract-work entry (015): the article families; no file shows its code: the next free bit
         Article = 256,
-        // named by the bottling screen (015): the transaction dialogues; no file shows its code: a free bit (512 is taken on the dressing screen's branch)
+        // named by the bottling screen (015): the transaction dialogues; no file shows its code: the next free bit
         TransactionDialogue = 1024,
         // named by the dressing entry (015): the article's accounting account; no file shows its code: the next free bit
         [EnumMember]

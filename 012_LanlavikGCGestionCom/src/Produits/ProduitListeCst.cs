@@ -424,7 +424,7 @@ namespace Lanlavik.GC.GestionCom.Produits
 		    VRC_CPT_BOX_ACT_INACT = 536870919, PDT_OENO_CPT_ACTIF = 536870920, COMMERCIALISABLE_ERP_CPT_INACT_ACT = 536870921, COMMERCIALISABLE_CPT_ACTIF = 536870922,
 		    // named by the fortification entry (015: the must lookup); no file shows its code: the next free value
 		    Produit = 536870923,
-		    // named by the bottling screen (015: the stock of products with a barcode in the inventory); no file shows its code: a free value (536870924-5 are taken on the manufacturing screen's branch)
+		    // named by the bottling screen (015: the stock of products with a barcode in the inventory); no file shows its code: the next free value
 		    StockAvecCodeBarreDansInventaire = 536870926,
 		    // named by the manufacturing entry (015: the raw materials other than the products made, in the wine software; the finished products otherwise); no file shows their codes: the next free values
 		    MATIERE_EX_PRODUIT_FABRIQUE = 536870924, PRODUIT_FINI = 536870925,

@@ -1,7 +1,6 @@
 // Missing from the first commit, written from its callers (the inventory entry, which opens the start-up inventory wizard
-// on the parameters of the inventory; the wizard fills their lines): the proxy of AssistantInventaireDemarrageForm. It names
-// the form by its type name, as the wizard's code-behind is not in the build yet: while it is not, opening it refuses with
-// the framework's "form not available".
+// on the parameters of the inventory; the wizard fills their lines): the proxy of AssistantInventaireDemarrageForm, named
+// by its type name.
 using Lanlavik.Windows;
 
 namespace Lanlavik.GC.GestionCom.Stock
