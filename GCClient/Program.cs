@@ -15,8 +15,8 @@ namespace Lanlavik.GC.Client
     /// </summary>
     public static class GCClient
     {
-        /// <summary>Les assemblies d'écrans GC que le shell chargeait.</summary>
-        private static readonly string[] AssembliesUI = { "GC.GestionCom.UI", "GC.ComptaMat.UI" };
+        /// <summary>Les assemblies d'écrans GC que le shell chargeait (et celle de la plateforme, dont les types de lookup servent au GC).</summary>
+        private static readonly string[] AssembliesUI = { "GC.GestionCom.UI", "GC.ComptaMat.UI", "GC.Common.UI", "CFGIP.General.UI" };
 
         private const string OptionEcran = "/Ecran:";
 

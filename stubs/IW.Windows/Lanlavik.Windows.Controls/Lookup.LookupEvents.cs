@@ -8,12 +8,19 @@ using System.Linq;
 
 namespace Lanlavik.Windows.Controls
 {
-    public partial class Lookup
+    public partial class Lookup : ILookupEventsOwner
     {
         private readonly LookupControlEvents _lookupEvents = new LookupControlEvents();
 
         /// <summary>The lookup events of this control.</summary>
         public LookupControlEvents LookupEvents { get { return _lookupEvents; } }
+    }
+
+    /// <summary>A source that holds its own lookup events (the lookup control): seen without WPF, so that a module opened for
+    /// another source (a lookup helper) runs where no display does.</summary>
+    internal interface ILookupEventsOwner
+    {
+        LookupControlEvents LookupEvents { get; }
     }
 
     /// <summary>The lookup events of one lookup control.</summary>

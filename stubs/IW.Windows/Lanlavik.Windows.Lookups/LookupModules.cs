@@ -194,7 +194,7 @@ namespace Lanlavik.Windows.Lookups.Internal
             LookupEventSet<TParams> set;
             if (source != null && _lookupEvents.TryGet(source, out set))
                 set.RaiseInitialize(this, new InitializeLookupModuleEventArgs<TParams>(Params.Entity));
-            var control = source as Lanlavik.Windows.Controls.Lookup;
+            var control = source as Lanlavik.Windows.Controls.ILookupEventsOwner;
             if (control != null) control.LookupEvents.RaiseInitialize(this, new InitializeLookupModuleEventArgs<TParams>(Params.Entity));
             OnInitialize(InitializeTrigger.LookupOpening, ref param);
             var showing = new CancelEventArgs();
