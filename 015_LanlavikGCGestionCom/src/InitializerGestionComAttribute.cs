@@ -36,6 +36,8 @@ namespace Lanlavik.GC.GestionCom
             LookupHelper.Register("GC.GestionCom.VendeurTPV", LookupKindModule.Lookup<TPV.Lookup.VendeurLookupModule>(() => new TPV.Lookup.VendeurLookupControl()));
             LookupHelper.Register("GC.GestionCom.ActionCommercialeTPV", LookupKindModule.Lookup<GRC.Lookup.ActionCommercialeLookupModule>(() => new TPV.Lookup.ActionCommercialeLookupControl()));
             LookupHelper.Register("GC.GestionCom.ListeDocumentTPV", LookupKindModule.Lookup<TPV.Lookup.ListeDocumentLookupModule>());
+            LookupHelper.Register(LookupKind.ListeDocumentAttenteTPV, LookupKindModule.Lookup<TPV.Lookup.ListeDocumentAttenteLookupModule>(() => new TPV.Lookup.ListeDocumentAttenteLookupControl()));
+            LookupHelper.Register(LookupKind.ListeClientTPV, LookupKindModule.Lookup<Tiers.Lookup.ListeClientLookupModule>(() => new TPV.Lookup.ListeClientLookupControl()));
             LookupHelper.Register("GC.GestionCom.CommunesTPV", LookupKindModule.Lookup<TPV.CommuneLookupModule>(() => new TPV.Lookup.CommuneLookupControl()));
             LookupHelper.Register("GC.GestionCom.CategorieMvtEspeceTPV", LookupKindModule.Lookup<TPV.Lookup.CategorieMvtEspeceTPVLookupModule>(() => new TPV.Lookup.CategorieMvtEspeceTPVLookupControl()));
 

@@ -61,13 +61,15 @@ namespace LanlavikGC.Tests.Part015.Initialisation
             {
                 racine = Path.GetDirectoryName(racine.TrimEnd(Path.DirectorySeparatorChar));
             }
-            var appel = new Regex("(?:KindId\\s*=\\s*|GetKind\\()\"(?:id=)?([^\";]+)");
+            // a kind id set on a helper or asked for by id, or one of the constants of 015's LookupKind
+            var appel = new Regex("(?:KindId\\s*=\\s*|GetKind\\(|static readonly string \\w+ = )\"(?:id=)?([^\";]+)");
             var kinds = Directory.GetDirectories(racine).Where(d => Regex.IsMatch(Path.GetFileName(d), "^(0\\d\\d_|GC\\.Common\\.UI$)"))
                 .SelectMany(d => Directory.GetFiles(d, "*.cs", SearchOption.AllDirectories))
-                .SelectMany(f => appel.Matches(File.ReadAllText(f)).Cast<Match>().Select(m => m.Groups[1].Value))
+                .SelectMany(f => appel.Matches(File.ReadAllText(f)).Cast<Match>()
+                    .Where(m => !m.Value.StartsWith("static", StringComparison.Ordinal) || Path.GetFileName(f) == "LookupKind.cs").Select(m => m.Groups[1].Value))
                 .Where(k => !k.StartsWith("GC.Cuverie.", StringComparison.Ordinal)).Distinct().ToList();
 
-            Assert.Equal(21, kinds.Count);
+            Assert.Equal(23, kinds.Count);
             Assert.Empty(kinds.Where(k => !enregistres.Contains(k)));
         }
     }
