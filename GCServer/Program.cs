@@ -324,6 +324,15 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Common.VisibiliteCommunService),
             typeof(Lanlavik.GC.Common.CoordonneesService),
             typeof(Lanlavik.GC.Common.Protection.ModuleApplicatifSessionService),
+            typeof(Lanlavik.GC.Common.AuditeurService),
+            typeof(Lanlavik.GC.Common.IntegrerMajService),
+            typeof(Lanlavik.GC.Common.MoulinetteControleIntegriteRapportDeTraitementService),
+            typeof(Lanlavik.GC.Common.SauvegardeService),
+            typeof(Lanlavik.GC.Common.SignaturesNumeriques.ParamSignatureStreamingService),
+            typeof(Lanlavik.GC.Common.Parametres.Tiers.CarnetAdresses.GCCarnetAdressesService),
+            // stand-ins that refuse (stubs/GCServer)
+            typeof(Lanlavik.GC.Common.MoulinetteInteropManagerService),
+            typeof(Lanlavik.GC.Common.ParametreSauvegardeService),
         };
 
         public static int Main()
