@@ -6,6 +6,9 @@
 // chosen: Utilisateur(Id, Login, MotDePasse), UtilisateurApplication(UtilisateurId, Application: the enum's name),
 // UtilisateurRole(UtilisateurId, RoleId), PersonnePhysiqueUtilisateur(PersonnePhysiqueTiersId, UtilisateurId). The content asked
 // (ContenuUtilisateur) says which parts of a user are written or read: the login, the applications, the roles (the profile).
+// UtilisateursService answers the platform's user contract (IUtilisateursService) from the same tables, hosted by the GC server
+// start: the users, the collaborator a user is linked to (Guid.Empty when none); whether a user is the domain's root user is
+// the sign-in platform's, which is not rebuilt: that question is refused with an error.
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
@@ -110,8 +113,10 @@ namespace Lanlavik.CFGIP.General.Tiers.Utilisateurs
         }
     }
 
-    public partial class UtilisateursService
+    public partial class UtilisateursService : IUtilisateursService
     {
+        public static readonly int UtilisateurRacineInconnu = BusinessErrorKinds.GetNewId(990000, 37);
+
         private static bool AvecLogin(ContenuUtilisateur contenu)
         {
             return contenu != ContenuUtilisateur.Application;
@@ -318,6 +323,35 @@ namespace Lanlavik.CFGIP.General.Tiers.Utilisateurs
             BusinessResult<List<Utilisateur>> result = LireListeUtilisateurs(application, contenu);
             br = result;
             return result.Value;
+        }
+
+        /// <summary>The collaborator (its natural person's id) linked to the user; Guid.Empty when none is.</summary>
+        public BusinessResult<Guid> RecupereIdentifiantCollaborateurPourUnUtilisateur(Guid utilisateurId)
+        {
+            BusinessResult<Guid> result = new BusinessResult<Guid> { Value = Guid.Empty };
+            using (DataAccessSession session = new DataAccessSession(result))
+            {
+                using (DataAccessCommand commande = AnnuaireSql.Commande(session, "SELECT C.PersonnePhysiqueTiersId FROM CFGIP.PersonnePhysiqueUtilisateur PU "
+                    + "INNER JOIN CFGIP.Collaborateur C ON C.DomaineId = PU.DomaineId AND C.PersonnePhysiqueTiersId = PU.PersonnePhysiqueTiersId "
+                    + "WHERE PU.DomaineId = @DOMAINEID AND PU.UtilisateurId = @ID", "ID", utilisateurId))
+                using (DataAccessReaderResult lecteur = commande.ExecuteReader())
+                {
+                    if (lecteur.Read())
+                    {
+                        result.Value = lecteur.GetGuidValue("PersonnePhysiqueTiersId");
+                    }
+                }
+                session.Complete();
+            }
+            return result;
+        }
+
+        /// <summary>Whether the user of that login is the domain's root user: the sign-in platform's, not known here (refused).</summary>
+        public bool EstUtilisateurRacine(int domaineId, string login, out BusinessResult br)
+        {
+            br = new BusinessResult();
+            br.AddError(UtilisateurRacineInconnu, "The sign-in platform is not available: whether '{0}' is the root user of the domain is not known.", login);
+            return false;
         }
     }
 }
