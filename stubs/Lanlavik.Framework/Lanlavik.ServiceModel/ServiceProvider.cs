@@ -50,7 +50,7 @@ namespace Lanlavik.ServiceModel
             return new Uri(ServerAddress, contract.FullName);
         }
 
-        /// <summary>The generated proxy of T where one is loaded (see Part010), else the channel to T.</summary>
+        /// <summary>The generated proxy of T where one is loaded (part 011's IXxx_Proxy classes), else the channel to T.</summary>
         public T GetService<T>() where T : class
         {
             T proxy = GeneratedProxy<T>();
