@@ -1,6 +1,6 @@
 // Missing from the first commit, written from its callers (part 009's ParamDomaineUIService, part 014's
-// TitreMouvementService, which reads and saves the domain's counters): the contract of the domain parameters. Its
-// service is written nowhere (no file shows its table): a call ends at the connection.
+// TitreMouvementService, which reads and saves the domain's counters): the contract of the domain parameters, which
+// ParamDomaineService implements.
 using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.ServiceModel;

@@ -1,14 +1,16 @@
-// Missing from the first commit, written from its caller (part 014's movement titles): the domain's title counters
-// (GCComptaMat.ParamDomaine, one row per domain: no file shows the table; chosen after the entity), read with
-// ParamDomaineNonTrouve when the domain has none, and written back.
+// Missing from the first commit, written from its callers (part 014's movement titles, part 009's ParamDomaineUIService
+// through the contract IParamDomaineService): the domain's title counters (GCComptaMat.ParamDomaine, one row per domain:
+// no file shows the table; chosen after the entity), read with ParamDomaineNonTrouve when the domain has none, and
+// written back.
 using Lanlavik.Data;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat.DAL;
+using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.ComptaMat.Parametre
 {
-    public partial class ParamDomaineService
+    public partial class ParamDomaineService : ServiceBase, IParamDomaineService
     {
         private static readonly string[] Colonnes = { "Id", "CptDAAPrevalide", "CptDSAPrevalide", "CptTitreEmpreinte" };
 
