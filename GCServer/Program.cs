@@ -196,6 +196,8 @@ namespace Lanlavik.GC.Server
             typeof(Lanlavik.GC.Cuverie.FicheInfo.FicheInfoService),
             typeof(Lanlavik.GC.Common.CommonDataProviderService),
             typeof(Lanlavik.GC.Common.AideUtilisateurService),
+            typeof(Lanlavik.GC.Common.EntreeApplicationService),
+            typeof(Lanlavik.GC.Common.ActivationFonctionnaliteService),
             typeof(Lanlavik.GC.ComptaMat.Parametre.ParamEntrFiscService),
             typeof(Lanlavik.GC.Cuverie.SynchronisationERP.SynchronisationERPService),
             typeof(Lanlavik.GC.Cuverie.ImportApportsService),

@@ -1,12 +1,44 @@
+using System;
 using System.Collections.Generic;
+using System.Configuration;
+using System.Data.SqlClient;
+using System.ServiceModel;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Droits;
+using Lanlavik.ServiceModel;
+using Lanlavik.Windows;
+using LanlavikGC.Tests.Part008;
 using Xunit;
 
 namespace LanlavikGC.Tests.Part001
 {
+    // In the GC server's collection: the feature activations' process cache is shared with the hosted service's test.
+    [Collection("GCServer")]
     public class ClientServicesTests
     {
+        public ClientServicesTests(GCServerEnCours serveur)
+        {
+            ServiceProvider.ServerAddress = new Uri("http://" + ConfigurationManager.AppSettings["GCServer.Adresse"] + ":" + serveur.Port + "/");
+        }
+
+        private static void AtteintLaBase(Action appel)
+        {
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => appel());
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
+
+        [Fact]
+        public void Job_TheRightsManagerAsksTheHostedServiceWhetherTheHistoryPurgeIsOn()
+        {
+            var service = new ActivationFonctionnaliteUIService();
+            service.InvaliderListe();
+            AtteintLaBase(() => service.EstFonctionnaliteActive(CommonCst.ActivationFonctionnalite.PurgeHistorique));
+        }
+
+        [Fact]
+        public void Job_TheDossierAsksTheHostedServiceForAnElectronicDRMWarehouse() =>
+            AtteintLaBase(() => UIContextBase<InfosDossierUIContext>.DefaultContext.VerifierEntrFiscDemat());
+
         [Fact]
         public void AFeatureIsActiveByItsCodeInAnyCaseOnceTheListIsLoaded()
         {
