@@ -127,6 +127,7 @@ namespace Lanlavik.GC.Server
             typeof(GestionCom.Concerto.ConcertoService),
             typeof(GestionCom.Expeditions.SaisieParamExpedService),
             typeof(GestionCom.Documents.DocumentEditionStreamingService),
+            typeof(GestionCom.Documents.UtilitaireCompressionPDFService),
             typeof(GestionCom.Documents.GratuiteService),
             typeof(GestionCom.Produits.CodeBarreInfoMultService),
             typeof(GestionCom.Produits.LotService),

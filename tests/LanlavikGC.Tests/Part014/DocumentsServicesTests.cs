@@ -12,7 +12,7 @@ using Xunit;
 
 namespace LanlavikGC.Tests.Part014
 {
-    /// <summary>The documents' clearance and Italian-export settings services, hosted by the GC server.</summary>
+    /// <summary>The documents' clearance, Italian-export settings and PDF compression services, hosted by the GC server.</summary>
     [Collection("GCServer")]
     public class DocumentsServicesTests
     {
@@ -28,6 +28,13 @@ namespace LanlavikGC.Tests.Part014
             BusinessResult br;
             var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => service.ChargerListe(new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), true, out br));
             Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
+
+        [Fact]
+        public void Job_PdfCompressionIsAcceptedOneWayAtItsAddress()
+        {
+            // One-way: the hosted service takes the call (it then reads the treatment report from the unreachable database).
+            ServiceProviderHelper<IUtilitaireCompressionPDFService>.Instance.CompresserPDFs(new Lanlavik.GC.Common.Divers.ContexteJournal(), Guid.NewGuid());
         }
 
         [Fact]
