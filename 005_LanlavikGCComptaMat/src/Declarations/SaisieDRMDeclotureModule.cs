@@ -51,6 +51,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             if (!CheckBusinessResult(result) || listeMois == null || listeMois.Count == 0)
                 return;
 
+            // Le mois rouvert est le dernier déclaré (the window is handed the warehouse alone; no file shows which month it
+            // offers: chosen).
             DateTime mois = listeMois[0].Mois;
             CurrentItem.MoisDecloture = new DateTime(mois.Year, mois.Month, 1);
 

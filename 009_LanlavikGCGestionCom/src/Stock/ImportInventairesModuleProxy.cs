@@ -1,7 +1,6 @@
 // GC's own proxy (Lanlavik GC client), missing from the first commit, written from its caller (part 015's standard import
 // interop manager, which runs it from the native side to import the containers' inventory): the proxy of that import's
-// module. No file holds that module: its name below is chosen (beside the articles' inventory import,
-// ImportInventairesArticlesModule), and running the proxy says the module is not available.
+// module (ImportInventairesModule, part 015, beside the articles' inventory import ImportInventairesArticlesModule).
 using Lanlavik.Windows;
 
 namespace Lanlavik.GC.GestionCom.Stock

@@ -1,6 +1,9 @@
 // Stand-in for the maker's framework (Lanlavik.Windows.ModuleProxy): the proxy of a module run without a window of its own
-// (an IModuleProxy of a UI assembly), found by its type name when it is run: Execute builds the module and runs its Execute.
+// (an IModuleProxy of a UI assembly), found by its type name when it is run: Execute builds the module and runs its Execute
+// (a fault of the module's Execute reaches the caller as it was thrown).
 using System;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
 
 namespace Lanlavik.Windows
 {
@@ -17,7 +20,15 @@ namespace Lanlavik.Windows
                 throw new InvalidOperationException("The module " + ModuleTypeName + " is not available.");
             }
             object module = Activator.CreateInstance(moduleType);
-            return moduleType.GetMethod("Execute", new[] { typeof(object) }).Invoke(module, new[] { param });
+            try
+            {
+                return moduleType.GetMethod("Execute", new[] { typeof(object) }).Invoke(module, new[] { param });
+            }
+            catch (TargetInvocationException ex) when (ex.InnerException != null)
+            {
+                ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                throw;
+            }
         }
     }
 }

@@ -1,7 +1,6 @@
 // GC's own proxy (Lanlavik GC client), missing from the first commit, written from its caller (part 015's standard import
 // interop manager, which runs it from the native side and reads back its error report, a MessageRapportErreurUI): the proxy
-// of the module that imports the article families. No file holds that module: its name below is chosen (beside the
-// products' import wizard), and running the proxy says the module is not available.
+// of the module that imports the article families (ImportFamArtModule, part 015, beside the products' import wizard).
 using Lanlavik.Windows;
 
 namespace Lanlavik.GC.GestionCom.Import.Produits

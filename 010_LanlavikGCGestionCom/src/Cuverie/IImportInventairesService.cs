@@ -1,4 +1,4 @@
-// Missing from the first commit, written from its implementation (ImportInventairesService): the WCF contract of the import of
+// Missing from the first commit, written from its implementation (part 006 ImportInventairesService): the WCF contract of the import of
 // the starting inventories and bottle lots, which the GC server start hosts.
 using System;
 using System.Collections.Generic;
