@@ -2,8 +2,9 @@
 // runs and whose result, a MessageRapportErreurUI, it sends back to the native side), its sibling imports (the inventories'),
 // part 013's ImportFamArtRules and the family services: the import of the article families (FAMART.CSV of the dossier's settings
 // import folder). Each line is checked by ImportFamArtRules, a code already given to a family (in the file or the dossier) being
-// refused; the families kept are saved through the hosted services: a wine/spirit family with its wine, its bulk product and its
-// reserve family (ISaisieFamArtService), any other family alone (IFamArtService). The file's report is given back.
+// refused; the families kept are saved through the hosted services: a wine/spirit family with its wine and its bulk product
+// (ISaisieFamArtService; the file gives no reserve (VCI) family), any other family alone (IFamArtService). The file's report is
+// given back.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -128,11 +129,10 @@ namespace Lanlavik.GC.GestionCom.Import.Produits
                 famille.VinAlc = famArtImportee.VinAlc;
                 famille.VinAlc.Code = famille.Code;
                 famille.VinAlc.Libelle = famille.Libelle;
-                FamArt familleVCI = FamArtRules.CreerVCIDepuisFamillePrincpale(famille);
 
                 Guid idFamille, idVinAlc, idProduitVrac, idFamilleVCI, idVinAlcVCI, idProduitVracVCI;
                 bool autreVinAlcExiste, autreVinAlcLibelleExiste;
-                ServiceProviderHelper<ISaisieFamArtService>.Instance.AjouterFamilleVinAlc(famille, familleVCI, out idFamille, out idVinAlc, out idProduitVrac,
+                ServiceProviderHelper<ISaisieFamArtService>.Instance.AjouterFamilleVinAlc(famille, null, out idFamille, out idVinAlc, out idProduitVrac,
                     out idFamilleVCI, out idVinAlcVCI, out idProduitVracVCI, out br, out autreVinAlcExiste, out autreVinAlcLibelleExiste);
             }
             else
