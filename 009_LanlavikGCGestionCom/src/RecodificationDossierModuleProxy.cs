@@ -1,6 +1,6 @@
 // GC's own proxy (Lanlavik GC client), missing from the first commit, written from its caller (InitialisationBusinessDataProvider):
-// the proxy of the module that recodes a newly initialised dossier and says how it ends (ParamRecodif). No file holds that
-// module: its name below is chosen, and running the proxy says the module is not available.
+// the proxy of the module that recodes a newly initialised dossier and says how it ends (ParamRecodif): GC.Common.UI's
+// RecodificationDossierModule.
 using Lanlavik.Windows;
 
 namespace Lanlavik.GC
