@@ -28,6 +28,7 @@ namespace Lanlavik.GC.Common.SignaturesNumeriques
             xSelectionCertificat.Content = ApplicationResources.Instance.GetString("Common.SaisieParamSignatureForm.SelectionCertificat");
             this.Module = new SaisieParamSignatureModule();
 
+            // Without a company id, the dossier's entry company (chosen: no file shows which company the window opens on).
             Guid societeId;
             if (!Guid.TryParse(arguments, out societeId))
             {
