@@ -1,6 +1,6 @@
 using System;
 using System.Configuration;
-using System.Net;
+using System.Data.SqlClient;
 using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
@@ -13,7 +13,7 @@ namespace LanlavikGC.Tests.Part001
 {
     // The company's signature settings (SaisieParamSignatureModule, GC.Common.UI, behind the window that 001's
     // SignatureNumeriqueInteropService opens). No database and no signing platform here: a call that leaves for the server start's
-    // signature service ends in a fault (the contract not hosted there, or the service's own) or in the service's refusal.
+    // signature service ends at the database's connection.
     [Collection("GCServer")]
     public class SaisieParamSignatureModuleTests
     {
@@ -22,20 +22,22 @@ namespace LanlavikGC.Tests.Part001
             ServiceProvider.ServerAddress = new Uri("http://" + ConfigurationManager.AppSettings["GCServer.Adresse"] + ":" + serveur.Port + "/");
         }
 
+        private static void FinitALaBase(Action appel)
+        {
+            var faute = Assert.Throws<FaultException<ExceptionDetail>>(appel);
+            Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
+
         [Fact]
         public void Job_LoadingACompanysSettingsReachesTheSignatureService()
         {
-            BusinessResult chargement = null;
-            var faute = Record.Exception(() => chargement = new SaisieParamSignatureModule().Charger(Guid.NewGuid()));
-            Assert.True(faute != null ? faute is WebException || faute is CommunicationException : !chargement.IsSuccess);
+            FinitALaBase(() => new SaisieParamSignatureModule().Charger(Guid.NewGuid()));
         }
 
         [Fact]
         public void Job_SavingAnInactiveSignatureSendsItsDeactivationToTheSignatureService()
         {
-            BusinessResult sauvegarde = null;
-            var faute = Record.Exception(() => sauvegarde = SaisieParamSignatureModule.Sauver(new ParamSignature { SocieteId = Guid.NewGuid() }));
-            Assert.True(faute != null ? faute is WebException || faute is CommunicationException : !sauvegarde.IsSuccess);
+            FinitALaBase(() => SaisieParamSignatureModule.Sauver(new ParamSignature { SocieteId = Guid.NewGuid() }));
         }
 
         [Fact]

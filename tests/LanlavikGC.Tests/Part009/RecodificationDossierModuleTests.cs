@@ -1,6 +1,5 @@
 using System;
 using System.Configuration;
-using System.Reflection;
 using System.Net;
 using Lanlavik.GC;
 using Lanlavik.GC.Common;
@@ -25,8 +24,7 @@ namespace LanlavikGC.Tests.Part009
         public void Job_ANewDossiersRecodingReachesThePlatformsRecodingContract()
         {
             var paramRecodif = new ParamRecodif { MessageIdProgressBar = "Common.SaisieInfoNouveauDossierForm.ProgressBarFin", EstOuvertureCompta = true };
-            var appel = Assert.Throws<TargetInvocationException>(() => new RecodificationDossierModuleProxy().Execute(paramRecodif));
-            var reponse = Assert.IsType<WebException>(appel.InnerException);
+            var reponse = Assert.Throws<WebException>(() => new RecodificationDossierModuleProxy().Execute(paramRecodif));
             Assert.Equal(WebExceptionStatus.ProtocolError, reponse.Status);
         }
     }
