@@ -1,12 +1,16 @@
 // Missing from the first commit, written from its callers (the DRM print's reopening and part 015's cellar register, which open
 // its window on a tax warehouse), its view DRMDeclotureView and the service DRMService.DeCloturer: the reopening of the
 // warehouse's latest declared month. The reopening's journal events, which the service gives back, are written through the
-// journal service.
+// journal service. The reopening asks the DRM reopening right, and a warehouse that declares through the Bourgogne portal (Helix)
+// has the portal check the month first (DematerialisationBourgogneUIRules.ControlerDeclotureDRM), as the DRM print has it check
+// its closings.
 using System;
 using System.Collections.Generic;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Divers;
+using Lanlavik.GC.Common.Droits;
+using Lanlavik.GC.ComptaMat.Declarations.Dematerialisation;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.ComptaMat.Declarations.SaisieDRMDecloture;
 using Lanlavik.Progiciel.Data.Treatment;
@@ -88,6 +92,18 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                 CurrentItem.EndEdit();
 
             BusinessResult br = Controler();
+            // Le droit de déclôture, comme l'impression des DRM demande ses droits d'édition (le refus est affiché par PossedeDroit).
+            if (br.IsSuccess && !DroitsRules.PossedeDroit(IdentifiantsFonctionnalites.General.ComptaMatDRMDecloture))
+            {
+                e.Success = false;
+                return;
+            }
+
+            if (br.IsSuccess)
+            {
+                br.Merge(ControlerDeclotureDematerialisee());
+            }
+
             if (br.IsSuccess)
             {
                 ContexteJournal contexteJournal = JournalUIRules.DonnerContexteJournal(InfosDossierUIContext.DefaultContext, ClientContext.Current);
@@ -104,6 +120,36 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
             e.Success = br.IsSuccess;
             CheckBusinessResult(br);
+        }
+
+        /// <summary>
+        /// Contrôle du portail de dématérialisation : un entrepôt fiscal qui déclare par le portail Bourgogne (Helix) ne rouvre
+        /// un mois que si le portail le donne édité mais non validé ; les autres entrepôts n'ont pas ce contrôle.
+        /// </summary>
+        private BusinessResult ControlerDeclotureDematerialisee()
+        {
+            BusinessResult br = new BusinessResult();
+            ParametreComptaMatDataProvider parametres = InstanceFor<ParametreComptaMatDataProvider>();
+
+            BusinessResult<EntrFisc> brEntrFisc = parametres.EntrFiscUIService.DonnerElement(CurrentItem.EntrFiscId);
+            br.Merge(brEntrFisc);
+            EntrFisc entrFisc = brEntrFisc.Value;
+            if (!br.IsSuccess || entrFisc == null || !entrFisc.ParamEntrFiscId.HasValue)
+                return br;
+
+            BusinessResult<ParamEntrFisc> brParamEntrFisc = parametres.ParamEntrFiscUIService.DonnerElement(entrFisc.ParamEntrFiscId.Value);
+            br.Merge(brParamEntrFisc);
+            ParamEntrFisc paramEntrFisc = brParamEntrFisc.Value;
+            if (br.IsSuccess && paramEntrFisc != null && paramEntrFisc.EstDematDRM && DematerialisationRules.EstPortailHelix(paramEntrFisc.PortailDematDRM))
+            {
+                BusinessResult<DRMDematParam> brParam = ServiceProviderHelper<IDematerialisationService>.Instance.ChargerDRMDematParam(CommonCst.Pays.France);
+                br.Merge(brParam);
+                if (br.IsSuccess)
+                {
+                    br.Merge(DematerialisationBourgogneUIRules.ControlerDeclotureDRM(brParam.Value, entrFisc.NrAccise, CurrentItem.MoisDecloture, entrFisc.StatutDeclarant));
+                }
+            }
+            return br;
         }
 
         #endregion // Contrôle et enregistrement.
