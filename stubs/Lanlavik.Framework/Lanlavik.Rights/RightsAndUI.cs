@@ -16,7 +16,9 @@ namespace Lanlavik.Rights
         None,
         Read,
         Allow,
-        Activation,
+        // The GC's rights load (FunctionManagerHelper.MiseAJourFonction) writes a granted function as Activation, and the
+        // rights checks (DroitsRules.PossedeDroit) read a granted one as Allow: one right under two names.
+        Activation = Allow,
         // The names the screens give the same rights (a screen element's right: hidden, read-only or writable).
         NoAccess = None,
         NotAccessible = None,

@@ -25,5 +25,16 @@ namespace LanlavikGC.Tests.Part001
             var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => ManagerDroitsGC.PossedeDroitUtilisateurPourFonctionnalite(Guid.NewGuid(), "GC"));
             Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
         }
+
+        // A function that the GC's rights load switches on (FunctionManagerHelper.MiseAJourFonction) is granted to the
+        // rights check that screens make (DroitsRules), and one switched off is refused.
+        [Fact]
+        public void Rule_AFunctionSwitchedOnByTheRightsLoadIsGrantedToTheRightsCheck()
+        {
+            FunctionManagerHelper.MiseAJourFonction("TESTDROITON", true);
+            FunctionManagerHelper.MiseAJourFonction("TESTDROITOFF", false);
+            Assert.True(DroitsRules.PossedeDroitAvecOuSansAfficherMessage("TESTDROITON", false));
+            Assert.False(DroitsRules.PossedeDroitAvecOuSansAfficherMessage("TESTDROITOFF", false));
+        }
     }
 }
