@@ -211,6 +211,8 @@ namespace Lanlavik.GC.Common
             public static readonly Int32 FichierEnCoursUtilisation = Lanlavik.Data.BusinessErrorKinds.GetNewId(BusinessErrorKindsCommon.ErreursImportBase, 21);
             public static readonly Int32 DoublonCodeMouvementContenants = Lanlavik.Data.BusinessErrorKinds.GetNewId(BusinessErrorKindsCommon.ErreursImportBase, 22);
             public static readonly Int32 NombreCodesIdentiquesMax = Lanlavik.Data.BusinessErrorKinds.GetNewId(BusinessErrorKindsCommon.ErreursImportBase, 23);
+            // GC's own (the cellar settings' import, ImportParametresModule of part 015): a settings file that no rule or service of the GC imports
+            public static readonly Int32 FichierNonImporte = Lanlavik.Data.BusinessErrorKinds.GetNewId(BusinessErrorKindsCommon.ErreursImportBase, 24);
         }
 
         /// <summary>

@@ -251,6 +251,8 @@ namespace Lanlavik.GC.Common
             /// </summary>
             public static readonly string CodeFamilleCorrespondACodeTiers = "GestionCom.Import.Connecteurs.Erreur.Connecteur.CodeFamilleUtiliseParTiers";
             public static readonly string NbCaractereDepasse = "Common.Import.ErreursImport.NbCaractereDepasse";
+            // GC's own (the cellar settings' import): the file {0} is not imported, no rule or service of the GC importing it
+            public static readonly string FichierNonImporte = "Common.Import.ErreursImport.FichierNonImporte";
         }
 
         public static class Coordonnees

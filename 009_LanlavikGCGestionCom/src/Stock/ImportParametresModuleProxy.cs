@@ -1,7 +1,6 @@
 // GC's own proxy (Lanlavik GC client), missing from the first commit, written from its caller (part 015's standard import
 // interop manager, which runs it from the native side to import the cellar's standard settings): the proxy of that
-// import's module. No file holds that module: its name and namespace below are chosen (beside the inventory imports), and
-// running the proxy says the module is not available.
+// import's module (ImportParametresModule, part 015, beside the inventory imports).
 using Lanlavik.Windows;
 
 namespace Lanlavik.GC.GestionCom.Stock

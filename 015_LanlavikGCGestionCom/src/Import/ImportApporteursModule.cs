@@ -391,7 +391,7 @@ namespace Lanlavik.GC.GestionCom.Import
         /// destination name in the main dictionary. Phone and fax columns are looked up by column
         /// number, and free zones and full names each use their own dictionary.
         /// </summary>
-        private static BusinessResult<ImportDonneesManager> AlimenterManagerImportApporteur(FileInfo fichierImportApporteurs)
+        internal static BusinessResult<ImportDonneesManager> AlimenterManagerImportApporteur(FileInfo fichierImportApporteurs)
         {
             var businessResult = new BusinessResult<ImportDonneesManager>();
             var colonnesEligiblesATransformation = new Dictionary<string, string>()

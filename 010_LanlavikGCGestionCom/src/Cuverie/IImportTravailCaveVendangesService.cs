@@ -1,10 +1,11 @@
-// Missing from the first commit, written from its implementation (ImportTravailCaveVendangesService): the WCF contract of the
-// import of equipment, units and grape varieties, which the GC server start hosts.
+// Missing from the first commit, written from its implementation (part 006 ImportTravailCaveVendangesService): the WCF contract of
+// the import of equipment, technical settings, plots, units and grape varieties, which the GC server start hosts.
 using System.Collections.Generic;
 using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.GC.Cuverie.Import.Parametres;
 using Lanlavik.GC.Cuverie.Parametres.Import;
+using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Tiers;
 using Lanlavik.ServiceModel;
 
@@ -16,6 +17,12 @@ namespace Lanlavik.GC.Cuverie.Parametres
     {
         [OperationContract]
         BusinessResult ImporterMateriels(List<Fournisseur> listeFournisseursExistants, List<MaterielImporte> listeMaterielsImportesAEnregistrer);
+
+        [OperationContract]
+        BusinessResult ImporterParamsTechs(List<ParamTechImporte> listeParamsTechsImportesAEnregistrer);
+
+        [OperationContract]
+        BusinessResult ImporterParcelles(List<FamArt> listeFamillesProduitsExistantes, List<Fournisseur> listeFournisseursExistants, List<ParcelleImportee> listeParcellesImporteesAEnregistrer);
 
         [OperationContract]
         BusinessResult ImporterUnites(List<UniteImportee> listeUnitesImporteesAEnregistrer);

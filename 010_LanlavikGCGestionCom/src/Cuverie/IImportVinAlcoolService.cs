@@ -1,4 +1,4 @@
-// Missing from the first commit, written from its implementation (ImportVinAlcoolService): the WCF contract of the import of
+// Missing from the first commit, written from its implementation (part 006 ImportVinAlcoolService): the WCF contract of the import of
 // vats (cuvées) and of the products' wine/alcohol kinds, which the GC server start hosts.
 using System.Collections.Generic;
 using System.ServiceModel;

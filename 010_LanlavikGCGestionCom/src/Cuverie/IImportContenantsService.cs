@@ -1,4 +1,4 @@
-// Missing from the first commit, written from its implementation (ImportContenantsService): the WCF contract of the import of
+// Missing from the first commit, written from its implementation (part 006 ImportContenantsService): the WCF contract of the import of
 // barrel models, barrels, vats and barrel stacks, which the GC server start hosts.
 using System.Collections.Generic;
 using System.ServiceModel;
