@@ -122,7 +122,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             }
             else
             {
-                Lanlavik.Windows.DialogBox.Warning(Lanlavik.ApplicationResources.Instance.GetString("Common.Import.RapportImport.AucunFichierAImporter"));
+                AvertirAucunFichierAImporter();
             }
 
             RapportImportUIRules.CreerFichiersRapportImport(this.ListeMessagesErreurs, CommonCst.DossierImport.NomDossierParam, CommonCst.NomRapportImport.NomRapportImportParam);
@@ -709,6 +709,14 @@ namespace Lanlavik.GC.GestionCom.Stock
                     fichierInfo.Name,
                     Lanlavik.ApplicationResources.Instance.GetString(BusinessErrorResCommon.ErreursFormatFichierImport.FichierCorrompu, fichierInfo.Name));
             }
+        }
+
+        /// <summary>
+        /// Avertit qu'aucun fichier n'est à importer.
+        /// </summary>
+        static void AvertirAucunFichierAImporter()
+        {
+            Lanlavik.Windows.DialogBox.Warning(Lanlavik.ApplicationResources.Instance.GetString("Common.Import.RapportImport.AucunFichierAImporter"));
         }
 
         #region Méthodes implémentant IModuleProxy
