@@ -248,7 +248,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             }
             else if (nomFichier == ImportParametres.NomFichierTypesGpeContenants)
             {
-                // Les groupes sont enregistrés avec leur composition, le fichier qui suit ; sans ce fichier, seuls.
+                // Les groupes sont enregistrés avec leur composition, le fichier qui suit ; sans ce fichier, seuls (chosen: the service
+                // takes both).
                 _listeGroupesContenants = CreerEntitesImportees<GroupeContenantsImporte>(fichier, ImportGroupeContenantsRules.CreerEntiteGroupeContenantsImporte, (x, n) => x.NumeroLigne = n, x => x.Code);
                 if (!fichier.Directory.GetFiles().Any(x => string.Equals(x.Name, ImportParametres.NomFichierCompoGpeContenants, StringComparison.OrdinalIgnoreCase)))
                 {
@@ -392,7 +393,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                 liste.Add(depot);
             }
 
-            // Comme à la saisie des dépôts : le contrôle du détachement est fait, le dépôt n'est pas créé depuis une entreprise.
+            // Comme à la saisie des dépôts : le contrôle du détachement est fait, le dépôt n'est pas créé depuis une entreprise (no file
+            // shows the import's values: chosen).
             BusinessResult br = ServiceProviderHelper<IImportParametresService>.Instance.ImporterDepots(
                 liste, InfosAppliUIContext.DefaultContext.EstLogicielViticole, true, InfosDossierUIContext.DefaultContext.PossedeOptionTPVActive, false);
             TraitementErreursApresImport(ListeMessagesErreurs, br, fichier.Name);
@@ -453,7 +455,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
         /// <summary>
         /// Traiter le fichier des parcelles et de leurs encépagements : une ligne "p" est une parcelle, une ligne "e" un encépagement
-        /// de la parcelle de son code.
+        /// de la parcelle de son code (no file shows how they are joined: chosen).
         /// </summary>
         /// <param name="fichier">le fichier</param>
         void TraiterFichierImportParcelles(FileInfo fichier)
