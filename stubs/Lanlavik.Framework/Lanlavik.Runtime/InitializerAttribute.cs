@@ -16,13 +16,14 @@ namespace Lanlavik.Runtime
         /// <summary>Runs, once per assembly, the initializers the assembly carries.</summary>
         public static void InitializeAssembly(Assembly assembly)
         {
+            // Held while the initializers run: a caller on another thread returns once the assembly is initialized.
             lock (_initialisees)
             {
                 if (!_initialisees.Add(assembly))
                     return;
+                foreach (InitializerAttribute initializer in assembly.GetCustomAttributes(typeof(InitializerAttribute), false))
+                    initializer.Initialize(assembly);
             }
-            foreach (InitializerAttribute initializer in assembly.GetCustomAttributes(typeof(InitializerAttribute), false))
-                initializer.Initialize(assembly);
         }
     }
 }
