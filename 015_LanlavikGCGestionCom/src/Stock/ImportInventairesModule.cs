@@ -5,7 +5,6 @@
 // service, which writes one starting inventory a company.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using Lanlavik.Data;
@@ -14,6 +13,7 @@ using Lanlavik.GC.Common.Import;
 using Lanlavik.GC.Cuverie.Inventaire;
 using Lanlavik.GC.Cuverie.Inventaire.Import;
 using Lanlavik.GC.Cuverie.Parametres.Import;
+using Lanlavik.GC.GestionCom.Import;
 using Lanlavik.ServiceModel;
 
 namespace Lanlavik.GC.GestionCom.Stock
@@ -111,57 +111,23 @@ namespace Lanlavik.GC.GestionCom.Stock
             List<InventaireDepartImporte> listeInventaires = new List<InventaireDepartImporte>();
             List<string> codesContenant = new List<string>();
 
-            BusinessResult<System.Text.Encoding> brEncodageContenu = ImportFichiersRules.VerifierEncodageContenuFichier(fichierInfo);
-            if (!brEncodageContenu.IsSuccess)
+            ImportFichierCSVUIRules.LireLignes(ListeMessagesErreurs, fichierInfo, (reader, numLigne) =>
             {
-                foreach (BusinessViolation bv in brEncodageContenu.Violations)
+                BusinessResult<InventaireDepartImporte> brInventaire = ImportInventairesDepartRules.CreerEntiteInventaireDepartImporte(reader.Fields, codesContenant);
+
+                InventaireDepartImporte inventaire = brInventaire.Value;
+                if (inventaire != null && inventaire.DateInventaire.HasValue)
                 {
-                    AjouterMessageErreurFichier(ListeMessagesErreurs, fichierInfo.Name, bv.Message);
+                    inventaire.NumeroLigne = numLigne;
+                    codesContenant.Add(inventaire.ContenantCode);
+                    listeInventaires.Add(inventaire);
                 }
 
-                return listeInventaires;
-            }
-
-            try
-            {
-                using (CSVDataReader reader = new CSVDataReader(new StreamReader(fichierInfo.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite), brEncodageContenu.Value), CultureInfo.CurrentCulture))
+                foreach (BusinessViolation bv in brInventaire.Violations)
                 {
-                    // Les lignes de données sont numérotées à partir de 1, après l'en-tête.
-                    int numLigne = 1;
-
-                    reader.FieldSeparator = CommonCst.ImportOptionCSV.SeparateurChampsCSV;
-
-                    // Lit la première ligne
-                    reader.Read();
-
-                    while (reader.Read())
-                    {
-                        BusinessResult<InventaireDepartImporte> brInventaire = ImportInventairesDepartRules.CreerEntiteInventaireDepartImporte(reader.Fields, codesContenant);
-
-                        InventaireDepartImporte inventaire = brInventaire.Value;
-                        if (inventaire != null && inventaire.DateInventaire.HasValue)
-                        {
-                            inventaire.NumeroLigne = numLigne;
-                            codesContenant.Add(inventaire.ContenantCode);
-                            listeInventaires.Add(inventaire);
-                        }
-
-                        foreach (BusinessViolation bv in brInventaire.Violations)
-                        {
-                            AjouterMessageErreurLigne(ListeMessagesErreurs, fichierInfo.Name, numLigne, bv.Message);
-                        }
-
-                        numLigne++;
-                    }
+                    AjouterMessageErreurLigne(ListeMessagesErreurs, fichierInfo.Name, numLigne, bv.Message);
                 }
-            }
-            catch (FormatException)
-            {
-                AjouterMessageErreurFichier(
-                    ListeMessagesErreurs,
-                    fichierInfo.Name,
-                    Lanlavik.ApplicationResources.Instance.GetString(BusinessErrorResCommon.ErreursFormatFichierImport.FichierCorrompu, fichierInfo.Name));
-            }
+            });
 
             return listeInventaires;
         }

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Common.Import;
@@ -462,7 +461,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         {
             List<ParcelleImportee> listeParcelles = new List<ParcelleImportee>();
             List<string> codesParcelles = new List<string>();
-            LireLignes(fichier, (reader, numLigne) =>
+            ImportFichierCSVUIRules.LireLignes(ListeMessagesErreurs, fichier, (reader, numLigne) =>
             {
                 string[] champs = reader.Fields;
                 BusinessResult<ParcelleImportee> brParcelle = ImportParcellesRules.CreerEntiteParcelleImportee(champs, codesParcelles);
@@ -534,7 +533,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             List<string> codesTiers = brCodes.Value ?? new List<string>();
             List<TiersAImporter> listeTiers = new List<TiersAImporter>();
-            LireLignes(fichier, (reader, numLigne) =>
+            ImportFichierCSVUIRules.LireLignes(ListeMessagesErreurs, fichier, (reader, numLigne) =>
             {
                 TiersAImporter tiers = ImportTiersRules.AppliquerTransformationLigneSource(reader, annexes, brManager.Value, InfosAppliUIContext.DefaultContext.PaysAppli, typeTiers, null, numLigne);
                 tiers.NumeroLigne = numLigne;
@@ -636,7 +635,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         {
             List<T> liste = new List<T>();
             List<string> codes = new List<string>();
-            LireLignes(fichierInfo, (reader, numLigne) =>
+            ImportFichierCSVUIRules.LireLignes(ListeMessagesErreurs, fichierInfo, (reader, numLigne) =>
             {
                 BusinessResult<T> brEntite = creerEntite(reader.Fields, codes);
                 T entite = brEntite.Value;
@@ -664,52 +663,6 @@ namespace Lanlavik.GC.GestionCom.Stock
             foreach (BusinessViolation bv in br.Violations)
             {
                 AjouterMessageErreurLigne(ListeMessagesErreurs, libelleFichier, numLigne, bv.Message);
-            }
-        }
-
-        /// <summary>
-        /// Lit les lignes de données d'un fichier CSV (après l'en-tête, numérotées à partir de 1) ; un encodage refusé ou un fichier
-        /// corrompu va au rapport du fichier.
-        /// </summary>
-        /// <param name="fichierInfo">le fichier</param>
-        /// <param name="traiterLigne">le traitement d'une ligne (le lecteur sur la ligne, son numéro)</param>
-        void LireLignes(FileInfo fichierInfo, Action<CSVDataReader, int> traiterLigne)
-        {
-            BusinessResult<Encoding> brEncodageContenu = ImportFichiersRules.VerifierEncodageContenuFichier(fichierInfo);
-            if (!brEncodageContenu.IsSuccess)
-            {
-                foreach (BusinessViolation bv in brEncodageContenu.Violations)
-                {
-                    AjouterMessageErreurFichier(ListeMessagesErreurs, fichierInfo.Name, bv.Message);
-                }
-
-                return;
-            }
-
-            try
-            {
-                using (CSVDataReader reader = new CSVDataReader(new StreamReader(fichierInfo.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite), brEncodageContenu.Value), CultureInfo.CurrentCulture))
-                {
-                    int numLigne = 1;
-
-                    reader.FieldSeparator = CommonCst.ImportOptionCSV.SeparateurChampsCSV;
-
-                    // Lit la première ligne
-                    reader.Read();
-
-                    while (reader.Read())
-                    {
-                        traiterLigne(reader, numLigne);
-                        numLigne++;
-                    }
-                }
-            }
-            catch (FormatException)
-            {
-                AjouterMessageErreurFichier(
-                    ListeMessagesErreurs,
-                    fichierInfo.Name,
-                    Lanlavik.ApplicationResources.Instance.GetString(BusinessErrorResCommon.ErreursFormatFichierImport.FichierCorrompu, fichierInfo.Name));
             }
         }
 

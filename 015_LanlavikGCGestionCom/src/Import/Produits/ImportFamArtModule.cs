@@ -7,7 +7,6 @@
 // given back.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using Lanlavik.Data;
@@ -156,65 +155,31 @@ namespace Lanlavik.GC.GestionCom.Import.Produits
         {
             List<FamArtImportee> listeFamilles = new List<FamArtImportee>();
 
-            BusinessResult<System.Text.Encoding> brEncodageContenu = ImportFichiersRules.VerifierEncodageContenuFichier(fichierInfo);
-            if (!brEncodageContenu.IsSuccess)
+            ImportFichierCSVUIRules.LireLignes(ListeMessagesErreurs, fichierInfo, (reader, numLigne) =>
             {
-                foreach (BusinessViolation bv in brEncodageContenu.Violations)
+                string[] champs = reader.Fields;
+                Pays pays = null;
+                if (champs.Length > 12 && !StringHelperGc.IsNullOrEmptyWithTrim(champs[12]))
                 {
-                    AjouterMessageErreurFichier(ListeMessagesErreurs, fichierInfo.Name, bv.Message);
+                    BusinessResult brPays;
+                    pays = InstanceFor<CommonDataProvider>().PaysUIService.DonnerElement(champs[12].Trim(), out brPays);
                 }
 
-                return listeFamilles;
-            }
+                BusinessResult<FamArtImportee> brFamArt = ImportFamArtRules.CreerEntiteFamArtImportee(champs, codesFamArt, listeCouleursVin, pays);
 
-            try
-            {
-                using (CSVDataReader reader = new CSVDataReader(new StreamReader(fichierInfo.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite), brEncodageContenu.Value), CultureInfo.CurrentCulture))
+                FamArtImportee famArtImportee = brFamArt.Value;
+                if (famArtImportee != null)
                 {
-                    // Les lignes de données sont numérotées à partir de 1, après l'en-tête.
-                    int numLigne = 1;
-
-                    reader.FieldSeparator = CommonCst.ImportOptionCSV.SeparateurChampsCSV;
-
-                    // Lit la première ligne
-                    reader.Read();
-
-                    while (reader.Read())
-                    {
-                        string[] champs = reader.Fields;
-                        Pays pays = null;
-                        if (champs.Length > 12 && !StringHelperGc.IsNullOrEmptyWithTrim(champs[12]))
-                        {
-                            BusinessResult brPays;
-                            pays = InstanceFor<CommonDataProvider>().PaysUIService.DonnerElement(champs[12].Trim(), out brPays);
-                        }
-
-                        BusinessResult<FamArtImportee> brFamArt = ImportFamArtRules.CreerEntiteFamArtImportee(champs, codesFamArt, listeCouleursVin, pays);
-
-                        FamArtImportee famArtImportee = brFamArt.Value;
-                        if (famArtImportee != null)
-                        {
-                            famArtImportee.NumeroLigne = numLigne;
-                            codesFamArt.Add(famArtImportee.Code);
-                            listeFamilles.Add(famArtImportee);
-                        }
-
-                        foreach (BusinessViolation bv in brFamArt.Violations)
-                        {
-                            AjouterMessageErreurLigne(ListeMessagesErreurs, fichierInfo.Name, numLigne, bv.Message);
-                        }
-
-                        numLigne++;
-                    }
+                    famArtImportee.NumeroLigne = numLigne;
+                    codesFamArt.Add(famArtImportee.Code);
+                    listeFamilles.Add(famArtImportee);
                 }
-            }
-            catch (FormatException)
-            {
-                AjouterMessageErreurFichier(
-                    ListeMessagesErreurs,
-                    fichierInfo.Name,
-                    Lanlavik.ApplicationResources.Instance.GetString(BusinessErrorResCommon.ErreursFormatFichierImport.FichierCorrompu, fichierInfo.Name));
-            }
+
+                foreach (BusinessViolation bv in brFamArt.Violations)
+                {
+                    AjouterMessageErreurLigne(ListeMessagesErreurs, fichierInfo.Name, numLigne, bv.Message);
+                }
+            });
 
             return listeFamilles;
         }
