@@ -24,13 +24,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
         public DialogResult ShowDialog(GuidContainer entrFisc)
         {
-            Type typeForm = Type.GetType(FormTypeName, false);
-            if (typeForm == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = (UIForm)Activator.CreateInstance(typeForm);
-            FormInstance = form;
+            var form = (UIForm)CreateFormInstance();
             return form.ShowDialog(entrFisc);
         }
     }

@@ -24,13 +24,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         /// <summary>Opens the settings on a tax warehouse (its id) or on a tab and warehouse (ArgumentsOuvertureFenetreParametreRegional).</summary>
         public DialogResult ShowDialog(object parametre)
         {
-            Type typeForm = Type.GetType(FormTypeName, false);
-            if (typeForm == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = (UIForm)Activator.CreateInstance(typeForm);
-            FormInstance = form;
+            var form = (UIForm)CreateFormInstance();
             return form.ShowDialog(parametre);
         }
 

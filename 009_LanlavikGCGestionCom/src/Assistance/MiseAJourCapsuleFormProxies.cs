@@ -12,13 +12,8 @@ namespace Lanlavik.GC.GestionCom.Assistance
         /// <summary>Opens the window modal with these buttons and gives its result.</summary>
         public DialogResult ShowDialog(DialogHostButton boutons)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(DialogHostButton) }).Invoke(form, new object[] { boutons }));
         }
     }

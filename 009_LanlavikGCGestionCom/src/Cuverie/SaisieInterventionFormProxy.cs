@@ -17,13 +17,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
         /// <summary>Opens the intervention's window modal, on the intervention's id.</summary>
         public DialogResult ShowModal(Guid interventionId)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(object) }).Invoke(form, new object[] { interventionId }));
         }
     }

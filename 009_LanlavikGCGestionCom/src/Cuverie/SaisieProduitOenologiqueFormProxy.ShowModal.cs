@@ -10,13 +10,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
         /// <summary>Opens the product's window modal, on the product's id.</summary>
         public DialogResult ShowModal(Guid produitId)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             return GetSpecificDialogResult(formType.GetMethod("ShowModal", new[] { typeof(Guid) }).Invoke(form, new object[] { produitId }));
         }
     }

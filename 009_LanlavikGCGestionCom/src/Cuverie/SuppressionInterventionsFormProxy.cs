@@ -16,13 +16,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
         /// <summary>Opens the window modal on its parameter and gives how it was closed.</summary>
         public DialogResult ShowModal(List<Intervention> parametre)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(object) }).Invoke(form, new object[] { parametre }));
         }
     }

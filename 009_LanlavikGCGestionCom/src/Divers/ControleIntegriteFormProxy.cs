@@ -16,13 +16,8 @@ namespace Lanlavik.GC.GestionCom.Divers
         /// <summary>Opens the form modal, hands it its parameter first, and gives its result.</summary>
         public DialogResult ShowDialog(object param)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             try
             {
                 return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(object) }).Invoke(form, new[] { param }));

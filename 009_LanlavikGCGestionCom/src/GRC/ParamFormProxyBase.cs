@@ -13,13 +13,8 @@ namespace Lanlavik.GC.GestionCom.GRC
         /// <summary>Hands the form its parameter, opens it modal and gives its result (Ok once validated).</summary>
         protected DialogResult OuvrirAvecParametre(object parametre)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             try
             {
                 formType.GetMethod("ChangeParam", new[] { typeof(object) }).Invoke(form, new object[] { parametre });

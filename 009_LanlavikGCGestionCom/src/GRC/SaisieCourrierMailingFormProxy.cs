@@ -32,13 +32,8 @@ namespace Lanlavik.GC.GestionCom.GRC
         /// <summary>Shows a new mailing entry on what it is opened for.</summary>
         public void Show(InfosOuvertureCourrierMailingUI infosOuverture)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             formType.GetMethod("ChangeParam", new[] { typeof(object) }).Invoke(form, new object[] { infosOuverture });
             formType.GetMethod("Show", Type.EmptyTypes).Invoke(form, null);
         }

@@ -18,13 +18,8 @@ namespace Lanlavik.GC.GestionCom.GRC
         /// <summary>Opens the model's settings and gives the result (OK once they are confirmed).</summary>
         public DialogResult ShowDialog(ParamDocumentCourrierMailingUI paramModele)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             formType.GetMethod("ChangeParam", new[] { typeof(object) }).Invoke(form, new object[] { paramModele });
             return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(DialogHostButton) }).Invoke(form, new object[] { DialogHostButton.OkCancel }));
         }

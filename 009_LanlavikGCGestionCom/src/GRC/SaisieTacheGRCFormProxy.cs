@@ -38,13 +38,7 @@ namespace Lanlavik.GC.GestionCom.GRC
 
         private object CreerForm()
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
             return form;
         }
     }

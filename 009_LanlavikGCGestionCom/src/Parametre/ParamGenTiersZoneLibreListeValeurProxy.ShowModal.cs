@@ -9,13 +9,8 @@ namespace Lanlavik.GC.GestionCom.Parametre
         /// <summary>Opens the values of the free field modal, on the free field's id and label.</summary>
         public void ShowModal(Guid idZoneLibre, string libelleZoneLibre)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             formType.GetMethod("ShowModal", new[] { typeof(Guid), typeof(string) }).Invoke(form, new object[] { idZoneLibre, libelleZoneLibre });
         }
     }

@@ -16,13 +16,8 @@ namespace Lanlavik.GC.GestionCom.Parametre
         /// <summary>Opens the values of the free field modal and gives the result.</summary>
         public DialogResult ShowDialog(CodeLibelle zoneLibre)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(object) }).Invoke(form, new object[] { zoneLibre }));
         }
     }

@@ -23,13 +23,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>Shows the settings window on these settings; gives the settings edited when confirmed, else null.</summary>
         public DialogResult ShowModalAvecParametrage(ConsultStockParam parametrageAAfficher, out ConsultStockParam parametrageModifie)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             var arguments = new object[] { parametrageAAfficher, null };
             var resultat = (DialogResult)formType.GetMethod("ShowModalAvecParametrage").Invoke(form, arguments);
             parametrageModifie = (ConsultStockParam)arguments[1];

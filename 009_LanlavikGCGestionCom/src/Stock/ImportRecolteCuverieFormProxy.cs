@@ -17,13 +17,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>Opens the form modal on the cellar's stock by family; the button used.</summary>
         public DialogResult ShowDialog(object listeFamille, DialogHostButton boutons)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             try
             {
                 formType.GetMethod("ChangeParam", new[] { typeof(object) }).Invoke(form, new[] { listeFamille });

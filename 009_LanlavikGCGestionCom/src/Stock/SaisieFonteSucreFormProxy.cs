@@ -16,13 +16,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>Opens the melt's window modal, on the melt's id.</summary>
         public DialogResult ShowModal(Guid fonteSucreId)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(object) }).Invoke(form, new object[] { fonteSucreId }));
         }
     }

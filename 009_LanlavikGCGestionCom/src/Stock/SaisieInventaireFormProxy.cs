@@ -24,13 +24,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>Opens the inventory entry on these products (the window's own OuvrirAvecSelectionProduits).</summary>
         public void OuvrirAvecSelectionProduits(List<Guid> listeProduitId)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             formType.GetMethod("OuvrirAvecSelectionProduits").Invoke(form, new object[] { listeProduitId });
         }
     }

@@ -18,13 +18,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>Opens the VCI entry modal on these parameters; the harvest line entered, or null.</summary>
         public RecolteDetail LancerSaisieRecolteVCI(ParamSaisieRecolteVCIUI paramSaisieRecolteVCIUI, DialogHostButton dialogHostButton)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             return (RecolteDetail)formType.GetMethod("LancerSaisieRecolteVCI").Invoke(form, new object[] { paramSaisieRecolteVCIUI, dialogHostButton });
         }
     }

@@ -23,13 +23,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>Opens the unmarking window modal and gives its result.</summary>
         public DialogResult ShowModal()
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             return GetSpecificDialogResult(formType.GetMethod("ShowDialog", Type.EmptyTypes).Invoke(form, null));
         }
     }

@@ -10,13 +10,8 @@ namespace Lanlavik.GC.GestionCom.TPV
         /// <summary>Opens the window modally (the window's own AffichageAttente) and gives how it was closed.</summary>
         public DialogResult AffichageAttente(object parametrageEcran)
         {
-            var formType = System.Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new System.InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = System.Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             try
             {
                 return (DialogResult)formType.GetMethod("AffichageAttente").Invoke(form, new[] { parametrageEcran });

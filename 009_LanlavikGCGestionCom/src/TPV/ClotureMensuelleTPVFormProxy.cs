@@ -12,13 +12,8 @@ namespace Lanlavik.GC.GestionCom.TPV
         /// keeps it while it is shown, so that its module can close it.</summary>
         public DialogResult ShowDialog(object param, DialogHostButton buttons)
         {
-            var formType = System.Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new System.InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = System.Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             try
             {
                 return (DialogResult)formType.GetMethod("ShowDialog", new[] { typeof(object), typeof(DialogHostButton) }).Invoke(form, new[] { param, buttons });

@@ -24,13 +24,8 @@ namespace Lanlavik.GC.GestionCom.TPV
         /// <summary>Hands the form its settings, opens it modal with these buttons and gives its result.</summary>
         public DialogResult ShowDialog(ParametrageNormeEANUI parametrage, DialogHostButton boutons)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             formType.GetMethod("ChangeParam", new[] { typeof(object) }).Invoke(form, new object[] { parametrage });
             return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(DialogHostButton) }).Invoke(form, new object[] { boutons }));
         }

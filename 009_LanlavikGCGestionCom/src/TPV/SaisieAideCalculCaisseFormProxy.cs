@@ -14,13 +14,8 @@ namespace Lanlavik.GC.GestionCom.TPV
 
         public DialogResult ShowModal(out decimal montant)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             try
             {
                 var arguments = new object[] { 0m };

@@ -16,13 +16,8 @@ namespace Lanlavik.GC.GestionCom.TPV
         /// <summary>Hands the form the site, opens it modal and gives its result.</summary>
         public DialogResult ShowDialog(Guid siteId)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             formType.GetMethod("ChangeParam", new[] { typeof(object) }).Invoke(form, new object[] { siteId });
             return GetSpecificDialogResult(formType.GetMethod("ShowDialog", Type.EmptyTypes).Invoke(form, null));
         }

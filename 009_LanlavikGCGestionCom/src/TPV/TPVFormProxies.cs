@@ -15,13 +15,8 @@ namespace Lanlavik.GC.GestionCom.TPV
         /// mode chosen in it.</summary>
         public ModeFonctionnementBalanceEnum OuvertureDepuisInitialisationTPV()
         {
-            var formType = System.Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new System.InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = System.Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             _formeOuverte = form;
             return (ModeFonctionnementBalanceEnum)formType.GetMethod("OuvertureDepuisInitialisationTPV").Invoke(form, null);
         }
@@ -78,13 +73,8 @@ namespace Lanlavik.GC.GestionCom.TPV
         /// <summary>Opens the window modal on this parameter and gives how it was closed.</summary>
         public DialogResult ShowDialog(ParamCategorieMvtEspUI parametre)
         {
-            var formType = System.Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new System.InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = System.Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             return (DialogResult)formType.GetMethod("ShowDialog", new[] { typeof(object) }).Invoke(form, new object[] { parametre });
         }
     }

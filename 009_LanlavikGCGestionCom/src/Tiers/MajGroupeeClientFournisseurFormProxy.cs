@@ -24,13 +24,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// <summary>Opens the grouped update on these third parties and gives its result.</summary>
         public DialogResult ShowDialog(ParamMajGroupeeClientFournisseur param)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             formType.GetMethod("ChangeParam", new[] { typeof(object) }).Invoke(form, new object[] { param });
             return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(DialogHostButton) }).Invoke(form, new object[] { DialogHostButton.OkCancel }));
         }

@@ -10,13 +10,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// <summary>Opens the form modal on this client and gives the result.</summary>
         public DialogResult ShowDialog(Client client)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(object) }).Invoke(form, new object[] { client }));
         }
     }

@@ -16,13 +16,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// <summary>Hands the form the role, opens it modal with these buttons and gives its result.</summary>
         public DialogResult ShowDialog(FonctionCollaborateur fonctionCollaborateur, DialogHostButton boutons)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             formType.GetMethod("ChangeParam", new[] { typeof(object) }).Invoke(form, new object[] { fonctionCollaborateur });
             return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(DialogHostButton) }).Invoke(form, new object[] { boutons }));
         }

@@ -25,13 +25,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// <summary>Opens the choice on these contact types with these buttons and gives its result.</summary>
         public DialogResult ShowDialog(List<TypeDeContact> typesDeContact, DialogHostButton boutons)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             formType.GetMethod("ChangeParam", new[] { typeof(object) }).Invoke(form, new object[] { typesDeContact });
             return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(DialogHostButton) }).Invoke(form, new object[] { boutons }));
         }

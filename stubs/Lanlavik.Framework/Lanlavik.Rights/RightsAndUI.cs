@@ -313,6 +313,18 @@ namespace Lanlavik.Windows
             return formType.GetMethod("ShowDialog", Type.EmptyTypes).Invoke(form, null);
         }
 
+        /// <summary>Builds the form found by its type name, kept as the proxy's form instance.</summary>
+        protected object CreateFormInstance()
+        {
+            var formType = Type.GetType(FormTypeName, false);
+            if (formType == null)
+            {
+                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
+            }
+            FormInstance = Activator.CreateInstance(formType);
+            return FormInstance;
+        }
+
         /// <summary>The dialog result of what ShowDialog gave (a DialogResult, or true/false/null).</summary>
         public DialogResult GetSpecificDialogResult(object result)
         {

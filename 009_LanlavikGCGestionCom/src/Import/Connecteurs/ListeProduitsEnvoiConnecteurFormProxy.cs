@@ -23,13 +23,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
         public DialogResult ShowDialog(List<ProduitBase> produits)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             try
             {
                 return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(object), typeof(DialogHostButton) }).Invoke(form, new object[] { produits, DialogHostButton.YesNo }));

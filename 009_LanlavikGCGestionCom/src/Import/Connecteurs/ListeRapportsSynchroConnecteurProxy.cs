@@ -28,13 +28,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// <summary>Opens the window on these reports with these buttons, and gives its result.</summary>
         public DialogResult ShowDialog(IEnumerable<RapportSynchroConnecteur> rapports, DialogHostButton boutons)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             try
             {
                 var liste = rapports as List<RapportSynchroConnecteur> ?? new List<RapportSynchroConnecteur>(rapports ?? new RapportSynchroConnecteur[0]);

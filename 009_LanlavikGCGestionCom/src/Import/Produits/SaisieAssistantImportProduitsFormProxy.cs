@@ -18,13 +18,8 @@ namespace Lanlavik.GC.GestionCom.Import.Produits
 
         public void OuvrirAssistant(bool configurerSeulement, InfosRetourImport infosRetour)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             try
             {
                 formType.GetMethod("OuvrirAssistant", new[] { typeof(bool), typeof(InfosRetourImport), typeof(DialogHostButton) })

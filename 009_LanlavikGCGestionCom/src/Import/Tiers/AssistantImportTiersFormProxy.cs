@@ -18,13 +18,8 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers
         /// <summary>Opens the wizard modal on this kind of third party and gives the result.</summary>
         public DialogResult ShowDialog(TypeTiersEnum typeTiers)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             try
             {
                 return GetSpecificDialogResult(formType.GetMethod("ShowDialog", new[] { typeof(object) }).Invoke(form, new object[] { typeTiers }));

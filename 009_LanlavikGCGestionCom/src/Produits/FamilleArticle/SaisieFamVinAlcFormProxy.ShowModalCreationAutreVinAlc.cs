@@ -11,13 +11,8 @@ namespace Lanlavik.GC.GestionCom.Produits.FamilleArticle
         /// <summary>Opens the wine family window modal on the family; famArt becomes what the form gives back.</summary>
         public DialogResult ShowModalCreationAutreVinAlc(ref FamArt famArt)
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             var arguments = new object[] { famArt };
             object result = formType.GetMethod("ShowModalCreationAutreVinAlc", new[] { typeof(FamArt).MakeByRefType() }).Invoke(form, arguments);
             famArt = (FamArt)arguments[0];

@@ -24,13 +24,8 @@ namespace Lanlavik.GC.GestionCom.Produits.FamilleArticle
         /// <summary>Opens the selection window modal; gives the brewery type it holds when it closes.</summary>
         public TypeBrasserie ShowModal()
         {
-            var formType = Type.GetType(FormTypeName, false);
-            if (formType == null)
-            {
-                throw new InvalidOperationException("The form " + FormTypeName + " is not available.");
-            }
-            var form = Activator.CreateInstance(formType);
-            FormInstance = form;
+            var form = CreateFormInstance();
+            var formType = form.GetType();
             return (TypeBrasserie)formType.GetMethod("ShowModal", Type.EmptyTypes).Invoke(form, null);
         }
     }
