@@ -11,7 +11,7 @@ namespace Lanlavik.GC.Client
     /// <summary>
     /// Démarrage du client GC : fait la part du shell qui chargeait les écrans GC. Exécute les initialiseurs des
     /// assemblies d'écrans et lance les initialisations de domaine qu'ils inscrivent, puis ouvre l'écran dont la ligne de commande nomme le proxy de formulaire
-    /// (/Ecran:&lt;nom complet du type du proxy&gt;), et se termine quand cet écran se ferme.
+    /// ou le formulaire (/Ecran:&lt;nom complet du type du proxy ou du formulaire&gt;), et se termine quand cet écran se ferme.
     /// </summary>
     public static class GCClient
     {
@@ -27,7 +27,7 @@ namespace Lanlavik.GC.Client
                                .Select(a => a.Substring(OptionEcran.Length)).FirstOrDefault();
             if (string.IsNullOrEmpty(ecran))
             {
-                Console.Error.WriteLine("Usage : GCClient.exe " + OptionEcran + "<nom complet du type du proxy de formulaire>");
+                Console.Error.WriteLine("Usage : GCClient.exe " + OptionEcran + "<nom complet du type du proxy de formulaire ou du formulaire>");
                 return 2;
             }
 
@@ -41,18 +41,53 @@ namespace Lanlavik.GC.Client
             }
             Lanlavik.GC.Common.InitDomaineApplicatifManager.InitialiserDomaines();
 
-            Type typeProxy = TrouverType(assemblies, ecran);
-            if (typeProxy == null || !typeof(UIFormProxyBase).IsAssignableFrom(typeProxy) || typeProxy.IsAbstract)
+            Type typeEcran = TrouverType(assemblies, ecran);
+            bool estProxy = typeEcran != null && !typeEcran.IsAbstract && typeof(UIFormProxyBase).IsAssignableFrom(typeEcran);
+            if (!estProxy && !(typeEcran != null && !typeEcran.IsAbstract && EstFormulaire(typeEcran, assemblies)))
             {
-                Console.Error.WriteLine("Écran inconnu : " + ecran + " n'est pas un proxy de formulaire des assemblies GC.");
+                Console.Error.WriteLine("Écran inconnu : " + ecran + " n'est ni un proxy de formulaire ni un formulaire des assemblies GC.");
                 return 3;
             }
 
-            var application = new System.Windows.Application { ShutdownMode = System.Windows.ShutdownMode.OnExplicitShutdown };
-            var proxy = (UIFormProxyBase)Activator.CreateInstance(typeProxy, true);
-            proxy.ShowDialog();
-            application.Shutdown();
+            OuvrirEcran(typeEcran, estProxy);
             return 0;
+        }
+
+        /// <summary>Un formulaire des assemblies d'écrans, que le shell ouvrait de ses menus sans proxy (à part : il charge WPF).</summary>
+        private static bool EstFormulaire(Type type, List<Assembly> assemblies)
+        {
+            return typeof(Lanlavik.Progiciel.Windows.UIForm).IsAssignableFrom(type) && assemblies.Contains(type.Assembly);
+        }
+
+        /// <summary>Crée l'application WPF et ses ressources, puis montre modal le formulaire du proxy, ou le formulaire lui-même.</summary>
+        private static void OuvrirEcran(Type typeEcran, bool estProxy)
+        {
+            var application = new System.Windows.Application { ShutdownMode = System.Windows.ShutdownMode.OnExplicitShutdown };
+            ChargerRessources(application);
+            if (estProxy)
+            {
+                ((UIFormProxyBase)Activator.CreateInstance(typeEcran, true)).ShowDialog();
+            }
+            else
+            {
+                ((Lanlavik.Progiciel.Windows.UIForm)Activator.CreateInstance(typeEcran, true)).ShowDialog();
+            }
+            application.Shutdown();
+        }
+
+        /// <summary>
+        /// Met dans les ressources de l'application celles que le shell y chargeait et que les écrans prennent : le thème (son remplaçant,
+        /// stubs/IW.Windows), les styles de GC.GestionCom.UI et ses chaînes (Strings).
+        /// </summary>
+        private static void ChargerRessources(System.Windows.Application application)
+        {
+            application.Resources.MergedDictionaries.Add(new System.Windows.ResourceDictionary { Source = new Uri("pack://application:,,,/IW.Windows;component/Lanlavik.Windows.Themes/Theme.xaml") });
+            application.Resources.MergedDictionaries.Add(new System.Windows.ResourceDictionary { Source = new Uri("pack://application:,,,/GC.GestionCom.UI;component/Resources/Dictionnaries/GestComres.xaml") });
+            application.Resources["Strings"] = new Lanlavik.Windows.Controls.UILocalizationDictionary
+            {
+                Source = new Uri("pack://application:,,,/GC.GestionCom.UI;component/Localization/Strings.xaml"),
+                MessagesSource = new Uri("pack://application:,,,/GC.GestionCom.UI;component/Localization/Messages.xaml")
+            };
         }
 
         /// <summary>Cherche le type dans les assemblies d'écrans et celles qu'elles référencent.</summary>
