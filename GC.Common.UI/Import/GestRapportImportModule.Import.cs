@@ -1,7 +1,8 @@
 // GC's own module base (Lanlavik GC client), missing from the first commit, written from its callers (part 015's
 // inventories' import): the journal context an import writes its event with, the buttons of the question that launches
-// an import, and the hand-over of an import's errors and warnings to the report.
+// an import, the folder of an import and its warning when no file is there, and the hand-over of an import's errors and warnings to the report.
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.GC.Common.Divers;
@@ -12,6 +13,19 @@ namespace Lanlavik.GC.Common.Import
 {
     public abstract partial class GestRapportImportModule
     {
+        /// <summary>The folder of the open file's imports of that kind (NomDossier...), under the program's imports folder.</summary>
+        protected static DirectoryInfo DonnerRepertoireImport(string nomDossier)
+        {
+            return new DirectoryInfo(Path.Combine(((Lanlavik.Progiciel.Windows.Application)Lanlavik.Progiciel.Windows.Application.Current).ProgramPath,
+                Path.Combine(CommonCst.DossierImport.NomDossierRacineImports, Path.Combine(InfosDossierUIContext.DefaultContext.CodeDossier ?? string.Empty, nomDossier))));
+        }
+
+        /// <summary>Warns that there is no file to import.</summary>
+        protected static void AvertirAucunFichierAImporter()
+        {
+            Lanlavik.Windows.DialogBox.Warning(Lanlavik.ApplicationResources.Instance.GetString("Common.Import.RapportImport.AucunFichierAImporter"));
+        }
+
         /// <summary>The journal context of the open file and the connected user.</summary>
         protected ContexteJournal ContexteJournal
         {

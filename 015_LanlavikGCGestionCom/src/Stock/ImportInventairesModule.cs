@@ -28,15 +28,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         public void ChargerFichierInventairesContenants()
         {
-            DirectoryInfo repertoire =
-                new DirectoryInfo(
-                    Path.Combine(
-                        ((Lanlavik.Progiciel.Windows.Application)Lanlavik.Progiciel.Windows.Application.Current).ProgramPath,
-                            Path.Combine(
-                                CommonCst.DossierImport.NomDossierRacineImports,
-                                    Path.Combine(
-                                        InfosDossierUIContext.DefaultContext.CodeDossier ?? string.Empty,
-                                            CommonCst.DossierImport.NomDossierInvent))));
+            DirectoryInfo repertoire = DonnerRepertoireImport(CommonCst.DossierImport.NomDossierInvent);
 
             // Comme pour l'import des inventaires articles : un répertoire absent est créé, sans rapport.
             if (repertoire.Exists == false)
@@ -130,14 +122,6 @@ namespace Lanlavik.GC.GestionCom.Stock
             });
 
             return listeInventaires;
-        }
-
-        /// <summary>
-        /// Avertit qu'aucun fichier n'est à importer.
-        /// </summary>
-        static void AvertirAucunFichierAImporter()
-        {
-            Lanlavik.Windows.DialogBox.Warning(Lanlavik.ApplicationResources.Instance.GetString("Common.Import.RapportImport.AucunFichierAImporter"));
         }
 
         #region Méthodes implémentant IModuleProxy

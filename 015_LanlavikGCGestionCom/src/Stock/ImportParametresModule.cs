@@ -58,15 +58,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         public void ChargerFichiersParametres()
         {
-            DirectoryInfo repertoire =
-                new DirectoryInfo(
-                    Path.Combine(
-                        ((Lanlavik.Progiciel.Windows.Application)Lanlavik.Progiciel.Windows.Application.Current).ProgramPath,
-                            Path.Combine(
-                                CommonCst.DossierImport.NomDossierRacineImports,
-                                    Path.Combine(
-                                        InfosDossierUIContext.DefaultContext.CodeDossier ?? string.Empty,
-                                            CommonCst.DossierImport.NomDossierParam))));
+            DirectoryInfo repertoire = DonnerRepertoireImport(CommonCst.DossierImport.NomDossierParam);
 
             // Comme pour les imports des inventaires : un répertoire absent est créé, sans rapport.
             if (repertoire.Exists == false)
@@ -664,14 +656,6 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 AjouterMessageErreurLigne(ListeMessagesErreurs, libelleFichier, numLigne, bv.Message);
             }
-        }
-
-        /// <summary>
-        /// Avertit qu'aucun fichier n'est à importer.
-        /// </summary>
-        static void AvertirAucunFichierAImporter()
-        {
-            Lanlavik.Windows.DialogBox.Warning(Lanlavik.ApplicationResources.Instance.GetString("Common.Import.RapportImport.AucunFichierAImporter"));
         }
 
         #region Méthodes implémentant IModuleProxy

@@ -37,15 +37,7 @@ namespace Lanlavik.GC.GestionCom.Import.Produits
         /// <returns>le rapport du fichier, null s'il n'y a aucun fichier à importer</returns>
         public MessageRapportErreurUI ImporterFichierFamArt()
         {
-            DirectoryInfo repertoire =
-                new DirectoryInfo(
-                    Path.Combine(
-                        ((Lanlavik.Progiciel.Windows.Application)Lanlavik.Progiciel.Windows.Application.Current).ProgramPath,
-                            Path.Combine(
-                                CommonCst.DossierImport.NomDossierRacineImports,
-                                    Path.Combine(
-                                        InfosDossierUIContext.DefaultContext.CodeDossier ?? string.Empty,
-                                            CommonCst.DossierImport.NomDossierParam))));
+            DirectoryInfo repertoire = DonnerRepertoireImport(CommonCst.DossierImport.NomDossierParam);
 
             FileInfo fichier = repertoire.Exists
                 ? repertoire.GetFiles().FirstOrDefault(x => string.Equals(x.Name, Cuverie.CuverieCst.ImportParametres.NomFichierFamArt, StringComparison.OrdinalIgnoreCase))
