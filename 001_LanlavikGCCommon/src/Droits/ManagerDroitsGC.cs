@@ -308,7 +308,10 @@ namespace Lanlavik.GC.Common.Droits
 
                     // Only kept entries are recursed into; removed entries take their children
                     // with them.
-                    FiltrerFonctionnalite(listeFonctionnaliteAFiltrer[indiceFonctionnalite].Fonctionnalites);
+                    if (listeFonctionnaliteAFiltrer[indiceFonctionnalite].Fonctionnalites != null)
+                    {
+                        FiltrerFonctionnalite(listeFonctionnaliteAFiltrer[indiceFonctionnalite].Fonctionnalites);
+                    }
                 }
             }
         }
