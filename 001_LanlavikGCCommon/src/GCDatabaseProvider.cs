@@ -86,6 +86,27 @@ namespace Lanlavik.GC.Common
                                                              BusinessErrorResCommon.ErreurInfoNouveauDossier.FichierInitZipWIntrouvable,
                                                              cheminFichierZipInit);
             }
+            catch (IOException)
+            {
+                // Fichier zip inutilisable ou extraction impossible dans le dossier de données
+                br.AddError(BusinessErrorKindsCommon.ErreurInfoNouveauDossier.FichierInitZipWIntrouvable,
+                                                             BusinessErrorResCommon.ErreurInfoNouveauDossier.FichierInitZipWIntrouvable,
+                                                             cheminFichierZipInit);
+            }
+            catch (InvalidDataException)
+            {
+                // Fichier zip corrompu
+                br.AddError(BusinessErrorKindsCommon.ErreurInfoNouveauDossier.FichierInitZipWIntrouvable,
+                                                             BusinessErrorResCommon.ErreurInfoNouveauDossier.FichierInitZipWIntrouvable,
+                                                             cheminFichierZipInit);
+            }
+            catch (UnauthorizedAccessException)
+            {
+                // Accès refusé au fichier zip ou au dossier de données
+                br.AddError(BusinessErrorKindsCommon.ErreurInfoNouveauDossier.FichierInitZipWIntrouvable,
+                                                             BusinessErrorResCommon.ErreurInfoNouveauDossier.FichierInitZipWIntrouvable,
+                                                             cheminFichierZipInit);
+            }
 
             // The database info is filled in even when extraction failed, so the caller always
             // gets a populated initializationInfo.
