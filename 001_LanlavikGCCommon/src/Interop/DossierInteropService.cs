@@ -241,7 +241,9 @@ namespace Lanlavik.GC.Common.Interop
 				// one company.
 				contexteJournal.Value.CodeSociete = string.Empty;
 
-				var treatment = JournalRules.CreerEvenementJournal(contexteJournal.Value, string.Empty, string.Empty, CommonCst.GCTreatmentTypeEnum.RestaurationDossier, dateSauvegarde.Value);
+				var treatment = dateSauvegarde.HasValue
+					? JournalRules.CreerEvenementJournal(contexteJournal.Value, string.Empty, string.Empty, CommonCst.GCTreatmentTypeEnum.RestaurationDossier, dateSauvegarde.Value)
+					: JournalRules.CreerEvenementJournal(contexteJournal.Value, string.Empty, string.Empty, CommonCst.GCTreatmentTypeEnum.RestaurationDossier);
 
 				e.BusinessResult = ServiceProviderHelper<IJournalService>.Instance.AjouterTreatmentReport(treatment, contexteJournal.Value);
 				return;
