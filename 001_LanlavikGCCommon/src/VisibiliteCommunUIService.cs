@@ -76,7 +76,8 @@ namespace Lanlavik.GC.Common
         {
             // Uses the cached entry when there is one, otherwise loads it through
             // DonnerVisibiliter.
-            return DonnerVisibiliter(concept).Visible;
+            VisibiliteCommun visibilite = DonnerVisibiliter(concept);
+            return visibilite != null && visibilite.Visible;
         }
 
         /// <summary>
@@ -88,7 +89,8 @@ namespace Lanlavik.GC.Common
         {
             // Only two rights come out of this: None for a hidden concept and Read for a visible
             // one.
-            if (!DonnerVisibiliter(concept).Visible)
+            VisibiliteCommun visibilite = DonnerVisibiliter(concept);
+            if (visibilite == null || !visibilite.Visible)
             {
                 return RightType.None;
             }
