@@ -24,6 +24,7 @@ namespace Lanlavik.GC.Common.EntreeApplication
         /// <summary>
         /// Indique si le dossier dispose du module bon de livraison ou commande.
         /// </summary>
+        [DataMember]
         public bool PossedeModuleBonLivraisonOuCommande { get; set; }
 
         /// <summary>
