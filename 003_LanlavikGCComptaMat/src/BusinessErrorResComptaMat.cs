@@ -12,7 +12,7 @@ namespace Lanlavik.GC.ComptaMat
         /// </summary>
         public static class ErreursCommunes
         {                   
-            public static readonly string HorsCampagneEnCours = "ComptaMat.Parametre.Erreur.ErreursCommunes.CouleurOHorsCampagneEnCoursbligatoire";
+            public static readonly string HorsCampagneEnCours = "ComptaMat.Parametre.Erreur.ErreursCommunes.HorsCampagneEnCours";
         } 
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace Lanlavik.GC.ComptaMat
             /// renamed together.
             /// </summary>
             public static readonly string ChampagneNbMoisCommercialisationNObligatoireFmt = "ComptaMat.Parametre.Erreur.VinAlc.ChampagneNbMoisCommercialisationNObligatoireFmt";
-            public static readonly string Introuvable = "ComptaMat.Parametre.Erreur.VinAlc.ChampagneNbMoisCommercialisationNObligatoireFmt";
+            public static readonly string Introuvable = "ComptaMat.Parametre.Erreur.VinAlc.Introuvable";
             public static readonly string UniquementAcquitteIncompatibleSansCapsule = "ComptaMat.Parametre.Erreur.VinAlc.UniquementAcquitteIncompatibleSansCapsule";
         }
                 
@@ -418,7 +418,7 @@ namespace Lanlavik.GC.ComptaMat
             public static readonly string AucuneLigne = "ComptaMat.Declarations.Erreur.DRMLiquidation.AucuneLigne";
             public static readonly string AucuneLigneSucre = "ComptaMat.Declarations.Erreur.DRMLiquidation.AucuneLigneSucre";
             public static readonly string AucuneLigneVin = "ComptaMat.Declarations.Erreur.DRMLiquidation.AucuneLigneVin";
-            public static readonly string TaxeSucreInterdite = "ComptaMat.Declarations.Erreur.DRMLiquidation.TaxeSucreInterdite ";
+            public static readonly string TaxeSucreInterdite = "ComptaMat.Declarations.Erreur.DRMLiquidation.TaxeSucreInterdite";
         }
 
         /// <summary>
