@@ -65,11 +65,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Bordeaux
         [DataMember]
         public bool RepliDeclaTransfChgtAppellationDetailSpecified
         {
-            // No member named RepliDeclaTransfChgtAppellationDetail carries an XML value type, so
-            // XmlSerializer does not pair this flag with that list; it travels only in the data
-            // contract.
-            get; set;
+            // XmlSerializer pairs this flag with the RepliDeclaTransfChgtAppellationDetail list,
+            // so it reads true whenever that list holds items.
+            get { return _repliDeclaTransfChgtAppellationDetailSpecified || (_repliDeclaTransfChgtAppellationDetail != null && _repliDeclaTransfChgtAppellationDetail.Count > 0); }
+            set { _repliDeclaTransfChgtAppellationDetailSpecified = value; }
         }
+
+        private bool _repliDeclaTransfChgtAppellationDetailSpecified;
 
         /// <summary>
         /// Replis déclassement transfert
