@@ -154,7 +154,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne
         }
 
         /// <summary>
-        /// This is a computed flag with no setter. XmlSerializer writes "mois-replacement" only
+        /// This is a computed flag whose setter does nothing. XmlSerializer writes "mois-replacement" only
         /// while MoisTaxation has a value, so null omits the element instead of writing an empty
         /// one.
         /// </summary>
@@ -165,6 +165,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne
             // Leaving MoisTaxation null is the only way to suppress the element. This flag cannot
             // be set on its own.
             get { return MoisTaxation.HasValue; }
+            private set { }
         }
 
         [System.Xml.Serialization.XmlElement(ElementName = "annee-replacement")]
@@ -185,6 +186,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne
         public bool AnneeTaxationSpecified
         {
             get { return AnneeTaxation.HasValue; }
+            private set { }
         }
 
     }
