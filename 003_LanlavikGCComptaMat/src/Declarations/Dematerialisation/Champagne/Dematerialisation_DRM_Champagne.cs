@@ -95,10 +95,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne
         /// <summary>
         /// XmlSerializer pairs this flag with VolumePersonnalise by name. When it is false the
         /// attribute is left out whatever the decimal holds, and reading a file sets it to true
-        /// when the attribute is present. Unlike the other Specified flags here it is not a
-        /// DataMember, so DataContractSerializer does not carry it.
+        /// when the attribute is present. Like the other Specified flags here it is a
+        /// DataMember, so DataContractSerializer carries it.
         /// </summary>
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.DataMember()]
         public bool VolumePersonnaliseSpecified
         {
             get;
@@ -116,9 +117,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Champagne
             set;
         }
         /// <summary>
-        /// Controls the "bib" attribute in the same way. It is not a DataMember either.
+        /// Controls the "bib" attribute in the same way. It is a DataMember too.
         /// </summary>
         [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Runtime.Serialization.DataMember()]
         public bool BibSpecified
         {
             get;
