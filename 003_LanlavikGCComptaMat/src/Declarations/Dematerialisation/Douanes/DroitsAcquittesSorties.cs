@@ -25,13 +25,18 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Douanes
         public decimal ReplacementSuspension { get; set; }
 
         /// <summary>
-        /// The lower-case "s" still matches the property name ReplacementSuspension, because
-        /// XmlSerializer compares member names ordinally; renaming either side breaks the pairing
-        /// and drops the element.
+        /// The lower-case "s" does not match the property name ReplacementSuspension, because
+        /// XmlSerializer compares member names ordinally; ShouldSerializeReplacementSuspension
+        /// pairs this flag with the element instead.
         /// </summary>
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         [DataMember]
         public bool ReplacementsuspensionSpecified { get; set; }
+
+        public bool ShouldSerializeReplacementSuspension()
+        {
+            return ReplacementsuspensionSpecified;
+        }
 
         [System.Xml.Serialization.XmlElementAttribute("autres-sorties", Order=3)]
         [DataMember]
