@@ -2,6 +2,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 {
     using System;
     using System.Runtime.Serialization;
+    using System.Xml;
     using System.Xml.Serialization;
     using Lanlavik.GC.ComptaMat.Parametre;
 
@@ -88,15 +89,30 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
         /// <summary>
         /// XmlSerializer rejects attributes of nullable type when it builds its serializer for this
-        /// class. Any XML export of this type depends on how these two members are treated.
+        /// class, so these two members are written through the string attributes that follow them,
+        /// which are left out when the value is null.
         /// </summary>
-        [XmlAttribute]
+        [XmlIgnore]
         [DataMember]
         public decimal? VinMoutLitre { get; set; }
 
-        [XmlAttribute]
+        [XmlAttribute("VinMoutLitre")]
+        public string VinMoutLitreXml
+        {
+            get { return VinMoutLitre.HasValue ? XmlConvert.ToString(VinMoutLitre.Value) : null; }
+            set { VinMoutLitre = string.IsNullOrEmpty(value) ? (decimal?)null : XmlConvert.ToDecimal(value); }
+        }
+
+        [XmlIgnore]
         [DataMember]
         public double? Dose { get; set; }
+
+        [XmlAttribute("Dose")]
+        public string DoseXml
+        {
+            get { return Dose.HasValue ? XmlConvert.ToString(Dose.Value) : null; }
+            set { Dose = string.IsNullOrEmpty(value) ? (double?)null : XmlConvert.ToDouble(value); }
+        }
 
         [XmlAttribute]
         [DataMember]
