@@ -130,15 +130,19 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                         moisFinDeSemestre = (int)moisDebutCampagne == 1 ? 12 : (int)moisDebutCampagne - 1;
                         break;
                 }
-                // Months after the cut-off roll to the same month of the next year. For example,
-                // cut-off 7 with reference November gives July of Year + 1.
+                // Half-year ends are the cut-off month and the month six months away from it.
+                // Months after the later one roll to the earlier one of the next year. For example,
+                // cut-off 7 with reference November gives January of Year + 1.
+                moisFinDeSemestre = moisFinDeSemestre > 6 ? moisFinDeSemestre - 6 : moisFinDeSemestre;
+                if (month > moisFinDeSemestre)
+                    moisFinDeSemestre += 6;
                 if (month <= moisFinDeSemestre)
                 {
                     dtFinDeclaration = new DateTime(dtReference.Year, moisFinDeSemestre, DateTime.DaysInMonth(dtReference.Year, moisFinDeSemestre));
                 }
                 else
                 {
-                    dtFinDeclaration = new DateTime(dtReference.Year + 1, moisFinDeSemestre, DateTime.DaysInMonth(dtReference.Year + 1, moisFinDeSemestre));
+                    dtFinDeclaration = new DateTime(dtReference.Year + 1, moisFinDeSemestre - 6, DateTime.DaysInMonth(dtReference.Year + 1, moisFinDeSemestre - 6));
                 }
             }
             return dtFinDeclaration;
