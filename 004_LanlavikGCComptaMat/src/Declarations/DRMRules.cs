@@ -1664,7 +1664,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 
 				foreach (VinAlc vinAlc in listeVinAlc.OrderBy(v => v.OrdreTri))
 				{
-					if (listeVinAlcArrete.IndexOf(vinAlc.Id) == -1)
+					if (listeVinAlcArrete.IsNullOrEmpty() || listeVinAlcArrete.IndexOf(vinAlc.Id) == -1)
 					{
 						if (!selectionAvanceeVinAlc || listeSelectionVinAlc.IndexOf(vinAlc.Id) != -1)
 						{
@@ -1861,9 +1861,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations
 				return false;
 			}
 
-			if (estDemat || estEditionDemat)
+			if (!(estDemat || estEditionDemat))
 			{
-				// For a dematerialised DRM the customs code is ignored and the declarant code is
+				// For a non-dematerialised DRM the customs code is ignored and the declarant code is
 				// tested twice.
 				codeFormBalanceDouane = codeFormBalanceDeclarant;
 			}
