@@ -2312,9 +2312,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // complements, their rounded volumes are summed instead of the detail's.
             decimal stockFinCalculeViaBalise = DematerialisationRules.FormaterVolumes(stock.StockDebut, nbDecimalesVolume);
 
-            foreach (var keyValue in stock.ComplementsVrac)
+            foreach (var cleVrac in stock.ComplementsVrac.Keys.ToList())
             {
-                DematerialisationRules.FormaterVolumes(keyValue.Value, nbDecimalesVolume);
+                stock.ComplementsVrac[cleVrac] = DematerialisationRules.FormaterVolumes(stock.ComplementsVrac[cleVrac], nbDecimalesVolume);
             }
 
             foreach (DRMDematLigneDetailCAVE detail in stock.Details)
