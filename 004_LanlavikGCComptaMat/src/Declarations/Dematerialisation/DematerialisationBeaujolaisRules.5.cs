@@ -273,8 +273,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 entreesCapsules.InventaireSpecified = true;
                 iteration.CodeBalise = CodeBaliseEnum.DRMDEMATEntréeDesCapsules;
             }
-            else if (string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.ACHATS.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
-                     string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.CESSION.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
+            else if (string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.CESSION.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
                      string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.MUTATIONS_INTERNES.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
                      string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.EXCEDENT.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
                      string.Equals(iteration.NatureMvt, ParametreCst.MvtComptaMatNature.DIVERS_ENTREES.GetDataValue(), StringComparison.OrdinalIgnoreCase) ||
