@@ -204,8 +204,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // lines for the same direction, only the first is used.
                 if (entree != null && sortie != null)
                 {
-                    VinAlc vinAlcOrigine = listeVinAlc.FirstOrDefault(v => GuidHelper.IsEqual(v.Id, entree.VinAlcId));
-                    VinAlc vinAlcDest = listeVinAlc.FirstOrDefault(v => GuidHelper.IsEqual(v.Id, sortie.VinAlcId));
+                    VinAlc vinAlcOrigine = listeVinAlc.FirstOrDefault(v => GuidHelper.IsEqual(v.Id, sortie.VinAlcId));
+                    VinAlc vinAlcDest = listeVinAlc.FirstOrDefault(v => GuidHelper.IsEqual(v.Id, entree.VinAlcId));
 
                     AlimenterDicoRepliRenoncement(fournisseurDonnees, vinAlcOrigine, vinAlcDest, kvp.Key, dicMouvementRepliRenoncement);                    
                 }
