@@ -321,11 +321,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             // The shared controls run first so that their errors are already recorded in the
             // report. Then the Bergerac-specific checks run against the end date of the
             // declaration.
-            base.ControlerCapsule(iteration, rapportErreur, dtFinDeclaration, estControleParametres);
+            Boolean estCapsuleCorrecte = base.ControlerCapsule(iteration, rapportErreur, dtFinDeclaration, estControleParametres);
 
             // The Bergerac check receives the same report, so errors from both levels build up in
             // one place.
-            return DematerialisationBergeracRules.ControlerCapsule(iteration, dtFinDeclaration, rapportErreur);
+            return DematerialisationBergeracRules.ControlerCapsule(iteration, dtFinDeclaration, rapportErreur) && estCapsuleCorrecte;
         }
         #endregion
 
