@@ -1078,14 +1078,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 			}
 			else
 			{
-				// A taxable exit goes to suspended CRD sales when its circulation mode is R81, R53
-				// or R51, with or without the CRD tax state.
+				// A taxable exit goes to suspended CRD sales when its circulation mode is R81 or R53,
+				// or R51 under the CRD tax state.
 				if (string.Compare(iteration.SortieTaxable, CommonCst.CODE_OUI, StringComparison.OrdinalIgnoreCase) == 0)
 				{
 					if ((string.Compare(iteration.EtatFiscal, EtatFiscalLogeCode.SousCRD, StringComparison.OrdinalIgnoreCase) == 0 &&
 					    iteration.ModeCircu == ModeCirculation.R51) ||
-						iteration.ModeCircu == ModeCirculation.R81 || iteration.ModeCircu == ModeCirculation.R53 ||
-						iteration.ModeCircu == ModeCirculation.R51)
+						iteration.ModeCircu == ModeCirculation.R81 || iteration.ModeCircu == ModeCirculation.R53)
 					{
 						if (droitsSuspendusBalanceStocks.SortiesPeriode.VentesFranceCRDSuspendus == null)
 						{
@@ -1977,7 +1976,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 			bool retour = true;
 			if (replacements != null)
 			{
-				retour = replacements.ReplacementSuspension.Count != 0;
+				retour = replacements.ReplacementSuspension.Count == 0;
 			}
 
 			return retour;
