@@ -212,6 +212,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 			List<CodeBaliseEnum> listeTemp = new List<CodeBaliseEnum>();
 			listeTemp.AddRange(listeATrier);
 			listeTemp.Sort(this.ComparerBalise);
+			int groupePrecedent = -1;
+			int sensPrecedent = -1;
 
 			for (int i = 0; i < listeTemp.Count; i++)
 			{
@@ -222,9 +224,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 				bool afficheSortie = false;
 				CodeBaliseEnum balise = listeTemp[i];
 
-				// Group and direction lines are only emitted before the first heading, so later
-				// headings appear as labels under that single group.
-				if (i == 0)
+				// Group and direction are worked out for every heading; their lines are emitted
+				// only when they differ from those of the previous heading.
 				{
 					if (DematerialisationBourgogneRules.EstCapsule(balise, StatutDeclarant))
 					{
@@ -257,6 +258,23 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 						afficheAcquitte = true;
 					}
 				}
+
+				int groupe = afficheCapsule ? 0 : (afficheSuspendu ? 1 : 2);
+				int sens = afficheEntree ? 1 : (afficheSortie ? 2 : 0);
+				bool memeGroupe = groupe == groupePrecedent;
+
+				if (memeGroupe)
+				{
+					afficheCapsule = afficheSuspendu = afficheAcquitte = false;
+				}
+
+				if (memeGroupe && sens == sensPrecedent)
+				{
+					afficheEntree = afficheSortie = false;
+				}
+
+				groupePrecedent = groupe;
+				sensPrecedent = sens;
 
 				if (afficheCapsule)
 				{
