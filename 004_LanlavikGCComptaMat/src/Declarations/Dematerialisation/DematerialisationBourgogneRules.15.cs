@@ -172,15 +172,17 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             if (dematATraiter.DetentionEnSuspension != null)
             {
-                // The Specified flags read on the next line were set before the zero operations
-                // were removed. Removing them does not recompute the account's own flags.
+                // Once the zero operations are removed, the account is settled again so that its
+                // own Specified flags match what is left before they are read on the next line.
                 SupprimerOperationUnitaireZero(dematATraiter.DetentionEnSuspension);
+                result.Merge(FinaliserCompteDetentionStockEpuise(dematATraiter.DetentionEnSuspension, null));
                 dematATraiter.DetentionEnSuspensionSpecified = EstSpecifiedNecessaire(dematATraiter.DetentionEnSuspension.OperationsBinairesSpecified, dematATraiter.DetentionEnSuspension.OperationsUnitairesSpecified, dematATraiter.DetentionEnSuspension.StockSpecified);
             }
 
             if (dematATraiter.DetentionEnAcquitte != null)
             {
                 SupprimerOperationUnitaireZero(dematATraiter.DetentionEnAcquitte);
+                result.Merge(FinaliserCompteDetentionStockEpuise(null, dematATraiter.DetentionEnAcquitte));
                 dematATraiter.DetentionEnAcquitteSpecified = EstSpecifiedNecessaire(dematATraiter.DetentionEnAcquitte.OperationsBinairesSpecified, dematATraiter.DetentionEnAcquitte.OperationsUnitairesSpecified, dematATraiter.DetentionEnAcquitte.StockSpecified);
             }
 
