@@ -207,10 +207,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                         estTypeOperationInconnuNonBloquant = true;
                         break;
                     }
-                    // The third candidate is DemandeLiberationAcquitHPLibelle_DLIB, the same
-                    // operation the DLIB code maps to. For that status, UKR and DLIB lines produce
-                    // the same operation type.
-                    typeOperation = DonnerTypeOperation(entrFisc.StatutDeclarant, TypeOperation.EditionControlesNormaux_UKR, null, TypeOperation.DemandeLiberationAcquitHPLibelle_DLIB);
+                    // The third candidate is null. If the status would select it, the result is
+                    // null, and the line is then reported as unhandled.
+                    typeOperation = DonnerTypeOperation(entrFisc.StatutDeclarant, TypeOperation.EditionControlesNormaux_UKR, null, null);
                     break;
                 case CodeBaliseEnum.FRCA:
                 case CodeBaliseEnum.RCB:
