@@ -387,6 +387,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 || balise == CodeBaliseEnum.ADMIN_11A
                 || balise == CodeBaliseEnum.ADMIN_11B
                 || balise == CodeBaliseEnum.ADMIN_11C
+                || balise == CodeBaliseEnum.ADMIN_12A
                 || balise == CodeBaliseEnum.ADMIN_12B
                 || balise == CodeBaliseEnum.ADMIN_12C
                 || balise == CodeBaliseEnum.ADMIN_13A
@@ -442,6 +443,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 || balise == CodeBaliseEnum.MVR_19A
                 || balise == CodeBaliseEnum.ADMIN_5A
                 || balise == CodeBaliseEnum.ADMIN_6A
+                || balise == CodeBaliseEnum.ADMIN_6AA
                 || balise == CodeBaliseEnum.ADMIN_6BA
                 || balise == CodeBaliseEnum.ADMIN_6BB
                 || balise == CodeBaliseEnum.ADMIN_6CB
