@@ -367,11 +367,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 				return 1;
 			}
 
-			// This test reads the resource string, whereas the one above reads the resource id.
-			// Any change to either resource must keep the "DV-" prefix consistent with the test
-			// that reads it.
-			if (!EnumHelper.GetResourceString(balise1).StartsWith("DV-", StringComparison.OrdinalIgnoreCase) &&
-				EnumHelper.GetResourceString(balise2).StartsWith("DV-", StringComparison.OrdinalIgnoreCase))
+			// This test reads the resource id, like the one above.
+			// Any change to the resource id must keep the "DV-" prefix consistent with the tests
+			// that read it.
+			if (!EnumHelper.GetResourceId(balise1).StartsWith("DV-", StringComparison.OrdinalIgnoreCase) &&
+				EnumHelper.GetResourceId(balise2).StartsWith("DV-", StringComparison.OrdinalIgnoreCase))
 			{
 				return -1;
 			}
