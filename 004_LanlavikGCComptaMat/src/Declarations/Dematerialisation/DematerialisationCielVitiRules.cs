@@ -1159,10 +1159,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                                                                  .CommercialisationRistourneFR)
                          || object.Equals(iteration.ModeCircu,
                                           ParametreDeclarationCst.ModeCirculation
-                                                                 .CommercialisationRemunerationFR)
-                         || object.Equals(iteration.ModeCircu,
-                                          ParametreDeclarationCst.ModeCirculation
-                                                                 .MiseAConsommationEnFR)))
+                                                                 .CommercialisationRemunerationFR)))
             {
                 if (produitDroitsSuspendus.BalanceStock.SortiesPeriode.
                         VentesFranceCRDSuspendus == null)
