@@ -294,7 +294,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                     drmDematVinAlcActualysFinalResult.Merge(resultInao);
                     if (drmDematVinAlcActualysFinalResult.IsSuccess && resultInao.Value != null)
                     {
-                        drmDematVinAlcActualysFinalResult.Value = resultInao.Value;
+                        drmDematVinAlcActualysFinalResult.Value = CloneableManager.DeepCopy(resultInao.Value);
                     }
                 }
             }
