@@ -45,7 +45,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             // Wraps the single portal, status and flag into a one-element list so both overloads
             // share the same checking path.
-            return DematerialisationRules.ControlerListeVinAlcPourPourSpecificitePortail(new List<Tuple<ParametreCst.TypeDRMPortailDemat, ParametreCst.StatutDeclarantEnum, bool>>() { new Tuple<ParametreCst.TypeDRMPortailDemat, ParametreCst.StatutDeclarantEnum, bool>(portail, statut, estPremiereDRMDemat) }, listeVinAlc);
+            return DematerialisationRules.ControlerListeVinAlcPourPourSpecificitePortail(new List<Tuple<ParametreCst.TypeDRMPortailDemat, ParametreCst.StatutDeclarantEnum, bool>>() { new Tuple<ParametreCst.TypeDRMPortailDemat, ParametreCst.StatutDeclarantEnum, bool>(portail, statut, !estPremiereDRMDemat) }, listeVinAlc);
         }
 
         public static BusinessResult ControlerListeVinAlcPourPourSpecificitePortail(List<Tuple<ParametreCst.TypeDRMPortailDemat, ParametreCst.StatutDeclarantEnum, bool>> listeCouplePortailStatut, List<VinAlc> listeVinAlc)
@@ -69,8 +69,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // and their VinAlcs are not checked.
                 if (Couple.Item1 != ParametreCst.TypeDRMPortailDemat.None)
                 {
-                    // The manager receives the negation of the tuple's third item, so a tuple
-                    // built with true yields a manager created with false, and the reverse.
+                    // The tuple's third item says whether a dematerialised return was already
+                    // sent (DonnerCouplePortalStatutDeclarant), so the manager receives its negation.
                     bool estPremiereDRMDemat = !Couple.Item3;
                     DematerialisationManager dematManagerDRM = InstancierDRMDematManager(Couple.Item1, Couple.Item2, estPremiereDRMDemat);
                     foreach (VinAlc vinAlc in listeVinAlc)
@@ -2205,7 +2205,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             {
                 // Vérification de la date de fin de production du VIN ou ALC
 
-                VinAlcEntrFisc item = vinAlc.ListeVinAlcEntrFisc.Find(x => GuidHelper.IsEqual(x.EntrFiscId, entrFiscId) && DateTime.Compare(x.DtFinProduction.Value, dateDebutDeclaration) < 1);
+                VinAlcEntrFisc item = vinAlc.ListeVinAlcEntrFisc.Find(x => GuidHelper.IsEqual(x.EntrFiscId, entrFiscId) && x.DtFinProduction.HasValue && DateTime.Compare(x.DtFinProduction.Value, dateDebutDeclaration) < 1);
 
 
                 // Editable when production has not ended, or when the VinAlc has an invoice line
