@@ -517,8 +517,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>La balise des retours des capsules</returns>
         public override CodeBaliseEnum DonnerBaliseRetourCapsule()
         {
-            // Capsule returns are reported under ED_ACHATCR with this office.
-            return CodeBaliseEnum.ED_ACHATCR;
+            // Capsule returns are reported under ED_RETOURCR with this office.
+            return CodeBaliseEnum.ED_RETOURCR;
         }
 
 
@@ -528,8 +528,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>La balise excédent des capsules</returns>
         public override CodeBaliseEnum DonnerBaliseExcedentCapsule()
         {
-            // Capsule surpluses are reported under the generic entry code ED_AUTRES.
-            return CodeBaliseEnum.ED_AUTRES;
+            // Capsule surpluses are reported under the dedicated entry code ED_EXCEDENTCA.
+            return CodeBaliseEnum.ED_EXCEDENTCA;
         }
 
         /// <summary>
