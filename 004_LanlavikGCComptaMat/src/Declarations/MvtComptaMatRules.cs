@@ -1053,8 +1053,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                 return businessresult;
             }
 
-            VinAlc vinAlc;
-            dicoVinAlc.TryGetValue(ligne.VinAlcId.Value, out vinAlc);
+            VinAlc vinAlc = null;
+            if (ligne.VinAlcId != null)
+            {
+                dicoVinAlc.TryGetValue(ligne.VinAlcId.Value, out vinAlc);
+            }
             // 1.2.1Pas de ALCPUROUDSIGM
             if (vinAlc != null && VinAlcRules.EstLibelleFiscalMatierePremiere(VinAlcRules.DonnerLibelleMatieresPremieresAlcoolsSpiritueux(vinAlc.DematLibelleFiscal)))
             {
