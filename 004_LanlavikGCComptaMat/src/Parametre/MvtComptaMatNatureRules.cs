@@ -117,7 +117,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             Requires.NotNull(iteration, "iteration");
             // This also includes plain customs inventory, so a caller testing this does not need
             // to test EstInventaireDouane as well.
-            return EstInventaireDouane(iteration) || iteration.NatureMvt.IsDataValueEqual(ParametreCst.MvtComptaMatNature.InventairePerteDouane);
+            return EstInventaireDouane(iteration) || iteration.NatureMvt.IsDataValueEqual(ParametreCst.MvtComptaMatNature.InventairePerteDouane) || iteration.NatureMvt.IsDataValueEqual(ParametreCst.MvtComptaMatNature.InventaireDouanePerte);
         }
 
         /// <summary>
