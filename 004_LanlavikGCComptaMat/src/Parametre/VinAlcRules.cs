@@ -1470,9 +1470,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                 throw new ArgumentNullException(nameof(vinAlc));
             }
 
-            if (estSoumisDelaiCommercialisation && estRCAActif && vinAlc.TauxLie == null)
+            if (estSoumisDelaiCommercialisation && estRCAActif)
             {
-                return vinAlc.TauxLie = ParametreCst.ParametreRegistreCave.PourcentageLieRecolteChampagne;
+                if (vinAlc.TauxLie == null)
+                {
+                    vinAlc.TauxLie = ParametreCst.ParametreRegistreCave.PourcentageLieRecolteChampagne;
+                }
+                return vinAlc.TauxLie;
             }
 
             return vinAlc.TauxLie = null;
@@ -2043,8 +2047,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             if (!degreIsOk)
             {
                 businessResult.AddError(BusinessErrorKindsComptaMat.VinAlc.DegreArticlesIncorrectPourLibelleFiscalIntervalle, BusinessErrorResComptaMat.VinAlc.DegreArticlesIncorrectPourLibelleFiscalIntervalle,
-                EnumHelper.GetResourceString(dRMDematLibelleFiscal.TypeOperateurComparaisonMinArith.Value), dRMDematLibelleFiscal.DegreMin,
-                    EnumHelper.GetResourceString(dRMDematLibelleFiscal.TypeOperateurComparaisonMaxArith.Value), dRMDematLibelleFiscal.DegreMax);
+                EnumHelper.GetResourceString(dRMDematLibelleFiscal.TypeOperateurComparaisonMinArith ?? TypeOperateurComparaisonArith.AUCUN), dRMDematLibelleFiscal.DegreMin,
+                    EnumHelper.GetResourceString(dRMDematLibelleFiscal.TypeOperateurComparaisonMaxArith ?? TypeOperateurComparaisonArith.AUCUN), dRMDematLibelleFiscal.DegreMax);
             }
             return businessResult;
         }
