@@ -260,8 +260,7 @@ namespace Lanlavik.GC.ComptaMat.Registres
             if (result == 0)
             {
                 // The type order is Stock, then Embouteillage, then everything else; two different
-                // types that are both outside Stock and Embouteillage compare as greater in either
-                // direction, so their relative order is not stable.
+                // types that are both outside Stock and Embouteillage are ordered by their ids.
                 if (!string.Equals(element1.TypeMvtId, element2.TypeMvtId, StringComparison.OrdinalIgnoreCase))
                 {
                     if (string.Equals(element1.TypeMvtId, ParametreCst.MvtComptaMatType.Stock.GetDataValue(), StringComparison.OrdinalIgnoreCase))
@@ -279,9 +278,14 @@ namespace Lanlavik.GC.ComptaMat.Registres
                             result = -1;
                         }
                     }
-                    else
+                    else if (string.Equals(element2.TypeMvtId, ParametreCst.MvtComptaMatType.Stock.GetDataValue(), StringComparison.OrdinalIgnoreCase)
+                        || string.Equals(element2.TypeMvtId, ParametreCst.MvtComptaMatType.Embouteillage.GetDataValue(), StringComparison.OrdinalIgnoreCase))
                     {
                         result = 1;
+                    }
+                    else
+                    {
+                        result = string.Compare(element1.TypeMvtId, element2.TypeMvtId, StringComparison.OrdinalIgnoreCase);
                     }
                 }
                 else if (result == 0
