@@ -304,6 +304,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 				{
 					br.Merge(brEnvoi);
 				}
+				if (br.IsSuccess && resultatDRM == null)
+				{
+					br.AddError(BusinessErrorKindsComptaMat.DRMDematerialisee.ErreurTechnique, DematerialisationBourgogneRules.ObtenirRessourceErreur("ErrAppelWebService"));
+				}
 
 				// Si technique OK
 				if (br.IsSuccess)
