@@ -187,6 +187,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
                 // 1. Récupérer le token serveur de prod pour ensuite lancer le webservice REST du transfert de la DRM
                 BusinessResult<string> brToken = ChargerTokenServeurProd(paramEntrFisc);
                 brRetour.Merge(brToken);
+                if (brToken.IsSuccess && string.IsNullOrEmpty(brToken.Value))
+                {
+                    brRetour.AddError(BusinessErrorKindsCommon.WebServices.ErreurInattendue, BusinessErrorResComptaMat.DRMDematerialisee.ErreurImportDRMWS);
+                }
 
                 // A failed or empty token skips the upload; brRetour then already holds the token
                 // errors through Merge, so the error copy below is written.
