@@ -205,7 +205,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
 				// FileMode.Open throws when the file is missing; no error is turned into a false
 				// return.
-				using (var fluxFichier = new FileStream(cheminFichier, FileMode.Open))
+				using (var fluxFichier = new FileStream(cheminFichier, FileMode.Open, FileAccess.Read, FileShare.Read))
 				{
 					fluxFichier.CopyTo(fluxXsd);
 				}
