@@ -885,7 +885,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Impression
                                         dataValue.NumericData = System.Convert.ToDouble(iterationStockFinCpgEnCours.AlcPertesEmbouteillage);
                                         break;
                                     }
-                                case "TotalAlcEmbouteillage":
+                                case "StockFinCpg_TotalAlcEmbouteillage":
                                     {
                                         dataValue.NumericData = System.Convert.ToDouble(iterationStockFinCpgEnCours.TotalAlcEmbouteillage);
                                         break;
