@@ -182,10 +182,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                         switch (args.Field.Name)
                         {
                             case "ZZCODEDOSSIER":
-                                // found stays false here, so the season and period blocks below
-                                // still check this name. The value written is kept only if one of
-                                // them matches.
+                                // found is set here, so the season and period blocks below skip
+                                // this name and the value written is kept.
                                 dataValue.AlphanumericData = Windows.UIContextBase<Common.InfosDossierUIContext>.DefaultContext.CodeDossier.ToUpper(System.Globalization.CultureInfo.CurrentUICulture);
+                                found = true;
                                 break;
                             case "ZZSTATUTDECL":
                                 dataValue.AlphanumericData = EnumHelper.GetDataValue<Parametre.ParametreCst.StatutDeclarantEnum>(this.EntrFisc.StatutDeclarant);
