@@ -38,7 +38,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations {
 			// an electronic declaration switches it off. Changes made by code never switch it off.
 			if (e.CurrentValue && !(e.EntityView.ParentView as ImpressionDRMModule).EditBalance) {
 				(e.EntityView.ParentView as ImpressionDRMModule).EditBalance = true;
-			} else if (e.PropertyChangeTrigger == PropertyDescription.PropertyChangeTrigger.UserInterface && EstDRMDemat) {
+			} else if (!e.CurrentValue && e.PropertyChangeTrigger == PropertyDescription.PropertyChangeTrigger.UserInterface && EstDRMDemat) {
 				(e.EntityView.ParentView as ImpressionDRMModule).EditBalance = false;
 			}
 		}
