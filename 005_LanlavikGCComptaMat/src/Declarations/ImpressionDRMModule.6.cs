@@ -233,9 +233,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations {
 					int moisDebut = 0;
 					switch (EntrFisc.PeriodiciteCampagne) {
 						case Parametre.ParametreCst.PeriodiciteCampagneEnum.CampagneCivile:
-							moisDebut = 1;
-							// Civil campaign: stepping starts from 1, so quarters end on months 1,
-							// 4, 7, 10 and 13. Example: declared month 11 steps 1, 4, 7, 10, 13.
+							moisDebut = 0;
+							// Civil campaign: stepping starts from 0, so quarters end on months 3,
+							// 6, 9 and 12. Example: declared month 11 steps 0, 3, 6, 9, 12.
 							while (moisFin > moisDebut) {
 								moisDebut += 3;
 							}
@@ -271,8 +271,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations {
 							}
 							break;
 					}
-					// Stepping can pass 12 (for example 13 for a civil campaign and declared month
-					// 11), so the month wraps round into the following year.
+					// Stepping can pass 12 (for example 13 for a campaign starting in February and
+					// declared month 11), so the month wraps round into the following year.
 					if (moisDebut > 12) {
 						moisDebut -= 12;
 						moisDeclaration = new DateTime(DRMEdite.MoisDeclaration.Year + 1, moisDebut, 1);
@@ -507,7 +507,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations {
 		public RightType EditBalanceRightType {
 			// Paper copies are read-only unless the edition is final and not electronic; they are
 			// hidden when balance copies are not allowed.
-			get { return RightTypeHelper.GetMoreRestritive(RightTypeHelper.ReadOnlyToRightType(Definitive && !EstDRMDemat), RightTypeHelper.VisibilityToRightType(BalanceRightType != RightType.None)); }
+			get { return RightTypeHelper.GetMoreRestritive(RightTypeHelper.ReadOnlyToRightType(!(Definitive && !EstDRMDemat)), RightTypeHelper.VisibilityToRightType(BalanceRightType != RightType.None)); }
 		}
 
 		/// <summary>
@@ -553,7 +553,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations {
 			get {
 				// The declarant copy is read-only when paper editing or its form is unavailable,
 				// or once the electronic balance was sent and any annex has already been edited.
-				if ((EditBalanceRightType != RightType.Admin && RightTypeHelper.ReadOnlyToRightType(ParamRegion == null || String.IsNullOrEmpty(ParamRegion.ParamRegionDetails.FormExempDeclarant)) != RightType.Admin) || ((DRMEdite.BalanceDematEnvoye && (DRMEdite.AnivinEdite || DRMEdite.DAIEdite || DRMEdite.ListeDAADSAEdite || DRMEdite.NonApurementEdite || DRMEdite.RegistreDetentionEdite || DRMEdite.RegistreEmbouEdite || DRMEdite.RegistreESEdite || DRMEdite.RegistreManipEdite)))) {
+				if ((EditBalanceRightType != RightType.Admin || RightTypeHelper.ReadOnlyToRightType(ParamRegion == null || String.IsNullOrEmpty(ParamRegion.ParamRegionDetails.FormExempDeclarant)) != RightType.Admin) || ((DRMEdite.BalanceDematEnvoye && (DRMEdite.AnivinEdite || DRMEdite.DAIEdite || DRMEdite.ListeDAADSAEdite || DRMEdite.NonApurementEdite || DRMEdite.RegistreDetentionEdite || DRMEdite.RegistreEmbouEdite || DRMEdite.RegistreESEdite || DRMEdite.RegistreManipEdite)))) {
 					return RightType.ReadOnly;
 				} else {
 					return RightType.Admin;
