@@ -335,7 +335,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
             }
             else if (view.EntrFisc.EntrepotEsp.TypeRegistreAgri == DeclarationCst.TypeRegistreAgriEsp.Semestriel)
             {
-                int month = view.RegistreAgri.MoisDeclaration.Month - 2;
+                int month = view.RegistreAgri.MoisDeclaration.Month - 5;
 
                 if (month < 1)
                 {
