@@ -38,10 +38,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Lookup
 		protected override EntrFiscMoisHistoDRM KeyToEntity(System.DateTime? key)
 		{
 			BusinessResult br;
-			// key.Value throws InvalidOperationException when the key is null. The call asks for
-			// the month after the key, so the entity returned is not the one whose month equals
-			// the key.
-			EntrFiscMoisHistoDRM entity = _declarationsDataProvider.EntrFiscMoisHistoDRMUIService.DonnerElementSuivantEntrFiscMois(this.Params.Entity.EntrFiscId, key.Value, out br);
+			// The entity returned is the one whose month equals the key, or null when none does.
+			EntrFiscMoisHistoDRM entity = _declarationsDataProvider.EntrFiscMoisHistoDRMUIService.ChargerEntrFiscMoisHistoDRM(this.Params.Entity.EntrFiscId, out br).FirstOrDefault(e => e.Mois == key);
 
 			return entity;
 		}
