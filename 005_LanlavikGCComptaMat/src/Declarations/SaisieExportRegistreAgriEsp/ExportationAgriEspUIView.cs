@@ -13,7 +13,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.SaisieExportRegistreAgriEsp
 
         public ExportationAgriEspUIView()
         {
-            ExportationAgriEspUIViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<ExportationAgriEspUI,ExportationAgriEspUIView>>(ExportationAgriEspUIViewInstance_Validating);
+        }
+
+        static ExportationAgriEspUIView()
+        {
+            ExportationAgriEspUIViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<ExportationAgriEspUI,ExportationAgriEspUIView>>((sender, e) => e.EntityView.ExportationAgriEspUIViewInstance_Validating(sender, e));
         }
 
         #endregion Constructeurs
@@ -44,9 +48,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.SaisieExportRegistreAgriEsp
                 e.Handled = true;
             }
 
-            if (string.IsNullOrEmpty(e.EntityView.LibelleRegMiseEnBouteille) && EstRegAgriMiseEnBouteille)
+            if (string.IsNullOrEmpty(e.EntityView.LibelleRegPratOeno) && EstRegAgriPratOenologique)
             {
-                businessResultValidation.AddError(() => e.EntityView.LibelleRegMiseEnBouteille, BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire, BusinessErrorResCommon.ErreursCommunes.LibelleObligatoire );
+                businessResultValidation.AddError(() => e.EntityView.LibelleRegPratOeno, BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire, BusinessErrorResCommon.ErreursCommunes.LibelleObligatoire );
                 e.Handled = true;
             }
 
