@@ -135,7 +135,7 @@ public class SaisieExportRegistreAgriEspModule : UIItemModule<ExportationAgriEsp
             BusinessResult br = ServiceProviderHelper<IEntrFiscService>.Instance.SauverCheminRegistreEntrFiscEsp(this.Entrepot);
 
             // Si la sauvegarde s'est bien déroulée
-            if (br.IsSuccess)
+            if (this.CheckBusinessResult(br))
             {
                 // The cached warehouse list is invalidated only after a successful save, so the
                 // next read reloads the new export path.
@@ -492,7 +492,11 @@ public class SaisieExportRegistreAgriEspModule : UIItemModule<ExportationAgriEsp
                 case ParametreCst.PeriodiciteCampagneEnum.PeriodeSpeciale:
                     BusinessResult br;
                     ExoComptaSocie exo = ServiceProviderHelper<IEntrepriseFacturanteService>.Instance.DonnerDernierExercice(this.Entrepot.SocieteId, out br);
-                    this.CheckBusinessResult(br);
+                    if (!this.CheckBusinessResult(br))
+                    {
+                        return 0;
+                    }
+
                     return exo.DtDebut.Month;
                 case ParametreCst.PeriodiciteCampagneEnum.Campagne:
                     // Throws if MoisDebutCampagne has no value for a warehouse set up by campaign.
