@@ -10,7 +10,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.SaisieExportRegistreDouaneEsp
     {
         public ExportationDouaneEspUIView()
         {
-            ExportationDouaneEspUIViewInstance.Validating += new EventHandler<Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<ExportationDouaneEspUI, ExportationDouaneEspUIView>>(ExportationDouaneEspUIViewInstance_Validating);
+        }
+
+        static ExportationDouaneEspUIView()
+        {
+            ExportationDouaneEspUIViewInstance.Validating += new EventHandler<Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<ExportationDouaneEspUI, ExportationDouaneEspUIView>>((sender, e) => e.EntityView.ExportationDouaneEspUIViewInstance_Validating(sender, e));
         }
 
         void ExportationDouaneEspUIViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<ExportationDouaneEspUI, ExportationDouaneEspUIView> e)
