@@ -95,6 +95,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 		/// </summary>
 		public ControlesParamGenerauxRegionauxUIView()
 		{
+			if (_instanceAbonnee != null)
+			{
+				_instanceAbonnee.DesabonnerVinAlcView();
+			}
+			_instanceAbonnee = this;
 			VinAlcView.VinAlcViewInstance.SetDefaultValues += VinAlcViewInstance_SetDefaultValues;
 			VinAlcView.VinAlcViewInstance.Initialized += VinAlcViewInstance_Initialized;
 			VinAlcView.DematCodeINAOProperty.Changing += DematCodeINAOProperty_Changing;
@@ -103,6 +108,26 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 			VinAlcView.InaoProduitIdProperty.Changed += InaoProduitIdProperty_Changed;
 			VinAlcView.LibelleProperty.Changing += LibelleProperty_Changing;
 			VinAlcView.EstCommercialisationArreteProperty.Changed += EstCommercialisationArreteProperty_Changed;
+		}
+
+		/// <summary>
+		/// Instance actuellement abonnée aux évènements de VinAlcView
+		/// </summary>
+		private static ControlesParamGenerauxRegionauxUIView _instanceAbonnee;
+
+		/// <summary>
+		/// Désabonne cette instance des évènements de VinAlcView
+		/// </summary>
+		private void DesabonnerVinAlcView()
+		{
+			VinAlcView.VinAlcViewInstance.SetDefaultValues -= VinAlcViewInstance_SetDefaultValues;
+			VinAlcView.VinAlcViewInstance.Initialized -= VinAlcViewInstance_Initialized;
+			VinAlcView.DematCodeINAOProperty.Changing -= DematCodeINAOProperty_Changing;
+			VinAlcView.DematCodeINAOProperty.Changed -= DematCodeINAOProperty_Changed;
+			VinAlcView.CodeInterProfProperty.Changing -= CodeInterProfProperty_Changing;
+			VinAlcView.InaoProduitIdProperty.Changed -= InaoProduitIdProperty_Changed;
+			VinAlcView.LibelleProperty.Changing -= LibelleProperty_Changing;
+			VinAlcView.EstCommercialisationArreteProperty.Changed -= EstCommercialisationArreteProperty_Changed;
 		}
 		#region Delegué
 
