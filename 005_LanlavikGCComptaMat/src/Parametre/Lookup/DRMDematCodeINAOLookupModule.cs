@@ -60,8 +60,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre.Lookup
         if (Params.Entity.VCI == true)
         {
           // The VCI filter replaces every other filter: quality and grape variety are ignored when
-          // VCI is true. A code with a null Libelle would throw here.
-          liste.Value = liste.Value.Where(c => c.Libelle.IndexOf(ParametreCst.LibelleVCI.VCI, StringComparison.OrdinalIgnoreCase) >= 0);
+          // VCI is true. A code with a null Libelle is left out.
+          liste.Value = liste.Value.Where(c => c.Libelle != null && c.Libelle.IndexOf(ParametreCst.LibelleVCI.VCI, StringComparison.OrdinalIgnoreCase) >= 0);
         }
         else
         {
