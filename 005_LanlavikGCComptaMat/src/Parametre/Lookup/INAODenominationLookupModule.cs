@@ -95,7 +95,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre.Lookup
                     {
                         // ToList takes a copy, so the search runs on a snapshot of the shared
                         // list.
-                        appel = listeAppellations.ToList().Find((typeVA) => (typeVA.TypeVinAlcId == (int)Params.Entity.INAOAppellationId));
+                        appel = listeAppellations.ToList().Find((typeVA) => (typeVA.Id == (int)Params.Entity.INAOAppellationId));
                     }
                     catch (InvalidOperationException)
                     {
