@@ -54,6 +54,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             // The validation handler is static and is hooked in the static constructor, so it is
             // attached once for the whole type and runs for every MillesimeView instance.
             MillesimeViewInstance.Validating += MillesimeViewInstance_Validating;
+
+            MillesimeViewInstance.SetDefaultValues += MillesimeViewInstance_SetDefaultValues;
+
+            CodeProperty.Changing += CodeProperty_Changing;
+
+            MillesimeViewInstance.Initialized += MillesimeViewInstance_Initialized;
         }
 
         /// <summary>
@@ -61,11 +67,6 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         /// </summary>
         public MillesimeView()
         {
-            MillesimeViewInstance.SetDefaultValues += MillesimeViewInstance_SetDefaultValues;
-
-            CodeProperty.Changing += this.CodeProperty_Changing;
-
-            MillesimeViewInstance.Initialized += MillesimeViewInstance_Initialized;
         }
 
         /// <summary>
@@ -81,15 +82,15 @@ namespace Lanlavik.GC.ComptaMat.Parametre
             e.BusinessResult.Merge(MillesimeRules.Valider(e.EntityView.UpdatingEntity));
         }
 
-        private void MillesimeViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<Millesime, MillesimeView> e)
+        private static void MillesimeViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<Millesime, MillesimeView> e)
         {
             // Once the row is initialized, the code becomes read-only. Until then the property
             // keeps its declared default of ReadWrite, so only a row that is still being created
             // can have its code typed in.
-            CodeRightType = RightType.ReadOnly;
+            e.EntityView.CodeRightType = RightType.ReadOnly;
         }
 
-        private void CodeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<Millesime, MillesimeView, string> e)
+        private static void CodeProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<Millesime, MillesimeView, string> e)
         {
             // A change is let through by default and is only marked handled when the proposed code
             // breaks the length rule below.
@@ -123,7 +124,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs{Millesime,MillesimeView}"/> instance containing the event data.</param>
-        private void MillesimeViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<Millesime, MillesimeView> e)
+        private static void MillesimeViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<Millesime, MillesimeView> e)
         {
             // Each new vintage gets a fresh Guid on creation and starts out visible.
             e.NewEntity.Id = System.Guid.NewGuid();
