@@ -317,6 +317,7 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         // SUPPR - Inserer dans la BDD
         private void AjouterDroitTaxeDansBDD(ExecutedEventArgs e)
         {
+            ValeurDateFinApplication();
             ServiceProviderHelper<IDroitsTaxesService>.Instance.Ajouter(CurrentEntity, ref _gestionErreurs);
 
             if (!_gestionErreurs.HasViolations())
