@@ -33,6 +33,11 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
             CapsBanalUtiliseeProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<EntrFisc, EntrFiscView, Boolean?>>(CapsBanalProperty_Changed);
             CapsPersoUtiliseeProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<EntrFisc, EntrFiscView, Boolean?>>(CapsPersoProperty_Changed);
             DispenseCautionProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<EntrFisc, EntrFiscView, Boolean?>>(DispenseCautionProperty_Changed);
+            CochePasDeCapsuleProperty.Changed += (sender, e) => e.EntityView.CochePasDeCapsuleProperty_Changed(sender, e);
+            EntrFiscViewInstance.Validating += (sender, e) => e.EntityView.EntrFiscViewInstance_Validating(sender, e);
+            EntrFiscViewInstance.Initialized += (sender, e) => e.EntityView.EntrFiscViewInstance_Initialized(sender, e);
+            PeriodiciteCampagneProperty.Changing += (sender, e) => e.EntityView.PeriodiciteCampagneProperty_Changing(sender, e);
+            PeriodicitePaieTaxeProperty.Changing += (sender, e) => e.EntityView.PeriodicitePaieTaxeProperty_Changing(sender, e);
         }
 
         /// <summary>Initialise l'activation des propriétés.</summary>
@@ -42,11 +47,6 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametrageRegional
             NrAcciseProperty.MaxLength = CommonCst.TailleDonnees.NR_ACCISE;
             NrIdentInterProfProperty.MaxLength = CommonCst.TailleDonnees.NR_INTERPROFESSION;
 
-            CochePasDeCapsuleProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<EntrFisc, EntrFiscView, Boolean>>(CochePasDeCapsuleProperty_Changed);
-            EntrFiscViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<EntrFisc, EntrFiscView>>(EntrFiscViewInstance_Validating);
-            EntrFiscViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<EntrFisc, EntrFiscView>>(EntrFiscViewInstance_Initialized);
-            PeriodiciteCampagneProperty.Changing += PeriodiciteCampagneProperty_Changing;
-            PeriodicitePaieTaxeProperty.Changing += PeriodicitePaieTaxeProperty_Changing;
 
         }
 
