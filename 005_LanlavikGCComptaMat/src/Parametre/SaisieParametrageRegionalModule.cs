@@ -638,8 +638,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 
         private void EstDematDRMProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<ParamEntrFisc, ParamEntrFiscView, bool?> e)
         {
-            // Guards the EstDematDRM change. Errors added to br are only reported through
-            // CheckBusinessResult and do not cancel the change themselves.
+            // Guards the EstDematDRM change. Errors added to br are reported through
+            // CheckBusinessResult, and any error left in br cancels the change at the end.
             BusinessResult br = new BusinessResult();
             //Si la propriété passe à false, il faut vérifier qu'on peut
             if (e.ProposedValue.HasValue)
@@ -698,12 +698,17 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                                     if (br2.Value.Exists(module => string.Equals(module.Code, CommonCst.Protection2013.ModulesNonLibres.RegistreDeCave, StringComparison.OrdinalIgnoreCase)))
                                     {
                                         br.AddError(BusinessErrorKindsCommon.Protection2013.ActivationRegistreDeCaveNecessaire, BusinessErrorResCommon.Protection2013.ActivationRegistreDeCaveNecessaire, ApplicationResources.Instance.GetString("Common.Contacts.NrServiceCommercial"));
+                                        CheckBusinessResult(br);
                                     }
                                 }
                             }
                         }
                     }
                 }
+            }
+            if (!br.IsSuccess)
+            {
+                e.CancelValue = true;
             }
         }
 
