@@ -540,9 +540,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
                     if (Lanlavik.Windows.DialogBox.Confirm(ApplicationResources.Instance.GetString("ComptaMat.Parametre.SaisieParametrageRegional.msgEnregDetailParamPerso")) == MessageBoxResult.OK)
                     {
                         BusinessResult br;
-                        // The BusinessResult returned by the save is not read here, so a failed
-                        // save still goes on to invalidate the cache entry.
+                        // When the save reports errors, the user is shown them and the cache
+                        // entry is kept as it is.
                         ServiceProviderHelper<IParamRegionService>.Instance.SauverDetailParamRegion(CurrentEntity, EntrFiscId, out br);
+                        if (!CheckBusinessResult(br))
+                        {
+                            return;
+                        }
                         // After the detail save, the cached entry for this region is invalidated.
                         // Later reads through the data provider then fetch the saved values
                         // instead of the cached copy.
