@@ -91,15 +91,19 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieVinAlc {
             }
         }
 
-        /// <summary>Exécute le constructeur par défaut et enregistre tous les évènements.</summary>
-        public VinAlcEntrFiscView() {
+        /// <summary>Enregistre tous les évènements une seule fois pour le type.</summary>
+        static VinAlcEntrFiscView() {
 
-            // The handlers are attached to static property descriptions, so each constructed view
-            // adds one more subscription to the same shared events.
-            VinAlcEntrFiscViewInstance.Validating += VinAlcEntrFiscViewInstance_Validating;
-            VinAlcEntrFiscViewInstance.Initialized += VinAlcEntrFiscViewInstance_Initialized;
-            JamaisUtiliseProperty.Changed += JamaisUtiliseProperty_Changed;
-            DtFinProductionVisuelleProperty.Changed += DtFinProductionVisuelleProperty_Changed;
+            // The handlers are attached once to the static property descriptions and run on the
+            // view that raised the event.
+            VinAlcEntrFiscViewInstance.Validating += (s, e) => e.EntityView.VinAlcEntrFiscViewInstance_Validating(s, e);
+            VinAlcEntrFiscViewInstance.Initialized += (s, e) => e.EntityView.VinAlcEntrFiscViewInstance_Initialized(s, e);
+            JamaisUtiliseProperty.Changed += (s, e) => e.EntityView.JamaisUtiliseProperty_Changed(s, e);
+            DtFinProductionVisuelleProperty.Changed += (s, e) => e.EntityView.DtFinProductionVisuelleProperty_Changed(s, e);
+        }
+
+        /// <summary>Exécute le constructeur par défaut.</summary>
+        public VinAlcEntrFiscView() {
         }
 
         /// <summary>
