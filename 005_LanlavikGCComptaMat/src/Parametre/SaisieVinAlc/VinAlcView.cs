@@ -1300,9 +1300,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieVinAlc
             }
             else
             {
-                // Not a reserve: the label falls back to the INAO product label. INAOProduit is
-                // dereferenced with no null test here.
-                Libelle = INAOProduit.Libelle;
+                // Not a reserve: the label falls back to the INAO product label when a product is
+                // linked.
+                if (INAOProduit != null)
+                {
+                    Libelle = INAOProduit.Libelle;
+                }
             }
         }
 
@@ -1613,11 +1616,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieVinAlc
 
             if (e.ProposedValue != null)
             {
-                // INAOAppellationCourante still reads the old InaoAppelationId, because this runs
-                // in Changing before the new value is stored. The EBacchus code therefore comes
-                // from the previous appellation.
-                INAOAppellation inaoAppelation = INAOAppellationCourante;
-                if (inaoAppelation.EBacchusId != 0 && inaoAppelation.EBacchusId != null)
+                // The appellation is read from the proposed id, because this runs in Changing
+                // before the new value is stored.
+                BusinessResult appellationResult;
+                INAOAppellation inaoAppelation = ParametreComptaMatDataProvider.INAOAppellationUIService.DonnerElement(e.ProposedValue.Value, out appellationResult);
+                CheckBusinessResult(appellationResult);
+                if (inaoAppelation != null && inaoAppelation.EBacchusId != 0 && inaoAppelation.EBacchusId != null)
                 {
                     EBacchus eBacchus = ParametreComptaMatDataProvider.EBacchusUIService.DonnerElement(inaoAppelation.EBacchusId.Value, out businessResult);
                     ThrowBusinessResult(businessResult);
