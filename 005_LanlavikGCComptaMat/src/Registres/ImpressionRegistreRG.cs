@@ -432,7 +432,7 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                 if(DematerialisationActualysRules.EstVinAlcContexteAlcool(vinAlc1.DematLibelleFiscal) && string.Equals(typeContenantId1, EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.Cuve), StringComparison.OrdinalIgnoreCase)){
                     valeur1 = VinAlcRules.DonnerLibelleMatieresPremieresAlcoolsSpiritueux(vinAlc1.DematLibelleFiscal);
                 } else {
-                    valeur1 = brDRMDematLibelleFiscal1.Value.Libelle;
+                    valeur1 = brDRMDematLibelleFiscal1.Value != null ? brDRMDematLibelleFiscal1.Value.Libelle : string.Empty;
                 }
             }
             if(vinAlc2 != null){
@@ -440,7 +440,7 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                 if(DematerialisationActualysRules.EstVinAlcContexteAlcool(vinAlc2.DematLibelleFiscal) && string.Equals(typeContenantId2, EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.Cuve), StringComparison.OrdinalIgnoreCase)) {
                     valeur2 = VinAlcRules.DonnerLibelleMatieresPremieresAlcoolsSpiritueux(vinAlc2.DematLibelleFiscal);
                 } else {
-                    valeur2 = brDRMDematLibelleFiscal2.Value.Libelle;
+                    valeur2 = brDRMDematLibelleFiscal2.Value != null ? brDRMDematLibelleFiscal2.Value.Libelle : string.Empty;
                 }
             }
 
@@ -774,7 +774,7 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     // Derived product lines (PD) show the derived product id itself. Every other
                     // non-null type uses ProduitId. A null type leaves the value passed in.
                     if(this._registreEnCoursImpression.TypeMvtId != null && this._registreEnCoursImpression.TypeMvtId.Equals("PO", StringComparison.OrdinalIgnoreCase)) {
-                        if(!GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.MvtComptaMatDetailCuverie.PdtOenoId)) {
+                        if(this._registreEnCoursImpression.MvtComptaMatDetailCuverie != null && !GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.MvtComptaMatDetailCuverie.PdtOenoId)) {
                             prodcutComptaMat = _lstProduit.Find(pdt => pdt.Id == this._registreEnCoursImpression.MvtComptaMatDetailCuverie.PdtOenoId.Value);
                             if(prodcutComptaMat != null) {
                                 dataTemp.AlphanumericData = prodcutComptaMat.LibCourt;
@@ -811,7 +811,7 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     break;
                 case "ArticleCode":
                     if(this._registreEnCoursImpression.TypeMvtId != null && this._registreEnCoursImpression.TypeMvtId.Equals("PO", StringComparison.OrdinalIgnoreCase)) {
-                        if(!GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.MvtComptaMatDetailCuverie.PdtOenoId)) {
+                        if(this._registreEnCoursImpression.MvtComptaMatDetailCuverie != null && !GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.MvtComptaMatDetailCuverie.PdtOenoId)) {
                             prodcutComptaMat = _lstProduit.Find(pdt => pdt.Id == this._registreEnCoursImpression.MvtComptaMatDetailCuverie.PdtOenoId.Value);
                             if(prodcutComptaMat != null) {
                                 dataTemp.AlphanumericData = prodcutComptaMat.Code;
@@ -1829,11 +1829,11 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     break;
 
                 case "Unite":
-                    // When the cellar detail has a product, the unit comes from the oenological
+                    // When the cellar detail has an oenological product, the unit comes from that
                     // product, and the field stops there even if that lookup fails. Otherwise the
                     // unit comes from the line's own product.
                     if(this._registreEnCoursImpression.MvtComptaMatDetailCuverie != null) {
-                        if(this._registreEnCoursImpression.MvtComptaMatDetailCuverie.ProduitId != null) {
+                        if(this._registreEnCoursImpression.MvtComptaMatDetailCuverie.PdtOenoId != null) {
                             BusinessResult<PdtOeno> brPdtOeno = this.InstanceFor<ProduitOenologiqueUIService>().DonnerElement((Guid)this._registreEnCoursImpression.MvtComptaMatDetailCuverie.PdtOenoId);
                             if(brPdtOeno.IsSuccess && brPdtOeno.Value != null) {
                                 dataTemp.AlphanumericData = brPdtOeno.Value.UniteStockId;
