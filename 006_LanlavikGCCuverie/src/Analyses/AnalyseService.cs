@@ -519,6 +519,12 @@ namespace Lanlavik.GC.Cuverie.Analyses
                 }
 
                 br.Merge(SauverStadesContenu(stadesContenu));
+
+                if (br.IsNotSuccess)
+                {
+                    return br;
+                }
+
                 session.Complete();
             }
 
@@ -1526,11 +1532,12 @@ namespace Lanlavik.GC.Cuverie.Analyses
 
                 if (br.IsSuccess && contenuCourant != null)
                 {
-                    if (contenuCourant.TypeContenu == Traçabilite.TypeContenuEnum.LotVendange || contenuCourant.TypeContenu == Traçabilite.TypeContenuEnum.Stockage)
+                    if ((contenuCourant.TypeContenu == Traçabilite.TypeContenuEnum.LotVendange || contenuCourant.TypeContenu == Traçabilite.TypeContenuEnum.Stockage) &&
+                        dicoCorrespondanceContenuMvt.ContainsKey(contenuCourant.Id))
                     {
                         // Content of type LotVendange or Stockage is looked up in the dictionary
-                        // by its id. Each such contenu reached here is expected to be a key, added
-                        // by the transformation-arc step.
+                        // by its id. Only contenus found as a key, added by the transformation-arc
+                        // step, are copied.
                         foreach (var contenuApresMvt in dicoCorrespondanceContenuMvt[contenuCourant.Id].ToList())
                         {
                             // Each contenu that came out of the movement gets its own deep copy
@@ -1645,12 +1652,12 @@ namespace Lanlavik.GC.Cuverie.Analyses
                             if (mesureSurUncritere.First().Dt.Value.Date < dernieresMesures.Date.Date)
                             {
                                 dernieresMesures.Date = mesureSurUncritere.First().Dt.Value;
-                                dernieresMesures.Heure = mesureSurUncritere.First().Heure;
+                                dernieresMesures.Heure = mesureSurUncritere.First().Heure ?? DateTime.MinValue;
                             }
                             else if (mesureSurUncritere.First().Dt.Value.Date.Equals(dernieresMesures.Date.Date) &&
-                                mesureSurUncritere.First().Heure.Value.TimeOfDay < dernieresMesures.Heure.Value.TimeOfDay)
+                                (mesureSurUncritere.First().Heure ?? DateTime.MinValue).TimeOfDay < dernieresMesures.Heure.Value.TimeOfDay)
                             {
-                                dernieresMesures.Heure = mesureSurUncritere.First().Heure;
+                                dernieresMesures.Heure = mesureSurUncritere.First().Heure ?? DateTime.MinValue;
                             }
 
                             dernieresMesures.CritereMesureIds.Add(mesureSurUncritere.First().CritereMesureId);
