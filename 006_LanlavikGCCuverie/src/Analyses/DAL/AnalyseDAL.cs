@@ -915,7 +915,7 @@ namespace Lanlavik.GC.Cuverie.Analyses.DAL
                     fermentation.EntrepriseId = entrepriseId;
 
                     //-- Récupérer l'identifiant du type d'analyse pour les fermentations
-                    ProfilMesures typeAnalyseFermentation = ProfilMesuresDAL.ChargerProfilsMesuresAvecFiltre(new ProfilMesuresLookupFilter { TypeProfilMesures = TypeProfilMesuresEnum.Fermentation }, resultat).First();
+                    ProfilMesures typeAnalyseFermentation = ProfilMesuresDAL.ChargerProfilsMesuresAvecFiltre(new ProfilMesuresLookupFilter { TypeProfilMesures = TypeProfilMesuresEnum.Fermentation }, resultat).FirstOrDefault();
 
                     br.Merge(resultat);
                     if (!br.IsSuccess)
@@ -2720,6 +2720,12 @@ GROUP BY cm.Id, cmLib.Libelle";
 
                     sbClausesWhere.Append(ConstruireClauseSQLWhereProfilMesureParRegroupementMesureHistoriquesLookupFilter(filtre));
                     sbClausesWhere.AppendFormat(CultureInfo.InvariantCulture, ConstruireClauseSQLWhereCritereMesureIdParRegroupementMesureHistoriquesLookupFilter(filtre));
+                }
+                else
+                {
+                    sbSelect.Append(", NULL AS DtEchantillon, NULL AS DtResultat, NULL AS ProfilMesuresIdAnalyse, NULL AS PrestataireIdAnalyse");
+                    sbSelect.Append(", NULL AS DtDegustation, NULL AS ProfilMesuresIdDegustation");
+                    sbSelect.Append(", NULL AS DtFermentation, NULL AS ProfilMesuresIdFermentation, NULL AS PrestataireIdFermentation");
                 }
 
                 using (DataAccessCommand command = session.CreateSqlCommand(string.Format(CultureInfo.InvariantCulture, SQL_COMMAND, sbSelect, sbJoin, contenuIds, sbClausesWhere)))
