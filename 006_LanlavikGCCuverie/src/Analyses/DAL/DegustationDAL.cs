@@ -284,17 +284,22 @@ namespace Lanlavik.GC.Cuverie.Analyses.DAL
                     return bsListeDegustation;
                 }
 
-                // Each tasting is reloaded by its own query. A failed load or a null value stops
-                // the loop and returns the partial list together with the merged errors.
+                // Each tasting is reloaded by its own query. A failed load stops the loop and
+                // returns the partial list together with the merged errors; a null value is skipped.
                 foreach (Guid degustationListeId in hasSetDegustationListeId)
                 {
                     var bsNouvelleDegustationListe = ChargerDegustationListeParId(degustationListeId);
 
                     bsListeDegustation.Merge(bsNouvelleDegustationListe);
 
-                    if (!bsNouvelleDegustationListe.IsSuccess || bsNouvelleDegustationListe.Value == null)
+                    if (!bsNouvelleDegustationListe.IsSuccess)
                     {
                         return bsListeDegustation;
+                    }
+
+                    if (bsNouvelleDegustationListe.Value == null)
+                    {
+                        continue;
                     }
 
                     bsListeDegustation.Value.Add(bsNouvelleDegustationListe.Value);
@@ -415,7 +420,7 @@ namespace Lanlavik.GC.Cuverie.Analyses.DAL
 
                 if (filtreProduitAvecMillesime)
                 {
-                    // For each content, the subquery ranks its descriptions by creation date, then
+                    // For each content and tasting, the subquery ranks its descriptions by creation date, then
                     // entry time, both descending, keeping only those created on or before the
                     // tasting date. Rank 1 is the description in force when the tasting took
                     // place. RANK gives equal rows the same rank, so two descriptions with
@@ -423,9 +428,9 @@ namespace Lanlavik.GC.Cuverie.Analyses.DAL
                     clauseInnerJoin.Append
                         (@" INNER JOIN 
 	                            (SELECT
-		                            infosDescription.DomaineId, infosDescription.ContenuId, infosDescription.ProduitId, infosDescription.MillesimeId, infosDescription.DtCreation, 
+		                            infosDescription.DomaineId, infosDescription.ContenuId, infosDescription.ProduitId, infosDescription.MillesimeId, infosDescription.DtCreation, DEG.Id AS DegustationId, 
 		                            RANK() OVER 
-			                            (PARTITION BY infosDescription.ContenuId
+			                            (PARTITION BY infosDescription.ContenuId, DEG.Id
 			                             ORDER BY infosDescription.DtCreation DESC, infosDescription.DtHeureSaisie DESC) AS rang
 	                             FROM Cuverie.ContenuDescription AS infosDescription
 	                             INNER JOIN Cuverie.GroupeMesuresContenu GMC ON GMC.DomaineId = infosDescription.DomaineId AND GMC.ContenuId = infosDescription.ContenuId
@@ -433,7 +438,7 @@ namespace Lanlavik.GC.Cuverie.Analyses.DAL
                                  INNER JOIN Cuverie.Degustation DEG on DEG.DomaineId = GM.DomaineId AND DEG.Id = GM.DegustationId
 	                             WHERE infosDescription.DomaineId = @DOMAINEID AND infosDescription.DtCreation <= DEG.Dt )
 	                            AS infos
-                            ON infos.DomaineId = CU.DomaineId AND infos.rang = 1 AND infos.ContenuId = CU.Id");
+                            ON infos.DomaineId = CU.DomaineId AND infos.rang = 1 AND infos.ContenuId = CU.Id AND infos.DegustationId = DEG.Id");
 
                     if (!filtre.Produits.IsNullOrEmpty())
                     {
@@ -447,11 +452,10 @@ namespace Lanlavik.GC.Cuverie.Analyses.DAL
                             INNER JOIN @MILLESIMESIDS MLSM ON MLSM.Value = infos.MillesimeId");
                     }
                 }
-                else
+                if (!filtre.Contenants.IsNullOrEmpty())
                 {
-                    // The container join is added only when neither product nor vintage is
-                    // filtered. With a product or vintage filter also set, the container list is
-                    // still sent as a table parameter but does not restrict the query.
+                    // The container join is added whenever a container filter is set, alone or
+                    // together with a product or vintage filter.
                     clauseInnerJoin.Append(@"
                           		    INNER JOIN Cuverie.Contenant CO ON CO.DomaineId=CU.DomaineId AND CO.Id=CU.ContenantId
 						            INNER JOIN @CONTENANTSIDS CNTS ON CNTS.Value = CO.Id");
