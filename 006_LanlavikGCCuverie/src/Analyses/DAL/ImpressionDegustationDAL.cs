@@ -70,13 +70,13 @@ namespace Lanlavik.GC.Cuverie.Analyses.DAL
         {
             // Keeps, per contenu, only the descriptions created on or before @DATE and ranks them
             // newest first, so rank 1 gives the product, vintage and unit as they stood at the
-            // edition date. RANK, unlike ROW_NUMBER, gives rank 1 to every description sharing the
-            // newest DtCreation, so such ties yield one output row each.
+            // edition date. Descriptions sharing the newest DtCreation are ordered by DtHeureSaisie,
+            // so only one of them gets rank 1.
             string requete_jointure_derniere_description =
                 " INNER JOIN (" +
                 " SELECT " +
                 "infosDescription.DomaineId, infosDescription.ContenuId, infosDescription.DtCreation, infosDescription.DtHeureSaisie, infosDescription.UniteId, infosDescription.ProduitId, infosDescription.MillesimeId, " +
-                "RANK() OVER  (PARTITION BY infosDescription.ContenuId ORDER BY infosDescription.DtCreation DESC) AS rang " +
+                "ROW_NUMBER() OVER  (PARTITION BY infosDescription.ContenuId ORDER BY infosDescription.DtCreation DESC, infosDescription.DtHeureSaisie DESC) AS rang " +
                 " FROM Cuverie.ContenuDescription AS infosDescription " +
                 " WHERE infosDescription.DomaineId = @DOMAINEID AND infosDescription.DtCreation <= @DATE " +
                 " ) AS infos ON infos.DomaineId = cu.DomaineId AND infos.rang = 1 " +
@@ -214,7 +214,7 @@ namespace Lanlavik.GC.Cuverie.Analyses.DAL
             requete.Append(" INNER JOIN CFGIP.VuePersonnePhysique vpp ON vpp.DomaineId = t.DomaineId AND vpp.TiersId = t.Id");
             // Only the person's latest description is joined, so the name printed is the current
             // one, not the one in force on the tasting date.
-            requete.Append(" INNER JOIN CFGIP.VuePersonnePhysiqueDescription vppd ON vppd.DomaineId = vpp.DomaineId AND vppd.PersonnePhysiqueTiersId = vpp.DerniereDescriptionPersonnePhysiqueId");
+            requete.Append(" INNER JOIN CFGIP.VuePersonnePhysiqueDescription vppd ON vppd.DomaineId = vpp.DomaineId AND vppd.PersonnePhysiqueTiersId = vpp.DerniereDescriptionPersonnePhysiqueId AND vppd.ADate = vpp.DerniereDescriptionADate");
             // The title is optional: a taster without one is still listed, with a null title.
             requete.Append(" LEFT JOIN CFGIP.VueTitre vt ON vt.DomaineId = vppd.DomaineId AND vt.Id = vppd.TitreId");
             requete.Append(" WHERE d.DomaineId=@DOMAINEID AND d.Id=@Id");
