@@ -456,8 +456,8 @@ namespace Lanlavik.GC.Cuverie.Analyses.DAL
         #region ChargerStadeContenuMvtAnterieurADateParContenuId
 
         /// <summary>
-        /// Reads one movement dated before dt. With no ORDER BY, it is not guaranteed to be the
-        /// latest one. Value is null when there is none.
+        /// Reads the latest movement dated before dt. For equal Dt, the row entered last is
+        /// chosen. Value is null when there is none.
         /// </summary>
         public static BusinessResult<StadeContenuMvt> ChargerStadeContenuMvtAnterieurADateParContenuId(
             DateTime dt,
@@ -466,9 +466,10 @@ namespace Lanlavik.GC.Cuverie.Analyses.DAL
             var ret = new BusinessResult<StadeContenuMvt>();
             StadeContenuMvt stadeContenu = null;
 
-            string sql = @"SELECT Id, ContenuId, Dt, StadeId, TypeMvtESId
+            string sql = @"SELECT TOP 1 Id, ContenuId, Dt, StadeId, TypeMvtESId
                 FROM Cuverie.StadeContenuMvt
-                WHERE DomaineId = @DOMAINEID AND ContenuId = @CONTENUID AND Dt < @DT ";
+                WHERE DomaineId = @DOMAINEID AND ContenuId = @CONTENUID AND Dt < @DT 
+                ORDER BY Dt DESC, DtHeureSaisie DESC";
 
             using (GCDataAccessSession session = new GCDataAccessSession(ret, typeof(StadeContenuDAL)))
             {
@@ -632,12 +633,11 @@ namespace Lanlavik.GC.Cuverie.Analyses.DAL
             var stadesService = new StadeService();
             StadeContenuMvt stadeContenu = null;
 
-            // Sorted on Dt only, so when several movements share the latest Dt, any one of them
-            // may be returned.
+            // When several movements share the latest Dt, the one entered last is returned.
             string sql = @"SELECT TOP 1 ContenuId, Dt, StadeId, TypeMvtESId, Id 
                 FROM Cuverie.StadeContenuMvt 
                 WHERE DomaineId = @DOMAINEID AND ContenuId = @CONTENUID 
-                AND Dt <= @DT ORDER BY Dt DESC";
+                AND Dt <= @DT ORDER BY Dt DESC, DtHeureSaisie DESC";
 
             using (GCDataAccessSession session = new GCDataAccessSession(ret, typeof(StadeContenuDAL)))
             {
