@@ -451,7 +451,7 @@ namespace Lanlavik.GC.Cuverie.Analyses
 
 		/// <summary>
 		/// Concatenates the history of each content up to enDate. On the first failure or null
-		/// result it stops and returns what was gathered so far, without the failure.
+		/// result it stops and returns what was gathered so far, with the failure merged in.
 		/// </summary>
 		public static BusinessResult<List<StadeContenuMvt>> ChargerListeStadeContenuMvtParContenuIds(List<Guid> contenuIds,
 		                                                                                              DateTime enDate)
@@ -465,6 +465,7 @@ namespace Lanlavik.GC.Cuverie.Analyses
 			{
 				BusinessResult<List<StadeContenuMvt>> brContenu
 					= StadeContenuDAL.ChargerHistoriqueListeStadeContenu(contenuId, enDate);
+				brHistoriqueListeStadeContenuMvt.Merge(brContenu);
 
 				if (!brContenu.IsSuccess || brContenu.Value == null)
 				{
