@@ -134,7 +134,7 @@ namespace Lanlavik.GC.Cuverie.Divers.DAL
                 else if (nomTable.Equals(CommonCst.TablesGC.Cuverie.CouleurProduit, StringComparison.OrdinalIgnoreCase))
                 {
                     infoTable.ClePrimaire = "Id";
-                    infoTable.CleMetierSQL = "DtCreation";
+                    infoTable.CleMetierSQL = "Libelle";
                     infoTable.MessageDonneeUtilisee = BusinessErrorResCuverie.MessageDonneeUtilisee.CouleurProduit;
                 }
                 else if (nomTable.Equals(CommonCst.TablesGC.Cuverie.CourbeAnalytique, StringComparison.OrdinalIgnoreCase))
