@@ -1710,6 +1710,14 @@ namespace Lanlavik.GC.Cuverie.Entretiens.DAL
                 "VALUES " +
                 "( @DOMAINEID , @ID , @LOTID , @ENTRETIENID , @MATERIELUTILISEID , @TYPEENTRETIENID , @PDTENTRETIENID , @ORDRE , @QUANTITE , @DT , @HEURE , @OBSERVATIONS , @DEPOTID )";
 
+                // All details of the record are removed first, together with their staff links, so
+                // details no longer in the list do not remain.
+                br.Merge(SupprimerEntretienDetailParEntretienId(entretien.Id));
+                if (!br.IsSuccess)
+                {
+                    return br;
+                }
+
                 // Each detail present in the list is deleted, together with its staff links, and
                 // inserted again under the same Id. Details are processed in list order.
                 foreach (EntretienDetail entretienDetail in entretien.Detail)
@@ -2536,10 +2544,10 @@ namespace Lanlavik.GC.Cuverie.Entretiens.DAL
             // Construction de la requête SQL.
             StringBuilder requeteSql = new StringBuilder();
             // The query looks for the latest earlier content in the same vat that has no children,
-            // meaning no Arc row names it as parent. Earlier means created on or before the
-            // reference date. On the same creation time, or when either time is missing, it also
-            // means entered before the reference. The query returns that content only if a
-            // maintenance record is linked to it.
+            // meaning no Arc row names it as parent. Earlier means created before the reference
+            // date, or on that date at an earlier or the same time. On the same creation time, or
+            // when either time is missing, it also means entered before the reference. The query
+            // returns that content only if a maintenance record is linked to it.
             requeteSql.Append(
                 "SELECT DernierContenuSansDescendance.Id " +
                 "FROM (" +
@@ -2552,6 +2560,7 @@ namespace Lanlavik.GC.Cuverie.Entretiens.DAL
                 " WHERE c.DomaineId = @DOMAINEID AND c.ContenantId = @CONTENANTID AND c.Id != @CONTENUID AND a.PereId IS null" +
                 " AND c2.DtCreation >= c.DtCreation" +
                 " AND (" +
+                    "c2.DtCreation > c.DtCreation OR " +
                     "((c2.HeureCreation IS NULL OR c.HeureCreation IS NULL OR c.HeureCreation = c2.HeureCreation) AND c2.DtHeureSaisie > c.DtHeureSaisie) OR " +
                     "(c2.HeureCreation IS NOT NULL AND c.HeureCreation IS NOT NULL AND c2.HeureCreation >= c.HeureCreation)" +
                 ") " +
@@ -2632,7 +2641,7 @@ namespace Lanlavik.GC.Cuverie.Entretiens.DAL
             // other leaves an unbound parameter in the SQL.
             if (contenuListe.HeureCreation.HasValue)
             {
-                clauseHeure = @" AND c.HeureCreation >= @HR";
+                clauseHeure = @" AND (c.DtCreation > @DT OR c.HeureCreation >= @HR)";
             }
 
             // Exécution de la requête SQL dans une session.
