@@ -225,14 +225,16 @@ namespace Lanlavik.GC.Cuverie.Entretiens
                 if (!bResListe.IsSuccess)
                     return bResListe;
 
+                List<ContenuListe> nouveauxContenus = new List<ContenuListe>();
                 foreach (ContenuListe cl in bResContenus.Value)
                 {
-                    listeFinaleContenusHashSet.Add(cl);
+                    if (listeFinaleContenusHashSet.Add(cl))
+                        nouveauxContenus.Add(cl);
                 }
 
-                listeContenus.AddRange(listeFinaleContenusHashSet);
+                listeContenus.AddRange(nouveauxContenus);
 
-                foreach (ContenuListe contenuListe in listeFinaleContenusHashSet)
+                foreach (ContenuListe contenuListe in nouveauxContenus)
                 {
                     // For each content, the next non-empty content is looked up. A failure here is
                     // merged into the result but does not stop the loop.
