@@ -196,6 +196,7 @@ namespace Lanlavik.GC.Cuverie.Import
             // On charge les profils mesures en base
             ProfilMesuresService profilMesuresService = new ProfilMesuresService();
             List<ProfilMesures> listeProfilMesures = profilMesuresService.ChargerProfilsMesuresAvecFiltre(new ProfilMesuresLookupFilter { TypeProfilMesures = TypeProfilMesuresEnum.GroupeMesuresAnalyses }, out BusinessResult resultGetProfilMesures);
+            listeEntitesImportees.Merge(resultGetProfilMesures);
 
             ContenuService contenuService = new ContenuService();
 
@@ -372,6 +373,7 @@ namespace Lanlavik.GC.Cuverie.Import
             // On charge les profils mesures en base
             ProfilMesuresService profilMesuresService = new ProfilMesuresService();
             List<ProfilMesures> listeProfilMesures = profilMesuresService.ChargerProfilsMesuresAvecFiltre(new ProfilMesuresLookupFilter { TypeProfilMesures = TypeProfilMesuresEnum.GroupeMesuresFermentation }, out BusinessResult resultGetProfilMesures);
+            listeEntitesImportees.Merge(resultGetProfilMesures);
 
             ContenuService contenuService = new ContenuService();
 
@@ -380,7 +382,7 @@ namespace Lanlavik.GC.Cuverie.Import
             List<ContenantListe> listeContenants = inventaireService.ChargerContenantsListes(ContenantListeInfosAChargerEnum.AvecBassin, out BusinessResult resultGetContenantLeistes);
             listeEntitesImportees.Merge(resultGetContenantLeistes);
 
-            if (listeEntitesImportees.IsSuccess)
+            if (listeEntitesImportees.IsSuccess && listeProfilMesures.Any())
             {
                 // Remplir la liste des mesures avec les entitées passée en paramètre
                 foreach (KeyValuePair<int, string[]> ligne in listeAImporter)
