@@ -425,9 +425,10 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 requeteSql.Append("INNER JOIN @PARCELLEID PARCELLE ON PARCELLE.Id = E.Id ");
             }
 
-            // false tells the helper that no WHERE has been written yet, because every restriction
-            // above is made with a JOIN.
-            requeteSql.Append(RecupererFiltreSurDate(filtre, false));
+            // The WHERE restricts the search to the current domain, so true tells the helper that
+            // a WHERE has already been written.
+            requeteSql.Append(" WHERE I.DomaineId = @DOMAINEID ");
+            requeteSql.Append(RecupererFiltreSurDate(filtre, true));
 
             using (GCDataAccessSession session = new GCDataAccessSession(result, typeof(ImpressionApportVendangeDAL)))
             {
@@ -1289,9 +1290,8 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
 
                         // Order 0 gives no column name, so those rows are dropped instead of
                         // writing to a "Valeur0Critere" column that does not exist. An order above
-                        // 15 (16 without the shift) builds a column name that the SELECT does not
-                        // define.
-                        if (ordreTriCritere > 0)
+                        // 15 has no column in the SELECT, so those rows are dropped as well.
+                        if (ordreTriCritere > 0 && ordreTriCritere <= 15)
                         {
                             // The column name is built from text, so it must match the
                             // "ValeurNCritere" aliases written out in the apport and lot SELECTs.
@@ -1350,6 +1350,10 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
 
             requeteSql.Append("Order by C.Ordre");
 
+            var ordreTriDegreResult = RecupererOrdreDeTriDegre(profilAnalytiqueId);
+            result.Merge(ordreTriDegreResult);
+            int ordreTriDegre = ordreTriDegreResult.Value;
+
 
             using (GCDataAccessSession session = new GCDataAccessSession(result, typeof(ImpressionApportVendangeDAL)))
             {
@@ -1385,12 +1389,16 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                             }
                             else
                             {
-                                // The slot is the row's position among the non-degree rows in
-                                // C.Ordre order, not the C.Ordre value. The data columns use the
-                                // order value with the degree shift, so the two agree only when
-                                // the profile's orders run on without gaps.
+                                // The slot is the C.Ordre value with the degree shift, the same
+                                // rule the data columns use, so labels and values stay aligned.
                                 compteurCriteres = compteurCriteres + 1;
-                                CreerImpressionApportVendangeChampsUnique(dataReader, impressionApportVendangeChampsUnique, compteurCriteres);
+                                int ordreTriCritere = DataReaderHelper.GetValue<int>(dataReader, "Ordre", 0);
+                                if (ordreTriDegre < ordreTriCritere && ordreTriDegre != 0)
+                                {
+                                    ordreTriCritere--;
+                                }
+
+                                CreerImpressionApportVendangeChampsUnique(dataReader, impressionApportVendangeChampsUnique, ordreTriCritere);
                             }
                         }
 
