@@ -385,12 +385,14 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                     command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLCommun.Domaine.DomaineId.ParameterName, CVInfos.RenvoyerDomaineId()));
                     command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLInterventions.Apport.MvtId.ParameterName, apportId));
 
-                    // This reader is not disposed by a using block, unlike the other reads in this
+                    // This reader is disposed by a using block, like the other reads in this
                     // class.
-                    DataAccessReaderResult dataReader = command.ExecuteReader();
-                    if (dataReader.Read())
+                    using (DataAccessReaderResult dataReader = command.ExecuteReader())
                     {
-                        apportAchercher = ChargerApportDepuisDataReader(dataReader);
+                        if (dataReader.Read())
+                        {
+                            apportAchercher = ChargerApportDepuisDataReader(dataReader);
+                        }
                     }
                 }
 
