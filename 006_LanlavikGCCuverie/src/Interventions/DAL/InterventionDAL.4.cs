@@ -306,7 +306,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 string requete = "DELETE FROM Cuverie.Chaptalisation WHERE DomaineId = @DomaineId AND MvtId = @MvtId";
                 using (DataAccessCommand cmd = gcbd.CreateSqlCommand(requete))
                 {
-                    using (new GC.Common.GCDataAccessSessionDelete(gcbd, cmd, GC.Common.CommonCst.SchemaBDDGC.Cuverie, GC.Common.CommonCst.TablesGC.Cuverie.Degorgement, chaptalisationId))
+                    using (new GC.Common.GCDataAccessSessionDelete(gcbd, cmd, GC.Common.CommonCst.SchemaBDDGC.Cuverie, GC.Common.CommonCst.TablesGC.Cuverie.Chaptalisation, chaptalisationId))
                     {
                         cmd.SetParam("DomaineId", CVInfos.RenvoyerDomaineId());
                         cmd.SetParam("MvtId", chaptalisationId);
