@@ -108,8 +108,8 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
             // command so that parameters never carry over from one row to the next.
             var sqlQuery = new StringBuilder();
             sqlQuery.Append("INSERT INTO Cuverie.DegorgementFourniture ");
-            sqlQuery.Append("(Id, DomaineId, DepotId, DegorgementId, LotId, FournisseurId, ProduitId, Qt, QuantiteDispo, UniteStockId) ");
-            sqlQuery.Append("VALUES (@ID, @DOMAINEID, @DEPOTID, @DEGORGEMENTID, @LOTID, @FOURNISSEURID, @PRODUITID, @QT, @QTDISPO, @UNITESTOCKID) ");
+            sqlQuery.Append("(Id, DomaineId, DepotId, DegorgementId, LotId, FournisseurId, ProduitId, Qt, QuantiteDispo, UniteStockId, EmplacementId) ");
+            sqlQuery.Append("VALUES (@ID, @DOMAINEID, @DEPOTID, @DEGORGEMENTID, @LOTID, @FOURNISSEURID, @PRODUITID, @QT, @QTDISPO, @UNITESTOCKID, @EMPLACEMENTID) ");
 
             // Création d'une session d'accès aux données
             using (var session = new GCDataAccessSession(resultat, typeof(InterventionDAL)))
@@ -139,6 +139,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                         cmd.SetParam("QT", fourniture.Qt);
                         cmd.SetParam("QTDISPO", fourniture.QuantiteDispo);
                         cmd.SetParam("UNITESTOCKID", fourniture.UniteStockId);
+                        cmd.SetParam("EMPLACEMENTID", fourniture.EmplacementId);
 
                         cmd.ExecuteNonQuery();
                     }
