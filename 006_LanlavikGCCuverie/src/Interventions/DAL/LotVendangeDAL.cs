@@ -372,13 +372,13 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 "(  " +
                 " Id, Nr, Dt, Heure, Lot, Quantite, UniteId, ContenuId, Coeff, " +
                 " QualiteVendangeId, FamPdtId, EncepagementId, CepageId, EtatVigneId, " +
-                " MaterielId, TypeVendangeId, Meteo, Observations, DtHeureSaisie, DomaineId" +
+                " MaterielId, TypeVendangeId, MvtId, Meteo, Observations, DtHeureSaisie, DomaineId" +
                 ") " +
                 "VALUES " +
                 "( " +
                 "   @Id, @Nr, @Dt, @Heure, @Lot, @Quantite, @UniteId, @ContenuId, @Coeff, " +
                 "   @QualiteVendangeId, @FamPdtId, @EncepagementId, @CepageId, @EtatVigneId, " +
-                "   @MaterielId, @TypeVendangeId, @Meteo, @Observations, @DtHeureSaisie, @DomaineId " +
+                "   @MaterielId, @TypeVendangeId, @MvtId, @Meteo, @Observations, @DtHeureSaisie, @DomaineId " +
                 ") ";
 
                 // The domain and Id are supplied by the caller's object. Nr comes from the
