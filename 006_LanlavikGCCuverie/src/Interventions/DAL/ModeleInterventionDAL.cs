@@ -148,7 +148,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
       using (GCDataAccessSession session = new GCDataAccessSession(br, typeof(ModeleInterventionDAL)))
       {
         string sql =
-          "SELECT mi.Id, " +
+          "SELECT DISTINCT mi.Id, " +
           "       mi.Code, " +
           "       mi.Libelle, " +
           "       mi.TypeMvtId, " +
