@@ -48,9 +48,9 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
             }
             public static SqlParameter PoidsNet
             {
-                // This is typed UniqueIdentifier like the other members here, so it only accepts a
-                // Guid value. A numeric weight will not convert to it.
-                get { return new SqlParameter("@PoidsNet", SqlDbType.UniqueIdentifier); }
+                // This is typed Decimal so that a numeric weight converts to it. Precision and
+                // Scale are inferred from the assigned value.
+                get { return new SqlParameter("@PoidsNet", SqlDbType.Decimal); }
             }
             public static SqlParameter QualiteAlcId
             {
@@ -299,9 +299,8 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
 
             public static SqlParameter CepageId
             {
-                // CepageId is Int here but UniqueIdentifier in Apport. A Guid assigned to this one
-                // will not convert.
-                get { return new SqlParameter("@CepageId", SqlDbType.Int); }
+                // CepageId is UniqueIdentifier here, as in Apport, so the variety Guid key converts.
+                get { return new SqlParameter("@CepageId", SqlDbType.UniqueIdentifier); }
             }
 
             public static SqlParameter EtatVigneId
