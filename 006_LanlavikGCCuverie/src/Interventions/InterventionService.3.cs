@@ -47,6 +47,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
 
                 InterventionTransformation.InterventionVersEnteteMvtDivers(out entete, intervention, libelle, intervention.Nr);
                 br.Merge(ModifierOperationsMouvementsDivers(intervention, entete));
+                if (!br.IsSuccess)
+                    return resultat;
 
                 // Mise à jour des produits additionnels
                 List<LotPdtAdditionnel> lpa = InterventionRules.DonnerLotsPdtAdditionnelPourMouvementDivers(intervention);
