@@ -415,7 +415,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
             // failure, the caller receives the partial list together with br.
             if (br.IsSuccess)
             {
-                ChargerListeContenuOperation(intervention, listeContenus);
+                ChargerListeContenuOperation(intervention, listeContenus, br);
             }
 
             return listeContenus;
@@ -426,7 +426,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
         /// </summary>
         /// <param name="intervention">Interventison.</param>
         /// <param name="listeContenus">Liste de contenus de l'intervention.</param>
-        private void ChargerListeContenuOperation(Intervention intervention, List<Inventaire.ContenuListe> listeContenus)
+        /// <param name="brOperations">BusinessResult dans lequel rapporter les erreurs</param>
+        private void ChargerListeContenuOperation(Intervention intervention, List<Inventaire.ContenuListe> listeContenus, BusinessResult brOperations)
         {
             // Opérations de l'intervention en exclusion des remplissages
             IEnumerable<Operation> listeOperations;
@@ -447,8 +448,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
             {
                 BusinessResult br;
                 var listeContenusOperation = ChargerListeContenusRelatifsAUneOperation(operation, intervention.Dt, out br);
-                // Loading stops at the first operation that fails, and its BusinessResult is not
-                // merged into any result passed back to the caller.
+                // Loading stops at the first operation that fails, and its BusinessResult is
+                // merged into the result passed back to the caller.
+                brOperations.Merge(br);
                 if (br.IsSuccess == false)
                 {
                     break;
