@@ -74,6 +74,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         {
             br = new BusinessResult();
             Requires.NotNull(filtre, nameof(filtre));
+            var contenantsDeplaces = new List<Guid>();
             // Si filtre sur EcartUniquement, on ne va rechercher que les ecarts sinon on les mélange avec les mvts normaux => En effet on aurait des résultat avec des mouvements normaux dans les écarts
             if (!filtre.ChargerEcartsUniquement && !filtre.Contenants.IsNullOrEmpty())
             {
@@ -96,12 +97,19 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     {
                         filtre.GroupesContenants.Add(contenantId);
                         filtre.Contenants.Remove(contenantId);
+                        contenantsDeplaces.Add(contenantId);
                     }
                 }
             }
             // br is passed so the query can record its own failure. A failure from the group
             // lookup above also stops processing here, and the method then returns null.
             var interventions = InterventionDAL.ChargerInterventionsAvecFiltre(filtre, interventionInfosACharger, br);
+            // The caller's filter is put back as it was once the query has run.
+            foreach (var contenantId in contenantsDeplaces)
+            {
+                filtre.GroupesContenants.Remove(contenantId);
+                filtre.Contenants.Add(contenantId);
+            }
             if (!br.IsSuccess)
             {
                 return null;
