@@ -188,14 +188,13 @@ namespace Lanlavik.GC.Cuverie.Interventions
                             br.Merge(brTmp);
                             if (!brTmp.IsSuccess)
                             {
-                                // Any failure or missing content ends the group loop early. The
-                                // partial list is still written back below, so the group loses the
-                                // remaining contents.
+                                // A failure ends the group loop early.
                                 break;
                             }
                             if (contenuDuGroupe == null)
                             {
-                                break;
+                                listeContenusEnfants.Add(contenuDuGroupeId);
+                                continue;
                             }
 
                             //On récupère dans la liste le contenu qui a le même contenant que celui du père et Id différent.
@@ -206,7 +205,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
 
                             if (contenuFils == null)
                             {
-                                break;
+                                listeContenusEnfants.Add(contenuDuGroupeId);
+                                continue;
                             }
 
                             listeContenusEnfants.Add(contenuFils.Id);
@@ -224,13 +224,13 @@ namespace Lanlavik.GC.Cuverie.Interventions
                         br.Merge(brTmp);
                         if (!brTmp.IsSuccess)
                         {
-                            // In this single-content branch, break leaves the whole detail loop of
-                            // the current operation, not only this detail.
+                            // In this single-content branch, a failure leaves the whole detail
+                            // loop of the current operation, not only this detail.
                             break;
                         }
                         if (contenuDetail == null)
                         {
-                            break;
+                            continue;
                         }
 
                         //On récupère dans la liste le contenu qui a le même contenant que celui du père et Id différent 
@@ -240,7 +240,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
 
                         if (contenuFils == null)
                         {
-                            break;
+                            continue;
                         }
 
                         // The operation is moved onto the descendant content, so it applies to
@@ -301,12 +301,15 @@ namespace Lanlavik.GC.Cuverie.Interventions
                         {
                             return;
                         }
-                        // If the content before the movement is not found, the selection from the
-                        // previous detail is kept. It was assigned outside the loop, so that
-                        // detail's contents may be processed again.
+                        // If the content before the movement is not found, nothing is selected
+                        // for this detail.
                         if (contenuAvantMvt != null)
                         {
                             listeContenusAModifierPourLeMvtDetailCourant = listeContenusDuMouvement.Where(contenu => GuidHelper.IsEqual(contenu.Id, mvtDetail.ContenuApresMvtId));
+                        }
+                        else
+                        {
+                            listeContenusAModifierPourLeMvtDetailCourant = null;
                         }
                     }
 
@@ -479,6 +482,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         private BusinessResult RecalculerTempsPassage(Intervention intervention, Dictionary<Guid, InfosIntervDetail> dictionnaireInfosMvtDetailParMvtDetailId)
         {
             var result = new BusinessResult();
+            BusinessResult brTmp;
             var inventaireService = new InventaireService();
             var listeContenusAModifier = new List<Traçabilite.Contenu>();
 
@@ -502,10 +506,11 @@ namespace Lanlavik.GC.Cuverie.Interventions
 
                         foreach (var conDestGroupeApresMvtId in mvtDetail.ContenusDuGroupeApresMvt)
                         {
-                            // The out parameter replaces result rather than merging into it, so
-                            // errors merged earlier are lost unless they already caused a return.
-                            var contenuMvtDetailDestination = inventaireService.ChargerContenuListe(conDestGroupeApresMvtId, default(Guid?), null, intervention.Dt, ContenuListeInfosAChargerEnum.Infos, ContenantListeInfosAChargerEnum.Stockages, out result);
-                            if (!result.IsSuccess)
+                            // The load result is merged into result, so errors merged earlier
+                            // are kept.
+                            var contenuMvtDetailDestination = inventaireService.ChargerContenuListe(conDestGroupeApresMvtId, default(Guid?), null, intervention.Dt, ContenuListeInfosAChargerEnum.Infos, ContenantListeInfosAChargerEnum.Stockages, out brTmp);
+                            result.Merge(brTmp);
+                            if (!brTmp.IsSuccess)
                             {
                                 return result;
                             }
@@ -522,13 +527,15 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     {
                         // This assumes a non-group detail has both ContenuApresMvtId and
                         // ContenuAvantMvtId.
-                        var contenuMvtDetailDestination = inventaireService.ChargerContenuListe(mvtDetail.ContenuApresMvtId.Value, default(Guid?), null, intervention.Dt, ContenuListeInfosAChargerEnum.Infos, ContenantListeInfosAChargerEnum.Stockages, out result);
-                        if (!result.IsSuccess)
+                        var contenuMvtDetailDestination = inventaireService.ChargerContenuListe(mvtDetail.ContenuApresMvtId.Value, default(Guid?), null, intervention.Dt, ContenuListeInfosAChargerEnum.Infos, ContenantListeInfosAChargerEnum.Stockages, out brTmp);
+                        result.Merge(brTmp);
+                        if (!brTmp.IsSuccess)
                         {
                             return result;
                         }
-                        var contenuMvtDetailOrigine = inventaireService.ChargerContenuListe(mvtDetail.ContenuAvantMvtId.Value, default(Guid?), null, intervention.Dt, ContenuListeInfosAChargerEnum.Infos, ContenantListeInfosAChargerEnum.Stockages, out result);
-                        if (!result.IsSuccess)
+                        var contenuMvtDetailOrigine = inventaireService.ChargerContenuListe(mvtDetail.ContenuAvantMvtId.Value, default(Guid?), null, intervention.Dt, ContenuListeInfosAChargerEnum.Infos, ContenantListeInfosAChargerEnum.Stockages, out brTmp);
+                        result.Merge(brTmp);
+                        if (!brTmp.IsSuccess)
                         {
                             return result;
                         }
