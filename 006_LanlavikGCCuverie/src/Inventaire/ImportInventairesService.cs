@@ -169,7 +169,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
 
             #region CreationDictionnaireCorrepondance
             // Créer l'attribut de correspondance
-            var dictionnaireCorrespondance = new Dictionary<string, int>();
+            var dictionnaireCorrespondance = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
             #endregion
 
             // Everything saved below runs inside this one data session. It is only completed when
@@ -369,8 +369,8 @@ namespace Lanlavik.GC.Cuverie.Inventaire
                                 if (dictionnaireCorrespondance.TryGetValue(inventaireDepartImporte.ContenantCode, out nbBarriquesCumulees))
                                 {
                                     // Keyed by the code as given in the file, while
-                                    // TraiterPileBarriques looks it up with Pile.Code. The two
-                                    // only match when the case is the same.
+                                    // TraiterPileBarriques looks it up with Pile.Code. The
+                                    // dictionary ignores case, so the two match.
                                     dictionnaireCorrespondance[inventaireDepartImporte.ContenantCode] += inventaireDepartImporte.NbBarriques;
                                 }
                                 else
