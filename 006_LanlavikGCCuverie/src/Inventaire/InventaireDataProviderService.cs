@@ -33,7 +33,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
                 // Errors come back through br. The first failure stops the loop, so the returned
                 // cache holds only the entries loaded before it, without the failing one.
                 contenusDuJourRequeteCacheInventaire.Entite.ListeContenusDuJour.AddRange(InventaireDAL.ChargerContenusListesDuJourPourUnContenant(
-                    contenusDuJourRequeteCache.Entite.ContenantId, contenusDuJourRequeteCache.Entite.Date, contenuListeInfosACharger, contenantListeInfosACharger, br));
+                    contenusDuJourRequeteCacheInventaire.Entite.ContenantId, contenusDuJourRequeteCacheInventaire.Entite.Date, contenuListeInfosACharger, contenantListeInfosACharger, br));
                 if (!br.IsSuccess)
                     break;
 
