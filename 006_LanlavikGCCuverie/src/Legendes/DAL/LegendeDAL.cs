@@ -1151,10 +1151,10 @@ namespace Lanlavik.GC.Cuverie.Legendes.DAL
             else
             {
                 // This returns 0 when the source table has no rows, or when the MAX is NULL or not
-                // a double, decimal or int. The calculation that follows must not receive 0, so a
-                // legend over an empty table reaches it with that value.
+                // a double, decimal or int. The calculation that follows must not receive 0, so in
+                // that case the stored bands are kept as they are.
                 valeurMax = DonnerValeurMaximumPlage(legendeRef, br);
-                if (!br.IsSuccess)
+                if (!br.IsSuccess || valeurMax == 0)
                 {
                     return;
                 }
