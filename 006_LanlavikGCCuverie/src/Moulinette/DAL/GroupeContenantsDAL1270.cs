@@ -41,7 +41,7 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
                 // returned; queried for the 12th, rank 1 is the exit and it is dropped.
                 string req = "SELECT mvt.ContenantId " +
                             "FROM " +
-                                "(SELECT ContenantId, TypeMvtESId, GroupeContenantsId, RANK() OVER(PARTITION BY ContenantId ORDER BY Dt DESC, TypeMvtESId ASC) AS Rang " +
+                                "(SELECT ContenantId, TypeMvtESId, GroupeContenantsId, RANK() OVER(PARTITION BY ContenantId ORDER BY Dt DESC, DtHeureSaisie DESC) AS Rang " +
                                 "FROM Cuverie.GroupeContenantsMvt " +
                                 "WHERE (DomaineId = @DOMAINEID) AND (Dt <= @Dt) ) AS mvt " +
                                 "INNER JOIN Cuverie.GroupeContenants AS gc ON (mvt.GroupeContenantsId = gc.Id)  " +
