@@ -83,10 +83,10 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
                     whereClause2 = ConstruireClauseWhereIntervention(filtre, whereClause, parametresSQL, false, false);
 
                     StringBuilder jointure2 = new StringBuilder();
-                    // Second branch: group filter with affecterParam true. The tank and type-ecart
-                    // sub-builders add their parameters on every call, whatever affecterParam
-                    // says. So a tank list or a type-ecart list that is present in both branches
-                    // adds the same parameter names twice to parametresSQL.
+                    // Second branch: group filter with affecterParam true. The tank sub-builder
+                    // adds its parameters whatever affecterParam says, but it runs only in the
+                    // first branch. The type-ecart parameters are added only when affecterParam
+                    // is true, so each parameter name appears once in parametresSQL.
                     StringBuilder whereClause4 = ConstruireClauseWhereIntervention(filtre, jointure2, parametresSQL, true, true);
 
                     // Placeholders {0} and {2} receive the JOIN text and {1} and {3} receive the
@@ -1542,8 +1542,8 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
         /// <returns>Assemblage chargé</returns>
         private static Assemblage1270 ChargerAssemblageParId(Guid assemblageId, BusinessResult br)
         {
-            // Null when no assemblage row exists. The origin load below still runs and then
-            // dereferences assemblage, which throws NullReferenceException in that case.
+            // Null when no assemblage row exists. The origin load below still runs, but its
+            // details are not attached in that case.
             Assemblage1270 assemblage = null;
 
             using (Connect connexion = new Connect())
@@ -1579,7 +1579,7 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
 
             // on récup les mvtDetails d'origine
             List<MvtDetail1270> mvtDetaiOri = ChargerListeMvtDetailsParMouvementId(assemblageId, TypeMvtDetailEnum1270.Origine, br);
-            if (br.IsSuccess)
+            if (br.IsSuccess && assemblage != null)
                 assemblage.Origines.AddRange(mvtDetaiOri);
 
 
@@ -1587,7 +1587,7 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
             if (br.IsSuccess)
             {
                 List<MvtDetail1270> mvtDetaiDest = ChargerListeMvtDetailsParMouvementId(assemblageId, TypeMvtDetailEnum1270.Destination, br);
-                if (br.IsSuccess)
+                if (br.IsSuccess && assemblage != null)
                     assemblage.Destinations.AddRange(mvtDetaiDest);
             }
 
@@ -2307,8 +2307,8 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
                 }
 
                 // The type-ecart filter is always applied, whatever gererGroupe or affecterParam
-                // say, so in the UNION case it adds its parameters in both calls.
-                whereClause.AppendFormat(CultureInfo.InvariantCulture, ConstruireClauseWhereInterventionFiltresEcarts(filtre, jointure, parametresSQLWhere).ToString());
+                // say, but its parameters are kept only when affecterParam is true.
+                whereClause.AppendFormat(CultureInfo.InvariantCulture, ConstruireClauseWhereInterventionFiltresEcarts(filtre, jointure, affecterParam ? parametresSQLWhere : new List<SqlParameter>()).ToString());
             }
             return whereClause;
         }
