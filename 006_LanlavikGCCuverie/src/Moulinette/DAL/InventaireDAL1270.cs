@@ -421,7 +421,7 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
                         {
                             // Only the first row is read. The query filters on a single content id
                             // and groups the result.
-                            if (dataReader.Read())
+                            if (dataReader.Read() && (contenuListeInfosACharger & ContenuListeInfosAChargerEnum1270.InfosPrincipales) == ContenuListeInfosAChargerEnum1270.InfosPrincipales)
                             {
                                 if ((contenuListeInfosACharger & ContenuListeInfosAChargerEnum1270.InfosPrincipales) == ContenuListeInfosAChargerEnum1270.InfosPrincipales)
                                 {
