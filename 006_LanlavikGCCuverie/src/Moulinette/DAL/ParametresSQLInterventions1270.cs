@@ -59,7 +59,7 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
 
       public static SqlParameter PoidsNet {
         get {
-          return new SqlParameter("@PoidsNet", SqlDbType.UniqueIdentifier);
+          return new SqlParameter("@PoidsNet", SqlDbType.Decimal);
         }
       }
 
@@ -360,7 +360,7 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
 
       public static SqlParameter CepageId {
         get {
-          return new SqlParameter("@CepageId", SqlDbType.Int);
+          return new SqlParameter("@CepageId", SqlDbType.UniqueIdentifier);
         }
       }
 
