@@ -28,8 +28,8 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
         {
             BusinessResult<StadeContenu1270> businessResult = new BusinessResult<StadeContenu1270>();
             StadeContenu1270 stadeContenu = null;
-            // RANK is computed but not used to filter; with no ORDER BY on the outer query, TOP 1
-            // is not tied to the newest row by this SQL.
+            // RANK is computed but not used to filter; the outer ORDER BY makes TOP 1 the newest
+            // row.
             string sql = "SELECT TOP 1 "
                          + "ContenuId"
                          + ", " + "Dt"
@@ -38,7 +38,8 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
                          + ", "
                          + " RANK() OVER(PARTITION BY ContenuId ORDER BY Dt DESC, DtHeureSaisie DESC) " +
                          " FROM Cuverie.StadeContenuMvt " +
-                         " WHERE DomaineId = @DOMAINEID AND ContenuId = @CONTENUID AND Dt <= @DT ";
+                         " WHERE DomaineId = @DOMAINEID AND ContenuId = @CONTENUID AND Dt <= @DT " +
+                         " ORDER BY Dt DESC, DtHeureSaisie DESC";
 
             using (var session = new DataAccessSession(businessResult))
             {
@@ -241,7 +242,7 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
             BusinessResult<StadeContenuMvt1270> businessResult = new BusinessResult<StadeContenuMvt1270>();
             StadeContenuMvt1270 stadeContenuMvt = null;
             // Dt >= @DT includes a movement on the given date itself; RANK here does not filter
-            // rows and TOP 1 has no outer ORDER BY.
+            // rows and the outer ORDER BY selects the TOP 1 row.
             string sql = "SELECT TOP 1 "
                          + "Id"
                          + ", " + "ContenuId"
@@ -251,7 +252,8 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
                          + ", "
                          + " RANK() OVER(PARTITION BY ContenuId ORDER BY Dt ASC, DtHeureSaisie DESC) " +
                          " FROM Cuverie.StadeContenuMvt " +
-                         " WHERE DomaineId = @DOMAINEID AND ContenuId = @CONTENUID AND Dt >= @DT ";
+                         " WHERE DomaineId = @DOMAINEID AND ContenuId = @CONTENUID AND Dt >= @DT " +
+                         " ORDER BY Dt ASC, DtHeureSaisie DESC";
 
             using (var session = new DataAccessSession(businessResult))
             {
@@ -308,7 +310,8 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
                          " ORDER BY Dt ASC, " + 
                          "DtHeureSaisie ASC)" +
                          " FROM Cuverie.StadeContenuMvt " +
-                         " WHERE DomaineId = @DOMAINEID AND ContenuId = @CONTENUID AND Dt > @DT ";
+                         " WHERE DomaineId = @DOMAINEID AND ContenuId = @CONTENUID AND Dt > @DT " +
+                         " ORDER BY Dt ASC, DtHeureSaisie ASC";
 
             using (var session = new DataAccessSession(businessResult))
             {
@@ -420,8 +423,7 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
         {
             BusinessResult<StadeContenuMvt1270> businessResult = new BusinessResult<StadeContenuMvt1270>();
             StadeContenuMvt1270 stadeContenuMvt = null;
-            // Returns the first row the server yields before dt, with no ordering, not necessarily
-            // the closest earlier one.
+            // Returns the closest movement before dt, as rows are ordered newest first.
             string sql = "SELECT "
                          + "Id"
                          + ", " + "ContenuId"
@@ -429,7 +431,8 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
                          + ", " + "StadeId"
                          + ", " + "TypeMvtESId"
                          + "  FROM Cuverie.StadeContenuMvt "
-                         + " WHERE DomaineId = @DOMAINEID AND ContenuId = @CONTENUID AND Dt < @DT ";
+                         + " WHERE DomaineId = @DOMAINEID AND ContenuId = @CONTENUID AND Dt < @DT "
+                         + " ORDER BY Dt DESC, DtHeureSaisie DESC";
 
             using (var session = new DataAccessSession(businessResult))
             {
