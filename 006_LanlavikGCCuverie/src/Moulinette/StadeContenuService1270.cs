@@ -97,9 +97,8 @@ namespace Lanlavik.GC.Cuverie.Moulinette
         }
 
         /// <summary>
-        /// Stops at the first failing or empty contenu, yet the result stays successful, since
-        /// errors are not merged into it; the list holds only the movements loaded up to that
-        /// point.
+        /// Stops at the first failing or empty contenu and merges its errors into the result;
+        /// the list holds only the movements loaded up to that point.
         /// </summary>
         public BusinessResult<List<StadeContenuMvt1270>> ChargerListeStadeContenuMvtParContenuIds(List<Guid> contenuIds, DateTime enDate)
         {
@@ -110,7 +109,10 @@ namespace Lanlavik.GC.Cuverie.Moulinette
             {
                 br = StadeContenuDAL1270.ChargerHistoriqueListeStadeContenu(contenuId, enDate);
                 if (!br.IsSuccess || br.Value == null)
+                {
+                    result.Merge(br);
                     break;
+                }
 
                 result.Value.AddRange(br.Value);
             }
