@@ -175,9 +175,12 @@ namespace Lanlavik.GC.Cuverie.Parametres
             {
                 BusinessResult brContenuSuppr;
                 // The initial content is deleted before the barrel row, since it hangs off the
-                // barrel's id; contenu is assumed not null here.
-                contenuService.SupprimerContenuParId(contenu.Id, out brContenuSuppr);
-                br.Merge(brContenuSuppr);
+                // barrel's id; a barrel without initial content has none to delete.
+                if(contenu != null)
+                {
+                    contenuService.SupprimerContenuParId(contenu.Id, out brContenuSuppr);
+                    br.Merge(brContenuSuppr);
+                }
                 if(br.IsSuccess)
                 {
                     br.Merge(BarriqueDAL.SupprimerBarriqueParId(barriqueId));
