@@ -140,8 +140,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
         }
 
         /// <summary>
-        /// Loads the initial contents outside the transaction. If none exist, contenuInitial is
-        /// null and reading its Id throws.
+        /// Loads the initial contents outside the transaction. If none exist, only the tank is
+        /// deleted.
         /// </summary>
         public void SupprimerCuveParId(Guid cuveId, out BusinessResult br)
         {
@@ -159,9 +159,12 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 using (GCDataAccessSession dac = new GCDataAccessSession(br, typeof(CuveService)))
                 {
                     // Suppression du contenu inital de la cuve avant suppression de la cuve (sinon intégrité réf declenchée + nécessité de changer le controle de suppression du contenu initial)
-                    BusinessResult cont;
-                    contenuService.SupprimerContenuParId(contenuInitial.Id, out cont);
-                    br.Merge(cont);
+                    if (contenuInitial != null)
+                    {
+                        BusinessResult cont;
+                        contenuService.SupprimerContenuParId(contenuInitial.Id, out cont);
+                        br.Merge(cont);
+                    }
 
                     // Suppression
                     if (br.IsSuccess)
