@@ -19,7 +19,6 @@ namespace Lanlavik.GC.Cuverie.Parametres.DAL
     /// </summary>
     public static List<Encepagement> ChargerEncepagements(BusinessResult br)
     {
-      br = new BusinessResult();
       // A null filter lists every planting of the current estate.
       return ChargerEncepagementsAvecFiltre(null, br);
     }
