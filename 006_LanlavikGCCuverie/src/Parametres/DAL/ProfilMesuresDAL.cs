@@ -98,7 +98,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.DAL
 
             using (GCDataAccessSession session = new GCDataAccessSession(br, typeof(ProfilMesuresDAL)))
             {
-                string requete = @"SELECT pm.Id
+                string requete = @"SELECT DISTINCT pm.Id
                                         , pm.TypeProfilMesuresId
                                         , pm.Libelle
                                     FROM Cuverie.ProfilMesures AS pm
@@ -130,8 +130,8 @@ namespace Lanlavik.GC.Cuverie.Parametres.DAL
                         // given without a type are ignored.
                         if (!filtre.CriteresMesuresId.IsNullOrEmpty())
                         {
-                            // The join yields one row per matching criterion, so a profile linked
-                            // to two listed criteria comes back twice.
+                            // The join yields one row per matching criterion; DISTINCT keeps a profile
+                            // linked to two listed criteria to a single row.
                             joinFiltre.Append(" INNER JOIN Cuverie.CritMesureProfilMesures AS cmpm ON pm.DomaineId=cmpm.DomaineId AND pm.Id = cmpm.ProfilMesuresId");
                             // Each criterion id is a Guid rendered by ToString, so the IN list
                             // holds only hex digits and dashes between quotes; any profile holding
