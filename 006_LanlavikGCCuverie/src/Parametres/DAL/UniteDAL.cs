@@ -116,8 +116,8 @@ namespace Lanlavik.GC.Cuverie.Parametres.DAL
         {
             using (GCDataAccessSession session = new GCDataAccessSession(br, typeof(UniteDAL)))
             {
-                const string SQL_INSERT = @"INSERT INTO Cuverie.Unite (Id, Libelle, Coeff, Poids, DomaineId) 
-                                                         VALUES (@Id, @Libelle, @Coeff, @Poids, @DomaineId)";
+                const string SQL_INSERT = @"INSERT INTO Cuverie.Unite (Id, DonneeSystemeId, Libelle, Coeff, Poids, DomaineId) 
+                                                         VALUES (@Id, @DonneeSystemeId, @Libelle, @Coeff, @Poids, @DomaineId)";
 
                 using (DataAccessCommand cmd = session.CreateSqlCommand(SQL_INSERT))
                 {
@@ -125,6 +125,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.DAL
                     foreach (var unite in unites)
                     {
                         cmd.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLParametres.Unite.Id.ParameterName, unite.Id));
+                        cmd.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLParametres.Unite.DonneeSystemeId.ParameterName, unite.DonneeSystemeId));
                         cmd.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLParametres.Unite.Libelle.ParameterName, unite.Libelle));
                         cmd.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLParametres.Unite.Coeff.ParameterName, unite.Coeff));
                         cmd.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLParametres.Unite.Poids.ParameterName, unite.Poids));
