@@ -976,16 +976,18 @@ namespace Lanlavik.GC.Cuverie.Parametres
                     #endregion
 
                     #region ModeleBarrique
-                    // The capacity stays 0 unless a model is found by its code. A stack given the
-                    // default first model therefore passes 0 to DonnerVolumeTotal.
+                    // The capacity stays 0 unless a model is found by its code or the default
+                    // first model is used.
                     decimal capaciteModele = 0;
-                    // With no model code, the first loaded model's Id is used, but its capacity is
-                    // not.
+                    // With no model code, the first loaded model's Id and capacity are used.
                     if (_pileBarriquesImportee.ModeleBarriqueCode.IsNullOrEmptyWithTrim())
                     {
                         //Il faut prendre le 1er ModeleBarrique si celui-ci existe sinon on rejette la barrique
                         if (listeModelesBarriques.Count > 0)
+                        {
                             _pileBarriquesImportee.ModeleBarriqueId = listeModelesBarriques.First().Id;
+                            capaciteModele = listeModelesBarriques.First().Capacite;
+                        }
                         else
                         {
                             resultEnregistrement.AddWarning(BusinessErrorKindsCommon.ErreursImport.ProprieteObligatoireNonExistante,
