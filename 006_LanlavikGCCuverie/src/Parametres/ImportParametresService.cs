@@ -314,8 +314,11 @@ namespace Lanlavik.GC.Cuverie.Parametres
                             brResultat.Merge(brDepotService);
 
                             //couple d'affectation dépot et dépot de caisse existe dans la liste des params d'import
-                            groupeContenantsAImporter.CodeDepot = depot.Code;
-                            groupeContenantsAImporter.LieuId = depot.Id;
+                            if (depot != null)
+                            {
+                                groupeContenantsAImporter.CodeDepot = depot.Code;
+                                groupeContenantsAImporter.LieuId = depot.Id;
+                            }
                         }
                     }
                 }
