@@ -663,14 +663,14 @@ namespace Lanlavik.GC.Cuverie.Parametres
                             brCepageEnCours.AddWarning(BusinessErrorKindsCommon.ErreursImport.ProprieteDejaExistante, BusinessErrorResCommon.ErreursImport.ProprieteDejaExistante, cepageImporte.Code, cepageImporte.NumeroLigne);
                             brCepageEnCours.AddWarning(BusinessErrorKindsCommon.ErreursImport.ImportLigneErreur, BusinessErrorResCommon.ErreursImport.ImportLigneErreur, cepageImporte.NumeroLigne);
                         }
-                        if (!brCepageEnCours.HasViolations(BusinessErrorKindsCommon.ErreursImport.ProprieteObligatoireNonExistante))
+                        if (cepageAEnregistrer != null && !brCepageEnCours.HasViolations(BusinessErrorKindsCommon.ErreursImport.ProprieteObligatoireNonExistante))
                         {                          
                             // The code is recorded so later lines with the same code are caught by
                             // VerifierCodeExistant.
                             listeCepagesAEnregistrer.Add(cepageAEnregistrer);
                             listeCodesCepagesExistants.Add(cepageAEnregistrer.Code);
                         }
-                        else
+                        else if (cepageAEnregistrer != null)
                         {
                             brCepageEnCours.AddWarning(BusinessErrorKindsCommon.ErreursImport.ImportLigneErreur, BusinessErrorResCommon.ErreursImport.ImportLigneErreur, cepageImporte.NumeroLigne);
                         }
