@@ -214,11 +214,14 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
                 if (br.IsSuccess)
                 {
-                    BusinessResult suppBr;
-                    // Only the initial content is removed here; contenu is read without a null
-                    // check.
-                    cSvc.SupprimerContenuParId(contenu.Id, out suppBr);
-                    br.Merge(suppBr);
+                    // Only the initial content is removed here; a lot without one has none to
+                    // remove.
+                    if (contenu != null)
+                    {
+                        BusinessResult suppBr;
+                        cSvc.SupprimerContenuParId(contenu.Id, out suppBr);
+                        br.Merge(suppBr);
+                    }
 
                     if (br.IsSuccess)
                     {
