@@ -124,7 +124,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
             if (bLibelleExiste)
             {
-                br.EntitiesRef[profilMesures].PropertiesRef["Libelle"].Violations.Add(Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja, BusinessViolationLevel.None, BusinessErrorResCuverie.ErreursCommunesCV.LibelleExisteDeja, profilMesures.Libelle);
+                br.EntitiesRef[profilMesures].PropertiesRef["Libelle"].Violations.Add(Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja, BusinessViolationLevel.Error, BusinessErrorResCuverie.ErreursCommunesCV.LibelleExisteDeja, profilMesures.Libelle);
             }
         }
 
