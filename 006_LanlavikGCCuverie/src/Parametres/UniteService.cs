@@ -66,9 +66,12 @@ namespace Lanlavik.GC.Cuverie.Parametres
                     return;
                 }
 
-                // There is no success check after the additions: Complete is called even if br
-                // holds an error from this step.
+                // Complete is called only if the additions succeed as well.
                 UniteDAL.AjouterUnites(unitesAjoutees, br);
+                if (br.IsSuccess == false)
+                {
+                    return;
+                }
 
                 session.Complete();
             }
