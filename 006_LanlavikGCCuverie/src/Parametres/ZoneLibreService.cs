@@ -82,8 +82,12 @@ namespace Lanlavik.GC.Cuverie.Parametres
                     return;
                 }
 
-                // Complete follows the additions without a success check on that step.
+                // Complete follows the additions only when that step succeeds.
                 ZoneLibreDAL.AjouterValeursZonesLibres(valeursZonesLibresAjoutees, br);
+                if (br.IsSuccess == false)
+                {
+                    return;
+                }
 
                 session.Complete();
             }
