@@ -331,7 +331,7 @@ namespace Lanlavik.GC.Cuverie.PlansCaves.DAL
         public static List<Figure> ChargerListeFigureParCalqueId(Guid calqueId, BusinessResult br)
         {
             List<Figure> lFigure = new List<Figure>();
-            Dictionary<Guid, Figure> dicoFigureAvecAspect = new Dictionary<Guid, Figure>();
+            List<KeyValuePair<Guid, Figure>> dicoFigureAvecAspect = new List<KeyValuePair<Guid, Figure>>();
             using (GCDataAccessSession session = new GCDataAccessSession(br, typeof(PlanCaveDAL)))
             {
                 const string selectText =
@@ -348,9 +348,9 @@ namespace Lanlavik.GC.Cuverie.PlansCaves.DAL
                             Guid? aspectId = DataReaderHelper.GetNullableValue<Guid>(dataReader, "AspectId");
                             if (aspectId.HasValue)
                             {
-                                // The style id is the dictionary key, so if two shapes on the
-                                // layer share one style, Add throws an ArgumentException.
-                                dicoFigureAvecAspect.Add(aspectId.Value, symbole);
+                                // Each shape is kept with its style id, so several shapes on the
+                                // layer may share one style.
+                                dicoFigureAvecAspect.Add(new KeyValuePair<Guid, Figure>(aspectId.Value, symbole));
                             }
                             else
                             {
