@@ -1388,9 +1388,10 @@ namespace Lanlavik.GC.Cuverie.SynchronisationERP
 					{
 						while (reader.Read())
 						{
-							// Dictionary.Add throws on a duplicate key, so two movements with the
-							// same InterventionId make this method throw.
-							RetourInfos.Add(DataReaderHelper.GetGuidValue(reader, "InterventionId"), DataReaderHelper.GetGuidValue(reader, "Id"));
+							// Only the first movement read is kept for a given InterventionId.
+							Guid interventionId = DataReaderHelper.GetGuidValue(reader, "InterventionId");
+							if (!RetourInfos.ContainsKey(interventionId))
+								RetourInfos.Add(interventionId, DataReaderHelper.GetGuidValue(reader, "Id"));
 						}
 					}
 				}
@@ -1805,11 +1806,12 @@ namespace Lanlavik.GC.Cuverie.SynchronisationERP
 				requete.Append("SET EtatSynchronisationId = 'NSYNC' ");
 				// Lines dated before the start date go from ASYNC to NSYNC. The loaders filter on
 				// D.Dt >= start date, so without this step those lines would stay pending forever.
-				requete.Append("WHERE EtatSynchronisationId = 'ASYNC' AND Dt < @DATEDEBUTSYNCHRO");
+				requete.Append("WHERE EtatSynchronisationId = 'ASYNC' AND Dt < @DATEDEBUTSYNCHRO AND DomaineId = @DOMAINEID");
 				
 				using (var command = session.CreateSqlCommand(requete.ToString()))
 				{
 					command.SetParam("DATEDEBUTSYNCHRO", dateDebutSynchro);
+					command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLCommun.Domaine.DomaineId.ParameterName, CVInfos.RenvoyerDomaineId()));
 					command.ExecuteNonQuery();
 				}
 				if (result.IsSuccess)
