@@ -415,9 +415,8 @@ namespace Lanlavik.GC.Cuverie.SynchronisationERP
                     bresult.Merge(SynchronisationERPDAL.EnregistrerMvtStockContenant(contenantId, synchroCuveElement.MiseBouteilleSynchro.MvtStockDetailId, synchroCuveElement.MiseBouteilleSynchro.Volume));
                     if (!brMvtMetDetailMiseBtId.Value.IsNullOrEmpty())
                     {
-                        // The result of this call is not merged, so a failure here does not affect
-                        // bresult.
-                        SynchronisationERPDAL.EnregistrerMvtStockMetierDetailContenant(brMvtMetDetailMiseBtId.Value, synchroCuveElement.MiseBouteilleSynchro.Volume, contenantId);
+                        // The result of this call is merged, so a failure here shows in bresult.
+                        bresult.Merge(SynchronisationERPDAL.EnregistrerMvtStockMetierDetailContenant(brMvtMetDetailMiseBtId.Value, synchroCuveElement.MiseBouteilleSynchro.Volume, contenantId));
                     }
                 }
 
@@ -433,7 +432,7 @@ namespace Lanlavik.GC.Cuverie.SynchronisationERP
                     bresult.Merge(SynchronisationERPDAL.EnregistrerMvtStockContenant(contenantLiqueurId, synchroCuveElement.MiseBouteilleSynchro.MvtStockDetailLiqueurId, synchroCuveElement.MiseBouteilleSynchro.VolumeLiqueur));
                     if (!brMvtMetDetailMiseBtLiqueurId.Value.IsNullOrEmpty())
                     {
-                        SynchronisationERPDAL.EnregistrerMvtStockMetierDetailContenant(brMvtMetDetailMiseBtLiqueurId.Value, synchroCuveElement.MiseBouteilleSynchro.VolumeLiqueur, contenantLiqueurId);
+                        bresult.Merge(SynchronisationERPDAL.EnregistrerMvtStockMetierDetailContenant(brMvtMetDetailMiseBtLiqueurId.Value, synchroCuveElement.MiseBouteilleSynchro.VolumeLiqueur, contenantLiqueurId));
                     }
                 }
             }
@@ -524,9 +523,9 @@ namespace Lanlavik.GC.Cuverie.SynchronisationERP
                 bresult = (new ImportApportsService()).ImporterApports(listeBonApportImport);
                 if (bresult.IsSuccess)
                 {
-                    // After a successful import, every ImportApport element is removed, including
-                    // those that were not creations and so were never imported.
-                    listeSynchroCuveElement.RemoveAll(element => element.TypeMouvement == TypeMouvementEnum.ImportApport);
+                    // After a successful import, the imported ImportApport creations are removed;
+                    // the other ImportApport elements stay in the list.
+                    listeSynchroCuveElement.RemoveAll(element => element.TypeMouvement == TypeMouvementEnum.ImportApport && element.ActionSynchro == ActionSynchroEnum.Creation);
                 }
             }
             return bresult;
