@@ -230,10 +230,15 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                     contenu = ContenuDAL.ChargerContenu(contenuId, contenuReference.DateModification.HasValue ? contenuReference.DateModification.Value : contenuReference.DtCreation, brContenu);
 
                     br.Merge(brContenu);
-                    // A missing content aborts the whole group, not just that item.
-                    if (!br.IsSuccess || contenu == null)
+                    // A failed load aborts the whole group; a missing content is only skipped.
+                    if (!br.IsSuccess)
                     {
                         return br;
+                    }
+
+                    if (contenu == null)
+                    {
+                        continue;
                     }
 
                     //Modification du contenu uniquement s'il n'est pas vide
