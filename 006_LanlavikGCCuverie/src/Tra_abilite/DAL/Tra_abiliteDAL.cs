@@ -105,7 +105,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.DAL
 			+ "  LEFT JOIN Cuverie.ContenuModeleBarrique cmb on c.DomaineId = cmb.DomaineId AND c.Id = cmb.ContenuId"
 
 			+ " LEFT JOIN Cuverie.Arc ascendance ON (ascendance.DomaineId=at.DomaineId) AND (ascendance.FilsId=at.PereId)" +
-			" LEFT JOIN Cuverie.Arc descendance ON (descendance.DomaineId=at.DomaineId) AND (descendance.PereId=at.FilsId)" +
+			" LEFT JOIN Cuverie.Arc descendance ON (descendance.DomaineId=at.DomaineId) AND (descendance.PereId=at.PereId)" +
 			" GROUP BY " + champsContenu + " ,cmb.ModeleBarriqueId ,infos.DtCreation";
 			using (var dac = new GCDataAccessSession(br, typeof(TraçabiliteDAL)))
 			{
@@ -278,7 +278,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.DAL
 				+ "  AS infos ON infos.DomaineId = c.DomaineId AND infos.ContenuId = c.Id AND infos.rang = 1 "
 			+ "  LEFT JOIN Cuverie.ContenuModeleBarrique cmb on c.DomaineId = cmb.DomaineId AND c.Id = cmb.ContenuId"
 
-				+ " LEFT JOIN Cuverie.Arc ascendance ON (ascendance.DomaineId=at.DomaineId) AND (ascendance.FilsId=at.PereId)" +
+				+ " LEFT JOIN Cuverie.Arc ascendance ON (ascendance.DomaineId=at.DomaineId) AND (ascendance.FilsId=at.FilsId)" +
 				" LEFT JOIN Cuverie.Arc descendance ON (descendance.DomaineId=at.DomaineId) AND (descendance.PereId=at.FilsId)" +
 				" GROUP BY " + champsContenu + " ,cmb.ModeleBarriqueId , infos.DtCreation";
 
@@ -487,7 +487,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.DAL
 			estDescendanceVide = false;
 
 			// The refill join requires a content created on or after the father. When the father
-			// has an hour, its hour must also be strictly later. A missing refill gives a NULL
+			// has an hour and the refill is on the same day, its hour must also be strictly later. A missing refill gives a NULL
 			// QuantiteInitiale.
 			const String requeteEvenements = 
 			"SELECT TOP 1 contFils.DtCreation, contFilsRempli.QuantiteInitiale "+
@@ -498,7 +498,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.DAL
             "LEFT JOIN Cuverie.Contenu contFilsRempli ON contFilsRempli.DomaineId = contPere.DomaineId "+ 
             "AND contFilsRempli.ContenantId = contPere.ContenantId " +
             "AND contFilsRempli.DtCreation >= contPere.DtCreation "+ 
-	            "AND (contPere.HeureCreation IS NULL OR contFilsRempli.HeureCreation > contPere.HeureCreation) " +
+	            "AND (contFilsRempli.DtCreation > contPere.DtCreation OR contPere.HeureCreation IS NULL OR contFilsRempli.HeureCreation > contPere.HeureCreation) " +
             "AND contFilsRempli.QuantiteInitiale > 0  " +
             "AND contFilsRempli.id <> contPere.id "+
              "WHERE (arc.DomaineId = @DOMAINEID) " +
