@@ -123,14 +123,14 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.Impression
             }
 
             // Code ajouté pour l'édition des critères analytiques
-            if (!profilAnalytiqueId.IsNullOrEmpty())
+            if (!profilAnalytiqueId.IsNullOrEmpty() && result.Value != null)
             {
                 result.Merge(ChargerDonneesChampsUniqueCritere(result.Value, profilAnalytiqueId, false));
             }
 
             // The maturity profile fills the Maturite* slots of the same object that the analytic
             // profile filled the plain slots of.
-            if (!profilMaturiteId.IsNullOrEmpty())
+            if (!profilMaturiteId.IsNullOrEmpty() && result.Value != null)
             {
                 result.Merge(ChargerDonneesChampsUniqueCritere(result.Value, profilMaturiteId, true));
             }
@@ -865,11 +865,12 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.Impression
 
                 commande.Append("LEFT JOIN Cuverie.DonneeSysteme ds ON u.DonneeSystemeId = ds.Id ");
 
-                // The domain and movement filter, and the @MVTID parameter further down, are added
+                // The movement filter, and the @MVTID parameter further down, are added
                 // only for a non-empty movement id. Both places must keep the same condition.
+                commande.Append("WHERE M.DomaineId = @DOMAINEID ");
                 if (!mvtId.IsNullOrEmpty())
                 {
-                    commande.Append("WHERE M.DomaineId = @DOMAINEID AND M.Id = @MVTID ");
+                    commande.Append("AND M.Id = @MVTID ");
                 }
 
                 DataTable dataTable;
@@ -1163,12 +1164,12 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.Impression
                 // Sums one dose per treated content, product and operation date. If a volume gap
                 // ("Ecart") with a non-zero quantity falls after the operation, the dose is
                 // recomputed as (Quantite × Dose × CoeffConversion) / (Quantite × CoeffConversion
-                // + Dose × gap quantity / multiplier). Otherwise the entered dose is used as it
+                // + Dose × summed quantity of such gaps / multiplier). Otherwise the entered dose is used as it
                 // is. "After" means a later date. On the same date it means a later hour when both
                 // hours are set, and a later entry timestamp when either hour is missing. Example
                 // with unit L (multiplier 1): Quantite 10, Dose 2, coefficient 1, gap 5 gives 20 /
                 // (10 + 10) = 1.
-                requete.Append("SELECT Opc.ContenuId,P.Id As ProduitId,O.Dt AS DateDerniereOpe, sum (CASE when(e.Quantite is not null AND e.Quantite <> 0 AND (e.Dt > o.Dt OR (e.Dt = o.Dt AND ((e.Heure is not null AND o.Heure is not null and e.Heure > o.heure) OR ((e.Heure is null OR o.Heure is null) AND ie.DtHeureSaisie > io.DtHeureSaisie))))) THEN ((od.Quantite * od.dose * po.CoeffConversion) / (od.Quantite * po.CoeffConversion + od.Dose * e.Quantite / @multiplicateurUniteContenu)) ELSE od.Dose end) AS Dose, P.Code AS ProduitCode, P.LibelleCourt AS ProduitLib, U.Libelle AS Unite, ");
+                requete.Append("SELECT Opc.ContenuId,P.Id As ProduitId,O.Dt AS DateDerniereOpe, sum (CASE when(e.Quantite is not null AND e.Quantite <> 0) THEN ((od.Quantite * od.dose * po.CoeffConversion) / (od.Quantite * po.CoeffConversion + od.Dose * e.Quantite / @multiplicateurUniteContenu)) ELSE od.Dose end) AS Dose, P.Code AS ProduitCode, P.LibelleCourt AS ProduitLib, U.Libelle AS Unite, ");
                 requete.Append(" CAST(Null AS float) AS Pourcentage ");
                 requete.Append(" from Cuverie.Operation O ");
                 requete.Append("INNER JOIN Cuverie.Intervention io ON io.DomaineId = o.DomaineId AND io.Id = o.InterventionId ");
@@ -1181,8 +1182,9 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.Impression
                 // AlimenterSqlParameterpourJointureTypeTableDomainGuid. The other loaders join on
                 // Id instead.
                 requete.Append("INNER JOIN @CONTENUID CONTENU ON CONTENU.DomainId = Opc.DomaineId AND CONTENU.Value = Opc.ContenuId ");
-                requete.Append("LEFT JOIN Cuverie.Ecart e ON e.DomaineId = Opc.DomaineId AND e.ContenuId = Opc.ContenuId ");
-                requete.Append("LEFT JOIN Cuverie.Intervention ie ON ie.DomaineId = e.DomaineId AND ie.Id = e.InterventionId ");
+                requete.Append("OUTER APPLY (SELECT sum(ec.Quantite) AS Quantite FROM Cuverie.Ecart ec ");
+                requete.Append("LEFT JOIN Cuverie.Intervention ie ON ie.DomaineId = ec.DomaineId AND ie.Id = ec.InterventionId ");
+                requete.Append("WHERE ec.DomaineId = Opc.DomaineId AND ec.ContenuId = Opc.ContenuId AND ec.Quantite is not null AND ec.Quantite <> 0 AND (ec.Dt > o.Dt OR (ec.Dt = o.Dt AND ((ec.Heure is not null AND o.Heure is not null and ec.Heure > o.heure) OR ((ec.Heure is null OR o.Heure is null) AND ie.DtHeureSaisie > io.DtHeureSaisie))))) e ");
                 // The condition on P turns the product left join into a match, so operations
                 // without a product are excluded.
                 requete.Append("WHERE P.DomaineId = @DOMAINEID AND P.Id is not null ");
