@@ -111,9 +111,10 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.Impression
                     if (typeEdition == TypeEditionEnum.EditionItineraireRecapitulatif)
                     {
                         // The recap combines the last measured values with calculated values. Both
-                        // calls write brFinal, so only the status of the second call is checked
-                        // below.
+                        // calls write brFinal, so the status of the first call is merged before the
+                        // second call replaces it.
                         var listeRegroupementMesure = AnalyseService.DonnerRegroupementsMesureHistoriquesDernieresMesuresParContenuIds(listecontenuId, filtreAAppliquer, true, out brFinal);
+                        brDatatable.Merge(brFinal);
 
                         var listeRegroupementMesureCalcule = AnalyseService.DonnerRegroupementsMesureHistoriquesMesuresCalculeesParContenuIds(listecontenuId, dateItk, Convert.ToDouble(pourcentageSignificatif), filtreAAppliquer.CritereMesureIds, filtreAAppliquer.MesuresAnalyse, filtreAAppliquer.MesuresDegustion, filtreAAppliquer.MesuresFermentation, out brFinal);
                         // The merge is skipped only when both lists are empty. In that case
@@ -181,6 +182,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.Impression
                             }
                         }
                     }
+                    brDatatable.Merge(brFinal);
                     if (brFinal.IsSuccess)
                     {
                         // The DAL returns a table with one row per group. RemplirDataTable pairs
