@@ -77,10 +77,10 @@ namespace Lanlavik.GC.Gamma.Messages.Impl
             #endregion
 
             #region Rename tag
-            // Element on the document only matches the root, so this rename fires only when
-            // ExciseMovementEadType is the root itself, not a nested element.
-            if (xDoc.Element("ExciseMovementEadType") != null)
-                xDoc.Element("ExciseMovementEadType").Name = "ExciseMovementEaad";
+            // Descendants matches ExciseMovementEadType wherever it is nested, so every such
+            // element is renamed.
+            foreach (var emt in xDoc.Descendants("ExciseMovementEadType").ToList())
+                emt.Name = "ExciseMovementEaad";
 
             #endregion Rename tag
 
