@@ -88,9 +88,9 @@ namespace Lanlavik.GC.Gamma.Messages.Impl
                 el.Name = "NetMass";
             }
 
-            // Matches only when ExciseMovementEadType is the document root.
-            if (xDoc.Element("ExciseMovementEadType") != null)
-                xDoc.Element("ExciseMovementEadType").Name = "ExciseMovementEaad";
+            // Matches ExciseMovementEadType wherever it sits in the document.
+            foreach (var el in xDoc.Descendants("ExciseMovementEadType").ToList())
+                el.Name = "ExciseMovementEaad";
 
             #endregion Rename tag
 
