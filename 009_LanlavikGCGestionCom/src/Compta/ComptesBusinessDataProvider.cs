@@ -334,13 +334,18 @@ namespace Lanlavik.GC.GestionCom.Compta
             }
             if (criteres.ComptesEtalon && _compteEtalonIdCache.TryGetByTechnicalKey(EntityKey.Create(criteres.Exercice), out cache))
             {
-                // Standard accounts are added directly into the cached id dictionary of the
-                // company accounts. After the first call with ComptesEtalon set, they remain in
-                // that shared cache.
+                // Standard accounts are added to a new copy of the company accounts, so the
+                // shared cache is never changed.
+                var cacheFusionne = new Cache<Guid, Compte>();
+                foreach (var compteId in businessResult.Value.TechnicalKeys)
+                {
+                    cacheFusionne.Add(compteId, businessResult.Value.GetByTechnicalKey(compteId));
+                }
                 foreach (var entityKey in cache.TechnicalKeys)
                 {
-                    businessResult.Value.Add(entityKey, cache.GetByTechnicalKey(entityKey));
+                    cacheFusionne.Add(entityKey, cache.GetByTechnicalKey(entityKey));
                 }
+                businessResult.Value = cacheFusionne;
             }
             return businessResult;
         }
@@ -679,6 +684,10 @@ namespace Lanlavik.GC.GestionCom.Compta
             var businessResult = new BusinessResult<bool>();
 
             var cacheCompte = DonneCacheCompteIdSociete(criteres);
+            if (cacheCompte == null)
+            {
+                return businessResult;
+            }
             businessResult.Merge(cacheCompte);
             if (businessResult.IsSuccess)
             {
