@@ -326,6 +326,7 @@ namespace Lanlavik.GC.GestionCom.Compta
                                                                 );
 
             result.Merge(resDecompte, BusinessErrorKindsCommon.ErreursCommunes.ErreurServiceExterne);
+            result.Value = dicoIntervalle;
             // An empty reply is treated as success with no ranges. Nothing is cached in that case,
             // so the next call asks the service again.
             if (result.IsSuccess && !string.IsNullOrEmpty(resDecompte.Value))
