@@ -393,7 +393,7 @@ namespace Lanlavik.GC.GestionCom.Compta {
 			// The null result from LireListeTva reaches this Merge; the outcome then depends on
 			// how Merge handles null.
 			result.Merge(resultat);
-			if (result.IsSuccess) {
+			if (result.IsSuccess && resultat != null) {
 				// On teste si la TVA existe dans la liste de valeur taxe ajoutée sans tenire compte des taux de TVA
 				if (resultat.Value.Any(tva => tva.Code.Equals(codeTva, StringComparison.Ordinal))) {
 					result.Value = true;
@@ -418,7 +418,7 @@ namespace Lanlavik.GC.GestionCom.Compta {
 			//Résultat de liste Tva à comparer
 			BusinessResult<List<TaxeValeurAjoutee>> resultat = this.LireListeTva(criteresTVA);
 			result.Merge(resultat);
-			if (result.IsSuccess) {
+			if (result.IsSuccess && resultat != null) {
 				// test l'existance du taux de TVA à partir du code tva et de la société
 				result.Value = false;
 				// The VAT must also belong to the société in the criteria; Societe is set only
