@@ -100,7 +100,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                         infosDetailAChargerManquantes, presentEnCache, out br);
                     // On failure the cached document stays partly filled and br carries the error
                     // back to the caller.
-                    if (br.IsSuccess)
+                    if (br.IsSuccess && documentBaseAAjouter != null)
                     {
                         // The completion result is merged into the cached instance, so every
                         // holder of that reference sees the new blocks.
@@ -569,6 +569,11 @@ namespace Lanlavik.GC.GestionCom.Documents
         private static void CompleterDocumentDetailBase(List<DocumentDetailBase> listeDocumentDetailACompleter,
             List<DocumentDetailBase> listeDocumentDetailAAjouter, DocumentDetailChargementEnum infosDetailsAAjouter)
         {
+            if (listeDocumentDetailACompleter == null)
+            {
+                return;
+            }
+
             foreach (DocumentDetailBase documentDetailACompleter in listeDocumentDetailACompleter)
             {
                 // Matching is by line Id; extra lines in the reload that the cache lacks are not
