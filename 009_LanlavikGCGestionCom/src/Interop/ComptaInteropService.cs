@@ -179,8 +179,8 @@ namespace Lanlavik.GC.GestionCom.Interop
                     //Recherche de l'exercice.
                     var resultat = InstanceFor<ExoComptaSocieUIService>().DonnerExerciceaADateTravailOuDernierExerciceOuvert(entreprise.Id);
 
-                    // Merging the fiscal-year result can mark retour as failed, yet the account
-                    // lookup below still runs.
+                    // Merging the fiscal-year result can mark retour as failed; criteres.Exercice
+                    // then stays unset and the account lookup below is skipped.
                     retour.Merge(resultat);
                     if (retour.IsSuccess && resultat.Value != null)
                     {
@@ -193,13 +193,12 @@ namespace Lanlavik.GC.GestionCom.Interop
             criteres.TypeCompte = TypeCompte.Tous;
 
             //Recherche du compte.
-            if (!string.IsNullOrEmpty(parametres.Compte))
+            if (!string.IsNullOrEmpty(parametres.Compte) && criteres.Societe != null && criteres.Exercice != null)
             {
                 Compte compte = new Compte();
                 compte.NumeroCompte = parametres.Compte;
-                // Relies on the company and fiscal year having been found above. An unknown
-                // company code, or no fiscal year, with a non-empty account fails here on
-                // criteres.Societe or criteres.Exercice.
+                // Relies on the company and fiscal year having been found above. Without them,
+                // the account lookup is skipped.
                 compte.Societe = criteres.Societe.Id;
                 // CodeExercice is converted to an int, so a non-numeric code throws a
                 // FormatException.
@@ -263,7 +262,7 @@ namespace Lanlavik.GC.GestionCom.Interop
             criteres.TypeCompte = TypeCompte.Tous;
 
             //Recherche du compte.
-            if (!string.IsNullOrEmpty(parametres.Compte))
+            if (!string.IsNullOrEmpty(parametres.Compte) && criteres.Societe != null && criteres.Exercice != null)
             {
                 Compte compte = new Compte();
                 compte.NumeroCompte = parametres.Compte;
@@ -328,7 +327,7 @@ namespace Lanlavik.GC.GestionCom.Interop
             criteres.TypeCompte = TypeCompte.Tous;
 
             //Recherche du compte.
-            if (!string.IsNullOrEmpty(parametres.Compte))
+            if (!string.IsNullOrEmpty(parametres.Compte) && criteres.Societe != null && criteres.Exercice != null)
             {
                 Compte compte = new Compte();
                 compte.NumeroCompte = parametres.Compte;
