@@ -184,7 +184,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                     // so the whole batch is saved under that site.
                     if (brListeSite.IsSuccess && !brListeSite.Value.IsNullOrEmpty() && !listeDocumentsSupprimes.IsNullOrEmpty())
                     {
-                        site = brListeSite.Value.FirstOrDefault(x => string.Equals(x.Code, listeDocumentsSupprimes.First().SiteCode));
+                        site = brListeSite.Value.FirstOrDefault(x => string.Equals(x.Code, listeDocumentsSupprimes.First().SiteCode)) ?? site;
                     }
                     //Sauvegarde en base de la liste de document
                     br = ServiceProviderHelper<IDocumentService>.Instance.SauverListeDocumentSupprime(listeDocumentsSupprimes, site.Id);
@@ -1158,7 +1158,6 @@ namespace Lanlavik.GC.GestionCom.Interop
             adresseACompleter.BoitePostale = adresseInterop.BoitePostale;
             adresseACompleter.CodePostalBureauDistrib = adresseInterop.CodePostalDistrib;
             adresseACompleter.CommuneBureauDistrib = adresseInterop.CommuneDistrib;
-            adresseACompleter.Commune = adresseInterop.CommuneDistrib;
             adresseACompleter.Cedex = adresseInterop.Cedex;
             adresseACompleter.Pays = adresseInterop.CodePays;
             adresseACompleter.Province = adresseInterop.Province;
