@@ -148,9 +148,13 @@ namespace Lanlavik.GC.GestionCom.Interop
         /// <returns>Objets contenant les champs uniques</returns>
         public ChampsUniquesExpedition ChargerInfosChampsUnique(Guid expeditionId, List<Guid> listeDocumentId, out BusinessResult br)
         {
-            // The service result is fetched first; its br is then overwritten by the native call,
-            // so only native errors reach the caller.
+            // The service result is fetched first; a service failure is returned at once,
+            // otherwise br comes from the native call.
             ChampsUniquesExpedition retour = ServiceProviderHelper<IImpressionExpeditionService>.Instance.ChargerInfosChampsUnique(expeditionId, listeDocumentId, out br);
+            if (!br.IsSuccess)
+            {
+                return retour;
+            }
             string str = ExecuteToNativeWorld(CommandChargerInfosChampsUnique, InteropHelper.SerializeListeGuid(listeDocumentId), out br);
             ExpeditionChampsUniquesInterop champs = null;
             // No native reply leaves champs null, and the service result is returned untouched.
@@ -161,9 +165,9 @@ namespace Lanlavik.GC.GestionCom.Interop
             // Native fields are merged only when both sides returned something.
             if (retour != null && champs != null)
             {
-                // The loop only runs when retour.RemarquesLivraison is null, so the Add calls
-                // inside operate on that null collection.
-                if (champs.RemarquesLivraison != null && champs.RemarquesLivraison.Items.Count > 0 && retour.RemarquesLivraison == null)
+                // The loop only runs when retour.RemarquesLivraison exists, so the Add calls
+                // inside have a collection to fill.
+                if (champs.RemarquesLivraison != null && champs.RemarquesLivraison.Items.Count > 0 && retour.RemarquesLivraison != null)
                 {
                     foreach (StringContainer2 remarqueLivraison in champs.RemarquesLivraison.Items)
                     {
