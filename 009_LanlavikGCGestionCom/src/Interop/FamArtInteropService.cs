@@ -354,9 +354,9 @@ namespace Lanlavik.GC.GestionCom.Interop
                     if (businessResult.IsSuccess)
                     {
                         famille.VinAlc = null;
-                        // The native save result is not tested here; only the bulk article update
-                        // and the VCI step decide the return value.
-                        this.EnregistrerFamArt(famille, businessResult);
+                        // The native save result is tested first; the bulk article update and the
+                        // VCI step only run when it succeeded.
+                        resultatFinal = this.EnregistrerFamArt(famille, businessResult);
 
                         produit = FamArtRules.CreerProduitVracAssocieFamArt(famille);
 
@@ -404,16 +404,19 @@ namespace Lanlavik.GC.GestionCom.Interop
                     else
                     {
                         // For an existing VCI, the family id and VinAlc id from the server update
-                        // are applied, then the family and its bulk article are saved in modify
-                        // mode.
+                        // are applied, then the family and, once its native save succeeded, its
+                        // bulk article are saved in modify mode.
                         familleVCI.VinAlc = null;
                         familleVCI.Id = idFamille;
                         familleVCI.VinAlcId = idVinAlc;
-                        this.EnregistrerFamArt(familleVCI, resultatFinal);
+                        resultatFinal.Value = this.EnregistrerFamArt(familleVCI, resultatFinal);
 
                         Article produit = FamArtRules.CreerProduitVracAssocieFamArt(familleVCI);
 
-                        resultatFinal.Value = this.EnregistrerArticleVrac(produit, false);
+                        if (resultatFinal.Value)
+                        {
+                            resultatFinal.Value = this.EnregistrerArticleVrac(produit, false);
+                        }
                     }
                 }
                 else
