@@ -30,7 +30,7 @@ namespace Lanlavik.GC.GestionCom.Interop {
 		/// <param name="codesTiers">Liste des codes tiers.</param>
 		/// <param name="relation">Relation avec les mails.</param>
 		/// <param name="fichiers">Liste des pièces jointes à ajouter aux tiers.</param>
-		[OperationContract]
+		[OperationContract(Name = "AjouterRelationTiersAvecFichiers")]
 		void AjouterRelationTiers(IEnumerable<string> codesTiers, RelationTiersMail relation, IEnumerable<string> fichiers);
 		/// <summary>
 		/// ACHAT+VENTE : Permet de retirer les accept À Com pour les codes tiers donnés.
