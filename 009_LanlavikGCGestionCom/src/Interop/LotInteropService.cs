@@ -311,6 +311,7 @@ namespace Lanlavik.GC.GestionCom.Interop
 			// Création d'un objet liste qui, une fois rempli, va contenir les données qui doivent être renvoyées au VFP
 			List<LotInterop> listeLotInterop = new List<LotInterop>();
 
+			if (lotCollectionDate != null)
 			foreach (LotInterop lot in lotCollectionDate.Items)
 			{
 				listeLotInterop.Add(lot);
@@ -337,6 +338,7 @@ namespace Lanlavik.GC.GestionCom.Interop
 			// Création d'un objet liste qui, une fois rempli, va contenir les données qui doivent être renvoyées au VFP
 			List<LotInterop> listeLotInterop = new List<LotInterop>();
 
+			if (lotCollectionDate != null)
 			foreach (LotInterop lot in lotCollectionDate.Items)
 			{
 				listeLotInterop.Add(lot);
@@ -362,6 +364,7 @@ namespace Lanlavik.GC.GestionCom.Interop
 			// Création d'un objet liste qui, une fois rempli, va contenir les données qui doivent être renvoyées au VFP
 			List<LotInterop> listeLotInterop = new List<LotInterop>();
 
+			if (lotCollectionDate != null)
 			foreach (LotInterop lot in lotCollectionDate.Items)
 			{
 				listeLotInterop.Add(lot);
