@@ -110,9 +110,12 @@ namespace Lanlavik.GC.GestionCom.Interop
 
             CorrespondanceGammaCollectionContainer container = SerializeHelper.Deserialize<CorrespondanceGammaCollectionContainer>(xmlResult);
 
-            foreach (CorrespondanceGammaInterop correspondance in container.Items)
+            if (container != null)
             {
-                listeCorrespondance.Add(correspondance);
+                foreach (CorrespondanceGammaInterop correspondance in container.Items)
+                {
+                    listeCorrespondance.Add(correspondance);
+                }
             }
 
             return listeCorrespondance;
