@@ -472,6 +472,7 @@ namespace Lanlavik.GC.GestionCom.Interop
         // TPV option come from the current application and dossier contexts, not from the native
         // side.
         br.Merge(ServiceProviderHelper<IGestionRolesTiersService>.Instance.AjouterDepotConsigneDepuisClientFournisseur(new Guid(e.Arguments), UIContextBase<InfosDossierUIContext>.DefaultContext.SocieteEntreeAppliId, UIContextBase<InfosAppliUIContext>.DefaultContext.EstLogicielViticole, UIContextBase<InfosDossierUIContext>.DefaultContext.PossedeOptionTPVActive));
+        e.BusinessResult = br;
       }
       else if (e.Command.Equals(CommandJournaliserFusionClient))
       {
