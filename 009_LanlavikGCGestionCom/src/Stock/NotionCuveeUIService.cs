@@ -25,10 +25,11 @@ namespace Lanlavik.GC.GestionCom.Stock
         protected override IEnumerable<NotionCuvee> ChargerListe(out BusinessResult br)
         {
             // The single parameter notion is wrapped in a list so the list cache can serve it by
-            // id; a null from the service is added as is.
+            // id; a null from the service leaves the list empty.
             List<NotionCuvee> lstResult = new List<NotionCuvee>();
             NotionCuvee notion = ServiceProviderHelper<ICuveeService>.Instance.ChargerNotionCuveeParam(out br);
-            lstResult.Add(notion);
+            if (notion != null)
+                lstResult.Add(notion);
             return lstResult;
         }
 
