@@ -77,13 +77,13 @@ namespace Lanlavik.GC.GestionCom.Stock
                     unitestock.Id.Equals(StockCst.UniteStockCode.Volume))
                 {
                     // The volume unit gets a tank-specific label from the resources; this writes
-                    // onto the cached instance, so every later reader of the cached unit sees the
-                    // new label too.
+                    // onto a copy, so the cached unit keeps its normal label.
+                    UniteStock uniteCuve = unitestock;
                     if (unitestock.Id.Equals(StockCst.UniteStockCode.Volume))
                     {
-                        unitestock.Libelle = ApplicationResources.Instance.GetString("ReferenceResources.GCGestCom.UniteVol.L");
+                        uniteCuve = new UniteStock { Id = unitestock.Id, Libelle = ApplicationResources.Instance.GetString("ReferenceResources.GCGestCom.UniteVol.L") };
                     }
-                    listeUnites.Add(unitestock);
+                    listeUnites.Add(uniteCuve);
                 }
             }
 
