@@ -45,9 +45,10 @@ namespace Lanlavik.GC.GestionCom.TPV
             BusinessResult<TPVJourneeCaisse> result = new BusinessResult<TPVJourneeCaisse>();
             BusinessResult<IEnumerable<TPVJourneeCaisse>> brListeJourneeCaisse = DonnerListe();
             result.Merge(brListeJourneeCaisse);
-            // Value is read even if loading failed; a null list throws here. No day for the site
+            // Value is read only when the list was loaded; otherwise it stays null. No day for the site
             // gives null.
-            result.Value = brListeJourneeCaisse.Value.FirstOrDefault(x => GuidHelper.IsEqual(x.SiteId, siteId));
+            if (brListeJourneeCaisse.Value != null)
+                result.Value = brListeJourneeCaisse.Value.FirstOrDefault(x => GuidHelper.IsEqual(x.SiteId, siteId));
 
             return result;
         }
