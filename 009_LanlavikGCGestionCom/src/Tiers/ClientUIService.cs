@@ -127,10 +127,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     //Je verifie que le titre existe quand je charge le titre.
                     Guid? titreId;
 
-                    // The branch is chosen by denomination type, not by which of PersonnePhysique
-                    // or Entreprise is set, so the branch taken must have its description present.
-                    if (clientResultat.Value.Item1.TypeDenomination != TypeDenomination.NomPrenom
-                        && clientResultat.Value.Item1.TypeDenomination != TypeDenomination.NomPrenompourFacture)
+                    // The branch is chosen by which of PersonnePhysique or Entreprise is set, as the
+                    // transformation above does.
+                    if (clientResultat.Value.Item1.PersonnePhysique != null)
                     {
                         titreId = clientResultat.Value.Item1.PersonnePhysique.Description.Titre;
                     }
@@ -193,8 +192,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     //Je fais comme le ChargerParCode, et je verifie que le titre existe quand je charge le titre.
                     Guid? titreId;
 
-                    if (resultatClient.Value.Item1.TypeDenomination != TypeDenomination.NomPrenom
-                        && resultatClient.Value.Item1.TypeDenomination != TypeDenomination.NomPrenompourFacture)
+                    if (resultatClient.Value.Item1.PersonnePhysique != null)
                     {
                         titreId = resultatClient.Value.Item1.PersonnePhysique.Description.Titre;
                     }
