@@ -95,6 +95,11 @@ using Lanlavik.ServiceModel;
                  listeId.Add(transp.Id);
              }
 
+             if (!br.IsSuccess)
+             {
+                 return new List<TransporteurExpedition>();
+             }
+
              return InstanceFor<TiersDataProvider>(TiersDataProvider.DefaultDescription).TransporteurExpeditionUIService.ChargerListeTransporteurExpeditionParIdSuivantInfos(listeId, infosTransporteurACharger, out br);
          }
 
@@ -378,21 +383,27 @@ using Lanlavik.ServiceModel;
              // On n'a pas besoin de revérifier la grille des tarifs du + car toute la liste entière a déjà été vérifiée.
              if (listeTransporteur != null && listeTransporteur.Count > 0)
              {
-                 // The address result is merged into br only after the loop, so a failure there
-                 // still goes through the completion step.
+                 // The address result is merged into br only after the loop; a failure there
+                 // skips the completion step.
                  if ((infosACharger & TiersCst.TransporteurChargementEnum.AdresseNomTransporteur) == TiersCst.TransporteurChargementEnum.AdresseNomTransporteur)
                  {
                      // On charge les infos
                      listeTransporteurTemp = TiersInteropServiceProxy.Instance.RenseignerAdresseListeTransporteurExpedition(listeTransporteurId, out innerBr);
 
                      // Complétion du transporteur
-                     foreach (var item in listeTransporteur)
+                     if (innerBr.IsSuccess && listeTransporteurTemp != null)
                      {
-                         // On cherche le transporteur dans la liste renvoyé par le service
-                         transporteurCache = listeTransporteurTemp.FirstOrDefault(transp => transp.Id.Equals(item.Id));
+                         foreach (var item in listeTransporteur)
+                         {
+                             // On cherche le transporteur dans la liste renvoyé par le service
+                             transporteurCache = listeTransporteurTemp.FirstOrDefault(transp => transp.Id.Equals(item.Id));
 
-                         // On le complète
-                         CompleterTransporteurExpedition(item, transporteurCache, TiersCst.TransporteurChargementEnum.AdresseNomTransporteur);
+                             // On le complète
+                             if (transporteurCache != null)
+                             {
+                                 CompleterTransporteurExpedition(item, transporteurCache, TiersCst.TransporteurChargementEnum.AdresseNomTransporteur);
+                             }
+                         }
                      }
                  }
                  
@@ -403,7 +414,7 @@ using Lanlavik.ServiceModel;
                      listeTransporteurTemp = TiersInteropServiceProxy.Instance.RenseignerRefAdminListeTransporteurExpedition(listeTransporteurId, out innerBr);
 
                      // Complétion du transporteur
-                     if (br.IsSuccess && listeTransporteurTemp != null)
+                     if (innerBr.IsSuccess && listeTransporteurTemp != null)
                      {
                          foreach (var item in listeTransporteur)
                          {
