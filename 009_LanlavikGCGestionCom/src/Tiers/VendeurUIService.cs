@@ -24,10 +24,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         protected override IEnumerable<Vendeur> ChargerListe(out BusinessResult br)
         {
-            // This result is always new and empty, so errors from the service call do not reach
-            // the caller; only the returned Value is used.
-            br = new BusinessResult();
+            // The result of the service call is handed to the caller, so its errors reach it.
             var brListe = ServiceProviderHelper<IVendeurService>.Instance.ChargerListeVendeurs();
+            br = brListe;
             return brListe.Value;
         }
     }
