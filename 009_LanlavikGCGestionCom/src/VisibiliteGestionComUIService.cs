@@ -354,11 +354,11 @@ namespace Lanlavik.GC.GestionCom
         /// <returns>retourne la valeur Visible du contexte métier</returns>
         public static bool EstVisibleConcept(VisibiliteGestionComEnum concept)
         {
-            // DonnerVisibiliter returns null when loading fails, which makes this throw
-            // NullReferenceException.
+            // DonnerVisibiliter returns null when loading fails; the concept is then treated as
+            // not visible.
             var visibilite = DonnerVisibiliter(concept);
 
-            return visibilite.Visible;
+            return visibilite != null && visibilite.Visible;
         }
 
         /// <summary>
@@ -369,9 +369,9 @@ namespace Lanlavik.GC.GestionCom
         /// <remarks>Le concept est défini par le VisibiliteEnum, à partir du moment ou il est visible, tous les droits (Level 3) sont donnés</remarks>
         public static RightType DonnerDroitConcept(VisibiliteGestionComEnum concept)
         {
-            // Visibility grants all rights or none; there is no partial level. Throws on a null
-            // visibility, as above.
-            return DonnerVisibiliter(concept).Visible ? RightType.Full : RightType.None;
+            // Visibility grants all rights or none; there is no partial level. A null visibility
+            // (failed load) gives none.
+            return EstVisibleConcept(concept) ? RightType.Full : RightType.None;
         }
 
         /// <summary>
