@@ -23,7 +23,7 @@ namespace Lanlavik.GC.GestionCom
             public static readonly string AucuneLigneInventaire = "GestionCom.Stock.Erreur.Inventaire.AucuneLigneInventaire";
             public static readonly string LigneIncomplete = "GestionCom.Stock.Erreur.Inventaire.LigneIncomplete";
             public static readonly string CuveeObligatoire = "GestionCom.Stock.Erreur.Inventaire.CuveeObligatoire";
-            public static readonly string DepotNonFiscal = "GestionCom.Stock.Erreur.Inventaire..DepotNonFiscal";
+            public static readonly string DepotNonFiscal = "GestionCom.Stock.Erreur.Inventaire.DepotNonFiscal";
             public static readonly string MoisSuivantCloture = "GestionCom.Stock.Erreur.Inventaire.MoisSuivantCloture";
             public static readonly string InventaireFinCpgDepotExistant = "GestionCom.Stock.Erreur.Inventaire.InventaireFinCpgDepotExistant";
             public static readonly string InventaireFinCpgExistant = "GestionCom.Stock.Erreur.Inventaire.InventaireFinCpgExistant";
@@ -129,7 +129,7 @@ namespace Lanlavik.GC.GestionCom
             /// Two fields holding the same string are indistinguishable to such a caller.
             /// </summary>
             public static readonly string ModificationImpossible = "GestionCom.Stock.Erreur.FamArt.ModificationImpossible";
-            public static readonly string Introuvable = "GestionCom.Stock.Erreur.FamArt.ModificationImpossible";
+            public static readonly string Introuvable = "GestionCom.Stock.Erreur.FamArt.Introuvable";
 
             #endregion
         }
