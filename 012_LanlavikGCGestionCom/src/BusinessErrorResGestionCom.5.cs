@@ -865,11 +865,11 @@ namespace Lanlavik.GC.GestionCom
             /// <summary>
             /// Ressource d'erreur : Le radical est hors de l'intervalle de 3 à 6 caractères
             /// </summary>
-            public readonly static string RadicalHorsIntervalle = "GestionCom.Parametre.Erreur.FamilleTiersErreurs.CodeFamilleExiste";
+            public readonly static string RadicalHorsIntervalle = "GestionCom.Parametre.Erreur.FamilleTiersErreurs.RadicalHorsIntervalle";
             /// <summary>
             /// Ressource d'erreur : Regroupement BL obligatoire car adresse principal calculé est Siège
             /// </summary>
-            public readonly static string RegroupementBL = "GestionCom.Parametre.Erreur.FamilleTiersErreurs.RegroupementRS";
+            public readonly static string RegroupementBL = "GestionCom.Parametre.Erreur.FamilleTiersErreurs.RegroupementBL";
             /// <summary>
             /// Ressource d'erreur : Regroupement CM obligatoire car regroupement BL est coché
             /// </summary>
