@@ -173,14 +173,14 @@ namespace Lanlavik.GC.GestionCom.Concerto.Enums
         /// <summary>
         /// Armagnac
         /// </summary>
-        [XmlEnum("COG")]
+        [XmlEnum("ARM")]
         [EnumValueDescription("ARM", "Armagnac")]
         Armagnac,
 
         /// <summary>
         /// Floc de Gascogne
         /// </summary>
-        [XmlEnum("PIN")]
+        [XmlEnum("FLO")]
         [EnumValueDescription("FLO", "Floc de Gasgogne")]
         FlocGasgogne,
 
