@@ -69,12 +69,12 @@ namespace Lanlavik.GC.GestionCom.Documents
 
             // zl Liste 2
             champ = new RGChampBase() { NomId = DocliBaseRGChampCst.ZlListe2 };
-            champ.ChampBDD = new FieldDescription("ZlListe1", tableDocli);
+            champ.ChampBDD = new FieldDescription("ZlListe2", tableDocli);
             this.Champs.Add(champ);
 
             // Libelle ZlListe2
             champ = new RGChampBase() { NomId = DocliBaseRGChampCst.ZlListe2Libelle };
-            champ.ChampBDD = new FieldDescription("ZlListe1", tableDocli);
+            champ.ChampBDD = new FieldDescription("ZlListe2", tableDocli);
             this.Champs.Add(champ);
 
 			// Désignation longue
