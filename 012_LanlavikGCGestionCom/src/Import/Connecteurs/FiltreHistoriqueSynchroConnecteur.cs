@@ -58,6 +58,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// <summary>
         /// Type de données synchronisées d'un connecteur
         /// </summary>
+        [DataMemberAttribute()]
         public TypeDonneesSynchroConnecteurEnum? TypeDonneesSynchroConnecteur { get; set; }
 
         #endregion
