@@ -16,8 +16,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         [DataMember, Key]
         public string Code
         {
-            // Marked Key on its own, without ConnecteurId. The same code under two connectors
-            // collides.
+            // Marked Key on its own, without ConnecteurId. The languages' cache holds one
+            // connector's languages at a time, so the same code under two connectors does not collide.
             get;
             set;
         }
