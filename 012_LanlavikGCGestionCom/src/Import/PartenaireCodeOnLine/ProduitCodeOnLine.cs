@@ -21,10 +21,10 @@ namespace Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine
 		public AllergenesCodeOnLine Allergenes { get; set; }
 
 		/// <summary>
-		/// Declared as int here, while the send type uses double for the same alcoholDegree name.
+		/// Declared as double here, as the send type does for the same alcoholDegree name.
 		/// </summary>
 		[DataMember(Name = "alcoholDegree")]
-		public int Degree { get; set; }
+		public double Degree { get; set; }
 
 		[DataMember(Name = "prefix")]
 		public string Prefix { get; set; }
