@@ -12,9 +12,10 @@ namespace Lanlavik.GC.GestionCom.Interop
         private List<ColisageResumeInterop> _items = new List<ColisageResumeInterop>();
 
         /// <summary>
-        /// Has XmlArray but no DataMember, so under DataContract this list is left out entirely.
+        /// Has XmlArray and DataMember, so this list is included under both XML and DataContract serialization.
         /// </summary>
         [XmlArray]
+        [DataMember]
         public List<ColisageResumeInterop> Items
         {
             get
