@@ -27,9 +27,9 @@ namespace Lanlavik.GC.GestionCom.Stock
     public CouleurQuantiteReferentielAlcoolChaptalisationEnum CouleurQuantiteReferentiel { get; set; }
 
     /// <summary>
-    /// Has no [DataMember] in a [DataContract] class, so it is not serialised; receivers always get
-    /// null.
+    /// Marked [DataMember] in a [DataContract] class, so it is serialised; receivers get its value.
     /// </summary>
+    [DataMember]
     public Nullable<DateTime> DateFin { get; set; }
   }
 }
