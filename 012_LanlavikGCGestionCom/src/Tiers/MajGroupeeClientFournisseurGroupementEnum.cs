@@ -102,7 +102,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// Groupement des informations GRF
         /// </summary>
         [EnumValueDescription("GRF", "GRF")]
-        GRF = 0x2001,
+        GRF = 0x100000,
 
         // Named by the grouped update's module (015), the groups above under the names it gives them: the delivery address,
         // the carrier and its port billing, the documents' forms, the regroupings, the excise settings.
