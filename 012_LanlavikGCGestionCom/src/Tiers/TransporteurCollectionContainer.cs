@@ -11,6 +11,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
     public class TransporteurCollectionContainer
     {
         [System.Xml.Serialization.XmlArray]
+        [DataMember]
         public List<TransporteurInterop> Items
         {
             get
