@@ -11,6 +11,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 		/// <summary>
 		/// identifiant du pays
 		/// </summary>
+		[DataMember]
 		public string Pays { get; set; }
 	}
 }
