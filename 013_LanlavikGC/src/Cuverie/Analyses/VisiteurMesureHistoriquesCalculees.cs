@@ -357,9 +357,10 @@ namespace Lanlavik.GC.Cuverie.Analyses
                 mesureHistoriqueCalculee = new MesureHistorique();
                 mesureHistoriqueCalculee.CritereMesureId = mesuresCalculeesPourCriteresMesures.Key;
                 mesureHistoriqueCalculee.TypeMesureHistorique = TypeMesureHistoriqueEnum.MesureHistoriqueCalculee;//normalement c'est le seul type! Des mesures factices ne doivent pas y être à ce stade
-                // The denominator is the volume from parents that have this criterion. If it is
-                // zero, the division gives NaN or infinity.
-                sommeVolumeConcernes = mesuresCalculeesPourCriteresMesures.Value.Sum(vlc => Convert.ToDouble(vlc.VolumeConcerne));//Dénominateur
+                // The denominator is the volume from parents that have this criterion, weighted
+                // by their percentage as the numerator is. If it is zero, the division gives NaN
+                // or infinity.
+                sommeVolumeConcernes = mesuresCalculeesPourCriteresMesures.Value.Sum(vlc => Convert.ToDouble(vlc.VolumeConcerne) * vlc.Pourcentage);//Dénominateur
 
                 //Calcul de la valeur numérique de la mesure calculée
                 mesureHistoriqueCalculee.ValeurNumerique = mesuresCalculeesPourCriteresMesures.Value.Sum(vlc => Convert.ToDouble(vlc.VolumeConcerne) * vlc.Pourcentage * vlc.Valeur) / sommeVolumeConcernes;//Numérateur
