@@ -874,7 +874,7 @@ namespace Lanlavik.GC.Cuverie.CahierCave
                 }
 
                 // Without reference data, the description is left unset; the origin descriptions
-                // below still read donneesCuverie for buildings and equipment.
+                // below then name no buildings or equipment.
                 if (donneesCuverie != null)
                 {
                     var descriptions = new List<string>();
@@ -923,16 +923,22 @@ namespace Lanlavik.GC.Cuverie.CahierCave
             // the three lists is described.
             if (!entretien.Batiments.IsNullOrEmpty())
             {
-                foreach (var batimentEntretien in entretien.Batiments)
+                if (donneesCuverie != null)
                 {
-                    listeDescriptions.Add(donneesCuverie.Batiments.Find(batiment => GuidHelper.IsEqual(batiment.Id, batimentEntretien.BatimentId)).Nom);
+                    foreach (var batimentEntretien in entretien.Batiments)
+                    {
+                        listeDescriptions.Add(donneesCuverie.Batiments.Find(batiment => GuidHelper.IsEqual(batiment.Id, batimentEntretien.BatimentId)).Nom);
+                    }
                 }
             }
             else if (!entretien.Materiels.IsNullOrEmpty())
             {
-                foreach (var materielEntretenu in entretien.Materiels)
+                if (donneesCuverie != null)
                 {
-                    listeDescriptions.Add(donneesCuverie.Materiels.Find(materiel => GuidHelper.IsEqual(materiel.Id, materielEntretenu.MaterielId)).Libelle);
+                    foreach (var materielEntretenu in entretien.Materiels)
+                    {
+                        listeDescriptions.Add(donneesCuverie.Materiels.Find(materiel => GuidHelper.IsEqual(materiel.Id, materielEntretenu.MaterielId)).Libelle);
+                    }
                 }
             }
             else
