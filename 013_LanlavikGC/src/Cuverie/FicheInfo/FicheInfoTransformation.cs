@@ -86,7 +86,8 @@ namespace Lanlavik.GC.Cuverie.FicheInfo
                         campagnes.Add(info.CampagneCourante);
                     if (!entrefiscs.ContainsKey(info.EntrFisc.Id))
                         entrefiscs.Add(info.EntrFisc.Id, info.EntrFisc);
-                    statutDeclarant.Add(info.EntrFisc.Id, info.EntrFisc.StatutDeclarant);
+                    if (!statutDeclarant.ContainsKey(info.EntrFisc.Id))
+                        statutDeclarant.Add(info.EntrFisc.Id, info.EntrFisc.StatutDeclarant);
                     // ParamEntrFic is optional and is skipped when null.
                     if (info.ParamEntrFic != null && !parametreEntrFisc.ContainsKey(info.ParamEntrFic.Id))
                         parametreEntrFisc.Add(info.ParamEntrFic.Id, info.ParamEntrFic);
