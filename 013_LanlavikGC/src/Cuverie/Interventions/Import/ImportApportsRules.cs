@@ -220,7 +220,14 @@ namespace Lanlavik.GC.Cuverie.Interventions.Import
                         blocsBonsApport.Add(numeroLigne, new List<IList<string>>());
                     }
 
-                    blocsBonsApport.Last().Value.Add(champsLigne);
+                    if (blocsBonsApport.Count == 0)
+                    {
+                        erreurs.Add(numeroLigne, new List<string> { CreerMessageErreurFormat("Clé") });
+                    }
+                    else
+                    {
+                        blocsBonsApport.Last().Value.Add(champsLigne);
+                    }
                 }
             }
 
@@ -2074,21 +2081,30 @@ namespace Lanlavik.GC.Cuverie.Interventions.Import
         public static void RemplacerCodesCepagesInexistantesParCepagesAvecSonLibelle(IEnumerable<BonApportImport> apports, List<Cepage> cepagesDossier)
         {
             // An unknown grape variety takes the code of an existing variety with the same label.
-            // Plots using that code are updated too, and then the shared CepageImport object is
-            // updated.
+            // Slips and plots using that code are updated too, and then the shared CepageImport
+            // object is updated.
             var cepageImportAvecCepagesInexistantesEnBDD = ObtenirCepagesInexistantesEnBDD(apports, cepagesDossier);
             foreach (var cepage in cepageImportAvecCepagesInexistantesEnBDD)
             {
                 var cepageAutre = cepagesDossier.FirstOrDefault(c => string.Equals(c.Libelle, cepage.Libelle, StringComparison.OrdinalIgnoreCase));
                 if (cepageAutre != null)
                 {
+                    var codeInexistant = cepage.Code;
+                    foreach (var bonApport in apports)
+                    {
+                        if (bonApport.Cepage.Code == codeInexistant)
+                        {
+                            bonApport.Cepage.Code = cepageAutre.Code;
+                        }
+                    }
+
                     foreach (var apport in apports.Select(a => a.Parcelles))
                     {
                         foreach (var parcelle in apport)
                         {
                             // This comparison is ordinal, while the unknown-variety search ignores
                             // case. A plot variety differing only in case keeps its code.
-                            if (parcelle.Cepage.Code == cepage.Code)
+                            if (parcelle.Cepage.Code == codeInexistant)
                             {
                                 parcelle.Cepage.Code = cepageAutre.Code;
                             }
