@@ -274,11 +274,11 @@ namespace Lanlavik.GC.Cuverie.Interventions
         /// <returns>Quantité d'écart</returns>
         public static decimal CalculerQuantiteEcart(TypeMvtDetailEnum typeMvtDetail, decimal quantiteInitiale, decimal? quantiteDeplacee, decimal? quantiteFinale)
         {
-            if (typeMvtDetail == TypeMvtDetailEnum.Transfert_Origine)
+            if ((typeMvtDetail == TypeMvtDetailEnum.Transfert_Origine) || (typeMvtDetail == TypeMvtDetailEnum.Sortie_Materiel))
             {
                 // The gap is the entered final quantity minus the expected one. For example,
                 // initial 100, moved 30 and entered final 72 give 72 - 70 = 2. Only
-                // Transfert_Origine subtracts here.
+                // Transfert_Origine and Sortie_Materiel subtract here.
                 return (quantiteDeplacee != null && quantiteFinale != null) ? (decimal)(quantiteFinale - (quantiteInitiale - quantiteDeplacee.Value)) : decimal.Zero;
             }
             else
