@@ -303,11 +303,14 @@ namespace Lanlavik.GC.Cuverie.Parametres
 			{
 				using (GCDataAccessSession session = new GCDataAccessSession(br, typeof(PileBarriquesService)))
 				{
-					BusinessResult brCont;
 					// The content is deleted before the stack, in one session, so both go or
-					// neither does.
-					contenuService.SupprimerContenuParId(contenu.Id, out brCont);
-					br.Merge(brCont);
+					// neither does; a stack without initial content has none to delete.
+					if (contenu != null)
+					{
+						BusinessResult brCont;
+						contenuService.SupprimerContenuParId(contenu.Id, out brCont);
+						br.Merge(brCont);
+					}
 					if (br.IsSuccess)
 					{
 						br.Merge(PileBarriquesDAL.SupprimerPileBarriquesParId(pileBarriquesId));
