@@ -918,7 +918,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         BusinessResult br;
                         var depotV13 = SharedServiceProviderHelper<IDepotService>.Instance.ChargerParId(paramImportCorrespDepots.DepotV13Id, out br);
                         brDossier.Merge(br);
-                        if (brDossier.IsSuccess)
+                        if (brDossier.IsSuccess && depotV13 != null)
                         {
                             // This mutates the shared line object, so the rewritten code also
                             // appears in later warnings for this line.
