@@ -139,7 +139,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
             // keeps reflecting only data access failures while the checks run.
             if (estDejaPresent)
             {
-                brControlerMateriel.EntitiesRef[materiel].PropertiesRef["Code"].Violations.Add(Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja, BusinessViolationLevel.None, BusinessErrorResCuverie.ErreursCommunesCV.CodeExisteDeja, materiel.Code);
+                brControlerMateriel.EntitiesRef[materiel].PropertiesRef["Code"].Violations.Add(Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja, BusinessViolationLevel.Error, BusinessErrorResCuverie.ErreursCommunesCV.CodeExisteDeja, materiel.Code);
             }
 
             //Controle Libelle(s) de materiel(s) pas deja utilise(s)
@@ -151,7 +151,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
             if (bLibelleExiste)
             {
-                brControlerMateriel.EntitiesRef[materiel].PropertiesRef["Libelle"].Violations.Add(Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja, BusinessViolationLevel.None, BusinessErrorResCuverie.ErreursCommunesCV.LibelleExisteDeja, materiel.Libelle);
+                brControlerMateriel.EntitiesRef[materiel].PropertiesRef["Libelle"].Violations.Add(Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja, BusinessViolationLevel.Error, BusinessErrorResCuverie.ErreursCommunesCV.LibelleExisteDeja, materiel.Libelle);
             }
 
             //Contrôle sur la date de réforme de l'outil : si plus ancienne du dernier entretien du matériel, plus ancienne de la dernière utilisation de matériel (pour opération, vendange ou entretien)
