@@ -137,7 +137,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
             // Recorded in the local result so it is merged at the end.
             if (estDejaPresent)
             {
-                brControlerParcelle.EntitiesRef[parcelle].PropertiesRef["Code"].Violations.Add(Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja, BusinessViolationLevel.None, BusinessErrorResCuverie.ErreursCommunesCV.CodeExisteDeja, parcelle.Code);
+                brControlerParcelle.EntitiesRef[parcelle].PropertiesRef["Code"].Violations.Add(Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja, BusinessViolationLevel.Error, BusinessErrorResCuverie.ErreursCommunesCV.CodeExisteDeja, parcelle.Code);
             }
             #endregion
 
@@ -151,7 +151,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
             // Duplicate labels get the same treatment as duplicate codes.
             if (bLibelleExiste)
             {
-                brControlerParcelle.EntitiesRef[parcelle].PropertiesRef["Libelle"].Violations.Add(Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja, BusinessViolationLevel.None, BusinessErrorResCuverie.ErreursCommunesCV.LibelleExisteDeja, parcelle.Libelle);
+                brControlerParcelle.EntitiesRef[parcelle].PropertiesRef["Libelle"].Violations.Add(Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja, BusinessViolationLevel.Error, BusinessErrorResCuverie.ErreursCommunesCV.LibelleExisteDeja, parcelle.Libelle);
             }
             #endregion
 
