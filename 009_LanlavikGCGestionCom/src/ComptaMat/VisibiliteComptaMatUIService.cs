@@ -43,7 +43,8 @@ namespace Lanlavik.GC.ComptaMat
 
         public static bool EstVisibleConcept(VisibiliteComptaMatEnum concept)
         {
-            return DonnerVisibiliter(concept).Visible;
+            VisibiliteComptaMat visibilite = DonnerVisibiliter(concept);
+            return visibilite != null && visibilite.Visible;
         }
 
         /// <summary>Ignores null and any concept already cached.</summary>
