@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Linq;
 using System.Xml.Serialization;
@@ -77,6 +78,17 @@ namespace LanlavikGC.Tests.Part003
 
             Assert.Equal(new[] { "22042109", "22041011" }, back.Items.ConvertAll(n => n.Code));
             Assert.Equal("Champagne", back.Items[1].Libelle);
+        }
+
+        [Fact]
+        public void ChampagneOperationTravelsThroughTheDataContract()
+        {
+            var serializer = new DataContractSerializer(typeof(DRMOperation));
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, new DRMOperation { CodeOperation = "REPLS", Quantite = 3m, MoisTaxation = 7 });
+            stream.Position = 0;
+
+            Assert.Equal(7, ((DRMOperation)serializer.ReadObject(stream)).MoisTaxation);
         }
     }
 }
