@@ -90,5 +90,15 @@ namespace LanlavikGC.Tests.Part003
 
             Assert.Equal(7, ((DRMOperation)serializer.ReadObject(stream)).MoisTaxation);
         }
+
+        [Fact]
+        public void CustomsAcquittedExitsWriteTheReplacementOnlyWhenFlagged()
+        {
+            var sorties = new Lanlavik.GC.ComptaMat.Declarations.Dematerialisation.Douanes.DroitsAcquittesSorties { Ventes = 5m, VentesSpecified = true };
+
+            Assert.DoesNotContain("replacement-suspension", ToXml(sorties).Root.Elements().Select(e => e.Name.LocalName));
+            sorties.ReplacementsuspensionSpecified = true;
+            Assert.Contains("replacement-suspension", ToXml(sorties).Root.Elements().Select(e => e.Name.LocalName));
+        }
     }
 }
