@@ -93,5 +93,16 @@ namespace LanlavikGC.Tests.Part004
             string vide = Encoding.UTF8.GetString(DematerialisationCSVRules.CreerCsv(new List<string[]>(), new[] { "A", "B", "C" }));
             Assert.Equal("A;B;C\r\n;;\r\n", vide.Replace(Environment.NewLine, "\r\n"));
         }
+
+        [Fact]
+        public void OenologicalPracticesRegisterIsWrittenAsXmlWithItsNullableValues()
+        {
+            var registre = new RegAgriPratOenologiqueXML { LigneDeclaration = new List<RegLigneAgriPratOenologiqueXML> { new RegLigneAgriPratOenologiqueXML { Ordre = 1, Dose = 1.5 } } };
+
+            BusinessResult<byte[]> xml = RegistreEspagneRules.GenererTabByteXML<RegAgriPratOenologiqueXML, RegLigneAgriPratOenologiqueXML>(registre);
+            Assert.True(xml.IsSuccess);
+            Assert.Contains("Dose=\"1.5\"", Encoding.UTF8.GetString(xml.Value));
+            Assert.DoesNotContain("VinMoutLitre", Encoding.UTF8.GetString(xml.Value));
+        }
     }
 }
