@@ -104,5 +104,14 @@ namespace LanlavikGC.Tests.Part004
             Assert.Contains("Dose=\"1.5\"", Encoding.UTF8.GetString(xml.Value));
             Assert.DoesNotContain("VinMoutLitre", Encoding.UTF8.GetString(xml.Value));
         }
+
+        [Fact]
+        public void HalfYearRegisterEndsAtTheEndOfItsHalfYear()
+        {
+            Assert.Equal(new DateTime(2024, 6, 30), DRMEspRules.DonnerDtFinDeclaration(new DateTime(2024, 3, 1), DeclarationCst.TypeRegistreAgriEsp.Semestrielle, ParametreCst.PeriodiciteCampagneEnum.Annuelle, null, null));
+            Assert.Equal(new DateTime(2024, 12, 31), DRMEspRules.DonnerDtFinDeclaration(new DateTime(2024, 9, 1), DeclarationCst.TypeRegistreAgriEsp.Semestrielle, ParametreCst.PeriodiciteCampagneEnum.Annuelle, null, null));
+            // Cut-off in July: half-years end in July and January.
+            Assert.Equal(new DateTime(2025, 1, 31), DRMEspRules.DonnerDtFinDeclaration(new DateTime(2024, 11, 1), DeclarationCst.TypeRegistreAgriEsp.Semestrielle, ParametreCst.PeriodiciteCampagneEnum.Mensuelle, null, null));
+        }
     }
 }
