@@ -113,5 +113,12 @@ namespace LanlavikGC.Tests.Part004
             // Cut-off in July: half-years end in July and January.
             Assert.Equal(new DateTime(2025, 1, 31), DRMEspRules.DonnerDtFinDeclaration(new DateTime(2024, 11, 1), DeclarationCst.TypeRegistreAgriEsp.Semestrielle, ParametreCst.PeriodiciteCampagneEnum.Mensuelle, null, null));
         }
+
+        [Fact]
+        public void DematerialisedDrmFindsTheEsRegisterThroughTheCustomsBalanceCode()
+        {
+            Assert.True(DRMRules.RegistreESViaBalance(true, true, false, "AUTRE", CommonCst.CodeForm.CodeForm_BalanceChampagne));
+            Assert.False(DRMRules.RegistreESViaBalance(true, false, false, "AUTRE", CommonCst.CodeForm.CodeForm_BalanceChampagne));
+        }
     }
 }
