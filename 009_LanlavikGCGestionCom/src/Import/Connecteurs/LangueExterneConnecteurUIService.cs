@@ -32,8 +32,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             {
                 result = PrestashopWebServiceHelper.ChargerListeLanguesPrestashop(filtre);
                 // An empty or failed answer is not cached, so the next call asks the shop again.
+                // The languages of another connector are dropped first: they may use the same codes.
                 if (result.IsSuccess && !result.Value.IsNullOrEmpty())
                 {
+                    Cache.Clear();
                     Cache.Add(result.Value);
                 }
             }
