@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using Lanlavik.GC.Common;
+using Lanlavik.GC.GestionCom.Concerto.Enums;
 using Lanlavik.GC.GestionCom.Documents;
 using Lanlavik.GC.GestionCom.Expeditions;
 using Lanlavik.GC.GestionCom.Produits;
@@ -71,6 +72,18 @@ namespace LanlavikGC.Tests.Part012
             Assert.Equal(new[] { 1, 2 }, back.Lignes.Items.ConvertAll(l => l.NrLigne));
             Assert.Equal(0.75m, back.Lignes.Items[0].DocumentDetailInformation.Volume);
             Assert.Null(back.Lignes.Items[1].DocumentDetailInformation.Volume);
+        }
+
+        [Fact]
+        public void ConcertoProductTypesAreWrittenWithTheirOwnCodes()
+        {
+            var serializer = new XmlSerializer(typeof(TypeProduitConcertoEnum));
+            foreach (var type in new[] { TypeProduitConcertoEnum.Armagnac, TypeProduitConcertoEnum.FlocGasgogne })
+            {
+                var writer = new StringWriter();
+                serializer.Serialize(writer, type);
+                Assert.Equal(type, serializer.Deserialize(new StringReader(writer.ToString())));
+            }
         }
     }
 }
