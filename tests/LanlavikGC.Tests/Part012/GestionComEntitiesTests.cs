@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization.Json;
+using System.Text;
 using System.Xml.Serialization;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Concerto.Enums;
 using Lanlavik.GC.GestionCom.Documents;
 using Lanlavik.GC.GestionCom.Expeditions;
+using Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Stock;
 using Xunit;
@@ -84,6 +87,14 @@ namespace LanlavikGC.Tests.Part012
                 serializer.Serialize(writer, type);
                 Assert.Equal(type, serializer.Deserialize(new StringReader(writer.ToString())));
             }
+        }
+
+        [Fact]
+        public void CodeOnLineProductKeepsAFractionalAlcoholDegree()
+        {
+            var json = Encoding.UTF8.GetBytes("{\"alcoholDegree\":12.5,\"name\":\"Cuvee\"}");
+            var produit = (ProduitCodeOnLine)new DataContractJsonSerializer(typeof(ProduitCodeOnLine)).ReadObject(new MemoryStream(json));
+            Assert.Equal(12.5, produit.Degree);
         }
     }
 }
