@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using System.Text;
 using System.Xml.Serialization;
@@ -95,6 +96,16 @@ namespace LanlavikGC.Tests.Part012
             var json = Encoding.UTF8.GetBytes("{\"alcoholDegree\":12.5,\"name\":\"Cuvee\"}");
             var produit = (ProduitCodeOnLine)new DataContractJsonSerializer(typeof(ProduitCodeOnLine)).ReadObject(new MemoryStream(json));
             Assert.Equal(12.5, produit.Degree);
+        }
+
+        [Fact]
+        public void ChaptalisationReferenceQuantityKeepsItsEndDateOverTheWire()
+        {
+            var serializer = new DataContractSerializer(typeof(QuantiteReferentielChaptalisation));
+            var flux = new MemoryStream();
+            serializer.WriteObject(flux, new QuantiteReferentielChaptalisation { Quantite = 2m, DateDebut = new DateTime(2020, 1, 1), DateFin = new DateTime(2024, 12, 31) });
+            flux.Position = 0;
+            Assert.Equal(new DateTime(2024, 12, 31), ((QuantiteReferentielChaptalisation)serializer.ReadObject(flux)).DateFin);
         }
     }
 }
