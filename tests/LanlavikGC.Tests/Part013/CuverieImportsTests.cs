@@ -94,6 +94,22 @@ namespace LanlavikGC.Tests.Part013
             Assert.Single(erreurs[1]);
         }
 
+        /// <summary>Two slips naming the same unknown variety code whose label is a known variety: both slips take the known code.</summary>
+        [Fact]
+        public void ImportApports_CepageInconnuDeDeuxBons_RemplaceSurLesDeux()
+        {
+            const string destination = ";CUVE1;PROD1;Produit 1;MCR;;;;2026;2,5;HECTOLITRE;Cuverie";
+            var erreurs = new Dictionary<int, List<string>>();
+            var bons = Lire(string.Join("\n",
+                "B;BL1;15/09/2026;14:35;FOUR1;;;XX;Merlot;SPDTS;;33000;Bordeaux;;1200;", "D;BL1" + destination,
+                "B;BL2;15/09/2026;15:35;FOUR1;;;XX;Merlot;SPDTS;;33000;Bordeaux;;900;", "D;BL2" + destination), erreurs, new List<string>()).ToList();
+            Assert.Empty(erreurs);
+
+            ImportApportsRules.RemplacerCodesCepagesInexistantesParCepagesAvecSonLibelle(bons, new List<Cepage> { new Cepage { Code = "MER", Libelle = "Merlot" } });
+
+            Assert.Equal(new[] { "MER", "MER" }, bons.Select(b => b.Cepage.Code).ToArray());
+        }
+
         /// <summary>The files of a settings import folder: a known CSV name is kept (any case), an unknown CSV name and another extension are errors.</summary>
         [Fact]
         public void Job_ImportParametres_FichiersRetenus()
