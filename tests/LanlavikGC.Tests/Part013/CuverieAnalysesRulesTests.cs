@@ -5,6 +5,7 @@ using Lanlavik.Data;
 using ResCV = Lanlavik.GC.Cuverie.BusinessErrorResCuverie;
 using KindsCV = Lanlavik.GC.Cuverie.BusinessErrorKindsCuverie;
 using Lanlavik.GC.Cuverie.Analyses;
+using Lanlavik.GC.Cuverie.Traçabilite;
 using Xunit;
 
 namespace LanlavikGC.Tests.Part013
@@ -49,6 +50,38 @@ namespace LanlavikGC.Tests.Part013
             Assert.Equal(TypeMesureHistoriqueEnum.Factice, copie.MesureHistoriques[0].TypeMesureHistorique);
             Assert.Equal(3.4, copie.MesureHistoriques[1].ValeurNumerique);
             Assert.Equal(2, regroupement.MesureHistoriques.Count);
+        }
+
+        private class MesuresParContenu : IAnalyseRulesDataProvider
+        {
+            public Dictionary<Guid, List<MesureHistorique>> Mesures = new Dictionary<Guid, List<MesureHistorique>>();
+
+            public List<RegroupementMesureHistoriques> DonnerRegroupementsMesureHistoriquesDernieresMesuresParContenuIds(IEnumerable<Guid> contenuIds, RegroupementMesureHistoriquesLookupFilter filtre, bool inclureContenusAscendantsSignificatifs, out BusinessResult br)
+            {
+                br = new BusinessResult();
+                return contenuIds.Select(id => new RegroupementMesureHistoriques { ContenuId = id, MesureHistoriques = Mesures[id] }).ToList();
+            }
+        }
+
+        [Fact]
+        public void AVatFilledFromTwoVatsGetsTheirValueWeightedByTheKnownVolume()
+        {
+            Guid critere = Guid.NewGuid();
+            Contenu a = new Contenu { Id = Guid.NewGuid(), TypeContenu = TypeContenuEnum.Cuve },
+                b = new Contenu { Id = Guid.NewGuid(), TypeContenu = TypeContenuEnum.Cuve },
+                c = new Contenu { Id = Guid.NewGuid(), TypeContenu = TypeContenuEnum.Cuve, QuantiteInitiale = 200m };
+            var mesures = new MesuresParContenu();
+            mesures.Mesures[a.Id] = new List<MesureHistorique> { new MesureHistorique { CritereMesureId = critere, ValeurNumerique = 10, Pourcentage = 1 } };
+            mesures.Mesures[b.Id] = new List<MesureHistorique> { new MesureHistorique { CritereMesureId = critere, ValeurNumerique = 16, Pourcentage = 0.5 } };
+            mesures.Mesures[c.Id] = new List<MesureHistorique>();
+            var arcs = new List<Arc> { new Arc { PereId = a.Id, FilsId = c.Id, Quantite = 100m }, new Arc { PereId = b.Id, FilsId = c.Id, Quantite = 100m } };
+
+            var visiteur = new VisiteurMesureHistoriquesCalculees(DateTime.Today, 0, new[] { critere }, true, false, false, mesures);
+            TraçabiliteRules.ParcourirArbreEnProfondeur(visiteur, TraçabiliteRules.ConstruireArbre(c, new List<Contenu> { a, b }, arcs), SensParcours.VersPere);
+
+            var calculee = Assert.Single(visiteur.MesureHistoriquesCalculeesPourContenuRacine);
+            Assert.Equal(12.0, calculee.ValeurNumerique.Value, 2);
+            Assert.Equal(0.75, calculee.Pourcentage, 2);
         }
     }
 }
