@@ -7,8 +7,9 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         VersPere,
         VersFils,
         // named by callers; no file shows its code. The traversal knows two directions (TraçabiliteRules: VersPere, else
-        // towards the sons): these names stand for them.
-        Descendant = VersFils,
+        // towards the sons): these names stand for them. Descendant walks down the ascendance tree that its caller
+        // (AnalyseService's calculated measures) builds, whose visitor reads each vat's fathers: towards the fathers.
+        Descendant = VersPere,
         Filiation = VersFils,
         DescendanceIndirecte = VersFils,
         Decendant = VersFils,
