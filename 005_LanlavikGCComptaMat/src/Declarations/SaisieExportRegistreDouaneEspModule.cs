@@ -213,7 +213,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations
                 // The cached warehouse list is dropped only after a successful save, so it then
                 // reloads with the new path; a failed save keeps the old cache and still goes on
                 // to generate files.
-                if (br.IsSuccess)
+                if (this.CheckBusinessResult(br))
                 {
                     // Invalidation du service 
                     this.InstanceFor<ParametreComptaMatDataProvider>().EntrFiscUIService.InvaliderListe();                    
