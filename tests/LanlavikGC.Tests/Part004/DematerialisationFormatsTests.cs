@@ -114,5 +114,14 @@ namespace LanlavikGC.Tests.Part004
             string[] lignes = Encoding.UTF8.GetString(csv).TrimStart('\uFEFF').Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(new[] { "Code;Type", "A1;recolte" }, lignes);
         }
+
+        [Fact]
+        public void BourgogneAdministratorOffersAdmin12AAsSuspendedExitAndAdmin6AAAsSuspendedEntry()
+        {
+            var manager = DematerialisationRules.InstancierDRMDematManager(ParametreCst.TypeDRMPortailDemat.BOURG, ParametreCst.StatutDeclarantEnum.Administrateur, false);
+
+            Assert.Contains(CodeBaliseEnum.ADMIN_12A, manager.DonnerListeCodeBalise(false, true, false, true));
+            Assert.Contains(CodeBaliseEnum.ADMIN_6AA, manager.DonnerListeCodeBalise(false, true, true, false));
+        }
     }
 }
