@@ -123,5 +123,16 @@ namespace LanlavikGC.Tests.Part004
             Assert.Contains(CodeBaliseEnum.ADMIN_12A, manager.DonnerListeCodeBalise(false, true, false, true));
             Assert.Contains(CodeBaliseEnum.ADMIN_6AA, manager.DonnerListeCodeBalise(false, true, true, false));
         }
+
+        [Fact]
+        public void CielLabelOfAWineStillInProductionIsEditable()
+        {
+            Guid entrFiscId = Guid.NewGuid();
+            var vinAlc = new VinAlc { Id = Guid.NewGuid() };
+            vinAlc.ListeVinAlcEntrFisc.Add(new VinAlcEntrFisc { EntrFiscId = entrFiscId, DtFinProduction = null });
+            var infos = new Dictionary<Guid, VinAlcInfoDemat> { { vinAlc.Id, new VinAlcInfoDemat() } };
+
+            Assert.True(DematerialisationRules.EstLibelleCielModifiable(vinAlc, infos, new List<DRMBalanceIterationBALAN>(), false, entrFiscId, new DateTime(2024, 3, 1)));
+        }
     }
 }
