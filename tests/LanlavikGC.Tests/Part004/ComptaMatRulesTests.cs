@@ -120,5 +120,15 @@ namespace LanlavikGC.Tests.Part004
             Assert.True(DRMRules.RegistreESViaBalance(true, true, false, "AUTRE", CommonCst.CodeForm.CodeForm_BalanceChampagne));
             Assert.False(DRMRules.RegistreESViaBalance(true, false, false, "AUTRE", CommonCst.CodeForm.CodeForm_BalanceChampagne));
         }
+
+        [Fact]
+        public void ChampagneHarvestRateKeepsTheRateAlreadySet()
+        {
+            var vinAlc = new VinAlc { TauxLie = 2.5m };
+
+            Assert.Equal(2.5m, VinAlcRules.InitialiserPourcentageLieRecolte(vinAlc, true, true));
+            Assert.Equal(2.5m, vinAlc.TauxLie);
+            Assert.Equal(ParametreCst.ParametreRegistreCave.PourcentageLieRecolteChampagne, VinAlcRules.InitialiserPourcentageLieRecolte(new VinAlc(), true, true));
+        }
     }
 }
