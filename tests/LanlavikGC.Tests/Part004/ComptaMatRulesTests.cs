@@ -130,5 +130,14 @@ namespace LanlavikGC.Tests.Part004
             Assert.Equal(2.5m, vinAlc.TauxLie);
             Assert.Equal(ParametreCst.ParametreRegistreCave.PourcentageLieRecolteChampagne, VinAlcRules.InitialiserPourcentageLieRecolte(new VinAlc(), true, true));
         }
+
+        [Fact]
+        public void DegreeBelowAFiscalLabelWithOnlyAMinimumIsReported()
+        {
+            var libelle = new DRMDematLibelleFiscal { TypeOperateurComparaisonMinArith = TypeOperateurComparaisonArith.SUPEG, DegreMin = 15 };
+
+            Assert.True(VinAlcRules.ControlerDegresLibelleFiscal(16, libelle).IsSuccess);
+            Assert.True(VinAlcRules.ControlerDegresLibelleFiscal(12, libelle).HasViolations(BusinessErrorKindsComptaMat.VinAlc.DegreArticlesIncorrectPourLibelleFiscalIntervalle));
+        }
     }
 }
