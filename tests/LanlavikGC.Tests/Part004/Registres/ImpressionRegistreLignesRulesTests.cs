@@ -64,5 +64,20 @@ namespace LanlavikGC.Tests.Part004.Registres
 
             Assert.Equal(new[] { "VA", "PD", "CA" }, registre.Select(l => l.TypeMvtId).ToArray());
         }
+
+        // Capsules (CA) and oenological products (PO) come out in one order whatever their order in.
+        [Fact]
+        public void OrdreDuRegistre_DeuxAutresTypesSortentDansLeMemeOrdre()
+        {
+            foreach (string[] types in new[] { new[] { "PO", "CA" }, new[] { "CA", "PO" } })
+            {
+                var lignes = types.Select(t => new ImpressionMvtComptaMatDetail { TypeMvtId = t, Volume = 1m }).ToList();
+
+                List<ImpressionMvtComptaMatDetail> registre = ImpressionRegistreRules.OrdonancerListeIteration(
+                    lignes, ParametreCst.UnitesVolumes.EnHlitre, null, null, null, null, null, null, null);
+
+                Assert.Equal(new[] { "CA", "PO" }, registre.Select(l => l.TypeMvtId).ToArray());
+            }
+        }
     }
 }
