@@ -8,6 +8,7 @@ using Lanlavik.Data;
 using Lanlavik.GC.ComptaMat.Declarations;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.ComptaMat.Parametre.SaisieDroitsTaxesDouane;
+using Lanlavik.GC.ComptaMat.Parametre.SaisieVinAlc;
 using Lanlavik.GC.ComptaMat.Registres;
 using Lanlavik.Reporting.Windows.OpenXml;
 using Lanlavik.ServiceModel;
@@ -88,6 +89,16 @@ namespace LanlavikGC.Tests.Part005
             Assert.Equal(DateTime.Today, view.Entity.Dt);
             view.CocheDateFinApplication = false;
             Assert.Null(view.Entity.Dt);
+        }
+
+        // Validating one wine's tax-entity line reports its missing tax entity once, however many such views were opened.
+        [Fact]
+        public void Rule_AMissingTaxEntityIsReportedOnceWhateverTheNumberOfViews()
+        {
+            var vue = new VinAlcEntrFiscView { Entity = new VinAlcEntrFisc() };
+            new VinAlcEntrFiscView { Entity = new VinAlcEntrFisc() };
+            var result = VinAlcEntrFiscView.VinAlcEntrFiscViewInstance.Validate(vue);
+            Assert.Single(result.Violations);
         }
 
         private class ExportMatierePremiere : RegDouMatierePremiereExportManager
