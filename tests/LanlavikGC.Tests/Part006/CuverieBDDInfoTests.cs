@@ -31,5 +31,14 @@ namespace LanlavikGC.Tests.Part006
             Assert.Null(factory.GetBDDInfoTable("dbo", CommonCst.TablesGC.Cuverie.Encepagement));
             Assert.Null(factory.GetBDDInfoTable(CommonCst.SchemaBDDGC.Cuverie, " "));
         }
+
+        /// <summary>A product colour still in use is named by its label in the "in use" message.</summary>
+        [Fact]
+        public void ProductColourInUseIsNamedByItsLabel()
+        {
+            var couleur = new BDDInfoCuverieFactory().GetBDDInfoTable(CommonCst.SchemaBDDGC.Cuverie, CommonCst.TablesGC.Cuverie.CouleurProduit);
+            Assert.Equal("Libelle", couleur.CleMetierSQL);
+            Assert.Equal(MessageDonneeUtilisee.CouleurProduit, couleur.MessageDonneeUtilisee);
+        }
     }
 }
