@@ -43,7 +43,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.DAL
                 // on récupère la date max du contenant qui est connu il existe dans le groupe
                 string sql = "SELECT mvt.ContenantId" +
                       " FROM (SELECT ContenantId, TypeMvtESId, GroupeContenantsId," +
-                                   " RANK() OVER(PARTITION BY ContenantId ORDER BY Dt DESC, TypeMvtESId ASC) AS Rang" +
+                                   " RANK() OVER(PARTITION BY ContenantId ORDER BY Dt DESC, DtHeureSaisie DESC) AS Rang" +
                               " FROM Cuverie.GroupeContenantsMvt" +
                               " WHERE (DomaineId = @DOMAINEID) AND (Dt <= @Dt)" +
                              " ) AS mvt" +
