@@ -503,7 +503,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                     }
                 }
 
-                ClauseWhereIntervention.AppendFormat(CultureInfo.InvariantCulture, ConstruireClauseWhereInterventionFiltresEcarts(filtre, jointure, parametresSQLWhere).ToString());
+                ClauseWhereIntervention.AppendFormat(CultureInfo.InvariantCulture, ConstruireClauseWhereInterventionFiltresEcarts(filtre, jointure, affecterParam ? parametresSQLWhere : new List<SqlParameter>()).ToString());
             }
 
             return ClauseWhereIntervention;
