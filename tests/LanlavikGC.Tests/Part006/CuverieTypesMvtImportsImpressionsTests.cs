@@ -84,6 +84,18 @@ namespace LanlavikGC.Tests.Part006
             Assert.Throws<SqlException>(() => service.Charger(requetes, out br));
         }
 
+        /// <summary>A cached request that carries only its key is loaded for the key's container and date: the load stops at the connection.</summary>
+        [Fact]
+        public void Job_InventoryCachedRequestWithOnlyItsKey()
+        {
+            var service = new InventaireDataProviderService();
+            BusinessResult br;
+            var requetes = new InventaireRequetesCache();
+            var cle = EntityKey.Create(new ContenusDuJour { ContenantId = Guid.NewGuid(), Date = new DateTime(2026, 10, 2) });
+            requetes.ContenusDuJourRequetesCache.Add(new ContenusDuJourRequeteCache { CleTechnique = cle });
+            Assert.Throws<SqlException>(() => service.Charger(requetes, out br));
+        }
+
         /// <summary>The technical-route print settings are read from Cuverie.ParamITK: the read stops at the connection.</summary>
         [Fact]
         public void Job_TechnicalRoutePrintSettings()
