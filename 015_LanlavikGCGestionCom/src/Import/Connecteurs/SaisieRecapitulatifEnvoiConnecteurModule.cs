@@ -1002,7 +1002,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 var brTauxTvas = this.InstanceFor<TvaBusinessDataProvider>(TvaBusinessDataProvider.DefaultDescription).LireListeTva(brCriteres.Value);
                 brListeTva.Merge(brTauxTvas);
 
-                if (brListeTva.IsSuccess)
+                if (brListeTva.IsSuccess && brTauxTvas != null)
                 {
                     brListeTva.Value = brTauxTvas.Value;
                 }
