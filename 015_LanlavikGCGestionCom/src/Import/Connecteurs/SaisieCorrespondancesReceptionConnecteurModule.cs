@@ -173,7 +173,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                             // With no saved mapping, the external identifier is tried as a
                             // software VAT code, ignoring case; for example "TVA20" matches a VAT
                             // code "tva20", and the stored code keeps the software's casing.
-                            TaxeValeurAjoutee tvaGCResultat = listeTVA.Value.FirstOrDefault(x => string.Equals(x.Code, correspondanceTVA.IdentifiantExterne, System.StringComparison.OrdinalIgnoreCase));
+                            TaxeValeurAjoutee tvaGCResultat = listeTVA == null ? null : listeTVA.Value.FirstOrDefault(x => string.Equals(x.Code, correspondanceTVA.IdentifiantExterne, System.StringComparison.OrdinalIgnoreCase));
                             // When neither lookup matches, CodeGC is left as received, for the
                             // user to fill in.
                             if(tvaGCResultat != null)
