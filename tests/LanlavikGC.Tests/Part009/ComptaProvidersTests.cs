@@ -31,5 +31,14 @@ namespace LanlavikGC.Tests.Part009
             Assert.False(br.IsSuccess);
             Assert.Equal(BusinessErrorKindsGestionCom.ListeParamComptable.LicenceIsaComptaNonActivee, br.Violations[0].ErrorKind);
         }
+
+        [Fact]
+        public void VatCodeAndRateAreNotFoundWithoutAFiscalYear()
+        {
+            var criteres = new CriteresListeTva { Societe = new EntrepriseFacturante { Id = Guid.NewGuid() } };
+            var provider = new TvaBusinessDataProvider();
+            Assert.False(provider.ExisteTVA("T20", criteres).Value);
+            Assert.False(provider.ExisteTauxTVADuCodeTva("T20", 20m, criteres).Value);
+        }
     }
 }
