@@ -110,5 +110,13 @@ namespace LanlavikGC.Tests.Part009
             Assert.Equal(RightType.NoRight, FunctionManager.Instance.GetFunction(GestionComDroitCst.CuveeFenetre).RightType);
             Assert.False(droits.ChargerFonction("FonctionInconnue"));
         }
+
+        [Fact]
+        public void CommercialActionContractKeepsBothMailLinkOperations()
+        {
+            var contrat = System.ServiceModel.Description.ContractDescription.GetContract(typeof(IActionComInteropService));
+            Assert.Contains(contrat.Operations, o => o.Name == "AjouterRelationTiers");
+            Assert.Contains(contrat.Operations, o => o.Name == "AjouterRelationTiersAvecFichiers");
+        }
     }
 }
