@@ -86,23 +86,9 @@ namespace Lanlavik.GC.Common
                                                              BusinessErrorResCommon.ErreurInfoNouveauDossier.FichierInitZipWIntrouvable,
                                                              cheminFichierZipInit);
             }
-            catch (IOException)
+            catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is UnauthorizedAccessException)
             {
-                // Fichier zip inutilisable ou extraction impossible dans le dossier de données
-                br.AddError(BusinessErrorKindsCommon.ErreurInfoNouveauDossier.FichierInitZipWIntrouvable,
-                                                             BusinessErrorResCommon.ErreurInfoNouveauDossier.FichierInitZipWIntrouvable,
-                                                             cheminFichierZipInit);
-            }
-            catch (InvalidDataException)
-            {
-                // Fichier zip corrompu
-                br.AddError(BusinessErrorKindsCommon.ErreurInfoNouveauDossier.FichierInitZipWIntrouvable,
-                                                             BusinessErrorResCommon.ErreurInfoNouveauDossier.FichierInitZipWIntrouvable,
-                                                             cheminFichierZipInit);
-            }
-            catch (UnauthorizedAccessException)
-            {
-                // Accès refusé au fichier zip ou au dossier de données
+                // Fichier zip inutilisable, corrompu ou inaccessible, ou extraction impossible dans le dossier de données
                 br.AddError(BusinessErrorKindsCommon.ErreurInfoNouveauDossier.FichierInitZipWIntrouvable,
                                                              BusinessErrorResCommon.ErreurInfoNouveauDossier.FichierInitZipWIntrouvable,
                                                              cheminFichierZipInit);
