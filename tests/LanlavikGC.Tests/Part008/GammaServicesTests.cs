@@ -97,9 +97,11 @@ namespace LanlavikGC.Tests.Part008
             m815.CorpsDAA[0].CodeProduitAccise = "W200";
             m815.CorpsDAA[0].Qte = 0;
             m815.CorpsDAA[0].PoidsB = 120.5;
+            m815.ArcDAA = "26FRA0000000000000001";
             XElement x815 = FichierPuisDonneesRef(m815, m => s815.CreerFichierDTIPlus(m, out br));
             XNamespace ns815 = "http://gamma.douane.finances.gouv.fr/v3/dfr/dfr815";
             Assert.Equal(ns815 + "DFRCD815A", x815.Name);
+            Assert.Equal("26FRA0000000000000001", (string)x815.Element(ns815 + "Body").Element(ns815 + "SubmittedDraftOfEad").Element(ns815 + "ExciseMovementEaad").Element(ns815 + "AdministrativeReferenceCode"));
             XElement ligne = x815.Element(ns815 + "Body").Element(ns815 + "SubmittedDraftOfEad").Element(ns815 + "BodyEad");
             Assert.Equal("120.5", (string)ligne.Element(ns815 + "GrossMass"));
             Assert.Null(ligne.Element(ns815 + "Quantity"));
@@ -113,7 +115,11 @@ namespace LanlavikGC.Tests.Part008
             m1004.ModeTransport.ModeTranspStr = "3";
             m1004.Garantie.TypeGarantStr = "1";
             m1004.CorpsDAA[0].CodeProduitAccise = "W200";
-            Assert.Equal("{http://gamma.douane.finances.gouv.fr/v3/dfr/dfr1004}DFRCD1004A", FichierPuisDonneesRef(m1004, m => s1004.CreerFichierDTIPlus(m, out br)).Name.ToString());
+            m1004.ArcDAA = "26FRA0000000000000002";
+            XNamespace ns1004 = "http://gamma.douane.finances.gouv.fr/v3/dfr/dfr1004";
+            XElement x1004 = FichierPuisDonneesRef(m1004, m => s1004.CreerFichierDTIPlus(m, out br));
+            Assert.Equal(ns1004 + "DFRCD1004A", x1004.Name);
+            Assert.Equal("26FRA0000000000000002", (string)x1004.Element(ns1004 + "Body").Element(ns1004 + "SubmittedDraftOfEad").Element(ns1004 + "ExciseMovementEaad").Element(ns1004 + "AdministrativeReferenceCode"));
 
             var s815D = _serveur.Canal<IMFR815DSAServices>();
             var m815D = s815D.Creer();
@@ -143,40 +149,6 @@ namespace LanlavikGC.Tests.Part008
             Assert.Equal("{http://gamma.douane.finances.gouv.fr/dfrdsa/dfr1004DSA}CD1004DSAA", x1004D.Name.ToString());
             XNamespace v2 = GammaConst.GAMMA_SCHEMAXSD_V2_FR;
             Assert.Equal("1", (string)x1004D.Element("{http://gamma.douane.finances.gouv.fr/dfrdsa/dfr1004DSA}Body").Descendants(v2 + "TypeCirc1").Single());
-        }
-
-        [Fact]
-        public void Job1_ArcOfTheMessageIsWrittenUnderExciseMovementEaad()
-        {
-            BusinessResult br;
-            var s815 = _serveur.Canal<IMFR815Services>();
-            var m815 = s815.Creer();
-            m815.Expediteur.IDExp = "FR012345678E1";
-            m815.LieuDExpedition.NRefEntrFis = "FR012345678E2";
-            m815.DetailsTransport[0].TransportUnitCodeStr = "1";
-            m815.Daa.NRefLoc = "LRN-815";
-            m815.EnteteDaa.TypeDestStr = "1";
-            m815.ModeTransport.ModeTranspStr = "3";
-            m815.Garantie.TypeGarantStr = "1";
-            m815.CorpsDAA[0].CodeProduitAccise = "W200";
-            m815.ArcDAA = "26FRA0000000000000001";
-            XNamespace ns815 = "http://gamma.douane.finances.gouv.fr/v3/dfr/dfr815";
-            XElement x815 = FichierPuisDonneesRef(m815, m => s815.CreerFichierDTIPlus(m, out br)).Element(ns815 + "Body").Element(ns815 + "SubmittedDraftOfEad");
-            Assert.Equal("26FRA0000000000000001", (string)x815.Element(ns815 + "ExciseMovementEaad").Element(ns815 + "AdministrativeReferenceCode"));
-
-            var s1004 = _serveur.Canal<IMFR1004Services>();
-            var m1004 = s1004.Creer();
-            m1004.Expediteur.IDExp = "FR012345678E1";
-            m1004.LieuDExpedition.NRefEntrFis = "FR012345678E2";
-            m1004.Daa.NRefLoc = "LRN-1004";
-            m1004.EnteteDaa.TypeDestStr = "1";
-            m1004.ModeTransport.ModeTranspStr = "3";
-            m1004.Garantie.TypeGarantStr = "1";
-            m1004.CorpsDAA[0].CodeProduitAccise = "W200";
-            m1004.ArcDAA = "26FRA0000000000000002";
-            XNamespace ns1004 = "http://gamma.douane.finances.gouv.fr/v3/dfr/dfr1004";
-            XElement x1004 = FichierPuisDonneesRef(m1004, m => s1004.CreerFichierDTIPlus(m, out br)).Element(ns1004 + "Body").Element(ns1004 + "SubmittedDraftOfEad");
-            Assert.Equal("26FRA0000000000000002", (string)x1004.Element(ns1004 + "ExciseMovementEaad").Element(ns1004 + "AdministrativeReferenceCode"));
         }
 
         [Fact]
