@@ -80,9 +80,6 @@ namespace Lanlavik.CFGIP.General.Parametres.Tiers
         // named by callers (ReceptionDonneesDocumentConnecteurRules): the natural person under another name
         PersPhysique = PersonnePhysique,
         Personne = PersonnePhysique,
-        // named by callers (ClientUIService, part 009); no file shows its code
-        NomPrenom = 7,
-        NomPrenompourFacture = 8,
         // named by callers (part 014 ClientService, GestionRolesTiersService); no file shows its code
         ClientChorusPro = 9,
         ClientPublic = 10,
