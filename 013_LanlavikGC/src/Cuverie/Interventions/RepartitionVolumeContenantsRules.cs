@@ -127,7 +127,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                 {
                     decimal volumeASortir = volumeAEpandreDansContenant.VolumeInitial;
 
-                    if (volumeEcart != decimal.Zero)
+                    if (volumeEcart != decimal.Zero && volumeAEpandre != decimal.Zero)
                     {
                         // The discrepancy is shared pro rata to each tank's content, rounded to 4
                         // decimals by the wine rule. A discrepancy of 10 over tanks of 300 and 700
