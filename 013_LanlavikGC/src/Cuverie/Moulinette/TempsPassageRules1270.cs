@@ -371,10 +371,14 @@ namespace Lanlavik.GC.Cuverie.Moulinette
 
                         ContenuListe1270 contenuAssocieAuMvtDetailOrigine = brContenuAssocieAuMvtDetailOrigine.Value;
                         // FirstOrDefault can return null when no after-movement content shares the
-                        // ContenantId. The next line dereferences it.
+                        // ContenantId. Such a content has nothing to carry the values onto.
                         ContenuListe1270 contenuAssocieAuMvtDetailOrigineApresMvmt =
                             brListeContenuAvantMvt.Value.FirstOrDefault(c =>
                                  c.ContenantId == brContenuAssocieAuMvtDetailOrigine.Value.ContenantId);
+                        if (contenuAssocieAuMvtDetailOrigineApresMvmt == null)
+                        {
+                            continue;
+                        }
 
                         // The clear comes before AddRange, so the after-state mirrors the
                         // before-state exactly and does not pile up entries on a rerun.
@@ -489,6 +493,7 @@ namespace Lanlavik.GC.Cuverie.Moulinette
                 listeContenuListeAModifier.Add(contenuAssocieAuMvtDetailOrigineApresMvmt);
             }
 
+            List<TempsPassage1270> tempsPassagesOrigine = contenuAssocieAuMvtDetailOrigine.TempsPassages;
             // Le type de produit
             if (contenuAssocieAuMvtDetailDestination.TypeProduitId == null &&
                 contenuAssocieAuMvtDetailOrigine.TypeProduitId != null ||
@@ -498,18 +503,16 @@ namespace Lanlavik.GC.Cuverie.Moulinette
             {
                 // Si le type de produit du mouvementDétail destination est différent de celui du mouvementDétail
                 // origine, temps passage mis à zéro sinon transfert du temps passage
-                foreach (TempsPassage1270 tempsPassage in contenuAssocieAuMvtDetailOrigine.TempsPassages)
-                {
-                    // This sets the source's own before-state entries to zero, not copies of them.
-                    // The after-state list above shares those objects, so it is zeroed too
-                    // whenever the same instances were added.
-                    tempsPassage.NbreJours = 0;
-                }
+                // Zeroed copies are used, so the source's own entries, which the after-state list
+                // above shares, keep their values.
+                tempsPassagesOrigine = contenuAssocieAuMvtDetailOrigine.TempsPassages
+                    .Select(tempsPassage => new TempsPassage1270 { NbreJours = 0, TypeContenant = tempsPassage.TypeContenant })
+                    .ToList();
             }
 
             IContenuRules1270.CalculerTempsPassageResultants
                 (
-                    contenuAssocieAuMvtDetailOrigine.TempsPassages,
+                    tempsPassagesOrigine,
                     contenuAssocieAuMvtDetailDestination,
                     mvtDetailOrigine.Quantite,
                     mvtDetailDestination.Quantite,
