@@ -40,9 +40,10 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
 
 			#region les proprietes sont valides
 
-			// An unknown family is reported under ProprieteObligatoireNonExistante, which is not
-			// tested here. It therefore does not by itself stop the value from being set.
+			// An unknown family is reported under ProprieteObligatoireNonExistante, which is also
+			// tested here. It therefore stops the value from being set.
 			if (!resultatVerificationCritereDegustationImporte.HasViolations(BusinessErrorKindsCommon.ErreursImport.ProprieteObligatoireIncorrecte) &&
+				!resultatVerificationCritereDegustationImporte.HasViolations(BusinessErrorKindsCommon.ErreursImport.ProprieteObligatoireNonExistante) &&
 				!resultatVerificationCritereDegustationImporte.HasViolations(BusinessErrorKindsCommon.ErreursImport.CodeIdentiqueMultiple))
 			{
 				resultatCreationEntiteCritereDegustationImporte.Value = resultatVerificationCritereDegustationImporte.Value;
