@@ -127,8 +127,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
             if (string.IsNullOrWhiteSpace(champs[7]))
             {
                 // A blank country column takes the current file's country for both the site and
-                // its address; when the column is filled, only the address country is set and
-                // PaysCode stays unset.
+                // its address; when the column is filled, its value is set on both.
                 depotImporte.PaysCode = codePaysDossierCourant;
                 depotImporte.Adresse.Pays = codePaysDossierCourant;
             }
@@ -136,6 +135,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
             {
                 var codePays = ImportEntitesRules.VerifierProprieteLibelle(champs[7], CommonCst.TailleDonnees.CODE_TITRE_TAILLE, Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.Ville"), true);
                 resultat.Merge(codePays);
+                depotImporte.PaysCode = codePays.Value;
                 depotImporte.Adresse.Pays = codePays.Value;
             }
 
