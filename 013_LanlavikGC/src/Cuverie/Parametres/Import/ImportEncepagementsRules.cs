@@ -89,11 +89,10 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
             if (!StringHelperGc.IsNullOrEmptyWithTrim(champs[8]))
             {
                 double surface;
-                // The surface is parsed with the invariant culture, so the decimal separator must
-                // be a dot: "1.25" gives 1.25. A comma such as "1,25" may still parse because
-                // NumberStyles.Any allows thousands separators. A blank cell leaves the surface
+                // The surface is parsed with the invariant culture after a comma is turned into a
+                // dot, so "1.25" and "1,25" both give 1.25. A blank cell leaves the surface
                 // unset, and a value that cannot be parsed only adds a non-blocking error.
-                if (double.TryParse(champs[8], NumberStyles.Any, CultureInfo.InvariantCulture, out surface))
+                if (double.TryParse(champs[8].Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out surface))
                 {
                     encepagementImporte.Surface = surface;
                 }
