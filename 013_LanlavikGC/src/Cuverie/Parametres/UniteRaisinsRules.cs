@@ -28,7 +28,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
         }
 
         /// <summary>
-        /// The default code and label are for hectolitres, while UniteRaisins is set to Kilogramme.
+        /// The default code, label and UniteRaisins are all for hectolitres.
         /// The label is resolved from resources once, when the class is first loaded.
         /// </summary>
         private static ParamUniteRaisins _paramUniteRaisinsParDefaut = new ParamUniteRaisins()
@@ -37,7 +37,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
             FormatQuantiteRaisins = CuverieCst.FormatTextDecimal.QUATRE_DECIMALES,
             LibelleUniteRaisins = ApplicationResources.Instance.GetString(@"Cuverie.Divers.UniteContenuHL"),
             NbDecimales = CuverieCst.NbDecimales.FORMAT_PAR_DEFAUT,
-            UniteRaisins = UniteContenuEnum.Kilogramme
+            UniteRaisins = UniteContenuEnum.Hectolitre
         };
 
         /// <summary>
