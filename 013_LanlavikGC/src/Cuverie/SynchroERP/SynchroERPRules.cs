@@ -166,7 +166,7 @@ namespace Lanlavik.GC.Cuverie.SynchroERP
                 Ecart = new Ecart(),
                 Id = GuidHelper.IsNullOrEmpty(mvtStockDetailContenant.MvtStockDetailId) ? Guid.NewGuid() : mvtStockDetailContenant.MvtStockDetailId,
                 Pourcentage = mvtStockDetailContenant.Volume.HasValue && volumeTotalOrigines > 0 ? Lanlavik.Math.Round(Lanlavik.Math.RoundKind.ClassicalRound, mvtStockDetailContenant.Volume.Value * 100 / volumeTotalOrigines, CuverieCst.NbDecimales.POURCENTAGE) : 0,
-                Quantite = (decimal)mvtStockDetailContenant.Volume,
+                Quantite = mvtStockDetailContenant.Volume.GetValueOrDefault(),
                 TypeMvtDetail = TypeMvtDetailEnum.Origine
             };
 
