@@ -419,8 +419,9 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
             }
 
             // When the product type changes between origin and destination, the origin brings its
-            // volume but no aging. Its days are set to zero before blending. These are the shared
-            // objects added just above.
+            // volume but no aging. Zero-day copies are blended, so the shared objects added just
+            // above keep their days.
+            List<TempsPassage> tempsPassagesOrigine = contenuAssocieAuMvtDetailOrigine.TempsPassages;
             if ((contenuAssocieAuMvtDetailDestination.TypeProduitId == null &&
                  contenuAssocieAuMvtDetailOrigine.TypeProduitId != null) ||
                 (contenuAssocieAuMvtDetailDestination.TypeProduitId != null &&
@@ -428,16 +429,15 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                      contenuAssocieAuMvtDetailOrigine.TypeProduitId)))
             {
 
-                foreach (TempsPassage tempsPassage in contenuAssocieAuMvtDetailOrigine.TempsPassages)
-                {
-                    tempsPassage.NbreJours = 0;
-                }
+                tempsPassagesOrigine = contenuAssocieAuMvtDetailOrigine.TempsPassages
+                    .Select(t => new TempsPassage() { NbreJours = 0, TypeContenant = t.TypeContenant })
+                    .ToList();
             }
 
             // The destination quantity and the volume already added let this call weigh the origin
             // against what the destination already holds.
             IContenuRules.CalculerTempsPassageResultants(
-                contenuAssocieAuMvtDetailOrigine.TempsPassages,
+                tempsPassagesOrigine,
                 contenuAssocieAuMvtDetailDestination,
                 mvtDetailOrigine.Quantite,
                 mvtDetailDestination.Quantite,
