@@ -44,8 +44,10 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
             // Construction de l'arbre à partir de la liste des arcs
             foreach (Arc a in listeArcs)
             {
-                ArbreContenu arbreContenuPere = dictionnaireArbreContenus[a.PereId];
-                ArbreContenu arbreContenuFils = dictionnaireArbreContenus[a.FilsId];
+                ArbreContenu arbreContenuPere;
+                dictionnaireArbreContenus.TryGetValue(a.PereId, out arbreContenuPere);
+                ArbreContenu arbreContenuFils;
+                dictionnaireArbreContenus.TryGetValue(a.FilsId, out arbreContenuFils);
                 if (arbreContenuPere != null && arbreContenuFils != null)
                 {
                     ArbreArc arbreArc = new ArbreArc { Arc = a, ContenuPere = arbreContenuPere, ContenuFils = arbreContenuFils, EstDejaVisite = false };
@@ -1924,7 +1926,7 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                 foreach (Contenu contenu in listeContenusTemporaire)
                 {
                     // On raisonne au prorata de la quantité pour définir l'apport pour le mvt en cours
-                    Arc arcOriginesVersContenuFils = new Arc { MvtId = mvtId, PereId = contenuSucre.Id, FilsId = contenu.Id, Quantite = Math.Round(Math.RoundKind.MidpointAwayFromZero, contenu.QuantiteInitiale / quantiteTotaleMvtDetail * contenuSucre.QuantiteInitiale, CuverieCst.NbDecimales.QUATRE_DECIMALES), UniteId = uniteLitre.Id };
+                    Arc arcOriginesVersContenuFils = new Arc { MvtId = mvtId, PereId = contenuSucre.Id, FilsId = contenu.Id, Quantite = Math.Round(Math.RoundKind.MidpointAwayFromZero, destinationsAvecGroupesEclates[listeContenusTemporaire.IndexOf(contenu)].Quantite / quantiteTotaleMvtDetail * contenuSucre.QuantiteInitiale, CuverieCst.NbDecimales.QUATRE_DECIMALES), UniteId = uniteLitre.Id };
                     listeArcs.Add(arcOriginesVersContenuFils);
 
                     if (contenuSucre != null && contenu != null)
