@@ -131,14 +131,13 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                     //quantité totale du groupe
                     if (quantiteContenus.ContainsKey(arcPere.Arc.GroupeContenuPereId.Value))
                     {
-                        // The group total uses each father's initial quantity, not the arc
-                        // quantity. Ungrouped fathers, by contrast, are tested on the arc
-                        // quantity.
-                        quantiteContenus[arcPere.Arc.GroupeContenuPereId.Value] += arcPere.ContenuPere.Contenu.QuantiteInitiale;
+                        // The group total sums the arc quantities of its fathers, just as
+                        // ungrouped fathers are tested on the arc quantity.
+                        quantiteContenus[arcPere.Arc.GroupeContenuPereId.Value] += arcPere.Arc.Quantite;
                     }
                     else
                     {
-                        quantiteContenus[arcPere.Arc.GroupeContenuPereId.Value] = arcPere.ContenuPere.Contenu.QuantiteInitiale;
+                        quantiteContenus[arcPere.Arc.GroupeContenuPereId.Value] = arcPere.Arc.Quantite;
                     }
 
                     //contenus du groupe
