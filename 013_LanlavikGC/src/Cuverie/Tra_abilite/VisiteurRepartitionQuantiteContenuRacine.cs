@@ -99,6 +99,8 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
             _quantitesIssuesDesContenusParentsDansLeContenuRacine.Clear();
             _quantitesIssuesDuContenuRacineDansLesContenusEnfants.Clear();
             _dictionnaireContenuLotVendangeVolumes.Clear();
+            _quantitesIssuesDesContenusParentsDansContenuRacineParArc.Clear();
+            _quantitesIssuesDuContenuRacineDansLesContenusFilsParArc.Clear();
         }
 
         /// <summary>
