@@ -393,7 +393,7 @@ namespace Lanlavik.GC.GestionCom.Documents
             // nor an empty Guid. The cast is then on a value just checked.
             if (String.Equals(champDocen.NomId, DocenBaseRGChampCst.AdrLivTiers, StringComparison.OrdinalIgnoreCase))
             {
-                valeur = document == null || document.AdresseLivraison == null || GuidHelper.IsNullOrEmpty(document.DocumentTiers.TiersLivreId) ? null : docenBaseRGTransformationComplement.DonnerCodeTiers((Guid)document.DocumentTiers.TiersLivreId);
+                valeur = document == null || document.DocumentTiers == null || GuidHelper.IsNullOrEmpty(document.DocumentTiers.TiersLivreId) ? null : docenBaseRGTransformationComplement.DonnerCodeTiers((Guid)document.DocumentTiers.TiersLivreId);
                 return true;
             }
             if (String.Equals(champDocen.NomId, DocenBaseRGChampCst.AdrLivTitreLibelle, StringComparison.OrdinalIgnoreCase))
@@ -521,7 +521,7 @@ namespace Lanlavik.GC.GestionCom.Documents
             // only when that id is neither null nor empty.
             if (String.Equals(champDocen.NomId, DocenBaseRGChampCst.AdrFacTiers, StringComparison.OrdinalIgnoreCase))
             {
-                valeur = document == null || document.AdresseFacturation == null || GuidHelper.IsNullOrEmpty(document.DocumentTiers.TiersId) ? null : docenBaseRGTransformationComplement.DonnerCodeTiers(document.DocumentTiers.TiersId);
+                valeur = document == null || document.DocumentTiers == null || GuidHelper.IsNullOrEmpty(document.DocumentTiers.TiersId) ? null : docenBaseRGTransformationComplement.DonnerCodeTiers(document.DocumentTiers.TiersId);
                 return true;
             }
             if (String.Equals(champDocen.NomId, DocenBaseRGChampCst.AdrFacTitre, StringComparison.OrdinalIgnoreCase))
@@ -842,6 +842,20 @@ namespace Lanlavik.GC.GestionCom.Documents
                 //Juste AdresseFacturation
                 else if ((String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacAdresseComplete, StringComparison.OrdinalIgnoreCase)) ||
                     (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacTitreLib, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacTitre, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacNom, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacPrenom, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacLib, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacCp, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacCommu, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacPays, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacPaysLibelle, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacTelephone1, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacTelephone2, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacTelephone3, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacFax1, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacFax2, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacAdresseListe, StringComparison.OrdinalIgnoreCase)) ||
                     (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacEmail, StringComparison.OrdinalIgnoreCase)))
                     chargement |= DocumentChargementEnum.DocumentAdresseFacturation;
 
@@ -850,8 +864,9 @@ namespace Lanlavik.GC.GestionCom.Documents
                     (String.Equals(chp.NomId, DocenBaseRGChampCst.ConsignePreparation, StringComparison.OrdinalIgnoreCase)))
                     chargement |= DocumentChargementEnum.DocumentLivraison;
 
-                //Juste le tiers livré
-                else if ((String.Equals(chp.NomId, DocenBaseRGChampCst.AdrLivTiers, StringComparison.OrdinalIgnoreCase)))
+                //Juste le tiers livré ou facturé
+                else if ((String.Equals(chp.NomId, DocenBaseRGChampCst.AdrLivTiers, StringComparison.OrdinalIgnoreCase)) ||
+                    (String.Equals(chp.NomId, DocenBaseRGChampCst.AdrFacTiers, StringComparison.OrdinalIgnoreCase)))
                     chargement |= DocumentChargementEnum.DocumentTiers;
 
                 //Divers
