@@ -137,7 +137,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                 // A component line is one with a non-zero parent number. It never goes into the
                 // result by itself. It only adds into its parent's copy, and only when that parent
                 // was duplicated.
-                if (docLigne.DocumentDetailInformation.NrLigneParent != null && docLigne.DocumentDetailInformation.NrLigneParent != 0)
+                if (docLigne.DocumentDetailInformation != null && docLigne.DocumentDetailInformation.NrLigneParent != null && docLigne.DocumentDetailInformation.NrLigneParent != 0)
                 {
                     if (docDetailsProduitsComposesRemisables.ContainsKey(docLigne.DocumentDetailInformation.NrLigneParent.Value))
                     {
@@ -148,7 +148,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                         {
                             //--------------------------------------------- Remise composant palette
                             docDetailProduitCompose.DocumentDetailInformation.PoidsNet += docLigne.DocumentDetailInformation.PoidsNet;
-                            docDetailProduitCompose.DocumentDetailInformation.Volume = docDetailProduitCompose.DocumentDetailInformation.Volume + docLigne.DocumentDetailInformation.Volume;
+                            docDetailProduitCompose.DocumentDetailInformation.Volume = docDetailProduitCompose.DocumentDetailInformation.Volume + (docLigne.DocumentDetailInformation.Volume ?? 0);
                             docDetailProduitCompose.DocumentDetailInformation.Quantite += docLigne.DocumentDetailInformation.Quantite;
                             docDetailProduitCompose.DocumentDetailInformation.Quantite2 += docLigne.DocumentDetailInformation.Quantite2;
                             docDetailProduitCompose.DocumentDetailInformation.QuantiteUnitaire += docLigne.DocumentDetailInformation.QuantiteUnitaire;
