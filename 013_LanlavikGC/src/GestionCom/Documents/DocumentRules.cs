@@ -81,14 +81,17 @@ namespace Lanlavik.GC.GestionCom.Documents
                 det.OriTypDoc = null;
                 det.PrixUnitaireHT = 0;
 
-                det.Produit.Conditionnement = null;
-                det.Produit.Cuvee = null;
-                det.Produit.DetentionDroitId = null;
-                det.Produit.EtatFiscalId = null;
-                det.Produit.UniteVenteCode = null;
-                // An empty lot id is stored as null, so it is left out of the XML instead of being
-                // written as an empty GUID.
-                det.Produit.LotId = (GuidHelper.IsNullOrEmpty(det.Produit.LotId) ? null : det.Produit.LotId);
+                if (det.Produit != null)
+                {
+                    det.Produit.Conditionnement = null;
+                    det.Produit.Cuvee = null;
+                    det.Produit.DetentionDroitId = null;
+                    det.Produit.EtatFiscalId = null;
+                    det.Produit.UniteVenteCode = null;
+                    // An empty lot id is stored as null, so it is left out of the XML instead of being
+                    // written as an empty GUID.
+                    det.Produit.LotId = (GuidHelper.IsNullOrEmpty(det.Produit.LotId) ? null : det.Produit.LotId);
+                }
 
                 det.Quantite = 0;
                 det.QuantiteEnUniteStock = 0;
@@ -101,8 +104,8 @@ namespace Lanlavik.GC.GestionCom.Documents
             }
 
             // Removal happens after the loop, which avoids changing the list while iterating over
-            // it. Lines with no product or an empty product id are dropped. The loop above uses
-            // det.Produit directly, so it assumes every line has a product.
+            // it. Lines with no product or an empty product id are dropped. The loop above skips
+            // the product fields of lines that have no product.
             doc.Details.RemoveAll(det => det.Produit == null || GuidHelper.IsNullOrEmpty(det.Produit.Id));
         }
 
