@@ -271,9 +271,9 @@ using System.Collections.Generic;
                                 var vinAlcAssocie = fournisseurDonnees.VinAlcUtiliseDuProduit(produitAssocie.Id);
                                 if (vinAlcAssocie != null)
                                 {
-                                    Condi = fournisseurDonnees.CondiUtilise(docDetailATransformer.Produit.CondiId);
+                                    Condi = fournisseurDonnees.CondiUtilise(produitAssocie.CondiProduitId);
                                     produitEstChampagneRCA =
-                                      ProduitRules.EstProduitContexteChampagneRCA(produitAssocie, vinAlcAssocie, fournisseurDonnees.AppellationRCA(vinAlcProduit.InaoAppelationId), fournisseurDonnees.EstConcerneRegistreDeCave, Condi);
+                                      ProduitRules.EstProduitContexteChampagneRCA(produitAssocie, vinAlcAssocie, fournisseurDonnees.AppellationRCA(vinAlcAssocie.InaoAppelationId), fournisseurDonnees.EstConcerneRegistreDeCave, Condi);
                                     gestionErreur.Merge(produitEstChampagneRCA);
                                     if (produitEstChampagneRCA.Value)
                                     {
