@@ -402,12 +402,14 @@ namespace Lanlavik.GC.GestionCom.Documents
                 documentInteropTemp.TransporteurId = InteropHelper.RenvoyerGuidEmptySiNull(unDocument.TransporteurId);
                 documentInteropTemp.SiteId = unDocument.SiteId;
                 // The commercial action number is turned into text, and an absent number is sent
-                // as an empty string.
+                // as an empty string. An action code set on the document itself (the till sets it)
+                // is sent instead.
                 if (unDocument.NumeroActionCommerciale != null)
                     documentInteropTemp.ActCom = unDocument.NumeroActionCommerciale.Value.ToString();
                 else
                     documentInteropTemp.ActCom = string.Empty;
-                documentInteropTemp.ActCom = unDocument.ActCom;
+                if (!string.IsNullOrEmpty(unDocument.ActCom))
+                    documentInteropTemp.ActCom = unDocument.ActCom;
                 // An address block is created only when the entity has one. Otherwise the interop
                 // address keeps its default value.
                 if (unDocument.AdresseLivraison != null)
