@@ -657,7 +657,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
 
             //L'ancien programme testait sur les clients locaux (critère personnel = 1) 
             if (clientAControler.TypeTiers != TypeDenomination.Physique &&
-                StringHelper.IsNullOrEmpty(clientAControler.InfosEntreprise.NrTva))
+                (clientAControler.InfosEntreprise == null || StringHelper.IsNullOrEmpty(clientAControler.InfosEntreprise.NrTva)))
             {
                 resultatAction.AddError(BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResGestionCom.ParamDocItalie.NrTVAObligatoire, clientAControler.Code);
             }
