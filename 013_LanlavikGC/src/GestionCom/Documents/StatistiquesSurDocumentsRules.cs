@@ -92,7 +92,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                 Lanlavik.Requires.NotNull(uneLigne, "uneLigne");
                 var docInfoGamma = uneLigne.DocumentDetailInformation;
 
-                statTrouve.Volume += (decimal)docInfoGamma.Volume;
+                statTrouve.Volume += docInfoGamma.Volume.GetValueOrDefault();
                 statTrouve.PoidsBrut += (decimal)docInfoGamma.PoidsBrut;
                 statTrouve.PoidsNet += (decimal)docInfoGamma.PoidsNet;
                 statTrouve.Quantite += (decimal)docInfoGamma.Quantite;
