@@ -302,7 +302,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                             // detail stays empty and adds nothing to Volume or VolAlcPur.
                             if (!GuidHelper.IsNullOrEmpty(fournisseurTitreMvt.ListeReferenceMvtComptaMat.Where(
                                 cm => GuidHelper.IsEqual(cm.DocumentId, infosTitreMvt.DocumentInterop.Id)).FirstOrDefault(
-                                    cm => cm.NrLigne == unDocDetail.NrLigne).MvtComptaMatDetailId))
+                                    cm => cm.NrLigne == unDocDetail.NrLigne)?.MvtComptaMatDetailId))
                             {
                                 titreDetail.EntrFiscId = EntrFiscIdCourant;
                                 titreDetail.Degre = Convert.ToDouble(unDocDetail.Degre, CultureInfo.InvariantCulture);
@@ -415,8 +415,8 @@ namespace Lanlavik.GC.GestionCom.Documents
                 ParametreCst.TypeTitreMvtEnum? typeTitreMvt = null;
                 if (StringHelper.IsNullOrEmpty(infosTitreMvt.TypeTitreMvtId))
                 {
-                    EntrFisc unEntrFisc = fournisseurTitreMvt.ListeEntrFisc.FirstOrDefault(e => GuidHelper.IsEqual(e.Id, unTitreMvtDoc.EntrFiscId));
-                    TitreMouvementRules.ProposerTypeTitreMouvement(infosTitreMvt, fournisseurTitreMvt.PaysSocieteCourante, out typeTitreMvt, unEntrFisc.NrAccise, fournisseurTitreMvt.EstAppliFrance);
+                    EntrFisc unEntrFisc = fournisseurTitreMvt.ListeEntrFisc.FirstOrDefault(e => GuidHelper.IsEqual(e.Id, EntrFiscIdEnTete));
+                    TitreMouvementRules.ProposerTypeTitreMouvement(infosTitreMvt, fournisseurTitreMvt.PaysSocieteCourante, out typeTitreMvt, unEntrFisc?.NrAccise, fournisseurTitreMvt.EstAppliFrance);
                 }
 
                 // Spanish invoices are checked before the generic sales rule. Type codes other
@@ -457,7 +457,7 @@ EnumHelper.GetDataValue<TypeDestinationEnum>(TypeDestinationEnum.ExportCee);
                             unTitreMvtDoc.TypeDestination = EnumHelper.GetDataValue<TypeDestinationEnum>(TypeDestinationEnum.ExportCeeHorsEurope);
                     }
                     else
-                        unTitreMvtDoc.TypeDestination = EnumHelper.GetDataValue<ParametreCst.TypeTitreMvtEnum>(typeTitreMvt.Value);
+                        unTitreMvtDoc.TypeDestination = typeTitreMvt.HasValue ? EnumHelper.GetDataValue<ParametreCst.TypeTitreMvtEnum>(typeTitreMvt.Value) : infosTitreMvt.TypeTitreMvtId;
                 }
                 else
                     unTitreMvtDoc.TypeDestination = EnumHelper.GetDataValue<TypeDestinationEnum>(TypeDestinationEnum.LivraisonHorsFrance);
