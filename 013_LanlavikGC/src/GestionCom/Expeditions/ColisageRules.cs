@@ -379,7 +379,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
         /// <summary>
         /// Gives one leftover element its own parcel, numbered right after the counter. Palette
-        /// elements get nothing here and the counter stays the same.
+        /// elements get a parcel that cannot be edited.
         /// </summary>
         private static int AjoutColisageSansPanachage(
             ParamExped parametresExpeditions, 
@@ -388,7 +388,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             List<Guid> eapDejaTraiter, 
             ElementAPanahcer elementAPanacherCourrant)
         {
-            if (!string.Equals(elementAPanacherCourrant.Eac.TypeComposition, DocumentCst.TypeCompositionLigne.Palette))
+            if (elementAPanacherCourrant.Eac.Quantite != 0)
             {
                 Guid colisageDetailId = Guid.NewGuid();
                 List<ColisageDetail> lstDetail = new List<ColisageDetail>()
@@ -421,7 +421,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     elementAPanacherCourrant.Eac.DocumentId,
                     elementAPanacherCourrant.Eac.EmballageId,
                     false,
-                    true,
+                    !string.Equals(elementAPanacherCourrant.Eac.TypeComposition, DocumentCst.TypeCompositionLigne.Palette),
                     Guid.Empty,
                     1,
                     nrColisCourrant + 1,
@@ -729,7 +729,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 {
                     CreeColisageDetail(
                         colisageDetailId,
-                        elementAColiser.QtParColis,
+                        forcerColisage ? elementAColiser.Quantite : elementAColiser.QtParColis,
                         elementAColiser.ProduitId,
                         elementAColiser.LotId,
                         elementAColiser.LibSubst,
@@ -767,7 +767,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     elementAColiser.CapaciteTheorique,
                     elementAColiser.TareEmballage);
                 nbColis = 0;
-                elementAColiser.Quantite -= (colisage.NbColis * elementAColiser.QtParColis);
+                elementAColiser.Quantite -= forcerColisage ? elementAColiser.Quantite : (colisage.NbColis * elementAColiser.QtParColis);
                 nrColisCourant = colisage.NrFin;
             }
             else
@@ -921,9 +921,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     Id = Guid.NewGuid(),
                     DocDetailId = ligneDeDoc.Id,
                     DocumentId = ligneDeDoc.DocumentId,
-                    EmballageId = ligneDeDoc.DocumentDetailInformation.EmballageId.Value,
+                    EmballageId = ligneDeDoc.DocumentDetailInformation.EmballageId.GetValueOrDefault(),
                     NrOrdre = ligneDeDoc.DocumentDetailInformation.NrOrdre,
-                    ConditionnementId = ligneDeDoc.DocumentDetailInformation.ConditionnementId.Value,
+                    ConditionnementId = ligneDeDoc.DocumentDetailInformation.ConditionnementId.GetValueOrDefault(),
                     LotId = ligneDeDoc.Produit.LotId,
                     NbColis = ligneDeDoc.DocumentDetailInformation.NbColis,
                     ProduitId = ligneDeDoc.Produit.ProduitId,
