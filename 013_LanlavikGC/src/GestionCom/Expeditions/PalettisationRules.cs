@@ -50,9 +50,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 nbColisRestant += colPal.NbColisRestantAPal;
             }
 
-            // The last packing line is used as the end marker: reaching it closes a pallet even
+            // The last packing line holding parcels is used as the end marker: reaching it closes a pallet even
             // when it is not full. An empty packing list throws here, from Last().
-            Guid unColisageId = colisagePalets.Last().ColisageId;
+            Guid unColisageId = (colisagePalets.LastOrDefault(c => c.NbColisRestantAPal > 0) ?? colisagePalets.Last()).ColisageId;
 
             // On crée des palettes tant qu'il y a des colis à mettre sur cette dernière.
             while (nbColisRestant > 0)
