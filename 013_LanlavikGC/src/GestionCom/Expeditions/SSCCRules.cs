@@ -164,8 +164,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             // Below 16 characters no SSCC is produced and an empty string is returned.
             if (sSCC.Length >= 16)
             {
-                // The check digit is computed as for an 18-character code, then appended.
-                string calc = DonnerCaractereControlGenCode(sSCC, 18);
+                // The check digit is computed over the assembled code, then appended.
+                string calc = DonnerCaractereControlGenCode(sSCC, sSCC.Length + 1);
                 return sSCC + calc;
             }
             return string.Empty;
