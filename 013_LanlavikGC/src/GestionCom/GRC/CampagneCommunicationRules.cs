@@ -1013,10 +1013,9 @@ namespace Lanlavik.GC.GestionCom.GRC
                    }
                }
 
-               // All double quotes are stripped after writing, so quoting added by the CSV writer
-               // is removed and any quote inside a field is lost; a field holding a comma then
-               // shifts the columns.
-               listeAdressesEmail.Value = sw.ToString().Replace("\"", "");
+               // The quoting added by the CSV writer is kept, so a field holding a comma or a
+               // quote stays in its own column.
+               listeAdressesEmail.Value = sw.ToString();
            }
 
             return listeAdressesEmail;
