@@ -143,7 +143,7 @@ namespace Lanlavik.GC.GestionCom.GRC.Statistiques
                     var lesClientsSelectionnes = lesClients.Where(client => lesDocumentsDeAction.Any(document => GuidHelper.IsEqual(document.DocumentTiers.TiersId, client.Id)));
 
                     // on compte les clients dont la date de création ne correspond pas à la date de leur premier document de l'action (anciens clients).
-                    statistiquesActionsCommerciales.NombreAnciensClients = lesClientsSelectionnes.Count(client => !DateHelper.IsEqualTo(client.InfosGRC.CreationDate, lesDocumentsDeAction.Where(document => GuidHelper.IsEqual(document.DocumentTiers.TiersId, client.Id)).Min(item => item.Dt)));
+                    statistiquesActionsCommerciales.NombreAnciensClients = lesClientsSelectionnes.Count(client => client.InfosGRC == null || !DateHelper.IsEqualTo(client.InfosGRC.CreationDate, lesDocumentsDeAction.Where(document => GuidHelper.IsEqual(document.DocumentTiers.TiersId, client.Id)).Min(item => item.Dt)));
                     
                     var listeDesClients = DocumentBaseRules.DonnerListeClientUnique(lesDocumentsDeAction).ToList();
                     
