@@ -1261,7 +1261,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             {
                 // A parent read from the shop already holds its price as text, and only the
                 // decimal separator is made to match the invariant parsing below.
-                prixParent = produitPrestashopCharge.PrixVenteHT.Replace(',', '.');
+                prixParent = produitPrestashopCharge.PrixVenteHT == null ? null : produitPrestashopCharge.PrixVenteHT.Replace(',', '.');
             }
             else
             {
@@ -1274,7 +1274,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             DeclinaisonProduitPrestashop declinaisonProduitPrestashop = new DeclinaisonProduitPrestashop() { Id = idProduitPrestashop};
 
             // Le prix sur la déclinaison est un impact par rapport au prix du parent            
-            declinaisonProduitPrestashop.Prix = produitGC.ProduitPublication.TypePrixExportConnecteurId == TypePrixExportConnecteurEnum.Aucun || prix.IsNullOrEmpty()
+            declinaisonProduitPrestashop.Prix = produitGC.ProduitPublication.TypePrixExportConnecteurId == TypePrixExportConnecteurEnum.Aucun || prix.IsNullOrEmpty() || prixParent.IsNullOrEmpty()
                 ? null
                 : (decimal.Parse(prix, CultureInfo.InvariantCulture) - decimal.Parse(prixParent, CultureInfo.InvariantCulture)).ToString(CultureInfo.InvariantCulture);
 
