@@ -165,11 +165,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             bool documentPresente = false;
             foreach (BusinessResult<DocumentConnecteur> doc in brListeDocuments.Value)
             {
-                // The document number matches case-insensitively but the client code with ordinal
-                // case, unlike the lookup in ReceptionnerLigneDocument; "c1" and "C1" meet there
-                // but not here.
+                // The document number and the client code both match case-insensitively, as in
+                // the lookup in ReceptionnerLigneDocument.
                 if (doc != null && doc.Value != null && string.Equals(doc.Value.NumeroDocumentExterne, brVerifierLigne.Value.NumeroDocumentExterne, StringComparison.OrdinalIgnoreCase)
-                 && string.Equals(doc.Value.CodeClient, brVerifierLigne.Value.CodeClient, StringComparison.Ordinal))
+                 && string.Equals(doc.Value.CodeClient, brVerifierLigne.Value.CodeClient, StringComparison.OrdinalIgnoreCase))
                 {
                     // Messages are rewritten in place to include the line number, so each
                     // violation is prefixed once per call.
@@ -1204,7 +1203,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 adresseFacturation.Prenom = documentConnecteur.PrenomClientFacturation;
             }
             ////Remplir les informations du nom et prenom du tiers livré sur le document pendant l'import
-            if (!string.IsNullOrEmpty(documentConnecteur.NomClientFacturation) || !string.IsNullOrEmpty(documentConnecteur.PrenomClientFacturation))
+            if (!string.IsNullOrEmpty(documentConnecteur.NomClientLivraison) || !string.IsNullOrEmpty(documentConnecteur.PrenomClientLivraison))
             {
                 adresseLivraison.Nom = documentConnecteur.NomClientLivraison;
                 adresseLivraison.Prenom = documentConnecteur.PrenomClientLivraison;
