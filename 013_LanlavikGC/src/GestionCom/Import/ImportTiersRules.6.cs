@@ -216,9 +216,10 @@ namespace Lanlavik.GC.GestionCom.Import
 
             InitialiserAdresseLivraison(clientFournisseur, paysAppli);
             Guid idTitre;
-            // The lookup uses the file value exactly as given as the key, while CreerTitre stores
-            // the title under the code built by TraiterCodeTitre.
-            if (importTiersDonneesAnnexes.DicoTitresParCode.TryGetValue(valeurAModifier, out Titre titreDejaOuvert))
+            // The lookup tries the file value as the code, then its upper-cased form as the label,
+            // since CreerTitre stores the title under the code built by TraiterCodeTitre.
+            if (importTiersDonneesAnnexes.DicoTitresParCode.TryGetValue(valeurAModifier, out Titre titreDejaOuvert)
+                || (titreDejaOuvert = importTiersDonneesAnnexes.DicoTitresParCode.Values.FirstOrDefault(titres => string.Equals(titres.Libelle, valeurAModifier.ToUpper()))) != null)
             {
                 idTitre = titreDejaOuvert.Id;
             }
