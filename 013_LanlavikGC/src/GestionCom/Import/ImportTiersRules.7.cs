@@ -22,12 +22,12 @@ namespace Lanlavik.GC.GestionCom.Import
         private static void AjouterJourSemaineLivraison(string valeurAModifier, AdresseLivraison adresseLivraison)
         {
             // Day names are split on commas and compared, ignoring case, with the localized names.
-            // There is no trimming, so "Lundi, Mardi" gives " Mardi", which matches nothing.
-            foreach (string jour in valeurAModifier.Split(','))
+            // Each name is trimmed, so "Lundi, Mardi" gives "Mardi".
+            foreach (string jour in valeurAModifier.Split(',').Select(j => j.Trim()))
             {
-                // An unrecognized or empty name falls back to Monday and is still added, and a
+                // An unrecognized or empty name is skipped, and a
                 // repeated day is added again.
-                var dayOfWeek = DayOfWeek.Monday;
+                DayOfWeek? dayOfWeek = null;
                 if (string.Equals(jour, ApplicationResources.Instance.GetString("GestionCom.Import.Tiers.AssistantImportTiersForm.Lundi"), StringComparison.OrdinalIgnoreCase))
                 {
                     dayOfWeek = DayOfWeek.Monday;
@@ -63,7 +63,10 @@ namespace Lanlavik.GC.GestionCom.Import
                     dayOfWeek = DayOfWeek.Sunday;
                 }
 
-                adresseLivraison.JoursSemaine.Add(dayOfWeek);
+                if (dayOfWeek.HasValue)
+                {
+                    adresseLivraison.JoursSemaine.Add(dayOfWeek.Value);
+                }
             }
         }
 
@@ -319,8 +322,7 @@ namespace Lanlavik.GC.GestionCom.Import
                    .Select(titres => titres.Id).FirstOrDefault();
 
             // When no title has this label and the contact has no title yet, a new title is
-            // created from the label. When the contact already has a title, the empty result
-            // overwrites it below.
+            // created from the label. When the contact already has a title, it is kept.
             if (titreContact.IsNullOrEmpty())
             {
                 if (!contactTiersGC.ContactTiersCFGIP.Contact.Description.Titre.HasValue)
@@ -329,7 +331,10 @@ namespace Lanlavik.GC.GestionCom.Import
                 }
             }
 
-            contactTiersGC.ContactTiersCFGIP.Contact.Description.Titre = titreContact;
+            if (!titreContact.IsNullOrEmpty())
+            {
+                contactTiersGC.ContactTiersCFGIP.Contact.Description.Titre = titreContact;
+            }
 
             return new BusinessResult();
         }
