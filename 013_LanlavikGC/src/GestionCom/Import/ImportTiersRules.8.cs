@@ -202,8 +202,13 @@ namespace Lanlavik.GC.GestionCom.Import
                         valeurZoneLibreTiers.ZoneLibreId = zoneLibreTiers.Value.Id;
                         tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.Num;
                         // Uses the current culture, so "1,5" reads as 1.5 on a French system;
-                        // unparsable text throws FormatException and empty text throws as well.
-                        valeurZoneLibreTiers.ValeurNumerique = Convert.ToDecimal(valeurAModifier, CultureInfo.CurrentCulture);
+                        // unparsable or empty text leaves ValeurNumerique as it was.
+                        decimal valeurNumerique;
+
+                        if (Decimal.TryParse(valeurAModifier, NumberStyles.Number, CultureInfo.CurrentCulture, out valeurNumerique))
+                        {
+                            valeurZoneLibreTiers.ValeurNumerique = valeurNumerique;
+                        }
                         valeurZoneLibreTiers.TypeZoneLibre = TypeZoneLibreTiersEnum.Num;
                     }
                 }
