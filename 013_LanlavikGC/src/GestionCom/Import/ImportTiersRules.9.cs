@@ -37,9 +37,9 @@ namespace Lanlavik.GC.GestionCom.Import
                 {
                     valeurAModifier = valeurAModifier.Replace("\"\"", "\"");
                 }
-                // A one-character value consisting of a single quote matches both tests, and
-                // Substring(1, -1) then throws.
-                if (String.Equals(valeurAModifier.Substring(0, 1), "\"", StringComparison.OrdinalIgnoreCase) &&
+                // A one-character value consisting of a single quote is left as is.
+                if (valeurAModifier.Length > 1 &&
+                    String.Equals(valeurAModifier.Substring(0, 1), "\"", StringComparison.OrdinalIgnoreCase) &&
                     String.Equals(valeurAModifier.Substring(valeurAModifier.Length - 1, 1), "\"", StringComparison.OrdinalIgnoreCase))
                 {
                     valeurAModifier = valeurAModifier.Substring(1, valeurAModifier.Length - 2);
