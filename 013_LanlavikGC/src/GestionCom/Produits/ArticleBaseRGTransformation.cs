@@ -291,12 +291,10 @@ namespace Lanlavik.GC.GestionCom.Produits
             // decoded as an image makes FromStream throw.
             if (vValeur != null)
             {
-                using (Stream s = new MemoryStream())
-                {
-                    System.Drawing.Image image = System.Drawing.Image.FromStream(vValeur);
-                    image.Save(s, System.Drawing.Imaging.ImageFormat.Bmp);
-                    valeur = s;
-                }
+                Stream s = new MemoryStream();
+                System.Drawing.Image image = System.Drawing.Image.FromStream(vValeur);
+                image.Save(s, System.Drawing.Imaging.ImageFormat.Bmp);
+                valeur = s;
             }
             else
                 valeur = new MemoryStream();
