@@ -306,7 +306,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                 CodeLot = lot.NrLot,
                 DateCreation = lot.DateCreation,
                 LotId = lot.Id,
-                DtTirage = lot.DtTirage.Value,
+                DtTirage = lot.DtTirage.GetValueOrDefault(),
                 TypeCommercialisation = lot.TypeCommercialisation.GetNumericValue(),
                 SurchargerParametrage = true
             };
