@@ -109,6 +109,19 @@ namespace Lanlavik.GC.GestionCom.Produits
                 famArt.VinAlc = vinAlcBusinessResult.Value;
             }
 
+            // Vintage lookup errors are gathered apart so they do not change the packaging routing.
+            var millesimeResultat = new BusinessResult();
+            DonnerMillesimeSelonIdDelegate donnerMillesimeAvecErreurs = id =>
+            {
+                var resultat = donnerMillesimeSelonId(id);
+                if (resultat != null)
+                {
+                    millesimeResultat.Merge(resultat);
+                }
+
+                return resultat;
+            };
+
             foreach (var produitChampagne in listeProduitBaseChampagne)
             {
                 // Unusable products and products without characteristics are left untouched, and
@@ -127,16 +140,17 @@ namespace Lanlavik.GC.GestionCom.Produits
                         // lookup, a missing packaging or Loge false all fall to the bulk rules.
                         if (resultatBusiness.IsSuccess && conditionnement.Value != null && conditionnement.Value.Loge)
                         {
-                            AffecterFamArtPourProduitLoge(produitChampagne, listeFamilleChampagne, donnerMillesimeSelonId);
+                            AffecterFamArtPourProduitLoge(produitChampagne, listeFamilleChampagne, donnerMillesimeAvecErreurs);
                         }
                         else
                         {
-                            AffecterFamArtPourProduitVrac(produitChampagne, listeFamilleChampagne, donnerMillesimeSelonId);
+                            AffecterFamArtPourProduitVrac(produitChampagne, listeFamilleChampagne, donnerMillesimeAvecErreurs);
                         }
                     }
                 }
             }
 
+            resultatBusiness.Merge(millesimeResultat);
             return resultatBusiness;
         }
 
@@ -155,7 +169,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                 var millesime = donnerMillesimeSelonId((System.Guid)produitBase.ProduitCaracteristique.MillesimeId);
 
                 // Millesime != Sans Millesime
-                if (millesime?.Value.Code != ParametreCst.Millesimes.CodeSansMillesime)
+                if (millesime?.Value?.Code != ParametreCst.Millesimes.CodeSansMillesime)
                 {
                     // Bottled vintage families: vintage, not reserve, and outside the AOP
                     // base-wine appellation.
@@ -218,7 +232,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                 var millesime = donnerMillesimeSelonId((System.Guid)produitBase.ProduitCaracteristique.MillesimeId);
 
                 // Millesime != Sans Millesime
-                if (millesime?.Value.Code != ParametreCst.Millesimes.CodeSansMillesime)
+                if (millesime?.Value?.Code != ParametreCst.Millesimes.CodeSansMillesime)
                 {
                     // Bulk vintage families must be reserve and in the AOP base-wine appellation,
                     // unlike the bottled filters.
