@@ -345,8 +345,8 @@ namespace Lanlavik.GC.GestionCom.Produits
                 }
                 else
                 {
-                    // .Value throws when the non-vat product has no strength set.
-                    businessResult.Value = produit.Degre.Value;
+                    // A non-vat product with no strength set gives a null strength.
+                    businessResult.Value = produit.Degre;
                 }
             }
 
