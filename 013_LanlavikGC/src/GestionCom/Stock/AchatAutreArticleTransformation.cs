@@ -134,7 +134,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 					{
 						// The supplier is recorded before the quantity check, so a zero-quantity
 						// line still takes part in the single-supplier rule.
-						if (!detail.FournisseurId.IsNullOrEmpty())
+						if (!detail.FournisseurId.IsNullOrEmpty() && !fournisseurConserve.Contains(detail.FournisseurId.Value))
 						{
 							fournisseurConserve.Add(detail.FournisseurId.Value);
 						}
@@ -171,7 +171,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 			}
 
 			// With several different suppliers, or none, the header keeps no supplier. A supplier
-			// repeated on two lines is counted twice, so it is dropped too.
+			// repeated on several lines is counted once.
 			if (fournisseurConserve.Count == 1)
 			{
 				result.Value.TiersId = fournisseurConserve[0];
