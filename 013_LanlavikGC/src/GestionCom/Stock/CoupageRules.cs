@@ -204,6 +204,10 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // can run, and a "total volume zero" error is raised instead.
                 if (brVolumeCoupage.Value != decimal.Zero)
                 {
+                    if (brVinAlcEntete.Value == null)
+                    {
+                        return resultat;
+                    }
                     Guid? vinAlcId = null;
                     decimal qtCoupageMillesime = 0, qtCoupageCepage = 0;
                     bool isVinsCoupageDifferents = false;
@@ -212,12 +216,16 @@ namespace Lanlavik.GC.GestionCom.Stock
                     {
                         brVinAlc = fournisseurDonnee.DonnerVinAlcDepuisProduitId(coupageDetail.ProduitDetail.Id);
                         resultat.Merge(brVinAlc);
+                        if (brVinAlc.Value == null)
+                        {
+                            continue;
+                        }
                         // The first line's wine class becomes the reference; any later line with a
                         // different class marks the blend as mixing classes.
                         if (GuidHelper.IsNullOrEmpty(vinAlcId))
                         {
-                            // This reads brVinAlc.Value without a null check, so every line
-                            // product must resolve to a wine class.
+                            // Lines without a wine class were skipped above, so brVinAlc.Value
+                            // is set here.
                             vinAlcId = brVinAlc.Value.Id;                                                                       //Permet de détecter si le vin alcool n'a pas changé. Le genre, l'appellation, la couleur, le cépage, l'année de récolte, l'origine et le millesime doivent être inchangés pour calculer la différence.
                         }
                         else if (!GuidHelper.IsEqual(vinAlcId, brVinAlc.Value.Id))
