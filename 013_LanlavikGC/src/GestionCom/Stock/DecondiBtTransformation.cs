@@ -305,7 +305,10 @@ namespace Lanlavik.GC.GestionCom.Stock
                     businessResult.Merge(mvtComptaBusinessResult);
                 }
                 _mvtMvtComptaMatDetail.MvtComptaMatSensId = EnumHelper.GetDataValue<ParametreCst.MvtComptaMatSens>(ParametreCst.MvtComptaMatSens.Sortie);
-                _mvtMvtComptaMatDetail.Degre = produitUtilise.Degre.Value;
+                if (produitUtilise.Degre.HasValue)
+                {
+                    _mvtMvtComptaMatDetail.Degre = produitUtilise.Degre.Value;
+                }
                 _mvtMvtComptaMatDetail.MillesimeId = entiteATransformer.ProduitStockViti.MillesimeId;
                 _mvtMvtComptaMatDetail.TypeContenantId = EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.EnBouteille);
                 _mvtMvtComptaMatDetail.TypeConditionnementId = ProduitRules.DonnerTypeConditionnement(condiUtilise);
@@ -344,8 +347,6 @@ namespace Lanlavik.GC.GestionCom.Stock
             if (!entiteATransformer.VracObtenuProduitId.IsNullOrEmpty())
             {
                 produitVrac = fournisseurDonnees.ProduitUtilise(entiteATransformer.VracObtenuProduitId);
-                _mvtMvtComptaMatDetail.InfoContenants = MvtComptaMatRules.DonnerInfoContenants(entiteATransformer.ListeContenantId, fournisseurDonnees.ListeCodeContenant);
-                _mvtMvtComptaMatDetail.ListeContenantId.AddRange(entiteATransformer.ListeContenantId);
                 famArtUtilise = fournisseurDonnees.FamArtUtilise(produitVrac.FamPdtId);
                 vinAlcUtilise = fournisseurDonnees.VinAlcUtilise(famArtUtilise.VinAlcId);
             }
@@ -372,8 +373,16 @@ namespace Lanlavik.GC.GestionCom.Stock
             _mvtMvtComptaMatDetail.Centilisation = 1;
             _mvtMvtComptaMatDetail.Volume = Convert.ToDecimal(_mvtMvtComptaMatDetail.Quantite);
             _mvtMvtComptaMatDetail.ListeContenantId.AddRange(entiteATransformer.ProduitStockViti.ListeContenantId);
+            if (!entiteATransformer.VracObtenuProduitId.IsNullOrEmpty())
+            {
+                _mvtMvtComptaMatDetail.InfoContenants = MvtComptaMatRules.DonnerInfoContenants(entiteATransformer.ListeContenantId, fournisseurDonnees.ListeCodeContenant);
+                _mvtMvtComptaMatDetail.ListeContenantId.AddRange(entiteATransformer.ListeContenantId);
+            }
             _mvtMvtComptaMatDetail.MvtComptaMatSensId = EnumHelper.GetDataValue<ParametreCst.MvtComptaMatSens>(ParametreCst.MvtComptaMatSens.Entree);
-            _mvtMvtComptaMatDetail.Degre = produitUtilise.Degre.Value;
+            if (produitUtilise.Degre.HasValue)
+            {
+                _mvtMvtComptaMatDetail.Degre = produitUtilise.Degre.Value;
+            }
             _mvtMvtComptaMatDetail.MillesimeId = entiteATransformer.ProduitStockViti.MillesimeId;
             _mvtMvtComptaMatDetail.TypeContenantId = EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.EnFut);
             _mvtMvtComptaMatDetail.TypeConditionnementId = TypeConditionnementEnum.Vrac;
@@ -414,7 +423,10 @@ namespace Lanlavik.GC.GestionCom.Stock
                 _mvtMvtComptaMatDetail.Centilisation = 1;
                 _mvtMvtComptaMatDetail.Volume = entiteATransformer.VolEcart;
                 _mvtMvtComptaMatDetail.MvtComptaMatSensId = EnumHelper.GetDataValue<ParametreCst.MvtComptaMatSens>(ParametreCst.MvtComptaMatSens.Sortie);
-                _mvtMvtComptaMatDetail.Degre = produitUtilise.Degre.Value;
+                if (produitUtilise.Degre.HasValue)
+                {
+                    _mvtMvtComptaMatDetail.Degre = produitUtilise.Degre.Value;
+                }
                 _mvtMvtComptaMatDetail.MillesimeId = entiteATransformer.ProduitStockViti.MillesimeId;
                 _mvtMvtComptaMatDetail.TypeContenantId = EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.EnFut);
                 _mvtMvtComptaMatDetail.TypeConditionnementId = TypeConditionnementEnum.Vrac;
