@@ -55,12 +55,11 @@ namespace Lanlavik.GC.GestionCom.Stock
                     }
 
                     // On doit sortir un vrac a la place de la bouteille 
-                    if (produitUtilise != null && produitUtilise.SortirVracAuto)
+                    if (produitUtilise != null && produitUtilise.SortirVracAuto && famArtUtilse != null && listeVracVinAlc.Exists(produitVrac => GuidHelper.IsEqual(produitVrac.FamPdtId, famArtUtilse.Id)))
                     {
                         // When SortirVracAuto is set, the exit takes bulk from the product's
-                        // family instead of the bottle. famArtUtilse is null if the product has no
-                        // family, and produitVracUtilise is null if no bulk product matches that
-                        // family.
+                        // family instead of the bottle. This branch runs only when the product has
+                        // a family and a bulk product matches that family.
                         Produit produitVracUtilise = listeVracVinAlc.Find(produitVrac => GuidHelper.IsEqual(produitVrac.FamPdtId, famArtUtilse.Id));
                         mvtStockDetailBouteille.ProduitId = produitVracUtilise.Id;
                         // Bulk is counted by volume, so the unit is forced to Volume before
@@ -92,6 +91,24 @@ namespace Lanlavik.GC.GestionCom.Stock
                     }
 
                     Conditionnement condiUtilise = fournisseurDonnees.CondiUtilise(degustFamDetail.ProduitDetail.CondiId);
+                    if (degustFamDetail.NbBouteilles.HasValue && !string.Equals(mvtStockDetailBouteille.UniteStockId, degustFamDetail.ProduitDetail.UniteStockId, StringComparison.OrdinalIgnoreCase))
+                    {
+                        // A bottle count taken out as bulk is brought into the bulk unit.
+                        var volumeBouteilles = StockRules.ConvQtStockVersVolume(mvtStockDetailBouteille.Quantite, degustFamDetail.ProduitDetail.UniteStockId,
+                                                                                condiUtilise != null ? condiUtilise.Volume : 0,
+                                                                                condiUtilise != null ? condiUtilise.Code : null,
+                                                                                emballageUtilise != null ? emballageUtilise.QtColis : 0,
+                                                                                emballageUtilise != null ? emballageUtilise.Code : null,
+                                                                                out BusinessResult erreurVolume);
+                        gestionErreur.Merge(erreurVolume);
+                        mvtStockDetailBouteille.Quantite = StockRules.ConvVolumeVersQtStock(volumeBouteilles, mvtStockDetailBouteille.UniteStockId,
+                                                                                            condiUtilise != null ? condiUtilise.Volume : 0,
+                                                                                            condiUtilise != null ? condiUtilise.Code : null,
+                                                                                            emballageUtilise != null ? emballageUtilise.QtColis : 0,
+                                                                                            emballageUtilise != null ? emballageUtilise.Code : null,
+                                                                                            out BusinessResult erreurQuantite);
+                        gestionErreur.Merge(erreurQuantite);
+                    }
                     // The volume is derived from the quantity just computed, using bottle volume
                     // and units per case. A missing packaging gives zero and a null code, and any
                     // conversion error is merged, not thrown.
@@ -175,7 +192,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             else
             {
                 Produit produitUtilise = fournisseurDonnees.ProduitUtilise(degustFamDetail.ProduitDetail.Id);
-                Emballage emballageUtilise = fournisseurDonnees.EmballageUtilise(produitUtilise.EmballageId);
+                Emballage emballageUtilise = produitUtilise != null ? fournisseurDonnees.EmballageUtilise(produitUtilise.EmballageId) : null;
                 if (listeConditionnement == null)
                 {
                     // Without a bottle count the packaging list is needed to convert volume into
@@ -185,10 +202,10 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 Conditionnement condiUtilise = listeConditionnement.Find(condi => GuidHelper.IsEqual(condi.Id, degustFamDetail.ProduitDetail.CondiId));
                 mvtstockDetailArenvoyer.Volume = degustFamDetail.Volume;
-                // condiUtilise is dereferenced without a null check, so the packaging id must
-                // exist in the list.
+                // A packaging missing from the list gives zero and a null code; a conversion
+                // that needs its volume then reports an error.
                 mvtstockDetailArenvoyer.Quantite = StockRules.ConvVolumeVersQtStock(mvtstockDetailArenvoyer.Volume, mvtstockDetailArenvoyer.UniteStockId,
-                                                                                    condiUtilise.Volume, condiUtilise.Code, emballageUtilise != null ? emballageUtilise.QtColis : 0,
+                                                                                    condiUtilise != null ? condiUtilise.Volume : 0, condiUtilise != null ? condiUtilise.Code : null, emballageUtilise != null ? emballageUtilise.QtColis : 0,
                                                                                     emballageUtilise != null ? emballageUtilise.Code : null, out BusinessResult erreurInterne);
                 gestionErreur.Merge(erreurInterne);
             }
