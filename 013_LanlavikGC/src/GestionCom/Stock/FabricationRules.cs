@@ -163,6 +163,10 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             // Without a batch on the produced item there is nothing to compare and no batch error
             // is raised.
+            if (fabricationAControler.ProduitFabrique == null)
+            {
+                return resultat;
+            }
             BusinessResult<Lot> resultLot = fabricationControleDataProvider.DonnerLotParId(fabricationAControler.ProduitFabrique.LotId);
             resultat.Merge(resultLot);
             Lot lotOfFabricationAControler = resultLot.Value;
