@@ -42,9 +42,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // evaluates both sides, which is harmless here.
             if (entiteAVerifier.DepotId != Guid.Empty & GereEmplacement)
             {
-                // This flags only a spot that is set to Guid.Empty. A null EmplacementId passes
-                // the check.
-                if (entiteAVerifier.EmplacementId.HasValue ? (entiteAVerifier.EmplacementId.HasValue ? entiteAVerifier.EmplacementId.GetValueOrDefault() == Guid.Empty : true) : false)
+                // This flags a spot that is null or set to Guid.Empty.
+                if (entiteAVerifier.EmplacementId.HasValue ? (entiteAVerifier.EmplacementId.HasValue ? entiteAVerifier.EmplacementId.GetValueOrDefault() == Guid.Empty : true) : true)
                 {
                     businessResult.EntitiesRef[entiteAVerifier].PropertiesRef["EmplacementId"].Violations.Add(BusinessErrorKindsGestionCom.Emplacement.EmplacementObligatoire, BusinessViolationLevel.Error, BusinessErrorResGestionCom.Emplacement.EmplacementObligatoire);
                 }
