@@ -148,7 +148,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 if (typeLigne == TypeCommercialisationEnum.X20)
                 {
                     // date le tirage
-                    DateTime? dateTirage = (DateTime?)ligne[ImpressionDeclarationStockLibelleColonne.StockVinAlcColonne.DateTirage];
+                    DateTime? dateTirage = ligne[ImpressionDeclarationStockLibelleColonne.StockVinAlcColonne.DateTirage] as DateTime?;
                     // An X20 line whose marketable reference date is after the campaign end stays
                     // X20. If that date is on or before the campaign end, the line is reported as
                     // X20Transffortag.
