@@ -377,6 +377,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             Requires.NotNull(inventaireRulesDataProvider, "inventaireRulesDataProvider");
             BusinessResult<Produit> resProduit = inventaireRulesDataProvider.DonnerProduit(ligneInventaire.ProduitId);
             br.Merge(resProduit);
+            if (!br.IsSuccess)
+            {
+                return br;
+            }
+
             Produit produit = resProduit.Value;
             // A successful loading is expected to return a product. A null value here is a broken
             // precondition and is raised as an exception, not as a business error.
