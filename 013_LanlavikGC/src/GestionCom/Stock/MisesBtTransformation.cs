@@ -999,8 +999,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                                                 emballage == null ? 0 : emballage.QtColis, emballage == null ? null : emballage.Code,
                                                 out businessResultTmp);
                 bResult.Merge(businessResultTmp);
-                //Dans le cas ou l'unité est init a quantité on recalcule la quantité 
-                if (String.Equals(laLigneDetail.UniteStockId, StockCst.UniteStockCode.Quantite, StringComparison.OrdinalIgnoreCase))
+                //Dans le cas ou l'unité n'est pas la quantité on recalcule la quantité 
+                if (!String.Equals(laLigneDetail.UniteStockId, StockCst.UniteStockCode.Quantite, StringComparison.OrdinalIgnoreCase))
                 {
                     mvtComptaMatObtenu.Quantite = StockRules.ConvVolumeVersQtStock(mvtComptaMatObtenu.Volume, StockCst.UniteStockCode.Quantite,
                                                         condiDetail.Volume, condiDetail.Code, 
@@ -1216,7 +1216,10 @@ namespace Lanlavik.GC.GestionCom.Stock
                     if (quantiteGlobal != ecart.Volume)
                     {
                         var mvtFirst = perte.Origines.FirstOrDefault();
-                        mvtFirst.Quantite += ecart.Volume - quantiteGlobal;
+                        if (mvtFirst != null)
+                        {
+                            mvtFirst.Quantite += ecart.Volume - quantiteGlobal;
+                        }
                     }
                 }
             }
