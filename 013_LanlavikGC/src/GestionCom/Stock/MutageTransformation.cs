@@ -432,7 +432,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // never get container codes.
                 if (mutage.ContenantMoutId.HasValue)
                 {
-                    mvtComptaMatDetail.InfoContenants = MvtComptaMatRules.DonnerInfoContenants(new List<Guid>() { mutage.ContenantMoutId.Value }, fournisseurDonnees.ListeCodeContenant);
+                    mvtComptaMatDetailDetention.InfoContenants = MvtComptaMatRules.DonnerInfoContenants(new List<Guid>() { mutage.ContenantMoutId.Value }, fournisseurDonnees.ListeCodeContenant);
                 }
 
                 mvtComptaMat.Details.Add(mvtComptaMatDetailDetention);
