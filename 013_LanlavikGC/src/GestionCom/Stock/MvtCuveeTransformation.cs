@@ -64,16 +64,14 @@ namespace Lanlavik.GC.GestionCom.Stock
                 familleArt = fournisseurDonnees.FamArtUtilise(produitObtenu.FamPdtId);
             }
 
-            // This dereferences produitObtenu without the null check used just above, so a product
-            // id the provider cannot resolve throws here rather than being reported in
-            // businessResult.
-            bool produitObtenuEstVrac = produitObtenu.TypeProduitId == ProduitCst.TypeProduit.PRODUIT_VIN_ALCOOL_VRAC;
+            // A product id the provider cannot resolve is treated as not bulk.
+            bool produitObtenuEstVrac = produitObtenu != null && produitObtenu.TypeProduitId == ProduitCst.TypeProduit.PRODUIT_VIN_ALCOOL_VRAC;
 
             // An entry line is marked NSync only when its container is tank-held and lot tracking
             // is not required: for packaged wine the product has no lot indication, for bulk wine
             // the article family does not demand a lot at bottling. Every other case, including an
             // unknown container, gets ASync.
-            if (conditionnementObtenu != null && conditionnementObtenu.Loge && ((!produitObtenuEstVrac && !produitObtenu.IndicationLot) || (produitObtenuEstVrac && familleArt != null && !familleArt.LotObligatoireTireBouche)))
+            if (conditionnementObtenu != null && conditionnementObtenu.Loge && produitObtenu != null && ((!produitObtenuEstVrac && !produitObtenu.IndicationLot) || (produitObtenuEstVrac && familleArt != null && !familleArt.LotObligatoireTireBouche)))
             {
                 mvtStockDetailObtenu.EtatSynchroId = StockCst.EtatSynchroMvtStock.NSync;
             }
@@ -133,13 +131,12 @@ namespace Lanlavik.GC.GestionCom.Stock
                 familleArtUtilise = fournisseurDonnees.FamArtUtilise(produitUtilise.FamPdtId);
             }
 
-            // As with the entry line, produitUtilise is dereferenced without a null check, so an
-            // unresolved used product throws here.
-            bool produitUtiliseEstVrac = produitUtilise.TypeProduitId == ProduitCst.TypeProduit.PRODUIT_VIN_ALCOOL_VRAC;
+            // As with the entry line, an unresolved used product is treated as not bulk.
+            bool produitUtiliseEstVrac = produitUtilise != null && produitUtilise.TypeProduitId == ProduitCst.TypeProduit.PRODUIT_VIN_ALCOOL_VRAC;
 
             // This uses the same NSync/ASync rule as the entry line, applied to the used product,
             // its container and its article family.
-            if (conditionnementUtilise != null && conditionnementUtilise.Loge && ((!produitUtiliseEstVrac && !produitUtilise.IndicationLot) || (produitUtiliseEstVrac && familleArtUtilise != null && !familleArtUtilise.LotObligatoireTireBouche)))
+            if (conditionnementUtilise != null && conditionnementUtilise.Loge && produitUtilise != null && ((!produitUtiliseEstVrac && !produitUtilise.IndicationLot) || (produitUtiliseEstVrac && familleArtUtilise != null && !familleArtUtilise.LotObligatoireTireBouche)))
             {
                 mvtStockDetailUtilise.EtatSynchroId = StockCst.EtatSynchroMvtStock.NSync;
             }
