@@ -61,12 +61,17 @@ namespace Lanlavik.GC.GestionCom.Stock
                     Lot lotUtilise = fournisseurMvtDiversMvtComptaMat.LotUtilise(mvtDiversDetail.ProduitDetail.LotId);
                     Capsule capsuleSortie = fournisseurMvtDiversMvtComptaMat.CapsuleUtilise(mvtDiversDetail.CapsuleId);
 
+                    // Find returns null when no tax warehouse matches the depot and company pair;
+                    // the line is then skipped and an error is added.
+                    InfosLieesEntrFisc entrepotFiscalUtilise = fournisseurMvtDiversMvtComptaMat.ListeInfosLieesEntrFisc.Find(il => il.DepotId.IsEqual(mvtDiversDetail.DepotId) && il.SocieteId.IsEqual(mvtDiversDetail.SocieteId));
+                    if (entrepotFiscalUtilise == null)
+                    {
+                        gestionErreurs.AddError(() => mvtDiversDetail.EstMvterComptaMat, BusinessErrorKindsComptaMat.EntrFisc.EntrFiscInexistant, BusinessErrorResComptaMat.EntrFisc.EntrFiscInexistant);
+                        continue;
+                    }
                     var mvtComptaMatDetail = new MvtComptaMatDetail();
                     mvtComptaMat.Details.Add(mvtComptaMatDetail);
                     mvtComptaMatDetail.Id = Guid.NewGuid();
-                    // Find returns null when no tax warehouse matches the depot and company pair,
-                    // and the next line dereferences it without a check.
-                    InfosLieesEntrFisc entrepotFiscalUtilise = fournisseurMvtDiversMvtComptaMat.ListeInfosLieesEntrFisc.Find(il => il.DepotId.IsEqual(mvtDiversDetail.DepotId) && il.SocieteId.IsEqual(mvtDiversDetail.SocieteId));
                     mvtComptaMatDetail.EntrFiscId = entrepotFiscalUtilise.EntrepotFiscal.Id;
                     mvtComptaMatDetail.CampagneId = entrepotFiscalUtilise.CampagneCorrespondante().Id;
                     mvtComptaMatDetail.Dt = mvtDiversATransformer.Dt;
@@ -190,10 +195,10 @@ namespace Lanlavik.GC.GestionCom.Stock
                         mvtComptaMatDetail.TypeCapsuleId = capsuleUtilise.TypeDeCapsule.GetDataValue<ParametreCst.TypeCapsuleEnum>();
                         mvtComptaMatDetail.CouleurCapsuleId = capsuleUtilise.CouleurCapsuleId;
                         mvtComptaMatDetail.CategPdtImposableId = CapsuleRules.RenvoyerCategPdtImposableCapsule(capsuleUtilise.CouleurCapsuleId);
-                        // Errors from this conversion go into a local result that is never merged,
-                        // unlike the packaging branch below.
+                        // Errors from this conversion are merged, as in the packaging branch below.
                         mvtComptaMatDetail.Volume = StockRules.ConvQtStockVersVolume(mvtComptaMatDetail.Quantite, mvtDiversDetail.ProduitDetail.UniteStockId
                             , capsuleUtilise.Volume.Value, null, (emballageUtilise != null ? emballageUtilise.QtColis : 0), (emballageUtilise != null ? emballageUtilise.Code : null), out BusinessResult gestionErreursLocal);
+                        gestionErreurs.Merge(gestionErreursLocal);
                         mvtComptaMatDetail.TypeConditionnementId = CapsuleRules.DonnerTypeConditionnement(capsuleUtilise);
                     }
                     else if (Equals(produitUtilise.TypeProduitId, ProduitCst.TypeProduit.CUVE_PRODUIT_OENOLOGIQUE))
@@ -234,14 +239,14 @@ namespace Lanlavik.GC.GestionCom.Stock
                     // recorded so far, so a failed conversion above keeps the quantity as entered.
                     if (gestionErreurs.IsSuccess)
                     {
-                        if (!string.Equals(mvtDiversDetail.ProduitDetail.UniteStockId, StockCst.UniteStockCode.Quantite, StringComparison.OrdinalIgnoreCase)
+                        if (conditionnementUtilise != null
+                            && !string.Equals(mvtDiversDetail.ProduitDetail.UniteStockId, StockCst.UniteStockCode.Quantite, StringComparison.OrdinalIgnoreCase)
                             && !string.Equals(produitUtilise.TypeProduitId, ProduitCst.TypeProduit.PRODUIT_DERIVE, StringComparison.OrdinalIgnoreCase)
                             && !string.Equals(produitUtilise.TypeProduitId, ProduitCst.TypeProduit.CAPSULE, StringComparison.OrdinalIgnoreCase)
                             && !string.Equals(produitUtilise.TypeProduitId, ProduitCst.TypeProduit.CUVE_PRODUIT_OENOLOGIQUE, StringComparison.OrdinalIgnoreCase))
                         {
-                            // This relies on conditionnementUtilise being non-null; a stock unit
-                            // other than quantity is assumed to always come with packaging for
-                            // ordinary products.
+                            // This runs only when conditionnementUtilise is non-null; without
+                            // packaging the quantity is kept as entered.
                             mvtComptaMatDetail.Quantite = StockRules.ConvVolumeVersQtStock(mvtComptaMatDetail.Volume, StockCst.UniteStockCode.Quantite
                                 , conditionnementUtilise.Volume, conditionnementUtilise.Code, (emballageUtilise != null ? emballageUtilise.QtColis : 0), (emballageUtilise != null ? emballageUtilise.Code : null), out BusinessResult gestionErreursLocal);
                             gestionErreurs.Merge(gestionErreursLocal);
