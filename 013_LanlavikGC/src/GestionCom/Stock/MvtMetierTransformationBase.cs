@@ -281,10 +281,10 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             if (resLotObligatoire.IsSuccess)
             {
-                // condi is dereferenced without a null check once the lot rule succeeds. A
+                // A missing packaging is treated as non-"Loge" once the lot rule succeeds. A
                 // lot-tracked product, or a non-"Loge" packaging, is marked ASync, and only a
                 // "Loge" packaging without a mandatory lot stays NSync.
-                if (condi.Loge && resLotObligatoire.Value == false)
+                if (condi != null && condi.Loge && resLotObligatoire.Value == false)
                 {
                     mvtStockDetail.EtatSynchroId = StockCst.EtatSynchroMvtStock.NSync;
                 }
