@@ -153,12 +153,12 @@ namespace Lanlavik.GC.GestionCom.Stock
                                 }
                             }
 
-                            // depotStock is dereferenced here without a null test, so the storage
-                            // place must resolve whenever the product manages storage places. A
+                            // A storage place that cannot be resolved counts as not managing
+                            // storage places. A
                             // storage place is required only when both the product and the storage
                             // place manage them. Otherwise a storage place that has been filled in
                             // is reported as not managed.
-                            if (produit.GestionEmplacement && depotStock.GestionEmplacement)
+                            if (produit.GestionEmplacement && depotStock != null && depotStock.GestionEmplacement)
                             {
                                 if (GuidHelper.IsNullOrEmpty(mvtStockDetail.EmplacementId))
                                 {
