@@ -280,7 +280,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             mvtComptaMatDetailEntreeLies.RegistreId = ParametreCst.Registre.EntreesSorties.GetDataValue();
             mvtComptaMatDetailEntreeLies.DetentionDroitId = ParametreCst.DetentionDroitCode.Suspendu;
             mvtComptaMatDetailEntreeLies.EtatFiscalLogeId = ParametreCst.EtatFiscalLogeCode.Aucun;
-            mvtComptaMatDetailEntreeLies.TypeMvtId = ParametreCst.MvtComptaMatType.SoldeInitial.GetDataValue();
+            mvtComptaMatDetailEntreeLies.TypeMvtId = ParametreCst.MvtComptaMatType.Regulier.GetDataValue();
             mvtComptaMatDetailEntreeLies.ProduitDeriveId = ParametreCst.ProduitDerive.BDL.GetDataValue();
             mvtComptaMatDetailEntreeLies.MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.StockFinMois.GetDataValue();
             mvtComptaMatDetailEntreeLies.VinAlcId = vinAlcUtilise.Id;
