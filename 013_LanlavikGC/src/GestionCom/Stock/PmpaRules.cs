@@ -177,8 +177,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             if (produit != null)
             {
                 FamArt famArt;
-                // FamPdtId.Value throws when the product has no family.
-                if (ListeFamArt.TryGetValue(produit.FamPdtId.Value, out famArt) == true)
+                // A product with no family has no FamArt.
+                if (produit.FamPdtId.HasValue && ListeFamArt.TryGetValue(produit.FamPdtId.Value, out famArt) == true)
                 {
                     return famArt;
                 }
@@ -327,45 +327,40 @@ namespace Lanlavik.GC.GestionCom.Stock
                         fabEnCours.MvtFabrication = mvtStockDetail;
                         if (!resultat.Value.TryGetValue(fabEnCours, out lFournitures))
                         {
-                            // With a single parent group, every component belongs to the only
-                            // product made, so all are linked whatever the parent id.
-                            if (lFournisseurParMvtParent.Count == 1)
-                            {
-                                lFournituresALier = new List<MvtStockDetail>();
-                                foreach (List<MvtStockDetail> mvtStockDetaisl in lFournisseurParMvtParent.Values)
-                                {
-                                    lFournituresALier.AddRange(mvtStockDetaisl);
-                                }
-                            }
-                            else
-                            {
-                                // With several products made, each entry only takes the components
-                                // whose parent is that entry move.
-                                if (!lFournisseurParMvtParent.TryGetValue(mvtStockDetail.Id, out lFournituresALier))
-                                {
-                                    lFournituresALier = new List<MvtStockDetail>();
-                                }
-                            }
                             //On à pas encore fais le cyclage du produit evaluable
                             lFournitures = new List<PMPFab>();
-                            foreach (MvtStockDetail mvtfourn in lFournituresALier)
-                            {
-                                resultPmp = DonnerCriterePmpDepuisMvt(mvtfourn, DonnerFamArtDepuisProduitId(mvtfourn.ProduitId), DonnerVinAlcDepuisProduitId(mvtfourn.ProduitId));
-                                resultat.Merge(resultPmp);
-                                if (!resultat.IsSuccess)
-                                {
-                                    return resultat;
-                                }
-                                fourniture = new PMPFab();
-                                fourniture.Produit = resultPmp.Value;
-                                lFournitures.Add(fourniture);
-                            }
                             resultat.Value.Add(fabEnCours, lFournitures);
+                        }
+                        // With a single parent group, every component belongs to the only
+                        // product made, so all are linked whatever the parent id.
+                        if (lFournisseurParMvtParent.Count == 1)
+                        {
+                            lFournituresALier = new List<MvtStockDetail>();
+                            foreach (List<MvtStockDetail> mvtStockDetaisl in lFournisseurParMvtParent.Values)
+                            {
+                                lFournituresALier.AddRange(mvtStockDetaisl);
+                            }
                         }
                         else
                         {
-                            //On à déjà traté ce produit evaluable
-                            resultat.Value[fabEnCours].AddRange(lFournitures);
+                            // With several products made, each entry only takes the components
+                            // whose parent is that entry move.
+                            if (!lFournisseurParMvtParent.TryGetValue(mvtStockDetail.Id, out lFournituresALier))
+                            {
+                                lFournituresALier = new List<MvtStockDetail>();
+                            }
+                        }
+                        foreach (MvtStockDetail mvtfourn in lFournituresALier)
+                        {
+                            resultPmp = DonnerCriterePmpDepuisMvt(mvtfourn, DonnerFamArtDepuisProduitId(mvtfourn.ProduitId), DonnerVinAlcDepuisProduitId(mvtfourn.ProduitId));
+                            resultat.Merge(resultPmp);
+                            if (!resultat.IsSuccess)
+                            {
+                                return resultat;
+                            }
+                            fourniture = new PMPFab();
+                            fourniture.Produit = resultPmp.Value;
+                            lFournitures.Add(fourniture);
                         }
                     }
                 }
