@@ -345,10 +345,11 @@ namespace Lanlavik.GC.GestionCom.Stock
         public static decimal RecalculVolEnCave(RecolteDetail ligne)
         {
             Requires.NotNull(ligne, "ligne");
-            // Unlike RecalculDPLC, the quality-substitution and replacement reserve volumes are
-            // not subtracted here. With the numbers above and DPLC 10, this gives 100 − 10 − 5 −
-            // 10 = 75, not 70.
-            return ligne.VolRecolte - ligne.VolVendMoutVendu - ligne.VolLies - ligne.VolDPLC; // Vol.récolté - Vol.vendanges vendu en moûts - Vol.Lies - Vol.DPLC
+            // As in RecalculDPLC, the quality-substitution and replacement reserve volumes are
+            // subtracted here. With the numbers above and DPLC 10, this gives 100 − 10 − 5 −
+            // 10 − 3 − 2 = 70.
+            return ligne.VolRecolte - ligne.VolVendMoutVendu - ligne.VolLies - ligne.VolDPLC - ligne.VolVCISubstitutionQual
+                - ligne.VolVCIRemplacement; // Vol.récolté - Vol.vendanges vendu en moûts - Vol.Lies - Vol.DPLC - Vci qual - Vci remplacés
         }
 
         /// <summary> Recalcul du volume de DPLC. </summary>
