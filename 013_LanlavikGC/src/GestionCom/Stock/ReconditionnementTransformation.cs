@@ -224,9 +224,8 @@ namespace Lanlavik.GC.GestionCom.Stock
 			mvtStockDetail.DetentionDroitId = ParametreCst.DetentionDroitCode.Suspendu;
 			mvtStockDetail.ProduitId = reconditionnementATransformer.ProduitDestination.Id;
 			mvtStockDetail.CondiId = reconditionnementATransformer.ProduitDestination.CondiId;
-			// Unlike the other builders, condi is dereferenced without a null check here, so the
-			// destination must have a known packaging.
-			mvtStockDetail.Centilisation = condi.Volume;
+			// A missing packaging gives a centilisation of zero, as in the other builders.
+			mvtStockDetail.Centilisation = (condi != null) ? condi.Volume : decimal.Zero;
 			mvtStockDetail.EmbalId = produit.EmballageId;
 			mvtStockDetail.LotId = reconditionnementATransformer.ProduitDestination.LotId;
 			mvtStockDetail.MillesimeId = reconditionnementATransformer.ProduitDestination.MillesimeId;
