@@ -44,6 +44,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 var produit = fournisseurDonnees.ProduitUtilise(reintegrationDetail.Produit.Id);
                 var vinAlc = fournisseurDonnees.VinAlcUtiliseDuProduit(reintegrationDetail.Produit.Id);
                 var conditionnement = fournisseurDonnees.CondiUtilise(reintegrationDetail.Produit.CondiId);
+                Emballage emballage = fournisseurDonnees.EmballageUtilise(produit.EmballageId);
 
                 mouvementComptaDetail.Id = Guid.NewGuid();
                 mouvementComptaDetail.EntrFiscId = fournisseurDonnees.EntrepotFiscal.Id;
@@ -86,15 +87,14 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // Information sur le VinAlc
                 mouvementComptaDetail.VinAlc = vinAlc;
                 mouvementComptaDetail.VinAlcId = vinAlc.Id;
-                // No packaging quantity or code is passed here, so the accounting volume depends
-                // only on the packaging unit's volume and code. The stock movement below does pass
-                // the packaging.
+                // The packaging quantity and code are passed here, as in the stock movement below,
+                // so both volumes match.
                 mouvementComptaDetail.Volume = StockRules.ConvQtStockVersVolume(reintegrationDetail.Quantite,
                                                                                 reintegrationDetail.Produit.UniteStockId,
                                                                                 conditionnement.Volume,
                                                                                 conditionnement.Code,
-                                                                                0,
-                                                                                null,
+                                                                                emballage == null ? 0 : emballage.QtColis,
+                                                                                emballage == null ? null : emballage.Code,
                                                                                 out result);
 
                 if (conditionnement.Loge)
@@ -201,7 +201,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     && string.Equals(detail.Produit.EtatFiscalId, ParametreCst.EtatFiscalLogeCode.SousCRD, StringComparison.OrdinalIgnoreCase))
                 {
                     // modePaie gérant les capsules
-                    var modePaie = EntrFiscRules.SortieCapsule(capsule.TypeDeCapsule, fournisseurDonnees.ListeInfosLieesEntrFisc.First().EntrepotFiscal);
+                    var modePaie = EntrFiscRules.SortieCapsule(capsule.TypeDeCapsule, fournisseurDonnees.EntrepotFiscal);
                     if (modePaie.HasValue && modePaie.Value != Lanlavik.GC.ComptaMat.Parametre.ParametreCst.ModePaieCapsEnum.AucunPaiement)
                     {
                         MvtComptaMatDetail mvtComptaDetail = new MvtComptaMatDetail();
