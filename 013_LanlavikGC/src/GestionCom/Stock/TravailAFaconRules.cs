@@ -359,9 +359,8 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             if (vinAlc != null)
             {
-                // TypeVinAlcId.Value throws when the type is unset. This differs from the
-                // distillation check, which skips such lines.
-                if (VinAlcRules.EstConcerneParAlcoolPur(vinAlc.TypeVinAlcId.Value, vinAlc.QualiteAlcId, vinAlc.DematLibelleFiscal) && travailAFaconDetail.ProduitDetail != null && (!(travailAFaconDetail.ProduitDetail.Degre.HasValue)
+                // Lines whose type is unset are skipped, as in the distillation check.
+                if (vinAlc.TypeVinAlcId.HasValue && VinAlcRules.EstConcerneParAlcoolPur(vinAlc.TypeVinAlcId.Value, vinAlc.QualiteAlcId, vinAlc.DematLibelleFiscal) && travailAFaconDetail.ProduitDetail != null && (!(travailAFaconDetail.ProduitDetail.Degre.HasValue)
                     || travailAFaconDetail.ProduitDetail.Degre == 0))
                 {
                     var stockProduit = travailAFaconDetail.ProduitDetail;
