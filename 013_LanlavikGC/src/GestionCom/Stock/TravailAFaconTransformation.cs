@@ -664,9 +664,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                 if (!detail.CapsuleId.IsNullOrEmpty())
                 {
                     PreciserInfosCapsuleMvtComptaMat(mvtComptaDetailRenvoye, detail, fournisseurDonnees);
-                    // For an Envoi the capsule line takes its quantity from the job's
-                    // EnvoiDetail.QuantiteCRD, not from this row, so every row with a capsule gets
-                    // the same quantity.
+                    // For an Envoi the capsule line takes its quantity from this row's
+                    // QuantiteCRD.
                     CapsuleVersMvtComptaMatTransformation(travailAFaconATransformer, detail, travailAFaconATransformer.TypeMvt, fournisseurDonnees, mvtComptaRenvoye);
                 }
                 #endregion
@@ -740,7 +739,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             if (typeMvtEnum == StockCst.TravailAFaconTypeMvtEnum.Envoi)
             {
-                capsuleDetailRenvoye.Quantite = travailAFaconATransformer.EnvoiDetail.QuantiteCRD.Value;
+                capsuleDetailRenvoye.Quantite = travailAFaconDetail.QuantiteCRD.Value;
                 if (string.Equals(travailAFaconATransformer.Prestation, StockCst.TypePrestation.PrestationTiers, StringComparison.OrdinalIgnoreCase))
                 {
                     capsuleDetailRenvoye.MvtComptaMatSensId = EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Entree);
@@ -855,14 +854,14 @@ namespace Lanlavik.GC.GestionCom.Stock
                 DtPremUti = travailAFacon.Dt,
                 LieuId = travailAFacon.DepotId,
                 Capacite = synchroCuveElement.TravailAFaconSynchro.Volume,
-                TypeLotBouteilles = synchroCuveElement.LotBouteilles[0].TypeLotBouteilles
             };
 
             #region information éventuelles
 
             if (synchroCuveElement.LotBouteilles.IsNotNullOrEmpty())
             {
-                // The lot id, code and packaging come from the first bottle lot only.
+                // The lot type, id, code and packaging come from the first bottle lot only.
+                lotBouteillesRenvoye.TypeLotBouteilles = synchroCuveElement.LotBouteilles.First().TypeLotBouteilles;
                 lotBouteillesRenvoye.LotId = synchroCuveElement.LotBouteilles.First().LotId;
                 lotBouteillesRenvoye.Code = synchroCuveElement.LotBouteilles.First().Code;
                 lotBouteillesRenvoye.CondiBtId = synchroCuveElement.LotBouteilles.First().CondiBtId;
