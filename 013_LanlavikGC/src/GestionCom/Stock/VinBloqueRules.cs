@@ -79,7 +79,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 			{
 				// If any of these fields changed, the error kind follows the entry's current
 				// action: the blocking message for Blocage, otherwise the release message.
-				if (entiteAValider.DepotId != entiteAvantModification.DepotId || entiteAValider.SocieteId != entiteAvantModification.SocieteId || entiteAValider.Dt != entiteAvantModification.Dt || entiteAValider.MillesimeId != entiteAvantModification.MillesimeId || entiteAValider.ProduitId != entiteAvantModification.ProduitId || entiteAValider.Reference != entiteAvantModification.Reference || entiteAValider.TypeActionId != entiteAvantModification.TypeActionId || entiteAValider.TypeDeBlocageId != entiteAvantModification.TypeDeBlocageId)
+				if (entiteAValider.DepotId != entiteAvantModification.DepotId || entiteAValider.SocieteId != entiteAvantModification.SocieteId || entiteAValider.Dt != entiteAvantModification.Dt || entiteAValider.MillesimeId != entiteAvantModification.MillesimeId || entiteAValider.ProduitId != entiteAvantModification.ProduitId || entiteAValider.Reference != entiteAvantModification.Reference || entiteAValider.TypeActionId != entiteAvantModification.TypeActionId || entiteAValider.TypeDeBlocageId != entiteAvantModification.TypeDeBlocageId || entiteAValider.Volume != entiteAvantModification.Volume)
 				{
 					if (entiteAValider.TypeActionId == ParametreCst.TypeActionEnum.Blocage)
 					{
