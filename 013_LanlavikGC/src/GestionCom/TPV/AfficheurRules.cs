@@ -18,11 +18,11 @@ namespace Lanlavik.GC.GestionCom.TPV
             }
             StringBuilder sbPrix = new StringBuilder();
 
-            if (devise != null)
+            if (devise != null && prixUnitaire.HasValue)
             {
                 sbPrix.Append(' ');
-                // prixUnitaire.Value is read whenever a currency is given, so a null price with a
-                // non-null currency throws. With no currency the suffix stays empty and the label
+                // prixUnitaire.Value is read only when both a currency and a price are given.
+                // With no currency or no price the suffix stays empty and the label
                 // takes the full width.
                 sbPrix.Append(prixUnitaire.Value.ToString(StringFormatHelperGC.FormatTextPrixUnitaire(devise, false), CultureInfo.CurrentCulture));
                 sbPrix.Append(devise.Symbole);
