@@ -19,12 +19,12 @@ namespace Lanlavik.GC.GestionCom.TPV
             // The first total's date alone sets the month being closed; an empty list throws here.
             DateTime moisClotureCourant = totalMensuel.First().Date;
 
-            // Même année que la cloture précédente, même mois ou mois suivant
+            // Même mois et même année que la cloture précédente
             if (derniereCloture != null &&
                 ((derniereCloture.MoisAnnee.Year == moisClotureCourant.Year &&
-                  (derniereCloture.MoisAnnee.Month == moisClotureCourant.Month || derniereCloture.MoisAnnee.AddMonths(1).Month == moisClotureCourant.Month)) ||
-                 // ou bien le mois suivant la cloture précédente sur l'année suivante
-                 (derniereCloture.MoisAnnee.Year + 1 == moisClotureCourant.Year && derniereCloture.MoisAnnee.AddMonths(1).Month == moisClotureCourant.Month)))
+                  derniereCloture.MoisAnnee.Month == moisClotureCourant.Month) ||
+                 // ou bien le mois suivant la cloture précédente
+                 (derniereCloture.MoisAnnee.AddMonths(1).Year == moisClotureCourant.Year && derniereCloture.MoisAnnee.AddMonths(1).Month == moisClotureCourant.Month)))
             {
                 TPVClotureMensuelle nouvelleCloture = new TPVClotureMensuelle();
                 nouvelleCloture.CollaborateurId = collaborateurId;
