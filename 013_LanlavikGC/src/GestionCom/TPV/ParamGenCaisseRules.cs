@@ -932,9 +932,9 @@ namespace Lanlavik.GC.GestionCom.TPV
 
                     if (br.IsSuccess)
                     {
-                        // If the provider returns a null value this call throws before the null
-                        // test below.
-                        List<ProduitCarac> listeProdCarac = brListeProdCar.Value.ToList();
+                        // If the provider returns a null value the list stays null and the null
+                        // test below skips it.
+                        List<ProduitCarac> listeProdCarac = brListeProdCar.Value != null ? brListeProdCar.Value.ToList() : null;
 
                         if (listeProdCarac != null)
                         {
