@@ -615,11 +615,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 {
                     foreach (string codePostal in listePrefixes)
                     {
-                        // This skips entries left by ";;" or by a trailing ';'. A blank entry such
-                        // as " " is not skipped here. It trims to an empty string, and StartsWith
-                        // of an empty string is always true. So "75; " keeps every client that has
-                        // a postcode.
-                        if (!codePostal.IsNullOrEmpty())
+                        // This skips entries left by ";;" or by a trailing ';', and blank entries
+                        // such as " ". So "75; " keeps only clients whose postcode starts with
+                        // "75".
+                        if (!string.IsNullOrWhiteSpace(codePostal))
                         {
                             string prefix = codePostal.Trim();
                             // The comparison uses the current culture, ignoring case, and the
