@@ -155,18 +155,18 @@ namespace Lanlavik.GC.GestionCom.Tiers
             {
                 // Accounts are compared on their first three characters, without regard to case.
                 // An account shorter than three characters is always reported, showing its whole
-                // text as the prefix. Substring(0, 3) on the centralising account throws when that
-                // account has fewer than three characters.
+                // text as the prefix. A centralising account shorter than three characters uses its
+                // whole text as the prefix.
                 if (informationsComptables.CompteComptable.Length >= 3)
                 {
-                    if (!StringHelperGc.CompareChainesSansCasseSensitive(informationsComptables.CompteComptable.Substring(0, 3), informationsComptables.CompteCentralisateur.Substring(0, 3)))
+                    if (!StringHelperGc.CompareChainesSansCasseSensitive(informationsComptables.CompteComptable.Substring(0, 3), informationsComptables.CompteCentralisateur.Substring(0, Math.Min(3, informationsComptables.CompteCentralisateur.Length))))
                     {
-                        br.AddError(() => informationsComptables.CompteComptable, BusinessErrorKindsGestionCom.SaisieClientFournisseur.RadicauxComptes, BusinessErrorResGestionCom.ClientFournisseur.RadicauxComptes, informationsComptables.CompteCentralisateur.Substring(0, 3), informationsComptables.CompteComptable.Substring(0, 3));
+                        br.AddError(() => informationsComptables.CompteComptable, BusinessErrorKindsGestionCom.SaisieClientFournisseur.RadicauxComptes, BusinessErrorResGestionCom.ClientFournisseur.RadicauxComptes, informationsComptables.CompteCentralisateur.Substring(0, Math.Min(3, informationsComptables.CompteCentralisateur.Length)), informationsComptables.CompteComptable.Substring(0, 3));
                     }
                 }
                 else
                 {
-                    br.AddError(() => informationsComptables.CompteComptable, BusinessErrorKindsGestionCom.SaisieClientFournisseur.RadicauxComptes, BusinessErrorResGestionCom.ClientFournisseur.RadicauxComptes, informationsComptables.CompteCentralisateur.Substring(0, 3), informationsComptables.CompteComptable.Substring(0, informationsComptables.CompteComptable.Length));
+                    br.AddError(() => informationsComptables.CompteComptable, BusinessErrorKindsGestionCom.SaisieClientFournisseur.RadicauxComptes, BusinessErrorResGestionCom.ClientFournisseur.RadicauxComptes, informationsComptables.CompteCentralisateur.Substring(0, Math.Min(3, informationsComptables.CompteCentralisateur.Length)), informationsComptables.CompteComptable.Substring(0, informationsComptables.CompteComptable.Length));
                 }
             }
 
@@ -491,11 +491,15 @@ namespace Lanlavik.GC.GestionCom.Tiers
             Requires.NotNull(resultat1, "resultat1");
             Requires.NotNull(resultat2, "resultat2");
 
-            // Orders by zone type, then by Ordre. Equal orders return -1 rather than 0, so the
-            // comparison is never symmetric for ties and List.Sort may place tied zones in any
-            // order.
+            // Orders by zone type, then by Ordre. Equal orders return 0, and List.Sort may place
+            // tied zones in any order.
             if (resultat1.TypeZoneLibre == resultat2.TypeZoneLibre)
             {
+                if (resultat1.Ordre == resultat2.Ordre)
+                {
+                    return 0;
+                }
+
                 if (resultat1.Ordre > resultat2.Ordre)
                 {
                     return 1;
