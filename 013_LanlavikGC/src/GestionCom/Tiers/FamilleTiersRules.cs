@@ -57,10 +57,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
     static BusinessResult EstRadicalClientValide(FamilleTiers famille)
     {
       var resultat = new BusinessResult();
-      // Length is read without a null check, so a client family with a null RadicalCpteClient
-      // would throw here before the emptiness check below runs.
+      // A null RadicalCpteClient is measured as empty; the emptiness check below reports it.
       if (famille.FamilleClient &&
-          famille.RadicalCpteClient.Length != Common.CommonCst.TailleDonnees.RADICAL_COMPTE_CLIENT_FOURNISSEUR_TAILLE)
+          (famille.RadicalCpteClient ?? string.Empty).Length != Common.CommonCst.TailleDonnees.RADICAL_COMPTE_CLIENT_FOURNISSEUR_TAILLE)
       {
         resultat.AddError(() => famille.RadicalCpteClient,
           BusinessErrorKindsGestionCom.FamilleTiers.RadicalCompteDoitComporterTroisCaracteres,
@@ -75,7 +74,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
     {
       var resultat = new BusinessResult();
       if (famille.FamilleFournisseur &&
-          famille.RadicalCpteFournisseur.Length != Common.CommonCst.TailleDonnees.RADICAL_COMPTE_CLIENT_FOURNISSEUR_TAILLE)
+          (famille.RadicalCpteFournisseur ?? string.Empty).Length != Common.CommonCst.TailleDonnees.RADICAL_COMPTE_CLIENT_FOURNISSEUR_TAILLE)
       {
         resultat.AddError(() => famille.RadicalCpteFournisseur,
           BusinessErrorKindsGestionCom.FamilleTiers.RadicalCompteDoitComporterTroisCaracteres,
@@ -93,7 +92,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
       // ignoring case.
       if (famille.FamilleClient &&
         !string.IsNullOrEmpty(famille.CompteClient) &&
-        !famille.CompteClient.StartsWith(famille.RadicalCpteClient, StringComparison.OrdinalIgnoreCase))
+        !famille.CompteClient.StartsWith(famille.RadicalCpteClient ?? string.Empty, StringComparison.OrdinalIgnoreCase))
       {
         resultat.AddError(() => famille.CompteClient,
           BusinessErrorKindsGestionCom.FamilleTiers.CompteCentralisateurDifferentRadical,
@@ -105,7 +104,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
       // errors.
       if (famille.FamilleFournisseur &&
         !string.IsNullOrEmpty(famille.CompteFournisseur) &&
-        !famille.CompteFournisseur.StartsWith(famille.RadicalCpteFournisseur, StringComparison.OrdinalIgnoreCase))
+        !famille.CompteFournisseur.StartsWith(famille.RadicalCpteFournisseur ?? string.Empty, StringComparison.OrdinalIgnoreCase))
       {
         resultat.AddError(() => famille.CompteFournisseur,
           BusinessErrorKindsGestionCom.FamilleTiers.CompteCentralisateurDifferentRadical,
@@ -366,7 +365,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
       Requires.NotNull(paramGenCompta, "paramGenCompta");
 
       // Fills client accounts and clears supplier ones, then the reverse for suppliers. When both
-      // flags are set, the supplier block runs last and wipes the client accounts.
+      // flags are set, both sets of accounts are filled.
       if (familleTiers != null)
       {
         if (familleTiers.FamilleClient)
@@ -381,9 +380,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         if (familleTiers.FamilleFournisseur)
         {
-          familleTiers.CompteClient = null;
-          familleTiers.ComptePrimeur = null;
-          familleTiers.RadicalCpteClient = string.Empty;
+          if (!familleTiers.FamilleClient)
+          {
+            familleTiers.CompteClient = null;
+            familleTiers.ComptePrimeur = null;
+            familleTiers.RadicalCpteClient = string.Empty;
+          }
           familleTiers.CompteFournisseur = paramGenCompta.CompteCentralisateurFournisseur;
           familleTiers.RadicalCpteFournisseur = paramGenCompta.RadicalComptesFournisseurs;
         }
