@@ -115,8 +115,8 @@ namespace Lanlavik.GC.GestionCom.Tiers.FicheInformation
         /// <param name="fournisseurSaisie">fournisseurSaisie.</param>
         private static void FournisseurSaisieVersFicheInfoClientFournisseur(FicheInfoClientFournisseur ficheInfoFournisseur, FournisseurSaisie fournisseurSaisie)
         {
-            // Unlike the client version, Entreprise is not null-checked here. A supplier with
-            // neither a physical person nor a company throws.
+            // As in the client version, a supplier with neither a physical person nor a company
+            // only gets the code, contact and type fields filled.
             if (fournisseurSaisie != null)
             {
                 ficheInfoFournisseur.Id = fournisseurSaisie.Id;
@@ -130,7 +130,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.FicheInformation
                     ficheInfoFournisseur.Prenom = fournisseurSaisie.PersonnePhysique.Prenom;
                     ficheInfoFournisseur.Titre = fournisseurSaisie.PersonnePhysique.Description.Titre;
                 }
-                else
+                else if (fournisseurSaisie.Entreprise != null)
                 {
                     if (fournisseurSaisie.Entreprise.Description.TypeEntreprise == TypeDenomination.TypeEntrepriseMorale)
                     {
