@@ -105,7 +105,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 // The entry being checked is skipped by identifier, so editing a word without
                 // changing it is not flagged as a duplicate of itself. Labels are compared trimmed
                 // and case-insensitively.
-                if (!GuidHelper.IsEqual(motAVerifier.Id, motExistant.Id) &&
+                if (motAVerifier.Libelle != null &&
+                    !GuidHelper.IsEqual(motAVerifier.Id, motExistant.Id) &&
                     string.Compare(motAVerifier.Libelle.Trim(), motExistant.Libelle.Trim(), StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     // Each matching entry adds its own error, so several duplicates produce
@@ -247,7 +248,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
             {
                 // The zone is skipped by its own identifier, and the other labels are compared
                 // trimmed and case-insensitively.
-                if (!GuidHelper.IsEqual(zoneLibreAVerifier.Id, zoneLibre.Id) &&
+                if (zoneLibreAVerifier.Libelle != null &&
+                    !GuidHelper.IsEqual(zoneLibreAVerifier.Id, zoneLibre.Id) &&
                     string.Compare(zoneLibreAVerifier.Libelle.Trim(), zoneLibre.Libelle.Trim(), StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     brZoneLibreDejaUtilisee.AddError(() => zoneLibreAVerifier.Libelle, ErroursGc.ZonesLibresTiers.LibelleDejaUtilise, ResxGc.ZonesLibresTiers.LibelleDejaUtilise);
