@@ -42,6 +42,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // year after it, not included. Example: reference date 31/12/2016 covers 31/12/2014 to
             // 30/11/2017.
             DateTime ancienneDateDebut = AnneeCourante.AddYears(-2);
+            DateTime premiereDateDebut = ancienneDateDebut;
+            int nombreMois = 0;
             var dateFin = AnneeCourante.AddYears(1);
             while (ancienneDateDebut.IsLessThan(dateFin))
             {
@@ -60,9 +62,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     }
                 }
 
-                // Adding months to a date at the end of a month clamps the day, so after February
-                // the day drifts, for example from the 31st to the 28th.
-                ancienneDateDebut = ancienneDateDebut.AddMonths(1);
+                // Each month is computed from the first date so that a clamped day, for example
+                // the 28th of February, does not carry over to the following months.
+                nombreMois++;
+                ancienneDateDebut = premiereDateDebut.AddMonths(nombreMois);
             }
 
             return listeToReturn;
