@@ -139,8 +139,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 // When Prenom is empty the full name keeps a trailing space, because it is not
                 // trimmed here.
                 tiersDoc.NomComplet = depot.Nom + " " + depot.Prenom;
-                // Inutilisable takes the depot's Visibilite value as it is.
-                tiersDoc.Inutilisable = depot.Visibilite;
+                // Inutilisable takes the opposite of the depot's Visibilite value.
+                tiersDoc.Inutilisable = !depot.Visibilite;
                 tiersDoc.AdresFac = convertirDepotDotNetEnAdresseInterop(depot);
                 tiersDoc.AdresLiv = convertirDepotDotNetEnAdresseInterop(depot);
             }
