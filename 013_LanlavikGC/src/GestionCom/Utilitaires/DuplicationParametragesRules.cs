@@ -128,7 +128,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
                         if (listeADupliquer.Exists(x => string.Equals(x.Code, elementADupliquer.Code) && x.Id != elementADupliquer.Id))
                         {
                             // Si le code existe toujours dans la liste à dupliquer on modifie donc a nouveau le code (en partant du résultat du précédant incrément pour eviter la boucle)
-                            elementADupliquer.Code = ModifierCodeElement(listeADupliquer, elementADupliquer.Code, compt, out increment);
+                            elementADupliquer.Code = ModifierCodeElement(listeADupliquer.Concat(listeExistanteDossierCible).ToList(), elementADupliquer.Code, compt, out increment);
                         }
                     }
                 }
@@ -206,7 +206,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
                         if (listeADupliquer.Exists(x => string.Equals(x.Code, elementADupliquer.Code) && x.Id != elementADupliquer.Id))
                         {
                             // Si le code existe toujours dans la liste à dupliquer on modifie donc a nouveau le code (en partant du résultat du précédant incrément pour eviter la boucle)
-                            elementADupliquer.Code = ModifierCodeElementTiers(listeADupliquer, elementADupliquer.Code, compt, out increment);
+                            elementADupliquer.Code = ModifierCodeElementTiers(listeADupliquer.Concat(listeExistanteDossierCible).ToList(), elementADupliquer.Code, compt, out increment);
                         }
 
                         // The accounting account is the first three characters of the old account
