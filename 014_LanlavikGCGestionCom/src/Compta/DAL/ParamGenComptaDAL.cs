@@ -180,9 +180,9 @@ namespace Lanlavik.GC.GestionCom.Compta.DAL
 
                         // Reads the second result set. It is empty when no supplier uses
                         // autoliquidation, and then EstUtiliseAutoliquidationTVA keeps its
-                        // default. This line expects Value to be set, which only happens when a
+                        // default. It is only read when Value is set, which only happens when a
                         // settings row exists.
-                        if (dataReader.NextResult() && dataReader.Read())
+                        if (resultatRetour.Value != null && dataReader.NextResult() && dataReader.Read())
                         {
                             resultatRetour.Value.EstUtiliseAutoliquidationTVA = dataReader.GetBoolean(0);
                         }
