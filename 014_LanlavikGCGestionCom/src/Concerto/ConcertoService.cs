@@ -352,8 +352,8 @@ namespace Lanlavik.GC.GestionCom.Concerto
             HttpWebRequest req = sender as HttpWebRequest;
             if (req != null && req.RequestUri.AbsoluteUri.Contains("concertobn.fr/ConcertoWsConnect/services/Connector"))
             {
-                //si le certificat indique Concerto, ignore la SSL stuff
-                if (cert.Subject.ToUpperInvariant().Contains("CONCERTO"))
+                //si le certificat est valide et indique Concerto, on l'accepte
+                if (error == SslPolicyErrors.None && cert.Subject.ToUpperInvariant().Contains("CONCERTO"))
                     return true;
                 else
                     return false;
