@@ -504,8 +504,12 @@ namespace Lanlavik.GC.GestionCom.Divers
                         }
                     }
                 }
-                // The service status is merged here, after the entries are built, and only on this
-                // branch.
+                // The service status is merged here, after the entries are built; a failed status
+                // is merged in the else branch.
+                result.Merge(resultByService);
+            }
+            else
+            {
                 result.Merge(resultByService);
             }
             return result;
@@ -651,7 +655,7 @@ namespace Lanlavik.GC.GestionCom.Divers
                     }
                     else
                     {
-                        controleIntegriteDocumentLigneTVA.EmpreintePrecedente = GestionComCst.ControleIntegrite.EmpreinteDocumentInformation;
+                        controleIntegriteDocumentLigneTVA.EmpreintePrecedente = GestionComCst.ControleIntegrite.EmpreinteDocumentLigneTVA;
                     }
                 }
             }
