@@ -33,8 +33,8 @@ namespace Lanlavik.GC.GestionCom.Divers
                 {
                     // The stream must stay open until WCF has finished sending it, so disposal
                     // waits for OperationCompleted instead of happening in this method. The
-                    // closure reads response when the event fires, so it sees the value set at
-                    // 143.
+                    // closure reads response when the event fires, so it sees the value set
+                    // before the method returns.
                     currentContext.OperationCompleted += ((sender, args) =>
                    {
                        if (response != null)
@@ -58,7 +58,9 @@ namespace Lanlavik.GC.GestionCom.Divers
                 // steps return early; the later steps merge their errors and continue.
                 if (!resultWrite.Br.IsSuccess)
                 {
-                    return resultWrite;
+                    response = resultWrite;
+                    resultWrite = null;
+                    return response;
                 }
 
                 // The count test only skips an empty AddRange. An empty list still serializes as
@@ -72,7 +74,9 @@ namespace Lanlavik.GC.GestionCom.Divers
                 resultWrite.Br.Merge(retLDocSup);
                 if (!resultWrite.Br.IsSuccess)
                 {
-                    return resultWrite;
+                    response = resultWrite;
+                    resultWrite = null;
+                    return response;
                 }
 
                 if (retLDocSup.Value.Count > 0)
@@ -84,7 +88,9 @@ namespace Lanlavik.GC.GestionCom.Divers
                 resultWrite.Br.Merge(retLRDT);
                 if (!resultWrite.Br.IsSuccess)
                 {
-                    return resultWrite;
+                    response = resultWrite;
+                    resultWrite = null;
+                    return response;
                 }
 
                 if (retLRDT.Value.Count > 0)
@@ -165,7 +171,7 @@ namespace Lanlavik.GC.GestionCom.Divers
             {
                 if (resultWrite != null)
                 {
-                    // Reached only when the handoff at 143 did not happen, so the buffer is
+                    // Reached only when no handoff to response happened, so the buffer is
                     // released here rather than leaked.
                     resultWrite.Dispose();
                 }
