@@ -77,7 +77,7 @@ namespace Lanlavik.GC.GestionCom.Divers.DAL
                     cmd.Parameters.Add(ParametresSQLTiers.Tiers.TiersId).Value = personnePhysiqueTiersId;
                     // Parameters are, in order, the contact's usage name then the tiers code; a
                     // missing row makes ExecuteScalar return null, so a null string is added.
-                    parametres.Add((string)cmd.ExecuteScalar());
+                    parametres.Add(cmd.ExecuteScalar() as string);
                 }
 
                 using (SqlCommand cmd = connectBDD.CreateSqlCommand(" SELECT CodeTiers FROM CFGIP.Tiers WHERE DomaineId=@DOMAINEID AND Id=@TIERSID"))
