@@ -419,7 +419,7 @@ namespace Lanlavik.GC.GestionCom.Divers.DAL
             // HAVING clause exists.
             if (!ListeClauseHaving.IsNullOrEmpty())
             {
-                requeteBuilder.AppendFormat(" GROUP BY {1}.DomaineId, {1}.{0} HAVING {2}", "Id", _aliasManager[_jointureInitiale], String.Join(" AND ", ListeClauseHaving));
+                requeteBuilder.AppendFormat(" GROUP BY {1}.DomaineId, {0} HAVING {2}", String.Join(", ", _listeChampsCle.Select((String champ) => String.Format(CultureInfo.InvariantCulture, "{0}.{1}", _aliasManager[_jointureInitiale], champ))), _aliasManager[_jointureInitiale], String.Join(" AND ", ListeClauseHaving));
             }
         }
 
