@@ -772,8 +772,8 @@ namespace Lanlavik.GC.GestionCom.Divers.DAL
                     dac.SetParam("DomaineId", GCService.RenvoyerDomaine());
                     bool isTiersIdsEmpty = false;
                     // Table-valued parameters are given Guid.Empty when a set is empty, as
-                    // LireEtExporterTable does, and are cleared after the query. That way the
-                    // shared sets look unchanged to later steps.
+                    // LireEtExporterTable does, and that placeholder is taken out after the query,
+                    // so later steps never see it.
                     if (!tiersIds.Any())
                     {
                         tiersIds.Add(Guid.Empty);
@@ -798,7 +798,7 @@ namespace Lanlavik.GC.GestionCom.Divers.DAL
                         {
                             // The Ids of the exported accounts are added so that the function and
                             // mandate queries also cover accounts owned by a Tiers. If the set
-                            // only held the placeholder, those added Ids are wiped by the Clear
+                            // only held the placeholder, only that placeholder is removed
                             // below.
                             comptesBancairesIds.Add((Guid)rowCptBanq["Id"]);
                         }
@@ -811,7 +811,7 @@ namespace Lanlavik.GC.GestionCom.Divers.DAL
 
                     if (isComptesBancairesIdsEmpty)
                     {
-                        comptesBancairesIds.Clear();
+                        comptesBancairesIds.Remove(Guid.Empty);
                     }
                 }
 
