@@ -397,6 +397,10 @@ namespace Lanlavik.GC.GestionCom.Divers
             {
                 GcSqlExceptionHandler.Analyze(typeof(InitialisationService), ex, br);
             }
+            catch (SqlHelperException e)
+            {
+                br.AddError(BusinessErrorKindsCommon.SqlBusinessErreur.Autre, e.Message);
+            }
         }
 
         #endregion
