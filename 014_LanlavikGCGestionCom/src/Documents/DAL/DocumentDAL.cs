@@ -792,11 +792,11 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
                     // Modifier les consignes dans le DocDetail
                     if (listIdDetailConsigneAModifier.Any())
                     {
-                        // Deposit lines only update the number, the owning document and the line
-                        // type. Their depot columns are not in this SET even though
-                        // RenseignerParametresDocDetailConsigne fills them.
+                        // Deposit lines only update the number, the owning document, the line
+                        // type and the depot columns filled by
+                        // RenseignerParametresDocDetailConsigne.
                         using (DataAccessCommand cmd = dataAccessSession.CreateSqlCommand(
-                            @"UPDATE GCGestCom.DocDetail SET NrLigne=@NRLIGNE, DocumentId=@DOCUMENTID, TypeLigne=@TYPELIGNE WHERE DomaineId=@DOMAINEID AND Id=@DOCDETAILID"))
+                            @"UPDATE GCGestCom.DocDetail SET NrLigne=@NRLIGNE, DocumentId=@DOCUMENTID, DepotOrigineId=@DEPOTORIGINEID, DepotDestinationId=@DEPOTDESTINATIONID, TypeLigne=@TYPELIGNE WHERE DomaineId=@DOMAINEID AND Id=@DOCDETAILID"))
                         {
                             //preparer les paramètres d'avance pour optimiser les performances
                             cmd.Parameters.Add(ParametresSQLDocument.DocDetail.DocDetailId);
@@ -2220,7 +2220,7 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
                             // The detail query rebuilds the same table parameter on a new command,
                             // because a parameter cannot be shared across commands.
                             SQLHelperGC.AlimenterSqlDataRecordTypeTableDomainGuid(listeDocumentId, "@ListeDocumentId", cmd);
-                            sqlSelect += " INNER JOIN @ListeDocumentId ListeDocumentId ON ListeDocumentId.DomainId = D.DomaineId AND ListeDocumentId.[Value] = D.Id ";
+                            sqlSelect += " INNER JOIN @ListeDocumentId ListeDocumentId ON ListeDocumentId.DomainId = D.DomaineId AND ListeDocumentId.[Value] = D.DocumentId ";
                         }
 
                         sqlSelect += " WHERE D.DomaineId = @DOMAINEID";
