@@ -79,7 +79,8 @@ namespace Lanlavik.GC.GestionCom.Documents.DAL
 							// Keeps the text before the space preceding 'K': "1234 KB" gives
 							// "1234", so the value is in kilobytes. If the text has no 'K',
 							// IndexOf returns -1 and Substring throws.
-							r.Value = Convert.ToDecimal(dr.GetStringValue(@"data").Substring(0, (dr.GetStringValue(@"data").IndexOf('K') - 1)), System.Globalization.CultureInfo.CurrentCulture);
+							r.Value = Convert.ToDecimal(dr.GetStringValue(@"data").Substring(0, (dr.GetStringValue(@"data").IndexOf('K') - 1)), System.Globalization.CultureInfo.CurrentCulture)
+								+ Convert.ToDecimal(dr.GetStringValue(@"index_size").Substring(0, (dr.GetStringValue(@"index_size").IndexOf('K') - 1)), System.Globalization.CultureInfo.CurrentCulture);
 						}
 					}
 				}
