@@ -211,7 +211,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                     produitAssocie = produitService.ChargerProduitParId(unDocDetailArtAss.ProduitId, out var businessResultInterne);
                     businessResult.Merge(businessResultInterne);
 
-                    if (businessResult.IsSuccess)
+                    if (businessResult.IsSuccess && produitAssocie != null)
                     {
                         listeProduits.Add(produitAssocie);
                     }
@@ -1153,7 +1153,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                         }
                     }
 
-                    if (documentApresSauvegarde != null & ignorerRegenerationComptaMat)
+                    if (businessResult.IsSuccess && documentApresSauvegarde != null && ignorerRegenerationComptaMat && documentApresSauvegarde.MvtComptaMatId != null)
                     {
                         if (mvtComptaMatServicePourSuppression == null)
                         {
