@@ -1556,7 +1556,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.DAL
             return new ParamDocItalieTVA
             {
                 SocieteId = dataReader.GetGuidValue("SocieteId"),
-                TypeEligibiliteTVA = EnumHelper.GetValueOfEnum<ITATypeEligibiliteTVAEnum>(dataReader.GetStringValue("ITATypeEligibiliteTVAId")),
+                TypeEligibiliteTVA = EnumHelper.GetValueOfEnum<ITATypeEligibiliteTVAEnum?>(dataReader.GetStringValue("ITATypeEligibiliteTVAId")),
                 TypeNatureTVA = EnumHelper.GetValueOfEnum<ITATypeNatureTVAEnum?>(dataReader.GetStringValue("ITATypeNatureTVAId")),
                 CodeTVA = dataReader.GetStringValue("Code"),
                 RefNorme = dataReader.GetStringValue("RefNorme")
