@@ -463,9 +463,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions.DAL
                         // volumes 0.75, 1.5 and 3 give "1", "2" and "3".
                         if (joinTables.ColisageCondiVolume)
                         {
-                            cmd.CommandText += " CREATE TABLE #ColisageCondiVolume (Volume FLOAT, NrLigne NVARCHAR) " +
+                            cmd.CommandText += " CREATE TABLE #ColisageCondiVolume (Volume FLOAT, NrLigne NVARCHAR(MAX)) " +
                                                "INSERT INTO #ColisageCondiVolume " +
-                                               " SELECT DISTINCT(Volume), CAST(ROW_NUMBER() OVER (ORDER BY Volume) AS NVARCHAR) AS NrLigne " +
+                                               " SELECT DISTINCT(Volume), CAST(DENSE_RANK() OVER (ORDER BY Volume) AS NVARCHAR) AS NrLigne " +
                                                " from GCGestCom.Produit where (TypeProduitId=" +
                                                ParametresSQLProduit.TypeProduit.TypeProduitId.ParameterName + "_" +
                                                ProduitCst.TypeArtic.ARTICLE_CONDI + ") AND (DomaineId=@DOMAINEID) ";
@@ -482,9 +482,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions.DAL
                         if (joinTables.ColisageEmbalQuantiteColis)
                         {
                             cmd.CommandText +=
-                                " CREATE TABLE #ColisageEmbalQuantiteColis (QuantiteColis FLOAT, NrLigne NVARCHAR) " +
+                                " CREATE TABLE #ColisageEmbalQuantiteColis (QuantiteColis FLOAT, NrLigne NVARCHAR(MAX)) " +
                                 "INSERT INTO #ColisageEmbalQuantiteColis " +
-                                " SELECT DISTINCT(QuantiteColis), CAST(ROW_NUMBER() OVER (ORDER BY QuantiteColis) AS NVARCHAR) AS NrLigne " +
+                                " SELECT DISTINCT(QuantiteColis), CAST(DENSE_RANK() OVER (ORDER BY QuantiteColis) AS NVARCHAR) AS NrLigne " +
                                 " from GCGestCom.Produit where (TypeProduitId=" +
                                 ParametresSQLProduit.TypeProduit.TypeProduitId.ParameterName + "_" +
                                 ProduitCst.TypeArtic.ARTICLE_EMBAL + ") AND (DomaineId=@DOMAINEID) ";
