@@ -173,7 +173,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.DAL
             instruction.AppendLine(" INSERT INTO  " + tableExpDocumentSynthese.Name);
             instruction.AppendLine(" SELECT DOC.Id " +
                                        "  ,CAST(SUM(D.Volume * E.NbColis) AS FLOAT) " +
-                                       "  ,CAST(SUM((D.PoidsNet + E.TareEmballage) * E.NbColis) AS FLOAT) " +
+                                       "  ,CAST(SUM(D.PoidsNet * E.NbColis) AS FLOAT) " +
                                        "  ,CAST(SUM((D.PoidsBrut + E.TareEmballage) * E.NbColis) AS FLOAT) " +
                                        "  ,CAST(SUM(D.QtParColis * E.NbColis) AS FLOAT) " +
                                        "  ,CAST(SUM(D.QuantiteEq75 * E.NbColis) AS FLOAT) " +
