@@ -46,7 +46,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.DAL
                             "/* Calcul du global liées au colisage */" +
                             "SELECT " +
                                          "SUM(COL.NbColis), " +
-                                         "SUM((COLSYN.PoidsBrut + COL.TareEmballage) * COL.NbColis), " +
+                                         "SUM(COLSYN.PoidsNet * COL.NbColis), " +
                                          "SUM((COLSYN.PoidsBrut + COL.TareEmballage) * COL.NbColis)," +
                                          "SUM(COLSYN.Volume * COL.NbColis), " +
                                          "SUM(COLSYN.QuantiteEq75 * COL.NbColis), " +
