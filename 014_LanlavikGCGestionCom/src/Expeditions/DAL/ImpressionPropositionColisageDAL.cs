@@ -149,8 +149,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions.DAL
                     // that joins them, and they are dropped at the end of that batch.
                     command.CommandText += CreationTableTemporaire(jointure,command);
                     // The document list travels as a table parameter carrying its order. The
-                    // LISTEDOC join and the ORDER BY on LISTEDOC.OrdreTri assume it is present, so
-                    // a null listeDocumentId leaves the query without that alias.
+                    // LISTEDOC join and the sort on LISTEDOC.OrdreTri are added only when it is
+                    // present, so a null listeDocumentId leaves the query without that alias.
                     SQLHelperGC.AlimenterSqlParameterPourJointureTypeTable(listeDocumentId, command,
                                                                      nomParametreListeDocument, true);
 
@@ -189,7 +189,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.DAL
 
                     // Sorts by the requested document order, then by parcel number (Nb + NrDebut -
                     // 1), then by packing id so that equal numbers keep a stable order.
-                    command.CommandText += " ORDER BY LISTEDOC.OrdreTri, " + aliasDemultiplierColis + ".Nb" + " + " + aliasColisage + ".NrDebut -1, " + aliasColisage + ".Id ";
+                    command.CommandText += " ORDER BY " + (listeDocumentId != null ? "LISTEDOC.OrdreTri, " : "") + aliasDemultiplierColis + ".Nb" + " + " + aliasColisage + ".NrDebut -1, " + aliasColisage + ".Id ";
                     command.CommandText += AlimentationSuppressionTableTemporaire(jointure);
                     using (DataAccessReaderResult reader = command.ExecuteReader())
                     {
