@@ -63,13 +63,13 @@ namespace Lanlavik.GC.GestionCom.Expeditions.DAL
                     }
 
                     // Passing false means only product fields turn the product join on. It is
-                    // forced on just below when no sort was given.
+                    // forced on just below when no sort term was built.
                     jointureProduitPalette = MappingChampsRGIteration(champsImpression, champsTri, rgIteration, false,
                                                                       command, reqSelect, reqGroupBy,
                                                                       ref jointureArticleInterop, ref separateur);
                                                 
                     // car on peut avoir demandé un tri sur un champ non voulu dans l'impression
-                    if (champsTri == null || champsTri.Count == 0)
+                    if (champsTri == null || champsTri.Count == 0 || reqGroupBy.Length == 0)
                     {
                         jointureProduitPalette = true; 
                     }
