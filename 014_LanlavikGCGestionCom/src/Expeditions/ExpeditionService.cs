@@ -549,8 +549,13 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             {
                 // fill the existing list of Colisage only if the colisage is EstManuel
                 BusinessResult brListeColisageSuivantDocuments;
-                // The result of this load is never merged into br.
+                // A failed load stops here, before anything is saved.
                 var listeColisageSuivantDocuments = ExpeditionDAL.ChargerListeColisageSuivantDocuments(new List<Guid> { document.Id }, out brListeColisageSuivantDocuments);
+                br.Merge(brListeColisageSuivantDocuments);
+                if (!br.IsSuccess)
+                {
+                    return null;
+                }
 
                 listeFinale.AddRange(listeColisageSuivantDocuments.FindAll(cc => cc.EstColisageManuel));
 
