@@ -1106,17 +1106,18 @@ namespace Lanlavik.GC.GestionCom.GRC.DAL
 
                 #region requête
                 // Lists the requested staff who already have another appointment overlapping the
-                // new one. Two overlaps are tested: the new end falls inside an existing
-                // appointment, or the new start does. Boundaries are half-open, so appointments
+                // new one. Three overlaps are tested: the new end falls inside an existing
+                // appointment, the new start does, or the new one covers an existing one. Boundaries
+                // are half-open, so appointments
                 // that only touch are not counted. Example: new 10:00–11:00 against existing
                 // 10:30–12:00 matches, because 11:00 > 10:30 and 11:00 <= 12:00. New 10:00–11:00
                 // against existing 11:00–12:00 does not match. Rows whose address equals the new
-                // one are excluded. Rows with a NULL address are excluded too, because `<>`
-                // against NULL is never true. GROUP BY returns each staff member once, even if
+                // one are excluded. Rows with a NULL address, or a new appointment without one,
+                // are still checked. GROUP BY returns each staff member once, even if
                 // several appointments clash.
                 String queryStr = "SELECT G.CollaborateurId FROM GCGestCom.GRCRdv R INNER JOIN GCGestCom.GRCEvenementCollaborateur G ON G.DomaineId = R.DomaineId AND G.GRCEvenementId = " +
                     "R.GRCEvenementId INNER JOIN @LISTECOLLA LCOL ON LCOL.DomainId = G.DomaineId AND LCOL.Value = G.CollaborateurId WHERE G.DomaineId = @DOMAINEID AND R.GRCEvenementId <> @GRCEVENEMENTID " +
-                    "AND R.AdresseId <> @ADRESSEID AND ((@DFIN > R.DtDebut AND @DFIN <= R.DtFin) OR (@DDEB >= R.DtDebut AND @DDEB < R.DtFin)) GROUP BY G.CollaborateurId";
+                    "AND (R.AdresseId IS NULL OR @ADRESSEID IS NULL OR R.AdresseId <> @ADRESSEID) AND ((@DFIN > R.DtDebut AND @DFIN <= R.DtFin) OR (@DDEB >= R.DtDebut AND @DDEB < R.DtFin) OR (@DDEB <= R.DtDebut AND @DFIN >= R.DtFin)) GROUP BY G.CollaborateurId";
                 #endregion requête
                 using (DataAccessCommand command = session.CreateSqlCommand(queryStr))
                 {
@@ -1124,8 +1125,8 @@ namespace Lanlavik.GC.GestionCom.GRC.DAL
                     command.SetParam("DFIN", rendezVous.DtFin);
                     command.SetParam("DDEB", rendezVous.DtDebut);
                     command.SetParam("GRCEVENEMENTID", rendezVous.Id);
-                    // With no address, NULL is sent, and the `<>` test then excludes every row
-                    // from the conflict search.
+                    // With no address, NULL is sent, and the address exclusion then does not
+                    // apply to the conflict search.
                     command.SetParam("ADRESSEID", rendezVous.AdresseRDV != null ? rendezVous.AdresseRDV.Id : default(Guid?));
                     command.SetParam(SQLHelperGC.AlimenterSqlParameterpourJointureTypeTableDomainGuid(rendezVous.ListeCollaborateurId, "@LISTECOLLA"));
                     using (DataAccessReaderResult dataReader = command.ExecuteReader())
