@@ -101,11 +101,16 @@ namespace Lanlavik.GC.GestionCom.GRC
 					response.Br.Merge(listeCollaEvId);
 					List<Guid> listeCollaId;
 					// The DAL returns collaborator ids under key 0 and event ids under key 1.
-					listeCollaEvId.Value.TryGetValue(0, out listeCollaId);
-					List<Guid> listeEvenementId;
-					listeCollaEvId.Value.TryGetValue(1, out listeEvenementId);
-					response.ListeCollaId.AddRange(listeCollaId);
-					response.ListeEvenementId.AddRange(listeEvenementId);
+					if (listeCollaEvId.Value != null)
+					{
+						listeCollaEvId.Value.TryGetValue(0, out listeCollaId);
+						List<Guid> listeEvenementId;
+						listeCollaEvId.Value.TryGetValue(1, out listeEvenementId);
+						if (listeCollaId != null)
+							response.ListeCollaId.AddRange(listeCollaId);
+						if (listeEvenementId != null)
+							response.ListeEvenementId.AddRange(listeEvenementId);
+					}
 				}
 			}
 			return response;
@@ -182,7 +187,8 @@ namespace Lanlavik.GC.GestionCom.GRC
 					// Tasks return no collaborator ids; the list is left empty for callers that
 					// read both lists.
 					response.ListeCollaId = new List<Guid>();
-					response.ListeEvenementId.AddRange(listeEvenementId.Value);
+					if (listeEvenementId.Value != null)
+						response.ListeEvenementId.AddRange(listeEvenementId.Value);
 				}
 			}
 			return response;
@@ -255,7 +261,8 @@ namespace Lanlavik.GC.GestionCom.GRC
 					response.Br.Merge(listeEvenementId);
 					// ListeCollaId is not set for this event type.
 					response.ListeEvenementId = new List<Guid>();
-					response.ListeEvenementId.AddRange(listeEvenementId.Value);
+					if (listeEvenementId.Value != null)
+						response.ListeEvenementId.AddRange(listeEvenementId.Value);
 				}
 			}
 			return response;
