@@ -63,8 +63,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.DAL
 					// with 3 history rows gives 3 new rows on the destination and leaves the
 					// source untouched.
 					string sqlInsertLigneHistoriqueReception = @"INSERT INTO GCGestCom.HistoriqueReceptionConnecteur
-                                (DomaineId, Id, TiersId, EtatDocumentExterneConnecteurId, ConnecteurId, DocumentId, TypeDonneesSynchroConnecteurId, DtIntegration, DtAchat, NrDocumentExterne)
-                                SELECT DomaineId, @NEWID, TiersId, EtatDocumentExterneConnecteurId, ConnecteurId, @DOCUMENTID, TypeDonneesSynchroConnecteurId, DtIntegration, DtAchat, NrDocumentExterne
+                                (DomaineId, Id, TiersId, EtatDocumentExterneConnecteurId, ConnecteurId, DocumentId, TypeDonneesSynchroConnecteurId, DtIntegration, DtAchat, NrDocumentExterne, CodeTiersExterne)
+                                SELECT DomaineId, @NEWID, TiersId, EtatDocumentExterneConnecteurId, ConnecteurId, @DOCUMENTID, TypeDonneesSynchroConnecteurId, DtIntegration, DtAchat, NrDocumentExterne, CodeTiersExterne
                                 FROM GCGestCom.HistoriqueReceptionConnecteur hrc
                                 WHERE hrc.DomaineId = @DOMAINEID
                                 AND hrc.Id = @ID";
