@@ -279,15 +279,14 @@ namespace Lanlavik.GC.GestionCom.Import
                     var profilCommercialService = new ProfilCommercialService();
                     var resultatProfilCommercial = profilCommercialService.ChargerListeProfilsCommerciauxParId(listeIdPc);
                     result.Merge(resultatProfilCommercial);
-                    // Missing profiles are created only when at least one requested id already
-                    // exists. If none are found, no profile is created.
-                    if (result.IsSuccess && !resultatProfilCommercial.Value.IsNullOrEmpty())
+                    // Every requested profile that is not found is created.
+                    if (result.IsSuccess)
                     {
                         foreach (ProfilCommercial profilCommercial in importTiersAnnexes.DicoProfilCommercialParCode.Values)
                         {
                             // Profiles are matched by code, ignoring case, among those loaded by
                             // id.
-                            if (resultatProfilCommercial.Value.FirstOrDefault(pc => string.Equals(pc.Code, profilCommercial.Code, StringComparison.OrdinalIgnoreCase)) == null)
+                            if (resultatProfilCommercial.Value == null || resultatProfilCommercial.Value.FirstOrDefault(pc => string.Equals(pc.Code, profilCommercial.Code, StringComparison.OrdinalIgnoreCase)) == null)
                             {
                                 result.Merge(profilCommercialService.SauverProfilCommercial(profilCommercial));
                                 result.AddWarning(BusinessErrorKindsGestionCom.ImportTiers.ProfilCommercialCree, BusinessErrorResGestionCom.ImportTiers.ProfilCommercialCree, profilCommercial.Code);
@@ -507,6 +506,7 @@ namespace Lanlavik.GC.GestionCom.Import
             catch (SqlException sqlEx)
             {
                 Trace.Write(sqlEx, codeEnregistre);
+                throw;
             }
 
             return listeRetour;
@@ -682,6 +682,7 @@ namespace Lanlavik.GC.GestionCom.Import
             catch (SqlException sqlEx)
             {
                 Trace.Write(sqlEx, codeEnregistre);
+                throw;
             }
 
             return listeRetour;
@@ -854,7 +855,7 @@ namespace Lanlavik.GC.GestionCom.Import
                 codeManquant = true;
             }
 
-            if (code.Length > 5)
+            if (!codeManquant && code.Length > 5)
             {
                 code = code.Remove(4);
             }
