@@ -358,11 +358,11 @@ namespace Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine.DAL
                     // by CondiProduitId, not from the sold product itself.
                     query.AppendLine(" LEFT JOIN GCGestCom.Produit CONDI on CONDI.Id = P.CondiProduitId AND CONDI.DomaineId = F.DomaineId");
                     query.AppendLine(" LEFT JOIN GCGestCom.ProduitPDTCodeOnLineFormatContenant PFC ON PFC.ProduitId = CONDI.Id AND PFC.DomaineId = CONDI.DomaineId");
-                    query.AppendLine(" LEFT JOIN GcComptaMat.Millesime MI on MI.Id = P.MillesimeId AND MI.DomaineId = CONDI.DomaineId");
+                    query.AppendLine(" LEFT JOIN GcComptaMat.Millesime MI on MI.Id = P.MillesimeId AND MI.DomaineId = P.DomaineId");
                     query.AppendLine(" LEFT JOIN GCComptaMat.InaoAppellation INAO on INAO.Id = V.InaoAppellationId");
                     query.AppendLine(" LEFT JOIN GCGestCom.Cuvee CV on CV.Id = P.CuveeId AND CV.DomaineId = P.DomaineId");
                     query.AppendLine(" LEFT JOIN GCGestCom.CouleurPDTCodeOnLineCouleurVin CLR on CLR.CouleurId = V.CouleurId");
-                    query.AppendLine(" LEFT JOIN GCGestCom.ProduitPDTCodeOnLineTeneurSucre TSUC on TSUC.ProduitId = P.Id AND TSUC.DomaineId = CV.DomaineId");
+                    query.AppendLine(" LEFT JOIN GCGestCom.ProduitPDTCodeOnLineTeneurSucre TSUC on TSUC.ProduitId = P.Id AND TSUC.DomaineId = P.DomaineId");
                     query.AppendLine("LEFT JOIN GCGestCom.QualiteAlcPDTCodeOnLineSigneIG SIG on SIG.QualiteAlcId=V.QualiteAlcId");
                     query.AppendLine(" WHERE P.DomaineId= @DOMAINEID");
                     if (listeProduitId.Count == 1)
