@@ -1138,11 +1138,12 @@ namespace Lanlavik.GC.GestionCom.Produits.DAL {
                     }
                 }
                 else {
-                    // With an existing Id this goes to the update-by-code method. That method
-                    // falls back to AjouterProduit when the code is unknown, so the two methods
-                    // can call each other. Each nested call opens its own session on the same
+                    // With an existing Id this goes to the update-by-code method, but only when
+                    // the code is known, since that method falls back to AjouterProduit when the
+                    // code is unknown. The nested call opens its own session on the same
                     // businessResult.
-                    ModifierProduitParCodeProduit(produit, businessResult);
+                    if (ExisterProduit(produit.Code, businessResult))
+                        ModifierProduitParCodeProduit(produit, businessResult);
                     // On restitue l'id du produit modifié                        
                     id = produit.Id;
                 }
@@ -1652,10 +1653,12 @@ namespace Lanlavik.GC.GestionCom.Produits.DAL {
             using (GCDataAccessSession session = new GCDataAccessSession(businessResult, typeof(ProduitDAL))) {
                 string reqSQL = " UPDATE P SET P.Degre = @DEGRE "
                               + " FROM GcGestCom.Produit P "
-                               + " INNER JOIN @PDTIDS PDTIDS ON PDTIDS.Id = P.Id";
+                               + " INNER JOIN @PDTIDS PDTIDS ON PDTIDS.Id = P.Id"
+                               + " WHERE P.DomaineId = @DOMAINEID";
                 using (DataAccessCommand sqlCommandMAJProduit = session.CreateSqlCommand(reqSQL)) {
                     SQLHelperGC.AlimenterSqlParameterPourJointureTypeTable<Guid>(listeProduitId, sqlCommandMAJProduit, "@PDTIDS", false);
                     sqlCommandMAJProduit.SetParam(ParametresSQLProduit.Produits.Degre.ParameterName, degre);
+                    sqlCommandMAJProduit.SetParam(ParametresSQLCommun.Commun_ObtientParam_DomaineId.ParameterName, GCService.RenvoyerDomaine());
                     sqlCommandMAJProduit.ExecuteNonQuery();
                 }
                 if (businessResult.IsSuccess) {
@@ -2089,11 +2092,10 @@ inner join GCComptaMat.VinAlc V on V.DomaineId = F.DomaineId and V.Id = F.VinAlc
                     if (!businessResult.IsSuccess) {
                         break;
                     }
-                    // A family without VinAlcId ends the whole loop, not just this item. The
-                    // products after it are not processed, while the result stays a success and
-                    // the updates already made are completed.
+                    // A family without VinAlcId skips this item only. The products after it are
+                    // still processed.
                     if (vinalcId.IsNullOrEmpty()) {
-                        break;
+                        continue;
                     }
 
                     // On met à jour le vinalcId pour les mouvements
