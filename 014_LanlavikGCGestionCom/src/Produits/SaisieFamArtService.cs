@@ -214,7 +214,7 @@ namespace Lanlavik.GC.GestionCom.Produits
                 {
                     BusinessResult controleCodeINAOVCI = ControlerFamilleVCIPourSpecifitePortail(familleVCI.VinAlc);
 
-                    if (businessResult.IsSuccess)
+                    if (controleCodeINAOVCI.IsSuccess)
                     {
                         businessResult.Merge(AjouterFamilleVinAlcVCI(familleVCI, famille.Id, condiId, out idFamilleVCI, out idVinAlcVCI, out idProduitVracVCI));
                     }
@@ -456,7 +456,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             }
 
             // Controle sur la couleur
-            if (!ancienneFamille.VinAlc.InaoProduitId.HasValue)
+            if (!ancienneFamille.VinAlc.InaoProduitId.HasValue && famille.VinAlc.INAOProduit != null)
             {
                 VinAlcRules.ControlerModificationCouleurVinAlc(ancienneFamille.VinAlc.CouleurId, famille.VinAlc.INAOProduit.CouleurId, businessResult.EntitiesRef[famille].PropertiesRef["VinAlc"].EntityChildRef[famille.VinAlc]);
             }
@@ -865,7 +865,12 @@ namespace Lanlavik.GC.GestionCom.Produits
                             familleVCI.VinAlc.Id = ancienneFamilleVCI.Value.VinAlcId;
                             
                             //Contrôles modification
-                            businessResult.Merge(ControlerModification(familleVCI, ancienneFamille));
+                            ancienneFamilleVCI.Value.VinAlc = vinAlcService.ChargerParId(ancienneFamilleVCI.Value.VinAlcId, out tmpBR);
+                            businessResult.Merge(tmpBR);
+                            if (businessResult.IsSuccess)
+                            {
+                                businessResult.Merge(ControlerModification(familleVCI, ancienneFamilleVCI.Value));
+                            }
 
                             //Controle code INAO pour vin VCI
                             businessResult.Merge(ControlerCodeINAOVCI(familleVCI));
