@@ -608,8 +608,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                 listCondiIdTmp.Add(c.Id);
             }
 
-            // This assignment replaces fournisseurResult, so the packaging failure merged just
-            // above is lost from the returned result.
+            // This assignment replaces fournisseurResult, so the packaging lookup's result is
+            // merged again right after it.
             fournisseurResult = achatCinqPourcentTransformationBdd.AlimenterAchatCinqPourcentFournisseurDonnees(
                 listProduitIdTmp,
                 listLotIdTmp,
@@ -618,6 +618,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 pieceReference,
                 listCondiIdTmp,
                 null);
+            fournisseurResult.Merge(crCodeCondi);
 
             if (fournisseurResult.IsSuccess)
             {
