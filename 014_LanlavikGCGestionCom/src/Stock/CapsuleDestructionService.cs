@@ -109,6 +109,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                     // The piece number is taken and the counter moved on before the session opens,
                     // so if a later step fails this number is still consumed.
                     capsuleDestructionASauver.NrPiece = _paramStockService.RenvoyerEtIncrementerNrPiece(capsuleDestructionASauver.NrPiece, out gestionErreursTmp);
+                    nrPiece = capsuleDestructionASauver.NrPiece;
                     gestionErreurs.Merge(gestionErreursTmp);
                 }
 
