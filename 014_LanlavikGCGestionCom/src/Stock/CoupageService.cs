@@ -388,9 +388,10 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 //Appel à la procédure de nettoyage des liens stock métier périmés 
                 List<Guid> listeIdCoupageDetail = DonnerListeIdMvtProduitOenoDetail(coupage.Lignes);
-                // Ids of lines still present in the blend are removed from the list, so only links
-                // of lines that were dropped get the full deletion. Example: old link ids {H, L1,
-                // L2} and current lines {L1, L3} leave {H, L2}.
+                listeIdCoupageDetail.Add(coupage.Id);
+                // Ids of the header and of lines still present in the blend are removed from the
+                // list, so only links of lines that were dropped get the full deletion. Example:
+                // old link ids {H, L1, L2} and current lines {L1, L3} leave {L2}.
                 listeStockMetierId.RemoveAll(delegate(Guid d) { return listeIdCoupageDetail.IndexOf(d) != -1; });
                 if (listeStockMetierId.Count > 0)
                 {
