@@ -801,6 +801,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                                 stock.LotId = ligneInventaire.LotId;
                             }
                             stock.QtStockFin = LectureEtConversionDonnees.LitDataReader<double>(result, "QtStockFin", 0);
+                            stock.QtColis = LectureEtConversionDonnees.LitDataReader<double>(result, "QuantiteColis", 0);
                             stock.TypeProduitId = LectureEtConversionDonnees.LitDataReader<string>(result, "TypeProduitId", "");
                             stock.VinAlcId = LectureEtConversionDonnees.LitDataReader<Guid?>(result, "VinAlcId", null);
                             stock.TypeVinAlcId = LectureEtConversionDonnees.LitDataReader<int?>(result, "TypeVinAlcId", null);
