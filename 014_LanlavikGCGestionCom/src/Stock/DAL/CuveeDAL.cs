@@ -290,9 +290,9 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             {
                 foreach (Cuvee oCuvee in cuveeSupprimee)
                 {
-                    // A blend whose Code is null or empty is skipped and stays in the table, even
-                    // though the DELETE itself matches only on Id.
-                    if (!string.IsNullOrEmpty(oCuvee.Code))
+                    // A blend without an Id is skipped. The DELETE itself matches only on Id, so
+                    // the Code plays no part.
+                    if (oCuvee.Id != Guid.Empty)
                     {
                         using (DataAccessCommand oComDelete = oGCSession.CreateSqlCommand(" DELETE FROM GCGestCom.Cuvee" +
                                                                                           " WHERE DomaineId = @DOMAINEID" +
