@@ -241,8 +241,8 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                     @"SELECT Id, CuveeId, EtatFiscalLogeId, LotId, MillesimeId, 
                         DomaineId, DetentionDroitId, CondiId, ProduitId, UniteStockId 
                        FROM GCGestCom.DeclaRepliDetail 
-                       WHERE Id = @DETAILENTRANTID 
-                       OR Id = @DETAILSORTANTID 
+                       WHERE (Id = @DETAILENTRANTID 
+                       OR Id = @DETAILSORTANTID) 
                        AND DomaineId = @DOMAINEID"
                     ))
                     {
@@ -319,8 +319,8 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 using (DataAccessCommand sqlCommandDeclassementRepliDetail = dataAccessSession.CreateSqlCommand(
                     @"DELETE FROM GCGestCom.DeclaRepliDetail 
                        WHERE DomaineId = @DOMAINEID 
-                       AND Id = @DETAILENTRANTID 
-                       OR Id = @DETAILSORTANTID "
+                       AND (Id = @DETAILENTRANTID 
+                       OR Id = @DETAILSORTANTID) "
                     ))
                 {
                     sqlCommandDeclassementRepliDetail.SetParam(ParametresSQLCommun.Domaine.DomaineId.ParameterName, GCService.RenvoyerDomaine());
