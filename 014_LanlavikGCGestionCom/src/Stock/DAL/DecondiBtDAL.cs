@@ -72,7 +72,8 @@ SET Dt = @DATE, NrPiece = @NRPIECE, DtSysteme = CURRENT_TIMESTAMP, Commentaire =
     CuveeId = @CUVEEID, EtatFiscalLogeId = @ETATFISCALLOGEID, DetentionDroitId = @DETENTIONDROITID, CondiId = @CONDIID,
     VolumeReel = @VOLREEL, VolumeEcart = @VOLECART, QtRemiseEnStock = @QTEREMISEENSTOCK,
     LotCondiEnStockId = @LOTCONDIENSTOCKID, RemettreCondiEnStock = @REMETTRECONDIENSTOCK,
-    MvtComptaMatId = @MVTCOMPTAMATID, UniteStockId = @UNITESTOCKID, PrixUnitaire = @PRIXUNITAIRE,  LotVracId = @LOTVRACID
+    MvtComptaMatId = @MVTCOMPTAMATID, UniteStockId = @UNITESTOCKID, PrixUnitaire = @PRIXUNITAIRE,  LotVracId = @LOTVRACID,
+    VracObtenuProduitId = @VRACOBTENUPRODUITID
 WHERE DomaineId = @DOMAINEID AND Id = @DECONDIBTID"))
                 {
                     MvtStockDAL.RemplirParametreSql(decondiBt, command);
@@ -142,9 +143,9 @@ WHERE DomaineId = @DOMAINEID AND Id = @DECONDIBTID"))
                         // one entry, and the dictionary is empty when no record matches.
                         if (dataReader.Read())
                         {
-                            // Both keys and values may be null when the columns are null; a
-                            // Dictionary accepts a null Guid? key as long as there is only one.
-                            businessResult.Value.Add(dataReader.GetNullableValue<Guid>("MvtStockId"), dataReader.GetNullableValue<Guid>("MvtComptaMatId"));
+                            // The value is null when its column is null; a Dictionary rejects a
+                            // null key, so a null MvtStockId is keyed as Guid.Empty.
+                            businessResult.Value.Add(dataReader.GetNullableValue<Guid>("MvtStockId") ?? Guid.Empty, dataReader.GetNullableValue<Guid>("MvtComptaMatId"));
                         }
                     }
                 }
