@@ -617,8 +617,8 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             {
                 if (string.IsNullOrEmpty(codeDepot))
                 {
-                    // RenvoyerCode loads the depot by Id and reads Code, so the depot must already
-                    // exist in the domain.
+                    // RenvoyerCode loads the depot by Id and reads Code, giving an empty code when
+                    // the depot does not exist in the domain.
                     codeDepot = RenvoyerCode(depotId, gestionErreurs);
                 }
                 gestionErreurs.Violations.Add(BusinessErrorKindsGestionCom.Depot.DepotSocieteObligatoire, BusinessViolationLevel.Error, BusinessErrorResGestionCom.Depot.DepotSocieteObligatoire, new[] { codeDepot });
@@ -838,11 +838,11 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
         }
 
         /// <summary>
-        /// This throws when the depot is not found, because ChargerParId then returns null.
+        /// This returns an empty code when the depot is not found, because ChargerParId then returns null.
         /// </summary>
         public static string RenvoyerCode(Guid depotId, BusinessResult gestionErreurs)
         {
-            return ChargerParId(depotId, gestionErreurs).Code;
+            return ChargerParId(depotId, gestionErreurs)?.Code ?? string.Empty;
         }
 
         /// <summary>
