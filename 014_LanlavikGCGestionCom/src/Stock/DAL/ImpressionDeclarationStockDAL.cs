@@ -223,11 +223,9 @@ GROUP BY va.InaoAppellationId,mcmd.TypeContenantId,mcmd.MvtComptaMatNatureId";
 							// container type.
 							if (mvtNatureId == ParametreCst.MvtComptaMatNature.REMISE_BOUTEILLE && inaoAppellationId == ParametreCst.InaoAppellation.AOP_CHAMPAGNE_VIN_BASE)
 							{
-								// Each matching row overwrites rather than adds. This holds
-								// because GROUP BY yields at most one row per appellation,
-								// container and nature, though bottling and shipment rows for the
-								// same key each replace the other.
-								champsUniques.VolumeRemiseCercle = LectureEtConversionDonnees.LitDataReader<decimal>(res, "Volume", 0);
+								// Each matching row adds to the total, because GROUP BY yields
+								// one row per appellation, container and nature.
+								champsUniques.VolumeRemiseCercle += LectureEtConversionDonnees.LitDataReader<decimal>(res, "Volume", 0);
 							}
 							else if (mvtNatureId == ParametreCst.MvtComptaMatNature.EXPEDITION_BOUTEILLE || mvtNatureId == ParametreCst.MvtComptaMatNature.Tirage)
 							{
@@ -236,7 +234,7 @@ GROUP BY va.InaoAppellationId,mcmd.TypeContenantId,mcmd.MvtComptaMatNatureId";
 								{
 									if (String.Equals(EnumHelper.GetDataValue(ParametreCst.TypeContenant.Bouteille), typeContenant, StringComparison.OrdinalIgnoreCase))
 									{
-										champsUniques.VolumeReintegrationBtChampagne = LectureEtConversionDonnees.LitDataReader<decimal>(res, "Volume", 0);
+										champsUniques.VolumeReintegrationBtChampagne += LectureEtConversionDonnees.LitDataReader<decimal>(res, "Volume", 0);
 									}
 								}
 								else if (inaoAppellationId == ParametreCst.InaoAppellation.AOP_CHAMPAGNE_VIN_BASE)
@@ -244,18 +242,18 @@ GROUP BY va.InaoAppellationId,mcmd.TypeContenantId,mcmd.MvtComptaMatNatureId";
 									// For base wine only barrel rows count toward reintegration.
 									if (String.Equals(EnumHelper.GetDataValue(ParametreCst.TypeContenant.CERCLE), typeContenant, StringComparison.OrdinalIgnoreCase))
 									{
-										champsUniques.VolumeReintegrationCercleChampagne = LectureEtConversionDonnees.LitDataReader<decimal>(res, "Volume", 0);
+										champsUniques.VolumeReintegrationCercleChampagne += LectureEtConversionDonnees.LitDataReader<decimal>(res, "Volume", 0);
 									}
 								}
 								else if (inaoAppellationId == ParametreCst.InaoAppellation.AOP_COTEAUX_CHAMPENOIS)
 								{
 									if (String.Equals(EnumHelper.GetDataValue(ParametreCst.TypeContenant.Bouteille), typeContenant, StringComparison.OrdinalIgnoreCase))
 									{
-										champsUniques.VolumeReintegrationBtCoteaux = LectureEtConversionDonnees.LitDataReader<decimal>(res, "Volume", 0);
+										champsUniques.VolumeReintegrationBtCoteaux += LectureEtConversionDonnees.LitDataReader<decimal>(res, "Volume", 0);
 									}
 									else
 									{
-										champsUniques.VolumeReintegrationCercleCoteaux = LectureEtConversionDonnees.LitDataReader<decimal>(res, "Volume", 0);
+										champsUniques.VolumeReintegrationCercleCoteaux += LectureEtConversionDonnees.LitDataReader<decimal>(res, "Volume", 0);
 									}
 								}
 							}
