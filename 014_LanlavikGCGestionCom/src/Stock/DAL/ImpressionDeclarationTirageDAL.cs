@@ -68,8 +68,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
 		/// <exception cref="SqlException">Exception en relation avec la base de donn&#233;es.</exception>
 		public static BusinessResult<DataTable> ChargerDonneesDeclarationTirageDetails(DateTime dateDebut, DateTime dateFin, Guid entrFiscId)
 		{
-			// Detail rows are not aggregated: one row per bottling line, repeated for each
-			// tirage-detail row of the same bottling.
+			// Detail rows are not aggregated: one row per bottling line.
 			return RemplirDataTableDepuisBDD(dateDebut, dateFin, entrFiscId, ConstruireRequeteDetails(), "TableDeclarationTirageDetails");
 		}
 
@@ -163,7 +162,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
 			result.Append("mbd.Quantite AS NbFlacons, ");
 			result.Append("va.RevendicCruId AS Revendication ");
 			result.Append("FROM GCGestCom.MiseBt mb ");
-			result.Append("INNER JOIN GCGestCom.MiseBtTirageDetail mbtd ON mb.DomaineId = mbtd.DomaineId AND mb.Id = mbtd.MiseBtId ");
+			result.Append("INNER JOIN (SELECT DISTINCT DomaineId, MiseBtId FROM GCGestCom.MiseBtTirageDetail) mbtd ON mb.DomaineId = mbtd.DomaineId AND mb.Id = mbtd.MiseBtId ");
 			result.Append("INNER JOIN GCGestCom.MiseBtDetail mbd ON mb.DomaineId = mbd.DomaineId AND mb.Id = mbd.MiseBtId ");
 			result.Append("INNER JOIN GCGestCom.DepotSociete ds ON mb.DomaineId = ds.DomaineId AND mb.ProduitUtiliseDepotId = ds.DepotId ");
 			result.Append("INNER JOIN GCGestCom.Produit pCondi ON mbd.DomaineId = pCondi.DomaineId AND mbd.CondiProduitId = pCondi.Id ");
@@ -183,9 +182,8 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
 		/// <returns>Requ&#234;te de la base de donn&#233;es.</returns>
 		private static string ConstruireRequeteSynthese()
 		{
-			// Bottle counts are summed per bottling. The tirage-detail quantity is part of the
-			// GROUP BY, so a bottling with two tirage-detail rows gives two rows, and each one's
-			// total counts the detail lines once per tirage row.
+			// Bottle counts are summed per bottling. The tirage-detail quantities are summed per
+			// bottling before the join, so each bottling gives one row.
 			var result = new StringBuilder("SELECT ");
 			result.Append("mb.NrPiece AS NrPiece, ");
 			result.Append("mb.Dt AS DateTirage, ");
@@ -194,7 +192,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
 			result.Append("mb.Degre AS Degre, ");
 			result.Append("SUM(mbd.Quantite) AS TotalFlacons ");
 			result.Append("FROM GCGestCom.MiseBt mb ");
-			result.Append("INNER JOIN GCGestCom.MiseBtTirageDetail mbtd ON mb.DomaineId = mbtd.DomaineId AND mb.Id = mbtd.MiseBtId ");
+			result.Append("INNER JOIN (SELECT DomaineId, MiseBtId, SUM(Quantite) AS Quantite FROM GCGestCom.MiseBtTirageDetail GROUP BY DomaineId, MiseBtId) mbtd ON mb.DomaineId = mbtd.DomaineId AND mb.Id = mbtd.MiseBtId ");
 			result.Append("INNER JOIN GCGestCom.MiseBtDetail mbd ON mb.DomaineId = mbd.DomaineId AND mb.Id = mbd.MiseBtId ");
 			result.Append("INNER JOIN GCGestCom.DepotSociete ds ON mb.DomaineId = ds.DomaineId AND mb.ProduitUtiliseDepotId = ds.DepotId ");
 			result.Append("WHERE mb.DomaineId = @DOMAINEID ");
