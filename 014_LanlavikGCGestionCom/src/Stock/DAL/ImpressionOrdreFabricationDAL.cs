@@ -177,9 +177,9 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 StringBuilder querySQL = new StringBuilder();
                 
                 querySQL.Append("select P.Id AS ProduitId, O.SocieteId AS SocieteId, L.Id AS LotId, O.Id AS OrdreFabricationId, EFE.Code AS CodeSociete, EFE.RaisonSociale AS RaisonSociale, ");
-                // CHAR(13)+CHAR(10) puts the address complement on its own line. In SQL Server, if
-                // either part is null, the whole concatenation is null under default settings.
-                querySQL.Append("Ad.Adresse + CHAR(13) + CHAR(10) + Ad.Complement AS AdresseSociete, Ad.CodePostal AS CodePostalSociete, Ad.Commune AS VilleSociete, Ad.CountryId AS PaysSociete, D.Code AS CodeDepot, ");
+                // CHAR(13)+CHAR(10) puts the address complement on its own line. A null complement
+                // is left out together with its line break.
+                querySQL.Append("Ad.Adresse + ISNULL(CHAR(13) + CHAR(10) + Ad.Complement, '') AS AdresseSociete, Ad.CodePostal AS CodePostalSociete, Ad.Commune AS VilleSociete, Ad.CountryId AS PaysSociete, D.Code AS CodeDepot, ");
                 querySQL.Append("D.Nom AS NomDepot, E.Libelle AS LibEmplacement, P.Code AS CodeArticle, P.LibelleCourt AS LibArticle, F.Code AS CodeFamilleArticle, ");
                 querySQL.Append("F.LibelleCourt AS LibFamilleArticle, Ca.Code AS CodeCondiArticle, Ca.LibelleCourt AS LibCondiArticle, Cu.Code AS CodeCuveeArticle, ");
                 querySQL.Append("Cu.Libelle AS LibCuveeArticle, CuO.Code AS CodeCuveeOrdre, CuO.Libelle AS LibCuveeOrdre, Mo.Code AS MillesimeOrdre, ");
