@@ -164,31 +164,29 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 parametreRequeteChampStockAvance.FiltresImpression.DateFin ?? DateTime.Now,
                 parametreRequeteChampStockAvance.SqlCommand);
 
-            // This shares the LotTypeCommercialisationLib flags with
-            // ConstruireReqResultatStockLotTypeCommercialisationLib. Whichever of the two runs
-            // first adds its column, and the other then adds nothing to SELECT, GROUP BY or ORDER
-            // BY. Only the first one's column and alias reach the query.
-            if (!stockResultatChampRequete.Champ(NomChampAvanceEnum.LotTypeCommercialisationLib).Select)
+            // This uses its own LotTypeCommercialisationComptamatADate flags, so its column is
+            // added independently of ConstruireReqResultatStockLotTypeCommercialisationLib.
+            if (!stockResultatChampRequete.Champ(NomChampAvanceEnum.LotTypeCommercialisationComptamatADate).Select)
             {
                 // The column is aliased LotTypeCommercialisationComptamatADate, not
                 // LotTypeCommercialisationId, so whatever reads the result has to look for this
                 // name.
                 requeteSelect.AppendLine(", " + requeteTypeCommercialisationComptaMmatLot + " As LotTypeCommercialisationComptamatADate");
-                stockResultatChampRequete.Champ(NomChampAvanceEnum.LotTypeCommercialisationLib).Select = true;
+                stockResultatChampRequete.Champ(NomChampAvanceEnum.LotTypeCommercialisationComptamatADate).Select = true;
             }
 
-            if (!stockResultatChampRequete.Champ(NomChampAvanceEnum.LotTypeCommercialisationLib).GroupBy)
+            if (!stockResultatChampRequete.Champ(NomChampAvanceEnum.LotTypeCommercialisationComptamatADate).GroupBy)
             {
                 requeteGroupBy.AppendLine(virguleGroupBy + requeteTypeCommercialisationComptaMmatLot);
                 virguleGroupBy = ",";
-                stockResultatChampRequete.Champ(NomChampAvanceEnum.LotTypeCommercialisationLib).GroupBy = true;
+                stockResultatChampRequete.Champ(NomChampAvanceEnum.LotTypeCommercialisationComptamatADate).GroupBy = true;
             }
 
-            if (!stockResultatChampRequete.Champ(NomChampAvanceEnum.LotTypeCommercialisationLib).OrderBy)
+            if (!stockResultatChampRequete.Champ(NomChampAvanceEnum.LotTypeCommercialisationComptamatADate).OrderBy)
             {
                 requeteOrderBy.AppendLine(virguleOrderBy + requeteTypeCommercialisationComptaMmatLot);
                 virguleOrderBy = ",";
-                stockResultatChampRequete.Champ(NomChampAvanceEnum.LotTypeCommercialisationLib).OrderBy = true;
+                stockResultatChampRequete.Champ(NomChampAvanceEnum.LotTypeCommercialisationComptamatADate).OrderBy = true;
             }
         }
         #endregion
