@@ -142,10 +142,10 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             {
                 text2 += " INNER JOIN #TempEmplacement_StockPeriode ON #TempEmplacement_StockPeriode.Id = D.EmplacementId ";
             }
-            // The family table is needed when families are filtered, and also when VA or Other is
+            // The family table is needed when families are filtered, and also when any type is
             // unticked, because the type filter below reads F.VinAlcId. The @FVAIDS join also
             // relies on F.
-            if ((filtre.FamillesVA != null && filtre.FamillesVA.Count > 0) || !filtre.ProduitTypeVA || !filtre.ProduitTypeAutre)
+            if ((filtre.FamillesVA != null && filtre.FamillesVA.Count > 0) || !filtre.ProduitTypeVA || !filtre.ProduitTypeAutre || !filtre.ProduitTypeCapsule)
             {
                 text2 += " INNER JOIN GcGestCom.FamPdt F ON F.DomaineId = P.DomaineId AND F.Id = P.FamPdtId ";
             }
@@ -218,15 +218,22 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 CommonDALSQLParameterHelper.SqlParameterAjouter(text3, ProduitCst.TypeProduit.PRODUIT_VIN_ALCOOL_VRAC, command);
             }
             // No type clause is added when all three types are ticked. Otherwise the ticked types
-            // that are not VA are ORed together. VA lines fall out because they are neither
-            // capsules nor free of a VinAlc link. If none of Capsule or Other is ticked, the
+            // are ORed together. If none of the three is ticked, the
             // clause stays empty and nothing is added, so every type passes.
             if (!filtre.ProduitTypeVA || !filtre.ProduitTypeAutre || !filtre.ProduitTypeCapsule)
             {
                 string text4 = "";
+                if (filtre.ProduitTypeVA)
+                {
+                    text4 = text4 + " (F.VinAlcId IS NOT NULL) ";
+                }
                 if (filtre.ProduitTypeCapsule)
                 {
                     string text5 = GestionComProduitParametresSQLProduit.TypeProduit.TypeProduitId.ParameterName + "_" + ProduitCst.TypeProduit.CAPSULE;
+                    if (!string.IsNullOrEmpty(text4))
+                    {
+                        text4 += " OR ";
+                    }
                     text4 = text4 + " ( P.TypeProduitId = " + text5 + ") ";
                     CommonDALSQLParameterHelper.SqlParameterAjouter(text5, ProduitCst.TypeProduit.CAPSULE, command);
                 }
