@@ -201,7 +201,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 reqChampCTEStockConsolide = reqChampCTEStockConsolide + ", EntreesLAPSurPeriodeDateFinAAujourdhui";
                 reqChampCTEStockConsolide = reqChampCTEStockConsolide + ", SortiesLAPSurPeriodeDateFinAAujourdhui ";
                 reqSelectConsolide = reqSelectConsolide + ", SUM(" + stockPeriodeAlias + ".EntreesLAPSurPeriodeSelectionnee) AS EntreesLAPSurPeriodeSelectionnee ";
-                reqSelectConsolide = reqSelectConsolide + ", SUM(" + stockPeriodeAlias + ".SortiesLAPSurPeriodeSelectionnee) AS SortiesSurPeriodeSelectionnee ";
+                reqSelectConsolide = reqSelectConsolide + ", SUM(" + stockPeriodeAlias + ".SortiesLAPSurPeriodeSelectionnee) AS SortiesLAPSurPeriodeSelectionnee ";
                 reqSelectConsolide = reqSelectConsolide + ", SUM(" + stockPeriodeAlias + ".EntreesLAPSurPeriodeDateFinAAujourdhui) AS EntreesLAPSurPeriodeDateFinAAujourdhui ";
                 reqSelectConsolide = reqSelectConsolide + ", SUM(" + stockPeriodeAlias + ".SortiesLAPSurPeriodeDateFinAAujourdhui) AS SortiesLAPSurPeriodeDateFinAAujourdhui ";
             }
@@ -302,10 +302,11 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 {
                     reqSelect = reqSelect + ", MVT_ES.VolPertesSurPeriodeSelectionnee ";
                     reqChampCTEStockConsolide = reqChampCTEStockConsolide + ",VolPertesSurPeriodeSelectionnee ";
-                    reqSelectConsolide += ", SUM(VolPertesSurPeriodeSelectionnee) ";
+                    reqSelectConsolide += ", SUM(" + stockPeriodeAlias + ".VolPertesSurPeriodeSelectionnee) AS VolPertesSurPeriodeSelectionnee ";
                 }
                 reqSelect = reqSelect + ", MVT_ES.TransfDepotSortiesSurPeriodeSelectionnee ";
                 reqChampCTEStockConsolide = reqChampCTEStockConsolide + ",TransfDepotSortiesSurPeriodeSelectionnee ";
+                reqSelectConsolide = reqSelectConsolide + ", SUM(" + stockPeriodeAlias + ".TransfDepotSortiesSurPeriodeSelectionnee) AS TransfDepotSortiesSurPeriodeSelectionnee ";
                 if (options.AvecContreValeur)
                 {
                     reqSelect = reqSelect + ", MVT_ES.VolTransfDepotSortiesSurPeriodeSelectionnee ";
@@ -314,12 +315,12 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 }
                 reqSelect = reqSelect + ", MVT_ES.VentesFranceSurPeriodeSelectionnee ";
                 reqChampCTEStockConsolide = reqChampCTEStockConsolide + ",VentesFranceSurPeriodeSelectionnee ";
-                reqSelectConsolide += ", SUM(" + stockPeriodeAlias + ".VentesFranceSurPeriodeSelectionnee) ";
+                reqSelectConsolide += ", SUM(" + stockPeriodeAlias + ".VentesFranceSurPeriodeSelectionnee) AS VentesFranceSurPeriodeSelectionnee ";
                 if (options.AvecContreValeur)
                 {
                     reqSelect = reqSelect + ", MVT_ES.VolVentesFranceSurPeriodeSelectionnee ";
                     reqChampCTEStockConsolide = reqChampCTEStockConsolide + ",VolVentesFranceSurPeriodeSelectionnee ";
-                    reqSelectConsolide += ", SUM(" + stockPeriodeAlias + ".VolVentesFranceSurPeriodeSelectionnee) ";
+                    reqSelectConsolide += ", SUM(" + stockPeriodeAlias + ".VolVentesFranceSurPeriodeSelectionnee) AS VolVentesFranceSurPeriodeSelectionnee ";
                 }
                 reqSelect = reqSelect + ", MVT_ES.VentesUESurPeriodeSelectionnee ";
                 reqChampCTEStockConsolide = reqChampCTEStockConsolide + ",VentesUESurPeriodeSelectionnee ";
@@ -382,7 +383,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 reqSelectConsolide = reqSelectConsolide + ", SUM(" + stockPeriodeAlias + ".QuantiteBRVente) AS QuantiteBRVente  ";
                 reqSelect = reqSelect + ",S.QuantiteBCVente ";
                 reqChampCTEStockConsolide = reqChampCTEStockConsolide + ",QuantiteBCVente ";
-                reqSelectConsolide += ", SUM(" + stockPeriodeAlias + ".QuantiteBCVente) ";
+                reqSelectConsolide += ", SUM(" + stockPeriodeAlias + ".QuantiteBCVente) AS QuantiteBCVente ";
                 if (options.AvecContreValeur)
                 {
                     // The volume factor depends on the stock unit. A quantity unit uses the
@@ -503,7 +504,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             // FamPdt is joined whenever a later clause reads F_CTE. That covers the type filter,
             // strength, the family visibility filter and the real-lot condition. It is an inner
             // join, so stock rows without a family are then dropped.
-            if (!filtre.ProduitTypeVA || !filtre.ProduitTypeAutre || avecDegre || !filtre.VoirFamilleNonVisible || (stockPeriodeTable.TableTempLotUtilise || EnumerableHelper.IsNullOrEmpty<Guid>(filtre.Lots)) && options.GererLotReel)
+            if (!filtre.ProduitTypeCapsule || !filtre.ProduitTypeVA || !filtre.ProduitTypeAutre || avecDegre || !filtre.VoirFamilleNonVisible || (stockPeriodeTable.TableTempLotUtilise || !EnumerableHelper.IsNullOrEmpty<Guid>(filtre.Lots)) && options.GererLotReel)
                 reqSelect = reqSelect + " INNER JOIN GcGestCom.FamPdt " + famPdtAlias + " ON " + famPdtAlias + ".DomaineId = S.DomaineId AND " + famPdtAlias + ".Id = S.FamPdtId ";
             if (stockPeriodeTable.TableTempProduitUtilise)
             {
@@ -519,7 +520,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 // reqDropTableTemp, so both must be run around this query.
                 reqCreateTableTemp = reqCreateTableTemp + ImpressionStockDAL.ConstruireReqCreateEtAlimTableTemp(filtre.Lots, "#TempLot_StockPeriode", ParametresSQLStock.Lots.LotsId.ParameterName + "_StockPeriode", command);
                 reqDropTableTemp = reqDropTableTemp + " DROP TABLE #TempLot_StockPeriode ";
-                reqSelect += " INNER JOIN #TempLot_StockPeriode ON #TempLot_StockPeriode.Id = S.LotId ";
+                reqSelect += (options.GererLotReel ? " LEFT JOIN" : " INNER JOIN") + " #TempLot_StockPeriode ON #TempLot_StockPeriode.Id = S.LotId ";
             }
             if (stockPeriodeTable.TableTempEmplacementUtilise)
             {
@@ -529,7 +530,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             }
             // The packaging product is also needed for the real-lot condition, which reads
             // EstLoge. That is why it is joined even without counter-values.
-            if (options.AvecContreValeur || (stockPeriodeTable.TableTempLotUtilise || EnumerableHelper.IsNullOrEmpty<Guid>(filtre.Lots)) && options.GererLotReel)
+            if (options.AvecContreValeur || (stockPeriodeTable.TableTempLotUtilise || !EnumerableHelper.IsNullOrEmpty<Guid>(filtre.Lots)) && options.GererLotReel)
                 reqSelect = reqSelect + " LEFT JOIN GcGestCom.Produit " + condiAlias + " ON " + condiAlias + ".DomaineId = S.DomaineId AND " + condiAlias + ".Id = S.CondiProduitId ";
             if (options.AvecContreValeur)
                 reqSelect = reqSelect + " LEFT JOIN GcGestCom.Produit " + emballageAlias + " ON " + emballageAlias + ".DomaineId = S.DomaineId AND " + emballageAlias + ".Id = S.EmbalProduitId ";
@@ -613,7 +614,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             {
                 if (options.GererLotReel)
                 {
-                    reqSelect += " AND (LOTIDS.[Value] IS NOT NULL OR ";
+                    reqSelect += " AND (" + (stockPeriodeTable.TableTempLotUtilise ? "#TempLot_StockPeriode.Id" : "LOTIDS.[Value]") + " IS NOT NULL OR ";
                     reqSelect += " (S.LotId IS NULL AND (";
                     reqSelect += " (S.GestionStockLot = 0 AND S.TypeProduitId<>'V')  OR";
                     reqSelect = reqSelect + " (S.TypeProduitId = 'V' AND " + famPdtAlias + ".StockDetailLotTirBou = 0 AND  " + condiAlias + ".EstLoge = 1) OR ";
