@@ -157,9 +157,10 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                         #endregion
                     }
                     #region listeContenantId
-                    // Needs at least one line on the run. The header takes the container list of
+                    // A run with no line keeps an empty list. The header takes the container list of
                     // the first line only.
-                    mBt.ListeContenantId.AddRange(mBt.Details[0].ListeContenantId); // on prend celui du premier, mais s'ils sont différents, cela pose un soucis
+                    if (mBt.Details.Count > 0)
+                        mBt.ListeContenantId.AddRange(mBt.Details[0].ListeContenantId); // on prend celui du premier, mais s'ils sont différents, cela pose un soucis
                     #endregion
 
                     List<MisesBtLiqueur> mvtStockMetierDetailsLiqueur;
