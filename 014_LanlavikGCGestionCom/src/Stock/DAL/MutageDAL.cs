@@ -156,6 +156,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                     "ContenantMoutId= @ContenantMoutId, " + "ContenantProduitUtiliseId= @ContenantProduitUtiliseId, " + "ProduitMoutId= @ProduitMoutId, " +
                     "VolumeMout= @VolumeMout, " + "LotMoutId= @LotMoutId, " + "ProduitUtiliseId= @ProduitUtiliseId, " +
                     "DetentionDroitProduitUtiliseId= @DetentionDroitProduitUtiliseId, " + "MillesimeProduitUtiliseId= @MillesimeProduitUtiliseId, " +
+                    "CuveeProduitUtiliseId= @CuveeProduitUtiliseId, " +
                     "EtatFiscalLogeProduitUtiliseId= @EtatFiscalLogeProduitUtiliseId, " + "LotProduitUtiliseId= @LotProduitUtiliseId, " +
                     "ProduitFabriqueId= @ProduitFabriqueId, " + "DetentionDroitProduitFabriqueId= @DetentionDroitProduitFabriqueId, " +
                     "EtatFiscalLogeProduitFabriqueId= @EtatFiscalLogeProduitFabriqueId, " + "MillesimeProduitFabriqueId= @MillesimeProduitFabriqueId, " +
