@@ -293,6 +293,22 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 #region Suppression des stocks detail avant ajout
                 if (businessResult.IsSuccess)
                 {
+                    // Container and content links point at detail lines, so they are deleted
+                    // first.
+                    using (DataAccessCommand command = session.CreateSqlCommand(@"DELETE FROM Cuverie.MvtStockDetailContenant WHERE DomaineId = @DOMAINEID AND MvtStockDetailId IN (SELECT Id FROM GcGestCom.MvtStockDetail where DomaineId = @DOMAINEID AND MvtStockId = @MVTSTOCKID)"))
+                    {
+                        command.SetParam(ParametresSQLCommun.Domaine.DomaineId.ParameterName, GCService.RenvoyerDomaine());
+                        command.SetParam(ParametresSQLStock.MvtStock.MvtStockId.ParameterName, mvtStockASauver.MvtStockId);
+                        command.ExecuteNonQuery();
+                    }
+
+                    using (DataAccessCommand command = session.CreateSqlCommand(@"DELETE FROM Cuverie.MvtStockDetailContenu WHERE DomaineId = @DOMAINEID AND MvtStockDetailId IN (SELECT Id FROM GcGestCom.MvtStockDetail where DomaineId = @DOMAINEID AND MvtStockId = @MVTSTOCKID)"))
+                    {
+                        command.SetParam(ParametresSQLCommun.Domaine.DomaineId.ParameterName, GCService.RenvoyerDomaine());
+                        command.SetParam(ParametresSQLStock.MvtStock.MvtStockId.ParameterName, mvtStockASauver.MvtStockId);
+                        command.ExecuteNonQuery();
+                    }
+
                     // Details are replaced wholesale: every existing line of the movement is
                     // deleted, and then the lines in the object are inserted again.
                     using (DataAccessCommand command = session.CreateSqlCommand(@" DELETE FROM GCGestCom.MvtStockDetail " +
