@@ -653,7 +653,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 // main-row flags are compared.
                 ParamStock paramStockExistant = ChargerParamStock(false, businessResult);
 
-                if (businessResult.IsSuccess)
+                if (businessResult.IsSuccess && paramStockExistant != null)
                 {
                     if (paramStockExistant.ValorisationStock != paramStockModifie.ValorisationStock)
                     {
