@@ -295,7 +295,8 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL {
         /// <returns>Dictionnaire avec en cle le MvtStockId, en valeur le MvtComptaMatId</returns>
         public static BusinessResult<Dictionary<Guid?, Guid?>> RenvoyerIdsMvtsStockMvtComptaMat(Guid perteId) {
             // The dictionary holds at most one entry, and is empty when the loss is not found. The
-            // key and the value are null when their column is NULL.
+            // value is null when its column is NULL; a NULL MvtStockId is keyed as Guid.Empty,
+            // since a dictionary key cannot be null.
             var resultBusiness = new BusinessResult<Dictionary<Guid?, Guid?>>();
             resultBusiness.Value = new Dictionary<Guid?, Guid?>();
             using (var dataSession = new GCDataAccessSession(resultBusiness,
@@ -310,7 +311,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL {
 
                     using (DataAccessReaderResult reader = command.ExecuteReader()) {
                         if (reader.Read()) {
-                            resultBusiness.Value.Add(reader.GetNullableValue<Guid>("MvtStockId")
+                            resultBusiness.Value.Add(reader.GetNullableValue<Guid>("MvtStockId") ?? Guid.Empty
                                 , reader.GetNullableValue<Guid>("MvtComptaMatId"));
                         }
                     }
