@@ -765,6 +765,10 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             {
                 using (DataAccessCommand command = session.CreateSqlCommand("INSERT INTO GCGestCom.RecolteDetail (Id, RecolteId, VolumeRecolte, VolumeReserve, VolVendMoutVendu, VolumeLies, VolumeEnCave, VolumeVsi, VolumeVci, VolumeDplc, ProduitId, LotId, DomaineId, RevendVinBloqueId, ReserveVinBloqueId, PrixUnitaire,  VCIARepartirLotId, VolVCIARepartir, VolVCIComplementRecolte, VolVCIRemplacement, VolVCISubstitutionQual, VolVCIDestruction, EstRegularisationVCI, DRAProduitId)  OUTPUT INSERTED.Id VALUES (@DETAILRECOLTEID, @RECOLTEID, @VOLRECOLTE, @VOLRESERVE, @VOLVENDMOUTVEND, @VOLLIES, @VOLENCAVE, @VOLVSI, @VOLVCI, @VOLDPLC, @PRODUITID, @LOTID, @DOMAINEID, @REVENDBLOCAGEID, @RESERVEBLOCAGEID, @PRIXUNITAIRE, @VCIAREPARTIRLOTID, @VOLVCIAREPARTIR, @VOLVCICOMPLEMENTRECOLTE, @VOLVCIREMPLACEMENT, @VOLVCISUBSTITUTIONQUAL, @VOLVCIDESTRUCTION, @ESTREGULARISATIONVCI, @DRAProduitId) "))
                 {
+                    if (GuidHelper.IsNullOrEmpty(RecolteDetail.Id))
+                    {
+                        RecolteDetail.Id = Guid.NewGuid();
+                    }
                     RemplirRecolteDetailParametreSql(idRecolte, RecolteDetail, command);
 
                     using (DataAccessReaderResult res = command.ExecuteReader())
