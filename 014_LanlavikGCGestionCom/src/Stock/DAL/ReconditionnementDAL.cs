@@ -421,8 +421,14 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             string requeteSauvegarde = "INSERT INTO GcGestCom.ReconditionnementFourniture (DomaineId, Id, ReconditionnementId, ProduitId,  DepotId, EmplacementId, LotId, UniteStockId, FournisseurId, Quantite, Pmpa, QuantiteDispo)"
                 + " VALUES (@DomaineId, @Id, @ReconditionnementId, @ProduitId,  @DepotId, @EmplacementId, @LotId, @UniteStockId, @FournisseurId, @Quantite, @Pmpa, @QuantiteDispo)";
             // One INSERT is sent per supply, always as an insert and never as a merge. Rows
-            // already stored for this repackaging are not removed here, so each supply Id must not
-            // already exist in the table.
+            // already stored for this repackaging are removed first, so the saved supplies replace
+            // them.
+            result.Merge(SupprimerFournitureParReconditionnementId(unReconditionnement.Id, session));
+            if (!result.IsSuccess)
+            {
+                return result;
+            }
+
             foreach (var fourniture in unReconditionnement.ListeReconditionnementFourniture)
             {
                 using (DataAccessCommand commandeInsert = session.CreateSqlCommand(requeteSauvegarde))
