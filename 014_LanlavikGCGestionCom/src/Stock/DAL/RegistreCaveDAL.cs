@@ -1185,13 +1185,14 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                     string clauseWhere = ConstructionClauseWhere(choixMvtComptaMat);
 
                     // clauseWhere already holds the DrmId-is-null and registre filters, so only
-                    // details of the same kind that are still open get the new link number. Unlike
-                    // the export query, this UPDATE does not filter on @MARQUAGEEDITIONID.
+                    // details of the same kind that are still open get the new link number. Like
+                    // the export query, this UPDATE also filters on @MARQUAGEEDITIONID.
                     using (DataAccessCommand command = session.CreateSqlCommand(" UPDATE GcComptaMat.MvtComptaMatDetail " +
                                                                                 " SET RegCaveNrLiaison = @REGCAVENRLIAISON" +
                                                                                 " FROM GcComptaMat.MvtComptaMatDetail MD " +
                                                                                 " INNER JOIN GcComptaMat.MvtComptaMat M ON MD.DomaineId=M.DomaineId AND M.Id = MD.MvtComptaMatId" +
-                                                                                " WHERE " + clauseWhere))
+                                                                                " WHERE " + clauseWhere +
+                                                                                " AND M.MarquageEditionId = @MARQUAGEEDITIONID"))
                     {
                         command.Parameters.Add(SqlParameterHelper.GetParameter(ParametresSQLCommun.Domaine.DomaineId.ParameterName, GCService.RenvoyerDomaine()));
                         command.SetParam(ParametresSQLDeclarations.MvtComptaMat.MarquageEditionId.ParameterName, marquageEditionId);
