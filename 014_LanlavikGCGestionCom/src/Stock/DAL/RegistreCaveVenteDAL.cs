@@ -442,7 +442,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             const string queryText =
                 @" DELETE vrcfc FROM GCGestCom.VenteRegistreCaveDetailContenant vrcfc
                     INNER JOIN GCGestCom.VenteRegistreCaveDetail vrcd  ON vrcd.DomaineId = vrcfc.DomaineId AND vrcd.Id = vrcfc.VenteRegistreCaveDetailId
-                    WHERE vrcd.VenteRegistreCaveId = @ID";
+                    WHERE vrcd.DomaineId = @DOMAINEID AND vrcd.VenteRegistreCaveId = @ID";
 
             #endregion Query
 
