@@ -259,8 +259,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
         }
 
         /// <summary>
-        /// EmplacementId is selected by the header query but not copied here, so a loaded
-        /// Reintegration keeps its default EmplacementId.
+        /// Copies the header columns selected by the header query into the given Reintegration.
         /// </summary>
         private static void AlimenterReintegrationDepuisDataAccessReaderResult(DataAccessReaderResult reader, Reintegration reintegration)
         {
@@ -268,6 +267,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             reintegration.NrPiece = reader.GetValue<int>("NrPiece");
             reintegration.SocieteId = reader.GetGuidValue("SocieteId");
             reintegration.DepotId = reader.GetGuidValue("DepotId");
+            reintegration.EmplacementId = reader.GetNullableValue<Guid>("EmplacementId");
             reintegration.MvtComptaMatId = reader.GetGuidValue("MvtComptaMatId");
             reintegration.MvtStockId = reader.GetGuidValue("MvtStockId");
             reintegration.Dt = reader.GetValue<DateTime>("Dt");
