@@ -480,8 +480,8 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                                                 " AND (SM.MillesimeId=S.MillesimeId or (SM.MillesimeId IS NULL and S.MillesimeId is null)) " : "") +
                                                 " WHERE S.DomaineId = @DOMAINEID " +
                                                 (optionStockModifiee == StockCst.OptionStockModifiee.stockEtatFiscalActivation ? " AND S.EtatFiscalLogeId=" + StockEtatFiscalLogeAucun : "") +
-                                                (optionStockModifiee == StockCst.OptionStockModifiee.stockEtatFiscalAjoutExterne ? " AND S.CuveeId IS NOT NULL " : "") +
-                                                (optionStockModifiee == StockCst.OptionStockModifiee.stockEtatFiscalAjout ? " AND S.MillesimeId IS NOT NULL " : "") + ";";
+                                                (optionStockModifiee == StockCst.OptionStockModifiee.stockEtatFiscalAjoutExterne ? " AND S.CuveeId IS NULL " : "") +
+                                                (optionStockModifiee == StockCst.OptionStockModifiee.stockEtatFiscalAjout ? " AND S.MillesimeId IS NULL " : "") + ";";
                                             break;
                                         }
                                     case RecalculActionEnum.Etape2Insert:
