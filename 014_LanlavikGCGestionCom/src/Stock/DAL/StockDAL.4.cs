@@ -170,10 +170,11 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             // plain equality would not.
             cond = " (DomaineId=@DOMAINEID) AND  (SocieteId=@SOCIETEID) AND  (DepotId=@DEPOTID) AND  (ProduitId=@PRODUITID) AND  (UniteStockId=@UNITESTOCKID) AND  (" + AdministrationBDD.WhereGuidNull(stock.CondiProduitId, "CondiProduitId", string.Empty) + ") AND (" + AdministrationBDD.WhereGuidNull(stock.MillesimeId, "MillesimeId", string.Empty) + ") AND (" + AdministrationBDD.WhereStringNull(stock.DetentionDroitId, "DetentionDroitId", "@DETENTIONDROITID") + ") AND (" + AdministrationBDD.WhereGuidNull(stock.CuveeId, "CuveeId", string.Empty) + ") AND (" + AdministrationBDD.WhereGuidNull(stock.LotId, "LotId", string.Empty) + ") AND  (" + AdministrationBDD.WhereGuidNull(stock.EmplacementId, "EmplacementId", string.Empty) + ") AND  (" + AdministrationBDD.WhereStringNull(stock.EtatFiscalLogeId, "EtatFiscalLogeId", string.Empty) + ")";
 
-            // Degre is part of the key only when it has a value; with no value, rows of any degree
-            // match and the UPDATE can touch several of them.
+            // Degre is part of the key; with no value, only rows with no degree match.
             if (stock.Degre.HasValue)
                 cond += " AND Degre = @DEGRE";
+            else
+                cond += " AND Degre IS NULL";
 
             // The statement adds deltas to an existing row; if no row matches the key in cond, the
             // INSERT below creates it with the deltas as starting values. Each quantity is rounded
