@@ -675,14 +675,9 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             //Couplage de l'affichage du type produit TypeProduitOeno
             if (filtre.AfficherProduitsOenoPourMutage && (filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.TypeProduitOeno) == ProduitListeCst.TypeProduitListeEnum.TypeProduitOeno)
             {
-                // This OR is appended after every earlier AND condition with no parentheses around
-                // it. By SQL precedence it reads as "(everything before) OR TypeProduitId =
-                // oenological vat product", so a row of that type matches whatever the other
-                // filters say. Anything added after it, such as the loge filter below, binds only
-                // to the right-hand side of this OR.
-                constructionOfWhere.Append(" OR pdt.TypeProduitId = '");
-                constructionOfWhere.Append(ProduitCst.TypeProduit.CUVE_PRODUIT_OENOLOGIQUE);
-                constructionOfWhere.Append("'");
+                // The oenological vat product type is added to the type IN list built above, so it
+                // widens only the type test and every other filter still applies to it.
+                constructionOfWhere.Replace("pdt.TypeProduitId IN ( ", "pdt.TypeProduitId IN ( '" + ProduitCst.TypeProduit.CUVE_PRODUIT_OENOLOGIQUE + "' , ");
             }
 
             // Null means no filter on loge packaging. The default case covers any other enum value
