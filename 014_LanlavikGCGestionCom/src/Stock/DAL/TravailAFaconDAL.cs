@@ -717,8 +717,8 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                         if (reader.Read())
                         {
                             // The result holds at most one entry. When the order is missing it is
-                            // empty, and either Guid can be null, including the key.
-                            resultat.Value.Add(reader.GetNullableValue<Guid>("MvtStockId"), reader.GetNullableValue<Guid>("MvtComptaMatId"));
+                            // empty. The value can be null, and a null key is stored as Guid.Empty.
+                            resultat.Value.Add(reader.GetNullableValue<Guid>("MvtStockId") ?? Guid.Empty, reader.GetNullableValue<Guid>("MvtComptaMatId"));
                         }
                     }
                 }
