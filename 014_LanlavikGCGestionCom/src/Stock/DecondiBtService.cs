@@ -85,7 +85,10 @@ namespace Lanlavik.GC.GestionCom.Stock
 				fournisseurDecondiBtMvtComptaMat = RenseignerFournisseurDonnees(decondiBt, exoComptaSocieNegociant, gestionErreurs);
 			}
 			// appel de la méthode d'ajout
-			gestionErreurs.Merge(Ajouter(decondiBt, fournisseurDecondiBtMvtComptaMat));
+			if (gestionErreurs.IsSuccess)
+			{
+				gestionErreurs.Merge(Ajouter(decondiBt, fournisseurDecondiBtMvtComptaMat));
+			}
 		}
 
 		internal BusinessResult Ajouter(DecondiBt decondiBt, FournisseurDecondiBtMvtComptaMat fournisseurDecondiBtMvtComptaMat)
@@ -256,11 +259,11 @@ namespace Lanlavik.GC.GestionCom.Stock
 					gestionErreurs.Merge(bizServModifierMvtStock);
 				}
 
-				// This step is gated on lstdId, not on gestionErreurs, and its outcome is merged
-				// into lstdId, so a failure in the container update does not stop the commit.
-				if (lstdId.IsSuccess)
+				// This step is gated on gestionErreurs and its outcome is merged into it, so a
+				// failure in the container update stops the commit.
+				if (gestionErreurs.IsSuccess)
 				{
-					lstdId.Merge(MAJStocksMetier(decondiBt));
+					gestionErreurs.Merge(MAJStocksMetier(decondiBt));
 				}
 
 				if (gestionErreurs.IsSuccess)
@@ -409,10 +412,10 @@ namespace Lanlavik.GC.GestionCom.Stock
 			Guid? mvtStockAsupp = null, mvtComptaMatAsupp = null;
 			if (!EnumerableHelper.IsNullOrEmpty(br.Value))
 			{
-				// Both Key and Value are read with .Value without any null check. The entry is
-				// also assumed to hold ids for both movements.
-				mvtStockAsupp = br.Value.First().Key.Value;
-				mvtComptaMatAsupp = br.Value.First().Value.Value;
+				// Both Key and Value are copied as nullable ids. A missing id is handled by the
+				// check below.
+				mvtStockAsupp = br.Value.First().Key;
+				mvtComptaMatAsupp = br.Value.First().Value;
 			}
 
 
@@ -445,7 +448,12 @@ namespace Lanlavik.GC.GestionCom.Stock
 					}
 
 					// Supprimer le mvtstockMetierdetail
-					SupprimerMvtStockMetierDetail(decondiBtId, br);
+					if (gestionErreur.IsSuccess)
+					{
+						var brDetail = new BusinessResult<Dictionary<Guid?, Guid?>>();
+						SupprimerMvtStockMetierDetail(decondiBtId, brDetail);
+						gestionErreur.Merge(brDetail);
+					}
 
 					if (gestionErreur.IsSuccess)
 					{
@@ -463,9 +471,9 @@ namespace Lanlavik.GC.GestionCom.Stock
 						}
 						if (gestionErreur.IsSuccess)
 						{
-							// The cleanup of detail lines and inventories also merges into br, so
-							// its errors are not reflected in gestionErreur.
-							br.Merge(SuppressionMvtStockEtMAJInventaires(invServ, gererInvPosterieur, mvtStockASupprimer));
+							// The cleanup of detail lines and inventories merges into gestionErreur,
+							// so its errors stop the commit.
+							gestionErreur.Merge(SuppressionMvtStockEtMAJInventaires(invServ, gererInvPosterieur, mvtStockASupprimer));
 						}
 
 						if (gestionErreur.IsSuccess)
