@@ -353,7 +353,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // Prepared in the Suppression context while the movements still exist.
                 gestionInventairesPosterieurs = servicesInventaire.PreparerGestionInventairesPosterieurs(
                     degorgementResult.Value.MvtStockId,
-                    degorgementResult.Value.MvtComptaMatId.Value,
+                    degorgementResult.Value.MvtComptaMatId.HasValue ? degorgementResult.Value.MvtComptaMatId.Value : Guid.Empty,
                     InventaireServices.ContexteSaisieEnum.Suppression,
                     ret);
             }
