@@ -697,7 +697,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             // detachment and excise-removal checks.
             List<DepotSociete> depotSocieteOrigine = lstDepotSocietesEnBase.Where(unDSEnBase => object.Equals(unDSEnBase.DepotId, unDepot.Id)).ToList();
 
-            List<DepotSociete> depotSocieteSupprimes = depotSocieteOrigine.Where(unDSEnBase => !unDepot.DepotsSocietes.Any(unDSSaisie => unDSEnBase.DepotId.IsEqual(unDSSaisie.DepotId))).ToList();
+            List<DepotSociete> depotSocieteSupprimes = depotSocieteOrigine.Where(unDSEnBase => !unDepot.DepotsSocietes.Any(unDSSaisie => unDSEnBase.DepotId.IsEqual(unDSSaisie.DepotId) && unDSEnBase.SocieteId.IsEqual(unDSSaisie.SocieteId))).ToList();
 
             //Décochage sociétés d'un dépôt
             BusinessResult detachementSocResult = ControlerDetachementDepotSociete(unDepot, depotSocieteOrigine, lancerControleDetachement, possedeOptionTPV);
@@ -1340,7 +1340,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             //Charger le dépot en base
             var depotOrigine = ChargerDepotParId(unDepotId);
             result.Merge(depotOrigine);
-            if (!result.IsSuccess)
+            if (!result.IsSuccess || depotOrigine.Value == null)
             {
                 return result;
             }
