@@ -157,9 +157,9 @@ namespace Lanlavik.GC.GestionCom.Stock
 							// expected gives 20. Exactly 0 means no gap. Spirit lines are later
 							// filled from the counted volume rather than from this gap.
 							double similVolume = detail.QtInventaire - detail.QtTheorique;
-                            // The excise warehouse is loaded once, from the first line produced,
-                            // and reused to decide the capsule exit mode for every later line.
-                            if (entrFisc == null)
+                            // The excise warehouse is loaded from the line produced, and reused
+                            // while later lines refer to the same warehouse.
+                            if (entrFisc == null || entrFisc.Id != mvtComptaDetail.EntrFiscId)
                             {
                                 BusinessResult<EntrFisc> brefi = ChargerEntrFiscParId(mvtComptaDetail.EntrFiscId);
                                 br.Merge(brefi);
