@@ -293,9 +293,12 @@ namespace Lanlavik.GC.GestionCom.Stock
                 unParamStock = fournisseurDonnees.ParamStock;
             }
 
-            // The out parameter replaces the caller's businessResult with a new instance. From
-            // here on, errors go to that local result and not to the object the caller passed in.
-            if (!ExisteInventairePosterieur(mvtStockDate, mvtSocieteId, mvtStock.MvtStockId, out businessResult))
+            // The out parameter receives its own result, which is merged into the caller's
+            // businessResult so that every error reaches the object the caller passed in.
+            BusinessResult brExiste;
+            var existeInventairePosterieur = ExisteInventairePosterieur(mvtStockDate, mvtSocieteId, mvtStock.MvtStockId, out brExiste);
+            businessResult.Merge(brExiste);
+            if (!existeInventairePosterieur)
             {
                 return;
             }
@@ -532,17 +535,17 @@ namespace Lanlavik.GC.GestionCom.Stock
                 {
                     BusinessResult brm;
                     var ldInv = ChargerLigneCapsuleInventairePosterieure(det.Dt, det, det.MvtComptaMatId, out brm);
+                    businessResult.Merge(brm);
 
                     if (brm.IsSuccess && ldInv != null)
                     {
                         if (ldInv.MvtComptaMatDetailId.HasValue && det.RegistreId.Equals(ParametreCst.Registre.Classe_A.GetDataValue(), StringComparison.Ordinal))
                         {
-                            var invMvtComptaMatDetail = DonnerEcritureEcartMvtComptaMatDetail(det, ldInv, contexte, brm);
+                            var invMvtComptaMatDetail = DonnerEcritureEcartMvtComptaMatDetail(det, ldInv, contexte, businessResult);
 
-                            // Errors from this lookup and the gap build stay in brm and are never
-                            // merged into the returned result, so a failure here only skips the
-                            // line.
-                            if (brm.IsSuccess)
+                            // Errors from this lookup and the gap build are merged into the
+                            // returned result, so a failure here fails the whole pass.
+                            if (businessResult.IsSuccess)
                             {
                                 if (invMvtComptaMatDetail != null)
                                 {
