@@ -378,9 +378,12 @@ namespace Lanlavik.GC.GestionCom.Stock
             FournisseurMisesBtMvtComptaMat fournisseurMisesBtMvtComptaMat;
             // The supplier data has to be filled before the save, because both the excise
             // transformation and the stock transformation read products, lots, packagings and
-            // depots from it. Errors land in resultat, but the inner save still runs and merges
-            // its own result.
+            // depots from it. Errors land in resultat and stop before the save.
             fournisseurMisesBtMvtComptaMat = RenseignerFournisseurDonnees(misesBt, exoComptaSocieNegociant, libEmbouteilleur, estCuveAutonome, produitCuverieObtenuId, resultat);
+            if (!resultat.IsSuccess)
+            {
+                return resultat;
+            }
             resultat.Merge(Sauver(misesBt, fournisseurMisesBtMvtComptaMat, exoComptaSocieNegociant, out nouvelId, estLogicielCuve, dicRepartition, estCuveAutonome, estRegistreDeCave));
             
             return resultat;
@@ -678,7 +681,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 resultat.Merge(SauverMiseBtTirage(nouvelId, misesBt.Liqueurs));
             }
-            else if (!EnumerableHelper.IsNullOrEmpty(misesBt.ProduitsAdditionnels))
+            else if (!EnumerableHelper.IsNullOrEmpty(misesBt.ProduitsAdditionnels) && resultat.IsSuccess && (!estLogicielCuve))
             {
                 resultat.Merge(SauverMiseBtTirage(nouvelId, misesBt.ProduitsAdditionnels));
             }
@@ -1057,9 +1060,9 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 // Si la mise en bouteille modifiée est une mise en bouteille la plus ancienne ou si la mise en bouteille avant modification
                 // avait la date la plus ancienne, on met à jour le lot de bouteilles
-                if (DateHelper.IsGreaterThan(dtPremiereUtilisation, misesBt.Dt) || DateHelper.IsEqualTo(misesBtAvantModif.Dt, dtPremiereUtilisation) || EnumerableHelper.IsNullOrEmpty(misesEnBouteilleDansLequelLOnAUtiliseLeLot))
+                if (DateHelper.IsGreaterThan(dtPremiereUtilisation, misesBt.Dt) || !DateHelper.IsGreaterThan(misesBtAvantModif.Dt, dtPremiereUtilisation) || EnumerableHelper.IsNullOrEmpty(misesEnBouteilleDansLequelLOnAUtiliseLeLot))
                 {
-                    lotBouteille.DtPremUti = misesBt.Dt;
+                    lotBouteille.DtPremUti = DateHelper.IsGreaterThan(dtPremiereUtilisation, misesBt.Dt) ? misesBt.Dt : dtPremiereUtilisation;
                     resultat.Merge(SharedServiceProviderHelper<ILotBouteillesService>.Instance.MettreAJourDatePremiereUtilisationLotBouteilles(lotBouteille));
                 }
             }
@@ -1136,10 +1139,13 @@ namespace Lanlavik.GC.GestionCom.Stock
                 return resultat;
             }
 
-            // Errors from these two steps are merged but not checked before the save; the save is
-            // not skipped if they fail.
+            // Errors from these two steps stop the synchronisation before the save.
             resultat.Merge(VerifierCoherenceEtAlimenterCodeContenant(misesBt, fournisseurMisesBtMvtComptaMat));
             resultat.Merge(MiseAjourLiqueurSuiteRepartition(misesBt, synchroCuveElement));
+            if (!resultat.IsSuccess)
+            {
+                return resultat;
+            }
             // Saved as a non-cellar call with no cellar product, so movements, losses and liqueur
             // saves take the GC path.
             resultat.Merge(Sauver(misesBt, ExoComptaMatRules.TransformerExoComptaSocie(exoComptaSocieNegociant), "", out Guid nouvelId, false, dicRepartition, false, estRegistreDeCave, null));
@@ -1296,9 +1302,12 @@ namespace Lanlavik.GC.GestionCom.Stock
                     resultat.Merge(erreurs);
                     if (resultat.IsSuccess && contenuReel != null)
                     {
-                        // Find returns null when no liqueur has that container, and the assignment
-                        // then throws.
-                        misesBt.Liqueurs.Find(x => object.Equals(x.ContenantId, contenuLiqueurAssocieALaMise.ContenantId.Value)).ContenuId = contenuReel.Id;
+                        // Only a liqueur found with that container gets the real content id.
+                        var liqueurAssociee = misesBt.Liqueurs.Find(x => object.Equals(x.ContenantId, contenuLiqueurAssocieALaMise.ContenantId.Value));
+                        if (liqueurAssociee != null)
+                        {
+                            liqueurAssociee.ContenuId = contenuReel.Id;
+                        }
 
                         if (!(GuidHelper.IsEqual(contenuReel.Id, contenuLiqueurAssocieALaMise.Id)))
                         {
