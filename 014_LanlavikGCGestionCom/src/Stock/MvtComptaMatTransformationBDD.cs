@@ -786,7 +786,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             if (!GuidHelper.IsNullOrEmpty(comptaMatSocieteId) && !GuidHelper.IsNullOrEmpty(comptaMatDepotId))
             {
                 listComptaMatDepotSociete = new List<DepotSocieteDtMvtComptaMat>();
-                listComptaMatDepotSociete.Add(new DepotSocieteDtMvtComptaMat() { SocieteId = societeId, DepotId = depotId, DtMvtComptaMat = dateMvt });
+                listComptaMatDepotSociete.Add(new DepotSocieteDtMvtComptaMat() { SocieteId = comptaMatSocieteId.Value, DepotId = comptaMatDepotId.Value, DtMvtComptaMat = dateMvt });
             }
 
             // A null accounting list makes the main overload skip CompleterDonneesComptaMat.
