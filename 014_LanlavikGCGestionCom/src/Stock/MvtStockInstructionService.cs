@@ -14,15 +14,15 @@ namespace Lanlavik.GC.GestionCom.Stock
 		public static BusinessResult SauverMvtStockInstruction(MvtStockInstruction mvtStockInstruction)
 		{
 			BusinessResult result = null;
-			// With no id, nothing is written and an empty, successful result is returned. Callers
-			// such as SauverOrdreFabrication get success without a database write.
+			// With no id, a new id is assigned before the instruction is written.
 			if (GuidHelper.IsNullOrEmpty(mvtStockInstruction.Id))
 			{
-				result = new BusinessResult();
+				mvtStockInstruction.Id = Guid.NewGuid();
+				result = MvtStockInstructionDAL.SauverMvtStockInstruction(mvtStockInstruction);
 			}
 			else
 			{
-				// Only instructions that already carry an id reach the data layer.
+				// Instructions that already carry an id are written as they are.
 				result = MvtStockInstructionDAL.SauverMvtStockInstruction(mvtStockInstruction);
 			}
 			return result;
