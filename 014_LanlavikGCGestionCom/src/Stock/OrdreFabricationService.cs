@@ -27,10 +27,9 @@ namespace Lanlavik.GC.GestionCom.Stock
 			if (result.IsSuccess)
 			{
 				// The order is deleted before its instruction. If the order delete fails, the
-				// instruction is still deleted, because the merged result is not checked between
-				// the two steps.
+				// instruction is kept, because the merged result is checked between the two steps.
 				result.Merge(OrdreFabricationDAL.SupprimerOrdreFabricationParId(ordreFabricationId));
-				if (ordreFabricationRester.Value != null
+				if (result.IsSuccess && ordreFabricationRester.Value != null
 					&& ordreFabricationRester.Value.MvtStockInstruction != null
 					&& !GuidHelper.IsNullOrEmpty(ordreFabricationRester.Value.MvtStockInstruction.Id))
 				{
@@ -48,10 +47,13 @@ namespace Lanlavik.GC.GestionCom.Stock
 		/// <returns>résultat du service</returns>
 		public static BusinessResult SauverOrdreFabrication(OrdreFabrication ordreFabrication)
 		{
-			// The instruction is saved before the order. A failure here does not stop the order
+			// The instruction is saved before the order. A failure here stops the order
 			// save, and both outcomes are merged into one result.
 			var result = MvtStockInstructionService.SauverMvtStockInstruction(ordreFabrication.MvtStockInstruction);
-			result.Merge(OrdreFabricationDAL.SauverOrdreFabrication(ordreFabrication));
+			if (result.IsSuccess)
+			{
+				result.Merge(OrdreFabricationDAL.SauverOrdreFabrication(ordreFabrication));
+			}
 
 			return result;
 		}
