@@ -63,5 +63,16 @@ namespace LanlavikGC.Tests.Part006
             Assert.False(br.IsSuccess);
             Assert.Empty(br.Value.Contenants);
         }
+
+        [Fact]
+        public void AnIncomingVolumeWithADiscrepancyFillsEmptyVats()
+        {
+            ContenuListe a = Contenu("A", 1000, 0), b = Contenu("B", 1000, 0);
+            bool ouvrir;
+            BusinessResult<RepartitionVolumeContenants> br = RepartitionVolumeContenantsRules.RepartirVolumeContenant(new List<Guid> { a.Id, b.Id }, 500, 10, new[] { a, b },
+                LibelleMvtRepartitionEnum.AvancementEntree, TitreRepartitionVolumeContenantEnum.Stock, StockCst.MvtStockSensCode.Entree, out ouvrir);
+            Assert.True(br.IsSuccess);
+            Assert.Equal(new[] { 500m, 0m }, br.Value.Contenants.Select(c => c.Volume).ToArray());
+        }
     }
 }
