@@ -70,6 +70,25 @@ namespace LanlavikGC.Tests.Part006
             Assert.Equal(0, sauve.TempsPassages.Single(t => t.TypeContenant == TypeContenantEnum1270.Barrique).NbreJours);
         }
 
+        /// <summary>Half of a vat aged 40 days goes into a barrel of another product: the wine left in the vat is saved with its
+        /// 40 days in vat.</summary>
+        [Fact]
+        public void Job_WineLeftInAVatAfterPartOfItGoesIntoAnotherProductKeepsItsDaysInVat()
+        {
+            var b = new Base1270();
+            Guid resteCuve = b.Contenu(50, TypeContenantEnum1270.Cuve);
+            var assemblage = new Assemblage1270();
+            assemblage.Origines.Add(Ligne(b.Contenu(100, TypeContenantEnum1270.Cuve, new TempsPassage1270 { TypeContenant = TypeContenantEnum1270.Cuve, NbreJours = 40 }), resteCuve, 50));
+            Guid barrique = b.Contenu(50, TypeContenantEnum1270.Barrique);
+            b.Contenus[barrique].TypeProduitId = "MOUT";
+            assemblage.Destinations.Add(Ligne(b.Contenu(0, TypeContenantEnum1270.Barrique), barrique, 50));
+            b.Interventions.Add(new Intervention1270 { TypeMvtId = CuverieCst1270.TypeMvt.Assemblage, Dt = new DateTime(2012, 10, 1), Assemblage = assemblage });
+
+            Assert.True(TempsPassageRules1270.MettreAjourTempsPassageVersBdd1270(b).IsSuccess);
+            Contenu1270 reste = b.Sauves.Single(c => c.Id == resteCuve);
+            Assert.Equal(40, reste.TempsPassages.Single(t => t.TypeContenant == TypeContenantEnum1270.Cuve).NbreJours);
+        }
+
         /// <summary>A content that cannot be read stops the migration before anything is saved.</summary>
         [Fact]
         public void AContentThatCannotBeReadStopsTheMigrationUnsaved()
