@@ -31,6 +31,21 @@ namespace LanlavikGC.Tests.Part013
         }
 
         [Fact]
+        public void AnArcToAContentOutsideTheTraceIsLeftOutOfTheTree()
+        {
+            Contenu a = new Contenu { Id = Guid.NewGuid() }, b = new Contenu { Id = Guid.NewGuid() };
+            Guid m1 = Guid.NewGuid(), m2 = Guid.NewGuid();
+            var arcs = new List<Arc>
+            {
+                new Arc { MvtId = m1, PereId = a.Id, FilsId = b.Id },
+                new Arc { MvtId = m2, PereId = b.Id, FilsId = Guid.NewGuid() },
+            };
+            var versFils = new VisiteurTraçabiliteListeMouvements();
+            TraçabiliteRules.ParcourirArbreEnProfondeur(versFils, TraçabiliteRules.ConstruireArbre(a, new List<Contenu> { b }, arcs), SensParcours.VersFils);
+            Assert.Equal(new HashSet<Guid> { m1 }, versFils.ListeMouvements);
+        }
+
+        [Fact]
         public void OnlyTheDetailOfTheChosenStartIsChecked()
         {
             var depart = new DepartTraçabilite();
