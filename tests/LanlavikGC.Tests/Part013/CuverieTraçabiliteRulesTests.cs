@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.Cuverie.Traçabilite;
@@ -43,6 +44,23 @@ namespace LanlavikGC.Tests.Part013
             var versFils = new VisiteurTraçabiliteListeMouvements();
             TraçabiliteRules.ParcourirArbreEnProfondeur(versFils, TraçabiliteRules.ConstruireArbre(a, new List<Contenu> { b }, arcs), SensParcours.VersFils);
             Assert.Equal(new HashSet<Guid> { m1 }, versFils.ListeMouvements);
+        }
+
+        [Fact]
+        public void AGroupOfBarrelsSendingLittleToAVatIsNotASignificantSource()
+        {
+            Contenu cuve = new Contenu { Id = Guid.NewGuid(), QuantiteInitiale = 1000 }, source = new Contenu { Id = Guid.NewGuid(), QuantiteInitiale = 2000 },
+                barriqueX = new Contenu { Id = Guid.NewGuid(), QuantiteInitiale = 225 }, barriqueY = new Contenu { Id = Guid.NewGuid(), QuantiteInitiale = 225 };
+            Guid groupe = Guid.NewGuid();
+            var arcs = new List<Arc>
+            {
+                new Arc { MvtId = Guid.NewGuid(), PereId = source.Id, FilsId = cuve.Id, Quantite = 990 },
+                new Arc { MvtId = Guid.NewGuid(), PereId = barriqueX.Id, FilsId = cuve.Id, Quantite = 5, GroupeContenuPereId = groupe },
+                new Arc { MvtId = Guid.NewGuid(), PereId = barriqueY.Id, FilsId = cuve.Id, Quantite = 5, GroupeContenuPereId = groupe },
+            };
+            var visiteur = new VisiteurContenusAscendantsSignificatifs(0.05m, false);
+            TraçabiliteRules.ParcourirArbreEnLargeur(visiteur, TraçabiliteRules.ConstruireArbre(cuve, new List<Contenu> { source, barriqueX, barriqueY }, arcs), SensParcours.VersPere);
+            Assert.Equal(new HashSet<Guid> { cuve.Id, source.Id }, new HashSet<Guid>(visiteur.ContenusSignificatifs.Select(c => c.Id)));
         }
 
         [Fact]
