@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
+using Lanlavik.GC.Cuverie.Interventions;
+using Lanlavik.GC.Cuverie.Inventaire;
 using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.Cuverie.Traçabilite;
 using Xunit;
@@ -61,6 +63,46 @@ namespace LanlavikGC.Tests.Part013
             var visiteur = new VisiteurContenusAscendantsSignificatifs(0.05m, false);
             TraçabiliteRules.ParcourirArbreEnLargeur(visiteur, TraçabiliteRules.ConstruireArbre(cuve, new List<Contenu> { source, barriqueX, barriqueY }, arcs), SensParcours.VersPere);
             Assert.Equal(new HashSet<Guid> { cuve.Id, source.Id }, new HashSet<Guid>(visiteur.ContenusSignificatifs.Select(c => c.Id)));
+        }
+
+        /// <summary>The contents as the passage-time rules read them by id, and the contents they save.</summary>
+        private sealed class BaseTempsPassage : ITempsPassageRulesDataProvider
+        {
+            public readonly Dictionary<Guid, ContenuListe> Contenus = new Dictionary<Guid, ContenuListe>();
+            public readonly List<Contenu> Sauves = new List<Contenu>();
+
+            public BusinessResult ModifierContenu(Contenu contenuAEnregistrer) { Sauves.Add(contenuAEnregistrer); return new BusinessResult(); }
+
+            public BusinessResult<ContenuListe> DonnerContenuListe(Guid contenuId, DateTime dt) { return new BusinessResult<ContenuListe> { Value = Contenus[contenuId] }; }
+
+            public BusinessResult<List<Intervention>> ChargerInterventionsOrdonneesParDate(InterventionInfosAChargerEnum interventionInfosACharger) { return new BusinessResult<List<Intervention>> { Value = new List<Intervention>() }; }
+
+            public BusinessResult<List<ContenuListe>> ChargerListeContenuListeParContenuIds(List<Guid> contenuIds, DateTime dt) { return new BusinessResult<List<ContenuListe>> { Value = contenuIds.Select(id => Contenus[id]).ToList() }; }
+
+            public Guid Contenu(decimal quantite, string typeProduit, TypeContenantEnum type, params TempsPassage[] temps)
+            {
+                var contenu = new ContenuListe { Id = Guid.NewGuid(), ContenantId = Guid.NewGuid(), QuantiteInitiale = quantite, TypeProduitId = typeProduit, ContenantListe = new ContenantListe { TypeContenant = type } };
+                contenu.TempsPassages.AddRange(temps);
+                Contenus.Add(contenu.Id, contenu);
+                return contenu.Id;
+            }
+        }
+
+        [Fact]
+        public void WineLeftInAVatAfterPartOfItGoesIntoAnotherProductKeepsItsDaysInVat()
+        {
+            var b = new BaseTempsPassage();
+            Guid resteCuve = b.Contenu(50, "VIN", TypeContenantEnum.Cuve);
+            var assemblage = new Assemblage();
+            assemblage.Origines.Add(new MvtDetail { ContenuAvantMvtId = b.Contenu(100, "VIN", TypeContenantEnum.Cuve, new TempsPassage { TypeContenant = TypeContenantEnum.Cuve, NbreJours = 40 }), ContenuApresMvtId = resteCuve, Quantite = 50 });
+            assemblage.Destinations.Add(new MvtDetail { ContenuAvantMvtId = b.Contenu(0, "MOUT", TypeContenantEnum.Barrique), ContenuApresMvtId = b.Contenu(50, "MOUT", TypeContenantEnum.Barrique), Quantite = 50 });
+            var intervention = new Intervention { TypeMvtId = Lanlavik.GC.Cuverie.CuverieCst.TypeMvt.Assemblage, Dt = new DateTime(2024, 3, 1), Assemblage = assemblage };
+
+            BusinessResult br = TempsPassageRules.MettreAjourTempsPassageParIntervention(new List<Intervention> { intervention }, b);
+
+            Assert.True(br.IsSuccess);
+            Contenu reste = b.Sauves.Single(c => c.Id == resteCuve);
+            Assert.Equal(40, reste.TempsPassages.Single(t => t.TypeContenant == TypeContenantEnum.Cuve).NbreJours);
         }
 
         [Fact]
