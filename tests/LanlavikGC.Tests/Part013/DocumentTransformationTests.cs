@@ -37,6 +37,18 @@ namespace LanlavikGC.Tests.Part013
         }
 
         [Fact]
+        public void TheCommercialActionReachesTheInteropFormFromItsNumberOrFromTheTillsCode()
+        {
+            Document facture = Document(DocumentCst.TypeDocumentEnum.Facture, 6d);
+            facture.NumeroActionCommerciale = 12;
+            Assert.Equal("12", DocumentTransformation.DocumentVersDocumentInterop(facture).ActCom);
+
+            Document ticket = Document(DocumentCst.TypeDocumentEnum.Ticket, 6d);
+            ticket.ActCom = "7";
+            Assert.Equal("7", DocumentTransformation.DocumentVersDocumentInterop(ticket).ActCom);
+        }
+
+        [Fact]
         public void AnEmptyDeliveryNoteOrAQuoteMovesNoStockAndAMissingDocumentIsRefused()
         {
             MvtStock mvt;
