@@ -58,6 +58,30 @@ namespace LanlavikGC.Tests.Part013
             Assert.Equal(0m, DocumentBaseRules.DonnerSommeMontantDocumentDetailLignesPourModeFacturation(lignes, DocumentCst.TypeFacturationEnum.None));
         }
 
+        private static DocumentDetailBase LigneProduit(int nrLigne, Guid produitId, int? nrLigneParent, decimal? volume)
+        {
+            return new DocumentDetailBase
+            {
+                Id = Guid.NewGuid(), NrLigne = nrLigne, TypeLigne = DocumentCst.TypeDocumentDetailEnum.Ligne,
+                Produit = new DocumentDetailStockProduit { ProduitId = produitId },
+                DocumentDetailInformation = new DocumentDetailInformation { NrLigneParent = nrLigneParent, Volume = volume, Quantite = 1, PrixUnitaireHT = 10m },
+                DocumentDetailSynthese = new DocumentDetailSynthese(),
+            };
+        }
+
+        [Fact]
+        public void APalletComponentWithoutVolumeKeepsThePalletVolumeOfTheOthers()
+        {
+            var palette = new GcProduits.ProduitBase { Id = Guid.NewGuid(), TypeProduitId = GcProduits.ProduitCst.TypeProduit.PALETTE_STANDARD };
+            var vin = new GcProduits.ProduitBase { Id = Guid.NewGuid(), TypeProduitId = GcProduits.ProduitCst.TypeProduit.COMMERCIALISABLE };
+            var lignes = new List<DocumentDetailBase> { LigneProduit(1, palette.Id, null, null), LigneProduit(2, vin.Id, 1, 75m), LigneProduit(3, vin.Id, 1, null) };
+
+            List<DocumentDetailBase> remisables = DocumentBaseRules.DonnerDocumentDetailsRemisablesQuantitativement(lignes,
+                new Dictionary<Guid, GcProduits.ProduitBase> { { palette.Id, palette }, { vin.Id, vin } });
+
+            Assert.Equal(75m, Assert.Single(remisables).DocumentDetailInformation.Volume);
+        }
+
         [Fact]
         public void StockedDryGoodNeedsAStockUnit()
         {
