@@ -30,5 +30,14 @@ namespace LanlavikGC.Tests.Part013
             Assert.Equal(3d, detail.QtParColis);
             Assert.Equal(0d, ligne.Quantite);
         }
+
+        [Fact]
+        public void WithoutFillOptimisationThePaletteUnitsLeftAfterFullParcelsGetAParcel()
+        {
+            List<Colisage> colisages = ColisageRules.ColiserElementsAColiser(new List<ElementAColiser> { LignePalette(100, 6) }, new FournisseurColisage(), new ParamExped { OptiRemplissage = false });
+
+            Assert.Equal(100d, colisages.Sum(c => c.NbColis * c.Details.Sum(d => d.QtParColis)));
+            Assert.All(colisages, c => Assert.False(c.EstModifiable));
+        }
     }
 }
