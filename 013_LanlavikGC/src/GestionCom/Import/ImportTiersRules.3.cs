@@ -169,7 +169,8 @@ namespace Lanlavik.GC.GestionCom.Import
             Guid titreId;
             Titre titre;
 
-            if (importTiersAnnexes.DicoTitresParCode.TryGetValue(valeurAModifier, out titre))
+            if (importTiersAnnexes.DicoTitresParCode.TryGetValue(valeurAModifier, out titre)
+                || (titre = importTiersAnnexes.DicoTitresParCode.Values.FirstOrDefault(titres => string.Equals(titres.Libelle, valeurAModifier.ToUpper()))) != null)
             {
                 titreId = titre.Id;
             }
