@@ -350,9 +350,11 @@ namespace Lanlavik.GC.GestionCom.Import
             Guid titreContact = Guid.Empty;
 
             Titre titre;
-            // Titles are matched here on their code. An unknown, non-empty code creates a new
-            // title; an empty value stores Guid.Empty as the contact title.
-            if (importTiersDonneesAnnexes.DicoTitresParCode.TryGetValue(valeurAModifier, out titre))
+            // Titles are matched here on their code, then on the upper-cased label CreerTitre
+            // gives. An unknown, non-empty code creates a new title; an empty value stores
+            // Guid.Empty as the contact title.
+            if (importTiersDonneesAnnexes.DicoTitresParCode.TryGetValue(valeurAModifier, out titre)
+                || (titre = importTiersDonneesAnnexes.DicoTitresParCode.Values.FirstOrDefault(titres => string.Equals(titres.Libelle, valeurAModifier.ToUpper()))) != null)
             {
                 titreContact = titre.Id;
             }
