@@ -307,9 +307,14 @@ namespace Lanlavik.GC.GestionCom.Import
             if (columnDest.TypeChamp == TypeChampEnum.ZoneLibreNumerique)
             {
                 tiersZoneLibre.TypeZoneLibre = TypeZoneLibreTiersEnum.Num;
-                // Same culture rule as the numeric path: a bad number throws before the field is
-                // added to the dictionary.
-                valeurZoneLibreTiers.ValeurNumerique = Convert.ToDecimal(valeurAModifier, CultureInfo.CurrentCulture);
+                // Same culture rule as the numeric path: a bad number leaves ValeurNumerique as it
+                // was.
+                decimal valeurNumerique;
+
+                if (Decimal.TryParse(valeurAModifier, NumberStyles.Number, CultureInfo.CurrentCulture, out valeurNumerique))
+                {
+                    valeurZoneLibreTiers.ValeurNumerique = valeurNumerique;
+                }
             }
 
             if (columnDest.TypeChamp == TypeChampEnum.ZoneLibreDate)
