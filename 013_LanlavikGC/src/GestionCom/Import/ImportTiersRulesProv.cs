@@ -194,9 +194,14 @@ namespace Lanlavik.GC.GestionCom.Import
                     {
                         zoneLibreDictionnaire.TypeZoneLibre = TypeZoneLibreTiersEnum.Num;
                         // Parsed with the current culture, so "1,5" is 1.5 under a French culture
-                        // but not under an English one. Non-numeric text throws FormatException. A
-                        // null string gives 0.
-                        valeurZoneLibreTiers.ValeurNumerique = Convert.ToDecimal(valeurAModifier, System.Globalization.CultureInfo.CurrentCulture);
+                        // but not under an English one. Non-numeric text leaves ValeurNumerique as
+                        // it was.
+                        decimal valeurNumerique;
+
+                        if (Decimal.TryParse(valeurAModifier, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out valeurNumerique))
+                        {
+                            valeurZoneLibreTiers.ValeurNumerique = valeurNumerique;
+                        }
                         valeurZoneLibreTiers.TypeZoneLibre = TypeZoneLibreTiersEnum.Num;
                     }
 
