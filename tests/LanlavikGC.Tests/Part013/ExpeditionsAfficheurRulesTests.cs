@@ -29,6 +29,13 @@ namespace LanlavikGC.Tests.Part013
         }
 
         [Fact]
+        public void SsccOfAShortCnufTakesItsCheckDigitOverItsOwnLength()
+        {
+            // A CNUF under five characters keeps a ten-digit sequence: 1 + 1 + 4 + 10 = 16 characters, then the check digit.
+            Assert.Equal("03123400000000016", SSCCRules.DonnerNrSSCC("0", "3", "1234", "1"));
+        }
+
+        [Fact]
         public void DisplayLineKeepsThePriceAtTheRightEdge()
         {
             var euro = new Devise { Symbole = "E", NbDecimalesPrixUnitaires = 2 };
