@@ -102,6 +102,14 @@ namespace LanlavikGC.Tests.Part013
             Assert.Equal(Lanlavik.GC.ComptaMat.Declarations.TypeCommercialisationEnum.Differee, GcProduits.LotRules.ConvertirTypeCommercialisationComptaMat(StockCst.TypeCommercialisation.Differe));
         }
 
+        [Fact]
+        public void AnImmediateLotWithoutTirageDateStillGivesItsSandboxParameters()
+        {
+            var param = GcProduits.LotRules.DonnerLotListeParam(new GcProduits.Lot { NrLot = "L24", TypeCommercialisation = StockCst.TypeCommercialisation.Immediat });
+            Assert.Equal("L24", param.CodeLot);
+            Assert.Equal(default(DateTime), param.DtTirage);
+        }
+
         private class Fournisseur : IDocumentFacturXDataProvider
         {
             public BusinessResult<string> Devise = new BusinessResult<string> { Value = "EUR" };
