@@ -112,5 +112,14 @@ namespace LanlavikGC.Tests.Part013
             Lanlavik.GC.GestionCom.Stock.CuveeRules.ControlerCuvee(cuvee, "cuvée", 3, br);
             Assert.True(br.HasViolations(BusinessErrorKindsGestionCom.Cuvee.LongeurCaractIncorrecte));
         }
+
+        [Fact]
+        public void StockedProductWithoutStrengthGivesNoStrength()
+        {
+            var produit = new Produit { TypeProduitId = ProduitCst.TypeProduit.COMMERCIALISABLE };
+            var br = StockProduitRules.DonnerDegreVinAlc(null, produit, new Lanlavik.GC.ComptaMat.Parametre.VinAlc(), null);
+            Assert.True(br.IsSuccess);
+            Assert.Null(br.Value);
+        }
     }
 }
