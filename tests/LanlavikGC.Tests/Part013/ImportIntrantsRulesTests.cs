@@ -155,6 +155,17 @@ namespace LanlavikGC.Tests.Part013
             Assert.Equal("ListeTiersPromot2026" + CommonCst.ExtensionFichier.FichierCSV, Lanlavik.GC.GestionCom.GRC.CampagneCommunicationRules.CreerNomFichierListeAdresses("Promo été 2026!"));
         }
 
+        /// <summary>A recipient whose trade name holds a comma keeps it in its own column of the recipients file.</summary>
+        [Fact]
+        public void Job_CampagneCommunication_VirguleDansUnChampResteDansSaColonne()
+        {
+            var tiers = new TiersCommunOdyssey { Email = "cave@exemple.fr", Code = "C1", Nom = "Martin", Prenom = "Paul", NomCommercial = "Martin, Fils", CodePostal = "21200", Commune = "Beaune" };
+
+            var br = Lanlavik.GC.GestionCom.GRC.CampagneCommunicationRules.CreerListeAdressesTiers(new List<TiersCommunOdyssey> { tiers });
+
+            Assert.Contains(",\"Martin, Fils\",", br.Value);
+        }
+
         private static string Ligne(string codeArticle, string quantite)
         {
             var champs = new string[52];
