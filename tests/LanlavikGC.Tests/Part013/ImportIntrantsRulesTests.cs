@@ -196,5 +196,31 @@ namespace LanlavikGC.Tests.Part013
                 File.Delete(chemin);
             }
         }
+
+        /// <summary>A bad line of a document whose client code differs only in case fails that document rather than standing apart.</summary>
+        [Fact]
+        public void Job_ReceptionDocuments_LigneEnErreurSurLeMemeClientEnMinuscules()
+        {
+            string[] valide = Ligne("ART1", "6").Split(';');
+            valide[24] = "Bordeaux"; valide[26] = "BT"; valide[30] = "10"; valide[32] = "20"; valide[33] = "60";
+            string[] enErreur = (string[])valide.Clone();
+            enErreur[1] = "31/13/2026";
+            enErreur[2] = "c1";
+            string chemin = Path.Combine(Path.GetTempPath(), "h013c_" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllLines(chemin, new[] { "titre", string.Join(";", valide), string.Join(";", enErreur) });
+            try
+            {
+                var br = ReceptionDonneesDocumentConnecteurRules.ReceptionnerDocumentConnecteur(new FileInfo(chemin), Encoding.UTF8, out List<ReceptionArticleConnecteur> articles);
+
+                var document = Assert.Single(br.Value);
+                Assert.Equal("C1", document.Value.CodeClient);
+                Assert.Single(document.Value.Details);
+                Assert.False(document.IsSuccess);
+            }
+            finally
+            {
+                File.Delete(chemin);
+            }
+        }
     }
 }
