@@ -39,5 +39,30 @@ namespace LanlavikGC.Tests.Part013
             Assert.False(InventaireRules.ControlerLotObligatoire(ligne, vrac, new FamArt(), loge, true));
             Assert.True(InventaireRules.ControlerLotObligatoire(ligne, vrac, new FamArt { LotObligatoireTireBouche = true }, loge, true));
         }
+
+        [Fact]
+        public void UneLigneDontLeProduitNeSeChargePasRenvoieLErreurDuChargement()
+        {
+            var ligne = new InventaireDetail { ProduitId = Guid.NewGuid(), QtInventaire = 6 };
+
+            var br = InventaireRules.ControlerInventaireDetail(ligne, null, null, null, null, false, false, null, null, new ProduitIntrouvable());
+
+            Assert.True(br.HasViolations(Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom.MvtStockDetail.ProduitInexistantFmt));
+        }
+
+        private class ProduitIntrouvable : IInventaireRulesDataProvider
+        {
+            public Lanlavik.Data.BusinessResult<Produit> DonnerProduit(Guid produitId)
+            {
+                var br = new Lanlavik.Data.BusinessResult<Produit>();
+                br.AddError(Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom.MvtStockDetail.ProduitInexistantFmt, Lanlavik.GC.GestionCom.BusinessErrorResGestionCom.MvtStockDetail.ProduitInexistantFmt);
+                return br;
+            }
+
+            public StockCst.TypeInventaireEnum DonnerTypeInventaire() { return default(StockCst.TypeInventaireEnum); }
+            public Lanlavik.Data.BusinessResult<Lot> DonnerLot(Guid? lotId) { return new Lanlavik.Data.BusinessResult<Lot>(); }
+            public Lanlavik.Data.BusinessResult<Lanlavik.GC.ComptaMat.Parametre.EntrFisc> DonnerEntrFisc(Guid? entrFiscId) { return new Lanlavik.Data.BusinessResult<Lanlavik.GC.ComptaMat.Parametre.EntrFisc>(); }
+            public Lanlavik.Data.BusinessResult<Lanlavik.GC.ComptaMat.Parametre.ParamRegion> DonnerParamRegionParEntrFisc(Guid? entrFiscId) { return new Lanlavik.Data.BusinessResult<Lanlavik.GC.ComptaMat.Parametre.ParamRegion>(); }
+        }
     }
 }
