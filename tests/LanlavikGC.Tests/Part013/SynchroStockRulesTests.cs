@@ -56,5 +56,22 @@ namespace LanlavikGC.Tests.Part013
             Assert.Equal(new[] { 31.5790m, 18.4210m }, System.Linq.Enumerable.Select(perte.Perte.Origines, o => o.Quantite));
             Assert.Equal(2, infos.Count);
         }
+
+        [Fact]
+        public void BottlingLossWithNoContainerShareGetsNoOrigin()
+        {
+            var miseBt = new MisesBt { VolUtilise = 1000m };
+            miseBt.Ecarts.Add(new MisesBtEcarts { MotifEcartId = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.MotifEcartCode.PertesEmb, Volume = 50m });
+            var contenus = new System.Collections.Generic.List<Lanlavik.GC.Cuverie.Inventaire.ContenuListe>
+            {
+                new Lanlavik.GC.Cuverie.Inventaire.ContenuListe { Id = Guid.NewGuid(), ContenantId = Guid.NewGuid() }
+            };
+
+            Intervention perte = MisesBtTransformation.MisesBtVersPerteEmbouteillage(miseBt,
+                new System.Collections.Generic.Dictionary<Guid, decimal> { { Guid.NewGuid(), 950m } }, out var infos, contenus);
+
+            Assert.Empty(perte.Perte.Origines);
+            Assert.Empty(infos);
+        }
     }
 }
