@@ -121,5 +121,22 @@ namespace LanlavikGC.Tests.Part013
             Assert.True(br.IsSuccess);
             Assert.Null(br.Value);
         }
+
+        [Fact]
+        public void ChampagneSplitReportsAFailedVintageLookup()
+        {
+            var vinAlc = new Lanlavik.GC.ComptaMat.Parametre.VinAlc { Id = Guid.NewGuid(), Millesime = true, CouleurId = Lanlavik.GC.ComptaMat.Parametre.ParametreCst.CouleurCode.Blanc };
+            var famille = new FamArt { Id = Guid.NewGuid(), VinAlcId = vinAlc.Id };
+            var produit = new ProduitBase { LibCourt = "Brut 2019", ProduitCaracteristique = new ProduitCaracteristique { CondiId = Guid.NewGuid(), MillesimeId = Guid.NewGuid() } };
+            var millesimeIntrouvable = new BusinessResult<Lanlavik.GC.ComptaMat.Parametre.Millesime>();
+            millesimeIntrouvable.AddError(BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire, BusinessErrorResCommon.ErreursCommunes.DonneeObligatoire);
+
+            var br = RepartitionProduitRules.RepartirProduitChampagneDansFamilleChampagne(new List<ProduitBase> { produit }, new List<FamArt> { famille },
+                id => new BusinessResult<Lanlavik.GC.ComptaMat.Parametre.VinAlc> { Value = vinAlc },
+                id => new BusinessResult<Lanlavik.GC.GestionCom.Produits.Conditionnement> { Value = new Lanlavik.GC.GestionCom.Produits.Conditionnement { Loge = true } },
+                id => millesimeIntrouvable);
+
+            Assert.True(br.HasViolations(BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire));
+        }
     }
 }
