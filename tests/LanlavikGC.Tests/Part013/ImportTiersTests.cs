@@ -115,6 +115,39 @@ namespace LanlavikGC.Tests.Part013
         }
 
         [Fact]
+        public void ANumericFreeFieldThatIsNotANumberIsLeftEmpty()
+        {
+            string chemin = EcrireFichier("Code;Surface", "A1;beaucoup", "A2;n/c");
+            var br = new BusinessResult();
+            var moteur = new ImportDonneesManager(chemin, ImportCst.TypeChoixImport.ImportStandardTiers, true, br);
+            moteur.ListColumnDest.Add(new ColumnDest("Surface", null, string.Empty, string.Empty, CommonCst.ImportTiers.GroupeInformation, 0, TypeChampEnum.ZoneLibreNumerique));
+            foreach (ColumnDest dest in moteur.ListColumnDest)
+            {
+                ColumnSource source = moteur.ListColumnSource.FirstOrDefault(s => s.Name == dest.Name);
+                if (source != null) dest.ListeTransformationsAssociees.Add(new CopyTransformation { ColonneSource = source });
+            }
+            var annexes = new ImportTiersAnnexes();
+            annexes.ListePays.Add(new Pays { Id = "FR", IdAlpha3 = "FRA", Libelle = "France" });
+
+            TiersAImporter premier, second;
+            using (var lecteur = new CSVDataReader(chemin, CultureInfo.CurrentCulture, Encoding.Default))
+            {
+                lecteur.FieldSeparator = ';';
+                lecteur.Read();
+                lecteur.Read();
+                // the first line creates the free field, the second finds it
+                premier = ImportTiersRules.AppliquerTransformationLigneSource(lecteur, annexes, moteur, "FR", TypeTiersEnum.Cli, null, 2);
+                lecteur.Read();
+                second = ImportTiersRules.AppliquerTransformationLigneSource(lecteur, annexes, moteur, "FR", TypeTiersEnum.Cli, null, 3);
+            }
+            File.Delete(chemin);
+
+            Assert.True(annexes.DicoZoneLibreClientParCode.ContainsKey("Surface"));
+            Assert.Null(premier.ListeValeursZonesLibresTiers.ValeursZonesLibres.Single().ValeurNumerique);
+            Assert.Null(second.ListeValeursZonesLibresTiers.ValeursZonesLibres.Single().ValeurNumerique);
+        }
+
+        [Fact]
         public void AnAddedColumnNeedsANameNotAlreadyTaken()
         {
             var existantes = new List<string> { "Code", "TEL" };
