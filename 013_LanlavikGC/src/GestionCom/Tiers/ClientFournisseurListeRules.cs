@@ -652,8 +652,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             Requires.NotNull(filtre, "filtre");
             if (filtre.FiltreStandard != null)
             {
-                // Prefixes are separated by ';'. Empty entries are ignored. A blank entry trims to
-                // an empty string and then matches every supplier that has a postcode.
+                // Prefixes are separated by ';'. Empty and blank entries are ignored.
                 if (!string.IsNullOrEmpty(filtre.FiltreStandard.PrefixesCodePostal))
                 {
                     // The result is lazy: no supplier is examined until it is enumerated.
@@ -691,9 +690,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 {
                     foreach (string codePostal in listePrefixes)
                     {
-                        // Entries that are null or empty are skipped. Blank entries are not
-                        // skipped, and after trimming they match every postcode.
-                        if (!codePostal.IsNullOrEmpty())
+                        // Entries that are null, empty or blank are skipped.
+                        if (!string.IsNullOrWhiteSpace(codePostal))
                         {
                             string prefix = codePostal.Trim();
                             if (fournisseurListe.CodePostal.StartsWith(prefix, StringComparison.CurrentCultureIgnoreCase))
