@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
+using Lanlavik.GC.ComptaMat;
+using Lanlavik.GC.ComptaMat.Declarations;
 using Lanlavik.GC.ComptaMat.Parametre;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.GC.GestionCom.Produits;
@@ -87,6 +89,24 @@ namespace LanlavikGC.Tests.Part013
             var br = new BusinessResult();
             VinBloqueRules.ControlerVinBloque(new VinBloque { TypeActionId = ParametreCst.TypeActionEnum.Blocage, ProduitId = Guid.NewGuid() }, false, null, br);
             Assert.True(br.HasViolations(BusinessErrorKindsGestionCom.VinBloque.VolumeZero));
+        }
+
+        [Fact]
+        public void DiversLineWithoutTaxWarehouseGetsAnErrorInsteadOfACrash()
+        {
+            var fournisseur = new FournisseurMvtDiversMvtComptaMat(new FournisseurMvtDiversMvt());
+            var vinAlc = new VinAlc { Id = Guid.NewGuid() };
+            var famArt = new FamArt { Id = Guid.NewGuid(), VinAlcId = vinAlc.Id };
+            var produit = new Produit { Id = Guid.NewGuid(), Code = "VIN", FamPdtId = famArt.Id };
+            fournisseur.DicoVinAlc[vinAlc.Id] = vinAlc;
+            fournisseur.DicoFamArt[famArt.Id] = famArt;
+            fournisseur.DicoProduit[produit.Id] = produit;
+            var divers = new Divers { Dt = new DateTime(2024, 5, 2) };
+            divers.DiversDetail.Add(new DiversDetail { DepotId = Guid.NewGuid(), SocieteId = Guid.NewGuid(), EstMvterComptaMat = true, QteSortie = 6, ProduitDetail = new StockProduit { Id = produit.Id } });
+
+            MvtComptaMat mvt = MvtDiversTransformation.VersMvtComptaMat(divers, fournisseur, out BusinessResult erreurs);
+            Assert.True(erreurs.HasViolations(BusinessErrorKindsComptaMat.EntrFisc.EntrFiscInexistant));
+            Assert.Empty(mvt.Details);
         }
     }
 }
