@@ -108,5 +108,31 @@ namespace LanlavikGC.Tests.Part013
             Assert.True(erreurs.HasViolations(BusinessErrorKindsComptaMat.EntrFisc.EntrFiscInexistant));
             Assert.Empty(mvt.Details);
         }
+
+        [Fact]
+        public void RepackagingIntoAnUnknownPackagingDoesNotCrashTheStockMovement()
+        {
+            var fournisseur = new FournisseurReconditionnementMvtComptaMat();
+            var bouteille = new Conditionnement { Id = Guid.NewGuid(), Code = "BT", Volume = 0.75m };
+            fournisseur.DicoConditionnement[bouteille.Id] = bouteille;
+            var origine = new Produit { Id = Guid.NewGuid(), Code = "BT75" };
+            var destination = new Produit { Id = Guid.NewGuid(), Code = "MAG" };
+            fournisseur.DicoProduit[origine.Id] = origine;
+            fournisseur.DicoProduit[destination.Id] = destination;
+            var reconditionnement = new Reconditionnement
+            {
+                Dt = new DateTime(2024, 5, 2),
+                QuantiteTheoriqueOrigine = 4,
+                QuantiteDestination = 2,
+                ProduitOrigine = new StockProduit { Id = origine.Id, CondiId = bouteille.Id, UniteStockId = StockCst.UniteStockCode.Quantite },
+                // the destination's packaging is not known to the provider
+                ProduitDestination = new StockProduit { Id = destination.Id, CondiId = Guid.NewGuid(), UniteStockId = StockCst.UniteStockCode.Volume },
+            };
+
+            BusinessResult<MvtStock> result = ReconditionnementTransformation.VersMvtStock(reconditionnement, fournisseur, false);
+            MvtStockDetail entree = result.Value.MvtStockDetail.Single(d => d.MvtStockSensId == StockCst.MvtStockSensCode.Entree);
+            Assert.Equal(0m, entree.Centilisation);
+            Assert.Equal(2m, entree.Volume);
+        }
     }
 }
