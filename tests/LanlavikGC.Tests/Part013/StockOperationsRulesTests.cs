@@ -6,6 +6,7 @@ using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat;
 using Lanlavik.GC.ComptaMat.Declarations;
 using Lanlavik.GC.ComptaMat.Parametre;
+using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Stock;
@@ -133,6 +134,17 @@ namespace LanlavikGC.Tests.Part013
             MvtStockDetail entree = result.Value.MvtStockDetail.Single(d => d.MvtStockSensId == StockCst.MvtStockSensCode.Entree);
             Assert.Equal(0m, entree.Centilisation);
             Assert.Equal(2m, entree.Volume);
+        }
+
+        [Fact]
+        public void OenologicalProductMovementWithAnEmptyStockIdGetsANewOne()
+        {
+            var pdtOeno = new PdtOeno { Id = Guid.NewGuid(), GestionStock = true, UniteStockId = StockCst.UniteStockCode.Quantite };
+            var mvt = new MvtProduitOeno { Dt = new DateTime(2024, 5, 2), MvtStockId = Guid.Empty };
+            mvt.Details.Add(new MvtProduitOenoDetail { ProduitOenoId = pdtOeno.Id, Quantite = 3 });
+
+            BusinessResult<MvtStock> result = MvtProduitOenoTransformation.VersMvtStock(Guid.NewGuid(), mvt, new FournisseurAncetreMvtBase(), new List<PdtOeno> { pdtOeno });
+            Assert.NotEqual(Guid.Empty, result.Value.MvtStockId);
         }
     }
 }
