@@ -146,5 +146,15 @@ namespace LanlavikGC.Tests.Part013
             BusinessResult<MvtStock> result = MvtProduitOenoTransformation.VersMvtStock(Guid.NewGuid(), mvt, new FournisseurAncetreMvtBase(), new List<PdtOeno> { pdtOeno });
             Assert.NotEqual(Guid.Empty, result.Value.MvtStockId);
         }
+
+        [Fact]
+        public void BlockedWineOfADeclaredMonthMayNotChangeItsVolume()
+        {
+            var avant = new VinBloque { TypeActionId = ParametreCst.TypeActionEnum.Blocage, Dt = new DateTime(2024, 3, 10), Volume = 10m };
+            var apres = new VinBloque { TypeActionId = ParametreCst.TypeActionEnum.Blocage, Dt = new DateTime(2024, 3, 10), Volume = 25m };
+            var br = new BusinessResult();
+            VinBloqueRules.ControlerVinBloquePourDRM(apres, avant, ParametreCst.TypeActionEnum.Blocage, ParametreCst.SituationDt.Avant, br);
+            Assert.True(br.HasViolations(BusinessErrorKindsGestionCom.VinBloque.MoisDRMClotureBlocage));
+        }
     }
 }
