@@ -156,5 +156,13 @@ namespace LanlavikGC.Tests.Part013
             VinBloqueRules.ControlerVinBloquePourDRM(apres, avant, ParametreCst.TypeActionEnum.Blocage, ParametreCst.SituationDt.Avant, br);
             Assert.True(br.HasViolations(BusinessErrorKindsGestionCom.VinBloque.MoisDRMClotureBlocage));
         }
+
+        [Fact]
+        public void CustomWorkLineWhoseWineHasNoTypeIsCheckedWithoutCrashing()
+        {
+            var detail = new TravailAFaconDetail { Volume = 10m };
+            var vinAlc = new VinAlc { Id = Guid.NewGuid(), TypeVinAlcId = null };
+            Assert.True(TravailAFaconRules.ControlerTravailAFaconDetail(detail, id => null, null, false, vinAlc).IsSuccess);
+        }
     }
 }
