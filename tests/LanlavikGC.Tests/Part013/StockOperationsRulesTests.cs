@@ -164,5 +164,12 @@ namespace LanlavikGC.Tests.Part013
             var vinAlc = new VinAlc { Id = Guid.NewGuid(), TypeVinAlcId = null };
             Assert.True(TravailAFaconRules.ControlerTravailAFaconDetail(detail, id => null, null, false, vinAlc).IsSuccess);
         }
+
+        [Fact]
+        public void HarvestVatVolumeLeavesOutTheReserveVolumes()
+        {
+            var ligne = new RecolteDetail { VolRecolte = 100m, VolVendMoutVendu = 10m, VolLies = 5m, VolDPLC = 10m, VolVCISubstitutionQual = 3m, VolVCIRemplacement = 2m };
+            Assert.Equal(70m, RecolteRules.RecalculVolEnCave(ligne));
+        }
     }
 }
