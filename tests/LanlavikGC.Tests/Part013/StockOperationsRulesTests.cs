@@ -171,5 +171,21 @@ namespace LanlavikGC.Tests.Part013
             var ligne = new RecolteDetail { VolRecolte = 100m, VolVendMoutVendu = 10m, VolLies = 5m, VolDPLC = 10m, VolVCISubstitutionQual = 3m, VolVCIRemplacement = 2m };
             Assert.Equal(70m, RecolteRules.RecalculVolEnCave(ligne));
         }
+
+        [Fact]
+        public void StockLineOnAnUnknownDepotIsCheckedWithoutCrashing()
+        {
+            var fournisseur = new FournisseurAncetreMvtBase { PieceReference = "P1" };
+            var produit = new Produit { Id = Guid.NewGuid(), Code = "BT", GestionEmplacement = true, UniteStockId = StockCst.UniteStockCode.Quantite };
+            fournisseur.DicoProduit[produit.Id] = produit;
+            var mvtStock = new MvtStock();
+            var ligne = new MvtStockDetail { Dt = new DateTime(2024, 5, 2), ProduitId = produit.Id, DepotId = Guid.NewGuid(), UniteStockId = StockCst.UniteStockCode.Quantite, EmplacementId = Guid.NewGuid(),
+                EtatFiscalLogeId = ParametreCst.EtatFiscalLogeCode.Aucun, DetentionDroitId = ParametreCst.DetentionDroitCode.Suspendu, Quantite = 6 };
+            mvtStock.MvtStockDetail.Add(ligne);
+
+            var br = new BusinessResult();
+            MvtStockRules.Controler(mvtStock, fournisseur, br);
+            Assert.True(br.HasViolations(BusinessErrorKindsGestionCom.MvtStockDetail.EmplacementNonGereFmt));
+        }
     }
 }
