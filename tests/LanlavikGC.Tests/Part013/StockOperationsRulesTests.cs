@@ -187,5 +187,29 @@ namespace LanlavikGC.Tests.Part013
             MvtStockRules.Controler(mvtStock, fournisseur, br);
             Assert.True(br.HasViolations(BusinessErrorKindsGestionCom.MvtStockDetail.EmplacementNonGereFmt));
         }
+
+        [Fact]
+        public void ReintegratedCasesAreBookedWithTheirWholeVolume()
+        {
+            var fournisseur = new FournisseurReintegrationMvtComptaMat { PieceReference = "R1" };
+            var infos = new InfosLieesEntrFisc { EntrepotFiscal = new EntrFisc { Id = Guid.NewGuid() } };
+            infos.AjouterCampagne(new Campagne { Id = Guid.NewGuid(), DtDebut = new DateTime(2023, 8, 1), DtFin = new DateTime(2024, 7, 31) });
+            fournisseur.ListeInfosLieesEntrFisc.Add(infos);
+            var vinAlc = new VinAlc { Id = Guid.NewGuid() };
+            var famArt = new FamArt { Id = Guid.NewGuid(), VinAlcId = vinAlc.Id };
+            var bouteille = new Conditionnement { Id = Guid.NewGuid(), Code = "BT", Volume = 0.75m, Loge = true };
+            var carton = new Emballage { Id = Guid.NewGuid(), Code = "C6", QtColis = 6 };
+            var produit = new Produit { Id = Guid.NewGuid(), Code = "VIN", FamPdtId = famArt.Id, EmballageId = carton.Id };
+            fournisseur.DicoVinAlc[vinAlc.Id] = vinAlc;
+            fournisseur.DicoFamArt[famArt.Id] = famArt;
+            fournisseur.DicoConditionnement[bouteille.Id] = bouteille;
+            fournisseur.DicoEmballage[carton.Id] = carton;
+            fournisseur.DicoProduit[produit.Id] = produit;
+            var reintegration = new Reintegration { Dt = new DateTime(2024, 5, 2), DetentionDroitId = ParametreCst.DetentionDroitCode.Suspendu };
+            reintegration.Details.Add(new ReintegrationDetail { Quantite = 2, Produit = new StockProduit { Id = produit.Id, CondiId = bouteille.Id, UniteStockId = StockCst.UniteStockCode.Colis, EtatFiscalId = ParametreCst.EtatFiscalLogeCode.Aucun } });
+
+            BusinessResult<MvtComptaMat> result = ReintegrationTransformation.VersMvtComptaMat(reintegration, fournisseur);
+            Assert.Equal(9m, result.Value.Details[0].Volume);
+        }
     }
 }
