@@ -20,6 +20,16 @@ namespace LanlavikGC.Tests.Part013
         }
 
         [Fact]
+        public void CustomWorkBottleLotIsBuiltWhenNoBottleLotIsSynchronised()
+        {
+            var element = new SynchroCuveElement { TravailAFaconSynchro = new TravailAFaconSynchro { Volume = 40m }, LotBouteilles = new System.Collections.Generic.List<LotBouteilles>() };
+            var travail = new TravailAFacon { SocieteId = Guid.NewGuid(), DepotId = Guid.NewGuid(), Dt = new DateTime(2024, 6, 1) };
+            LotBouteilles lot = TravailAFaconTransformation.TravailAFaconVersLotBouteille(element, travail);
+            Assert.Equal(40m, lot.Capacite);
+            Assert.Equal(travail.DepotId, lot.LieuId);
+        }
+
+        [Fact]
         public void ArticleInventoryLineRejectsAVintageWithLetters()
         {
             string[] ligne = { "01/02/2024", "SOC", "DEP", "ART", "", "", "6", "2O23" };
