@@ -68,5 +68,13 @@ namespace LanlavikGC.Tests.Part013
             Assert.Equal(6, ParamGenTiersRules.DonnerNbMaxZoneLibre(TypeZoneLibreTiersEnum.Alpha));
             Assert.Equal(0, ParamGenTiersRules.DonnerNbMaxZoneLibre(TypeZoneLibreTiersEnum.Personnalisable));
         }
+
+        [Fact]
+        public void NewFreeZoneWithoutALabelIsRefusedAsRequired()
+        {
+            var existantes = new List<TiersZoneLibre> { new TiersZoneLibre { Id = Guid.NewGuid(), Libelle = "Region" } };
+            var nouvelle = new TiersZoneLibre { Id = Guid.NewGuid() };
+            Assert.True(ParamGenTiersRules.ValiderZonesLibres(nouvelle, existantes).HasViolations(BusinessErrorKindsGestionCom.ZonesLibresTiers.LibelleObligatoire));
+        }
     }
 }
