@@ -76,5 +76,12 @@ namespace LanlavikGC.Tests.Part013
             var nouvelle = new TiersZoneLibre { Id = Guid.NewGuid() };
             Assert.True(ParamGenTiersRules.ValiderZonesLibres(nouvelle, existantes).HasViolations(BusinessErrorKindsGestionCom.ZonesLibresTiers.LibelleObligatoire));
         }
+
+        [Fact]
+        public void ClientFamilyWithoutARadicalIsRefusedForIt()
+        {
+            var famille = new FamilleTiers { Code = "F1", Libelle = "Famille", FamilleClient = true, CompteClient = "411000" };
+            Assert.True(FamilleTiersRules.ValiderFamilleTiers(famille).HasViolations(BusinessErrorKindsGestionCom.FamilleTiers.RadicalCompteDoitComporterTroisCaracteres));
+        }
     }
 }
