@@ -83,5 +83,12 @@ namespace LanlavikGC.Tests.Part013
             var famille = new FamilleTiers { Code = "F1", Libelle = "Famille", FamilleClient = true, CompteClient = "411000" };
             Assert.True(FamilleTiersRules.ValiderFamilleTiers(famille).HasViolations(BusinessErrorKindsGestionCom.FamilleTiers.RadicalCompteDoitComporterTroisCaracteres));
         }
+
+        [Fact]
+        public void VisibleDepotBecomesAUsableDocumentPartner()
+        {
+            var depot = new Lanlavik.GC.GestionCom.Stock.Depot { Id = Guid.NewGuid(), Code = "D1", Nom = "Cave", Visibilite = true, Adresse = new Adresse(), Coordonnees = new Coordonnees() };
+            Assert.False(TiersTransformation.DepotVersTiersDoc(depot).Inutilisable);
+        }
     }
 }
