@@ -90,5 +90,14 @@ namespace LanlavikGC.Tests.Part013
             var depot = new Lanlavik.GC.GestionCom.Stock.Depot { Id = Guid.NewGuid(), Code = "D1", Nom = "Cave", Visibilite = true, Adresse = new Adresse(), Coordonnees = new Coordonnees() };
             Assert.False(TiersTransformation.DepotVersTiersDoc(depot).Inutilisable);
         }
+
+        [Fact]
+        public void SupplierCardWithNeitherPersonNorCompanyKeepsItsCode()
+        {
+            var fournisseur = new FournisseurSaisie { Id = Guid.NewGuid(), Code = "F001" };
+            var fiche = Lanlavik.GC.GestionCom.Tiers.FicheInformation.FicheInfoClientFournisseurTransformation.FournisseurSaisieVersFicheInfoFournisseur(fournisseur);
+            Assert.Equal("F001", fiche.Code);
+            Assert.Null(fiche.Nom);
+        }
     }
 }
