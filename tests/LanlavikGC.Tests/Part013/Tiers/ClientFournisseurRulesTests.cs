@@ -53,5 +53,14 @@ namespace LanlavikGC.Tests.Part013.Tiers
             client.GestionRolesTiers = new RolesTiers { EstTransporteur = true };
             Assert.True(ClientFournisseurRules.VerifierTypeDenominationCompatibleAvecRoles(client).IsNotSuccess);
         }
+
+        [Fact]
+        public void CompteCentralisateurCourtSignaleLesRadicauxDifferents()
+        {
+            var informations = new InformationsComptables { CompteComptable = "411DUP", CompteCentralisateur = "40" };
+            var br = new Lanlavik.Data.BusinessResult();
+            ClientFournisseurRules.ControlerInformationComptables(informations, new ParamGenTiers(), br);
+            Assert.True(br.HasViolations(Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom.SaisieClientFournisseur.RadicauxComptes));
+        }
     }
 }
