@@ -69,6 +69,21 @@ namespace LanlavikGC.Tests.Part013
         }
 
         [Fact]
+        public void MonthlyTillClosingMayNotSkipAYearNorGoBack()
+        {
+            Guid societe = Guid.NewGuid();
+            var derniere = new TPVClotureMensuelle { MoisAnnee = new DateTime(2024, 3, 31) };
+            var totaux = new List<GrandTotauxClotureMensuelleTPV> { new GrandTotauxClotureMensuelleTPV { SocieteId = societe, Date = new DateTime(2025, 4, 15), GrandTotal = 5 } };
+            Assert.True(ClotureMensuelleTPVRules.DonnerNouvelleCloture(derniere, totaux, null, Guid.NewGuid(), false)
+                .HasViolations(BusinessErrorKindsGestionCom.ClotureMensuelleTPV.ClotureMensuelleImpossible));
+
+            derniere.MoisAnnee = new DateTime(2024, 12, 31);
+            totaux[0].Date = new DateTime(2024, 1, 15);
+            Assert.True(ClotureMensuelleTPVRules.DonnerNouvelleCloture(derniere, totaux, null, Guid.NewGuid(), false)
+                .HasViolations(BusinessErrorKindsGestionCom.ClotureMensuelleTPV.ClotureMensuelleImpossible));
+        }
+
+        [Fact]
         public void ThirdPartyDenominationAndClientCode()
         {
             Assert.Equal(TypeDenomination.PersonnePhysique, TiersRules.MettreAjourTypeDenomination(new PersonnePhysique(), null));
