@@ -32,5 +32,16 @@ namespace LanlavikGC.Tests.Part013
 
             Assert.Equal(new[] { "C1", "C3" }, filtres.Select(c => c.Code).ToArray());
         }
+
+        /// <summary>A blank prefix after the last separator does not widen the postcode filter.</summary>
+        [Fact]
+        public void FiltrerClients_PrefixeBlancIgnore()
+        {
+            var filtre = new TravauxClientFournisseurFiltre { FiltreStandard = new ClientFournisseurFiltre { PrefixesCodePostal = "75; " } };
+
+            var filtres = ClientFournisseurListeRules.FiltrerClientListesAvecFiltresPermanents(Clients, filtre);
+
+            Assert.Equal(new[] { "C3" }, filtres.Select(c => c.Code).ToArray());
+        }
     }
 }
