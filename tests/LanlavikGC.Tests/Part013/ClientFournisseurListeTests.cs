@@ -43,5 +43,17 @@ namespace LanlavikGC.Tests.Part013
 
             Assert.Equal(new[] { "C3" }, filtres.Select(c => c.Code).ToArray());
         }
+
+        /// <summary>The same blank prefix in the supplier list's filter.</summary>
+        [Fact]
+        public void FiltrerFournisseurs_PrefixeBlancIgnore()
+        {
+            var fournisseurs = new List<FournisseurListe> { new FournisseurListe { Code = "F1", CodePostal = "33000" }, new FournisseurListe { Code = "F2", CodePostal = "75002" } };
+            var filtre = new TravauxClientFournisseurFiltre { FiltreStandard = new ClientFournisseurFiltre { PrefixesCodePostal = "75; " } };
+
+            var filtres = ClientFournisseurListeRules.FiltrerFournisseurListesAvecFiltresPermanents(fournisseurs, filtre);
+
+            Assert.Equal(new[] { "F2" }, filtres.Select(c => c.Code).ToArray());
+        }
     }
 }
