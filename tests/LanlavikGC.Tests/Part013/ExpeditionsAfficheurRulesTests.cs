@@ -41,7 +41,7 @@ namespace LanlavikGC.Tests.Part013
             var euro = new Devise { Symbole = "E", NbDecimalesPrixUnitaires = 2 };
             string ligne = AfficheurRules.FormaterArticlePrixUnitaire("Bordeaux rouge", 1234.5M, "BT", euro, 20);
             Assert.Equal("Bordeaux " + 1234.5M.ToString("F2") + "E/BT", ligne);
-            Assert.Throws<InvalidOperationException>(() => AfficheurRules.FormaterArticlePrixUnitaire("X", null, "BT", euro, 20));
+            Assert.Equal("X".PadRight(20), AfficheurRules.FormaterArticlePrixUnitaire("X", null, "BT", euro, 20));
         }
     }
 }
