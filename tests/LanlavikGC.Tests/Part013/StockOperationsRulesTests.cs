@@ -211,5 +211,21 @@ namespace LanlavikGC.Tests.Part013
             BusinessResult<MvtComptaMat> result = ReintegrationTransformation.VersMvtComptaMat(reintegration, fournisseur);
             Assert.Equal(9m, result.Value.Details[0].Volume);
         }
+
+        [Fact]
+        public void AssociatedArticleValuationAcceptsAProductWithoutFamily()
+        {
+            var produit = new Produit { Id = Guid.NewGuid(), Code = "COFFRET" };
+            var composant = new Produit { Id = Guid.NewGuid(), Code = "BT" };
+            var entree = new MvtStockDetail { Id = Guid.NewGuid(), ProduitId = produit.Id, MvtStockSensId = StockCst.MvtStockSensCode.Entree };
+            var sortie = new MvtStockDetail { Id = Guid.NewGuid(), ProduitId = composant.Id, MvtStockSensId = StockCst.MvtStockSensCode.Sortie, ParentMvtStockDetailId = entree.Id };
+            var fabrications = new Dictionary<CriteresCalculPMPA, List<MvtStockDetail>> { { new CriteresCalculPMPA { ProduitId = produit.Id }, new List<MvtStockDetail> { entree, sortie } } };
+            var produits = new Dictionary<Guid, Produit> { { produit.Id, produit }, { composant.Id, composant } };
+
+            var manager = new ValorisationPmpaArticleAssocieManager(fabrications, new ParamStock(), produits, null, null);
+            BusinessResult<List<CriteresCalculPMPA>> result = manager.TaiterSaisieMetierAvecArticleAssocie();
+            Assert.True(result.IsSuccess);
+            Assert.Equal(produit.Id, Assert.Single(result.Value).ProduitId);
+        }
     }
 }
