@@ -111,6 +111,28 @@ namespace LanlavikGC.Tests.Part013
         }
 
         [Fact]
+        public void DiversLineOfCasesWithoutPackagingKeepsItsQuantity()
+        {
+            var fournisseur = new FournisseurMvtDiversMvtComptaMat(new FournisseurMvtDiversMvt());
+            Guid depot = Guid.NewGuid(), societe = Guid.NewGuid();
+            var infos = new InfosLieesEntrFisc { DepotId = depot, SocieteId = societe, EntrepotFiscal = new EntrFisc { Id = Guid.NewGuid(), AdressePostale = new AdressePostale() } };
+            infos.AjouterCampagne(new Campagne { Id = Guid.NewGuid(), DtDebut = new DateTime(2023, 8, 1), DtFin = new DateTime(2024, 7, 31) });
+            fournisseur.ListeInfosLieesEntrFisc.Add(infos);
+            var vinAlc = new VinAlc { Id = Guid.NewGuid() };
+            var famArt = new FamArt { Id = Guid.NewGuid(), VinAlcId = vinAlc.Id };
+            var produit = new Produit { Id = Guid.NewGuid(), Code = "VIN", FamPdtId = famArt.Id };
+            fournisseur.DicoVinAlc[vinAlc.Id] = vinAlc;
+            fournisseur.DicoFamArt[famArt.Id] = famArt;
+            fournisseur.DicoProduit[produit.Id] = produit;
+            var divers = new Divers { Dt = new DateTime(2024, 5, 2) };
+            divers.DiversDetail.Add(new DiversDetail { DepotId = depot, SocieteId = societe, EstMvterComptaMat = true, QteSortie = 6, ProduitDetail = new StockProduit { Id = produit.Id, UniteStockId = StockCst.UniteStockCode.Colis } });
+
+            MvtComptaMat mvt = MvtDiversTransformation.VersMvtComptaMat(divers, fournisseur, out BusinessResult erreurs);
+            Assert.Equal(6d, mvt.Details[0].Quantite);
+            Assert.Equal(6m, mvt.Details[0].Volume);
+        }
+
+        [Fact]
         public void RepackagingIntoAnUnknownPackagingDoesNotCrashTheStockMovement()
         {
             var fournisseur = new FournisseurReconditionnementMvtComptaMat();
