@@ -92,14 +92,14 @@ namespace Lanlavik.GC.GestionCom.Expeditions.DAL
                     // Mesurer, Poids Net, Poids Brut, Quantité, Quantité eq 75
                     command.CommandText += "CREATE TABLE #Tmp_Palette(DomaineId integer, TmpExpPalettisationId uniqueidentifier, TmpNbColis int , TmpVolume float, TmpPoidsNet float, TmpPoidsBrut float, Quantite float, QuantiteEq75 int);";
 
-                    // Per pallet detail line, the totals of one parcel. The first two columns are
-                    // the same sum, so net weight here also includes the packaging tare.
+                    // Per pallet detail line, the totals of one parcel. Only the gross weight
+                    // includes the packaging tare.
                     command.CommandText += " /* CTE de Calcul des informations des colis constituant la palette */"
                                          + "  WITH Tmp_Colis (ExpPalettisationDetailId, PoidsNet , PoidsBrut, Quantite, Volume,  QuantiteEq75 ) AS " +
                                            " ( " +
 
                                            " SELECT PALDET.Id " +
-                                           " , SUM(COLSYN.PoidsBrut + COL.TareEmballage) " + " /* Pour le récap palette, le poids brut des produits inclus également la tare de l'emballage */ " +
+                                           " , SUM(COLSYN.PoidsNet) " + " /* Pour le récap palette, le poids brut des produits inclus également la tare de l'emballage */ " +
                                            " , SUM(COLSYN.PoidsBrut + COL.TareEmballage)" +
                                            " , SUM(COLSYN.Quantite)" +
                                            " , SUM(COLSYN.Volume)" +
