@@ -192,7 +192,7 @@ namespace Lanlavik.GC.Gamma
         {
             if (sender is HttpWebRequest && ((HttpWebRequest)sender).RequestUri.AbsoluteUri.Contains("pro.douane.gouv.fr/seedWS/SeedWS"))
             {
-                if (cert.Subject.Contains("douane.gouv.fr") || cert.Subject.Contains("DOUANE.GOUV.FR"))
+                if (error == System.Net.Security.SslPolicyErrors.None && (cert.Subject.Contains("douane.gouv.fr") || cert.Subject.Contains("DOUANE.GOUV.FR")))
                 {
                     return true;
                 }
