@@ -17,5 +17,14 @@ namespace LanlavikGC.Tests.Part014
             Assert.Contains(" WHEN " + parametres[0].ParameterName + " THEN cond.Code ", champ);
             Assert.Contains(" WHEN " + parametres[1].ParameterName + " THEN tmp.NrLigne ", champ);
         }
+
+        [Fact]
+        public void DocumentTotalsNetWeightLeavesOutThePackagingTare()
+        {
+            string script = ImpressionExpeditionBaseDAL.ConstuireTableTempSyntheseDocument(System.Guid.NewGuid(), new SqlCommand().Parameters);
+
+            Assert.Contains("SUM(D.PoidsNet * E.NbColis)", script);
+            Assert.Contains("SUM((D.PoidsBrut + E.TareEmballage) * E.NbColis)", script);
+        }
     }
 }
