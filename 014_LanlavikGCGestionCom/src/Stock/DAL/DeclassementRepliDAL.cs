@@ -368,8 +368,9 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                         if (dataReader.Read())
                         {
                             // Keyed by the stock movement id and mapped to the accounting movement
-                            // id; either may be null when the column is null.
-                            retour.Value.Add(dataReader.GetNullableValue<Guid>("MvtStockId"), dataReader.GetNullableValue<Guid>("MvtComptaMatId"));
+                            // id; the value may be null when its column is null, and a null key is
+                            // stored as Guid.Empty.
+                            retour.Value.Add(dataReader.GetNullableValue<Guid>("MvtStockId") ?? Guid.Empty, dataReader.GetNullableValue<Guid>("MvtComptaMatId"));
                         }
                     }
                 }
