@@ -489,8 +489,9 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                     {
                         if (reader.Read())
                         {
-                            // Both values may be null; only the first row read is used.
-                            r.Value.Add(reader.GetNullableValue<Guid>("MvtStockId"), reader.GetNullableValue<Guid>("MvtComptaMatId"));
+                            // The value may be null and a null key is stored as Guid.Empty; only
+                            // the first row read is used.
+                            r.Value.Add(reader.GetNullableValue<Guid>("MvtStockId") ?? Guid.Empty, reader.GetNullableValue<Guid>("MvtComptaMatId"));
                         }
                     }
                 }
