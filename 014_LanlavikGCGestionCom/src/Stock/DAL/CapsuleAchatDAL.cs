@@ -293,7 +293,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                     {
                         if (reader.Read())
                         {
-                            resultat.Value.Add(DataReaderHelper.GetNullableValue<Guid>(reader, "MvtStockId"),
+                            resultat.Value.Add(DataReaderHelper.GetNullableValue<Guid>(reader, "MvtStockId") ?? Guid.Empty,
                                                DataReaderHelper.GetNullableValue<Guid>(reader, "MvtComptaMatId"));
                         }
                     }
