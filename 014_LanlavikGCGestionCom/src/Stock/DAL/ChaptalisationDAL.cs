@@ -474,7 +474,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                     {
                         if (reader.Read())
                         {
-                            result.Value.Add(DataReaderHelper.GetNullableValue<Guid>(reader, "MvtStockId"), DataReaderHelper.GetNullableValue<Guid>(reader, "MvtComptaMatId"));
+                            result.Value.Add(DataReaderHelper.GetNullableValue<Guid>(reader, "MvtStockId") ?? Guid.Empty, DataReaderHelper.GetNullableValue<Guid>(reader, "MvtComptaMatId"));
                         }
                     }
                 }
