@@ -424,8 +424,9 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                     {
                         if (readerResult.Read() == true)
                         {
-                            // Each column that holds NULL is read as a null Guid.
-                            brResult.Value.Add(DataReaderHelper.GetNullableValue<Guid>(readerResult, "MvtStockId"), DataReaderHelper.GetNullableValue<Guid>(readerResult, "MvtComptaMatId"));
+                            // A NULL MvtComptaMatId is read as a null Guid; a NULL MvtStockId is
+                            // keyed as Guid.Empty, since a dictionary key cannot be null.
+                            brResult.Value.Add(DataReaderHelper.GetNullableValue<Guid>(readerResult, "MvtStockId") ?? Guid.Empty, DataReaderHelper.GetNullableValue<Guid>(readerResult, "MvtComptaMatId"));
                         }
                     }
                 }
