@@ -264,7 +264,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                         {
                             // Read is called only once, so at most one pair is returned. When no
                             // row matches, the dictionary stays empty rather than null.
-                            result.Value.Add(dataReader.GetNullableValue<Guid>("MvtStockId"), dataReader.GetNullableValue<Guid>("MvtComptaMatId"));
+                            result.Value.Add(dataReader.GetNullableValue<Guid>("MvtStockId") ?? Guid.Empty, dataReader.GetNullableValue<Guid>("MvtComptaMatId"));
                         }
                     }
                 }
