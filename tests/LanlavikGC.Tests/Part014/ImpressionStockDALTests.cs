@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using Lanlavik.Data.SqlClient;
+using Lanlavik.GC.GestionCom.Stock;
+using Lanlavik.GC.GestionCom.Stock.DAL;
+using Xunit;
+
+namespace LanlavikGC.Tests.Part014
+{
+    public class ImpressionStockDALTests
+    {
+        /// <summary>Builds the period stock query of the stock report (the stock lines and their movements subquery)
+        /// and returns its SELECT text and the list of its detail columns.</summary>
+        private static string RequeteStockPeriode(ImpressionStockDAL.FiltresImpression filtre, ImpressionStockDAL.OptionsImpression options, out string champsDetail)
+        {
+            Type dal = typeof(ImpressionStockDAL);
+            object jointure = Activator.CreateInstance(dal.GetNestedType("StockPeriodeIdJointure", BindingFlags.NonPublic), options, filtre, new ImpressionStockCritereTri());
+            object champs = Activator.CreateInstance(dal.GetNestedType("StockResultatChampRequete", BindingFlags.NonPublic), new object[] { options.EditionJournal });
+            using (var commande = new DataAccessCommand(new SqlCommand()))
+            {
+                var arguments = new object[] { filtre, options, commande, jointure, champs, null, null, null, null, null };
+                dal.GetMethod("ConstruireRequeteStockPeriode", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, arguments);
+                champsDetail = (string)arguments[9];
+                return (string)arguments[7];
+            }
+        }
+
+        /// <summary>With wine and other products ticked and capsules not, both the movements subquery and the stock
+        /// lines read the product family for their type filter, so each joins it; wine movements are kept with the
+        /// other products.</summary>
+        [Fact]
+        public void Job_StockReportWithoutCapsulesJoinsTheFamilyItsTypeFilterReads()
+        {
+            var filtre = Filtre();
+            filtre.ProduitTypeCapsule = false;
+
+            string requete = RequeteStockPeriode(filtre, new ImpressionStockDAL.OptionsImpression { EditionEtatStock = true }, out _);
+
+            Assert.Contains(" (F.VinAlcId IS NULL) ", requete);
+            Assert.Contains(" (F.VinAlcId IS NOT NULL) ", requete);
+            Assert.Contains(" INNER JOIN GcGestCom.FamPdt F ON ", requete);
+            Assert.Contains("F_CTE.VinAlcId IS NULL", requete);
+            Assert.Contains(" INNER JOIN GcGestCom.FamPdt F_CTE ON ", requete);
+        }
+
+        private static ImpressionStockDAL.FiltresImpression Filtre()
+        {
+            return new ImpressionStockDAL.FiltresImpression
+            {
+                ProduitTypeVA = true,
+                ProduitTypeAutre = true,
+                ProduitTypeCapsule = true,
+                VoirFamilleNonVisible = true,
+                DateDebut = new DateTime(2024, 1, 1),
+                DateFin = new DateTime(2024, 12, 31)
+            };
+        }
+    }
+}
