@@ -47,6 +47,20 @@ namespace LanlavikGC.Tests.Part014
             Assert.Contains(" INNER JOIN GcGestCom.FamPdt F_CTE ON ", requete);
         }
 
+        /// <summary>With real lots and more than 100 lots chosen, the lots go to a temporary table: the lot condition
+        /// reads that table, not the lot table parameter, which is then not joined.</summary>
+        [Fact]
+        public void Job_StockReportOfManyRealLotsReadsTheTemporaryLotTable()
+        {
+            var filtre = Filtre();
+            filtre.Lots = Enumerable.Range(0, 101).Select(i => Guid.NewGuid()).ToList();
+
+            string requete = RequeteStockPeriode(filtre, new ImpressionStockDAL.OptionsImpression { EditionEtatStock = true, GererLotReel = true }, out _);
+
+            Assert.Contains(" AND (#TempLot_StockPeriode.Id IS NOT NULL OR ", requete);
+            Assert.DoesNotContain("LOTIDS", requete);
+        }
+
         private static ImpressionStockDAL.FiltresImpression Filtre()
         {
             return new ImpressionStockDAL.FiltresImpression
