@@ -61,6 +61,22 @@ namespace LanlavikGC.Tests.Part014
             Assert.DoesNotContain("LOTIDS", requete);
         }
 
+        /// <summary>With real lots and a short lot list, the lot condition reads the family and the packaging of the
+        /// stock line, so both are joined even with every type ticked, hidden families shown and no counter-value.</summary>
+        [Fact]
+        public void Job_StockReportOfAFewRealLotsJoinsTheFamilyAndPackagingItsLotConditionReads()
+        {
+            var filtre = Filtre();
+            filtre.Lots = new List<Guid> { Guid.NewGuid() };
+
+            string requete = RequeteStockPeriode(filtre, new ImpressionStockDAL.OptionsImpression { EditionEtatStock = true, GererLotReel = true }, out _);
+
+            Assert.Contains("F_CTE.StockDetailLotTirBou = 0", requete);
+            Assert.Contains(" INNER JOIN GcGestCom.FamPdt F_CTE ON ", requete);
+            Assert.Contains("CONDI_CTE.EstLoge = 1", requete);
+            Assert.Contains(" LEFT JOIN GcGestCom.Produit CONDI_CTE ON ", requete);
+        }
+
         private static ImpressionStockDAL.FiltresImpression Filtre()
         {
             return new ImpressionStockDAL.FiltresImpression
