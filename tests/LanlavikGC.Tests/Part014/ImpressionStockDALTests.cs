@@ -77,6 +77,33 @@ namespace LanlavikGC.Tests.Part014
             Assert.Contains(" LEFT JOIN GcGestCom.Produit CONDI_CTE ON ", requete);
         }
 
+        /// <summary>In a journal the stock lines are summed by the consolidated query: each measure of the detail query,
+        /// here with pure-alcohol units, the harvest breakdown with counter-values and the open quantities, comes out
+        /// once under its own name.</summary>
+        [Fact]
+        public void Job_StockJournalSumsEachDetailColumnUnderItsName()
+        {
+            var options = new ImpressionStockDAL.OptionsImpression
+            {
+                EditionSimplifiee = true,
+                TypeEditionSimplifiee = StockCst.TypeEditionSimplifieeStockEnum.Recoltes,
+                AvecContreValeur = true,
+                AvecInfoQtDisponible = true,
+                PresenceVolumeAlcoolPur = true
+            };
+
+            string requete = RequeteStockPeriode(Filtre(), options, out string champsDetail);
+
+            string consolide = requete.Substring(0, requete.IndexOf(" FROM ( ", StringComparison.Ordinal));
+            List<string> noms = Regex.Matches(consolide, @"\b(?:SUM|AVG)\((.*?)\)\s+AS\s+(\w+)").Cast<Match>().Select(m => m.Groups[2].Value).ToList();
+            Assert.Equal(Regex.Matches(consolide, @"\b(?:SUM|AVG)\(").Count, noms.Count);
+            Assert.Equal(noms.Count, noms.Distinct().Count());
+            foreach (string champ in champsDetail.Split(',').Select(c => c.Trim()).Where(c => c.Length > 0))
+            {
+                Assert.True(noms.Contains(champ) || consolide.Contains("D_CTE." + champ + " ") || champ == "DomaineId", champ);
+            }
+        }
+
         private static ImpressionStockDAL.FiltresImpression Filtre()
         {
             return new ImpressionStockDAL.FiltresImpression
