@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Text.RegularExpressions;
 using Lanlavik.Data.SqlClient;
 using Lanlavik.GC.GestionCom.Stock;
@@ -101,6 +102,34 @@ namespace LanlavikGC.Tests.Part014
             foreach (string champ in champsDetail.Split(',').Select(c => c.Trim()).Where(c => c.Length > 0))
             {
                 Assert.True(noms.Contains(champ) || consolide.Contains("D_CTE." + champ + " ") || champ == "DomaineId", champ);
+            }
+        }
+
+        /// <summary>A report that shows both the lot's marketing type and its marketing type at the print date selects,
+        /// groups and sorts each of the two columns, whichever comes first.</summary>
+        [Fact]
+        public void Job_StockReportShowsBothLotMarketingColumns()
+        {
+            Type dal = typeof(ImpressionStockDAL);
+            using (var commande = new DataAccessCommand(new SqlCommand()))
+            {
+                object parametre = Activator.CreateInstance(dal.GetNestedType("ParametreRequeteChampStockAvance", BindingFlags.NonPublic), new ImpressionStockDAL.OptionsImpression(), Filtre(), commande);
+                object jointure = Activator.CreateInstance(dal.GetNestedType("StockResultatJointure", BindingFlags.NonPublic));
+                object champs = Activator.CreateInstance(dal.GetNestedType("StockResultatChampRequete", BindingFlags.NonPublic), new object[] { false });
+                var select = new StringBuilder();
+                var groupBy = new StringBuilder();
+                var orderBy = new StringBuilder();
+                var arguments = new object[] { parametre, jointure, champs, select, new StringBuilder(), groupBy, "", orderBy, "" };
+                foreach (ImpressionStockDAL.NomChampAvanceEnum champ in new[] { ImpressionStockDAL.NomChampAvanceEnum.LotTypeCommercialisationLib, ImpressionStockDAL.NomChampAvanceEnum.LotTypeCommercialisationComptamatADate })
+                {
+                    parametre.GetType().GetProperty("ChampAvance").SetValue(parametre, champ);
+                    Assert.True((bool)dal.GetMethod("ConstruireReqResultatStockBloc10", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, arguments));
+                }
+
+                Assert.Contains(" As LotTypeCommercialisationId", select.ToString());
+                Assert.Contains(" As LotTypeCommercialisationComptamatADate", select.ToString());
+                Assert.Contains("DATEADD(month", groupBy.ToString());
+                Assert.Contains("DATEADD(month", orderBy.ToString());
             }
         }
 
