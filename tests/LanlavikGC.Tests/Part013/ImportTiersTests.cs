@@ -56,37 +56,7 @@ namespace LanlavikGC.Tests.Part013
         [Fact]
         public void ATitleRepeatedOnSeveralLinesIsCreatedOnce()
         {
-            string chemin = EcrireFichier("Code;Titre", "A1;Monsieur", "A2;Monsieur");
-            var br = new BusinessResult();
-            var moteur = new ImportDonneesManager(chemin, ImportCst.TypeChoixImport.ImportStandardTiers, true, br);
-            foreach (ColumnDest dest in moteur.ListColumnDest)
-            {
-                ColumnSource source = moteur.ListColumnSource.FirstOrDefault(s => s.Name == dest.Name);
-                if (source != null) dest.ListeTransformationsAssociees.Add(new CopyTransformation { ColonneSource = source });
-            }
-            var annexes = new ImportTiersAnnexes();
-            annexes.ListePays.Add(new Pays { Id = "FR", IdAlpha3 = "FRA", Libelle = "France" });
-
-            TiersAImporter premier, second;
-            using (var lecteur = new CSVDataReader(chemin, CultureInfo.CurrentCulture, Encoding.Default))
-            {
-                lecteur.FieldSeparator = ';';
-                lecteur.Read();
-                lecteur.Read();
-                premier = ImportTiersRules.AppliquerTransformationLigneSource(lecteur, annexes, moteur, "FR", TypeTiersEnum.Cli, null, 2);
-                lecteur.Read();
-                second = ImportTiersRules.AppliquerTransformationLigneSource(lecteur, annexes, moteur, "FR", TypeTiersEnum.Cli, null, 3);
-            }
-            File.Delete(chemin);
-
-            Assert.Single(annexes.DicoTitresParCode);
-            Assert.Equal(premier.PersonnePhysique.Description.Titre, second.PersonnePhysique.Description.Titre);
-        }
-
-        [Fact]
-        public void ADeliveryTitleRepeatedOnSeveralLinesIsCreatedOnce()
-        {
-            string chemin = EcrireFichier("Code;LivraisonTitre", "A1;Monsieur", "A2;Monsieur");
+            string chemin = EcrireFichier("Code;Titre;LivraisonTitre", "A1;Monsieur;Monsieur", "A2;Monsieur;Monsieur");
             var br = new BusinessResult();
             var moteur = new ImportDonneesManager(chemin, ImportCst.TypeChoixImport.ImportStandardTiers, true, br);
             moteur.ListColumnDest.Add(new ColumnDest(CommonCst.ImportTiers.LivraisonTitre, null, string.Empty, string.Empty, CommonCst.ImportTiers.GroupeInformation, 0, TypeChampEnum.None));
@@ -111,6 +81,7 @@ namespace LanlavikGC.Tests.Part013
             File.Delete(chemin);
 
             Assert.Single(annexes.DicoTitresParCode);
+            Assert.Equal(premier.PersonnePhysique.Description.Titre, second.PersonnePhysique.Description.Titre);
             Assert.Equal(((ClientFournisseurAImporter)premier).AdressesLivraisons.Single().TitreId, ((ClientFournisseurAImporter)second).AdressesLivraisons.Single().TitreId);
         }
 
