@@ -169,8 +169,7 @@ namespace Lanlavik.GC.GestionCom.Import
             Guid titreId;
             Titre titre;
 
-            if (importTiersAnnexes.DicoTitresParCode.TryGetValue(valeurAModifier, out titre)
-                || (titre = importTiersAnnexes.DicoTitresParCode.Values.FirstOrDefault(titres => string.Equals(titres.Libelle, valeurAModifier.ToUpper()))) != null)
+            if ((titre = DonnerTitreExistant(valeurAModifier, importTiersAnnexes)) != null)
             {
                 titreId = titre.Id;
             }

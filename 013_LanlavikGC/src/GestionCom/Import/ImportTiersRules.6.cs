@@ -99,6 +99,17 @@ namespace Lanlavik.GC.GestionCom.Import
             return titre.Id;
         }
         /// <summary>
+        /// The title that the file value names: by its code, else by the upper-cased label that
+        /// CreerTitre gives, since the code it builds can differ from the value. Null if none.
+        /// </summary>
+        private static Titre DonnerTitreExistant(string valeurAModifier, ImportTiersAnnexes importTiersDonneesAnnexes)
+        {
+            Titre titre;
+            return importTiersDonneesAnnexes.DicoTitresParCode.TryGetValue(valeurAModifier, out titre)
+                ? titre
+                : importTiersDonneesAnnexes.DicoTitresParCode.Values.FirstOrDefault(titres => string.Equals(titres.Libelle, valeurAModifier.ToUpper()));
+        }
+        /// <summary>
         /// Builds a title code that is not yet a key in DicoTitresParCode, so the Add in CreerTitre
         /// cannot throw on a duplicate. Spaces are removed and the text is upper-cased, then cut to
         /// 5 characters. On a clash, the code is cut to 4 characters and a counter is appended.
@@ -216,10 +227,8 @@ namespace Lanlavik.GC.GestionCom.Import
 
             InitialiserAdresseLivraison(clientFournisseur, paysAppli);
             Guid idTitre;
-            // The lookup tries the file value as the code, then its upper-cased form as the label,
-            // since CreerTitre stores the title under the code built by TraiterCodeTitre.
-            if (importTiersDonneesAnnexes.DicoTitresParCode.TryGetValue(valeurAModifier, out Titre titreDejaOuvert)
-                || (titreDejaOuvert = importTiersDonneesAnnexes.DicoTitresParCode.Values.FirstOrDefault(titres => string.Equals(titres.Libelle, valeurAModifier.ToUpper()))) != null)
+            Titre titreDejaOuvert = DonnerTitreExistant(valeurAModifier, importTiersDonneesAnnexes);
+            if (titreDejaOuvert != null)
             {
                 idTitre = titreDejaOuvert.Id;
             }

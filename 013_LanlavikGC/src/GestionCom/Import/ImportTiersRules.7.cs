@@ -353,8 +353,7 @@ namespace Lanlavik.GC.GestionCom.Import
             // Titles are matched here on their code, then on the upper-cased label CreerTitre
             // gives. An unknown, non-empty code creates a new title; an empty value stores
             // Guid.Empty as the contact title.
-            if (importTiersDonneesAnnexes.DicoTitresParCode.TryGetValue(valeurAModifier, out titre)
-                || (titre = importTiersDonneesAnnexes.DicoTitresParCode.Values.FirstOrDefault(titres => string.Equals(titres.Libelle, valeurAModifier.ToUpper()))) != null)
+            if ((titre = DonnerTitreExistant(valeurAModifier, importTiersDonneesAnnexes)) != null)
             {
                 titreContact = titre.Id;
             }
