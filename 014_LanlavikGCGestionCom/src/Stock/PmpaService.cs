@@ -191,7 +191,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 CriteresCalculPMPA criteres = InventaireDetailVersCriteresCalculPMPA(ParamStockCourant, ligneInventaire, true, br);
                 if (criteres != null)
                 {
-                    pmpa = DonnerPMPAExact(ligneInventaire.Dt, criteres, ParamStockCourant, false, br);
+                    pmpa = DonnerPMPAExact(ligneInventaire.Dt, criteres, ParamStockCourant, true, br);
                 }
 
             }
@@ -396,9 +396,9 @@ namespace Lanlavik.GC.GestionCom.Stock
                 List<Guid> listeFamArtId = new List<Guid>();
                 foreach (Produit pdt in listeProduit)
                 {
-                    // FamPdtId.Value assumes every product here has a family; families the manager
+                    // Products without a family are skipped; families the manager
                     // already knows are not reloaded.
-                    if (!listeFamArtId.Contains(pdt.FamPdtId.Value))
+                    if (pdt.FamPdtId != null && !listeFamArtId.Contains(pdt.FamPdtId.Value))
                     {
                         if (!valorisationManager.ExisteFamArtId(pdt.FamPdtId.Value))
                         {
@@ -922,8 +922,8 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                 if (br.IsSuccess && produit != null)
                 {
-                    // FamPdtId.Value assumes the product has a family.
-                    List<Guid> listeFamArtId = new List<Guid>() { produit.FamPdtId.Value };
+                    // A product without a family loads no family and gets no FamArt.
+                    List<Guid> listeFamArtId = produit.FamPdtId.HasValue ? new List<Guid>() { produit.FamPdtId.Value } : null;
                     BusinessResult<List<FamArt>> brFamArt = ListeFamArt(listeFamArtId);
                     br.Merge(brFamArt);
                     if(!br.IsSuccess) { return criteres; }
