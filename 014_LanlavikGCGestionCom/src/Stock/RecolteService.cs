@@ -754,8 +754,12 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 return businessResult;
             }
-            // campagne is used without a null check, so a date that falls outside any campaign
-            // throws here.
+            // A date that falls outside any campaign has no campaign to check against, so the
+            // check is skipped.
+            if (campagne == null)
+            {
+                return businessResult;
+            }
             BusinessResult returnBr = RecolteDAL.ControlerUniciteVCI(recolte.NrPiece, recolte.DepotId, recolte.SocieteId, campagne.DtDebut, campagne.DtFin);
             businessResult.Merge(returnBr);
             if (!businessResult.IsSuccess)
