@@ -454,7 +454,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 BusinessResult<RegistreCaveVente> brChargementRegistreCave = ChargerParId(id);
                 brSuppression.Merge(brChargementRegistreCave);
 
-                if (!brSuppression.IsSuccess)
+                if (!brSuppression.IsSuccess || brChargementRegistreCave.Value == null)
                 {
                     return brSuppression;
                 }
