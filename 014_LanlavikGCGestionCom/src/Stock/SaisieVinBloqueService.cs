@@ -77,9 +77,11 @@ namespace Lanlavik.GC.GestionCom.Stock
                 {
                     // Only chai blocks are checked against the available balance. The entry's own
                     // GestCom id is passed so that the balance can be computed relative to this
-                    // entry; a missing id becomes Guid.Empty. This call replaces gestionErreur, so
-                    // any violation merged from the number allocation above is dropped here.
-                    decimal solde = ObtenirSolde(vinBloque.SocieteId, vinBloque.DepotId, vinBloque.VinBloqueGestComId.GetValueOrDefault(), vinBloque.ProduitId, vinBloque.MillesimeId, vinBloque.DtEcheance, (ParametreCst.TypeActionEnum)vinBloque.TypeActionId, (ParametreCst.TypeDeBlocageEnum)vinBloque.TypeDeBlocageId, out gestionErreur);
+                    // entry; a missing id becomes Guid.Empty. The result of this call is merged into
+                    // gestionErreur, so any violation from the number allocation above is kept.
+                    BusinessResult gestionErreurSolde;
+                    decimal solde = ObtenirSolde(vinBloque.SocieteId, vinBloque.DepotId, vinBloque.VinBloqueGestComId.GetValueOrDefault(), vinBloque.ProduitId, vinBloque.MillesimeId, vinBloque.DtEcheance, (ParametreCst.TypeActionEnum)vinBloque.TypeActionId, (ParametreCst.TypeDeBlocageEnum)vinBloque.TypeDeBlocageId, out gestionErreurSolde);
+                    gestionErreur.Merge(gestionErreurSolde);
                     // If the requested volume exceeds the balance read now, the stock changed
                     // since the screen loaded it, and the add is refused with an error instead of
                     // over-blocking. Example: balance 120, volume 150 gives the error; volume 120
@@ -93,16 +95,20 @@ namespace Lanlavik.GC.GestionCom.Stock
                 if (gestionErreur.IsSuccess)
                 {
                     ProduitService produitService = new ProduitService();
-                    // Each of these lookups reassigns gestionErreur, so only the result of the
-                    // last one (the depot load) is still seen by the IsSuccess checks below.
-                    string codeProduit = produitService.ChargerProduitParId(vinBloque.ProduitId, out gestionErreur).Code;
+                    // The result of each of these lookups is merged into gestionErreur, so a
+                    // failure in any of them is seen by the IsSuccess checks below.
+                    BusinessResult gestionErreurChargement;
+                    string codeProduit = produitService.ChargerProduitParId(vinBloque.ProduitId, out gestionErreurChargement).Code;
+                    gestionErreur.Merge(gestionErreurChargement);
                     VinAlcService vinAlcService = new VinAlcService();
                     // The material-accounting record is keyed by the VinAlc whose Code equals the
                     // product code. Find returns null when no code matches, and reading Id then
                     // throws.
-                    var vinAlcId = vinAlcService.ChargerListeVinAlc(out gestionErreur).Find(monVinAlc => monVinAlc.Code == codeProduit).Id;
+                    var vinAlcId = vinAlcService.ChargerListeVinAlc(out gestionErreurChargement).Find(monVinAlc => monVinAlc.Code == codeProduit).Id;
+                    gestionErreur.Merge(gestionErreurChargement);
                     DepotService depotService = new DepotService();
-                    var entrFIscId = depotService.ChargerDepotSociete(vinBloque.DepotId, vinBloque.SocieteId, out gestionErreur).EntrFiscId;
+                    var entrFIscId = depotService.ChargerDepotSociete(vinBloque.DepotId, vinBloque.SocieteId, out gestionErreurChargement).EntrFiscId;
+                    gestionErreur.Merge(gestionErreurChargement);
                     // The material-accounting record is created first because its generated id
                     // must be stored on the stock entry before that entry is inserted.
                     VinBloqueComptaMatService.Ajouter(
@@ -166,11 +172,15 @@ namespace Lanlavik.GC.GestionCom.Stock
                 if (gestionErreur.IsSuccess)
                 {
                     ProduitService produitService = new ProduitService();
-                    string codeProduit = produitService.ChargerProduitParId(vinBloque.ProduitId, out gestionErreur).Code;
+                    BusinessResult gestionErreurChargement;
+                    string codeProduit = produitService.ChargerProduitParId(vinBloque.ProduitId, out gestionErreurChargement).Code;
+                    gestionErreur.Merge(gestionErreurChargement);
                     VinAlcService vinAlcService = new VinAlcService();
-                    var vinAlcId = vinAlcService.ChargerListeVinAlc(out gestionErreur).Find(monVinAlc => monVinAlc.Code == codeProduit).Id;
+                    var vinAlcId = vinAlcService.ChargerListeVinAlc(out gestionErreurChargement).Find(monVinAlc => monVinAlc.Code == codeProduit).Id;
+                    gestionErreur.Merge(gestionErreurChargement);
                     DepotService depotService = new DepotService();
-                    var entrFIscId = depotService.ChargerDepotSociete(vinBloque.DepotId, vinBloque.SocieteId, out gestionErreur).EntrFiscId;
+                    var entrFIscId = depotService.ChargerDepotSociete(vinBloque.DepotId, vinBloque.SocieteId, out gestionErreurChargement).EntrFiscId;
+                    gestionErreur.Merge(gestionErreurChargement);
                     VinBloqueComptaMatService.Ajouter(
                         new VinBloqueComptaMat()
                         {
@@ -263,11 +273,15 @@ namespace Lanlavik.GC.GestionCom.Stock
             using (GCDataAccessSession session = new GCDataAccessSession(gestionErreur, typeof(SaisieVinBloqueService)))
             {
                 ProduitService produitService = new ProduitService();
-                string codeProduit = produitService.ChargerProduitParId(vinBloque.ProduitId, out gestionErreur).Code;
+                BusinessResult gestionErreurChargement;
+                string codeProduit = produitService.ChargerProduitParId(vinBloque.ProduitId, out gestionErreurChargement).Code;
+                gestionErreur.Merge(gestionErreurChargement);
                 VinAlcService vinAlcService = new VinAlcService();
-                var vinAlcId = vinAlcService.ChargerListeVinAlc(out gestionErreur).Find(monVinAlc => monVinAlc.Code == codeProduit).Id;
+                var vinAlcId = vinAlcService.ChargerListeVinAlc(out gestionErreurChargement).Find(monVinAlc => monVinAlc.Code == codeProduit).Id;
+                gestionErreur.Merge(gestionErreurChargement);
                 DepotService depotService = new DepotService();
-                var entrFiscId = depotService.ChargerDepotSociete(vinBloque.DepotId, vinBloque.SocieteId, out gestionErreur).EntrFiscId;
+                var entrFiscId = depotService.ChargerDepotSociete(vinBloque.DepotId, vinBloque.SocieteId, out gestionErreurChargement).EntrFiscId;
+                gestionErreur.Merge(gestionErreurChargement);
                 VinBloqueComptaMat vinBloqueVinTranqMat = new VinBloqueComptaMat();
                 // Entities loaded without the link id get it from the database. If no link exists,
                 // the accounting update runs with an empty Id.
