@@ -767,11 +767,16 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                     MvtComptaMatService mvtComptaMatService = new MvtComptaMatService();
 
-                    // The result of each ledger deletion is not merged, so a failure here does not
-                    // stop the session from completing.
+                    // The result of each ledger deletion is merged, so a failure here stops the
+                    // session from completing.
                     foreach (Guid id in listeCompatMatIdTransfertsASupprimer)
                     {
                         mvtComptaMatService.Supprimer(id, out erreur, false);
+                        returnResult.Merge(erreur);
+                        if (returnResult.IsSuccess == false)
+                        {
+                            return returnResult;
+                        }
                     }
                     // External stock is removed last, from the details gathered while the stock
                     // movements were deleted.
