@@ -612,9 +612,10 @@ namespace Lanlavik.GC.GestionCom.TPV
                         if (exercice == null || clotureMensuelle.MoisAnnee.Month == exercice.DtDebut.Month)
                         {
                             // Only the first grand total found for the company is used, with 0
-                            // when none matches. Groups from every month are searched, not just
-                            // this closing's month, and the decimal value is narrowed to double.
-                            clotureMensuelleSociete.GrandTotalPeriodique = (double)listeGrandTotaux
+                            // when none matches. Only this closing's month group is searched,
+                            // and the decimal value is narrowed to double.
+                            clotureMensuelleSociete.GrandTotalPeriodique = (double)listeGrandTotauxParMois
+                                .ElementAt(listeClotureMensuellePreparee.IndexOf(clotureMensuelle))
                                 .Where(grandTotaux => GuidHelper.IsEqual(grandTotaux.SocieteId, clotureMensuelleSociete.SocieteId))
                                 .Select(grandTotaux => grandTotaux.GrandTotal)
                                 .FirstOrDefault();
