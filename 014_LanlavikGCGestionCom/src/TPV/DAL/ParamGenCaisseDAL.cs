@@ -279,16 +279,14 @@ namespace Lanlavik.GC.GestionCom.TPV.DAL
                     "( Id,SiteId,DomaineId,TiersId,CommentaireId,FormeImpressionCode," +
                     "FormeImpressionFactCode,FormeImpressionCodeBalance, FormeImpressionFactCodeBalance, CategTarifaireCode,ModeComptabilisation," +
                     "MontantMaxTTC,ModeReglementEspece,ModesReglements,NbExemplaire,NbExemplaireFact,EstCodeBarreUtilise," +
-                    "TypeArretObligatoire,TypeCategTarifaire, AffecterActComSurTicket, ArticleRapideModeAffichage, ArticleRapideTypeCaracBase, CatalogueAfficherImage, CatalogueRegrouperResultatParCategorie, CatalogueTriParDefaut, CatalogueOngletParDefaut, Inutilisable) " +
+                    "TypeArretObligatoire,TypeCategTarifaire, UtiliserCodBarIM, CodBarIMTenirCompteZeros, AffecterActComSurTicket, ArticleRapideModeAffichage, ArticleRapideTypeCaracBase, CatalogueAfficherImage, CatalogueRegrouperResultatParCategorie, CatalogueTriParDefaut, CatalogueOngletParDefaut, Inutilisable) " +
                     " VALUES (@TPVPARAMGENCAISSEID,@SITEID,@DOMAINEID,@TIERSID,@COMMENTAIREID,@FORMEIMPRESSIONCODE," +
                     "@FORMEIMPRESSIONFACTCODE,@FORMEIMPRESSIONCODEBALANCE, @FORMEIMPRESSIONFACTCODEBALANCE, @CATEGTARIFAIRECODE,@MODECOMPTABILISATION,@MONTANTMAXTTC,@MODEREGLEMENTESPECE," +
-                    "@MODESREGLEMENTS,@NBEXEMPLAIRE,@NBEXEMPLAIREFACT,@ESTCODEBARREUTILISE,@TYPEARRETOBLIGATOIRE,@TYPECATEGTARIFAIRE, @AffecterActComSurTicket," +
+                    "@MODESREGLEMENTS,@NBEXEMPLAIRE,@NBEXEMPLAIREFACT,@ESTCODEBARREUTILISE,@TYPEARRETOBLIGATOIRE,@TYPECATEGTARIFAIRE, @UTILISERCODBARIM, @CodBarIMTenirCompteZeros, @AffecterActComSurTicket," +
                     "@ArticleRapideModeAffichage,@ArticleRapideTypeCaracBase,@CatalogueAfficherImage, @CatalogueRegrouperResultatParCategorie,@CatalogueTriParDefaut,@CatalogueOngletParDefaut,@INUTILISABLE ) "))
                 {
 
-                    // The parameters filled here must cover every placeholder of the INSERT. The
-                    // INSERT leaves out UtiliserCodBarIM and CodBarIMTenirCompteZeros, so those
-                    // two parameters are bound but not stored on creation.
+                    // The parameters filled here must cover every placeholder of the INSERT.
                     RenseignerParametres(command, paramGenCaisse);
                     command.ExecuteNonQuery();
                 }
