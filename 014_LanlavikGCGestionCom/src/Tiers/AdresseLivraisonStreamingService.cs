@@ -56,8 +56,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 BusinessResult<List<AdresseLivraison>> brOut = new BusinessResult<List<AdresseLivraison>>();
                 using (GCDataAccessSession session = new GCDataAccessSession(brOut, typeof(AdresseLivraisonService)))
                 {
-                    // Only Public and Fournisseur tiers are loaded; any other type keeps the empty
-                    // result, and a null list then skips both the loop and the serialization.
+                    // Only Public and Fournisseur tiers are loaded; any other type gets an empty
+                    // list, which is sent as an empty response.
                     if (parametre.TypeTiers == TypeTiersEnum.Cli)
                     {
                         brOut = GestionCom.Tiers.DAL.AdresseLivraisonDAL.ChargerListeAdressesLivraisons(parametre.TiersId);
@@ -75,6 +75,11 @@ namespace Lanlavik.GC.GestionCom.Tiers
                         // the response being returned.
                         reponseStream = null;
                         return response;
+                    }
+
+                    if (brOut.Value == null)
+                    {
+                        brOut.Value = new List<AdresseLivraison>();
                     }
 
                     foreach (AdresseLivraison adresseLivraison in brOut.Value)
@@ -157,13 +162,13 @@ namespace Lanlavik.GC.GestionCom.Tiers
             AdressesLivraisonSauverResponse response = new AdressesLivraisonSauverResponse();
             response.Br = new BusinessResult();
 
-            // Supprimer toutes les adresses de livraison en mode ecrasement
-            response.Br.Merge(AdresseLivraisonService.SupprimerAdressesLivraison(parametre.TiersId, parametre.TypeTiers));
-
             // An empty list deletes every address and adds none, which still completes the
             // session.
             using (GCDataAccessSession session = new GCDataAccessSession(response.Br, typeof(AdresseLivraisonService)))
             {
+                // Supprimer toutes les adresses de livraison en mode ecrasement
+                response.Br.Merge(AdresseLivraisonService.SupprimerAdressesLivraison(parametre.TiersId, parametre.TypeTiers));
+
                 // Ajouter les adresses de livraison 
                 foreach (AdresseLivraison adresseLivraison in listeAdressesLivraison)
                 {
@@ -171,8 +176,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     response.Br.Merge(AdresseLivraisonService.SauverCoordonnees(adresseLivraison));
                     if (!response.Br.IsSuccess)
                     {
-                        // Returning before Complete leaves the additions uncommitted, but the
-                        // earlier deletion has already been merged outside this session.
+                        // Returning before Complete leaves the deletion and the additions
+                        // uncommitted.
                         return response;
                     }
 
