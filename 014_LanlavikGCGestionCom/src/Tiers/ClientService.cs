@@ -397,7 +397,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
                         new object[] { client.Code });
                 }
                 br.Merge(brSauvegardeDupliquer);
-                // Roles are recorded even when the save of this client failed.
+                if (!brSauvegardeDupliquer.IsSuccess)
+                {
+                    continue;
+                }
+
+                // Roles are recorded only for a client that was saved.
                 br.Merge(DuplicationParametragesService.EnregistrerRolesTiers(client, client.TypeDenomination));
             }
             return br;
@@ -750,8 +755,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
         }
 
         /// <summary>
-        /// Always sets ListeFormesDocuments, even when the load fails. In that case it is
-        /// initialised from an empty list.
+        /// Sets ListeFormesDocuments whenever the core client was loaded, even when the forms
+        /// load fails. In that case it is initialised from an empty list.
         /// </summary>
         private void ChargerInformationsForme(Guid clientId, BusinessResult<ClientSaisie> br)
         {
@@ -763,7 +768,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 listeFormesDocuments = formesBr.Value;
             }
 
-            // This dereferences br.Value, so the core client must have been loaded.
+            // Without the core client there is nothing to set.
+            if (br.Value == null)
+                return;
             br.Value.ListeFormesDocuments = new ListeFormesDocuments();
             br.Value.ListeFormesDocuments.FormesDocuments.AddRange(ClientFournisseurRules.InitialiserListeFormeDocuments(listeFormesDocuments));
 
@@ -857,8 +864,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
             var paramGenTiersBr = paramGenTiersService.ChargerParamGenTiersEtZonesLibres(TypeTiersEnum.ClientFournisseur);
             br.Merge(paramGenTiersBr);
             // This tests the parameter result itself, not br, so an earlier failure in br does not
-            // skip this section.
-            if (paramGenTiersBr.IsSuccess && paramGenTiersBr.Value != null)
+            // skip this section as long as the core client was loaded.
+            if (paramGenTiersBr.IsSuccess && paramGenTiersBr.Value != null && br.Value != null)
             {
                 br.Value.ListeValeursZonesLibresTiers = ClientFournisseurRules.ListeTiersZoneLibreVersListeValeurZoneLibre(paramGenTiersBr.Value.ListeZonesLibres);
                 BusinessResult<ListeValeursZonesLibresTiers> valeursZonesLibresBr = ChargerListeValeursZonesLibresParClientId(clientId);
@@ -1367,10 +1374,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
                         return br;
 
                     br.Merge(transformationTiersService.TransformeEntrepriseEnPersonnePhysique(clientASauver.PersonnePhysique));
-                    if (br.IsSuccess)
+                    if (br.IsSuccess && etablissementsClientBr.Value.FirstOrDefault() != null)
                     {
-                        // Assumes the company had at least one establishment; with an empty list
-                        // FirstOrDefault returns null and this line throws.
+                        // The company's first establishment, when it has one, is deleted.
                         br.Merge(etablissementService.SupprimeEtablissement(etablissementsClientBr.Value.FirstOrDefault().Id));
                     }
                 }
@@ -1404,10 +1410,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
             {
                 var infosComptables = ClientDAL.ChargerInformationsComptablesParClientId(clientCFGIP.TiersId);
                 br.Merge(infosComptables);
+                if (!br.IsSuccess)
+                    return br;
                 clientCFGIP = ClientFournisseurRules.CompleterClientCFGIPAPartirInfoComptables(infosComptables.Value, listeComptePrimeurBr.Value, clientCFGIP);
             }
 
-            // The merged results, including a failed accounting read, are replaced by the save
+            // The merged results, all successful at this point, are replaced by the save
             // result.
             br = clientCService.EnregistreClient(clientCFGIP);
             return br;
