@@ -1254,12 +1254,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
         {
             BusinessResult<ListeValeursZonesLibresTiers> brRetour = new ClientService().ChargerListeValeursZonesLibresParClientId(clientId);
             // The configured zones are turned into an empty template, and the client's stored
-            // values are then applied to that template. Note that it is brRetour, the raw client
-            // values, that is returned, not the template.
+            // values are then applied to that template, which is what is returned.
             ListeValeursZonesLibresTiers listeValeursZoneLibre = ClientFournisseurRules.ListeTiersZoneLibreVersListeValeurZoneLibre(paramGenTiers.ListeZonesLibres);
             if (brRetour.IsSuccess && brRetour.Value != null)
             {
                 ClientFournisseurRules.AlimenterValeurZoneLibre(listeValeursZoneLibre.ValeursZonesLibres, brRetour.Value.ValeursZonesLibres);
+                brRetour.Value = listeValeursZoneLibre;
             }
 
             return brRetour;
