@@ -438,14 +438,18 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
                 // On utilise cette méthode qui sauve tous les CollaborateurGC pour ne pas évoquer le changement de mot de passe.
                 BusinessResult compteResult = SauverCollaborateurGC(collaborateurGC, true, false);
-                // A failed save gets an error naming the code. Roles are still duplicated for that
-                // staff member.
+                // A failed save gets an error naming the code, and that staff member's roles are
+                // not duplicated.
                 if (!compteResult.IsSuccess)
                 {
                     // Il faut renvoyer la violation en erreur pour ne pas avoir d'erreur non gérées
                     compteResult.AddError(BusinessErrorKindsGestionCom.DuplicationParametrage.TiersErreurSauvegarde, BusinessErrorResGestionCom.DuplicationParametrage.TiersErreurSauvegarde, collaborateurGC.Code);
                 }
                 finalResult.Merge(compteResult);
+                if (!compteResult.IsSuccess)
+                {
+                    continue;
+                }
 
                 // Dupliquer les rôles du collaborateurGC
                 finalResult.Merge(DuplicationParametragesService.EnregistrerRolesTiers(collaborateurGC, TypeDenomination.PasDeDenomination));
@@ -709,8 +713,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 CollaborateurGC collaborateurGC = collaborateurGCXpModele20List.Find(x => x.Id.IsEqual(collaborateurCFGIP.Id));
                 
                 // Returns true only when no GC row was loaded and the id is not among the known GC
-                // ids.
-                bool modification = ConstructionCollaborateurGC(collaborateurCFGIP, collaborateurGC, ListeIdCollaGC.Value);
+                // ids; the GC row is then built into collaborateurGC.
+                bool modification = ConstructionCollaborateurGC(collaborateurCFGIP, ref collaborateurGC, ListeIdCollaGC.Value);
 
                 if (collaborateurGC == null)
                 {
@@ -825,7 +829,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// <param name="collaborateurGC">Collaborateur GC</param>
         /// <param name="listeTotalIdCollaGC">Liste d'identifiants des collaborateurs GC</param>
         /// <returns>CollaborateurGC avec modification ou non</returns>
-        private static bool ConstructionCollaborateurGC(CFGIP.General.Tiers.Collaborateur collaborateurCFGIP, CollaborateurGC collaborateurGC, List<Guid> listeTotalIdCollaGC)
+        private static bool ConstructionCollaborateurGC(CFGIP.General.Tiers.Collaborateur collaborateurCFGIP, ref CollaborateurGC collaborateurGC, List<Guid> listeTotalIdCollaGC)
         {
             // A staff member who already has a GC row needs no construction.
             if (collaborateurGC != null)
