@@ -504,9 +504,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
             //donc on appel la methode static directement 
             using (GCDataAccessSession session = new GCDataAccessSession(businessResult, typeof(ContactService)))
             {
-                // The result is replaced, not merged, so errors from the tiers lookups are lost if
-                // the saves succeed, and the session may then complete despite them.
-                businessResult = SauverContacts(listeContactsTiersRattache);
+                // The result is merged with the errors from the tiers lookups, so the session
+                // completes only if the lookups and the saves all succeeded.
+                businessResult.Merge(SauverContacts(listeContactsTiersRattache));
 
                 //On valide la supression
                 if (businessResult.IsSuccess)
