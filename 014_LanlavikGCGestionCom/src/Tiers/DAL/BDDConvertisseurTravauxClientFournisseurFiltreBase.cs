@@ -573,8 +573,9 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL {
 
             if (!Lanlavik.GuidHelper.IsNullOrEmpty(entite.ConnecteurId)) {
                 var cteName = "CTECorrespondanceTiers";
+                var nomParam = ObtenirParam("ConnecteurId");
                 // The CTE lists the tiers already mapped to the connector.
-                ListeCTEDeclaration.Add(string.Format(CultureInfo.InvariantCulture, "{0} AS (SELECT c.DomaineId , c.TiersId FROM  [GCGestCom].[CorrespondanceTiersConnecteur] AS c WHERE c.ConnecteurId =@ConnecteurId AND c.DomaineId = @DomaineId)", cteName));
+                ListeCTEDeclaration.Add(string.Format(CultureInfo.InvariantCulture, "{0} AS (SELECT c.DomaineId , c.TiersId FROM  [GCGestCom].[CorrespondanceTiersConnecteur] AS c WHERE c.ConnecteurId =@{1} AND c.DomaineId = @DomaineId)", cteName, nomParam));
 
                 var nomTable = AlimenterJointures(JointureProviderClientFournisseurFiltreConnecteur.DonnerJointurePourCorrespondanceTiers(cteName));
                 var nomChamp = "TiersId";
@@ -583,10 +584,8 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL {
                 // keeps only tiers with no mapping for this connector.
                 ListeClauseWhere.Add(string.Format(CultureInfo.InvariantCulture, "{0}.{1} IS NULL", nomTable, nomChamp));
 
-                nomChamp = "ConnecteurId";
-                var nomParam = ObtenirParam(nomChamp);
-                // The parameter is set after the CTE text that references @ConnecteurId. This
-                // works only if ObtenirParam("ConnecteurId") yields that exact name.
+                // The parameter is set after the CTE text that references it, under the same
+                // generated name.
                 Commande.SetParam(nomParam, entite.ConnecteurId.Value);
             }
         }
