@@ -603,10 +603,9 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
 
             using (GCDataAccessSession session = new GCDataAccessSession(bResult, typeof(ClientDAL)))
             {
-                // The left join to delivery addresses has no default-address filter, so a client
-                // with several delivery addresses comes back once per address. The indexer
-                // assignment below keeps only the last row read, so GLNLivraison comes from
-                // whichever address the server returns last.
+                // The left join to delivery addresses is limited to the default address, so
+                // GLNLivraison comes from that address, or is NULL when the client has none. The
+                // indexer assignment below keeps only the last row read.
                 string sql = "SELECT C.Id,"
                              + " C.FormePapierEtiqColis,"
                              + " C.NbExemplairesEtiqColis,"
@@ -618,7 +617,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                              + " AL.GLNLivraison"
                              + " FROM GCGestCom.Client C"
                              + " INNER JOIN @TIERSID TIERS ON TIERS.DomainId = C.DomaineId AND TIERS.Value = C.Id" 
-                             + " LEFT JOIN(GCGestCom.ClientAdresseLivraison CAL INNER JOIN GCGestCom.AdresseLivraison AL ON AL.DomaineId = CAL.DomaineId AND AL.AdresseId = CAL.AdresseLivraisonId )ON CAL.DomaineId = C.DomaineId AND CAL.ClientId = C.Id"
+                             + " LEFT JOIN(GCGestCom.ClientAdresseLivraison CAL INNER JOIN GCGestCom.AdresseLivraison AL ON AL.DomaineId = CAL.DomaineId AND AL.AdresseId = CAL.AdresseLivraisonId )ON CAL.DomaineId = C.DomaineId AND CAL.ClientId = C.Id AND CAL.AdresseParDefaut = 'true'"
                              + " WHERE C.DomaineId = @DOMAINEID";
                             
                 using (DataAccessCommand command = session.CreateSqlCommand(sql))
@@ -634,7 +633,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                         {
                             InformationsEDI clientlisteInformationsEDI = CreationClientFournisseurListeInformationsEDIAPartirDataReader(results);
                             // Re-reading a client id replaces the earlier entry instead of
-                            // throwing, which the one-row-per-address join above can cause.
+                            // throwing, which several default addresses for one client can cause.
                             dico[DataReaderHelper.GetGuidValue(results, "Id")] = clientlisteInformationsEDI;
                         }
 
