@@ -289,12 +289,12 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                                 ) ON CNTLIV.Id = ALIV.CountryId
                                 LEFT JOIN GCGestCom.ContactTiers CTRF ON CTRF.DomaineId = F.DomaineId AND CTRF.TiersId = F.TiersId AND CTRF.ResponsableFacturation = 1
                                 LEFT JOIN CFGIP.VuePersonnePhysique PPCRF ON CTRF.DomaineId = PPCRF.DomaineId AND PPCRF.TiersId = CTRF.PersonnePhysiqueTiersId
-                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRF ON PPDCRF.DomaineId = PPCRF.DomaineId AND PPDCRF.PersonnePhysiqueTiersId = PPCRF.TiersId
+                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRF ON PPDCRF.DomaineId = PPCRF.DomaineId AND PPDCRF.PersonnePhysiqueTiersId = PPCRF.TiersId AND PPDCRF.ADate = PPCRF.DerniereDescriptionADate
                                 LEFT JOIN CFGIP.VueTitre VTCRF ON PPDCRF.DomaineId = VTCRF.DomaineId AND VTCRF.Id = PPDCRF.TitreId
                                 LEFT JOIN CFGIP.VueAdresse ACRF ON PPDCRF.DomaineId = ACRF.DomaineId AND PPDCRF.AdresseId = ACRF.Id
                                 LEFT JOIN GCGestCom.ContactTiers CTRL ON CTRL.DomaineId = F.DomaineId AND CTRL.TiersId = F.TiersId AND CTRL.ResponsableLivraison = 1
                                 LEFT JOIN CFGIP.VuePersonnePhysique PPCRL ON CTRL.DomaineId = PPCRL.DomaineId AND PPCRL.TiersId = CTRL.PersonnePhysiqueTiersId
-                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRL ON PPDCRL.DomaineId = PPCRL.DomaineId AND PPDCRL.PersonnePhysiqueTiersId = PPCRL.TiersId
+                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRL ON PPDCRL.DomaineId = PPCRL.DomaineId AND PPDCRL.PersonnePhysiqueTiersId = PPCRL.TiersId AND PPDCRL.ADate = PPCRL.DerniereDescriptionADate
                                 LEFT JOIN CFGIP.VueTitre VTCRL ON PPDCRL.DomaineId = VTCRL.DomaineId AND VTCRL.Id = PPDCRL.TitreId
                                 WHERE F.DomaineId = @DOMAINEID
 
@@ -342,12 +342,12 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                                 ) ON CNTLIV.Id = ALIV.CountryId
                                 LEFT JOIN GCGestCom.ContactTiers CTRF ON CTRF.DomaineId = F.DomaineId AND CTRF.TiersId = F.TiersId AND CTRF.ResponsableFacturation = 1
                                 LEFT JOIN CFGIP.VuePersonnePhysique PPCRF ON CTRF.DomaineId = PPCRF.DomaineId AND PPCRF.TiersId = CTRF.PersonnePhysiqueTiersId
-                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRF ON PPDCRF.DomaineId = PPCRF.DomaineId AND PPDCRF.PersonnePhysiqueTiersId = PPCRF.TiersId
+                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRF ON PPDCRF.DomaineId = PPCRF.DomaineId AND PPDCRF.PersonnePhysiqueTiersId = PPCRF.TiersId AND PPDCRF.ADate = PPCRF.DerniereDescriptionADate
                                 LEFT JOIN CFGIP.VueTitre VTCRF ON PPDCRF.DomaineId = VTCRF.DomaineId AND VTCRF.Id = PPDCRF.TitreId
                                 LEFT JOIN CFGIP.VueAdresse ACRF ON PPDCRF.DomaineId = ACRF.DomaineId AND PPDCRF.AdresseId = ACRF.Id
                                 LEFT JOIN GCGestCom.ContactTiers CTRL ON CTRL.DomaineId = F.DomaineId AND CTRL.TiersId = F.TiersId AND CTRL.ResponsableLivraison = 1
                                 LEFT JOIN CFGIP.VuePersonnePhysique PPCRL ON CTRL.DomaineId = PPCRL.DomaineId AND PPCRL.TiersId = CTRL.PersonnePhysiqueTiersId
-                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRL ON PPDCRL.DomaineId = PPCRL.DomaineId AND PPDCRL.PersonnePhysiqueTiersId = PPCRL.TiersId
+                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRL ON PPDCRL.DomaineId = PPCRL.DomaineId AND PPDCRL.PersonnePhysiqueTiersId = PPCRL.TiersId AND PPDCRL.ADate = PPCRL.DerniereDescriptionADate
                                 LEFT JOIN CFGIP.VueTitre VTCRL ON PPDCRL.DomaineId = VTCRL.DomaineId AND VTCRL.Id = PPDCRL.TitreId
                                 WHERE F.DomaineId = @DOMAINEID";
 
