@@ -456,11 +456,14 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     return results;
                 }
 
-                // This line depends on infosGRC having been created. If the supplier query
+                // The append is skipped when infosGRC was not created. If the supplier query
                 // returned no row, Value is null at this point. FoiresSalon is appended to, not
                 // replaced, so it holds whatever the entity's own initialisation put there plus
                 // the loaded ids.
-                results.Value.FoiresSalon.AddRange(resultFoiresSalon.Value);
+                if (results.Value != null)
+                {
+                    results.Value.FoiresSalon.AddRange(resultFoiresSalon.Value);
+                }
                 // Complete is called only after both loads have succeeded.
                 dataSession.Complete();
             }
