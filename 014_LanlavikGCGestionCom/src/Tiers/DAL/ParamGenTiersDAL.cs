@@ -604,11 +604,11 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
             
             sbSql.AppendLine("UPDATE GCGestCom.TiersZoneLibre ");
             sbSql.AppendLine("SET Libelle = @LIBELLE, ");
-            sbSql.AppendLine("Ordre = @ORDRE ");
+            sbSql.AppendLine("Ordre = @ORDRE, ");
+            sbSql.AppendLine("TypeZoneLibreTiersId = @TYPEZONELIBRETIERSID ");
             sbSql.AppendLine("WHERE DomaineId = @DOMAINEID ");
             sbSql.AppendLine("AND Id = @ID ");
             sbSql.AppendLine("AND TypeTiersId = @TYPETIERSID ");
-            sbSql.AppendLine("AND TypeZoneLibreTiersId = @TYPEZONELIBRETIERSID ");
 
             sbSql.AppendLine("IF @@ROWCOUNT=0 ");
             sbSql.AppendLine("BEGIN ");
@@ -647,9 +647,8 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                 // Upserts run only if loading and deleting succeeded.
                 if (result.IsSuccess)
                 {
-                    // The UPDATE matches on Id, tiers type and zone type together. If the type of
-                    // an existing zone changed, no row matches and an INSERT is attempted with the
-                    // same Id.
+                    // The UPDATE matches on Id and tiers type and also writes the zone type, so an
+                    // existing zone whose type changed is updated in place.
                     using (DataAccessCommand cmd = session.CreateSqlCommand(sbSql.ToString()))
                     {
                         foreach (TiersZoneLibre tiersZone in listeTiersZonesLibres)
