@@ -474,7 +474,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
 
             BusinessResult<bool> sqlResult = new BusinessResult<bool>();
 
-            StringBuilder sbQuery = new StringBuilder("SELECT TOP 1 t.Id FROM GCGestCom.Tiers t WHERE t.NomTable IN (");
+            StringBuilder sbQuery = new StringBuilder("SELECT TOP 1 t.Id FROM GCGestCom.Tiers t WHERE t.DomaineId = @DOMAINEID AND t.NomTable IN (");
 
             var parametresNomTable = new Dictionary<string, string>();
             IEnumerable<string> listeNomTable = GCEnumHelper.GetFlagedDataValues(eNomTable);
@@ -499,6 +499,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
             {
                 using (DataAccessCommand cmd = session.CreateSqlCommand(query))
                 {
+                    cmd.SetParam("DOMAINEID", GCService.RenvoyerDomaine());
                     foreach (var parametre in parametresNomTable)
                     {
                         cmd.SetParam(parametre.Key, parametre.Value);
