@@ -124,7 +124,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// Méthode du service IFamilleTiersService.VerifierExistenceCodeDansTiers()
         /// <see cref="IFamilleTiersService.VerifierExistenceCodeDansTiers(FamilleTiers)"/>
         /// </summary>
-        public static BusinessResult<bool> VerifierExistenceCodeDansTiers(FamilleTiers famille)
+        public BusinessResult<bool> VerifierExistenceCodeDansTiers(FamilleTiers famille)
         {
             return FamilleTiersDAL.VerifierExistenceCodeDansTiers(famille);
         }
