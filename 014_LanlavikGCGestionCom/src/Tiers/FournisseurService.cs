@@ -1276,6 +1276,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
 					fournisseurCFGIP.ListeNumeroCompte.Add(brChargerInfoComptable.Value.CompteComptable);
 				}
 			}
+			if (!br.IsSuccess)
+			{
+				return br;
+			}
 
 			// Création OU modification
 			br = fournisseurService.EnregistreFournisseur(fournisseurCFGIP);
@@ -1350,7 +1354,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 						}
 
 						br.Merge(transfoService.TransformeEntrepriseEnPersonnePhysique(fournisseurASauver.PersonnePhysique));
-						if (br.IsSuccess)
+						if (br.IsSuccess && brChargerEtablissement.Value.FirstOrDefault() != null)
 						{
 							// The establishment list is read before the conversion so its first
 							// establishment can still be deleted once the company has become a
