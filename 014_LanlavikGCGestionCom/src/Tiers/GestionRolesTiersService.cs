@@ -64,6 +64,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             if (string.IsNullOrEmpty(familleTiersResult.Value.CompteClient))
             {
                 result.AddError(BusinessErrorKindsGestionCom.SaisieClientFournisseur.CompteCentralisateurObligatoire, BusinessErrorResGestionCom.ClientFournisseur.CompteCentralisateurObligatoire);
+                return result;
             }
 
             // If no default client country is set, the current company's country is used.
