@@ -19,10 +19,14 @@ namespace Lanlavik.GC.GestionCom.Tiers
     {
         /// <summary>
         /// Holds the invoicing company for every caller of this class, not just for one batch.
-        /// GererPaysTaxation loads it on first need from the societeCouranteId of that call, and it
-        /// is not reloaded afterwards.
+        /// GererPaysTaxation loads it on first need from the societeCouranteId of that call, and
+        /// reloads it when a call passes another societeCouranteId.
         /// </summary>
         private static BusinessResult<Lanlavik.GC.Common.Tiers.EntrepriseFacturante> EntrepriseCourante { get; set; }
+
+        private static Guid _entrepriseCouranteId;
+
+        private static readonly object _verrouEntrepriseCourante = new object();
 
         #region == Méthodes Publiques ==
         /// <summary>
@@ -1158,37 +1162,46 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 DonneesFixesCommunService donneesFixesCommunService = new DonneesFixesCommunService();
                 // The country list is loaded only while the cached list is empty. Once a load has
                 // filled it, every later call reuses it.
-                if (_brListePays.Value.Count == 0)
+                var brListePays = _brListePays;
+                if (brListePays.Value.Count == 0)
                 {
-                    _brListePays = donneesFixesCommunService.ChargerListePays();
+                    brListePays = donneesFixesCommunService.ChargerListePays();
                 }
-                // The cached result is merged on every call. An error stored in the cached result
-                // therefore also fails this call.
-                retour.Merge(_brListePays);
+                // The result is merged on every call. Only a successful result is kept in the
+                // cache.
+                retour.Merge(brListePays);
                 if (!retour.IsSuccess)
                 {
                     return retour;
                 }
+                _brListePays = brListePays;
 
-                var pays = _brListePays.Value.FirstOrDefault(x => string.Equals(x.Id, proprieteAMettreAJour.ValeurString, StringComparison.OrdinalIgnoreCase));
+                var pays = brListePays.Value.FirstOrDefault(x => string.Equals(x.Id, proprieteAMettreAJour.ValeurString, StringComparison.OrdinalIgnoreCase));
 
-                // The company is loaded only when nothing is cached yet. A later call with a
-                // different societeCouranteId still compares against the company loaded first.
-                if (EntrepriseCourante == null)
+                // The company is loaded when nothing is cached yet or when the cached one belongs
+                // to another societeCouranteId. Only a successful load is cached.
+                BusinessResult<Lanlavik.GC.Common.Tiers.EntrepriseFacturante> brEntreprise;
+                lock (_verrouEntrepriseCourante)
                 {
-                    Lanlavik.GC.Common.Tiers.EntrepriseFacturanteService entrepriseFacturanteService = new Common.Tiers.EntrepriseFacturanteService();
-                    EntrepriseCourante = entrepriseFacturanteService.ChargerEntrepriseFacturanteParId(societeCouranteId);
-                    retour.Merge(EntrepriseCourante);
-                    if (!retour.IsSuccess)
+                    if (EntrepriseCourante == null || _entrepriseCouranteId != societeCouranteId)
                     {
-                        return retour;
+                        Lanlavik.GC.Common.Tiers.EntrepriseFacturanteService entrepriseFacturanteService = new Common.Tiers.EntrepriseFacturanteService();
+                        BusinessResult<Lanlavik.GC.Common.Tiers.EntrepriseFacturante> brCharge = entrepriseFacturanteService.ChargerEntrepriseFacturanteParId(societeCouranteId);
+                        retour.Merge(brCharge);
+                        if (!retour.IsSuccess)
+                        {
+                            return retour;
+                        }
+                        EntrepriseCourante = brCharge;
+                        _entrepriseCouranteId = societeCouranteId;
                     }
+                    brEntreprise = EntrepriseCourante;
                 }
 
                 // The excise status is reset to Aucun when the taxation country is outside the EU
                 // on today's date, or when it is the same country as the invoicing company's head
                 // office. In every other case, NonEnvoye is kept.
-                if (!PaysRules.EstPaysUE(pays, DateTime.Now) || string.Compare(pays.Id, EntrepriseCourante.Value.Dossier.Entreprise.Description.AdresseSiegeSocial.Pays, StringComparison.OrdinalIgnoreCase) == 0)
+                if (!PaysRules.EstPaysUE(pays, DateTime.Now) || string.Compare(pays.Id, brEntreprise.Value.Dossier.Entreprise.Description.AdresseSiegeSocial.Pays, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     clientFournisseur.InformationsAccises.StatutMvtProduitSoumisAccises = StatutMvtProduitSoumisAccisesEnum.Aucun;
                 }
