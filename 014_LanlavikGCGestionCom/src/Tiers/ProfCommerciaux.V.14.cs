@@ -54,8 +54,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// </summary>
         internal BusinessResult<Dictionary<Guid, Guid>> EnregistrerListeProfilsCommerciauxPourDuplication(List<Common.ProfilCommercial> listeProfilsCommerciauxADupliquer)
         {
-            // Value starts as an empty map, and the map produced by the recoding is never copied
-            // into it, so callers get the empty map back.
+            // Value starts as an empty map and is then replaced by the map produced by the recoding.
             BusinessResult<Dictionary<Guid, Guid>> result = new BusinessResult<Dictionary<Guid, Guid>>();
             result.Value = new Dictionary<Guid, Guid>();
 
@@ -76,6 +75,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // The rule's returned list is discarded; the loop saves the full input list, which
             // relies on the rule changing those items in place.
             DuplicationParametragesRules.SupprimerOuRecodierElementsListe<ProfilCommercial>(listeProfilsCommerciauxADupliquer, listeProfilsCommerciauxReference, out dicoGuid);
+            result.Value = dicoGuid;
             foreach (ProfilCommercial profil in listeProfilsCommerciauxADupliquer)
             {
                     // Saves go on after a failure; every error is merged into the result.
