@@ -262,6 +262,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     brSauver.AddError(BusinessErrorKindsGestionCom.DuplicationParametrage.TiersErreurSauvegarde, BusinessErrorResGestionCom.DuplicationParametrage.TiersErreurSauvegarde, representantFiscal.Code);
 
                 result.Merge(brSauver);
+                if (!brSauver.IsSuccess)
+                    continue;
 
                 // on sauve les rôles du tiers
                 result.Merge(DuplicationParametragesService.EnregistrerRolesTiers(representantFiscal, representantFiscal.Entreprise.Description.TypeEntreprise));
