@@ -228,9 +228,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
 				}
 
 				result.Merge(resultSauvegarde);
+				if (!resultSauvegarde.IsSuccess)
+				{
+					continue;
+				}
 
-				// Roles are recorded even when the save above failed. The save error is kept in
-				// the result.
+				// Roles are recorded only for a representative that was saved.
 				result.Merge(DuplicationParametragesService.EnregistrerRolesTiers(representantADupliquer, representantADupliquer.TypeDenomination));
 			}
 
@@ -310,7 +313,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 						return result;
 					}
 
-					resultMiseAJourIdentiteRepresentant.Value = identiteReinitialisee;
+					identiteReinitialisee = resultMiseAJourIdentiteRepresentant.Value;
 				}
 
 				// Sauvegarde des informations personnelles du représentant.
