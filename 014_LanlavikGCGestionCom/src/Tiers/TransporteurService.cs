@@ -271,8 +271,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 }
 
                 finalBr.Merge(sauvegardeBr);
-                // Roles are recorded even when the save failed, and both outcomes are merged into
-                // the final result.
+                if (!sauvegardeBr.IsSuccess)
+                {
+                    continue;
+                }
+
+                // Roles are recorded only for a transporteur that was saved.
                 finalBr.Merge(DuplicationParametragesService.EnregistrerRolesTiers<Transporteur>(transporteur, transporteur.Entreprise.Description.TypeEntreprise));
             }
 
@@ -334,7 +338,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     return br;
                 }
 
-                if (!transporteur.Telephones.IsNullOrEmpty())
+                if (transporteur.Entreprise != null && !transporteur.Telephones.IsNullOrEmpty())
                 {
                     // Sauvegarder le téléphone du transporteur
                     BusinessResult csBr = cs.SauverTelephones(transporteur.Telephones, transporteur.Entreprise.Coordonnees.Id, transporteur.Id);
@@ -345,7 +349,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     }
                 }
 
-                if (!transporteur.Emails.IsNullOrEmpty())
+                if (transporteur.Entreprise != null && !transporteur.Emails.IsNullOrEmpty())
                 {
                     // Sauvegarder l'email du transporteur
                     BusinessResult csBr = cs.SauverEmails(transporteur.Emails, transporteur.Entreprise.Coordonnees.Id, transporteur.Id);
