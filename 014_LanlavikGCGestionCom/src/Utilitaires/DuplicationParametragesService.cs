@@ -170,6 +170,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
             // If the check fails, nothing is recoded and the result returns with its Value unset.
             if ( !result.IsSuccess ) { return result; }
 
+            result.Value = code;
             if (resultVerification.Value)
             {
                 result = tiersService.DonnerCodeUnique(code);
@@ -581,7 +582,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
                     // Source zone with the same type and order is pushed down one slot, and
                     // further if needed, so the current-file zone added below keeps its order
                     // without a clash.
-                    TiersZoneLibre zoneLibreSourceMemeOrdre = listeZonesLibresTiersDuDossierSource.Find(x => x.TypeZoneLibre == zoneLibre.TypeZoneLibre && x.Ordre == zoneLibre.Ordre);
+                    TiersZoneLibre zoneLibreSourceMemeOrdre = listeZonesLibresTiersDuDossierSource.Find(x => x.TypeTiers == zoneLibre.TypeTiers && x.TypeZoneLibre == zoneLibre.TypeZoneLibre && x.Ordre == zoneLibre.Ordre);
                     if (zoneLibreSourceMemeOrdre != null)
                     {
                         IncrementerOrdreZoneLibre(listeZonesLibresTiersDuDossierSource, zoneLibreSourceMemeOrdre);
@@ -615,14 +616,14 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
         }
 
         /// <summary>
-        /// Raises the order of the given zone until no other zone of the same type in the list has
-        /// that order. Example: orders 2, 3 and 4 taken and the zone at 2: it goes to 3, then 4,
-        /// then 5. Only the given zone moves; the zones it passes are not shifted.
+        /// Raises the order of the given zone until no other zone of the same tiers type and zone
+        /// type in the list has that order. Example: orders 2, 3 and 4 taken and the zone at 2: it
+        /// goes to 3, then 4, then 5. Only the given zone moves; the zones it passes are not shifted.
         /// </summary>
         private void IncrementerOrdreZoneLibre(List<TiersZoneLibre> listeZonesLibresDossierSource, TiersZoneLibre zoneLibre)
         {
             zoneLibre.Ordre++;
-            TiersZoneLibre zoneLibreSource = listeZonesLibresDossierSource.Find(x => x.TypeZoneLibre == zoneLibre.TypeZoneLibre && x.Ordre == zoneLibre.Ordre && !Object.Equals(x.Id, zoneLibre.Id));
+            TiersZoneLibre zoneLibreSource = listeZonesLibresDossierSource.Find(x => x.TypeTiers == zoneLibre.TypeTiers && x.TypeZoneLibre == zoneLibre.TypeZoneLibre && x.Ordre == zoneLibre.Ordre && !Object.Equals(x.Id, zoneLibre.Id));
             if (zoneLibreSource != null)
             {
                 IncrementerOrdreZoneLibre(listeZonesLibresDossierSource, zoneLibre);
