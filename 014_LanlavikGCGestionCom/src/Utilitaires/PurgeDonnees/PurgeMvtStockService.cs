@@ -122,11 +122,11 @@ public class PurgeMvtStockService : ServiceBase, IPurgeMvtStockService, IPurgeCo
 				MvtStock mvtStock = InventaireTransformation.InventaireVersMvtStock(item, fournisseurDonnees, businessResult);
 				// Lot and stock-unit errors are cleared from businessResult by
 				// TraiterErreursEventuelles, so the inventory can still be kept. Any other error
-				// stops the loop on the next pass. Each failing inventory replaces the ignore set
-				// instead of adding to it.
+				// stops the loop on the next pass. Each failing inventory adds to the ignore set.
 				if (!businessResult.IsSuccess)
 				{
-					listeProduitIdAIgnorer = TraiterErreursEventuelles(item.Details, mvtStock.MvtStockDetail, businessResult);
+					listeProduitIdAIgnorer = listeProduitIdAIgnorer ?? new HashSet<Guid>();
+					listeProduitIdAIgnorer.UnionWith(TraiterErreursEventuelles(item.Details, mvtStock.MvtStockDetail, businessResult));
 				}
 				if (businessResult.IsSuccess && mvtStock != null && mvtStock.MvtStockDetail.Any())
 				{
@@ -346,15 +346,15 @@ public class PurgeMvtStockService : ServiceBase, IPurgeMvtStockService, IPurgeCo
 		{
 			businessResult3 = ChargerDepot(dictionary, item.DepotId);
 			businessResult.Merge(businessResult3);
-			// On a null lookup result, the variable keeps the previous line's entity rather than
-			// being reset.
+			// On a null depot or product lookup result, the variable keeps the previous line's
+			// entity rather than being reset.
 			if (businessResult.IsSuccess && businessResult3.Value != null)
 			{
 				depot = businessResult3.Value;
 			}
 			businessResult4 = ChargerConditionnement(dictionary2, item.CondiProduitId);
 			businessResult.Merge(businessResult4);
-			if (businessResult.IsSuccess && businessResult4.Value != null)
+			if (businessResult.IsSuccess)
 			{
 				conditionnement = businessResult4.Value;
 			}
@@ -366,7 +366,7 @@ public class PurgeMvtStockService : ServiceBase, IPurgeMvtStockService, IPurgeCo
 			}
 			businessResult6 = ChargerEmballage(dictionary4, item.EmbalProduitId);
 			businessResult.Merge(businessResult6);
-			if (businessResult.IsSuccess && businessResult6.Value != null)
+			if (businessResult.IsSuccess)
 			{
 				emballage = businessResult6.Value;
 			}
@@ -464,7 +464,7 @@ public class PurgeMvtStockService : ServiceBase, IPurgeMvtStockService, IPurgeCo
 
 	/// <summary>
 	/// The theoretical quantity excludes the undeletable movement lines. The volume is converted
-	/// from QtInventaire, and pure-alcohol volume is derived from that volume and the theoretical
+	/// from the theoretical quantity, and pure-alcohol volume is derived from that volume and the theoretical
 	/// degree, both treated as 0 when null. Missing packaging or container values default to zero
 	/// or an empty code.
 	/// </summary>
@@ -476,7 +476,7 @@ public class PurgeMvtStockService : ServiceBase, IPurgeMvtStockService, IPurgeCo
 		if (businessResult.IsSuccess)
 		{
 			detail.QtTheorique = businessResult2.Value;
-			detail.VolTheorique = StockRules.ConvQtStockVersVolume(detail.QtInventaire, detail.UniteStockId, conditionnement?.Volume ?? 0m, conditionnement?.Code ?? string.Empty, emballage?.QtColis ?? 0.0, emballage?.Code ?? string.Empty, out var businessResult3);
+			detail.VolTheorique = StockRules.ConvQtStockVersVolume(businessResult2.Value, detail.UniteStockId, conditionnement?.Volume ?? 0m, conditionnement?.Code ?? string.Empty, emballage?.QtColis ?? 0.0, emballage?.Code ?? string.Empty, out var businessResult3);
 			businessResult.Merge(businessResult3);
 			detail.VolAlcPurTheorique = StockRules.ConvVolumeVersVolAlcPur(detail.VolTheorique.GetValueOrDefault(), detail.DegreTheorique.GetValueOrDefault());
 			// Only lines that reach here are kept by AjouterInventaireDetail.
@@ -614,7 +614,7 @@ public class PurgeMvtStockService : ServiceBase, IPurgeMvtStockService, IPurgeCo
 	/// <summary>
 	/// For lot-required and differing-stock-unit errors, collects the affected product ids and then
 	/// clears both error kinds from erreurs. A unit mismatch also removes the matching inventory
-	/// and movement lines. FirstOrDefault can yield null, which would throw on the lookups below.
+	/// and movement lines. Errors matching no movement or inventory line are skipped.
 	/// </summary>
 	private static HashSet<Guid> TraiterErreursEventuelles(List<InventaireDetail> listeInventaireDetail, List<MvtStockDetail> listeMvtStockDetail, BusinessResult erreurs)
 	{
@@ -622,7 +622,11 @@ public class PurgeMvtStockService : ServiceBase, IPurgeMvtStockService, IPurgeCo
 		foreach (EntityRef entityRef in erreurs.EntitiesRef)
 		{
 			MvtStockDetail ligneStock = listeMvtStockDetail.FirstOrDefault((MvtStockDetail l) => entityRef.IdEntity.Match(l));
-			InventaireDetail inventaireDetail = listeInventaireDetail.FirstOrDefault((InventaireDetail l) => ligneStock.Id.IsEqual(l.MvtStockDetailId));
+			InventaireDetail inventaireDetail = listeInventaireDetail.FirstOrDefault((InventaireDetail l) => ligneStock != null && ligneStock.Id.IsEqual(l.MvtStockDetailId));
+			if (inventaireDetail == null)
+			{
+				continue;
+			}
 			if (entityRef.AllViolations(BusinessErrorKindsGestionCom.MvtStockDetail.LotObligatoireFmt).Count > 0)
 			{
 				hashSet.Add(inventaireDetail.ProduitId);
