@@ -154,8 +154,8 @@ namespace Lanlavik.GC.GestionCom.Assistance
             foreach (Capsule c in capsules)
             {
                 // A conflict is another capsule with the same volume, colour and type whose
-                // packaging mode matches this capsule's current mode.
-                if (!GuidHelper.IsEqual(c.Id, resultCapsule.Value.Id) && c.TypeDeCapsule == resultCapsule.Value.TypeDeCapsule && c.EstBib == resultCapsule.Value.EstBib)
+                // packaging mode matches this capsule's target mode.
+                if (!GuidHelper.IsEqual(c.Id, resultCapsule.Value.Id) && c.TypeDeCapsule == resultCapsule.Value.TypeDeCapsule && c.EstBib != resultCapsule.Value.EstBib)
                 {                   
                     result.AddError(BusinessErrorKindsCommon.ErreursCommunes.CodeExisteDeja, MiseAJourBibBtCapsuleUIView.ObtenirResource("MsgAutreCapsuleExistantFmt"), c.Code);
                 }
