@@ -60,15 +60,15 @@ namespace Lanlavik.GC.GestionCom.Compta
                     DialogButtonDescription btnContinuer = new DialogButtonDescription { Button = DialogHostFlags.Button2, WindowDialogResult = false };
 
                     // The second button's caption depends on whether the violation is the "year at
-                    // term" kind; both captions still map to Button2 and so to continuing.
+                    // term" kind; both captions still map to Button2, which does not close the year.
                     if (resultCheckCloture.HasViolations(BusinessErrorKindsGestionCom.Exercice.ExerciceATerme))
                         btnContinuer.Content = ApplicationResources.Instance.GetString("GestionCom.Compta.Exercice.ForcerEntree");
                     else
                         btnContinuer.Content = ApplicationResources.Instance.GetString("GestionCom.Compta.Exercice.Poursuivre");
 
-                    // Only Button2 continues toward closure; Button1 (open year) or closing the
+                    // Only Button1 (open year) continues toward closure; Button2 or closing the
                     // dialog leaves continuer false.
-                    continuer = Lanlavik.Windows.DialogBox.ShowMessage(resultCheckCloture.GetAllViolationMessages(), new List<DialogButtonDescription>() { btnOuvrirExercice, btnContinuer }) == Lanlavik.Windows.DialogResult.Button2;
+                    continuer = Lanlavik.Windows.DialogBox.ShowMessage(resultCheckCloture.GetAllViolationMessages(), new List<DialogButtonDescription>() { btnOuvrirExercice, btnContinuer }) == Lanlavik.Windows.DialogResult.Button1;
                 }
 
                 //Contrôle de la date travail pour basculer sur l'exercice d'entrée le plus ouvert  
@@ -168,9 +168,11 @@ namespace Lanlavik.GC.GestionCom.Compta
             // Nothing is filled or saved when loading fails or no company settings exist.
             if (businessResult.IsSuccess && paramsCompta.Value.IsNullOrEmpty() == false)
             {
-                // FirstOrDefault can yield null when no settings match the current company, and
-                // the lines below read it without a check.
+                // FirstOrDefault can yield null when no settings match the current company; then
+                // nothing is filled or saved.
                 ParamComptaEntreprise paramEntrepriseCourante = paramsCompta.Value.FirstOrDefault(p => p.EntrepriseFacturanteId.IsEqual(UIContextBase<InfosDossierUIContext>.DefaultContext.SocieteEntreeAppliId));
+                if (paramEntrepriseCourante == null)
+                    return businessResult;
                 
                 bool jAchatVide = string.IsNullOrWhiteSpace(paramEntrepriseCourante.JournalAchatId);
                 bool jODVide = string.IsNullOrWhiteSpace(paramEntrepriseCourante.JournalODId);
