@@ -10,6 +10,7 @@ namespace Lanlavik.GC.GestionCom.Compta
 {
     public class LigneProprieteParamComptaEntrepriseUIView : LigneProprieteEntityUIView<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, TypeProprieteParamComptaEntrepriseEnum, GroupeProprieteParamComptaEntrepriseEnum>
     {
+        private static bool _gestionnairesAbonnes;
         /// <summary>
         /// constructeur
         /// </summary>
@@ -17,6 +18,11 @@ namespace Lanlavik.GC.GestionCom.Compta
         {
             // Each editor property's Changing event checks the proposed value, and its Changed
             // event copies the accepted value back to Valeur.
+            if (_gestionnairesAbonnes)
+            {
+                return;
+            }
+            _gestionnairesAbonnes = true;
             LigneProprieteEntityUIViewInstance.Initialized += LigneProprieteEntityUIViewInstance_Initialized;
             ValeurNumProperty.Changing += ValeurNumProperty_Changing;
             ValeurNumProperty.Changed += ValeurNumProperty_Changed;
@@ -72,19 +78,19 @@ namespace Lanlavik.GC.GestionCom.Compta
         private void LigneProprieteEntityUIViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView> e)
         {
 
-            switch (ContentType)
+            switch (e.EntityView.ContentType)
             {
                 case TypeProprieteParamComptaEntrepriseEnum.JnAchat:
-                    InitialiserJournauxNonObligatoires();
+                    e.EntityView.InitialiserJournauxNonObligatoires();
                     break;
                 case TypeProprieteParamComptaEntrepriseEnum.JnOD:
-                    InitialiserJournauxOD();
+                    e.EntityView.InitialiserJournauxOD();
                     break;
                 case TypeProprieteParamComptaEntrepriseEnum.JnVente:
-                    InitialiserJournauxVente();
+                    e.EntityView.InitialiserJournauxVente();
                     break;
                 case TypeProprieteParamComptaEntrepriseEnum.NumeroDossier:
-                    InitialiserNumeroDossier();
+                    e.EntityView.InitialiserNumeroDossier();
                     break;
             }
 
@@ -113,7 +119,7 @@ namespace Lanlavik.GC.GestionCom.Compta
                     // The error is reported against Valeur rather than ValeurNum, so it appears on
                     // the field the row is saved through.
                     e.BusinessResult.AddError(() => e.EntityView.Valeur, BusinessErrorKindsCommon.ErreursGeneriques.NombreSuperieurAZeroEtInferieurADixMillions, BusinessErrorResCommon.ErreursCommunes.NombreSuperieurAZeroEtInferieurADixMillions,
-                                              e.ProposedValue, Libelle);
+                                              e.ProposedValue, e.EntityView.Libelle);
                 }
             }
         }
@@ -188,7 +194,7 @@ namespace Lanlavik.GC.GestionCom.Compta
             if (StringHelperGc.IsNullOrEmptyWithTrim(e.ProposedValue as string))
             {
                 e.BusinessResult.AddError(() => e.EntityView.Valeur, BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire, BusinessErrorResGestionCom.ListeParamComptable.JournalObligatoire,
-                                          e.ProposedValue, Libelle);
+                                          e.ProposedValue, e.EntityView.Libelle);
             }
         }
 
@@ -219,7 +225,7 @@ namespace Lanlavik.GC.GestionCom.Compta
             if (StringHelperGc.IsNullOrEmptyWithTrim(e.ProposedValue as string))
             {
                 e.BusinessResult.AddError(() => e.EntityView.Valeur, BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire, BusinessErrorResGestionCom.ListeParamComptable.JournalObligatoire,
-                                          e.ProposedValue, Libelle);
+                                          e.ProposedValue, e.EntityView.Libelle);
             }
         }
 
