@@ -120,6 +120,12 @@ namespace Lanlavik.GC.GestionCom.Compta
         /// </summary>
         void CompteCentralisateurProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<LigneProprieteParamGenComptaUI, LigneProprieteParamGenComptaUIView, EntityKey> e)
         {
+            // The event is shared by all rows; only the row being changed checks its account.
+            if (!ReferenceEquals(e.EntityView, this))
+            {
+                return;
+            }
+
             // Clearing the account is never checked, and the Changed handler then sets Valeur to
             // null.
             if (e.ProposedValue == null)
@@ -171,6 +177,12 @@ namespace Lanlavik.GC.GestionCom.Compta
         /// </summary>
         void RadicalProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<LigneProprieteParamGenComptaUI, LigneProprieteParamGenComptaUIView, object> e)
         {
+            // The event is shared by all rows; only the row being changed checks its radical.
+            if (!ReferenceEquals(e.EntityView, this))
+            {
+                return;
+            }
+
             // A value that is not a string, null included, gets no length or range check.
             if (e.ProposedValue is string)
             {
