@@ -29,9 +29,20 @@ namespace Lanlavik.GC.GestionCom.Compta.Lookup.ActiviteAnalytique
         #region Initialisation
 
 		public ActiviteAnalytiqueLookupModule() {
-            // The handler is attached to a static property definition, so it keeps this instance
-            // alive and fires for changes on any parameter view of this type.
-            ActiviteAnalytiqueParamsView.SocieteIdProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<ActiviteAnalytiqueParams, ActiviteAnalytiqueParamsView, Nullable<Guid>>>(SocieteIdProperty_Changed);
+            // The handler is attached to a static property definition and holds this instance only
+            // weakly; it detaches itself once the instance has been collected.
+            WeakReference<ActiviteAnalytiqueLookupModule> moduleFaible = new WeakReference<ActiviteAnalytiqueLookupModule>(this);
+            EventHandler<UpdatablePropertyChangedEventArgs<ActiviteAnalytiqueParams, ActiviteAnalytiqueParamsView, Nullable<Guid>>> gestionnaire = null;
+            gestionnaire = (sender, e) => {
+                ActiviteAnalytiqueLookupModule module;
+                if (moduleFaible.TryGetTarget(out module)) {
+                    module.SocieteIdProperty_Changed(sender, e);
+                }
+                else {
+                    ActiviteAnalytiqueParamsView.SocieteIdProperty.Changed -= gestionnaire;
+                }
+            };
+            ActiviteAnalytiqueParamsView.SocieteIdProperty.Changed += gestionnaire;
         }
 
         #endregion
@@ -207,6 +218,11 @@ namespace Lanlavik.GC.GestionCom.Compta.Lookup.ActiviteAnalytique
         /// Méthode appelée lors du changement de la valeur de la propriété "SocieteId" par l'utilisateur.
         /// </summary>
         private void SocieteIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ActiviteAnalytiqueParams, ActiviteAnalytiqueParamsView, Nullable<Guid>> e) {
+            // Only a change on this module's own parameters concerns its title.
+            if (!ReferenceEquals(e.EntityView, Params)) {
+                return;
+            }
+
             #region Calcul du titre
             // A cleared company gives the generic title without any lookup.
             if (!e.CurrentValue.IsNullOrEmpty()) {
