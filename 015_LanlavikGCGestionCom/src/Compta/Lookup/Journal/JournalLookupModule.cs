@@ -30,8 +30,8 @@ namespace Lanlavik.GC.GestionCom.Compta.Lookup.Journal
         public JournalLookupModule()
         {
             // The handler is registered on a static property description, so it fires for every
-            // change of the company filter while this module exists and resets the fiscal year
-            // chosen for the previous company.
+            // change of the company filter while this module exists; it acts only on this module's
+            // own filter and resets the fiscal year chosen for the previous company.
             JournalParamsView.SocieteProperty.Changed += SocieteProperty_Changed;
         }
 
@@ -92,9 +92,8 @@ namespace Lanlavik.GC.GestionCom.Compta.Lookup.Journal
             // it is checked.
             lecture.Merge(resultat);
             CheckBusinessResult(lecture);
-            // May be null when the read finds nothing or fails; the caller gets whatever the
-            // provider returned.
-            return lecture.Value;
+            // When the read finds nothing or fails, a journal carrying only the key is returned.
+            return lecture.Value ?? new Lanlavik.GC.GestionCom.Compta.Journal { Code = key };
         }
 
         /// <summary>
@@ -242,6 +241,12 @@ namespace Lanlavik.GC.GestionCom.Compta.Lookup.Journal
             new ViewValueProperty<UILookupModuleEntity<Lanlavik.GC.GestionCom.Compta.Journal, JournalParams>, JournalLookupModule, string>("TitreLookup");
         private void SocieteProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<JournalParams, JournalParamsView, Guid?> e)
         {
+            // Only a change on this module's own parameters concerns it.
+            if (!ReferenceEquals(e.EntityView, Params))
+            {
+                return;
+            }
+
             // An empty or null company gives the title without company; otherwise the company is
             // read and the title rebuilt as on open.
             if (!e.CurrentValue.IsNullOrEmpty())
