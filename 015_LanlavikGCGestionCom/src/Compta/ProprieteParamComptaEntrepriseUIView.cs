@@ -31,12 +31,15 @@ namespace Lanlavik.GC.GestionCom.Compta
         /// </summary>
         public ProprieteParamComptaEntrepriseUIView()
         {
-            // Handler is attached to a static property's event, so each constructed view adds
-            // another subscription.
+        }
+
+        static ProprieteParamComptaEntrepriseUIView()
+        {
+            // Handler is attached once to the static property's event and is shared by all views.
             ProprieteParamComptaEntrepriseUIViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<ProprieteParamComptaEntrepriseUI, ProprieteParamComptaEntrepriseUIView>>(ProprieteParamComptaEntrepriseUIViewInstance_Initialized);
         }
 
-        private void ProprieteParamComptaEntrepriseUIViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<ProprieteParamComptaEntrepriseUI, ProprieteParamComptaEntrepriseUIView> e)
+        private static void ProprieteParamComptaEntrepriseUIViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<ProprieteParamComptaEntrepriseUI, ProprieteParamComptaEntrepriseUIView> e)
         {
             // Grouping is added only when no groups exist yet, to avoid stacking a second Groupe
             // description on repeated initialisation.
