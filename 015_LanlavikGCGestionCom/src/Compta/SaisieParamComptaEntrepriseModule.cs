@@ -311,9 +311,9 @@ namespace Lanlavik.GC.GestionCom.Compta
             ParamComptaEntreprise paramEntreprise = null;
             if (CheckBusinessResult(b) && !b.Value.IsNullOrEmpty())
             {
-                // First() throws if the list has no entry for this company. If loading fails or
+                // If the list has no entry for this company, a blank settings object is used. If loading fails or
                 // the list is empty, a blank settings object is used instead.
-                paramEntreprise = b.Value.Where(param => Equals(param.EntrepriseFacturanteId, EntrepriseId)).First();
+                paramEntreprise = b.Value.Where(param => Equals(param.EntrepriseFacturanteId, EntrepriseId)).FirstOrDefault() ?? new ParamComptaEntreprise();
             }
             else
             {
