@@ -20,12 +20,12 @@ namespace Lanlavik.GC.GestionCom.Divers
         static ControleIntegriteFiltreView()
         {
             ControleIntegriteFiltreViewInstance.Validating += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltre, Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltreView>>(ControleIntegriteFiltreViewInstance_Validating);
+            DtDebutProperty.Changing += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltre, Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltreView, System.Nullable<System.DateTime>>>(DtDebutProperty_Changing);
+            DtFinProperty.Changing += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltre, Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltreView, System.Nullable<System.DateTime>>>(DtFinProperty_Changing);
         }
 
         public ControleIntegriteFiltreView()
         {
-            DtDebutProperty.Changing += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltre, Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltreView, System.Nullable<System.DateTime>>>(DtDebutProperty_Changing);
-            DtFinProperty.Changing += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltre, Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltreView, System.Nullable<System.DateTime>>>(DtFinProperty_Changing);
         }
 
         private static void ControleIntegriteFiltreViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltre, Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltreView> e)
@@ -80,9 +80,9 @@ namespace Lanlavik.GC.GestionCom.Divers
             }
         }
 
-        private void DtDebutProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltre, Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltreView, System.Nullable<System.DateTime>> e)
+        private static void DtDebutProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltre, Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltreView, System.Nullable<System.DateTime>> e)
         {
-            if (Lanlavik.DateHelper.IsGreaterThan(e.ProposedValue, DtFin, Lanlavik.DateComparisonType.Date))
+            if (Lanlavik.DateHelper.IsGreaterThan(e.ProposedValue, e.EntityView.DtFin, Lanlavik.DateComparisonType.Date))
             {
                 BusinessResult businessResult = new BusinessResult();
                 businessResult.AddError<Nullable<DateTime>>(() => e.EntityView.DtDebut, Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursGeneriques.DateFinDoitEtreSupDateDebut, Lanlavik.GC.Common.BusinessErrorResCommon.ErreursCommunes.DateFinDoitEtreSupDateDebut);
@@ -90,9 +90,9 @@ namespace Lanlavik.GC.GestionCom.Divers
             }
         }
 
-        private void DtFinProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltre, Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltreView, System.Nullable<System.DateTime>> e)
+        private static void DtFinProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltre, Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltreView, System.Nullable<System.DateTime>> e)
         {
-            if (Lanlavik.DateHelper.IsLessThan(e.ProposedValue, DtDebut, Lanlavik.DateComparisonType.Date))
+            if (Lanlavik.DateHelper.IsLessThan(e.ProposedValue, e.EntityView.DtDebut, Lanlavik.DateComparisonType.Date))
             {
                 BusinessResult businessResult = new BusinessResult();
                 businessResult.AddError<Nullable<DateTime>>(() => e.EntityView.DtFin, Lanlavik.GC.Common.BusinessErrorKindsCommon.ErreursGeneriques.DateFinDoitEtreSupDateDebut, Lanlavik.GC.Common.BusinessErrorResCommon.ErreursCommunes.DateFinDoitEtreSupDateDebut);
