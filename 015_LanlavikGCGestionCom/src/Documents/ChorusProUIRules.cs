@@ -106,10 +106,10 @@ namespace Lanlavik.GC.GestionCom.Documents
                 // SIRET and buyer reference are only prefilled for a document that is not final.
                 if (envoiChorusPro.EstDocumentDefinitif != true)
                 {
-                    if (client.Entreprise != null)
+                    if (client.Entreprise != null && client.Etablissement != null)
                     {
                         // Spaces are stripped so the value can pass the exact-length SIRET check
-                        // later. Client.Etablissement is read without a null test here.
+                        // later. Client.Etablissement is tested for null above.
                         envoiChorusPro.Siret = EntrepriseRules.DonnerSiret(client.Entreprise.Siren, client.Etablissement.Nic).Replace(" ", string.Empty);
                     }
 
