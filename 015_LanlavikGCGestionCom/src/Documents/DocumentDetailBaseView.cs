@@ -189,7 +189,7 @@ namespace Lanlavik.GC.GestionCom.Documents
         {
 			get
 			{
-				if (_clientTiersFacture != null)	
+				if (_clientTiersFacture != null && DocumentCourant != null && DocumentCourant.DocumentTiers != null && _clientTiersFacture.Id.Equals(DocumentCourant.DocumentTiers.TiersId))	
 				{
 					return _clientTiersFacture;
 				}
@@ -201,7 +201,7 @@ namespace Lanlavik.GC.GestionCom.Documents
 						if (_clientTiersLivre.Id.Equals(_documentCourant.DocumentTiers.TiersId) && ClientFlag==false)
 						{
 							ClientFlag = true;
-							_clientTiersFacture = ClientTiersLivre;
+							_clientTiersFacture = _clientTiersLivre;
 							ClientFlag = false;
 							return _clientTiersFacture;
 						}
@@ -221,7 +221,7 @@ namespace Lanlavik.GC.GestionCom.Documents
 		{
 			get
 			{
-				if (_clientTiersLivre != null)
+				if (_clientTiersLivre != null && DocumentCourant != null && DocumentCourant.DocumentTiers != null && DocumentCourant.DocumentTiers.TiersLivreId != null && _clientTiersLivre.Id.Equals(DocumentCourant.DocumentTiers.TiersLivreId.Value))
 				{
 					return _clientTiersLivre;
 				}
@@ -235,7 +235,7 @@ namespace Lanlavik.GC.GestionCom.Documents
 							if (documentId.Equals(_documentCourant.DocumentTiers.TiersLivreId.Value) && ClientFlag==false)
 							{
 								ClientFlag = true;
-								_clientTiersLivre = ClientTiersFacture;
+								_clientTiersLivre = _clientTiersFacture;
 								ClientFlag = false;
 								return _clientTiersLivre;
 							}
