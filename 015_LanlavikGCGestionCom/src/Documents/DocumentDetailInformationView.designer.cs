@@ -21,6 +21,7 @@ namespace Lanlavik.GC.GestionCom.Documents
         {
             if (this.Module != null)
             {
+                DocumentDetailInformationViewInstance.Initialized -= this.DocumentDetailInformationViewInstance_Initialized;
                 BusinessResult result;
                 Devise devise = this.CommonDataProvider.DeviseUIService.DonnerDeviseCourante(out result);
                 if (result.IsSuccess)
