@@ -16,6 +16,7 @@ namespace Lanlavik.GC.GestionCom.Documents
         #region Classe métier
 
         private ProduitBase _produitCourant;
+        private System.Guid _produitCourantId;
         #endregion
 
         #region Instance views
@@ -100,12 +101,13 @@ namespace Lanlavik.GC.GestionCom.Documents
         {
             get
             {
-                if (_produitCourant != null)
+                if (_produitCourant != null && _produitCourantId == this.ProduitId)
                 {
                     return _produitCourant;
                 }
 
                 BusinessResult businessResult;
+                _produitCourantId = this.ProduitId;
                 _produitCourant = Module.InstanceFor<ProduitBaseUIService>(ProduitBaseUIService.DefaultDescription).DonnerProduitBaseInfosParId(this.ProduitId, ProduitBaseChargementEnum.ProduitSimple, out businessResult);
 
                 if (businessResult.IsSuccess && _produitCourant != null)
