@@ -63,9 +63,9 @@ namespace Lanlavik.GC.GestionCom.Documents
 					laLigneDetail.Id = docDetailUI.Id;
 					laLigneDetail.TypeLigne = docDetailUI.TypeLigne;
 					laLigneDetail.NrLigne = docDetailUI.NrLigne;
-					// The line delivery date is taken from the document date, not from the line's
-					// own delivery date or the document's delivery date.
-					laLigneDetail.DtLivraison = unDocumentUI.Dt;
+					// The line delivery date is the line's own delivery date; a line without one (a line
+					// entered here) takes the document date.
+					laLigneDetail.DtLivraison = docDetailUI.DtLivraison == default(DateTime) ? unDocumentUI.Dt : docDetailUI.DtLivraison;
 					laLigneDetail.DepotId = docDetailUI.DepotId;
 					laLigneDetail.EmplacementId = docDetailUI.EmplacementId;
 					laLigneDetail.DepotDestinationId = docDetailUI.DepotDestinationId;

@@ -8,7 +8,7 @@ namespace LanlavikGC.Tests.Part015.Documents
     public class DocumentUITransformationTests
     {
         [Fact]
-        public void Job_TheEnteredDocumentIsSentWithItsLinesDeliveredOnItsDateAndNoLotWhereNoneIsChosen()
+        public void Job_TheEnteredDocumentIsSentWithItsLinesDeliveredOnTheirOwnDateElseItsDateAndNoLotWhereNoneIsChosen()
         {
             var lotId = Guid.NewGuid();
             var document = new DocumentUI { Id = Guid.NewGuid(), Dt = new DateTime(2024, 3, 5), DtLivraison = new DateTime(2024, 4, 1), MontantTTC = 30m };
@@ -22,7 +22,8 @@ namespace LanlavikGC.Tests.Part015.Documents
             Assert.Equal(document.Id, envoye.Id);
             Assert.Equal(30m, envoye.MontantTTC);
             Assert.Equal(2, envoye.Details.Count);
-            Assert.All(envoye.Details, d => Assert.Equal(document.Dt, d.DtLivraison));
+            Assert.Equal(new DateTime(2024, 5, 1), envoye.Details[0].DtLivraison);
+            Assert.Equal(document.Dt, envoye.Details[1].DtLivraison);
             Assert.Null(envoye.Details[0].Produit.LotId);
             Assert.Equal(lotId, envoye.Details[1].Produit.LotId);
             Assert.Null(DocumentUITransformation.DocumentUIVersDocument(null));
