@@ -72,7 +72,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie
         [DependOn("CodeSDI")]
         public RightType AdressePECCellRightType
         {
-            get { return Equals(CodeSDI, "0000000") ? RightType.ReadOnly : RightType.Full; }
+            get { return Equals(CodeSDI, "0000000") ? RightType.Full : RightType.ReadOnly; }
         }
 
         public RightType ClientDematFactureRightType
