@@ -29,23 +29,27 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie
 		
 		public static readonly EntityValueProperty<ParamDocItalieDocument, ParamDocItalieDocumentView, ITATypeDocumentAGenererEnum?> TypeDocAGenererProperty = new EntityValueProperty<ParamDocItalieDocument, ParamDocItalieDocumentView, ITATypeDocumentAGenererEnum?>("TypeDocAGenerer");
 		
+		static ParamDocItalieDocumentView()
+		{
+			// The handlers are attached once to the static property descriptors and act on the
+			// view carried by the event arguments.
+			ActionARealiserProperty.Changed += ActionARealiserProperty_Changed;
+			TypeDocAGenererProperty.Changed += TypeDocAGenererProperty_Changed;
+		}
+		
 		public ParamDocItalieDocumentView()
 		{
-			// The handlers are attached to static property descriptors, so every new view adds
-			// another subscription to the same shared events.
-			ActionARealiserProperty.Changed += this.ActionARealiserProperty_Changed;
-			TypeDocAGenererProperty.Changed += this.TypeDocAGenererProperty_Changed;
 		}
 		
 		/// <summary>
 		/// Choosing the account statement type always clears EstAGenerer; the other types leave it
 		/// untouched here.
 		/// </summary>
-		private void TypeDocAGenererProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView, ITATypeDocumentAGenererEnum?> e)
+		private static void TypeDocAGenererProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView, ITATypeDocumentAGenererEnum?> e)
 		{
 			if (((Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptorEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView, ITATypeDocumentAGenererEnum?>)(e)).CurrentValue == ITATypeDocumentAGenererEnum.RelevéDeCompteCompta)
 			{
-				this.EstAGenerer = false;
+				((Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptorEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView>)(e)).EntityView.EstAGenerer = false;
 			}
 		}
 		
@@ -53,7 +57,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie
 		/// A new action recomputes the document type from the source document's type code, and that
 		/// assignment in turn raises TypeDocAGenerer's Changed event.
 		/// </summary>
-		private void ActionARealiserProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView, ITATypeActionARealiserEnum?> e)
+		private static void ActionARealiserProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView, ITATypeActionARealiserEnum?> e)
 		{
 			((Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptorEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView>)(e)).EntityView.TypeDocAGenerer = Lanlavik.GC.GestionCom.Documents.ExportItalie.ParamsDocItalieRules.MettreAJourDocumentActionModifiee(Lanlavik.Data.EnumHelper.GetDataValue<Lanlavik.GC.GestionCom.Documents.DocumentCst.TypeDocumentEnum>(((Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptorEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView>)(e)).EntityView.Document.TypeDocument), ((Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptorEventArgs<ParamDocItalieDocument, ParamDocItalieDocumentView>)(e)).EntityView.ActionARealiser);
 			// EstAGenerer is forced to true only once the view is initialized, so loading a stored
