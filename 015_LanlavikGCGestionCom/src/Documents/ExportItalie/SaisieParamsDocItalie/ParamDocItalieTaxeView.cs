@@ -19,18 +19,24 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie
     public partial class ParamDocItalieTaxeView : EntityViewBase<ParamDocItalieTaxe>
     {
         /// <summary>
-        /// Hooks the static TypeTaxe property's Changed event, so every instance adds the same
-        /// handler again; the handler acts only through e.EntityView.
+        /// Hooks the static TypeTaxe property's Changed event once for all instances; the
+        /// handler acts only through e.EntityView.
         /// </summary>
         public ParamDocItalieTaxeView()
         {
-            TypeTaxeProperty.Changed += this.TypeTaxeProperty_Changed;
+            if (!typeTaxeChangedHooked)
+            {
+                typeTaxeChangedHooked = true;
+                TypeTaxeProperty.Changed += TypeTaxeProperty_Changed;
+            }
         }
+
+        private static bool typeTaxeChangedHooked;
 
         /// <summary>
         /// Opens an edit if none is open, so clearing the dependent codes takes place inside it.
         /// </summary>
-        private void TypeTaxeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ParamDocItalieTaxe, ParamDocItalieTaxeView, ITATypeTaxeEnum?> e)
+        private static void TypeTaxeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ParamDocItalieTaxe, ParamDocItalieTaxeView, ITATypeTaxeEnum?> e)
         {
             if (!e.EntityView.IsEditing)
             {
