@@ -273,9 +273,13 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
                 // year at the working date gets its own warning, but this does not block the step.
                 if (ParamsDocItalieRules.EstSocietePourExportItalie(paramDocItalieSociete))
                 {
-                    // This assumes the company was found. DonnerSociete returns null when the
-                    // lookup fails.
+                    // DonnerSociete returns null when the lookup fails; such a company is
+                    // skipped.
                     EntrepriseFacturante entrepriseFacturante = DonnerSociete((Guid)paramDocItalieSociete.SocieteId);
+                    if (entrepriseFacturante == null)
+                    {
+                        continue;
+                    }
                     ExoComptaSocie exercice = DonnerExercie(entrepriseFacturante.Dossier.Code);
                     if (exercice == null)
                     {
