@@ -100,11 +100,16 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
             }
 
             // Delivery tiers are loaded for every line of every document before any grouping. The
-            // result is merged here but only checked after the comment step of the first document.
+            // result is merged and checked here, before any document is processed.
             var brTiersLivraison = ChargerListeTiersLivraison(
                                 listeDocument
                                     .SelectMany(x => x.Lignes.Select(y => y.DocumentDetailInformation.TiersLivreId)));
             result.Merge(brTiersLivraison);
+
+            if (!CheckBusinessResult(result))
+            {
+                return;
+            }
 
             var cacheParamTva = new Cache<EntityKey, ParamDocItalieTVA>();
             parametres.ListParamDocItalieTVA.ForEach(p => cacheParamTva.Add(p));
