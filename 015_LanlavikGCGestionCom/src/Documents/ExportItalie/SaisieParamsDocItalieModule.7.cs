@@ -90,9 +90,14 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
                                     x => x.Lignes.Select(
                                         y => y.DocumentDetailInformation.TiersLivreId)));
 
-            // The delivery customer result is merged but not checked at this point. It is first
-            // checked inside the loop, after the violations have been cleared.
+            // The delivery customer result is merged and checked here, before the loop clears the
+            // violations.
             resultatPrincipal.Merge(resultatListeTiersLivraison);
+
+            if (!CheckBusinessResult(resultatPrincipal))
+            {
+                return;
+            }
 
             var cacheParamTva = new Cache<EntityKey, ParamDocItalieTVA>();
             parametres.ListParamDocItalieTVA.ForEach(p => cacheParamTva.Add(p));
