@@ -319,6 +319,7 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
         {
             var result = new BusinessResult();
             string typeProduitService = EnumHelper.GetDataValue(TypeProduitEnum.Service);
+            string typeProduitStockable = EnumHelper.GetDataValue(TypeProduitEnum.Stockable);
             string typeProduitCommentaire = EnumHelper.GetDataValue(TypeProduitEnum.Commentaire);
             foreach (var docDetail in document.Lignes)
             {
@@ -328,11 +329,11 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie
                 result.Merge(resultProd);
                 if (!CheckBusinessResult(result)) { return result; }
 
-                // Only service products become sellable lines; other product types, except
-                // comments, are skipped without any error.
-                if (string.Equals(resultProd.Value.TypeProduitId, typeProduitService, StringComparison.Ordinal))
+                // Service and goods (stockable) products become sellable lines; comments are
+                // handled below, and other product types are skipped without any error.
+                if (string.Equals(resultProd.Value.TypeProduitId, typeProduitService, StringComparison.Ordinal) || string.Equals(resultProd.Value.TypeProduitId, typeProduitStockable, StringComparison.Ordinal))
                 {
-                    // A service line needs a VAT code that is configured in the VAT parameters. A
+                    // A sellable line needs a VAT code that is configured in the VAT parameters. A
                     // missing or unconfigured code adds an error for that line and the loop goes
                     // on, so every faulty line is reported at once.
                     if (!docDetail.DocumentDetailSynthese.CodeTVA.IsNullOrEmpty())
