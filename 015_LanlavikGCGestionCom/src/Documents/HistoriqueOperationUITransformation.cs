@@ -188,11 +188,12 @@ namespace Lanlavik.GC.GestionCom.Documents
 		private static string DonnerCodeClientCourant(List<HistoriqueOperationSurProprieteDocument> changementsProprietesDocument, HistoriqueOperationMetaDocument metaDocumentCourant, DateTime instantDemande)
 		{
 			string codeClientCourant = string.Empty;
-			// Only the first customer change recorded for the document is considered, in list
-			// order; any later customer change is ignored.
-			HistoriqueOperationSurProprieteDocument changementClient = changementsProprietesDocument.FirstOrDefault(item => 
+			// The latest customer change recorded for the document at or before the requested
+			// instant is considered; equal times keep list order.
+			HistoriqueOperationSurProprieteDocument changementClient = changementsProprietesDocument.Where(item => 
 				object.Equals(item.EtatId, metaDocumentCourant.HistoriqueDocument.Id) 
-				&& item.Propriete == ProprieteDocumentEnum.CodeClient);
+				&& item.Propriete == ProprieteDocumentEnum.CodeClient
+				&& item.DateHeure.IsLessThanOrEqualTo(instantDemande)).OrderBy(item => item.DateHeure).LastOrDefault();
 
 			// A customer change dated after the requested instant does not apply, so the
 			// document's recorded customer is used instead; equal times count as already applied.

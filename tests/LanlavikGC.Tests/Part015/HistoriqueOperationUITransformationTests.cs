@@ -51,6 +51,23 @@ namespace LanlavikGC.Tests.Part015
         }
 
         [Fact]
+        public void A_line_row_takes_the_latest_customer_change_before_it()
+        {
+            Guid etatDoc = Guid.NewGuid();
+            var historique = new List<HistoriqueOperation>
+            {
+                Document(etatDoc),
+                new HistoriqueOperationSurProprieteDocument { Id = Guid.NewGuid(), EtatId = etatDoc, DateHeure = T0.AddMinutes(10), Propriete = ProprieteDocumentEnum.CodeClient, Valeur = "C002" },
+                new HistoriqueOperationSurProprieteDocument { Id = Guid.NewGuid(), EtatId = etatDoc, DateHeure = T0.AddMinutes(15), Propriete = ProprieteDocumentEnum.CodeClient, Valeur = "C003" },
+                Ligne(etatDoc, Guid.NewGuid(), T0.AddMinutes(20), TypeHistoriqueOperationEnum.InitialisationLigne),
+            };
+
+            var lignes = HistoriqueOperationUITransformation.HistoriqueOperationVersHistoriqueOperationListe(historique);
+
+            Assert.Equal("C003", lignes.Find(l => l.NrLigne == 1).CodeClient);
+        }
+
+        [Fact]
         public void A_deleted_line_shows_its_amounts_and_quantity_negated()
         {
             Guid etatDoc = Guid.NewGuid();
