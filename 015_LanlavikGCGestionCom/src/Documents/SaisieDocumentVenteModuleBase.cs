@@ -88,9 +88,8 @@ namespace Lanlavik.GC.GestionCom.Documents
 			// Derived-class defaults are applied first, so the client rules run afterwards and can
 			// override them.
 			InitialiserDocumentUI(e.NewEntity);
-			// CurrentItem is dereferenced without a null check, so a current document must exist
-			// when a new one is initialised.
-			if (this.CurrentItem.DocumentVenteClientRules != null)
+			// The client rules are taken from the current document when there is one.
+			if (this.CurrentItem != null && this.CurrentItem.DocumentVenteClientRules != null)
 			{
 				BusinessResult businessResult;
 				// The business result from the client rules is discarded, so their violations
