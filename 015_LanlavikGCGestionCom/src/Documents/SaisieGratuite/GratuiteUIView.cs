@@ -25,21 +25,21 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieGratuite
             CodeProperty = new EntityValueProperty<GratuiteUI, GratuiteUIView, string>("Code");
             LibelleProperty = new EntityValueProperty<GratuiteUI, GratuiteUIView, string>("Libelle");
             GratuiteProperty = new EntityReferenceProperty<GratuiteUI, GratuiteUIView, Gratuite, GratuiteView>("Gratuite");
-        }
-
-        public GratuiteUIView()
-        {
             GratuiteUIViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<GratuiteUI, GratuiteUIView>>(GratuiteUIViewInstance_SetDefaultValues);
             GratuiteUIViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<GratuiteUI, GratuiteUIView>>(GratuiteUIViewInstance_Validating);
         }
 
-        private void GratuiteUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<GratuiteUI, GratuiteUIView> e)
+        public GratuiteUIView()
+        {
+        }
+
+        private static void GratuiteUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<GratuiteUI, GratuiteUIView> e)
         {
             CodeProperty.MaxLength = 5;
             LibelleProperty.MaxLength = 90;
         }
 
-        private void GratuiteUIViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<GratuiteUI, GratuiteUIView> e)
+        private static void GratuiteUIViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<GratuiteUI, GratuiteUIView> e)
         {
             if ((StringHelper.IsNullOrEmpty(e.EntityView.Code) || StringHelper.IsNullOrEmpty(e.EntityView.Code.Trim())))
             {
