@@ -18,13 +18,18 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime
     public partial class DocumentSupprimeListeView : EntityViewBase<DocumentSupprimeListe>
     {
         /// <summary>
+        ///     Abonnement unique à la propriété d'instance statique, relayé vers la vue de la ligne créée
+        /// </summary>
+        static DocumentSupprimeListeView()
+        {
+            DocumentSupprimeListeViewInstance.Initialized += (sender, e) => e.EntityView.DocumentSupprimeListeViewInstance_Initialized(sender, e);
+        }
+
+        /// <summary>
         ///     Constructeur du Document supprimé en listing
         /// </summary>
         public DocumentSupprimeListeView()
         {
-            // Handler subscribed to the static instance property, so it is added again for every
-            // view constructed.
-            DocumentSupprimeListeViewInstance.Initialized += DocumentSupprimeListeViewInstance_Initialized;
         }
 
         /// <summary>
