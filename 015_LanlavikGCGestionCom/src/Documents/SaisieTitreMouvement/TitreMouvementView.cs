@@ -1586,7 +1586,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieTitreMouvement
                 if (StringHelper.IsNullOrEmpty(this.NrTitreMvt) || DialogBox.ShowMessage(ApplicationResources.Instance.GetString("GestionCom.Documents.SaisieTitreMouvementForm.ConfirmCompteur"),
                     MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    if (this.ParamDomaineUtilise != null)
+                    if (this.ParamDomaineUtilise != null && this.EntrepotFiscalUtilise != null)
                     {
                         // Editing is opened before NrTitreMvt is assigned so the change lands in
                         // the current edit session rather than on an idle entity.
@@ -2316,10 +2316,9 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieTitreMouvement
             decimal degreMoyen;
             foreach (TitreMouvementDetailView detail in this.Details)
             {
-                // detail.Volume.Value throws if a line has no volume. The preview filter tolerates
-                // such lines, but this loop does not.
-                volumeTotal += detail.Volume.Value;
-                volAlcPurTotal += StockRules.ConvVolumeVersVolAlcPur(detail.Volume.Value, detail.Degre);
+                // A line with no volume counts as zero, as in the preview filter.
+                volumeTotal += detail.Volume.GetValueOrDefault();
+                volAlcPurTotal += StockRules.ConvVolumeVersVolAlcPur(detail.Volume.GetValueOrDefault(), detail.Degre);
             }
             // Average degree = pure alcohol / volume × 100; e.g. lines of 100 L at 12 and 50 L at
             // 15 give 19.5 / 150 × 100 = 13. When the total is zero the average is 0.
@@ -2345,7 +2344,7 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieTitreMouvement
             {
                 // Pure alcohol per line = degree × volume / 100, e.g. 12 × 100 / 100 = 12 L. This
                 // is computed directly here, unlike StockRules in the volume handler.
-                volAlcPurTotal += Convert.ToDecimal(detail.Degre) * detail.Volume.Value;
+                volAlcPurTotal += Convert.ToDecimal(detail.Degre) * detail.Volume.GetValueOrDefault();
             }
             volAlcPurTotal /= 100m;
 
