@@ -792,9 +792,14 @@ namespace Lanlavik.GC.GestionCom.Documents
                         // The destination is taken from the first detail line only.
                         Guid depotId = infosTitreMvt.DocumentInterop.Details.Items[0].DepotId;
                         List<Guid> listeEntrFiscIdDestination = ServiceProviderHelper<IEntrFiscService>.Instance.DonnerListeEntrFiscIdDepotSociete(infosTitreMvt.DocumentInterop.SocieteId, new List<Guid>() { depotId }, out result);
+                        this.ThrowBusinessResult(result);
                         BusinessResult resultEntrFisc;
-                        EntrFisc entrFiscDestination = ServiceProviderHelper<IEntrFiscService>.Instance.ChargerEntrFiscParId(listeEntrFiscIdDestination[0], out resultEntrFisc);
-                        this.ThrowBusinessResult(resultEntrFisc);
+                        EntrFisc entrFiscDestination = null;
+                        if (listeEntrFiscIdDestination != null && listeEntrFiscIdDestination.Count > 0)
+                        {
+                            entrFiscDestination = ServiceProviderHelper<IEntrFiscService>.Instance.ChargerEntrFiscParId(listeEntrFiscIdDestination[0], out resultEntrFisc);
+                            this.ThrowBusinessResult(resultEntrFisc);
+                        }
 
                         if (entrFiscDestination != null)
                         {
@@ -1160,7 +1165,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                 // used for sales documents below.
                 if (StringHelper.IsNullOrEmpty(infosTitreMvt.TypeTitreMvtId))
                 {
-                    EntrFisc paramEntrFisc = ExceptionHelper.CheckNullRef(this.InstanceFor<ParametreComptaMatDataProvider>(ParametreComptaMatDataProvider.DefaultDescription).EntrFiscUIService.DonnerElement(this.CurrentItem.EntrFiscId, out result), ApplicationResources.Instance.GetStringByLanguage(BusinessErrorResCommon.ExceptionHelper.EntrFisc, CultureInfo.CurrentUICulture));
+                    EntrFisc paramEntrFisc = ExceptionHelper.CheckNullRef(this.InstanceFor<ParametreComptaMatDataProvider>(ParametreComptaMatDataProvider.DefaultDescription).EntrFiscUIService.DonnerElement(firstEntrFiscRencontre, out result), ApplicationResources.Instance.GetStringByLanguage(BusinessErrorResCommon.ExceptionHelper.EntrFisc, CultureInfo.CurrentUICulture));
                     this.ThrowBusinessResult(result);
                     TitreMouvementRules.ProposerTypeTitreMouvement(infosTitreMvt, InfosDossierUIContext.DefaultContext.PaysSocieteCourante, out controlTypeMvt, paramEntrFisc.NrAccise, InfosAppliUIContext.DefaultContext.EstAppliFrance);
                 }
@@ -1221,7 +1226,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                     {
                         this.CurrentItem.TypeTitreMvtId = ParametreCst.TypeTitreMvtEnum.FRO.GetDataValue();
                     }
-                    else
+                    else if (controlTypeMvt.HasValue)
                     {
                         this.CurrentItem.TypeTitreMvtId = controlTypeMvt.Value.GetDataValue();
                     }
@@ -1426,14 +1431,17 @@ namespace Lanlavik.GC.GestionCom.Documents
                         infosTitre.DocumentInterop = DocumentTransformation.DocumentVersDocumentInterop(ServiceProviderHelper<ITitreMouvementService>.Instance.DonnerDocumentSuivantTitreMvt(this.CurrentItem.Id, out resultTemp));
 
                         this.CheckBusinessResult(resultTemp);
-                        // CheckNullRef raises an exception naming the company when the invoicing
-                        // company is not found. In that case printing stops before
-                        // ThrowBusinessResult is reached.
-                        infosTitre.DocumentInterop.SocieteCode = ExceptionHelper.CheckNullRef(this.InstanceFor<CommonDataProvider>(CommonDataProvider.DefaultDescription).EntrepriseFacturanteUIService.DonnerElement(infosTitre.DocumentInterop.SocieteId, out resultTemp), ApplicationResources.Instance.GetStringByLanguage(BusinessErrorResCommon.ExceptionHelper.Societe, CultureInfo.CurrentUICulture)).Dossier.Code;
-                        this.ThrowBusinessResult(resultTemp);
-                        // The destination company is always cleared before printing, whatever the
-                        // source document held.
-                        infosTitre.DocumentInterop.SocieteDestinationId = Guid.Empty;
+                        if (infosTitre.DocumentInterop != null)
+                        {
+                            // CheckNullRef raises an exception naming the company when the invoicing
+                            // company is not found. In that case printing stops before
+                            // ThrowBusinessResult is reached.
+                            infosTitre.DocumentInterop.SocieteCode = ExceptionHelper.CheckNullRef(this.InstanceFor<CommonDataProvider>(CommonDataProvider.DefaultDescription).EntrepriseFacturanteUIService.DonnerElement(infosTitre.DocumentInterop.SocieteId, out resultTemp), ApplicationResources.Instance.GetStringByLanguage(BusinessErrorResCommon.ExceptionHelper.Societe, CultureInfo.CurrentUICulture)).Dossier.Code;
+                            this.ThrowBusinessResult(resultTemp);
+                            // The destination company is always cleared before printing, whatever the
+                            // source document held.
+                            infosTitre.DocumentInterop.SocieteDestinationId = Guid.Empty;
+                        }
 
                         infosTitre.TitreMouvementInterop = titreInterop;
 
