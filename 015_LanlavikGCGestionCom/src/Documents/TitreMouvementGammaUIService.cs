@@ -513,11 +513,10 @@ namespace Lanlavik.GC.GestionCom.Documents
             if (!String.IsNullOrEmpty(titreMouvementView.DestAdresse.Libelle) && titreMouvementView.DestAdresse.Libelle.Length > 65)
             {
                 destinataire.AdrDest = StringHelperGc.TruncateIfExceed(titreMouvementView.DestAdresse.Libelle, 65);
-                // The substring starts at index 64 and takes length - 65 characters, so character
-                // 64 appears in both AdrDest and AdrDestCompl, and the final character of the
-                // label is dropped. The complement is capped at 11 characters, so anything beyond
+                // The substring starts at index 65 and takes the remaining length - 65
+                // characters. The complement is capped at 11 characters, so anything beyond
                 // about 76 characters is lost.
-                destinataire.AdrDestCompl = StringHelperGc.TruncateIfExceed(titreMouvementView.DestAdresse.Libelle.Substring(64, titreMouvementView.DestAdresse.Libelle.Length - 65), 11);
+                destinataire.AdrDestCompl = StringHelperGc.TruncateIfExceed(titreMouvementView.DestAdresse.Libelle.Substring(65, titreMouvementView.DestAdresse.Libelle.Length - 65), 11);
             }
 
             return destinataire;
@@ -578,8 +577,8 @@ namespace Lanlavik.GC.GestionCom.Documents
                 {
                     lieuDeLivraison.AdrOpeLiv = StringHelperGc.TruncateIfExceed(titreMouvementView.LieuLivrAdresse.Libelle, 65);
                     // This uses the same 65/11 split as the recipient address: the complement
-                    // starts at index 64 and repeats the last kept character.
-                    lieuDeLivraison.AdrOpeLivCompl = StringHelperGc.TruncateIfExceed(titreMouvementView.LieuLivrAdresse.Libelle.Substring(64, titreMouvementView.LieuLivrAdresse.Libelle.Length - 65), 11);
+                    // starts at index 65, right after the last kept character.
+                    lieuDeLivraison.AdrOpeLivCompl = StringHelperGc.TruncateIfExceed(titreMouvementView.LieuLivrAdresse.Libelle.Substring(65, titreMouvementView.LieuLivrAdresse.Libelle.Length - 65), 11);
                 }
             }
             return lieuDeLivraison;
@@ -628,7 +627,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                         lieuDExpedition.AdrEntrFis = StringHelperGc.TruncateIfExceed(titreMouvementView.LieuLivrAdresse.Libelle, 65);
                         // This uses the same 65/11 split as the other addresses. AdrEntrFisCompl
                         // is later forced to "0" when it is still empty.
-                        lieuDExpedition.AdrEntrFisCompl = StringHelperGc.TruncateIfExceed(titreMouvementView.LieuLivrAdresse.Libelle.Substring(64, titreMouvementView.LieuLivrAdresse.Libelle.Length - 65), 11);
+                        lieuDExpedition.AdrEntrFisCompl = StringHelperGc.TruncateIfExceed(titreMouvementView.LieuLivrAdresse.Libelle.Substring(65, titreMouvementView.LieuLivrAdresse.Libelle.Length - 65), 11);
                     }
                     //Spec 8412
                     if (String.IsNullOrEmpty(lieuDExpedition.AdrEntrFisCompl))
@@ -707,7 +706,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                 {
                     transporteur.AdrTransp = StringHelperGc.TruncateIfExceed(titreMouvementView.TranspAdresse.Libelle, 65);
                     // This uses the same 65/11 split as the recipient and delivery addresses.
-                    transporteur.AdrTranspCompl = StringHelperGc.TruncateIfExceed(titreMouvementView.TranspAdresse.Libelle.Substring(64, titreMouvementView.TranspAdresse.Libelle.Length - 65), 11);
+                    transporteur.AdrTranspCompl = StringHelperGc.TruncateIfExceed(titreMouvementView.TranspAdresse.Libelle.Substring(65, titreMouvementView.TranspAdresse.Libelle.Length - 65), 11);
                 }
             }
             return transporteur;
@@ -826,7 +825,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                     autoriteCompetente.AdrBur = StringHelperGc.TruncateIfExceed(titreMouvementView.AutoriteCompetente.AdresFac.Libelle, 65);
                     // This uses the same 65/11 split, applied to the competent authority's billing
                     // address.
-                    autoriteCompetente.AdrBurCompl = StringHelperGc.TruncateIfExceed(titreMouvementView.AutoriteCompetente.AdresFac.Libelle.Substring(64, titreMouvementView.AutoriteCompetente.AdresFac.Libelle.Length - 65), 11);
+                    autoriteCompetente.AdrBurCompl = StringHelperGc.TruncateIfExceed(titreMouvementView.AutoriteCompetente.AdresFac.Libelle.Substring(65, titreMouvementView.AutoriteCompetente.AdresFac.Libelle.Length - 65), 11);
                 }
             }
 
@@ -1184,7 +1183,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                 objConcertoTransport.Transporteur = new TransporteurConcerto()
                 {
                     Nom = StringHelperGc.TruncateIfExceed(titreMouvementView.TranspNom, 182),
-                    Adresse = RetournerAdresseConcerto(titreMouvementView, titreMouvementView.TranspAdresse.Entity, 35),
+                    Adresse = titreMouvementView.TranspAdresse != null ? RetournerAdresseConcerto(titreMouvementView, titreMouvementView.TranspAdresse.Entity, 35) : null,
                     NumeroAccise = "",
                     Tva = FormaterNrTVA(titreMouvementView.TranspNumTVA)
                 };       
@@ -1460,9 +1459,9 @@ namespace Lanlavik.GC.GestionCom.Documents
                         {
                             objConcertoArticle.Unite = new EnumType<UniteMesurageEnum>(UniteMesurageEnum.Litres);
                             // For this product type the quantity is litres of pure alcohol,
-                            // rounded half away from zero: 150 L at 40 % gives 60. Volume.Value
-                            // throws if any line in the group has no volume.
-                            objConcertoArticle.Quantite = (int)System.Math.Round(listeDetailView.Sum(d => d.Volume.Value) * (decimal)listeDetailView[0].Degre / 100, 0, MidpointRounding.AwayFromZero);
+                            // rounded half away from zero: 150 L at 40 % gives 60. A line with
+                            // no volume counts as zero.
+                            objConcertoArticle.Quantite = (int)System.Math.Round(listeDetailView.Sum(d => d.Volume ?? 0) * (decimal)listeDetailView[0].Degre / 100, 0, MidpointRounding.AwayFromZero);
                         }
                         else
                         {
@@ -1470,7 +1469,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                             // For other products the summed volume is rounded and labelled in
                             // hectolitres with no conversion, so it carries the unit of the
                             // detail's Volume field.
-                            objConcertoArticle.Quantite = (int)System.Math.Round(listeDetailView.Sum(d => d.Volume.Value), 0, MidpointRounding.AwayFromZero);
+                            objConcertoArticle.Quantite = (int)System.Math.Round(listeDetailView.Sum(d => d.Volume ?? 0), 0, MidpointRounding.AwayFromZero);
                         }
                         objConcertoArticle.TAV = listeDetailView[0].Degre;
 
@@ -1615,11 +1614,11 @@ namespace Lanlavik.GC.GestionCom.Documents
                 if (!String.IsNullOrEmpty(libAccseBrut) && libAccseBrut.Length > tailleMaxLibAdresse)
                 {
                     objAdresseConcerto.Libelle = StringHelperGc.TruncateIfExceed(libAccseBrut, tailleMaxLibAdresse);
-                    // The complement starts at index max - 1, so it repeats the last character of
+                    // The complement starts at index max, right after the last character of
                     // the truncated label. Example with max 65 and a 70-character label: Libelle
-                    // holds characters 0 to 64 and Complement holds characters 64 to 68, capped at
-                    // 11. The last character of the source is never copied.
-                    objAdresseConcerto.Complement = StringHelperGc.TruncateIfExceed(libAccseBrut.Substring(tailleMaxLibAdresse - 1, libAccseBrut.Length - tailleMaxLibAdresse), 11);
+                    // holds characters 0 to 64 and Complement holds characters 65 to 69, capped at
+                    // 11. The remaining characters are copied up to that cap.
+                    objAdresseConcerto.Complement = StringHelperGc.TruncateIfExceed(libAccseBrut.Substring(tailleMaxLibAdresse, libAccseBrut.Length - tailleMaxLibAdresse), 11);
                 }
 
                 return objAdresseConcerto;
