@@ -359,12 +359,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     }
                 }
 
-                // These three text fields are set again on each pass, so only the last shipment's
-                // text (with a trailing space) remains, and empty text there gives an empty
-                // result.
-                expedition.CMRDocumentsFournis = !string.IsNullOrEmpty(exp.CMRDocumentsFournis) ? exp.CMRDocumentsFournis + " " : string.Empty;
-                expedition.CommentairePalette = !string.IsNullOrEmpty(exp.CommentairePalette) ? exp.CommentairePalette + " " : string.Empty;
-                expedition.ConsignesExpedition = !string.IsNullOrEmpty(exp.ConsignesExpedition) ? exp.ConsignesExpedition + " " : string.Empty;
+                // These three text fields are appended on each pass, so every shipment's
+                // non-empty text (with a trailing space) is kept, in order.
+                expedition.CMRDocumentsFournis += !string.IsNullOrEmpty(exp.CMRDocumentsFournis) ? exp.CMRDocumentsFournis + " " : string.Empty;
+                expedition.CommentairePalette += !string.IsNullOrEmpty(exp.CommentairePalette) ? exp.CommentairePalette + " " : string.Empty;
+                expedition.ConsignesExpedition += !string.IsNullOrEmpty(exp.ConsignesExpedition) ? exp.ConsignesExpedition + " " : string.Empty;
             }
 
             return expedition;

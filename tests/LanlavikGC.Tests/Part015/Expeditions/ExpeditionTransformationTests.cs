@@ -35,6 +35,20 @@ namespace LanlavikGC.Tests.Part015.Expeditions
         }
 
         [Fact]
+        public void Merged_shipments_keep_the_papers_pallet_comment_and_instructions_of_each_shipment()
+        {
+            var premiere = new Expedition { Id = Guid.NewGuid(), Nr = 7, CMRDocumentsFournis = "Facture", CommentairePalette = "Filmer", ConsignesExpedition = "Matin" };
+            var seconde = new Expedition { Id = Guid.NewGuid(), Nr = 8, CMRDocumentsFournis = "DAE", ConsignesExpedition = string.Empty };
+
+            Expedition fusion = ExpeditionTransformation.FusionnerListeExpeditionsVersExpedition(new List<Expedition> { premiere, seconde });
+
+            Assert.Equal(8, fusion.Nr);
+            Assert.Equal("DAE Facture ", fusion.CMRDocumentsFournis);
+            Assert.Equal("Filmer ", fusion.CommentairePalette);
+            Assert.Equal("Matin ", fusion.ConsignesExpedition);
+        }
+
+        [Fact]
         public void The_grouped_print_takes_the_papers_the_shipping_settings_ask_for()
         {
             var parametres = new ParamExped { ImpAvisExpGrp = true, ImpPackLstGrp = true, ImpBordExpGrp = false };
