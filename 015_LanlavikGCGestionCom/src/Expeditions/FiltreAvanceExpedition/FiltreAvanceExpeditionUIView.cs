@@ -12,10 +12,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions.FiltreAvanceExpedition
     public class FiltreAvanceExpeditionUIView : EntityViewBase<FiltreAvanceExpeditionUI>
     {
         /// <summary>
-        /// The Changing handlers are attached per instance, so each new view enforces the rule on
-        /// its own entity.
+        /// The Changing handlers are attached once for the type and read the view from the event
+        /// arguments, so each view enforces the rule on its own entity.
         /// </summary>
-        public FiltreAvanceExpeditionUIView()
+        static FiltreAvanceExpeditionUIView()
         {
             NonComptabilisesProperty.Changing += NonComptabilisesProperty_Changing;
             ComptabilisesProperty.Changing += ComptabilisesProperty_Changing;
@@ -25,7 +25,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.FiltreAvanceExpedition
         /// Refuses to clear NonComptabilises while Comptabilises is already false. Setting it to
         /// true is always allowed.
         /// </summary>
-        private void NonComptabilisesProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FiltreAvanceExpeditionUI, FiltreAvanceExpeditionUIView, System.Nullable<bool>> e)
+        private static void NonComptabilisesProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FiltreAvanceExpeditionUI, FiltreAvanceExpeditionUIView, System.Nullable<bool>> e)
         {
             // ProposedValue.Value throws if the proposed value is null, so a null is never
             // accepted silently here.
@@ -46,7 +46,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.FiltreAvanceExpedition
         /// Mirror of the handler above with the roles swapped. Any change to the rule must be made
         /// in both so the pair stays symmetric.
         /// </summary>
-        private void ComptabilisesProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FiltreAvanceExpeditionUI, FiltreAvanceExpeditionUIView, System.Nullable<bool>> e)
+        private static void ComptabilisesProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<FiltreAvanceExpeditionUI, FiltreAvanceExpeditionUIView, System.Nullable<bool>> e)
         {
             if (!e.ProposedValue.Value) // si on essaie de mettre comptabilises = false
             {
