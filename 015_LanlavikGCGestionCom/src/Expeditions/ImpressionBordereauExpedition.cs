@@ -894,6 +894,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             _ordreTriColisageId = ordreTriColisageId;
 
             ChampsUniques = ImpressionExpeditionInteropServiceProxy.Instance.ChargerInfosChampsUnique(DonnerExpeditionId(), DonnerOrdreTriDocumentId(), out br);
+            GlobalBr.Merge(br);
 
             //Charger les infos pour la forme.
             BusinessResult br1;
@@ -956,10 +957,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 }
                 
             }
-            nomImprimanteOrigine = InfoRetour.NomImprimante;
+            nomImprimanteOrigine = InfoRetour != null ? InfoRetour.NomImprimante : null;
             // Only a batch print switches to the form's printer; a single print keeps the printer
             // the user chose.
-            if (String.Compare(InfoRetour.NomImprimante, NomImprimanteFormExpedition(paramPourImp), StringComparison.OrdinalIgnoreCase) != 0 && estImpressionGroupee)
+            if (InfoRetour != null && String.Compare(InfoRetour.NomImprimante, NomImprimanteFormExpedition(paramPourImp), StringComparison.OrdinalIgnoreCase) != 0 && estImpressionGroupee)
             {
                 InfoRetour.NomImprimante = NomImprimanteFormExpedition(paramPourImp);
             }
@@ -1000,7 +1001,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
             // The shared return info is handed back to the caller for the next slip, so the values
             // changed above must be restored.
-            InfoRetour.NomImprimante = nomImprimanteOrigine;
+            if (InfoRetour != null)
+            {
+                InfoRetour.NomImprimante = nomImprimanteOrigine;
+            }
             if (!String.IsNullOrEmpty(nomFichierOrigine))
             {
                 infoRetourGroupee.NomFichier = nomFichierOrigine;
