@@ -211,6 +211,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 foreach (var ligneColisComp in lignesArticleAssocie)
                 {
                     //On récupères le produit contenu dans l'article associé
+                    produitBase = null;
                     produit = InstanceFor<ProduitUIService>().DonnerElement(ligneColisComp.Produit.ProduitId, out resultat);
                     br.Merge(resultat);
 
