@@ -40,7 +40,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         {
             // Copies the choices into the caller's object before validation, so the caller sees
             // them once the dialog is confirmed.
-            AlimenterParametreAppelPourRetour();
+            if (_impressionGroupeeEnRetour != null)
+                AlimenterParametreAppelPourRetour();
         }
 
         /// <summary>
