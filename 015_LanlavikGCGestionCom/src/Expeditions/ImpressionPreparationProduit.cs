@@ -121,6 +121,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             _ordreTriDocumentId = listeDocumentId;
 
             ChampsUniques = ImpressionExpeditionInteropServiceProxy.Instance.ChargerInfosChampsUnique(DonnerExpeditionId(), DonnerOrdreTriDocumentId(), out br);
+            GlobalBr.Merge(br);
 
             BusinessResult brImpression;
             ReportGChoixImpression reportChoixImpression = new ReportGChoixImpression();
@@ -169,10 +170,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
             // The printer is saved so that the form-specific printer forced below does not stay on
             // the shared settings object.
-            imprimanteAvant = InfoRetour.NomImprimante;
+            imprimanteAvant = InfoRetour != null ? InfoRetour.NomImprimante : string.Empty;
 
             // Only a grouped print is redirected to the printer set for this form.
-            if (string.Compare(InfoRetour.NomImprimante, NomImprimanteFormExpedition(paramExped), StringComparison.OrdinalIgnoreCase) != 0 && estImpressionGroupee)
+            if (InfoRetour != null && string.Compare(InfoRetour.NomImprimante, NomImprimanteFormExpedition(paramExped), StringComparison.OrdinalIgnoreCase) != 0 && estImpressionGroupee)
             {
                 InfoRetour.NomImprimante = NomImprimanteFormExpedition(paramExped);
             }
@@ -212,7 +213,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
             // Restores the shared settings so that the next form in a grouped print starts from
             // the user's choice.
-            InfoRetour.NomImprimante = imprimanteAvant;
+            if (InfoRetour != null)
+            {
+                InfoRetour.NomImprimante = imprimanteAvant;
+            }
             if (!string.IsNullOrEmpty(nomFichierAvant))
             {
                 infoRetourGroupee.NomFichier = nomFichierAvant;
@@ -874,8 +878,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 foreach (SortDescription sortCritere in iterations.SortDescriptions)
                 {
                     // The list is reset for every sort description; a field name matching neither
-                    // reserved sort leaves it empty, and that criterion then adds only the
-                    // direction text to the sort string.
+                    // reserved sort is sorted on by itself when the form loads it, and otherwise
+                    // adds nothing.
                     listeChamps.Clear();
                     //Tri classique
                     if (string.Equals(sortCritere.FieldName, PreparationProduitRGChampReserve.PrepProduitTriStandard, StringComparison.OrdinalIgnoreCase))
@@ -886,6 +890,14 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     else if (string.Equals(sortCritere.FieldName, PreparationProduitRGChampReserve.PrepProduitTriEmballage, StringComparison.OrdinalIgnoreCase))
                     {
                         listeChamps = new List<string> { PreparationProduitRGChampReserve.ColisPanache, PreparationProduitRGChampReserve.EmballageColis, PreparationProduitRGChampReserve.ArticleCompose, PreparationProduitRGChampReserve.TriColisPanache, PreparationProduitRGChampReserve.PrepProduitArtic, PreparationProduitRGChampReserve.PrepProduitQte, PreparationProduitRGChampReserve.TypeCicrulation };
+                    }
+                    else if (iterations.Fields.Any(f => string.Equals(f.Name, sortCritere.FieldName, StringComparison.OrdinalIgnoreCase)))
+                    {
+                        listeChamps.Add(sortCritere.FieldName);
+                    }
+                    else
+                    {
+                        continue;
                     }
 
                     // The direction is applied to every column of the group, not only the last.
