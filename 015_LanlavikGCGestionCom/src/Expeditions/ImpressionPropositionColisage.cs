@@ -135,6 +135,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             // loaded once here. The unique-field handler reads them later while the report
             // renders.
             this.ChampsUniques = ImpressionExpeditionInteropServiceProxy.Instance.ChargerInfosChampsUnique(this.DonnerExpeditionId(), this._ordreTriDocumentId, out br);
+            GlobalBr.Merge(br);
             BusinessResult tmp;
             var choixImpression = new ReportGChoixImpression();
 
@@ -179,6 +180,13 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             if (GlobalBr.IsSuccess && infoRetourGroupee != null)
             {
                 this.InfoRetour = infoRetourGroupee;
+            }
+            if (this.InfoRetour == null)
+            {
+                br = new BusinessResult();
+                br.Merge(this.GlobalBr);
+                retour.InfoRetour = this.InfoRetour;
+                return retour;
             }
             // Saved so the printer override below never outlives this call.
             oldImprimante = this.InfoRetour.NomImprimante;
@@ -601,7 +609,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 foreach (var sortDescription in iterations.SortDescriptions)
                 {
                     bool isOrderDescending = sortDescription.SortDirection == SortDirection.Descending;
-                    if (!string.IsNullOrEmpty(orderBy))
+                    if (!string.IsNullOrEmpty(orderBy)
+                        && (string.Compare(sortDescription.FieldName, PropositionColisageRGChampReserve.PropColisageTriDocument, StringComparison.OrdinalIgnoreCase) == 0
+                        || string.Compare(sortDescription.FieldName, PropositionColisageRGChampReserve.PropColisageNrColis, StringComparison.OrdinalIgnoreCase) == 0))
                     {
                         orderBy += ", ";
                     }
