@@ -156,15 +156,15 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     }
 
                     // The zone is matched on the department or postal code from the criteria. A
-                    // carrier with no matching zone, or a zone without brackets, goes to the
-                    // unpriced list.
+                    // carrier with no matching zone, a zone without brackets or a zero quantity
+                    // goes to the unpriced list.
                     zoneGeo = transporteur.FraisPort.ListeZoneGeographique.Find(
                                 delegate(ZoneGeographique Zone)
                                     {
                                     return Zone.Code == criteresFiltre.CpDepartement;
                                     });
                     if (zoneGeo != null && zoneGeo.ListeTarifZoneGeographique != null 
-                        && zoneGeo.ListeTarifZoneGeographique.Count > 0)
+                        && zoneGeo.ListeTarifZoneGeographique.Count > 0 && quantite != 0)
                        
                     {
                         resultat = DonnerTarifPourLeTransporteur(transporteur, 
@@ -578,8 +578,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         }
 
         /// <summary>
-        /// Carton-by-scale keeps one running dictionary across documents. Adding the full converted
-        /// total for each document therefore counts earlier documents again. Other units accumulate
+        /// Carton-by-scale keeps one running dictionary across documents, so the converted total
+        /// replaces the previous value after each document. Other units accumulate
         /// line quantities directly.
         /// </summary>
         private static void DonnerQuantitePourUniteExpedition(DocumentBase document, UniteExpeditionUI uniteExpedition, ParamExped parametreExpedition, Dictionary<Guid, double> dicTotalQuantiteParCondi, ExpeditionCst.UniteTransportEnum uniteTransport,Guid transporteurId)
@@ -590,7 +590,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 CumulerQuantiteParConditionnement(document, dicTotalQuantiteParCondi);
               
                 // recupere la quantité total pour l'unité de transport sur une cde sans saisie de de la résolution des unités de l'expédition (on garde ainsi un reversiblité de résolution des unités).
-                uniteExpedition.Quantite += DonnerQuantiteTotalPourUniteTransporteur(transporteurId, dicTotalQuantiteParCondi, parametreExpedition);
+                uniteExpedition.Quantite = DonnerQuantiteTotalPourUniteTransporteur(transporteurId, dicTotalQuantiteParCondi, parametreExpedition);
             }
             else 
             {

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using Lanlavik.GC.GestionCom.Documents;
 using Lanlavik.GC.GestionCom.Expeditions;
+using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Tiers;
 using Xunit;
 
@@ -43,6 +45,39 @@ namespace LanlavikGC.Tests.Part015.Expeditions
             Assert.Equal(46.8, resultats[1].TotalTTC, 6);
             Assert.Equal(0d, resultats[2].TotalHT);
             Assert.Equal(new[] { 0, 1, 2 }, resultats.ConvertAll(r => r.Position.Value).ToArray());
+        }
+
+        [Fact]
+        public void With_no_quantity_to_ship_a_carrier_gets_no_price_and_comes_with_the_unpriced_ones()
+        {
+            var parUnite = Transporteur("UNITE", ExpeditionCst.UniteTransportEnum.Colis, "75", 20, 3, false);
+            var criteres = new OptimisationFraisPortCritereUI { Unite = ExpeditionCst.UniteTransportEnum.Colis, CpDepartement = "75", Nombre = 0, DateExpedition = new DateTime(2026, 3, 14) };
+
+            List<OptimisationFraisPortResultatUI> resultats = OptimisationFraisPortRules.OrdonerListeTransporteurSuivantCritere(
+                criteres, new List<TransporteurExpedition> { parUnite }, ExpeditionCst.TypePortEnum.Avance, 20,
+                new Dictionary<Guid, double>(), null, CultureInfo.InvariantCulture);
+
+            Assert.Equal(0d, resultats[0].PuHT.Value);
+            Assert.Equal(0d, resultats[0].TotalHT);
+            Assert.Equal(0d, resultats[0].TotalTTC);
+        }
+
+        [Fact]
+        public void The_cartons_by_scale_of_several_documents_count_each_documents_lines_once()
+        {
+            var carton = new Conditionnement { Id = Guid.NewGuid() };
+            Func<double, DocumentBase> document = quantite =>
+            {
+                var doc = new DocumentBase();
+                doc.Lignes.Add(new DocumentDetailBase { DocumentDetailInformation = new DocumentDetailInformation { ConditionnementId = carton.Id, QuantiteUnitaire = quantite } });
+                return doc;
+            };
+
+            UniteExpeditionUI total = OptimisationFraisPortRules.DonnerUniteExpeditionTotal(
+                new List<DocumentBase> { document(6), document(4) }, new List<Conditionnement> { carton }, null, null,
+                ExpeditionCst.UniteTransportEnum.CartonSuivantBareme, Guid.Empty);
+
+            Assert.Equal(10d, total.Quantite);
         }
     }
 }
