@@ -23,8 +23,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         }
 
         /// <summary>
-        /// Details and identities are appended, not replaced, so refreshing the same view twice
-        /// duplicates them.
+        /// Details and identities are replaced by those of the given entity.
         /// </summary>
         protected override void MiseAJourViewSuivantUneEntite(PalettisationUI entite, EntityViewBase<PalettisationUI> view)
         {
@@ -38,7 +37,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             view.Entity.Tare = entite.Tare;
             view.Entity.Commentaire = entite.Commentaire;
             view.Entity.EstPaletteStd = entite.EstPaletteStd;
+            view.Entity.Details.Clear();
             view.Entity.Details.AddRange(entite.Details);
+            view.Entity.PalettesIdentites.Clear();
             view.Entity.PalettesIdentites.AddRange(entite.PalettesIdentites);
         }
 
