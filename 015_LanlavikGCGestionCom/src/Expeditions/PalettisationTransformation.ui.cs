@@ -461,6 +461,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             List<Guid> listeIdLignePaletShb = new List<Guid>();
 
             PalettisationUI palettStd = null;
+            Dictionary<Guid, PalettisationUI> dicoPaletParLigne = new Dictionary<Guid, PalettisationUI>();
             Dictionary<Guid, int> dicoColisagesQtPal = new Dictionary<Guid, int>();
 
             foreach (PalettisationUI palet in listePaletUI)
@@ -541,7 +542,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
                     BusinessResult brPalette;
                     //Find the client of the root document for the applicability of the SSCC or not.
-                    ClientBase currentClientSSCC = listSSCCClient.Find(clt => GuidHelper.IsEqual(clt.Id, docSSCC.DocumentTiers.TiersId));
+                    ClientBase currentClientSSCC = docSSCC == null ? null : listSSCCClient.Find(clt => GuidHelper.IsEqual(clt.Id, docSSCC.DocumentTiers.TiersId));
                     // SSCC identities are allowed only when both loads succeeded, the file option
                     // is on and the rules accept this document and client.
                     if (br.IsSuccess && currentClientSSCC != null && docSSCC != null) 
@@ -551,9 +552,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     // Chargement du document du colisage seulement si le colisage n'est pas modifiable car il ne provient pas d'un prédocument ou d'un use.
                     if (col.EstModifiable == false)
                     {
-                        // This call assigns br instead of merging into it, so an earlier failure
-                        // stored in br is replaced by the result of this load.
-                        DocumentBase doc = documentUIService.DonnerDocumentBaseParId(col.DocumentId,DocumentChargementEnum.Base, DocumentDetailChargementEnum.Palettisation, out br);
+                        // The result of this load is merged into br, so an earlier failure
+                        // stored in br is kept.
+                        DocumentBase doc = documentUIService.DonnerDocumentBaseParId(col.DocumentId,DocumentChargementEnum.Base, DocumentDetailChargementEnum.Palettisation, out brPalette);
+                        br.Merge(brPalette);
 
                         if (br.IsSuccess)
                         {
@@ -609,6 +611,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                                             // Added straight away so a later standard pallet in
                                             // the same call numbers itself after this one.
                                             listePaletUI.Add(palettStd);
+                                            dicoPaletParLigne[lignePalet.Id] = palettStd;
 
                                             if (autorisationGenerationSSC09 == true)
                                             {
@@ -627,9 +630,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                                         }
                                     }
                                 }
-                                // palettStd still holds the last pallet built, so a packing whose
-                                // parent line was already handled is added to that pallet, which
-                                // may not be the one built for its parent.
+                                // The packing is added to the pallet built for its own parent
+                                // line, if one was built.
+                                dicoPaletParLigne.TryGetValue(lignePalet.Id, out palettStd);
                                 if (palettStd != null)
                                 {
                                     PalettisationDetailUI paletDetail = ColisageUIVersPalettisationDetailUI(col);
