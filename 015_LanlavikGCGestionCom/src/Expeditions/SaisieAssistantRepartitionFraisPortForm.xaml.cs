@@ -124,6 +124,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             // Finish succeeds only if the freight costs were actually assigned; a failure keeps
             // the wizard open.
             e.Success = ModuleOptimisation.ModuleRepartition.AffecterFraisPort();
+            if (!e.Success)
+                _estAnnulable = true;
 
         }
 
