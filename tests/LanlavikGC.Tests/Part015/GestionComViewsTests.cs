@@ -1,6 +1,8 @@
 using System;
 using Lanlavik.GC.GestionCom.Agenda.Planning;
 using Lanlavik.GC.GestionCom.Agenda.Planning.SaisieParamPlanning;
+using Lanlavik.GC.GestionCom.Expeditions.SaisieAssistantRepartitionRemiseQuantitative;
+using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Tiers;
 using Xunit;
 
@@ -33,6 +35,18 @@ namespace LanlavikGC.Tests.Part015
             view.EstDepot = true;
             Assert.False(view.Entity.EstClient);
             Assert.True(view.Entity.EstDepot);
+        }
+
+        [Fact]
+        public void A_discount_line_takes_its_amount_with_tax_from_its_own_amount_and_leaves_the_other_lines_alone()
+        {
+            var autre = new RepartitionRemiseQuantitativeDetailUIView { Entity = new RepartitionRemiseQuantitativeDetailUI { RemiseHT = 50, RemiseTTC = 0, TVARemise = new TVA { Taux = 20 } } };
+            var ligne = new RepartitionRemiseQuantitativeDetailUIView { Entity = new RepartitionRemiseQuantitativeDetailUI { TVARemise = new TVA { Taux = 20 } } };
+
+            ligne.RemiseHT = 100;
+
+            Assert.Equal(120m, ligne.RemiseTTC);
+            Assert.Equal(0m, autre.RemiseTTC);
         }
     }
 }

@@ -44,11 +44,21 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieAssistantRepartitionRemiseQua
             RemiseHTProperty.FixedDecimal = true;
             RemiseTTCProperty.FormatText = "#0.00";
             RemiseTTCProperty.FixedDecimal = true;
+            RemiseHTProperty.Changed += (sender, e) => {
+                RepartitionRemiseQuantitativeDetailUIView view = e.EntityView;
+                if ((view != null)) {
+                    view.RemiseHTProperty_Changed(sender, e);
+                }
+            };
+            RemiseTTCProperty.Changed += (sender, e) => {
+                RepartitionRemiseQuantitativeDetailUIView view = e.EntityView;
+                if ((view != null)) {
+                    view.RemiseTTCProperty_Changed(sender, e);
+                }
+            };
         }
         
         public RepartitionRemiseQuantitativeDetailUIView() {
-            RemiseHTProperty.Changed += RemiseHTProperty_Changed;
-            RemiseTTCProperty.Changed += RemiseTTCProperty_Changed;
         }
         
         private void RemiseHTProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RepartitionRemiseQuantitativeDetailUI, RepartitionRemiseQuantitativeDetailUIView, Nullable<decimal>> e) {
