@@ -163,6 +163,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieAssistantRepartitionRemiseQua
 		{
 			MontantRemiseProperty.FormatText = "#0.00";
 			MontantRemiseProperty.FixedDecimal = true;
+			RepartitionRemiseQuantitativeUIViewInstance.SetDefaultValues += RepartitionRemiseQuantitativeUIViewInstance_SetDefaultValues;
+			CodeCategorieTarifaireProperty.Changed += CodeCategorieTarifaireProperty_Changed;
 		}
 
 		/// <summary>
@@ -170,14 +172,12 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieAssistantRepartitionRemiseQua
 		/// </summary>
 		public RepartitionRemiseQuantitativeUIView()
 		{
-			RepartitionRemiseQuantitativeUIViewInstance.SetDefaultValues += RepartitionRemiseQuantitativeUIViewInstance_SetDefaultValues;
-			CodeCategorieTarifaireProperty.Changed += CodeCategorieTarifaireProperty_Changed;
 		}
 
 		/// <summary>
 		/// Handler qui initialise les valeurs par défaut de l'entité
 		/// </summary>
-		private void RepartitionRemiseQuantitativeUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<RepartitionRemiseQuantitativeUI, RepartitionRemiseQuantitativeUIView> e)
+		private static void RepartitionRemiseQuantitativeUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<RepartitionRemiseQuantitativeUI, RepartitionRemiseQuantitativeUIView> e)
 		{
 				e.NewEntity.TypeAffectation = ExpeditionCst.TypeChoixAffectationRemiseEnum.AffectationTousDocumentsClients;
 		}
@@ -187,7 +187,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieAssistantRepartitionRemiseQua
 		/// <summary>
 		/// Evénement sur la catégorie tarifaire
 		/// </summary>
-        void CodeCategorieTarifaireProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RepartitionRemiseQuantitativeUI, RepartitionRemiseQuantitativeUIView, string> e)
+        static void CodeCategorieTarifaireProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RepartitionRemiseQuantitativeUI, RepartitionRemiseQuantitativeUIView, string> e)
         {
             e.EntityView.QuantiteTotaleRemisable = 0;
 
