@@ -497,7 +497,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition
 
         private void NrDebutProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<PalettisationUI, PalettisationUIView, int?> e)
         {
-            if (!ControlerCoherenceNrPalet(e.ProposedValue.Value))
+            if (e.ProposedValue.HasValue && !ControlerCoherenceNrPalet(e.ProposedValue.Value))
             {
                 PalettisationUI paletUI = e.EntityView.Entity;
 
@@ -975,7 +975,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition
                     for (int i = nrDebut; i <= nrFin; i++)
                     {
                         if ((nrDebut >= pal.NrDebut && nrDebut <= pal.NrFin) ||
-                            (nrFin >= pal.NrDebut && nrFin <= pal.NrFin))
+                            (nrFin >= pal.NrDebut && nrFin <= pal.NrFin) ||
+                            (nrDebut <= pal.NrDebut && nrFin >= pal.NrFin))
                         {
                             rep = false;
                             break;
