@@ -336,6 +336,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             {
                 modifierFacture = false;
                 DialogBox.Warning(ApplicationResources.Instance.GetString("GestionCom.Expeditions.Erreur.Expedition.PlusieursDocuments"));
+                return;
             }
 
             var documentUpdatable = e.EntityView.CurrentItem.Documents.FirstOrDefault(doc => GuidHelper.IsEqual(doc.DocumentId, e.EntityView.CurrentItem.Documents.SelectedItems[0].DocumentId));
