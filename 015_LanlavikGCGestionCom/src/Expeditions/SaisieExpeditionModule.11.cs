@@ -156,8 +156,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                          || CurrentItem.OngletSelectionne == ExpeditionCst.OngletExpeditionSelectionne.DocumentsEnCoursTraitement)))
                 {
                     // The button needs both an allowed tab and the label printing setting.
-                    // ParamExpedition is tested for null here, unlike in
-                    // VisibiliteBoutonPackingList and VisibiliteBoutonCMR.
+                    // ParamExpedition is tested for null before its flag is read.
                     if (ParamExpedition != null && ParamExpedition.ImpEtiquColActif)
                         return Visibility.Visible;
                 }
@@ -594,9 +593,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         /// </summary>
         public Visibility VisibiliteOngletBonTransport {
             get {
-                // ParamExpedition is read without a null check; the BonTransp setting alone
-                // decides.
-                if (!ParamExpedition.BonTransp) {
+                // ParamExpedition is checked for null before its flag is read; the BonTransp
+                // setting alone decides.
+                if (ParamExpedition == null || !ParamExpedition.BonTransp) {
                     return Visibility.Collapsed;
                 }
                 return Visibility.Visible;
@@ -674,9 +673,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         public Visibility VisibiliteBoutonPackingList {
             get {
 
-                // ParamExpedition is read without a null check, unlike in the other print buttons.
+                // ParamExpedition is checked for null before its flag is read, as in the other print buttons.
                 if (CurrentItem != null && CurrentItem.OngletSelectionne == ExpeditionCst.OngletExpeditionSelectionne.DocumentsPasTraites
-                && ParamExpedition.ImpPackLstActif) {
+                && ParamExpedition != null && ParamExpedition.ImpPackLstActif) {
                     return Visibility.Visible;
                 }
                 return Visibility.Collapsed;
@@ -742,7 +741,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             get {
 
                 if (CurrentItem != null && CurrentItem.OngletSelectionne == ExpeditionCst.OngletExpeditionSelectionne.DocumentsPasTraites
-                && ParamExpedition.ImpCMRActif) {
+                && ParamExpedition != null && ParamExpedition.ImpCMRActif) {
                     return Visibility.Visible;
                 }
                 return Visibility.Collapsed;
