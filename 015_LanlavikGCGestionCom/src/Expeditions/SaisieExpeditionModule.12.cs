@@ -318,9 +318,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 }
                 else if (paramModale.ModePalettisationEnum == ExpeditionCst.ModePalettisationEnum.Manuelle)
                 {
-                    // The manual dialog runs with the wait status off and always switches it back
-                    // on, even if the dialog throws.
-                    Wait.DisableWaitStatus();
+                    // While a tab change is in progress the wait status is on; it is switched off
+                    // for the manual dialog and restored afterwards even if the dialog throws.
+                    if (_estChangementOngletEnCours)
+                        Wait.DisableWaitStatus();
 
                     try
                     {
@@ -328,7 +329,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     }
                     finally
                     {
-                        Wait.EnableWaitStatus();
+                        if (_estChangementOngletEnCours)
+                            Wait.EnableWaitStatus();
                     }
 
 
