@@ -50,7 +50,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             br.Merge(brbr);
             var documentRecalculationFdpRequis = PresenceDocumentNecessitantRecalculFraisPort(listeDocumentSelectionne,
                 dtExpedition, listeConditionnement, paramExpedition,
-                out br);
+                out var brRecalcul);
+            br.Merge(brRecalcul);
 
             if (br.IsSuccess && !documentRecalculationFdpRequis.IsNullOrEmpty())
             {
@@ -105,6 +106,13 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                                     paramExpedition,
                                     listeColisage, transporteurExpedition.FraisPort.Unite,
                                     transporteurExpedition.Id).Quantite;
+                                // With no quantity in the carrier's unit the cost cannot be
+                                // spread per unit, so the document is reported as not updated.
+                                if (quantiteUniteExpedition == 0)
+                                {
+                                    messageErreurNonTrouveTVA.Add(document.NrDocument);
+                                    continue;
+                                }
                                 //Tva Port
                                 var tauxPort = 0.0;
                                 // When the VAT cannot be determined, the shipping cost is computed
@@ -313,7 +321,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
             var listeTransporteurExpedition = InstanceFor<TiersDataProvider>()
                 .TransporteurExpeditionUIService.ChargerListeTransporteurExpeditionParIdSuivantInfos(
-                    listeTransporteurId, TiersCst.TransporteurChargementEnum.FraisPort, out br);
+                    listeTransporteurId, TiersCst.TransporteurChargementEnum.FraisPort, out var brTransporteur);
+            br.Merge(brTransporteur);
 
             // The ids are rebuilt from the documents actually loaded, so packing is requested only
             // for those.
@@ -330,7 +339,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             {
                 listeColisage =
                     ServiceProviderHelper<IExpeditionService>.Instance.ChargerListeColisageSuivantDocuments(
-                        listeDocumentIds, out br);
+                        listeDocumentIds, out var brColisage);
+                br.Merge(brColisage);
                 List<ColisageUI> listeColisageUI;
                 foreach (var id in listeDocumentIds)
                 {
