@@ -309,6 +309,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 if (CurrentItem.LignesBonTransportRecap != null)
                 {                    
                     var LigneASupp = CurrentItem.LignesBonTransportDetail.FirstOrDefault(l => l.DocumentId.IsEqual(docIdASupp));
+                    if (LigneASupp != null)
+                    {
                     CurrentItem.LignesBonTransportDetail.Remove(LigneASupp);
 
                     var transporteurId = LigneASupp.Document?.DocumentTiers?.TransporteurId ?? Guid.Empty;
@@ -323,6 +325,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     else
                     {
                         CurrentItem.LignesBonTransportRecap.Remove(CurrentItem.LignesBonTransportRecap.FirstOrDefault(l => l.TransporteurId.IsEqual(transporteurId)));
+                    }
                     }
                 }
 
