@@ -46,9 +46,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         private void DtExpeditionProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ExpeditionUI, ExpeditionUIView, DateTime?> e)
         {
             // Carriage costs are recomputed only when the month or the year changes. A change of
-            // day inside the same month leaves them as they are. Both values are dereferenced with
-            // .Value, so a null old or new date throws here.
-            if (e.CurrentValue.Value.Month != e.OldValue.Value.Month || e.CurrentValue.Value.Year != e.OldValue.Value.Year)
+            // day inside the same month leaves them as they are. A cleared date leaves them as they
+            // are, and a date set while the old value is empty recomputes them.
+            if (e.CurrentValue.HasValue && (!e.OldValue.HasValue || e.CurrentValue.Value.Month != e.OldValue.Value.Month || e.CurrentValue.Value.Year != e.OldValue.Value.Year))
             {
                 this.BeginEdit();
                 MettreAJourFraisPort(this.UpdatingEntity.CurrentItem.Documents, e.CurrentValue.Value);
