@@ -198,10 +198,12 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                         else
                             CurrentItem.PalettisationsUI.AddEntity(param_Pal.PalettisationUI);
 
-                        // The check uses the list's current item, not necessarily the pallet just
-                        // replaced. An overlap of pallet numbers raises a business error after the
-                        // list has already been changed.
-                        if (!CurrentItem.ControlerCoherenceNrPalet(CurrentItem.PalettisationsUI.CurrentItem.NrDebut.Value))
+                        // The pallet just replaced is made the list's current item, since the check
+                        // works on the current item. An overlap of pallet numbers raises a business
+                        // error after the list has already been changed.
+                        PalettisationUIView palModifiee = CurrentItem.PalettisationsUI.First(p => GuidHelper.IsEqual(p.Id, param_Pal.PalettisationUI.Id));
+                        CurrentItem.PalettisationsUI.MoveCurrentTo(palModifiee);
+                        if (!CurrentItem.ControlerCoherenceNrPalet(palModifiee.NrDebut.Value))
                         {
                             BusinessResult busRes = new BusinessResult();
                             busRes.Violations.Add(BusinessErrorKindsGestionCom.Palettisation.ChevauchementNrPalet, BusinessViolationLevel.Error, BusinessErrorResGestionCom.Palettisation.ChevauchementNrPalet);
