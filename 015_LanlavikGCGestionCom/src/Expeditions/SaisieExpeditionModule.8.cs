@@ -282,7 +282,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
     /// </summary>
     private ExpeditionUI ChargerExpeditionSelonDocumentsId(List<Guid> listeDocumentId, BusinessResult br, out bool existeExpedition, out bool estExpeditionIssueMultiExpedition)
     {
-      var expeditionId = ServiceProviderHelper<IExpeditionService>.Instance.ChargerExpeditionsIdParDocumentsId(listeDocumentId, out br);
+      var expeditionId = ServiceProviderHelper<IExpeditionService>.Instance.ChargerExpeditionsIdParDocumentsId(listeDocumentId, out BusinessResult brExpeditionId);
+
+      br.Merge(brExpeditionId);
 
       ExpeditionUI expeditionUIACharger = null;
 
@@ -307,7 +309,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
           dicoExpRepondantAuxDocuments.Add(id, listeDocumentId);
         }
 
-        var expeditionLstACharger = ServiceProviderHelper<IExpeditionService>.Instance.ChargerListeExpeditionParId(dicoExpRepondantAuxDocuments, expeditionChargement, out bool isExpeditionIncompleteMultiPalette, out br);
+        var expeditionLstACharger = ServiceProviderHelper<IExpeditionService>.Instance.ChargerListeExpeditionParId(dicoExpRepondantAuxDocuments, expeditionChargement, out bool isExpeditionIncompleteMultiPalette, out BusinessResult brListeExpedition);
+
+        br.Merge(brListeExpedition);
 
         if (expeditionLstACharger != null && expeditionLstACharger.Count > 1)
         {
@@ -442,6 +446,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
       bool estExpeditionIssueMultiExpedition = false;
 
       ExpeditionUI expeditionUI = ChargerExpeditionSelonDocumentsId(listeDocumentId, br, out existeExpedition, out estExpeditionIssueMultiExpedition);
+
+      if (expeditionUI == null)
+      {
+        return;
+      }
 
       HashSet<Guid> produitIds = new HashSet<Guid>();
 
