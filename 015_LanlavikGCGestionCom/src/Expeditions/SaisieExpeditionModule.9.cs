@@ -142,14 +142,16 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                         // previously selected documents and the newly added ones all end up
                         // selected and in edit mode.
                         var selectedItems = e.EntityView.CurrentItem.Documents.SelectedItems.ToList();
+                        BusinessResult documentsResult = new BusinessResult();
                         foreach (var item in listeDocumentId)
                         {
-                            // The out parameter replaces result on each pass, so the outcome of
-                            // the earlier list load and of previous documents is overwritten; a
+                            // The outcome of each document is collected in documentsResult; a
                             // document that fails is skipped and the loop goes on with the next
                             // one.
-                            var documentBase = e.EntityView.InstanceFor<Documents.DocumentUIService>().DonnerDocumentBaseParId(item, docChargerEnum, DocumentDetailChargementEnum.AucunDetail, out result);
-                            if (result.IsSuccess && documentBase != null)
+                            BusinessResult documentResult;
+                            var documentBase = e.EntityView.InstanceFor<Documents.DocumentUIService>().DonnerDocumentBaseParId(item, docChargerEnum, DocumentDetailChargementEnum.AucunDetail, out documentResult);
+                            documentsResult.Merge(documentResult);
+                            if (documentResult.IsSuccess && documentBase != null)
                             {
                                 // The flag only ever goes from false to true, so one
                                 // multi-document pallet among the added documents is enough to
@@ -228,6 +230,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                         {
                             e.EntityView.ColisageAutoCommand.Execute(listeDocumentsIdSansColisage);
                         }
+                        result.Merge(documentsResult);
                     }
                 }
             }
@@ -491,10 +494,12 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     GestionCom.Interop.TitreMouvementInteropServiceProxy.Instance.ImprimerListeTitreMouvement(listeInfosTitreMvtInterop);
                 }
             }
-            else if (listeTitres == null || listeTitres.Count == 0)
+            else if (result.IsSuccess && (listeTitres == null || listeTitres.Count == 0))
             {
                 DialogBox.ShowMessage(ApplicationResources.Instance.GetString("GestionCom.Expeditions.Erreur.Expedition.PasTitreMvt"), MessageBoxButton.OK);
             }
+
+            e.EntityView.ThrowBusinessResult(result);
         }
 
         /// <summary>
