@@ -202,9 +202,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort
 					br.AddError(() => optimisationCritereAValider.TypePort, BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire, BusinessErrorResGestionCom.OptimisationFraisPort.TypePortObligatoire);
 				}
 
-				// The quantity is compared with exactly 0. The message then depends on the
+				// The quantity must be filled in and greater than 0. The message then depends on the
 				// transport unit.
-				if (optimisationCritereAValider.Nombre == 0)
+				if (!(optimisationCritereAValider.Nombre > 0))
 				{
 					// With the transport-unit choice, the error is added without a property
 					// expression, so it is not attached to the Nombre field.
