@@ -59,7 +59,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort
 
         private void TypeChoixTransporteurProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<OptimisationFraisPortUI, OptimisationFraisPortUIView, ExpeditionCst.TypeChoixTransporteur> e)
         {
-            TransporteurDirectId = Guid.Empty;
+            e.EntityView.TransporteurDirectId = Guid.Empty;
         }
 
         void UniteProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<OptimisationFraisPortCritereUI, OptimisationFraisPortCritereUIView, ExpeditionCst.UniteTransportEnum> e)
