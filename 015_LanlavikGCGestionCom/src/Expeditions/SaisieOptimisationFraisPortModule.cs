@@ -1166,7 +1166,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     }
 
                     //cas avec adresse de livraison
-                    if (document.AdresseLivraison != null)
+                    if (unDoc.AdresseLivraison != null)
                     {
                         //alimentation pays
                         if (!premierPaysDocument.IsNullOrEmpty() && !presencePaysDifferent)
