@@ -25,6 +25,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
 		EtatFenetre infosEtatFenetre;
 
+		private static SaisiePalettisationModule moduleAbonne;
+
 		#endregion Champs
 
 		#region Overriden properties & methods
@@ -65,11 +67,21 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             };
 
             // These handlers are attached to a shared SaisiePalettisationUIViewInstance, so each
-            // new module adds another subscription to the same instance.
+            // new module replaces the previous module's subscription on that instance.
+            if (moduleAbonne != null)
+                moduleAbonne.DesabonnerVue();
+            moduleAbonne = this;
             this.Manager.OnNavigationChanged += new NavigationListeHandler<PalettisationUI, EntityViewBase<PalettisationUI>>(Manager_OnNavigationChanged);
             SaisiePalettisationUIView.SaisiePalettisationUIViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<SaisiePalettisationUI, SaisiePalettisationUIView>>(SaisiePalettisationUIViewInstance_SetDefaultValues);
             SaisiePalettisationUIView.SaisiePalettisationUIViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<SaisiePalettisationUI, SaisiePalettisationUIView>>(SaisiePalettisationUIViewInstance_Initialized);
             SaisiePalettisationUIView.SaisiePalettisationUIViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<SaisiePalettisationUI, SaisiePalettisationUIView>>(SaisiePalettisationUIViewInstance_Validating);
+        }
+
+        private void DesabonnerVue()
+        {
+            SaisiePalettisationUIView.SaisiePalettisationUIViewInstance.SetDefaultValues -= new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<SaisiePalettisationUI, SaisiePalettisationUIView>>(SaisiePalettisationUIViewInstance_SetDefaultValues);
+            SaisiePalettisationUIView.SaisiePalettisationUIViewInstance.Initialized -= new EventHandler<EntityInstancePropertyInitializedEventArgs<SaisiePalettisationUI, SaisiePalettisationUIView>>(SaisiePalettisationUIViewInstance_Initialized);
+            SaisiePalettisationUIView.SaisiePalettisationUIViewInstance.Validating -= new EventHandler<EntityInstancePropertyValidatingEventArgs<SaisiePalettisationUI, SaisiePalettisationUIView>>(SaisiePalettisationUIViewInstance_Validating);
         }
 
         #region Gestion des événements
