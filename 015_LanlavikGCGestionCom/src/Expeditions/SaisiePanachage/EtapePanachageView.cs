@@ -230,7 +230,7 @@ public class EtapePanachageView : EntityViewBase<EtapePanachage> {
 
 	private void QtParColisProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ElementAColiser, ElementAColiserView, Nullable<double>> e) {
 		this.ElementAColiserCourrantEnModification = e.EntityView.Id;
-		var nbColis = NbColis.Value;
+		var nbColis = NbColis.GetValueOrDefault();
 		List<int> difference = new List<int>();
 		foreach (var elementSelectionne in Elements) {
 			if (elementSelectionne.QtParColis > 0 && !elementSelectionne.DocDetailId.IsNullOrEmpty()) {
@@ -250,7 +250,7 @@ public class EtapePanachageView : EntityViewBase<EtapePanachage> {
 		NbColisMaxInfo = NbColis.Value;
 		if (e.CurrentValue.HasValue && NbColis.HasValue && QteParColis.HasValue && !e.EntityView.DocDetailId.IsNullOrEmpty()) {
 			e.EntityView.QtePanachee = e.CurrentValue.Value * NbColis.Value;
-			e.EntityView.QteRestante = e.EntityView.QteRestante + e.OldValue.Value * nbColis;
+			e.EntityView.QteRestante = e.EntityView.QteRestante + e.OldValue.GetValueOrDefault() * nbColis;
 			e.EntityView.QteRestante = e.EntityView.QteRestante - e.CurrentValue.Value * NbColis.Value;
 			e.EntityView.Quantite = e.CurrentValue.Value * NbColis.Value;
 		}
@@ -265,12 +265,12 @@ public class EtapePanachageView : EntityViewBase<EtapePanachage> {
 
 	#region Changed() Barebone
 	private void NbColisProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<EtapePanachage, EtapePanachageView, Nullable<int>> e) {
-		if (NbColis.HasValue && QteParColis.HasValue) {
+		if (QteParColis.HasValue) {
 			foreach (ElementAColiserView eacv in Elements) {
 				if (VerifierPeuxRecalculerQteRestanteEtOuQtePanachee(eacv, ElementAColiserCourrantEnModification)) {
-					eacv.QteRestante = eacv.QteRestante + eacv.QtParColis.Value * e.OldValue.Value;
-					eacv.QteRestante = eacv.QteRestante - eacv.QtParColis.Value * e.CurrentValue.Value;
-					eacv.QtePanachee = eacv.QtParColis.Value * NbColis.Value;
+					eacv.QteRestante = eacv.QteRestante + eacv.QtParColis.Value * e.OldValue.GetValueOrDefault();
+					eacv.QteRestante = eacv.QteRestante - eacv.QtParColis.Value * e.CurrentValue.GetValueOrDefault();
+					eacv.QtePanachee = eacv.QtParColis.Value * NbColis.GetValueOrDefault();
 				}
 			}
 		}
@@ -289,10 +289,10 @@ public class EtapePanachageView : EntityViewBase<EtapePanachage> {
 	#region Changing() Barebone
 
 	private void NbColisProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<EtapePanachage, EtapePanachageView, Nullable<int>> e) {
-		if (NbColis.HasValue && QteParColis.HasValue) {
+		if (QteParColis.HasValue) {
 			foreach (ElementAColiserView eacv in Elements) {
 				if (VerifierPeuxRecalculerQteRestanteEtOuQtePanachee(eacv, ElementAColiserCourrantEnModification)) {
-					if (eacv.QteRestante.Value + (eacv.QtParColis.Value * e.CurrentValue.Value) - (eacv.QtParColis.Value * e.ProposedValue.Value) < 0) {
+					if (eacv.QteRestante.Value + (eacv.QtParColis.Value * e.CurrentValue.GetValueOrDefault()) - (eacv.QtParColis.Value * e.ProposedValue.GetValueOrDefault()) < 0) {
 						e.BusinessResult.AddError<Int32?>(() => e.EntityView.NbColis, BusinessErrorKindsGestionCom.Colisage.NbColisIncompatibleQteRestantes, BusinessErrorResGestionCom.Colisage.NbColisIncompatibleQteRestantes);
 						return;
 					}
