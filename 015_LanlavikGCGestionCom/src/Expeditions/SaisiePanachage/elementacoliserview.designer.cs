@@ -24,37 +24,37 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage {
         static ElementAColiserView() {
             QtParColisProperty.FilterChar = "-";
             QtParColisProperty.FilterCharMode = Lanlavik.Windows.Controls.FilterCharMode.IncludedAnywhere;
+            ElementAColiserViewInstance.Validating+= ElementAColiserViewInstance_Validating;
+            QtParColisProperty.Changing+= QtParColisProperty_Changing;
+            ProduitIdProperty.Changed+= ProduitIdProperty_Changed;
         }
         
         /// <summary>
         /// Constructor
         /// </summary>
         public ElementAColiserView() {
-            ElementAColiserViewInstance.Validating+= ElementAColiserViewInstance_Validating;
-            QtParColisProperty.Changing+= QtParColisProperty_Changing;
-            ProduitIdProperty.Changed+= ProduitIdProperty_Changed;
         }
         
-        private void ProduitIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<ElementAColiser, ElementAColiserView, System.Nullable<System.Guid>> e) {
+        private static void ProduitIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<ElementAColiser, ElementAColiserView, System.Nullable<System.Guid>> e) {
             if (Lanlavik.GuidHelper.IsNullOrEmpty(e.EntityView.DocDetailId)) {
                 e.EntityView.QtParColis = ((double)(1));
             }
         }
         
-        private void QtParColisProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<ElementAColiser, ElementAColiserView, double?> e) {
+        private static void QtParColisProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<ElementAColiser, ElementAColiserView, double?> e) {
             if ((!Lanlavik.GuidHelper.IsNullOrEmpty(e.EntityView.ProduitId) 
                         && (Lanlavik.GuidHelper.IsNullOrEmpty(e.EntityView.DocDetailId) 
                         && (e.ProposedValue > 0)))) {
                 Lanlavik.Data.BusinessResult result;
                 Lanlavik.GC.GestionCom.Produits.Produit produit = e.EntityView.Module.InstanceFor<Lanlavik.GC.GestionCom.Produits.ProduitUIService>(Lanlavik.GC.GestionCom.Produits.ProduitUIService.DefaultDescription).DonnerElement(e.EntityView.ProduitId.Value, out result);
-                this.ThrowBusinessResult(result);
+                e.EntityView.ThrowBusinessResult(result);
                 if (!string.IsNullOrEmpty(produit.UniteStockId)) {
                     e.BusinessResult.AddWarning(()=>e.EntityView.Entity.QtParColis, Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom.Colisage.StockArticleCadeau, Lanlavik.GC.GestionCom.BusinessErrorResGestionCom.Colisage.StockArticleCadeau);
                 }
             }
         }
         
-        private void ElementAColiserViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<ElementAColiser, ElementAColiserView> e) {
+        private static void ElementAColiserViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<ElementAColiser, ElementAColiserView> e) {
             if (Lanlavik.GuidHelper.IsNullOrEmpty(e.EntityView.ProduitId)) {
                 e.BusinessResult.AddError(()=>e.EntityView.ProduitId, Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom.Colisage.ProduitObligatoire, Lanlavik.GC.GestionCom.BusinessErrorResGestionCom.Colisage.ProduitObligatoire);
             }
