@@ -292,39 +292,39 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieParamExped
 		{
 			ParamExped pe = ((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.Entity;
 
-			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpBordExpActif.Value && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpBordExpFormCode))
+			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpBordExpActif.GetValueOrDefault() && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpBordExpFormCode))
 			{
 				e.BusinessResult.AddError(() => pe.ImpBordExpFormCode, BusinessErrorKindsCommon.ErreursCommunes.FormeImprObligatoire, BusinessErrorResCommon.ErreursCommunes.FormeImprObligatoire);
 			}
-			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpEtiquArtActif.Value && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpEtiquArtFormCode))
+			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpEtiquArtActif.GetValueOrDefault() && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpEtiquArtFormCode))
 			{
 				e.BusinessResult.AddError(() => pe.ImpEtiquArtFormCode, BusinessErrorKindsCommon.ErreursCommunes.FormeImprObligatoire, BusinessErrorResCommon.ErreursCommunes.FormeImprObligatoire);
 			}
-			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpEtiquColActif.Value && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpEtiquColFormCode))
+			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpEtiquColActif.GetValueOrDefault() && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpEtiquColFormCode))
 			{
 				e.BusinessResult.AddError(() => pe.ImpEtiquColFormCode, BusinessErrorKindsCommon.ErreursCommunes.FormeImprObligatoire, BusinessErrorResCommon.ErreursCommunes.FormeImprObligatoire);
 			}
-			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpEtiquPalActif.Value && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpEtiquPalFormCode))
+			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpEtiquPalActif.GetValueOrDefault() && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpEtiquPalFormCode))
 			{
 				e.BusinessResult.AddError(() => pe.ImpEtiquPalFormCode, BusinessErrorKindsCommon.ErreursCommunes.FormeImprObligatoire, BusinessErrorResCommon.ErreursCommunes.FormeImprObligatoire);
 			}
-			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpPackLstActif.Value && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpPackLstFormCode))
+			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpPackLstActif.GetValueOrDefault() && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpPackLstFormCode))
 			{
 				e.BusinessResult.AddError(() => pe.ImpPackLstFormCode, BusinessErrorKindsCommon.ErreursCommunes.FormeImprObligatoire, BusinessErrorResCommon.ErreursCommunes.FormeImprObligatoire);
 			}
-			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpPrepProdActif.Value && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpPrepProdFormCode))
+			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpPrepProdActif.GetValueOrDefault() && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpPrepProdFormCode))
 			{
 				e.BusinessResult.AddError(() => pe.ImpPrepProdFormCode, BusinessErrorKindsCommon.ErreursCommunes.FormeImprObligatoire, BusinessErrorResCommon.ErreursCommunes.FormeImprObligatoire);
 			}
-			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpPropColActif.Value && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpPropColFormCode))
+			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpPropColActif.GetValueOrDefault() && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpPropColFormCode))
 			{
 				e.BusinessResult.AddError(() => pe.ImpPropColFormCode, BusinessErrorKindsCommon.ErreursCommunes.FormeImprObligatoire, BusinessErrorResCommon.ErreursCommunes.FormeImprObligatoire);
 			}
-			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpAvisExpActif.Value && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpAvisExpFormCode))
+			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpAvisExpActif.GetValueOrDefault() && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpAvisExpFormCode))
 			{
 				e.BusinessResult.AddError(() => pe.ImpAvisExpFormCode, BusinessErrorKindsCommon.ErreursCommunes.FormeImprObligatoire, BusinessErrorResCommon.ErreursCommunes.FormeImprObligatoire);
 			}
-			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpCMRActif.Value && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpCMRFormCode))
+			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpCMRActif.GetValueOrDefault() && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpCMRFormCode))
 			{
 				e.BusinessResult.AddError(() => pe.ImpCMRFormCode, BusinessErrorKindsCommon.ErreursCommunes.FormeImprObligatoire, BusinessErrorResCommon.ErreursCommunes.FormeImprObligatoire);
 			}
