@@ -43,14 +43,14 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieQuantiteParConditionnement.Sa
 		/// </summary>
 		private void QuantiteProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<global::Lanlavik.GC.GestionCom.Expeditions.DetailConditionnementUI, DetailConditionnementUIView, global::System.Nullable<double>> e)
 		{
-			// The new quantity is read from the event arguments rather than from the Quantite
-			// property.
-			if (e.CurrentValue.HasValue)
+			// The new quantity is read from this view's Quantite property, so each view uses
+			// its own row's value.
+			if (Quantite.HasValue)
 			{
 				if (Conditionnement.Volume.HasValue)
 				{
 					// Example: a new quantity of 6 with Volume 0.375 gives 6 * 0.375 / 0.75 = 3.
-					QuantiteEqui75 = e.CurrentValue.Value * (double)Conditionnement.Volume.Value / 0.75;
+					QuantiteEqui75 = Quantite.Value * (double)Conditionnement.Volume.Value / 0.75;
 					return;
 				}
 			}
