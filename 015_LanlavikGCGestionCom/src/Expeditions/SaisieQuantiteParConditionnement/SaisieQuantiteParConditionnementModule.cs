@@ -69,9 +69,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieQuantiteParConditionnement
                         detailCond.UniteTransporteur = paramEchange.UniteTransport;
                         if (paramEchange.TotalQuantiteParCondi != null)
                         {
-                            // The indexer throws KeyNotFoundException when a packaging loaded now
-                            // was absent from the dictionary the caller passed back.
-                            detailCond.Quantite = paramEchange.TotalQuantiteParCondi[cond.Id];
+                            // A packaging loaded now that was absent from the dictionary the caller
+                            // passed back starts at 0.
+                            double quantite;
+                            detailCond.Quantite = paramEchange.TotalQuantiteParCondi.TryGetValue(cond.Id, out quantite) ? quantite : 0;
                         }
                         else
                         {
