@@ -52,12 +52,14 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieRepartitionFraisPort
             PortHTProperty.FixedDecimal = true;
             PortTTCProperty.FormatText = "#0.00";
             PortTTCProperty.FixedDecimal = true;
+            // The handlers are attached once to the static properties and run on the row view that
+            // raised the change.
+            PortHTProperty.Changed += (sender, e) => e.EntityView.PortHTProperty_Changed(sender, e);
+            PortTTCProperty.Changed += (sender, e) => e.EntityView.PortTTCProperty_Changed(sender, e);
         }
 
         public RepartitionFraisPortDetailUIView()
         {
-            PortHTProperty.Changed += PortHTProperty_Changed;
-            PortTTCProperty.Changed += PortTTCProperty_Changed;
         }
 
         private void PortTTCProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<RepartitionFraisPortDetailUI, RepartitionFraisPortDetailUIView, double?> e)
