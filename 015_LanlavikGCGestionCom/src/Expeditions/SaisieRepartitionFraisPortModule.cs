@@ -263,7 +263,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 List<Conditionnement> listeConditionnement = this.InstanceFor<ProduitDataProvider>().ConditionnementUIService.DonnerListe(out brTmpColisage).ToList();
                 br.Merge(brTmpColisage);
                 //Param exped
-                ParamExped paramExped = this.InstanceFor<ParamExpedUIService>().DonnerElement(out br);
+                ParamExped paramExped = this.InstanceFor<ParamExpedUIService>().DonnerElement(out brTmpColisage);
+                br.Merge(brTmpColisage);
                 foreach (DocumentBase doc in listeDocument)
                 {
                     listeDocumentId.Add(doc.Id);
@@ -272,12 +273,14 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 // stays null.
                 if (listeDocumentId.Count > 0)
                 {
-                    listeColisage = ServiceProviderHelper<IExpeditionService>.Instance.ChargerListeColisageSuivantDocuments(listeDocumentId, out br);
+                    listeColisage = ServiceProviderHelper<IExpeditionService>.Instance.ChargerListeColisageSuivantDocuments(listeDocumentId, out brTmpColisage);
+                    br.Merge(brTmpColisage);
                 }
+                this.ThrowBusinessResult(br);
                 // Kept in a field because LibelleTotalUnite reads it after this handler has run.
                 _uniteTransporteur = ParamEchangeRepartition.Unite;
 
-                // Rows are built only if the last loaded result succeeded and a document list came
+                // Rows are built only if every load above succeeded and a document list came
                 // back.
                 if (br.IsSuccess && listeDocument != null)
                 {
