@@ -387,7 +387,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SelectionExpedition
                     if (this._documentCourant == null || !GuidHelper.IsEqual(this._documentCourant.Id, this.DocumentId))
                     {
                         BusinessResult businessResult;
-                        this._documentCourant = this.Module.InstanceFor<DocumentUIService>(DocumentUIService.DefaultDescription).DonnerDocumentBaseParId(this.DocumentId, DocumentChargementEnum, this.DocDetailChargementEnum.Value, out businessResult);
+                        this._documentCourant = this.Module.InstanceFor<DocumentUIService>(DocumentUIService.DefaultDescription).DonnerDocumentBaseParId(this.DocumentId, DocumentChargementEnum, this.DocDetailChargementEnum.GetValueOrDefault(), out businessResult);
                         ThrowBusinessResult(businessResult);
                     }
                     return this._documentCourant;
@@ -457,7 +457,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SelectionExpedition
         {
             get
             {
-                if (Module != null)
+                if (Module != null && Document != null)
                 {
                     BusinessResult businessResult;
                     EntrepriseFacturante entreprise = Module.InstanceFor<EntrepriseFacturanteUIService>(EntrepriseFacturanteUIService.DefaultDescription).DonnerElement(Document.SocieteId, out businessResult);
