@@ -552,6 +552,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             CurrentItem.Refresh(SelectionExpedition.SelectionExpeditionUIView.DatePreparationDebutProperty);
             CurrentItem.Refresh(SelectionExpedition.SelectionExpeditionUIView.DatePreparationFinProperty);
             CurrentItem.Refresh(SelectionExpedition.SelectionExpeditionUIView.DateExpeditionDebutProperty);
+            CurrentItem.Refresh(SelectionExpedition.SelectionExpeditionUIView.DateExpeditionFinProperty);
             CurrentItem.Refresh(SelectionExpedition.SelectionExpeditionUIView.EstAvecBonCommandeProperty);
             CurrentItem.Refresh(SelectionExpedition.SelectionExpeditionUIView.EstAvecBonLivraisonProperty);
             CurrentItem.Refresh(SelectionExpedition.SelectionExpeditionUIView.EstAvecBonReservationProperty);
