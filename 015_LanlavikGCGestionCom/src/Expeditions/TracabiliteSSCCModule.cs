@@ -142,6 +142,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             {
                 // on déclenche une recherche
                 Dictionary<Guid, Guid> docs = ServiceModel.ServiceProviderHelper<GestionCom.Documents.IDocumentService>.Instance.ObtenirDocumentParSSCC(nrSSCC.TrimStart('0'), out businessResult);
+                if (!businessResult.IsSuccess)
+                {
+                    e.EntityView.ThrowBusinessResult(businessResult);
+                    return;
+                }
 
 
                 // on recherche l'existence de documents pour le numéro de SSCC saisi
@@ -198,6 +203,12 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                         businessResult.Merge(_businessResult);
                     }
 
+                    if (!businessResult.IsSuccess)
+                    {
+                        e.EntityView.ThrowBusinessResult(businessResult);
+                        return;
+                    }
+
                     e.EntityView.Entity.Informations.Clear();
 
                     foreach (DocumentBase document in documents)
@@ -246,6 +257,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
                         informationsDocument.Add(infos);
                     }
+
+                    e.EntityView.ThrowBusinessResult(businessResult);
+                    if (!businessResult.IsSuccess) return;
 
                     // The displayed list is replaced as a whole so results from a previous search
                     // never remain.
