@@ -13,13 +13,20 @@ namespace Lanlavik.GC.GestionCom.GRC.Agenda.ConsultationAgenda
         public static readonly new Lanlavik.Windows.Data.Internal.ViewBase<RendezVousGRCAgendaUI>.EntityInstanceProperty<RendezVousGRCAgendaUIView> RendezVousGRCAgendaUIViewInstance = new Lanlavik.Windows.Data.Internal.ViewBase<RendezVousGRCAgendaUI>.EntityInstanceProperty<RendezVousGRCAgendaUIView>();
 
         /// <summary>
+        /// Constructeur statique
+        /// </summary>
+        static RendezVousGRCAgendaUIView()
+        {
+            // The handler is attached once to the static instance property and runs on the view
+            // that raised the event.
+            RendezVousGRCAgendaUIViewInstance.Initialized += (sender, e) => e.EntityView.RendezVousGRCAgendaUIViewInstance_Initialized(sender, e);
+        }
+
+        /// <summary>
         /// Constructeur
         /// </summary>
         public RendezVousGRCAgendaUIView()
         {
-            // The handler is attached to the static instance property, so each view constructed
-            // adds one more subscription to the same event.
-            RendezVousGRCAgendaUIViewInstance.Initialized += RendezVousGRCAgendaUIViewInstance_Initialized;
         }
 
         private void RendezVousGRCAgendaUIViewInstance_Initialized(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<Lanlavik.GC.GestionCom.GRC.Agenda.ConsultationAgenda.RendezVousGRCAgendaUI, RendezVousGRCAgendaUIView> e)
@@ -45,9 +52,9 @@ namespace Lanlavik.GC.GestionCom.GRC.Agenda.ConsultationAgenda
                 }
             }
 
-            // Every type other than Client is looked up as a supplier, and the supplier service is
-            // called even if TiersId is empty.
-            if (e.EntityView.TypeTiers == Tiers.TypeTiersEnum.Client)
+            // Clients and prospects are looked up as clients, every other type as a supplier, and
+            // the service is called even if TiersId is empty.
+            if (e.EntityView.TypeTiers == Tiers.TypeTiersEnum.Client || e.EntityView.TypeTiers == Tiers.TypeTiersEnum.Prospect)
             {
                 var result = Module.InstanceFor<Tiers.TiersDataProvider>().ClientUIService.DonnerElement(e.EntityView.TiersId);
 
