@@ -16,11 +16,18 @@ namespace Lanlavik.GC.GestionCom.GRC.Agenda.ConsultationAgenda
         public static readonly new Lanlavik.Windows.Data.Internal.ViewBase<TacheGRCAgendaUI>.EntityInstanceProperty<TacheGRCAgendaUIView> TacheGRCAgendaUIViewInstance = new Lanlavik.Windows.Data.Internal.ViewBase<TacheGRCAgendaUI>.EntityInstanceProperty<TacheGRCAgendaUIView>();
 
         /// <summary>
+        /// Constructeur statique
+        /// </summary>
+        static TacheGRCAgendaUIView()
+        {
+            TacheGRCAgendaUIViewInstance.Initialized += (sender, e) => e.EntityView.TacheGRCAgendaUIViewInstance_Initialized(sender, e);
+        }
+
+        /// <summary>
         /// Constructeur
         /// </summary>
         public TacheGRCAgendaUIView()
         {
-            TacheGRCAgendaUIViewInstance.Initialized += TacheGRCAgendaUIViewInstance_Initialized;
         }
 
         private void TacheGRCAgendaUIViewInstance_Initialized(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<Lanlavik.GC.GestionCom.GRC.Agenda.ConsultationAgenda.TacheGRCAgendaUI, TacheGRCAgendaUIView> e)
@@ -53,9 +60,9 @@ namespace Lanlavik.GC.GestionCom.GRC.Agenda.ConsultationAgenda
                 e.EntityView.DecorationsTexte = new TextDecorationCollection(TextDecorations.Strikethrough);
             }
 
-            // Every type other than Client is looked up as a supplier, and the supplier service is
-            // called even if TiersId is empty.
-            if (e.EntityView.TypeTiers == Tiers.TypeTiersEnum.Client)
+            // Clients and prospects are looked up as clients, every other type as a supplier, and
+            // the service is called even if TiersId is empty.
+            if (e.EntityView.TypeTiers == Tiers.TypeTiersEnum.Client || e.EntityView.TypeTiers == Tiers.TypeTiersEnum.Prospect)
             {
                 var result = Module.InstanceFor<Tiers.TiersDataProvider>().ClientUIService.DonnerElement(e.EntityView.TiersId);
 
