@@ -726,12 +726,14 @@ namespace Lanlavik.GC.GestionCom.GRC.Agenda
                     plageTravailler.Resources.AddRange(CollaborateurIdResource.Resources);
                 }
             }
-            finally
+            catch
             {
                 foreach (var plage in HeuresNonTravaillees)
                 {
                     plage.Dispose();
                 }
+                HeuresNonTravaillees.Clear();
+                throw;
             }
         }
 
