@@ -52,7 +52,7 @@ namespace Lanlavik.GC.GestionCom.GRC.Agenda
             }
             // The fallback end is Sunday, matching the Monday fallback start, so an unset week
             // runs Monday to Sunday.
-            return CalendarHelper.GetLastDayOfWeek(currentDate, DayOfWeek.Sunday);
+            return CalendarHelper.GetLastDayOfWeek(currentDate, DayOfWeek.Monday);
         }
     }
 }
