@@ -210,6 +210,13 @@ namespace Lanlavik.GC.GestionCom.GRC
             CampagneCommunicationViewInstance.Validating
             += CampagneCommunicationViewInstance_Validating;
 
+            // The step-change and initialisation handlers are attached once for the type and run
+            // on the view passed in the event arguments.
+            ((UpdatablePropertyDescriptor<CampagneCommunication, CampagneCommunicationView, EtapeCreationEnum>)EtapeCreationProperty).Changed +=
+            new EventHandler<UpdatablePropertyChangedEventArgs<CampagneCommunication, CampagneCommunicationView, EtapeCreationEnum>>((sender, e) => e.EntityView.EtapeCreationProperty_Changed(sender, e));
+            CampagneCommunicationViewInstance.Initialized +=
+            new EventHandler<EntityInstancePropertyInitializedEventArgs<CampagneCommunication, CampagneCommunicationView>>((sender, e) => e.EntityView.CampagneCommunicationViewInstance_Initialized(sender, e));
+
             ((ValuePropertyDescriptor<CampagneCommunication, CampagneCommunicationView, string>)NomCampagneProperty).MaxLength = CommonCst.TailleDonnees.NOM_CAMPAGNECOMMUNICATION_TAILLE;
             ((ValuePropertyDescriptor<CampagneCommunication, CampagneCommunicationView, string>)NomCampagneProperty).FilterChar = CommonCst.CARACTERES_AUTORISES_CAMPAGNES_COMMUNICATION;
             ((ValuePropertyDescriptor<CampagneCommunication, CampagneCommunicationView, string>)NomEmetteurProperty).MaxLength = CommonCst.TailleDonnees.NOM_EMETTEURCAMPAGNECOMMUNICATION_TAILLE;
@@ -219,21 +226,11 @@ namespace Lanlavik.GC.GestionCom.GRC
         }
 
         /// <summary>
-        /// The step-change and initialisation handlers are attached per instance because they write
-        /// this view's colour properties. The default-value and validation handlers only touch the
-        /// event arguments, so they are attached once in the static constructor.
+        /// The step-change and initialisation handlers write the colour properties of the view passed
+        /// in the event arguments. All handlers are attached once in the static constructor.
         /// </summary>
         public CampagneCommunicationView()
         {
-            ((UpdatablePropertyDescriptor<CampagneCommunication, CampagneCommunicationView, EtapeCreationEnum>)EtapeCreationProperty).Changed +=
-            new EventHandler<UpdatablePropertyChangedEventArgs<CampagneCommunication, CampagneCommunicationView, EtapeCreationEnum>>(EtapeCreationProperty_Changed);
-
-            // Handlers are attached on the shared static descriptors from the instance
-            // constructor. Each new view therefore adds one more subscription. Each handler works
-            // on the view passed in the event arguments and assigns colours on the view instance
-            // that subscribed.
-            CampagneCommunicationViewInstance.Initialized +=
-            new EventHandler<EntityInstancePropertyInitializedEventArgs<CampagneCommunication, CampagneCommunicationView>>(CampagneCommunicationViewInstance_Initialized);
         }
 
         #endregion
@@ -446,7 +443,7 @@ namespace Lanlavik.GC.GestionCom.GRC
         /// </summary>
         private void CampagneCommunicationViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<CampagneCommunication, CampagneCommunicationView> e)
         {
-            this.DonnerCouleurBouton(e.EntityView.EtapeCreation);
+            e.EntityView.DonnerCouleurBouton(e.EntityView.EtapeCreation);
         }
 
         /// <summary>
@@ -455,7 +452,7 @@ namespace Lanlavik.GC.GestionCom.GRC
         /// </summary>
         private void EtapeCreationProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CampagneCommunication, CampagneCommunicationView, EtapeCreationEnum> e)
         {            
-            this.DonnerCouleurBouton(e.EntityView.EtapeCreation);
+            e.EntityView.DonnerCouleurBouton(e.EntityView.EtapeCreation);
         }
 
         /// <summary>
