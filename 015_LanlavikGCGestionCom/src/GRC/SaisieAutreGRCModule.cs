@@ -182,8 +182,8 @@ namespace Lanlavik.GC.GestionCom.GRC
                 var response = ServiceProviderHelper<IGRCStreamingService>.Instance.ChargerAutre(parameters);
                 if (CheckBusinessResult(response.Br))
                 {
-                    // With no stream, or a failed result, no entity is added, but the company
-                    // visibility below still reads CurrentItem.
+                    // With no stream, or a failed result, no entity is added, so the company
+                    // visibility below is skipped.
                     if (response.Stream != null)
                     {
                         var ser = new DataContractSerializer(typeof (AutreGRC));
@@ -216,7 +216,7 @@ namespace Lanlavik.GC.GestionCom.GRC
             }
 
             var brListeEnr = InstanceFor<EntrepriseFacturanteUIService>().DonnerListe();
-            if (CheckBusinessResult(brListeEnr))
+            if (CheckBusinessResult(brListeEnr) && CurrentItem != null)
             {
                 // The company selector is shown only when more than one billing company exists;
                 // with one or none it is hidden but keeps its space.
