@@ -817,10 +817,10 @@ namespace Lanlavik.GC.GestionCom.GRC
 
 				// Ajouter les liste à réévalué le retour du ws (on ne s'intéresse qu'aux destinataires qui veulent communiquer)
 				List<TiersCommunOdyssey> subTiersAReevaluer = brListeFournisseursTiers.Value;
-				// Unlike the client path, every supplier contact is added here, with no
-				// AccepteContactsCommerciaux filter. As on the client side, this list is the same
+				// As on the client path, only contacts that accept commercial contact are
+				// added. As on the client side, this list is the same
 				// instance later passed to CreerListeAdressesTiers.
-				subTiersAReevaluer.AddRange(brListeContactsTiers.Value);
+				subTiersAReevaluer.AddRange(brListeContactsTiers.Value.Where(x => x.AccepteContactsCommerciaux));
 				int nbAdressesTiersRetournees = subTiersAReevaluer.Count;
 
 				// Générer la liste des emails pour les envoyer vers Odyssey
@@ -962,7 +962,8 @@ namespace Lanlavik.GC.GestionCom.GRC
 							// date.
 							DateTime dtDemarrageCompteurEnvois = new DateTime(DateTime.Today.Year,
 								brParamCampagneCommunication.Value.DtDemarrage.Value.Month,
-								brParamCampagneCommunication.Value.DtDemarrage.Value.Day);
+								Math.Min(brParamCampagneCommunication.Value.DtDemarrage.Value.Day,
+									DateTime.DaysInMonth(DateTime.Today.Year, brParamCampagneCommunication.Value.DtDemarrage.Value.Month)));
 
 							// si la date de démarrage du compteur envois est antérieure ou égale à la date du jour,
 							// ajouter 1 an à cette date
