@@ -1589,9 +1589,9 @@ namespace Lanlavik.GC.GestionCom.GRC
 		private static void ChercherTraitementDeTexteCommandProperty_Execute(object sender, ViewCommandExecutedEventArgs<SaisieCourrierMailingModule> e)
 		{
 			e.EntityView.ChercherTraitementDeTexte(true);
-			// Fewer than two rows means only fixed rows or nothing were listed, so the folder is
+			// Two rows or fewer means only fixed rows or nothing were listed, so the folder is
 			// read again with the new program.
-			if (e.EntityView.CurrentItem.ListeDocument.Count < 2)
+			if (e.EntityView.CurrentItem.ListeDocument.Count <= 2)
 			{
 				e.EntityView.RecupererFichiers();
 			}
