@@ -46,6 +46,10 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieRendezVousGRC
 		static RendezVousGRCUIView()
 		{
 			RendezVousGRCUIViewInstance.Validating += RendezVousGRCUIViewInstance_Validating;
+			HeureFinProperty.Changed += HeureFinProperty_Changed;
+			HeureDebutProperty.Changed += HeureDebutProperty_Changed;
+			DateDebutProperty.Changed += DateDebutProperty_Changed;
+			DateFinProperty.Changed += DateFinProperty_Changed;
 		}
 		private static void RendezVousGRCUIViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<RendezVousGRCUI, RendezVousGRCUIView> e)
 		{
@@ -74,10 +78,6 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieRendezVousGRC
 		{
 			CoordonneesViewRules.EtablirTailleChamps();
             EvenementGRCView<RendezVousGRC>.ListeTiersIdProperty.CurrentItemChange += ListeTiersIdProperty_CurrentItemChange;
-			HeureFinProperty.Changed += HeureFinProperty_Changed;
-			HeureDebutProperty.Changed += HeureDebutProperty_Changed;
-			DateDebutProperty.Changed += DateDebutProperty_Changed;
-			DateFinProperty.Changed += DateFinProperty_Changed;
 		}
 
         private void ListeTiersIdProperty_CurrentItemChange(object sender, CurrentItemChangeEventArgs<PrimitiveView<Guid>> e)
@@ -97,7 +97,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieRendezVousGRC
             }
         }
 
-		private void DateFinProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RendezVousGRCUI, RendezVousGRCUIView, DateTime?> e)
+		private static void DateFinProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RendezVousGRCUI, RendezVousGRCUIView, DateTime?> e)
 		{
 				if (!e.EntityView.RendezVous.IsEditing)
 				{
@@ -107,7 +107,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieRendezVousGRC
 				e.EntityView.RendezVous.DtFin = new DateTime(e.CurrentValue.Value.Year, e.CurrentValue.Value.Month, e.CurrentValue.Value.Day) + e.EntityView.HeureFin;
 		}
 
-		private void DateDebutProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RendezVousGRCUI, RendezVousGRCUIView, DateTime?> e)
+		private static void DateDebutProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RendezVousGRCUI, RendezVousGRCUIView, DateTime?> e)
 		{
 				if (!e.EntityView.RendezVous.IsEditing)
 				{
@@ -212,7 +212,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieRendezVousGRC
 			set { SetValue<string>(AdresseCourteProperty, value); }
 		}
 
-		private void HeureDebutProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RendezVousGRCUI, RendezVousGRCUIView, TimeSpan> e)
+		private static void HeureDebutProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RendezVousGRCUI, RendezVousGRCUIView, TimeSpan> e)
 		{
 				if (!e.EntityView.RendezVous.IsEditing)
 				{
@@ -240,7 +240,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieRendezVousGRC
 				}
 		}
 
-		private void HeureFinProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RendezVousGRCUI, RendezVousGRCUIView, TimeSpan> e)
+		private static void HeureFinProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RendezVousGRCUI, RendezVousGRCUIView, TimeSpan> e)
 		{
 				if (!e.EntityView.RendezVous.IsEditing)
 				{
@@ -277,9 +277,10 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieRendezVousGRC
 				string retour = string.Empty;
 				if (!string.IsNullOrWhiteSpace(RendezVous.AdresseRDV.LibelleAdresse) || !string.IsNullOrWhiteSpace(RendezVous.AdresseRDV.Commune) || !string.IsNullOrWhiteSpace(RendezVous.AdresseRDV.CodePostal) || !string.IsNullOrWhiteSpace(RendezVous.AdresseRDV.Pays))
 				{
+					var pays = Module.InstanceFor<PaysUIService>(PaysUIService.DefaultDescription).DonnerPaysParCodeIso(RendezVous.AdresseRDV.Pays).Value;
 					retour = (string.IsNullOrEmpty(RendezVous.AdresseRDV.LibelleAdresse) ? string.Empty : RendezVous.AdresseRDV.LibelleAdresse + "\r") +
 						(string.IsNullOrEmpty(RendezVous.AdresseRDV.Complement) ? string.Empty : RendezVous.AdresseRDV.Complement + "\r") +
-						RendezVous.AdresseRDV.CodePostal + " " + RendezVous.AdresseRDV.Commune + " " + Module.InstanceFor<PaysUIService>(PaysUIService.DefaultDescription).DonnerPaysParCodeIso(RendezVous.AdresseRDV.Pays).Value.Libelle;
+						RendezVous.AdresseRDV.CodePostal + " " + RendezVous.AdresseRDV.Commune + " " + (pays != null ? pays.Libelle : string.Empty);
 				}
 				return retour;
 			}
