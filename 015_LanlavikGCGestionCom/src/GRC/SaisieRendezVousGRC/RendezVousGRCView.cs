@@ -88,7 +88,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieRendezVousGRC
             else if (e.EntityView.ListeTiersId.Count == 1)
             {
                 BusinessResult result = new BusinessResult();
-                if (e.EntityView.TypeTiers == TypeTiersEnum.Client)
+                if (e.EntityView.TypeTiers == TypeTiersEnum.Client || e.EntityView.TypeTiers == TypeTiersEnum.Prospect)
                 {
                     BusinessResult<Client> resultClient = e.EntityView.Module.InstanceFor<ClientUIService>(ClientUIService.DefaultDescription).DonnerElement(e.EntityView.ListeTiersId.First());
                     result.Merge(resultClient);
