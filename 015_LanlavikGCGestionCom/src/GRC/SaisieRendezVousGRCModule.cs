@@ -275,7 +275,7 @@ namespace Lanlavik.GC.GestionCom.GRC
             }
             // Gestion de l'afffichage de la société
             var listeSociete = InstanceFor<EntrepriseFacturanteUIService>().DonnerListe();
-            if (CheckBusinessResult(listeSociete))
+            if (CheckBusinessResult(listeSociete) && CurrentItem != null)
             {
                 // The company selector is shown only when more than one billing company exists;
                 // with one or none it is hidden.
@@ -326,11 +326,13 @@ namespace Lanlavik.GC.GestionCom.GRC
             if (!EnumerableHelper.IsNullOrEmpty(e.EntityView.CurrentItem.RendezVous.AdresseRDV.Commune))
             {
                 // Spaces are encoded as %20 before the URL is checked; the country label is looked
-                // up from the ISO code, and its Value is read without checking the result.
+                // up from the ISO code, and left empty when no country is found.
+                var pays = e.EntityView.InstanceFor<PaysUIService>().DonnerPaysParCodeIso(e.EntityView.CurrentItem.RendezVous.AdresseRDV.Pays);
+                string libellePays = pays.Value != null ? pays.Value.Libelle : string.Empty;
                 Process.Start(StringHelperGc.RetournerUrlValide(("http://www.bing.com/maps/?v=2&where1=" + e.EntityView.CurrentItem.RendezVous.AdresseRDV.LibelleAdresse + "," +
                     e.EntityView.CurrentItem.RendezVous.AdresseRDV.CodePostal + "," +
                     e.EntityView.CurrentItem.RendezVous.AdresseRDV.Commune + "," +
-                    e.EntityView.InstanceFor<PaysUIService>().DonnerPaysParCodeIso(e.EntityView.CurrentItem.RendezVous.AdresseRDV.Pays).Value.Libelle).Replace(" ", "%20")));
+                    libellePays).Replace(" ", "%20")));
             }
         });
 
