@@ -42,7 +42,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTableauBordPlanning
                         option = "IconeMailSortant";
                         break;
                     case GRCTypeEvenementEnum.RDV:
-                        option = EstEvenementParadox.Value == false ? "IconeHorloge" : "IconeTravail";
+                        option = EstEvenementParadox != true ? "IconeHorloge" : "IconeTravail";
                         break;
                     case GRCTypeEvenementEnum.Tache:
                         option = "IconeTache";
