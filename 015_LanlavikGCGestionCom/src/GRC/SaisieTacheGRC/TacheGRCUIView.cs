@@ -174,6 +174,8 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
         static TacheGRCUIView()
 		{	
 			TacheGRCUIView.TacheGRCUIViewInstance.Validating += TacheGRCUIViewInstance_Validating;
+            TacheGRCView.EstTermineProperty.Changed += EstTermineProperty_Changed;
+            TacheGRCView.EtatAvancementProperty.Changed += EtatAvancementProperty_Changed;
         }
 
         /// <summary>Constructeur d'instance</summary>
@@ -181,8 +183,6 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
 		{
 			// Abonnements
 			EvenementGRCView<TacheGRC>.ListeTiersIdProperty.CurrentItemChange += ListeTiersIdProperty_CurrentItemChange;
-            TacheGRCView.EstTermineProperty.Changed += EstTermineProperty_Changed;
-            TacheGRCView.EtatAvancementProperty.Changed += EtatAvancementProperty_Changed;
 		}
 
         /// <summary>Le tiers courant a changé</summary>
@@ -211,7 +211,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
             }
         }
 
-        private void EtatAvancementProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<TacheGRC, TacheGRCView, int?> e)
+        private static void EtatAvancementProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<TacheGRC, TacheGRCView, int?> e)
         {
             if (e.CurrentValue >= 100)
             {
@@ -223,7 +223,7 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
             }
         }
 
-        private void EstTermineProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<TacheGRC, TacheGRCView, bool?> e)
+        private static void EstTermineProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<TacheGRC, TacheGRCView, bool?> e)
         {
             if (e.CurrentValue.Value)
             {
@@ -233,8 +233,11 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieTacheGRC
             }
             else
             {
-                // Tache non terminée -> on met l'état d'avancement à 0%
-                e.EntityView.EtatAvancement = 0;
+                // Tache non terminée -> on met l'état d'avancement à 0% s'il était à 100%
+                if (e.EntityView.EtatAvancement >= 100)
+                {
+                    e.EntityView.EtatAvancement = 0;
+                }
                 e.EntityView.DtFin = null;
             }
         }
