@@ -31,7 +31,7 @@
                 double ecartValeurminimale;
                 // The highest point value is used only when the base axis gives no maximum and
                 // there are points; otherwise the base maximum is kept.
-                valeurMaximum = (!axeResultat.ValeurMax.HasValue && lesValeurs.Count != 0) ? (double)lesValeurs.Max(delegate(DescriptionPointXY item) { return item.Valeur; }) : axeResultat.ValeurMax.Value;
+                valeurMaximum = (!axeResultat.ValeurMax.HasValue && lesValeurs.Count != 0) ? (double)lesValeurs.Max(delegate(DescriptionPointXY item) { return item.Valeur; }) : axeResultat.ValeurMax.GetValueOrDefault();
                 axeResultat.FormatLabels = "#0";
                 // The range is measured from the secondary axis minimum, not from this axis's own
                 // minimum.
@@ -62,7 +62,7 @@
                 {
                     // Integer data is spread over nine intervals. A maximum not divisible by 9 is
                     // rounded up to a multiple of coef. For example, 250 with minimum 0 gives 252
-                    // and ticks of 28, and 1500 gives 1530 and ticks of 17.
+                    // and ticks of 28, and 1500 gives 1530 and ticks of 170.
                     int nbGraduation = nbMaximumGraduation - 1;
                     int coef = 1;
                     if (Math.Abs(valeurMaximum % (nbGraduation)) > 0)
@@ -92,7 +92,7 @@
                     }
                     axeResultat.ValeurMax = valeurMaximum;
                     // When ValeurMin is null, the nullable subtraction leaves Intervalle null.
-                    axeResultat.Intervalle = (valeurMaximum - axeResultat.ValeurMin) / coef;
+                    axeResultat.Intervalle = (valeurMaximum - axeResultat.ValeurMin) / nbGraduation;
                 }
                 return axeResultat;
             }
