@@ -21,13 +21,14 @@ namespace Lanlavik.GC.GestionCom.GRC.StatistiquesActionCommerciale
         public static readonly EntityListProperty<ActionCommercialeStatistiquesClientsUI, ActionCommercialeStatistiquesClientsUIView, ActionCommercialeStatistiquesClient, ActionCommercialeStatistiquesClientView> StatistiquesClientsProperty =
             new EntityListProperty<ActionCommercialeStatistiquesClientsUI, ActionCommercialeStatistiquesClientsUIView, ActionCommercialeStatistiquesClient, ActionCommercialeStatistiquesClientView>("StatistiquesClients");
 
-        public ActionCommercialeStatistiquesClientsUIView()
+        static ActionCommercialeStatistiquesClientsUIView()
         {
             // Totals are set up on Initialized rather than in the constructor, since the list
-            // property is only read once the instance has been initialised.
+            // property is only read once the instance has been initialised. The handler is
+            // attached once and runs on the view that raised the event.
             ActionCommercialeStatistiquesClientsUIViewInstance.Initialized += (sender, e) =>
              {
-                 InitialiserDataTotal();
+                 e.EntityView.InitialiserDataTotal();
              };
         }
 
