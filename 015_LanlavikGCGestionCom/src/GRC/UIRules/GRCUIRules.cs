@@ -201,7 +201,7 @@ namespace Lanlavik.GC.GestionCom.GRC.UIRules
 				TypeAutre = GRCTypeAutreEnum.Telephone
 			};
 			// The time is taken from the rounded default date. A date copied from the container
-			// afterwards does not update Heure.
+			// afterwards also updates Heure.
 			autreGRCUI.Heure = new TimeSpan(autreGRCUI.Autre.Date.Hour, autreGRCUI.Autre.Date.Minute, 0);
 			if (conteneur != null)
 			{
@@ -212,6 +212,7 @@ namespace Lanlavik.GC.GestionCom.GRC.UIRules
 				if (conteneur.DateDebEch != null)
 				{
 					autreGRCUI.Autre.Date = conteneur.DateDebEch.Value;
+					autreGRCUI.Heure = new TimeSpan(autreGRCUI.Autre.Date.Hour, autreGRCUI.Autre.Date.Minute, 0);
 				}
 			}
 			return br;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanlavik.GC.GestionCom.GRC;
+using Lanlavik.GC.GestionCom.GRC.SaisieAutreGRC;
 using Lanlavik.GC.GestionCom.GRC.UIRules;
 using Lanlavik.GC.GestionCom.Tiers;
 using Xunit;
@@ -9,7 +10,7 @@ using Xunit;
 namespace LanlavikGC.Tests.Part015.GRC
 {
     // What the GRC agenda shows of the tasks it loads: one entry per third party, over the task's span, or over its due
-    // day when it has no start.
+    // day when it has no start; and the time of day an other event opened from the agenda starts with.
     public class GRCUIRulesTests
     {
         [Fact]
@@ -38,6 +39,17 @@ namespace LanlavikGC.Tests.Part015.GRC
             Assert.Equal(avecDebut.DtDebut.Value, visite.Start);
             Assert.Equal(avecDebut.DtEcheance, visite.End);
             Assert.False(visite.EstTerminee);
+        }
+
+        [Fact]
+        public void An_other_event_opened_at_a_given_time_keeps_that_time_of_day()
+        {
+            var autre = new AutreGRCUI();
+
+            GRCUIRules.InitialisationAutreGRCUI(autre, new ConteneurDonneesGRC { DateDebEch = new DateTime(2026, 3, 4, 14, 30, 0) }, null);
+
+            Assert.Equal(new DateTime(2026, 3, 4, 14, 30, 0), autre.Autre.Date);
+            Assert.Equal(new TimeSpan(14, 30, 0), autre.Heure);
         }
     }
 }
