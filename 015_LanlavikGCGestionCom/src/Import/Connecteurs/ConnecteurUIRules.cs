@@ -826,7 +826,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 					{
 						if (contactTiers.ContactTiersCFGIP.Contact != null)
 						{
-							Titre titre = listeTitre.FirstOrDefault(t => GuidHelper.IsEqual(t.Id, contactTiers.ContactTiersCFGIP.Contact.Description.Titre));
+							Titre titre = contactTiers.ContactTiersCFGIP.Contact.Description != null ? listeTitre.FirstOrDefault(t => GuidHelper.IsEqual(t.Id, contactTiers.ContactTiersCFGIP.Contact.Description.Titre)) : null;
 							lignesCSV.Add(titre != null ? titre.Libelle : string.Empty);
 							lignesCSV.Add(contactTiers.ContactTiersCFGIP.Contact.Description != null ? contactTiers.ContactTiersCFGIP.Contact.Description.NomUsage : string.Empty);
 							lignesCSV.Add(contactTiers.ContactTiersCFGIP.Contact.Prenom);
