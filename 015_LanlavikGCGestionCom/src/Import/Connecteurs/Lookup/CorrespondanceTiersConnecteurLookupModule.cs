@@ -58,9 +58,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.Lookup
         /// </summary>
         public Visibility NouveauClientCommandVisibilite
         {
-            // The button is hidden when new customers are authorised, because the negated flag is
-            // passed. Params must not be null when this is read.
-            get { return BoolToVisibility(!Params.Entity.EstNouveauClientAutorise); }
+            // The button is shown only when new customers are authorised.
+            // Params must not be null when this is read.
+            get { return BoolToVisibility(Params.Entity.EstNouveauClientAutorise); }
         }
 
         #endregion
