@@ -28,6 +28,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieCorrespondancesRecepti
         /// </summary>
         public CorrespondancesReceptionConnecteurView()
         {
+        }
+
+        static CorrespondancesReceptionConnecteurView()
+        {
             CorrespondancesReceptionConnecteurViewInstance.Validating += CorrespondancesReceptionConnecteurViewInstance_Validating;
         }
 
@@ -36,7 +40,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieCorrespondancesRecepti
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void CorrespondancesReceptionConnecteurViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<CorrespondancesReceptionConnecteur, CorrespondancesReceptionConnecteurView> e)
+        private static void CorrespondancesReceptionConnecteurViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<CorrespondancesReceptionConnecteur, CorrespondancesReceptionConnecteurView> e)
         {
             e.BusinessResult.Merge(ConnecteurRules.ControlerCorrespondancesReception(e.EntityView.UpdatingEntity));
         }
