@@ -228,6 +228,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             // identity of any previously shown connector are discarded before the new one is set
             // up.
             CurrentEntity = new HistoriqueSynchroConnecteurUI();
+            this.EstReceptionDejaCharge = false;
+            this.EstEnvoiDejaCharge = false;
+            this.EstErreurDejaCharge = false;
             if (!infoFenetreHistoriqueSynchroConnecteur.ConnecteurId.IsNullOrEmpty())
             {
                 this.CurrentEntity.ConnecteurId = infoFenetreHistoriqueSynchroConnecteur.ConnecteurId;
@@ -542,11 +545,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             //On valide l'édition de la saisie des filtres
             e.EntityView.CurrentItem.Filtres.EndEdit();
 
+            // The flag is set before the call, so this load and every later load refresh all
+            // three tabs.
+            e.EntityView.EstDemandeParUtilisateur = true;
             //On applique le filtre 
             e.EntityView.AppliquerFiltre(e.EntityView.CurrentItem.Filtres.UpdatingEntity);
-            // The flag is set after the call, so it has no effect on this load but makes every
-            // later load refresh all three tabs.
-            e.EntityView.EstDemandeParUtilisateur = true;
             e.EntityView.ModificationFiltre = false;
         }
 
