@@ -221,13 +221,13 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 		private void Manager_SaveExecuted(Object sender, ExecutedEventArgs e)
         {
             // Which rows are saved depends on the mode. In the missing-codes mode it is every
-            // loaded row that still has no external code. Otherwise it is only the rows that were
-            // modified.
+            // loaded row, including those whose external code was just entered. Otherwise it is
+            // only the rows that were modified.
             List<CorrespondanceProduitConnecteurUI> listeCorrespondanceASauvegarder = new List<CorrespondanceProduitConnecteurUI>();
 
             if (_afficherUniquementCorrespondanceInexistante)
             {
-                listeCorrespondanceASauvegarder.AddRange(CurrentEntities.Where(x => x.Correspondance.CodeArticleExterne.IsNullOrEmpty()));
+                listeCorrespondanceASauvegarder.AddRange(CurrentEntities);
             }
             else
             {
@@ -386,8 +386,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 			Entity.CurrentItems.Clear();
 
 			// A Travaux selection with a filter code is turned into product ids, and the service
-			// then narrows the results to those ids. The ids are appended to the filter's existing
-			// ListeProduitId, so running Apply again adds the same ids a second time.
+			// then narrows the results to those ids. The filter's ListeProduitId is emptied first,
+			// so only the ids of the current filter are kept.
+			filtre.ListeProduitId.Clear();
 			if (filtre.TypeSelectionArticle == TypeSelectionEnvoiConnecteurEnum.Travaux 
                 && !filtre.CodeFiltre.IsNullOrEmptyWithTrim())
             {
