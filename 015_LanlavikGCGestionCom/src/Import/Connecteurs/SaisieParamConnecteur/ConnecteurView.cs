@@ -549,8 +549,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
 
             TypeConnecteurEnum? valeur = e.CurrentValue;
 
-            // valeur.Value throws if the type is cleared to null. The handler assumes a type is
-            // always set.
+            // Nothing is derived while the type is cleared to null.
+            if (!valeur.HasValue)
+            {
+                return;
+            }
             connecteurView.ModeCommunication = ConnecteurRules.DefinirModeCommunication(valeur.Value);
             // The child view is edited within its own BeginEdit and EndEdit pair.
             connecteurView.ParamReceptionDocuments.BeginEdit();
