@@ -65,6 +65,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
 
         private void ProprieteArticleExterneConnecteurProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<CorrespondanceProprieteArticleConnecteur, CorrespondanceProprieteArticleConnecteurView, ProprieteArticleExterneConnecteurEnum?> e)
         {
+            if (!this.CorrespondancesProprietesArticleConnecteur.Contains(e.EntityView))
+            {
+                return;
+            }
+
             var result = new BusinessResult();
             foreach (CorrespondanceProprieteArticleConnecteurView item in this.CorrespondancesProprietesArticleConnecteur)
             {
@@ -78,7 +83,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
 
         private void EstSelectionneeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CorrespondanceProprieteArticleConnecteur, CorrespondanceProprieteArticleConnecteurView, bool?> e)
         {
-            if (e.EntityView.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.StockDepot)
+            if (e.EntityView.ProprieteArticleConnecteur == ProprieteArticleConnecteurEnum.StockDepot && this.CorrespondancesProprietesArticleConnecteur.Contains(e.EntityView))
             {
                 if (e.EntityView.EstSelectionnee == false)
                 {
