@@ -63,9 +63,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
 
 		private void ParamEnvoiClientsConnecteurViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<ParamEnvoiClientsConnecteur, ParamEnvoiClientsConnecteurView> e)
 		{
-			BeginEdit();
-			SelectionClient = TypeSelectionEnvoiConnecteurEnum.Tous;
-			EndEdit();
+			e.NewEntity.SelectionClient = TypeSelectionEnvoiConnecteurEnum.Tous;
 		}
 
 
