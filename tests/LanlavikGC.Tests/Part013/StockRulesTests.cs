@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.ComptaMat;
 using Lanlavik.GC.GestionCom;
@@ -48,6 +49,18 @@ namespace LanlavikGC.Tests.Part013
             achat.Details[0].CategPdtImposableCode = null;
             Assert.True(CapsuleAchatRules.ControlerCapsuleAchat(achat, true).HasViolations(BusinessErrorKindsComptaMat.CategPdtImposable.CategPdtImposableObligatoire));
             Assert.True(CapsuleAchatRules.ControlerCapsuleAchat(achat, false).IsSuccess);
+        }
+
+        [Fact]
+        public void StockValuationFilesTheMovementOfAProductWithoutFamily()
+        {
+            var emballage = new Lanlavik.GC.GestionCom.Produits.Produit { Id = Guid.NewGuid(), TypeProduitId = Lanlavik.GC.GestionCom.Produits.ProduitCst.TypeProduit.EMBALLAGE };
+            var valorisation = new ValorisationStockManager(new ParamStock(), null, new List<Lanlavik.GC.GestionCom.Produits.Produit> { emballage }, null, null, out var erreurs);
+            Assert.True(erreurs.IsSuccess);
+
+            var entree = new MvtStock { MvtStockId = Guid.NewGuid(), NrPiece = 1 };
+            entree.MvtStockDetail.Add(new MvtStockDetail { Id = Guid.NewGuid(), ProduitId = emballage.Id, SocieteId = Guid.NewGuid(), DepotId = Guid.NewGuid(), MvtStockSensId = StockCst.MvtStockSensCode.Entree });
+            Assert.True(valorisation.AjouterMvt(entree).IsSuccess);
         }
     }
 }

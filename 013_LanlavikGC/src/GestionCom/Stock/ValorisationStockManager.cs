@@ -766,8 +766,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             var produit = DonnerProduit(produitId);
 
             FamArt famArt;
-            // Assumes every known product has FamPdtId; a null value throws on .Value.
-            if (produit == null || !_listeFamArt.TryGetValue(produit.FamPdtId.Value, out famArt))
+            // A product without a family has no FamArt.
+            if (produit == null || !produit.FamPdtId.HasValue || !_listeFamArt.TryGetValue(produit.FamPdtId.Value, out famArt))
             {
                 famArt = null;
             }
