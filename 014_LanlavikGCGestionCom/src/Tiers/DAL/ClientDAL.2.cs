@@ -375,7 +375,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
         /// <returns>Les informations concernant l'EDI du client.</returns>
         public static BusinessResult<InformationsEDI> ChargerInformationsEDIParClientId(Guid clientId)
         {
-            // The delivery addresses are left-joined, so a client without any address is still
+            // The default delivery address is left-joined, so a client without one is still
             // returned with a null GLNLivraison.
             BusinessResult<InformationsEDI> result = new BusinessResult<InformationsEDI>();
             using (GCDataAccessSession session = new GCDataAccessSession(result, typeof(ClientDAL)))
@@ -383,7 +383,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                 StringBuilder requete = new StringBuilder();
                 requete.Append("SELECT AL.GLNLivraison, C.DematFactures, C.GLNFacturation, C.GLNCommande, C.FormePapierEtiqPalette, C.NbExemplairesEtiqPalette, C.FormePapierEtiqColis, C.NbExemplairesEtiqColis ");
                 requete.Append("FROM GCGestCom.Client C ");
-                requete.Append("LEFT JOIN GCGestCom.ClientAdresseLivraison CAL ON C.DomaineId = CAL.DomaineId AND C.Id = CAL.ClientId ");
+                requete.Append("LEFT JOIN GCGestCom.ClientAdresseLivraison CAL ON C.DomaineId = CAL.DomaineId AND C.Id = CAL.ClientId AND CAL.AdresseParDefaut = 'true' ");
                 requete.Append("LEFT JOIN GCGestCom.AdresseLivraison AL ON CAL.DomaineId = AL.DomaineId AND CAL.AdresseLivraisonId = AL.AdresseId ");
                 requete.Append("WHERE C.DomaineId = @DOMAINEID AND C.Id = @ID");
 
@@ -395,8 +395,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     cmd.SetParam("ID", clientId);
                     using (var reader = cmd.ExecuteReader())
                     {
-                        // A client with several delivery addresses yields several rows. Only the
-                        // first one read supplies GLNLivraison, and the query sets no order.
+                        // GLNLivraison comes from the client's default delivery address.
                         if (reader.Read())
                         {
                             valeur = CreationInformationsEDIAPartirdeReader(reader);
