@@ -92,11 +92,10 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                 // only ids from the same domain as C. The WHERE clause then limits everything to
                 // the current domain.
                 requete.Append("INNER JOIN @TIERSID TIERS ON TIERS.DomainId = C.DomaineId AND TIERS.Value = C.Id ");
-                // This LEFT JOIN gives one row per delivery address. A client with several
-                // addresses is read several times, and the indexer assignment below keeps the last
-                // row. With no ORDER BY, the GLNLivraison kept for such a client is not defined. A
-                // client with no address still gets a row, with a null GLNLivraison.
-                requete.Append("LEFT JOIN GCGestCom.ClientAdresseLivraison CAL ON C.DomaineId = CAL.DomaineId AND C.Id = CAL.ClientId ");
+                // This LEFT JOIN keeps only the default delivery address, so GLNLivraison comes
+                // from it. A client with no default address still gets a row, with a null
+                // GLNLivraison.
+                requete.Append("LEFT JOIN GCGestCom.ClientAdresseLivraison CAL ON C.DomaineId = CAL.DomaineId AND C.Id = CAL.ClientId AND CAL.AdresseParDefaut = 'true' ");
                 requete.Append("LEFT JOIN GCGestCom.AdresseLivraison AL ON CAL.DomaineId = AL.DomaineId AND CAL.AdresseLivraisonId = AL.AdresseId ");
                 requete.Append("WHERE C.DomaineId = @DOMAINEID");
 
@@ -114,7 +113,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                         {
                             var informationsEDI = CreationInformationsEDIAPartirdeReader(dr);
                             // The indexer is used rather than Add so that repeated rows for one
-                            // client, from the address join, overwrite instead of throwing.
+                            // client overwrite instead of throwing.
                             dicoInfosEDIsClient[DataReaderHelper.GetValue<Guid>(dr, "Id")] = informationsEDI;
                         }
 
