@@ -472,7 +472,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                 + "INNER JOIN @TIERSID TIERS ON TIERS.DomainId = CT.DomaineId AND TIERS.Value = CT.TiersId "
                 + "INNER JOIN CFGIP.VueTiers T ON T.DomaineId = CT.DomaineId AND T.Id = CT.PersonnePhysiqueTiersId "
                 + "INNER JOIN CFGIP.VuePersonnePhysique PP ON PP.DomaineId = CT.DomaineId AND PP.TiersId = CT.PersonnePhysiqueTiersId "
-                + "INNER JOIN CFGIP.VuePersonnePhysiqueDescription PPD ON PPD.DomaineId = PP.DomaineId AND CT.PersonnePhysiqueTiersId = PPD.PersonnePhysiqueTiersId "
+                + "INNER JOIN CFGIP.VuePersonnePhysiqueDescription PPD ON PPD.DomaineId = PP.DomaineId AND CT.PersonnePhysiqueTiersId = PPD.PersonnePhysiqueTiersId AND PPD.ADate = PP.DerniereDescriptionADate "
                 + "INNER JOIN CFGIP.VueAdresse A ON A.DomaineId = CT.DomaineId AND PPD.AdresseId = A.Id "
                 + "INNER JOIN CFGIP.VueClient VC ON VC.DomaineId = A.DomaineId AND VC.TiersId = CT.TiersId "
                 + "LEFT JOIN CFGIP.VueTitre VT ON VT.DomaineId = A.DomaineId AND VT.Id = PPD.TitreId "
@@ -488,7 +488,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                 + "INNER JOIN @TIERSID TIERS ON TIERS.DomainId = CT.DomaineId AND TIERS.Value = CT.TiersId "
                 + "INNER JOIN CFGIP.VueTiers T ON T.DomaineId = CT.DomaineId AND T.Id = CT.PersonnePhysiqueTiersId "
                 + "INNER JOIN CFGIP.VuePersonnePhysique PP ON PP.DomaineId = CT.DomaineId AND PP.TiersId = CT.PersonnePhysiqueTiersId "
-                + "INNER JOIN CFGIP.VuePersonnePhysiqueDescription PPD ON PPD.DomaineId = PP.DomaineId AND CT.PersonnePhysiqueTiersId = PPD.PersonnePhysiqueTiersId "
+                + "INNER JOIN CFGIP.VuePersonnePhysiqueDescription PPD ON PPD.DomaineId = PP.DomaineId AND CT.PersonnePhysiqueTiersId = PPD.PersonnePhysiqueTiersId AND PPD.ADate = PP.DerniereDescriptionADate "
                 + "INNER JOIN CFGIP.VueAdresse A ON A.DomaineId = CT.DomaineId AND PPD.AdresseId = A.Id "
                 + "INNER JOIN CFGIP.VueFournisseur VF ON VF.DomaineId = A.DomaineId AND VF.TiersId = CT.TiersId "
                 + "LEFT JOIN CFGIP.VueTitre VT ON VT.DomaineId = A.DomaineId AND VT.Id = PPD.TitreId "
@@ -1010,12 +1010,12 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                                 LEFT JOIN CFGIP.VueAdresse ALIV ON AL.DomaineId = ALIV.DomaineId AND AL.AdresseId = ALIV.Id
                                 LEFT JOIN GCGestCom.ContactTiers CTRF ON CTRF.DomaineId = C.DomaineId AND CTRF.TiersId = C.PersonnePhysiqueTiersId AND CTRF.ResponsableFacturation = 1
                                 LEFT JOIN CFGIP.VuePersonnePhysique PPCRF ON CTRF.DomaineId = PPCRF.DomaineId AND PPCRF.TiersId = CTRF.PersonnePhysiqueTiersId
-                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRF ON PPDCRF.DomaineId = PPCRF.DomaineId AND PPDCRF.PersonnePhysiqueTiersId = PPCRF.TiersId
+                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRF ON PPDCRF.DomaineId = PPCRF.DomaineId AND PPDCRF.PersonnePhysiqueTiersId = PPCRF.TiersId AND PPDCRF.ADate = PPCRF.DerniereDescriptionADate
                                 LEFT JOIN CFGIP.VueTitre VTCRF ON PPDCRF.DomaineId = VTCRF.DomaineId AND VTCRF.Id = PPDCRF.TitreId
                                 LEFT JOIN CFGIP.VueAdresse ACRF ON PPDCRF.DomaineId = ACRF.DomaineId AND PPDCRF.AdresseId = ACRF.Id
                                 LEFT JOIN GCGestCom.ContactTiers CTRL ON CTRL.DomaineId = C.DomaineId AND CTRL.TiersId = C.PersonnePhysiqueTiersId AND CTRL.ResponsableLivraison = 1
                                 LEFT JOIN CFGIP.VuePersonnePhysique PPCRL ON CTRL.DomaineId = PPCRL.DomaineId AND PPCRL.TiersId = CTRL.PersonnePhysiqueTiersId
-                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRL ON PPDCRL.DomaineId = PPCRL.DomaineId AND PPDCRL.PersonnePhysiqueTiersId = PPCRL.TiersId
+                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRL ON PPDCRL.DomaineId = PPCRL.DomaineId AND PPDCRL.PersonnePhysiqueTiersId = PPCRL.TiersId AND PPDCRL.ADate = PPCRL.DerniereDescriptionADate
                                 LEFT JOIN CFGIP.VueTitre VTCRL ON PPDCRL.DomaineId = VTCRL.DomaineId AND VTCRL.Id = PPDCRL.TitreId
                                 WHERE C.DomaineId = @DOMAINEID
 
@@ -1055,12 +1055,12 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                                 LEFT JOIN CFGIP.VueAdresse ALIV ON AL.DomaineId = ALIV.DomaineId AND AL.AdresseId = ALIV.Id
                                 LEFT JOIN GCGestCom.ContactTiers CTRF ON CTRF.DomaineId = C.DomaineId AND CTRF.TiersId = C.PersonnePhysiqueTiersId AND CTRF.ResponsableFacturation = 1
                                 LEFT JOIN CFGIP.VuePersonnePhysique PPCRF ON CTRF.DomaineId = PPCRF.DomaineId AND PPCRF.TiersId = CTRF.PersonnePhysiqueTiersId
-                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRF ON PPDCRF.DomaineId = PPCRF.DomaineId AND PPDCRF.PersonnePhysiqueTiersId = PPCRF.TiersId
+                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRF ON PPDCRF.DomaineId = PPCRF.DomaineId AND PPDCRF.PersonnePhysiqueTiersId = PPCRF.TiersId AND PPDCRF.ADate = PPCRF.DerniereDescriptionADate
                                 LEFT JOIN CFGIP.VueTitre VTCRF ON PPDCRF.DomaineId = VTCRF.DomaineId AND VTCRF.Id = PPDCRF.TitreId
                                 LEFT JOIN CFGIP.VueAdresse ACRF ON PPDCRF.DomaineId = ACRF.DomaineId AND PPDCRF.AdresseId = ACRF.Id
                                 LEFT JOIN GCGestCom.ContactTiers CTRL ON CTRL.DomaineId = C.DomaineId AND CTRL.TiersId = C.PersonnePhysiqueTiersId AND CTRL.ResponsableLivraison = 1
                                 LEFT JOIN CFGIP.VuePersonnePhysique PPCRL ON CTRL.DomaineId = PPCRL.DomaineId AND PPCRL.TiersId = CTRL.PersonnePhysiqueTiersId
-                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRL ON PPDCRL.DomaineId = PPCRL.DomaineId AND PPDCRL.PersonnePhysiqueTiersId = PPCRL.TiersId
+                                LEFT JOIN CFGIP.VuePersonnePhysiqueDescription PPDCRL ON PPDCRL.DomaineId = PPCRL.DomaineId AND PPDCRL.PersonnePhysiqueTiersId = PPCRL.TiersId AND PPDCRL.ADate = PPCRL.DerniereDescriptionADate
                                 LEFT JOIN CFGIP.VueTitre VTCRL ON PPDCRL.DomaineId = VTCRL.DomaineId AND VTCRL.Id = PPDCRL.TitreId
                                 WHERE C.DomaineId = @DOMAINEID";
 
