@@ -275,6 +275,10 @@ namespace Lanlavik.GC.GestionCom.Stock
                 }
 
                 result.Merge(resultatSauvegarde);
+                if (!resultatSauvegarde.IsSuccess)
+                {
+                    continue;
+                }
 
                 //Enregistrer les rôles des tiers dans la base du parc 
                 result.Merge(DuplicationParametragesService.EnregistrerRolesTiers(depot, TypeDenomination.PasDeDenomination));
