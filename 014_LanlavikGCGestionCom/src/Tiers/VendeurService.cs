@@ -261,6 +261,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
                         BusinessErrorResGestionCom.DuplicationParametrage.TiersErreurSauvegarde,
                         vendeurASauvegarder.Code);
                 br.Merge(brte);
+                if (!brte.IsSuccess)
+                    continue;
 
                 // Sauver ses rôles : s'il ne possede pas d'autre role, il faut inserer le type de denomination.
                 br.Merge(DuplicationParametragesService.EnregistrerRolesTiers(vendeurASauvegarder, TypeDenomination.NONE));
