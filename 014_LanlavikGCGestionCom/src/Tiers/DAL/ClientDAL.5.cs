@@ -285,13 +285,14 @@ C.TypeStatutMvtAcciseId, C.EstSoumisDSAExo FROM GCGestCom.Client C
 
       using (GCDataAccessSession uneSession = new GCDataAccessSession(uneBusinessResult, typeof(ClientDAL)))
       {
-        // Both joins are INNER, so a tiers without any contact, or whose contact has no
+        // The joins are INNER, so a tiers without any contact, or whose contact has no
         // description row, gets no key at all. Callers must expect ids of the input list to be
-        // missing from the dictionary.
+        // missing from the dictionary. Only the contact's latest description is read.
         string requeteParamCoordonneesBancaires = @"SELECT CT.TiersId, PPD.NomUsage AS NomContact FROM CFGIP.VueContactTiers CT
                                                     INNER JOIN @TIERSID TIERS ON TIERS.DomainId = CT.DomaineId AND TIERS.Value = CT.TiersId
+                                                    INNER JOIN CFGIP.VuePersonnePhysique PP ON PP.DomaineId = CT.DomaineId AND PP.TiersId = CT.PersonnePhysiqueTiersId
                                                     INNER JOIN CFGIP.VuePersonnePhysiqueDescription PPD
-                                                        ON CT.DomaineId = PPD.DomaineId AND CT.PersonnePhysiqueTiersId = PPD.PersonnePhysiqueTiersId
+                                                        ON CT.DomaineId = PPD.DomaineId AND CT.PersonnePhysiqueTiersId = PPD.PersonnePhysiqueTiersId AND PPD.ADate = PP.DerniereDescriptionADate
                                                     WHERE PPD.DomaineId = @DOMAINEID";
 
         using (DataAccessCommand uneCommande = uneSession.CreateSqlCommand(requeteParamCoordonneesBancaires))
