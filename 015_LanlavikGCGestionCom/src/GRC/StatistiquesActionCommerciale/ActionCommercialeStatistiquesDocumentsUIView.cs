@@ -22,13 +22,14 @@ namespace Lanlavik.GC.GestionCom.GRC.StatistiquesActionCommerciale
         public static readonly EntityListProperty<ActionCommercialeStatistiquesDocumentsUI, ActionCommercialeStatistiquesDocumentsUIView, ActionCommercialeStatistiquesDocument, ActionCommercialeStatistiquesDocumentView> StatistiquesDocumentsProperty =
             new EntityListProperty<ActionCommercialeStatistiquesDocumentsUI, ActionCommercialeStatistiquesDocumentsUIView, ActionCommercialeStatistiquesDocument, ActionCommercialeStatistiquesDocumentView>("StatistiquesDocuments");
 
-        public ActionCommercialeStatistiquesDocumentsUIView()
+        static ActionCommercialeStatistiquesDocumentsUIView()
         {
             // Totals are set up once the instance is initialised, which is when the document list
-            // becomes available.
+            // becomes available. The handler is attached once and runs on the view that raised
+            // the event.
             ActionCommercialeStatistiquesDocumentsUIViewInstance.Initialized += (sender, e) =>
             {
-                InitialiserDataTotal();
+                e.EntityView.InitialiserDataTotal();
             };
         }
 
