@@ -29,10 +29,13 @@ namespace Lanlavik.GC.GestionCom.GRC.StatistiquesActionCommerciale
     {
         #region Construction
 
+        static ActionCommercialeStatistiquesSyntheseUIView()
+        {
+            ActionCommercialeStatistiquesSyntheseUIViewInstance.Initialized += (sender, e) => e.EntityView.ActionCommercialeStatistiquesSyntheseUIViewInstance_Initialized(sender, e);
+        }
+
         public ActionCommercialeStatistiquesSyntheseUIView()
         {
-            ActionCommercialeStatistiquesSyntheseUIViewInstance.Initialized += ActionCommercialeStatistiquesSyntheseUIViewInstance_Initialized;
-
             // module de graphiques
             ModuleGraphesStatistiques = new GraphesComparatifActionCommercialeModule(this);
             StatistiquesSynthesesProperty.SortDescriptionsChanged += StatistiquesSynthesesProperty_SortDescriptionsChanged;
