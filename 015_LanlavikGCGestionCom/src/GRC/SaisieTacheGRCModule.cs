@@ -206,7 +206,7 @@ namespace Lanlavik.GC.GestionCom.GRC
             }
 
             BusinessResult<IEnumerable<EntrepriseFacturante>> entreprisesFacturantes = InstanceFor<EntrepriseFacturanteUIService>().DonnerListe();
-            if (CheckBusinessResult(entreprisesFacturantes))
+            if (CheckBusinessResult(entreprisesFacturantes) && CurrentItem != null)
             {
                 // The company selector is shown only when more than one invoicing company exists;
                 // with one or none it is hidden.
