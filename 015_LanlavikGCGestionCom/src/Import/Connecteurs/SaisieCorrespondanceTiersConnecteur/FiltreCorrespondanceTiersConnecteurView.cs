@@ -12,9 +12,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieCorrespondanceTiersCon
 		public static readonly EntityInstanceProperty<FiltreCorrespondanceTiersConnecteur, FiltreCorrespondanceTiersConnecteurView> FiltreCorrespondanceTiersConnecteurViewInstance =
 						new EntityInstanceProperty<FiltreCorrespondanceTiersConnecteur, FiltreCorrespondanceTiersConnecteurView>();
 
-        public FiltreCorrespondanceTiersConnecteurView()
+        static FiltreCorrespondanceTiersConnecteurView()
 		{
-			FiltreCorrespondanceTiersConnecteurViewInstance.Validating += FiltreCorrespondanceTiersConnecteurViewInstance_Validating;
+			FiltreCorrespondanceTiersConnecteurViewInstance.Validating += (sender, e) => e.EntityView.FiltreCorrespondanceTiersConnecteurViewInstance_Validating(sender, e);
 		}
 
 		void FiltreCorrespondanceTiersConnecteurViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<FiltreCorrespondanceTiersConnecteur, FiltreCorrespondanceTiersConnecteurView> e)
