@@ -32,9 +32,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieListeCorrespondanceExt
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public static readonly global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.FiltreCorrespondanceProduitConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieListeCorrespondanceExterneProduitConnecteur.FiltreCorrespondanceProduitConnecteurView, global::System.Nullable<bool>> InclureNonDefiniesProperty = new global::Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<global::Lanlavik.GC.GestionCom.Import.Connecteurs.FiltreCorrespondanceProduitConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieListeCorrespondanceExterneProduitConnecteur.FiltreCorrespondanceProduitConnecteurView, global::System.Nullable<bool>>("InclureNonDefinies");
 
-        public FiltreCorrespondanceProduitConnecteurView()
+        static FiltreCorrespondanceProduitConnecteurView()
         {
-            FiltreCorrespondanceProduitConnecteurViewInstance.Validating += FiltreCorrespondanceProduitConnecteurViewInstance_Validating;
+            FiltreCorrespondanceProduitConnecteurViewInstance.Validating += (sender, e) => e.EntityView.FiltreCorrespondanceProduitConnecteurViewInstance_Validating(sender, e);
         }
 
         private void FiltreCorrespondanceProduitConnecteurViewInstance_Validating(object sender, global::Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<global::Lanlavik.GC.GestionCom.Import.Connecteurs.FiltreCorrespondanceProduitConnecteur, global::Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieListeCorrespondanceExterneProduitConnecteur.FiltreCorrespondanceProduitConnecteurView> e)
