@@ -127,6 +127,12 @@ namespace Lanlavik.GC.GestionCom.Compta.Lookup.Compte
 		/// <param name="e">Les paramètres de l'événement.</param>
 		private void SocieteProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Compta.CompteParams, CompteParamsView, Guid?> e)
 		{
+			// Only a change on this module's own parameters concerns it.
+			if (!ReferenceEquals(e.EntityView, Params))
+			{
+				return;
+			}
+
 			// A null or empty company gives the title without a company, and so does a failed or
 			// empty company lookup.
 			if (!GuidHelper.IsNullOrEmpty(e.CurrentValue))
