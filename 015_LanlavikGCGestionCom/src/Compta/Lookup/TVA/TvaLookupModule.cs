@@ -94,6 +94,12 @@ namespace Lanlavik.GC.GestionCom.Compta.Lookup.TVA
         /// </summary>
         private void SocieteProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<TvaParams, TvaParamsView, Guid?> e)
         {
+            // Only a change on this module's own parameters concerns it.
+            if (!ReferenceEquals(e.EntityView, Params))
+            {
+                return;
+            }
+
             // le titre de la modale devient : "Tva - Société" en changeant la societe
             if (!GuidHelper.IsNullOrEmpty(e.CurrentValue))
             {
