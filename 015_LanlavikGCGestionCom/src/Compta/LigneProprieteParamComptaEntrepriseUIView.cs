@@ -10,19 +10,18 @@ namespace Lanlavik.GC.GestionCom.Compta
 {
     public class LigneProprieteParamComptaEntrepriseUIView : LigneProprieteEntityUIView<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, TypeProprieteParamComptaEntrepriseEnum, GroupeProprieteParamComptaEntrepriseEnum>
     {
-        private static bool _gestionnairesAbonnes;
         /// <summary>
         /// constructeur
         /// </summary>
         public LigneProprieteParamComptaEntrepriseUIView()
         {
+        }
+
+        static LigneProprieteParamComptaEntrepriseUIView()
+        {
             // Each editor property's Changing event checks the proposed value, and its Changed
-            // event copies the accepted value back to Valeur.
-            if (_gestionnairesAbonnes)
-            {
-                return;
-            }
-            _gestionnairesAbonnes = true;
+            // event copies the accepted value back to Valeur. The handlers are attached once and
+            // act on the row passed in the event arguments.
             LigneProprieteEntityUIViewInstance.Initialized += LigneProprieteEntityUIViewInstance_Initialized;
             ValeurNumProperty.Changing += ValeurNumProperty_Changing;
             ValeurNumProperty.Changed += ValeurNumProperty_Changed;
@@ -75,7 +74,7 @@ namespace Lanlavik.GC.GestionCom.Compta
         /// and sets that editor's length and characters. TypeComptaEcritureQte1Id and
         /// TypeComptaEcritureQte2Id rows get no setup here, although Aide covers them.
         /// </summary>
-        private void LigneProprieteEntityUIViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView> e)
+        private static void LigneProprieteEntityUIViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView> e)
         {
 
             switch (e.EntityView.ContentType)
@@ -105,7 +104,7 @@ namespace Lanlavik.GC.GestionCom.Compta
             ValeurNumProperty.FilterChar = CommonCst.CARACTERES_CHIFFRE;
         }
 
-        private void ValeurNumProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, object> e)
+        private static void ValeurNumProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, object> e)
         {
             // Seven digits from the digit-only filter already keep typed input at or below
             // 9999999. This check still catches a negative or oversized value set in code.
@@ -124,7 +123,7 @@ namespace Lanlavik.GC.GestionCom.Compta
             }
         }
 
-        private void ValeurNumProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, object> e)
+        private static void ValeurNumProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, object> e)
         {
             // Unlike the journal handlers, no edit is started before Valeur is written.
             e.EntityView.Valeur = e.EntityView.ValeurNum;
@@ -187,7 +186,7 @@ namespace Lanlavik.GC.GestionCom.Compta
             ValeurODProperty.FilterChar = CommonCst.CARACTERES_CHIFFRES_LETTRES;
         }
 
-        private void ValeurVenteProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, object> e)
+        private static void ValeurVenteProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, object> e)
         {
             // The "as string" cast turns a value that is not a string into null, so it counts as
             // missing. A value made only of spaces is rejected as well.
@@ -198,7 +197,7 @@ namespace Lanlavik.GC.GestionCom.Compta
             }
         }
 
-        private void ValeurVenteProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, object> e)
+        private static void ValeurVenteProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, object> e)
         {
             // BeginEdit must come before Valeur is written so the copy is made inside an edit. A
             // row that is already editing is not restarted.
@@ -209,7 +208,7 @@ namespace Lanlavik.GC.GestionCom.Compta
             e.EntityView.Valeur = e.EntityView.ValeurVente;
         }
 
-        private void ValeurODProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, object> e)
+        private static void ValeurODProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, object> e)
         {
             if (!e.EntityView.IsEditing)
             {
@@ -218,7 +217,7 @@ namespace Lanlavik.GC.GestionCom.Compta
             e.EntityView.Valeur = e.EntityView.ValeurOD;
         }
 
-        private void ValeurODProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, object> e)
+        private static void ValeurODProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, object> e)
         {
             // Same rule as the sales journal: an empty, null, blank or non-string value is
             // rejected as a missing journal.
@@ -244,7 +243,7 @@ namespace Lanlavik.GC.GestionCom.Compta
         /// Purchase journal rows have no Changing check, so an empty value is accepted and copied
         /// into Valeur.
         /// </summary>
-        private void ValeurAlphaNumNullableProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, object> e)
+        private static void ValeurAlphaNumNullableProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView, object> e)
         {
             if (!e.EntityView.IsEditing)
             {

@@ -18,20 +18,18 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie
 
     public partial class ParamDocItalieTaxeView : EntityViewBase<ParamDocItalieTaxe>
     {
+        public ParamDocItalieTaxeView()
+        {
+        }
+
         /// <summary>
         /// Hooks the static TypeTaxe property's Changed event once for all instances; the
         /// handler acts only through e.EntityView.
         /// </summary>
-        public ParamDocItalieTaxeView()
+        static ParamDocItalieTaxeView()
         {
-            if (!typeTaxeChangedHooked)
-            {
-                typeTaxeChangedHooked = true;
-                TypeTaxeProperty.Changed += TypeTaxeProperty_Changed;
-            }
+            TypeTaxeProperty.Changed += TypeTaxeProperty_Changed;
         }
-
-        private static bool typeTaxeChangedHooked;
 
         /// <summary>
         /// Opens an edit if none is open, so clearing the dependent codes takes place inside it.
