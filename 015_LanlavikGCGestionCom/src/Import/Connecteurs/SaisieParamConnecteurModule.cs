@@ -132,7 +132,12 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                     }
                 }
 
-                // Runs even when loading failed, so resultConnecteur.Value must not be null here.
+                // Runs only when a connector was returned, so resultConnecteur.Value is not null here.
+                if (resultConnecteur.Value == null)
+                {
+                    return;
+                }
+
                 RecupererParametrageDefaut(resultConnecteur.Value);
 
                 if (infoFenetreConnecteur.Dupliquer)
@@ -186,9 +191,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 var resultControleDocExiste = ServiceProviderHelper<IConnecteurService>.Instance.ExisterConnecteur(e.EntityView.UpdatingEntity.Code.Trim().ToUpper(CultureInfo.CurrentCulture));
                 if (CheckBusinessResult(resultControleDocExiste) && resultControleDocExiste.Value)
                 {
-                    // The error is added to resultControleDocExiste, not to e.BusinessResult, so
-                    // it is not merged into the validation result here.
-                    resultControleDocExiste.AddError(() => e.EntityView.UpdatingEntity.Code, BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja, BusinessErrorResGestionCom.Connecteur.CodeConnecteurUnique, e.EntityView.UpdatingEntity.Code);
+                    // The error is added to e.BusinessResult, so it is part of the validation
+                    // result here.
+                    e.BusinessResult.AddError(() => e.EntityView.UpdatingEntity.Code, BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja, BusinessErrorResGestionCom.Connecteur.CodeConnecteurUnique, e.EntityView.UpdatingEntity.Code);
                 }
             }
 
@@ -378,10 +383,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             {
                 var resultListeParamZLArticle = ArticleInteropServiceProxy.Instance.ChargerParamZoneLibreArticle();
                 // If the Prestashop field mapping fails its check, the breadcrumb goes back to
-                // step 2. Execution still continues into the save below.
+                // step 2 and the save below is skipped.
                 if (CheckBusinessResult(resultListeParamZLArticle) && CurrentItem.Connecteur != null && resultListeParamZLArticle.Value != null && !CheckBusinessResult(ConnecteurRules.ControlerParamEnvoisCorrespondance(CurrentItem.Connecteur.UpdatingEntity, resultListeParamZLArticle.Value)))
                 {
                     EtapeFilAriane = e.OldValue;
+                    return;
                 }
             }
 
@@ -1364,10 +1370,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         {
             if (e.EntityView.IsRecordable)
             {
-                e.EntityView.Manager.SaveExecutedDefault(sender);
-                // Sets the flag whether or not SaveExecutedDefault succeeded, because its return
-                // value is ignored here.
-                if (e.EntityView.EtapeCreationConnecteur == EtapeCreationConnecteurEnum.Etape3)
+                var estSauvegarde = e.EntityView.Manager.SaveExecutedDefault(sender);
+                // Sets the flag only when SaveExecutedDefault succeeded.
+                if (estSauvegarde && e.EntityView.EtapeCreationConnecteur == EtapeCreationConnecteurEnum.Etape3)
                 {
                     e.EntityView.EstParamReceptionsDejaEnregistre = true;
                 }
