@@ -287,10 +287,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                                     BusinessResult rslt = ServiceProviderHelper<IConnecteurService>.Instance.SupprimerConnecteur(idConnecteur);
                                     if (e.EntityView.CheckBusinessResult(rslt))
                                     {
-                                        // This removes SelectedItems[0] rather than CurrentItem,
-                                        // so the two are assumed to point at the same connector
-                                        // when the grid deletes a single row.
-                                        e.EntityView.CurrentItems.Remove(e.EntityView.CurrentItems.SelectedItems[0]);
+                                        // This removes CurrentItem, the connector that was just
+                                        // deleted by the service.
+                                        e.EntityView.CurrentItems.Remove(e.EntityView.CurrentItems.CurrentItem);
                                     }
                                 }
                             }
