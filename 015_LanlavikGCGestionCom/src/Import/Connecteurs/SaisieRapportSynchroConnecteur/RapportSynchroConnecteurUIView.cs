@@ -80,14 +80,17 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRapportSynchroConnecte
 					affichageMéssages += Lanlavik.ApplicationResources.Instance.GetString("GestionCom.Import.Connecteurs.RapportSynchroConnecteur.NonSynchronise");
 				}
 				affichageMéssages += System.Environment.NewLine;
-				// Unlike StatutSynchronisation, this loop does not guard against a null
-				// ListeMessages, so enumerating a null list throws here. Each appended message
+				// Like StatutSynchronisation, a null ListeMessages is treated as an empty list
+				// here. Each appended message
 				// copies the whole string so far, so the cost grows with the square of the number
 				// of messages.
-				foreach(string message in Entity.RapportSynchroConnecteur.ListeMessages)
+				if(Entity.RapportSynchroConnecteur.ListeMessages != null)
 				{
-					affichageMéssages += message;
-					affichageMéssages += System.Environment.NewLine;
+					foreach(string message in Entity.RapportSynchroConnecteur.ListeMessages)
+					{
+						affichageMéssages += message;
+						affichageMéssages += System.Environment.NewLine;
+					}
 				}
 				return affichageMéssages;
 			}
