@@ -132,6 +132,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
             // The wrapper must become the current item before the summary list is built, because
             // that list is read from CurrentItem.
+            this.listeClients = null;
             this.Manager.MoveCurrentTo(connecteurUI);
             // The summary list shows at most two rows, articles then customers, depending on which
             // send settings the connector has.
@@ -331,8 +332,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             }
 
             // Customers are loaded only while listeClients is still null, so the first list loaded
-            // is reused for every later summary or send in this window, even if the selection
-            // changes.
+            // is reused for every later summary or send until the connector is initialised again.
             if (this.CurrentItem.Connecteur.TypeConnecteur != TypeConnecteurEnum.PrestaShop && this.CurrentItem.Connecteur.ParamEnvoiClients != null && this.listeClients == null)
             {
                 var brClients = this.ChargerListeClientsAvecTypeSelection(this.CurrentItem.Connecteur.ParamEnvoiClients.SelectionClient, this.CurrentItem.Connecteur.ParamEnvoiClients.CodeFiltre, this.CurrentItem.Connecteur.ParamEnvoiClients.EnvoyerContacts.Value);
