@@ -28,7 +28,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRecapitulatifReception
                     sRes += "/";
                 if (!string.IsNullOrWhiteSpace(NomClient))
                     sRes += NomClient;
-                sRes += " - " + MontantDocument.Value.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + "€";
+                if (MontantDocument.HasValue)
+                    sRes += " - " + MontantDocument.Value.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + "€";
                 if (!string.IsNullOrEmpty(ModeDeReglement))
                     sRes += " - " + ModeDeReglement;
                 return sRes;
