@@ -312,6 +312,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRecapitulatifReception
 
         private void CodeTiersMajProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<TiersConnecteur, TiersConnecteurView, string> e)
         {
+            if (!string.Equals(this.CodeTiersMaj, e.CurrentValue, StringComparison.Ordinal))
+            {
+                return;
+            }
+
             var tiersHomonymeConnecteur = this.UpdatingEntity.ListeHomonyme.Find(x => string.Equals(x.Tiers.Code, e.CurrentValue, StringComparison.OrdinalIgnoreCase));
 
             if (tiersHomonymeConnecteur != null)
