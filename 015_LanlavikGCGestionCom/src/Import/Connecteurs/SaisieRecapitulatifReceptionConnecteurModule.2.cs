@@ -73,8 +73,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                     }
 
                     // Looks up the per-client result by Id. Null means no result came back for
-                    // this client. That is the success case, and it also covers clients in batches
-                    // never sent after a failure.
+                    // this client. That is the success case.
                     var clientBusinessResult = resultClient.Value.FirstOrDefault(x => Lanlavik.GuidHelper.IsEqual(x.Value.Id, client.Id));
 
                     // The interop save and the history entry are written here even when no
@@ -232,7 +231,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
         /// <summary>
         /// Saves clients in batches of at most 100 and returns one result per saved client. On the
         /// first failed batch the loop stops. The clients of that batch and of any later batch then
-        /// have no per-client result, so a caller looking up a client by Id gets null for them.
+        /// get a failed result carrying the batch violations.
         /// </summary>
         private static BusinessResult<List<BusinessResult<ClientSaisie>>> SauverClientsParPaquet(List<ClientSaisie> listeClientsSaisie, ImportTiersAnnexes importTiersDonneesAnnexes)
         {
@@ -261,6 +260,12 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
                     if (!resultPaquetClient.IsSuccess)
                     {
+                        foreach (var clientNonSauve in listeClientsPartielleSaisie.Concat(listeClientsSaisie.Skip(i + 1)))
+                        {
+                            var resultClientNonSauve = new BusinessResult<ClientSaisie>() { Value = clientNonSauve };
+                            resultClientNonSauve.Merge(resultPaquetClient);
+                            businessResultGlobal.Value.Add(resultClientNonSauve);
+                        }
                         break;
                     }
 
@@ -302,6 +307,12 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
                     if (!resultPaquetFournisseur.IsSuccess)
                     {
+                        foreach (var fournisseurNonSauve in listeFournisseurPartielleSaisie.Concat(listeFournisseursSaisie.Skip(i + 1)))
+                        {
+                            var resultFournisseurNonSauve = new BusinessResult<FournisseurSaisie>() { Value = fournisseurNonSauve };
+                            resultFournisseurNonSauve.Merge(resultPaquetFournisseur);
+                            businessResultGlobal.Value.Add(resultFournisseurNonSauve);
+                        }
                         break;
                     }
 
