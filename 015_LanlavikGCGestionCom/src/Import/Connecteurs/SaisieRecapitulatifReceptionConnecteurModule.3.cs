@@ -107,8 +107,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             if (_connecteurCourant.TypeConnecteur == TypeConnecteurEnum.Neptune)
             {
                 List<Guid> listeId = new List<Guid>();
-                // With no connector tiers, no service call is made and br.Value is left unset, so
-                // the caller then adds a null range.
+                // With no connector tiers, no service call is made and br.Value is left unset.
                 if (!DicoTiersConnecteur.IsNullOrEmpty())
                 {
                     foreach (TiersAImporter tiersAImporter in DicoTiersConnecteur.Values)
@@ -481,7 +480,10 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 return br;
             }
 
-            fournisseur.ListeClient.AddRange(brListeClient.Value);
+            if (brListeClient.Value != null)
+            {
+                fournisseur.ListeClient.AddRange(brListeClient.Value);
+            }
 
             //Charger la liste des conditionnements
             BusinessResult<IEnumerable<Conditionnement>> brListeConditionnement;
