@@ -76,11 +76,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                         {
                             DateTime dateTimeAnnonce = DateTime.Now;
 
-                            // The ".csv" pattern is a regex with IgnoreCase, so the dot matches
-                            // any character and every occurrence anywhere in the path is replaced,
-                            // not only the extension. Example: "import.csv" at 14:05:09 on 3 March
+                            // The ".csv" pattern is a regex with IgnoreCase, anchored to the end
+                            // of the path with a literal dot, so only the extension is replaced.
+                            // Example: "import.csv" at 14:05:09 on 3 March
                             // becomes "import_03032024_140509.bak".
-                            string monFichierExistePas = Regex.Replace(_connecteurCourant.CheminImport + @"\" + fichierSansErreur, ".csv", string.Format(System.Globalization.CultureInfo.InvariantCulture, "_{0}_{1}.bak", dateTimeAnnonce.ToString("ddMMyyyy", System.Globalization.CultureInfo.CurrentCulture), dateTimeAnnonce.ToString("HHmmss", System.Globalization.CultureInfo.CurrentCulture)), RegexOptions.IgnoreCase);
+                            string monFichierExistePas = Regex.Replace(_connecteurCourant.CheminImport + @"\" + fichierSansErreur, @"\.csv$", string.Format(System.Globalization.CultureInfo.InvariantCulture, "_{0}_{1}.bak", dateTimeAnnonce.ToString("ddMMyyyy", System.Globalization.CultureInfo.CurrentCulture), dateTimeAnnonce.ToString("HHmmss", System.Globalization.CultureInfo.CurrentCulture)), RegexOptions.IgnoreCase);
 
                             // Two files finished in the same second would get the same backup
                             // name; the existing one is kept and the new file gets the "(1)"
@@ -88,7 +88,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                             // File.Move throw an IOException, and the loop then retries.
                             if (File.Exists(monFichierExistePas))
                             {
-                                File.Move(_connecteurCourant.CheminImport + @"\" + fichierSansErreur, Regex.Replace(_connecteurCourant.CheminImport + @"\" + fichierSansErreur, ".csv", string.Format(System.Globalization.CultureInfo.InvariantCulture, "_{0}_{1}(1).bak", dateTimeAnnonce.ToString("ddMMyyyy", System.Globalization.CultureInfo.CurrentCulture), dateTimeAnnonce.ToString("HHmmss", System.Globalization.CultureInfo.CurrentCulture)), RegexOptions.IgnoreCase));
+                                File.Move(_connecteurCourant.CheminImport + @"\" + fichierSansErreur, Regex.Replace(_connecteurCourant.CheminImport + @"\" + fichierSansErreur, @"\.csv$", string.Format(System.Globalization.CultureInfo.InvariantCulture, "_{0}_{1}(1).bak", dateTimeAnnonce.ToString("ddMMyyyy", System.Globalization.CultureInfo.CurrentCulture), dateTimeAnnonce.ToString("HHmmss", System.Globalization.CultureInfo.CurrentCulture)), RegexOptions.IgnoreCase));
                             }
                             else
                             {
