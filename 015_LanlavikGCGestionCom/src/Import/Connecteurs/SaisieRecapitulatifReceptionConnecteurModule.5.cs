@@ -29,7 +29,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs {
 
 		/// <summary>
 		/// Only sales VAT rates are read, for the company the current connector assigns received
-		/// documents to, at the working date. On any failure, or when that company has no fiscal
+		/// documents to, at the given date. On any failure, or when that company has no fiscal
 		/// year, Value stays unset and the merged result carries the cause.
 		/// </summary>
 		public BusinessResult<IEnumerable<ValeurTauxTVA>> LireTauxTva(string codeTva, DateTime date) {
@@ -42,11 +42,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs {
 			result.Merge(entrepriseResult);
 
 			if (result.IsSuccess) {
-				// Takes the fiscal year covering the working date, or else the last open one; the
+				// Takes the fiscal year covering the given date, or else the last open one; the
 				// code after this relies on a successful entreprise result having a Value with a
 				// Dossier.
 				BusinessResult<ExoComptaSocie> exerciceResult = InstanceFor<ExoComptaSocieUIService>(ExoComptaSocieUIService.DefaultDescription).DonnerExerciceADateOuDernierExerciceOuvert(
-					entrepriseResult.Value.Dossier.Code, InfosDossierUIContext.DefaultContext.DateTravail);
+					entrepriseResult.Value.Dossier.Code, date);
 				result.Merge(exerciceResult);
 
 				// A successful lookup can still return no fiscal year; rates are then not read and
@@ -56,7 +56,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs {
 						Societe = entrepriseResult.Value,
 						Exercice = exerciceResult.Value,
 						TypeTva = TypeTVA.Vente,
-						DateReference = InfosDossierUIContext.DefaultContext.DateTravail,
+						DateReference = date,
 						TVAEtalon = true
 					};
 
