@@ -310,9 +310,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                         {
                             BusinessResult<bool> resultatActualisationStatut = ServiceProviderHelper<IPrestashopService>.Instance.ActualiserStatutReceptionsPrestashop(connecteur.Connecteur.Entity, UIContext.DefaultContext.PossedeModuleConnecteurClient, (UIContext.DefaultContext.PossedeModuleBLActif || UIContext.DefaultContext.PossedeModuleBCResaPrimActif));
                             resultat.Merge(resultatActualisationStatut);
-                            // resultat accumulates across connectors, so after one failure every
-                            // later Prestashop connector is also marked not synchronisable.
-                            if (resultat.IsSuccess)
+                            // resultat accumulates across connectors, so each connector is judged
+                            // on its own status only.
+                            if (resultatActualisationStatut.IsSuccess)
                             {
                                 connecteur.Connecteur.EtatSynchro.SetValueWithoutEdit(EtatSynchroConnecteurView.AttenteReceptionProperty, resultatActualisationStatut.Value);
                                 connecteur.EstSynchronisable = true;
