@@ -65,7 +65,7 @@ namespace Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine
         void CodeOnLineIdentificationViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<CodeOnLineIdentification, CodeOnLineIdentificationView> e)
         {
             // A null or empty company id skips the lookup and leaves GLN as it was.
-            if (!GuidHelper.IsNullOrEmpty(e.EntityView.EntrepriseFacturanteId))
+            if (EstIdentificationPropre(e.EntityView) && !GuidHelper.IsNullOrEmpty(e.EntityView.EntrepriseFacturanteId))
             {
                 BusinessResult result;
                 ParamEDISociete paramEDISociete = e.EntityView.Module.InstanceFor<ParamEDISocieteUIService>().DonnerElementParSocieteId(e.EntityView.EntrepriseFacturanteId, out result);
@@ -83,7 +83,7 @@ namespace Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine
         void EntrepriseFacturanteIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CodeOnLineIdentification, CodeOnLineIdentificationView, Guid> e)
         {
             // Clearing the company does not clear GLN; it keeps the last value found.
-            if (!GuidHelper.IsNullOrEmpty(e.CurrentValue))
+            if (EstIdentificationPropre(e.EntityView) && !GuidHelper.IsNullOrEmpty(e.CurrentValue))
             {
                 BusinessResult result;
                 var paramEDISociete = e.EntityView.Module.InstanceFor<ParamEDISocieteUIService>().DonnerElementParSocieteId(e.CurrentValue, out result);
@@ -94,6 +94,12 @@ namespace Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine
                     GLN = paramEDISociete.GLN;
                 }
             }
+        }
+
+        private bool EstIdentificationPropre(CodeOnLineIdentificationView vue)
+        {
+            var codeOnLine = vue.ParentView as CodeOnLineView;
+            return codeOnLine != null && ReferenceEquals(codeOnLine.ParentView, this);
         }
 
         #region GLNVisuel
