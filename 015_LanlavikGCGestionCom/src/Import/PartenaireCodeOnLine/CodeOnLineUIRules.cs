@@ -104,10 +104,10 @@ namespace Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine
             if (config != null)
             {
                 // The environment is the value of the first attribute of the root, whatever that
-                // attribute is called. When the root has no attribute, PROD is used.
+                // attribute is called. When the root has no attribute, TEST is used.
                 string environnementDeTravail = config.Root.FirstAttribute != null
                     ? config.Root.FirstAttribute.Value
-                    : _environnementProd;
+                    : _environnementTest;
                 string idRecherche = DonnerUrlWebServiceCodeOnLineConfig(urlDemandee, environnementDeTravail);
                 // Takes the first URL element whose id matches, ignoring case. When no element
                 // matches, the method returns an empty string.
