@@ -14,10 +14,10 @@ namespace Lanlavik.GC.GestionCom.Import.Produits.SaisieAssistantImportProduits
     {
         #region Déclenchement évènements
 
-        public AssistantImportProduitsUIView()
+        static AssistantImportProduitsUIView()
         {
-            // Both handlers are hooked per instance; the descriptor they hang on is static, so
-            // each view adds its own subscription.
+            // Both handlers are hooked once for the type; the descriptor they hang on is static, so
+            // a single subscription serves every view.
             AssistantImportProduitsUIViewInstance.Initialized += AssistantImportProduitsUIViewInstance_Initialized;
             AssistantImportProduitsUIViewInstance.SetDefaultValues += AssistantImportProduitsUIViewInstance_SetDefaultValues;
         }
@@ -32,7 +32,7 @@ namespace Lanlavik.GC.GestionCom.Import.Produits.SaisieAssistantImportProduits
         /// AssistantTransformationProduit/Tarif.AssistantTransformationFichier.FichierSource and
         /// FichierDestination without finding a null.
         /// </summary>
-        void AssistantImportProduitsUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<AssistantImportProduitsUI, AssistantImportProduitsUIView> e)
+        static void AssistantImportProduitsUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<AssistantImportProduitsUI, AssistantImportProduitsUIView> e)
         {
             // The product and price-list branches each get their own file, source and destination
             // objects; nothing is shared between the two import modes.
@@ -46,7 +46,7 @@ namespace Lanlavik.GC.GestionCom.Import.Produits.SaisieAssistantImportProduits
             e.NewEntity.AssistantTransformationTarif.AssistantTransformationFichier.FichierDestination = new FichierDestinationUI();
         }
 
-        void AssistantImportProduitsUIViewInstance_Initialized(object sender, EntityInstancePropertyBaseEventArgs<AssistantImportProduitsUI, AssistantImportProduitsUIView> e)
+        static void AssistantImportProduitsUIViewInstance_Initialized(object sender, EntityInstancePropertyBaseEventArgs<AssistantImportProduitsUI, AssistantImportProduitsUIView> e)
         {
         }
 
