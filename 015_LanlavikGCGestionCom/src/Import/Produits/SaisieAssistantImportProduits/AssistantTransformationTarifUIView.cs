@@ -72,9 +72,18 @@ namespace Lanlavik.GC.GestionCom.Import.Produits.SaisieAssistantImportProduits
         #endregion
 
         #region Déclenchement évènements
+
+        // Only the most recently created view stays subscribed to the static events.
+        private static AssistantTransformationTarifUIView _instanceAbonnee;
         
         public AssistantTransformationTarifUIView()
         {
+            if (_instanceAbonnee != null)
+            {
+                UILookupModuleBase<ColonneUILookupModule, ColonneUI, EntityViewBase<ColonneUI>, string, ColonneUILookupModuleParam, EntityViewBase<ColonneUILookupModuleParam>>.LookupEvents[ColonneUIView.MappingColonneFichierSourceProperty].Initialize -= _instanceAbonnee.AssistantTransformationTarifUIView_Initialize;
+                FichierSourceUIView.NameProperty.Changed -= _instanceAbonnee.NameProperty_Changed;
+            }
+            _instanceAbonnee = this;
             // Static subscription shared with the product view: any mapping-column lookup raises
             // this handler as well as the product one.
             UILookupModuleBase<ColonneUILookupModule, ColonneUI, EntityViewBase<ColonneUI>, string, ColonneUILookupModuleParam, EntityViewBase<ColonneUILookupModuleParam>>.LookupEvents[ColonneUIView.MappingColonneFichierSourceProperty].Initialize += AssistantTransformationTarifUIView_Initialize;
