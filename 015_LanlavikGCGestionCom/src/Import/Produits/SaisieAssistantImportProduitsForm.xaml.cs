@@ -139,15 +139,15 @@ namespace Lanlavik.GC.GestionCom.Import.Produits
         {
             // For a non-standard file import the caller gets the engine's destination path, but
             // only when one was produced, so an existing CheminComplet is kept otherwise.
-            if (!Module.CurrentItem.ImportFichierStandard)
+            if (!Module.CurrentItem.ImportFichierStandard && Module.InfosImportArticleInterop != null)
             {
                 if (!string.IsNullOrEmpty(Module.UnMoteurImport.CheminFichierDestination))
                 {
                     Module.InfosImportArticleInterop.CheminComplet = Module.UnMoteurImport.CheminFichierDestination;
                 }
 
-                // InfosImportArticleInterop is used here without the null check applied below, so
-                // this branch expects the caller to have supplied it through ParamChanged.
+                // InfosImportArticleInterop is only written here when the caller supplied it
+                // through ParamChanged.
                 Module.InfosImportArticleInterop.EtatFenetre = Lanlavik.Windows.DialogResult.OK.ToString();
             }
 
