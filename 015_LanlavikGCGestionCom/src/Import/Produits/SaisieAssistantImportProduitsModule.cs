@@ -163,19 +163,19 @@ namespace Lanlavik.GC.GestionCom.Import.Produits
                 SaveFileDialog saveDialog = EnregistrerFichierDestination();
                 if (saveDialog.ShowDialog() == DialogResult.OK)
                 {
-                    // File.Move throws when the target already exists, so an existing file at the
-                    // chosen path is removed first.
-                    if (File.Exists(saveDialog.FileName))
-                        File.Delete(saveDialog.FileName);
+                    // The converted file is copied over any existing file at the chosen path, then
+                    // the working file is removed.
                     try
                     {
-                        File.Move(UnMoteurImport.CheminFichierDestination, saveDialog.FileName);
+                        var cheminTravail = UnMoteurImport.CheminFichierDestination;
+                        File.Copy(cheminTravail, saveDialog.FileName, true);
+                        // From here on, the engine's destination path refers to the saved file rather
+                        // than the working one.
+                        UnMoteurImport.CheminFichierDestination = saveDialog.FileName;
+                        File.Delete(cheminTravail);
                     }
                     catch (IOException ex) { Console.WriteLine(ex); }
                     _estAnnule = false;
-                    // From here on, the engine's destination path refers to the saved file rather
-                    // than the working one.
-                    UnMoteurImport.CheminFichierDestination = saveDialog.FileName;
                 }
                 else
                     _estAnnule = true;
@@ -433,10 +433,10 @@ namespace Lanlavik.GC.GestionCom.Import.Produits
             else if (currentStep.Id == PageTransformationArticle)
             {
                 // Before the validation page, the source content is read into the engine using the
-                // application path. Its result is only checked here and does not stop the step
-                // change.
+                // application path. A failed check stops the step change.
                 var res = FichierSourceCSV.LireContenuFichierSource(Lanlavik.Progiciel.Windows.Application.Current.ApplicationPath, UnMoteurImport);
-                CheckBusinessResult(res);
+                if (!CheckBusinessResult(res))
+                    return;
                 // A destination edit still in progress is committed so the column mappings chosen
                 // on the page are the ones used for the result.
                 if (CurrentItem.AssistantTransformationProduit.AssistantTransformationFichier.FichierDestination.IsEditing)
@@ -452,7 +452,8 @@ namespace Lanlavik.GC.GestionCom.Import.Produits
             else if (currentStep.Id == PageTransformationTarif)
             {
                 var res = FichierSourceCSV.LireContenuFichierSource(Lanlavik.Progiciel.Windows.Application.Current.ApplicationPath, UnMoteurImport);
-                CheckBusinessResult(res);
+                if (!CheckBusinessResult(res))
+                    return;
                 if (CurrentItem.AssistantTransformationTarif.AssistantTransformationFichier.FichierDestination.IsEditing)
                     CurrentItem.AssistantTransformationTarif.AssistantTransformationFichier.FichierDestination.EndEdit();
 
