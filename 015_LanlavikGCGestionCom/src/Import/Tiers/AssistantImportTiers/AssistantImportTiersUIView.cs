@@ -246,14 +246,14 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers.AssistantImportTiers
 
 		#endregion Propriétés
 
-		public AssistantImportTiersUIView()
+		static AssistantImportTiersUIView()
 		{
 			AssistantImportTiersUIViewInstance.SetDefaultValues += AssistantImportTiersUIViewInstance_SetDefaultValues;
 			ChoixActionProperty.Changed += ChoixActionProperty_Changed;
 			CompteCentralisateurKeyProperty.Changed += CompteCentralisateurKeyProperty_Changed;
 		}
 
-		private void CompteCentralisateurKeyProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<AssistantImportTiersUI, AssistantImportTiersUIView, EntityKey> e)
+		private static void CompteCentralisateurKeyProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<AssistantImportTiersUI, AssistantImportTiersUIView, EntityKey> e)
 		{
 			if (e.CurrentValue != null)
 			{
@@ -265,13 +265,13 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers.AssistantImportTiers
 			}
 		}
 
-		private void ChoixActionProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<AssistantImportTiersUI, AssistantImportTiersUIView, ChoixActionEnum> e)
+		private static void ChoixActionProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<AssistantImportTiersUI, AssistantImportTiersUIView, ChoixActionEnum> e)
 		{
 			//Quand on change le choix, on vide le nom du fichier
 			e.EntityView.AssistantTransformationFichier.FichierSource.SetValueWithoutEdit(Lanlavik.GC.Common.Import.FichierSourceUIView.NameProperty, string.Empty);
 		}
 
-		void AssistantImportTiersUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<AssistantImportTiersUI, AssistantImportTiersUIView> e)
+		static void AssistantImportTiersUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<AssistantImportTiersUI, AssistantImportTiersUIView> e)
 		{
 			e.NewEntity.ChoixAction = ChoixActionEnum.Csv;
 			Lanlavik.GC.Common.Import.AssistantTransformationFichierUI assistantTransformationFichier = new Lanlavik.GC.Common.Import.AssistantTransformationFichierUI();
