@@ -103,6 +103,7 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers
                             Module.CurrentItem.ListeImportTierUI.CurrentItem.BeginEdit();
                             Module.CurrentItem.ListeImportTierUI.CurrentItem.EstEnErreur = false;
                             Module.CurrentItem.ListeImportTierUI.CurrentItem.MessageErreur = string.Empty;
+                            Module.CurrentItem.ListeImportTierUI.CurrentItem.EndEdit();
                         }
                     }
                     else if (Module.TypeTiers == TypeTiersEnum.Fournisseur)
@@ -113,6 +114,7 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers
                             Module.CurrentItem.ListeImportTierUI.CurrentItem.BeginEdit();
                             Module.CurrentItem.ListeImportTierUI.CurrentItem.EstEnErreur = false;
                             Module.CurrentItem.ListeImportTierUI.CurrentItem.MessageErreur = string.Empty;
+                            Module.CurrentItem.ListeImportTierUI.CurrentItem.EndEdit();
                         }
                     }
                 }
