@@ -678,9 +678,27 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers
 
             var soapFormatter =
                 new DataContractSerializer(typeof(List<ClientFournisseurUI>));
-            using (var fs = new FileStream(cheminFichier, FileMode.Open))
+            try
             {
-                listeClientFournisseur = (List<ClientFournisseurUI>)soapFormatter.ReadObject(fs);
+                using (var fs = new FileStream(cheminFichier, FileMode.Open))
+                {
+                    listeClientFournisseur = (List<ClientFournisseurUI>)soapFormatter.ReadObject(fs);
+                }
+            }
+            catch (IOException)
+            {
+                var resultLecture = new BusinessResult();
+                resultLecture.AddError(BusinessErrorKindsCommon.ErreursImport.FichierEnCoursUtilisation,
+                    BusinessErrorResCommon.ErreursImport.FichierEnCoursUtilisation);
+                CheckBusinessResult(resultLecture);
+                return;
+            }
+            catch (SerializationException ex)
+            {
+                var resultLecture = new BusinessResult();
+                resultLecture.AddError(BusinessErrorKindsCommon.ErreursImport.ErreurLectureFichier, ex.Message);
+                CheckBusinessResult(resultLecture);
+                return;
             }
 
             // The result of this call is not used here.
@@ -830,6 +848,7 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers
         {
             const int taillePaquet = 50;
             var wait = new Wait();
+            int nombreClientsEnEchec = 0;
 
             try
             {
@@ -862,11 +881,15 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers
                             ServiceProviderHelper<IImportTiersService>.Instance.SauverListeClientAvecContacts(
                                 listeClientParPaquet,
                                 importTiersDonneesAnnexes.ListeContactsTiersGC);
-                        // When the service call fails as a whole, that packet adds nothing to the
-                        // error list. Its clients are then counted as saved in
-                        // NombreTiersEnregistres and are not excluded from the interop save.
+                        // When the service call fails as a whole, the packet's clients are not
+                        // counted as saved and are excluded from the interop save.
                         if (CheckBusinessResult(resultSauvegarde))
                             listeClientEnErreur.AddRange(resultSauvegarde.Value);
+                        else
+                        {
+                            listeIdClientFournisseur.AddRange(listeClientParPaquet.Select(client => client.Id));
+                            nombreClientsEnEchec += listeClientParPaquet.Count;
+                        }
 
                         // compteurex is only used for the status text, so it shows the count
                         // already sent before this packet.
@@ -886,7 +909,7 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers
             if (!listeClientEnErreur.IsEmpty())
                 listeIdClientFournisseur.AddRange(listeClientEnErreur.Select(client => client.Value.Id));
 
-            NombreTiersEnregistres = NombreTiersEnregistres + (listeClient.Count - listeClientEnErreur.Count);
+            NombreTiersEnregistres = NombreTiersEnregistres + (listeClient.Count - listeClientEnErreur.Count - nombreClientsEnEchec);
         }
 
         /// <summary>
@@ -896,6 +919,7 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers
             List<BusinessResult<FournisseurSaisie>> listeFournisseurEnErreur)
         {
             const int taillePaquet = 50;
+            int nombreFournisseursEnEchec = 0;
             try
             {
                 // The progress dialog is only started, advanced and stopped when there are at
@@ -925,6 +949,11 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers
                                 importTiersDonneesAnnexes.ListeContactsTiersGC);
                         if (CheckBusinessResult(resultSauvegarde))
                             listeFournisseurEnErreur.AddRange(resultSauvegarde.Value);
+                        else
+                        {
+                            listeIdClientFournisseur.AddRange(listeFournisseurParPaquet.Select(fournisseur => fournisseur.Id));
+                            nombreFournisseursEnEchec += listeFournisseurParPaquet.Count;
+                        }
                         listeFournisseurParPaquet.Clear();
                         sousCompteur = 0;
                     }
@@ -949,7 +978,7 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers
             if (!listeFournisseurEnErreur.IsEmpty())
                 listeIdClientFournisseur.AddRange(listeFournisseurEnErreur.Select(four => four.Value.Id));
 
-            NombreTiersEnregistres = NombreTiersEnregistres + (listeFournisseur.Count - listeFournisseurEnErreur.Count);
+            NombreTiersEnregistres = NombreTiersEnregistres + (listeFournisseur.Count - listeFournisseurEnErreur.Count - nombreFournisseursEnEchec);
         }
 
         private void SauverDonneesInteropClientFournisseur(List<ClientFournisseurUI> listeClientFournisseur,
