@@ -73,6 +73,8 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers.SaisieAjoutChamp
         /// </summary>
 		private void ColonneUIViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Lanlavik.GC.Common.Import.ColonneUI, ColonneUIView> e)
         {
+			if (!object.ReferenceEquals(e.EntityView, this))
+				return;
 			CheckBusinessResult(ImportTiersRules.ControlerColonneAjoute(e.EntityView.UpdatingEntity.Name, this.ListeColonnesExistantes.Select(a=> a.Name).ToList()));
         }
 		
@@ -81,6 +83,8 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers.SaisieAjoutChamp
 		/// </summary>
 		private void TypeChampProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ColonneUI, ColonneUIView, TypeChampEnum> e)
 		{
+			if (!object.ReferenceEquals(e.EntityView, this))
+				return;
 			switch (this.TypeChamp)
 			{
 				case TypeChampEnum.Logical:
