@@ -95,7 +95,9 @@ namespace Lanlavik.GC.GestionCom.Impressions {
 		    ReportGInteropServiceProxy.Instance.ImprimerDocumentVers(document, InfoRetour, out erreurImpression);
 		    // Restores the name the user chose, so the caller receives the original name rather
 		    // than the PDF name.
-		    InfoRetour.NomFichier = sauvegardeNomImpr;
+		    if (InfoRetour.Destination == ReportGInfoRetourDestination.EnCours) {
+			InfoRetour.NomFichier = sauvegardeNomImpr;
+		    }
 		}
 		_erreurImpression.Merge(erreurImpression);
 	    }
