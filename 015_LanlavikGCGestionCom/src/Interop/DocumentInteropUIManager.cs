@@ -342,12 +342,20 @@ namespace Lanlavik.GC.GestionCom.Interop
                             }
                         }
                         // A failure without violations leaves Result unset. With no global
-                        // violations, the message is taken from the first entity.
+                        // violations, the message is taken from the first entity or its first property.
                         if (!results.IsSuccess && results.HasViolations())
                         {
                             if (results.Violations.Count == 0)
                             {
-                                e.Result = results.EntitiesRef[0].Violations[0].Message;
+                                if (results.EntitiesRef[0].Violations.Count != 0)
+                                {
+                                    e.Result = results.EntitiesRef[0].Violations[0].Message;
+                                }
+                                else if (results.EntitiesRef[0].PropertiesRef.Count != 0
+                                    && results.EntitiesRef[0].PropertiesRef[0].Violations.Count != 0)
+                                {
+                                    e.Result = results.EntitiesRef[0].PropertiesRef[0].Violations[0].Message;
+                                }
                             }
                             else
                             {
