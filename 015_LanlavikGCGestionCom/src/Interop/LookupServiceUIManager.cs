@@ -307,11 +307,11 @@ namespace Lanlavik.GC.GestionCom.Interop
                     ActiviteAnalytique uneActivite = new ActiviteAnalytique();
 
                     // Texte is expected to hold at least "Activite;Decoupe". If it has no ';',
-                    // activites[1] throws IndexOutOfRangeException. An empty part is stored as
+                    // Decoupe is stored as null. An empty part is stored as
                     // null.
                     string[] activites = parametres.Texte.Split(';');
                     uneActivite.Activite = (0 < activites[0].Length) ? activites[0] : null;
-                    uneActivite.Decoupe = (0 < activites[1].Length) ? activites[1] : null;
+                    uneActivite.Decoupe = (1 < activites.Length && 0 < activites[1].Length) ? activites[1] : null;
 
                     BusinessResult<ActiviteAnalytique> brValue = this.Context.InstanceFor<ActiviteAnalytiqueBusinessDataProvider>().LireActiviteAnalytique(uneActivite, criteres);
                     if(brValue!=null && brValue.IsSuccess && brValue.Value!=null)
@@ -437,9 +437,9 @@ namespace Lanlavik.GC.GestionCom.Interop
                 criteres.ActivitesEtalon = true;
 
                 string[] activites = activite.Split(';');
-                // The input must contain a ';'; otherwise activites[1] throws. Only Decoupe turns
+                // Without a ';', Decoupe is null. Only Decoupe turns
                 // empty into null, while Activite is passed as typed.
-                ActiviteAnalytique uneActivite = new ActiviteAnalytique() { Activite = activites[0], Decoupe = string.IsNullOrEmpty(activites[1]) ? null : activites[1] };
+                ActiviteAnalytique uneActivite = new ActiviteAnalytique() { Activite = activites[0], Decoupe = (activites.Length < 2 || string.IsNullOrEmpty(activites[1])) ? null : activites[1] };
 
                 var brCriteres = this.Context.InstanceFor<ActiviteAnalytiqueBusinessDataProvider>().LireActiviteAnalytique(uneActivite, criteres);
                 businessResult.Merge(brCriteres);
@@ -727,8 +727,7 @@ namespace Lanlavik.GC.GestionCom.Interop
             {
                 CriteresListeComptes criteres = new CriteresListeComptes();
                 // This can leave criteres.Societe null if the fiscal year is missing or a previous
-                // error occurred. The loop below dereferences criteres.Societe.Id, so it throws in
-                // that case.
+                // error occurred. The loop below then preselects nothing.
                 RemplirCriteresListeComptes(parametres, businessResult, entrepriseFacturante, entreeAppli, criteres);
                 
                 List<EntityKey> listEntityKeys = new List<EntityKey>();
@@ -738,6 +737,10 @@ namespace Lanlavik.GC.GestionCom.Interop
                 {
                     if (!string.IsNullOrEmpty(element))
                     {
+                        if (criteres.Societe == null)
+                        {
+                            continue;
+                        }
                         compte.NumeroCompte = element;
                         compte.Societe = criteres.Societe.Id;
                         if (criteres.Exercice != null)
@@ -955,8 +958,12 @@ namespace Lanlavik.GC.GestionCom.Interop
                         Compte compteTest = new Compte();
                         compteTest.NumeroCompte = compte;
                         compteTest.Societe = criteres.Societe.Id;
-                        // If no fiscal year was found, criteres.Exercice is null and this line
-                        // throws NullReferenceException.
+                        // If no fiscal year was found, the account cannot be checked and is
+                        // reported invalid.
+                        if (criteres.Exercice == null)
+                        {
+                            return false;
+                        }
                         compteTest.Exercice = Convert.ToInt32(criteres.Exercice.CodeExercice);
                         var brCompte = this.Context.InstanceFor<ComptesBusinessDataProvider>().LireCompte(compteTest, criteres, false);
                         businessResult.Merge(brCompte);
@@ -1274,9 +1281,11 @@ namespace Lanlavik.GC.GestionCom.Interop
                     if (!string.IsNullOrEmpty(element))
                     {
                         // The rates are parsed with the current culture, the same culture used for
-                        // formatting below. Text that is not a number throws FormatException, and
-                        // no error result is returned.
-                        listDecimal.Add(Convert.ToDecimal(element, CultureInfo.CurrentCulture));
+                        // formatting below. Text that is not a number is left out of the
+                        // preselection.
+                        decimal valeur;
+                        if (decimal.TryParse(element, NumberStyles.Number, CultureInfo.CurrentCulture, out valeur))
+                            listDecimal.Add(valeur);
                     }
                 }
 
@@ -1354,8 +1363,25 @@ namespace Lanlavik.GC.GestionCom.Interop
                 }
 
                 // This parse happens before the fiscal year query. Text that is not a number
-                // throws instead of adding an error.
-                decimal taux = Convert.ToDecimal(tauxTexte, CultureInfo.CurrentCulture);
+                // adds an error.
+                decimal taux;
+                if (!decimal.TryParse(tauxTexte, NumberStyles.Number, CultureInfo.CurrentCulture, out taux))
+                {
+                    var brCodeSocieteTexte = DonnerCodeSocietePourId(parametres.SocieteId);
+                    br.Merge(brCodeSocieteTexte);
+                    if (!br.IsSuccess)
+                    {
+                        return false;
+                    }
+
+                    br.AddError(
+                        BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire,
+                        BusinessErrorResCommon.ErreursCompta.TauxTvaNonExistantFmt,
+                        tauxTexte,
+                        brCodeSocieteTexte.Value,
+                        String.Format(CultureInfo.CurrentUICulture, "{0:dd/MM/yy}", parametres.Date.Date));
+                    return false;
+                }
 
                 var brtmp = InstanceFor<ExoComptaSocieUIService>().DonnerExerciceADate(parametres.SocieteId, parametres.Date.Date);
                 br.Merge(brtmp);
