@@ -171,6 +171,7 @@ namespace Lanlavik.GC.GestionCom.Mail
                     param.InStream.Position = 0;
 
                     EvenementGRCResponse resultAutre = ServiceProviderHelper<IGRCStreamingService>.Instance.AjouterAutre(param);
+                    br.Merge(resultAutre.Br);
                     if (resultAutre.Br.IsSuccess && resultAutre.ListeEvenementId.IsNotNullOrEmpty())
                     {
                         foreach (var idEvenement in resultAutre.ListeEvenementId)
