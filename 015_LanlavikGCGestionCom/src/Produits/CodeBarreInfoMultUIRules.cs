@@ -268,10 +268,10 @@ namespace Lanlavik.GC.GestionCom.Produits
                     }
                     else
                     {
-                        // DicTaillesPrefixesParLongeur is left with its previous value here, so
-                        // lookups that pass its length test then index a null
-                        // FormatsCodesBarresVariables.
+                        // DicTaillesPrefixesParLongeur is emptied here, so lookups fail its length
+                        // test and never index a null FormatsCodesBarresVariables.
                         FormatsCodesBarresVariables = null;
+                        DicTaillesPrefixesParLongeur = new Dictionary<int, List<int>>();
                     }
                     
                 }
