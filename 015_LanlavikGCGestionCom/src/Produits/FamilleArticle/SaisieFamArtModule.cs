@@ -71,12 +71,15 @@ namespace Lanlavik.GC.GestionCom.Produits.FamilleArticle
 	        get { return this.InstanceFor<ProduitDataProvider>(DataProviderGCBase<ProduitDataProvider, ProduitRequetesCache>.DefaultDescription); }
 	    }
 
+        static SaisieFamArtModule()
+        {
+            // Subscribes once to the shared static view instance; the handler acts on the module of the view.
+            Lanlavik.GC.GestionCom.Produits.FamilleArticle.SaisieFamArt.FamArtView.FamArtViewInstance.SetDefaultValues += FamArtViewInstance_SetDefaultValues;
+        }
+
         public SaisieFamArtModule()
             : base()
         {
-            // Subscribes to a shared static view instance and never unsubscribes.
-            Lanlavik.GC.GestionCom.Produits.FamilleArticle.SaisieFamArt.FamArtView.FamArtViewInstance.SetDefaultValues += FamArtViewInstance_SetDefaultValues;
-
             Manager.DeleteCurrentItem += new EventHandler<ExecutedEventArgs>(Manager_DeleteCurrentItem);
             // Restricts the navigation list to general families.
             Manager.ListeNavigation.TypeFamille = ProduitCst.FamArtTypeFamille.FAMILLE_ARTICLE;
@@ -284,11 +287,14 @@ namespace Lanlavik.GC.GestionCom.Produits.FamilleArticle
             }
         }
 
-        void FamArtViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<FamArt, Lanlavik.GC.GestionCom.Produits.FamilleArticle.SaisieFamArt.FamArtView> e)
+        static void FamArtViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<FamArt, Lanlavik.GC.GestionCom.Produits.FamilleArticle.SaisieFamArt.FamArtView> e)
         {
+            var module = e.EntityView.Module as SaisieFamArtModule;
+            if (module == null)
+                return;
             // New entities default to the general family type, matching the navigation filter.
             e.NewEntity.TypeFamArt = ProduitCst.FamArtTypeFamille.FAMILLE_ARTICLE;
-            EnCreationRightType = RightType.RightCreate;
+            module.EnCreationRightType = RightType.RightCreate;
         }
     }
 }
