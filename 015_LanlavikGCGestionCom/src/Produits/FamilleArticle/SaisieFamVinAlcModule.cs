@@ -850,8 +850,8 @@ namespace Lanlavik.GC.GestionCom.Produits.FamilleArticle
             if (result.IsSuccess)
 			{
 				// && binds tighter than ||: the bottled change only counts when bottled goods are
-				// hidden, whereas any bulk change always counts.
-				if (TireBoucheVisible == Rights.RightType.Hidden && _gereStockLotTireBouche != CurrentItem.FamilleArticle.StockDetailTireBouche || _gereStockLotVrac != CurrentItem.FamilleArticle.StockDetailLotVrac)
+				// shown, whereas any bulk change always counts.
+				if (TireBoucheVisible == Rights.RightType.Active && _gereStockLotTireBouche != CurrentItem.FamilleArticle.StockDetailTireBouche || _gereStockLotVrac != CurrentItem.FamilleArticle.StockDetailLotVrac)
 				{
                     result.Merge(ActivationStockLotTireBoucheEtOuVrac(produit.Id));
                     if (result.IsSuccess)
