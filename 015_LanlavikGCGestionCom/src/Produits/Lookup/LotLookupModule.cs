@@ -75,6 +75,7 @@ namespace Lanlavik.GC.GestionCom.Produits.Lookup
                         // they must be set whenever a stock-managed product is given, or this call
                         // throws.
                         List<LotListe> listeLotStock = StockServiceProxy.Instance.RenseignerLotListeStock(Params.ProduitId.Value, Params.DepotId.Value, Params.SocieteId.Value, Params.EmplacementId, Params.UniteStockId, Params.AfficherStockNegatif.Value, out brLotStock);
+                        ThrowBusinessResult(brLotStock);
 
                         string codeDepot = null;
                         // Si la liste des lots stock retournée n'est pas vide on prend le code du dépôt en param 
