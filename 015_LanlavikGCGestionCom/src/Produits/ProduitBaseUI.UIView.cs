@@ -166,10 +166,14 @@ namespace Lanlavik.GC.GestionCom.Produits
                 if (this.ProduitBase != null)
                 {
                     BusinessResult result;
-                    List<ProduitDescription> lstDescriptions = this.Module.InstanceFor<ProduitBaseUIService>(ProduitBaseUIService.DefaultDescription).DonnerProduitBaseInfosParId(
+                    ProduitBase produitRes = this.Module.InstanceFor<ProduitBaseUIService>(ProduitBaseUIService.DefaultDescription).DonnerProduitBaseInfosParId(
                         Id,
                         ProduitBaseChargementEnum.ListeDescriptionsPourUnProduit,
-                        out result).ListeProduitDescriptionNullable.ToList<ProduitDescription>();
+                        out result);
+                    this.Module.CheckBusinessResult(result);
+                    List<ProduitDescription> lstDescriptions = (produitRes != null && produitRes.ListeProduitDescriptionNullable != null)
+                        ? produitRes.ListeProduitDescriptionNullable.ToList<ProduitDescription>()
+                        : null;
                     if (lstDescriptions != null && lstDescriptions.Count > 0)
                     {
                         ProduitBaseView.ListeProduitDescriptionNullableProperty.CreateViewFromEntity(
@@ -264,7 +268,9 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <param name="e">Permet de récupérer le nouvel item courant en cas de changement de positionnement dans la liste</param>
         private void ListeProduitDescriptionProperty_CurrentItemChange(object sender, CurrentItemChangeEventArgs<ProduitDescriptionView> e)
         {
-            if (e.NewCurrentItem != null && e.NewCurrentItem.Langue != this.LangueDescriptionAffiche)
+            if (e.NewCurrentItem != null && e.NewCurrentItem.Langue != this.LangueDescriptionAffiche
+                && this.ProduitBase != null && this.ProduitBase.Entity.ListeProduitDescriptionNullable != null
+                && this.ProduitBase.Entity.ListeProduitDescriptionNullable.Contains(e.NewCurrentItem.Entity))
             {
                 this.LangueDescriptionAffiche = e.NewCurrentItem.Langue;
             }
