@@ -135,7 +135,7 @@ namespace Lanlavik.GC.GestionCom.Produits
     [DependOn("EstVinAlc")]
     public Visibility DegreVisibility
     {
-      get { return EstVinAlc.Value ? Visibility.Visible : Visibility.Collapsed; }
+      get { return EstVinAlc.GetValueOrDefault() ? Visibility.Visible : Visibility.Collapsed; }
     }
     #endregion
   }
