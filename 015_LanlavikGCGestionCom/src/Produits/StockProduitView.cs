@@ -334,7 +334,10 @@ namespace Lanlavik.GC.GestionCom.Produits
             if (string.Equals(e.ProposedValue, ParametreCst.EtatFiscalLogeCode.SousCRD, StringComparison.OrdinalIgnoreCase))
             {
                 BusinessResult resultat;
-                var produit = this._produitProvider.ProduitUIService.DonnerElement(this.Id, out resultat);
+                // While the fields are copied out of a selected key, Id is not yet set, so the
+                // product is taken from the key.
+                var produitId = this.IsSelectLookupProduit && this.ProduitKey != null ? (Guid)this.ProduitKey["Id"] : this.Id;
+                var produit = this._produitProvider.ProduitUIService.DonnerElement(produitId, out resultat);
                 ThrowBusinessResult(resultat);
                 FamArt famille = null;
                 if (produit != null && !produit.FamPdtId.IsNullOrEmpty())
