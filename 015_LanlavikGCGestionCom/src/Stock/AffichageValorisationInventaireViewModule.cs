@@ -180,7 +180,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                 }
                 else
                 {
-                    valorisationResultBusinessResult.Value.EstTermine = false;
+                    if (valorisationResultBusinessResult.Value != null)
+                        valorisationResultBusinessResult.Value.EstTermine = false;
                 }
 
                 
