@@ -494,7 +494,12 @@ namespace Lanlavik.GC.GestionCom.Stock.AssistantInventaireDemarrage
         {
             get
             {
-                return ApplicationResources.Instance.GetString("GestionCom.Stock.AssistantInventaireDemarrage.TexteSaisieDetailParDateTirage",LotCourant.DtTirage.Value.ToShortDateString());
+                Lot lotCourant = LotCourant;
+                if (lotCourant == null)
+                {
+                    return string.Empty;
+                }
+                return ApplicationResources.Instance.GetString("GestionCom.Stock.AssistantInventaireDemarrage.TexteSaisieDetailParDateTirage",lotCourant.DtTirage.Value.ToShortDateString());
             }
         }
 
