@@ -28,6 +28,9 @@ namespace Lanlavik.GC.GestionCom.Stock
     {
         private AssistantInventaireDemarrageParamUI _parametreAssistant;
 
+        // Last module that subscribed to the shared events; its handlers are removed when a new module takes over.
+        private static AssistantInventaireDemarrageModule _moduleAbonne;
+
         /// <summary>
         /// Initialise les parametres d'entrée de l'inventaire de démarrage.
         /// </summary>
@@ -52,6 +55,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // The start step is set before the handlers are subscribed, so the Changing and
             // Changed checks do not run for this first value.
             EtapeFilAriane = EtapeFilArianeEnum.Debut;
+            _moduleAbonne?.DesabonnerEvenements();
+            _moduleAbonne = this;
             EtapeFilArianeProperty.Changed += EtapeFilArianeProperty_Changed;
             EtapeFilArianeProperty.Changing += EtapeFilArianeProperty_Changing;
 
@@ -65,6 +70,18 @@ namespace Lanlavik.GC.GestionCom.Stock
             LotInteropLookupModule.LookupEvents[AssistantInventaireDemarrageDetailView.LotIdProperty].Initialize += LotLookup_Initialize;
 
             Manager.Add();
+        }
+
+        /// <summary>
+        /// Retire les abonnements aux évènements partagés de ce module.
+        /// </summary>
+        private void DesabonnerEvenements()
+        {
+            EtapeFilArianeProperty.Changed -= EtapeFilArianeProperty_Changed;
+            EtapeFilArianeProperty.Changing -= EtapeFilArianeProperty_Changing;
+            DateTirageUIView.DateTirageUIViewInstance.SetDefaultValues -= DateTirageUIViewInstance_SetDefaultValues;
+            DateTirageUIView.DateTirageUIViewInstance.Validating -= DateTirageUIViewInstance_Validating;
+            LotInteropLookupModule.LookupEvents[AssistantInventaireDemarrageDetailView.LotIdProperty].Initialize -= LotLookup_Initialize;
         }
 
         /// <summary>
@@ -191,7 +208,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             }
             // The previous step is passed in, so the non-saleable navigation is rebuilt on every
             // entry, whichever direction it came from.
-            CurrentItem.InitialiserNavigationLotsNonCommercialisables(e.OldValue);
+            e.EntityView.CurrentItem.InitialiserNavigationLotsNonCommercialisables(e.OldValue);
         }
 
         /// <summary>
