@@ -56,10 +56,16 @@ namespace Lanlavik.GC.GestionCom.Stock
                 }
             }
 
-            // A product id takes precedence. The depot and company then only filter the product's
-            // stocks. With no product, a depot alone switches the depot and company context.
+            // A product id takes precedence. The depot and company switch the depot and company
+            // context, then filter the product's stocks. With no product, a depot alone switches
+            // the depot and company context.
             if (GuidHelper.IsNullOrEmpty(idProduit) == false)
             {
+                if (GuidHelper.IsNullOrEmpty(idDepot) == false)
+                {
+                    Module.ChangerDeDepotSociete(idDepot, idSociete);
+                }
+
                 BusinessResult result;
 
                 var monProduit = Module.ProduitDataProvider.ProduitUIService.DonnerElement(idProduit.Value, out result);
