@@ -295,6 +295,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         ConsultStockRequete _consulStockReq = DonnerRequeteSuivantElementCourant(this.ElementSelectionne, false);
 
                         // on recupere les depots et les sociétés
+                        _consulStockReq.ListeDepots.Items.Clear();
                         foreach (Guid _depotId in this.FiltreDepotsDetailDoc)
                         {
                             _consulStockReq.ListeDepots.Items.Add(new GuidContainer() { GuidId = _depotId });
