@@ -113,9 +113,9 @@ namespace Lanlavik.GC.GestionCom.Stock
                             if (listeConsultStockElement[0].ConsultStockTypeProduit == ConsultStockTypeProduit.Intrant)
                             {
                                 // FirstOrDefault returns null when no Intrant root exists, and
-                                // .Details is then read on null.
-                                detailsPrincipaux = this.Stocks.FirstOrDefault(view => view.Entity.ConsultStockTypeProduit == ConsultStockTypeProduit.Intrant).Details;
+                                // detailsPrincipaux then stays null.
                                 elementPrincipal = this.Stocks.FirstOrDefault(view => view.Entity.ConsultStockTypeProduit == ConsultStockTypeProduit.Intrant);
+                                detailsPrincipaux = elementPrincipal != null ? elementPrincipal.Details : null;
                             }
                             else
                             {
@@ -129,13 +129,18 @@ namespace Lanlavik.GC.GestionCom.Stock
                                 }
 
                                 // Récupération de la ListView où vont se créer les sous-lignes
-                                var listeViewSousLignes = UIContextBase<InfosAppliUIContext>.DefaultContext.EstLogicielViticole ? this.Stocks.FirstOrDefault(view => view.Entity.ConsultStockTypeProduit == ConsultStockTypeProduit.Alcool).Details : this.Stocks;
+                                var racineAlcool = this.Stocks.FirstOrDefault(view => view.Entity.ConsultStockTypeProduit == ConsultStockTypeProduit.Alcool);
+                                var listeViewSousLignes = UIContextBase<InfosAppliUIContext>.DefaultContext.EstLogicielViticole ? (racineAlcool != null ? racineAlcool.Details : null) : this.Stocks;
+                                if (listeViewSousLignes == null)
+                                {
+                                    return;
+                                }
 
                                 // Récupération de la ligne où l'on va créer les sous lignes
-                                detailsPrincipaux = listeViewSousLignes.FirstOrDefault(view => view.ConsultStockTypeProduit == listeConsultStockElement[0].ConsultStockTypeProduit).Details;
                                 // The root row whose type matches the first element. It is the row
                                 // that is cleared, filled and expanded below.
                                 elementPrincipal = listeViewSousLignes.FirstOrDefault(view => view.ConsultStockTypeProduit == listeConsultStockElement[0].ConsultStockTypeProduit);
+                                detailsPrincipaux = elementPrincipal != null ? elementPrincipal.Details : null;
                             }
 
                             if (detailsPrincipaux == null)
