@@ -513,6 +513,7 @@ namespace Lanlavik.GC.GestionCom.Stock {
         /// Droit d'afficher les colonnes du détail total
         /// </summary>
         [DependOn("EstChangementElementSelectionne")]
+        [DependOn("FiltreEmplacementsStockDepot.Count")]
         public RightType ColonneDetailEmplacementTotalDroit {
             // Because ColonneDetailDepotDroit is the complement of the location right, this is
             // Write exactly when ColonneDetailEmplacementDroit is Write.
