@@ -94,8 +94,9 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         public ConsultStockParamModule()
         {
-            // Validation is hooked at construction, so every validation of the instance rebuilds
-            // CriteresTri from the chosen list.
+            // Validation is hooked once for all instances, so every validation rebuilds
+            // CriteresTri from the chosen list of the validated instance.
+            ConsultStockParamUIViewInstance.Validating -= ConsultStockParamUIViewInstance_Validating;
             ConsultStockParamUIViewInstance.Validating += ConsultStockParamUIViewInstance_Validating;
         }
 
@@ -413,11 +414,11 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         /// <param name="sender">Sender</param>
         /// <param name="e">EntityInstancePropertyValidatingEventArgs</param>
-        private void ConsultStockParamUIViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<ConsultStockParamUI, ConsultStockParamModule> e)
+        private static void ConsultStockParamUIViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<ConsultStockParamUI, ConsultStockParamModule> e)
         {
             // At least one sort criterion is required, except in the cuve variant, where an empty
             // selection is accepted.
-            if (!UIContextBase<InfosAppliUIContext>.DefaultContext.EstLogicielCuve && Entity.ListeCaracChoisi.Count == 0)
+            if (!UIContextBase<InfosAppliUIContext>.DefaultContext.EstLogicielCuve && e.EntityView.Entity.ListeCaracChoisi.Count == 0)
             {
                 e.BusinessResult.Violations.Add(BusinessErrorKindsGestionCom.ConsultStockParam.CritereTriObligatoire, BusinessViolationLevel.Error, BusinessErrorResGestionCom.ConsultStockParam.CritereTriObligatoire);
             }
@@ -427,16 +428,16 @@ namespace Lanlavik.GC.GestionCom.Stock
             if (e.BusinessResult.IsSuccess)
             {
                 // Affectation de la liste des carac dans le paramétrage
-                ConsultStockParam.Entity.CriteresTri.Clear();
+                e.EntityView.ConsultStockParam.Entity.CriteresTri.Clear();
                 // Criteria are stored in Position order, not in view order, so the saved order
                 // matches what the user arranged.
-                foreach (ConsultStockCaracUIView carac in ListeCaracChoisi.OrderBy(c => c.Position))
+                foreach (ConsultStockCaracUIView carac in e.EntityView.ListeCaracChoisi.OrderBy(c => c.Position))
                 {
-                    ConsultStockParam.Entity.CriteresTri.Add(carac.Entity.ConsultStockCritere);
+                    e.EntityView.ConsultStockParam.Entity.CriteresTri.Add(carac.Entity.ConsultStockCritere);
                 }
                 // The width is copied here as well, so the saved setting reflects the latest
                 // value.
-                ConsultStockParam.Entity.LargeurColonnes = this.LargeurColonnes;
+                e.EntityView.ConsultStockParam.Entity.LargeurColonnes = e.EntityView.LargeurColonnes;
             }
         }
 
