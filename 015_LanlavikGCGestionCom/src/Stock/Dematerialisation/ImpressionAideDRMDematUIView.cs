@@ -181,9 +181,9 @@ namespace Lanlavik.GC.GestionCom.Stock.Dematerialisation
 	    private void EntrFiscIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ImpressionRegistreCommun, ImpressionRegistreCommunView, Guid> e)
         {
             var result = Module.InstanceFor<ParametreComptaMatDataProvider>().EntrFiscUIService.DonnerElement(ImpressionRegistreCommun.EntrFiscId);
-            CheckBusinessResult(result);
             EntrFisc = result.Value;
-            CheckBusinessResult(MettreDatesAJour(EntrFisc.Id));
+            if (CheckBusinessResult(result) && EntrFisc != null)
+                CheckBusinessResult(MettreDatesAJour(EntrFisc.Id));
         }
 
         private void ImpressionAideDRMDematUIView_Initialize(object sender, InitializeLookupModuleEventArgs<DRMMoisClotureFilter> e)
@@ -209,8 +209,8 @@ namespace Lanlavik.GC.GestionCom.Stock.Dematerialisation
                 var brEntrFisc = Module.InstanceFor<ParametreComptaMatDataProvider>().EntrFiscUIService.DonnerElement(result.Value.EntrFiscId.Value);
                 if (CheckBusinessResult(brEntrFisc) && brEntrFisc.Value != null)
                 {
-                    var brParam = Module.InstanceFor<ParamEntrFiscUIService>().DonnerElement(brEntrFisc.Value.ParamEntrFiscId.Value);
-                    if (CheckBusinessResult(brParam) && brParam.Value != null && brParam.Value.EstDematDRM)
+                    var brParam = brEntrFisc.Value.ParamEntrFiscId.HasValue ? Module.InstanceFor<ParamEntrFiscUIService>().DonnerElement(brEntrFisc.Value.ParamEntrFiscId.Value) : null;
+                    if (brParam != null && CheckBusinessResult(brParam) && brParam.Value != null && brParam.Value.EstDematDRM)
                         e.NewEntity.ImpressionRegistreCommun.EntrFiscId = result.Value.EntrFiscId.Value;
                     else
                         DonnerEntrFiscIdAvecDRMDematActifParDefaut(e);
