@@ -206,13 +206,13 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionOrdreFabrication
                                                       ChargerDonneesComposants(ordreId);
                 _erreurImpression.Merge(result);
 
-                if (!_erreurImpression.IsSuccess)
+                if (!_erreurImpression.IsSuccess || result.Value == null)
                 {
                     return;
                 }
                 
                 // Rows are enriched in place before the reader is built, so the report reads the
-                // completed values; this loop dereferences Value before the null check below.
+                // completed values.
                 foreach (DataRow ligne in result.Value.Rows)
                 {
                     AlimenterInfosDelphiComposant(ligne);
@@ -323,7 +323,7 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionOrdreFabrication
                                                       ChargerDonneesArticle(ordreId);
                 _erreurImpression.Merge(result);
 
-                if (!_erreurImpression.IsSuccess)
+                if (!_erreurImpression.IsSuccess || result.Value == null)
                 {
                     return;
                 }
