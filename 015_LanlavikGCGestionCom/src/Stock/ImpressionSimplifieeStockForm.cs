@@ -418,8 +418,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <param name="param"></param>
         public void FermerFenetreOk(object param)
         {
-            // Closing through the module returns None rather than Ok.
-            this.DialogResult = Lanlavik.Windows.DialogResult.None;
+            // Closing through the module returns Ok.
+            this.DialogResult = Lanlavik.Windows.DialogResult.Ok;
             this.Close();
         }
 
