@@ -1203,6 +1203,8 @@ public class ImpressionSimplifieeStockModule : UICustomModule<ImpressionSimplifi
             }
             else
             {
+                ImpressionStockChampUniqueCache.Clear();
+                ImpressionStockIterationARTICLECache.Clear();
                 ThrowBusinessResult(gestionErreurs);
             }
 
