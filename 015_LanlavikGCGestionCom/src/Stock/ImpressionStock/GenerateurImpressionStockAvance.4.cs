@@ -556,7 +556,7 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
                     break;
 
                 case StockCst.UnitesVolEnum.Litre:
-                    option.StockArtAExprimer = StockCst.VolAExprimerEnum.EnHl;
+                    option.StockArtAExprimer = StockCst.VolAExprimerEnum.EnLitre;
                     break;
 
                 case StockCst.UnitesVolEnum.VP:
@@ -587,7 +587,7 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
                     break;
 
                 case StockCst.UnitesVolEnum.Litre:
-                    option.StockArtAExprimer = StockCst.VolAExprimerEnum.EnHl;
+                    option.StockArtAExprimer = StockCst.VolAExprimerEnum.EnLitre;
                     break;
 
                 case StockCst.UnitesVolEnum.VP:
