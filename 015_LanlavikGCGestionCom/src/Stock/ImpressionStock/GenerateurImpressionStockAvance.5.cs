@@ -98,9 +98,11 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
                 string libelleApres;
                 ImpressionStockChampUnique impressionStockChampUnique;
 
-                // The result of the build step goes into brResult but is not merged; the next
-                // merge overwrites it, so a failure while building does not stop the export.
+                // The result of the build step is merged, so a failure while building stops the
+                // export.
                 ConstruireEditionSaisieMetier(mvtStock, mvtSaisie, caracLibPdtPourCompoNotions, module, out lstDonnees, out lstColonnesARegrouper, out lstColonnesAEditer, out lstCompleteChampsAEditer, out libelleAvant, out libelleApres, out impressionStockChampUnique, out brResult);
+                br.Merge(brResult);
+                if (!br.IsSuccess) { return; }
 
                 // The regrouping columns and rows are put in cache before export, since the export
                 // reads from the module and clears the cache at its end.
@@ -147,9 +149,11 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
                 string libelleApres;
                 ImpressionStockChampUnique impressionStockChampUnique;
 
-                // As in the spreadsheet export, the build result is overwritten by the next call
-                // without being merged.
+                // As in the spreadsheet export, the build result is merged and a failure stops
+                // the export.
                 ConstruireEditionSaisieMetier(mvtStock, mvtSaisie, caracLibPdtPourCompoNotions, module, out lstDonnees, out lstColonnesARegrouper, out lstColonnesAEditer, out lstCompleteChampsAEditer, out libelleAvant, out libelleApres, out impressionStockChampUnique, out brResult);
+                br.Merge(brResult);
+                if (!br.IsSuccess) { return; }
 
                 TransfererEnCache(lstColonnesARegrouper, lstDonnees, impressionStockChampUnique, module);
                 ExporterDonneesVersPressePapier(lstDonnees, lstColonnesAEditer, lstCompleteChampsAEditer, module, out brResult);
