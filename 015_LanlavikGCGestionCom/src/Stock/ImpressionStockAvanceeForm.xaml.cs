@@ -204,9 +204,12 @@ namespace Lanlavik.GC.GestionCom.Stock
                 ExtendedDataGridTextColumn chpAAjout = new ExtendedDataGridTextColumn();
 
                 chpAAjout.HeaderTemplate = (DataTemplate)this.TryFindResource("TemplateHeaderColonne");
-                // Find returns null when a saved column name is no longer in
-                // lstCompleteChampsAEditer, and reading ChampAEditerLibelleTableau then throws,
-                // stopping the reload partway through.
+                // A saved column name that is no longer in lstCompleteChampsAEditer is skipped,
+                // so the reload goes on with the remaining columns.
+                if (this.Module.lstCompleteChampsAEditer.Find(lst => lst.ChampAEditerCode == col.NomColonne) == null)
+                {
+                    continue;
+                }
                 chpAAjout.Header = this.Module.lstCompleteChampsAEditer.Find(lst => lst.ChampAEditerCode == col.NomColonne).ChampAEditerLibelleTableau;
                 chpAAjout.Name = col.NomColonne;
                 chpAAjout.Width = col.LargeurColonne;
