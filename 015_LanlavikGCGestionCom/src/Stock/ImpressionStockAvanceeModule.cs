@@ -1967,6 +1967,7 @@ namespace Lanlavik.GC.GestionCom.Stock
           // emptied after printing.
           ReportTInteropServiceProxy.Instance.ImprimerStockAvance(lstColonnesAEditerFinal, lstColonnesARegrouperFinal, "", mentionTotalisation, out resCumul);
           GenerateurImpressionStockAvance.ViderCache(this);
+          this.ThrowBusinessResult(resCumul);
         }
         else
         {
