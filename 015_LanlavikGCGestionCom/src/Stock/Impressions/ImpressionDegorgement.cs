@@ -79,9 +79,10 @@ namespace Lanlavik.GC.GestionCom.Stock.Impressions
             // result.
             InfoRetour =
                 ReportGInteropServiceProxy.Instance.OuvrirChoixImpression(choixImpression, out resultBusinessResult);
-            // _erreurImpression is created once per instance and is never reset. Calling Imprimer
-            // a second time on the same instance carries the earlier failures forward, which
-            // blocks the confirmation test and every data mapping that checks IsSuccess.
+            // _erreurImpression is renewed at each call to Imprimer, so failures from an earlier
+            // call on the same instance do not block the confirmation test or the data mappings
+            // that check IsSuccess.
+            _erreurImpression = new BusinessResult();
             _erreurImpression.Merge(resultBusinessResult);
 
             // si confirmation on imprime.
@@ -109,10 +110,9 @@ namespace Lanlavik.GC.GestionCom.Stock.Impressions
                 _erreurImpression.Merge(resultBusinessResult);
             }
 
-            // The caller receives the result of the last service call, which is either the dialog
-            // or the print. Errors merged from the event handlers stay only in _erreurImpression
-            // and are not part of this return value.
-            return resultBusinessResult;
+            // The caller receives every error merged into _erreurImpression: the dialog, the
+            // print and the event handlers.
+            return _erreurImpression;
         }
 
         /// <summary>
