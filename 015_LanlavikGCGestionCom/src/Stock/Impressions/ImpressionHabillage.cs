@@ -108,7 +108,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Impressions
                     }
                 }
             }
-            return erreurImpression;
+            return _erreurImpression;
         }
 
         /// <summary>
