@@ -267,7 +267,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Impressions
       
       BusinessResult<DataTable> services = ServiceProviderHelper<IImpressionMisesBtService>.Instance.ChargerDonneesMatiereSeche(misesBtDetailId);
       _erreurImpression.Merge(services);
-      if (!_erreurImpression.IsSuccess)
+      if (!_erreurImpression.IsSuccess || services.Value == null)
         return;
 
       // Supplier details are filled in before sorting, so the added columns travel into the sorted
