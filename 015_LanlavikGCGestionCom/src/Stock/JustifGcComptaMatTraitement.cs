@@ -588,9 +588,13 @@ namespace Lanlavik.GC.GestionCom.Stock
                             }
 
                             //Famille VA/VP
-                            ligne.VinAlcId = listeFamilles.FirstOrDefault(f => string.Compare(f.Code, item.DonneesEtatAvance.FamArtCode, StringComparison.CurrentCulture) == 0).VinAlcId;
-                            ligne.VinAlcCode = listeVinAlcs.FirstOrDefault(v => v.Id.IsEqual(ligne.VinAlcId)).Code;
-                            ligne.VinAlcOrdreTri = listeVinAlcs.FirstOrDefault(v => v.Id.IsEqual(ligne.VinAlcId)).OrdreTri;
+                            ligne.VinAlcId = listeFamilles.FirstOrDefault(f => string.Compare(f.Code, item.DonneesEtatAvance.FamArtCode, StringComparison.CurrentCulture) == 0)?.VinAlcId;
+                            VinAlc vinAlcLigne = listeVinAlcs.FirstOrDefault(v => v.Id.IsEqual(ligne.VinAlcId));
+                            if (vinAlcLigne != null)
+                            {
+                                ligne.VinAlcCode = vinAlcLigne.Code;
+                                ligne.VinAlcOrdreTri = vinAlcLigne.OrdreTri;
+                            }
 
                             // The vintage is only taken when the article code equals its family
                             // code.
@@ -935,7 +939,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 {
                     // 2.1 Recherche produit sans fam article.
                     if (!produit.FamPdtId.HasValue)
-                        break;
+                        continue;
 
                     // 2.2 Recherche degré par produit
 
@@ -1071,13 +1075,13 @@ namespace Lanlavik.GC.GestionCom.Stock
             // Champagne is only checked for product lines with an unknown trade type, in a cellar
             // register dossier. Inventory movements are excluded, and so are register lines of the
             // checked-lot nature.
-            if (ligne.TypeMouvement == ParametreCst.MvtComptaMatType.Produit && ligne.TypeCommercialisationComptamatADate == StockCst.TypeCommercialisation.Inconnu && InfosDossierUIContext.DefaultContext.ContexteVersInfoDossier().EstRegistreDeCave)
+            if (ligne.TypeMouvement == ParametreCst.MvtComptaMatType.Produit && ligne.TypeCommercialisationComptamatADate == StockCst.TypeCommercialisation.Inconnu && InfosDossierUIContext.DefaultContext.ContexteVersInfoDossier().EstRegistreDeCave && !ligne.ProduitId.IsNullOrEmpty())
             {
                 //Récupérer le produit
                 BusinessResult br = new BusinessResult();
                 Produit produit = InstanceFor<ProduitDataProvider>(ProduitDataProvider.DefaultDescription).ProduitUIService.DonnerElement(ligne.ProduitId, out br);
                 resultat.Merge(br);
-                if (!resultat.IsSuccess)
+                if (!resultat.IsSuccess || produit == null || !produit.FamPdtId.HasValue)
                     return resultat;
 
                 //Récupérer sa famille article
@@ -1642,13 +1646,9 @@ namespace Lanlavik.GC.GestionCom.Stock
                         if (!br.IsSuccess)
                             return;
 
-                        if (produit == null)
-                            break;
-
-
                         // 2.2 Recherche degré par produit
 
-                        if (parametres.UniteVolume == StockCst.UnitesVolEnum.LitreAlcoolPur)
+                        if (produit != null && parametres.UniteVolume == StockCst.UnitesVolEnum.LitreAlcoolPur)
                         {
                             if (produit.Degre.GetValueOrDefault(0) != 0 &&
                                 produit.TypeProduitId != FamilleProduit.ProduitCst.TypeProduit.PRODUIT_VIN_ALCOOL_VRAC)
@@ -1699,7 +1699,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 
                         #region Ecart sur inutilisable
                         // 2.3 Recherche Ecart Inutilisable
-                        if (produit.Inutilisable)
+                        if (produit != null && produit.Inutilisable)
                         {
                             item.MotifEcart |= JustifEcartMvtEnum.ProduitNonUtilisable;
                         }
