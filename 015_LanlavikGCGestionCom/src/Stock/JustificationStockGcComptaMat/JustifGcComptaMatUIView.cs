@@ -772,7 +772,7 @@ namespace Lanlavik.GC.GestionCom.Stock.JustificationStockGcComptaMat
                         int val;
                         if (this.TypeRechercheEcart == StockCst.TypeRechercheEcart.EcartStockPhysique)
                         {
-                            dtDateDRM = new DateTime(this.DateMvtFin.Value.Year, this.DateMvtFin.Value.Month, 1);
+                            dtDateDRM = new DateTime(this.DateStockFin.Value.Year, this.DateStockFin.Value.Month, 1);
                             val = dtDateDRM.CompareTo(drm.MoisDeclaration);
                             if (val <= 0)
                             {
@@ -865,18 +865,21 @@ namespace Lanlavik.GC.GestionCom.Stock.JustificationStockGcComptaMat
                         // aucun produit renseigné ==> bypass accepté
                         inTaxe = 1;
 
-                    if (ComptaMat.Parametre.EntrFiscRules.SortieCapsule(ComptaMat.Parametre.ParametreCst.TypeCapsuleEnum.Taxe, this.EntrFisc) != ComptaMat.Parametre.ParametreCst.ModePaieCapsEnum.PaiementObligatoire
-                        || this.ParamStock.CapsStockPhyAppo)
+                    if (inTaxe == 1)
                     {
-                        if (ComptaMat.Parametre.EntrFiscRules.SortieCapsule(ComptaMat.Parametre.ParametreCst.TypeCapsuleEnum.Taxe, this.EntrFisc) == ComptaMat.Parametre.ParametreCst.ModePaieCapsEnum.PaiementObligatoire
-                        || !this.ParamStock.CapsStockPhyAppo)
+                        if (ComptaMat.Parametre.EntrFiscRules.SortieCapsule(ComptaMat.Parametre.ParametreCst.TypeCapsuleEnum.Taxe, this.EntrFisc) != ComptaMat.Parametre.ParametreCst.ModePaieCapsEnum.PaiementObligatoire
+                            || this.ParamStock.CapsStockPhyAppo)
                         {
+                            if (ComptaMat.Parametre.EntrFiscRules.SortieCapsule(ComptaMat.Parametre.ParametreCst.TypeCapsuleEnum.Taxe, this.EntrFisc) == ComptaMat.Parametre.ParametreCst.ModePaieCapsEnum.PaiementObligatoire
+                            || !this.ParamStock.CapsStockPhyAppo)
+                            {
+                            }
+                            else
+                                inTaxe = -1;
                         }
                         else
                             inTaxe = -1;
                     }
-                    else
-                        inTaxe = -1;
                 }
 
                 if (inMiastzab == -1 || inTaxe == -1)
