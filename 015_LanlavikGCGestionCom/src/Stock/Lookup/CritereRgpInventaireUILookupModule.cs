@@ -18,10 +18,9 @@ namespace Lanlavik.GC.GestionCom.Stock.Lookup
     public class CritereRgpInventaireUILookupModule : UICustomLookupModule<CritereRgpInventaireUILookupModule, CritereRgpInventaireUI, string, CritereRgpInventaireUIFilter>
     {
         /// <summary>
-        /// This list is static and is cleared and refilled on each load, so every instance shares
-        /// the latest result.
+        /// This list belongs to the instance and is replaced by a new list on each load.
         /// </summary>
-        private static List<CritereRgpInventaireUI> _listeCriteres = new List<CritereRgpInventaireUI>();
+        private List<CritereRgpInventaireUI> _listeCriteres = new List<CritereRgpInventaireUI>();
         //la liste des compositions de code pourra être statique après avoir été instanciée au moins une fois
         private static List<CompoCodeElement> _listeCompoCode = null;
 
@@ -32,7 +31,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Lookup
             var libelleDepot = ApplicationResources.Instance.GetString("GestionCom.Stock.SaisieInventaireForm.RegroupementDepot");
 
             //on vide les éventuelles données des chargements précédents
-            _listeCriteres.Clear();
+            _listeCriteres = new List<CritereRgpInventaireUI>();
 
             _listeCriteres.Add(new CritereRgpInventaireUI { Libelle = libelleFamille, Correspondance = "LibelleFamille" });
             _listeCriteres.Add(new CritereRgpInventaireUI { Libelle = libelleArticle, Correspondance = "CodeProduit" });
@@ -96,8 +95,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Lookup
                     }
                 }
             }
-            // The static list itself is returned, so a later load changes the collection that
-            // callers hold.
+            // A later load builds a new list, so the collection that callers hold is not changed.
             return _listeCriteres;
         }
 
