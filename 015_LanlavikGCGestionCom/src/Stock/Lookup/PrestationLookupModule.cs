@@ -67,9 +67,10 @@ namespace Lanlavik.GC.GestionCom.Stock.Lookup
                     break;
                 case ModeSaisieTravailFaconEnum.PassagePresRec:
                     // The list ends up holding only the reintegration type; if it was not loaded,
-                    // it holds a single null entry.
+                    // it ends up empty.
                     list.Clear();
-                    list.Add(prestationPresRec);
+                    if (prestationPresRec != null)
+                        list.Add(prestationPresRec);
                     break;
             }
             // Any other mode returns the full list unfiltered.
