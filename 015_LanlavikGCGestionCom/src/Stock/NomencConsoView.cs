@@ -201,7 +201,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                         {
                             SyntheseFournitureElement elementSynthese = new SyntheseFournitureElement();
                             elementSynthese.ProduitId = fourniture.ProduitId;
-                            elementSynthese.Code = fourniture.Produit.Code;
+                            elementSynthese.Code = fourniture.Produit != null ? fourniture.Produit.Code : "";
                             elementSynthese.Libelle = fourniture.Produit != null ? fourniture.Produit.LibCourt : "";
                             elementSynthese.Quantite = Convert.ToDecimal(fourniture.Qt);
                             elementSynthese.Pmpa = fourniture.Pmpa.HasValue ? fourniture.Pmpa.Value : 0;
