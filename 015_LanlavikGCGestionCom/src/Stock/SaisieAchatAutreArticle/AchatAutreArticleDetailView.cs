@@ -366,7 +366,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle
             }
 
             Lanlavik.Data.BusinessResult bsr;
-            Lanlavik.GC.GestionCom.Produits.Produit produit = this.Module.InstanceFor<Produits.ProduitDataProvider>().ProduitUIService.DonnerElement(this.Produit.Id, out bsr);
+            Lanlavik.GC.GestionCom.Produits.Produit produit = e.EntityView.Module.InstanceFor<Produits.ProduitDataProvider>().ProduitUIService.DonnerElement(e.EntityView.Produit.Id, out bsr);
             ThrowBusinessResult(bsr);
 
             if (produit != null && Lanlavik.GuidHelper.IsNullOrEmpty(e.EntityView.EmplacementId) && ModuleSaisieAchatAutreArticle.DepotCourantGereEmplacements() && produit.GestionEmplacement)
@@ -424,6 +424,11 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle
         /// <param name="e">La variable UpdatablePropertyChangedEventArgs contient l'entité StockProduitView, la propriété Id de StockProduitView, la valeur courante de la propriété ProduitProperty et l'objet businessResult du module.</param>
         void IdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Produits.StockProduit, Produits.StockProduitView, Guid> e)
         {
+            if (!Object.ReferenceEquals(e.EntityView.ParentView, this))
+            {
+                return;
+            }
+
             Lanlavik.Data.BusinessResult bsr;
             Guid? fournisseurId;
             Lanlavik.ServiceModel.ServiceProviderHelper<IAchatAutreArticleService>.Instance.RecupererParamVisuel(e.CurrentValue, out fournisseurId, out bsr);
