@@ -143,10 +143,10 @@ namespace Lanlavik.GC.GestionCom.Stock
                         AffecterEntiteNavigation(entiteListeNavigation, CurrentEntity.AchatCinqPourcent);
                         Manager.AjouterElement(entiteListeNavigation);
                     }
+                    // Cost prices are updated only when the save succeeded, from the saved details;
+                    // its result is merged so any error surfaces in the same report.
+                    resultSauvegarde.Merge(this.MettreAJourPrixRevient(CurrentEntity.AchatCinqPourcent.UniteVolume));
                 }
-                // Cost prices are updated even when the save itself failed, using whatever details
-                // the current item holds; its result is merged so both errors surface together.
-                resultSauvegarde.Merge(this.MettreAJourPrixRevient(CurrentEntity.AchatCinqPourcent.UniteVolume));
             }
             this.CheckBusinessResult(resultSauvegarde);
         }
