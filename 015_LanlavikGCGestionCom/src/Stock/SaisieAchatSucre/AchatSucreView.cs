@@ -521,7 +521,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieAchatSucre
 			e.Params.LotId = LotId;
 
 			// The entry date is passed as the lot filter's creation date.
-			e.Params.DateCreation = Dt.Value;
+			e.Params.DateCreation = Dt ?? DateTime.Now;
 
 			//Hack de récupération de l'unité de stock du produit pour affichage des bonnes colonnes de contenance dans la liste
 			BusinessResult produitResult;
