@@ -120,9 +120,9 @@ namespace Lanlavik.GC.GestionCom.Stock
 
         private void Manager_OnNeedSelection(object sender, NavigationListeSelectionEventArgs<EnteteMvtListe, Lanlavik.Windows.Data.EntityViewBase<EnteteMvtListe>> e)
         {
-            // Marks as selected the list row whose Id equals the current item's CapsuleId; every
+            // Marks as selected the list row whose Id equals the current item's Id; every
             // other row is left unselected.
-            if (e.Entity.Id.Equals(this.CurrentItem.CapsuleId))
+            if (e.Entity.Id.Equals(this.CurrentItem.Id))
             {
                 e.Selection = true;
             }
