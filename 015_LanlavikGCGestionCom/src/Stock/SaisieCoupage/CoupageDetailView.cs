@@ -406,7 +406,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCoupage
             {
                 BusinessResult<Produit> produitResult = this.Module.InstanceFor<ProduitUIService>().DonnerElement(produitId);
                 result.Merge(produitResult);
-                if (result.IsSuccess && produitResult.Value != null)
+                if (result.IsSuccess && produitResult.Value != null && !produitResult.Value.FamPdtId.IsNullOrEmpty())
                 {
                     BusinessResult famResult;
                     FamArt fam = this.Module.InstanceFor<FamArtUIService>().DonnerElement((Guid)produitResult.Value.FamPdtId, out famResult);
