@@ -198,7 +198,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDeclassementRepli
                                 if (VinAlcRules.EstConcerneParAlcoolPur(vinAlcSortant.TypeVinAlcId, vinAlcSortant.QualiteAlcId, vinAlcSortant.DematLibelleFiscal))
                                 {
                                     // Alcool interdit
-                                    famillePdtSortant.AddError(() => ProduitEntrantDetail.ProduitKey,
+                                    e.BusinessResult.AddError(() => ProduitEntrantDetail.ProduitKey,
                                         GestionCom.BusinessErrorKindsGestionCom.DeclassementRepli.AlcoolInterdit,
                                         BusinessErrorResGestionCom.DeclassementRepli.AlcoolInterdit);
                                     CheckBusinessResult(famillePdtSortant);
@@ -639,6 +639,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDeclassementRepli
 
         private void DeclassementRepliViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<DeclassementRepli, DeclassementRepliView> e)
         {
+            if (e.EntityView != this)
+                return;
             // The date and vintage checks run first, and their errors make IsSuccess false, which
             // skips the manipulation and stock checks at the end.
             ControlerDateSaisieCampagneEtDrm(e);
