@@ -137,7 +137,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDecondiBt
 		private void QteProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<DecondiBt, DecondiBtView, int?> e)
 		{
 			if (chgtDepuisArticle == false)
-			ControlerQte(e.ProposedValue.Value, e.Property.Name, e.EntityView.Entity, e.BusinessResult);
+			ControlerQte(e.ProposedValue.GetValueOrDefault(), e.Property.Name, e.EntityView.Entity, e.BusinessResult);
 		}
 		/// <summary>
 		/// Handler appele quand la donnee QteRemiseEnStock est en cours de modification.
@@ -217,7 +217,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDecondiBt
 			{
 				if (GuidHelper.IsNullOrEmpty(EmplacementId))
 				{
-					EmplacementId = EmplacementParDefaut.EmplacementId;
+					EmplacementId = EmplacementParDefaut?.EmplacementId;
 				}
 			}
 			else
@@ -301,7 +301,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDecondiBt
 		/// <param name="e">Arguments lies a l'evenement.</param>
 		private void VolEcartProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<DecondiBt, DecondiBtView, decimal?> e)
 		{
-			CalculerVolReel(e.CurrentValue.Value);
+			if (e.CurrentValue.HasValue)
+				CalculerVolReel(e.CurrentValue.Value);
 		}
 		/// <summary>
 		/// Handler appele quand la donnee EtatFiscalId a ete changee.
@@ -436,6 +437,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDecondiBt
 		/// <param name="e">Arguments lies a l'evenement.</param>
 		private void DecondiBtViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<DecondiBt, DecondiBtView> e)
 		{
+			if (e.EntityView != this)
+				return;
 			bool estRCA = ApplicationRules.EstRegistreDeCave(InfosDossierUIContext.DefaultContext.PossedeModuleRegistreDeCaveActif, InfosAppliUIContext.DefaultContext.ApplicationGC == CommonCst.LogicielGC.RCA);
 
 			ControlerDateSaisieCampagneEtDrm(e);
