@@ -174,7 +174,10 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement {
                 // family; it reads VinAlcUtilise, which can be null when the family has no
                 // wine/alcohol entry.
                 if (prd != null && !prd.FamPdtId.IsNullOrEmpty()) {
-                    e.Params.VinAlcIdCompatible = this.VinAlcUtilise.Id;
+                    var vinAlc = this.VinAlcUtilise;
+                    if (vinAlc != null) {
+                        e.Params.VinAlcIdCompatible = vinAlc.Id;
+                    }
                 }
                 // In per-cuvee automatic stock mode the packaging filter is dropped and packaging
                 // products are added to the listed types.
@@ -253,9 +256,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement {
                 e.Params.MillesimeId = Produit.MillesimeId;
                 e.Params.CuveeId = Produit.CuveeId;
             }
-            // The depot Id is passed as both company and depot; the cast of a Guid to Guid is a
-            // no-op.
-            e.Params.SocieteId = (Guid)this.DepotId;
+            // The parent's company and this line's depot filter the lots; both are cast to Guid.
+            e.Params.SocieteId = (Guid)((DegorgementView)this.ParentView).SocieteId;
             e.Params.DepotId = (Guid)this.DepotId;
             // Handled is set after filling the parameters so the lookup uses this filter as given.
             e.Handled = true;
