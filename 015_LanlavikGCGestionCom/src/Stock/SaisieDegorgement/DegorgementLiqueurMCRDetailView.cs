@@ -172,7 +172,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
             // product data rather than what the view holds.
             Produit produitCourant = this.Module
                 .InstanceFor<ProduitUIService>()
-                .DonnerElement(this.ProduitId, out res);
+                .DonnerElement(e.EntityView.ProduitId, out res);
             // Errors from loading the product are kept in the result even though the liqueur rule
             // still runs afterwards.
             e.BusinessResult.Merge(res);
@@ -190,26 +190,28 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
         /// <param name="e">Informations complémentaires sur l'événement.</param>
         private void ProduitKeyProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<DegorgementLiqueurMCRDetail, DegorgementLiqueurMCRDetailView, EntityKey> e)
         {
-            if (this.ProduitKey != null)
+            if (e.EntityView.ProduitKey != null && !((Guid)e.CurrentValue["Id"]).IsNullOrEmpty())
             {
-                // The product key holds the list row chosen in the lookup; its "Id" column is
+                // The product key holds the list row chosen in the lookup (a blank row, as a line
+                // without product gets, is no product); its "Id" column is
                 // copied into ProduitId so that ProduitAdditionnelUtilise, which depends on
                 // ProduitId, can load the full product used on the next two lines.
                 e.EntityView.ProduitId = (Guid)e.CurrentValue["Id"];
 
-                FamArt famArt = FamArtUIRules.FamArtUtiliseCourant(this.ProduitAdditionnelUtilise, Module);
+                Produit produit = e.EntityView.ProduitAdditionnelUtilise;
+                FamArt famArt = FamArtUIRules.FamArtUtiliseCourant(produit, Module);
                 // The weighted average cost is looked up for this product in the line's depot and
                 // the parent disgorgement's company, using the product's packaging, vintage and
                 // blend, with no fiscal state. When no depot is chosen yet, DepotId falls back to
                 // Guid.Empty. The family's alcohol flag is passed along with the family itself.
-                this.PMPADetail = PrixRevientUIService.RecupererPMPA(this.ProduitAdditionnelUtilise.Id, DepotId.GetValueOrDefault(), ((DegorgementView)(this.ParentView)).SocieteId, this.ProduitAdditionnelUtilise.CondiProduitId, this.ProduitAdditionnelUtilise.MillesimeId, this.ProduitAdditionnelUtilise.CuveeId, ParametreCst.EtatFiscalLogeCode.Aucun, this.ProduitAdditionnelUtilise, famArt, famArt.VinAlc);
+                e.EntityView.PMPADetail = PrixRevientUIService.RecupererPMPA(produit.Id, e.EntityView.DepotId.GetValueOrDefault(), ((DegorgementView)(e.EntityView.ParentView)).SocieteId, produit.CondiProduitId, produit.MillesimeId, produit.CuveeId, ParametreCst.EtatFiscalLogeCode.Aucun, produit, famArt, famArt.VinAlc);
             }
             else
             {
                 // With no product selected, the identifier is reset to Guid.Empty and the cost to
                 // zero rather than left holding the old product's values.
                 e.EntityView.ProduitId = Guid.Empty;
-                this.PMPADetail = 0;
+                e.EntityView.PMPADetail = 0;
             }
             // Any lot picked for the previous product no longer applies, so it is cleared on every
             // product change, including when the product is removed.
@@ -383,7 +385,11 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
         {
             // The lot field becomes read-only or editable according to the product's lot
             // indication flag, and it is re-evaluated when that flag changes.
-            get { return Lanlavik.Windows.Rights.RightTypeHelper.ReadOnlyToRightType(ProduitAdditionnelUtilise.IndicationLot); }
+            get
+            {
+                Produit produit = ProduitAdditionnelUtilise;
+                return Lanlavik.Windows.Rights.RightTypeHelper.ReadOnlyToRightType(produit != null ? produit.IndicationLot : false);
+            }
         }
 
         /// <summary>
