@@ -13,8 +13,12 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
     {
         public DegorgementUIView()
         {
-            DegorgementUIViewInstance.SetDefaultValues += DegorgementUIViewInstance_SetDefaultValues;
-            CommentaireProperty.Changed += CommentaireProperty_Changed;
+        }
+
+        static DegorgementUIView()
+        {
+            DegorgementUIViewInstance.SetDefaultValues += (sender, e) => e.EntityView.DegorgementUIViewInstance_SetDefaultValues(sender, e);
+            CommentaireProperty.Changed += (sender, e) => e.EntityView.CommentaireProperty_Changed(sender, e);
         }
 
         private void CommentaireProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<DegorgementUI, DegorgementUIView, string> e)
