@@ -73,7 +73,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
         private void DtProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Degorgement, DegorgementView, DateTime?> e)
         {
             BusinessResult<IEnumerable<DegorgementTauxBVDLiesReferentiel>> listeReferentiel = this.DonnerTauxReferentielBVDLies();
-            if (CheckBusinessResult(listeReferentiel))
+            if (CheckBusinessResult(listeReferentiel) && e.CurrentValue.HasValue)
             {
                 // The lees rate reference list is loaded again on each date change, and the rate
                 // is picked from it for the new date.
@@ -98,8 +98,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
                 // The total is adjusted by the difference rather than summed again over the detail
                 // list. For example, a total of 50 with one detail going from 10 to 15 gives 50 -
                 // 10 + 15 = 55.
-                VolumeLiqueurMCR = VolumeLiqueurMCR - e.OldValue;
-                VolumeLiqueurMCR = VolumeLiqueurMCR + e.CurrentValue;
+                VolumeLiqueurMCR = VolumeLiqueurMCR - (e.OldValue ?? 0m);
+                VolumeLiqueurMCR = VolumeLiqueurMCR + (e.CurrentValue ?? 0m);
             }
             // Both flags are reset even when the adjustment was skipped, so each flag covers only
             // the one change that follows its setting.
@@ -145,7 +145,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
             int TAUX_CIPAGE = 100;
             // This handler is attached to a property of every StockProduitView. The parent check
             // limits the work to stock lines that belong to this disgorging view.
-            if (e.EntityView.ParentView is DegorgementView)
+            if (ReferenceEquals(e.EntityView.ParentView, this))
             {
 
                 // Nb Bouteilles disponibles
