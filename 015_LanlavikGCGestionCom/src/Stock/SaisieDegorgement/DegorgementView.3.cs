@@ -53,10 +53,9 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
 				// kept.
 				this.ListeDegorgementLiqueurMCRDetail.Clear();
 			}
-			// Value is dereferenced without a check, so this handler assumes the bottle count is
-			// never cleared to null once editing starts.
+			// A cleared bottle count is treated as zero.
 			this.VolumeLiqueurMCR =
-				DegorgementRules.MettreAJourVolumeLiqueurMCR(this.Dose, e.CurrentValue.Value);
+				DegorgementRules.MettreAJourVolumeLiqueurMCR(this.Dose, e.CurrentValue.GetValueOrDefault());
 			//Calcul du volume dégorgé				
 			if (this.Produit.Produit != null && !GuidHelper.IsNullOrEmpty(this.Produit.CondiId))
 			{
@@ -69,7 +68,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
 						DegorgementRules.MettreAJourVolumeADegorge(
 						e.EntityView.Produit.Produit,
 						condi,
-						e.EntityView.NbBouteilles.Value
+						e.EntityView.NbBouteilles.GetValueOrDefault()
 						);
 			}
 			else
