@@ -249,8 +249,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
             // Destination total = destination bottles × volume per bottle to disgorge, plus lees,
             // dosing return and loss. Example: 600 to disgorge over 400 bottles is 1.5 each, so
             // 300 destination bottles give 450. Any null operand, or NbBouteilles null, makes the
-            // whole result null. A zero NbBouteilles throws DivideByZeroException.
-            return ((this.DegorgementDestination.NbBouteilles * (this.VolumeADegorge / this.NbBouteilles)) + this.DegorgementBVDLies.Volume + this.DegorgementRetourDoseuse.Volume) + VolumePerte;
+            // whole result null. A zero NbBouteilles is treated like a null one.
+            return ((this.DegorgementDestination.NbBouteilles * (this.VolumeADegorge / (this.NbBouteilles == 0 ? null : this.NbBouteilles))) + this.DegorgementBVDLies.Volume + this.DegorgementRetourDoseuse.Volume) + VolumePerte;
         }
         #endregion
     }
