@@ -63,6 +63,13 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
             VolumeProperty.FixedInteger = true;
             VolumeProperty.InputFormatText = "##0.######";
             VolumeProperty.MinValue = 0;
+            // The instance and property events are shared by every view: one subscription hands each to the view it concerns.
+            DegorgementRetourDoseuseViewInstance.SetDefaultValues += (sender, e) => e.EntityView.DegorgementRetourDoseuseViewInstance_SetDefaultValues(sender, e);
+            DegorgementRetourDoseuseViewInstance.Initialized += (sender, e) => e.EntityView.DegorgementRetourDoseuseViewInstance_Initialized(sender, e);
+            DegorgementRetourDoseuseViewInstance.Validating += (sender, e) => e.EntityView.DegorgementRetourDoseuseViewInstance_Validating(sender, e);
+            VolumeProperty.Changing += (sender, e) => e.EntityView.VolumeProperty_Changing(sender, e);
+            ProduitIdProperty.Changed += (sender, e) => e.EntityView.ProduitIdProperty_Changed(sender, e);
+            ProduitKeyProperty.Changed += (sender, e) => e.EntityView.ProduitKeyProperty_Changed(sender, e);
         }
 
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
@@ -130,21 +137,21 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
             }
         }
 
+        // The lookup events carry no view: the latest view alone fills their filters, and the earlier ones are let go.
+        private static DegorgementRetourDoseuseView abonneCourant;
+
         /// <summary>
         /// Initialise une nouvelle instance de la classe <see cref="DegorgementRetourDoseuseView"/>.
         /// </summary>
         public DegorgementRetourDoseuseView()
         {
-            // Initialize instance events
-            DegorgementRetourDoseuseViewInstance.SetDefaultValues += DegorgementRetourDoseuseViewInstance_SetDefaultValues;
-            DegorgementRetourDoseuseViewInstance.Initialized += DegorgementRetourDoseuseViewInstance_Initialized;
-            DegorgementRetourDoseuseViewInstance.Validating += DegorgementRetourDoseuseViewInstance_Validating;
-            // Initialize property events
-            VolumeProperty.Changing += VolumeProperty_Changing;
-            // Initialize property events
-            ProduitIdProperty.Changed += ProduitIdProperty_Changed;
-            // Initialize property events
-            ProduitKeyProperty.Changed += ProduitKeyProperty_Changed;
+            if (abonneCourant != null)
+            {
+                Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.GC.Cuverie.Inventaire.Lookup.ListeContenantsLookupModule, Lanlavik.GC.Cuverie.Inventaire.ContenantListe, Lanlavik.GC.Cuverie.Inventaire.Views.ContenantListeView, System.Guid, Lanlavik.GC.Cuverie.Inventaire.ContenantListeLookupFilterUI, Lanlavik.GC.Cuverie.Inventaire.Views.ContenantListeLookupFilterUIView>.LookupEvents[ContenantIdProperty].Initialize -= abonneCourant.DegorgementRetourDoseuseView_Initialize_Lookup_Produit;
+                Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.GC.GestionCom.Stock.Lookup.DepotLookupModule, Lanlavik.GC.GestionCom.Stock.Depot, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.GC.GestionCom.Stock.Depot>, System.Guid, Lanlavik.GC.GestionCom.Stock.Lookup.DepotLookupFilter, Lanlavik.Windows.Data.EntityViewBase<Lanlavik.GC.GestionCom.Stock.Lookup.DepotLookupFilter>>.LookupEvents[DepotIdProperty].Initialize -= abonneCourant.DegorgementRetourDoseuseView_Initialize;
+                Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.GC.GestionCom.Produits.Lookup.ProduitListeLookupModule, Lanlavik.GC.GestionCom.Produits.ProduitListe, Lanlavik.GC.GestionCom.Produits.Lookup.ProduitListeView, Lanlavik.Data.EntityKey, Lanlavik.GC.GestionCom.Produits.ProduitListeFilter, Lanlavik.GC.GestionCom.Produits.Lookup.ProduitListeFilterView>.LookupEvents[ProduitKeyProperty].Initialize -= abonneCourant.DegorgementRetourDoseuseView_InitializeLookupProduit;
+            }
+            abonneCourant = this;
             // Initialize lookup events
             Lanlavik.Windows.Lookups.Internal.UILookupModuleBase<Lanlavik.GC.Cuverie.Inventaire.Lookup.ListeContenantsLookupModule, Lanlavik.GC.Cuverie.Inventaire.ContenantListe, Lanlavik.GC.Cuverie.Inventaire.Views.ContenantListeView, System.Guid, Lanlavik.GC.Cuverie.Inventaire.ContenantListeLookupFilterUI, Lanlavik.GC.Cuverie.Inventaire.Views.ContenantListeLookupFilterUIView>.LookupEvents[ContenantIdProperty].Initialize += this.DegorgementRetourDoseuseView_Initialize_Lookup_Produit;
             // Initialize lookup events
