@@ -309,8 +309,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 // The cost price is worked out only when the average unit cost of the product
                 // used, the bottle count and the volume to disgorge are all non-zero; in every
-                // other case it is reset to 0. A null bottle count passes this test.
-                if (degorgement.PMPAProduitUtilise != null && degorgement.PMPAProduitUtilise != 0 && degorgement.NbBouteilles != 0 &&
+                // other case it is reset to 0. A null bottle count also resets it to 0.
+                if (degorgement.PMPAProduitUtilise != null && degorgement.PMPAProduitUtilise != 0 && degorgement.NbBouteilles != null && degorgement.NbBouteilles != 0 &&
                     degorgement.VolumeADegorge != null && degorgement.VolumeADegorge != 0)
                 {
                     decimal qtDestinationFabriquee = 0;
