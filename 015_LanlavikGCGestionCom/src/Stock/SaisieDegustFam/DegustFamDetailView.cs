@@ -61,12 +61,11 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegustFam
         private void ProduitKeyProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<StockProduit, StockProduitView, EntityKey> e)
         {
             // This check runs only with the standalone cellar register module. It refuses a base
-            // wine meant for sparkling wine. produit.FamPdtId.Value throws if the family is
-            // missing.
+            // wine meant for sparkling wine. A product without a family is not checked.
             if (InfosDossierUIContext.DefaultContext.PossedeModuleRegistreDeCaveAutonomeActif && (e.ProposedValue != null))
             {
                 var produit = ProduitDetail.DonnerProduit(e.ProposedValue);
-                if (produit != null)
+                if ((produit != null) && (produit.FamPdtId != null))
                 {
                     //Le VinAlc n'est plus renseigné sur le produit en paramétrage (il l'est sur l'article) donc il faut aller le chercher via la famille de l'article
                     var famArt = ((IObjectProvider)Module).InstanceFor<FamArtUIService>((IObjectDescription<FamArtUIService>)FamArtUIService.DefaultDescription).DonnerElement(produit.FamPdtId.Value);
@@ -944,8 +943,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegustFam
         {
             get
             {
-                // EntrFiscId.Value throws if the depot-company link has no fiscal entity.
-                if (this.DepotSociete != null && !this.DepotSociete.EntrFiscId.Value.IsNullOrEmpty())
+                // No fiscal entity is returned if the depot-company link has none.
+                if (this.DepotSociete != null && !this.DepotSociete.EntrFiscId.IsNullOrEmpty())
                 {
                     BusinessResult entrFiscBizResult;
                     var value = this.parametreComptaMatProvider.EntrFiscUIService.DonnerElement(this.DepotSociete.EntrFiscId.Value, out entrFiscBizResult);
@@ -1084,8 +1083,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegustFam
                     if (VinAlcUtilise.TypeVinAlcId.HasValue)
                     {
                         // Strength can be entered only for bulk pure-alcohol products.
-                        // ProduitDetail.CondiUtilise is not null-checked.
-                        if (VinAlcRules.EstConcerneParAlcoolPur(VinAlcUtilise.TypeVinAlcId.Value, VinAlcUtilise.QualiteAlcId, VinAlcUtilise.DematLibelleFiscal) && !ProduitDetail.CondiUtilise.Loge)
+                        // Without packaging the cell stays read-only.
+                        if (VinAlcRules.EstConcerneParAlcoolPur(VinAlcUtilise.TypeVinAlcId.Value, VinAlcUtilise.QualiteAlcId, VinAlcUtilise.DematLibelleFiscal) && (ProduitDetail.CondiUtilise != null) && !ProduitDetail.CondiUtilise.Loge)
                         {
                             return RightType.Writeable;
                         }
