@@ -54,11 +54,11 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDepot
         
         private void SelectionProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteUI, Lanlavik.GC.GestionCom.Stock.SaisieDepot.DepotSocieteUIView, System.Nullable<bool>> e)
         {
-            if ((false == e.CurrentValue.Value))
+            if ((false == e.CurrentValue))
             {
-                this.DepotSociete.BeginEdit();
-                this.DepotSociete.NrAcciseDifferent = false;
-                this.DepotSociete.EndEdit();
+                e.EntityView.DepotSociete.BeginEdit();
+                e.EntityView.DepotSociete.NrAcciseDifferent = false;
+                e.EntityView.DepotSociete.EndEdit();
             }
         }
         
@@ -67,7 +67,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDepot
         {
             get
             {
-                if (((true == this.Selection.Value) 
+                if (((true == this.Selection) 
                             && (true != Lanlavik.GuidHelper.IsNullOrEmpty(this.DepotSociete.EntrFiscId))))
                 {
                     return Lanlavik.Rights.RightType.Modification;
