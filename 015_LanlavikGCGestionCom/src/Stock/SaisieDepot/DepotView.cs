@@ -189,12 +189,12 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDepot
         {
             if (e.ProposedValue == false)
             {
-                if (this.Entity.EstDepotConsigne == true)
+                if (e.EntityView.Entity.EstDepotConsigne == true)
                 {
                     // On remonte toutes les SA présent sur le poste
                     BusinessResult resultat;
-                    IEnumerable<EntrepriseFacturante> listeEntreprise = this.Module.InstanceFor<EntrepriseFacturanteUIService>(EntrepriseFacturanteUIService.DefaultDescription).DonnerListe(out resultat);
-                    if (this.CheckBusinessResult(resultat))
+                    IEnumerable<EntrepriseFacturante> listeEntreprise = e.EntityView.Module.InstanceFor<EntrepriseFacturanteUIService>(EntrepriseFacturanteUIService.DefaultDescription).DonnerListe(out resultat);
+                    if (e.EntityView.CheckBusinessResult(resultat))
                     {
                         if (listeEntreprise.Count() >1)
                         {
