@@ -83,6 +83,9 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDepot
     // Set maximum lengths
 
             LibelleProperty.MaxLength = CommonCst.TailleDonnees.LIBELLE_TAILLE;
+
+            // subscription to property entity view changing events, routed to the view raising the event
+            LibelleProperty.Changing += (sender, e) => e.EntityView.LibelleProperty_Changing(sender, e);
         }
 
         /// <summary>
@@ -93,8 +96,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDepot
         /// </remarks>
         public EmplacementView()
         {
-            // subscription to property entity view changing events
-            LibelleProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<Emplacement, EmplacementView, global::System.String>>(LibelleProperty_Changing);
+            // subscription to property entity view changing events is made once in the static constructor
         }
 
         /// <summary>
