@@ -50,6 +50,12 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         private bool? _estMultiSociete;
 
+        /// <summary>
+        /// True when the last template build could not read the fiscal warehouses. That template
+        /// is then not kept.
+        /// </summary>
+        private bool _entrFiscEnEchec;
+
         public SaisieDepotModule(ISaisieTiersList formSaisie)
         {
             SaisieTiersList = formSaisie;
@@ -110,11 +116,17 @@ namespace Lanlavik.GC.GestionCom.Stock
         {
             get
             {
-                // Built on first use and kept for the module's lifetime. Companies or fiscal
-                // warehouses added later are not seen until a new module is created.
+                // Built on first use and kept for the module's lifetime, unless the fiscal
+                // warehouses could not be read. Companies or fiscal warehouses added later are not
+                // seen until a new module is created.
                 if (_modeleDepotSocieteUI == null)
                 {
-                    _modeleDepotSocieteUI = ConstruireLstDepotSocieteUI();
+                    List<DepotSocieteUI> modele = ConstruireLstDepotSocieteUI();
+                    if (_entrFiscEnEchec)
+                    {
+                        return modele;
+                    }
+                    _modeleDepotSocieteUI = modele;
                 }
                 return _modeleDepotSocieteUI;
             }
@@ -282,19 +294,21 @@ namespace Lanlavik.GC.GestionCom.Stock
         private List<DepotSocieteUI> ConstruireLstDepotSocieteUI()
         {
             BusinessResult resultat;
+            BusinessResult resultatEntrFisc;
 
             // Fiscal warehouses are sorted by city, then CVI number, then excise number. That sort
             // gives the row order under each company.
             var établissementFacturants = InstanceFor<ParametreComptaMatDataProvider>().EntrFiscUIService
-                .DonnerListe(out resultat)
+                .DonnerListe(out resultatEntrFisc)
                 .ToList()
                 .OrderBy(unEntrFisc => unEntrFisc.AdressePostale.Ville)
                 .ThenBy(unEntrFisc => unEntrFisc.NrCVI)
                 .ThenBy(unEntrFisc => unEntrFisc.NrAccise);
 
-            // The same result variable is reused, so the check below sees the company-list result.
+            // The fiscal-warehouse and company-list results are checked separately.
             var sociétéFacturantes = InstanceFor<EntrepriseFacturanteUIService>().DonnerListe(out resultat).ToList();
 
+            _entrFiscEnEchec = !CheckBusinessResult(resultatEntrFisc);
             CheckBusinessResult(resultat);
             List<EntrFisc> lstEntrFisc = new List<EntrFisc>();
             // Fiscal-warehouse rows are added only when the companies tab is hidden. Otherwise
