@@ -21,6 +21,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDistillerie
             // The handler is attached per instance to a static property. Each view instance adds
             // its own subscription.
             DistillerieUIViewInstance.SetDefaultValues += DistillerieUIViewInstance_SetDefaultValues;
+            ListeStocks = new List<Stock>();
         }
 
         void DistillerieUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<DistillerieUI, DistillerieUIView> e)
