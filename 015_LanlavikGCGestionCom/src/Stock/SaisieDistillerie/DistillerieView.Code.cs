@@ -319,14 +319,14 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDistillerie
         private void ControlerDateSaisieCampagneEtDrm(EntityInstancePropertyValidatingEventArgs<Distillerie, DistillerieView> e)
         {
             //Vérification que la date saisie est dans les campagnes fiscales définies pour l'écran SMV
-            if (this.Dt.HasValue)
+            if (e.EntityView.Dt.HasValue)
             {
-                List<Guid> depotSelectionne = new List<Guid>() { this.DepotId };
+                List<Guid> depotSelectionne = new List<Guid>() { e.EntityView.DepotId };
 
                 BusinessResult<Boolean> resultat = ServiceProviderHelper<IMvtComptaMatService>.Instance.EstDateSaisieAppartientCampagneOuverte(
-                    this.SocieteId,
+                    e.EntityView.SocieteId,
                     depotSelectionne,
-                    this.Dt.Value);
+                    e.EntityView.Dt.Value);
 
                 e.BusinessResult.Merge(resultat);
 
@@ -345,9 +345,9 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDistillerie
                     DateTime periode;
 
                     BusinessResult<Boolean> result = ServiceProviderHelper<IMvtComptaMatService>.Instance.EstDateSaisieAppartientDRMEnCours(
-                        this.SocieteId,
+                        e.EntityView.SocieteId,
                         depotSelectionne,
-                        this.Dt.Value,
+                        e.EntityView.Dt.Value,
                         out dateLibre,
                         out periode);
 
@@ -361,7 +361,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDistillerie
                             if (DialogBox.ShowMessage(
                                 ApplicationResources.Instance.GetString("ComptaMat.Declarations.MvtComptaMat.QuestionDateSaisieHorsDRM",
                                                                          periode.ToString("MM/yyyy", CultureInfo.CurrentCulture),
-                                                                         this.Dt.Value.ToShortDateString()),
+                                                                         e.EntityView.Dt.Value.ToShortDateString()),
                                                                          MessageBoxButton.YesNo) != MessageBoxResult.Yes)
                             {
                                 e.BusinessResult.AddError<DateTime>(() => entite.Dt,
@@ -389,16 +389,18 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDistillerie
         /// <param name="e">Argument de l'événément.</param>
         private void DistillerieViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Distillerie, DistillerieView> e)
         {
+            if (e.EntityView != this)
+                return;
             // Controler la date de saisie en fonction de la campagne fiscale et de la DRM en cours
             this.ControlerDateSaisieCampagneEtDrm(e);
 
             //Verification sur les volumes si tous à null ou zero
-            if (e.EntityView.UpdatingEntity.VolumeDRARouge <= decimal.Zero
-                && e.EntityView.UpdatingEntity.VolumeDRABlanc <= decimal.Zero
-                && e.EntityView.UpdatingEntity.VolumeLies <= decimal.Zero
-                && e.EntityView.UpdatingEntity.VolumeRebeche <= decimal.Zero
-                && e.EntityView.UpdatingEntity.VolumeBVD <= decimal.Zero
-                && e.EntityView.UpdatingEntity.VolumeBourbe <= decimal.Zero)
+            if (!(e.EntityView.UpdatingEntity.VolumeDRARouge > decimal.Zero)
+                && !(e.EntityView.UpdatingEntity.VolumeDRABlanc > decimal.Zero)
+                && !(e.EntityView.UpdatingEntity.VolumeLies > decimal.Zero)
+                && !(e.EntityView.UpdatingEntity.VolumeRebeche > decimal.Zero)
+                && !(e.EntityView.UpdatingEntity.VolumeBVD > decimal.Zero)
+                && !(e.EntityView.UpdatingEntity.VolumeBourbe > decimal.Zero))
             {
                 e.BusinessResult.AddError(
                     BusinessErrorKindsGestionCom.Stock.VolumeObligatoire,
