@@ -345,9 +345,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieFabrication
             if (prod != null)
             {
                 FamArt famArt = FamArtUtilise(prod.FamPdtId);
-                // famArt is used without a null check, so the product's family must already be
-                // cached.
-                retour.Value = !GuidHelper.IsNullOrEmpty(famArt.VinAlcId);
+                // A family that is not cached counts as carrying no alcohol data.
+                retour.Value = famArt != null && !GuidHelper.IsNullOrEmpty(famArt.VinAlcId);
             }
             return retour;
         }
