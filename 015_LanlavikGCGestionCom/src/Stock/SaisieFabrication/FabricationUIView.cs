@@ -280,7 +280,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieFabrication
                         volUtilise = Fabrication.VolFabrique;
                         BusinessResult resultat;
                         volume = Lanlavik.GC.GestionCom.Stock.StockRules.ConvVolumeVersQtStock(volUtilise.Value, Fabrication.ProduitFabrique.UniteStockId, Fabrication.ProduitFabrique.CondiUtilise.Volume, Fabrication.ProduitFabrique.CondiUtilise.Code, 0, "", out resultat);
-                        if (resultat.IsSuccess)
+                        if (!resultat.IsSuccess)
                             ThrowBusinessResult(resultat);
                     }
                 }
@@ -291,7 +291,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieFabrication
                     {
                         foreach (NomencConsoFournitureView fourniture in ligne.Fourniture)
                         {
-                            totalCoutFourniture += fourniture.Qt.Value * fourniture.Pmpa.Value;
+                            if (fourniture.Qt != null && fourniture.Pmpa != null)
+                                totalCoutFourniture += fourniture.Qt.Value * fourniture.Pmpa.Value;
                         }
                     }
                     puFabrique = PmpaRules.CalculerPrixUnitaireFabrication(totalCoutFourniture, volume);
