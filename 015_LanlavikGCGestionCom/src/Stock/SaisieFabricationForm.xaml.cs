@@ -41,7 +41,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         {
             // With no current item the nomenclature search keeps its default filter and is not
             // restricted to the manufactured product.
-            if (this.Module.CurrentItem != null)
+            if (this.Module.CurrentItem != null && this.Module.CurrentItem.Fabrication != null)
             {
                 e.Params.TypeSortie = ProduitCst.NomencSortie.TYPE_PRODUIT;
                 e.Params.ProduitId = this.Module.CurrentItem.Fabrication.ProduitFabrique.Id;
