@@ -26,24 +26,29 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieFonteSucre
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public static readonly EntityReferenceProperty<FonteSucreUI, FonteSucreUIView, FonteSucre, FonteSucreView> FonteSucreProperty = new EntityReferenceProperty<FonteSucreUI, FonteSucreUIView, FonteSucre, FonteSucreView>("FonteSucre");
 
+        /// <summary>Initializes static members of the FonteSucreUIView class.</summary>
+        static FonteSucreUIView()
+        {
+            FonteSucreUIViewInstance.SetDefaultValues += FonteSucreUIViewInstance_SetDefaultValues;
+          
+            CommentaireProperty.Changed += CommentaireProperty_Changed;
+        }
+
         /// <summary>Initializes a new instance of the FonteSucreUIView class.</summary>
         public FonteSucreUIView()
         {
-            FonteSucreUIViewInstance.SetDefaultValues += this.FonteSucreUIViewInstance_SetDefaultValues;
-          
-            CommentaireProperty.Changed += this.CommentaireProperty_Changed;
         }
-        private void CommentaireProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FonteSucreUI, FonteSucreUIView, string> e)
+        private static void CommentaireProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<FonteSucreUI, FonteSucreUIView, string> e)
         {
-            if (!this.FonteSucre.IsEditing)
+            if (!e.EntityView.FonteSucre.IsEditing)
             {
-                this.FonteSucre.BeginEdit();
+                e.EntityView.FonteSucre.BeginEdit();
             }
 
-            this.FonteSucre.Commentaire = e.CurrentValue;
+            e.EntityView.FonteSucre.Commentaire = e.CurrentValue;
         }
 
-        private void FonteSucreUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<FonteSucreUI, FonteSucreUIView> e)
+        private static void FonteSucreUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<FonteSucreUI, FonteSucreUIView> e)
         {
             if (e.NewEntity.FonteSucre == null) 
             {
