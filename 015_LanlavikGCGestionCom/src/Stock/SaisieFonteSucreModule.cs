@@ -534,7 +534,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 BusinessResult<FonteSucre> result = ServiceProviderHelper<IFonteSucreService>.Instance.SauverFonteSucre(CurrentItem.UpdatingEntity.FonteSucre);
 
                 // A failed call or a null value returns at once, so the comment is not saved for a
-                // movement that was not stored and e.Success keeps whatever the base handler set.
+                // movement that was not stored and e.Success is set to false.
                 if (CheckBusinessResult(result) && result.Value != null)
                 {
                     // The comment is copied onto the returned entity before the navigation entry
@@ -561,6 +561,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 }
                 else
                 {
+                    e.Success = false;
                     return;
                 }
 
@@ -573,7 +574,10 @@ namespace Lanlavik.GC.GestionCom.Stock
                     // server just stored the movement under.
                     var br = SauverCommentaire(CurrentItem.Commentaire, result.Value.Id);
                     if (!CheckBusinessResult(br))
+                    {
+                        e.Success = false;
                         return;
+                    }
 
                     CommentaireModifie = false;
                 }
