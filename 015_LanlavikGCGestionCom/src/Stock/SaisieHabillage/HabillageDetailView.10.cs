@@ -112,7 +112,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
         {
             get
             {
-                return this.CondiUtilise == null ? string.Empty : this.ProduitHabille.LibCourt;
+                return this.CondiUtilise == null ? string.Empty : this.CondiUtilise.LibCourt;
             }
         }
 
