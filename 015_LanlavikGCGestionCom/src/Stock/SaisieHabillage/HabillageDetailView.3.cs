@@ -305,10 +305,10 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
             if (e.EntityView.IsEditing)
             {
                 // Used quantity is recomputed before notifying, so the consumption view receives a
-                // state that is already consistent. QtHabille.Value throws if the quantity was
+                // state that is already consistent. No notification is sent while the quantity is
                 // cleared to null.
                 e.EntityView.RecalculerQtUtilisee();
-                if ((e.EntityView.Module as INomencConsoView).NomencConsoView != null)
+                if ((e.EntityView.Module as INomencConsoView).NomencConsoView != null && e.EntityView.QtHabille.HasValue)
                 {
                     (e.EntityView.Module as INomencConsoView).NomencConsoView.NotifierDonneeModifiee(e.EntityView.Id,
                         NomencConsoEnum.DonneeModifiee.QuantiteConso,
