@@ -91,7 +91,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
                     e.EntityView.Verifier_CoherenceGenerale(out coherenceResult);
                     if (coherenceResult.HasViolations())
                         e.BusinessResult.Merge(coherenceResult);
-					if ( e.EntityView.ProduitHabille.Inutilisable ) 
+					if ( e.EntityView.ProduitHabille != null && e.EntityView.ProduitHabille.Inutilisable ) 
                     {
                         e.BusinessResult.EntitiesRef[ e.EntityView.Entity ].PropertiesRef[ ProduitHabilleKeyProperty.Name ].Violations.Add( BusinessErrorKindsGestionCom.Produit.ProduitInutilisable, BusinessViolationLevel.Error, BusinessErrorResGestionCom.Produit.ProduitInutilisable, e.EntityView.ProduitHabille.Code );
                     }
@@ -358,7 +358,9 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
 
                 // This lookup and the final dressing control are outside the produced-product
                 // check. They run even when no produced product is set, and only need a used
-                // product. VinAlcUtilise is dereferenced without a null check here.
+                // product. They are skipped when the used product has no wine and alcohol data.
+                if (e.EntityView.VinAlcUtilise != null)
+                {
                 loader = e.EntityView.Module.InstanceFor<Lanlavik.GC.ComptaMat.Parametre.DRMDematLibelleFiscalUIService>(Lanlavik.GC.ComptaMat.Parametre.DRMDematLibelleFiscalUIService.DefaultDescription).DonnerElement(e.EntityView.VinAlcUtilise.DematLibelleFiscal);
 
                 e.BusinessResult.Merge(loader);
@@ -370,6 +372,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
                     e.BusinessResult.Merge(HabillageRules.ControlerHabillageDetail(
                         e.EntityView.UpdatingEntity, e.EntityView.ParamStock, e.EntityView.VinAlcUtilise.TypeVinAlcId,
                         e.EntityView.VinAlcUtilise.QualiteAlcId, loader.Value));
+                }
 
             }
 
