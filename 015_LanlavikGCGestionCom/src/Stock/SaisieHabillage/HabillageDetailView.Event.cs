@@ -229,10 +229,9 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
 						{
                             if (e.CurrentValue["CondiId"] != null)
 							{
-								// The consumed packaging is overwritten from the key only while
-								// the dressed packaging is Loge; otherwise the packaging already
-								// entered stays.
-								if (!GuidHelper.IsEqual(CondiUtiliseId, ((Guid)e.CurrentValue["CondiId"])) && CondiHabille.Loge)
+								// The consumed packaging is overwritten from the key when it
+								// differs from the packaging already entered.
+								if (!GuidHelper.IsEqual(CondiUtiliseId, ((Guid)e.CurrentValue["CondiId"])))
 								{
 									CondiUtiliseId = (Guid)e.CurrentValue["CondiId"];
 								}
