@@ -347,7 +347,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
               double pmpaFourniture = 0;
               foreach (NomencConsoFournitureView nomencConsoFournitureView in Consommation.Ligne[i].Fourniture)
               {
-                pmpaFourniture += nomencConsoFournitureView.Qt.Value * nomencConsoFournitureView.Pmpa.Value;
+                pmpaFourniture += nomencConsoFournitureView.Qt.GetValueOrDefault() * nomencConsoFournitureView.Pmpa.GetValueOrDefault();
               }
               
               if (Habillage.Detail[i].CapsuleId.HasValue)
