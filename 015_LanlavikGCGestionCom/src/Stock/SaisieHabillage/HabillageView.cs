@@ -163,15 +163,15 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
                     if (!HabillageDetailV.EmplacementUtiliseId.IsNullOrEmpty() || !HabillageDetailV.EmplacementHabilleId.IsNullOrEmpty())
                     {
                         // Si l'item courant est en modification, on n'est peut-être en erreur et il faut alors vider les emplacements avant d'appeler EndEdit()
-                        if (e.EntityView.Detail.CurrentItem.IsEditing)
+                        if (e.EntityView.Detail.CurrentItem != null && e.EntityView.Detail.CurrentItem.IsEditing)
                         {
-                            if (!HabillageDetailV.EmplacementUtiliseId.IsNullOrEmpty())
+                            if (!e.EntityView.Detail.CurrentItem.EmplacementUtiliseId.IsNullOrEmpty())
                             {
-                                HabillageDetailV.EmplacementUtiliseId = null;
+                                e.EntityView.Detail.CurrentItem.EmplacementUtiliseId = null;
                             }
-                            if (!HabillageDetailV.EmplacementHabilleId.IsNullOrEmpty())
+                            if (!e.EntityView.Detail.CurrentItem.EmplacementHabilleId.IsNullOrEmpty())
                             {
-                                HabillageDetailV.EmplacementHabilleId = null;
+                                e.EntityView.Detail.CurrentItem.EmplacementHabilleId = null;
                             }
                             e.EntityView.Detail.CurrentItem.EndEdit();
                         }
