@@ -1326,8 +1326,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             Guid societeId = !GuidHelper.IsNullOrEmpty(societeIdParDefaut) ? societeIdParDefaut.Value : InfosDomaine.SocieteId;
             Guid depotId = !GuidHelper.IsNullOrEmpty(depotIdParDefaut) ? depotIdParDefaut.Value : InfosDomaine.DepotId;
             NomencConsoEnum.TypeChgtMultiNomenclatures typeMultiNomenclature = NomencConsoEnum.TypeChgtMultiNomenclatures.Aucune;
-            // ParamStock is read here before its null check further down.
-            bool caclulerCapsulePhysique = ParamStock.CapsStockPhyAppo;
+            // When there are no stock settings, the physical capsule calculation is off.
+            bool caclulerCapsulePhysique = ParamStock != null && ParamStock.CapsStockPhyAppo;
             bool filtrerConditionnement = false;
             // Locations are shown only when the stock settings do not ask for packaging stock to
             // be entered on the document. When there are no settings, they are hidden.
