@@ -86,10 +86,13 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 // DonnerLotCourant returns the Value of its result; if the lot cannot be read,
                 // lotSelectionne can be null and the TypeCommercialisation read on the next lines
-                // depends on that value.
+                // depends on that value, so the check only runs when the lot was read.
                 Lot lotSelectionne = DonnerLotCourant(e.EntityView.LotId.Value);
-                var estTypeCommCompatible = EstTypeCommercialisationCompatible(e.EntityView.Produit, e.EntityView.VinAlc, e.EntityView.CondiProduit, lotSelectionne);
-                e.BusinessResult.Merge(InventaireRules.ControlerInventaireDetailCompatibiliteLotTypeCommercialisation(e.EntityView.UpdatingEntity, estTypeCommCompatible, lotSelectionne.TypeCommercialisation));
+                if (lotSelectionne != null)
+                {
+                    var estTypeCommCompatible = EstTypeCommercialisationCompatible(e.EntityView.Produit, e.EntityView.VinAlc, e.EntityView.CondiProduit, lotSelectionne);
+                    e.BusinessResult.Merge(InventaireRules.ControlerInventaireDetailCompatibiliteLotTypeCommercialisation(e.EntityView.UpdatingEntity, estTypeCommCompatible, lotSelectionne.TypeCommercialisation));
+                }
             }
         }
 
