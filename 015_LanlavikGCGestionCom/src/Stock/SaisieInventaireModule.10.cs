@@ -531,7 +531,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                             // Only proposed lines that match no wizard line are added. A match
                             // needs equal product, lot, depot, location, vintage, cuvée and
                             // packaging, and the fiscal state compared without regard to case. The
-                            // next filter then removes proposed lines whose product is in the list
+                            // next filter then keeps only proposed lines whose product is in the list
                             // loaded for the families already present.
                             foreach (InventaireDetail prop in resultProposition.Value.Where(prop => !paramAssistant.Details.Exists(assist =>
                                     GuidHelper.IsEqual(assist.ProduitId, prop.ProduitId)
@@ -541,7 +541,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                                     && string.Equals(assist.EtatFiscalId, prop.EtatFiscalLogeId, StringComparison.OrdinalIgnoreCase)
                                     && GuidHelper.IsEqual(assist.MillesimeId, prop.MillesimeId)
                                     && GuidHelper.IsEqual(assist.CuveeId, prop.CuveeId)
-                                    && GuidHelper.IsEqual(assist.CondiProduitId, prop.CondiProduitId))).Where(prop => !produitsIdFamille.Contains(prop.ProduitId)))
+                                    && GuidHelper.IsEqual(assist.CondiProduitId, prop.CondiProduitId))).Where(prop => produitsIdFamille.Contains(prop.ProduitId)))
                             {
                                 // Added lines start out counted in the inventory, so they count
                                 // just like the lines the wizard produced.
