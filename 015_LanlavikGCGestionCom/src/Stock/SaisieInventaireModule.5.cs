@@ -525,6 +525,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                                 DAIDataProvider.DAIIterationStockCRD.AddRange(_daiIterationRecapCRD);
                             }                            
 
+                            try
+                            {
                             // Imprimer
                             if (_globalResult.IsSuccess)
                             {
@@ -551,8 +553,12 @@ namespace Lanlavik.GC.GestionCom.Stock
                                 _globalResult.Merge(_br);
                             }
 
-                            // Pour nettoyer DAIChampUnique, DAIIterationSTOCKFINCPG et DAIIterationRecapCRD
-                            DAIDataProvider.ViderDataProvider();
+                            }
+                            finally
+                            {
+                                // Pour nettoyer DAIChampUnique, DAIIterationSTOCKFINCPG et DAIIterationRecapCRD
+                                DAIDataProvider.ViderDataProvider();
+                            }
                         }
 
                         #endregion
