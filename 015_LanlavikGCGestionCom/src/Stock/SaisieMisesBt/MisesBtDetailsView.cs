@@ -399,7 +399,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
                     ((INomencConsoView)e.EntityView.Module).NomencConsoView.NotifierDonneeModifiee(
                         e.EntityView.Id,
                         NomencConsoEnum.DonneeModifiee.ChangementQuantiteNomencItem,
-                        qte: e.EntityView.Quantite.Value);
+                        qte: e.EntityView.Quantite.GetValueOrDefault());
                 }
             }
         }
@@ -997,7 +997,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
         {
             get
             {
-                return StockRules.ConvQtStockVersVolume((Quantite.Value), !string.IsNullOrEmpty(UniteStockId) ? UniteStockId : StockCst.UniteStockCode.Quantite,
+                return StockRules.ConvQtStockVersVolume((Quantite.GetValueOrDefault()), !string.IsNullOrEmpty(UniteStockId) ? UniteStockId : StockCst.UniteStockCode.Quantite,
                                                                     Conditionnement != null ? Conditionnement.Volume : 0, Emballage != null ? Emballage.QtColis : 0);
             }
         }
