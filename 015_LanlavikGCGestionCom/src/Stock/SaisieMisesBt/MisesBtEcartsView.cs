@@ -101,7 +101,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
 			{
 				if ((ParentView as MisesBtView).VolUtilise.Value != 0)
 				{
-					return decimal.Round(100 * Volume.Value / (ParentView as MisesBtView).VolUtilise.Value,2);
+					return decimal.Round(100 * Volume.GetValueOrDefault() / (ParentView as MisesBtView).VolUtilise.Value,2);
 				}
 				return 0;
 			}
