@@ -56,11 +56,21 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
             VolumeProperty.MaxValue = 9999.9999;
             ProduitAdditionnelLookupModule.LookupEvents[ProduitAdditionnelIdProperty].Initialize += FiltreProduitAdditionnel_Initialize;
             ProduitAdditionnelIdProperty.Changed += ProduitAdditionnelIdProperty_Changed;
+            LotInteropLookupModule.LookupEvents[LotIdProperty].Initialize += FiltreLotVueCourante_Initialize;
+        }
+
+        private static System.WeakReference<MisesBtProduitAdditionnelView> _vueCourante;
+
+        private static void FiltreLotVueCourante_Initialize(object sender, InitializeLookupModuleEventArgs<LotListeFilter> e)
+        {
+            MisesBtProduitAdditionnelView vue;
+            if (_vueCourante != null && _vueCourante.TryGetTarget(out vue))
+                vue.FiltreLot_Initialize(sender, e);
         }
 
         public MisesBtProduitAdditionnelView()
         {
-            LotInteropLookupModule.LookupEvents[LotIdProperty].Initialize += FiltreLot_Initialize;
+            _vueCourante = new System.WeakReference<MisesBtProduitAdditionnelView>(this);
         }
 
         /// <summary>
