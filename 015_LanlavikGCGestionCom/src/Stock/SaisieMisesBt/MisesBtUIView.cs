@@ -894,9 +894,9 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
                         double coutFournitures = 0d;
                         foreach (NomencConsoFournitureView fourniture in ligne.Fourniture)
                         {
-                            coutFournitures += fourniture.Qt.Value * fourniture.Pmpa.Value;
+                            coutFournitures += fourniture.Qt.GetValueOrDefault() * fourniture.Pmpa.GetValueOrDefault();
                         }
-                        prixUnitaire = PmpaRules.CalculerPrixUnitaireMiseBtDetail(MiseBt.PuUtilise.Value, detail.Volume, coutFournitures, ligne.Qt.Value, MiseBt.ProduitUtilise, condiProduit, emballage);
+                        prixUnitaire = PmpaRules.CalculerPrixUnitaireMiseBtDetail(MiseBt.PuUtilise.GetValueOrDefault(), detail.Volume, coutFournitures, ligne.Qt.Value, MiseBt.ProduitUtilise, condiProduit, emballage);
                     }
 
                     if (!detail.IsEditing)
