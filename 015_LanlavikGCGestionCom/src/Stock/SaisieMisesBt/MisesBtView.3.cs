@@ -201,14 +201,13 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
 
             #region Calcul VolEcart, VolLies*, VolAddition, VolRestant
             // VolRestant is the cave volume minus the volume drawn, e.g. 1000 in cave and 750
-            // drawn leaves 250. Both values are read with .Value, so VolEnCave and VolUtilise must
-            // already hold a value when the view is initialized, or this line throws.
-            e.EntityView.VolRestant = e.EntityView.VolEnCave.Value - e.EntityView.VolUtilise.Value;
+            // drawn leaves 250. An empty VolEnCave or VolUtilise counts as 0.
+            e.EntityView.VolRestant = e.EntityView.VolEnCave.GetValueOrDefault() - e.EntityView.VolUtilise.GetValueOrDefault();
             e.EntityView.VolAddition = CalculerVolumeAdditionnel(e.EntityView);
             // The discrepancy is drawn plus added minus obtained, e.g. 750 drawn + 20 added - 760
             // obtained = 10. It must run after VolAddition is set on the line above, and VolObtenu
             // falls back to 0 when either volume is empty.
-            e.EntityView.VolEcart = e.EntityView.VolUtilise.Value + e.EntityView.VolAddition - e.EntityView.VolObtenu;
+            e.EntityView.VolEcart = e.EntityView.VolUtilise.GetValueOrDefault() + e.EntityView.VolAddition - e.EntityView.VolObtenu;
             #endregion Calculs
 
             #region Calcul de l'écart par défaut en fonction des motifs écarts présents (motifs pertes emb présent ou non)
