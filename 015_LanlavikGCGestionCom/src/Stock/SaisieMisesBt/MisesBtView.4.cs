@@ -303,7 +303,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
             var businessResult = new BusinessResult();
 
             //Le vin doit être millésimé
-            if (!misesBtView.VinAlcUtilise.EstReserve && misesBtView.VinAlcUtilise.Millesime)
+            if (misesBtView.VinAlcUtilise != null && !misesBtView.VinAlcUtilise.EstReserve && misesBtView.VinAlcUtilise.Millesime)
             {
                 //Controle de MillesimeObtinu
                 if ((GuidHelper.IsNullOrEmpty(misesBtView.MillesimeObtenuId))
