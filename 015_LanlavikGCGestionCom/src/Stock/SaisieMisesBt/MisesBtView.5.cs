@@ -53,7 +53,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
             // CS5 1147 - Le volume restant doit être strictement positif
             // sauf si on est en cuverie ou si le produit utilisé est de type bière
             //CS5 1747 - On autorise volume restant négatif ou nul pour les bières
-            if (e.EntityView.VolRestant < 0 && (!UIContextBase<InfosAppliUIContext>.DefaultContext.EstLogicielCuve) && (e.EntityView.VinAlcUtilise.TypeVinAlcId != ParametreCst.TypeVinAlcCode.Biere))
+            if (e.EntityView.VolRestant < 0 && (!UIContextBase<InfosAppliUIContext>.DefaultContext.EstLogicielCuve) && (e.EntityView.VinAlcUtilise == null || e.EntityView.VinAlcUtilise.TypeVinAlcId != ParametreCst.TypeVinAlcCode.Biere))
             {
                 // CS5 1412
                 e.BusinessResult.EntitiesRef[e.EntityView.Entity].Violations.Add(BusinessErrorKindsGestionCom.MiseBt.VolumeRestantPositif, BusinessViolationLevel.Warning, BusinessErrorResGestionCom.MiseBt.VolumeRestantPositif);
