@@ -116,7 +116,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
 {
       // Le produit fini obtenu doit rester le produit qu'il est déjà
       // Dans notre cas l'utilisation d'un vin de base pour l'obtention d'un vin fini non compatible chapune pose probléme
-      if (VinAlcRules.EstVinDestineElaborationChampagne(VinAlcUtilise.InaoAppelationId.GetValueOrDefault())
+      if (VinAlcUtilise != null && VinAlcRules.EstVinDestineElaborationChampagne(VinAlcUtilise.InaoAppelationId.GetValueOrDefault())
           && ApplicationRules.EstRegistreDeCave(
             UIContextBase<InfosDossierUIContext>.DefaultContext.PossedeModuleRegistreDeCaveActif,
             UIContextBase<InfosAppliUIContext>.DefaultContext.ApplicationGC == CommonCst.LogicielGC.RegistreDeCave))
@@ -178,7 +178,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
         if (misesBtView.ProduitUtilise != null)
         {
           // Changer le produit utilisé réinitialise les informations de stockage
-          if (misesBtView.ProduitUtiliseId.Equals(Guid.Empty) && !this.IsSelectLookupProduit)
+          if (!misesBtView.ProduitUtiliseId.Equals(Guid.Empty) && !this.IsSelectLookupProduit)
           {
             EffacerDonneesMillesimeCuveeLotEmplacement(misesBtView);
 
@@ -340,7 +340,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
         }
 
         // Liqueurs et produits additionnels
-        if (!VinAlcUtilise.TypeVinAlcId.HasValue || !VinAlcRules.EstVinEffervescent(VinAlcUtilise.TypeVinAlcId.Value))
+        if (VinAlcUtilise == null || !VinAlcUtilise.TypeVinAlcId.HasValue || !VinAlcRules.EstVinEffervescent(VinAlcUtilise.TypeVinAlcId.Value))
         {
           misesBtView.Liqueurs.Clear();
           misesBtView.ProduitsAdditionnels.Clear();
