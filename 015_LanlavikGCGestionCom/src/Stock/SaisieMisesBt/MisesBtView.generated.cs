@@ -31,9 +31,9 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
           e.Params.DetentionDroitId = ZMON::ParametreCst.DetentionDroitCode.Suspendu;
           e.Params.EtatFiscalId = ZMON::ParametreCst.EtatFiscalLogeCode.Aucun;
         }
-        // VinAlcUtilise is used without a null check when a cellar register module is active.
+        // Champagne lots are limited by marketing type when a cellar register module is active.
         if (((IWin::UIContextBase<ZCOM::InfosDossierUIContext>.DefaultContext.PossedeModuleRegistreDeCaveActif || IWin::UIContextBase<ZCOM::InfosDossierUIContext>.DefaultContext.PossedeModuleRegistreDeCaveAutonomeActif) 
-              && (ZMON::VinAlcRules.EstChampagneOuPourElaborationChampagne(this.VinAlcUtilise.InaoAppelationId.GetValueOrDefault()) == true)))
+              && (this.VinAlcUtilise != null) && (ZMON::VinAlcRules.EstChampagneOuPourElaborationChampagne(this.VinAlcUtilise.InaoAppelationId.GetValueOrDefault()) == true)))
         {
           e.Params.FiltrerSelonTypeCommercialisation = true;
           e.Params.TypeCommercialisation = ZBEN::StockCst.TypeCommercialisation.ChampagneEtAutres;
@@ -43,15 +43,18 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
       e.Params.DepotId = this.ProduitUtiliseDepotId;
       e.Params.MillesimeId = this.MillesimeId;
       e.Params.LotId = this.LotUtiliseId;
-      // Dt.Value throws if the date is empty when the lookup opens.
-      e.Params.DateCreation = this.Dt.Value;
+      // The creation date filter is set only once a date is entered.
+      if (this.Dt.HasValue)
+      {
+        e.Params.DateCreation = this.Dt.Value;
+      }
       e.Params.CuveeId = this.CuveeUtiliseId;
     }
     
     private void MisesBtView_InitializeEmplacement(object sender, IWinLookups::InitializeLookupModuleEventArgs<ZBEN::EmplacementFiltre> e)
     {
-      // The location lookup is filtered by depot using the location id itself, as the code stands.
-      e.Params.DepotId = this.EmplacementUtiliseId;
+      // The location lookup is filtered by the depot of the product used.
+      e.Params.DepotId = this.ProduitUtiliseDepotId;
     }
     
     private void VolEcartProperty_Changed(object sender, IWinProps::UpdatablePropertyChangedEventArgs<ZBEN::MisesBt, MisesBtView, decimal> e)
@@ -272,8 +275,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
     
     private static void CuveeUtiliseIdProperty_Changed(object sender, IWinProps::UpdatablePropertyChangedEventArgs<ZBEN::MisesBt, MisesBtView, Nullable<System.Guid>> e)
     {
-      // VinAlcUtilise is dereferenced without a null check.
-      if (ZMON::VinAlcRules.EstVinDestineElaborationChampagne(e.EntityView.VinAlcUtilise.InaoAppelationId.GetValueOrDefault()))
+      // A product without a wine/alcohol record carries its tank to the obtained product.
+      if ((e.EntityView.VinAlcUtilise != null) && ZMON::VinAlcRules.EstVinDestineElaborationChampagne(e.EntityView.VinAlcUtilise.InaoAppelationId.GetValueOrDefault()))
       {
         // Under a cellar register for the wine software, wine for champagne making does not carry
         // its tank to the obtained product, which is cleared.
@@ -381,8 +384,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
         {
           // Mis à jour des variables de recherches
           this._volEnCaveProduitId = this.ProduitUtiliseId;
-          // Dt.Value throws if the date is empty, so a stock search needs a date on the line.
-          this._volEnCaveDt = this.Dt.Value;
+          // An empty date is kept as the default date.
+          this._volEnCaveDt = this.Dt.GetValueOrDefault();
           this._volEnCaveMillesimeId = this.MillesimeId;
           this._volEnCaveCuveeId = this.CuveeUtiliseId;
           this._volEnCaveLotId = this.LotUtiliseId;
