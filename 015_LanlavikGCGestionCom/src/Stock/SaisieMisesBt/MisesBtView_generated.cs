@@ -650,7 +650,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
             get
             {
                 // A vintage-managed wine with no vintage chosen keeps the tank editable.
-                if (this.ProduitUtilise == null || (this.VinAlcUtilise.Millesime && GuidHelper.IsNullOrEmpty(this.MillesimeId)))
+                if (this.ProduitUtilise == null || (this.VinAlcUtilise != null && this.VinAlcUtilise.Millesime && GuidHelper.IsNullOrEmpty(this.MillesimeId)))
                 {
                     return RightType.Edit;
                 }
