@@ -195,10 +195,11 @@ namespace Lanlavik.GC.GestionCom.Stock
                                 {
                                     BusinessResult<bool> brMsgMiseBtSansAddition = ServiceProviderHelper<IParamStockService>.Instance.VoirMsgMiseBtEffervescentSansAddition();
 
-                                    // A failed read of the setting ends the save without changing
-                                    // e.Success.
+                                    // A failed read of the setting ends the save and sets
+                                    // e.Success to false.
                                     if (!CheckBusinessResult(brMsgMiseBtSansAddition))
                                     {
+                                        e.Success = false;
                                         return;
                                     }
                                     if (brMsgMiseBtSansAddition.Value)
