@@ -493,7 +493,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // origin unless all three hold: the product has an appellation, that appellation
                 // is for champagne making, and the cellar register applies. In that case the
                 // obtained fields are left for the user to fill in.
-                if (!brPdt.Value.InaoAppelationId.HasValue || (!VinAlcRules.EstVinDestineElaborationChampagne(brPdt.Value.InaoAppelationId.Value) || !ApplicationRules.EstRegistreDeCave(InfosDossierUIContext.DefaultContext.PossedeModuleRegistreDeCaveActif, InfosAppliUIContext.DefaultContext.ApplicationGC == CommonCst.LogicielGC.RegistreDeCave)))
+                if (brPdt.Value == null || !brPdt.Value.InaoAppelationId.HasValue || (!VinAlcRules.EstVinDestineElaborationChampagne(brPdt.Value.InaoAppelationId.Value) || !ApplicationRules.EstRegistreDeCave(InfosDossierUIContext.DefaultContext.PossedeModuleRegistreDeCaveActif, InfosAppliUIContext.DefaultContext.ApplicationGC == CommonCst.LogicielGC.RegistreDeCave)))
                 {
                     MisesBtIntervention.VinAlcVracObtenuId = paramInterventionUI.Origines[0].ContenuListe.FamPdtId ?? Guid.Empty;
                     MisesBtIntervention.MiseBt.ProduitObtenuId = paramInterventionUI.Origines[0].ContenuListe.FamPdtId ?? Guid.Empty;
