@@ -76,6 +76,9 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMutage
 
         private void CommentaireProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<MutageUI, MutageUIView, String> e)
         {
+            if (e.EntityView != this)
+                return;
+
             if (!this.Mutage.IsEditing)
                 this.Mutage.BeginEdit();
 
