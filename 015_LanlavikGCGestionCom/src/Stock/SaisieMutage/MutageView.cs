@@ -911,7 +911,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMutage
                 this.PMPAMout = PrixRevientUIService.RecupererPMPA(e.CurrentValue,
                    this.DepotId, this.SocieteId, this.ProduitMoutCourant.CondiProduitId, this.ProduitMoutCourant.MillesimeId, this.ProduitMoutCourant.CuveeId,
                    ParametreCst.EtatFiscalLogeCode.Aucun,
-                   this.ProduitMoutCourant, this.FamArtMoutCourant, this.FamArtMoutCourant.VinAlc);
+                   this.ProduitMoutCourant, this.FamArtMoutCourant, this.FamArtMoutCourant != null ? this.FamArtMoutCourant.VinAlc : null);
             }
 
         }
@@ -928,7 +928,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMutage
                     this.PMPAAlcoolUtilise = PrixRevientUIService.RecupererPMPA(this.ProduitUtilise.Id,
                         this.DepotId, this.SocieteId, this.ProduitUtilise.CondiId, this.ProduitUtilise.MillesimeId, this.ProduitUtilise.CuveeId,
                         ParametreCst.EtatFiscalLogeCode.Aucun,
-                        this.ProduitUtiliseCourant, this.FamArtUtiliseCourant, this.FamArtUtiliseCourant.VinAlc);
+                        this.ProduitUtiliseCourant, this.FamArtUtiliseCourant, this.FamArtUtiliseCourant != null ? this.FamArtUtiliseCourant.VinAlc : null);
                 }
             }
             else if (this.ProduitFabriqueCourant != null && GuidHelper.IsEqual(e.CurrentValue, this.ProduitFabriqueCourant.Id) && e.EntityView.IsEditing)
