@@ -111,9 +111,9 @@ namespace Lanlavik.GC.GestionCom.Stock {
             var mutageUIView = CurrentItem.Mutage;
             BusinessResult result;
             ParamStock parametre = InstanceFor<StockDataProvider>(StockDataProvider.DefaultDescription).ParamStockUIService.DonnerElement(out result);
-            // Stops when stock parameters cannot be read or fabrication is not valued at average
+            // Stops when stock parameters cannot be read or fabrication is not valued at cost
             // price, so the cost price is left as it is in those cases.
-            if (!CheckBusinessResult(result) || parametre.TypeValFabrication != StockCst.TypeValFabricationEnum.PrixMoyen) return;
+            if (!CheckBusinessResult(result) || parametre.TypeValFabrication != StockCst.TypeValFabricationEnum.PrixRevient) return;
             if (mutageUIView.PMPAMout.HasValue
                 && mutageUIView.PMPAMout.GetValueOrDefault() != default(double)
                 && mutageUIView.PMPAAlcoolUtilise.HasValue
@@ -123,7 +123,7 @@ namespace Lanlavik.GC.GestionCom.Stock {
                 && mutageUIView.VolumeAlcoolUtilise.HasValue
                 && mutageUIView.VolumeAlcoolUtilise.GetValueOrDefault() != default(decimal)) {
                 // Cost price is computed only when both price and both volumes are present and
-                // non-zero, and only when fabrication is valued at average price.
+                // non-zero, and only when fabrication is valued at cost price.
                 mutageUIView.SetValueWithoutEdit(MutageView.PrixRevientArticleFabriqueProperty, (decimal?)MutageRules.CalculerPrixDeRevient(mutageUIView.PMPAMout.Value,
                     mutageUIView.PMPAAlcoolUtilise.Value,
                     mutageUIView.VolumeMout.Value,
@@ -236,8 +236,8 @@ namespace Lanlavik.GC.GestionCom.Stock {
         }
 
         private void Manager_SaveExecuted(object sender, ExecutedEventArgs e) {
-            // Nothing is sent when the framework save failed; the flag is set back to true below
-            // only when every merged result succeeds.
+            // Nothing is sent when the framework save failed; the flag is set below to whether
+            // every merged result succeeds.
             if (!e.Success)
                 return;
             // Container Ids are refreshed from the chosen contents before saving, so the saved
@@ -276,8 +276,7 @@ namespace Lanlavik.GC.GestionCom.Stock {
                 brContenant.Merge(MettreAJourPrixRevient());
             }
 
-            if (CheckBusinessResult(brContenant))
-                e.Success = true;
+            e.Success = CheckBusinessResult(brContenant);
         }
 
         private void Manager_DeleteCurrentItem(object sender, ExecutedEventArgs e) {
