@@ -86,7 +86,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 				e.Params.CondiId = this.Module.CurrentItem.ProduitObtenu.CondiId;
 				e.Params.EtatFiscalId = this.Module.CurrentItem.ProduitObtenu.EtatFiscalId;
 				e.Params.DetentionDroitId = this.Module.CurrentItem.ProduitObtenu.DetentionDroitId;
-				e.Params.UniteStockId = this.Module.CurrentItem.ProduitUtilise.UniteStockId;
+				e.Params.UniteStockId = this.Module.CurrentItem.ProduitObtenu.UniteStockId;
 			}
 		}
 
