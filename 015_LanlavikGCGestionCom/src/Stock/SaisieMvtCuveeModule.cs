@@ -523,10 +523,10 @@ namespace Lanlavik.GC.GestionCom.Stock
                     this.ModifierMvtCuvee(e);
                 }
 
-                // The cost price is updated after the add or update, even if that step set
-                // e.Success to false. The obtained product and the unit price must be set, because
+                // The cost price is updated after the add or update, only if that step left
+                // e.Success true. The obtained product and the unit price must be set, because
                 // PrixUnitaire.Value is read directly.
-                if (this.ParamStock != null && this.ParamStock.ValorisationStock)
+                if (e.Success && this.ParamStock != null && this.ParamStock.ValorisationStock)
                 {
                     BusinessResult businessResult = PrixRevientUIService.MettreAJourPrixRevient(CurrentItem.ProduitObtenu.Id, CurrentItem.PrixUnitaire.Value);
 
