@@ -270,7 +270,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtDivers
         /// </summary>
         private void MvtComptaMatNatureIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<DiversDetail, DiversDetailView, string> e)
         {
-            if (this.VinAlcCourant != null)
+            if (this.VinAlcCourant != null && this.EntrFiscUtilise != null)
             {
                 this.CheckBusinessResult(
                     MvtDiversRules.ControlerSiMvtComptaMatNatureAchatPossible(
@@ -713,7 +713,10 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtDivers
 
                 // Called after the default holding above, so a harvester's purchase justification
                 // can still override it with duty-paid.
-                this.ForcerDetentionDroitSiJustificationAchatEtStatutRecoltant();
+                if (this.EntrFiscUtilise != null)
+                {
+                    this.ForcerDetentionDroitSiJustificationAchatEtStatutRecoltant();
+                }
             }
 
             double qte = this.QteEntree.HasValue ? this.QteEntree.Value : 0;
@@ -935,8 +938,9 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtDivers
                 BusinessResult businessResultSeuilAlert;
                 // Loads the depot's location-management flag; a line needs a location only when
                 // both the product and the depot manage locations.
-                bool IsSeuilAlerteGereDepot = this.Module.InstanceFor<StockDataProvider>().DepotUIService.DonnerElement(this.DepotId, out businessResultSeuilAlert).GestionEmplacement;
+                var depotSeuilAlerte = this.Module.InstanceFor<StockDataProvider>().DepotUIService.DonnerElement(this.DepotId, out businessResultSeuilAlert);
                 this.ThrowBusinessResult(businessResultSeuilAlert);
+                bool IsSeuilAlerteGereDepot = depotSeuilAlerte != null && depotSeuilAlerte.GestionEmplacement;
 
                 bool estSeuilAlerteGereEmplacement =
                     produit.GestionEmplacement &&
