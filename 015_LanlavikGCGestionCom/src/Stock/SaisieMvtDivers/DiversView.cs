@@ -232,7 +232,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtDivers
             BusinessResult br = new BusinessResult();
             if (Conversion.Value)
             {
-                if (Commentaire.Contains(EnumHelper.GetResourceString(CommonCst.GCTreatmentTypeEnum.Bottling)))
+                if (Commentaire != null && Commentaire.Contains(EnumHelper.GetResourceString(CommonCst.GCTreatmentTypeEnum.Bottling)))
                 {
                     br.AddError(BusinessErrorKindsGestionCom.MvtDivers.NonModifiableCarConversion, BusinessErrorResGestionCom.MvtDivers.NonModifiableCarConversion);
                 }
@@ -322,9 +322,9 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtDivers
         /// <param name="e">Datas de bridge.</param>
         private void EstMvterComptaMatProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Divers, DiversView, bool?> e)
         {
-            if (!e.CurrentValue.HasValue && !string.IsNullOrEmpty(e.EntityView.TypeTitreMvtsId))
+            if (!string.IsNullOrEmpty(e.EntityView.TypeTitreMvtsId))
             {
-                if (!UIContextBase<InfosAppliUIContext>.DefaultContext.EstLogicielViticole || !e.CurrentValue.Value)
+                if (!UIContextBase<InfosAppliUIContext>.DefaultContext.EstLogicielViticole || e.CurrentValue != true)
                 {
                     e.EntityView.TypeTitreMvtsId = null;
                     e.EntityView.NrTitreMvt = string.Empty;
@@ -557,6 +557,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtDivers
         /// <param name="e">Datas de bridge.</param>
         private void DiversViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Divers, DiversView> e)
         {
+            if (e.EntityView != this)
+                return;
             // Ce controle remplace celui fait dans le moteur de règles de validation pour cause de performances
             // En effet pour des mouvements connenant beaucoup de lignes détail, l'appel au service pour contrôler
             // les EntrFisc date de saisi  consommait beacoup de temps
@@ -622,7 +624,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtDivers
             {
                 e.Handled = true;
 
-                if (e.EntityView.Commentaire.Contains(EnumHelper.GetResourceString(CommonCst.GCTreatmentTypeEnum.Bottling)))
+                if (e.EntityView.Commentaire != null && e.EntityView.Commentaire.Contains(EnumHelper.GetResourceString(CommonCst.GCTreatmentTypeEnum.Bottling)))
                 {
                     BusinessResult br = new BusinessResult();
                     br.Violations.Add(BusinessErrorKindsGestionCom.MvtDivers.NonSupprimableCarConversion, BusinessViolationLevel.Error, BusinessErrorResGestionCom.MvtDivers.NonSupprimableCarConversion);
