@@ -757,7 +757,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         {
             // The conversion label is used only when the movement is a conversion and its comment
             // contains the filled NYP conversion marker; otherwise the tank label applies.
-            get { return CurrentItem == null || !CurrentItem.Conversion.HasValue || !CurrentItem.Conversion.Value || !CurrentItem.Commentaire.Contains(Lanlavik.GC.Common.CommonCst.GCTreatmentTypeEnum.ConversionNYPRemplie.GetResourceString()) ? ApplicationResources.Instance.GetString("GestionCom.Stock.SaisieMvtDiversForm.IssuCuverie") : ApplicationResources.Instance.GetString("GestionCom.Stock.SaisieMvtDiversForm.IssuConversion"); }
+            get { return CurrentItem == null || !CurrentItem.Conversion.HasValue || !CurrentItem.Conversion.Value || CurrentItem.Commentaire == null || !CurrentItem.Commentaire.Contains(Lanlavik.GC.Common.CommonCst.GCTreatmentTypeEnum.ConversionNYPRemplie.GetResourceString()) ? ApplicationResources.Instance.GetString("GestionCom.Stock.SaisieMvtDiversForm.IssuCuverie") : ApplicationResources.Instance.GetString("GestionCom.Stock.SaisieMvtDiversForm.IssuConversion"); }
         }
 
         /// <summary>
