@@ -160,13 +160,14 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtProduitOeno
 		/// <param name="e">Arguments.</param>
 		private void MvtProduitOenoDetailViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<MvtProduitOenoDetail, MvtProduitOenoDetailView> e)
 		{
+			PdtOeno produitOeno = e.EntityView.ProduitOeno;
 			bool produitGereLot = false;
-			if (this.ProduitProduitOenoUtilise != null && this.ArticleProduitOenoObtenu != null)
+			if (e.EntityView.ProduitProduitOenoUtilise != null && e.EntityView.ArticleProduitOenoObtenu != null)
 			{
-				produitGereLot = this.ProduitProduitOenoUtilise.GestionStockLot || this.ArticleProduitOenoObtenu.LotObligatoire || this.ProduitProduitOenoUtilise.IndicationLot;
+				produitGereLot = e.EntityView.ProduitProduitOenoUtilise.GestionStockLot || e.EntityView.ArticleProduitOenoObtenu.LotObligatoire || e.EntityView.ProduitProduitOenoUtilise.IndicationLot;
 			}
 
-			e.BusinessResult.Merge(MvtProduitOenoRules.ControlerMvtProduitOenoDetail(e.EntityView.UpdatingEntity, this.ProduitOeno.GestionStock, produitGereLot));
+			e.BusinessResult.Merge(MvtProduitOenoRules.ControlerMvtProduitOenoDetail(e.EntityView.UpdatingEntity, produitOeno != null && produitOeno.GestionStock, produitGereLot));
 		}
 
 		#endregion
@@ -179,6 +180,11 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtProduitOeno
 		/// <param name="e">Arguments.</param>
 		private void ProduitKeyProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<StockProduit, StockProduitView, EntityKey> e)
 		{
+			if (!object.ReferenceEquals(e.EntityView.ParentView, this))
+			{
+				return;
+			}
+
 			BusinessResult<bool> result = StockProduitRules.ControlerConditionnement(e.ProposedValue, this.Produit.DonnerProduit, this.Produit.DonnerConditionnement, e.EntityView.UpdatingEntity, false);
 			if (this.CheckBusinessResult(result))
 			{
@@ -193,6 +199,11 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtProduitOeno
 		/// <param name="e">Arguments.</param>
 		private void IdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<StockProduit, StockProduitView, Guid> e)
 		{
+			if (!object.ReferenceEquals(e.EntityView.ParentView, this))
+			{
+				return;
+			}
+
 			// ce champ n'étant pas visible on le force à "ACQUITE"
 			if (this.Produit.DetentionDroitId == null)
 			{
@@ -217,9 +228,10 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtProduitOeno
 
 				// on met à jour les propriétés
 				e.EntityView.MettreAJourLotProduitOeno();
-				if (this.ProduitOeno.DosePreconisee != null)
+				PdtOeno produitOeno = e.EntityView.ProduitOeno;
+				if (produitOeno != null && produitOeno.DosePreconisee != null)
 				{
-					e.EntityView.Dose = this.ProduitOeno.DosePreconisee.Value;
+					e.EntityView.Dose = produitOeno.DosePreconisee.Value;
 				}
 			}
 		}
@@ -237,9 +249,9 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtProduitOeno
 			{
 				if (e.EntityView.Volume != null)
 				{
-					if (e.EntityView.Volume.Value != 0 && this.ProduitOeno != null)
+					if (e.EntityView.Volume.Value != 0 && e.EntityView.ProduitOeno != null)
 					{
-						e.EntityView.Dose = MvtProduitOenoRules.CalculerDose(e.EntityView.Dose.Value, e.CurrentValue.Value, e.EntityView.Volume.Value, this.ProduitOeno.CoeffConversion);
+						e.EntityView.Dose = MvtProduitOenoRules.CalculerDose(e.EntityView.Dose.GetValueOrDefault(), e.CurrentValue.Value, e.EntityView.Volume.Value, e.EntityView.ProduitOeno.CoeffConversion);
 					}
 				}
 			}
@@ -258,10 +270,10 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtProduitOeno
 			{
 				if (e.EntityView.Volume != null)
 				{
-					if (e.EntityView.Volume.Value != 0 && this.ProduitOeno != null)
+					if (e.EntityView.Volume.Value != 0 && e.EntityView.ProduitOeno != null)
 					{
 						// on met ? jour la quantite
-						e.EntityView.Quantite = MvtProduitOenoRules.CalculerQuantite(e.EntityView.Quantite, e.CurrentValue.Value, e.EntityView.Volume.Value, this.ProduitOeno.CoeffConversion);
+						e.EntityView.Quantite = MvtProduitOenoRules.CalculerQuantite(e.EntityView.Quantite, e.CurrentValue.Value, e.EntityView.Volume.Value, e.EntityView.ProduitOeno.CoeffConversion);
 					}
 				}
 			}
@@ -281,11 +293,11 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtProduitOeno
 			{
 				if (e.EntityView.Dose != null && e.EntityView.Dose != 0)
 				{
-					if (this.ProduitOeno != null)
+					if (e.EntityView.ProduitOeno != null)
 					{
 						// on met ? jour la quantit?
 						// pour ? ce premier jet, on ne fait qu'une seule fois le calcul!
-						e.EntityView.Quantite = MvtProduitOenoRules.CalculerQuantite(e.EntityView.Quantite, e.EntityView.Dose.Value, e.CurrentValue.Value, this.ProduitOeno.CoeffConversion);
+						e.EntityView.Quantite = MvtProduitOenoRules.CalculerQuantite(e.EntityView.Quantite, e.EntityView.Dose.Value, e.CurrentValue.Value, e.EntityView.ProduitOeno.CoeffConversion);
 					}
 				}
 			}
