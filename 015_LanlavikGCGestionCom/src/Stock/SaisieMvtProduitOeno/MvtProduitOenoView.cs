@@ -255,8 +255,22 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMvtProduitOeno
             CommentaireProperty.MaxLength = CommonCst.TailleDonnees.COMMENTAIRETAILLE;
 		}
 
+        /// <summary>
+        /// Dernière vue abonnée aux événements statiques.
+        /// </summary>
+        private static MvtProduitOenoView vueAbonnee;
+
         public MvtProduitOenoView()
         {
+            if (vueAbonnee != null)
+            {
+                MvtProduitOenoViewInstance.SetDefaultValues -= vueAbonnee.MvtProduitOenoViewInstance_SetDefaultValues;
+                MvtProduitOenoViewInstance.Validating -= vueAbonnee.MvtProduitOenoViewInstance_Validating;
+                MvtProduitOenoDetailView.MvtProduitOenoDetailViewInstance.SetDefaultValues -= vueAbonnee.MvtProduitOenoDetailViewInstance_SetDefaultValues;
+                DepotLookupModule.LookupEvents[MvtProduitOenoDetailView.DepotIdProperty].Initialize -= vueAbonnee.LookupDepot_Initialize;
+                ProduitListeLookupModule.LookupEvents[StockProduitView.ProduitKeyProperty].Initialize -= vueAbonnee.LookupProduit_Initialize;
+            }
+            vueAbonnee = this;
             MvtProduitOenoViewInstance.SetDefaultValues += this.MvtProduitOenoViewInstance_SetDefaultValues;
             MvtProduitOenoViewInstance.Validating += this.MvtProduitOenoViewInstance_Validating;
             
