@@ -469,6 +469,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 			// through the service.
 			if (e.Success)
 			{
+				e.Success = false;
 				var mvtProduitResponse = ServiceProviderHelper<IMvtProduitOenoService>.Instance.SauverMvtProduitOeno(CurrentItem.UpdatingEntity.MvtProduitOeno);
 
                 if (CheckBusinessResult(mvtProduitResponse) && mvtProduitResponse.Value != null)
@@ -505,7 +506,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 				}
 
 				// Success is restated only when both the movement and any edited comment were
-				// saved; early returns leave it unchanged.
+				// saved; early returns leave it false.
 				e.Success = true;
 			}
 		}
