@@ -24,14 +24,14 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieOrdreFabrication
         {
             ContreEtiquetteProperty.MaxLength = 40;
             DestinationProperty.MaxLength = 40;
+            MvtStockInstructionViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<MvtStockInstruction, MvtStockInstructionView>>(MvtStockInstructionViewInstance_SetDefaultValues);
         }
 
         public MvtStockInstructionView()
         {
-            MvtStockInstructionViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<MvtStockInstruction, MvtStockInstructionView>>(MvtStockInstructionViewInstance_SetDefaultValues);
         }
 
-        void MvtStockInstructionViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<MvtStockInstruction, MvtStockInstructionView> e)
+        static void MvtStockInstructionViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<MvtStockInstruction, MvtStockInstructionView> e)
         {
             if (GuidHelper.IsNullOrEmpty(e.NewEntity.Id))
                 e.NewEntity.Id = Guid.NewGuid();
