@@ -43,11 +43,11 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieOrdreFabrication
         static OrdreFabricationUIView()
         {
             OrdreFabricationUIViewInstance.SetDefaultValues += OrdreFabricationUIViewInstance_SetDefaultValues;
+            OrdreFabricationView.OrdreFabricationViewInstance.Validating += (s, e) => (e.EntityView.ParentView as OrdreFabricationUIView)?.OrdreFabricationViewInstance_Validating(s, e);
         }
 
         public OrdreFabricationUIView()
         {
-            OrdreFabricationView.OrdreFabricationViewInstance.Validating += OrdreFabricationViewInstance_Validating;
         }
         private void OrdreFabricationViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<OrdreFabrication, OrdreFabricationView> e)
         {
