@@ -220,6 +220,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieOrdreFabrication
             object sender, 
             EntityInstancePropertyValidatingEventArgs<OrdreFabrication, OrdreFabricationView> e)
         {
+            if (e.EntityView != this)
+                return;
             ControlerDateSaisieCampagneEtDrm(e);
             // Controles bloquants
             BusinessResult<Depot> depotResult = Module.InstanceFor<DepotUIService>(DepotUIService.DefaultDescription).DonnerElement(e.EntityView.UpdatingEntity.DepotId);
@@ -322,7 +324,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieOrdreFabrication
             {
                 (e.EntityView.Module as INomencConsoView).NomencConsoView.NotifierDonneeModifiee(
                     e.EntityView.Id,
-                    NomencConsoEnum.DonneeModifiee.QuantiteAFabriquer, null, null, null, null, null, null, null, null, null, e.EntityView.QtAFabriquer.Value);
+                    NomencConsoEnum.DonneeModifiee.QuantiteAFabriquer, null, null, null, null, null, null, null, null, null, e.EntityView.QtAFabriquer.GetValueOrDefault());
             }
             CalculerNombreCartons(e.CurrentValue, e.EntityView.EmballageId, e.EntityView, true);
         }
