@@ -131,12 +131,15 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieParamStock
 
         #endregion
 
-        public ParamEditionSimplView()
+        static ParamEditionSimplView()
         {
             DetailArticleProperty.Changed += DetailArticleProperty_Changed;
             DetailLotProperty.Changed += DetailLotProperty_Changed;
         }
-        void DetailArticleProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ParamEditionSimpl, ParamEditionSimplView, Nullable<bool>> e)
+        public ParamEditionSimplView()
+        {
+        }
+        static void DetailArticleProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ParamEditionSimpl, ParamEditionSimplView, Nullable<bool>> e)
         {
             if (e.CurrentValue == false)
             {
@@ -144,7 +147,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieParamStock
                 e.EntityView.AfficherArtNonVisibles = true;
             }
         }
-        void DetailLotProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ParamEditionSimpl, ParamEditionSimplView, Nullable<bool>> e)
+        static void DetailLotProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ParamEditionSimpl, ParamEditionSimplView, Nullable<bool>> e)
         {
             if (e.CurrentValue == false)
                 e.EntityView.AfficherLotsStockZero = false;
