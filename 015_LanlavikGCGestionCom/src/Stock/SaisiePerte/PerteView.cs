@@ -270,7 +270,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisiePerte
 			TypePerteProperty.Changing += (s, e) =>
 				{
 					// Le numéro du procès verbal n'est conservé que pour une perte de type destruction
-					if (e.ProposedValue != StockCst.TypePerteEnum.Destruct && !string.IsNullOrEmpty(this.NrProcesVerbal))
+					if (e.EntityView == this && e.ProposedValue != StockCst.TypePerteEnum.Destruct && !string.IsNullOrEmpty(this.NrProcesVerbal))
 					{
 						this.NrProcesVerbal = string.Empty;
 					}
@@ -311,6 +311,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisiePerte
 
 		void PerteViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Perte, PerteView> e)
 		{
+			if (e.EntityView != this)
+				return;
 			this.ControlerDateSaisieCampagneEtDrm(e);
 
 			PerteRules.ControlerPerte(e.EntityView.UpdatingEntity, e.EntityView.ObservationRightType, e.BusinessResult);
