@@ -237,6 +237,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRecolte
 
         void RecolteDetailViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<RecolteDetail, RecolteDetailView> e)
         {
+            if (e.EntityView != this)
+                return;
             // The full detail check runs only on lines that carry a harvest volume or VCI entries.
             // An empty line with a product can still be validated.
             if (VolRecolte > 0 || RecolteRules.PossedeSaisieVCI(e.EntityView.UpdatingEntity))
@@ -464,7 +466,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRecolte
                 // A zero coefficient happens when neither the Champagne colour nor the general
                 // coefficient is set. The volume is then left unchanged, so no division by zero
                 // occurs. For example, 1600 kg with a coefficient of 160 in litres gives 10. In
-                // hectolitres the coefficient becomes 1.6, so the result is 1000.
+                // hectolitres the coefficient becomes 16000, so the result is 0.1.
                 if (CalculCoeffVinif() != 0)
                 {
                     // The coefficient is computed twice here, and each computation reads the
@@ -651,10 +653,10 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRecolte
             {
                 coefficient = (ParentView as RecolteView).CoeffVinification;
             }
-            //Si l'unité de volume est l'Hectolitre, on divise le coefficient de vinification par 100.
+            //Si l'unité de volume est l'Hectolitre, on multiplie le coefficient de vinification par 100.
             if ((ParentView as RecolteView).UniteVol == StockCst.UnitesVolEnum.Hectolitre)
             {
-                coefficient = coefficient / 100;
+                coefficient = coefficient * 100;
             }
             return coefficient;
         }
