@@ -197,6 +197,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRecolte
 		/// </summary>
 		private void RecolteViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Recolte, RecolteView> e)
 		{
+			if (e.EntityView != this)
+				return;
 			this.ControlerDateSaisieCampagneEtDrm(e);
 			if (!e.IsChildInError)
 			{
@@ -744,7 +746,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRecolte
 			bool detailContientMillesime = false;
 			foreach (RecolteDetailView recDetView in this.Details)
 			{
-				if (recDetView.DetailVinAlc.Millesime)
+				if (recDetView.DetailVinAlc != null && recDetView.DetailVinAlc.Millesime)
 				{
 					detailContientMillesime = true;
 				}
@@ -820,8 +822,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRecolte
 		private void DtProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<Recolte, RecolteView, Nullable<DateTime>> e)
 		{
 			// Changement de campagne
-			if ((e.ProposedValue.Value.Day > e.EntityView.DateLimiDeclarRecolte.Day && e.ProposedValue.Value.Month == e.EntityView.DateLimiDeclarRecolte.Month)
-				|| e.ProposedValue.Value.Month > e.EntityView.DateLimiDeclarRecolte.Month)
+			if (e.ProposedValue.HasValue && ((e.ProposedValue.Value.Day > e.EntityView.DateLimiDeclarRecolte.Day && e.ProposedValue.Value.Month == e.EntityView.DateLimiDeclarRecolte.Month)
+				|| e.ProposedValue.Value.Month > e.EntityView.DateLimiDeclarRecolte.Month))
 			{
 				MessageBoxResult resultat = MessageBox.Show(ApplicationResources.Instance.GetString("GestionCom.Stock.SaisieRecolte.MsgChanDateRecolte"),
 															ApplicationResources.Instance.GetString("GestionCom.Stock.SaisieRecolte.QuestionChanDateRecolte"),
