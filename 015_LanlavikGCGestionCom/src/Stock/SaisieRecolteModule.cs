@@ -1282,9 +1282,9 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             // Récupération de la premiere date de la campagne
             BusinessResult uniteVolResult;
-            // The campaign start is computed from the current item's date, so a current item with
-            // a date must already exist here.
-            var dateCampagneResult = SimulerDtDebutCampagne(this.CurrentItem.Dt.Value, recolteAInitialiser.DepotId, recolteAInitialiser.SocieteId);
+            // The campaign start is computed from the harvest's own date, the same date used
+            // as the cache key when the entry is stored.
+            var dateCampagneResult = SimulerDtDebutCampagne(recolteAInitialiser.Dt, recolteAInitialiser.DepotId, recolteAInitialiser.SocieteId);
             functionResult.Merge(dateCampagneResult);
             Recolte recolteVCIARepartir = null;
             BusinessResult<List<RecolteDetail>> listeDetailRecolteResult;
@@ -1596,7 +1596,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             // on recupere le produit par l' id
             Lanlavik.GC.GestionCom.Produits.Produit produit = Produit(produitId);
 
-            if (produit != null)
+            if (produit != null && produit.FamPdtId.HasValue)
             {
                 // on recupere la famArt dans le produit
                 Lanlavik.GC.GestionCom.Produits.FamArt famArt = FamArt(produit.FamPdtId.Value);
