@@ -131,15 +131,16 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRecolteVCI
             VolVCIProperty.MinValue = 0;
             VolVCIRemplacementProperty.MinValue = 0;
             VolVCISubstitutionQualProperty.MinValue = 0;
+
+            RecolteDetailViewInstance.Validating += (s, e) => e.EntityView.RecolteDetailViewInstance_Validating(s, e);
+
+            VolVCIProperty.Changing += (s, e) => e.EntityView.VolVCIProperty_Changing(s, e);
         }
 
         public RecolteDetailView()
         {
             #region Validating
 
-            RecolteDetailViewInstance.Validating += RecolteDetailViewInstance_Validating;
-
-            VolVCIProperty.Changing += VolVCIProperty_Changing;            
             #endregion
         }
 
