@@ -677,12 +677,15 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieReconditionnement
 
         void QuantiteReelleOrigineProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<Reconditionnement, ReconditionnementView, int?> e)
         {
+            if (!e.ProposedValue.HasValue || !QuantiteTheoriqueOrigine.HasValue)
+                return;
+
             e.BusinessResult.Merge(ReconditionnementRules.ControlerQuantiteReelle(e.ProposedValue.Value, QuantiteTheoriqueOrigine.Value, e.Property.Name, e.EntityView.Entity));
         }
 
         void QuantiteDestinationProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<Reconditionnement, ReconditionnementView, int?> e)
         {
-            e.BusinessResult.Merge(ReconditionnementRules.ControlerQuantiteBouteilles(e.ProposedValue.Value, e.Property.Name, e.EntityView.Entity));
+            e.BusinessResult.Merge(ReconditionnementRules.ControlerQuantiteBouteilles(e.ProposedValue.GetValueOrDefault(), e.Property.Name, e.EntityView.Entity));
         }
 
         void ProduitKeyProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<StockProduit, StockProduitView, EntityKey> e)
