@@ -102,10 +102,10 @@ namespace Lanlavik.GC.GestionCom.Stock
                 ReconditionnementView reconditionnementView = null;
 
                 // The sender's module is cast rather than this one, because the handler is
-                // static-wide; the cast gives null for any other module type and the dereference
-                // would then throw, so only lines of a repackaging screen whose Id equals the
-                // current repackaging's Id are handled.
-                if (e.EntityView.Module != null && (e.EntityView.Module as SaisieReconditionnementModule).CurrentItem.Reconditionnement != null && e.EntityView.Id.IsEqual((e.EntityView.Module as SaisieReconditionnementModule).CurrentItem.Reconditionnement.Id))
+                // static-wide; the cast gives null for any other module type, which is skipped,
+                // so only lines of a repackaging screen whose Id equals the current
+                // repackaging's Id are handled.
+                if (e.EntityView.Module != null && (e.EntityView.Module as SaisieReconditionnementModule)?.CurrentItem?.Reconditionnement != null && e.EntityView.Id.IsEqual((e.EntityView.Module as SaisieReconditionnementModule).CurrentItem.Reconditionnement.Id))
                 {
                     reconditionnementView = (e.EntityView.Module as SaisieReconditionnementModule).CurrentItem.Reconditionnement;
                 }
@@ -213,9 +213,9 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         private void NomencIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<NomencConsoLigne, NomencConsoLigneView, Guid?> e)
         {
-            // Only edits on a line attached to a module update the current repackaging; changes
+            // Only edits on a line attached to this module update the current repackaging; changes
             // made during load, with no current item or no repackaging, are ignored.
-            if (e.EntityView.IsEditing && e.EntityView.Module != null && this.CurrentItem != null && this.CurrentItem.Reconditionnement != null)
+            if (e.EntityView.IsEditing && e.EntityView.Module != null && object.ReferenceEquals(e.EntityView.Module, this) && this.CurrentItem != null && this.CurrentItem.Reconditionnement != null)
             {
                 if (!this.CurrentItem.Reconditionnement.NomenclatureId.IsEqual(e.EntityView.NomencId))
                 {
@@ -230,7 +230,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         private void ClientIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<NomencConsoLigne, NomencConsoLigneView, Guid?> e)
         {
-            if (e.EntityView.IsEditing && e.EntityView.Module != null && this.CurrentItem != null && this.CurrentItem.Reconditionnement != null)
+            if (e.EntityView.IsEditing && e.EntityView.Module != null && object.ReferenceEquals(e.EntityView.Module, this) && this.CurrentItem != null && this.CurrentItem.Reconditionnement != null)
             {
                 if (!this.CurrentItem.Reconditionnement.ClientId.IsEqual(e.EntityView.ClientId))
                 {
@@ -403,8 +403,10 @@ namespace Lanlavik.GC.GestionCom.Stock
                     recondi.DepotId = fourniture.DepotId;
                     recondi.Id = fourniture.Id;
                     recondi.ProduitId = fourniture.ProduitId;
-                    // Only these supply fields are copied back; Pmpa and EmplacementId are not,
-                    // although validation copies them the other way.
+                    // These supply fields are copied back, matching what validation copies the
+                    // other way.
+                    recondi.Pmpa = fourniture.Pmpa;
+                    recondi.EmplacementId = fourniture.EmplacementId;
                     recondi.Qt = fourniture.Quantite;
                     recondi.UniteStockId = fourniture.UniteStockId;
                     recondi.QtDispo = fourniture.QuantiteDispo;
