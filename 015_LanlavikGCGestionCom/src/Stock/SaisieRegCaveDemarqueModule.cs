@@ -17,6 +17,8 @@ namespace Lanlavik.GC.GestionCom.Stock
     /// </summary>
     public class SaisieRegCaveDemarqueModule : UIItemModule<RegCaveDemarqueUI, RegCaveDemarqueUIView>
     {
+        private static SaisieRegCaveDemarqueModule _abonne;
+
         static SaisieRegCaveDemarqueModule()
         {
         }
@@ -26,7 +28,13 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         public SaisieRegCaveDemarqueModule()
         {
-            ((Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<RegCaveHisto, RegCaveHistoView, bool>)RegCaveHistoView.SelectionProperty).Changed += SelectionProperty_Changed;
+            var descripteur = (Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<RegCaveHisto, RegCaveHistoView, bool>)RegCaveHistoView.SelectionProperty;
+            if (_abonne != null)
+            {
+                descripteur.Changed -= _abonne.SelectionProperty_Changed;
+            }
+            _abonne = this;
+            descripteur.Changed += SelectionProperty_Changed;
         }
 
         /// <summary>
