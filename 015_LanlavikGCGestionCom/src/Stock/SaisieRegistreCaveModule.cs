@@ -295,6 +295,10 @@ namespace Lanlavik.GC.GestionCom.Stock
                 }
                 bRetour.Merge(infoRetour2);
                 bContinue = bRetour.IsSuccess;
+                if (!bContinue)
+                {
+                    ThrowBusinessResult(bRetour);
+                }
             }
             #endregion
          
