@@ -255,8 +255,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRegistreCaveVente
                 {
                     var typeCommercialisationLot = updatingEntity.TypeCommercialisation;
 
-                    if ((e.EntityView.EstNonCommercialisable == false && typeCommercialisationLot == StockCst.TypeCommercialisation.Commercialise)
-                        || (e.EntityView.EstNonCommercialisable == true && typeCommercialisationLot != StockCst.TypeCommercialisation.Commercialise))
+                    if ((e.EntityView.EstNonCommercialisable == false && typeCommercialisationLot == StockCst.TypeCommercialisation.NonCommercialisable)
+                        || (e.EntityView.EstNonCommercialisable == true && typeCommercialisationLot == StockCst.TypeCommercialisation.Commercialisable))
                     {
                         e.BusinessResult.AddError(() => e.EntityView.EstNonCommercialisable, BusinessErrorKindsGestionCom.RegistreCaveVente.TypeCommercialisationLotCorrespondance, BusinessErrorResGestionCom.RegistreCaveVente.TypeCommercialisationLotCorrespondance);
                     }
