@@ -509,10 +509,17 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieReintegration
         /// </summary>
         private void ReintegrationViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Reintegration, ReintegrationView> e)
         {
+			if (e.EntityView != this)
+				return;
 			ControlerDateSaisieCampagneEtDrm(e);
-			Lanlavik.GC.ComptaMat.Declarations.DRM drmPrecedent = 
-				ServiceModel.ServiceProviderHelper<Lanlavik.GC.ComptaMat.Declarations.IDRMService>.Instance.ChargerDernier(this.EntrFisc.Id, out BusinessResult result);
-            if (CheckBusinessResult(result))
+			Lanlavik.GC.ComptaMat.Parametre.EntrFisc entrFiscCourant = this.EntrFisc;
+			Lanlavik.GC.ComptaMat.Declarations.DRM drmPrecedent = null;
+			BusinessResult result = null;
+			if (entrFiscCourant != null)
+			{
+				drmPrecedent = ServiceModel.ServiceProviderHelper<Lanlavik.GC.ComptaMat.Declarations.IDRMService>.Instance.ChargerDernier(entrFiscCourant.Id, out result);
+			}
+            if (result == null || CheckBusinessResult(result))
             {
 				DateTime? minDate = null;
 				if(drmPrecedent != null)
@@ -528,6 +535,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieReintegration
         /// </summary>
         private void ReintegrationDetailViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<ReintegrationDetail, ReintegrationDetailView> e)
         {
+            if (e.EntityView.ParentView != this)
+                return;
             e.BusinessResult.Merge(
                 ReintegrationRules.ControlerReintegrationDetail(
 					e.EntityView.UpdatingEntity,
@@ -699,7 +708,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieReintegration
             {
                 DepotSociete depotSocieteDestination = this.Module.InstanceFor<DepotSocieteUIService>().DonnerElementParEntityKey(this.SocieteId, e.ProposedValue, out result);
                 e.BusinessResult.Merge(result);
-                if(e.BusinessResult.IsSuccess == true && !Lanlavik.GuidHelper.IsEqual(depotSocieteOrigine.EntrFiscId, depotSocieteDestination.EntrFiscId))
+                if(e.BusinessResult.IsSuccess == true && !Lanlavik.GuidHelper.IsEqual(depotSocieteOrigine.EntrFiscId, depotSocieteDestination?.EntrFiscId))
                 {
                     e.BusinessResult.AddError(BusinessErrorKindsGestionCom.Reintegration.EntrFiscDifferent, BusinessErrorResGestionCom.Reintegration.EntrFiscDifferent);
                 }
