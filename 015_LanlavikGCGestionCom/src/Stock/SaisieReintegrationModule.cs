@@ -354,10 +354,11 @@ namespace Lanlavik.GC.GestionCom.Stock
         {
             if (e.Success)
             {
+                e.Success = false;
 
                 // The voucher is sent to the service only after the manager's own save step
-                // succeeded; on failure nothing is written and e.Success keeps the value the
-                // manager gave it.
+                // succeeded; e.Success stays false unless the voucher and, if changed, its
+                // comment are saved.
                 BusinessResult<Reintegration> res = ServiceProviderHelper<IReintegrationService>.Instance.Sauver(this.CurrentItem.UpdatingEntity.Reintegration, ExoComptaNegociant);
 
                 if (this.CheckBusinessResult(res) && res.Value != null)
