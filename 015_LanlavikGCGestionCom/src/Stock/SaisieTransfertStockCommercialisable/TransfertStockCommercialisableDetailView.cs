@@ -288,28 +288,26 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTransfertStockCommercialisable
         #region Constructeur
 
         /// <summary>
-        /// Initialized and Validating are wired once per type because the instance property is
-        /// static and shared by all views.
+        /// Initialized, Validating and the destination Changing are wired once per type because
+        /// these properties are static and shared by all views.
         /// </summary>
         static TransfertStockCommercialisableDetailView()
         {
             TransfertStockCommercialisableDetailViewInstance.Initialized += TransfertStockCommercialisableDetailViewInstance_Initialized;
             TransfertStockCommercialisableDetailViewInstance.Validating += TransfertStockCommercialisableDetailViewInstance_Validating;
+            LotCommercialisableDestinationIdProperty.Changing += LotCommercialisableDestinationIdProperty_Changing;
         }
 
         /// <summary>
-        /// Everything is wired here rather than in the Initialized handler because the lookup
+        /// The lookup is wired here rather than in the Initialized handler because the lookup
         /// module raises its Initialize event before the entity view is initialised; by then the
         /// destination lookup must already see this instance's product and filters.
         /// </summary>
         public TransfertStockCommercialisableDetailView()
         {
-            // tout est fait dans le constructeur car le LookupEvents utilisé pour l'événement Initialize du module lookup 
+            // l'abonnement au lookup est fait dans le constructeur car le LookupEvents utilisé pour l'événement Initialize du module lookup 
             // est initialisé d'abord et ensuite l'initialisation de l'entityView
             ExternalLookupModule<LotInteropLookupModule, Lot, System.Guid, LotListeFilter>.LookupEvents[LotCommercialisableDestinationIdProperty].Initialize += LotLookupModuleDestination_Initialize;
-            // This subscription is on a static property object and is added again by every new
-            // instance, so each created view adds its own handler to the same event.
-            LotCommercialisableDestinationIdProperty.Changing += LotCommercialisableDestinationIdProperty_Changing;
         }
 
         #endregion
@@ -320,19 +318,19 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTransfertStockCommercialisable
         /// Checks a proposed destination lot before it is stored. An empty or null proposal skips
         /// the lot check but still goes through the automatic-mode check below.
         /// </summary>
-        void LotCommercialisableDestinationIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<TransfertStockCommercialisableDetail, TransfertStockCommercialisableDetailView, System.Guid?> e)
+        static void LotCommercialisableDestinationIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<TransfertStockCommercialisableDetail, TransfertStockCommercialisableDetailView, System.Guid?> e)
         {
             if (!(e.ProposedValue.IsNullOrEmpty()))
             {
-                BusinessResult<Lot> lotDestination = this.Module.InstanceFor<LotUIService>(LotUIService.DefaultDescription).DonnerElement(e.ProposedValue.Value);
+                BusinessResult<Lot> lotDestination = e.EntityView.Module.InstanceFor<LotUIService>(LotUIService.DefaultDescription).DonnerElement(e.ProposedValue.Value);
 
-                if (CheckBusinessResult(lotDestination))
+                if (e.EntityView.CheckBusinessResult(lotDestination))
                 {
                     // Only lots typed as commercialisable may receive the stock; any other
                     // commercialisation type raises a business error on the destination field.
                     if (lotDestination.Value.TypeCommercialisation != StockCst.TypeCommercialisation.Commercialisable)
                     {
-                        this.CheckBusinessError(() => LotCommercialisableDestinationId, BusinessErrorKindsGestionCom.TransfertStockCommercialisable.LotDestinationCommercialisableObligatoire,
+                        e.EntityView.CheckBusinessError(() => e.EntityView.LotCommercialisableDestinationId, BusinessErrorKindsGestionCom.TransfertStockCommercialisable.LotDestinationCommercialisableObligatoire,
                                                 BusinessErrorResGestionCom.TransfertStockCommercialisable.LotDestinationCommercialisableObligatoire);
                     }
                 }
@@ -340,7 +338,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTransfertStockCommercialisable
 
             BusinessResult<ComptaMat.Parametre.VinAlc> vinAlcProduitSelectionne = TransfertStockCommercialisableRules.RenvoyerVinAlcProduitSelectionne(e.EntityView.ProduitId, e.EntityView);
 
-            if (CheckBusinessResult(vinAlcProduitSelectionne))
+            if (e.EntityView.CheckBusinessResult(vinAlcProduitSelectionne))
             {
                 if (vinAlcProduitSelectionne.Value != null)
                 {
@@ -349,7 +347,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTransfertStockCommercialisable
                     // it.
                     if (vinAlcProduitSelectionne.Value.ModeGestionLotRegistreCave == ComptaMat.Parametre.ModeGestionLotRegistreCaveEnum.Automatique)
                     {
-                        this.CheckBusinessError(() => LotCommercialisableDestinationId, BusinessErrorKindsGestionCom.TransfertStockCommercialisable.LotDestinationAutomatique,
+                        e.EntityView.CheckBusinessError(() => e.EntityView.LotCommercialisableDestinationId, BusinessErrorKindsGestionCom.TransfertStockCommercialisable.LotDestinationAutomatique,
                                                 BusinessErrorResGestionCom.TransfertStockCommercialisable.LotDestinationAutomatique);
                     }
                 }
