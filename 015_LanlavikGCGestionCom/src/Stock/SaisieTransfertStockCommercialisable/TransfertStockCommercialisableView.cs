@@ -119,9 +119,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTransfertStockCommercialisable {
                         // Lines whose lookup fails the business check, or returns no product, are
                         // skipped and do not stop the search.
                         if (CheckBusinessResult(result) && result.Value != null) {
-                            // InaoAppelationId is read with .Value, so a product with no
-                            // appellation throws here instead of being skipped.
-                            if (VinAlcRules.EstChampagneOuPourElaborationChampagne(result.Value.InaoAppelationId.Value) && result.Value.ModeGestionLotRegistreCave == ModeGestionLotRegistreCaveEnum.CePro) {
+                            // A product with no appellation is skipped.
+                            if (result.Value.InaoAppelationId.HasValue && VinAlcRules.EstChampagneOuPourElaborationChampagne(result.Value.InaoAppelationId.Value) && result.Value.ModeGestionLotRegistreCave == ModeGestionLotRegistreCaveEnum.CePro) {
                                 return Visibility.Visible;
                             }
                         }
