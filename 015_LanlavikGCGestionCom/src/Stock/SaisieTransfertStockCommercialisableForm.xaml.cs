@@ -129,8 +129,8 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         private void SaisieTransfertStockCommercialisableForm_DialogButtonClick(object sender, DialogHostButtonClickEventArgs e)
         {
-            // Only the OK action runs the cancel handling; the other dialog buttons skip it.
-            if (e.Action == DialogHostFlags.Ok)
+            // Only the Cancel action runs the cancel handling; the other dialog buttons skip it.
+            if (e.Action == DialogHostFlags.Cancel)
             {
                 Module.Manager.CancelExecutedDefault(Module);
             }
