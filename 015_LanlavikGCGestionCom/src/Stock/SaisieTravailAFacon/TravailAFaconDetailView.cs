@@ -226,7 +226,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTravailAFacon
 
         private void TravailAFaconDetailViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<TravailAFaconDetail, TravailAFaconDetailView> e)
         {
-            if (this.ProduitUtilise == null || !this.ProduitUtilise.FamPdtId.HasValue)
+            if (e.EntityView != this || this.ProduitUtilise == null || !this.ProduitUtilise.FamPdtId.HasValue)
             {
                 return;
             }
@@ -255,12 +255,13 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTravailAFacon
 
         private void StockProduitViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<StockProduit, StockProduitView> e)
         {
-            if (this.ProduitUtilise != null)
+            if (e.EntityView.ParentView == this && this.ProduitUtilise != null && this.ProduitUtilise.FamPdtId.HasValue)
             {
                 BusinessResult<FamArt> famArtResult = this.ProduitProvider.FamArtUIService.DonnerElement(this.ProduitUtilise.FamPdtId.Value);
                 this.CheckBusinessResult(famArtResult); // affiche une erreur
 
-                if (!famArtResult.Value.TypeFamArt.Equals(ProduitCst.FamArtTypeFamille.FAMILLE_VIN_ALCOOL, StringComparison.OrdinalIgnoreCase)
+                if (famArtResult.Value != null
+                    && !famArtResult.Value.TypeFamArt.Equals(ProduitCst.FamArtTypeFamille.FAMILLE_VIN_ALCOOL, StringComparison.OrdinalIgnoreCase)
                     && !this.ProduitUtilise.TypeProduitId.Equals(ProduitCst.TypeProduit.CAPSULE, StringComparison.OrdinalIgnoreCase)
                     && !this.ProduitUtilise.TypeProduitId.Equals(ProduitCst.TypeProduit.PRODUIT_DERIVE, StringComparison.OrdinalIgnoreCase)
                     )
@@ -1111,7 +1112,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTravailAFacon
             e.Params.SocieteId = ((TravailAFaconView)this.ParentView).SocieteId;
             e.Params.DepotId = ((TravailAFaconView)this.ParentView).DepotId;
             e.Params.EmplacementId = ((TravailAFaconView)this.ParentView).EmplacementId;
-            e.Params.DateCreation = ((TravailAFaconView)this.ParentView).Dt.Value;
+            e.Params.DateCreation = ((TravailAFaconView)this.ParentView).Dt.HasValue ? ((TravailAFaconView)this.ParentView).Dt.Value : DateTime.Now;
             e.Params.ProduitId = this.ProduitDetail.Id;
             e.Params.LotId = this.ProduitDetail.LotId;
             e.Params.UniteStockId = this.ProduitDetail.UniteStockId;
