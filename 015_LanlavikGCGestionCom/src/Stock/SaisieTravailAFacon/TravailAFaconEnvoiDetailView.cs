@@ -254,6 +254,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTravailAFacon
         /// </summary>
         private void TravailAFaconEnvoiDetailViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<TravailAFaconEnvoiDetail, TravailAFaconEnvoiDetailView> e)
         {
+            if (e.EntityView != this)
+                return;
             BusinessResult result = new BusinessResult();
 
             if (((ParentView as TravailAFaconView).TypeMvt == StockCst.TravailAFaconTypeMvtEnum.Envoi) && (e.EntityView.ProduitDetail != null) && (ProduitUtilise != null))
@@ -299,6 +301,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTravailAFacon
                 if (EstEnvoiCRD)
                 {
                     result = TravailAFaconRules.ControlerEnvoiCRD(e.EntityView.UpdatingEntity);
+                    e.BusinessResult.Merge(result);
                 }
 
                 CheckBusinessResult(result);
@@ -314,7 +317,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTravailAFacon
             if ((e.EntityView.CapsuleId.IsNullOrEmpty() == false)
                 || (e.EntityView.QuantiteCRD != null && e.EntityView.QuantiteCRD != 0))
             {
-                EstEnvoiCRD = true;
+                e.EntityView.EstEnvoiCRD = true;
             }
         }
         #endregion
@@ -330,7 +333,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTravailAFacon
 
             e.Params.LotId = ProduitDetail.LotId;
             e.Params.UniteStockId = ProduitDetail.UniteStockId;
-            e.Params.DateCreation = (ParentView as TravailAFaconView).Dt.Value;
+            e.Params.DateCreation = (ParentView as TravailAFaconView).Dt ?? DateTime.Now;
             e.Params.MillesimeId = ProduitDetail.MillesimeId;
             e.Params.CuveeId = ProduitDetail.CuveeId;
             e.Params.CondiId = ProduitDetail.CondiId;
@@ -440,7 +443,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTravailAFacon
             const int c_CENT = 100;
             if (VinAlcUtilise != null)
             {
-                if (VinAlcRules.EstConcerneParAlcoolPur(VinAlcUtilise.TypeVinAlcId.Value, VinAlcUtilise.QualiteAlcId, VinAlcUtilise.DematLibelleFiscal) && (ProduitDetail.Degre != null))
+                if (VinAlcUtilise.TypeVinAlcId != null && VinAlcRules.EstConcerneParAlcoolPur(VinAlcUtilise.TypeVinAlcId.Value, VinAlcUtilise.QualiteAlcId, VinAlcUtilise.DematLibelleFiscal) && (ProduitDetail.Degre != null))
                 {
                     VolAlcPur = (Volume * Convert.ToDecimal(ProduitDetail.Degre)) / c_CENT;
                     return;
