@@ -334,10 +334,12 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTravailAFacon
         {
             get
             {
-                // EntrepotFiscalUtilise is dereferenced with no null check, and
-                // ParamEntrFiscId.Value with no HasValue check. This getter therefore needs
-                // company and depot already set to a depot with a tax warehouse.
-                BusinessResult<ParamEntrFisc> br = this.Module.InstanceFor<ParamEntrFiscUIService>().DonnerElement(EntrepotFiscalUtilise.ParamEntrFiscId.Value);
+                // Without a tax warehouse or its settings id, no warehouse settings are loaded
+                // and only the product test below applies.
+                EntrFisc entrFisc = EntrepotFiscalUtilise;
+                BusinessResult<ParamEntrFisc> br = (entrFisc != null && entrFisc.ParamEntrFiscId.HasValue)
+                    ? this.Module.InstanceFor<ParamEntrFiscUIService>().DonnerElement(entrFisc.ParamEntrFiscId.Value)
+                    : null;
 
                 // Editable when the sent product is subject to pure alcohol accounting and its
                 // packaging is not "Loge". It is also editable whenever the warehouse settings
@@ -347,7 +349,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTravailAFacon
                      EnvoiDetail.VinAlcUtilise.TypeVinAlcId.HasValue
                      && (VinAlcRules.EstConcerneParAlcoolPur(EnvoiDetail.VinAlcUtilise.TypeVinAlcId.Value, EnvoiDetail.VinAlcUtilise.QualiteAlcId, EnvoiDetail.VinAlcUtilise.DematLibelleFiscal)
                      && EnvoiDetail.CondiUtilise != null && !EnvoiDetail.CondiUtilise.Loge)) ||
-                    (CheckBusinessResult(br) && br.Value != null && br.Value.EstDematDRM))
+                    (br != null && CheckBusinessResult(br) && br.Value != null && br.Value.EstDematDRM))
                 {
                     return RightType.Normal;
                 }
