@@ -538,6 +538,12 @@ namespace Lanlavik.GC.GestionCom.Stock
                 if (Lanlavik.Windows.UIContextBase<InfosDossierUIContext>.DefaultContext.PossedeModuleERPActif && CurrentItem.TypeMvt == StockCst.TravailAFaconTypeMvtEnum.REINTEGRATION)
                 {
                     br.Merge(ActiverIndicationLotObligatoire());
+                    if (!br.IsSuccess)
+                    {
+                        ThrowBusinessResult(br);
+                        e.Success = false;
+                        return;
+                    }
                 }
 
                 // Reset to true here; the failure branches below set it back to false.
@@ -561,7 +567,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                                 ProduitId = detailTravailAFacon.ProduitDetail.Id
                             });
                         }
-                        br.Merge(PrixRevientUIService.MettreAJourPrixRevient(listeArticlePrixRevient));
+                        CheckBusinessResult(PrixRevientUIService.MettreAJourPrixRevient(listeArticlePrixRevient));
                     }
 
                     // Récupération nr piece
