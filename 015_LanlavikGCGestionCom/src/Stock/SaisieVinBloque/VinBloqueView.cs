@@ -715,11 +715,13 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieVinBloque
 
         private void VinBloqueViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<VinBloque, VinBloqueView> e)
         {
+            if (e.EntityView != this)
+                return;
             this.ControlerDateSaisieCampagneEtDrm(e);
 
             // Mandatory-field checks run only when the depot has a tax registration and it has
             // annual parameters; failures loading them stop validation here.
-            if (!GuidHelper.IsNullOrEmpty(this.DepotSociete.EntrFiscId))
+            if (!GuidHelper.IsNullOrEmpty(this.DepotSociete?.EntrFiscId))
             {
                 // Initialisation des classes pour le contrôle des données
                 BusinessResult<EntrFisc> entrFiscResult = this.Module.InstanceFor<EntrFiscUIService>(EntrFiscUIService.DefaultDescription).DonnerElement(this.DepotSociete.EntrFiscId.Value);
