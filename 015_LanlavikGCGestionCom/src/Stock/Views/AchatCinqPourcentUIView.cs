@@ -29,14 +29,17 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
         public static readonly EntityReferenceProperty<AchatCinqPourcentUI, AchatCinqPourcentUIView, AchatCinqPourcent, AchatCinqPourcentView> AchatCinqPourcentProperty = new EntityReferenceProperty<AchatCinqPourcentUI, AchatCinqPourcentUIView, AchatCinqPourcent, AchatCinqPourcentView>("AchatCinqPourcent");
 
         #endregion Property definition
+        static AchatCinqPourcentUIView()
+        {
+            AchatCinqPourcentUIViewInstance.SetDefaultValues += AchatCinqPourcentUIViewInstance_SetDefaultValues;
+        }
+
         /// <summary>Initializes a new instance of <see cref="AchatCinqPourcentUIView"/>.</summary>
         public AchatCinqPourcentUIView()
         {
-
-            AchatCinqPourcentUIViewInstance.SetDefaultValues += this.AchatCinqPourcentUIViewInstance_SetDefaultValues;
         }
 
-        private void AchatCinqPourcentUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<AchatCinqPourcentUI, AchatCinqPourcentUIView> e)
+        private static void AchatCinqPourcentUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<AchatCinqPourcentUI, AchatCinqPourcentUIView> e)
         {
             e.NewEntity.AchatCinqPourcent = new AchatCinqPourcent();
         }
