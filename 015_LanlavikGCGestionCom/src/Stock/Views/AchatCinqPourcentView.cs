@@ -59,6 +59,10 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
         static AchatCinqPourcentView()
         {
             ((ValuePropertyDescriptor<AchatCinqPourcent, AchatCinqPourcentView, string>)NrTitreMvtProperty).MaxLength = ProduitCst.TailleDonnees.NrTitreMvtTaille;
+            AchatCinqPourcentViewInstance.SetDefaultValues += AchatCinqPourcentViewInstance_SetDefaultValues;
+            DtProperty.Changed += DateProperty_Changed;
+            MillesimeIdProperty.Changed += MillesimeIdProperty_Changed;
+            AchatCinqPourcentViewInstance.Validating += AchatCinqPourcentViewInstance_Validating;
 
         }
 
@@ -69,21 +73,17 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 			: base()
 		{
 
-            AchatCinqPourcentViewInstance.SetDefaultValues += AchatCinqPourcentViewInstance_SetDefaultValues;
-            DtProperty.Changed += DateProperty_Changed;
-            MillesimeIdProperty.Changed += MillesimeIdProperty_Changed;
-            AchatCinqPourcentViewInstance.Validating += AchatCinqPourcentViewInstance_Validating;
         }
 
-        private void MillesimeIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<AchatCinqPourcent, AchatCinqPourcentView, Guid> e)
+        private static void MillesimeIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<AchatCinqPourcent, AchatCinqPourcentView, Guid> e)
         {
-            foreach (AchatCinqPourcentDetailView detail in ListeDetails)
+            foreach (AchatCinqPourcentDetailView detail in e.EntityView.ListeDetails)
             {
                 detail.MettreAJourPrixUnitaire();
             }
         }
 
-        private void AchatCinqPourcentViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<AchatCinqPourcent, AchatCinqPourcentView> e)
+        private static void AchatCinqPourcentViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<AchatCinqPourcent, AchatCinqPourcentView> e)
         {
             e.BusinessResult.Merge(AchatCinqPourcentRules.ControlerAchatCinqPourcent(e.EntityView.UpdatingEntity));
         }
@@ -93,16 +93,16 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
         #region Events (Add your view-specified event handlers here if needed)
 
         #region DateProperty
-        private void DateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<AchatCinqPourcent, AchatCinqPourcentView, DateTime?> e)
+        private static void DateProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<AchatCinqPourcent, AchatCinqPourcentView, DateTime?> e)
         {
-            MillesimeId = ChercherMillesimeId(e.EntityView.UpdatingEntity);
+            e.EntityView.MillesimeId = e.EntityView.ChercherMillesimeId(e.EntityView.UpdatingEntity);
         }
         #endregion
 
         #region AchatCinqPourcentInstance
-        private void AchatCinqPourcentViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<AchatCinqPourcent, AchatCinqPourcentView> e)
+        private static void AchatCinqPourcentViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<AchatCinqPourcent, AchatCinqPourcentView> e)
         {
-            InitialiserAchatCinqPourcent(e.NewEntity);
+            e.EntityView.InitialiserAchatCinqPourcent(e.NewEntity);
         }
         #endregion
 
