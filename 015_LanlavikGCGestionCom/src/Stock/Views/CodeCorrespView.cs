@@ -118,11 +118,17 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 				set { base.SetValue(RevendicationIdProperty, value); }
 			}
 	
+			// Les événements des propriétés étant statiques, l'abonnement n'est fait qu'une seule fois.
+			private static bool _evenementsAbonnes;
+	
 			/// <summary>
 			/// Constructeur.
 			/// </summary>
 			public CodeCorrespView()
 			{
+				if (!_evenementsAbonnes)
+				{
+				_evenementsAbonnes = true;
 				// reporte la valeur dans le code cave dès que la propriété est modifiée
 				SocieteIdProperty.Changed += SocieteIdProperty_Changed;
 				LieuIdProperty.Changed += LieuIdProperty_Changed;
@@ -140,6 +146,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 				
 				CodeCorrespViewInstance.Initialized += CodeCorrespViewInstance_Initialized;
 				CodeCorrespViewInstance.Validating += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<CodeCorresp, CodeCorrespView>>(this.CodeCorrespViewInstance_Validating);
+				}
 			}
 			
 			/// <summary>
