@@ -172,6 +172,12 @@ namespace Lanlavik.GC.GestionCom.TPV
                 // after the dialog is gone. This class only ever sets the flag to true.
                 return;
             }
+            // A failed request leaves no response; Retry is refreshed so it can be run again.
+            if (e.Error != null)
+            {
+                ReessayerCommand.Refresh();
+                return;
+            }
             // The result is null when DoWork had no ManagerBalance argument. In that case nothing
             // below runs and the buttons are not refreshed.
             _reponsePesee = e.Result as ReponsePesee;
