@@ -164,6 +164,11 @@ namespace Lanlavik.GC.GestionCom.TPV
                 {
                     Document doc = DocumentInteropServiceProxy.Instance.ChargerDocument(docId, out br);
                     brGeneral.Merge(br);
+                    if (!br.IsSuccess || doc == null)
+                    {
+                        ThrowBusinessResult(brGeneral);
+                        return;
+                    }
                     docMontantTTC = doc.MontantTTC;
                     docMontantRestantDu = 0;
                     typeDoc = doc.TypeDocument;
@@ -292,6 +297,13 @@ namespace Lanlavik.GC.GestionCom.TPV
                         // The cash held for this company and site on the till day; the cash refund
                         // check below compares against it.
                         decimal mtReglSociete = ReglementInteropServiceProxy.Instance.DonnerMtCaisse(param, journeeCaisse.Value.EstOuverte, out result);
+                        brGeneral.Merge(result);
+
+                        if (!result.IsSuccess)
+                        {
+                            ThrowBusinessResult(brGeneral);
+                            return;
+                        }
 
                         bool remboursementAvecEspece = false;
 
@@ -299,6 +311,13 @@ namespace Lanlavik.GC.GestionCom.TPV
                         // cash shortfall leaves no partial refund.
                         if (!VerifierMontantEnCaisseEtVerifierSiRemboursementEnEspece(brGeneral, listeDesRemboursements, resultParamGenCaisse.Value, mtReglSociete, ref remboursementAvecEspece))
                         {
+                            return;
+                        }
+
+                        if (resultAvoir.DocumentInverseId.IsNullOrEmpty())
+                        {
+                            brGeneral.EntitiesRef[UpdatingEntity].Violations.Add(BusinessErrorKindsGestionCom.Ticket.DernierTicketPasRemboursement, BusinessViolationLevel.Error, BusinessErrorResGestionCom.Ticket.DernierTicketPasRemboursement);
+                            CheckBusinessResult(brGeneral);
                             return;
                         }
 
@@ -317,9 +336,9 @@ namespace Lanlavik.GC.GestionCom.TPV
                             // the seller only when every earlier step succeeded. They are then
                             // saved in one batch for the site.
                             RemboursementRules.CompleterListeRemboursement(listeDesRemboursements, journeeCaisse.Value, document, ParamAutresActionsCourant.CollaborateurId, typeDoc, nrDoc, UIContext.EstSurUnSiteCentral);
-                        }
 
-                        brGeneral.Merge(ServiceModel.ServiceProviderHelper<GC.GestionCom.Reglements.IRemboursementService>.Instance.AjouterListe(listeDesRemboursements, ParamAutresActionsCourant.SiteId));
+                            brGeneral.Merge(ServiceModel.ServiceProviderHelper<GC.GestionCom.Reglements.IRemboursementService>.Instance.AjouterListe(listeDesRemboursements, ParamAutresActionsCourant.SiteId));
+                        }
                     }
                     else
                     {
