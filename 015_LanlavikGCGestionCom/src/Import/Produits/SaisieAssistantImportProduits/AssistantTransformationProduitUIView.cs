@@ -73,8 +73,17 @@ namespace Lanlavik.GC.GestionCom.Import.Produits.SaisieAssistantImportProduits
 
         #region Déclenchement évènements
 
+        // Only the most recently created view stays subscribed to the static events.
+        private static AssistantTransformationProduitUIView _instanceAbonnee;
+
         public AssistantTransformationProduitUIView()
         {            
+            if (_instanceAbonnee != null)
+            {
+                UILookupModuleBase<ColonneUILookupModule, ColonneUI, EntityViewBase<ColonneUI>, string, ColonneUILookupModuleParam, EntityViewBase<ColonneUILookupModuleParam>>.LookupEvents[ColonneUIView.MappingColonneFichierSourceProperty].Initialize -= _instanceAbonnee.AssistantTransformationProduitUIView_Initialize;
+                FichierSourceUIView.NameProperty.Changed -= _instanceAbonnee.NameProperty_Changed;
+            }
+            _instanceAbonnee = this;
             // The lookup events table is static and keyed by property, so this subscription fires
             // for every mapping-column lookup, including those opened from the price-list view.
             UILookupModuleBase<ColonneUILookupModule, ColonneUI, EntityViewBase<ColonneUI>, string, ColonneUILookupModuleParam, EntityViewBase<ColonneUILookupModuleParam>>.LookupEvents[ColonneUIView.MappingColonneFichierSourceProperty].Initialize += AssistantTransformationProduitUIView_Initialize;
