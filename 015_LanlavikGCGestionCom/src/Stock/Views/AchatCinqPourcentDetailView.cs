@@ -78,6 +78,10 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
             VolumeProperty.MinValue = 0;
             LiesProperty.MinValue = 0;
             PrixUnitaireProperty.MinValue = 0;
+
+            AchatCinqPourcentDetailViewInstance.SetDefaultValues += AchatCinqPourcentDetailViewInstance_SetDefaultValues;
+            AchatCinqPourcentDetailViewInstance.Validating += AchatCinqPourcentDetailViewInstance_Validating;
+            ProduitIdProperty.Changed += ProduitIdProperty_Changed;
         }
         
         #endregion Property definition
@@ -87,17 +91,14 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
         /// <summary>Initializes a new instance of <see cref="AchatCinqPourcentDetailView"/>.</summary>
         public AchatCinqPourcentDetailView()
         {
-            AchatCinqPourcentDetailViewInstance.SetDefaultValues += this.AchatCinqPourcentDetailViewInstance_SetDefaultValues;
-            AchatCinqPourcentDetailViewInstance.Validating += this.AchatCinqPourcentDetailViewInstance_Validating;
             Lanlavik.GC.GestionCom.Produits.Lookup.LotInteropLookupModule.LookupEvents[LotIdProperty].Initialize += this.AchatCinqPourcentDetailView_InitializeLookupLot;
             Lanlavik.GC.GestionCom.Produits.Lookup.ProduitVracLookupModule.LookupEvents[ProduitIdProperty].Initialize += this.AchatCinqPourcentDetailView_InitializeLookupProduitAchete;
-            ProduitIdProperty.Changed += ProduitIdProperty_Changed;
         }
 
-        private void ProduitIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<AchatCinqPourcentDetail, AchatCinqPourcentDetailView, Guid> e)
+        private static void ProduitIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<AchatCinqPourcentDetail, AchatCinqPourcentDetailView, Guid> e)
         {
             // On met à jour le prix unitaire
-            MettreAJourPrixUnitaire();
+            e.EntityView.MettreAJourPrixUnitaire();
         }
 
         private void AchatCinqPourcentDetailView_InitializeLookupProduitAchete(object sender, InitializeLookupModuleEventArgs<ProduitVracLookupParams> e)
@@ -126,7 +127,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
             e.Params.IgnorerDistingueStockCuvee = true;
         }
 
-        private void AchatCinqPourcentDetailViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<AchatCinqPourcentDetail, AchatCinqPourcentDetailView> e)
+        private static void AchatCinqPourcentDetailViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<AchatCinqPourcentDetail, AchatCinqPourcentDetailView> e)
         {
             if (!AchatCinqPourcentRules.VerifierVolumeAchete(e.EntityView.UpdatingEntity))
             {
@@ -134,11 +135,11 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
                     BusinessErrorResGestionCom.AchatCinqPourcent.VolumeAcheteInsuffisant);
             }
             e.BusinessResult.Merge(
-                AchatCinqPourcentRules.ControlerDetail(e.EntityView.UpdatingEntity, FamArtAcheteCourant));
+                AchatCinqPourcentRules.ControlerDetail(e.EntityView.UpdatingEntity, e.EntityView.FamArtAcheteCourant));
         }
         #endregion Constructors
 
-        private void AchatCinqPourcentDetailViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<AchatCinqPourcentDetail, AchatCinqPourcentDetailView> e)
+        private static void AchatCinqPourcentDetailViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<AchatCinqPourcentDetail, AchatCinqPourcentDetailView> e)
         {
             e.NewEntity.Id = Guid.NewGuid();
         }
