@@ -81,10 +81,9 @@ namespace Lanlavik.GC.GestionCom.Stock.Impressions
                     }
                 }
             }
-            // Returns only the result of the last service call, either the picker or the print.
-            // Errors merged into _erreurImpression by the report callbacks are not part of this
-            // return value.
-            return erreur;
+            // Returns every error merged into _erreurImpression: the picker, the print and the
+            // report callbacks.
+            return _erreurImpression;
         }
 
         private void RequestBehavior_NeedReport(object sender, NeedReportEventArgs e)
