@@ -1,6 +1,7 @@
 using Lanlavik.Data;
 using Lanlavik.GC.GestionCom;
 using Lanlavik.GC.GestionCom.Stock;
+using Lanlavik.GC.GestionCom.Stock.SaisieDecondiBt;
 using Xunit;
 
 namespace LanlavikGC.Tests.Part015.Stock
@@ -21,6 +22,17 @@ namespace LanlavikGC.Tests.Part015.Stock
             Assert.True(DecondiBtRules.ControlerVolEcart(decondi).HasViolations(BusinessErrorKindsGestionCom.DecondiBt.VolEcartNegative));
             decondi.VolEcart = 75.1m;
             Assert.True(DecondiBtRules.ControlerVolEcart(decondi).HasViolations(BusinessErrorKindsGestionCom.DecondiBt.VolEcartSupVolTheorique));
+        }
+
+        // Clearing the volume gap (DecondiBtView.VolEcartProperty_Changed) leaves the real volume as it was.
+        [Fact]
+        public void Clearing_the_volume_gap_keeps_the_real_volume()
+        {
+            var vue = new DecondiBtView { Entity = new DecondiBt { Qte = 12, VolTheorique = 9, VolEcart = 1, VolReel = 8 } };
+
+            vue.VolEcart = null;
+
+            Assert.Equal(8m, vue.VolReel);
         }
     }
 }
