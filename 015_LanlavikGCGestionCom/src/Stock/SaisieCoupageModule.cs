@@ -449,10 +449,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 BusinessResult<Produit> rBusinessProduit = this.InstanceFor<ProduitUIService>(ProduitUIService.DefaultDescription).DonnerElement(produitId);
                 rBusiness.Merge(rBusinessProduit);
-                if (rBusiness.IsSuccess && rBusinessProduit.Value != null)
+                if (rBusiness.IsSuccess && rBusinessProduit.Value != null && !rBusinessProduit.Value.FamPdtId.IsNullOrEmpty())
                 {
                     BusinessResult rBusinessFamArt;
-                    // FamPdtId.Value throws when the product has no family.
                     FamArt famArt = this.InstanceFor<FamArtUIService>(FamArtUIService.DefaultDescription).DonnerElement(rBusinessProduit.Value.FamPdtId.Value, out rBusinessFamArt);
                     rBusiness.Merge(rBusinessFamArt);
 
