@@ -410,6 +410,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieChaptalisation
         /// <param name="e">Evènement.</param>
         private void ChaptalisationViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Chaptalisation, ChaptalisationView> e)
         {
+            if (e.EntityView != this)
+                return;
             //déclarations
             BusinessResult busResLocal;
             BusinessResult<ProduitReferenceChaptalisation> busResProduitReferenceChaptalisation;
