@@ -130,6 +130,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegustFam
 		/// </summary>
 		private void DegustFamViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<DegustFam, DegustFamView> e)
 		{
+			if (e.EntityView != this)
+				return;
 			// Date checks run first. Capsule and entity rules are still merged afterwards, so
 			// every error is reported in a single pass, not only the first one.
 			ControlerDateSaisieCampagneEtDrm(e);
