@@ -312,6 +312,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieTravailAFacon
         /// <param name="e">Les arguments de l'événement</param>
         private void TravailAFaconViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<TravailAFacon, TravailAFaconView> e)
         {
+            if (e.EntityView != this)
+                return;
             //Validation de la date de saisie en fonction de la campagne et du DRM
             ControlerDateSaisieCampagneEtDrm(e);
 
