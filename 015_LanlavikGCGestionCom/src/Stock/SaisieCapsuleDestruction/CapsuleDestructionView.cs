@@ -319,6 +319,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCapsuleDestruction
 
         private void CapsuleDestructionViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<CapsuleDestruction, CapsuleDestructionView> e)
         {
+            if (e.EntityView != this)
+                return;
             if (e.EntityView.DepotId.IsNullOrEmpty())
             {
                 e.BusinessResult.EntitiesRef[e.EntityView.Entity].PropertiesRef[DepotIdProperty.Name].Violations.Add(BusinessErrorKindsGestionCom.Depot.DepotObligatoire, BusinessViolationLevel.Error, BusinessErrorResGestionCom.Depot.DepotObligatoire);
