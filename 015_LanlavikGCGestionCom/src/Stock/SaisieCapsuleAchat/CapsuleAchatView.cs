@@ -155,6 +155,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCapsuleAchat
 
 		private void CapsuleAchatViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<CapsuleAchat, CapsuleAchatView> e)
 		{
+            if (e.EntityView != this)
+                return;
             ControlerDateSaisieCampagneEtDrm(e);
 
 			bool pasDroitCreation;
