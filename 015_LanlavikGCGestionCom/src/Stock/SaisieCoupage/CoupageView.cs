@@ -313,6 +313,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCoupage
 
 		private void CoupageViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Coupage, CoupageView> e)
 		{
+			if (e.EntityView != this)
+				return;
 			ControlerDateSaisieCampagneEtDrm(e);
 			if (this.Produit != null)
 			{
