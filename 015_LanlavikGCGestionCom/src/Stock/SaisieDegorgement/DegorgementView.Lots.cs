@@ -60,7 +60,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
         /// <summary>Le produit dégorgé change : le nombre de bouteilles disponibles est relu.</summary>
         private void StockProduitView_IdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<StockProduit, StockProduitView, Guid> e)
         {
-            if (e.EntityView != null && ReferenceEquals(e.EntityView, this.Produit))
+            if (e.EntityView != null && ReferenceEquals(e.EntityView.ParentView, this))
             {
                 this.MettreAJourNbBouteillesDisponible();
             }
