@@ -504,14 +504,9 @@ namespace Lanlavik.GC.GestionCom.Divers
                         }
                     }
                 }
-                // The service status is merged here, after the entries are built; a failed status
-                // is merged in the else branch.
-                result.Merge(resultByService);
             }
-            else
-            {
-                result.Merge(resultByService);
-            }
+            // The service status is merged after the entries are built, whether or not it failed.
+            result.Merge(resultByService);
             return result;
         }
         /// <summary>

@@ -448,12 +448,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 					}
 
 					// Supprimer le mvtstockMetierdetail
-					if (gestionErreur.IsSuccess)
-					{
-						var brDetail = new BusinessResult<Dictionary<Guid?, Guid?>>();
-						SupprimerMvtStockMetierDetail(decondiBtId, brDetail);
-						gestionErreur.Merge(brDetail);
-					}
+					SupprimerMvtStockMetierDetail(decondiBtId, gestionErreur);
 
 					if (gestionErreur.IsSuccess)
 					{
@@ -485,7 +480,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 			}
 		}
 
-		private static void SupprimerMvtStockMetierDetail(Guid decondiBtId, BusinessResult<Dictionary<Guid?, Guid?>> br)
+		private static void SupprimerMvtStockMetierDetail(Guid decondiBtId, BusinessResult br)
 		{
 			if (br.IsSuccess)
 			{

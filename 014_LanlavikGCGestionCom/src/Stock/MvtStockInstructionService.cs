@@ -13,19 +13,12 @@ namespace Lanlavik.GC.GestionCom.Stock
 		/// <returns>résultat du service</returns>
 		public static BusinessResult SauverMvtStockInstruction(MvtStockInstruction mvtStockInstruction)
 		{
-			BusinessResult result = null;
 			// With no id, a new id is assigned before the instruction is written.
 			if (GuidHelper.IsNullOrEmpty(mvtStockInstruction.Id))
 			{
 				mvtStockInstruction.Id = Guid.NewGuid();
-				result = MvtStockInstructionDAL.SauverMvtStockInstruction(mvtStockInstruction);
 			}
-			else
-			{
-				// Instructions that already carry an id are written as they are.
-				result = MvtStockInstructionDAL.SauverMvtStockInstruction(mvtStockInstruction);
-			}
-			return result;
+			return MvtStockInstructionDAL.SauverMvtStockInstruction(mvtStockInstruction);
 		}
 
 		/// <summary>

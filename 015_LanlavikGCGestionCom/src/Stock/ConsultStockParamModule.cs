@@ -90,14 +90,20 @@ namespace Lanlavik.GC.GestionCom.Stock
         public ProduitDataProvider ProduitDataProvider { get { return InstanceFor<ProduitDataProvider>(ProduitDataProvider.DefaultDescription); } }
 
         /// <summary>
+        /// Constructeur statique.
+        /// </summary>
+        static ConsultStockParamModule()
+        {
+            // Validation is hooked once for all instances, so every validation rebuilds
+            // CriteresTri from the chosen list of the validated instance.
+            ConsultStockParamUIViewInstance.Validating += ConsultStockParamUIViewInstance_Validating;
+        }
+
+        /// <summary>
         /// Constructeur par défaut.
         /// </summary>
         public ConsultStockParamModule()
         {
-            // Validation is hooked once for all instances, so every validation rebuilds
-            // CriteresTri from the chosen list of the validated instance.
-            ConsultStockParamUIViewInstance.Validating -= ConsultStockParamUIViewInstance_Validating;
-            ConsultStockParamUIViewInstance.Validating += ConsultStockParamUIViewInstance_Validating;
         }
 
         /// <summary>Obtient la commande pour déplacer une caractéristique dans la liste des caractéristiques choisies.</summary>

@@ -1203,8 +1203,6 @@ public class ImpressionSimplifieeStockModule : UICustomModule<ImpressionSimplifi
             }
             else
             {
-                ImpressionStockChampUniqueCache.Clear();
-                ImpressionStockIterationARTICLECache.Clear();
                 ThrowBusinessResult(gestionErreurs);
             }
 

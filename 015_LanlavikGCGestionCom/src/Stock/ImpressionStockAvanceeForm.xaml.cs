@@ -206,11 +206,12 @@ namespace Lanlavik.GC.GestionCom.Stock
                 chpAAjout.HeaderTemplate = (DataTemplate)this.TryFindResource("TemplateHeaderColonne");
                 // A saved column name that is no longer in lstCompleteChampsAEditer is skipped,
                 // so the reload goes on with the remaining columns.
-                if (this.Module.lstCompleteChampsAEditer.Find(lst => lst.ChampAEditerCode == col.NomColonne) == null)
+                ImpressionStockAvanceChampAEditer champ = this.Module.lstCompleteChampsAEditer.Find(lst => lst.ChampAEditerCode == col.NomColonne);
+                if (champ == null)
                 {
                     continue;
                 }
-                chpAAjout.Header = this.Module.lstCompleteChampsAEditer.Find(lst => lst.ChampAEditerCode == col.NomColonne).ChampAEditerLibelleTableau;
+                chpAAjout.Header = champ.ChampAEditerLibelleTableau;
                 chpAAjout.Name = col.NomColonne;
                 chpAAjout.Width = col.LargeurColonne;
 

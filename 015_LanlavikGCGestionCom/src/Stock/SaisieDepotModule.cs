@@ -50,12 +50,6 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         private bool? _estMultiSociete;
 
-        /// <summary>
-        /// True when the last template build could not read the fiscal warehouses. That template
-        /// is then not kept.
-        /// </summary>
-        private bool _entrFiscEnEchec;
-
         public SaisieDepotModule(ISaisieTiersList formSaisie)
         {
             SaisieTiersList = formSaisie;
@@ -121,8 +115,9 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // seen until a new module is created.
                 if (_modeleDepotSocieteUI == null)
                 {
-                    List<DepotSocieteUI> modele = ConstruireLstDepotSocieteUI();
-                    if (_entrFiscEnEchec)
+                    bool entrFiscEnEchec;
+                    List<DepotSocieteUI> modele = ConstruireLstDepotSocieteUI(out entrFiscEnEchec);
+                    if (entrFiscEnEchec)
                     {
                         return modele;
                     }
@@ -291,7 +286,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             }
         }
 
-        private List<DepotSocieteUI> ConstruireLstDepotSocieteUI()
+        private List<DepotSocieteUI> ConstruireLstDepotSocieteUI(out bool entrFiscEnEchec)
         {
             BusinessResult resultat;
             BusinessResult resultatEntrFisc;
@@ -308,7 +303,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             // The fiscal-warehouse and company-list results are checked separately.
             var sociétéFacturantes = InstanceFor<EntrepriseFacturanteUIService>().DonnerListe(out resultat).ToList();
 
-            _entrFiscEnEchec = !CheckBusinessResult(resultatEntrFisc);
+            entrFiscEnEchec = !CheckBusinessResult(resultatEntrFisc);
             CheckBusinessResult(resultat);
             List<EntrFisc> lstEntrFisc = new List<EntrFisc>();
             // Fiscal-warehouse rows are added only when the companies tab is hidden. Otherwise

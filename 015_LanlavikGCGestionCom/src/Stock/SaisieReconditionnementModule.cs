@@ -105,7 +105,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // static-wide; the cast gives null for any other module type, which is skipped,
                 // so only lines of a repackaging screen whose Id equals the current
                 // repackaging's Id are handled.
-                if (e.EntityView.Module != null && (e.EntityView.Module as SaisieReconditionnementModule)?.CurrentItem?.Reconditionnement != null && e.EntityView.Id.IsEqual((e.EntityView.Module as SaisieReconditionnementModule).CurrentItem.Reconditionnement.Id))
+                if ((e.EntityView.Module as SaisieReconditionnementModule)?.CurrentItem?.Reconditionnement != null && e.EntityView.Id.IsEqual((e.EntityView.Module as SaisieReconditionnementModule).CurrentItem.Reconditionnement.Id))
                 {
                     reconditionnementView = (e.EntityView.Module as SaisieReconditionnementModule).CurrentItem.Reconditionnement;
                 }
@@ -215,7 +215,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         {
             // Only edits on a line attached to this module update the current repackaging; changes
             // made during load, with no current item or no repackaging, are ignored.
-            if (e.EntityView.IsEditing && e.EntityView.Module != null && object.ReferenceEquals(e.EntityView.Module, this) && this.CurrentItem != null && this.CurrentItem.Reconditionnement != null)
+            if (e.EntityView.IsEditing && object.ReferenceEquals(e.EntityView.Module, this) && this.CurrentItem != null && this.CurrentItem.Reconditionnement != null)
             {
                 if (!this.CurrentItem.Reconditionnement.NomenclatureId.IsEqual(e.EntityView.NomencId))
                 {
@@ -230,7 +230,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         private void ClientIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<NomencConsoLigne, NomencConsoLigneView, Guid?> e)
         {
-            if (e.EntityView.IsEditing && e.EntityView.Module != null && object.ReferenceEquals(e.EntityView.Module, this) && this.CurrentItem != null && this.CurrentItem.Reconditionnement != null)
+            if (e.EntityView.IsEditing && object.ReferenceEquals(e.EntityView.Module, this) && this.CurrentItem != null && this.CurrentItem.Reconditionnement != null)
             {
                 if (!this.CurrentItem.Reconditionnement.ClientId.IsEqual(e.EntityView.ClientId))
                 {

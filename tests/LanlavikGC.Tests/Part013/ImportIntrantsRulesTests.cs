@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Lanlavik.CFGIP.General.Tiers;
+using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.Cuverie.Parametres;
 using Lanlavik.GC.Cuverie.Parametres.Import;
@@ -175,26 +176,31 @@ namespace LanlavikGC.Tests.Part013
             return string.Join(";", champs);
         }
 
-        /// <summary>A received documents file: lines of one document gather on it; a comment line needs no quantity, an article line does.</summary>
-        [Fact]
-        public void Job_ReceptionDocuments_LignesEtCommentaire()
+        private static BusinessResult<List<BusinessResult<DocumentConnecteur>>> Receptionner(out List<ReceptionArticleConnecteur> articles, params string[] lignes)
         {
             string chemin = Path.Combine(Path.GetTempPath(), "h013c_" + Guid.NewGuid().ToString("N") + ".csv");
-            File.WriteAllLines(chemin, new[] { "titre", Ligne("COMMENTAIRE", ""), Ligne("ART1", "") });
+            File.WriteAllLines(chemin, lignes);
             try
             {
-                var br = ReceptionDonneesDocumentConnecteurRules.ReceptionnerDocumentConnecteur(new FileInfo(chemin), Encoding.UTF8, out List<ReceptionArticleConnecteur> articles);
-
-                var document = Assert.Single(br.Value);
-                Assert.Equal("D1", document.Value.NumeroDocumentExterne);
-                Assert.Single(document.Value.Details);
-                Assert.False(document.IsSuccess);
-                Assert.Equal("COMMENTAIRE", Assert.Single(articles).CodeArticleExterne);
+                return ReceptionDonneesDocumentConnecteurRules.ReceptionnerDocumentConnecteur(new FileInfo(chemin), Encoding.UTF8, out articles);
             }
             finally
             {
                 File.Delete(chemin);
             }
+        }
+
+        /// <summary>A received documents file: lines of one document gather on it; a comment line needs no quantity, an article line does.</summary>
+        [Fact]
+        public void Job_ReceptionDocuments_LignesEtCommentaire()
+        {
+            var br = Receptionner(out List<ReceptionArticleConnecteur> articles, "titre", Ligne("COMMENTAIRE", ""), Ligne("ART1", ""));
+
+            var document = Assert.Single(br.Value);
+            Assert.Equal("D1", document.Value.NumeroDocumentExterne);
+            Assert.Single(document.Value.Details);
+            Assert.False(document.IsSuccess);
+            Assert.Equal("COMMENTAIRE", Assert.Single(articles).CodeArticleExterne);
         }
 
         /// <summary>A bad line of a document whose client code differs only in case fails that document rather than standing apart.</summary>
@@ -206,21 +212,12 @@ namespace LanlavikGC.Tests.Part013
             string[] enErreur = (string[])valide.Clone();
             enErreur[1] = "31/13/2026";
             enErreur[2] = "c1";
-            string chemin = Path.Combine(Path.GetTempPath(), "h013c_" + Guid.NewGuid().ToString("N") + ".csv");
-            File.WriteAllLines(chemin, new[] { "titre", string.Join(";", valide), string.Join(";", enErreur) });
-            try
-            {
-                var br = ReceptionDonneesDocumentConnecteurRules.ReceptionnerDocumentConnecteur(new FileInfo(chemin), Encoding.UTF8, out List<ReceptionArticleConnecteur> articles);
+            var br = Receptionner(out List<ReceptionArticleConnecteur> articles, "titre", string.Join(";", valide), string.Join(";", enErreur));
 
-                var document = Assert.Single(br.Value);
-                Assert.Equal("C1", document.Value.CodeClient);
-                Assert.Single(document.Value.Details);
-                Assert.False(document.IsSuccess);
-            }
-            finally
-            {
-                File.Delete(chemin);
-            }
+            var document = Assert.Single(br.Value);
+            Assert.Equal("C1", document.Value.CodeClient);
+            Assert.Single(document.Value.Details);
+            Assert.False(document.IsSuccess);
         }
     }
 }

@@ -21,6 +21,34 @@ namespace LanlavikGC.Tests.Part013
             return chemin;
         }
 
+        private static List<TiersAImporter> Importer(ImportTiersAnnexes annexes, ColumnDest ajoutee, params string[] lignes)
+        {
+            string chemin = EcrireFichier(lignes);
+            var br = new BusinessResult();
+            var moteur = new ImportDonneesManager(chemin, ImportCst.TypeChoixImport.ImportStandardTiers, true, br);
+            moteur.ListColumnDest.Add(ajoutee);
+            foreach (ColumnDest dest in moteur.ListColumnDest)
+            {
+                ColumnSource source = moteur.ListColumnSource.FirstOrDefault(s => s.Name == dest.Name);
+                if (source != null) dest.ListeTransformationsAssociees.Add(new CopyTransformation { ColonneSource = source });
+            }
+            annexes.ListePays.Add(new Pays { Id = "FR", IdAlpha3 = "FRA", Libelle = "France" });
+
+            var tiers = new List<TiersAImporter>();
+            using (var lecteur = new CSVDataReader(chemin, CultureInfo.CurrentCulture, Encoding.Default))
+            {
+                lecteur.FieldSeparator = ';';
+                lecteur.Read();
+                for (int numeroLigne = 2; numeroLigne <= lignes.Length; numeroLigne++)
+                {
+                    lecteur.Read();
+                    tiers.Add(ImportTiersRules.AppliquerTransformationLigneSource(lecteur, annexes, moteur, "FR", TypeTiersEnum.Cli, null, numeroLigne));
+                }
+            }
+            File.Delete(chemin);
+            return tiers;
+        }
+
         [Fact]
         public void ALineOfTheFileBecomesACustomerThroughTheMappedColumns()
         {
@@ -56,29 +84,10 @@ namespace LanlavikGC.Tests.Part013
         [Fact]
         public void ATitleRepeatedOnSeveralLinesIsCreatedOnce()
         {
-            string chemin = EcrireFichier("Code;Titre;LivraisonTitre", "A1;Monsieur;Monsieur", "A2;Monsieur;Monsieur");
-            var br = new BusinessResult();
-            var moteur = new ImportDonneesManager(chemin, ImportCst.TypeChoixImport.ImportStandardTiers, true, br);
-            moteur.ListColumnDest.Add(new ColumnDest(CommonCst.ImportTiers.LivraisonTitre, null, string.Empty, string.Empty, CommonCst.ImportTiers.GroupeInformation, 0, TypeChampEnum.None));
-            foreach (ColumnDest dest in moteur.ListColumnDest)
-            {
-                ColumnSource source = moteur.ListColumnSource.FirstOrDefault(s => s.Name == dest.Name);
-                if (source != null) dest.ListeTransformationsAssociees.Add(new CopyTransformation { ColonneSource = source });
-            }
             var annexes = new ImportTiersAnnexes();
-            annexes.ListePays.Add(new Pays { Id = "FR", IdAlpha3 = "FRA", Libelle = "France" });
-
-            TiersAImporter premier, second;
-            using (var lecteur = new CSVDataReader(chemin, CultureInfo.CurrentCulture, Encoding.Default))
-            {
-                lecteur.FieldSeparator = ';';
-                lecteur.Read();
-                lecteur.Read();
-                premier = ImportTiersRules.AppliquerTransformationLigneSource(lecteur, annexes, moteur, "FR", TypeTiersEnum.Cli, null, 2);
-                lecteur.Read();
-                second = ImportTiersRules.AppliquerTransformationLigneSource(lecteur, annexes, moteur, "FR", TypeTiersEnum.Cli, null, 3);
-            }
-            File.Delete(chemin);
+            List<TiersAImporter> tiers = Importer(annexes, new ColumnDest(CommonCst.ImportTiers.LivraisonTitre, null, string.Empty, string.Empty, CommonCst.ImportTiers.GroupeInformation, 0, TypeChampEnum.None),
+                "Code;Titre;LivraisonTitre", "A1;Monsieur;Monsieur", "A2;Monsieur;Monsieur");
+            TiersAImporter premier = tiers[0], second = tiers[1];
 
             Assert.Single(annexes.DicoTitresParCode);
             Assert.Equal(premier.PersonnePhysique.Description.Titre, second.PersonnePhysique.Description.Titre);
@@ -88,30 +97,11 @@ namespace LanlavikGC.Tests.Part013
         [Fact]
         public void ANumericFreeFieldThatIsNotANumberIsLeftEmpty()
         {
-            string chemin = EcrireFichier("Code;Surface", "A1;beaucoup", "A2;n/c");
-            var br = new BusinessResult();
-            var moteur = new ImportDonneesManager(chemin, ImportCst.TypeChoixImport.ImportStandardTiers, true, br);
-            moteur.ListColumnDest.Add(new ColumnDest("Surface", null, string.Empty, string.Empty, CommonCst.ImportTiers.GroupeInformation, 0, TypeChampEnum.ZoneLibreNumerique));
-            foreach (ColumnDest dest in moteur.ListColumnDest)
-            {
-                ColumnSource source = moteur.ListColumnSource.FirstOrDefault(s => s.Name == dest.Name);
-                if (source != null) dest.ListeTransformationsAssociees.Add(new CopyTransformation { ColonneSource = source });
-            }
             var annexes = new ImportTiersAnnexes();
-            annexes.ListePays.Add(new Pays { Id = "FR", IdAlpha3 = "FRA", Libelle = "France" });
-
-            TiersAImporter premier, second;
-            using (var lecteur = new CSVDataReader(chemin, CultureInfo.CurrentCulture, Encoding.Default))
-            {
-                lecteur.FieldSeparator = ';';
-                lecteur.Read();
-                lecteur.Read();
-                // the first line creates the free field, the second finds it
-                premier = ImportTiersRules.AppliquerTransformationLigneSource(lecteur, annexes, moteur, "FR", TypeTiersEnum.Cli, null, 2);
-                lecteur.Read();
-                second = ImportTiersRules.AppliquerTransformationLigneSource(lecteur, annexes, moteur, "FR", TypeTiersEnum.Cli, null, 3);
-            }
-            File.Delete(chemin);
+            // the first line creates the free field, the second finds it
+            List<TiersAImporter> tiers = Importer(annexes, new ColumnDest("Surface", null, string.Empty, string.Empty, CommonCst.ImportTiers.GroupeInformation, 0, TypeChampEnum.ZoneLibreNumerique),
+                "Code;Surface", "A1;beaucoup", "A2;n/c");
+            TiersAImporter premier = tiers[0], second = tiers[1];
 
             Assert.True(annexes.DicoZoneLibreClientParCode.ContainsKey("Surface"));
             Assert.Null(premier.ListeValeursZonesLibresTiers.ValeursZonesLibres.Single().ValeurNumerique);

@@ -32,6 +32,17 @@ namespace LanlavikGC.Tests.Part013
             return coupage;
         }
 
+        private static Produit ProduitVin(FournisseurAncetreMvtBase fournisseur)
+        {
+            var vinAlc = new VinAlc { Id = Guid.NewGuid() };
+            var famArt = new FamArt { Id = Guid.NewGuid(), VinAlcId = vinAlc.Id };
+            var produit = new Produit { Id = Guid.NewGuid(), Code = "VIN", FamPdtId = famArt.Id };
+            fournisseur.DicoVinAlc[vinAlc.Id] = vinAlc;
+            fournisseur.DicoFamArt[famArt.Id] = famArt;
+            fournisseur.DicoProduit[produit.Id] = produit;
+            return produit;
+        }
+
         [Fact]
         public void CoupageEntersTheBlendAndTakesOutItsWines()
         {
@@ -96,12 +107,7 @@ namespace LanlavikGC.Tests.Part013
         public void DiversLineWithoutTaxWarehouseGetsAnErrorInsteadOfACrash()
         {
             var fournisseur = new FournisseurMvtDiversMvtComptaMat(new FournisseurMvtDiversMvt());
-            var vinAlc = new VinAlc { Id = Guid.NewGuid() };
-            var famArt = new FamArt { Id = Guid.NewGuid(), VinAlcId = vinAlc.Id };
-            var produit = new Produit { Id = Guid.NewGuid(), Code = "VIN", FamPdtId = famArt.Id };
-            fournisseur.DicoVinAlc[vinAlc.Id] = vinAlc;
-            fournisseur.DicoFamArt[famArt.Id] = famArt;
-            fournisseur.DicoProduit[produit.Id] = produit;
+            var produit = ProduitVin(fournisseur);
             var divers = new Divers { Dt = new DateTime(2024, 5, 2) };
             divers.DiversDetail.Add(new DiversDetail { DepotId = Guid.NewGuid(), SocieteId = Guid.NewGuid(), EstMvterComptaMat = true, QteSortie = 6, ProduitDetail = new StockProduit { Id = produit.Id } });
 
@@ -118,12 +124,7 @@ namespace LanlavikGC.Tests.Part013
             var infos = new InfosLieesEntrFisc { DepotId = depot, SocieteId = societe, EntrepotFiscal = new EntrFisc { Id = Guid.NewGuid(), AdressePostale = new AdressePostale() } };
             infos.AjouterCampagne(new Campagne { Id = Guid.NewGuid(), DtDebut = new DateTime(2023, 8, 1), DtFin = new DateTime(2024, 7, 31) });
             fournisseur.ListeInfosLieesEntrFisc.Add(infos);
-            var vinAlc = new VinAlc { Id = Guid.NewGuid() };
-            var famArt = new FamArt { Id = Guid.NewGuid(), VinAlcId = vinAlc.Id };
-            var produit = new Produit { Id = Guid.NewGuid(), Code = "VIN", FamPdtId = famArt.Id };
-            fournisseur.DicoVinAlc[vinAlc.Id] = vinAlc;
-            fournisseur.DicoFamArt[famArt.Id] = famArt;
-            fournisseur.DicoProduit[produit.Id] = produit;
+            var produit = ProduitVin(fournisseur);
             var divers = new Divers { Dt = new DateTime(2024, 5, 2) };
             divers.DiversDetail.Add(new DiversDetail { DepotId = depot, SocieteId = societe, EstMvterComptaMat = true, QteSortie = 6, ProduitDetail = new StockProduit { Id = produit.Id, UniteStockId = StockCst.UniteStockCode.Colis } });
 
@@ -217,16 +218,12 @@ namespace LanlavikGC.Tests.Part013
             var infos = new InfosLieesEntrFisc { EntrepotFiscal = new EntrFisc { Id = Guid.NewGuid() } };
             infos.AjouterCampagne(new Campagne { Id = Guid.NewGuid(), DtDebut = new DateTime(2023, 8, 1), DtFin = new DateTime(2024, 7, 31) });
             fournisseur.ListeInfosLieesEntrFisc.Add(infos);
-            var vinAlc = new VinAlc { Id = Guid.NewGuid() };
-            var famArt = new FamArt { Id = Guid.NewGuid(), VinAlcId = vinAlc.Id };
             var bouteille = new Conditionnement { Id = Guid.NewGuid(), Code = "BT", Volume = 0.75m, Loge = true };
             var carton = new Emballage { Id = Guid.NewGuid(), Code = "C6", QtColis = 6 };
-            var produit = new Produit { Id = Guid.NewGuid(), Code = "VIN", FamPdtId = famArt.Id, EmballageId = carton.Id };
-            fournisseur.DicoVinAlc[vinAlc.Id] = vinAlc;
-            fournisseur.DicoFamArt[famArt.Id] = famArt;
+            var produit = ProduitVin(fournisseur);
+            produit.EmballageId = carton.Id;
             fournisseur.DicoConditionnement[bouteille.Id] = bouteille;
             fournisseur.DicoEmballage[carton.Id] = carton;
-            fournisseur.DicoProduit[produit.Id] = produit;
             var reintegration = new Reintegration { Dt = new DateTime(2024, 5, 2), DetentionDroitId = ParametreCst.DetentionDroitCode.Suspendu };
             reintegration.Details.Add(new ReintegrationDetail { Quantite = 2, Produit = new StockProduit { Id = produit.Id, CondiId = bouteille.Id, UniteStockId = StockCst.UniteStockCode.Colis, EtatFiscalId = ParametreCst.EtatFiscalLogeCode.Aucun } });
 

@@ -70,23 +70,11 @@ namespace LanlavikGC.Tests.Part013
             Assert.Equal(element.CoupageSynchro.ProduitId, annexes.DictionnaireInfosIntervention[intervention.Assemblage.Destinations[0].Id].ProduitId);
             Assert.Equal(new[] { lieu }, intervention.Lieux);
             Assert.Equal(3, annexes.DictionnaireInfosIntervention.Count);
-        }
 
-        [Fact]
-        public void ABlendSourceWithoutVolumeBecomesAnOriginOfNoQuantity()
-        {
-            Guid cuveA = Guid.NewGuid(), cuveB = Guid.NewGuid(), contenuA = Guid.NewGuid(), contenuB = Guid.NewGuid(), destination = Guid.NewGuid(), lieu = Guid.NewGuid();
-            var element = new SynchroCuveElement
-            {
-                CoupageSynchro = new CoupageSynchro { Id = Guid.NewGuid(), Dt = new DateTime(2024, 3, 1, 10, 30, 0), SocieteId = Guid.NewGuid(), ProduitId = Guid.NewGuid() }
-            };
-            element.CoupageSynchro.ListeContenusId.Add(destination);
-            element.ContenantsDetails.Add(new MvtStockDetailContenant { ContenantId = cuveA, Volume = 120m });
-            element.ContenantsDetails.Add(new MvtStockDetailContenant { ContenantId = cuveB });
-            var contenus = new[] { contenuA, contenuB, destination }
-                .Select(id => new ContenuListe { Id = id, ContenantListe = new ContenantListe { LieuId = lieu } }).ToList();
-
-            Intervention intervention = SynchroERPRules.CreerInterventionTypeAssemblageDepuisSynchroCuveElement(element, new DonneesAnnexesIntervention(),
+            // A blend source without volume becomes an origin of no quantity.
+            element.ContenantsDetails[0].Volume = 120m;
+            element.ContenantsDetails[1].Volume = null;
+            intervention = SynchroERPRules.CreerInterventionTypeAssemblageDepuisSynchroCuveElement(element, new DonneesAnnexesIntervention(),
                 new Dictionary<Guid, decimal> { { destination, 120m } }, new Dictionary<Guid, Guid> { { cuveA, contenuA }, { cuveB, contenuB } }, contenus);
 
             Assert.Equal(new[] { 120m, 0m }, intervention.Assemblage.Origines.Select(o => o.Quantite));

@@ -239,7 +239,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // full date and time.
                 mvtStock.Dt = mvtProduitOeno.Dt.Date;
                 mvtStock.NrPiece = mvtProduitOeno.NrPiece;
-                mvtStock.MvtStockId = mvtProduitOeno.MvtStockId.IsNullOrEmpty() ? mvtStock.MvtStockId : mvtProduitOeno.MvtStockId ?? mvtStock.MvtStockId;
+                mvtStock.MvtStockId = mvtProduitOeno.MvtStockId.IsNullOrEmpty() ? mvtStock.MvtStockId : mvtProduitOeno.MvtStockId.Value;
                 // Links the stock exit to the excise movement; the caller passes that id, which
                 // may be empty when no register line was created.
                 mvtStock.MvtComptaMatId = mvtComptaMatId;

@@ -295,19 +295,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 {
                     // Container and content links point at detail lines, so they are deleted
                     // first.
-                    using (DataAccessCommand command = session.CreateSqlCommand(@"DELETE FROM Cuverie.MvtStockDetailContenant WHERE DomaineId = @DOMAINEID AND MvtStockDetailId IN (SELECT Id FROM GcGestCom.MvtStockDetail where DomaineId = @DOMAINEID AND MvtStockId = @MVTSTOCKID)"))
-                    {
-                        command.SetParam(ParametresSQLCommun.Domaine.DomaineId.ParameterName, GCService.RenvoyerDomaine());
-                        command.SetParam(ParametresSQLStock.MvtStock.MvtStockId.ParameterName, mvtStockASauver.MvtStockId);
-                        command.ExecuteNonQuery();
-                    }
-
-                    using (DataAccessCommand command = session.CreateSqlCommand(@"DELETE FROM Cuverie.MvtStockDetailContenu WHERE DomaineId = @DOMAINEID AND MvtStockDetailId IN (SELECT Id FROM GcGestCom.MvtStockDetail where DomaineId = @DOMAINEID AND MvtStockId = @MVTSTOCKID)"))
-                    {
-                        command.SetParam(ParametresSQLCommun.Domaine.DomaineId.ParameterName, GCService.RenvoyerDomaine());
-                        command.SetParam(ParametresSQLStock.MvtStock.MvtStockId.ParameterName, mvtStockASauver.MvtStockId);
-                        command.ExecuteNonQuery();
-                    }
+                    SupprimerLiensMvtStockDetail(session, mvtStockASauver.MvtStockId);
 
                     // Details are replaced wholesale: every existing line of the movement is
                     // deleted, and then the lines in the object are inserted again.
@@ -340,6 +328,24 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             }            
         }            
             
+        /// <summary>Supprime les liens contenant et contenu des lignes d'un mouvement de stock.</summary>
+        private static void SupprimerLiensMvtStockDetail(GCDataAccessSession session, Guid idMvtStock)
+        {
+            using (DataAccessCommand command = session.CreateSqlCommand(@"DELETE FROM Cuverie.MvtStockDetailContenant WHERE DomaineId = @DOMAINEID AND MvtStockDetailId IN (SELECT Id FROM GcGestCom.MvtStockDetail where DomaineId = @DOMAINEID AND MvtStockId = @MVTSTOCKID)"))
+            {
+                command.SetParam(ParametresSQLCommun.Domaine.DomaineId.ParameterName, GCService.RenvoyerDomaine());
+                command.SetParam(ParametresSQLStock.MvtStock.MvtStockId.ParameterName, idMvtStock);
+                command.ExecuteNonQuery();
+            }
+
+            using (DataAccessCommand command = session.CreateSqlCommand(@"DELETE FROM Cuverie.MvtStockDetailContenu WHERE DomaineId = @DOMAINEID AND MvtStockDetailId IN (SELECT Id FROM GcGestCom.MvtStockDetail where DomaineId = @DOMAINEID AND MvtStockId = @MVTSTOCKID)"))
+            {
+                command.SetParam(ParametresSQLCommun.Domaine.DomaineId.ParameterName, GCService.RenvoyerDomaine());
+                command.SetParam(ParametresSQLStock.MvtStock.MvtStockId.ParameterName, idMvtStock);
+                command.ExecuteNonQuery();
+            }
+        }
+
         /// <summary>
         ///     Méthode de suppression du mvtstock.
         /// </summary>
@@ -374,19 +380,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 {
                     // Container and content links point at detail lines, so they are deleted
                     // first. Deleting the details first would hit those references.
-                    using (DataAccessCommand command = session.CreateSqlCommand(@"DELETE FROM Cuverie.MvtStockDetailContenant WHERE DomaineId = @DOMAINEID AND MvtStockDetailId IN (SELECT Id FROM GcGestCom.MvtStockDetail where DomaineId = @DOMAINEID AND MvtStockId = @MVTSTOCKID)"))
-                    {
-                        command.SetParam(ParametresSQLCommun.Domaine.DomaineId.ParameterName, GCService.RenvoyerDomaine());
-                        command.SetParam(ParametresSQLStock.MvtStock.MvtStockId.ParameterName, idMvtStock);
-                        command.ExecuteNonQuery();
-                    }
-
-                    using (DataAccessCommand command = session.CreateSqlCommand(@"DELETE FROM Cuverie.MvtStockDetailContenu WHERE DomaineId = @DOMAINEID AND MvtStockDetailId IN (SELECT Id FROM GcGestCom.MvtStockDetail where DomaineId = @DOMAINEID AND MvtStockId = @MVTSTOCKID)"))
-                    {
-                        command.SetParam(ParametresSQLCommun.Domaine.DomaineId.ParameterName, GCService.RenvoyerDomaine());
-                        command.SetParam(ParametresSQLStock.MvtStock.MvtStockId.ParameterName, idMvtStock);
-                        command.ExecuteNonQuery();
-                    }
+                    SupprimerLiensMvtStockDetail(session, idMvtStock);
 
                     //#7056 La suppression des MvtStockDetail ayant un parentId est requise en 1er vu qu'il y a une contrainte d'intégrité entre d'enfant et parent.
                     using (DataAccessCommand command = session.CreateSqlCommand(@"DELETE FROM GCGestCom.MvtStockDetail WHERE (DomaineId = @DOMAINEID) AND (MvtStockId = @MVTSTOCKID) AND (ParentMvtStockDetailId is not null)"))

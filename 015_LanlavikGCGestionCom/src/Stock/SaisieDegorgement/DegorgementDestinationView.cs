@@ -256,8 +256,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement {
                 e.Params.MillesimeId = Produit.MillesimeId;
                 e.Params.CuveeId = Produit.CuveeId;
             }
-            // The parent's company and this line's depot filter the lots; both are cast to Guid.
-            e.Params.SocieteId = (Guid)((DegorgementView)this.ParentView).SocieteId;
+            // The parent's company and this line's depot filter the lots.
+            e.Params.SocieteId = ((DegorgementView)this.ParentView).SocieteId;
             e.Params.DepotId = (Guid)this.DepotId;
             // Handled is set after filling the parameters so the lookup uses this filter as given.
             e.Handled = true;

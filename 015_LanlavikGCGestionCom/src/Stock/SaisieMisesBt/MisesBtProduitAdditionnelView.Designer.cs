@@ -56,21 +56,21 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
             VolumeProperty.MaxValue = 9999.9999;
             ProduitAdditionnelLookupModule.LookupEvents[ProduitAdditionnelIdProperty].Initialize += FiltreProduitAdditionnel_Initialize;
             ProduitAdditionnelIdProperty.Changed += ProduitAdditionnelIdProperty_Changed;
-            LotInteropLookupModule.LookupEvents[LotIdProperty].Initialize += FiltreLotVueCourante_Initialize;
         }
 
-        private static System.WeakReference<MisesBtProduitAdditionnelView> _vueCourante;
-
-        private static void FiltreLotVueCourante_Initialize(object sender, InitializeLookupModuleEventArgs<LotListeFilter> e)
-        {
-            MisesBtProduitAdditionnelView vue;
-            if (_vueCourante != null && _vueCourante.TryGetTarget(out vue))
-                vue.FiltreLot_Initialize(sender, e);
-        }
+        /// <summary>
+        /// Dernière vue abonnée au filtre du lookup lot : seule la plus récente le remplit.
+        /// </summary>
+        private static MisesBtProduitAdditionnelView _vueCourante;
 
         public MisesBtProduitAdditionnelView()
         {
-            _vueCourante = new System.WeakReference<MisesBtProduitAdditionnelView>(this);
+            if (_vueCourante != null)
+            {
+                LotInteropLookupModule.LookupEvents[LotIdProperty].Initialize -= _vueCourante.FiltreLot_Initialize;
+            }
+            _vueCourante = this;
+            LotInteropLookupModule.LookupEvents[LotIdProperty].Initialize += this.FiltreLot_Initialize;
         }
 
         /// <summary>

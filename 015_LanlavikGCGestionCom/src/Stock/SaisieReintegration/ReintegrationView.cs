@@ -519,7 +519,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieReintegration
 			{
 				drmPrecedent = ServiceModel.ServiceProviderHelper<Lanlavik.GC.ComptaMat.Declarations.IDRMService>.Instance.ChargerDernier(entrFiscCourant.Id, out result);
 			}
-            if (result == null || CheckBusinessResult(result))
+            if (CheckBusinessResult(result))
             {
 				DateTime? minDate = null;
 				if(drmPrecedent != null)

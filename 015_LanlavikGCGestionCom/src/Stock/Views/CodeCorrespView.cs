@@ -118,17 +118,11 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 				set { base.SetValue(RevendicationIdProperty, value); }
 			}
 	
-			// Les événements des propriétés étant statiques, l'abonnement n'est fait qu'une seule fois.
-			private static bool _evenementsAbonnes;
-	
 			/// <summary>
-			/// Constructeur.
+			/// Constructeur statique : les événements des propriétés étant statiques, l'abonnement n'est fait qu'une seule fois.
 			/// </summary>
-			public CodeCorrespView()
+			static CodeCorrespView()
 			{
-				if (!_evenementsAbonnes)
-				{
-				_evenementsAbonnes = true;
 				// reporte la valeur dans le code cave dès que la propriété est modifiée
 				SocieteIdProperty.Changed += SocieteIdProperty_Changed;
 				LieuIdProperty.Changed += LieuIdProperty_Changed;
@@ -145,8 +139,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 				RevendicationIdProperty.Changing += RevendicationIdProperty_Changing;
 				
 				CodeCorrespViewInstance.Initialized += CodeCorrespViewInstance_Initialized;
-				CodeCorrespViewInstance.Validating += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<CodeCorresp, CodeCorrespView>>(this.CodeCorrespViewInstance_Validating);
-				}
+				CodeCorrespViewInstance.Validating += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<CodeCorresp, CodeCorrespView>>(CodeCorrespViewInstance_Validating);
 			}
 			
 			/// <summary>
@@ -154,7 +147,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 			/// </summary>
 			/// <param name="sender">Event Sender.</param>
 			/// <param name="e">Parameter of <seealso cref="RevendicationIdProperty_Changing"/> Event. </param>
-			private void RevendicationIdProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
+			private static void RevendicationIdProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
 			{
 				RegistreCaveRules.ControlerCorresDoublon( (e.EntityView.ParentView as CorresDetailView).Entity.Codes, e.EntityView.Entity, e.ProposedValue, RevendicationIdProperty.Name, e.BusinessResult);
 			}
@@ -164,7 +157,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 			/// </summary>
 			/// <param name="sender">Event Sender.</param>
 			/// <param name="e">Parameter of <seealso cref="MillesimeIdProperty_Changing"/> Event. </param>
-			private void MillesimeIdProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
+			private static void MillesimeIdProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
 			{
 				RegistreCaveRules.ControlerCorresDoublon( (e.EntityView.ParentView as CorresDetailView).Entity.Codes, e.EntityView.Entity, e.ProposedValue, MillesimeIdProperty.Name, e.BusinessResult);
 			}
@@ -174,7 +167,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 			/// </summary>
 			/// <param name="sender">Event Sender.</param>
 			/// <param name="e">Parameter of <seealso cref="CentilisationIdProperty_Changing"/> Event. </param>
-			private void CentilisationIdProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<CodeCorresp, CodeCorrespView, System.Nullable<System.Decimal>> e)
+			private static void CentilisationIdProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<CodeCorresp, CodeCorrespView, System.Nullable<System.Decimal>> e)
 			{
 				RegistreCaveRules.ControlerCorresNumDoublon( (e.EntityView.ParentView as CorresDetailView).Entity.Codes, e.EntityView.Entity, e.ProposedValue, CentilisationIdProperty.Name, e.BusinessResult);
 			}
@@ -184,7 +177,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 			/// </summary>
 			/// <param name="sender">Event Sender.</param>
 			/// <param name="e">Parameter of <seealso cref="FamVinAlcIdProperty_Changing"/> Event. </param>
-			private void FamVinAlcIdProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
+			private static void FamVinAlcIdProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
 			{
 				RegistreCaveRules.ControlerCorresDoublon( (e.EntityView.ParentView as CorresDetailView).Entity.Codes, e.EntityView.Entity, e.ProposedValue, FamVinAlcIdProperty.Name, e.BusinessResult);
 			}
@@ -194,7 +187,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 			/// </summary>
 			/// <param name="sender">Event Sender.</param>
 			/// <param name="e">Parameter of <seealso cref="LieuIdProperty_Changing"/> Event. </param>
-			private void LieuIdProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
+			private static void LieuIdProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
 			{
 				RegistreCaveRules.ControlerCorresDoublon( (e.EntityView.ParentView as CorresDetailView).Entity.Codes, e.EntityView.Entity, e.ProposedValue, LieuIdProperty.Name, e.BusinessResult);
 			}
@@ -204,13 +197,13 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 			/// </summary>
 			/// <param name="sender">Event Sender.</param>
 			/// <param name="e">Parameter of <seealso cref="SocieteIdProperty_Changing"/> Event. </param>
-			private void SocieteIdProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
+			private static void SocieteIdProperty_Changing(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
 			{
 				RegistreCaveRules.ControlerCorresDoublon( (e.EntityView.ParentView as CorresDetailView).Entity.Codes, e.EntityView.Entity, e.ProposedValue, SocieteIdProperty.Name, e.BusinessResult);
 			}
 			
 			// Evenement de l'instance de la vue qui s'execute après l'initialisation
-			void CodeCorrespViewInstance_Initialized(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<CodeCorresp, CodeCorrespView> e)
+			static void CodeCorrespViewInstance_Initialized(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<CodeCorresp, CodeCorrespView> e)
 			{
 				// Si un code cave est present sur le code corres on le place dans le bon ID en fonction du type correspondance actif
 				if (e.EntityView.CodeGCGuid != Guid.Empty || e.EntityView.CodeGCNum.HasValue)
@@ -246,7 +239,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 			/// </summary>
 			/// <param name="sender">Event Sender.</param>
 			/// <param name="e">Parameter of <seealso cref="RevendicationIdProperty_Changed"/> Event. </param>
-			private void RevendicationIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
+			private static void RevendicationIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
 			{
 				e.EntityView.BeginEdit();
 				e.EntityView.CodeGCGuid = e.CurrentValue;
@@ -257,7 +250,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 			/// </summary>
 			/// <param name="sender">Event Sender.</param>
 			/// <param name="e">Parameter of <seealso cref="MillesimeIdProperty_Changed"/> Event. </param>
-			private void MillesimeIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
+			private static void MillesimeIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
 			{
 				e.EntityView.BeginEdit();
 				e.EntityView.CodeGCGuid = e.CurrentValue;
@@ -268,7 +261,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 			/// </summary>
 			/// <param name="sender">Event Sender.</param>
 			/// <param name="e">Parameter of <seealso cref="CentilisationIdProperty_Changed"/> Event. </param>
-			private void CentilisationIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<CodeCorresp, CodeCorrespView, System.Nullable<System.Decimal>> e)
+			private static void CentilisationIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<CodeCorresp, CodeCorrespView, System.Nullable<System.Decimal>> e)
 			{
 				if (e.EntityView.IsEditing)
 				 {
@@ -282,7 +275,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 			/// </summary>
 			/// <param name="sender">Event Sender.</param>
 			/// <param name="e">Parameter of <seealso cref="FamVinAlcIdProperty_Changed"/> Event. </param>
-			private void FamVinAlcIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
+			private static void FamVinAlcIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
 			{
 				e.EntityView.BeginEdit();
 				e.EntityView.CodeGCGuid = e.CurrentValue;
@@ -293,7 +286,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 			/// </summary>
 			/// <param name="sender">Event Sender.</param>
 			/// <param name="e">Parameter of <seealso cref="LieuIdProperty_Changed"/> Event. </param>
-			private void LieuIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
+			private static void LieuIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
 			{
                 e.EntityView.BeginEdit();
 				e.EntityView.CodeGCGuid = e.CurrentValue;
@@ -304,7 +297,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 			/// </summary>
 			/// <param name="sender">Event Sender.</param>
 			/// <param name="e">Parameter of <seealso cref="SocieteIdProperty_Changed"/> Event. </param>
-			private void SocieteIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
+			private static void SocieteIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<CodeCorresp, CodeCorrespView, System.Guid> e)
 			{
                 e.EntityView.BeginEdit();
 				e.EntityView.CodeGCGuid = e.CurrentValue;
@@ -315,7 +308,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
 			/// </summary>
 			/// <param name="sender">Event Sender.</param>
 			/// <param name="e">Parameter of <seealso cref="CodeCorrespViewInstance_Validating"/> Event. </param>
-			private void CodeCorrespViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<CodeCorresp, CodeCorrespView> e)
+			private static void CodeCorrespViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<CodeCorresp, CodeCorrespView> e)
 			{
 				Guid codeCave = Guid.Empty;
 				decimal? numCodeCave = null;
