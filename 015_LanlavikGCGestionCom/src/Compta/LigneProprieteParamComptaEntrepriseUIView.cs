@@ -13,10 +13,6 @@ namespace Lanlavik.GC.GestionCom.Compta
         /// <summary>
         /// constructeur
         /// </summary>
-        public LigneProprieteParamComptaEntrepriseUIView()
-        {
-        }
-
         static LigneProprieteParamComptaEntrepriseUIView()
         {
             // Each editor property's Changing event checks the proposed value, and its Changed

@@ -26,13 +26,6 @@ namespace Lanlavik.GC.GestionCom.Compta
         /// </summary>
         public static readonly EntityListProperty<ProprieteParamComptaEntrepriseUIView, LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView> ListeLigneProprieteParamComptaEntrepriseProperty = new EntityListProperty<ProprieteParamComptaEntrepriseUIView, LigneProprieteParamComptaEntrepriseUI, LigneProprieteParamComptaEntrepriseUIView>("ListeLigneProprieteParamComptaEntreprise");
         
-        /// <summary>
-        /// Constructeur d'une instance de la classe <see cref="ProprieteParamComptaEntrepriseUIView"/>.
-        /// </summary>
-        public ProprieteParamComptaEntrepriseUIView()
-        {
-        }
-
         static ProprieteParamComptaEntrepriseUIView()
         {
             // Handler is attached once to the static property's event and is shared by all views.

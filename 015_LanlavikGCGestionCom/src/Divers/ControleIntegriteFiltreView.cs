@@ -24,10 +24,6 @@ namespace Lanlavik.GC.GestionCom.Divers
             DtFinProperty.Changing += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltre, Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltreView, System.Nullable<System.DateTime>>>(DtFinProperty_Changing);
         }
 
-        public ControleIntegriteFiltreView()
-        {
-        }
-
         private static void ControleIntegriteFiltreViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltre, Lanlavik.GC.GestionCom.Divers.ControleIntegriteFiltreView> e)
         {
             if (Lanlavik.DateHelper.IsGreaterThan(e.EntityView.UpdatingEntity.DtDebut, e.EntityView.UpdatingEntity.DtFin, Lanlavik.DateComparisonType.Date))

@@ -195,9 +195,9 @@ namespace Lanlavik.GC.GestionCom.Documents
 				&& item.Propriete == ProprieteDocumentEnum.CodeClient
 				&& item.DateHeure.IsLessThanOrEqualTo(instantDemande)).OrderBy(item => item.DateHeure).LastOrDefault();
 
-			// A customer change dated after the requested instant does not apply, so the
-			// document's recorded customer is used instead; equal times count as already applied.
-			if (changementClient != null && changementClient.DateHeure.IsLessThanOrEqualTo(instantDemande))
+			// When no customer change is dated at or before the requested instant, the
+			// document's recorded customer is used instead.
+			if (changementClient != null)
 			{
 				codeClientCourant = changementClient.Valeur;
 			}

@@ -1441,12 +1441,9 @@ namespace Lanlavik.GC.GestionCom.Documents
                             // The destination company is always cleared before printing, whatever the
                             // source document held.
                             infosTitre.DocumentInterop.SocieteDestinationId = Guid.Empty;
-                        }
 
-                        infosTitre.TitreMouvementInterop = titreInterop;
+                            infosTitre.TitreMouvementInterop = titreInterop;
 
-                        if (infosTitre.DocumentInterop != null)
-                        {
                             // On charge la vue qui sera associé a l'impression.
                             TitreMouvementInteropServiceProxy.Instance.ImprimerTitreMouvement(infosTitre);
                         }

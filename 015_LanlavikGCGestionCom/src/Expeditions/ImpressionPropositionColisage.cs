@@ -185,7 +185,6 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             {
                 br = new BusinessResult();
                 br.Merge(this.GlobalBr);
-                retour.InfoRetour = this.InfoRetour;
                 return retour;
             }
             // Saved so the printer override below never outlives this call.
@@ -199,7 +198,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             }
             // Nothing is rendered after a failure, a cancelled dialog or an empty form code. The
             // restore steps below still run in every case.
-            if (GlobalBr.IsSuccess && this.InfoRetour != null && !this.InfoRetour.Abandon && !string.IsNullOrEmpty(this.InfoRetour.CodeForm))
+            if (GlobalBr.IsSuccess && !this.InfoRetour.Abandon && !string.IsNullOrEmpty(this.InfoRetour.CodeForm))
             {
                 var crInc = new ImpressionGestionComChampUniqueRG();
                 crInc.DtEdition = DateTime.Now;

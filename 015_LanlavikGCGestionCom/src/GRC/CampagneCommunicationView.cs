@@ -195,9 +195,10 @@ namespace Lanlavik.GC.GestionCom.GRC
         public static readonly Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.CampagneCommunication, Lanlavik.GC.GestionCom.GRC.CampagneCommunicationView, Lanlavik.GC.GestionCom.Tiers.TypeTiersEnum> TypeTiersProperty = new Lanlavik.Windows.Data.PropertyDescription.EntityValueProperty<Lanlavik.GC.GestionCom.GRC.CampagneCommunication, Lanlavik.GC.GestionCom.GRC.CampagneCommunicationView, Lanlavik.GC.GestionCom.Tiers.TypeTiersEnum>("TypeTiers");
 
         /// <summary>
-        /// The static constructor subscribes the default-value and validation handlers once for the
-        /// type. It also sets the length limits and allowed characters on the text descriptors, so
-        /// every view shares them.
+        /// The static constructor subscribes the default-value, validation, step-change and
+        /// initialisation handlers once for the type; the step-change and initialisation handlers
+        /// write the colour properties of the view passed in the event arguments. It also sets the
+        /// length limits and allowed characters on the text descriptors, so every view shares them.
         /// </summary>
         static CampagneCommunicationView()
         {
@@ -223,14 +224,6 @@ namespace Lanlavik.GC.GestionCom.GRC
             ((ValuePropertyDescriptor<CampagneCommunication, CampagneCommunicationView, string>)NomEmetteurProperty).FilterChar = CommonCst.CARACTERES_AUTORISES_CAMPAGNES_COMMUNICATION;
             ((ValuePropertyDescriptor<CampagneCommunication, CampagneCommunicationView, string>)EmailEmetteurProperty).MaxLength = CommonCst.TailleDonnees.EMAIL_CFGIP_TAILLE;
             ((ValuePropertyDescriptor<CampagneCommunication, CampagneCommunicationView, string>)EmailReponseProperty).MaxLength = CommonCst.TailleDonnees.EMAIL_CFGIP_TAILLE;
-        }
-
-        /// <summary>
-        /// The step-change and initialisation handlers write the colour properties of the view passed
-        /// in the event arguments. All handlers are attached once in the static constructor.
-        /// </summary>
-        public CampagneCommunicationView()
-        {
         }
 
         #endregion

@@ -29,10 +29,6 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieGratuite
             GratuiteUIViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<GratuiteUI, GratuiteUIView>>(GratuiteUIViewInstance_Validating);
         }
 
-        public GratuiteUIView()
-        {
-        }
-
         private static void GratuiteUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<GratuiteUI, GratuiteUIView> e)
         {
             CodeProperty.MaxLength = 5;

@@ -26,13 +26,6 @@ namespace Lanlavik.GC.GestionCom.Documents.SaisieJournalDocumentAttenteSupprime
         }
 
         /// <summary>
-        ///     Constructeur du Document supprimé en listing
-        /// </summary>
-        public DocumentSupprimeListeView()
-        {
-        }
-
-        /// <summary>
         /// Arrive après la création d'une ligne pour y renseigner le code société de l'entreprise facturante
         /// </summary>
         void DocumentSupprimeListeViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<DocumentSupprimeListe, DocumentSupprimeListeView> e)

@@ -44,18 +44,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieAssistantRepartitionRemiseQua
             RemiseHTProperty.FixedDecimal = true;
             RemiseTTCProperty.FormatText = "#0.00";
             RemiseTTCProperty.FixedDecimal = true;
-            RemiseHTProperty.Changed += (sender, e) => {
-                RepartitionRemiseQuantitativeDetailUIView view = e.EntityView;
-                if ((view != null)) {
-                    view.RemiseHTProperty_Changed(sender, e);
-                }
-            };
-            RemiseTTCProperty.Changed += (sender, e) => {
-                RepartitionRemiseQuantitativeDetailUIView view = e.EntityView;
-                if ((view != null)) {
-                    view.RemiseTTCProperty_Changed(sender, e);
-                }
-            };
+            RemiseHTProperty.Changed += (sender, e) => e.EntityView.RemiseHTProperty_Changed(sender, e);
+            RemiseTTCProperty.Changed += (sender, e) => e.EntityView.RemiseTTCProperty_Changed(sender, e);
         }
         
         public RepartitionRemiseQuantitativeDetailUIView() {

@@ -168,13 +168,6 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieAssistantRepartitionRemiseQua
 		}
 
 		/// <summary>
-		/// Default constructor.
-		/// </summary>
-		public RepartitionRemiseQuantitativeUIView()
-		{
-		}
-
-		/// <summary>
 		/// Handler qui initialise les valeurs par défaut de l'entité
 		/// </summary>
 		private static void RepartitionRemiseQuantitativeUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<RepartitionRemiseQuantitativeUI, RepartitionRemiseQuantitativeUIView> e)

@@ -58,10 +58,6 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieRepartitionFraisPort
             PortTTCProperty.Changed += (sender, e) => e.EntityView.PortTTCProperty_Changed(sender, e);
         }
 
-        public RepartitionFraisPortDetailUIView()
-        {
-        }
-
         private void PortTTCProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<RepartitionFraisPortDetailUI, RepartitionFraisPortDetailUIView, double?> e)
         {
             if (PortTTC.HasValue && TauxTVA.HasValue)

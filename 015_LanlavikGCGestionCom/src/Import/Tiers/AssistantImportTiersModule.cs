@@ -678,6 +678,7 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers
 
             var soapFormatter =
                 new DataContractSerializer(typeof(List<ClientFournisseurUI>));
+            var resultLecture = new BusinessResult();
             try
             {
                 using (var fs = new FileStream(cheminFichier, FileMode.Open))
@@ -687,19 +688,16 @@ namespace Lanlavik.GC.GestionCom.Import.Tiers
             }
             catch (IOException)
             {
-                var resultLecture = new BusinessResult();
                 resultLecture.AddError(BusinessErrorKindsCommon.ErreursImport.FichierEnCoursUtilisation,
                     BusinessErrorResCommon.ErreursImport.FichierEnCoursUtilisation);
-                CheckBusinessResult(resultLecture);
-                return;
             }
             catch (SerializationException ex)
             {
-                var resultLecture = new BusinessResult();
                 resultLecture.AddError(BusinessErrorKindsCommon.ErreursImport.ErreurLectureFichier, ex.Message);
-                CheckBusinessResult(resultLecture);
-                return;
             }
+
+            if (!CheckBusinessResult(resultLecture))
+                return;
 
             // The result of this call is not used here.
             InstanceFor<TaxeUIService>().DonnerTaxesFiltrees(TypeDocumentTaxeEnum.TPV, TypeTaxeEnum.Client);

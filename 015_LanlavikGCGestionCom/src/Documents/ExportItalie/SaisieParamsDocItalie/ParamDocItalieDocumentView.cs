@@ -37,10 +37,6 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie
 			TypeDocAGenererProperty.Changed += TypeDocAGenererProperty_Changed;
 		}
 		
-		public ParamDocItalieDocumentView()
-		{
-		}
-		
 		/// <summary>
 		/// Choosing the account statement type always clears EstAGenerer; the other types leave it
 		/// untouched here.

@@ -18,10 +18,6 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie
 
     public partial class ParamDocItalieTaxeView : EntityViewBase<ParamDocItalieTaxe>
     {
-        public ParamDocItalieTaxeView()
-        {
-        }
-
         /// <summary>
         /// Hooks the static TypeTaxe property's Changed event once for all instances; the
         /// handler acts only through e.EntityView.

@@ -22,13 +22,6 @@ namespace Lanlavik.GC.GestionCom.GRC.Agenda.ConsultationAgenda
             RendezVousGRCAgendaUIViewInstance.Initialized += (sender, e) => e.EntityView.RendezVousGRCAgendaUIViewInstance_Initialized(sender, e);
         }
 
-        /// <summary>
-        /// Constructeur
-        /// </summary>
-        public RendezVousGRCAgendaUIView()
-        {
-        }
-
         private void RendezVousGRCAgendaUIViewInstance_Initialized(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<Lanlavik.GC.GestionCom.GRC.Agenda.ConsultationAgenda.RendezVousGRCAgendaUI, RendezVousGRCAgendaUIView> e)
         {
             // Defaults used when there is no category or the lookup fails: no background and white

@@ -23,13 +23,6 @@ namespace Lanlavik.GC.GestionCom.GRC.Agenda.ConsultationAgenda
             TacheGRCAgendaUIViewInstance.Initialized += (sender, e) => e.EntityView.TacheGRCAgendaUIViewInstance_Initialized(sender, e);
         }
 
-        /// <summary>
-        /// Constructeur
-        /// </summary>
-        public TacheGRCAgendaUIView()
-        {
-        }
-
         private void TacheGRCAgendaUIViewInstance_Initialized(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<Lanlavik.GC.GestionCom.GRC.Agenda.ConsultationAgenda.TacheGRCAgendaUI, TacheGRCAgendaUIView> e)
         {
             // Defaults used when there is no category or the lookup fails: no background and white

@@ -26,10 +26,6 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieCorrespondancesRecepti
         /// <summary>
         /// Constructeur
         /// </summary>
-        public CorrespondancesReceptionConnecteurView()
-        {
-        }
-
         static CorrespondancesReceptionConnecteurView()
         {
             CorrespondancesReceptionConnecteurViewInstance.Validating += CorrespondancesReceptionConnecteurViewInstance_Validating;

@@ -312,7 +312,7 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieRecapitulatifReception
 
         private void CodeTiersMajProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<TiersConnecteur, TiersConnecteurView, string> e)
         {
-            if (!string.Equals(this.CodeTiersMaj, e.CurrentValue, StringComparison.Ordinal))
+            if (!object.ReferenceEquals(e.EntityView, this))
             {
                 return;
             }
