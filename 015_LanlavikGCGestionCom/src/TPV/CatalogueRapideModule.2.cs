@@ -288,6 +288,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 			}
 			else if (brListeProduitBase.HasViolations(BusinessErrorKindsGestionCom.CatalogueTPV.DoitAffecterArticles))
 			{
+				this.AucunArticleDispoPourTPV = true;
 				var violation = brListeProduitBase.Violations.FirstOrDefault(cbr => cbr.ErrorKind == BusinessErrorKindsGestionCom.CatalogueTPV.DoitAffecterArticles);
 				brListeProduitBase.Violations.Remove(violation);
 			}
