@@ -196,6 +196,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                         // The module is created again for every site chosen, so a failed attempt
                         // does not leave its module in use for the next one.
                         InitializeModule(siteId);
+                        businessResult = new BusinessResult();
                         BusinessResult<ModuleApplicatifSession> session = TPVUIRules.OuvrirSessionTPV(ClientContext.Current.AuthenticatedUser.Id, siteId,
                                                                                                           Module.ContexteJournal, Module);
 
@@ -208,9 +209,8 @@ namespace Lanlavik.GC.GestionCom.TPV
                         else
                         {
                             Module.CheckBusinessResult(businessResult);
-                            // This violation is cleared after it has been shown so that it does
-                            // not carry into the merge of the next attempt; other violations stay
-                            // in businessResult.
+                            // This violation is cleared after it has been shown; each attempt
+                            // starts with a new businessResult.
                             businessResult.Clear(BusinessErrorKindsCommon.Protection2013.ErreurModuleUtiliseSurSite);
                         }
                     }
