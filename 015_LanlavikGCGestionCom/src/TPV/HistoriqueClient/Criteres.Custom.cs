@@ -75,7 +75,7 @@ namespace Lanlavik.GC.GestionCom.TPV.HistoriqueClient
 		{
 			get
 			{
-                return this.DateDebut.Value.ToString("yyyy", System.Globalization.CultureInfo.InvariantCulture);
+                return this.DateDebut.HasValue ? this.DateDebut.Value.ToString("yyyy", System.Globalization.CultureInfo.InvariantCulture) : string.Empty;
 			}
 		}
 		public PeriodeView()
