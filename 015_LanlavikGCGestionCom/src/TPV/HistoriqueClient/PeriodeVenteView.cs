@@ -11,11 +11,11 @@ namespace Lanlavik.GC.GestionCom.TPV.HistoriqueClient
 
     public partial class PeriodeVenteView : EntityViewBase<PeriodeVente>
     {
-        public PeriodeVenteView()
+        static PeriodeVenteView()
         {
-            // The handler is attached in the constructor so totals, currency and quantity format
+            // The handler is attached once, for every view, so totals, currency and quantity format
             // are ready before any total property is read.
-            PeriodeVenteViewInstance.Initialized += new EventHandler<Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<PeriodeVente, PeriodeVenteView>>(this.PeriodeVenteViewInstance_Initialized);
+            PeriodeVenteViewInstance.Initialized += (sender, e) => e.EntityView.PeriodeVenteViewInstance_Initialized(sender, e);
         }
 
         private void PeriodeVenteViewInstance_Initialized(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<PeriodeVente, PeriodeVenteView> e)
@@ -121,10 +121,11 @@ namespace Lanlavik.GC.GestionCom.TPV.HistoriqueClient
                 if (this.ProduitsVendus.HasDataTotal)
                 {
                     // Nullable division: if either total is null the result is null and an empty
-                    // string is shown. A zero quantity total with a non-null revenue throws
-                    // DivideByZeroException. Example: CaHt 150 over 12 units gives 12.5.
+                    // string is shown. A zero quantity total also shows an empty string.
+                    // Example: CaHt 150 over 12 units gives 12.5.
+                    Nullable<decimal> quantite = this.ProduitsVendus.DataTotal.GetTotal("QuantiteUnitaire");
                     Nullable<decimal> total
-                        = this.ProduitsVendus.DataTotal.GetTotal("CaHt") / this.ProduitsVendus.DataTotal.GetTotal("QuantiteUnitaire");
+                        = quantite == 0m ? (Nullable<decimal>)null : this.ProduitsVendus.DataTotal.GetTotal("CaHt") / quantite;
 
                     if (total.HasValue)
                         return total.Value.ToString(StringFormatHelperGC.FormatTextMonetaire(DeviseCourante, true), CultureInfo.CurrentUICulture);
@@ -144,8 +145,9 @@ namespace Lanlavik.GC.GestionCom.TPV.HistoriqueClient
                 {
                     // Same rule as MoyenneTotal but on revenue after tax; 180 over 12 units gives
                     // 15.
+                    Nullable<decimal> quantite = this.ProduitsVendus.DataTotal.GetTotal("QuantiteUnitaire");
                     Nullable<decimal> total
-                        = this.ProduitsVendus.DataTotal.GetTotal("CaTtc") / this.ProduitsVendus.DataTotal.GetTotal("QuantiteUnitaire");
+                        = quantite == 0m ? (Nullable<decimal>)null : this.ProduitsVendus.DataTotal.GetTotal("CaTtc") / quantite;
 
                     if (total.HasValue)
                         return total.Value.ToString(StringFormatHelperGC.FormatTextMonetaire(DeviseCourante, true), CultureInfo.CurrentUICulture);
