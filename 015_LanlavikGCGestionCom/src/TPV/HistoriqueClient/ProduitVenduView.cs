@@ -8,9 +8,9 @@ namespace Lanlavik.GC.GestionCom.TPV.HistoriqueClient
 
     public partial class ProduitVenduView : EntityViewBase<ProduitVendu>
     {
-        public ProduitVenduView()
+        static ProduitVenduView()
         {
-            ProduitVenduViewInstance.Initialized += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<ProduitVendu, ProduitVenduView>>(this.ProduitVenduViewInstance_Initialized);
+            ProduitVenduViewInstance.Initialized += (sender, e) => e.EntityView.ProduitVenduViewInstance_Initialized(sender, e);
         }
 
         private void ProduitVenduViewInstance_Initialized(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<ProduitVendu, ProduitVenduView> e)
