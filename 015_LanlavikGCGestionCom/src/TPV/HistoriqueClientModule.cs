@@ -151,7 +151,10 @@ namespace Lanlavik.GC.GestionCom.TPV
 
         private void PeriodesProperty_CurrentItemChange(object sender, CurrentItemChangeEventArgs<PeriodeVenteView> e)
         {
-            ChangementPeriode(e.NewCurrentItem);
+            if (Periodes.Any(p => ReferenceEquals(p, e.NewCurrentItem)))
+            {
+                ChangementPeriode(e.NewCurrentItem);
+            }
         }
 
         private void IsSelectedProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<EntrepriseFacturante, EntityViewBase<EntrepriseFacturante>, bool> e)
