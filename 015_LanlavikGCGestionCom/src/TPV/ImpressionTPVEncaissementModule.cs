@@ -142,7 +142,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                         enrMR.Value.Libelle,
                         -Convert.ToDouble((decimal)dr["Remboursement_Montant"]),
                         true);
-                    return;
+                    continue;
                 }
             }
 
@@ -396,6 +396,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 
                                     // sauvegarde de la forme par défaut si ce n'est pas la forme livrée en standard.
                                     if (!e.EntityView.formeImpressionIncorrecte
+                                        && tierSiteId != null
                                         && !string.IsNullOrEmpty(e.EntityView.infoRetour.CodeForm)
                                         && infoParam.CodeForme.CompareTo(e.EntityView.infoRetour.CodeForm) != 0)
                                     {
@@ -1015,7 +1016,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                 dtResultat.Locale = System.Globalization.CultureInfo.InvariantCulture;
                 // If the cash payment mode is excluded by the filter, no cash movement is listed
                 // and an empty table is returned.
-                if (StringHelper.IsNullOrEmpty(
+                if (this.ParamGenCaisse == null || StringHelper.IsNullOrEmpty(
                         filtreACharger.ListeModeReglement.Find(delegate(string Code) { return Code == this.ParamGenCaisse.ModeReglementEspece; })))
                 {
                     return dtResultat;//On interdit les espèces du filtre donc aucun mouvement espèce
