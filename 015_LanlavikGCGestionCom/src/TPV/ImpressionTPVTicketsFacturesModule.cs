@@ -371,6 +371,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                                 // went through with a valid form, a form code came back, and that
                                 // code differs from the one proposed.
                                 if (!e.EntityView.formeImpressionIncorrecte &&
+                                    site != null &&
                                     !string.IsNullOrEmpty(e.EntityView.infoRetour.CodeForm) &&
                                     StringHelperGc.CompareNullable(choixImpression.CodeForme, e.EntityView.infoRetour.CodeForm) != 0)
                                 {
