@@ -74,10 +74,10 @@ namespace Lanlavik.GC.GestionCom.TPV
 			}                         
 
 			// Si le port est différent, le paramétrage est remplacé
-			if (ParametersGC.Default.LienBalance.PortCOM != null && !ParametersGC.Default.LienBalance.PortCOM.Equals(paramLienBalance.PortCom))
+			if (!string.Equals(ParametersGC.Default.LienBalance.PortCOM, paramLienBalance.PortCom))
 			{
-				// The port is only replaced when a port is already stored; with a null stored port
-				// the new value is not written here.
+				// The port is replaced whenever it differs from the stored one, including when no
+				// port is stored yet.
 				ParametersGC.Default.LienBalance.PortCOM = paramLienBalance.PortCom;
 			}
 
