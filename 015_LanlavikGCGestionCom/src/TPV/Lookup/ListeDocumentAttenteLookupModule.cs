@@ -316,7 +316,10 @@ namespace Lanlavik.GC.GestionCom.TPV.Lookup
 				docSupprime.EtatSynchroId = EnumHelper.GetDataValue(CommonCst.EtatSynchro.NonSynchronise);
 			}
 
-			result.Merge(ServiceProviderHelper<IDocumentService>.Instance.SauverDocumentSupprime(docSupprime, UIContextBase<InfosDossierUIContext>.DefaultContext.SiteId));
+			if (result.IsSuccess)
+			{
+				result.Merge(ServiceProviderHelper<IDocumentService>.Instance.SauverDocumentSupprime(docSupprime, UIContextBase<InfosDossierUIContext>.DefaultContext.SiteId));
+			}
 			
 			// The sale is deleted only if the client lookup, site lookup and history save all
 			// succeeded, so it is never removed without its history entry.
