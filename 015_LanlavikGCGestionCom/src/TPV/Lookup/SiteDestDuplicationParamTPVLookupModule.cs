@@ -27,10 +27,12 @@ namespace Lanlavik.GC.GestionCom.TPV.Lookup
 
             List<Site> listeSite = new List<Site>();
 
-            // The result is checked but Value is still used below.
+            // The result is checked and an empty list is returned when no value is available.
             var brListeSite = this.InstanceFor<GestionCom.Tiers.SiteUIService>().DonnerListe();
 
             this.CheckBusinessResult(brListeSite);
+            if (brListeSite.Value == null)
+                return listeSite;
 
             using (DossierInteropService service = new DossierInteropService())
             {
