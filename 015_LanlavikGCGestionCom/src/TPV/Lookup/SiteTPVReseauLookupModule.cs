@@ -24,6 +24,14 @@ namespace Lanlavik.GC.GestionCom.TPV.Lookup
             var brListeParamGenCaisse = this.InstanceFor<ParamGenCaisseUIService>().DonnerListeVisible();
             results.Merge(brListeParamGenCaisse);
 
+            // Errors from both loads are reported here, before the lists are used.
+            this.CheckBusinessResult(results);
+
+            if (brListeSite.Value == null || brListeParamGenCaisse.Value == null)
+            {
+                return listeSitePossible;
+            }
+
             // With the flag set, only sites that already have visible till settings are listed;
             // otherwise only sites without them.
             if (Params.Entity.EstSiteAvecParamTPVActif)
@@ -42,9 +50,6 @@ namespace Lanlavik.GC.GestionCom.TPV.Lookup
                 //Les sites avec paramètres TPV ne doivent pas apparaitre dans cette liste
                 listeSitePossible.AddRange(brListeSite.Value.Where(site => listeSiteAvecCompteurTicket.Contains(site.Code) && !brListeParamGenCaisse.Value.Any(param => param.SiteId.IsEqual(site.Id))));
             }
-
-            // Errors from both loads are reported only here, after the lists were already used.
-            this.CheckBusinessResult(results);
 
             return listeSitePossible;
         }
