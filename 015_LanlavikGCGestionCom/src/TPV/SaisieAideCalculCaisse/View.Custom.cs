@@ -29,17 +29,17 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieAideCalculCaisse
         public static readonly EntityValueProperty<PieceUI,PieceUIView, String> CodePaysProperty = new EntityValueProperty<PieceUI,PieceUIView, String>("CodePays");
         public static readonly EntityValueProperty<PieceUI,PieceUIView, GestionCom.Reglements.ReglementCst.TypeRessource> TypeRessourceIdProperty = new EntityValueProperty<PieceUI,PieceUIView, GestionCom.Reglements.ReglementCst.TypeRessource>("TypeRessourceId");
 
-        public PieceUIView()
+        static PieceUIView()
         {
-            // The handlers are attached to static property descriptors each time a view is built,
-            // so every instance adds one more subscription.
-            QtProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<PieceUI, PieceUIView, decimal>>(this.QtProperty_Changed);
-            PieceUIViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<PieceUI, PieceUIView>>(this.PieceUIViewInstance_Initialized);
+            // The handlers are attached once to the static property descriptors and are shared
+            // by every view.
+            QtProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<PieceUI, PieceUIView, decimal>>(QtProperty_Changed);
+            PieceUIViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<PieceUI, PieceUIView>>(PieceUIViewInstance_Initialized);
         }
-        private void PieceUIViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<PieceUI, PieceUIView> e)
+        private static void PieceUIViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<PieceUI, PieceUIView> e)
         {
             BusinessResult res1;
-            GC.Common.Devise dev = this.CommonDataProvider.DeviseUIService.DonnerDeviseCourante(out res1);
+            GC.Common.Devise dev = e.EntityView.CommonDataProvider.DeviseUIService.DonnerDeviseCourante(out res1);
             // The currency format is applied only when the current currency was found. Otherwise
             // Mt keeps its default format.
             if (res1.IsSuccess)
@@ -47,7 +47,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieAideCalculCaisse
 
 
             BusinessResult res2;
-            GC.Common.ParamQuantite param = this.CommonDataProvider.ParamQuantiteUIService.DonnerElement(out res2);
+            GC.Common.ParamQuantite param = e.EntityView.CommonDataProvider.ParamQuantiteUIService.DonnerElement(out res2);
             // The quantity lookup's result is merged into res1, so this check fails if either
             // lookup failed. In that case the quantity format is left as it was even when the
             // quantity lookup itself succeeded.
@@ -62,7 +62,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieAideCalculCaisse
             e.EntityView.ThrowBusinessResult(res1);
 
         }
-        void QtProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PieceUI, PieceUIView, decimal> e)
+        static void QtProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<PieceUI, PieceUIView, decimal> e)
         {
             // Only a change to Qt recomputes Mt, from the Valeur held at that moment. A later
             // change to Valeur leaves Mt stale until Qt changes again, so set Valeur before Qt.
