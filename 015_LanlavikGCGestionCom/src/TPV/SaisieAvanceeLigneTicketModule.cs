@@ -18,16 +18,18 @@ namespace Lanlavik.GC.GestionCom.TPV
     {
         private Windows.ParamAvanceeLigneTicketUI _avanceeEnRetour;
 
+        static SaisieAvanceeLigneTicketModule()
+        {
+            // Subscribes once to the shared static view instance; the handler acts on the module of the view.
+            AvanceeLigneTicketUIView.AvanceeLigneTicketUIViewInstance.Validating += (sender, e) => ((SaisieAvanceeLigneTicketModule)e.EntityView.Module).AvanceeLigneTicketUIViewInstance_Validating(sender, e);
+        }
+
         public SaisieAvanceeLigneTicketModule()
             : base(UIModuleBaseOptions.NotNotifyEditing)
         {
             // Adds the one item this module edits, so CurrentEntity exists before
             // SaisieDepuisTickets fills it.
             Manager.Add();
-
-            // The handler is attached to a static instance, so it stays attached as long as that
-            // instance exists.
-            AvanceeLigneTicketUIView.AvanceeLigneTicketUIViewInstance.Validating += AvanceeLigneTicketUIViewInstance_Validating;
         }
 
         void AvanceeLigneTicketUIViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<UIEntities.AvanceeLigneTicketUI, AvanceeLigneTicketUIView> e)
