@@ -99,8 +99,8 @@ namespace Lanlavik.GC.GestionCom.TPV
             if (this.DialogResult == DialogResult.OK &&
                 Module.IdentificationEnRetour.VendeurId.IsNullOrEmpty())
             {
-                // Runs only when OK is pressed without a seller, so a seller id is always set
-                // before OK can close.
+                // Runs only when OK is pressed without a seller, so a seller id is set before OK
+                // can close, unless the seller list is empty.
                 BusinessResult result;
                 List<Vendeur> lstVendeur = this.Module.InstanceFor<VendeurUIService>(VendeurUIService.DefaultDescription).DonnerListe(out result).ToList();
 
@@ -137,10 +137,9 @@ namespace Lanlavik.GC.GestionCom.TPV
                             e.Cancel = true;
                         }
                     }
-                    else
+                    else if (lstVendeur.Count == 1)
                     {
-                        // Reached when the list holds one seller or none; with none, indexing the
-                        // first entry throws.
+                        // Reached when the list holds exactly one seller.
                         Module.IdentificationEnRetour.VendeurId = lstVendeur[0].Id;
                     }
                 }
