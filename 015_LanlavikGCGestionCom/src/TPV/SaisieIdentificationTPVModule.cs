@@ -263,12 +263,12 @@ namespace Lanlavik.GC.GestionCom.TPV
                     loginResult.Merge(vendeurResult);
                     // The match on the collaborator's code is ordinal, so codes that differ only
                     // in case or culture-specific form count as different sellers.
-                    bool isInList = listVendeurs.Exists(v => string.Equals(v.Code, Collaborateur.Code, StringComparison.Ordinal));
+                    bool isInList = Collaborateur != null && listVendeurs.Exists(v => string.Equals(v.Code, Collaborateur.Code, StringComparison.Ordinal));
                     ThrowBusinessResult(loginResult);
                     // The default-seller box is editable only when the collaborator is a seller,
                     // there is more than one seller to choose from, and that collaborator's code
                     // is among the loaded sellers; otherwise it stays hidden.
-                    if (Collaborateur.EstVendeur && listVendeurs.Count > 1 && isInList)
+                    if (Collaborateur != null && Collaborateur.EstVendeur && listVendeurs.Count > 1 && isInList)
                     {
                         result = RightType.ReadWrite;
                     }
@@ -325,7 +325,11 @@ namespace Lanlavik.GC.GestionCom.TPV
                 if (!GuidHelper.IsNullOrEmpty(CurrentEntity.Id))
                 {
                     BusinessResult loginResult;
-                    CurrentEntity.Code = this.InstanceFor<CollaborateurUIService>().DonnerElement(CurrentEntity.Id, out loginResult).Code;
+                    var collaborateur = this.InstanceFor<CollaborateurUIService>().DonnerElement(CurrentEntity.Id, out loginResult);
+                    if (collaborateur != null)
+                    {
+                        CurrentEntity.Code = collaborateur.Code;
+                    }
                     CheckBusinessResult(loginResult);
 
                 }
