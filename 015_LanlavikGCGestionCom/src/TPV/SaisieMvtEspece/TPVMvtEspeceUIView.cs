@@ -130,6 +130,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieMvtEspece {
             InitialiserListeCategorie(e.CurrentValue, this);
 
             // Here e.EntityView is the movement view, not this screen.
+            e.EntityView.CategorieId = Guid.Empty;
             e.EntityView.Libelle = String.Empty;
             e.EntityView.TauxTva = null;
             e.EntityView.Quantite = 0;
