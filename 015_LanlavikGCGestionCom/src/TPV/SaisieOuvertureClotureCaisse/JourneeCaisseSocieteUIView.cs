@@ -77,7 +77,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieOuvertureClotureCaisse
 			{
 				VisibiliteEcartCaisse = Visibility.Visible;
 			    var ecart = MontantTheoriqueCaisse != null ? (e.CurrentValue.Value - MontantTheoriqueCaisse.Value): e.CurrentValue.Value;
-                if (((e.OldValue >= MontantTheoriqueCaisse && e.CurrentValue < MontantTheoriqueCaisse) || (e.OldValue <= MontantTheoriqueCaisse && e.CurrentValue > MontantTheoriqueCaisse)))
+                if ((e.OldValue == null || (e.OldValue >= MontantTheoriqueCaisse && e.CurrentValue < MontantTheoriqueCaisse) || (e.OldValue <= MontantTheoriqueCaisse && e.CurrentValue > MontantTheoriqueCaisse)))
 			    {
 			        if (e.CurrentValue > MontantTheoriqueCaisse)
 			            TypeMouvementEspece=TPVCst.TypeCategorieCaisseEnum.Entree;
@@ -110,7 +110,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieOuvertureClotureCaisse
 		{
 			if (!Selectionne.Value)
 			{
-				DialogBox.Warning(ApplicationResources.Instance.GetString(ApplicationResources.Instance.GetString("GestionCom.TPV.SaisieOuvertureClotureCaisseForm.Selection")));
+				DialogBox.Warning(ApplicationResources.Instance.GetString("GestionCom.TPV.SaisieOuvertureClotureCaisseForm.Selection"));
 			}
 		}
 		
