@@ -1137,7 +1137,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 
             // Closing gives a cash-out movement for the closing float, and opening gives a cash-in
             // movement for the opening float.
-            mvt.TypeMvtEspeceId = caisseEstOuverte ? ReglementCst.TypeMvtEspece.FondCaisseOuvertureEntree : ReglementCst.TypeMvtEspece.FondCaisseClotureSortie;
+            mvt.TypeMvtEspeceId = caisseEstOuverte ? ReglementCst.TypeMvtEspece.FondCaisseClotureSortie : ReglementCst.TypeMvtEspece.FondCaisseOuvertureEntree;
 
             #endregion identifiant collaborateur
 
