@@ -16,11 +16,11 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
          }
          /// <summary>
          /// The test is offered only while the scale link is on and a port is entered. A null
-         /// UtiliseLienBalance makes Value throw.
+         /// UtiliseLienBalance counts as off.
          /// </summary>
          private static void TesterPortComCommandProperty_CanExecute(object sender, ViewCommandCanExecuteEventArgs <ParamLienBalanceView> e)
          {
-             e.CanExecute = e.EntityView.UtiliseLienBalance.Value && !e.EntityView.PortCom.IsNullOrEmpty();
+             e.CanExecute = e.EntityView.UtiliseLienBalance.GetValueOrDefault() && !e.EntityView.PortCom.IsNullOrEmpty();
          }
 
          /// <summary>
@@ -54,7 +54,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
          {
              get
              {
-                 if (UtiliseLienBalance.Value)
+                 if (UtiliseLienBalance.GetValueOrDefault())
                  {
                      return RightType.Input;
                  }
@@ -92,7 +92,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
          {
              get
              {
-                 if (UtiliseLienBalance.Value)
+                 if (UtiliseLienBalance.GetValueOrDefault())
                  {
                      return Visibility.Visible;
                  }
