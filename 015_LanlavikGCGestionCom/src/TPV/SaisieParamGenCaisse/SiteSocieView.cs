@@ -112,6 +112,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
 		static SiteSocieView()
 		{
 			((global::Lanlavik.Windows.Data.PropertyDescription.ValuePropertyDescriptor<global::Lanlavik.GC.GestionCom.Tiers.SiteSocie, global::Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.SiteSocieView, global::System.Nullable<global::System.Guid>>)(global::Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse.SiteSocieView.TPVDepotIdProperty)).IsNullable = false;
+			TPVDepotIdProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.Tiers.SiteSocie, SiteSocieView, Guid?>>((sender, e) => e.EntityView.TPVDepotIdProperty_Changing(sender, e));
 		}
 
 		public SiteSocieView()
@@ -119,10 +120,9 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
 			//Ajout de TPV
 			Lanlavik.GC.GestionCom.Stock.Lookup.DepotLookupModule.LookupEvents[TPVDepotIdProperty].Initialize += new EventHandler<Windows.Lookups.InitializeLookupModuleEventArgs<Lanlavik.GC.GestionCom.Stock.Lookup.DepotLookupFilter>>(this.SiteSocieView_Initialize);
 
-			// The Changing handler is attached to the static TPVDepotIdProperty, so each new
-			// SiteSocieView adds one more subscription to that shared property. The lookup
-			// Initialize event above is also reached through that same static key.
-			TPVDepotIdProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<Lanlavik.GC.GestionCom.Tiers.SiteSocie, SiteSocieView, Guid?>>(TPVDepotIdProperty_Changing);
+			// The Changing handler on the static TPVDepotIdProperty is attached once, in the
+			// static constructor. The lookup Initialize event above is reached through that
+			// same static key.
 		}
 
 		/// <summary>
@@ -176,13 +176,12 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
 			{
 				Lanlavik.Data.BusinessResult lResult;
 
-				// .Dossier.Code is read before IsSuccess is tested, so a failed lookup that
-				// returns null throws here rather than falling through to the empty string.
-				string result = Module.InstanceFor<global::Lanlavik.GC.Common.CommonDataProvider>().EntrepriseFacturanteUIService.DonnerElement(this.SocieId, out lResult).Dossier.Code;
+				// .Dossier.Code is read only once the lookup has succeeded and found the company.
+				var lSociete = Module.InstanceFor<global::Lanlavik.GC.Common.CommonDataProvider>().EntrepriseFacturanteUIService.DonnerElement(this.SocieId, out lResult);
 
-				if (lResult.IsSuccess)
+				if (lResult.IsSuccess && lSociete != null)
 				{
-					return result;
+					return lSociete.Dossier.Code;
 				}
 
 				// When the lookup reports failure, an empty label is shown instead of a stale or
@@ -205,13 +204,12 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieParamGenCaisse
 			{
 				Lanlavik.Data.BusinessResult lResult;
 
-				// .Code is read before IsSuccess is tested. A null element from a failed lookup
-				// throws here instead of reaching the empty-string fallback.
-				string result = Module.InstanceFor<global::Lanlavik.GC.GestionCom.Stock.StockDataProvider>().SiteUIService.DonnerElement(this.SiteId, out lResult).Code;
+				// .Code is read only once the lookup has succeeded and found the site.
+				var lSite = Module.InstanceFor<global::Lanlavik.GC.GestionCom.Stock.StockDataProvider>().SiteUIService.DonnerElement(this.SiteId, out lResult);
 
-				if (lResult.IsSuccess)
+				if (lResult.IsSuccess && lSite != null)
 				{
-					return result;
+					return lSite.Code;
 				}
 				return "";
 			}
