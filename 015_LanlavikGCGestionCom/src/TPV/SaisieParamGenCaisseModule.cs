@@ -1372,7 +1372,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         static void MonterProduitPreferentielCommandProperty_Execute(object sender, ViewCommandExecutedEventArgs<SaisieParamGenCaisseModule> e)
         {
             //Vérification que la ligne a été validée pour pouvoir procéder, dans le cas contraire on ne monte pas on déplace pas.
-            if (e.EntityView.CurrentItem.ParamGenCaisse.ProduitsPreferentiels.CurrentItem.Validate(CultureInfo.CurrentCulture))
+            if (e.EntityView.CurrentItem.ParamGenCaisse.ProduitsPreferentiels.CurrentItem != null && e.EntityView.CurrentItem.ParamGenCaisse.ProduitsPreferentiels.CurrentItem.Validate(CultureInfo.CurrentCulture))
             {
                 //Permets de vérifier qu'il y a au moins un élément dans la liste
                 if (e.EntityView.CurrentItem.ParamGenCaisse.ProduitsPreferentiels.Count > 0)
@@ -1428,7 +1428,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         static void DescendreProduitPreferentielCommandProperty_Execute(object sender, ViewCommandExecutedEventArgs<SaisieParamGenCaisseModule> e)
         {
             //Vérification que la ligne a été validée pour pouvoir procéder, dans le cas contraire on ne descend pas on déplace pas.
-            if (e.EntityView.CurrentItem.ParamGenCaisse.ProduitsPreferentiels.CurrentItem.Validate(CultureInfo.CurrentCulture))
+            if (e.EntityView.CurrentItem.ParamGenCaisse.ProduitsPreferentiels.CurrentItem != null && e.EntityView.CurrentItem.ParamGenCaisse.ProduitsPreferentiels.CurrentItem.Validate(CultureInfo.CurrentCulture))
             {
                 //Permets de vérifier qu'il y a au moins un élément dans la liste
                 if (e.EntityView.CurrentItem.ParamGenCaisse.ProduitsPreferentiels.Count > 0)
