@@ -73,31 +73,27 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieReglementTPV
         static ModeReglementView()
         {
             ((ValuePropertyDescriptor<ModeReglement, ModeReglementView, String>)CodeIconeProperty).IsNullable = false;
-        }
-        
-        public ModeReglementView()
-        {
-        	ModeReglementViewInstance.Validating += new System.EventHandler<EntityInstancePropertyValidatingEventArgs<ModeReglement, ModeReglementView>>(ModeReglementViewInstance_Validating);
+            ModeReglementViewInstance.Validating += new System.EventHandler<EntityInstancePropertyValidatingEventArgs<ModeReglement, ModeReglementView>>(ModeReglementViewInstance_Validating);
         }
         
 	    #region Validating	    
-		private void ModeReglementViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<ModeReglement, ModeReglementView> e)
+		private static void ModeReglementViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<ModeReglement, ModeReglementView> e)
         {
 			if(!e.EntityView.EstSelectionne)
 				return;
 				
 			//#53156
 			bool hasCptBqSocieEmpty = false;
-			var modeRgltResult = this.ReglementDataProvider.ModeReglementUIService.DonnerElement(e.EntityView.Code);
+			var modeRgltResult = e.EntityView.ReglementDataProvider.ModeReglementUIService.DonnerElement(e.EntityView.Code);
 			
-			if (!this.CheckBusinessResult(modeRgltResult) || modeRgltResult.Value == null)
+			if (!e.EntityView.CheckBusinessResult(modeRgltResult) || modeRgltResult.Value == null)
 				return;
 
 			var modeRgltCptBqSocies = modeRgltResult.Value.CptBqSocie;
 
-			var uiResult = ((IObjectProvider) this.Module).InstanceFor<CommonDataProvider>(CommonDataProvider.DefaultDescription).EntrepriseFacturanteUIService.DonnerListe();
+			var uiResult = ((IObjectProvider) e.EntityView.Module).InstanceFor<CommonDataProvider>(CommonDataProvider.DefaultDescription).EntrepriseFacturanteUIService.DonnerListe();
 			
-			if (!this.CheckBusinessResult(uiResult)) 
+			if (!e.EntityView.CheckBusinessResult(uiResult)) 
 				return;
 
 			if (modeRgltCptBqSocies != null && uiResult.Value.Count() == modeRgltCptBqSocies.Count)
