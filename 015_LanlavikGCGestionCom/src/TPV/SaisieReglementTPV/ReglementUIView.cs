@@ -97,19 +97,14 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieReglementTPV
             // The cap is set on the static descriptor, so it applies to every ReglementUIView. No
             // amount above this value can be entered.
             MontantProperty.MaxValue = 9999999999L;
+            // The Initialized handler is registered once for all views. It acts on e.EntityView,
+            // the view that was initialized.
+            ReglementUIViewInstance.Initialized += (sender, e) => e.EntityView.ReglementUIViewInstance_Initialized(sender, e);
         }
 
         #endregion
 
         #region Custom code
-
-        public ReglementUIView()
-        {
-            // The handler is added to a static descriptor's event, so each constructed view adds
-            // its own handler. Handlers act on e.EntityView, the view that was initialized, not on
-            // this instance.
-            ReglementUIViewInstance.Initialized += new System.EventHandler<EntityInstancePropertyInitializedEventArgs<Lanlavik.GC.GestionCom.Reglements.ReglementUI, ReglementUIView>>(this.ReglementUIViewInstance_Initialized);
-        }
 
         private void ReglementUIViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<ReglementUI, ReglementUIView> e)
         {
