@@ -48,7 +48,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieReglementTPV
         {
             // The gap is computed from the first payment line only, against the document's total
             // including tax and the change given back.
-            this.EcartGlobal = ReglementRules.CalculEcart(this.ReglementsUI.FirstOrDefault().Montant, this.DocumentUI.MontantTTC, e.CurrentValue);
+            e.EntityView.EcartGlobal = ReglementRules.CalculEcart(e.EntityView.ReglementsUI.FirstOrDefault().Montant, e.EntityView.DocumentUI.MontantTTC, e.CurrentValue);
         }
 
         public ModeSaisieReglementEnum ModeSaisieReglement
