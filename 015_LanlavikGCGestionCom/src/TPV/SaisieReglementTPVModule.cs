@@ -323,7 +323,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                 {
                     // Multiple mode offers every till payment mode of the document's site. If the
                     // lookup fails, the list stays empty.
-                    BusinessResult<List<ModeReglement>> bResult = ReglementDataProvider.ModeReglementUIService.DonnerListeTPVParSiteId(CurrentItem.DocumentUI.SiteId);
+                    BusinessResult<List<ModeReglement>> bResult = ReglementDataProvider.ModeReglementUIService.DonnerListeTPVParSiteId(e.NewEntity.DocumentUI.SiteId);
                     if (CheckBusinessResult(bResult) && bResult.Value != null)
                     {
                         e.NewEntity.ModesReglements.AddRange(bResult.Value);
