@@ -85,8 +85,8 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieRemisePied
 			e.EntityView.Module.States.Include(MontantRemiseChangedState);
 			try
 			{
-				// CurrentValue.Value throws if the amount was cleared to null.
-				e.EntityView.Taux = DocumentRules.CalculerPourcentageRemise(this.MontantSansRemise, e.CurrentValue.Value);
+				// A cleared amount also clears the rate.
+				e.EntityView.Taux = e.CurrentValue.HasValue ? DocumentRules.CalculerPourcentageRemise(this.MontantSansRemise, e.CurrentValue.Value) : (double?)null;
 			}
 			finally
 			{
@@ -113,7 +113,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieRemisePied
 			{
 				// Amount is rounded to 2 places, e.g. 12.5% of 99.99 gives 12.49875, stored as
 				// 12.50; the rate is not recomputed from it thanks to the guard.
-				e.EntityView.MontantRemise = Math.Round(Math.RoundKind.ToNearest, DocumentRules.CalculerMontantRemise(e.CurrentValue.Value, this.MontantSansRemise), 2);
+				e.EntityView.MontantRemise = e.CurrentValue.HasValue ? Math.Round(Math.RoundKind.ToNearest, DocumentRules.CalculerMontantRemise(e.CurrentValue.Value, this.MontantSansRemise), 2) : (decimal?)null;
 			}
 			finally
 			{
