@@ -17,18 +17,12 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece
         }
 
         /// <summary>
-        /// Registers the defaults handler once per type, so every new TPVCategorieMvtEspeceUI gets
-        /// a freshly initialised category.
+        /// Registers the defaults handler and the checkbox handler once per type, so every new
+        /// TPVCategorieMvtEspeceUI gets a freshly initialised category.
         /// </summary>
         static TPVCategorieMvtEspeceUIView()
         {
             TPVCategorieMvtEspeceUIViewInstance.SetDefaultValues += TPVCategorieMvtEspeceUIViewInstance_SetDefaultValues;
-        }
-
-        public TPVCategorieMvtEspeceUIView()
-        {
-            // Subscribes to a static property's event on each construction, so every view instance
-            // created adds another handler.
             EstQuantiteDepenseProperty.Changed += EstQuantiteDepenseProperty_Changed;
         }
 
@@ -49,7 +43,7 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieSimplifieeCategorieMvtEspece
         /// Keeps TypeDonneeExtraComptable in step with the checkbox: ticked gives Quantite,
         /// unticked gives Aucun.
         /// </summary>
-        void EstQuantiteDepenseProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<TPVCategorieMvtEspeceUI, TPVCategorieMvtEspeceUIView, bool> e)
+        private static void EstQuantiteDepenseProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<TPVCategorieMvtEspeceUI, TPVCategorieMvtEspeceUIView, bool> e)
         {
             // Mettre à jour le type de donnée extra comptable :
             if (!e.EntityView.TPVCategorieMvtEspece.IsEditing)
