@@ -145,7 +145,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                 // The line is shown on the customer display only when a free-item reason is set
                 // and the line total is exactly zero. A null total is excluded.
                 if (this.CurrentItem.Details.CurrentItem.MontantTTC != null && this.CurrentItem.Details.CurrentItem.MontantTTC == 0
-                    && !GuidHelper.IsNullOrEmpty(e.CurrentValue))
+                    && !GuidHelper.IsNullOrEmpty(e.CurrentValue) && this.CurrentItem.Details.CurrentItem.Produit != null)
                 {
                     AfficherTemporairementLigneCouranteSurAfficheurClient(this.CurrentItem.Details.CurrentItem.LibelleCourt,
                                                                             this.CurrentItem.Details.CurrentItem.Produit.Id,
@@ -225,7 +225,7 @@ namespace Lanlavik.GC.GestionCom.TPV
         void PrixUnitaireTTCProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<DocDetailUI, DocDetailUIView, decimal?> e)
         {
             // The price is written to the history in the current culture, as it appears on screen.
-            AjouteChangementProprieteDocDetail(sender, DocHistorique, ProprieteDocDetailEnum.PrixUnitaireTTC, e.CurrentValue.Value.ToString(System.Globalization.CultureInfo.CurrentCulture));
+            AjouteChangementProprieteDocDetail(sender, DocHistorique, ProprieteDocDetailEnum.PrixUnitaireTTC, e.CurrentValue.HasValue ? e.CurrentValue.Value.ToString(System.Globalization.CultureInfo.CurrentCulture) : string.Empty);
         }
 
         void PourcentageRemiseDocDetailProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<DocDetailUI, DocDetailUIView, double?> e)
