@@ -222,7 +222,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                 CheckBusinessResult(paramGenCaisseResult);
                 if (paramGenCaisseResult.IsSuccess && paramGenCaisseResult.Value != null)
                 {
-                    AjouteChangementProprieteDocument(sender, DocHistorique, ProprieteDocumentEnum.ClientCode, ClientCourant.Code);
+                    AjouteChangementProprieteDocument(sender, DocHistorique, ProprieteDocumentEnum.ClientCode, ClientCourant != null ? ClientCourant.Code : string.Empty);
                     if (TPVRules.EstUtilisationLecteurCodeBarre(paramGenCaisseResult.Value))
                     {//Si l'utilisateur ne veut pas utiliser le code article interne  on saisit automatiquement le premier produit du list
                         // A line is added automatically only on an empty ticket, or on a single
@@ -475,9 +475,9 @@ namespace Lanlavik.GC.GestionCom.TPV
                 // display are refreshed, so both show the updated amounts.
                 CurrentItem.CalculerRemiseQuantitative();
                 //On met à jour MontantTTCUI
-                MAJMontantTTCUI(e.OldValue.Value, e.CurrentValue.Value);
+                MAJMontantTTCUI(e.OldValue.GetValueOrDefault(), e.CurrentValue.GetValueOrDefault());
                 AfficherTemporairementLigneCouranteSurAfficheurClient(CurrentItem.Details.CurrentItem.LibelleCourt, CurrentItem.Details.CurrentItem.Produit.Id, CurrentItem.Details.CurrentItem.PrixUnitaireTTCRemise, CurrentItem.Details.CurrentItem.QuantiteFormatTPV, CurrentItem.Details.CurrentItem.MontantTTC, CurrentItem.Details.CurrentItem.UniteVenteCodeTPV, DeviseCourante, this, CurrentItem.Details.CurrentItem.GratuiteId, TPVRules.EstPeseeManuelle(CurrentItem.Details.CurrentItem.UpdatingEntity));
-                AjouteChangementProprieteDocDetail(sender, DocHistorique, ProprieteDocDetailEnum.MontantTTC, e.CurrentValue.Value.ToString(CultureInfo.CurrentCulture));
+                AjouteChangementProprieteDocDetail(sender, DocHistorique, ProprieteDocDetailEnum.MontantTTC, e.CurrentValue.HasValue ? e.CurrentValue.Value.ToString(CultureInfo.CurrentCulture) : string.Empty);
             }
 
         }
