@@ -310,8 +310,7 @@ namespace Lanlavik.GC.GestionCom.TPV
 
                     // If the payment dialog is cancelled, the ticket goes back into edit mode, its
                     // document number is cleared, and the current line is shown again on the
-                    // display. This path reads the current line and its product without a null
-                    // check.
+                    // display when it has a product.
                     if (SaisieReglementTPVFormProxy.Instance.ShowDialog(paramReg) == DialogResult.OK)
                     {
                         module.ValidationReglement();
@@ -323,16 +322,17 @@ namespace Lanlavik.GC.GestionCom.TPV
 
                         module.CurrentItem.NrDocument = string.Empty;
 
-                        module.AfficherTemporairementLigneCouranteSurAfficheurClient(module.CurrentItem.Details.CurrentItem.LibelleCourt,
-                            module.CurrentItem.Details.CurrentItem.Produit.Id,
-                            module.CurrentItem.Details.CurrentItem.PrixUnitaireTTCRemise,
-                            module.CurrentItem.Details.CurrentItem.QuantiteFormatTPV,
-                            module.CurrentItem.Details.CurrentItem.MontantTTC,
-                            module.CurrentItem.Details.CurrentItem.UniteVenteCodeTPV,
-                            module.DeviseCourante,
-                            module,
-                            module.CurrentItem.Details.CurrentItem.GratuiteId,
-                            TPVRules.EstPeseeManuelle(module.CurrentItem.Details.CurrentItem.UpdatingEntity));
+                        if (module.CurrentItem.Details.CurrentItem.Produit != null)
+                            module.AfficherTemporairementLigneCouranteSurAfficheurClient(module.CurrentItem.Details.CurrentItem.LibelleCourt,
+                                module.CurrentItem.Details.CurrentItem.Produit.Id,
+                                module.CurrentItem.Details.CurrentItem.PrixUnitaireTTCRemise,
+                                module.CurrentItem.Details.CurrentItem.QuantiteFormatTPV,
+                                module.CurrentItem.Details.CurrentItem.MontantTTC,
+                                module.CurrentItem.Details.CurrentItem.UniteVenteCodeTPV,
+                                module.DeviseCourante,
+                                module,
+                                module.CurrentItem.Details.CurrentItem.GratuiteId,
+                                TPVRules.EstPeseeManuelle(module.CurrentItem.Details.CurrentItem.UpdatingEntity));
                     }
                 }
                 else
