@@ -332,13 +332,13 @@ namespace Lanlavik.GC.GestionCom.TPV
                 ServiceProviderHelper<IDocumentService>.Instance.MettreDocumentAttente(docMiseEnAttente, brTPVCaisse.Value.CaisseId, historique, EtatSynchroId, out br);
             }
             ThrowBusinessResult(br);
-            if (br.IsSuccess)
+            if (br.IsSuccess && brTPVCaisse.Value != null)
             {
                 // A fresh ticket is started only after parking succeeds.
                 CreationNouveauTicket(null);
+                // The displayed number of parked tickets goes up by one.
+                MAJLibBoutonReprise(+1);
             }
-            // The displayed number of parked tickets goes up by one.
-            MAJLibBoutonReprise(+1);
             if (DocAttenteLookup.SelectedKeys != null)
             {
                 DocAttenteLookup.SelectedKeys.Clear();
