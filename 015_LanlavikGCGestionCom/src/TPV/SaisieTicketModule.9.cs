@@ -82,7 +82,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                 derniereOperationEnregistree = this.DocHistorique.ElementAt(nbOperation);
                 // Keeps history entries strictly ordered in time: a new operation stamped within
                 // one second of the last one is moved to one second after it.
-                if (derniereOperationEnregistree.DateHeure.IsGreaterThanOrEqualTo(operation.DateHeure.AddSeconds(-1), DateComparisonType.Day))
+                if (derniereOperationEnregistree.DateHeure >= operation.DateHeure.AddSeconds(-1))
                 {
                     operation.DateHeure = derniereOperationEnregistree.DateHeure.AddSeconds(1);
                 }
