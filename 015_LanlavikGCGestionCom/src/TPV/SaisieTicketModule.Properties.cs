@@ -206,9 +206,9 @@ namespace Lanlavik.GC.GestionCom.TPV
                         }
                         else
                         {
-                            // A length of -2 is passed straight to Substring here.
-                            titreTicket = titreTicket.Substring(0, -2) + "...";
-                            complTitreTicket = complTitreTicket.Substring(0, -2) + "...";
+                            // The suffix alone fills the width, so only its first 39 characters are kept.
+                            titreTicket = string.Empty;
+                            complTitreTicket = complTitreTicket.Substring(0, 39) + "...";
                         }
                     }
                     titreTicket += complTitreTicket;
