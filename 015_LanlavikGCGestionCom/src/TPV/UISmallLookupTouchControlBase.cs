@@ -28,12 +28,10 @@ namespace Lanlavik.GC.GestionCom.TPV.Lookup
 
         public UIElement CustomContent
         {
-            // Reads and writes ContentControl.ContentProperty rather than CustomContentProperty.
-            // Setting this property therefore does not raise OnCustomContentPropertyChanged; only
-            // a set through CustomContentProperty, such as from XAML or a binding, builds the
-            // layout.
-            get { return (UIElement)this.GetValue(ContentControl.ContentProperty); }
-            set { this.SetValue(ContentControl.ContentProperty, value); }
+            // Reads and writes CustomContentProperty, so setting this property raises
+            // OnCustomContentPropertyChanged and builds the layout.
+            get { return (UIElement)this.GetValue(CustomContentProperty); }
+            set { this.SetValue(CustomContentProperty, value); }
         }
 
         public static void OnCustomContentPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -53,8 +51,8 @@ namespace Lanlavik.GC.GestionCom.TPV.Lookup
             this.Loaded -= new RoutedEventHandler(UISmallLookupTouchControlBase_Loaded);
 
             // xButtonUp and xButtonDown exist only after UpdateContent has run. Without a custom
-            // content, this block would receive null buttons.
-            if (this.DataContext is Lanlavik.Windows.Lookups.Internal.ILookupModule && this.Content != null)
+            // content, this block is skipped.
+            if (this.DataContext is Lanlavik.Windows.Lookups.Internal.ILookupModule && this.Content != null && xButtonUp != null && xButtonDown != null)
             {
                 Lanlavik.Windows.Lookups.Internal.ILookupModule module = this.DataContext as Lanlavik.Windows.Lookups.Internal.ILookupModule;
 
