@@ -291,15 +291,18 @@ namespace Lanlavik.GC.GestionCom.Tiers
 				switch (typeTelephone)
 				{
 					case TypeTelephoneEnum.Fixe:
-						SupprimerTelephoneFixeDeLaListe(telephoneParDefaut, telephoneViews);
+						if (telephoneParDefaut != null)
+							SupprimerTelephoneFixeDeLaListe(telephoneParDefaut, telephoneViews);
 						e.EntityView.TelephoneFixe = null;
 						break;
 					case TypeTelephoneEnum.Mobile:
-						SupprimerTelephoneMobileDeLaListe(telephoneParDefaut, telephoneViews);
+						if (telephoneParDefaut != null)
+							SupprimerTelephoneMobileDeLaListe(telephoneParDefaut, telephoneViews);
 						e.EntityView.TelephonePortable = null;
 						break;
 					case TypeTelephoneEnum.Fax:
-						SupprimerTelephoneFaxDeLaListe(telephoneParDefaut, telephoneViews);
+						if (telephoneParDefaut != null)
+							SupprimerTelephoneFaxDeLaListe(telephoneParDefaut, telephoneViews);
 						e.EntityView.TelephoneFax = null;
 						break;
 				}
@@ -996,7 +999,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
 				// contact.
 				var resultBR = ClientFournisseurUIRules.DonnerListeContactIdAccepteContactCommerciale(infosTiersCourant.Id);
 				businessResult.Merge(resultBR);
-				e.EntityView.CheckBusinessResult(businessResult);
+				if (!e.EntityView.CheckBusinessResult(businessResult))
+				{
+					return;
+				}
 				idValides.AddRange(resultBR.Value);
 				
 				var message = new Message();
