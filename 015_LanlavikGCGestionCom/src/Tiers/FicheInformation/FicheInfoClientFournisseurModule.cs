@@ -160,7 +160,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.FicheInformation
             // An error shows only when a tiers is requested, the panel is open and the loaded
             // entity's Id does not match the request. A missing or empty id, or a match, means no
             // error.
-            if (GuidHelper.IsNullOrEmpty(TiersCourantId) || Equals(TiersCourantId, Entity.FicheInfoClientFournisseur.Id) || !EstFicheInformationOuverte)
+            if (GuidHelper.IsNullOrEmpty(TiersCourantId) || (Entity.FicheInfoClientFournisseur != null && Equals(TiersCourantId, Entity.FicheInfoClientFournisseur.Id)) || !EstFicheInformationOuverte)
             {
                 return false;
             }
