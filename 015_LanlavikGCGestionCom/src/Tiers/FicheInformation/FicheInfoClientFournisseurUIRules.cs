@@ -68,7 +68,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.FicheInformation
 					FicheInfoClientStatCAHT ficheInfoClientStatCAHTUn = listeFicheInfoClientStatCAHT.OrderBy(item => item.Index).FirstOrDefault();
 					// The two real entries are renumbered 1 and 2, keeping their relative order.
 					ficheInfoClientStatCAHTUn.Index = 1;
-					FicheInfoClientStatCAHT ficheInfoClientStatCAHTDeux = listeFicheInfoClientStatCAHT.OrderByDescending(item => item.Index).FirstOrDefault();
+					FicheInfoClientStatCAHT ficheInfoClientStatCAHTDeux = listeFicheInfoClientStatCAHT.Last();
 					ficheInfoClientStatCAHTDeux.Index = 2;
 					listeFicheInfoClientStatCAHTCorrigee.Add(ficheInfoClientStatCAHTUn);
 					listeFicheInfoClientStatCAHTCorrigee.Add(ficheInfoClientStatCAHTDeux);
