@@ -214,10 +214,10 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
 
                 if (fitlre != null)
                 {
+                    // Saved elements replace whatever ElementsFiltrage already holds at this point.
+                    this.Params.Entity.ElementsFiltrage.Clear();
                     if (!fitlre.ElementsFiltrage.IsNullOrEmpty())
                     {
-                        // Saved elements are appended, not substituted, so whatever
-                        // ElementsFiltrage already holds at this point is kept alongside them.
                         this.Params.Entity.ElementsFiltrage.AddRange(fitlre.ElementsFiltrage);
                     }
                     List<FilterField> fieldList = this.ListeChampsFiltrage.ToList();
@@ -225,6 +225,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
                     // Field definitions are not saved with the filter (ObtenirFiltreEpure clears
                     // them), so they are rebuilt from the current list plus the name-and-contacts
                     // field.
+                    this.Params.Entity.ChampsFiltrage.Clear();
                     this.Params.Entity.ChampsFiltrage.AddRange(fieldList);
                     this.ContenuFiltreAvance = this.InstanceFor<FilterLiteralExpressionAdapter>(FilterLiteralExpressionAdapter.Description)
                             .GetLiteralExpression(this.Params.Entity.ElementsFiltrage, fieldList);
