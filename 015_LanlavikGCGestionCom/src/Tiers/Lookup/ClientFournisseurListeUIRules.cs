@@ -332,11 +332,11 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
             temp[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireDevis] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireDevis, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplaireDevis"),
                 "Documents.NbExemplaireDevis", FieldType.Integer, DynamicDataTypeEnum.Number, 100);
 
-            // The load flag passed here is Documents while the binding path is under InfosAccises.
-            // Filtering on this column therefore adds Documents to the parts to load, not Accises.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneEstSoumisDSAExo] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneEstSoumisDSAExo, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEstSoumisDSAExo"),
+            // The load flag passed here is Accises, matching the binding path under InfosAccises.
+            // Filtering on this column therefore adds Accises to the parts to load.
+            temp[TiersCst.NomColonnesLookupTiers.NomColonneEstSoumisDSAExo] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneEstSoumisDSAExo, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEstSoumisDSAExo"),
                 "InfosAccises.EstSoumisDSAExo", FieldType.Boolean, DynamicDataTypeEnum.Boolean, 80);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNrUT] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneNrUT, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNrUT"),
+            temp[TiersCst.NomColonnesLookupTiers.NomColonneNrUT] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneNrUT, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNrUT"),
                 "InfosAccises.NrUT", FieldType.String, DynamicDataTypeEnum.String, 100);
 
             temp[TiersCst.NomColonnesLookupTiers.NomColonneDocumentCompatibleEDI] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneDocumentCompatibleEDI, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDocumentCompatibleEDI"),
