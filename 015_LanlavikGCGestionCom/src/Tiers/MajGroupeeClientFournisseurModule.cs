@@ -418,7 +418,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 					        propMaj.MajGroupeeClientFournisseurValeur.EndEdit();
 				        }
 
-				        if (!document.FormModeleMailId.IsNullOrEmpty())
+				        if (!document.FormModeleMailId.IsNullOrEmpty() && DroitsRules.PossedeDroitAvecOuSansAfficherMessage(IdentifiantsFonctionnalites.General.OptionPreferencesInternetModeleConsultation, false))
 				        {
 					        var propMaj = SelectionnerProprieteConcernee(currentItems, ProprieteMajGroupeeClientFournisseurEnum.FormeModeleEmailBonCommande);
 					        propMaj.MajGroupeeClientFournisseurValeur.BeginEdit();
@@ -472,7 +472,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 					propMaj.MajGroupeeClientFournisseurValeur.EndEdit();
 				}
 
-				if (!document.FormModeleMailId.IsNullOrEmpty())
+				if (!document.FormModeleMailId.IsNullOrEmpty() && DroitsRules.PossedeDroitAvecOuSansAfficherMessage(IdentifiantsFonctionnalites.General.OptionPreferencesInternetModeleConsultation, false))
 				{
 					var propMaj = SelectionnerProprieteConcernee(currentItems, ProprieteMajGroupeeClientFournisseurEnum.FormeModeleEmailBL);
 					propMaj.MajGroupeeClientFournisseurValeur.BeginEdit();
@@ -519,9 +519,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
 					propMaj.MajGroupeeClientFournisseurValeur.EndEdit();
 				}
 
-				if (!document.FormModeleMailId.IsNullOrEmpty())
+				if (!document.FormModeleMailId.IsNullOrEmpty() && DroitsRules.PossedeDroitAvecOuSansAfficherMessage(IdentifiantsFonctionnalites.General.OptionPreferencesInternetModeleConsultation, false))
 				{
-					var propMaj = SelectionnerProprieteConcernee(currentItems, ProprieteMajGroupeeClientFournisseurEnum.FormeEmailFacture);
+					var propMaj = SelectionnerProprieteConcernee(currentItems, ProprieteMajGroupeeClientFournisseurEnum.FormeModeleEmailFacture);
 					propMaj.MajGroupeeClientFournisseurValeur.BeginEdit();
 					propMaj.CouleurFondLigne = (Brush) new BrushConverter().ConvertFrom(CommonCst.COULEUR_LIGNE_MAJGROUPEE_MODIFIEE);
 					propMaj.MajGroupeeClientFournisseurValeur.ValeurGuid = document.FormModeleMailId;
@@ -644,9 +644,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			    propMaj.MajGroupeeClientFournisseurValeur.EndEdit();
 		    }
 
-		    if (!document.FormModeleMailId.IsNullOrEmpty())
+		    if (!document.FormModeleMailId.IsNullOrEmpty() && DroitsRules.PossedeDroitAvecOuSansAfficherMessage(IdentifiantsFonctionnalites.General.OptionPreferencesInternetModeleConsultation, false))
 		    {
-			    var propMaj = SelectionnerProprieteConcernee(currentItems, ProprieteMajGroupeeClientFournisseurEnum.FormeEmailDevis);
+			    var propMaj = SelectionnerProprieteConcernee(currentItems, ProprieteMajGroupeeClientFournisseurEnum.FormeModeleEmailDevis);
 			    propMaj.MajGroupeeClientFournisseurValeur.BeginEdit();
 			    propMaj.CouleurFondLigne = (Brush)new BrushConverter().ConvertFrom(CommonCst.COULEUR_LIGNE_MAJGROUPEE_MODIFIEE);
 			    propMaj.MajGroupeeClientFournisseurValeur.ValeurGuid = document.FormModeleMailId;
@@ -688,9 +688,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			    propMaj.MajGroupeeClientFournisseurValeur.EndEdit();
 		    }
 
-		    if (!document.FormModeleMailId.IsNullOrEmpty())
+		    if (!document.FormModeleMailId.IsNullOrEmpty() && DroitsRules.PossedeDroitAvecOuSansAfficherMessage(IdentifiantsFonctionnalites.General.OptionPreferencesInternetModeleConsultation, false))
 		    {
-			    var propMaj = SelectionnerProprieteConcernee(currentItems, ProprieteMajGroupeeClientFournisseurEnum.FormeEmailBonReservation);
+			    var propMaj = SelectionnerProprieteConcernee(currentItems, ProprieteMajGroupeeClientFournisseurEnum.FormeModeleEmailBonReservation);
 			    propMaj.MajGroupeeClientFournisseurValeur.BeginEdit();
 			    propMaj.CouleurFondLigne = (Brush)new BrushConverter().ConvertFrom(CommonCst.COULEUR_LIGNE_MAJGROUPEE_MODIFIEE);
 			    propMaj.MajGroupeeClientFournisseurValeur.ValeurGuid = document.FormModeleMailId;
