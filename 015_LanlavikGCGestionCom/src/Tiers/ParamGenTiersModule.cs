@@ -50,7 +50,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // Pour le cas où des zones libres sont rentrées dans la base mais n'ont jamais été sauvegardées via
             // l'écran de paramétrage des tiers, on tri les listes pour l'affichage uniquement; sinon en cas d'ajout
             // le tri sera appliqué systématiquement
-            if (TypeTiers.HasFlag (TypeTiersEnum.Client) || TypeTiers.HasFlag (TypeTiersEnum.Fournisseur))
+            if ((TypeTiers.HasFlag (TypeTiersEnum.Client) || TypeTiers.HasFlag (TypeTiersEnum.Fournisseur)) && CurrentItem.TiersZoneLibreUI != null)
             {
                 // These sort descriptions affect display only. The stored Ordre values stay
                 // unchanged until the next save.
@@ -61,7 +61,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
             }
             // Words to remove from codification are always shown sorted by label, whatever the
             // partner kind.
-            CurrentItem.ParamGenTiers.ListeMotsASupprimerCodification.SortDescriptions.Add (new SortDescription (MotASupprimerCodificationView.LibelleProperty.Name, ListSortDirection.Ascending));
+            if (CurrentItem.ParamGenTiers != null)
+            {
+                CurrentItem.ParamGenTiers.ListeMotsASupprimerCodification.SortDescriptions.Add (new SortDescription (MotASupprimerCodificationView.LibelleProperty.Name, ListSortDirection.Ascending));
+            }
 
             // Lorsque l'utilisateur ajoute un item dans la liste, bloque son entrée si le nbmax de zones est atteint, pour fournir
             // un feedback visuel
