@@ -27,14 +27,14 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieBureauDouanes
 	public partial class BureauDouanesUIView : Lanlavik.Windows.Data.EntityViewBase<BureauDouanesUI>
 	{
 		/// <summary>
-		/// Initialise une nouvelle instance de BureauDouanesUIView.
+		/// Abonne une seule fois les gestionnaires, partagés par toutes les instances de BureauDouanesUIView.
 		/// </summary>
-		public BureauDouanesUIView()
+		static BureauDouanesUIView()
 		{
 			BureauDouanesUIViewInstance.SetDefaultValues += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<BureauDouanesUI, BureauDouanesUIView>>(BureauDouanesUIViewInstance_SetDefaultValues);
 			((Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyDescriptor<BureauDouanesUI, BureauDouanesUIView, string>)(CommentaireProperty)).Changed += new System.EventHandler<Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<BureauDouanesUI, BureauDouanesUIView, string>>(CommentaireProperty_Changed);
 		}
-		private void CommentaireProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<BureauDouanesUI, BureauDouanesUIView, string> e)
+		private static void CommentaireProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<BureauDouanesUI, BureauDouanesUIView, string> e)
 		{
 			e.EntityView.CommentaireModifie = true;
 		}
@@ -46,7 +46,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieBureauDouanes
 		/// Le commentaire a été modifié.
 		/// </summary>
 		public bool CommentaireModifie { get; set; }
-		private void BureauDouanesUIViewInstance_SetDefaultValues(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<BureauDouanesUI, BureauDouanesUIView> e)
+		private static void BureauDouanesUIViewInstance_SetDefaultValues(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<BureauDouanesUI, BureauDouanesUIView> e)
 		{
 			e.NewEntity.Tiers = new BureauDouanes();
 		}
