@@ -176,7 +176,21 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
         /// </summary>
         public ClientFournisseurEntrepriseUIView()
         {
-            AdresseView.PaysProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<Adresse, AdresseView, string>>(PaysProperty_Changed);
+            WeakReference weakThis = new WeakReference(this);
+            EventHandler<UpdatablePropertyChangedEventArgs<Adresse, AdresseView, string>> handler = null;
+            handler = (s, args) =>
+            {
+                ClientFournisseurEntrepriseUIView view = weakThis.Target as ClientFournisseurEntrepriseUIView;
+                if (view != null)
+                {
+                    view.PaysProperty_Changed(s, args);
+                }
+                else
+                {
+                    AdresseView.PaysProperty.Changed -= handler;
+                }
+            };
+            AdresseView.PaysProperty.Changed += handler;
             ((ValuePropertyDescriptor<Entreprise, EntrepriseView, string>)EntrepriseView.SirenProperty).FilterChar = CommonCst.CARACTERES_CHIFFRE;
             ((ValuePropertyDescriptor<Entreprise, EntrepriseView, string>)EntrepriseView.SirenProperty).MaxLength =
                 CommonCst.TailleDonnees.SIREN_TAILLE;
