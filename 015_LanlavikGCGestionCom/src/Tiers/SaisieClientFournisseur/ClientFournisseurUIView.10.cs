@@ -511,6 +511,11 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
                 }
             }
 
+            if (e.ParentView.InformationsFacturation == null)
+            {
+                return;
+            }
+
             //(BZK-17573) Si les informations comptables du tiers sont en mode autoliquidation.   
             e.ParentView.RecupererInformationsComptables();
             if (e.ParentView.InformationsComptables != null)
@@ -519,8 +524,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
                 if (e.ParentView.InformationsComptables.AutoLiquidation != null
                     && e.ParentView.InformationsComptables.AutoLiquidation.Value)
                 {
-                    // Assumes InformationsFacturation is set. After a failed service call above it
-                    // can still be null here.
+                    // InformationsFacturation is set at this point.
                     e.ParentView.InformationsFacturation.AccessibiliteTTC = RightType.Enabled;
                 }
                 else
