@@ -142,7 +142,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
          }
          // The interop service is asked whether the account is used by payments. If it is,
          // deletion is always cancelled, whatever the user answers.
-         if (ReglementInteropServiceProxy.Instance.EstCompteBancaireUtiliser(Id))
+         if (ReglementInteropServiceProxy.Instance.EstCompteBancaireUtiliser(e.EntityView.Id))
          {
             e.Handled = true;
             // Answering Yes closes the account instead of deleting it. Answering No leaves it
@@ -151,9 +151,9 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
             {
                // on clot le compte courant
                e.EntityView.Cloture = true;
-               // Defaut is set after Cloture. Closing clears Defaut in ClotureProperty_Changed, so
-               // this assignment is the one that remains.
-               e.EntityView.Defaut = true;
+               // Defaut is set after Cloture. A closed account cannot be the default, so it stays
+               // false.
+               e.EntityView.Defaut = false;
             }
          }
       }
