@@ -105,7 +105,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
                     e.EntityView.ClientFournisseurEntrepriseUI.Entreprise.Description.EndEdit();
                 }
             }
-            else if (e.OldValue != TypeDenomination.Societe && e.OldValue != TypeDenomination.Professionnel)
+            else if (e.OldValue == TypeDenomination.Particulier)
             {
                 MettreEnEdition(e, ref miseEnEdit, ref miseEnEditPersPhysiq);
 
