@@ -117,7 +117,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
 
                     // This runs after the first-family fallback, so a configured default family
                     // replaces the family, VAT situation and central account set just above.
-                    if (parametresClientsFournisseurs.Value != null && !parametresClientsFournisseurs.Value.FamilleParDefautClientId.IsNullOrEmpty())
+                    if (parametresClientsFournisseurs.Value != null && !(e.EntityView.TypeTiers == TypeTiersEnum.Client ? parametresClientsFournisseurs.Value.FamilleParDefautClientId : parametresClientsFournisseurs.Value.FamilleParDefautFournisseurtId).IsNullOrEmpty())
                     {
                         if (e.EntityView.TypeTiers == TypeTiersEnum.Client)
                         {
