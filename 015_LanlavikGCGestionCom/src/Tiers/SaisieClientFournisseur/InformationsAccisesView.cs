@@ -86,17 +86,17 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
 		{
 			get
 			{
-                // This is the reverse of the retailer rule: only an explicit true disables the
-                // U.T. field, while false and null leave it writable.
+                // Like the retailer rule: only an explicit true makes the U.T. field writable,
+                // while false and null disable it.
                 if (this.EstSoumisDSAExo.HasValue)
                 {
                     if (this.EstSoumisDSAExo.Value)
                     {
-                        return Lanlavik.Rights.RightType.Disable;
+                        return Lanlavik.Rights.RightType.Writing;
                     }
                 }
 
-				return Lanlavik.Rights.RightType.Writing;
+				return Lanlavik.Rights.RightType.Disable;
 			}
 		}
 
