@@ -136,7 +136,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
                 e.EntityView.VisibilitePrimeur = Visibility.Collapsed;
             }
 
-            if (e.EntityView.TypeTiers == TypeTiersEnum.Salarie &&
+            if (e.EntityView.TypeTiers != TypeTiersEnum.Salarie &&
                 !ApplicationRules.EstApplicationAutonomeSansCompta(UIContextBase<InfosAppliUIContext>.DefaultContext.EstLogicielCuve, UIContextBase<InfosDossierUIContext>.DefaultContext.PossedeModuleERPActif, UIContextBase<InfosDossierUIContext>.DefaultContext.PossedeModuleRegistreDeCaveAutonomeActif))
             {
                 var paramGen = e.EntityView.Module.InstanceFor(ParamGenComptaUIService.DefaultDescription).DonnerElementAvecInfosCompta();
