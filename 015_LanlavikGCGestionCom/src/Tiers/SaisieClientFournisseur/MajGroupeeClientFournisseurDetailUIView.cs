@@ -619,7 +619,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
 
         private void ValeurListGuidProperty_ItemsChanged(object sender, PrimitiveItemsChangedEventArgs<Guid> e)
         {
-            if (MajGroupeeClientFournisseurValeur.AnnulationEnCours)
+            if (!MajGroupeeClientFournisseurValeur.AnnulationEnCours)
             {
                 //remarque: maintien du vide
                 if (e.CurrentItems.Count > 0)
@@ -627,7 +627,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
                     this.CouleurFondLigne = (Brush)new BrushConverter().ConvertFrom(CommonCst.COULEUR_LIGNE_MAJGROUPEE_MODIFIEE);
                     this.AEteModifie = true;
                 }
-                else if (MajGroupeeClientFournisseurValeur.ActionVider)
+                else if (MajGroupeeClientFournisseurValeur.ActionVider == false)
                 {
                     this.AnnulerModifications();
                 }
