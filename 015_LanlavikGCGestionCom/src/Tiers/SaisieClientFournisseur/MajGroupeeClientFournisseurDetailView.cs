@@ -20,7 +20,14 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
         /// </summary>
         public MajGroupeeClientFournisseurDetailView()
         {
-            MajGroupeeClientFournisseurDetailViewInstance.Validating += this.MajGroupeeClientFournisseurDetailViewInstance_Validating;
+        }
+
+        /// <summary>
+        /// Abonnement unique à la validation de l'instance
+        /// </summary>
+        static MajGroupeeClientFournisseurDetailView()
+        {
+            MajGroupeeClientFournisseurDetailViewInstance.Validating += (sender, e) => e.EntityView.MajGroupeeClientFournisseurDetailViewInstance_Validating(sender, e);
         }
 
         /// <summary>
@@ -60,13 +67,13 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
         {
             BusinessResult br = new BusinessResult();
 
-            switch (this.ProprieteAModifier)
+            switch (e.EntityView.ProprieteAModifier)
             {
                 case ProprieteMajGroupeeClientFournisseurEnum.RistournePied:
-                    br = PourcentageRules.VerifierPourcentageCompriseEntreZeroEtCent(Convert.ToDecimal(ValeurNum), BusinessErrorResGestionCom.MajGroupeeClientFournisseur.RistournePiedDoitEtrePourcentage);
+                    br = PourcentageRules.VerifierPourcentageCompriseEntreZeroEtCent(Convert.ToDecimal(e.EntityView.ValeurNum), BusinessErrorResGestionCom.MajGroupeeClientFournisseur.RistournePiedDoitEtrePourcentage);
                     break;
                 case ProprieteMajGroupeeClientFournisseurEnum.RemiseALaLigne:
-                    br = PourcentageRules.VerifierPourcentageCompriseEntreZeroEtCent(Convert.ToDecimal(ValeurNum), BusinessErrorResGestionCom.MajGroupeeClientFournisseur.RemiseALaLigneDoitEtrePourcentage);
+                    br = PourcentageRules.VerifierPourcentageCompriseEntreZeroEtCent(Convert.ToDecimal(e.EntityView.ValeurNum), BusinessErrorResGestionCom.MajGroupeeClientFournisseur.RemiseALaLigneDoitEtrePourcentage);
                     break;
             }
 
