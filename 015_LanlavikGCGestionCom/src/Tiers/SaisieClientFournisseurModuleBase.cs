@@ -1085,6 +1085,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     if (CheckBusinessResult(result))
                     {
                         CurrentItem.Code = result.Value;
+                        brRetour.Value.Code = result.Value;
                         BusinessResult<FamilleTiers> fResult = InstanceFor<FamTiersUIService>().DonnerElement(CurrentItem.FamilleTiersId);
                         if (CheckBusinessResult(fResult))
                         {
