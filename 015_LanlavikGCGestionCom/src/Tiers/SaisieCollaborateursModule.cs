@@ -115,14 +115,16 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     bool estUtilisateurRacine = InstanceFor<GCDomainsProvider>(GCDomainsProvider.Description).IsUserRoot(ClientContext.Current.DomainId, _collaborateurViewCourant.Code, out brUtilisateurRacine);
                     if (!this.CheckBusinessResult(brUtilisateurRacine))
                     {
+                        e.Success = false;
                         return;
                     }
 
                     if (estUtilisateurRacine)
                     {
                         // The domain's root user can never be deleted. The error is reported and
-                        // e.Success stays as it was.
+                        // e.Success is set to false.
                         this.CheckBusinessError(BusinessErrorKindsGestionCom.Collaborateur.AdministrateurDomaineNonSupprimible, BusinessErrorResGestionCom.Collaborateur.AdministrateurDomaineNonSupprimible);
+                        e.Success = false;
                         return;
                     }
                 }
@@ -133,6 +135,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 if (resultatSuppressionAutorisee.HasViolations(BusinessErrorKindsGestionCom.Collaborateur.ConnecteDossier))
                 {
                     this.CheckBusinessResult(resultatSuppressionAutorisee);
+                    e.Success = false;
                     return;
                 }
 
@@ -151,6 +154,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     BusinessResult<bool> brRendreInutilisable = this.RendreInutilisableCollaborateurCourant();
                     if (!this.CheckBusinessResult(brRendreInutilisable))
                     {
+                        e.Success = false;
                         return;
                     }
 
@@ -286,7 +290,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
             if (aucuneAppliCoche)
             {
                 this.CheckBusinessError(BusinessErrorKindsGestionCom.Collaborateur.AuMoinsUneApplicationCochee, BusinessErrorResGestionCom.Collaborateur.AuMoinsUneApplicationCochee);
-                // This returns without setting e.Success to false.
+                // This returns after setting e.Success to false.
+                e.Success = false;
                 return;
             }
 
@@ -363,7 +368,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             }
             #endregion
             //user CV
-            bool existeAutreCollaborateurVendeur = this.CurrentItems.Any(x => x.Tiers.UtilisateurCO.Value && !GuidHelper.IsEqual(x.Tiers.Id, this.CurrentItems.CurrentItem.Tiers.Id));
+            bool existeAutreCollaborateurVendeur = this.CurrentItems.Any(x => x.Tiers.UtilisateurCO == true && !GuidHelper.IsEqual(x.Tiers.Id, this.CurrentItems.CurrentItem.Tiers.Id));
             result.Merge(CollaborateurGCRules.ControlerModificationUtilisateurCO(InfosDossierUIContext.DefaultContext.PossedeLicenceIsaCompta, existeAutreCollaborateurVendeur,
                                                                                  (bool)this.CurrentItems.CurrentItem.Tiers.UtilisateurCO , _collaborateurViewCourant.RenduInutilisable, renduInutilisableParCode));
 
@@ -794,10 +799,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 BusinessResult<bool> businessResultRendreInutilisable = this.RendreInutilisableCollaborateurCourant();
                 result.Merge(businessResultRendreInutilisable);
                 result.Value = businessResultRendreInutilisable.Value;
-                if (!result.IsSuccess || !result.Value)
-                {
-                    return result;
-                }
+                return result;
             }
 
             if (result.IsSuccess)
