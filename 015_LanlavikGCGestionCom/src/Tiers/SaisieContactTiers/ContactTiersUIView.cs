@@ -44,6 +44,10 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieContactTiers
         static ContactTiersUIView()
         {
             EstInutilisableProperty.Changed += EstInutilisableProperty_Changed;
+            ContactTiersUIViewInstance.SetDefaultValues += ContactTiersUIViewInstance_SetDefaultValues;
+            ContactTiersUIViewInstance.Initialized += ContactTiersUIViewInstance_Initialized;
+            ContactTiersUIViewInstance.Validating += ContactTiersUIViewInstance_Validating;
+            TitreLookupModuleGC.LookupEvents[PersonnePhysiqueDescriptionView.TitreProperty].Initialize += ContactTiersUIView_Initialize;
 
             PersonnePhysiqueDescriptionView.NomUsageProperty.MaxLength = CommonCst.TailleDonnees.NOM_CONTACT_TAILLE;
             PersonnePhysiqueView.PrenomProperty.MaxLength = CommonCst.TailleDonnees.PRENOM_TIERS_TAILLE;
@@ -59,16 +63,12 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieContactTiers
         /// </summary>
         public ContactTiersUIView ()
         {
-            ContactTiersUIViewInstance.SetDefaultValues += ContactTiersUIViewInstance_SetDefaultValues;
-            ContactTiersUIViewInstance.Initialized += ContactTiersUIViewInstance_Initialized;
-            ContactTiersUIViewInstance.Validating += ContactTiersUIViewInstance_Validating;
-            TitreLookupModuleGC.LookupEvents[PersonnePhysiqueDescriptionView.TitreProperty].Initialize += ContactTiersUIView_Initialize;
         }
 
         /// <summary>
         /// Validating du contact
         /// </summary>
-        private void ContactTiersUIViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<ContactTiersUI, ContactTiersUIView> e)
+        private static void ContactTiersUIViewInstance_Validating(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyValidatingEventArgs<ContactTiersUI, ContactTiersUIView> e)
         {
             var contact = e.EntityView.Entity;
             if (StringHelperGc.IsNullOrEmptyWithTrim(e.EntityView.UpdatingEntity.ContactTiers.ContactTiersCFGIP.Contact.Description.NomUsage))
@@ -80,7 +80,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieContactTiers
         /// <summary>
         /// Set nouvelle instance des valeurs par défaut
         /// </summary>
-        private void ContactTiersUIViewInstance_SetDefaultValues(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<ContactTiersUI, ContactTiersUIView> e)
+        private static void ContactTiersUIViewInstance_SetDefaultValues(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertySetDefaultValuesEventArgs<ContactTiersUI, ContactTiersUIView> e)
         {
             e.NewEntity.ContactTiers = new ContactTiersGC();
         }
@@ -90,7 +90,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieContactTiers
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void ContactTiersUIView_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<TitreLookupParam> e)
+        private static void ContactTiersUIView_Initialize(object sender, Lanlavik.Windows.Lookups.InitializeLookupModuleEventArgs<TitreLookupParam> e)
         {
             e.Params.AfficherSaisieTitre = true;
         }
@@ -106,7 +106,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieContactTiers
         /// <summary>
         /// Instance changed
         /// </summary>
-        private void ContactTiersUIViewInstance_Initialized(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<ContactTiersUI, ContactTiersUIView>
+        private static void ContactTiersUIViewInstance_Initialized(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<ContactTiersUI, ContactTiersUIView>
                                                             e)
         {
             e.EntityView.EstInutilisable = !e.EntityView.ContactTiers.ContactTiersCFGIP.Actif.HasValue ||
