@@ -896,6 +896,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
         // On cache le menu contextuel du module.
         e.EntityView.ContextMenuVisibilty = Visibility.Collapsed;
+        e.EntityView.AffichageContactsInutilisables = true;
       }
     }
 
