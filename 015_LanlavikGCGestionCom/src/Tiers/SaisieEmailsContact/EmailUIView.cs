@@ -27,22 +27,22 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieEmailsContact
         {
             // Static, so the length limit is placed once on the shared EmailView address property.
             EmailView.AdresseProperty.MaxLength = CommonCst.TailleDonnees.EMAIL_CFGIP_TAILLE;
+            // Registered once on the static property, shared by every view.
+            EmailUIViewInstance.Validating += EmailUIViewInstance_Validating;
         }
 
         /// <summary>Constructeur</summary>
         public EmailUIView()
         {
-            // Registered per instance on a static property, so each new view adds one more handler
-            // and the same error can be reported several times.
-            EmailUIViewInstance.Validating += EmailUIViewInstance_Validating;
+            // The validation handler is registered once in the static constructor.
         }
 
-        private void EmailUIViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<EmailUI, EmailUIView> e)
+        private static void EmailUIViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<EmailUI, EmailUIView> e)
         {
             // Blank or whitespace-only addresses are refused, as well as null, since the value is
             // trimmed before the test.
             if (StringHelperGc.IsNullOrEmptyWithTrim(e.EntityView.Email.Adresse))
-                e.BusinessResult.AddError(() => Email.Adresse, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResCommon.Coordonnees.EmailObligatoire);
+                e.BusinessResult.AddError(() => e.EntityView.Email.Adresse, BusinessErrorKindsCommon.ErreursGeneriques.DonneeObligatoire, BusinessErrorResCommon.Coordonnees.EmailObligatoire);
         }
         #endregion
         #region DROITS
