@@ -35,6 +35,13 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieEntrepriseFacturante
             NrCVIProperty.MaxLength = CommonCst.TailleDonnees.NR_CVI;
             NrAcciseProperty.MaxLength = CommonCst.TailleDonnees.NR_ACCISE;
             NrIdentInterProfProperty.MaxLength = CommonCst.TailleDonnees.NR_INTERPROFESSION;
+        }
+
+        /// <summary>
+        /// Constructeur statique
+        /// </summary>
+        static EntrFiscView()
+        {
             StatutDeclarantProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<EntrFisc, EntrFiscView, ParametreCst.StatutDeclarantEnum>>(StatutDeclarantProperty_Changed);
 
             EntrFiscViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<EntrFisc, EntrFiscView>>(EntrFiscViewInstance_Validating);
@@ -42,7 +49,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieEntrepriseFacturante
         }
         #region Gestion évènements
 
-        private void EntrFiscViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<EntrFisc, EntrFiscView> e)
+        private static void EntrFiscViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<EntrFisc, EntrFiscView> e)
         {
             e.NewEntity.AfficherAvertDateHorsDRM = true;
         }
@@ -50,14 +57,14 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieEntrepriseFacturante
         /// <summary>
         /// Met à jour la périodicité de campagne par défaut selon le statut du déclarant.
         /// </summary>
-        private void StatutDeclarantProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<EntrFisc, EntrFiscView, ParametreCst.StatutDeclarantEnum> e)
+        private static void StatutDeclarantProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<EntrFisc, EntrFiscView, ParametreCst.StatutDeclarantEnum> e)
         {
-            PeriodiciteCampagne = EntrFiscRules.PeriodiciteParDefaut(e.CurrentValue);
+            e.EntityView.PeriodiciteCampagne = EntrFiscRules.PeriodiciteParDefaut(e.CurrentValue);
         }
 
         #region Validating
 
-        private void EntrFiscViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<EntrFisc, EntrFiscView> e)
+        private static void EntrFiscViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<EntrFisc, EntrFiscView> e)
         {
             if (!UIContextBase<Common.InfosDossierUIContext>.DefaultContext.PossedeModuleStocksActif && e.EntityView.StatutDeclarant != ParametreCst.StatutDeclarantEnum.Recoltant)
             {
