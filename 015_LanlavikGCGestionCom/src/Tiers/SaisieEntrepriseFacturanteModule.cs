@@ -548,10 +548,11 @@ namespace Lanlavik.GC.GestionCom.Tiers
 					}
 				}
 
-				// The early returns leave e.Success unchanged, so the outcome is left to
-				// CheckBusinessResult, which has already reported the errors.
+				// The early returns mark the save as failed; CheckBusinessResult has already
+				// reported the errors.
 				if (!CheckBusinessResult(gestionErreurs))
 				{
+					e.Success = false;
 					return;
 				}
 
@@ -565,6 +566,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
 				if (!CheckBusinessResult(gestionErreurs))
 				{
+					e.Success = false;
 					return;
 				}
 
