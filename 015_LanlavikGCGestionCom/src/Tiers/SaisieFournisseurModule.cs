@@ -260,9 +260,13 @@ namespace Lanlavik.GC.GestionCom.Tiers
             {
                 EnChargement = true;
                 BusinessResult<ClientFournisseurUI> br = new BusinessResult<ClientFournisseurUI>();
+                if (CurrentItem == null)
+                {
+                    return br;
+                }
                 BusinessResult<Tuple<FournisseurSaisie, InformationsRetourClientFournisseur>> brFournisseur;
-                // Unlike the previous-supplier case, this reads CurrentItem.Code without checking
-                // for null.
+                // Like the previous-supplier case, this reads CurrentItem.Code only when there is
+                // a current item.
                 brFournisseur = ServiceProviderHelper<IFournisseurService>.Instance.ChargerFournisseurSuivant(CurrentItem.Code, InfosAChargerFournisseurEnum.Tout);
                 if (!CheckBusinessResult(brFournisseur))
                 {
@@ -441,7 +445,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 param.TypeTiers = TypeTiersEnum.FOURNISSEUR;
                 AdressesLivraisonChargerStreamResponse adressesLivraisonResponse = ServiceProviderHelper<IAdresseLivraisonStreamingService>.Instance.ChargerAdressesLivraisonsParTiersId(param);
                 br.Merge(adressesLivraisonResponse.Br);
-                base.CheckBusinessResult(br);
+                if (!base.CheckBusinessResult(br))
+                {
+                    return;
+                }
                 // The stored list is read back with the same contract type that is used for
                 // writing. These stored addresses are appended after the billing-based entry that
                 // was built above.
