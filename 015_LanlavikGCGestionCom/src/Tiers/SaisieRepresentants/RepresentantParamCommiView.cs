@@ -118,19 +118,17 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentants
             this.DeduireFraisPortAChange = false;
             this.DeduireRistourneAChange = false;
             this.AncienBaseCalculCommissionId = null;
-            DeduireFraisPortProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<RepresentantParamCommi, RepresentantParamCommiView, bool?>>(DeduireFraisPortProperty_Changed); 
-            DeduireRistourneProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<RepresentantParamCommi, RepresentantParamCommiView, bool?>>(DeduireRistourneProperty_Changed); 
         }
       
 
-        private void DeduireFraisPortProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RepresentantParamCommi, RepresentantParamCommiView, bool?> e)
+        private static void DeduireFraisPortProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RepresentantParamCommi, RepresentantParamCommiView, bool?> e)
         {
-            DeduireFraisPortAChange = !DeduireFraisPortAChange;
+            e.EntityView.DeduireFraisPortAChange = !e.EntityView.DeduireFraisPortAChange;
         }
 
-        private void DeduireRistourneProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RepresentantParamCommi, RepresentantParamCommiView, bool?> e)
+        private static void DeduireRistourneProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<RepresentantParamCommi, RepresentantParamCommiView, bool?> e)
         {
-            DeduireRistourneAChange = !DeduireRistourneAChange;
+            e.EntityView.DeduireRistourneAChange = !e.EntityView.DeduireRistourneAChange;
         }
 
         /// <summary>
@@ -144,6 +142,8 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentants
 
             TauxProperty.Changing += new EventHandler<UpdatablePropertyChangingEventArgs<RepresentantParamCommi, RepresentantParamCommiView, decimal?>>(TauxProperty_Changing);
             BaseCalculCommissionIdProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<RepresentantParamCommi, RepresentantParamCommiView, string>>(BaseCalculCommissionIdProperty_Changed);
+            DeduireFraisPortProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<RepresentantParamCommi, RepresentantParamCommiView, bool?>>(DeduireFraisPortProperty_Changed);
+            DeduireRistourneProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<RepresentantParamCommi, RepresentantParamCommiView, bool?>>(DeduireRistourneProperty_Changed);
             #endregion
 
             #region Formatting
