@@ -53,6 +53,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentants
 
             RepresentantUIViewInstance.SetDefaultValues += RepresentantUIViewInstance_SetDefaultValues;
             RepresentantUIViewInstance.Initialized += RepresentantUIViewInstance_Initialized;
+            RepresentantView.TypeDenominationProperty.Changed += TypeDenominationProperty_ChangedStatique;
         }
         #endregion
 
@@ -62,7 +63,6 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentants
         /// </summary>
         public RepresentantUIView()
         {
-            RepresentantView.TypeDenominationProperty.Changed += TypeDenominationProperty_Changed;
             TiersExportView.NrIdentificationProperty.MaxLength = CommonCst.TailleDonnees.NRIDENTIFICATIONCIFNIFTAILLE;
         }
         #endregion
@@ -72,6 +72,17 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentants
 
         #region Méthodes statiques
 
+        /// <summary>
+        /// Transmet le changement de type de dénomination à la vue qui possède le représentant concerné.
+        /// </summary>
+        private static void TypeDenominationProperty_ChangedStatique(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<Representant, RepresentantView, Lanlavik.CFGIP.General.Parametres.Tiers.TypeDenomination> e)
+        {
+            RepresentantUIView vue = e.EntityView.Owner as RepresentantUIView;
+            if (vue != null)
+            {
+                vue.TypeDenominationProperty_Changed(sender, e);
+            }
+        }
 
         /// <summary>
         ///  Met à jour la visibilité du numéro de TVA et reporte les adresses, coordonnées et noms entre la personne physique et l'entreprise lors du changement de type de dénomination.
