@@ -52,6 +52,9 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentants
 			((UpdatablePropertyDescriptor<Representant, RepresentantView, Nullable<Boolean>>)VisibiliteProperty).Changed += VisibiliteProperty_Changed;
 			((UpdatablePropertyDescriptor<Representant, RepresentantView, Nullable<Boolean>>)InutilisableProperty).Changed += InutilisableProperty_Changed;
 			((UpdatablePropertyDescriptor<Representant, RepresentantView, bool>)NonVisibleProperty).Changed += NonVisibleProperty_Changed;
+			((UpdatablePropertyDescriptor<Representant, RepresentantView, string>)NomProperty).Changed += NomProperty_Changed;
+			((UpdatablePropertyDescriptor<Representant, RepresentantView, string>)PrenomProperty).Changed += PrenomProperty_Changed;
+			((UpdatablePropertyDescriptor<Representant, RepresentantView, Nullable<Guid>>)TitreProperty).Changed += TitreProperty_Changed;
 
 			PersonnePhysiqueViewRules.EtablirTailleChamps();
 
@@ -62,9 +65,6 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentants
 
 		public RepresentantView()
 		{
-			((UpdatablePropertyDescriptor<Representant, RepresentantView, string>)NomProperty).Changed += NomProperty_Changed;
-			((UpdatablePropertyDescriptor<Representant, RepresentantView, string>)PrenomProperty).Changed += PrenomProperty_Changed;
-			((UpdatablePropertyDescriptor<Representant, RepresentantView, Nullable<Guid>>)TitreProperty).Changed += TitreProperty_Changed;
 		}
 
 		#endregion Constructors.
@@ -83,7 +83,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentants
 
 		#region Specifics event handlers.
 
-		private void TitreProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Representant, RepresentantView, Nullable<Guid>> e)
+		private static void TitreProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Representant, RepresentantView, Nullable<Guid>> e)
 		{
 			if (e.EntityView.TypeDenomination == TypeDenomination.PersonnePhysique)
 			{
@@ -105,7 +105,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentants
 			}
 		}
 
-		private void PrenomProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Representant, RepresentantView, string> e)
+		private static void PrenomProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Representant, RepresentantView, string> e)
 		{
 			if (e.EntityView.TypeDenomination == TypeDenomination.PersonnePhysique)
 			{
@@ -127,7 +127,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentants
 			}
 		}
 
-		private void NomProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Representant, RepresentantView, string> e)
+		private static void NomProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Representant, RepresentantView, string> e)
 		{
 			if (e.EntityView.TypeDenomination == TypeDenomination.PersonnePhysique)
 			{
