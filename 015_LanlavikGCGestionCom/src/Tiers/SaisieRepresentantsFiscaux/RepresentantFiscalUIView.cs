@@ -46,9 +46,9 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentantsFiscaux
         /// <summary>Constructeur</summary>
         public RepresentantFiscalUIView()
         {
-            // Registered per instance on a static property, so every new view adds another
-            // handler; each new entity then gets its Tiers built and initialised once per view
-            // created so far.
+            // Registered on a static property with a static handler, removed first so that it
+            // stays attached only once whatever the number of views created.
+            RepresentantFiscalUIViewInstance.SetDefaultValues -= RepresentantFiscalUIViewInstance_SetDefaultValues;
             RepresentantFiscalUIViewInstance.SetDefaultValues += RepresentantFiscalUIViewInstance_SetDefaultValues;
 
             // These limits are written onto shared static property descriptions, so they apply to
@@ -57,12 +57,13 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentantsFiscaux
             EntrepriseDescriptionView.PrenomProperty.MaxLength = CommonCst.TailleDonnees.PRENOM_TIERS_TAILLE;
             // Clearing the description on a type change keeps fields from the previous naming type
             // (name and first name versus company name) from staying on the record.
+            EntrepriseDescriptionView.TypeEntrepriseProperty.Changed -= new EventHandler<UpdatablePropertyChangedEventArgs<EntrepriseDescription, EntrepriseDescriptionView, TypeDenomination>>(TypeEntrepriseProperty_Changed);
             EntrepriseDescriptionView.TypeEntrepriseProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<EntrepriseDescription, EntrepriseDescriptionView, TypeDenomination>>(TypeEntrepriseProperty_Changed);
             AdresseView.LibelleAdresseProperty.MaxLength = CommonCst.TailleDonnees.ADRESSE_TAILLE;
             AdresseView.ComplementProperty.MaxLength = CommonCst.TailleDonnees.COMPLEMENT_ADRESSE_TAILLE;
             CoordonneesViewRules.EtablirTailleChamps();
         }
-        private void TypeEntrepriseProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<EntrepriseDescription, EntrepriseDescriptionView, TypeDenomination> e)
+        private static void TypeEntrepriseProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<EntrepriseDescription, EntrepriseDescriptionView, TypeDenomination> e)
         {
             EntrepriseDescriptionViewUIRules.NettoyerEntrepriseDescriptionSelonType(e.EntityView);
         }
@@ -84,7 +85,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentantsFiscaux
             }
         }
 
-        private void RepresentantFiscalUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<RepresentantFiscalUI, RepresentantFiscalUIView> e)
+        private static void RepresentantFiscalUIViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<RepresentantFiscalUI, RepresentantFiscalUIView> e)
         {
             // The Tiers must exist before Initialiser runs, because the rules fill in the object
             // they are given.
