@@ -134,7 +134,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     {
                         // Deactivation replaces the deletion, so the physical delete below is
                         // skipped even when this save fails.
-                        this.CheckBusinessResult(RendreInutilisable(tiersASupprimer));
+                        if (!this.CheckBusinessResult(RendreInutilisable(tiersASupprimer)))
+                        {
+                            e.Success = false;
+                        }
                         return;
                     }
                     else
