@@ -140,7 +140,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
                 // Each new entity adds its own ascending sort on DateDebut, so months appear in
                 // calendar order.
-                CurrentItem.ListeTaxeGazole.SortDescriptions.Add(
+                e.EntityView.ListeTaxeGazole.SortDescriptions.Add(
                     new SortDescription
                     {
                         PropertyName = "DateDebut",
