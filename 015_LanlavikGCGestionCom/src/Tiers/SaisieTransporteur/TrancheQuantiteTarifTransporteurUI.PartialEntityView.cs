@@ -15,10 +15,11 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieTransporteur
     {
         public override bool Equals(TrancheQuantiteTarifTransporteurUI x, TrancheQuantiteTarifTransporteurUI y)
         {
-            // Except only looks for rates of x that are missing from y, so extra rates in y still
-            // count as equal and swapping x and y can change the result.
+            // Rates are compared as multisets: both tiers must hold the same rates, each the same number of times.
+            var comparerTarifs = new TarifsTransporteurUIEqualityComparer();
             return
-                !x.TarifsTransporteur.Except(y.TarifsTransporteur, new TarifsTransporteurUIEqualityComparer()).Any() &&
+                x.TarifsTransporteur.Count() == y.TarifsTransporteur.Count() &&
+                x.TarifsTransporteur.All(t => x.TarifsTransporteur.Count(u => comparerTarifs.Equals(t, u)) == y.TarifsTransporteur.Count(u => comparerTarifs.Equals(t, u))) &&
                 (x.Quantite == y.Quantite) && (x.Forfait == y.Forfait);
         }
 
