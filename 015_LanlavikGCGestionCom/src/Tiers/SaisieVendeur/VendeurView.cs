@@ -57,9 +57,9 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieVendeur
         /// Runs only when the general third-party settings load. Otherwise neither the person nor
         /// the code is validated.
         /// </summary>
-        private void VendeurViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Vendeur, VendeurView> e)
+        private static void VendeurViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Vendeur, VendeurView> e)
         {
-            BusinessResult<ParamGenTiers> paramGenTiersBR = ((ParamGenTiersUIService)Module.InstanceFor(ParamGenTiersUIService.DefaultDescription)).DonnerElement();
+            BusinessResult<ParamGenTiers> paramGenTiersBR = ((ParamGenTiersUIService)e.EntityView.Module.InstanceFor(ParamGenTiersUIService.DefaultDescription)).DonnerElement();
             if (!paramGenTiersBR.IsSuccess)
                 return;
 
@@ -74,28 +74,34 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieVendeur
 
         #region Initializing:
         /// <summary>
-        /// Handlers attach to the static instance property, so each view adds one in its
-        /// constructor.
+        /// Handlers attach once to the static instance property.
+        /// </summary>
+        static VendeurView()
+        {
+            // attention c'est une propriété statique, pour gérer plusieurs vues ouvertes simultanément
+            // un seul eventhandler statique est ajouté, la vue concernée étant fournie par e.EntityView,
+            // plutot qu'utiliser DefaultViewState pour faire simple
+            VendeurViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<Vendeur, VendeurView>>(VendeurViewInstance_Initialized);
+            VendeurViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<Vendeur, VendeurView>>(VendeurViewInstance_Validating);
+        }
+
+        /// <summary>
+        /// Constructeur
         /// </summary>
         public VendeurView()
         {
-            // attention c'est une propriété statique, pour gérer plusieurs vues ouvertes simultanément
-            // il faut rajouter un eventhandler  par instance
-            // plutot qu'utiliser DefaultViewState pour faire simple
-            VendeurViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<Vendeur, VendeurView>>(VendeurViewInstance_Initialized);
             // The length limit, uppercase casing and allowed characters are set on the static
             // CodeProperty, so they apply to every VendeurView.
             CodeProperty.MaxLength = CommonCst.TailleDonnees.CODE_TIERS_TAILLE;
             CodeProperty.CharacterCasing = System.Windows.Controls.CharacterCasing.Upper;
             CodeProperty.FilterChar = CommonCst.CARACTERES_AUTORISES_CODE_TIERS;
-            VendeurViewInstance.Validating += new EventHandler<EntityInstancePropertyValidatingEventArgs<Vendeur, VendeurView>>(VendeurViewInstance_Validating);
         }
 
-        void VendeurViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<Vendeur, VendeurView> e)
+        static void VendeurViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<Vendeur, VendeurView> e)
         {
             // When Visibilite is null, Invisible keeps its default of false.
-            if(Visibilite.HasValue)
-                Invisible = !Visibilite.Value;
+            if(e.EntityView.Visibilite.HasValue)
+                e.EntityView.Invisible = !e.EntityView.Visibilite.Value;
         }
         #endregion
     }
