@@ -27,6 +27,11 @@ namespace Lanlavik.GC.GestionCom.Tiers.TravauxClientFournisseur
         private readonly State _enChangementEstVisible = new State("enChangementEstVisible");
 
         /// <summary>
+        /// View whose handler is currently attached to the shared family lookup event.
+        /// </summary>
+        private static ClientFournisseurFiltreView _vueAbonneeLookupFamille;
+
+        /// <summary>
         /// The Changed handlers are static and attached once per type. Each handler reaches the
         /// instance through e.EntityView, so a single subscription covers every view.
         /// </summary>
@@ -42,7 +47,14 @@ namespace Lanlavik.GC.GestionCom.Tiers.TravauxClientFournisseur
         {
             // Hooks the family lookup so that its filter is set up when the lookup opens. Without
             // this, the family list would not be narrowed to customer or supplier families.
+            // The handler of the previously created view is detached first, so only one view
+            // stays subscribed to the shared event.
+            if (_vueAbonneeLookupFamille != null)
+            {
+                FamTiersLookupModule.LookupEvents[ListeFamilleIdProperty].Initialize -= _vueAbonneeLookupFamille.FiltrageLookupFamilleClientFournisseurFiltreView_Initialize;
+            }
             FamTiersLookupModule.LookupEvents[ListeFamilleIdProperty].Initialize += FiltrageLookupFamilleClientFournisseurFiltreView_Initialize;
+            _vueAbonneeLookupFamille = this;
         }
 
         private void FiltrageLookupFamilleClientFournisseurFiltreView_Initialize(object sender, InitializeLookupModuleEventArgs<FamTiersLookupFilter> e)
