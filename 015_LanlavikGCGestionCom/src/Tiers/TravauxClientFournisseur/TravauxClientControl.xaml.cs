@@ -106,6 +106,8 @@ namespace Lanlavik.GC.GestionCom.Tiers.TravauxClientFournisseur
                 // Both grids share this handler, so the code is taken from the collection of the
                 // selected tab, not from the sender. Items feeds the normal list and ItemsTravail
                 // feeds the temporary list.
+                object itemCourant = travauxContext.OngletSelectionne == OngletSelectionneTravauxTiersEnum.ListeTierNormale ? (object)travauxContext.Items.CurrentItem : travauxContext.ItemsTravail.CurrentItem;
+                if (itemCourant == null) return;
                 paramUI.CodeTiers = travauxContext.OngletSelectionne == OngletSelectionneTravauxTiersEnum.ListeTierNormale ? travauxContext.Items.CurrentItem.Code : travauxContext.ItemsTravail.CurrentItem.Code;
 
                 UIFormProxy<SaisieClientFormProxy>.Instance.Show(paramUI);
