@@ -110,8 +110,12 @@ namespace Lanlavik.GC.GestionCom.Tiers.TravauxClientFournisseur
 
 			if (leModule != null)
 			{
-				// CurrentItem is dereferenced without a check, so a double-click when the active
-				// list has no current item would throw.
+				// A double-click when the active list has no current item opens nothing.
+				if (leModule.OngletSelectionne == OngletSelectionneTravauxTiersEnum.Liste
+						? leModule.Items.CurrentItem == null
+						: leModule.ItemsTravail.CurrentItem == null)
+					return;
+
 				param.CodeTiers = leModule.OngletSelectionne == OngletSelectionneTravauxTiersEnum.Liste 
 									? leModule.Items.CurrentItem.Code 
 									: leModule.ItemsTravail.CurrentItem.Code;
