@@ -557,8 +557,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 BusinessResult<List<Guid>> listeIdContactService = ServiceProviderHelper<IContactService>
                    .Instance
                    .ChargerIdsContactsTiersAccepteActionCommSelonListeIdsTiers(listeIdContactAEnvoyerMail);
-                e.EntityView.CheckBusinessResult(listeIdContactService);
-                if (listeIdContactAEnvoyerMail != null)
+                if (e.EntityView.CheckBusinessResult(listeIdContactService) && listeIdContactService.Value != null && listeIdContactAEnvoyerMail != null)
                 {
                     // The contact ids are appended to the same list that holds the tiers ids, and
                     // that combined list is passed to the mail dialog.
@@ -1356,7 +1355,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // cleared after any non-cancelled load.
             this.ModificationFiltre = false;
 
-            return this._listeClientFournisseur;
+            return this._listeClientFournisseur ?? new List<TEntityListeTravaux>();
         }
 
         /// <summary>
