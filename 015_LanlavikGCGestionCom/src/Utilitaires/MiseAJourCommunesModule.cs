@@ -126,7 +126,8 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
         }
 
         /// <summary>
-        /// Sends one file to the server as a stream and then renames it with the backup extension.
+        /// Sends one file to the server as a stream and then gives it back its expected name, so it
+        /// is archived only once every step has succeeded.
         /// Returns null when no file matches the name, so the caller merges nothing.
         /// </summary>
         private static ResponseBase MettreAJourParFichier(FileInfo[] listeFichiersCSV, string constanteNomFichier)
@@ -152,7 +153,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
 
                     // The file is renamed only after the stream is closed by the using block;
                     // renaming it while it is still open would fail.
-                    RenommerFichierEnBak(fichierCreationCommunes, fichierCreationCommunes.Name, constanteNomFichier.Replace(fichierCreationCommunes.Extension, CFGIP.Common.Constantes.ExtensionFichierBAK));
+                    RenommerFichierEnBak(fichierCreationCommunes, fichierCreationCommunes.Name, constanteNomFichier);
                 }
             }
             catch (IOException ex)
