@@ -1802,6 +1802,15 @@ namespace Lanlavik.GC.GestionCom.Utilitaires.SaisieDuplicationParametrages
             {
                 stateRight = Lanlavik.Rights.RightType.None;
 
+                RecuperationZonesLibresArticles = valeur;
+                RightTypeZonesLibresArticles = stateRight;
+                RecuperationNomenclaturesUE = valeur;
+                RightTypeNomenclaturesUE = stateRight;
+                RecuperationMillesimes = valeur;
+                RightTypeMillesimes = stateRight;
+                RecuperationCuvees = valeur;
+                RightTypeCuvees = stateRight;
+
                 if (RecuperationArticlesTotalisation.Value == false && RecuperationPaletteStandard.Value == false && RecuperationMatSeches.Value == false && RecuperationProduitsOeno.Value == false)
                 {
                     RecuperationUnitesVentes = valeur;
@@ -1820,13 +1829,12 @@ namespace Lanlavik.GC.GestionCom.Utilitaires.SaisieDuplicationParametrages
                     RightTypeConditionnements = stateRight;
                 }
 
-                if (RecuperationMatSeches.Value == false && RecuperationProduitsOeno.Value == true)
+                if (RecuperationMatSeches.Value == false && RecuperationProduitsOeno.Value == false)
                 {
                     RecuperationFamilles = valeur;
                     RightTypeFamillesArticles = stateRight;
                 }
             }
-            ModifierValeurPourArticle(valeur, stateRight);
         }
 
         private void ModifierValeurPourArticle(bool valeur, RightType right)
