@@ -820,6 +820,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
 				businessResult.Merge(businessResult2);
 				if (!businessResult.IsSuccess)
 				{
+					listeMessages.Add(SaisieDuplicationParametragesModule.DonnerRapport(businessResult, "GestionCom.Utilitaires.SaisieDuplicationParametrages.DuplicationParamTiers", "GestionCom.Utilitaires.SaisieDuplicationParametrages.DuplicationParamTiersErreur"));
 					return businessResult;
 				}
 				if (businessResult2.Value != null)
@@ -1110,6 +1111,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
 				businessResult.Merge(businessResult2);
 				if (!businessResult.IsSuccess)
 				{
+					listeMessages.Add(SaisieDuplicationParametragesModule.DonnerRapport(businessResult, "GestionCom.Utilitaires.SaisieDuplicationParametrages.DuplicationParamFamilleDeuxiemeEtape", "GestionCom.Utilitaires.SaisieDuplicationParametrages.DuplicationParamTiersErreur"));
 					return businessResult;
 				}
 				try
@@ -1122,7 +1124,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires
 						businessResult.Merge(ServiceProviderHelper<IFamilleTiersService>.Instance.SauverFamilleTiers(familleTiers));
 						if (!businessResult.IsSuccess)
 						{
-							return businessResult;
+							break;
 						}
 					}
 				}
