@@ -163,6 +163,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires.SaisiePurgeHistorique
 
         private void InitialiserDictionnaireEtapesPurge()
         {
+            this.ListeEtapesPurge.Clear();
             foreach (EntrepriseExercice item in this.PurgeHistorique.UpdatingEntity.ListeEntrepriseExercice)
             {
                 // Rows whose year is empty, or not a real year identifier, get no step. The same
@@ -236,6 +237,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires.SaisiePurgeHistorique
         private BusinessResult InitialiserFinaliserRapportsTraitement()
         {
             BusinessResult br = new BusinessResult();
+            this.DicoRapportTraitement.Clear();
             foreach (EntrepriseExerciceView itemEntrepriseExercie in this.PurgeHistorique.ListeEntrepriseExercice)
             {
                 if (!GuidHelper.IsNullOrEmpty(itemEntrepriseExercie.ExerciceId)
@@ -805,18 +807,18 @@ namespace Lanlavik.GC.GestionCom.Utilitaires.SaisiePurgeHistorique
             // Initialiser le statut du traitement
             this.EtatTraitementGlobal = TreatmentState.InProgress;
 
-            // ListeEtapesPurge must not be empty here: First() throws on an empty dictionary. The
+            // ListeEtapesPurge may be empty here. The
             // caller reaches this only after archiving succeeded, and ArchiverExercices clears the
             // steps only on the replication failure path, which returns an error first. If no
-            // company had a real year chosen, the dictionary is still empty and this line throws.
-            this.EtapeEnCours = this.ListeEtapesPurge.First().Key;
+            // company had a real year chosen, EtapeEnCours stays null and the first pass ends the loop.
+            this.EtapeEnCours = this.ListeEtapesPurge.Keys.FirstOrDefault();
 
             // Polling loop. Each pass either starts the next waiting step or flags a global error.
             // It then waits 1.5 s and asks the service how the current step is progressing. It
             // ends on a service failure or when the global state becomes Done or Error.
             do
             {
-                switch (this.EtapeEnCours.Etat)
+                switch (this.EtapeEnCours != null ? this.EtapeEnCours.Etat : TreatmentState.Waiting)
                 {
                     // A finished step and a waiting step are both handled by looking for the next
                     // waiting step. LancerEtapeSuivante sets the global state to Done once no step
@@ -896,7 +898,7 @@ namespace Lanlavik.GC.GestionCom.Utilitaires.SaisiePurgeHistorique
                 {
                     // Avancement de la barre de progression.
                     int pasProgression = PurgeHistoriqueRules.DonnerPasProgression(this.EtapeEnCours, br.Value);
-                    if (pasProgression > 0)
+                    if (pasProgression > 0 && this.BarreProgression != null)
                     {
                         // The step is added only if it stays within the bar maximum. Example:
                         // maximum 100, position 95, step 10 gives no progress, and the bar never
@@ -930,8 +932,8 @@ namespace Lanlavik.GC.GestionCom.Utilitaires.SaisiePurgeHistorique
         /// <param name="avancementEtape">avancement dans l'étape.</param>
         private void RaffraichirBarreProgression(EtapePurge avancementEtape)
         {
-            // Dossier-level progress does not open a bar. BarreProgression may then still be null
-            // when VerifierAvancement advances the bar, and that would throw.
+            // Dossier-level progress does not open a bar. BarreProgression may then still be null,
+            // and VerifierAvancement then does not advance it.
             if ((avancementEtape != null) && (avancementEtape.Concept != ConceptPurgeEnum.Dossier))
             {
                 if (this.BarreProgression == null)
