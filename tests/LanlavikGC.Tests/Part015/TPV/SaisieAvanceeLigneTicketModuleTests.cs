@@ -1,5 +1,6 @@
 using System;
 using Lanlavik.GC.GestionCom.TPV;
+using Lanlavik.GC.GestionCom.TPV.SaisieAvanceeLigneTicket;
 using Lanlavik.Windows;
 using Xunit;
 
@@ -20,6 +21,26 @@ namespace LanlavikGC.Tests.Part015.TPV
             Assert.Equal(param.EmballageId, module.CurrentEntity.EmballageId);
             Assert.Equal("KG", module.CurrentEntity.UniteStockId);
             Assert.Null(module.CurrentEntity.EmplacementId);
+        }
+
+        [Fact]
+        public void Validating_a_later_entry_leaves_the_parameter_of_an_earlier_entry_alone()
+        {
+            var lotInitial = Guid.NewGuid();
+            var premier = new ParamAvanceeLigneTicketUI { LotId = lotInitial };
+            var ancien = new SaisieAvanceeLigneTicketModule();
+            ancien.SaisieDepuisTickets(premier);
+            ancien.CurrentEntity.LotId = Guid.NewGuid();
+
+            var second = new ParamAvanceeLigneTicketUI { LotId = Guid.NewGuid() };
+            var module = new SaisieAvanceeLigneTicketModule();
+            module.SaisieDepuisTickets(second);
+            var lotChoisi = Guid.NewGuid();
+            module.CurrentEntity.LotId = lotChoisi;
+            Assert.True(AvanceeLigneTicketUIView.AvanceeLigneTicketUIViewInstance.Validate(module.CurrentItem).IsSuccess);
+
+            Assert.Equal(lotChoisi, second.LotId);
+            Assert.Equal(lotInitial, premier.LotId);
         }
     }
 }
