@@ -24,11 +24,11 @@ namespace Lanlavik.GC.GestionCom.TPV {
             RemiseUIView> e) {
             // Copies the edited values onto the ticket parameter object, which the caller reads
             // back after validation.
-            RemiseEnRetour.PourcentageRemise = (double)CurrentItem.Taux.Value;
+            RemiseEnRetour.PourcentageRemise = (double)CurrentItem.Taux.GetValueOrDefault();
             // Discounted total is the undiscounted amount minus the discount, e.g. 120.00 - 15.00
             // = 105.00.
-            RemiseEnRetour.MontantTTC = CurrentItem.MontantSansRemise - CurrentItem.MontantRemise.Value;
-            RemiseEnRetour.MontantRemise = CurrentItem.MontantRemise.Value;
+            RemiseEnRetour.MontantTTC = CurrentItem.MontantSansRemise - CurrentItem.MontantRemise.GetValueOrDefault();
+            RemiseEnRetour.MontantRemise = CurrentItem.MontantRemise.GetValueOrDefault();
         }
 
         /// <summary>
