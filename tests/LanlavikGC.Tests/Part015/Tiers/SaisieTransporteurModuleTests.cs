@@ -33,5 +33,20 @@ namespace LanlavikGC.Tests.Part015.Tiers
             var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => ServiceProviderHelper<ITransporteurService>.Instance.SauverTransporteur(ecran.Tiers, false));
             Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
         }
+
+        // The carrier's rate grid (FraisPortTransporteurUITransformation) merges its quantity bands through
+        // TrancheQuantiteTarifTransporteurUIEqualityComparer: a band holding a rate that the other lacks is another band,
+        // whichever of the two is compared first.
+        [Fact]
+        public void A_band_with_an_extra_rate_differs_from_the_same_band_without_it()
+        {
+            var zoneA = new TarifsTransporteurUI { ZoneTarifaire = "A", Montant = 10 };
+            var sans = new TrancheQuantiteTarifTransporteurUI { Quantite = 5, TarifsTransporteur = { zoneA } };
+            var avec = new TrancheQuantiteTarifTransporteurUI { Quantite = 5, TarifsTransporteur = { zoneA, new TarifsTransporteurUI { ZoneTarifaire = "B", Montant = 12 } } };
+            var comparateur = new TrancheQuantiteTarifTransporteurUIEqualityComparer();
+
+            Assert.False(comparateur.Equals(sans, avec));
+            Assert.False(comparateur.Equals(avec, sans));
+        }
     }
 }
