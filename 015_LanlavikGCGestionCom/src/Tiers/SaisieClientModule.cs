@@ -356,6 +356,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
             {
                 EnChargement = true;
                 var result = new BusinessResult<ClientFournisseurUI>();
+                if (CurrentItem == null)
+                {
+                    return result;
+                }
 
                 var brClientSuivant = ServiceProviderHelper<IClientService>.Instance.ChargerClientSuivant(CurrentItem.Code, InfosAChargerClientEnum.ClientFournisseurCoordEntrepriseReglementEchG);
                 result.Merge(brClientSuivant);
@@ -585,7 +589,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 p.TypeTiers = TypeTiersEnum.Client;
                 var resAdresse = ServiceProviderHelper<IAdresseLivraisonStreamingService>.Instance.ChargerAdressesLivraisonsParTiersId(p);
                 br.Merge(resAdresse.Br);
-                base.CheckBusinessResult(br);
+                if (!base.CheckBusinessResult(br))
+                {
+                    return;
+                }
                 var cfgip = new DataContractSerializer(typeof(System.Collections.Generic.List<AdresseLivraison>));
                 // The streaming service returns the addresses as a serialized
                 // List<AdresseLivraison>, read with the same serializer type used when saving.
