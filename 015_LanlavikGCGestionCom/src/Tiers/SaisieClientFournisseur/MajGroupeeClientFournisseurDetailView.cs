@@ -18,16 +18,9 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
         /// <summary>
         /// Initialisation de la classe
         /// </summary>
-        public MajGroupeeClientFournisseurDetailView()
-        {
-        }
-
-        /// <summary>
-        /// Abonnement unique à la validation de l'instance
-        /// </summary>
         static MajGroupeeClientFournisseurDetailView()
         {
-            MajGroupeeClientFournisseurDetailViewInstance.Validating += (sender, e) => e.EntityView.MajGroupeeClientFournisseurDetailViewInstance_Validating(sender, e);
+            MajGroupeeClientFournisseurDetailViewInstance.Validating += MajGroupeeClientFournisseurDetailViewInstance_Validating;
         }
 
         /// <summary>
@@ -63,7 +56,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
         /// </summary>
         /// <param name="sender">Source de l'évènement</param>
         /// <param name="e">Argument de l'évènement</param>
-        private void MajGroupeeClientFournisseurDetailViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<MajGroupeeClientFournisseurDetail, MajGroupeeClientFournisseurDetailView> e)
+        private static void MajGroupeeClientFournisseurDetailViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<MajGroupeeClientFournisseurDetail, MajGroupeeClientFournisseurDetailView> e)
         {
             BusinessResult br = new BusinessResult();
 

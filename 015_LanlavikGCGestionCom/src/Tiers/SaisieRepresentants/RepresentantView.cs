@@ -63,10 +63,6 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieRepresentants
 			((ValuePropertyDescriptor<Representant, RepresentantView, string>)CodeProperty).FilterChar = CommonCst.CARACTERES_AUTORISES_CODE_TIERS;
 		}
 
-		public RepresentantView()
-		{
-		}
-
 		#endregion Constructors.
 
 		
