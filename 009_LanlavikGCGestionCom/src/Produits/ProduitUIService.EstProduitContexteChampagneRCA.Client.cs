@@ -1,7 +1,7 @@
 // Missing from the first commit, written from its caller (part 015's article interop manager: the native side asks whether
 // a product is subject to the champagne marketing delay, giving the product and, if any, the customer of its document):
 // the product is read from the client cache and checked in its own packaging (Produit.CondiProduitId) by the check above.
-// No file shows what the customer changes in the check: it is not read (see the report of issue 23).
+// No file shows what the customer changes in the check: it is not read.
 using System;
 using Lanlavik.Data;
 
