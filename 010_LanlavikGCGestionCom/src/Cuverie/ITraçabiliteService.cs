@@ -1,4 +1,4 @@
-// Missing from the first commit, written from its implementation (part 006 src/Tra_abilite/Tra_abiliteService.cs): the WCF contract
+// Missing from the first commit, written from its implementation (part 006 src/Traçabilite/TraçabiliteService.cs): the WCF contract
 // that the service implements and the GC server start hosts.
 using System;
 using System.Collections.Generic;

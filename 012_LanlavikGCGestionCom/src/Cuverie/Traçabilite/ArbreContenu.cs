@@ -1,4 +1,4 @@
-// Missing from the first commit, written from its callers (Tra_abiliteRules.ConstruireArbre, the visitors):
+// Missing from the first commit, written from its callers (TraçabiliteRules.ConstruireArbre, the visitors):
 // a content as a node of the traceability tree, with its links to fathers and sons and the visit marks.
 using System.Collections.Generic;
 

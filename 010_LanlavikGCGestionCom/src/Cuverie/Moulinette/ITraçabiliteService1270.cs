@@ -1,4 +1,4 @@
-// Missing from the first commit, written from its implementation (part 006 src/Moulinette/Tra_abiliteService1270.cs): the WCF
+// Missing from the first commit, written from its implementation (part 006 src/Moulinette/TraçabiliteService1270.cs): the WCF
 // contract that the migration service implements and the GC server start hosts.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Missing from the first commit, written from its callers (Tra_abiliteRules.ConstruireArbre, the visitors):
+// Missing from the first commit, written from its callers (TraçabiliteRules.ConstruireArbre, the visitors):
 // a link of the traceability tree between two of its nodes.
 namespace Lanlavik.GC.Cuverie.Traçabilite
 {

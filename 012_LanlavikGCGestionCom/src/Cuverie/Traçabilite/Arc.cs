@@ -1,4 +1,4 @@
-// Missing from the first commit, written from its callers (ArcDAL's reader, Tra_abiliteRules): a link of the
+// Missing from the first commit, written from its callers (ArcDAL's reader, TraçabiliteRules): a link of the
 // traceability graph, a quantity moved by a movement from a father content to a son content.
 using System;
 using System.Runtime.Serialization;
