@@ -1,4 +1,4 @@
-// GC's synchronisation type that StockDAL.4.cs names in a using alias (GCSynchro = Lanlavik.GC.SynchroBase.GCSynchro);
+// GC's synchronisation type that StockDAL.SauvegardeEtExistence.cs names in a using alias (GCSynchro = Lanlavik.GC.SynchroBase.GCSynchro);
 // no file reads or writes a member of it.
 namespace Lanlavik.GC.SynchroBase
 {
