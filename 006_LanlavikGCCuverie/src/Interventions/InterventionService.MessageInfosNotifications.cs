@@ -1,4 +1,4 @@
-// The notifications text that InterventionService's constructor (InterventionService.8.cs) starts; no file of the class declares it.
+// The notifications text that InterventionService's constructor (InterventionService.Constructeur.cs) starts; no file of the class declares it.
 using System.Text;
 
 namespace Lanlavik.GC.Cuverie.Interventions
