@@ -36,9 +36,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
             {
                 foreach (Intervention intervention in br.Value)
                 {
-                    BusinessResult temp;
-                    List<ContenuListe> contenus = ChargerListeContenusRelatifsAUneIntervention(intervention, out temp);
-                    br.Merge(temp);
+                    BusinessResult brContenus;
+                    List<ContenuListe> contenus = ChargerListeContenusRelatifsAUneIntervention(intervention, out brContenus);
+                    br.Merge(brContenus);
                     if (!br.IsSuccess)
                     {
                         return br;
@@ -77,12 +77,12 @@ namespace Lanlavik.GC.Cuverie.Interventions
                 // The comparer removes contents that are shared by several operations.
                 HashSet<ContenuListe> hSet = new HashSet<ContenuListe>(new ContenuListeComparer());
 
-                BusinessResult tempBr;
+                BusinessResult brContenus;
 
                 foreach (Operation operation in res)
                 {
-                    var contenusListeRelatif = this.ChargerListeContenusRelatifsAUneOperation(operation, operation.Dt, out tempBr);
-                    br.Merge(tempBr);
+                    var contenusListeRelatif = this.ChargerListeContenusRelatifsAUneOperation(operation, operation.Dt, out brContenus);
+                    br.Merge(brContenus);
                     if (!br.IsSuccess)
                     {
                         // The first failure stops the loop, but contents already gathered are
@@ -119,11 +119,11 @@ namespace Lanlavik.GC.Cuverie.Interventions
             {
                 foreach (Operation operation in res)
                 {
-                    BusinessResult temp;
+                    BusinessResult brContenus;
                     List<ContenuListe> contenuListeRelatif =
-                        ChargerListeContenusRelatifsAUneOperation(operation, operation.Dt, out temp);
+                        ChargerListeContenusRelatifsAUneOperation(operation, operation.Dt, out brContenus);
 
-                    br.Merge(temp);
+                    br.Merge(brContenus);
 
                     // Unlike the loading by contents ids, a failure does not stop the loop. Once
                     // br has failed, later contents are no longer added.
@@ -232,12 +232,12 @@ namespace Lanlavik.GC.Cuverie.Interventions
                 // saves. An exception here leaves the session without Complete.
                 Requires.NotNull(donneesAnnexesIntervention, "donneesAnnexesIntervention");
 
-                BusinessResult temp2;
+                BusinessResult brModification;
                 // When ModifierIntervention reports that nothing was transmitted, the intervention
                 // is treated as new and goes through the add branch below. Otherwise it was an
                 // existing intervention that has already been updated.
-                bool nonTransmis = ModifierIntervention(intervention, donneesAnnexesIntervention.DictionnaireInfosIntervention, listeStadesContenus, donneesAnnexesIntervention, out temp2);
-                br.Merge(temp2);
+                bool nonTransmis = ModifierIntervention(intervention, donneesAnnexesIntervention.DictionnaireInfosIntervention, listeStadesContenus, donneesAnnexesIntervention, out brModification);
+                br.Merge(brModification);
 
                 if (!nonTransmis && br.IsSuccess)
                 {
@@ -245,19 +245,19 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     {
                         //traitement dégorgement
                         LotBouteillesService lotBouteilleService = new LotBouteillesService();
-                        BusinessResult<LotBouteilles> temp = lotBouteilleService.ChargerLotBouteillesParCode(intervention.Degorgement.CodeLotObtenu);
-                        br.Merge(temp);
+                        BusinessResult<LotBouteilles> brLotBouteillesObtenu = lotBouteilleService.ChargerLotBouteillesParCode(intervention.Degorgement.CodeLotObtenu);
+                        br.Merge(brLotBouteillesObtenu);
                         if (!br.IsSuccess)
                         {
                             return br;
                         }
-                        if (temp.Value == null)
+                        if (brLotBouteillesObtenu.Value == null)
                         {
                             //création du lotbouteille obtenu
                             List<LotBouteilles> listeLotBouteille = InterventionTransformation.InterventionVersListeLotBouteille(intervention);
-                            BusinessResult<Dictionary<Guid, LotBouteilles>> temp2b = lotBouteilleService.SauverLotBouteilles(listeLotBouteille, intervention.Dt);
+                            BusinessResult<Dictionary<Guid, LotBouteilles>> brLotsBouteillesSauves = lotBouteilleService.SauverLotBouteilles(listeLotBouteille, intervention.Dt);
 
-                            br.Merge(temp2b);
+                            br.Merge(brLotsBouteillesSauves);
                             if (!br.IsSuccess)
                             {
                                 return br;
@@ -265,16 +265,16 @@ namespace Lanlavik.GC.Cuverie.Interventions
 
                             // With an empty result, FirstOrDefault yields a default pair whose key
                             // is Guid.Empty.
-                            intervention.Degorgement.LotObtenu.ContenuAvantMvtId = temp2b.Value.FirstOrDefault().Key;
+                            intervention.Degorgement.LotObtenu.ContenuAvantMvtId = brLotsBouteillesSauves.Value.FirstOrDefault().Key;
                         }
-                        else if (temp.Value.DtPremUti.HasValue)
+                        else if (brLotBouteillesObtenu.Value.DtPremUti.HasValue)
                         {
                             ContenuService contenuService = new ContenuService();
-                            BusinessResult temp3;
+                            BusinessResult brContenuLotBouteille;
                             // The existing bottle lot is resolved to its contents on its first-use
                             // date, not on the intervention date.
-                            Contenu contenuLotBouteille = contenuService.ChargerContenuParContenantIdEnDate(temp.Value.Id, temp.Value.DtPremUti.Value, out temp3);
-                            br.Merge(temp3);
+                            Contenu contenuLotBouteille = contenuService.ChargerContenuParContenantIdEnDate(brLotBouteillesObtenu.Value.Id, brLotBouteillesObtenu.Value.DtPremUti.Value, out brContenuLotBouteille);
+                            br.Merge(brContenuLotBouteille);
                             if (!br.IsSuccess)
                             {
                                 return br;
@@ -316,15 +316,15 @@ namespace Lanlavik.GC.Cuverie.Interventions
                         {
                             LotVendangeService lotVendangeService = new LotVendangeService();
 
-                            BusinessResult temp = lotVendangeService.SupprimerLotsVendangeParIds(lotVendangeASupprimer);
-                            br.Merge(temp);
+                            BusinessResult brSuppressionLotsVendange = lotVendangeService.SupprimerLotsVendangeParIds(lotVendangeASupprimer);
+                            br.Merge(brSuppressionLotsVendange);
                         }
                     }
 
                     //supprimer les suivis maturité dont l'utilisateur à indiqué qu'il ne sont plus présent dans l'intervention en cours de modif
                     AnalyseService analyseService = new AnalyseService();
-                    BusinessResult temp4 = analyseService.SupprimerAnalysesParIds(donneesAnnexesIntervention.SuiviMaturiteIdsASupprimer);
-                    br.Merge(temp4);
+                    BusinessResult brSuppressionAnalyses = analyseService.SupprimerAnalysesParIds(donneesAnnexesIntervention.SuiviMaturiteIdsASupprimer);
+                    br.Merge(brSuppressionAnalyses);
                     if (!br.IsSuccess)
                     {
                         return br;
@@ -350,13 +350,13 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     //du code du lot de bouteille obtenu
                     List<Guid> listeContenuId = new List<Guid>();
                     listeContenuId.Add(intervention.Degorgement.LotObtenu.ContenuAvantMvtId.Value);
-                    BusinessResult<List<ContenuListe>> temp6 = inventaireService.ChargerListeContenuListeParContenuIds(listeContenuId, intervention.Dt);
-                    br.Merge(temp6);
+                    BusinessResult<List<ContenuListe>> brContenusLotBouteilles = inventaireService.ChargerListeContenuListeParContenuIds(listeContenuId, intervention.Dt);
+                    br.Merge(brContenusLotBouteilles);
                     if (!br.IsSuccess)
                     {
                         return br;
                     }
-                    br.Value.ListeContenuListeLotBouteilles.AddRange(temp6.Value);
+                    br.Value.ListeContenuListeLotBouteilles.AddRange(brContenusLotBouteilles.Value);
                 }
 
                 if (!br.IsSuccess)
@@ -462,7 +462,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     // No loss intervention is saved when the transformation produced no origin.
                     if (interventionPerte.Perte.Origines.Any())
                     {
-                        BusinessResult<DonneesRetourIntervention> temp;
+                        BusinessResult<DonneesRetourIntervention> brPerte;
 
                         DonneesAnnexesIntervention donneesAnnexesInterventionPerte = new DonneesAnnexesIntervention();
 
@@ -471,8 +471,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
                             donneesAnnexesInterventionPerte.DictionnaireInfosIntervention.Add(kvp.Key, kvp.Value);
                         }
 
-                        temp = SharedServiceProviderHelper<IInterventionService>.Instance.SauverIntervention(interventionPerte, donneesAnnexesInterventionPerte);
-                        br.Merge(temp);
+                        brPerte = SharedServiceProviderHelper<IInterventionService>.Instance.SauverIntervention(interventionPerte, donneesAnnexesInterventionPerte);
+                        br.Merge(brPerte);
                         if (!br.IsSuccess)
                         {
                             return;
@@ -542,8 +542,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
             //*******Traitement Dégorgement articles GC*********
             if (DegorgementRules.DegorgementPossedeArticlesGC(intervention))
             {
-                BusinessResult temp = AjouterProduitListeEtDepotDansDetailsMouvementDivers(intervention, mvtDivers);
-                br.Merge(temp);
+                BusinessResult brProduitListeEtDepot = AjouterProduitListeEtDepotDansDetailsMouvementDivers(intervention, mvtDivers);
+                br.Merge(brProduitListeEtDepot);
             }
             if (!br.IsSuccess)
             {
@@ -553,8 +553,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
             //*******Traitement Dégorgement fournitures*********
             if (DegorgementRules.DegorgementPossedeFournitures(intervention))
             {
-                BusinessResult temp = AjouterFournituresDansDetailsMouvementDivers(intervention, mvtDivers);
-                br.Merge(temp);
+                BusinessResult brFournitures = AjouterFournituresDansDetailsMouvementDivers(intervention, mvtDivers);
+                br.Merge(brFournitures);
             }
             if (!br.IsSuccess)
             {
@@ -590,9 +590,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
             if (mvtDivers.DiversDetail.Count > 0)
             {
                 Guid? mvtDiversId;
-                BusinessResult temp;
-                SharedServiceProviderHelper<IMvtDiversService>.Instance.Sauver(mvtDivers, null, out mvtDiversId, out temp, false);
-                br.Merge(temp);
+                BusinessResult brSauverMvtDivers;
+                SharedServiceProviderHelper<IMvtDiversService>.Instance.Sauver(mvtDivers, null, out mvtDiversId, out brSauverMvtDivers, false);
+                br.Merge(brSauverMvtDivers);
             }
 
             return br;
