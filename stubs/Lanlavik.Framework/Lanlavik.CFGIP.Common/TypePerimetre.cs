@@ -4,10 +4,10 @@ namespace Lanlavik.CFGIP.Common
 {
     public enum TypePerimetre
     {
-        /// <summary>Clients' codes: ClientDAL.10 filters the same VueClient query on TypePerimetreId 2.</summary>
+        /// <summary>Clients' codes: ClientDAL.VerificationsEtPublipostage filters the same VueClient query on TypePerimetreId 2.</summary>
         Tiers = 2,
 
-        /// <summary>Suppliers' codes: FournisseurDAL.3 filters the same VueFournisseur query on TypePerimetreId 2.</summary>
+        /// <summary>Suppliers' codes: FournisseurDAL.ModificationEtSuppression filters the same VueFournisseur query on TypePerimetreId 2.</summary>
         Fournisseur = 2,
     }
 }
