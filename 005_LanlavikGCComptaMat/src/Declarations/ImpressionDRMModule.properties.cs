@@ -1,5 +1,5 @@
 // Missing from the first commit, written from its callers (the other pieces of ImpressionDRMModule): the instance
-// accessors of the module's entity and view property descriptors (ImpressionDRMModule.9.cs), which the maker's code
+// accessors of the module's entity and view property descriptors (ImpressionDRMModule.DescriptionsProprietes.cs), which the maker's code
 // generator wrote beside them; those that a piece already declares are not repeated.
 using System;
 using Lanlavik.GC.ComptaMat.Declarations.ImpressionDRM;
