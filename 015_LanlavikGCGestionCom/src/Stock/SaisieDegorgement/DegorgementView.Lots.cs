@@ -1,5 +1,6 @@
-// Missing from the first commit, written from their callers (the view's constructor in DegorgementView.2.cs, which wires
-// them; its initialisation, default values, checks and lot updates in DegorgementView.4.cs and .6.cs): the dossier context
+// Missing from the first commit, written from their callers (the view's constructor in DegorgementView.Constructeur.cs,
+// which wires them; its initialisation, default values, checks and lot updates in
+// DegorgementView.InitialisationEtValidation.cs and DegorgementView.ProprietesEtMethodes.cs): the dossier context
 // the view reads, whether the disgorged wine's lots are managed automatically, the filter of the drawing-date lot lookup,
 // and the refreshes when the disgorged product or the work on non-saleable stock change.
 using System;
