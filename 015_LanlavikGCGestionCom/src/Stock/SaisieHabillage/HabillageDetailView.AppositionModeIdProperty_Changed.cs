@@ -1,5 +1,6 @@
 // Missing from the first commit, written from its callers: the defining declaration of the partial handler that
-// HabillageDetailView.2.cs hooks on AppositionModeIdProperty.Changed and HabillageDetailView.7.cs implements.
+// HabillageDetailView.ConstructeurStatique.cs hooks on AppositionModeIdProperty.Changed and
+// HabillageDetailView.ChangementModeApposition.cs implements.
 using Lanlavik.Windows.Data.PropertyDescription;
 
 namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
