@@ -181,8 +181,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                             if (elements.Count > 0)
                             {
                                 List<Guid> produitIds = new List<Guid>();
-                                IEnumerable<Guid> tmp = elements.Select(item => item.ProduitId);
-                                produitIds.AddRange(tmp);
+                                IEnumerable<Guid> produitIdsElements = elements.Select(item => item.ProduitId);
+                                produitIds.AddRange(produitIdsElements);
                                 // Each product is kept once, however many documents mention it.
                                 // This list drives both the cache load and the stock query, so
                                 // each product is asked for only once.

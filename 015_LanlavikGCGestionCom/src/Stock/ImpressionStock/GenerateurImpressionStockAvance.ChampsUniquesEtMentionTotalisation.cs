@@ -115,7 +115,7 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
         private static BusinessResult<Dictionary<ProduitCst.CompoCodeNotion, List<ProduitCarac>>> RecupererListeCaracteristiqueCompoCode()
         {
             BusinessResult<Dictionary<ProduitCst.CompoCodeNotion, List<ProduitCarac>>> result = new BusinessResult<Dictionary<ProduitCst.CompoCodeNotion, List<ProduitCarac>>>();
-            Dictionary<ProduitCst.CompoCodeNotion, List<ProduitCarac>> temp = new Dictionary<ProduitCst.CompoCodeNotion, List<ProduitCarac>>();
+            Dictionary<ProduitCst.CompoCodeNotion, List<ProduitCarac>> caracsParNotion = new Dictionary<ProduitCst.CompoCodeNotion, List<ProduitCarac>>();
             BusinessResult resultChargementListeCarac;
             // The order of this array fixes the order in which notions are loaded; the loop stops
             // at the first failing notion.
@@ -130,7 +130,7 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
                                                                         ProduitCst.CompoCodeNotion.ZoneGeo})
             {
                 //On charge la liste des produit carac po
-                temp.Add(notion,CompositionCodePdtInteropServiceProxy.Instance.ChargerListeProduitCaracSuivantNotion(notion,out resultChargementListeCarac));
+                caracsParNotion.Add(notion,CompositionCodePdtInteropServiceProxy.Instance.ChargerListeProduitCaracSuivantNotion(notion,out resultChargementListeCarac));
                 result.Merge(resultChargementListeCarac);
                 if (!result.IsSuccess)
                 {
@@ -142,7 +142,7 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
 
             if (result.IsSuccess)
             {
-                result.Value = temp;
+                result.Value = caracsParNotion;
             }
 
             return result;
