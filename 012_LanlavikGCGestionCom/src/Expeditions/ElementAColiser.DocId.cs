@@ -1,5 +1,5 @@
 // GC's own entity (Lanlavik GC): the names the shipment entry's mixing step gives an item's document and document line
-// (SaisieExpeditionModule.10 finds them again in the documents reloaded after the merge): DocumentId and DocDetailId.
+// (SaisieExpeditionModule.PanacherEtModifierFacture finds them again in the documents reloaded after the merge): DocumentId and DocDetailId.
 using System;
 
 namespace Lanlavik.GC.GestionCom.Expeditions

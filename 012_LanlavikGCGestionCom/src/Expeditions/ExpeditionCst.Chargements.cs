@@ -1,5 +1,5 @@
 // GC's own constants (Lanlavik GC): the document loads that the shipment entry uses when it brings a document's parent up to
-// date with its shipment (SaisieExpeditionModule.4); no file shows them: chosen, the header with its third party, delivery and
+// date with its shipment (SaisieExpeditionModule.TrisEtOnglets); no file shows them: chosen, the header with its third party, delivery and
 // information, and the lines with their information and product.
 using Lanlavik.GC.GestionCom.Documents;
 
