@@ -1,4 +1,4 @@
-// Missing from the first commit, written from its caller (ClientFournisseurUIView.11.cs, the change of a relation of the
+// Missing from the first commit, written from its caller (ClientFournisseurUIView.ProprietesEtCommandesGRC.cs, the change of a relation of the
 // record's GRC list): an appointment is changed in the appointment entry opened on the relation, with OK and Cancel; its
 // result says whether the list is to be reloaded.
 namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
