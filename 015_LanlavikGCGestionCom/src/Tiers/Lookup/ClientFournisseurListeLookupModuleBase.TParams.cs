@@ -268,11 +268,11 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
                     // Called before ChargerListe so the visibility setting is in place when the
                     // filter list is loaded.
                     RenseignerAfficherNonVisibles();
-                    BusinessResult<List<TEntity>> tempList = ChargerListe(InfosAChargerClientFournisseurListeEnum.Aucune, Params.Entity);
+                    BusinessResult<List<TEntity>> brListeClientFournisseurInFilter = ChargerListe(InfosAChargerClientFournisseurListeEnum.Aucune, Params.Entity);
 
-                    if (CheckBusinessResult(tempList) && tempList.Value != null)
+                    if (CheckBusinessResult(brListeClientFournisseurInFilter) && brListeClientFournisseurInFilter.Value != null)
                     {
-                        _listeClientFournisseurInFilter = tempList.Value;
+                        _listeClientFournisseurInFilter = brListeClientFournisseurInFilter.Value;
                     }
                 }
                 return _listeClientFournisseurInFilter;
