@@ -19,7 +19,7 @@ using Xunit;
 
 namespace LanlavikGC.Tests.Part006
 {
-    /// <summary>The intervention/analysis knot and the services written for it, asked over the hosted server.</summary>
+    /// <summary>The cellar interventions and analyses and their services, asked over the hosted server.</summary>
     [Collection("GCServer")]
     public class CuverieInterventionsAnalysesFicheInfoTests
     {
