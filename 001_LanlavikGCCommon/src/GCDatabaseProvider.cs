@@ -105,9 +105,9 @@ namespace Lanlavik.GC.Common
             if (br.IsSuccess)
             {
                 // appel de la méthode de la base pour la création
-                BusinessResult tmp;
-                result = base.CreateDomain(dataSource, applicationInfo, initializationInfo, out tmp);
-                br.Merge(tmp);
+                BusinessResult brCreationDomaine;
+                result = base.CreateDomain(dataSource, applicationInfo, initializationInfo, out brCreationDomaine);
+                br.Merge(brCreationDomaine);
 
                 // A missing reference database is reported with a message that points at the
                 // initialisation folder rather than the generic one.

@@ -428,11 +428,11 @@ namespace Lanlavik.GC.Common.Interop
 
 		private static string ReinitialiserDomaineIdClientContext()
 		{
-			string domaineTemp = ClientContext.Current.DomainId.ToString();
+			string domaineIdPrecedent = ClientContext.Current.DomainId.ToString();
 			// -1 means no file is selected. The previous id is returned so that the native side
 			// can restore it afterwards.
 			ClientContext.Current.DomainId = -1;
-			return domaineTemp;
+			return domaineIdPrecedent;
 		}
 
 		private static void RestaurerDomaineIdClientContext(int domaineId)
@@ -570,12 +570,12 @@ namespace Lanlavik.GC.Common.Interop
 
                 // The current context is reset to "no file" (domain -1) but keeps the application
                 // radical and language, which the startup screens still need.
-                using (var tempClientContext = new ClientContext())
+                using (var contexteSansDossier = new ClientContext())
                 {
-                    tempClientContext.DomainId = -1; //pas de dosier
-                    tempClientContext.RadicalApplication = ClientContext.Current.RadicalApplication;
-                    tempClientContext.Language = ClientContext.Current.Language;
-                    ClientContext.Current.CopyFrom(tempClientContext);
+                    contexteSansDossier.DomainId = -1; //pas de dosier
+                    contexteSansDossier.RadicalApplication = ClientContext.Current.RadicalApplication;
+                    contexteSansDossier.Language = ClientContext.Current.Language;
+                    ClientContext.Current.CopyFrom(contexteSansDossier);
                 }
 				Application.Current.LogOff();
 
