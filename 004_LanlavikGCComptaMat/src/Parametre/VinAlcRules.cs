@@ -347,13 +347,13 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 
             // List of entity ids already seen. The first duplicate or empty id stops the scan, so
             // at most one error is reported.
-            List<Guid> idTmp = new List<Guid>();
+            List<Guid> listeEntrFiscIdVus = new List<Guid>();
 
             foreach (VinAlcEntrFisc vinAlcEntrFisc in vinAlc.ListeVinAlcEntrFisc)
             {
-                if (idTmp.IndexOf(vinAlcEntrFisc.EntrFiscId) == -1)
+                if (listeEntrFiscIdVus.IndexOf(vinAlcEntrFisc.EntrFiscId) == -1)
                 {
-                    idTmp.Add(vinAlcEntrFisc.EntrFiscId);
+                    listeEntrFiscIdVus.Add(vinAlcEntrFisc.EntrFiscId);
                 }
                 else
                 {

@@ -209,20 +209,20 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 		public override List<string> TrierCodesBalise(List<CodeBaliseEnum> listeATrier)
 		{
 			List<string> listeTriee = new List<string>();
-			List<CodeBaliseEnum> listeTemp = new List<CodeBaliseEnum>();
-			listeTemp.AddRange(listeATrier);
-			listeTemp.Sort(this.ComparerBalise);
+			List<CodeBaliseEnum> listeBalisesTriees = new List<CodeBaliseEnum>();
+			listeBalisesTriees.AddRange(listeATrier);
+			listeBalisesTriees.Sort(this.ComparerBalise);
 			int groupePrecedent = -1;
 			int sensPrecedent = -1;
 
-			for (int i = 0; i < listeTemp.Count; i++)
+			for (int i = 0; i < listeBalisesTriees.Count; i++)
 			{
 				bool afficheCapsule = false;
 				bool afficheSuspendu = false;
 				bool afficheAcquitte = false;
 				bool afficheEntree = false;
 				bool afficheSortie = false;
-				CodeBaliseEnum balise = listeTemp[i];
+				CodeBaliseEnum balise = listeBalisesTriees[i];
 
 				// Group and direction are worked out for every heading; their lines are emitted
 				// only when they differ from those of the previous heading.

@@ -2939,7 +2939,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             if (!listeProduitDroitsSuspendus.IsNullOrEmpty())
             {
-                List<ProduitDroitsSuspendus> listeTemp = new List<ProduitDroitsSuspendus>();
+                List<ProduitDroitsSuspendus> listeProduitsASupprimer = new List<ProduitDroitsSuspendus>();
 
                 foreach (ProduitDroitsSuspendus produitSuspendu in listeProduitDroitsSuspendus)
                 {
@@ -2960,13 +2960,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
                     if (estASupp)
                     {
-                        listeTemp.Add(produitSuspendu);
+                        listeProduitsASupprimer.Add(produitSuspendu);
                     }
                 }
 
-                if (listeTemp.Count != 0)
+                if (listeProduitsASupprimer.Count != 0)
                 {
-                    foreach (ProduitDroitsSuspendus produit in listeTemp)
+                    foreach (ProduitDroitsSuspendus produit in listeProduitsASupprimer)
                     {
                         listeProduitDroitsSuspendus.Remove(produit);
                     }

@@ -28,8 +28,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         {
             // The base class calls this factory for each non-cleared document, so every document
             // gets this trade body's exchange type.
-            var tmp = new EchangeInterloireRnaDocumentNonApure();
-            return tmp;
+            var nonApurement = new EchangeInterloireRnaDocumentNonApure();
+            return nonApurement;
         }
     }
 }
