@@ -99,9 +99,9 @@ namespace Lanlavik.GC.Gamma.MFR1004DSA
                 _modeTranspStr = value;
                 // Setting "3" gives Routier. An unknown value or "6", which the enum lacks, leaves
                 // the enum null but keeps the text.
-                if (EnumHelper.Parse(value, out ModeTransportEnum tempModeTransp))
+                if (EnumHelper.Parse(value, out ModeTransportEnum modeTransp))
                 {
-                    _modeTransp = tempModeTransp;
+                    _modeTransp = modeTransp;
                 }
                 else
                 {
