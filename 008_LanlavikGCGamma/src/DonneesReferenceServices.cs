@@ -160,13 +160,13 @@ namespace Lanlavik.GC.Gamma
                     Dictionary<string, string> taxationsProduits = this.ChargerListe(TypeDonneeReference.CodeProduiAccise, out br2);
                     foreach (string prod in produitsAutorises)
                     {
-                        ProduitAccise prodTemp = new ProduitAccise() { Code = prod };
+                        ProduitAccise produitAccise = new ProduitAccise() { Code = prod };
                         if (taxationsProduits.ContainsKey(prod))
                         {
-                            prodTemp.Libelle = taxationsProduits[prod];
+                            produitAccise.Libelle = taxationsProduits[prod];
                         }
 
-                        infoAccise.ListeProduitsAutorises.Add(prodTemp);
+                        infoAccise.ListeProduitsAutorises.Add(produitAccise);
                     }
                 }
                 else if (information.root.erreur != null)
