@@ -39,7 +39,7 @@ namespace Lanlavik.GC.GestionCom.Compta
         public BusinessResult<Dictionary<string, string>> ChargerDictionnaire(IntervalleCompteEnum key)
         {
             BusinessResult<Dictionary<string, string>> result = new BusinessResult<Dictionary<string, string>>();
-            BusinessResult<Dictionary<string, string>> tmpResult;
+            BusinessResult<Dictionary<string, string>> brIntervalle;
             // Ranges are collected lazily as a sequence of start→end pairs and turned into one
             // dictionary at the end. The start is the key, so the order of the checks below does
             // not matter, only that no two starts collide.
@@ -150,132 +150,132 @@ namespace Lanlavik.GC.GestionCom.Compta
             {
                 // The first argument is the interval number known to the general-ledger service
                 // for this category. The flag is used only as the cache key.
-                tmpResult = DonnerIntervalle(16, IntervalleCompteEnum.Intervalle16);
-                result.Merge(tmpResult);
-                // IsSuccess is tested on the accumulated result, not on tmpResult. After one
+                brIntervalle = DonnerIntervalle(16, IntervalleCompteEnum.Intervalle16);
+                result.Merge(brIntervalle);
+                // IsSuccess is tested on the accumulated result, not on brIntervalle. After one
                 // payroll fetch fails, every later category is still requested and merged, but
                 // none of its ranges is added. The returned map then holds only the fixed ranges
                 // and the payroll ranges that succeeded before the first failure.
                 if (result.IsSuccess)
                 {
-                    myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
+                    myDictionnaire = myDictionnaire.Concat(brIntervalle.Value);
                 }
             }
             if (key.HasFlag(IntervalleCompteEnum.Intervalle15))
             {
-                tmpResult = DonnerIntervalle(15, IntervalleCompteEnum.Intervalle15);
-                result.Merge(tmpResult);
+                brIntervalle = DonnerIntervalle(15, IntervalleCompteEnum.Intervalle15);
+                result.Merge(brIntervalle);
                 if (result.IsSuccess)
                 {
-                    myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
+                    myDictionnaire = myDictionnaire.Concat(brIntervalle.Value);
                 }
             }
             if (key.HasFlag(IntervalleCompteEnum.Intervalle132))
             {
-                tmpResult = DonnerIntervalle(132, IntervalleCompteEnum.Intervalle132);
-                result.Merge(tmpResult);
+                brIntervalle = DonnerIntervalle(132, IntervalleCompteEnum.Intervalle132);
+                result.Merge(brIntervalle);
                 if (result.IsSuccess)
                 {
-                    myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
+                    myDictionnaire = myDictionnaire.Concat(brIntervalle.Value);
                 }
             }
             if (key.HasFlag(IntervalleCompteEnum.Intervalle133))
             {
-                tmpResult = DonnerIntervalle(133, IntervalleCompteEnum.Intervalle133);
-                result.Merge(tmpResult);
+                brIntervalle = DonnerIntervalle(133, IntervalleCompteEnum.Intervalle133);
+                result.Merge(brIntervalle);
                 if (result.IsSuccess)
                 {
-                    myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
+                    myDictionnaire = myDictionnaire.Concat(brIntervalle.Value);
                 }
             }
             if (key.HasFlag(IntervalleCompteEnum.Intervalle134))
             {
-                tmpResult = DonnerIntervalle(134, IntervalleCompteEnum.Intervalle134);
-                result.Merge(tmpResult);
+                brIntervalle = DonnerIntervalle(134, IntervalleCompteEnum.Intervalle134);
+                result.Merge(brIntervalle);
                 if (result.IsSuccess)
                 {
-                    myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
+                    myDictionnaire = myDictionnaire.Concat(brIntervalle.Value);
                 }
             }
             if (key.HasFlag(IntervalleCompteEnum.Intervalle135))
             {
-                tmpResult = DonnerIntervalle(135, IntervalleCompteEnum.Intervalle135);
-                result.Merge(tmpResult);
+                brIntervalle = DonnerIntervalle(135, IntervalleCompteEnum.Intervalle135);
+                result.Merge(brIntervalle);
                 if (result.IsSuccess)
                 {
-                    myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
+                    myDictionnaire = myDictionnaire.Concat(brIntervalle.Value);
                 }
             }
             if (key.HasFlag(IntervalleCompteEnum.Intervalle128))
             {
-                tmpResult = DonnerIntervalle(128, IntervalleCompteEnum.Intervalle128);
-                result.Merge(tmpResult);
+                brIntervalle = DonnerIntervalle(128, IntervalleCompteEnum.Intervalle128);
+                result.Merge(brIntervalle);
                 if (result.IsSuccess)
                 {
-                    myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
+                    myDictionnaire = myDictionnaire.Concat(brIntervalle.Value);
                 }
             }
             if (key.HasFlag(IntervalleCompteEnum.Intervalle129))
             {
-                tmpResult = DonnerIntervalle(129, IntervalleCompteEnum.Intervalle129);
-                result.Merge(tmpResult);
+                brIntervalle = DonnerIntervalle(129, IntervalleCompteEnum.Intervalle129);
+                result.Merge(brIntervalle);
                 if (result.IsSuccess)
                 {
-                    myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
+                    myDictionnaire = myDictionnaire.Concat(brIntervalle.Value);
                 }
             }
             if (key.HasFlag(IntervalleCompteEnum.Intervalle130))
             {
-                tmpResult = DonnerIntervalle(130, IntervalleCompteEnum.Intervalle130);
-                result.Merge(tmpResult);
+                brIntervalle = DonnerIntervalle(130, IntervalleCompteEnum.Intervalle130);
+                result.Merge(brIntervalle);
                 if (result.IsSuccess)
                 {
-                    myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
+                    myDictionnaire = myDictionnaire.Concat(brIntervalle.Value);
                 }
             }
             if (key.HasFlag(IntervalleCompteEnum.Intervalle1))
             {
-                tmpResult = DonnerIntervalle(1, IntervalleCompteEnum.Intervalle1);
-                result.Merge(tmpResult);
+                brIntervalle = DonnerIntervalle(1, IntervalleCompteEnum.Intervalle1);
+                result.Merge(brIntervalle);
                 if (result.IsSuccess)
                 {
-                    myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
+                    myDictionnaire = myDictionnaire.Concat(brIntervalle.Value);
                 }
             }
             if (key.HasFlag(IntervalleCompteEnum.Intervalle5))
             {
-                tmpResult = DonnerIntervalle(5, IntervalleCompteEnum.Intervalle5);
-                result.Merge(tmpResult);
+                brIntervalle = DonnerIntervalle(5, IntervalleCompteEnum.Intervalle5);
+                result.Merge(brIntervalle);
                 if (result.IsSuccess)
                 {
-                    myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
+                    myDictionnaire = myDictionnaire.Concat(brIntervalle.Value);
                 }
             }
             if (key.HasFlag(IntervalleCompteEnum.Intervalle7))
             {
-                tmpResult = DonnerIntervalle(7, IntervalleCompteEnum.Intervalle7);
-                result.Merge(tmpResult);
+                brIntervalle = DonnerIntervalle(7, IntervalleCompteEnum.Intervalle7);
+                result.Merge(brIntervalle);
                 if (result.IsSuccess)
                 {
-                    myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
+                    myDictionnaire = myDictionnaire.Concat(brIntervalle.Value);
                 }
             }
             if (key.HasFlag(IntervalleCompteEnum.Intervalle8))
             {
-                tmpResult = DonnerIntervalle(8, IntervalleCompteEnum.Intervalle8);
-                result.Merge(tmpResult);
+                brIntervalle = DonnerIntervalle(8, IntervalleCompteEnum.Intervalle8);
+                result.Merge(brIntervalle);
                 if (result.IsSuccess)
                 {
-                    myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
+                    myDictionnaire = myDictionnaire.Concat(brIntervalle.Value);
                 }
             }
             if (key.HasFlag(IntervalleCompteEnum.Intervalle24))
             {
-                tmpResult = DonnerIntervalle(24, IntervalleCompteEnum.Intervalle24 );
-                result.Merge(tmpResult);
+                brIntervalle = DonnerIntervalle(24, IntervalleCompteEnum.Intervalle24 );
+                result.Merge(brIntervalle);
                 if (result.IsSuccess)
                 {
-                    myDictionnaire = myDictionnaire.Concat(tmpResult.Value);
+                    myDictionnaire = myDictionnaire.Concat(brIntervalle.Value);
                 }
             }
 
