@@ -95,10 +95,10 @@ namespace Lanlavik.GC.GestionCom.Interop
                 // the input.
                 if (aCharger != null)
                 {
-                    ArticleRequeteCache tmp = new ArticleRequeteCache();
-                    tmp.CleTechnique = article.CleTechnique;
-                    tmp.Entite = aCharger;
-                    retour.Add(tmp);
+                    ArticleRequeteCache articleCharge = new ArticleRequeteCache();
+                    articleCharge.CleTechnique = article.CleTechnique;
+                    articleCharge.Entite = aCharger;
+                    retour.Add(articleCharge);
                 }
             }
 

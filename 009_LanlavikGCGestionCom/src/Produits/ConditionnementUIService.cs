@@ -56,15 +56,15 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <returns></returns>
         public Conditionnement DonnerElementCondiLoge(System.Guid condiId, out BusinessResult br)
         {
-            Conditionnement condiTemp = DonnerElement(condiId, out br);
+            Conditionnement condi = DonnerElement(condiId, out br);
 
             // Gives null both for an unknown id and for a packaging that is not to be housed.
-            if (condiTemp == null)
+            if (condi == null)
                 return null;
-            if (!condiTemp.Loge)
+            if (!condi.Loge)
                 return null;
 
-            return condiTemp;
+            return condi;
         }
 
 

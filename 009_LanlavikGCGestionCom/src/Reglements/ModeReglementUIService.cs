@@ -43,17 +43,17 @@ namespace Lanlavik.GC.GestionCom.Reglements
 
             // Each interop object is copied field by field into a client-side payment mode,
             // including a fresh copy of each bank account per company.
-            foreach (ModeReglementInterop tempModeRegl in colInterop)
+            foreach (ModeReglementInterop modeReglInterop in colInterop)
             {
                 ModeReglement newModReglt = new ModeReglement();
-                newModReglt.Code = tempModeRegl.Code;
-                newModReglt.CptBq = tempModeRegl.CptBq;
+                newModReglt.Code = modeReglInterop.Code;
+                newModReglt.CptBq = modeReglInterop.CptBq;
 
                 // Only the bank-account-per-company pairs are copied element by element; the other
                 // fields are assigned as they are.
-                if (tempModeRegl.CptBqSocie.Items.Count > 0)
+                if (modeReglInterop.CptBqSocie.Items.Count > 0)
                 {
-                    foreach (CptBqSocie c in tempModeRegl.CptBqSocie.Items)
+                    foreach (CptBqSocie c in modeReglInterop.CptBqSocie.Items)
                     {
                         CptBqSocie newCptBqSocie = new CptBqSocie();
                         newCptBqSocie.CptBq = c.CptBq;
@@ -62,10 +62,10 @@ namespace Lanlavik.GC.GestionCom.Reglements
                     }
                 }
 
-                newModReglt.Devise = tempModeRegl.Devise;
-                newModReglt.EdBor = tempModeRegl.EdBor;
-                newModReglt.Libelle = tempModeRegl.Libelle;
-                newModReglt.TypeReglement = tempModeRegl.TypeReglement;
+                newModReglt.Devise = modeReglInterop.Devise;
+                newModReglt.EdBor = modeReglInterop.EdBor;
+                newModReglt.Libelle = modeReglInterop.Libelle;
+                newModReglt.TypeReglement = modeReglInterop.TypeReglement;
                 colModeRegl.Add(newModReglt);
             }
 
