@@ -2404,10 +2404,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 				// The computed end stock starts from the start stock rounded to the volume
 				// decimals. Entries are then added and exits subtracted, each already rounded.
 				stockFinCalculeViaBalises = DematerialisationRules.FormaterVolumes(droitsSuspendusProduit.BalanceStocks.StockDebutPeriode, nbDecimalesVolume);
-				decimal stockFinCalculeParEntreesTemp;
+				decimal stockFinCalculeParMouvements;
 				bool entreesNeant;
-				CompletionSuspensionEntrees(droitsSuspendusProduit.BalanceStocks.EntreesPeriode, nbDecimalesVolume, out stockFinCalculeParEntreesTemp, out entreesNeant);
-				stockFinCalculeViaBalises += stockFinCalculeParEntreesTemp;
+				CompletionSuspensionEntrees(droitsSuspendusProduit.BalanceStocks.EntreesPeriode, nbDecimalesVolume, out stockFinCalculeParMouvements, out entreesNeant);
+				stockFinCalculeViaBalises += stockFinCalculeParMouvements;
 				if (!entreesNeant)
 				{
 					declarationNeant = false;
@@ -2415,8 +2415,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
 				// The exits pass back a negative total, so adding it lowers the computed stock.
 				// The same flag variable is used to receive whether the exits section exists.
-				CompletionSuspensionSorties(droitsSuspendusProduit.BalanceStocks.SortiesPeriode, nbDecimalesVolume, out stockFinCalculeParEntreesTemp, out entreesNeant);
-				stockFinCalculeViaBalises += stockFinCalculeParEntreesTemp;
+				CompletionSuspensionSorties(droitsSuspendusProduit.BalanceStocks.SortiesPeriode, nbDecimalesVolume, out stockFinCalculeParMouvements, out entreesNeant);
+				stockFinCalculeViaBalises += stockFinCalculeParMouvements;
 				if (!entreesNeant)
 				{
 					declarationNeant = false;

@@ -198,9 +198,9 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             if (dematDouaneVinAlc == null)
             {
-                var dematDouaneVinAlcTmp = new ProduitDroitsAcquittes { BalanceStock = new DroitsAcquittes() };
-                dematDouaneVinAlcTmp.VinAlc = vinAlc;
-                dematDouaneVinAlc = dematDouaneVinAlcTmp;
+                var nouveauDematDouaneVinAlc = new ProduitDroitsAcquittes { BalanceStock = new DroitsAcquittes() };
+                nouveauDematDouaneVinAlc.VinAlc = vinAlc;
+                dematDouaneVinAlc = nouveauDematDouaneVinAlc;
                 InitialiserProduit(iteration, dematDouaneVinAlc, vinAlc, rapportErreur);
                 mouvementsBalances.DroitsAcquittes.Add(dematDouaneVinAlc);
             }
@@ -241,10 +241,10 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
             if (dematDouaneVinAlc == null)
             {
-                var dematDouaneVinAlcTmp = new ProduitDroitsSuspendus { BalanceStock = new DroitsSuspendus() };
-                dematDouaneVinAlcTmp.VinAlc = vinAlc;
+                var nouveauDematDouaneVinAlc = new ProduitDroitsSuspendus { BalanceStock = new DroitsSuspendus() };
+                nouveauDematDouaneVinAlc.VinAlc = vinAlc;
 
-                dematDouaneVinAlc = dematDouaneVinAlcTmp;
+                dematDouaneVinAlc = nouveauDematDouaneVinAlc;
                 InitialiserProduit(iteration, dematDouaneVinAlc, vinAlc, rapportErreur);
                 dematDouane.DroitsSuspendus.Add(dematDouaneVinAlc);
             }

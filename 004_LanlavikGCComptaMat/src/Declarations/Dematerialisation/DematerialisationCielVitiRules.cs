@@ -3153,7 +3153,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
             if (droitsAcquittes != null)
             {
                 bool estASupp;
-                List<ProduitDroitsAcquittes> listeTemporaire = new List<ProduitDroitsAcquittes>();
+                List<ProduitDroitsAcquittes> listeProduitsASupprimer = new List<ProduitDroitsAcquittes>();
 
                 foreach (ProduitDroitsAcquittes produitDroitsAcquittes in droitsAcquittes)
                 {
@@ -3172,13 +3172,13 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
                     if (estASupp)
                     {
-                        listeTemporaire.Add(produitDroitsAcquittes);
+                        listeProduitsASupprimer.Add(produitDroitsAcquittes);
                     }
                 }
 
-                if (listeTemporaire.Count != 0)
+                if (listeProduitsASupprimer.Count != 0)
                 {
-                    foreach (ProduitDroitsAcquittes produitDroitAcquitte in listeTemporaire)
+                    foreach (ProduitDroitsAcquittes produitDroitAcquitte in listeProduitsASupprimer)
                     {
                         droitsAcquittes.Remove(produitDroitAcquitte);
                     }
@@ -3235,11 +3235,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         private static void SupprimerStockAZeroCapsule(List<CompteCRD> listeCompteCrd)
         {
             bool estASupp;
-            List<CompteCRDCentilisation> listeTemporaire = new List<CompteCRDCentilisation>();
+            List<CompteCRDCentilisation> listeCentilisationsASupprimer = new List<CompteCRDCentilisation>();
 
             foreach (CompteCRD crd in listeCompteCrd)
             {
-                listeTemporaire.Clear();
+                listeCentilisationsASupprimer.Clear();
 
                 foreach (CompteCRDCentilisation centilisation in crd.Centilisation)
                 {
@@ -3253,11 +3253,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 
                     if (estASupp)
                     {
-                        listeTemporaire.Add(centilisation);
+                        listeCentilisationsASupprimer.Add(centilisation);
                     }
                 }
 
-                foreach (CompteCRDCentilisation centilisation in listeTemporaire)
+                foreach (CompteCRDCentilisation centilisation in listeCentilisationsASupprimer)
                 {
                     crd.Centilisation.Remove(centilisation);
                 }
