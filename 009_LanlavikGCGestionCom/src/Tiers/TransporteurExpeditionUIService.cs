@@ -378,7 +378,7 @@ using Lanlavik.ServiceModel;
              }
 
              TransporteurExpedition transporteurCache = null;
-             List<TransporteurExpedition> listeTransporteurTemp = null;
+             List<TransporteurExpedition> listeTransporteurChargee = null;
              // On ajoute les informations trouvées en plus si besoin.
              // On n'a pas besoin de revérifier la grille des tarifs du + car toute la liste entière a déjà été vérifiée.
              if (listeTransporteur != null && listeTransporteur.Count > 0)
@@ -388,15 +388,15 @@ using Lanlavik.ServiceModel;
                  if ((infosACharger & TiersCst.TransporteurChargementEnum.AdresseNomTransporteur) == TiersCst.TransporteurChargementEnum.AdresseNomTransporteur)
                  {
                      // On charge les infos
-                     listeTransporteurTemp = TiersInteropServiceProxy.Instance.RenseignerAdresseListeTransporteurExpedition(listeTransporteurId, out innerBr);
+                     listeTransporteurChargee = TiersInteropServiceProxy.Instance.RenseignerAdresseListeTransporteurExpedition(listeTransporteurId, out innerBr);
 
                      // Complétion du transporteur
-                     if (innerBr.IsSuccess && listeTransporteurTemp != null)
+                     if (innerBr.IsSuccess && listeTransporteurChargee != null)
                      {
                          foreach (var item in listeTransporteur)
                          {
                              // On cherche le transporteur dans la liste renvoyé par le service
-                             transporteurCache = listeTransporteurTemp.FirstOrDefault(transp => transp.Id.Equals(item.Id));
+                             transporteurCache = listeTransporteurChargee.FirstOrDefault(transp => transp.Id.Equals(item.Id));
 
                              // On le complète
                              if (transporteurCache != null)
@@ -411,15 +411,15 @@ using Lanlavik.ServiceModel;
                  if (br.IsSuccess && (infosACharger & TiersCst.TransporteurChargementEnum.RefAdminTransporteur) == TiersCst.TransporteurChargementEnum.RefAdminTransporteur)
                  {
                      // On charge les infos
-                     listeTransporteurTemp = TiersInteropServiceProxy.Instance.RenseignerRefAdminListeTransporteurExpedition(listeTransporteurId, out innerBr);
+                     listeTransporteurChargee = TiersInteropServiceProxy.Instance.RenseignerRefAdminListeTransporteurExpedition(listeTransporteurId, out innerBr);
 
                      // Complétion du transporteur
-                     if (innerBr.IsSuccess && listeTransporteurTemp != null)
+                     if (innerBr.IsSuccess && listeTransporteurChargee != null)
                      {
                          foreach (var item in listeTransporteur)
                          {
                              // On cherche le transporteur dans la liste renvoyé par le service
-                             transporteurCache = listeTransporteurTemp.FirstOrDefault(transp => transp.Id.Equals(item.Id));
+                             transporteurCache = listeTransporteurChargee.FirstOrDefault(transp => transp.Id.Equals(item.Id));
 
                              // On le complète
                              CompleterTransporteurExpedition(item, transporteurCache, TiersCst.TransporteurChargementEnum.RefAdminTransporteur);
@@ -431,7 +431,7 @@ using Lanlavik.ServiceModel;
                  if (br.IsSuccess && (infosACharger & TiersCst.TransporteurChargementEnum.GrilleTarifFrais) == TiersCst.TransporteurChargementEnum.GrilleTarifFrais)
                  {
                      // On charge les infos
-                     listeTransporteurTemp = TiersInteropServiceProxy.Instance.RenseignerFraisPortListeTransporteurExpedition(listeTransporteurId, out innerBr);
+                     listeTransporteurChargee = TiersInteropServiceProxy.Instance.RenseignerFraisPortListeTransporteurExpedition(listeTransporteurId, out innerBr);
                      br.Merge(innerBr);
                      // The taxes are loaded after the grid so they can be attached to the
                      // FraisPort the grid has just set.
@@ -443,7 +443,7 @@ using Lanlavik.ServiceModel;
                          foreach (var item in listeTransporteur)
                          {
                              // On cherche le transporteur dans la liste renvoyé par le service
-                             transporteurCache = listeTransporteurTemp.FirstOrDefault(transp => transp.Id.Equals(item.Id));
+                             transporteurCache = listeTransporteurChargee.FirstOrDefault(transp => transp.Id.Equals(item.Id));
 
                              // On le complète
                              CompleterTransporteurExpedition(item, transporteurCache, TiersCst.TransporteurChargementEnum.GrilleTarifFrais);
