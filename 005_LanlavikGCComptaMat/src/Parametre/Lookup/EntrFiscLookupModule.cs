@@ -34,21 +34,21 @@ namespace Lanlavik.GC.ComptaMat.Parametre.Lookup
             BusinessResult result;
             var enumMvt = parametreComptaMatProvider.EntrFiscLookupUIService.DonnerListe(out result);
             ThrowBusinessResult(result);
-            var tmpList = enumMvt.ToList<EntrFiscLookup>();
+            var listeEntrFisc = enumMvt.ToList<EntrFiscLookup>();
             // A null or empty id list means no restriction: the whole service list is kept.
             if (Entity.Params.EntrFiscId != null && Entity.Params.EntrFiscId.Count > 0)
             {
                 lstEntrFiscOuverture = new List<EntrFiscLookup>();
                 // Keeps the service order; ids in the filter that match no entry are ignored, and
                 // a duplicate id still adds the entry once.
-                foreach (var entrFisc in tmpList)
+                foreach (var entrFisc in listeEntrFisc)
                 {
                     if (Entity.Params.EntrFiscId.IndexOf(entrFisc.Id) != -1)
                         lstEntrFiscOuverture.Add(entrFisc);
                 }
             }
             else
-                lstEntrFiscOuverture = tmpList;
+                lstEntrFiscOuverture = listeEntrFisc;
             return lstEntrFiscOuverture;
         }
         #endregion
