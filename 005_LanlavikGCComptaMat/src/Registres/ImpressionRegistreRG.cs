@@ -583,72 +583,72 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                 return true;
             }
 
-            DataValue dataTemp = args.DataValue;
+            DataValue dataValue = args.DataValue;
             if(args.Field.Kind == FieldKind.NamedField) {
                 if(args.Field.Name.Equals("ZZSIRETSOCIE",StringComparison.OrdinalIgnoreCase)){
                     return false;
                 }
-                NeedFieldDataChampUnique(ref dataTemp, args.Field.Name);
+                NeedFieldDataChampUnique(ref dataValue, args.Field.Name);
             } else if(args.Field.Kind == FieldKind.Iteration) {
-                NeedFiedDataChampIteration(ref dataTemp, args.Field.Name);
+                NeedFiedDataChampIteration(ref dataValue, args.Field.Name);
             }
 
-            args.DataValue = dataTemp;
+            args.DataValue = dataValue;
             return true;
         }
 
         /// <summary>
         /// Header fields. Any name not listed is set to an empty string, never left unset.
         /// </summary>
-        private void NeedFieldDataChampUnique(ref DataValue dataTemp, string nomChampUnique) {
+        private void NeedFieldDataChampUnique(ref DataValue dataValue, string nomChampUnique) {
             switch(nomChampUnique) {
                 case "ZZAFFICHERBALISEINTERPRO":
-                    dataTemp.AlphanumericData = champsUniques.ZZAfficherBalisesInterpro;
+                    dataValue.AlphanumericData = champsUniques.ZZAfficherBalisesInterpro;
                     break;
                 case "ZZTITREFORME":
-                    dataTemp.AlphanumericData = champsUniques.ZZTitreForme;
+                    dataValue.AlphanumericData = champsUniques.ZZTitreForme;
                     break;
                 case "ZZPERIODE":
-                    dataTemp.AlphanumericData = champsUniques.ZZPeriode;
+                    dataValue.AlphanumericData = champsUniques.ZZPeriode;
                     break;
                 case "ZZBROUILLON":
                     if(champsUniques.ZZBrouillon) {
-                        dataTemp.AlphanumericData = CommonCst.CODE_OUI;
+                        dataValue.AlphanumericData = CommonCst.CODE_OUI;
                     }
                     else {
-                        dataTemp.AlphanumericData = CommonCst.CODE_NON;
+                        dataValue.AlphanumericData = CommonCst.CODE_NON;
                     }
                     break;
                 case "ZZTITRECOLVOLENTRE":
-                    dataTemp.AlphanumericData = champsUniques.ZZTitreColonneVolumeEntre;
+                    dataValue.AlphanumericData = champsUniques.ZZTitreColonneVolumeEntre;
                     break;
                 case "ZZTITRECOLVOLSORTI":
-                    dataTemp.AlphanumericData = champsUniques.ZZTitreColonneVolumeSorti;
+                    dataValue.AlphanumericData = champsUniques.ZZTitreColonneVolumeSorti;
                     break;
                 case "ZZVAAEDITER":
-                    dataTemp.AlphanumericData = champsUniques.ZZVAAEditer;
+                    dataValue.AlphanumericData = champsUniques.ZZVAAEditer;
                     break;
                 case "ZZDERIVEAEDITER":
-                    dataTemp.AlphanumericData = champsUniques.ZZDeriveAEditer;
+                    dataValue.AlphanumericData = champsUniques.ZZDeriveAEditer;
                     break;
                 case "ZZCAPSULEAEDITER" :
-                    dataTemp.AlphanumericData = champsUniques.ZZCapsuleAEditer;
+                    dataValue.AlphanumericData = champsUniques.ZZCapsuleAEditer;
                     break;
                 case "ZZSELECTARTSNONMVT" :
-                    dataTemp.AlphanumericData = champsUniques.ZZSelectArtsNonMvt;
+                    dataValue.AlphanumericData = champsUniques.ZZSelectArtsNonMvt;
                     break;
                 case "ZZTRIAVECMILLESIME" :
-                    dataTemp.AlphanumericData = champsUniques.ZZTriAvecMillesime;
+                    dataValue.AlphanumericData = champsUniques.ZZTriAvecMillesime;
                     break;
                 case "ZZTypeRegistreESChampenois" :
-                    dataTemp.AlphanumericData = champsUniques.ZZTypeRegistreESChampenois;
+                    dataValue.AlphanumericData = champsUniques.ZZTypeRegistreESChampenois;
                     break;
                 case "ZZCodeUnite" :
                     // Gives the enum name of the chosen volume unit, not a translated label.
-                    dataTemp.AlphanumericData = impressionRegistreDataProvider.VolumeChoisi.ToString();
+                    dataValue.AlphanumericData = impressionRegistreDataProvider.VolumeChoisi.ToString();
                     break;
                 default:
-                    dataTemp.AlphanumericData = "";
+                    dataValue.AlphanumericData = "";
                     break;
             }
         }
@@ -673,7 +673,7 @@ namespace Lanlavik.GC.ComptaMat.Registres {
             return estAlcPur;
         }
 
-        private void NeedFiedDataChampIteration(ref DataValue dataTemp, string nomChampIteration) {
+        private void NeedFiedDataChampIteration(ref DataValue dataValue, string nomChampIteration) {
 
             BusinessResult br;
             ProduitComptaMat prodcutComptaMat;
@@ -684,31 +684,31 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     if(!GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.VinAlcId)) {
                         VinAlc vinAlc = parametreComptaMatProvider.VinAlcUIService.DonnerElement((Guid)this._registreEnCoursImpression.VinAlcId, out br);
                         if(vinAlc != null) {
-                            dataTemp.NumericData = (double)vinAlc.OrdreTri;
+                            dataValue.NumericData = (double)vinAlc.OrdreTri;
                         }
                     }
                     break;
 
                 case "Sens":
-                    dataTemp.AlphanumericData = this._registreEnCoursImpression.MvtComptaMatSensId;
+                    dataValue.AlphanumericData = this._registreEnCoursImpression.MvtComptaMatSensId;
                     break;
 
                 case "Taxable":
-                    dataTemp.AlphanumericData = this._registreEnCoursImpression.EstTaxable;
+                    dataValue.AlphanumericData = this._registreEnCoursImpression.EstTaxable;
                     break;
 
                 case "FamilleLibelle":
                     if(!GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.VinAlcId)) {
                         VinAlc vinAlc = parametreComptaMatProvider.VinAlcUIService.DonnerElement((Guid)this._registreEnCoursImpression.VinAlcId, out br);
                         if(vinAlc != null) {
-                            dataTemp.AlphanumericData = vinAlc.Libelle;
+                            dataValue.AlphanumericData = vinAlc.Libelle;
                         }
                         else {
-                            dataTemp.AlphanumericData = "";
+                            dataValue.AlphanumericData = "";
                         }
                     }
                     else {
-                        dataTemp.AlphanumericData = "";
+                        dataValue.AlphanumericData = "";
                     }
                     break;
 
@@ -716,24 +716,24 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     if(!GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.VinAlcId)) {
                         VinAlc vinAlc = parametreComptaMatProvider.VinAlcUIService.DonnerElement((Guid)this._registreEnCoursImpression.VinAlcId, out br);
                         if(vinAlc != null) {
-                            dataTemp.AlphanumericData = vinAlc.Code;
+                            dataValue.AlphanumericData = vinAlc.Code;
                         }
                     }
                     else {
-                        dataTemp.AlphanumericData = string.Empty;
+                        dataValue.AlphanumericData = string.Empty;
                     }
                     break;
 
                 case "Degre":
-                    dataTemp.NumericData = this._registreEnCoursImpression.Degre;
+                    dataValue.NumericData = this._registreEnCoursImpression.Degre;
                     break;
 
                 case "CentilisationLibelle":
-                    dataTemp.AlphanumericData = StringFormatHelperGC.FormatNombreDecimalAvecZeroNonSignificatif(this._registreEnCoursImpression.Centilisation, 4, CultureInfo.CurrentUICulture) + " L";
+                    dataValue.AlphanumericData = StringFormatHelperGC.FormatNombreDecimalAvecZeroNonSignificatif(this._registreEnCoursImpression.Centilisation, 4, CultureInfo.CurrentUICulture) + " L";
                     break;
 
                 case "Centilisation":
-                    dataTemp.NumericData = Convert.ToDouble(this._registreEnCoursImpression.Centilisation);
+                    dataValue.NumericData = Convert.ToDouble(this._registreEnCoursImpression.Centilisation);
                     break;
 
                 case "MillesimeLibelle":
@@ -741,14 +741,14 @@ namespace Lanlavik.GC.ComptaMat.Registres {
 
                         Millesime millesime = parametreComptaMatProvider.MillesimeUIService.DonnerElement((Guid)this._registreEnCoursImpression.MillesimeId, out br);
                         if(millesime != null) {
-                            dataTemp.AlphanumericData = millesime.Code;
+                            dataValue.AlphanumericData = millesime.Code;
                         }
                         else {
-                            dataTemp.AlphanumericData = "";
+                            dataValue.AlphanumericData = "";
                         }
                     }
                     else {
-                        dataTemp.AlphanumericData = "";                        
+                        dataValue.AlphanumericData = "";                        
                     }
                     break;
 
@@ -758,14 +758,14 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         if(vinAlc != null && vinAlc.CepageId != null) {
                             Parametre.Cepage cepage = parametreComptaMatProvider.CepageUIService.DonnerElement(vinAlc.CepageId.Value, out br).CheckNullRef(
                                     ApplicationResources.Instance.GetStringByLanguage(BusinessErrorResCommon.ExceptionHelper.Cepage, CultureInfo.CurrentUICulture));
-                            dataTemp.AlphanumericData = cepage.Libelle;
+                            dataValue.AlphanumericData = cepage.Libelle;
                         }
                         else {
-                            dataTemp.AlphanumericData = "";
+                            dataValue.AlphanumericData = "";
                         }
                     }
                     else {
-                        dataTemp.AlphanumericData = "";
+                        dataValue.AlphanumericData = "";
                     }
                     break;
 
@@ -777,35 +777,35 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         if(this._registreEnCoursImpression.MvtComptaMatDetailCuverie != null && !GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.MvtComptaMatDetailCuverie.PdtOenoId)) {
                             prodcutComptaMat = _lstProduit.Find(pdt => pdt.Id == this._registreEnCoursImpression.MvtComptaMatDetailCuverie.PdtOenoId.Value);
                             if(prodcutComptaMat != null) {
-                                dataTemp.AlphanumericData = prodcutComptaMat.LibCourt;
+                                dataValue.AlphanumericData = prodcutComptaMat.LibCourt;
                             }
                             else {
-                                dataTemp.AlphanumericData = "";
+                                dataValue.AlphanumericData = "";
                             }
                         }
                         else {
-                            dataTemp.AlphanumericData = "";
+                            dataValue.AlphanumericData = "";
                         }
                     }
                     else if(this._registreEnCoursImpression.TypeMvtId != null && !this._registreEnCoursImpression.TypeMvtId.Equals("PD", StringComparison.OrdinalIgnoreCase)) {
                         if(!GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.ProduitId)) {
                             prodcutComptaMat = _lstProduit.Find(pdt => pdt.Id == this._registreEnCoursImpression.ProduitId.Value);
                             if(prodcutComptaMat != null) {
-                                dataTemp.AlphanumericData = prodcutComptaMat.LibCourt;
+                                dataValue.AlphanumericData = prodcutComptaMat.LibCourt;
                             }
                             else {
-                                dataTemp.AlphanumericData = "";
+                                dataValue.AlphanumericData = "";
                             }
                         }
                         else {
-                            dataTemp.AlphanumericData = "";
+                            dataValue.AlphanumericData = "";
                         }
                     }
                     else if(this._registreEnCoursImpression.TypeMvtId != null && this._registreEnCoursImpression.TypeMvtId.Equals("PD", StringComparison.OrdinalIgnoreCase)) {
                         if(this._registreEnCoursImpression.ProduitDeriveId != null) {
-                            dataTemp.AlphanumericData =  this._registreEnCoursImpression.ProduitDeriveId;
+                            dataValue.AlphanumericData =  this._registreEnCoursImpression.ProduitDeriveId;
                         } else {
-                            dataTemp.AlphanumericData = "";
+                            dataValue.AlphanumericData = "";
                         }
                     }
                     break;
@@ -814,36 +814,36 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         if(this._registreEnCoursImpression.MvtComptaMatDetailCuverie != null && !GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.MvtComptaMatDetailCuverie.PdtOenoId)) {
                             prodcutComptaMat = _lstProduit.Find(pdt => pdt.Id == this._registreEnCoursImpression.MvtComptaMatDetailCuverie.PdtOenoId.Value);
                             if(prodcutComptaMat != null) {
-                                dataTemp.AlphanumericData = prodcutComptaMat.Code;
+                                dataValue.AlphanumericData = prodcutComptaMat.Code;
                             }
                             else {
-                                dataTemp.AlphanumericData = "";
+                                dataValue.AlphanumericData = "";
                             }
                         }
                         else {
-                            dataTemp.AlphanumericData = "";
+                            dataValue.AlphanumericData = "";
                         }
                     }
                     else if(this._registreEnCoursImpression.TypeMvtId != null && !this._registreEnCoursImpression.TypeMvtId.Equals("PD", StringComparison.OrdinalIgnoreCase)) {
                         if(!GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.ProduitId)) {
                             prodcutComptaMat = _lstProduit.Find(pdt => pdt.Id == this._registreEnCoursImpression.ProduitId.Value);
                             if(prodcutComptaMat != null) {
-                                dataTemp.AlphanumericData = prodcutComptaMat.Code;
+                                dataValue.AlphanumericData = prodcutComptaMat.Code;
                             }
                             else {
-                                dataTemp.AlphanumericData = "";
+                                dataValue.AlphanumericData = "";
                             }
                         }
                         else {
-                            dataTemp.AlphanumericData = "";
+                            dataValue.AlphanumericData = "";
                         }
                     }
                     else if(this._registreEnCoursImpression.TypeMvtId != null && this._registreEnCoursImpression.TypeMvtId.Equals("PD", StringComparison.OrdinalIgnoreCase)) {
                         if(this._registreEnCoursImpression.ProduitDeriveId != null) {
-                            dataTemp.AlphanumericData = this._registreEnCoursImpression.ProduitDeriveId;
+                            dataValue.AlphanumericData = this._registreEnCoursImpression.ProduitDeriveId;
                         }
                         else {
-                            dataTemp.AlphanumericData = "";
+                            dataValue.AlphanumericData = "";
                         }
                     }
                     break;
@@ -852,13 +852,13 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     // The type is read without a null check here. The treatment label is shown
                     // only for PO lines.
                     if(this._registreEnCoursImpression.TypeTraitementPdtOenoLibelle != null && this._registreEnCoursImpression.TypeMvtId.Equals("PO", StringComparison.OrdinalIgnoreCase)) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.TypeTraitementPdtOenoLibelle;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.TypeTraitementPdtOenoLibelle;
                     }               
                     break;
 
                 case "EstAlcool":
                     if(this._registreEnCoursImpression.EstAlcool != null) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.EstAlcool;                      
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.EstAlcool;                      
                     }                 
                     break;
 
@@ -869,14 +869,14 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         BusinessResult br1;
                         CouleurCapsule couleurCapsule= parametreComptaMatProvider.CouleurCapsuleUIService.DonnerElement(this._registreEnCoursImpression.CouleurCapsuleId, out br1);
                         if(couleurCapsule != null) {
-                            dataTemp.AlphanumericData = couleurCapsule.Libelle;
+                            dataValue.AlphanumericData = couleurCapsule.Libelle;
                         }
                         else {
-                            dataTemp.AlphanumericData = "";
+                            dataValue.AlphanumericData = "";
                         }
                     }
                     else {
-                            dataTemp.AlphanumericData = "";
+                            dataValue.AlphanumericData = "";
                     }
                     break;
 
@@ -884,23 +884,23 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     if(!string.IsNullOrEmpty(this._registreEnCoursImpression.TypeCapsuleId)) {
                         BusinessResult br1;
                         TypeCapsule typecapsule = parametreComptaMatProvider.TypeCapsuleUIService.DonnerElement(this._registreEnCoursImpression.TypeCapsuleId, out br1);
-                        dataTemp.AlphanumericData = typecapsule.Libelle;
+                        dataValue.AlphanumericData = typecapsule.Libelle;
                     }
                     else {
-                        dataTemp.AlphanumericData = "";
+                        dataValue.AlphanumericData = "";
                     }
                     break;
                 case "CategCapsule":
                     if(!string.IsNullOrEmpty(this._registreEnCoursImpression.CouleurCapsuleId)) {
-                        dataTemp.AlphanumericData = MvtComptaMatRules.RenvoyerCategPdtImposableCapsule(this._registreEnCoursImpression.CouleurCapsuleId);
+                        dataValue.AlphanumericData = MvtComptaMatRules.RenvoyerCategPdtImposableCapsule(this._registreEnCoursImpression.CouleurCapsuleId);
                     }
                     else {
-                        dataTemp.AlphanumericData = "";
+                        dataValue.AlphanumericData = "";
                     }
                     break;
 
                 case "DateMouvement":
-                    dataTemp.DateTimeData = this._registreEnCoursImpression.Dt;
+                    dataValue.DateTimeData = this._registreEnCoursImpression.Dt;
                     break;
 
                 case "QteEntree":
@@ -909,24 +909,24 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     // direction shows 0.
                     if(this._registreEnCoursImpression.MvtComptaMatSensId != null && this._registreEnCoursImpression.MvtComptaMatSensId.Equals("E", StringComparison.OrdinalIgnoreCase)) {
                         if(this._registreEnCoursImpression.TypeMvtId != null && this._registreEnCoursImpression.TypeMvtId.Equals("PO", StringComparison.OrdinalIgnoreCase) && this._registreEnCoursImpression.MvtComptaMatDetailCuverie != null) {
-                            dataTemp.NumericData = (Double?)this._registreEnCoursImpression.MvtComptaMatDetailCuverie.QteOpOeno;
+                            dataValue.NumericData = (Double?)this._registreEnCoursImpression.MvtComptaMatDetailCuverie.QteOpOeno;
                         }
                         else {
-                            dataTemp.NumericData = this._registreEnCoursImpression.Quantite;
+                            dataValue.NumericData = this._registreEnCoursImpression.Quantite;
 
                         }
                     }
                     else {
-                        dataTemp.NumericData = 0;
+                        dataValue.NumericData = 0;
                     }
                     break;
 
                 case "VolEntreEnVolChoisi":
                     if(this._registreEnCoursImpression.MvtComptaMatSensId != null && this._registreEnCoursImpression.MvtComptaMatSensId.Equals("E", StringComparison.OrdinalIgnoreCase)) {
-                        dataTemp.NumericData = Convert.ToDouble(this._registreEnCoursImpression.Volume);
+                        dataValue.NumericData = Convert.ToDouble(this._registreEnCoursImpression.Volume);
                     }
                     else {
-                        dataTemp.NumericData = 0;
+                        dataValue.NumericData = 0;
 
                     }
                     break;
@@ -951,10 +951,10 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                             default:
                                 break;
                         }
-                        dataTemp.NumericData =  Convert.ToDouble(ConvVolumeVersVolAlcPur(volumeEnL, this._registreEnCoursImpression.Degre));
+                        dataValue.NumericData =  Convert.ToDouble(ConvVolumeVersVolAlcPur(volumeEnL, this._registreEnCoursImpression.Degre));
                     }
                     else {
-                        dataTemp.NumericData = 0;
+                        dataValue.NumericData = 0;
 
                     }
                     break;
@@ -963,24 +963,24 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     // Direction "S" means exit. The rule for PO lines is the same as for entries.
                     if(this._registreEnCoursImpression.MvtComptaMatSensId != null && this._registreEnCoursImpression.MvtComptaMatSensId.Equals("S", StringComparison.OrdinalIgnoreCase)) {
                         if(this._registreEnCoursImpression.TypeMvtId != null && this._registreEnCoursImpression.TypeMvtId.Equals("PO", StringComparison.OrdinalIgnoreCase) && this._registreEnCoursImpression.MvtComptaMatDetailCuverie != null) {
-                            dataTemp.NumericData = (Double?)this._registreEnCoursImpression.MvtComptaMatDetailCuverie.QteOpOeno;
+                            dataValue.NumericData = (Double?)this._registreEnCoursImpression.MvtComptaMatDetailCuverie.QteOpOeno;
                         }
                         else {
-                            dataTemp.NumericData = this._registreEnCoursImpression.Quantite;
+                            dataValue.NumericData = this._registreEnCoursImpression.Quantite;
 
                         }
                     }
                     else {
-                        dataTemp.NumericData = 0;
+                        dataValue.NumericData = 0;
                     }
                     break;
 
                 case "VolSortiEnVolChoisi":
                     if(this._registreEnCoursImpression.MvtComptaMatSensId != null && this._registreEnCoursImpression.MvtComptaMatSensId.Equals("S", StringComparison.OrdinalIgnoreCase)) {
-                        dataTemp.NumericData = Convert.ToDouble(this._registreEnCoursImpression.Volume);
+                        dataValue.NumericData = Convert.ToDouble(this._registreEnCoursImpression.Volume);
                     }
                     else {
-                        dataTemp.NumericData = 0;
+                        dataValue.NumericData = 0;
 
                     }
                     break;
@@ -1003,10 +1003,10 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                             default:
                                 break;
                         }
-                        dataTemp.NumericData = Convert.ToDouble(ConvVolumeVersVolAlcPur(volumeEnL, this._registreEnCoursImpression.Degre));
+                        dataValue.NumericData = Convert.ToDouble(ConvVolumeVersVolAlcPur(volumeEnL, this._registreEnCoursImpression.Degre));
                     }
                     else {
-                        dataTemp.NumericData = 0;
+                        dataValue.NumericData = 0;
                     }
                     break;
 
@@ -1014,10 +1014,10 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     // Capsule lines (CA) report their opening stock as a quantity. All other lines
                     // report it as a volume in the chosen unit.
                     if(this._registreEnCoursImpression.TypeMvtId != null && this._registreEnCoursImpression.TypeMvtId.Equals("CA", StringComparison.OrdinalIgnoreCase)) {
-                        dataTemp.NumericData = Convert.ToDouble(this._registreEnCoursImpression.Quantite);
+                        dataValue.NumericData = Convert.ToDouble(this._registreEnCoursImpression.Quantite);
                     }
                     else {
-                        dataTemp.NumericData = Convert.ToDouble(this._registreEnCoursImpression.Volume);
+                        dataValue.NumericData = Convert.ToDouble(this._registreEnCoursImpression.Volume);
                     }
                     break;
 
@@ -1039,7 +1039,7 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         default:
                             break;
                     }
-                    dataTemp.NumericData = Convert.ToDouble(ConvVolumeVersVolAlcPur(volumeStockEnL, this._registreEnCoursImpression.Degre));
+                    dataValue.NumericData = Convert.ToDouble(ConvVolumeVersVolAlcPur(volumeStockEnL, this._registreEnCoursImpression.Degre));
                     break;
 
                 case "Reference":
@@ -1063,74 +1063,74 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         ref3 += ApplicationResources.Instance.GetString("ComptaMat.Registres.ImpressionRegistreForm.NrContratAchat") + this._registreEnCoursImpression.NrContratAchat;
                     }
                     if(string.IsNullOrEmpty(ref3)) {
-                        dataTemp.AlphanumericData = string.Empty;
+                        dataValue.AlphanumericData = string.Empty;
                     }
                     else {
-                        dataTemp.AlphanumericData = ref3;
+                        dataValue.AlphanumericData = ref3;
                     }
                     break;
                 case "NumChrono":
                     // Normalement le compteur douane est toujours renseigné, pour pas d'ennui, la condition ci-dessous est laissée
                     if(!this._registreEnCoursImpression.CompteurDouane.HasValue) {
-                        dataTemp.NumericData = 0;
+                        dataValue.NumericData = 0;
                     }
                     else {
-                        dataTemp.NumericData = this._registreEnCoursImpression.CompteurDouane.Value;
+                        dataValue.NumericData = this._registreEnCoursImpression.CompteurDouane.Value;
                     }
                     break;
                 case "Mouvement_Annule":
                     if(this._registreEnCoursImpression.MvtComptaMat != null) {
                         if(this._registreEnCoursImpression.MvtComptaMat.Annule) {
-                            dataTemp.AlphanumericData = "O";
+                            dataValue.AlphanumericData = "O";
                         }
                         else {
-                            dataTemp.AlphanumericData = "N";
+                            dataValue.AlphanumericData = "N";
                         }
                     }
                     else {
-                            dataTemp.AlphanumericData = "N";
+                            dataValue.AlphanumericData = "N";
                     }
                     break;
 
                 case "NomFournisseur":
                     if(this._registreEnCoursImpression != null && this._registreEnCoursImpression.FournisseurNom != null) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.FournisseurNom;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.FournisseurNom;
                     }
                     else {
                         // Missing supplier, lot, comment and similar text fields are set to null
                         // rather than an empty string.
-                        dataTemp.AlphanumericData = null;
+                        dataValue.AlphanumericData = null;
                     }
 
                     break;
 
                 case "CodeFournisseur":
                     if(this._registreEnCoursImpression != null && this._registreEnCoursImpression.FournisseurCode != null) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.FournisseurCode;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.FournisseurCode;
                     }
                     else {
-                        dataTemp.AlphanumericData = null;
+                        dataValue.AlphanumericData = null;
                     }
 
                     break;
 
                 case "AdresseFournisseur":
                     if(this._registreEnCoursImpression != null && this._registreEnCoursImpression.FournisseurAdresse != null) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.FournisseurAdresse;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.FournisseurAdresse;
                     } else if(this._registreEnCoursImpression != null && this._registreEnCoursImpression.FournisseurAdresseChapta != null) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.FournisseurAdresseChapta;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.FournisseurAdresseChapta;
                     } else {
-                        dataTemp.AlphanumericData = null;
+                        dataValue.AlphanumericData = null;
                     }
                     break;
 
                 case "CodeLot" :
 
                     if(_registreEnCoursImpression.NrLot != null) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.NrLot;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.NrLot;
                     }
                     else {
-                        dataTemp.AlphanumericData = null;
+                        dataValue.AlphanumericData = null;
                     }
                     break;
 
@@ -1139,22 +1139,22 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     if(!GuidHelper.IsNullOrEmpty(_registreEnCoursImpression.LotId)) {
                         LotInterop lot = LotInteropServiceProxy.Instance.DonnerLotInteropParId(_registreEnCoursImpression.LotId, out br);
                         if(br.IsSuccess && lot != null){
-                            dataTemp.AlphanumericData = lot.Libelle;
+                            dataValue.AlphanumericData = lot.Libelle;
                         }else{
-                            dataTemp.AlphanumericData = null;
+                            dataValue.AlphanumericData = null;
                         }
                     }
                     else {
-                        dataTemp.AlphanumericData = null;
+                        dataValue.AlphanumericData = null;
                     }
                     break;
 
                 case "Commentaire":
                     if(this._registreEnCoursImpression != null && this._registreEnCoursImpression.Commentaire != null) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.Commentaire;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.Commentaire;
                     }
                     else {
-                        dataTemp.AlphanumericData = null;
+                        dataValue.AlphanumericData = null;
                     }
 
                     break;
@@ -1163,10 +1163,10 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     // A time of exactly 00:00 counts as not entered and prints blank. Otherwise it
                     // prints as hours:minutes, with minutes on two digits (for example 9:05).
                     if(this._registreEnCoursImpression != null && this._registreEnCoursImpression.Heure != TimeSpan.Zero) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.Heure.Hours.ToString() + ":" + this._registreEnCoursImpression.Heure.Minutes.ToString("D2", CultureInfo.CurrentCulture);
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.Heure.Hours.ToString() + ":" + this._registreEnCoursImpression.Heure.Minutes.ToString("D2", CultureInfo.CurrentCulture);
                     }
                     else {
-                        dataTemp.AlphanumericData = null;
+                        dataValue.AlphanumericData = null;
                     }
 
                     break;
@@ -1177,15 +1177,15 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     if(this._registreEnCoursImpression != null && !GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.ContenantId)) {
                         BusinessResult<ContenantListe> result = this.InstanceFor<ListeContenantsUIService>().DonnerElement(this._registreEnCoursImpression.ContenantId);
                         if(result.IsSuccess && result.Value != null) {
-                            dataTemp.AlphanumericData = result.Value.Code;
+                            dataValue.AlphanumericData = result.Value.Code;
                         }
                     }
                     else {
                         if(this._registreEnCoursImpression.InfoContenants != null && !this._registreEnCoursImpression.InfoContenants.Contains(";")) {
-                            dataTemp.AlphanumericData = this._registreEnCoursImpression.InfoContenants;
+                            dataValue.AlphanumericData = this._registreEnCoursImpression.InfoContenants;
                         }
                         else {
-                            dataTemp.AlphanumericData = null;
+                            dataValue.AlphanumericData = null;
                         }
                     }
                     break;
@@ -1193,40 +1193,40 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                 case "TavAvantChapt":
                     // A zero degree or volume is printed blank (null) rather than as 0.
                     if(this._registreEnCoursImpression != null && this._registreEnCoursImpression.TavAvantChapt != 0) {
-                        dataTemp.NumericData = (double)this._registreEnCoursImpression.TavAvantChapt;
+                        dataValue.NumericData = (double)this._registreEnCoursImpression.TavAvantChapt;
                     }
                     else {
-                        dataTemp.NumericData = null;
+                        dataValue.NumericData = null;
                     }
 
                     break;
 
                 case "TavApresChapt":
                     if(this._registreEnCoursImpression != null && this._registreEnCoursImpression.TavApresChapt != 0) {
-                        dataTemp.NumericData = (double)this._registreEnCoursImpression.TavApresChapt;
+                        dataValue.NumericData = (double)this._registreEnCoursImpression.TavApresChapt;
                     }
                     else {
-                        dataTemp.NumericData = null;
+                        dataValue.NumericData = null;
                     }
 
                     break;
 
                 case "VolumeAvantChapta":
                     if(this._registreEnCoursImpression != null && this._registreEnCoursImpression.VolumeAvantChapta != 0) {
-                        dataTemp.NumericData = (double)this._registreEnCoursImpression.VolumeAvantChapta;
+                        dataValue.NumericData = (double)this._registreEnCoursImpression.VolumeAvantChapta;
                     }
                     else {
-                        dataTemp.NumericData = null;
+                        dataValue.NumericData = null;
                     }
 
                     break;
 
                 case "VolumeApresChapta":
                     if(this._registreEnCoursImpression != null && this._registreEnCoursImpression.VolumeApresChapta != 0) {
-                        dataTemp.NumericData = (double)this._registreEnCoursImpression.VolumeApresChapta;
+                        dataValue.NumericData = (double)this._registreEnCoursImpression.VolumeApresChapta;
                     }
                     else {
-                        dataTemp.NumericData = null;
+                        dataValue.NumericData = null;
                     }
 
                     break;
@@ -1236,21 +1236,21 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         BusinessResult br1;
                         ProduitReferenceChaptalisation produitReferenceChaptalisation = this.InstanceFor<ProduitReferenceChaptalisationUIService>().DonnerElement(_registreEnCoursImpression.ProduitManipuleChaptaId,out br1);
                         if(br1.IsSuccess && produitReferenceChaptalisation != null){
-                            dataTemp.AlphanumericData = produitReferenceChaptalisation.Libelle;
+                            dataValue.AlphanumericData = produitReferenceChaptalisation.Libelle;
                         }
                     }
                     else {
-                        dataTemp.AlphanumericData = null;
+                        dataValue.AlphanumericData = null;
                     }
 
                     break;
 
                 case "NumTitreMouv" :
                     if(this._registreEnCoursImpression != null && this._registreEnCoursImpression.NumTitreMvt != null) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.NumTitreMvt;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.NumTitreMvt;
                     }
                     else {
-                        dataTemp.AlphanumericData = null;
+                        dataValue.AlphanumericData = null;
                     }
 
                     break;
@@ -1260,16 +1260,16 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     // the value passed in.
                     if(this._registreEnCoursImpression.TypeContenantId != null) {
                         if(this._registreEnCoursImpression.TypeContenantId.Equals(EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.Cuve), StringComparison.OrdinalIgnoreCase)) {
-                            dataTemp.AlphanumericData = EnumHelper.GetResourceId<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.Cuve);
+                            dataValue.AlphanumericData = EnumHelper.GetResourceId<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.Cuve);
                         }
                         if(this._registreEnCoursImpression.TypeContenantId.Equals(EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.EtatFiscal), StringComparison.OrdinalIgnoreCase)) {
-                            dataTemp.AlphanumericData = EnumHelper.GetResourceId<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.EtatFiscal);
+                            dataValue.AlphanumericData = EnumHelper.GetResourceId<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.EtatFiscal);
                         }
                     }
                     break;
 
                 case "VolumeVinTraite":
-                    dataTemp.NumericData = Convert.ToDouble(this._registreEnCoursImpression.VolumeVinTraite);
+                    dataValue.NumericData = Convert.ToDouble(this._registreEnCoursImpression.VolumeVinTraite);
                     break;
 
                 case "ES_LibelleCircu" :
@@ -1280,10 +1280,10 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         circuLibel = ModeCircuRules.CalculModeCircu(_registreEnCoursImpression.TitreMvtRegistre.TypeTitreMvtId, _registreEnCoursImpression.EtatFiscalLogeId);
                     }
                     if(circuLibel.HasValue) {
-                        dataTemp.AlphanumericData = EnumHelper.GetDataValue<ParametreCst.ModeCirculation>(circuLibel.Value);
+                        dataValue.AlphanumericData = EnumHelper.GetDataValue<ParametreCst.ModeCirculation>(circuLibel.Value);
                     }
                     else {
-                        dataTemp.AlphanumericData = "";
+                        dataValue.AlphanumericData = "";
                     }
                     break;                   
 
@@ -1291,11 +1291,11 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     // Only PD, CA and VA lines get an article type. Any other type keeps the value
                     // passed in.
                     if(this._registreEnCoursImpression.TypeMvtId != null && this._registreEnCoursImpression.TypeMvtId.Equals("PD", StringComparison.OrdinalIgnoreCase)) {
-                        dataTemp.AlphanumericData = "DERIVE";
+                        dataValue.AlphanumericData = "DERIVE";
                     } else if(this._registreEnCoursImpression.TypeMvtId != null && this._registreEnCoursImpression.TypeMvtId.Equals("CA", StringComparison.OrdinalIgnoreCase)) {
-                        dataTemp.AlphanumericData = "CAPSU";
+                        dataValue.AlphanumericData = "CAPSU";
                     } else if(this._registreEnCoursImpression.TypeMvtId != null && this._registreEnCoursImpression.TypeMvtId.Equals("VA", StringComparison.OrdinalIgnoreCase)) {
-                        dataTemp.AlphanumericData = "VA";
+                        dataValue.AlphanumericData = "VA";
                     }
                     break;
 
@@ -1303,9 +1303,9 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     // A cancellation that is the return of a relocation is reported as a
                     // relocation.
                     if(string.Equals(this._registreEnCoursImpression.MvtComptaMatNatureId,EnumHelper.GetDataValue<ParametreCst.MvtComptaMatNature>(ParametreCst.MvtComptaMatNature.AnnulationMvtCpt), StringComparison.OrdinalIgnoreCase) && this._registreEnCoursImpression.EstRetourRelogement) {
-                        dataTemp.AlphanumericData = EnumHelper.GetDataValue<ParametreCst.MvtComptaMatNature>(ParametreCst.MvtComptaMatNature.Relogement);
+                        dataValue.AlphanumericData = EnumHelper.GetDataValue<ParametreCst.MvtComptaMatNature>(ParametreCst.MvtComptaMatNature.Relogement);
                     } else {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.MvtComptaMatNatureId;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.MvtComptaMatNatureId;
                     }                    
                     break;
 
@@ -1329,51 +1329,51 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     ParametreCst.MvtComptaMatNature? natureMvt = null;
                     if(!string.IsNullOrEmpty(natureMvtLib)) {
                         if(EnumHelper.Parse(natureMvtLib, ref natureMvt)) {
-                            dataTemp.AlphanumericData = EnumHelper.GetResourceString<ParametreCst.MvtComptaMatNature?>(natureMvt);
+                            dataValue.AlphanumericData = EnumHelper.GetResourceString<ParametreCst.MvtComptaMatNature?>(natureMvt);
                         }
                         else {                            
-                            dataTemp.AlphanumericData = natureMvtLib;
+                            dataValue.AlphanumericData = natureMvtLib;
                         }
                     }
                     else {
-                        dataTemp.AlphanumericData = string.Empty;
+                        dataValue.AlphanumericData = string.Empty;
                     }
                     break;
 
                 case "ES_DetentionDroit":
                     // Duty status "A" prints as ACQ and "S" as SUS. Anything else is blank.
                     if(this._registreEnCoursImpression.DetentionDroitId != null && this._registreEnCoursImpression.DetentionDroitId.Equals("A", StringComparison.OrdinalIgnoreCase)) {
-                        dataTemp.AlphanumericData = "ACQ";
+                        dataValue.AlphanumericData = "ACQ";
                     }
                     else if(this._registreEnCoursImpression.DetentionDroitId != null && this._registreEnCoursImpression.DetentionDroitId.Equals("S", StringComparison.OrdinalIgnoreCase)) {
-                        dataTemp.AlphanumericData = "SUS";
+                        dataValue.AlphanumericData = "SUS";
                     }
                     else {
-                        dataTemp.AlphanumericData = "";
+                        dataValue.AlphanumericData = "";
                     }
                     break;
 
                 case "ES_EtatFiscal":
-                    dataTemp.AlphanumericData = this._registreEnCoursImpression.EtatFiscalLogeId;
+                    dataValue.AlphanumericData = this._registreEnCoursImpression.EtatFiscalLogeId;
                     break;
 
                 case "ES_TypeTitre":
                     if(this._registreEnCoursImpression.TitreMvtRegistre != null) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.TitreMvtRegistre.TypeTitreMvtId;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.TitreMvtRegistre.TypeTitreMvtId;
                     }
                     else {
-                        dataTemp.AlphanumericData = null;
+                        dataValue.AlphanumericData = null;
                     }
                     break;
 
                 case "ES_FinCampagne":
-                    dataTemp.AlphanumericData = this._registreEnCoursImpression.FinCampagne ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
+                    dataValue.AlphanumericData = this._registreEnCoursImpression.FinCampagne ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
                     break;
                 case "ES_CRDTiers":
-                    dataTemp.AlphanumericData = this._registreEnCoursImpression.EstCRDTiers ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
+                    dataValue.AlphanumericData = this._registreEnCoursImpression.EstCRDTiers ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
                     break;
                 case "Autre_Designation":
-                    dataTemp.AlphanumericData = AlimenterChampAutreDesignation();
+                    dataValue.AlphanumericData = AlimenterChampAutreDesignation();
                     break;
                 case "Embou_NumCuve":
                     // Container codes are joined with ";", and containers that fail lookup are
@@ -1381,92 +1381,92 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     if(!Lanlavik.Data.EnumerableHelper.IsNullOrEmpty(this._registreEnCoursImpression.ListeContenantId)) {
                         String nomCuve = FormerInfoContenants(this._registreEnCoursImpression.ListeContenantId);
                         if(!string.IsNullOrEmpty(nomCuve)) {
-                            dataTemp.AlphanumericData = nomCuve;
+                            dataValue.AlphanumericData = nomCuve;
                         } else {
-                            dataTemp.AlphanumericData = "";
+                            dataValue.AlphanumericData = "";
                         }
                     } else {
-                        dataTemp.AlphanumericData = "";
+                        dataValue.AlphanumericData = "";
                     }
                     break;
                 case "Embou_Degre":
-                    dataTemp.NumericData = this._registreEnCoursImpression.Degre;
+                    dataValue.NumericData = this._registreEnCoursImpression.Degre;
                     break;
                 case "Embou_Embouteilleur":
                     if(this._registreEnCoursImpression.MvtComptaMat != null) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.MvtComptaMat.Embouteilleur;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.MvtComptaMat.Embouteilleur;
                     } else {
-                        dataTemp.AlphanumericData = "";
+                        dataValue.AlphanumericData = "";
                     }
                     break;
                 case "Embou_NrLot":
-                    dataTemp.AlphanumericData = _registreEnCoursImpression.NrLot;
+                    dataValue.AlphanumericData = _registreEnCoursImpression.NrLot;
                     break;                
                 case "Embou_EstVrac":
                     // Only the "LOGE" container type counts as bulk.
                     if( this._registreEnCoursImpression.TypeContenantId != null && this._registreEnCoursImpression.TypeContenantId.Equals("LOGE", StringComparison.OrdinalIgnoreCase)) {
-                        dataTemp.AlphanumericData = "O";
+                        dataValue.AlphanumericData = "O";
                     } else {
-                        dataTemp.AlphanumericData = "N";
+                        dataValue.AlphanumericData = "N";
                     }
                     break;
                 case "NumContenants":
                     // The free-text container info takes precedence over the list of container
                     // ids.
                     if(this._registreEnCoursImpression.InfoContenants != null) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.InfoContenants;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.InfoContenants;
                     }else if(Lanlavik.Data.EnumerableHelper.IsNotNullOrEmpty(this._registreEnCoursImpression.ListeContenantId)) {
-                        dataTemp.AlphanumericData = this.FormerInfoContenants(this._registreEnCoursImpression.ListeContenantId);
+                        dataValue.AlphanumericData = this.FormerInfoContenants(this._registreEnCoursImpression.ListeContenantId);
                     } else {
-                        dataTemp.AlphanumericData = string.Empty;
+                        dataValue.AlphanumericData = string.Empty;
                     }     
                     break;
                 case "Registre_LibelleCouleurFamille" :
                     if(this._registreEnCoursImpression.LibelleCouleurFamille != null) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.LibelleCouleurFamille;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.LibelleCouleurFamille;
                     } else {
-                        dataTemp.AlphanumericData = string.Empty;
+                        dataValue.AlphanumericData = string.Empty;
                     }
                     break;                    
                 case "Registre_CodeCouleurFamille":
                     if(this._registreEnCoursImpression.CodeCouleurFamille != null) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.CodeCouleurFamille;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.CodeCouleurFamille;
                     } else {
-                        dataTemp.AlphanumericData = string.Empty;
+                        dataValue.AlphanumericData = string.Empty;
                     }
                     break;                    
                 
                 case "Registre_NomEmbouteilleur":
-                    dataTemp.AlphanumericData = _registreEnCoursImpression.NomCollaborateur;
+                    dataValue.AlphanumericData = _registreEnCoursImpression.NomCollaborateur;
                     break;
                 case "Registre_Commentaires":
-                    dataTemp.AlphanumericData = _registreEnCoursImpression.Commentaires;
+                    dataValue.AlphanumericData = _registreEnCoursImpression.Commentaires;
                     break;
                 case "Registre_NrPiece":
-                    dataTemp.NumericData = _registreEnCoursImpression.NrPiece;
+                    dataValue.NumericData = _registreEnCoursImpression.NrPiece;
                     break;
 
                 // These fields read the bottling result chosen by the EMBOUOBTENU iteration. They
                 // are valid only inside that iteration.
                 case "EmbouObtenu_QteObtenue":
-                    dataTemp.NumericData = _embouteillageObtenuEnCoursImpression.Quantite;
+                    dataValue.NumericData = _embouteillageObtenuEnCoursImpression.Quantite;
 
                     break;
 
                 case "EmbouObtenu_VolObtenuEnVolChoisi":
-                    dataTemp.NumericData = Convert.ToDouble(_embouteillageObtenuEnCoursImpression.Volume);
+                    dataValue.NumericData = Convert.ToDouble(_embouteillageObtenuEnCoursImpression.Volume);
                     break;
 
                 case "EmbouObtenu_LibelleCentilisation":
-                    dataTemp.AlphanumericData = StringFormatHelperGC.FormatNombreDecimalAvecZeroNonSignificatif(_embouteillageObtenuEnCoursImpression.Centilisation, 4, CultureInfo.CurrentUICulture) + " L";
+                    dataValue.AlphanumericData = StringFormatHelperGC.FormatNombreDecimalAvecZeroNonSignificatif(_embouteillageObtenuEnCoursImpression.Centilisation, 4, CultureInfo.CurrentUICulture) + " L";
                     break;
 
                 case "EmbouObtenu_NumeroLot":
-                    dataTemp.AlphanumericData = _embouteillageObtenuEnCoursImpression.NrLot;
+                    dataValue.AlphanumericData = _embouteillageObtenuEnCoursImpression.NrLot;
                     break;
 
                 case "EmbouObtenu_NatureMvt":
-                    dataTemp.AlphanumericData = _embouteillageObtenuEnCoursImpression.MvtComptaMatNatureId;
+                    dataValue.AlphanumericData = _embouteillageObtenuEnCoursImpression.MvtComptaMatNatureId;
                     break;
 
                 case "Embou_ProAddit_NumCuve":
@@ -1474,7 +1474,7 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         break;
                     }
 
-                    dataTemp.AlphanumericData = _registreEnCoursImpression.LiqueurCuve;
+                    dataValue.AlphanumericData = _registreEnCoursImpression.LiqueurCuve;
 
                     break;
 
@@ -1483,7 +1483,7 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         break;
                     }
 
-                    dataTemp.AlphanumericData = _registreEnCoursImpression.MCRLib;
+                    dataValue.AlphanumericData = _registreEnCoursImpression.MCRLib;
 
                     break;
 
@@ -1492,82 +1492,82 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         break;
                     }
 
-                    dataTemp.NumericData = Convert.ToDouble(_registreEnCoursImpression.QuantiteLiqueurMCR);
+                    dataValue.NumericData = Convert.ToDouble(_registreEnCoursImpression.QuantiteLiqueurMCR);
 
                     break;
                 case "Demat_BaliseCode":
                     if(_registreEnCoursImpression.CodeBalise != null) {
-                        dataTemp.AlphanumericData = EnumHelper.GetResourceId(_registreEnCoursImpression.CodeBalise.Value);
+                        dataValue.AlphanumericData = EnumHelper.GetResourceId(_registreEnCoursImpression.CodeBalise.Value);
                     }
                     else {
-                        dataTemp.AlphanumericData = String.Empty;
+                        dataValue.AlphanumericData = String.Empty;
                     }
                     break;
 
                 case "Demat_BaliseLib":
                     if(_registreEnCoursImpression.CodeBalise != null) {
-                        dataTemp.AlphanumericData = EnumHelper.GetResourceString(_registreEnCoursImpression.CodeBalise.Value);
+                        dataValue.AlphanumericData = EnumHelper.GetResourceString(_registreEnCoursImpression.CodeBalise.Value);
                     }
                     else {
-                        dataTemp.AlphanumericData = String.Empty;
+                        dataValue.AlphanumericData = String.Empty;
                     }
                     break;
 
                 case "Demat_BaliseCodeInterpro":
                     if(_registreEnCoursImpression.CodeBalise2 != null) {
-                        dataTemp.AlphanumericData = EnumHelper.GetResourceId(_registreEnCoursImpression.CodeBalise2.Value);
+                        dataValue.AlphanumericData = EnumHelper.GetResourceId(_registreEnCoursImpression.CodeBalise2.Value);
                     } else {
-                        dataTemp.AlphanumericData = String.Empty;
+                        dataValue.AlphanumericData = String.Empty;
                     }
                     break;
                 case "Demat_BaliseLibInterpro":
                     if(_registreEnCoursImpression.CodeBalise2 != null) {
-                        dataTemp.AlphanumericData = EnumHelper.GetResourceString(_registreEnCoursImpression.CodeBalise2);
+                        dataValue.AlphanumericData = EnumHelper.GetResourceString(_registreEnCoursImpression.CodeBalise2);
                     } else {
-                        dataTemp.AlphanumericData = String.Empty;
+                        dataValue.AlphanumericData = String.Empty;
                     }
                     break;
                 case "Demat_MoisDeclaration":                   
-                    dataTemp.DateTimeData = _registreEnCoursImpression.MoisDeclaration;
+                    dataValue.DateTimeData = _registreEnCoursImpression.MoisDeclaration;
                     break;             
 
                 // Sort-only fields print nothing. Their names only carry the sort criteria read
                 // from the layout.
                 case "Demat_Tri":
-                    dataTemp.AlphanumericData = String.Empty;
+                    dataValue.AlphanumericData = String.Empty;
                     break;
 
                 case "Registre_TriMillesime":
-                    dataTemp.AlphanumericData = String.Empty;
+                    dataValue.AlphanumericData = String.Empty;
                     break;
 
                 case "Registre_TriRefPiece":
-                    dataTemp.AlphanumericData = String.Empty;
+                    dataValue.AlphanumericData = String.Empty;
                     break;
 
                 case "Demat_Tri_Inao":
-                    dataTemp.AlphanumericData = String.Empty;
+                    dataValue.AlphanumericData = String.Empty;
                     break;
 
                 case "Demat_Tri_Ciel":
-                    dataTemp.AlphanumericData = String.Empty;
+                    dataValue.AlphanumericData = String.Empty;
                     break;
 
                 case "Demat_EstAlcPur":
-                    dataTemp.AlphanumericData = DonnerDemat_EstAlcPur();
+                    dataValue.AlphanumericData = DonnerDemat_EstAlcPur();
                     break;
 
                 case "VinAlc_LibCiel":
-                    dataTemp.AlphanumericData = String.Empty;
+                    dataValue.AlphanumericData = String.Empty;
                     // Declaration helper lines already carry their CIEL label. Other lines derive
                     // it from their family, with the degree appended when DonnerDegreDemat returns
                     // one.
                     if(_registreEnCoursImpression is AideDRMDematDetail) {
-                        dataTemp.AlphanumericData = (_registreEnCoursImpression as AideDRMDematDetail).LibelleCIEL;
+                        dataValue.AlphanumericData = (_registreEnCoursImpression as AideDRMDematDetail).LibelleCIEL;
                     }else if(!GuidHelper.IsNullOrEmpty(_registreEnCoursImpression.VinAlcId)) {
                         VinAlc vinAlc = parametreComptaMatProvider.VinAlcUIService.DonnerElement((Guid)_registreEnCoursImpression.VinAlcId, out br);
                         if(vinAlc != null) {
-                            dataTemp.AlphanumericData = DonnerLibellePerso(_registreEnCoursImpression, vinAlc);
+                            dataValue.AlphanumericData = DonnerLibellePerso(_registreEnCoursImpression, vinAlc);
                         }
                     }
                     break;
@@ -1580,22 +1580,22 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                             // DonnerDegreDemat returns one.
                             Double? degreDemat = DematerialisationRules.DonnerDegreDemat(_registreEnCoursImpression.Degre, vinAlc.DematLibelleFiscal, _registreEnCoursImpression.TypeContenantId);
                             if(degreDemat != null) {
-                                dataTemp.AlphanumericData = DematerialisationRules.ConcatenerLibelleCielEtDegre(vinAlc.DematCodeINAO, (Double)degreDemat);
+                                dataValue.AlphanumericData = DematerialisationRules.ConcatenerLibelleCielEtDegre(vinAlc.DematCodeINAO, (Double)degreDemat);
                             }else {
-                                dataTemp.AlphanumericData = vinAlc.DematCodeINAO;
+                                dataValue.AlphanumericData = vinAlc.DematCodeINAO;
                             }
                         }
                         else {
-                            dataTemp.AlphanumericData = String.Empty;
+                            dataValue.AlphanumericData = String.Empty;
                         }
                     }
                     else {
-                        dataTemp.AlphanumericData = String.Empty;
+                        dataValue.AlphanumericData = String.Empty;
                     }
                     break;
 
                 case "EmbouObtenu_CodeArticle":
-                    dataTemp.AlphanumericData = string.Empty;
+                    dataValue.AlphanumericData = string.Empty;
                     if(_embouteillageObtenuEnCoursImpression.ProduitId == null) {
                         break;
                     }
@@ -1607,12 +1607,12 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         break;
                     }
 
-                    dataTemp.AlphanumericData = infosProduit.CodeArticle;
+                    dataValue.AlphanumericData = infosProduit.CodeArticle;
 
                     break;
 
                 case "EmbouObtenu_LibelleArticle":
-                    dataTemp.AlphanumericData = string.Empty;
+                    dataValue.AlphanumericData = string.Empty;
                     if(_embouteillageObtenuEnCoursImpression.ProduitId == null) {
                         break;
                     }
@@ -1622,11 +1622,11 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         break;
                     }
 
-                    dataTemp.AlphanumericData = infosProduit1.LibelleArticle;
+                    dataValue.AlphanumericData = infosProduit1.LibelleArticle;
                     break;
 
                 case "EmbouObtenu_LibelleConditionnement":
-                    dataTemp.AlphanumericData = string.Empty;
+                    dataValue.AlphanumericData = string.Empty;
                     if(_embouteillageObtenuEnCoursImpression.ProduitId == null) {
                         break;
                     }
@@ -1636,11 +1636,11 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         break;
                     }
 
-                    dataTemp.AlphanumericData = infosProduit2.LibelleConditionnement;
+                    dataValue.AlphanumericData = infosProduit2.LibelleConditionnement;
                     break;
 
                 case "EmbouObtenu_Millesime":
-                    dataTemp.AlphanumericData = string.Empty;
+                    dataValue.AlphanumericData = string.Empty;
                     if(GuidHelper.IsNullOrEmpty(_embouteillageObtenuEnCoursImpression.MillesimeId)) {
                         break;
                     }
@@ -1649,11 +1649,11 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         break;
                     }
 
-                    dataTemp.AlphanumericData = millesimeObtenu.Code;
+                    dataValue.AlphanumericData = millesimeObtenu.Code;
                     break;
 
                 case "Registre_PdtDerive":
-                    dataTemp.AlphanumericData = string.Empty;
+                    dataValue.AlphanumericData = string.Empty;
                     if(this._registreEnCoursImpression.ProduitDeriveId == null) {
                         break;
                     }
@@ -1663,25 +1663,25 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         break;
                     }
 
-                    dataTemp.AlphanumericData = pdtDerive.Libelle;
+                    dataValue.AlphanumericData = pdtDerive.Libelle;
                     break;
 
                 case "Registre_PdtDeriveCode":
-                    dataTemp.AlphanumericData = string.Empty;
+                    dataValue.AlphanumericData = string.Empty;
                     if(this._registreEnCoursImpression.ProduitDeriveId == null) {
                         break;
                     }
 
-                    dataTemp.AlphanumericData = this._registreEnCoursImpression.ProduitDeriveId;
+                    dataValue.AlphanumericData = this._registreEnCoursImpression.ProduitDeriveId;
                     break;
 
                 case "TypeRegistreESChampagne":
-                    dataTemp.AlphanumericData = string.Empty;
+                    dataValue.AlphanumericData = string.Empty;
                     if(_registreEnCoursImpression.TypeRegistreESChampagne == null) {
                         break;
                     }
 
-                    dataTemp.AlphanumericData = _registreEnCoursImpression.TypeRegistreESChampagne;
+                    dataValue.AlphanumericData = _registreEnCoursImpression.TypeRegistreESChampagne;
                     break;
 
                 case "EstReserve":
@@ -1689,32 +1689,32 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         VinAlc vinAlc = parametreComptaMatProvider.VinAlcUIService.DonnerElement((Guid)this._registreEnCoursImpression.VinAlcId, out br); 
                         if(vinAlc != null) {
                             if(vinAlc.EstReserve){
-                                dataTemp.AlphanumericData = CommonCst.CODE_OUI;
+                                dataValue.AlphanumericData = CommonCst.CODE_OUI;
                             }else {
-                                dataTemp.AlphanumericData = CommonCst.CODE_NON;
+                                dataValue.AlphanumericData = CommonCst.CODE_NON;
                             }
                         }
                         else {
-                            dataTemp.AlphanumericData = String.Empty;
+                            dataValue.AlphanumericData = String.Empty;
                         }
                     }
                     else {
-                        dataTemp.AlphanumericData = String.Empty;
+                        dataValue.AlphanumericData = String.Empty;
                     }
                     break;
 
                 case "Registre_TypeContenant" :
                     if(!string.IsNullOrEmpty(this._registreEnCoursImpression.TypeContenantId)) {
-                        dataTemp.AlphanumericData = this._registreEnCoursImpression.TypeContenantId;
+                        dataValue.AlphanumericData = this._registreEnCoursImpression.TypeContenantId;
                         break;
                     } else {
-                        dataTemp.AlphanumericData = String.Empty;
+                        dataValue.AlphanumericData = String.Empty;
                     }
 
                     break;
 
                 case "VinAlc_InaoLib":
-                    dataTemp.AlphanumericData = String.Empty;
+                    dataValue.AlphanumericData = String.Empty;
                     if(GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.VinAlcId)) {
                         break;
                     }
@@ -1733,11 +1733,11 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         break;
                     }
 
-                    dataTemp.AlphanumericData = brInaoProduit.Value.Libelle;
+                    dataValue.AlphanumericData = brInaoProduit.Value.Libelle;
                     break;
 
                 case "VinAlc_LibFiscal":
-                    dataTemp.AlphanumericData = String.Empty;
+                    dataValue.AlphanumericData = String.Empty;
                     // Only purchase lines show a fiscal label. A spirits family held in a vat uses
                     // the raw-materials label, the same choice made in ComparerDematLibelleFiscal.
                     if(GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.VinAlcId) || !string.Equals(this._registreEnCoursImpression.TypeMvtId, EnumHelper.GetDataValue<ParametreCst.MvtComptaMatType>(ParametreCst.MvtComptaMatType.AchatVin), StringComparison.OrdinalIgnoreCase)) {
@@ -1749,21 +1749,21 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     }
 
                     if(DematerialisationActualysRules.EstVinAlcContexteAlcool(vinAlc2.DematLibelleFiscal) && string.Equals(_registreEnCoursImpression.TypeContenantId, EnumHelper.GetDataValue<ParametreCst.TypeContenant>(ParametreCst.TypeContenant.Cuve), StringComparison.OrdinalIgnoreCase)) {
-                        dataTemp.AlphanumericData = VinAlcRules.DonnerLibelleMatieresPremieresAlcoolsSpiritueux(vinAlc2.DematLibelleFiscal);
+                        dataValue.AlphanumericData = VinAlcRules.DonnerLibelleMatieresPremieresAlcoolsSpiritueux(vinAlc2.DematLibelleFiscal);
                     } else {
                         BusinessResult<DRMDematLibelleFiscal> brDRMDematLibelleFiscal = this.InstanceFor<ParametreComptaMatDataProvider>().DRMDematLibelleFiscalUIService.DonnerElement(vinAlc2.DematLibelleFiscal);
                         if(!brDRMDematLibelleFiscal.IsSuccess || brDRMDematLibelleFiscal.Value == null) {
                             break;
                         }
 
-                        dataTemp.AlphanumericData = brDRMDematLibelleFiscal.Value.Libelle;
+                        dataValue.AlphanumericData = brDRMDematLibelleFiscal.Value.Libelle;
                     }
                     break;
 
                 case "VinAlc_Millesime":
                     // Defaults to the "no" code. Only purchase lines with a resolved family report
                     // the family's vintage flag.
-                    dataTemp.AlphanumericData = CommonCst.CODE_NON;
+                    dataValue.AlphanumericData = CommonCst.CODE_NON;
                     if(GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.VinAlcId) || !string.Equals(this._registreEnCoursImpression.TypeMvtId, EnumHelper.GetDataValue<ParametreCst.MvtComptaMatType>(ParametreCst.MvtComptaMatType.AchatVin), StringComparison.OrdinalIgnoreCase)) {
                         break;
                     }
@@ -1771,13 +1771,13 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     if(!br.IsSuccess || vinAlc3 == null) {
                         break;
                     }
-                    dataTemp.AlphanumericData = vinAlc3.Millesime ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
+                    dataValue.AlphanumericData = vinAlc3.Millesime ? CommonCst.CODE_OUI : CommonCst.CODE_NON;
                     break;
 
                 case "EstLibelleFiscalFamilleUnique":
                     // "O" only when exactly one distinct family among the printed entries shares
                     // this fiscal label. With zero or several matches the value stays "N".
-                    dataTemp.AlphanumericData = "N";
+                    dataValue.AlphanumericData = "N";
                     if(GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.VinAlcId)) {
                         break;
                     }
@@ -1792,13 +1792,13 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     }
                     Int32 nombreResultat = DonnerListeFamilleRegistre().Count(f => string.Equals(f.DematLibelleFiscal, brDRMDematLibelleFiscal1.Value.Code, StringComparison.OrdinalIgnoreCase));
                     if(nombreResultat == 1) {
-                        dataTemp.AlphanumericData = "O";
+                        dataValue.AlphanumericData = "O";
                     }
                     break;
 
                 case "EstCodeINAOFamilleUnique":
                     // "O" only when exactly one distinct printed family has this INAO code.
-                    dataTemp.AlphanumericData = "N";
+                    dataValue.AlphanumericData = "N";
                     if(GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.VinAlcId)) {
                         break;
                     }
@@ -1808,13 +1808,13 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     }
                     Int32 nombreDonneesFamille = DonnerListeFamilleRegistre().Count(f => string.Equals(f.DematCodeINAO, vinAlc5.DematCodeINAO, StringComparison.OrdinalIgnoreCase));
                     if(nombreDonneesFamille == 1) {
-                        dataTemp.AlphanumericData = "O";
+                        dataValue.AlphanumericData = "O";
                     }
                     break;
 
                 case "EstLibelleCIELFamilleUnique":
                     // "O" only when exactly one distinct printed family has this CIEL label.
-                    dataTemp.AlphanumericData = "N";
+                    dataValue.AlphanumericData = "N";
                     if(GuidHelper.IsNullOrEmpty(this._registreEnCoursImpression.VinAlcId)) {
                         break;
                     }
@@ -1824,7 +1824,7 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     }
                     Int32 nombreVinAlc = DonnerListeFamilleRegistre().Count(f => string.Equals(f.DematLibelleCiel, vinAlc6.DematLibelleCiel, StringComparison.OrdinalIgnoreCase));
                     if(nombreVinAlc == 1) {
-                        dataTemp.AlphanumericData = "O";
+                        dataValue.AlphanumericData = "O";
                     }
                     break;
 
@@ -1836,7 +1836,7 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                         if(this._registreEnCoursImpression.MvtComptaMatDetailCuverie.PdtOenoId != null) {
                             BusinessResult<PdtOeno> brPdtOeno = this.InstanceFor<ProduitOenologiqueUIService>().DonnerElement((Guid)this._registreEnCoursImpression.MvtComptaMatDetailCuverie.PdtOenoId);
                             if(brPdtOeno.IsSuccess && brPdtOeno.Value != null) {
-                                dataTemp.AlphanumericData = brPdtOeno.Value.UniteStockId;
+                                dataValue.AlphanumericData = brPdtOeno.Value.UniteStockId;
                             }
                             break;
                         }
@@ -1845,14 +1845,14 @@ namespace Lanlavik.GC.ComptaMat.Registres {
                     if(this._registreEnCoursImpression.ProduitId != null) {
                         BusinessResult<Produit> brProduit = this.InstanceFor<ProduitUIService>().DonnerElement((Guid)this._registreEnCoursImpression.ProduitId);
                         if(brProduit.IsSuccess && brProduit.Value != null) {
-                            dataTemp.AlphanumericData = brProduit.Value.UniteStockId;
+                            dataValue.AlphanumericData = brProduit.Value.UniteStockId;
                             break;
                         }
                     }
                     break;
 
                 case "Qualite":
-                    dataTemp.AlphanumericData = this._registreEnCoursImpression.Qualite;
+                    dataValue.AlphanumericData = this._registreEnCoursImpression.Qualite;
                     break;
             }
         }
