@@ -31,12 +31,12 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
 
             if (br.IsSuccess && result != null)
             {
-                TempsPassageService tmpSvce = new TempsPassageService();
+                TempsPassageService tempsPassageService = new TempsPassageService();
                 // The passage times are read as of the last modification, or the creation date if
                 // never modified.
                 DateTime dateLimite = result.DateModification.HasValue ? result.DateModification.Value : result.DtCreation;
 
-                BusinessResult<List<TempsPassage>> tempsPassageResult = tmpSvce.ChargerListeTempsPassageParContenuId(contenuId, dateLimite);
+                BusinessResult<List<TempsPassage>> tempsPassageResult = tempsPassageService.ChargerListeTempsPassageParContenuId(contenuId, dateLimite);
 
                 // A failure here makes the whole load fail, yet the content object is still
                 // returned.
@@ -142,10 +142,10 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
 
                 if (br.IsSuccess)
                 {
-                    TempsPassageService tmpSvce = new TempsPassageService();
+                    TempsPassageService tempsPassageService = new TempsPassageService();
 
                     // Passage times are stamped with the creation date of the new content.
-                    br.Merge(tmpSvce.AjouterListeTempsPassageParContenu(contenu.Id, contenu.DtCreation, contenu.TempsPassages));
+                    br.Merge(tempsPassageService.AjouterListeTempsPassageParContenu(contenu.Id, contenu.DtCreation, contenu.TempsPassages));
                 }
 
                 // Only barrel contents carry a barrel model, so the update runs only when one is
@@ -183,10 +183,10 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                     return;
                 }
 
-                TempsPassageService tmpSvce = new TempsPassageService();
+                TempsPassageService tempsPassageService = new TempsPassageService();
 
                 // DateModification must be set by the caller; a null value throws here.
-                br.Merge(tmpSvce.ModifierAjouterListeTempsPassageParContenu(contenu.Id, contenu.DateModification.Value, contenu.TempsPassages));
+                br.Merge(tempsPassageService.ModifierAjouterListeTempsPassageParContenu(contenu.Id, contenu.DateModification.Value, contenu.TempsPassages));
 
                 if (br.IsSuccess)
                 {
@@ -263,10 +263,10 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                             return br;
                         }
 
-                        TempsPassageService tmpSvce = new TempsPassageService();
+                        TempsPassageService tempsPassageService = new TempsPassageService();
                         // Here the passage times are keyed on the content's creation date, unlike
                         // ModifierContenu which uses the modification date.
-                        br.Merge(tmpSvce.ModifierAjouterListeTempsPassageParContenu(contenu.Id, contenu.DtCreation, contenu.TempsPassages));
+                        br.Merge(tempsPassageService.ModifierAjouterListeTempsPassageParContenu(contenu.Id, contenu.DtCreation, contenu.TempsPassages));
                         br.Merge(brContenu);
                         if (!br.IsSuccess)
                         {
@@ -296,10 +296,10 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
             //Début de la session d'accès
             using (GCDataAccessSession session = new GCDataAccessSession(br, typeof(ContenuService)))
             {
-                TempsPassageService tmpSvce = new TempsPassageService();
+                TempsPassageService tempsPassageService = new TempsPassageService();
 
                 // Passage times are deleted before the content they belong to.
-                br.Merge(tmpSvce.SupprimerTempsPassage(contenuId));
+                br.Merge(tempsPassageService.SupprimerTempsPassage(contenuId));
 
                 if (!br.IsSuccess)
                 {

@@ -36,10 +36,10 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         {
             BusinessResult br = new BusinessResult();
 
-            foreach (TempsPassage tmpPsgItem in listeTempsPassage)
+            foreach (TempsPassage tempsPassage in listeTempsPassage)
             {
                 // The type is turned into its stored data value inside AjouterTempsPassage.
-                br.Merge(AjouterTempsPassage(contenuId, dt, tmpPsgItem.TypeContenant, tmpPsgItem.NbreJours));
+                br.Merge(AjouterTempsPassage(contenuId, dt, tempsPassage.TypeContenant, tempsPassage.NbreJours));
                 // Stops at the first failure; the items before it stay added unless an enclosing
                 // session rolls them back.
                 if (!br.IsSuccess)
@@ -74,15 +74,15 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
             {
                 // Same date rule as ChargerContenu: modification date when set, otherwise creation
                 // date.
-                BusinessResult<List<TempsPassage>> tmpPsg = ChargerListeTempsPassageParContenuId(contenuItem.Id, contenuItem.DateModification.HasValue ? contenuItem.DateModification.Value : contenuItem.DtCreation);
-                br.Merge(tmpPsg);
+                BusinessResult<List<TempsPassage>> brTempsPassages = ChargerListeTempsPassageParContenuId(contenuItem.Id, contenuItem.DateModification.HasValue ? contenuItem.DateModification.Value : contenuItem.DtCreation);
+                br.Merge(brTempsPassages);
                 if (!br.IsSuccess)
                 {
                     return br;
                 }
                 // The results are added to the contents passed in, which this method changes in
                 // place.
-                contenuItem.TempsPassages.AddRange(tmpPsg.Value);
+                contenuItem.TempsPassages.AddRange(brTempsPassages.Value);
             }
 
             return br;
@@ -98,11 +98,11 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
         {
             BusinessResult br = new BusinessResult();
 
-            foreach (TempsPassage tmpPsgItem in listeTempsPassage)
+            foreach (TempsPassage tempsPassage in listeTempsPassage)
             {
                 // Each item is an upsert, so items already stored are updated rather than
                 // duplicated.
-                br.Merge(ModifierAjouterTempsPassage(contenuId, dt, EnumHelper.GetDataValue<TypeContenantEnum>(tmpPsgItem.TypeContenant), tmpPsgItem.NbreJours));
+                br.Merge(ModifierAjouterTempsPassage(contenuId, dt, EnumHelper.GetDataValue<TypeContenantEnum>(tempsPassage.TypeContenant), tempsPassage.NbreJours));
                 if (!br.IsSuccess)
                 {
                     return br;

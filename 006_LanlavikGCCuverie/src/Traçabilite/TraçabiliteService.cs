@@ -227,13 +227,13 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
             using (GCDataAccessSession session = new GCDataAccessSession(br, typeof(TraçabiliteService)))
             {
                 ContenuService contenuService = new ContenuService();
-                BusinessResult br_tmp;
+                BusinessResult brAjout;
 
                 //insérer les contenus
                 foreach (Contenu contenu in listeContenus)
                 {
-                    contenuService.AjouterContenu(contenu, out br_tmp);
-                    br.Merge(br_tmp);
+                    contenuService.AjouterContenu(contenu, out brAjout);
+                    br.Merge(brAjout);
 
                     if (br.IsSuccess == false)
                     {
@@ -251,8 +251,8 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                     //insérer les arcs
                     foreach (Arc arc in listeArcs)
                     {
-                        arcService.AjouterArc(arc, out br_tmp);
-                        br.Merge(br_tmp);
+                        arcService.AjouterArc(arc, out brAjout);
+                        br.Merge(brAjout);
 
                         if (br.IsSuccess == false)
                         {
@@ -333,12 +333,12 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
             br = new BusinessResult();
 
             // The DAL result is merged into br so that callers see only the plain BusinessResult.
-            BusinessResult<bool> br_Tmp = TraçabiliteDAL.IndiquerSiUnContenuAUneDescendance(contenuId);
-            br.Merge(br_Tmp);
+            BusinessResult<bool> brDescendance = TraçabiliteDAL.IndiquerSiUnContenuAUneDescendance(contenuId);
+            br.Merge(brDescendance);
 
             // The value is returned even when the load failed. Callers must check br before
             // trusting it.
-            return br_Tmp.Value;
+            return brDescendance.Value;
         }
         #endregion IndiquerSiUnContenuAUneDescendance
 
@@ -438,14 +438,14 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
             // date.
             DateTime dateVidageOld = DateTime.MaxValue;
 
-            BusinessResult br_tmp = new BusinessResult();
+            BusinessResult brDateVidage = new BusinessResult();
 
             foreach (Guid id in listeContenuId)
             {
-                // The same br_tmp is passed on every pass and merged into br each time. Any error
+                // The same brDateVidage is passed on every pass and merged into br each time. Any error
                 // it holds stops the loop at the next check.
-                DateTime? dateVidage = TraçabiliteDAL.DonnerDateVidageContenu(id, br_tmp);
-                br.Merge(br_tmp);
+                DateTime? dateVidage = TraçabiliteDAL.DonnerDateVidageContenu(id, brDateVidage);
+                br.Merge(brDateVidage);
                 if (br.IsSuccess == false)
                 {
                     return br;
@@ -483,12 +483,12 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
 
             ContenuService contenuService = new ContenuService();
 
-            BusinessResult br_tmp;
+            BusinessResult brDateCreation;
             foreach (Guid id in listeContenuId)
             {
-                DateTime dateCreation = contenuService.ChargerDateCreationContenu(id, out br_tmp);
+                DateTime dateCreation = contenuService.ChargerDateCreationContenu(id, out brDateCreation);
 
-                br.Merge(br_tmp);
+                br.Merge(brDateCreation);
                 if (br.IsSuccess == false)
                 {
                     break;

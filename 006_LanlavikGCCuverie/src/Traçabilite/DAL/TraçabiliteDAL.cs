@@ -170,27 +170,27 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.DAL
 					{
 						br.Value.Contenus.AddRange(contenus.Values);
 						br.Value.Interventions.AddRange(interventions.Values);
-						foreach (Contenu contenuTmp in br.Value.Contenus)
+						foreach (Contenu contenuTrace in br.Value.Contenus)
 						{
 							// Quantité en mouvement de stock
-							BusinessResult<decimal> brQuantiteStock = StockContenantDAL.DonnerQuantiteMvtStockParContenuId(contenuTmp.Id, contenuTmp.DtCreation, DateTime.Today);
+							BusinessResult<decimal> brQuantiteStock = StockContenantDAL.DonnerQuantiteMvtStockParContenuId(contenuTrace.Id, contenuTrace.DtCreation, DateTime.Today);
 							br.Merge(brQuantiteStock);
 							if (!br.IsSuccess)
 							{
 								break;
 							}
 
-							contenuTmp.QuantiteMvtStockTotale = brQuantiteStock.Value;
+							contenuTrace.QuantiteMvtStockTotale = brQuantiteStock.Value;
 
 							// Quantité en écart total
-							BusinessResult<decimal> brQuantiteEcart = EcartDAL.DonnerQuantiteEcartTotaleParContenuId(contenuTmp.Id);
+							BusinessResult<decimal> brQuantiteEcart = EcartDAL.DonnerQuantiteEcartTotaleParContenuId(contenuTrace.Id);
 							br.Merge(brQuantiteEcart);
 							if (!br.IsSuccess)
 							{
 								break;
 							}
 
-							contenuTmp.QuantiteEcartTotale = brQuantiteEcart.Value;
+							contenuTrace.QuantiteEcartTotale = brQuantiteEcart.Value;
 						}
 
 						// The session is completed only when every load and quantity succeeded.
@@ -340,27 +340,27 @@ namespace Lanlavik.GC.Cuverie.Traçabilite.DAL
 					{
 						br.Value.Contenus.AddRange(contenus.Values);
 						br.Value.Interventions.AddRange(interventions.Values);
-						foreach (Contenu contenuTmp in br.Value.Contenus)
+						foreach (Contenu contenuTrace in br.Value.Contenus)
 						{
 							// Quantité en mouvement de stock
-							BusinessResult<decimal> brQuantiteStock = StockContenantDAL.DonnerQuantiteMvtStockParContenuId(contenuTmp.Id, contenuTmp.DtCreation, DateTime.Today);
+							BusinessResult<decimal> brQuantiteStock = StockContenantDAL.DonnerQuantiteMvtStockParContenuId(contenuTrace.Id, contenuTrace.DtCreation, DateTime.Today);
 							br.Merge(brQuantiteStock);
 							if (!br.IsSuccess)
 							{
 								break;
 							}
 
-							contenuTmp.QuantiteMvtStockTotale = brQuantiteStock.Value;
+							contenuTrace.QuantiteMvtStockTotale = brQuantiteStock.Value;
 
 							// Quantité en écart total
-							BusinessResult<decimal> brQuantiteEcart = EcartDAL.DonnerQuantiteEcartTotaleParContenuId(contenuTmp.Id);
+							BusinessResult<decimal> brQuantiteEcart = EcartDAL.DonnerQuantiteEcartTotaleParContenuId(contenuTrace.Id);
 							br.Merge(brQuantiteEcart);
 							if (!br.IsSuccess)
 							{
 								break;
 							}
 
-							contenuTmp.QuantiteEcartTotale = brQuantiteEcart.Value;
+							contenuTrace.QuantiteEcartTotale = brQuantiteEcart.Value;
 						}
 
 						if (br.IsSuccess)
