@@ -172,7 +172,7 @@ ORDER BY cn.Code";
         internal static List<ContenuListe> ChargerContenusListes(ContenuListeLookupFilter filtre, ContenuListeInfosAChargerEnum contenuListeInfosACharger, ContenantListeInfosAChargerEnum contenantListeInfosACharger, BusinessResult br)
         {
             var listeContenus = new List<ContenuListe>();
-            var contenusTmp = new List<ContenuListe>();
+            var listeContenusIndividuels = new List<ContenuListe>();
             var contenantsListesParContenusIds = new Dictionary<Guid, ContenantListe>();
             // Without the Infos flag nothing is loaded and the empty list is returned.
             if ((contenuListeInfosACharger & ContenuListeInfosAChargerEnum.Infos) != ContenuListeInfosAChargerEnum.Infos) return listeContenus;
@@ -286,7 +286,7 @@ ORDER BY im.Code";
                             // provides.
                             contenantsListesParContenusIds.Add(contenu.Id, contenant);
 
-                            contenusTmp.Add(contenu);
+                            listeContenusIndividuels.Add(contenu);
                         }
                     }
                 }
@@ -304,12 +304,12 @@ ORDER BY im.Code";
                 {
                     // Stack contenus are added only if every step so far has succeeded, so a
                     // failed stack load returns no partial stack rows.
-                    contenusTmp.AddRange(listeContenusPilesDeBarriques);
+                    listeContenusIndividuels.AddRange(listeContenusPilesDeBarriques);
                 }
 
                 // Discrepancy totals, stock movements and time spent are filled in inside the same
                 // session, before it is completed.
-                br.Merge(CompleterContenusListes(filtre, contenusTmp, contenantsListesParContenusIds, contenantListeInfosACharger));
+                br.Merge(CompleterContenusListes(filtre, listeContenusIndividuels, contenantsListesParContenusIds, contenantListeInfosACharger));
 
                 if (br.IsSuccess)
                 {
@@ -320,7 +320,7 @@ ORDER BY im.Code";
             {
                 // Grouping runs after the session is closed and only on success; on failure the
                 // returned list stays empty.
-                TraiterLesContenusPourGererLesGroupes(contenusTmp, listeContenus, listeContenusAppartenantAUnGroupe, listeContenusGroupes, listeDerniersMouvementsPourGroupesContenants, contenantsListesParContenusIds, filtre);
+                TraiterLesContenusPourGererLesGroupes(listeContenusIndividuels, listeContenus, listeContenusAppartenantAUnGroupe, listeContenusGroupes, listeDerniersMouvementsPourGroupesContenants, contenantsListesParContenusIds, filtre);
             }
 
 

@@ -333,21 +333,21 @@ namespace Lanlavik.GC.Cuverie.Parametres.DAL
 						while (dr.Read())
 						{
 							memeCode.Value = true;
-							string temp = (string)dr[0];
+							string code = (string)dr[0];
 							// Only the text after the last underscore is treated as a counter; a
 							// code with no underscore still sets Value to true but adds nothing to
 							// the list.
-							Int32 indexPosition = temp.LastIndexOf("_", StringComparison.OrdinalIgnoreCase);
+							Int32 indexPosition = code.LastIndexOf("_", StringComparison.OrdinalIgnoreCase);
 							if (indexPosition != -1)
 							{
-								temp = temp.Substring(indexPosition + 1);
-								Int32 compteurTemp;
+								code = code.Substring(indexPosition + 1);
+								Int32 compteurSuffixe;
 								// Suffixes that are not whole numbers are skipped, so "CUVE_A"
 								// counts as a match but leaves the counter unchanged. Example:
 								// codes "CUVE_3", "CUVE_12" and "CUVE_A" give a counter of 12.
-								if (Int32.TryParse(temp, out compteurTemp))
+								if (Int32.TryParse(code, out compteurSuffixe))
 								{
-									listeCompteur.Add(compteurTemp);
+									listeCompteur.Add(compteurSuffixe);
 								}
 							}
 						}
