@@ -83,9 +83,9 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 }
 
                 //Création du MvtDetail vin de base
-                BusinessResult brTmp = new BusinessResult();
-                AjouterMvtDetail(chaptalisation.VinBase, chaptalisation.Id, brTmp);
-                br.Merge(brTmp);
+                BusinessResult brAjout = new BusinessResult();
+                AjouterMvtDetail(chaptalisation.VinBase, chaptalisation.Id, brAjout);
+                br.Merge(brAjout);
                 // Any early return leaves the session without Complete, so the chaptalisation row
                 // inserted above is not committed.
                 if (!br.IsSuccess)
@@ -94,9 +94,9 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 }
 
                 //Création du MvtDetail vin obtenu
-                brTmp = new BusinessResult();
-                AjouterMvtDetail(chaptalisation.VinObtenu, chaptalisation.Id, brTmp);
-                br.Merge(brTmp);
+                brAjout = new BusinessResult();
+                AjouterMvtDetail(chaptalisation.VinObtenu, chaptalisation.Id, brAjout);
+                br.Merge(brAjout);
                 if (!br.IsSuccess)
                 {
                     return br;
@@ -105,8 +105,8 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 //Création du MvtDetail avec liqueur
                 if (chaptalisation.Liqueur != null && (!Lanlavik.GuidHelper.IsNullOrEmpty(chaptalisation.Liqueur.ContenuAvantMvtId)) && (!Lanlavik.GuidHelper.IsNullOrEmpty(chaptalisation.Liqueur.ContenuApresMvtId)))
                 {
-                    AjouterMvtDetail(chaptalisation.Liqueur, chaptalisation.Id, brTmp);
-                    br.Merge(brTmp);
+                    AjouterMvtDetail(chaptalisation.Liqueur, chaptalisation.Id, brAjout);
+                    br.Merge(brAjout);
                     if (!br.IsSuccess)
                     {
                         return br;
@@ -142,32 +142,32 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
 
             using (GC.Common.GCDataAccessSession gcbd = new GC.Common.GCDataAccessSession(br, typeof(InterventionDAL)))
             {
-                BusinessResult brTmp;
+                BusinessResult brModification;
 
                 //Mise à jour du mouvementDetailLot vin de base
-                brTmp = new BusinessResult();
+                brModification = new BusinessResult();
                 // Order of updates is base wine, liqueur, then obtained wine; the first failure
                 // stops the rest and skips the commit.
-                ModifierMvtDetail(chaptalisation.VinBase, brTmp);
-                br.Merge(brTmp);
+                ModifierMvtDetail(chaptalisation.VinBase, brModification);
+                br.Merge(brModification);
                 if (!br.IsSuccess)
                 {
                     return br;
                 }
 
                 //Mise à jour du mouvementDetail Liqueur
-                brTmp = new BusinessResult();
-                ModifierMvtDetail(chaptalisation.Liqueur, brTmp);
-                br.Merge(brTmp);
+                brModification = new BusinessResult();
+                ModifierMvtDetail(chaptalisation.Liqueur, brModification);
+                br.Merge(brModification);
                 if (!br.IsSuccess)
                 {
                     return br;
                 }
 
                 //On met à jour le mouvementDetailLot obtenu
-                brTmp = new BusinessResult();
-                ModifierMvtDetail(chaptalisation.VinObtenu, brTmp);
-                br.Merge(brTmp);
+                brModification = new BusinessResult();
+                ModifierMvtDetail(chaptalisation.VinObtenu, brModification);
+                br.Merge(brModification);
                 if (!br.IsSuccess)
                 {
                     return br;
@@ -363,20 +363,20 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 }
 
                 //Création du MvtDetailLot d'origine
-                var brTmp = new BusinessResult();
+                var brAjout = new BusinessResult();
                 // The origin and obtained lot details are always written, with no check on their
                 // container ids.
-                AjouterMvtDetail(degorgement.LotOrigine, degorgement.Id, brTmp);
-                br.Merge(brTmp);
+                AjouterMvtDetail(degorgement.LotOrigine, degorgement.Id, brAjout);
+                br.Merge(brAjout);
                 if (!br.IsSuccess)
                 {
                     return br;
                 }
 
                 //Création du MvtDetailLot de destination
-                brTmp = new BusinessResult();
-                AjouterMvtDetail(degorgement.LotObtenu, degorgement.Id, brTmp);
-                br.Merge(brTmp);
+                brAjout = new BusinessResult();
+                AjouterMvtDetail(degorgement.LotObtenu, degorgement.Id, brAjout);
+                br.Merge(brAjout);
                 if (!br.IsSuccess)
                 {
                     return br;
@@ -385,9 +385,9 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 //Création du MvtDetail Liqueur si il y a eu retour de sol
                 if ((!Lanlavik.GuidHelper.IsNullOrEmpty(degorgement.Liqueur.ContenuAvantMvtId)) && (!Lanlavik.GuidHelper.IsNullOrEmpty(degorgement.Liqueur.ContenuApresMvtId)))
                 {
-                    brTmp = new BusinessResult();
-                    AjouterMvtDetail(degorgement.Liqueur, degorgement.Id, brTmp);
-                    br.Merge(brTmp);
+                    brAjout = new BusinessResult();
+                    AjouterMvtDetail(degorgement.Liqueur, degorgement.Id, brAjout);
+                    br.Merge(brAjout);
                     if (!br.IsSuccess)
                     {
                         return br;
@@ -397,9 +397,9 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 //Création du MvtDetail BVD si il y a eu des BVD
                 if ((!Lanlavik.GuidHelper.IsNullOrEmpty(degorgement.BVD.ContenuAvantMvtId)) && (!Lanlavik.GuidHelper.IsNullOrEmpty(degorgement.BVD.ContenuApresMvtId)))
                 {
-                    brTmp = new BusinessResult();
-                    AjouterMvtDetail(degorgement.BVD, degorgement.Id, brTmp);
-                    br.Merge(brTmp);
+                    brAjout = new BusinessResult();
+                    AjouterMvtDetail(degorgement.BVD, degorgement.Id, brAjout);
+                    br.Merge(brAjout);
                     if (!br.IsSuccess)
                     {
                         return br;
@@ -409,9 +409,9 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 //Création du MvtDetail RetourDoseuse si il y a eu du retour doseuse
                 if ((!Lanlavik.GuidHelper.IsNullOrEmpty(degorgement.RetourDoseuse.ContenuAvantMvtId)) && (!Lanlavik.GuidHelper.IsNullOrEmpty(degorgement.RetourDoseuse.ContenuApresMvtId)))
                 {
-                    brTmp = new BusinessResult();
-                    AjouterMvtDetail(degorgement.RetourDoseuse, degorgement.Id, brTmp);
-                    br.Merge(brTmp);
+                    brAjout = new BusinessResult();
+                    AjouterMvtDetail(degorgement.RetourDoseuse, degorgement.Id, brAjout);
+                    br.Merge(brAjout);
                     if (!br.IsSuccess)
                     {
                         return br;
@@ -513,9 +513,9 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 }
 
                 //Recupère MvtLotOrigine
-                BusinessResult brTmp = new BusinessResult();
-                IList<MvtDetail> listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.LotOrigine, brTmp);
-                br.Merge(brTmp);
+                BusinessResult brListeDetails = new BusinessResult();
+                IList<MvtDetail> listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.LotOrigine, brListeDetails);
+                br.Merge(brListeDetails);
                 if (!br.IsSuccess)
                 {
                     return br;
@@ -525,8 +525,8 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 //Recupère liqueur
                 MvtDetail mvtDetailDefaut = new MvtDetail();
                 MvtDetailRules.Initialiser(mvtDetailDefaut);
-                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.Liqueur, brTmp);
-                br.Merge(brTmp);
+                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.Liqueur, brListeDetails);
+                br.Merge(brListeDetails);
                 if (!br.IsSuccess)
                 {
                     return br;
@@ -536,8 +536,8 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 br.Value.Liqueur = listeDetails.DefaultIfEmpty(mvtDetailDefaut).First();
 
                 //Recupère le mvtLotObtenu
-                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.LotObtenu, brTmp);
-                br.Merge(brTmp);
+                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.LotObtenu, brListeDetails);
+                br.Merge(brListeDetails);
                 if (!br.IsSuccess)
                 {
                     return br;
@@ -547,8 +547,8 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 //Recupère le mvtBVD
                 MvtDetail mvtDetailDefautBVD = new MvtDetail();
                 MvtDetailRules.Initialiser(mvtDetailDefautBVD);
-                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.BVD, brTmp);
-                br.Merge(brTmp);
+                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.BVD, brListeDetails);
+                br.Merge(brListeDetails);
                 if (!br.IsSuccess)
                 {
                     return br;
@@ -560,8 +560,8 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 //Recupère le mvtDetail retour doseuse
                 MvtDetail mvtDetailDefautRetour = new MvtDetail();
                 MvtDetailRules.Initialiser(mvtDetailDefautRetour);
-                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.RetourDoseuse, brTmp);
-                br.Merge(brTmp);
+                listeDetails = ChargerListeMvtDetailsParMouvementId(degorgementId, TypeMvtDetailEnum.RetourDoseuse, brListeDetails);
+                br.Merge(brListeDetails);
                 if (!br.IsSuccess)
                 {
                     return br;
@@ -635,9 +635,9 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 //Charge la perte
                 if (!GuidHelper.IsNullOrEmpty(mouvementId))
                 {
-                    var brTemp = new BusinessResult();
-                    Intervention intervention = ChargerInterventionParMouvementId(mouvementId.Value, InterventionInfosAChargerEnum.Origine, brTemp);
-                    br.Merge(brTemp);
+                    var brIntervention = new BusinessResult();
+                    Intervention intervention = ChargerInterventionParMouvementId(mouvementId.Value, InterventionInfosAChargerEnum.Origine, brIntervention);
+                    br.Merge(brIntervention);
                     if (!br.IsSuccess)
                     {
                         return br;
@@ -662,56 +662,56 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
             BusinessResult br = new BusinessResult();
             using (var gcbd = new GC.Common.GCDataAccessSession(br, typeof(InterventionDAL)))
             {
-                BusinessResult brTmp;
+                BusinessResult brModification;
 
                 //Mise à jour du MvtDetail de l'origine
-                brTmp = new BusinessResult();
-                ModifierMvtDetail(degorgement.LotOrigine, brTmp);
-                br.Merge(brTmp);
+                brModification = new BusinessResult();
+                ModifierMvtDetail(degorgement.LotOrigine, brModification);
+                br.Merge(brModification);
                 if (!br.IsSuccess)
                 {
                     return br;
                 }
 
                 //On met à jour le mouvement Liqueur
-                brTmp = new BusinessResult();
-                ModifierMvtDetail(degorgement.Liqueur, brTmp);
-                br.Merge(brTmp);
+                brModification = new BusinessResult();
+                ModifierMvtDetail(degorgement.Liqueur, brModification);
+                br.Merge(brModification);
                 if (!br.IsSuccess)
                 {
                     return br;
                 }
 
                 //On met à jour le mouvement du Lot obtenu
-                brTmp = new BusinessResult();
-                ModifierMvtDetail(degorgement.LotObtenu, brTmp);
-                br.Merge(brTmp);
+                brModification = new BusinessResult();
+                ModifierMvtDetail(degorgement.LotObtenu, brModification);
+                br.Merge(brModification);
                 if (!br.IsSuccess)
                 {
                     return br;
                 }
 
                 //On met à jour le mouvement BVD
-                brTmp = new BusinessResult();
-                ModifierMvtDetail(degorgement.BVD, brTmp);
-                br.Merge(brTmp);
+                brModification = new BusinessResult();
+                ModifierMvtDetail(degorgement.BVD, brModification);
+                br.Merge(brModification);
                 if (!br.IsSuccess)
                 {
                     return br;
                 }
 
                 //On met à jour le mouvement RetourDoseuse
-                brTmp = new BusinessResult();
-                ModifierMvtDetail(degorgement.RetourDoseuse, brTmp);
-                br.Merge(brTmp);
+                brModification = new BusinessResult();
+                ModifierMvtDetail(degorgement.RetourDoseuse, brModification);
+                br.Merge(brModification);
                 if (!br.IsSuccess)
                 {
                     return br;
                 }
 
                 // Mise à jour des fournitures
-                brTmp = SauverDegorgementFourniture(degorgement);
-                br.Merge(brTmp);
+                brModification = SauverDegorgementFourniture(degorgement);
+                br.Merge(brModification);
                 if (!br.IsSuccess)
                 {
                     return br;
