@@ -402,13 +402,13 @@ namespace Lanlavik.GC.Cuverie.Entretiens
                     }
                     else
                     {
-                        EntretienContenuGroupeContenant tempEntretienContenu = new EntretienContenuGroupeContenant();
-                        tempEntretienContenu.GroupeContenantsId = entretienContenu.GroupeContenantsId;
+                        EntretienContenuGroupeContenant nouvelEntretienContenuGrpContenant = new EntretienContenuGroupeContenant();
+                        nouvelEntretienContenuGrpContenant.GroupeContenantsId = entretienContenu.GroupeContenantsId;
                         if (entretienContenu.ContenuId.HasValue)
                         {
-                            tempEntretienContenu.ContenusDuGroupe.Add(entretienContenu.ContenuId.Value);
+                            nouvelEntretienContenuGrpContenant.ContenusDuGroupe.Add(entretienContenu.ContenuId.Value);
                         }
-                        lstEntretienContenuGrpContenant.Add(tempEntretienContenu);
+                        lstEntretienContenuGrpContenant.Add(nouvelEntretienContenuGrpContenant);
                     }
                 }
             }
