@@ -58,14 +58,14 @@ namespace Lanlavik.GC.Cuverie.Interventions
             var br = new BusinessResult();
             InventaireService serviceInventaire = new InventaireService();
             ContenuService serviceContenu = new ContenuService();
-            BusinessResult brTemp;
+            BusinessResult brContenu;
             for (int i = 0; i < coupageSynchro.ListeContenusId.Count; i++)
             {
-                ContenuListe contenuListe = serviceInventaire.ChargerContenuListe(coupageSynchro.ListeContenusId[i], default(Guid?), null, coupageSynchro.Dt, ContenuListeInfosAChargerEnum.ContenuEntreprisePrincipale, ContenantListeInfosAChargerEnum.CodeLieu, out brTemp);
-                br.Merge(brTemp);
+                ContenuListe contenuListe = serviceInventaire.ChargerContenuListe(coupageSynchro.ListeContenusId[i], default(Guid?), null, coupageSynchro.Dt, ContenuListeInfosAChargerEnum.ContenuEntreprisePrincipale, ContenantListeInfosAChargerEnum.CodeLieu, out brContenu);
+                br.Merge(brContenu);
                 if (!br.IsSuccess) { return br; }
-                Contenu contenu = serviceContenu.ChargerContenuParContenantIdEnDate(contenuListe.ContenantListe.Id, coupageSynchro.Dt, out brTemp);
-                br.Merge(brTemp);
+                Contenu contenu = serviceContenu.ChargerContenuParContenantIdEnDate(contenuListe.ContenantListe.Id, coupageSynchro.Dt, out brContenu);
+                br.Merge(brContenu);
                 if (!br.IsSuccess) { return br; }
                 // Only when the container now holds other contents: the share is re-keyed under
                 // the current id, so each id in the list keeps exactly one entry in
@@ -92,11 +92,11 @@ namespace Lanlavik.GC.Cuverie.Interventions
             BusinessResult<Dictionary<Guid, Guid>> br = new BusinessResult<Dictionary<Guid, Guid>>();
             br.Value = new Dictionary<Guid, Guid>();
             ContenuService serviceContenu = new ContenuService();
-            BusinessResult brTemp;
+            BusinessResult brContenu;
             foreach (Guid contenantId in listeContenantsIds)
             {
-                Contenu contenu = serviceContenu.ChargerContenuParContenantIdEnDate(contenantId, date, out brTemp);
-                br.Merge(brTemp);
+                Contenu contenu = serviceContenu.ChargerContenuParContenantIdEnDate(contenantId, date, out brContenu);
+                br.Merge(brContenu);
                 if (!br.IsSuccess) { return br; }
                 // An empty container at that date gives null and is skipped rather than failing
                 // the call.

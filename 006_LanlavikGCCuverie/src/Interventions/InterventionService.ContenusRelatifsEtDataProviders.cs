@@ -30,9 +30,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
         {
             br = new BusinessResult();
             List<ContenuListe> listeContenus = new List<ContenuListe>();
-            BusinessResult brTemp;
-            List<ContenuListe> listeDestinations = ChargerListeContenusRelatifsADesMvtDetails(remplissage.Destinations, dtIntervention, out brTemp);
-            br.Merge(brTemp);
+            BusinessResult brDestinations;
+            List<ContenuListe> listeDestinations = ChargerListeContenusRelatifsADesMvtDetails(remplissage.Destinations, dtIntervention, out brDestinations);
+            br.Merge(brDestinations);
             if (br.IsSuccess)
             {
                 listeContenus.AddRange(listeDestinations);
@@ -47,9 +47,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
         {
             br = new BusinessResult();
             List<ContenuListe> listeContenus = new List<ContenuListe>();
-            BusinessResult brTemp;
-            List<ContenuListe> listeDestinations = ChargerListeContenusRelatifsADesMvtDetails(apport.Destinations, dtIntervention, out brTemp);
-            br.Merge(brTemp);
+            BusinessResult brDestinations;
+            List<ContenuListe> listeDestinations = ChargerListeContenusRelatifsADesMvtDetails(apport.Destinations, dtIntervention, out brDestinations);
+            br.Merge(brDestinations);
             if (br.IsSuccess)
             {
                 listeContenus.AddRange(listeDestinations);
@@ -63,9 +63,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
         {
             br = new BusinessResult();
             List<ContenuListe> listeContenus = new List<ContenuListe>();
-            BusinessResult brTemp;
-            List<ContenuListe> listeOrigines = ChargerListeContenusRelatifsADesMvtDetails(sortie.Origines, dtIntervention, out brTemp);
-            br.Merge(brTemp);
+            BusinessResult brOrigines;
+            List<ContenuListe> listeOrigines = ChargerListeContenusRelatifsADesMvtDetails(sortie.Origines, dtIntervention, out brOrigines);
+            br.Merge(brOrigines);
             if (br.IsSuccess)
             {
                 listeContenus.AddRange(listeOrigines);
@@ -108,9 +108,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
         {
             br = new BusinessResult();
             List<ContenuListe> listeContenus = new List<ContenuListe>();
-            BusinessResult brTemp;
-            List<ContenuListe> listeDestinations = ChargerListeContenusRelatifsADesMvtDetails(inventaireDepart.Destinations, dtIntervention, out brTemp);
-            br.Merge(brTemp);
+            BusinessResult brDestinations;
+            List<ContenuListe> listeDestinations = ChargerListeContenusRelatifsADesMvtDetails(inventaireDepart.Destinations, dtIntervention, out brDestinations);
+            br.Merge(brDestinations);
             if (br.IsSuccess)
             {
                 listeContenus.AddRange(listeDestinations);
@@ -256,11 +256,11 @@ namespace Lanlavik.GC.Cuverie.Interventions
             List<ContenuListe> listeContenus = new List<ContenuListe>();
             if (mvtDetails != null)
             {
-                BusinessResult brTemp;
+                BusinessResult brContenus;
                 List<MvtDetail> listAppelsMethode = new List<MvtDetail>();
                 listAppelsMethode.Add(mvtDetails);
-                listeContenus = ChargerListeContenusRelatifsADesMvtDetails(listAppelsMethode, dtIntervention, out brTemp);
-                br.Merge(brTemp);
+                listeContenus = ChargerListeContenusRelatifsADesMvtDetails(listAppelsMethode, dtIntervention, out brContenus);
+                br.Merge(brContenus);
             }
             // The value is set only on success, so a failed load leaves it unset rather than
             // handing back a partial list.
@@ -279,9 +279,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
         {
             br = new BusinessResult();
             List<ContenuListe> listeContenus = new List<ContenuListe>();
-            BusinessResult brTemp;
-            List<ContenuListe> listeDestinations = ChargerListeContenusRelatifsADesOpeDetails(operation.Details, dtIntervention, out brTemp);
-            br.Merge(brTemp);
+            BusinessResult brDestinations;
+            List<ContenuListe> listeDestinations = ChargerListeContenusRelatifsADesOpeDetails(operation.Details, dtIntervention, out brDestinations);
+            br.Merge(brDestinations);
             if (br.IsSuccess)
             {
                 listeContenus.AddRange(listeDestinations);
@@ -419,19 +419,19 @@ namespace Lanlavik.GC.Cuverie.Interventions
         private BusinessResult AjouterProduitListeEtDepotDansDetailsMouvementDivers(Intervention intervention, GestionCom.Stock.Divers mvtDiversARenvoyer)
         {
             BusinessResult br = new BusinessResult();
-            BusinessResult brTemp;
+            BusinessResult brChargement;
             // Both products are loaded through the shared product service; a failure on either
             // returns before any line is added.
             IProduitService gcService = SharedServiceProviderHelper<IProduitService>.Instance;
-            GestionCom.Produits.Produit produitOrigine = gcService.ChargerProduitParId(intervention.Degorgement.ProduitCommercialisableOrigId.Value, out brTemp);
+            GestionCom.Produits.Produit produitOrigine = gcService.ChargerProduitParId(intervention.Degorgement.ProduitCommercialisableOrigId.Value, out brChargement);
 
-            br.Merge(brTemp);
+            br.Merge(brChargement);
             if (!br.IsSuccess)
             {
                 return br;
             }
-            GestionCom.Produits.Produit produitDestination = gcService.ChargerProduitParId(intervention.Degorgement.ProduitCommercialisableDestId.Value, out brTemp);
-            br.Merge(brTemp);
+            GestionCom.Produits.Produit produitDestination = gcService.ChargerProduitParId(intervention.Degorgement.ProduitCommercialisableDestId.Value, out brChargement);
+            br.Merge(brChargement);
             if (!br.IsSuccess)
             {
                 return br;
@@ -450,8 +450,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
                                                                         intervention.Dt,
                                                                         ContenuListeInfosAChargerEnum.InfoDetail,
                                                                         ContenantListeInfosAChargerEnum.InfoDetailEmplacementPosition,
-                                                                        out brTemp);
-                br.Merge(brTemp);
+                                                                        out brChargement);
+                br.Merge(brChargement);
                 if (!br.IsSuccess)
                 {
                     return br;
@@ -495,13 +495,13 @@ namespace Lanlavik.GC.Cuverie.Interventions
         private static BusinessResult AjouterFournituresDansDetailsMouvementDivers(Intervention intervention, GestionCom.Stock.Divers mvtDiversARenvoyer)
         {
             BusinessResult br = new BusinessResult();
-            BusinessResult brTemp;
+            BusinessResult brProduit;
             // Each supply becomes a line with its own depot, lot and quantity and a content
             // quantity of zero. The first product load failure returns at once.
             foreach (var fourniture in intervention.Degorgement.Fournitures)
             {
-                var produit = SharedServiceProviderHelper<IProduitService>.Instance.ChargerProduitParId(fourniture.ProduitId, out brTemp);
-                br.Merge(brTemp);
+                var produit = SharedServiceProviderHelper<IProduitService>.Instance.ChargerProduitParId(fourniture.ProduitId, out brProduit);
+                br.Merge(brProduit);
                 if (!br.IsSuccess)
                 {
                     return br;
