@@ -28,9 +28,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
                 return intervention;
             }
 
-            BusinessResult brTmp;
-            CompleterInterventionAvecDescriptions(intervention, out brTmp);
-            br.Merge(brTmp);
+            BusinessResult brChargement;
+            CompleterInterventionAvecDescriptions(intervention, out brChargement);
+            br.Merge(brChargement);
             if (!br.IsSuccess)
             {
                 return intervention;
@@ -40,8 +40,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
             // Otherwise the caller gets the empty list created above, never null.
             if ((interventionInfosACharger & InterventionInfosAChargerEnum.DetailOperationNumOpe) > 0)
             {
-                listeContenus = ChargerListeContenusRelatifsAUneIntervention(intervention, out brTmp);
-                br.Merge(brTmp);
+                listeContenus = ChargerListeContenusRelatifsAUneIntervention(intervention, out brChargement);
+                br.Merge(brChargement);
             }
             return intervention;
         }
@@ -56,9 +56,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
             // is requested.
             if (br.IsSuccess && intervention != null && (interventionInfosACharger & InterventionInfosAChargerEnum.DetailOperationNumOpe) > 0)
             {
-                BusinessResult brTmp;
-                listeContenus = ChargerListeContenusRelatifsAUneIntervention(intervention, out brTmp);
-                br.Merge(brTmp);
+                BusinessResult brContenus;
+                listeContenus = ChargerListeContenusRelatifsAUneIntervention(intervention, out brContenus);
+                br.Merge(brContenus);
             }
             return intervention;
         }
@@ -82,8 +82,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
                 GroupeContenantsService groupeContenantsService = new GroupeContenantsService();
                 // A failure to load the groups is merged into br but does not stop the loop. The
                 // query below still receives br, and only then is IsSuccess checked.
-                var listeGroupes = groupeContenantsService.ChargerGroupesContenants(out var brTmp);
-                br.Merge(brTmp);
+                var listeGroupes = groupeContenantsService.ChargerGroupesContenants(out var brGroupes);
+                br.Merge(brGroupes);
                 var dicoGroupes = GroupeContenantsRules.TransformerGroupesEnDicoGroupes(listeGroupes);
                 // The list is copied with ToList because Contenants is modified inside the loop.
                 // Removing items from the list being enumerated would throw.
@@ -118,8 +118,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
             {
                 // Description failures are merged but do not stop the loop. The list is still
                 // returned even when br reports a failure.
-                CompleterInterventionAvecDescriptions(intervention, out var brTmp);
-                br.Merge(brTmp);
+                CompleterInterventionAvecDescriptions(intervention, out var brDescriptions);
+                br.Merge(brDescriptions);
             }
 
             return interventions;
@@ -137,8 +137,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
                 // requested, and their interventions are appended in that order.
                 if (appliERPSaisieACharger.HasFlag(ERPApplicationEnum.Cuverie))
                 {
-                    var intervCuverie = ChargerInterventionsAvecFiltre(filtre, interventionInfosACharger, out var brTmp);
-                    result.Merge(brTmp);
+                    var intervCuverie = ChargerInterventionsAvecFiltre(filtre, interventionInfosACharger, out var brIntervCuverie);
+                    result.Merge(brIntervCuverie);
                     if (result.IsSuccess)
                     {
                         interventions.AddRange(intervCuverie);
@@ -290,11 +290,11 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     if (!listeContenants.IsNullOrEmpty())
                     {
                         ContenantService contenantService = new ContenantService();
-                        var dicoContenantsTmp = contenantService.ChargerCodesContenantsDepuisListeId(listeContenants.ToList());
-                        result.Merge(dicoContenantsTmp);
+                        var brCodesContenants = contenantService.ChargerCodesContenantsDepuisListeId(listeContenants.ToList());
+                        result.Merge(brCodesContenants);
                         if (result.IsSuccess)
                         {
-                            dicoContenants = dicoContenantsTmp.Value;
+                            dicoContenants = brCodesContenants.Value;
                         }
                     }
                     Dictionary<Guid, string> dicoLots = null;
@@ -302,24 +302,24 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     // skips the remaining lookups and no interventions are built.
                     if (result.IsSuccess && !listeLots.IsNullOrEmpty())
                     {
-                        var dicoLotsTmp = SharedServiceProviderHelper<ILotService>.Instance.ChargerNrLotsDepuisListeId(listeLots.ToList());
-                        result.Merge(dicoLotsTmp);
+                        var brNrLots = SharedServiceProviderHelper<ILotService>.Instance.ChargerNrLotsDepuisListeId(listeLots.ToList());
+                        result.Merge(brNrLots);
                         if (result.IsSuccess)
                         {
-                            dicoLots = dicoLotsTmp.Value;
+                            dicoLots = brNrLots.Value;
                         }
                     }
                     if (result.IsSuccess)
                     {
-                        var dicoProduitsTmp = SharedServiceProviderHelper<IProduitService>.Instance.ChargerCodesProduitDepuisListeId(hashsetProduits.ToList());
-                        result.Merge(dicoProduitsTmp);
+                        var brCodesProduits = SharedServiceProviderHelper<IProduitService>.Instance.ChargerCodesProduitDepuisListeId(hashsetProduits.ToList());
+                        result.Merge(brCodesProduits);
                         if (result.IsSuccess)
                         {
                             // Interventions are built only after every code dictionary has loaded,
                             // so each one is built from a complete set of lookups.
                             foreach (var degorgement in degorgements.Value)
                             {
-                                interventions.Add(InterventionTransformation.DegorgementGCversIntervention(degorgement, dicoContenants, dicoProduitsTmp.Value, dicoLots));
+                                interventions.Add(InterventionTransformation.DegorgementGCversIntervention(degorgement, dicoContenants, brCodesProduits.Value, dicoLots));
                             }
                         }
                     }
@@ -369,11 +369,11 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     if (!listeContenants.IsNullOrEmpty())
                     {
                         ContenantService contenantService = new ContenantService();
-                        var dicoContenantsTmp = contenantService.ChargerCodesContenantsDepuisListeId(listeContenants.ToList());
-                        result.Merge(dicoContenantsTmp);
+                        var brCodesContenants = contenantService.ChargerCodesContenantsDepuisListeId(listeContenants.ToList());
+                        result.Merge(brCodesContenants);
                         if (result.IsSuccess)
                         {
-                            dicoContenants = dicoContenantsTmp.Value;
+                            dicoContenants = brCodesContenants.Value;
                         }
                     }
 
@@ -439,11 +439,11 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     if (!listeContenants.IsNullOrEmpty())
                     {
                         ContenantService contenantService = new ContenantService();
-                        var dicoContenantsTmp = contenantService.ChargerCodesContenantsDepuisListeId(listeContenants.ToList());
-                        result.Merge(dicoContenantsTmp);
+                        var brCodesContenants = contenantService.ChargerCodesContenantsDepuisListeId(listeContenants.ToList());
+                        result.Merge(brCodesContenants);
                         if (result.IsSuccess)
                         {
-                            dicoContenants = dicoContenantsTmp.Value;
+                            dicoContenants = brCodesContenants.Value;
                         }
                     }
 
@@ -502,11 +502,11 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     if (!listeContenants.IsNullOrEmpty())
                     {
                         ContenantService contenantService = new ContenantService();
-                        var dicoContenantsTmp = contenantService.ChargerCodesContenantsDepuisListeId(listeContenants.ToList());
-                        result.Merge(dicoContenantsTmp);
+                        var brCodesContenants = contenantService.ChargerCodesContenantsDepuisListeId(listeContenants.ToList());
+                        result.Merge(brCodesContenants);
                         if (result.IsSuccess)
                         {
-                            dicoContenants = dicoContenantsTmp.Value;
+                            dicoContenants = brCodesContenants.Value;
                         }
                     }
 
@@ -535,8 +535,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
             // Unit parameters are needed by every description lookup below, so a failure to load
             // them ends the method before any description is set.
             ParamUniteContenuService paramUniteContenuService = new ParamUniteContenuService();
-            var paramUniteContenu = paramUniteContenuService.ChargerParamUniteContenu(out var brTmp);
-            br.Merge(brTmp);
+            var paramUniteContenu = paramUniteContenuService.ChargerParamUniteContenu(out var brParamUniteContenu);
+            br.Merge(brParamUniteContenu);
             if (!br.IsSuccess)
             {
                 return;
