@@ -115,9 +115,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
         {
             var arcService = new ArcService();
 
-            BusinessResult brTmp;
-            var listeArcs = TraçabiliteRules.DonnerArcsRemplissageLotsVendanges(remplissage, contenuRemplissage, out brTmp);
-            br.Merge(brTmp);
+            BusinessResult brArcs;
+            var listeArcs = TraçabiliteRules.DonnerArcsRemplissageLotsVendanges(remplissage, contenuRemplissage, out brArcs);
+            br.Merge(brArcs);
             // The test is on the accumulated result, so an earlier failure in br also stops the
             // saving of arcs.
             if (!br.IsSuccess)
@@ -127,8 +127,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
             foreach (var arc in listeArcs)
             {
                 //Sauvegarder le lien avec le(s) lot(s) de vendanges associé(s)
-                arcService.SauverArc(arc, out brTmp);
-                br.Merge(brTmp);
+                arcService.SauverArc(arc, out brArcs);
+                br.Merge(brArcs);
                 // Arcs saved before a failure are not removed here; undoing them depends on the
                 // surrounding transaction.
                 if (!br.IsSuccess)
@@ -144,9 +144,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
         {
             var arcService = new ArcService();
 
-            BusinessResult brTmp;
-            var listeArcs = TraçabiliteRules.DonnerArcsApportLotsVendanges(apport, contenuApport, out brTmp);
-            br.Merge(brTmp);
+            BusinessResult brArcs;
+            var listeArcs = TraçabiliteRules.DonnerArcsApportLotsVendanges(apport, contenuApport, out brArcs);
+            br.Merge(brArcs);
             if (!br.IsSuccess)
             {
                 return;
@@ -154,8 +154,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
             foreach (var arc in listeArcs)
             {
                 //Sauvegarder le lien avec le(s) lot(s) de vendanges associé(s)
-                arcService.SauverArc(arc, out brTmp);
-                br.Merge(brTmp);
+                arcService.SauverArc(arc, out brArcs);
+                br.Merge(brArcs);
                 if (!br.IsSuccess)
                 {
                     return;
@@ -166,7 +166,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         private void MettreAJourOperationsApresMouvementAvecContenusDescendance(Intervention intervention, List<Traçabilite.Contenu> listeContenus, BusinessResult br)
         {
             var inventaireService = new InventaireService();
-            BusinessResult brTmp;
+            BusinessResult brContenu;
             var contenuInfosAchargerEnum = ContenuListeInfosAChargerEnum.Infos;
             var contenantInfosAChargerEnum = ContenantListeInfosAChargerEnum.Stockages;
 
@@ -184,9 +184,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
                         {
                             //Le contenu du groupe est celui du détail à son noeud (par ex N0).
                             //On va chercher son père à ce noeud dans la descendance, ici N-1.
-                            var contenuDuGroupe = inventaireService.ChargerContenuListe(contenuDuGroupeId, default(Guid?), null, intervention.Dt, contenuInfosAchargerEnum, contenantInfosAChargerEnum, out brTmp);
-                            br.Merge(brTmp);
-                            if (!brTmp.IsSuccess)
+                            var contenuDuGroupe = inventaireService.ChargerContenuListe(contenuDuGroupeId, default(Guid?), null, intervention.Dt, contenuInfosAchargerEnum, contenantInfosAChargerEnum, out brContenu);
+                            br.Merge(brContenu);
+                            if (!brContenu.IsSuccess)
                             {
                                 // A failure ends the group loop early.
                                 break;
@@ -220,9 +220,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     //Sinon simple contenu
                     else
                     {
-                        var contenuDetail = inventaireService.ChargerContenuListe(opeDetail.ContenuId, opeDetail.GroupeContenantsId, opeDetail.ContenusDuGroupe, intervention.Dt, contenuInfosAchargerEnum, contenantInfosAChargerEnum, out brTmp);
-                        br.Merge(brTmp);
-                        if (!brTmp.IsSuccess)
+                        var contenuDetail = inventaireService.ChargerContenuListe(opeDetail.ContenuId, opeDetail.GroupeContenantsId, opeDetail.ContenusDuGroupe, intervention.Dt, contenuInfosAchargerEnum, contenantInfosAChargerEnum, out brContenu);
+                        br.Merge(brContenu);
+                        if (!brContenu.IsSuccess)
                         {
                             // In this single-content branch, a failure leaves the whole detail
                             // loop of the current operation, not only this detail.
@@ -261,7 +261,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         {           
             var contenuService = new ContenuService();
             doitRecalculerTempsPassage = false;
-            BusinessResult brTmp;
+            BusinessResult brContenu;
             // A HashSet is used because several details can point to the same generated content,
             // and each content should be saved only once.
             var listeContenusAModifier = new HashSet<Traçabilite.Contenu>();
@@ -295,8 +295,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     {
                         // This assumes that a detail without a group always has ContenuAvantMvtId;
                         // .Value throws otherwise.
-                        var contenuAvantMvt = contenuService.ChargerContenu(mvtDetail.ContenuAvantMvtId.Value, intervention.Dt, out brTmp);
-                        br.Merge(brTmp);
+                        var contenuAvantMvt = contenuService.ChargerContenu(mvtDetail.ContenuAvantMvtId.Value, intervention.Dt, out brContenu);
+                        br.Merge(brContenu);
                         if (!br.IsSuccess)
                         {
                             return;
@@ -316,9 +316,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     if (!listeContenusAModifierPourLeMvtDetailCourant.IsNullOrEmpty())
                     {
                         var stadeContenuService = new StadeContenuService();
-                        var doitRecalculerTempsPassageTmp = false;
+                        var doitRecalculerTempsPassageDetail = false;
                         //Modifier les produits sur les contenus créés
-                        br.Merge(RepercuterInfosDetailSurContenu(intervention, dictionnaireInfosMvtDetailParMvtDetailId, listeStadesContenus, listeContenusAModifier, dateInintialeDuContenuGenere, listeContenusAModifierPourLeMvtDetailCourant, mvtDetail, stadeContenuService, out doitRecalculerTempsPassageTmp));
+                        br.Merge(RepercuterInfosDetailSurContenu(intervention, dictionnaireInfosMvtDetailParMvtDetailId, listeStadesContenus, listeContenusAModifier, dateInintialeDuContenuGenere, listeContenusAModifierPourLeMvtDetailCourant, mvtDetail, stadeContenuService, out doitRecalculerTempsPassageDetail));
                         if (!br.IsSuccess)
                         {
                             return;
@@ -327,7 +327,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                         // clear a true coming from the date update or an earlier detail.
                         if (!doitRecalculerTempsPassage)
                         {
-                            doitRecalculerTempsPassage = doitRecalculerTempsPassageTmp;
+                            doitRecalculerTempsPassage = doitRecalculerTempsPassageDetail;
                         }
                     }
                 }
@@ -337,8 +337,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
             //Mettre à jour les contenus créés avec le produit et/ou température
             foreach (var cont in listeContenusAModifier)
             {
-                contenuService.ModifierContenu(cont, true, out brTmp);
-                br.Merge(brTmp);
+                contenuService.ModifierContenu(cont, true, out brContenu);
+                br.Merge(brContenu);
                 if (!br.IsSuccess)
                 {
                     return;
@@ -372,8 +372,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
                         {
                             // The product is compared before it is overwritten, because the check
                             // needs both the old and the new product type.
-                            var doitRecalculerTempsPassageTmp = VerifierSiTypeProduitDifferentPourReclaculerTempsPassage(cont.ProduitId, dictionnaireInfosMvtDetailParMvtDetailId[mvtDetail.Id].ProduitId);
-                            br.Merge(doitRecalculerTempsPassageTmp);
+                            var brTypeProduitDifferent = VerifierSiTypeProduitDifferentPourReclaculerTempsPassage(cont.ProduitId, dictionnaireInfosMvtDetailParMvtDetailId[mvtDetail.Id].ProduitId);
+                            br.Merge(brTypeProduitDifferent);
                             if (!br.IsSuccess)
                             {
                                 return br;
@@ -382,7 +382,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                             // contents cannot reset it to false.
                             if (!doitRecalculerTempsPassage)
                             {
-                                doitRecalculerTempsPassage = doitRecalculerTempsPassageTmp.Value;
+                                doitRecalculerTempsPassage = brTypeProduitDifferent.Value;
                             }
                             cont.ProduitId = dictionnaireInfosMvtDetailParMvtDetailId[mvtDetail.Id].ProduitId;
                         }
@@ -420,23 +420,23 @@ namespace Lanlavik.GC.Cuverie.Interventions
             //Verif si inventaire de depart et temps passage saisi !=
             if (string.Equals(intervention.TypeMvtId, CuverieCst.TypeMvt.InventaireDeDepart, StringComparison.OrdinalIgnoreCase))
             {
-                foreach (var tmpPassageSaisi in dictionnaireInfosMvtDetailParMvtDetailId[mvtDetail.Id].TempsPassagesSaisis)
+                foreach (var tempsPassageSaisi in dictionnaireInfosMvtDetailParMvtDetailId[mvtDetail.Id].TempsPassagesSaisis)
                 {
-                    var tmpPassageCont = cont.TempsPassages.Find(x => x.TypeContenant == tmpPassageSaisi.TypeContenant);
+                    var tempsPassageContenu = cont.TempsPassages.Find(x => x.TypeContenant == tempsPassageSaisi.TypeContenant);
                     // The comparison goes both ways. A container type entered with days but absent
                     // from the content, or a different day count, means a change. The second loop
                     // then catches types on the content that were not entered.
-                    if ((tmpPassageCont == null && tmpPassageSaisi.NbreJours > 0) || (tmpPassageCont != null && tmpPassageSaisi.NbreJours != tmpPassageCont.NbreJours))
+                    if ((tempsPassageContenu == null && tempsPassageSaisi.NbreJours > 0) || (tempsPassageContenu != null && tempsPassageSaisi.NbreJours != tempsPassageContenu.NbreJours))
                     {
                         return true;
                     }
                 }
-                foreach (var tmpPassageCont in cont.TempsPassages)
+                foreach (var tempsPassageContenu in cont.TempsPassages)
                 {
-                    var tmpPassageSaisi = dictionnaireInfosMvtDetailParMvtDetailId[mvtDetail.Id].TempsPassagesSaisis.Find(x => x.TypeContenant == tmpPassageCont.TypeContenant);
+                    var tempsPassageSaisi = dictionnaireInfosMvtDetailParMvtDetailId[mvtDetail.Id].TempsPassagesSaisis.Find(x => x.TypeContenant == tempsPassageContenu.TypeContenant);
                     // A type with zero days on one side and absent on the other is not counted as
                     // a change.
-                    if ((tmpPassageSaisi == null && tmpPassageCont.NbreJours > 0) || (tmpPassageSaisi != null && tmpPassageSaisi.NbreJours != tmpPassageCont.NbreJours))
+                    if ((tempsPassageSaisi == null && tempsPassageContenu.NbreJours > 0) || (tempsPassageSaisi != null && tempsPassageSaisi.NbreJours != tempsPassageContenu.NbreJours))
                     {
                         return true;
                     }
@@ -482,7 +482,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
         private BusinessResult RecalculerTempsPassage(Intervention intervention, Dictionary<Guid, InfosIntervDetail> dictionnaireInfosMvtDetailParMvtDetailId)
         {
             var result = new BusinessResult();
-            BusinessResult brTmp;
+            BusinessResult brContenu;
             var inventaireService = new InventaireService();
             var listeContenusAModifier = new List<Traçabilite.Contenu>();
 
@@ -508,9 +508,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
                         {
                             // The load result is merged into result, so errors merged earlier
                             // are kept.
-                            var contenuMvtDetailDestination = inventaireService.ChargerContenuListe(conDestGroupeApresMvtId, default(Guid?), null, intervention.Dt, ContenuListeInfosAChargerEnum.Infos, ContenantListeInfosAChargerEnum.Stockages, out brTmp);
-                            result.Merge(brTmp);
-                            if (!brTmp.IsSuccess)
+                            var contenuMvtDetailDestination = inventaireService.ChargerContenuListe(conDestGroupeApresMvtId, default(Guid?), null, intervention.Dt, ContenuListeInfosAChargerEnum.Infos, ContenantListeInfosAChargerEnum.Stockages, out brContenu);
+                            result.Merge(brContenu);
+                            if (!brContenu.IsSuccess)
                             {
                                 return result;
                             }
@@ -527,15 +527,15 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     {
                         // This assumes a non-group detail has both ContenuApresMvtId and
                         // ContenuAvantMvtId.
-                        var contenuMvtDetailDestination = inventaireService.ChargerContenuListe(mvtDetail.ContenuApresMvtId.Value, default(Guid?), null, intervention.Dt, ContenuListeInfosAChargerEnum.Infos, ContenantListeInfosAChargerEnum.Stockages, out brTmp);
-                        result.Merge(brTmp);
-                        if (!brTmp.IsSuccess)
+                        var contenuMvtDetailDestination = inventaireService.ChargerContenuListe(mvtDetail.ContenuApresMvtId.Value, default(Guid?), null, intervention.Dt, ContenuListeInfosAChargerEnum.Infos, ContenantListeInfosAChargerEnum.Stockages, out brContenu);
+                        result.Merge(brContenu);
+                        if (!brContenu.IsSuccess)
                         {
                             return result;
                         }
-                        var contenuMvtDetailOrigine = inventaireService.ChargerContenuListe(mvtDetail.ContenuAvantMvtId.Value, default(Guid?), null, intervention.Dt, ContenuListeInfosAChargerEnum.Infos, ContenantListeInfosAChargerEnum.Stockages, out brTmp);
-                        result.Merge(brTmp);
-                        if (!brTmp.IsSuccess)
+                        var contenuMvtDetailOrigine = inventaireService.ChargerContenuListe(mvtDetail.ContenuAvantMvtId.Value, default(Guid?), null, intervention.Dt, ContenuListeInfosAChargerEnum.Infos, ContenantListeInfosAChargerEnum.Stockages, out brContenu);
+                        result.Merge(brContenu);
+                        if (!brContenu.IsSuccess)
                         {
                             return result;
                         }
