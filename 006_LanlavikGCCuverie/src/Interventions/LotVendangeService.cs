@@ -68,20 +68,20 @@ namespace Lanlavik.GC.Cuverie.Interventions
             {
                 foreach (Guid lotVendangeId in lotsVendangeIds)
                 {
-                    BusinessResult brTemp = serviceAnalyse.SupprimerAnalysesParLotVendangeId(lotVendangeId);
-                    br.Merge(brTemp);
+                    BusinessResult brSuppression = serviceAnalyse.SupprimerAnalysesParLotVendangeId(lotVendangeId);
+                    br.Merge(brSuppression);
                     if (!br.IsSuccess) { return br; }
                     // The lot is read before it is deleted because its ContenuId is needed
                     // afterwards to delete the linked contents.
-                    LotVendange lotVendange = LotVendangeDAL.ChargerLotVendangeParId(lotVendangeId, brTemp);
-                    br.Merge(brTemp);
+                    LotVendange lotVendange = LotVendangeDAL.ChargerLotVendangeParId(lotVendangeId, brSuppression);
+                    br.Merge(brSuppression);
                     if (!br.IsSuccess) { return br; }
-                    LotVendangeDAL.SupprimerLotVendangeParId(lotVendangeId, brTemp);
-                    br.Merge(brTemp);
+                    LotVendangeDAL.SupprimerLotVendangeParId(lotVendangeId, brSuppression);
+                    br.Merge(brSuppression);
                     if (!br.IsSuccess) { return br; }
                     ContenuService serviceContenu = new ContenuService();
-                    serviceContenu.SupprimerContenuParId(lotVendange.ContenuId, out brTemp);
-                    br.Merge(brTemp);
+                    serviceContenu.SupprimerContenuParId(lotVendange.ContenuId, out brSuppression);
+                    br.Merge(brSuppression);
                     if (!br.IsSuccess) { return br; }
                 }
                 // Only reached when every lot succeeded; an empty id list still completes an empty
@@ -119,9 +119,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     contenu.Id = lotVendange.ContenuId;
                     contenu.QuantiteInitiale = lotVendange.Quantite;
                     ContenuService serviceContenu = new ContenuService();
-                    BusinessResult brTemp;
-                    serviceContenu.AjouterContenu(contenu,out brTemp);
-                    br.Merge(brTemp);
+                    BusinessResult brContenu;
+                    serviceContenu.AjouterContenu(contenu,out brContenu);
+                    br.Merge(brContenu);
 
                     if (!br.IsSuccess) { return; }
                     LotVendangeDAL.AjouterLotVendange(lotVendange, out numero, br);

@@ -63,14 +63,14 @@ namespace Lanlavik.GC.Cuverie.Interventions
         /// <param name="br">Résultat métier recevant les violations</param>
         private void Controler(ModeleIntervention modeleIntervention, BusinessResult br)
         {
-            // Violations are gathered in brTemp and merged into br only at the end, so the
+            // Violations are gathered in brViolations and merged into br only at the end, so the
             // data-access calls below can keep checking br.IsSuccess for technical errors alone.
-            BusinessResult brTemp = new BusinessResult();
+            BusinessResult brViolations = new BusinessResult();
 
             if (ModeleInterventionDAL.ExisterCodeModeleIntervention(modeleIntervention, br))
             {
                 // Le code "{0}" existe déjà, merci d'en saisir un nouveau.
-                brTemp.EntitiesRef[modeleIntervention].PropertiesRef["Code"].Violations.Add(
+                brViolations.EntitiesRef[modeleIntervention].PropertiesRef["Code"].Violations.Add(
                                             BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja,
                                             BusinessViolationLevel.Error,
                                             BusinessErrorResCuverie.ErreursCommunesCV.CodeExisteDeja, modeleIntervention.Code);
@@ -81,7 +81,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
             if (ModeleInterventionDAL.ExisterLibelleModeleIntervention(modeleIntervention, br))
             {
                 // Le libellé "{0}" existe déjà, merci d'en saisir un nouveau.
-                brTemp.EntitiesRef[modeleIntervention].PropertiesRef["Libelle"].Violations.Add(
+                brViolations.EntitiesRef[modeleIntervention].PropertiesRef["Libelle"].Violations.Add(
                                             BusinessErrorKindsCommon.ErreursGeneriques.DonneeExisteDeja,
                                             BusinessViolationLevel.Error,
                                             BusinessErrorResCuverie.ErreursCommunesCV.LibelleExisteDeja, modeleIntervention.Libelle);
@@ -100,7 +100,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
                     if (dateDerniereUtilisation.Value > modeleIntervention.DtReforme.Value)
                     {
                         // La date de reforme ne peut pas être inférieure à la date de la dernière utilisation du modèle d'intervention ({0})
-                        brTemp.EntitiesRef[modeleIntervention].PropertiesRef["DtReforme"].Violations.Add(
+                        brViolations.EntitiesRef[modeleIntervention].PropertiesRef["DtReforme"].Violations.Add(
                                                     BusinessErrorKindsCuverie.ModelesInterventions.DateReformeInferieureDateDerniereUtilisation,
                                                     BusinessViolationLevel.Error,BusinessErrorResCuverie.ModelesInterventions.DateReformeInferieureDateDerniereUtilisation, dateDerniereUtilisation.Value.ToShortDateString());
                     }
@@ -108,7 +108,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
             }
             // Merged last so that br.IsSuccess turns false on any violation, which blocks the save
             // in SauverModeleIntervention.
-            br.Merge(brTemp);
+            br.Merge(brViolations);
         }
     }
 }
