@@ -626,9 +626,9 @@ namespace Lanlavik.GC.Cuverie.Moulinette.DAL
             {
                 // The group is loaded with its own BusinessResult, then merged, so its errors
                 // reach the caller's br as well.
-                BusinessResult brTemp = new BusinessResult();        
-                groupeContenants = ChargerGroupeContenantsParId(groupeContenantsIdTrouve, brTemp);
-                br.Merge(brTemp);                                          
+                BusinessResult brGroupeContenants = new BusinessResult();        
+                groupeContenants = ChargerGroupeContenantsParId(groupeContenantsIdTrouve, brGroupeContenants);
+                br.Merge(brGroupeContenants);                                          
             }
 
             return appartientAUnGroupe;
