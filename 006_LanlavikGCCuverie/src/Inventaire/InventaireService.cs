@@ -93,7 +93,7 @@ namespace Lanlavik.GC.Cuverie.Inventaire
             TraçabiliteService traçaService = new TraçabiliteService();
 
             // Chargement de l'inventaire à la date
-            BusinessResult brTemp;
+            BusinessResult brContenus;
             // The inventory is taken at filtre.Dt with everything visible, except empty fillings,
             // and is restricted to the requested company and place.
             ContenuListeLookupFilter contenuListeLookupFilter = new ContenuListeLookupFilter { Date = filtre.Dt };
@@ -103,8 +103,8 @@ namespace Lanlavik.GC.Cuverie.Inventaire
             ContenantListeLookupFilterRules.InitialiserPourToutVoir(contenuListeLookupFilter.ContenantFiltre);
             contenuListeLookupFilter.ContenantFiltre.EntrepriseId = filtre.EntrepriseId;
             contenuListeLookupFilter.ContenantFiltre.LieuId = filtre.LieuId;
-            List<ContenuListe> contenus = ChargerContenusListes(contenuListeLookupFilter, ContenuListeInfosAChargerEnum.ProduitEtContexteGeographiqueEtMillesime, ContenantListeInfosAChargerEnum.TypeContenantEtLieuStockageEtEntreprise, out brTemp);
-            br.Merge(brTemp);
+            List<ContenuListe> contenus = ChargerContenusListes(contenuListeLookupFilter, ContenuListeInfosAChargerEnum.ProduitEtContexteGeographiqueEtMillesime, ContenantListeInfosAChargerEnum.TypeContenantEtLieuStockageEtEntreprise, out brContenus);
+            br.Merge(brContenus);
             if (!br.IsSuccess)
             {
                 return lstStocksParFamille;
@@ -115,9 +115,9 @@ namespace Lanlavik.GC.Cuverie.Inventaire
             IEnumerable<ContenuListe> inventaireFiltre = ContenuListeRules.FiltrerListeContenus(contenus, contenuListeLookupFilter);
 
             // Chargement des traças à la date
-            BusinessResult brTemp2;
-            ParamCampagne paramCampagne = paramCampService.ChargerParamCampagne(out brTemp2);
-            br.Merge(brTemp2);
+            BusinessResult brParamCampagne;
+            ParamCampagne paramCampagne = paramCampService.ChargerParamCampagne(out brParamCampagne);
+            br.Merge(brParamCampagne);
             if (!br.IsSuccess)
             {
                 return lstStocksParFamille;
@@ -127,18 +127,18 @@ namespace Lanlavik.GC.Cuverie.Inventaire
             // at that date itself, not at the campaign end.
             CampagneHelper.DonnerDatesCampagne(filtre.Dt.Year, paramCampagne, out dtDebut, out dtFin);
             dtFin = filtre.Dt;
-            BusinessResult brTemp3;
-            List<Contenu> remplissages = traçaService.DonnerListeRemplissages(dtDebut, dtFin, out brTemp3);
-            br.Merge(brTemp3);
+            BusinessResult brRemplissages;
+            List<Contenu> remplissages = traçaService.DonnerListeRemplissages(dtDebut, dtFin, out brRemplissages);
+            br.Merge(brRemplissages);
             if (!br.IsSuccess)
             {
                 return lstStocksParFamille;
             }
 
             // Charger les produits
-            BusinessResult brTemp4;
-            List<Produit> produits = produitService.ChargerProduits(out brTemp4);
-            br.Merge(brTemp4);
+            BusinessResult brProduits;
+            List<Produit> produits = produitService.ChargerProduits(out brProduits);
+            br.Merge(brProduits);
             if (!br.IsSuccess)
             {
                 return lstStocksParFamille;
@@ -396,18 +396,18 @@ namespace Lanlavik.GC.Cuverie.Inventaire
             ContenuListeInfosAChargerEnum contenuListeInfosACharger = ContenuListeInfosAChargerEnum.ProduitEtContexteGeographiqueEtMillesime;
             ContenantListeInfosAChargerEnum contenantListeInfosACharger = ContenantListeInfosAChargerEnum.TypeContenantEtLieuStockageEtChaisDetailleEtLocalisationEtEntreprise;
 
-            BusinessResult brTemp;
+            BusinessResult brContenu;
             if (!GuidHelper.IsNullOrEmpty(groupeContenantsId))
             {
                 List<ContenuListe> contenusDuGroupe = new List<ContenuListe>();
                 foreach (Guid contenuIdDuGroupe in contenusIdsDuGroupe)
                 {
-                    ContenuListe contenuDuGroupe = ChargerContenuListe(contenuIdDuGroupe, null, null, dt, contenuListeInfosACharger, contenantListeInfosACharger, out brTemp);
-                    br.Merge(brTemp);
+                    ContenuListe contenuDuGroupe = ChargerContenuListe(contenuIdDuGroupe, null, null, dt, contenuListeInfosACharger, contenantListeInfosACharger, out brContenu);
+                    br.Merge(brContenu);
                     // Loading of the group members stops at the first failure or the first content
                     // not found, so the synthetic group content is built from the members read so
                     // far.
-                    if (!brTemp.IsSuccess || contenuDuGroupe == null)
+                    if (!brContenu.IsSuccess || contenuDuGroupe == null)
                     {
                         break;
                     }
@@ -422,21 +422,21 @@ namespace Lanlavik.GC.Cuverie.Inventaire
 
                 listeContenus.AddRange(contenuDuGroupePasDansListeEntites);
 
-                BusinessResult brTemp2;
-                GroupeContenants groupeContenants = groupeContenantsService.ChargerGroupeContenantsParId((Guid)groupeContenantsId, out brTemp2);
-                br.Merge(brTemp2);
+                BusinessResult brGroupeContenants;
+                GroupeContenants groupeContenants = groupeContenantsService.ChargerGroupeContenantsParId((Guid)groupeContenantsId, out brGroupeContenants);
+                br.Merge(brGroupeContenants);
                 if (br.IsSuccess)
                 {
-                    ContenuListe contenuListeTemp = ContenuListeRules.CreerContenuListePourUnGroupeDeContenants(groupeContenants, contenusDuGroupe);
-                    contenuId = contenuListeTemp.Id;
-                    listeContenus.Add(contenuListeTemp);
+                    ContenuListe contenuListeGroupe = ContenuListeRules.CreerContenuListePourUnGroupeDeContenants(groupeContenants, contenusDuGroupe);
+                    contenuId = contenuListeGroupe.Id;
+                    listeContenus.Add(contenuListeGroupe);
                 }
             }
             else if (contenuId.HasValue)
             {
-                ContenuListe contenuListe = ChargerContenuListe(contenuId.Value, null, null, dt, contenuListeInfosACharger, contenantListeInfosACharger, out brTemp);
-                br.Merge(brTemp);
-                if (brTemp.IsSuccess && contenuListe != null)
+                ContenuListe contenuListe = ChargerContenuListe(contenuId.Value, null, null, dt, contenuListeInfosACharger, contenantListeInfosACharger, out brContenu);
+                br.Merge(brContenu);
+                if (brContenu.IsSuccess && contenuListe != null)
                 {
                     listeContenus.Add(contenuListe);
                 }
@@ -468,9 +468,9 @@ namespace Lanlavik.GC.Cuverie.Inventaire
                 {
                     // Charger les caracteristiques du groupe
                     GroupeContenantsService groupeContenantsService = new GroupeContenantsService();
-                    BusinessResult brTemp;
-                    GroupeContenants groupeContenants = groupeContenantsService.ChargerGroupeContenantsParId((Guid)groupeContenantsId, out brTemp);
-                    br.Merge(brTemp);
+                    BusinessResult brGroupeContenants;
+                    GroupeContenants groupeContenants = groupeContenantsService.ChargerGroupeContenantsParId((Guid)groupeContenantsId, out brGroupeContenants);
+                    br.Merge(brGroupeContenants);
 
                     // A group that cannot be loaded gives null, or whatever error is in br.
                     if (!br.IsSuccess || groupeContenants == null)
@@ -506,13 +506,13 @@ namespace Lanlavik.GC.Cuverie.Inventaire
             Requires.NotNull(contenantListeIds, "contenantListeIds");
             BusinessResult<List<ContenuListe>> br = new BusinessResult<List<ContenuListe>> { Value = new List<ContenuListe>() };
 
-            BusinessResult brTemp = new BusinessResult();
+            BusinessResult brContenuListe = new BusinessResult();
 
             foreach (Guid contenantListeId in contenantListeIds)
             {
                 ContenuListe contenuListe = InventaireDAL.ChargerContenuListePourUnContenantADate(contenantListeId, dt, ContenuListeInfosAChargerEnum.ProduitEtContexteGeographiqueEtMillesime,
-                    ContenantListeInfosAChargerEnum.TypeContenantEtLieuStockageEtChaisDetailleEtLocalisationEtEntreprise, brTemp);
-                br.Merge(brTemp);
+                    ContenantListeInfosAChargerEnum.TypeContenantEtLieuStockageEtChaisDetailleEtLocalisationEtEntreprise, brContenuListe);
+                br.Merge(brContenuListe);
                 br.Value.Add(contenuListe);
             }
 
