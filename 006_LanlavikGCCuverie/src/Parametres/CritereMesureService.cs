@@ -93,15 +93,15 @@ namespace Lanlavik.GC.Cuverie.Parametres
         /// </summary>
         private void Controler(IEnumerable<CritereMesure> criteresMesuresAjoutes, IEnumerable<CritereMesure> criteresMesuresModifies, BusinessResult br)
         {
-            BusinessResult brTmp = new BusinessResult();
-            IEnumerable<CritereMesure> criteresMesuresEnBase = ChargerCriteresMesures(out brTmp);
-            if (brTmp.IsSuccess)
+            BusinessResult brCriteresMesures = new BusinessResult();
+            IEnumerable<CritereMesure> criteresMesuresEnBase = ChargerCriteresMesures(out brCriteresMesures);
+            if (brCriteresMesures.IsSuccess)
             {
                 ControlerUniciteCodeLibelleCriteres(criteresMesuresAjoutes, criteresMesuresEnBase, br);
                 ControlerUniciteCodeLibelleCriteres(criteresMesuresModifies, criteresMesuresEnBase, br);
             }
             else
-                br.Merge(brTmp);
+                br.Merge(brCriteresMesures);
         }
 
         /// <summary>

@@ -60,9 +60,9 @@ namespace Lanlavik.GC.Cuverie.Parametres
                         // Le contenu initial doit avoir la même date de première utilisation du contenant
                         // (utile pour le tri pour connaitre la première opération sur un cotenant).
                         ContenuService contenuService = new ContenuService();
-                        BusinessResult brTmp;
-                        Contenu contenuInitial = contenuService.ChargerContenuInitial(cuve.Id, out brTmp);
-                        br.Merge(brTmp);
+                        BusinessResult brContenuInitial;
+                        Contenu contenuInitial = contenuService.ChargerContenuInitial(cuve.Id, out brContenuInitial);
+                        br.Merge(brContenuInitial);
                         
                         if (br.IsSuccess && contenuInitial != null)
                         {
@@ -93,10 +93,10 @@ namespace Lanlavik.GC.Cuverie.Parametres
                             return;
                         
                         ParamUniteContenuService paramUniteContenuService = new ParamUniteContenuService();
-                        BusinessResult brTmp;
+                        BusinessResult brParamUnite;
 
-                        ParamUniteContenu paramUnite = paramUniteContenuService.ChargerParamUniteContenu(out brTmp);
-                        br.Merge(brTmp);
+                        ParamUniteContenu paramUnite = paramUniteContenuService.ChargerParamUniteContenu(out brParamUnite);
+                        br.Merge(brParamUnite);
 
                         // Without a unit parameter, a new tank is saved with no initial contents.
                         if (br.IsSuccess && paramUnite != null)
@@ -117,17 +117,17 @@ namespace Lanlavik.GC.Cuverie.Parametres
                     if (cuve.DtReforme.HasValue)
                     {
                         GroupeContenantsService groupeContenantsService = new GroupeContenantsService();
-                        BusinessResult brTmp;
+                        BusinessResult brAppartenanceGroupe;
 
-                        bool contenantEnGroupe = groupeContenantsService.ContenantAppartientAUnGroupeEnDate(cuve.Id, cuve.DtReforme.Value, out GroupeContenants groupeRetour, out brTmp);
-                        br.Merge(brTmp);
+                        bool contenantEnGroupe = groupeContenantsService.ContenantAppartientAUnGroupeEnDate(cuve.Id, cuve.DtReforme.Value, out GroupeContenants groupeRetour, out brAppartenanceGroupe);
+                        br.Merge(brAppartenanceGroupe);
 
                         if (br.IsSuccess && contenantEnGroupe)
                         {
-                            BusinessResult brTmp2;
+                            BusinessResult brDegroupement;
 
-                            groupeContenantsService.DegrouperContenantEnDate(cuve.Id, cuve.DtReforme.Value, out brTmp2);
-                            br.Merge(brTmp2);
+                            groupeContenantsService.DegrouperContenantEnDate(cuve.Id, cuve.DtReforme.Value, out brDegroupement);
+                            br.Merge(brDegroupement);
                         }
                     }
                 }
@@ -148,9 +148,9 @@ namespace Lanlavik.GC.Cuverie.Parametres
             br = new BusinessResult();
 
             ContenuService contenuService = new ContenuService();
-            BusinessResult brTmp;
-            Contenu contenuInitial = contenuService.ChargerContenuInitial(cuveId, out brTmp);
-            br.Merge(brTmp);
+            BusinessResult brContenuInitial;
+            Contenu contenuInitial = contenuService.ChargerContenuInitial(cuveId, out brContenuInitial);
+            br.Merge(brContenuInitial);
 
             if (br.IsSuccess)
             {
@@ -197,9 +197,9 @@ namespace Lanlavik.GC.Cuverie.Parametres
                     cuve.Code = codesContenantsACreer[i];
                     cuve.Id = Guid.NewGuid();
                     cuve.DtReforme = null;
-                    BusinessResult brTmp;
-                    SauverCuve(cuve, out brTmp);
-                    br.Merge(brTmp);
+                    BusinessResult brSauvegarde;
+                    SauverCuve(cuve, out brSauvegarde);
+                    br.Merge(brSauvegarde);
 
                     if (!br.IsSuccess)
                         break;
@@ -221,28 +221,28 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
             // Contrôle de la cohérence contenant (car la cuve a des propriétés du contenant et la cuve en hérite)
             ContenantService contService = new ContenantService();
-            BusinessResult brTmp;
-            // The return value of Controler and brTmp are merged separately: the return goes
-            // straight into br and decides whether to stop, while brTmp is kept for the end.
-            br.Merge(contService.Controler(cuveAControler, out brTmp));
+            BusinessResult brControle;
+            // The return value of Controler and brControle are merged separately: the return goes
+            // straight into br and decides whether to stop, while brControle is kept for the end.
+            br.Merge(contService.Controler(cuveAControler, out brControle));
             if (!br.IsSuccess)
                 return;
 
-            brTotal.Merge(brTmp);
+            brTotal.Merge(brControle);
 
-            Cuve cuveExistante = ChargerCuveParId(cuveAControler.Id, out brTmp);
-            br.Merge(brTmp);
+            Cuve cuveExistante = ChargerCuveParId(cuveAControler.Id, out brControle);
+            br.Merge(brControle);
 
             if (!br.IsSuccess)
                 return;
 
             if (cuveExistante != null)
             {
-                br.Merge(contService.ControlerModifications(cuveAControler, cuveExistante, out brTmp));
+                br.Merge(contService.ControlerModifications(cuveAControler, cuveExistante, out brControle));
                 if (!br.IsSuccess)
                     return;
 
-                brTotal.Merge(brTmp);
+                brTotal.Merge(brControle);
             }
 
             br.Merge(brTotal);
