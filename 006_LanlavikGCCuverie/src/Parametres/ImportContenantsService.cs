@@ -37,7 +37,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
             // model was accepted.
             BusinessResult<List<ModeleBarrique>> result = new BusinessResult<List<ModeleBarrique>> { Value = new List<ModeleBarrique>() };
             List<ModeleBarrique> resultListeModelesBarrique = new List<ModeleBarrique>();
-            BusinessResult resultTmp = new BusinessResult();
+            BusinessResult resultService = new BusinessResult();
             int nbModelesBarriqueImportes = 0;
 
             // Every save below, including lookup values created on the fly, belongs to this
@@ -50,32 +50,32 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 // is then extended in memory as values are created, so it always mirrors what this
                 // session has saved.
                 TypeBoisService serviceTypeBois = new TypeBoisService();
-                List<TypeBois> listeTypesBois = serviceTypeBois.ChargerCodesLibelles(out resultTmp);
-                result.Merge(resultTmp);
+                List<TypeBois> listeTypesBois = serviceTypeBois.ChargerCodesLibelles(out resultService);
+                result.Merge(resultService);
                 if (!result.IsSuccess)
                 {
                     return result;
                 }
 
                 OrigineBoisService serviceOrigineBois = new OrigineBoisService();
-                List<OrigineBois> listeOriginesBois = serviceOrigineBois.ChargerCodesLibelles(out resultTmp);
-                result.Merge(resultTmp);
+                List<OrigineBois> listeOriginesBois = serviceOrigineBois.ChargerCodesLibelles(out resultService);
+                result.Merge(resultService);
                 if (!result.IsSuccess)
                 {
                     return result;
                 }
 
                 TypeGrainService serviceTypeGrain = new TypeGrainService();
-                List<TypeGrain> listeTypesGrain = serviceTypeGrain.ChargerCodesLibelles(out resultTmp);
-                result.Merge(resultTmp);
+                List<TypeGrain> listeTypesGrain = serviceTypeGrain.ChargerCodesLibelles(out resultService);
+                result.Merge(resultService);
                 if (!result.IsSuccess)
                 {
                     return result;
                 }
 
                 TypeChauffeService serviceTypeChauffe = new TypeChauffeService();
-                List<TypeChauffe> listeTypesChauffe = serviceTypeChauffe.ChargerCodesLibelles(out resultTmp);
-                result.Merge(resultTmp);
+                List<TypeChauffe> listeTypesChauffe = serviceTypeChauffe.ChargerCodesLibelles(out resultService);
+                result.Merge(resultService);
                 if (!result.IsSuccess)
                 {
                     return result;
@@ -108,11 +108,11 @@ namespace Lanlavik.GC.Cuverie.Parametres
                     {
                         //Enregistrement du type de bois
                         resultat = new TypeBois { Id = Guid.NewGuid(), Libelle = _modeleBarriqueImporte.TypeBoisLibelle };
-                        serviceTypeBois.SauverCodesLibelles(new List<TypeBois> { resultat }, new List<TypeBois>(), new List<TypeBois>(), out resultTmp);
+                        serviceTypeBois.SauverCodesLibelles(new List<TypeBois> { resultat }, new List<TypeBois>(), new List<TypeBois>(), out resultService);
                         // A failed lookup save is merged into the overall result and stops the
                         // whole loop. Because the result is then no longer a success, nothing from
                         // this import is committed.
-                        result.Merge(resultTmp);
+                        result.Merge(resultService);
                         if (!result.IsSuccess)
                         {
                             break;
@@ -140,8 +140,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                                                               Id = Guid.NewGuid(),
                                                               Libelle = _modeleBarriqueImporte.OrigineBoisLibelle
                                                           };
-                        serviceOrigineBois.SauverCodesLibelles(new List<OrigineBois> { resultatOrigineBois }, new List<OrigineBois>(), new List<OrigineBois>(), out resultTmp);
-                        result.Merge(resultTmp);
+                        serviceOrigineBois.SauverCodesLibelles(new List<OrigineBois> { resultatOrigineBois }, new List<OrigineBois>(), new List<OrigineBois>(), out resultService);
+                        result.Merge(resultService);
                         if (result.IsSuccess == false)
                         {
                             break;
@@ -166,8 +166,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                                                     Id = Guid.NewGuid(),
                                                     Libelle = _modeleBarriqueImporte.TypeGrainLibelle
                                                 };
-                        serviceTypeGrain.SauverCodesLibelles(new List<TypeGrain> { resultatTypeGrain }, new List<TypeGrain>(), new List<TypeGrain>(), out resultTmp);
-                        result.Merge(resultTmp);
+                        serviceTypeGrain.SauverCodesLibelles(new List<TypeGrain> { resultatTypeGrain }, new List<TypeGrain>(), new List<TypeGrain>(), out resultService);
+                        result.Merge(resultService);
                         if (!result.IsSuccess)
                         {
                             break;
@@ -192,8 +192,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                                               Id = Guid.NewGuid(),
                                               Libelle = _modeleBarriqueImporte.TypeChauffeLibelle
                                           };
-                        serviceTypeChauffe.SauverCodesLibelles(new List<TypeChauffe> { typeChauffe }, new List<TypeChauffe>(), new List<TypeChauffe>(), out resultTmp);
-                        result.Merge(resultTmp);
+                        serviceTypeChauffe.SauverCodesLibelles(new List<TypeChauffe> { typeChauffe }, new List<TypeChauffe>(), new List<TypeChauffe>(), out resultService);
+                        result.Merge(resultService);
                         if (!result.IsSuccess)
                         {
                             break;
@@ -308,7 +308,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
             // The counter counts barrels passed to SauverBarrique, even if that save then reports
             // an error that stops the loop.
             BusinessResult resultFinal = new BusinessResult();
-            BusinessResult resultTmp = new BusinessResult();
+            BusinessResult resultService = new BusinessResult();
             int nbBarriquesImportees = 0;
 
             using (GCDataAccessSession dataAccess = new GCDataAccessSession(resultFinal, typeof(ImportContenantsService)))
@@ -322,36 +322,36 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 resultFinal.Merge(resultEntreprise);
                 if (!resultFinal.IsSuccess)
                 {
-                    resultFinal.Merge(resultTmp);
+                    resultFinal.Merge(resultService);
                     return resultFinal;
                 }
 
-                List<Depot> listeDepots = SharedServiceProviderHelper<IDepotService>.Instance.ChargerListeDepots(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                List<Depot> listeDepots = SharedServiceProviderHelper<IDepotService>.Instance.ChargerListeDepots(out resultService);
+                resultFinal.Merge(resultService);
                 if (!resultFinal.IsSuccess)
                 {
                     return resultFinal;
                 }
 
                 BatimentService serviceBatiment = new BatimentService();
-                List<Batiment> listeBatiments = serviceBatiment.ChargerBatiments(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                List<Batiment> listeBatiments = serviceBatiment.ChargerBatiments(out resultService);
+                resultFinal.Merge(resultService);
                 if (!resultFinal.IsSuccess)
                 {
                     return resultFinal;
                 }
 
                 ModeleBarriqueService serviceModeleBarrique = new ModeleBarriqueService();
-                List<ModeleBarrique> listeModelesBarrique = serviceModeleBarrique.ChargerModelesBarriques(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                List<ModeleBarrique> listeModelesBarrique = serviceModeleBarrique.ChargerModelesBarriques(out resultService);
+                resultFinal.Merge(resultService);
                 if (!resultFinal.IsSuccess)
                 {
                     return resultFinal;
                 }
 
                 BarriqueService BarriqueService = new BarriqueService();
-                BarriqueService.ChargerBarriques(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                BarriqueService.ChargerBarriques(out resultService);
+                resultFinal.Merge(resultService);
                 if (!resultFinal.IsSuccess)
                 {
                     return resultFinal;
@@ -360,8 +360,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 ContenantService contenantService = new ContenantService();
                 // Container codes are shared by barrels, vats and stacks, so a barrel code also
                 // clashes with existing vat or stack codes.
-                List<string> listeCodesContenant = contenantService.ChargerCodesContenants(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                List<string> listeCodesContenant = contenantService.ChargerCodesContenants(out resultService);
+                resultFinal.Merge(resultService);
 
                 if (!resultFinal.IsSuccess)
                 {
@@ -518,8 +518,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                             Vinification = _barriqueImportee.Vinification
                         };
 
-                        BarriqueService.SauverBarrique(BarriqueAEnregistrer, out resultTmp);
-                        resultEnregistrement.Merge(resultTmp);
+                        BarriqueService.SauverBarrique(BarriqueAEnregistrer, out resultService);
+                        resultEnregistrement.Merge(resultService);
                         // The save result is merged per row. If it is not a success, the check
                         // below stops the loop and the session is not committed.
                         nbBarriquesImportees++;
@@ -572,7 +572,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
             // The vat import loads its references here and delegates the row loop to
             // EnregistrementCuves. The commit decision stays in this method.
             BusinessResult resultFinal = new BusinessResult();
-            BusinessResult resultTmp = new BusinessResult();
+            BusinessResult resultChargement = new BusinessResult();
             int nbCuvesImportees = 0;
 
             using (GCDataAccessSession dataAccess = new GCDataAccessSession(resultFinal, typeof(ImportContenantsService)))
@@ -584,12 +584,12 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
                 if (!resultFinal.IsSuccess)
                 {
-                    resultFinal.Merge(resultTmp);
+                    resultFinal.Merge(resultChargement);
                     return resultFinal;
                 }
 
-                List<Depot> listeDepots = SharedServiceProviderHelper<IDepotService>.Instance.ChargerListeDepots(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                List<Depot> listeDepots = SharedServiceProviderHelper<IDepotService>.Instance.ChargerListeDepots(out resultChargement);
+                resultFinal.Merge(resultChargement);
 
                 if (!resultFinal.IsSuccess)
                 {
@@ -597,8 +597,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 }
 
                 BatimentService serviceBatiment = new BatimentService();
-                List<Batiment> listeBatiments = serviceBatiment.ChargerBatiments(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                List<Batiment> listeBatiments = serviceBatiment.ChargerBatiments(out resultChargement);
+                resultFinal.Merge(resultChargement);
 
                 if (!resultFinal.IsSuccess)
                 {
@@ -608,8 +608,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 // Vat models, cold types and vat types are lookups that are matched by label and
                 // created on the fly, unlike barrel models, which must already exist.
                 ModeleCuveService serviceModeleCuve = new ModeleCuveService();
-                List<ModeleCuve> listeModelesCuve = serviceModeleCuve.ChargerCodesLibelles(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                List<ModeleCuve> listeModelesCuve = serviceModeleCuve.ChargerCodesLibelles(out resultChargement);
+                resultFinal.Merge(resultChargement);
 
                 if (!resultFinal.IsSuccess)
                 {
@@ -617,8 +617,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 }
 
                 TypeFroidService serviceTypeFroid = new TypeFroidService();
-                List<TypeFroid> listeTypesFroid = serviceTypeFroid.ChargerCodesLibelles(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                List<TypeFroid> listeTypesFroid = serviceTypeFroid.ChargerCodesLibelles(out resultChargement);
+                resultFinal.Merge(resultChargement);
 
                 if (!resultFinal.IsSuccess)
                 {
@@ -626,8 +626,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 }
 
                 TypeCuveService serviceTypeCuve = new TypeCuveService();
-                List<TypeCuve> listeTypesCuve = serviceTypeCuve.ChargerCodesLibelles(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                List<TypeCuve> listeTypesCuve = serviceTypeCuve.ChargerCodesLibelles(out resultChargement);
+                resultFinal.Merge(resultChargement);
 
                 if (!resultFinal.IsSuccess)
                 {
@@ -635,8 +635,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 }
 
                 CuveService cuveService = new CuveService();
-                cuveService.ChargerCuves(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                cuveService.ChargerCuves(out resultChargement);
+                resultFinal.Merge(resultChargement);
 
                 if (!resultFinal.IsSuccess)
                 {
@@ -644,8 +644,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 }
 
                 ContenantService contenantService = new ContenantService();
-                List<string> listeCodesContenant = contenantService.ChargerCodesContenants(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                List<string> listeCodesContenant = contenantService.ChargerCodesContenants(out resultChargement);
+                resultFinal.Merge(resultChargement);
 
                 if (!resultFinal.IsSuccess)
                 {
@@ -705,7 +705,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
             // in place as values and codes are created. The loop stops at the first result that is
             // not a success.
             BusinessResult resultEnregistrement = new BusinessResult();
-            BusinessResult resultTmp = new BusinessResult();
+            BusinessResult resultSauvegarde = new BusinessResult();
             BusinessResult<List<ParamImportCorrespDepots>> resultParamImportCorrespDepots = new BusinessResult<List<ParamImportCorrespDepots>> { Value = new List<ParamImportCorrespDepots>() };
             ParamImportCorrespDepotsService serviceCorrespDepots = new ParamImportCorrespDepotsService();
             // The depot mapping is loaded once for every row. Its result is merged first, so a
@@ -773,8 +773,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 {
                     //Enregistrement du model
                     resultat = new ModeleCuve { Id = Guid.NewGuid(), Libelle = _cuveImportee.ModeleCuveLibelle };
-                    serviceModeleCuve.SauverCodesLibelles(new List<ModeleCuve> { resultat }, new List<ModeleCuve>(), new List<ModeleCuve>(), out resultTmp);
-                    resultEnregistrement.Merge(resultTmp);
+                    serviceModeleCuve.SauverCodesLibelles(new List<ModeleCuve> { resultat }, new List<ModeleCuve>(), new List<ModeleCuve>(), out resultSauvegarde);
+                    resultEnregistrement.Merge(resultSauvegarde);
                     // A failed lookup save ends the loop straight away, so the whole import is not
                     // committed.
                     if (!resultEnregistrement.IsSuccess)
@@ -797,8 +797,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 {
                     //Enregistrement du type de froid
                     resultatTypeFroid = new TypeFroid { Id = Guid.NewGuid(), Libelle = _cuveImportee.TypeFroidLibelle };
-                    serviceTypeFroid.SauverCodesLibelles(new List<TypeFroid> { resultatTypeFroid }, new List<TypeFroid>(), new List<TypeFroid>(), out resultTmp);
-                    resultEnregistrement.Merge(resultTmp);
+                    serviceTypeFroid.SauverCodesLibelles(new List<TypeFroid> { resultatTypeFroid }, new List<TypeFroid>(), new List<TypeFroid>(), out resultSauvegarde);
+                    resultEnregistrement.Merge(resultSauvegarde);
                     if (!resultEnregistrement.IsSuccess)
                     {
                         break;
@@ -819,8 +819,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 {
                     //Enregistrement du type de cuve
                     resultatTypeCuve = new TypeCuve { Id = Guid.NewGuid(), Libelle = _cuveImportee.TypeCuveLibelle };
-                    serviceTypeCuve.SauverCodesLibelles(new List<TypeCuve> { resultatTypeCuve }, new List<TypeCuve>(), new List<TypeCuve>(), out resultTmp);
-                    resultEnregistrement.Merge(resultTmp);
+                    serviceTypeCuve.SauverCodesLibelles(new List<TypeCuve> { resultatTypeCuve }, new List<TypeCuve>(), new List<TypeCuve>(), out resultSauvegarde);
+                    resultEnregistrement.Merge(resultSauvegarde);
                     if (!resultEnregistrement.IsSuccess)
                     {
                         break;
@@ -851,8 +851,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                     // file is saved as is, apart from the Ids, the code and the new Id set above.
                     Cuve cuveAEnregistrer = _cuveImportee as Cuve;
 
-                    cuveService.SauverCuve(cuveAEnregistrer, out resultTmp);
-                    resultEnregistrement.Merge(resultTmp);
+                    cuveService.SauverCuve(cuveAEnregistrer, out resultSauvegarde);
+                    resultEnregistrement.Merge(resultSauvegarde);
                     nbCuvesImportees++;
 
                     // The accepted code is added so a repeat later in the file counts as already
@@ -889,7 +889,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
             // barrels and vats, they skip the depot mapping table, so the location code must match
             // a depot directly.
             BusinessResult resultFinal = new BusinessResult();
-            BusinessResult resultTmp = new BusinessResult();
+            BusinessResult resultChargement = new BusinessResult();
             int nbPilesImportees = 0;
 
             using (GCDataAccessSession dataAccess = new GCDataAccessSession(resultFinal, typeof(ImportContenantsService)))
@@ -900,28 +900,28 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 resultFinal.Merge(resultEntreprise);
                 if (!resultFinal.IsSuccess)
                 {
-                    resultFinal.Merge(resultTmp);
+                    resultFinal.Merge(resultChargement);
                     return resultFinal;
                 }
 
-                List<Depot> listeDepots = SharedServiceProviderHelper<IDepotService>.Instance.ChargerListeDepots(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                List<Depot> listeDepots = SharedServiceProviderHelper<IDepotService>.Instance.ChargerListeDepots(out resultChargement);
+                resultFinal.Merge(resultChargement);
                 if (!resultFinal.IsSuccess)
                 {
                     return resultFinal;
                 }
 
                 BatimentService serviceBatiment = new BatimentService();
-                List<Batiment> listeBatiments = serviceBatiment.ChargerBatiments(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                List<Batiment> listeBatiments = serviceBatiment.ChargerBatiments(out resultChargement);
+                resultFinal.Merge(resultChargement);
                 if (!resultFinal.IsSuccess)
                 {
                     return resultFinal;
                 }
 
                 ModeleBarriqueService serviceModele = new ModeleBarriqueService();
-                List<ModeleBarrique> listeModelesBarriques = serviceModele.ChargerModelesBarriques(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                List<ModeleBarrique> listeModelesBarriques = serviceModele.ChargerModelesBarriques(out resultChargement);
+                resultFinal.Merge(resultChargement);
                 if (!resultFinal.IsSuccess)
                 {
                     return resultFinal;
@@ -936,8 +936,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 }
 
                 ContenantService serviceContenant = new ContenantService();
-                List<string> listeCodesContenant = serviceContenant.ChargerCodesContenants(out resultTmp);
-                resultFinal.Merge(resultTmp);
+                List<string> listeCodesContenant = serviceContenant.ChargerCodesContenants(out resultChargement);
+                resultFinal.Merge(resultChargement);
                 if (!resultFinal.IsSuccess)
                 {
                     return resultFinal;
