@@ -33,9 +33,9 @@ namespace Lanlavik.GC.Cuverie.Parametres
 			using (var session = new GCDataAccessSession(resultat, typeof(ImportSuiviVinificationService)))
 			{
                 UniteMesureService uniteMesureService = new UniteMesureService();
-                BusinessResult resultatTmp;
-                List<UniteMesure> listeUnitesMesures = uniteMesureService.ChargerCodesLibelles(out resultatTmp);
-				resultat.Merge(resultatTmp);
+                BusinessResult resultatService;
+                List<UniteMesure> listeUnitesMesures = uniteMesureService.ChargerCodesLibelles(out resultatService);
+				resultat.Merge(resultatService);
 				if (!resultat.IsSuccess)
 				{
 					// Returning inside the using block disposes the session without Complete, so
@@ -44,20 +44,20 @@ namespace Lanlavik.GC.Cuverie.Parametres
 				}
 
                 CritereMesureService critereMesureService = new CritereMesureService();
-                List<CritereMesure> listeCriteresMesuresTmp = critereMesureService.ChargerCriteresMesures(out resultatTmp);
-				resultat.Merge(resultatTmp);
+                List<CritereMesure> listeCriteresMesuresBDD = critereMesureService.ChargerCriteresMesures(out resultatService);
+				resultat.Merge(resultatService);
 				if (!resultat.IsSuccess)
 				{
 					return resultat;
 				}
 
 				// recherche des critères analytiques ayant déjà un code en table
-				List<string> listeCodesCriteresAnaTmp = new List<string>();
-                foreach (CritereMesure critereMesure in listeCriteresMesuresTmp)
+				List<string> listeCodesCriteresAna = new List<string>();
+                foreach (CritereMesure critereMesure in listeCriteresMesuresBDD)
 				{
 					if (critereMesure.TypeCritereMesureId.Equals(TypeCritereMesureEnum.Analytique))
 					{
-						listeCodesCriteresAnaTmp.Add(critereMesure.Code);
+						listeCodesCriteresAna.Add(critereMesure.Code);
 					}
 				}
 
@@ -75,8 +75,8 @@ namespace Lanlavik.GC.Cuverie.Parametres
 							uniteMesure.Id = Guid.NewGuid();
 							uniteMesure.Libelle = critereAnaImporte.UniteMesureLibelle;
 
-							uniteMesureService.SauverCodesLibelles(new List<UniteMesure> { uniteMesure }, new List<UniteMesure>(), new List<UniteMesure>(), out resultatTmp);
-							resultat.Merge(resultatTmp);
+							uniteMesureService.SauverCodesLibelles(new List<UniteMesure> { uniteMesure }, new List<UniteMesure>(), new List<UniteMesure>(), out resultatService);
+							resultat.Merge(resultatService);
 							if (!resultat.IsSuccess)
 							{
 								break;
@@ -91,7 +91,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
 					}
 
 					// vérification code
-					BusinessResult<String> codeResultat = ImportEntitesRules.VerifierCodeExistant(listeCodesCriteresAnaTmp, critereAnaImporte.Code, critereAnaImporte.NumeroLigne);
+					BusinessResult<String> codeResultat = ImportEntitesRules.VerifierCodeExistant(listeCodesCriteresAna, critereAnaImporte.Code, critereAnaImporte.NumeroLigne);
 					// The returned value replaces the line's code, so later duplicate checks and
 					// the label renaming use the code as verified.
 					critereAnaImporte.Code = codeResultat.Value;
@@ -109,7 +109,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
 							// column size.
 							critereAnaImporte.Libelle = critereAnaImporte.Code;
 						}
-						else if (listeCriteresMesuresTmp.Exists(x => string.Equals(x.Libelle, critereAnaImporte.Libelle, StringComparison.OrdinalIgnoreCase)))
+						else if (listeCriteresMesuresBDD.Exists(x => string.Equals(x.Libelle, critereAnaImporte.Libelle, StringComparison.OrdinalIgnoreCase)))
 						{
 							critereAnaImporte.Libelle = ImportEntitesRules.RenommerLibelle(critereAnaImporte.Libelle, critereAnaImporte.Code, CommonCst.TailleDonnees.LIBELLE_TAILLE);
 						}
@@ -118,15 +118,15 @@ namespace Lanlavik.GC.Cuverie.Parametres
 						critereAnaImporte.TypeCritereMesureId = TypeCritereMesureEnum.Analytique;
 						List<CritereMesure> listeCriteresMesuresAAjouter = new List<CritereMesure> { critereAnaImporte };
 
-						critereMesureService.SauverCriteresMesures(listeCriteresMesuresAAjouter, new List<CritereMesure>(), new List<Guid>(), out resultatTmp);
-						ligneResultat.Merge(resultatTmp);
+						critereMesureService.SauverCriteresMesures(listeCriteresMesuresAAjouter, new List<CritereMesure>(), new List<Guid>(), out resultatService);
+						ligneResultat.Merge(resultatService);
 						// The counter rises even if the save reported a problem; that problem is
 						// merged and stops the loop if it counts as a failure.
 						nbEntitesImportees++;
 						// Adding the saved code and criterion to the caches makes later lines of
 						// the same file collide with this one.
-						listeCodesCriteresAnaTmp.Add(critereAnaImporte.Code);
-						listeCriteresMesuresTmp.Add(critereAnaImporte);
+						listeCodesCriteresAna.Add(critereAnaImporte.Code);
+						listeCriteresMesuresBDD.Add(critereAnaImporte);
 					}
 					else
 					{
@@ -165,14 +165,14 @@ namespace Lanlavik.GC.Cuverie.Parametres
 		public BusinessResult ImporterProfilsMesure(List<ProfilMesureImporte> listeProfilsMesureImportesAEnregistrer)
 		{
 			BusinessResult resultat = new BusinessResult();
-			BusinessResult resultatTmp = new BusinessResult();
+			BusinessResult resultatService = new BusinessResult();
 			int nbEntitesImportees = 0;
 
 			using (var session = new GCDataAccessSession(resultat, typeof(ImportSuiviVinificationService)))
 			{
                 CritereMesureService critereMesureService = new CritereMesureService();
-                List<CritereMesure> listeCriteresMesures = critereMesureService.ChargerCriteresMesures(out resultatTmp);
-				resultat.Merge(resultatTmp);
+                List<CritereMesure> listeCriteresMesures = critereMesureService.ChargerCriteresMesures(out resultatService);
+				resultat.Merge(resultatService);
 				if (!resultat.IsSuccess)
 				{
 					return resultat;
@@ -181,14 +181,14 @@ namespace Lanlavik.GC.Cuverie.Parametres
 				// Codes of every criterion type are listed, though this import matches criteria by
 				// code on the full list instead.
 				List<String> listeCodesCritMesures = new List<string>();
-				foreach (var critereMesuresTmp in listeCriteresMesures)
+				foreach (var critereMesure in listeCriteresMesures)
 				{
-					listeCodesCritMesures.Add(critereMesuresTmp.Code);
+					listeCodesCritMesures.Add(critereMesure.Code);
 				}
 
                 ProfilMesuresService profilMesuresService = new ProfilMesuresService();
-                List<ProfilMesures> listeProfilMesures = profilMesuresService.ChargerProfilsMesures(out resultatTmp);
-				resultat.Merge(resultatTmp);
+                List<ProfilMesures> listeProfilMesures = profilMesuresService.ChargerProfilsMesures(out resultatService);
+				resultat.Merge(resultatService);
 				if (!resultat.IsSuccess)
 				{
 					return resultat;
@@ -215,10 +215,10 @@ namespace Lanlavik.GC.Cuverie.Parametres
 						{
 							// Criteria are matched by code ignoring case; an unknown code and a
 							// blank code give different warnings but both mark the line in error.
-							CritereMesure ligneMesureTemp = listeCriteresMesures.Find(x => string.Equals(x.Code, ligneMesure.Code, StringComparison.OrdinalIgnoreCase));
-							if (ligneMesureTemp != null)
+							CritereMesure critereMesureTrouve = listeCriteresMesures.Find(x => string.Equals(x.Code, ligneMesure.Code, StringComparison.OrdinalIgnoreCase));
+							if (critereMesureTrouve != null)
 							{
-								profilMesureImporte.CriteresMesuresId.Add(ligneMesureTemp.Id);
+								profilMesureImporte.CriteresMesuresId.Add(critereMesureTrouve.Id);
 							}
 							else
 							{
@@ -246,13 +246,13 @@ namespace Lanlavik.GC.Cuverie.Parametres
 						{
 							profilMesureImporte.Id = System.Guid.NewGuid();
 
-							ProfilMesures profilMesuresTemp = profilMesureImporte;
-							profilMesuresService.SauverProfilMesures(profilMesuresTemp, out resultatTmp);
-							resultat.Merge(resultatTmp);
+							ProfilMesures profilMesures = profilMesureImporte;
+							profilMesuresService.SauverProfilMesures(profilMesures, out resultatService);
+							resultat.Merge(resultatService);
 							nbEntitesImportees++;
 							// Added to the cache so a later profile with the same label in the
 							// file is treated as existing.
-							listeProfilMesures.Add(profilMesuresTemp);
+							listeProfilMesures.Add(profilMesures);
 						}
 					}
 					resultat.Merge(ligneResultat);
@@ -285,14 +285,14 @@ namespace Lanlavik.GC.Cuverie.Parametres
 		public BusinessResult ImporterStades(List<StadeImporte> listeStadesImportesAEnregistrer)
 		{
 			BusinessResult resultat = new BusinessResult();
-			BusinessResult resultatTmp = new BusinessResult();
+			BusinessResult resultatService = new BusinessResult();
 			int nbEntitesImportees = 0;
 
 			using (var session = new GCDataAccessSession(resultat, typeof(ImportSuiviVinificationService)))
 			{
                 StadeService stadeService = new StadeService();
-				List<Stade> listeStadesBDD = stadeService.ChargerCodesLibelles(out resultatTmp);
-				resultat.Merge(resultatTmp);
+				List<Stade> listeStadesBDD = stadeService.ChargerCodesLibelles(out resultatService);
+				resultat.Merge(resultatService);
 				if (!resultat.IsSuccess)
 				{
 					return resultat;
@@ -344,16 +344,16 @@ namespace Lanlavik.GC.Cuverie.Parametres
 
 						stadeImporte.Id = Guid.NewGuid();
 						
-						Stade stadeTmp = stadeImporte;
-						List<Stade> listeStadeAAjouter = new List<Stade>() { stadeTmp };
+						Stade stadeAAjouter = stadeImporte;
+						List<Stade> listeStadeAAjouter = new List<Stade>() { stadeAAjouter };
 
-						stadeService.SauverCodesLibelles(listeStadeAAjouter, new List<Stade>(), new List<Stade>(), out resultatTmp);
-						ligneResultat.Merge(resultatTmp);
+						stadeService.SauverCodesLibelles(listeStadeAAjouter, new List<Stade>(), new List<Stade>(), out resultatService);
+						ligneResultat.Merge(resultatService);
 						nbEntitesImportees++;
 						// Caching the new stage makes its colour, code and label count as taken
 						// for the following lines.
-						listeStadesBDD.Add(stadeTmp);
-						listeCodesStadesUser.Add(stadeTmp.Code);
+						listeStadesBDD.Add(stadeAAjouter);
+						listeCodesStadesUser.Add(stadeAAjouter.Code);
 					}
 					else
 					{
@@ -390,26 +390,26 @@ namespace Lanlavik.GC.Cuverie.Parametres
 		public BusinessResult ImporterCriteresDegustation(List<CritereDegustationImporte> listeCriteresDegustationImportesAEnregistrer)
 		{
 			BusinessResult resultat = new BusinessResult();
-			BusinessResult resultatTmp = new BusinessResult();
+			BusinessResult resultatService = new BusinessResult();
 			int nbEntitesImportees = 0;
 
 			using (var session = new GCDataAccessSession(resultat, typeof(ImportSuiviVinificationService)))
 			{
                 CritereMesureService critereMesureService = new CritereMesureService();
-                List<CritereMesure> listeCriteresMesuresTmp = critereMesureService.ChargerCriteresMesures(out resultatTmp);
-				resultat.Merge(resultatTmp);
+                List<CritereMesure> listeCriteresMesuresBDD = critereMesureService.ChargerCriteresMesures(out resultatService);
+				resultat.Merge(resultatService);
 				if (!resultat.IsSuccess)
 				{
 					return resultat;
 				}
 				List<String> listeCodesCritDegust = new List<string>();
-				foreach (var critereMesuresTmp in listeCriteresMesuresTmp)
+				foreach (var critereMesure in listeCriteresMesuresBDD)
 				{
 					// Every non-analytical criterion counts as a tasting code here, while the
 					// label clash check still covers criteria of all types.
-					if (!critereMesuresTmp.TypeCritereMesureId.Equals(TypeCritereMesureEnum.Analytique))
+					if (!critereMesure.TypeCritereMesureId.Equals(TypeCritereMesureEnum.Analytique))
 					{
-						listeCodesCritDegust.Add(critereMesuresTmp.Code);
+						listeCodesCritDegust.Add(critereMesure.Code);
 					}
 				}
 				foreach (CritereDegustationImporte critereDegustation in listeCriteresDegustationImportesAEnregistrer)
@@ -427,7 +427,7 @@ namespace Lanlavik.GC.Cuverie.Parametres
 						{
 							critereDegustation.Libelle = critereDegustation.Code;
 						}
-						else if (listeCriteresMesuresTmp.Exists(x => string.Equals(x.Libelle, critereDegustation.Libelle, StringComparison.OrdinalIgnoreCase)))
+						else if (listeCriteresMesuresBDD.Exists(x => string.Equals(x.Libelle, critereDegustation.Libelle, StringComparison.OrdinalIgnoreCase)))
 						{
 							critereDegustation.Libelle = ImportEntitesRules.RenommerLibelle(critereDegustation.Libelle, critereDegustation.Code, CommonCst.TailleDonnees.LIBELLE_TAILLE);
 						}
@@ -436,14 +436,14 @@ namespace Lanlavik.GC.Cuverie.Parametres
 						// row carried.
 						critereDegustation.Id = Guid.NewGuid();
 					
-						CritereMesure critereMesureTmp = critereDegustation;
-						List<CritereMesure> listeCriteresMesuresAAjouter = new List<CritereMesure> { critereMesureTmp };
+						CritereMesure critereMesureAAjouter = critereDegustation;
+						List<CritereMesure> listeCriteresMesuresAAjouter = new List<CritereMesure> { critereMesureAAjouter };
 
-						critereMesureService.SauverCriteresMesures(listeCriteresMesuresAAjouter, new List<CritereMesure>(), new List<Guid>(), out resultatTmp);
-						ligneResultat.Merge(resultatTmp);
+						critereMesureService.SauverCriteresMesures(listeCriteresMesuresAAjouter, new List<CritereMesure>(), new List<Guid>(), out resultatService);
+						ligneResultat.Merge(resultatService);
 						nbEntitesImportees++;
-						listeCodesCritDegust.Add(critereMesureTmp.Code);
-						listeCriteresMesuresTmp.Add(critereMesureTmp);
+						listeCodesCritDegust.Add(critereMesureAAjouter.Code);
+						listeCriteresMesuresBDD.Add(critereMesureAAjouter);
 					}
 					else
 					{
