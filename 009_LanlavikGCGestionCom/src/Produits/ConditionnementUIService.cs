@@ -89,12 +89,12 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <returns></returns>
         public IEnumerable<Conditionnement> TrierParVolume(IEnumerable<Conditionnement> listCondi)
         {
-            List<Conditionnement> LstConditTemp = listCondi.ToList();
+            List<Conditionnement> listeCondiTriee = listCondi.ToList();
             // List.Sort is not stable, so packagings of equal volume may come out in any order;
             // the input sequence is left untouched.
-            LstConditTemp.Sort(ComparerVolume);
+            listeCondiTriee.Sort(ComparerVolume);
 
-            return LstConditTemp;
+            return listeCondiTriee;
         }
 
         /// <summary>
