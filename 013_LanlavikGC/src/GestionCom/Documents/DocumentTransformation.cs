@@ -32,68 +32,68 @@ namespace Lanlavik.GC.GestionCom.Documents
             // A null input throws here, whereas the two document conversions below return null for
             // a null input.
             Requires.NotNull(documentSupprimeListeInterop, "documentSupprimeListeInterop");
-            DocumentSupprimeListe documentSupprimeListeTemp = new DocumentSupprimeListe();
+            DocumentSupprimeListe documentSupprimeListe = new DocumentSupprimeListe();
 
-            documentSupprimeListeTemp.SocieteId = societeId;
-            documentSupprimeListeTemp.AdresseTiers = documentSupprimeListeInterop.AdresseTiers;
-            documentSupprimeListeTemp.DateDocument = documentSupprimeListeInterop.DateDocument;
-            documentSupprimeListeTemp.DateSuppression = documentSupprimeListeInterop.DateSuppression;
-            documentSupprimeListeTemp.Devise = documentSupprimeListeInterop.Devise;
+            documentSupprimeListe.SocieteId = societeId;
+            documentSupprimeListe.AdresseTiers = documentSupprimeListeInterop.AdresseTiers;
+            documentSupprimeListe.DateDocument = documentSupprimeListeInterop.DateDocument;
+            documentSupprimeListe.DateSuppression = documentSupprimeListeInterop.DateSuppression;
+            documentSupprimeListe.Devise = documentSupprimeListeInterop.Devise;
             // The constructor from a string throws if the identifier is null or not in a valid
             // Guid format. The same applies to the Id on the next lines.
-            documentSupprimeListeTemp.DocumentId = new Guid(documentSupprimeListeInterop.DocumentId);
-            documentSupprimeListeTemp.EtatSynchroId = documentSupprimeListeInterop.EtatSync;
-            documentSupprimeListeTemp.Id = new Guid(documentSupprimeListeInterop.Id);
-            decimal montantHTTemp = MathHelper.RetirerZerosInutilesDecimal(MathHelper.ArrondirDecimal(documentSupprimeListeInterop.MontantHT));
+            documentSupprimeListe.DocumentId = new Guid(documentSupprimeListeInterop.DocumentId);
+            documentSupprimeListe.EtatSynchroId = documentSupprimeListeInterop.EtatSync;
+            documentSupprimeListe.Id = new Guid(documentSupprimeListeInterop.Id);
+            decimal montantHTArrondi = MathHelper.RetirerZerosInutilesDecimal(MathHelper.ArrondirDecimal(documentSupprimeListeInterop.MontantHT));
             // The length is measured on the invariant-culture text, so the decimal separator is
             // always a single dot and the result does not depend on the user's regional settings.
             // An amount that is too long is stored as zero and its real value is appended to the
             // comment, so the value is not lost silently.
-            if(montantHTTemp.ToString(System.Globalization.CultureInfo.InvariantCulture).Length > tailleMaximumMontant)
+            if(montantHTArrondi.ToString(System.Globalization.CultureInfo.InvariantCulture).Length > tailleMaximumMontant)
             {
-                documentSupprimeListeTemp.MontantHT = decimal.Zero;
+                documentSupprimeListe.MontantHT = decimal.Zero;
                 // This appends to the comment of the incoming interop object itself, not to the
                 // new entity. That is why the comment is copied to the entity only at the end of
                 // the method, after all three amount checks have run.
-                documentSupprimeListeInterop.Commentaire += ApplicationResources.Instance.GetString("GestionCom.Documents.SaisieJournalDocumentAttenteSupprimeForm.MontantHTCommentaire", montantHTTemp);
+                documentSupprimeListeInterop.Commentaire += ApplicationResources.Instance.GetString("GestionCom.Documents.SaisieJournalDocumentAttenteSupprimeForm.MontantHTCommentaire", montantHTArrondi);
             }
             else
             {
-                documentSupprimeListeTemp.MontantHT = montantHTTemp;
+                documentSupprimeListe.MontantHT = montantHTArrondi;
             }
-            decimal montantTTCTemp = MathHelper.RetirerZerosInutilesDecimal(MathHelper.ArrondirDecimal(documentSupprimeListeInterop.MontantTTC));
+            decimal montantTTCArrondi = MathHelper.RetirerZerosInutilesDecimal(MathHelper.ArrondirDecimal(documentSupprimeListeInterop.MontantTTC));
             // The same length rule as for the amount excluding tax applies here. Each amount is
             // checked on its own, so one, two or all three notes can be added to the comment.
-            if(montantTTCTemp.ToString(System.Globalization.CultureInfo.InvariantCulture).Length > tailleMaximumMontant)
+            if(montantTTCArrondi.ToString(System.Globalization.CultureInfo.InvariantCulture).Length > tailleMaximumMontant)
             {
-                documentSupprimeListeTemp.MontantTTC = decimal.Zero;
-                documentSupprimeListeInterop.Commentaire += ApplicationResources.Instance.GetString("GestionCom.Documents.SaisieJournalDocumentAttenteSupprimeForm.MontantTTCCommentaire", montantTTCTemp);
+                documentSupprimeListe.MontantTTC = decimal.Zero;
+                documentSupprimeListeInterop.Commentaire += ApplicationResources.Instance.GetString("GestionCom.Documents.SaisieJournalDocumentAttenteSupprimeForm.MontantTTCCommentaire", montantTTCArrondi);
             }
             else
             {
-                documentSupprimeListeTemp.MontantTTC = montantTTCTemp;
+                documentSupprimeListe.MontantTTC = montantTTCArrondi;
             }
-            decimal montantTVATemp = MathHelper.RetirerZerosInutilesDecimal(MathHelper.ArrondirDecimal(documentSupprimeListeInterop.MontantTVA));
-            if(montantTVATemp.ToString(System.Globalization.CultureInfo.InvariantCulture).Length > tailleMaximumMontant)
+            decimal montantTVAArrondi = MathHelper.RetirerZerosInutilesDecimal(MathHelper.ArrondirDecimal(documentSupprimeListeInterop.MontantTVA));
+            if(montantTVAArrondi.ToString(System.Globalization.CultureInfo.InvariantCulture).Length > tailleMaximumMontant)
             {
-                documentSupprimeListeTemp.MontantTVA = decimal.Zero;
-                documentSupprimeListeInterop.Commentaire += ApplicationResources.Instance.GetString("GestionCom.Documents.SaisieJournalDocumentAttenteSupprimeForm.MontantTVACommentaire", montantTVATemp);
+                documentSupprimeListe.MontantTVA = decimal.Zero;
+                documentSupprimeListeInterop.Commentaire += ApplicationResources.Instance.GetString("GestionCom.Documents.SaisieJournalDocumentAttenteSupprimeForm.MontantTVACommentaire", montantTVAArrondi);
             }
             else
             {
-                documentSupprimeListeTemp.MontantTVA =montantTVATemp;
+                documentSupprimeListe.MontantTVA =montantTVAArrondi;
             }
-            documentSupprimeListeTemp.NrDocument = documentSupprimeListeInterop.NrDocument;
-            documentSupprimeListeTemp.SiteCode = documentSupprimeListeInterop.SiteCode;
-            documentSupprimeListeTemp.SocieteCode = documentSupprimeListeInterop.SocieteCode;
-            documentSupprimeListeTemp.TypeDocument = documentSupprimeListeInterop.TypeDocument;
+            documentSupprimeListe.NrDocument = documentSupprimeListeInterop.NrDocument;
+            documentSupprimeListe.SiteCode = documentSupprimeListeInterop.SiteCode;
+            documentSupprimeListe.SocieteCode = documentSupprimeListeInterop.SocieteCode;
+            documentSupprimeListe.TypeDocument = documentSupprimeListeInterop.TypeDocument;
             // The input mode is always forced to Commercial here, whatever the interop object
             // carries.
-            documentSupprimeListeTemp.ModeDeSaisie = EnumHelper.GetDataValue(ModeSaisieDocumentSupprimeEnum.STD);
+            documentSupprimeListe.ModeDeSaisie = EnumHelper.GetDataValue(ModeSaisieDocumentSupprimeEnum.STD);
             // This must stay after the three amount checks. Otherwise the notes they append would
             // not reach the entity.
-            documentSupprimeListeTemp.Commentaire = documentSupprimeListeInterop.Commentaire;
-            return documentSupprimeListeTemp;
+            documentSupprimeListe.Commentaire = documentSupprimeListeInterop.Commentaire;
+            return documentSupprimeListe;
         }
         #region Méthodes privées
 
@@ -104,21 +104,21 @@ namespace Lanlavik.GC.GestionCom.Documents
         /// <param name="listeArticlesAssocies">liste d'articles associés d'un détail</param>
         private static void GererArticlesAssociesInterop(DocDetailArtAssInteropCollectionContainer collectionArtAssInterop, List<DocDetailArtAss> listeArticlesAssocies)
         {
-            DocDetailArtAss articleAssocieTmp = null;
-            foreach (DocDetailArtAssInterop artAssIntTmp in collectionArtAssInterop.Items)
+            DocDetailArtAss articleAssocie = null;
+            foreach (DocDetailArtAssInterop articleAssocieInterop in collectionArtAssInterop.Items)
             {
-                articleAssocieTmp = new DocDetailArtAss();
-                articleAssocieTmp.ProduitId = artAssIntTmp.ProduitId;
-                articleAssocieTmp.LotId = artAssIntTmp.LotId;
-                articleAssocieTmp.Quantite = artAssIntTmp.Quantite;
-                articleAssocieTmp.EtatFiscalLogeDefautId = artAssIntTmp.EtatFiscalLogeDefautId;
-                articleAssocieTmp.CapsuleDefautId = artAssIntTmp.CapsuleDefautId;
-                listeArticlesAssocies.Add(articleAssocieTmp);
+                articleAssocie = new DocDetailArtAss();
+                articleAssocie.ProduitId = articleAssocieInterop.ProduitId;
+                articleAssocie.LotId = articleAssocieInterop.LotId;
+                articleAssocie.Quantite = articleAssocieInterop.Quantite;
+                articleAssocie.EtatFiscalLogeDefautId = articleAssocieInterop.EtatFiscalLogeDefautId;
+                articleAssocie.CapsuleDefautId = articleAssocieInterop.CapsuleDefautId;
+                listeArticlesAssocies.Add(articleAssocie);
                 // Items is read without a null check, so every linked item must carry a child
                 // container, even when it is empty.
-                if (artAssIntTmp.ArticlesAssocies.Items.Any())
+                if (articleAssocieInterop.ArticlesAssocies.Items.Any())
                 {
-                    GererArticlesAssociesInterop(artAssIntTmp.ArticlesAssocies, articleAssocieTmp.ArticlesAssocies);
+                    GererArticlesAssociesInterop(articleAssocieInterop.ArticlesAssocies, articleAssocie.ArticlesAssocies);
                 }
             } 
         }
@@ -134,85 +134,85 @@ namespace Lanlavik.GC.GestionCom.Documents
         public static Document DocumentInteropVersDocument(DocumentInterop unDocumentInterop)
         {
             // A null input gives a null result rather than an exception.
-            Document documentTemp = null;
+            Document document = null;
             if (unDocumentInterop != null)
             {
-                documentTemp = new Document();
+                document = new Document();
                 #region Remonter les propriétés
-                documentTemp.Id = unDocumentInterop.Id;
-                documentTemp.SocieteCode = unDocumentInterop.SocieteCode;
-                documentTemp.SocieteId = unDocumentInterop.SocieteId;
-                documentTemp.TypeDocument = EnumHelper.GetValueOfEnum<DocumentCst.TypeDocumentEnum>(unDocumentInterop.TypeDocument);
-                documentTemp.NrDocument = unDocumentInterop.NrDocument;
-                documentTemp.TiersId = unDocumentInterop.TiersId;
-                documentTemp.VendeurId = unDocumentInterop.VendeurId;
-                documentTemp.Dt = unDocumentInterop.Dt;
-                documentTemp.DtLivraison = unDocumentInterop.DtLivraison;
-                documentTemp.LieuTaxation = unDocumentInterop.LieuTaxation;
-                documentTemp.GestionStock = unDocumentInterop.GestionStock;
-                documentTemp.StatutMvtAcciseClient = unDocumentInterop.StatutMvtAcciseClient;
-                documentTemp.EstVenteDirecte = unDocumentInterop.EstVenteDirecte;
-                documentTemp.CPVente = unDocumentInterop.CPVente;
-                documentTemp.RaisonSocialeTiersDoc = unDocumentInterop.RaisonSocialeTiersDoc;
-                documentTemp.SituationTVA = unDocumentInterop.SituationTVA; 
-                documentTemp.PaysTaxation = unDocumentInterop.PaysTaxation; 
-                documentTemp.SocieteDestinationId = unDocumentInterop.SocieteDestinationId;
-                documentTemp.TypeFacturation = unDocumentInterop.TypeFacturation;
-                documentTemp.MontantBrutHT = unDocumentInterop.MontantBrutHT;
-                documentTemp.MontantTaxesHT = unDocumentInterop.MontantTaxesHT;
-                documentTemp.MontantHT = unDocumentInterop.MontantHT;
-                documentTemp.MontantTVA = unDocumentInterop.MontantTVA;
-                documentTemp.MontantTaxesTTC = unDocumentInterop.MontantTaxesTTC;
-                documentTemp.MontantTTC = unDocumentInterop.MontantTTC;
-                documentTemp.CategorieTarifaire = unDocumentInterop.Catar;
-                documentTemp.PourcentageRemise = unDocumentInterop.PourcentageRemise;
-                documentTemp.MontantRemise = unDocumentInterop.MontantRemise;
-                documentTemp.EstRemiseQuantitative = unDocumentInterop.RemiseQt;
-                documentTemp.QuantiteRemisee = unDocumentInterop.QtRemisee;
-                documentTemp.ModeReglement = unDocumentInterop.ModeReglement;
-                documentTemp.MvtStockId = unDocumentInterop.MvtStockId;
-                documentTemp.MvtComptaMatId = unDocumentInterop.MvtComptaMatId;
-                documentTemp.TransporteurId = unDocumentInterop.TransporteurId;
-                documentTemp.SiteId = unDocumentInterop.SiteId;
-                documentTemp.AvecCompensation = unDocumentInterop.AvecCompensation;
+                document.Id = unDocumentInterop.Id;
+                document.SocieteCode = unDocumentInterop.SocieteCode;
+                document.SocieteId = unDocumentInterop.SocieteId;
+                document.TypeDocument = EnumHelper.GetValueOfEnum<DocumentCst.TypeDocumentEnum>(unDocumentInterop.TypeDocument);
+                document.NrDocument = unDocumentInterop.NrDocument;
+                document.TiersId = unDocumentInterop.TiersId;
+                document.VendeurId = unDocumentInterop.VendeurId;
+                document.Dt = unDocumentInterop.Dt;
+                document.DtLivraison = unDocumentInterop.DtLivraison;
+                document.LieuTaxation = unDocumentInterop.LieuTaxation;
+                document.GestionStock = unDocumentInterop.GestionStock;
+                document.StatutMvtAcciseClient = unDocumentInterop.StatutMvtAcciseClient;
+                document.EstVenteDirecte = unDocumentInterop.EstVenteDirecte;
+                document.CPVente = unDocumentInterop.CPVente;
+                document.RaisonSocialeTiersDoc = unDocumentInterop.RaisonSocialeTiersDoc;
+                document.SituationTVA = unDocumentInterop.SituationTVA; 
+                document.PaysTaxation = unDocumentInterop.PaysTaxation; 
+                document.SocieteDestinationId = unDocumentInterop.SocieteDestinationId;
+                document.TypeFacturation = unDocumentInterop.TypeFacturation;
+                document.MontantBrutHT = unDocumentInterop.MontantBrutHT;
+                document.MontantTaxesHT = unDocumentInterop.MontantTaxesHT;
+                document.MontantHT = unDocumentInterop.MontantHT;
+                document.MontantTVA = unDocumentInterop.MontantTVA;
+                document.MontantTaxesTTC = unDocumentInterop.MontantTaxesTTC;
+                document.MontantTTC = unDocumentInterop.MontantTTC;
+                document.CategorieTarifaire = unDocumentInterop.Catar;
+                document.PourcentageRemise = unDocumentInterop.PourcentageRemise;
+                document.MontantRemise = unDocumentInterop.MontantRemise;
+                document.EstRemiseQuantitative = unDocumentInterop.RemiseQt;
+                document.QuantiteRemisee = unDocumentInterop.QtRemisee;
+                document.ModeReglement = unDocumentInterop.ModeReglement;
+                document.MvtStockId = unDocumentInterop.MvtStockId;
+                document.MvtComptaMatId = unDocumentInterop.MvtComptaMatId;
+                document.TransporteurId = unDocumentInterop.TransporteurId;
+                document.SiteId = unDocumentInterop.SiteId;
+                document.AvecCompensation = unDocumentInterop.AvecCompensation;
                 // The month of origin is kept only when compensation applies. Otherwise it is
                 // forced to null, even if the interop object carries a value.
                 if (unDocumentInterop.AvecCompensation)
                 {
-                    documentTemp.MoisPaiementTaxationOrigine = unDocumentInterop.MoisPaiementTaxationOrigine;
+                    document.MoisPaiementTaxationOrigine = unDocumentInterop.MoisPaiementTaxationOrigine;
                 }
                 else
                 {
-                    documentTemp.MoisPaiementTaxationOrigine = null;
+                    document.MoisPaiementTaxationOrigine = null;
                 }
-                documentTemp.Observations = unDocumentInterop.Observations;
-                documentTemp.Exercice = DocumentInteropVersExoComptaSocie(unDocumentInterop);
+                document.Observations = unDocumentInterop.Observations;
+                document.Exercice = DocumentInteropVersExoComptaSocie(unDocumentInterop);
                 // Null and empty both mean "no commercial action", and the period is cleared only
                 // in that case. A non-empty value must be a whole number: Convert.ToInt32 throws
                 // FormatException on any other text, and OverflowException beyond the Int32 range.
                 if (string.IsNullOrEmpty(unDocumentInterop.ActCom))
                 {
-                    documentTemp.ActionCommercialePeriodeId = null;
-                    documentTemp.NumeroActionCommerciale = null;
+                    document.ActionCommercialePeriodeId = null;
+                    document.NumeroActionCommerciale = null;
                 }
                 else
                 {
-                    documentTemp.NumeroActionCommerciale = Convert.ToInt32(unDocumentInterop.ActCom);
+                    document.NumeroActionCommerciale = Convert.ToInt32(unDocumentInterop.ActCom);
                 }
-                documentTemp.Commentaire = unDocumentInterop.Commentaire;
-                documentTemp.TiersLivreId = unDocumentInterop.TiersLivreId;
-                documentTemp.EDINrCommandeClient = unDocumentInterop.EDINrCommandeClient;
+                document.Commentaire = unDocumentInterop.Commentaire;
+                document.TiersLivreId = unDocumentInterop.TiersLivreId;
+                document.EDINrCommandeClient = unDocumentInterop.EDINrCommandeClient;
                 // Interop dates carry their own null marker, which is turned into a null DateTime
                 // on the entity.
                 if (!unDocumentInterop.EDIDtCommandeClient.EstNull)
-                    documentTemp.EDIDtCommandeClient = unDocumentInterop.EDIDtCommandeClient.DateValeur;
+                    document.EDIDtCommandeClient = unDocumentInterop.EDIDtCommandeClient.DateValeur;
                 else
-                    documentTemp.EDIDtCommandeClient = null;
-                documentTemp.EDIGLNCommandeClient = unDocumentInterop.EDIGLNCommandeClient;
+                    document.EDIDtCommandeClient = null;
+                document.EDIGLNCommandeClient = unDocumentInterop.EDIGLNCommandeClient;
                 if (!unDocumentInterop.EDIDtAvisExpedition.EstNull)
-                    documentTemp.EDIDtAvisExpedition = unDocumentInterop.EDIDtAvisExpedition.DateValeur;
+                    document.EDIDtAvisExpedition = unDocumentInterop.EDIDtAvisExpedition.DateValeur;
                 else
-                    documentTemp.EDIDtAvisExpedition = null;
+                    document.EDIDtAvisExpedition = null;
 
                 DocDetail docDetail = null;
                 foreach (DocDetailInterop docDetailInterop in unDocumentInterop.Details.Items)
@@ -297,7 +297,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                     }
                     #endregion
                     // Lines are added in the order received. No sorting is done on line number.
-                    documentTemp.Details.Add(docDetail);
+                    document.Details.Add(docDetail);
                 }
 
                 DocDetailConsigne detailConsigne = null;
@@ -324,7 +324,7 @@ namespace Lanlavik.GC.GestionCom.Documents
 
                     #endregion
 
-                    documentTemp.Consignes.Add(detailConsigne);
+                    document.Consignes.Add(detailConsigne);
                 }
 
                 DocumentEcheance docEcheance = null;
@@ -340,13 +340,13 @@ namespace Lanlavik.GC.GestionCom.Documents
                     docEcheance.CodeTypeReglementCFGIP = docEcheanceInterop.CodeTypeReglementCFGIP;
                     #endregion
 
-                    documentTemp.Echeances.Add(docEcheance);
+                    document.Echeances.Add(docEcheance);
                 }
 
                 #endregion
 
             }
-            return documentTemp;
+            return document;
         }
 
         /// <summary>
@@ -357,93 +357,93 @@ namespace Lanlavik.GC.GestionCom.Documents
         public static DocumentInterop DocumentVersDocumentInterop(Document unDocument)
         {
             // A null input gives a null result.
-            DocumentInterop documentInteropTemp = null;
+            DocumentInterop documentInterop = null;
             if (unDocument != null)
             {
-                documentInteropTemp = new DocumentInterop();
+                documentInterop = new DocumentInterop();
                 #region Remonter les propriétés
 
-                documentInteropTemp.Id = unDocument.Id;
-                documentInteropTemp.SocieteCode = unDocument.SocieteCode;
-                documentInteropTemp.SocieteId = unDocument.SocieteId;
-                documentInteropTemp.TypeDocument = EnumHelper.GetDataValue(unDocument.TypeDocument);
-                documentInteropTemp.NrDocument = unDocument.NrDocument;
-                documentInteropTemp.TiersId = unDocument.TiersId;
-                documentInteropTemp.RefClient = unDocument.ReferenceClient;
+                documentInterop.Id = unDocument.Id;
+                documentInterop.SocieteCode = unDocument.SocieteCode;
+                documentInterop.SocieteId = unDocument.SocieteId;
+                documentInterop.TypeDocument = EnumHelper.GetDataValue(unDocument.TypeDocument);
+                documentInterop.NrDocument = unDocument.NrDocument;
+                documentInterop.TiersId = unDocument.TiersId;
+                documentInterop.RefClient = unDocument.ReferenceClient;
                 // Nullable identifiers are sent as Guid.Empty, because the interop format has no
                 // null for a Guid.
-                documentInteropTemp.VendeurId = InteropHelper.RenvoyerGuidEmptySiNull(unDocument.VendeurId);
-                documentInteropTemp.Dt = unDocument.Dt;
-                documentInteropTemp.DtLivraison = unDocument.DtLivraison;
-                documentInteropTemp.LieuTaxation = unDocument.LieuTaxation;
-                documentInteropTemp.GestionStock = unDocument.GestionStock;
-                documentInteropTemp.StatutMvtAcciseClient = unDocument.StatutMvtAcciseClient;
-                documentInteropTemp.EstVenteDirecte = unDocument.EstVenteDirecte;
-                documentInteropTemp.CPVente = unDocument.CPVente;
-                documentInteropTemp.RaisonSocialeTiersDoc = unDocument.RaisonSocialeTiersDoc;
-                documentInteropTemp.SituationTVA = unDocument.SituationTVA;
-                documentInteropTemp.PaysTaxation = unDocument.PaysTaxation;
-                documentInteropTemp.SocieteDestinationId = InteropHelper.RenvoyerGuidEmptySiNull(unDocument.SocieteDestinationId);
-                documentInteropTemp.TypeFacturation = unDocument.TypeFacturation;
-                documentInteropTemp.MontantBrutHT = unDocument.MontantBrutHT;
-                documentInteropTemp.MontantTaxesHT = unDocument.MontantTaxesHT;
-                documentInteropTemp.MontantHT = unDocument.MontantHT;
-                documentInteropTemp.MontantTVA = unDocument.MontantTVA;
-                documentInteropTemp.MontantTaxesTTC = unDocument.MontantTaxesTTC;
-                documentInteropTemp.MontantTTC = unDocument.MontantTTC;
+                documentInterop.VendeurId = InteropHelper.RenvoyerGuidEmptySiNull(unDocument.VendeurId);
+                documentInterop.Dt = unDocument.Dt;
+                documentInterop.DtLivraison = unDocument.DtLivraison;
+                documentInterop.LieuTaxation = unDocument.LieuTaxation;
+                documentInterop.GestionStock = unDocument.GestionStock;
+                documentInterop.StatutMvtAcciseClient = unDocument.StatutMvtAcciseClient;
+                documentInterop.EstVenteDirecte = unDocument.EstVenteDirecte;
+                documentInterop.CPVente = unDocument.CPVente;
+                documentInterop.RaisonSocialeTiersDoc = unDocument.RaisonSocialeTiersDoc;
+                documentInterop.SituationTVA = unDocument.SituationTVA;
+                documentInterop.PaysTaxation = unDocument.PaysTaxation;
+                documentInterop.SocieteDestinationId = InteropHelper.RenvoyerGuidEmptySiNull(unDocument.SocieteDestinationId);
+                documentInterop.TypeFacturation = unDocument.TypeFacturation;
+                documentInterop.MontantBrutHT = unDocument.MontantBrutHT;
+                documentInterop.MontantTaxesHT = unDocument.MontantTaxesHT;
+                documentInterop.MontantHT = unDocument.MontantHT;
+                documentInterop.MontantTVA = unDocument.MontantTVA;
+                documentInterop.MontantTaxesTTC = unDocument.MontantTaxesTTC;
+                documentInterop.MontantTTC = unDocument.MontantTTC;
                 // The tax representative is always sent as empty from this conversion.
-                documentInteropTemp.RepreFiscal = Guid.Empty; 
-                documentInteropTemp.PourcentageRemise = unDocument.PourcentageRemise;
-                documentInteropTemp.MontantRemise = unDocument.MontantRemise;
-                documentInteropTemp.Catar = unDocument.CategorieTarifaire;
-                documentInteropTemp.RemiseQt = unDocument.EstRemiseQuantitative;
-                documentInteropTemp.QtRemisee = unDocument.QuantiteRemisee;
-                documentInteropTemp.ModeReglement = unDocument.ModeReglement;
-                documentInteropTemp.TransporteurId = InteropHelper.RenvoyerGuidEmptySiNull(unDocument.TransporteurId);
-                documentInteropTemp.SiteId = unDocument.SiteId;
+                documentInterop.RepreFiscal = Guid.Empty; 
+                documentInterop.PourcentageRemise = unDocument.PourcentageRemise;
+                documentInterop.MontantRemise = unDocument.MontantRemise;
+                documentInterop.Catar = unDocument.CategorieTarifaire;
+                documentInterop.RemiseQt = unDocument.EstRemiseQuantitative;
+                documentInterop.QtRemisee = unDocument.QuantiteRemisee;
+                documentInterop.ModeReglement = unDocument.ModeReglement;
+                documentInterop.TransporteurId = InteropHelper.RenvoyerGuidEmptySiNull(unDocument.TransporteurId);
+                documentInterop.SiteId = unDocument.SiteId;
                 // The commercial action number is turned into text, and an absent number is sent
                 // as an empty string. An action code set on the document itself (the till sets it)
                 // is sent instead.
                 if (unDocument.NumeroActionCommerciale != null)
-                    documentInteropTemp.ActCom = unDocument.NumeroActionCommerciale.Value.ToString();
+                    documentInterop.ActCom = unDocument.NumeroActionCommerciale.Value.ToString();
                 else
-                    documentInteropTemp.ActCom = string.Empty;
+                    documentInterop.ActCom = string.Empty;
                 if (!string.IsNullOrEmpty(unDocument.ActCom))
-                    documentInteropTemp.ActCom = unDocument.ActCom;
+                    documentInterop.ActCom = unDocument.ActCom;
                 // An address block is created only when the entity has one. Otherwise the interop
                 // address keeps its default value.
                 if (unDocument.AdresseLivraison != null)
                 {
-                    documentInteropTemp.AdresseLivraison = new AdresseInterop();
-                    documentInteropTemp.AdresseLivraison.Titre = unDocument.AdresseLivraison.Titre;
-                    documentInteropTemp.AdresseLivraison.Nom = unDocument.AdresseLivraison.Nom;
-                    documentInteropTemp.AdresseLivraison.Prenom = unDocument.AdresseLivraison.Prenom;
-                    documentInteropTemp.AdresseLivraison.Libelle = unDocument.AdresseLivraison.Libelle;
-                    documentInteropTemp.AdresseLivraison.Cp = unDocument.AdresseLivraison.CodePostal;
-                    documentInteropTemp.AdresseLivraison.Commune = unDocument.AdresseLivraison.Ville;
-                    documentInteropTemp.AdresseLivraison.Pays = unDocument.AdresseLivraison.Pays;
-                    documentInteropTemp.AdresseLivraison.Telephone1 = unDocument.AdresseLivraison.Telephone1;
+                    documentInterop.AdresseLivraison = new AdresseInterop();
+                    documentInterop.AdresseLivraison.Titre = unDocument.AdresseLivraison.Titre;
+                    documentInterop.AdresseLivraison.Nom = unDocument.AdresseLivraison.Nom;
+                    documentInterop.AdresseLivraison.Prenom = unDocument.AdresseLivraison.Prenom;
+                    documentInterop.AdresseLivraison.Libelle = unDocument.AdresseLivraison.Libelle;
+                    documentInterop.AdresseLivraison.Cp = unDocument.AdresseLivraison.CodePostal;
+                    documentInterop.AdresseLivraison.Commune = unDocument.AdresseLivraison.Ville;
+                    documentInterop.AdresseLivraison.Pays = unDocument.AdresseLivraison.Pays;
+                    documentInterop.AdresseLivraison.Telephone1 = unDocument.AdresseLivraison.Telephone1;
                 }
                 if (unDocument.AdresseFacturation != null)
                 {
-                    documentInteropTemp.AdresseFacturation = new AdresseInterop();
-                    documentInteropTemp.AdresseFacturation.Titre = unDocument.AdresseFacturation.Titre;
-                    documentInteropTemp.AdresseFacturation.Nom = unDocument.AdresseFacturation.Nom;
-                    documentInteropTemp.AdresseFacturation.Prenom = unDocument.AdresseFacturation.Prenom;
-                    documentInteropTemp.AdresseFacturation.Libelle = unDocument.AdresseFacturation.Libelle;
-                    documentInteropTemp.AdresseFacturation.Cp = unDocument.AdresseFacturation.CodePostal;
-                    documentInteropTemp.AdresseFacturation.Commune = unDocument.AdresseFacturation.Ville;
-                    documentInteropTemp.AdresseFacturation.Pays = unDocument.AdresseFacturation.Pays;
-                    documentInteropTemp.AdresseFacturation.Telephone1 = unDocument.AdresseFacturation.Telephone1;
+                    documentInterop.AdresseFacturation = new AdresseInterop();
+                    documentInterop.AdresseFacturation.Titre = unDocument.AdresseFacturation.Titre;
+                    documentInterop.AdresseFacturation.Nom = unDocument.AdresseFacturation.Nom;
+                    documentInterop.AdresseFacturation.Prenom = unDocument.AdresseFacturation.Prenom;
+                    documentInterop.AdresseFacturation.Libelle = unDocument.AdresseFacturation.Libelle;
+                    documentInterop.AdresseFacturation.Cp = unDocument.AdresseFacturation.CodePostal;
+                    documentInterop.AdresseFacturation.Commune = unDocument.AdresseFacturation.Ville;
+                    documentInterop.AdresseFacturation.Pays = unDocument.AdresseFacturation.Pays;
+                    documentInterop.AdresseFacturation.Telephone1 = unDocument.AdresseFacturation.Telephone1;
                 }
-                documentInteropTemp.ModeFraisPort = unDocument.ModeFraisPort;
-                documentInteropTemp.MontantPort = unDocument.MontantPort;
-                documentInteropTemp.CodeConnecteur = unDocument.CodeConnecteur;
-                documentInteropTemp.TiersLivreId = InteropHelper.RenvoyerGuidEmptySiNull(unDocument.TiersLivreId);
-                documentInteropTemp.EDINrCommandeClient = unDocument.EDINrCommandeClient;
-                documentInteropTemp.EDIDtCommandeClient = InteropHelper.ConvertirDateTimeNullableVersDateTimeInteropNullable(unDocument.EDIDtCommandeClient);
-                documentInteropTemp.EDIGLNCommandeClient = unDocument.EDIGLNCommandeClient;
-                documentInteropTemp.EDIDtAvisExpedition = InteropHelper.ConvertirDateTimeNullableVersDateTimeInteropNullable(unDocument.EDIDtAvisExpedition);
+                documentInterop.ModeFraisPort = unDocument.ModeFraisPort;
+                documentInterop.MontantPort = unDocument.MontantPort;
+                documentInterop.CodeConnecteur = unDocument.CodeConnecteur;
+                documentInterop.TiersLivreId = InteropHelper.RenvoyerGuidEmptySiNull(unDocument.TiersLivreId);
+                documentInterop.EDINrCommandeClient = unDocument.EDINrCommandeClient;
+                documentInterop.EDIDtCommandeClient = InteropHelper.ConvertirDateTimeNullableVersDateTimeInteropNullable(unDocument.EDIDtCommandeClient);
+                documentInterop.EDIGLNCommandeClient = unDocument.EDIGLNCommandeClient;
+                documentInterop.EDIDtAvisExpedition = InteropHelper.ConvertirDateTimeNullableVersDateTimeInteropNullable(unDocument.EDIDtAvisExpedition);
 
                 DocDetailInterop docDetailInterop = null;
                 foreach (DocDetail docDetail in unDocument.Details)
@@ -520,11 +520,11 @@ namespace Lanlavik.GC.GestionCom.Documents
 
                     #endregion
                     // Lines are sent in the same order as in the entity's list.
-                    documentInteropTemp.Details.Items.Add(docDetailInterop);
+                    documentInterop.Details.Items.Add(docDetailInterop);
                 }
                 #endregion
             }
-            return documentInteropTemp;
+            return documentInterop;
         }
     }
 }
