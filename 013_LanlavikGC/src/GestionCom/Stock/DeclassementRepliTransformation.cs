@@ -203,19 +203,19 @@ namespace Lanlavik.GC.GestionCom.Stock
             if (entiteATransformer.NbrBouteilles == 0)
             {
                 mvtstockDetailArenvoyer.Volume = entiteATransformer.Volume;
-                BusinessResult busTemp;
+                BusinessResult brConversion;
                 // Missing packaging or packing falls back to zero volume, an empty code and zero
-                // items per case. Any resulting conversion problem is reported through busTemp
+                // items per case. Any resulting conversion problem is reported through brConversion
                 // rather than by an exception.
-                mvtstockDetailArenvoyer.Quantite = StockRules.ConvVolumeVersQtStock(mvtstockDetailArenvoyer.Volume, mvtstockDetailArenvoyer.UniteStockId, condi?.Volume ?? 0, condi?.Code ?? "", emballAInt?.QtColis ?? 0, emballAInt?.Code, out busTemp);
-                businessResult.Merge(busTemp);
+                mvtstockDetailArenvoyer.Quantite = StockRules.ConvVolumeVersQtStock(mvtstockDetailArenvoyer.Volume, mvtstockDetailArenvoyer.UniteStockId, condi?.Volume ?? 0, condi?.Code ?? "", emballAInt?.QtColis ?? 0, emballAInt?.Code, out brConversion);
+                businessResult.Merge(brConversion);
             }
             else
             {
                 mvtstockDetailArenvoyer.Quantite = entiteATransformer.NbrBouteilles;
-                BusinessResult busTemp;
-                mvtstockDetailArenvoyer.Volume = StockRules.ConvQtStockVersVolume(mvtstockDetailArenvoyer.Quantite, mvtstockDetailArenvoyer.UniteStockId, condi?.Volume ?? 0, condi?.Code ?? "", emballAInt?.QtColis ?? 0, emballAInt?.Code, out busTemp);
-                businessResult.Merge(busTemp);
+                BusinessResult brConversion;
+                mvtstockDetailArenvoyer.Volume = StockRules.ConvQtStockVersVolume(mvtstockDetailArenvoyer.Quantite, mvtstockDetailArenvoyer.UniteStockId, condi?.Volume ?? 0, condi?.Code ?? "", emballAInt?.QtColis ?? 0, emballAInt?.Code, out brConversion);
+                businessResult.Merge(brConversion);
             }
 
             // The incoming product leaves stock and the outgoing product enters it: the downgrade
@@ -295,7 +295,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             else
             {
                 mvtstockDetailArenvoyer.Quantite = entiteATransformer.NbrBouteilles;
-                BusinessResult busTemp;
+                BusinessResult brConversion;
                 // The count of bottles was entered in the origin product's stock unit, so the
                 // volume is computed with the origin unit, packaging and packing. The destination
                 // quantity is then derived from that volume.
@@ -306,8 +306,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                     condiOrigine.Code,
                     embalOrigine?.QtColis ?? 0,
                     embalOrigine?.Code,
-                    out busTemp);
-                businessResult.Merge(busTemp);
+                    out brConversion);
+                businessResult.Merge(brConversion);
                 // If the volume could not be derived, the quantity conversion below would start
                 // from a meaningless volume. The destination detail is therefore not added to the
                 // movement.
@@ -328,8 +328,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                         condiDestination?.Code ?? "",
                         embalDestination?.QtColis ?? 0,
                         embalDestination?.Code,
-                        out busTemp);
-                    businessResult.Merge(busTemp);
+                        out brConversion);
+                    businessResult.Merge(brConversion);
                 }
             }
 
@@ -353,7 +353,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             // Bulk case: the entered volume is kept and the destination quantity is computed in
             // the destination's own stock unit.
             mvtstockDetailArenvoyer.Volume = entiteATransformer.Volume;
-            BusinessResult busTemp;
+            BusinessResult brConversion;
             mvtstockDetailArenvoyer.Quantite =
                 StockRules.ConvVolumeVersQtStock(
                                                  mvtstockDetailArenvoyer.Volume,
@@ -362,9 +362,9 @@ namespace Lanlavik.GC.GestionCom.Stock
                                                  condiDestination?.Code ?? "",
                                                  embalDestination?.QtColis ?? 0,
                                                  embalDestination?.Code,
-                                                 out busTemp);
+                                                 out brConversion);
 
-            return busTemp;
+            return brConversion;
         }
 
         /// <summary> Determine l'etat synchro. </summary>
@@ -484,17 +484,17 @@ namespace Lanlavik.GC.GestionCom.Stock
             if (entiteATransformer.NbrBouteilles == 0)
             {
                 mvtDetail.Volume = entiteATransformer.Volume;
-                BusinessResult busTemp;
+                BusinessResult brConversion;
                 // Register quantities are always expressed in plain quantity units, whatever the
                 // product's stock unit. This is why the unit passed here is fixed rather than
                 // taken from the product.
-                mvtDetail.Quantite = StockRules.ConvVolumeVersQtStock(mvtDetail.Volume, StockCst.UniteStockCode.Quantite, condiOrigine.Volume, condiOrigine.Code, embalOrigine?.QtColis ?? 0, embalOrigine?.Code, out busTemp);
-                businessResult.Merge(busTemp);
+                mvtDetail.Quantite = StockRules.ConvVolumeVersQtStock(mvtDetail.Volume, StockCst.UniteStockCode.Quantite, condiOrigine.Volume, condiOrigine.Code, embalOrigine?.QtColis ?? 0, embalOrigine?.Code, out brConversion);
+                businessResult.Merge(brConversion);
             }
             else
             {
                 mvtDetail.Quantite = Convert.ToDouble(entiteATransformer.NbrBouteilles);
-                BusinessResult busTemp;
+                BusinessResult brConversion;
                 mvtDetail.Volume = StockRules.ConvQtStockVersVolume(
                                                                     mvtDetail.Quantite,
                                                                     entiteATransformer.ProduitEntrantDetail.UniteStockId,
@@ -502,8 +502,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                                                                     condiOrigine.Code,
                                                                     embalOrigine?.QtColis ?? 0,
                                                                     embalOrigine?.Code,
-                                                                    out busTemp);
-                businessResult.Merge(busTemp);
+                                                                    out brConversion);
+                businessResult.Merge(brConversion);
                 // After deriving the volume from the entered unit, the quantity is recomputed in
                 // plain quantity units whenever the entered unit is a different one. Example: with
                 // a case unit the count is cases; the volume gives back the bottle count.
@@ -516,8 +516,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                                                                           condiOrigine.Code,
                                                                           embalOrigine?.QtColis ?? 0,
                                                                           embalOrigine?.Code,
-                                                                          out busTemp);
-                    businessResult.Merge(busTemp);
+                                                                          out brConversion);
+                    businessResult.Merge(brConversion);
                 }
 
                 // The RCA marketing type is set only for counted bottles with a lot and in the RCA
@@ -601,14 +601,14 @@ namespace Lanlavik.GC.GestionCom.Stock
             if (entiteATransformer.NbrBouteilles == 0)
             {
                 mvtDetail.Volume = entiteATransformer.Volume;
-                BusinessResult busTemp;
-                mvtDetail.Quantite = StockRules.ConvVolumeVersQtStock(mvtDetail.Volume, StockCst.UniteStockCode.Quantite, condiDestination.Volume, condiDestination.Code, embalDestination?.QtColis ?? 0, embalDestination?.Code, out busTemp);
-                businessResult.Merge(busTemp);
+                BusinessResult brConversion;
+                mvtDetail.Quantite = StockRules.ConvVolumeVersQtStock(mvtDetail.Volume, StockCst.UniteStockCode.Quantite, condiDestination.Volume, condiDestination.Code, embalDestination?.QtColis ?? 0, embalDestination?.Code, out brConversion);
+                businessResult.Merge(brConversion);
             }
             else
             {
                 mvtDetail.Quantite = Convert.ToDouble(entiteATransformer.NbrBouteilles);
-                BusinessResult busTemp;
+                BusinessResult brConversion;
                 // When bottles are counted, the volume is derived from the origin product's unit,
                 // packaging and packing, not the destination's. The bottle count was entered
                 // against the origin product, so both register lines carry the same volume.
@@ -619,8 +619,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                                                                     condiOrigine.Code,
                                                                     embalOrigine?.QtColis ?? 0,
                                                                     embalOrigine?.Code,
-                                                                    out busTemp);
-                businessResult.Merge(busTemp);
+                                                                    out brConversion);
+                businessResult.Merge(brConversion);
                 // Because && binds tighter than ||, the quantity is recomputed when the conversion
                 // succeeded and the outgoing unit is not a plain quantity, or whenever the
                 // incoming and outgoing units differ.
@@ -634,8 +634,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                                                                           condiDestination.Code,
                                                                           embalDestination?.QtColis ?? 0,
                                                                           embalDestination?.Code,
-                                                                          out busTemp);
-                    businessResult.Merge(busTemp);
+                                                                          out brConversion);
+                    businessResult.Merge(brConversion);
                 }
 
                 if (lotDestination != null)

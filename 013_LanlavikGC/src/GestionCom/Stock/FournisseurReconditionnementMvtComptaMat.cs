@@ -139,15 +139,15 @@ namespace Lanlavik.GC.GestionCom.Stock
         public BusinessResult<FamArt> DonnerFamArtPourProduitId(Guid produitId)
         {
             BusinessResult<FamArt> value = new BusinessResult<FamArt>();
-            FamArt tmpFamArt;
+            FamArt famArt;
             Produit pdt;
             // A family is returned only when the product is in the dictionary, has a family id,
             // and that family is itself loaded; any missing link leaves Value null with no error.
             if (this.DicoProduit.TryGetValue(produitId, out pdt) &&
                 pdt.FamPdtId.HasValue &&
-                this.DicoFamArt.TryGetValue(pdt.FamPdtId.Value, out tmpFamArt))
+                this.DicoFamArt.TryGetValue(pdt.FamPdtId.Value, out famArt))
             {
-                value.Value = tmpFamArt;
+                value.Value = famArt;
             }
 
             return value;

@@ -199,8 +199,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                                             // the unit, centilisation and case size (0 when there
                                             // is no packaging); conversion messages are merged
                                             // into br.
-                                            mvtStockDetailCopie.Quantite = StockRules.ConvVolumeVersQtStock(raz.Volume, ligneInventaire.UniteStockId, ligneInventaire.Centilisation.GetValueOrDefault(), null, (emballage != null) ? emballage.QtColis : 0, null, out var brTemp);
-                                            br.Merge(brTemp);
+                                            mvtStockDetailCopie.Quantite = StockRules.ConvVolumeVersQtStock(raz.Volume, ligneInventaire.UniteStockId, ligneInventaire.Centilisation.GetValueOrDefault(), null, (emballage != null) ? emballage.QtColis : 0, null, out var brConversion);
+                                            br.Merge(brConversion);
                                             mvtStockDetailCopie.Volume = raz.Volume;
                                             mvtStockDetailCopie.Degre = raz.Degre;
                                             mvtStockDetailCopie.Id = Guid.NewGuid();
@@ -208,8 +208,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                                         }
                                         else
                                         {
-                                            m.Quantite += StockRules.ConvVolumeVersQtStock(raz.Volume, ligneInventaire.UniteStockId, ligneInventaire.Centilisation.GetValueOrDefault(), null, (emballage != null) ? emballage.QtColis : 0, null, out var brTemp);
-                                            br.Merge(brTemp);
+                                            m.Quantite += StockRules.ConvVolumeVersQtStock(raz.Volume, ligneInventaire.UniteStockId, ligneInventaire.Centilisation.GetValueOrDefault(), null, (emballage != null) ? emballage.QtColis : 0, null, out var brConversion);
+                                            br.Merge(brConversion);
                                             m.Volume += raz.Volume;
                                         }
                                     }

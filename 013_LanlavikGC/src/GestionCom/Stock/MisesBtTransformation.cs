@@ -52,7 +52,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             // still runs on the bare header.
             if (fournisseurDonnees.DicoProduit.Count != 0 && fournisseurDonnees.DicoConditionnement.Count != 0)
             {
-                BusinessResult businessResultTmp;
+                BusinessResult brConversion;
                 //Alcool pur produit utilisé qui va au sec
                 MvtStockDetail mvtStockDetailUtilise = new MvtStockDetail();
 
@@ -136,8 +136,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                         mvtStockDetailUtilise.Quantite = StockRules.ConvVolumeVersQtStock(mvtStockDetailUtilise.Volume, produitUtilise.UniteStockId,
                                                                         condiUtilise == null ? 0 : condiUtilise.Volume, condiUtilise == null ? null : condiUtilise.Code,
                                                                         emballageUtilise == null ? 0 : emballageUtilise.QtColis, emballageUtilise == null ? null : emballageUtilise.Code,
-                                                                        out businessResultTmp);
-                        businessResult.Merge(businessResultTmp);
+                                                                        out brConversion);
+                        businessResult.Merge(brConversion);
                         mvtStockDetailUtilise.UniteStockId = produitUtilise.UniteStockId;
                     }
 
@@ -187,8 +187,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                                 mvtStockDetailAlcoolPur.Quantite = StockRules.ConvVolumeVersQtStock(mvtStockDetailAlcoolPur.Volume, produitUtilise.UniteStockId,
                                                                         condiUtilise == null ? 0 : condiUtilise.Volume, condiUtilise == null ? null : condiUtilise.Code,
                                                                         emballageUtilise == null ? 0 : emballageUtilise.QtColis, emballageUtilise == null ? null : emballageUtilise.Code,
-                                                                        out businessResultTmp);
-                                businessResult.Merge(businessResultTmp);
+                                                                        out brConversion);
+                                businessResult.Merge(brConversion);
 
                                 //On ajoute le ligne avec le volume de départ et non le volume utilisé pour BT
                                 mvtStockDetailAlcoolPur = CloneableManager.DeepCopy(mvtStockDetailUtilise);
@@ -198,8 +198,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                                 mvtStockDetailAlcoolPur.Quantite = StockRules.ConvVolumeVersQtStock(mvtStockDetailAlcoolPur.Volume, produitUtilise.UniteStockId,
                                                                         condiUtilise == null ? 0 : condiUtilise.Volume, condiUtilise == null ? null : condiUtilise.Code,
                                                                         emballageUtilise == null ? 0 : emballageUtilise.QtColis, emballageUtilise == null ? null : emballageUtilise.Code,
-                                                                        out businessResultTmp);
-                                businessResult.Merge(businessResultTmp);
+                                                                        out brConversion);
+                                businessResult.Merge(brConversion);
                                 mvtStockDetailAlcoolPur.Degre = miseATransformer.Degre;
                             }
                         }
@@ -348,8 +348,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                                                         condi == null ? 0 : condi.Volume,
                                                         condi == null ? null : condi.Code,
                                                         emballage == null ? 0 : emballage.QtColis, emballage == null ? null : emballage.Code,
-                                                        out businessResultTmp);
-                        businessResult.Merge(businessResultTmp);
+                                                        out brConversion);
+                        businessResult.Merge(brConversion);
 
                         // This is checked again after each detail. Once a conversion fails, no
                         // supplies are output for this detail or any later one, though the later
@@ -661,20 +661,20 @@ namespace Lanlavik.GC.GestionCom.Stock
                 condiDetail = fournisseurDonnees.CondiUtilise(laLigneDetail.CondiId);
                 mvtComptaMatObtenu.Centilisation = condiDetail.Volume;
                 var emballage = fournisseurDonnees.EmballageUtilise(laLigneDetail.EmballageId);
-                BusinessResult businessResultTmp;
+                BusinessResult brConversion;
                 mvtComptaMatObtenu.Volume = StockRules.ConvQtStockVersVolume(laLigneDetail.Quantite, laLigneDetail.UniteStockId,
                                                 condiDetail.Volume, condiDetail.Code,
                                                 emballage == null ? 0 : emballage.QtColis, emballage == null ? null : emballage.Code,
-                                                out businessResultTmp);
-                bResult.Merge(businessResultTmp);
+                                                out brConversion);
+                bResult.Merge(brConversion);
                 //Dans le cas ou l'unité n'est pas la quantité on recalcule la quantité 
                 if (!String.Equals(laLigneDetail.UniteStockId, StockCst.UniteStockCode.Quantite, StringComparison.OrdinalIgnoreCase))
                 {
                     mvtComptaMatObtenu.Quantite = StockRules.ConvVolumeVersQtStock(mvtComptaMatObtenu.Volume, StockCst.UniteStockCode.Quantite,
                                                         condiDetail.Volume, condiDetail.Code, 
                                                         emballage == null ? 0 : emballage.QtColis, emballage == null ? null : emballage.Code,
-                                                        out businessResultTmp);
-                    bResult.Merge(businessResultTmp);
+                                                        out brConversion);
+                    bResult.Merge(brConversion);
                 }
                 mvtComptaMatObtenu.MvtComptaMatSensId = EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Entree); //Entree
                 mvtComptaMatObtenu.Degre = miseATransformer.Degre;
@@ -993,20 +993,20 @@ namespace Lanlavik.GC.GestionCom.Stock
                 condiDetail = fournisseurDonnees.CondiUtilise(laLigneDetail.CondiId);
                 mvtComptaMatObtenu.Centilisation = condiDetail.Volume;
                 var emballage = fournisseurDonnees.EmballageUtilise(laLigneDetail.EmballageId);
-                BusinessResult businessResultTmp;
+                BusinessResult brConversion;
                 mvtComptaMatObtenu.Volume = StockRules.ConvQtStockVersVolume(laLigneDetail.Quantite, laLigneDetail.UniteStockId,
                                                 condiDetail.Volume, condiDetail.Code,
                                                 emballage == null ? 0 : emballage.QtColis, emballage == null ? null : emballage.Code,
-                                                out businessResultTmp);
-                bResult.Merge(businessResultTmp);
+                                                out brConversion);
+                bResult.Merge(brConversion);
                 //Dans le cas ou l'unité n'est pas la quantité on recalcule la quantité 
                 if (!String.Equals(laLigneDetail.UniteStockId, StockCst.UniteStockCode.Quantite, StringComparison.OrdinalIgnoreCase))
                 {
                     mvtComptaMatObtenu.Quantite = StockRules.ConvVolumeVersQtStock(mvtComptaMatObtenu.Volume, StockCst.UniteStockCode.Quantite,
                                                         condiDetail.Volume, condiDetail.Code, 
                                                         emballage == null ? 0 : emballage.QtColis, emballage == null ? null : emballage.Code,
-                                                        out businessResultTmp);
-                    bResult.Merge(businessResultTmp);
+                                                        out brConversion);
+                    bResult.Merge(brConversion);
                 }
                 mvtComptaMatObtenu.MvtComptaMatSensId = EnumHelper.GetDataValue(ParametreCst.MvtComptaMatSens.Entree); //Entree
                 mvtComptaMatObtenu.Degre = miseATransformer.Degre;
@@ -1723,12 +1723,12 @@ namespace Lanlavik.GC.GestionCom.Stock
                 diversDetail.ProduitDetail.UniteVenteCode = produitMiseBt.UniteVenteCode;
                 // The volume is converted to pure alcohol, for example 1000 * 40 / 100 = 400.
                 diversDetail.Volume = misesBt.VolUtilise * System.Convert.ToDecimal(misesBt.Degre) / 100;
-                BusinessResult businessResultTmp;
+                BusinessResult brConversion;
                 // The packaging is passed as 0 and empty, so only the conditioning counts in the
                 // conversion.
                 diversDetail.QteSortie = StockRules.ConvVolumeVersQtStock(diversDetail.Volume.Value, produitMiseBt.UniteStockId, 
-                                        condi == null ? 0 : condi.Volume, condi == null ? string.Empty : condi.Code, 0, string.Empty, out businessResultTmp);
-                result.Merge(businessResultTmp);
+                                        condi == null ? 0 : condi.Volume, condi == null ? string.Empty : condi.Code, 0, string.Empty, out brConversion);
+                result.Merge(brConversion);
 
                 // The bulk line and the output lines are added only if the conversion succeeded.
                 // The loop stops at the first output detail that fails.
@@ -1787,12 +1787,12 @@ namespace Lanlavik.GC.GestionCom.Stock
 
               };
 
-            BusinessResult businessResultTmp;
+            BusinessResult brConversion;
             diversDetail.Volume = StockRules.ConvQtStockVersVolume(misesBtDetail.Quantite, misesBtDetail.UniteStockId,
                                                               condi.Volume, condi.Code,
                                                               emballage == null ? 0 : emballage.QtColis, emballage == null ? string.Empty : emballage.Code,
-                                                              out businessResultTmp);
-            result.Merge(businessResultTmp);
+                                                              out brConversion);
+            result.Merge(brConversion);
 
             if (result.IsSuccess)
             {

@@ -276,7 +276,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // Despite its name, true means the manufacturing is analysed; it turns false when
                 // one of its products is already in the list to ignore.
                 fabEnCoursAIgnorer = true;
-                List<MvtStockDetail> lMvtStockDetailTemp;
+                List<MvtStockDetail> lComposantsParent;
                 Dictionary<Guid, List<MvtStockDetail>> lFournisseurParMvtParent = new Dictionary<Guid, List<MvtStockDetail>>();
                 Dictionary<Guid, MvtStockDetail> dicoMvtEntree = new Dictionary<Guid, MvtStockDetail>();
                 //On regroupe les composants par Guid de parent ((mvtParent, List<composant>))
@@ -302,12 +302,12 @@ namespace Lanlavik.GC.GestionCom.Stock
                     {
                         // Outgoing moves are grouped by parent move; a missing parent goes under
                         // the empty Guid.
-                        if (!lFournisseurParMvtParent.TryGetValue(mvtStockDetail.ParentMvtStockDetailId.GetValueOrDefault(), out lMvtStockDetailTemp))
+                        if (!lFournisseurParMvtParent.TryGetValue(mvtStockDetail.ParentMvtStockDetailId.GetValueOrDefault(), out lComposantsParent))
                         {
-                            lMvtStockDetailTemp = new List<MvtStockDetail>();
-                            lFournisseurParMvtParent.Add(mvtStockDetail.ParentMvtStockDetailId.GetValueOrDefault(), lMvtStockDetailTemp);
+                            lComposantsParent = new List<MvtStockDetail>();
+                            lFournisseurParMvtParent.Add(mvtStockDetail.ParentMvtStockDetailId.GetValueOrDefault(), lComposantsParent);
                         }
-                        lMvtStockDetailTemp.Add(mvtStockDetail);
+                        lComposantsParent.Add(mvtStockDetail);
                     }
                 }
                 //Si on est pas sur un cyclage a ignorer

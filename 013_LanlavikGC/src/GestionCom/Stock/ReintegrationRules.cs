@@ -315,9 +315,9 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // The lookup runs only for duty-paid reintegrations. Its errors are merged first,
                 // and the packaging check runs only if the lookup succeeded and returned a
                 // packaging.
-                BusinessResult<Conditionnement> tmp = donnerConditionnement.Invoke(conditionnementId);
-                result.Merge(tmp);
-                if (result.IsSuccess && tmp.Value != null && !tmp.Value.Loge)
+                BusinessResult<Conditionnement> brConditionnement = donnerConditionnement.Invoke(conditionnementId);
+                result.Merge(brConditionnement);
+                if (result.IsSuccess && brConditionnement.Value != null && !brConditionnement.Value.Loge)
                 {
                     result.AddError(BusinessErrorKindsGestionCom.Reintegration.ConditionnementNonLogePourReintegrationAcq,
                                     BusinessErrorResGestionCom.Reintegration.ConditionnementNonLogePourReintegrationAcq);

@@ -26,12 +26,12 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             // Runs even without a destination lot, because whether one is required depends on the
             // product's Vin-Alc and the origin lot.
-            BusinessResult<Boolean> resultTemp = EstLotDestinationObligatoire(dateTransfert, detail.ProduitId, detail.LotTirageOrigineId, dataProvider);
-            result.Merge(resultTemp);
+            BusinessResult<Boolean> resultLotDestinationObligatoire = EstLotDestinationObligatoire(dateTransfert, detail.ProduitId, detail.LotTirageOrigineId, dataProvider);
+            result.Merge(resultLotDestinationObligatoire);
 
             // The missing-destination error is added only when the lookup itself succeeded and
             // answered true; a failed lookup returns its own errors instead.
-            if(result.IsSuccess && resultTemp.Value)
+            if(result.IsSuccess && resultLotDestinationObligatoire.Value)
             {
                 if (GuidHelper.IsNullOrEmpty(detail.LotCommercialisableDestinationId))
                 {
@@ -260,13 +260,13 @@ namespace Lanlavik.GC.GestionCom.Stock
                 List<TransfertStockCommercialisable> listeTransfertStockCommercialisable = new List<TransfertStockCommercialisable>();
                 foreach (DateTime dt in transfertStockCommercialisables.Keys)
                 {
-                    TransfertStockCommercialisable transfertTemp = new TransfertStockCommercialisable();
-                    InitialiserTransfertStockCommercialisable(transfertTemp, dt);
+                    TransfertStockCommercialisable transfertVentile = new TransfertStockCommercialisable();
+                    InitialiserTransfertStockCommercialisable(transfertVentile, dt);
                     foreach (TransfertStockCommercialisableDetail detail in transfertStockCommercialisables[dt])
                     {
-                        transfertTemp.ListeTransfertStockCommercialisableDetail.Add(detail);
+                        transfertVentile.ListeTransfertStockCommercialisableDetail.Add(detail);
                     }
-                    listeTransfertStockCommercialisable.Add(transfertTemp);
+                    listeTransfertStockCommercialisable.Add(transfertVentile);
                 }
                 // Dictionary key order is not guaranteed, so the split transfers are sorted by
                 // date before being returned.
