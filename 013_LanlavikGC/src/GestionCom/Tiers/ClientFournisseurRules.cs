@@ -1050,21 +1050,21 @@ namespace Lanlavik.GC.GestionCom.Tiers
             {
                 foreach (ReferenceUniqueMandat autorisation in compteBancaire.ListeAutorisations)
                 {
-                    int tmp;
+                    int suffixe;
                     // Only numbers of the form "<codeClient>-<integer>" count, matched on the
                     // prefix without regard to case. Numbers whose suffix does not parse as an
                     // int, such as "CODE-A" or one above Int32.MaxValue, are ignored and do not
                     // raise the result.
                     if (!string.IsNullOrEmpty(autorisation.Numero) &&
                         autorisation.Numero.StartsWith(codeClient + "-", StringComparison.OrdinalIgnoreCase) &&
-                        int.TryParse(autorisation.Numero.Substring(codeClient.Length + 1), out tmp))
+                        int.TryParse(autorisation.Numero.Substring(codeClient.Length + 1), out suffixe))
                     {
                         // Adding one to int.MaxValue would wrap to a negative value, which then
                         // never beats number, so such a suffix is silently ignored.
-                        tmp = tmp + 1;
-                        if (tmp > number)
+                        suffixe = suffixe + 1;
+                        if (suffixe > number)
                         {
-                            number = tmp;
+                            number = suffixe;
                         }
                     }
                 }

@@ -189,9 +189,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         {
             BusinessResult result = new BusinessResult();
 
-            BusinessResult resultTmp;
-            var titres = titresProvider(out resultTmp);
-            result.Merge(resultTmp);
+            BusinessResult resultTitres;
+            var titres = titresProvider(out resultTitres);
+            result.Merge(resultTitres);
 
             if (!result.IsSuccess)
             {
@@ -233,9 +233,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         {
             BusinessResult result = new BusinessResult();
 
-            BusinessResult resultTmp;
-            var titres = titresProvider(out resultTmp);
-            result.Merge(resultTmp);
+            BusinessResult resultTitres;
+            var titres = titresProvider(out resultTitres);
+            result.Merge(resultTitres);
 
             if (!result.IsSuccess)
             {
