@@ -74,21 +74,21 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
         private static BusinessResult<LotBouteillesImporte> VerifierProprietesLotBouteillesImporte(string[] champs, List<string> codesLotBouteillesImporte)
         {
             var result = new BusinessResult<LotBouteillesImporte>();
-            var tmpLotBouteillesImporte = new LotBouteillesImporte();
+            var lotBouteillesImporte = new LotBouteillesImporte();
 
             // vérifie le champs Code
             var resultCode = CoreRules.VerifierProprieteCode(champs[0], CuverieCst.TailleDonnees.CODE_CONTENANT_TAILLE);
             // The code is stored even when it failed validation, so the entity always carries what
             // was read.
-            tmpLotBouteillesImporte.Code = resultCode.Value;
+            lotBouteillesImporte.Code = resultCode.Value;
 
             // on test l'existance du code dans le fichier
             if (!resultCode.HasViolations(BusinessErrorKindsCommon.ErreursImport.ProprieteObligatoireIncorrecte)
-            && codesLotBouteillesImporte.Exists(x => string.Equals(x, tmpLotBouteillesImporte.Code, StringComparison.OrdinalIgnoreCase)))
+            && codesLotBouteillesImporte.Exists(x => string.Equals(x, lotBouteillesImporte.Code, StringComparison.OrdinalIgnoreCase)))
             {
                 // The comparison ignores case, so "ab1" and "AB1" count as the same code. A code
                 // that failed validation is not looked up.
-                result.AddError(BusinessErrorKindsCommon.ErreursImport.CodeIdentiqueMultiple, Lanlavik.GC.Common.BusinessErrorResCommon.ErreursImport.CodeIdentiqueMultiple, tmpLotBouteillesImporte.Code);
+                result.AddError(BusinessErrorKindsCommon.ErreursImport.CodeIdentiqueMultiple, Lanlavik.GC.Common.BusinessErrorResCommon.ErreursImport.CodeIdentiqueMultiple, lotBouteillesImporte.Code);
                 // Returning here leaves Value null and skips every other field; the caller rejects
                 // the line because of the duplicate error.
                 return result;
@@ -104,7 +104,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 CuverieCst.TailleDonnees.CODE_CONDI_TAILLE,
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.CodeCondi"),
                 true);
-            tmpLotBouteillesImporte.CondiBtCode = resultCodeRenvoi.Value;
+            lotBouteillesImporte.CondiBtCode = resultCodeRenvoi.Value;
             result.Merge(resultCodeRenvoi);
 
             // vérifie le nombre de bouteilles
@@ -116,7 +116,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 // here.
                 if (int.TryParse(champs[2], out resultNbreBt))
                 {
-                    tmpLotBouteillesImporte.Quantite = resultNbreBt;
+                    lotBouteillesImporte.Quantite = resultNbreBt;
                 }
                 else
                 {
@@ -138,7 +138,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 CommonCst.TailleDonnees.LOT_TAILLE,
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.NumeroLot"),
                 true);
-            tmpLotBouteillesImporte.NumeroLotCode = resultCodeLot.Value;
+            lotBouteillesImporte.NumeroLotCode = resultCodeLot.Value;
             result.Merge(resultCodeLot);
 
             // vérifie le champs Code d'entreprise 
@@ -149,14 +149,14 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                     CuverieCst.TailleDonnees.CODE_ENTREPRISE_TAILLE,
                     Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.CodeEntreprise"),
                     true);
-                tmpLotBouteillesImporte.EntrepriseCode = resultCodeEntreprise.Value;
+                lotBouteillesImporte.EntrepriseCode = resultCodeEntreprise.Value;
 
                 result.Merge(resultCodeEntreprise);
             }
             else
             {
                 // A missing company code is stored as an empty string, never null.
-                tmpLotBouteillesImporte.EntrepriseCode = string.Empty;
+                lotBouteillesImporte.EntrepriseCode = string.Empty;
             }
 
             // vérifie le champs Code lieu de stockage
@@ -167,13 +167,13 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                     CuverieCst.TailleDonnees.CODE_BATIMENT_TAILLE,
                     Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.CodeLieu"),
                     true);
-                tmpLotBouteillesImporte.LieuCode = resultCodeLieu.Value;
+                lotBouteillesImporte.LieuCode = resultCodeLieu.Value;
                 result.Merge(resultCodeLieu);
             }
             else
             {
                 // A missing storage place is stored as an empty string, never null.
-                tmpLotBouteillesImporte.LieuCode = string.Empty;
+                lotBouteillesImporte.LieuCode = string.Empty;
             }
 
             // vérifie le type du lot de bouteilles
@@ -184,7 +184,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 if (string.Equals(champs[6], "TIRAG") ||
                     string.Equals(champs[6], "DEGOR"))
                 {
-                    tmpLotBouteillesImporte.TypeLotBouteilles = EnumHelper.GetValueOfEnum<TypeLotBouteillesEnum>(champs[6]);
+                    lotBouteillesImporte.TypeLotBouteilles = EnumHelper.GetValueOfEnum<TypeLotBouteillesEnum>(champs[6]);
                 }
                 else
                 {
@@ -195,7 +195,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
             else
             {
                 // No type given leaves the lot with the None value rather than an error.
-                tmpLotBouteillesImporte.TypeLotBouteilles = TypeLotBouteillesEnum.None;
+                lotBouteillesImporte.TypeLotBouteilles = TypeLotBouteillesEnum.None;
             }
 
             // vérifie la date de première utilisation
@@ -203,7 +203,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
             {
                 // A missing first-use date defaults to five years before today, e.g. an import run
                 // on 2024-03-10 stores 2019-03-10.
-                tmpLotBouteillesImporte.DtPremUti = System.DateTime.Today.AddYears(-5);
+                lotBouteillesImporte.DtPremUti = System.DateTime.Today.AddYears(-5);
             }
             else
             {
@@ -211,13 +211,13 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                     champs[7],
                     Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.DatePremUtilisation"),
                     true);
-                tmpLotBouteillesImporte.DtPremUti = resultDate.Value;
+                lotBouteillesImporte.DtPremUti = resultDate.Value;
                 result.Merge(resultDate);
             }
 
             // Value is set even when field errors were added; the caller decides whether to keep
             // it.
-            result.Value = tmpLotBouteillesImporte;
+            result.Value = lotBouteillesImporte;
             return result;
         }
     }

@@ -72,20 +72,20 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
         private static BusinessResult<MaterielImporte> VerifierProprietesMaterielImporte(string[] champs, List<string> codesMaterielImporte)
         {
             var result = new BusinessResult<MaterielImporte>();
-            var tmpMaterielImporte = new MaterielImporte();
+            var materielImporte = new MaterielImporte();
 
             // vérifie le champs Code
             var resultCode = CoreRules.VerifierProprieteCode(champs[0], CuverieCst.TailleDonnees.CODE_INTERNE_CV_TAILLE);
             // Kept even if invalid so the entity reflects the value read from the file.
-            tmpMaterielImporte.Code = resultCode.Value;
+            materielImporte.Code = resultCode.Value;
 
             // on test l'existance du code dans le fichier
             if (!resultCode.HasViolations(BusinessErrorKindsCommon.ErreursImport.ProprieteObligatoireIncorrecte)
-            && codesMaterielImporte.Exists(x => string.Equals(x, tmpMaterielImporte.Code, StringComparison.OrdinalIgnoreCase)))
+            && codesMaterielImporte.Exists(x => string.Equals(x, materielImporte.Code, StringComparison.OrdinalIgnoreCase)))
             {
                 // Case-insensitive match against the codes already taken in this file; checked
                 // only when the code itself is valid.
-                result.AddError(BusinessErrorKindsCommon.ErreursImport.CodeIdentiqueMultiple, Lanlavik.GC.Common.BusinessErrorResCommon.ErreursImport.CodeIdentiqueMultiple, tmpMaterielImporte.Code);
+                result.AddError(BusinessErrorKindsCommon.ErreursImport.CodeIdentiqueMultiple, Lanlavik.GC.Common.BusinessErrorResCommon.ErreursImport.CodeIdentiqueMultiple, materielImporte.Code);
                 // Stops before any other field is read, leaving Value null.
                 return result;
             }
@@ -101,7 +101,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 true);
             // The label is mandatory, the category, brand, supplier and observations that follow
             // are optional.
-            tmpMaterielImporte.Libelle = resultLibelle.Value;
+            materielImporte.Libelle = resultLibelle.Value;
 
             result.Merge(resultLibelle);
 
@@ -111,22 +111,22 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 CommonCst.TailleDonnees.LIBELLE_TAILLE,
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.CategorieMateriel"),
                 false);
-            tmpMaterielImporte.CategorieMaterielLibelle = resultLibelleCategorie.Value;
+            materielImporte.CategorieMaterielLibelle = resultLibelleCategorie.Value;
             result.Merge(resultLibelleCategorie);
 
             // vérifie le champ TypeMaterielId
-            tmpMaterielImporte.TypeMaterielId = champs[3];
+            materielImporte.TypeMaterielId = champs[3];
             // Only "CAVE", "VDG" or an empty value are accepted, compared case-sensitively;
             // anything else blocks the line.
-            if (!tmpMaterielImporte.TypeMaterielId.Equals("CAVE") && !tmpMaterielImporte.TypeMaterielId.Equals("VDG") && !tmpMaterielImporte.TypeMaterielId.IsNullOrEmpty())
+            if (!materielImporte.TypeMaterielId.Equals("CAVE") && !materielImporte.TypeMaterielId.Equals("VDG") && !materielImporte.TypeMaterielId.IsNullOrEmpty())
             {
                 result.AddError(BusinessErrorKindsCommon.ErreursImport.ProprieteObligatoireIncorrecte, Lanlavik.GC.Common.BusinessErrorResCommon.ErreursImport.ProprieteNonValide,
-                    Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.TypeMateriel"), tmpMaterielImporte.TypeMaterielId);
+                    Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.TypeMateriel"), materielImporte.TypeMaterielId);
             }
-            else if (tmpMaterielImporte.TypeMaterielId.IsNullOrEmpty())
+            else if (materielImporte.TypeMaterielId.IsNullOrEmpty())
             {
                 // An empty material type defaults to "CAVE".
-                tmpMaterielImporte.TypeMaterielId = "CAVE";
+                materielImporte.TypeMaterielId = "CAVE";
             }
 
             // vérifie le champs Marque            
@@ -135,7 +135,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 CommonCst.TailleDonnees.LIBELLE_TAILLE,
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.Marque"),
                 false);
-            tmpMaterielImporte.Marque = resultMarque.Value;
+            materielImporte.Marque = resultMarque.Value;
 
             result.Merge(resultMarque);
 
@@ -145,7 +145,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.DateAchat"),
                 false);
             // Dates here are optional, so an empty purchase date is not an error.
-            tmpMaterielImporte.DtAchat = resultDateAchat.Value;
+            materielImporte.DtAchat = resultDateAchat.Value;
             result.Merge(resultDateAchat);
 
             // vérifie le champs Code fournisseur
@@ -154,7 +154,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 CommonCst.TailleDonnees.CODE_TIERS_TAILLE,
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.CodeFournisseur"),
                 false);
-            tmpMaterielImporte.FournisseurCode = resultCodeFournisseur.Value;
+            materielImporte.FournisseurCode = resultCodeFournisseur.Value;
             result.Merge(resultCodeFournisseur);
 
             // vérifie le champs Observations
@@ -163,7 +163,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 CommonCst.TailleDonnees.OBSERVATIONS_TAILLE,
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.Observations"),
                 false);
-            tmpMaterielImporte.Observations = resultObservations.Value;
+            materielImporte.Observations = resultObservations.Value;
             result.Merge(resultObservations);
 
             // vérifie la date de réforme
@@ -171,12 +171,12 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 champs[8],
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.DateReforme"),
                 false);
-            tmpMaterielImporte.DtReforme = resultDateReforme.Value;
+            materielImporte.DtReforme = resultDateReforme.Value;
             result.Merge(resultDateReforme);
 
             // Value is set even with non-blocking errors present; the caller filters on error
             // kind.
-            result.Value = tmpMaterielImporte;
+            result.Value = materielImporte;
             return result;
         }
     }

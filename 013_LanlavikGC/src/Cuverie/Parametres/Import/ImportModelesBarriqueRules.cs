@@ -72,20 +72,20 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
         private static BusinessResult<ModeleBarriqueImporte> VerifierProprietesModeleBarriqueImporte(string[] champs, List<string> codesModeleBarriqueImporte)
         {
             var result = new BusinessResult<ModeleBarriqueImporte>();
-            var tmpModeleBarriqueImporte = new ModeleBarriqueImporte();
+            var modeleBarriqueImporte = new ModeleBarriqueImporte();
 
             // vérifie le champs Code
             var resultCode = CoreRules.VerifierProprieteCode(champs[0], CuverieCst.TailleDonnees.CODE_CONTENANT_TAILLE);
             // Stored even if invalid so the entity holds the raw code read.
-            tmpModeleBarriqueImporte.Code = resultCode.Value;
+            modeleBarriqueImporte.Code = resultCode.Value;
 
             // on test l'existance du code dans le fichier
             if (!resultCode.HasViolations(BusinessErrorKindsCommon.ErreursImport.ProprieteObligatoireIncorrecte)
-            && codesModeleBarriqueImporte.Exists(x => string.Equals(x, tmpModeleBarriqueImporte.Code, StringComparison.OrdinalIgnoreCase)))
+            && codesModeleBarriqueImporte.Exists(x => string.Equals(x, modeleBarriqueImporte.Code, StringComparison.OrdinalIgnoreCase)))
             {
                 // Codes are compared ignoring case; a code with its own blocking error is not
                 // checked for duplicates.
-                result.AddError(BusinessErrorKindsCommon.ErreursImport.CodeIdentiqueMultiple, Lanlavik.GC.Common.BusinessErrorResCommon.ErreursImport.CodeIdentiqueMultiple, tmpModeleBarriqueImporte.Code);
+                result.AddError(BusinessErrorKindsCommon.ErreursImport.CodeIdentiqueMultiple, Lanlavik.GC.Common.BusinessErrorResCommon.ErreursImport.CodeIdentiqueMultiple, modeleBarriqueImporte.Code);
                 // Returns early with a null Value, so no further field is validated for a
                 // duplicate line.
                 return result;
@@ -101,14 +101,14 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.Designation"),
                 true);
             // The designation is the only mandatory text field of a barrel model.
-            tmpModeleBarriqueImporte.Designation = resultDesignation.Value;
+            modeleBarriqueImporte.Designation = resultDesignation.Value;
 
             result.Merge(resultDesignation);
 
             // vérifie le champs Capacité
             var resultCapacite = CoreRules.VerifierProprieteCapacite(champs[2]);
             // Capacity uses its own shared rule, without a size limit or field label passed here.
-            tmpModeleBarriqueImporte.Capacite = resultCapacite.Value;
+            modeleBarriqueImporte.Capacite = resultCapacite.Value;
 
             result.Merge(resultCapacite);
 
@@ -119,7 +119,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 CommonCst.TailleDonnees.CODE_TIERS_TAILLE,
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.CodeFournisseur"),
                 false);
-            tmpModeleBarriqueImporte.FournisseurCode = resultCodeFournisseur.Value;
+            modeleBarriqueImporte.FournisseurCode = resultCodeFournisseur.Value;
             result.Merge(resultCodeFournisseur);
 
 
@@ -129,7 +129,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 CommonCst.TailleDonnees.LIBELLE_TAILLE,
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.TypeBois"),
                 false);
-            tmpModeleBarriqueImporte.TypeBoisLibelle = resultTypeBois.Value;
+            modeleBarriqueImporte.TypeBoisLibelle = resultTypeBois.Value;
             result.Merge(resultTypeBois);
 
             // vérifie le champs Origine du bois
@@ -138,7 +138,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 CommonCst.TailleDonnees.LIBELLE_TAILLE,
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.OrigineBois"),
                 false);
-            tmpModeleBarriqueImporte.OrigineBoisLibelle = resultOrigineBois.Value;
+            modeleBarriqueImporte.OrigineBoisLibelle = resultOrigineBois.Value;
             result.Merge(resultOrigineBois);
 
             // vérifie le champs Type grain
@@ -147,7 +147,7 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 CommonCst.TailleDonnees.LIBELLE_TAILLE,
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.TypeGrain"),
                 false);
-            tmpModeleBarriqueImporte.TypeGrainLibelle = resultTypeGrain.Value;
+            modeleBarriqueImporte.TypeGrainLibelle = resultTypeGrain.Value;
             result.Merge(resultTypeGrain);
 
             // vérifie le champs Type chauffe
@@ -156,11 +156,11 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 CommonCst.TailleDonnees.LIBELLE_TAILLE,
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.TypeChauffe"),
                 false);
-            tmpModeleBarriqueImporte.TypeChauffeLibelle = resultTypeChauffe.Value;
+            modeleBarriqueImporte.TypeChauffeLibelle = resultTypeChauffe.Value;
             result.Merge(resultTypeChauffe);
 
             // vérifie le champ Fond brule            
-            tmpModeleBarriqueImporte.FondBrule = CoreRules.ConvertionTxtEnBooleen(champs[8]);
+            modeleBarriqueImporte.FondBrule = CoreRules.ConvertionTxtEnBooleen(champs[8]);
 
             // vérifie le champs Observation
             var resultObservation = CoreRules.VerifierProprieteLibelle(
@@ -168,12 +168,12 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                 CommonCst.TailleDonnees.OBSERVATIONS_TAILLE,
                 Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.Observations"),
                 false);
-            tmpModeleBarriqueImporte.Observations = resultObservation.Value;
+            modeleBarriqueImporte.Observations = resultObservation.Value;
             result.Merge(resultObservation);
 
             // Value is returned alongside any non-blocking errors; the caller decides what to
             // keep.
-            result.Value = tmpModeleBarriqueImporte;
+            result.Value = modeleBarriqueImporte;
             return result;
         }
     }

@@ -68,9 +68,9 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
         private static BusinessResult<ParamTechImporte> VerifierProprietesParamTechImporte(string[] champs)
         {
             var result = new BusinessResult<ParamTechImporte>();
-            var tmpParamTechImporte = new ParamTechImporte();
+            var paramTechImporte = new ParamTechImporte();
             // Each imported parameter gets a new identifier, since the file carries no code or id.
-            tmpParamTechImporte.Id = Guid.NewGuid();
+            paramTechImporte.Id = Guid.NewGuid();
 
             // vérifie le champs TyperParamTech
             if (StringHelperGc.IsNullOrEmptyWithTrim(champs[0]))
@@ -82,11 +82,11 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
             else
             {
                 // An unknown text maps to None, which is then treated as invalid.
-                tmpParamTechImporte.TypeParamTech = EnumHelper.GetValueOfEnum<TypeParamTechEnum>(champs[0]);
+                paramTechImporte.TypeParamTech = EnumHelper.GetValueOfEnum<TypeParamTechEnum>(champs[0]);
 
                 // None is never accepted from the file, so an empty or unknown type always blocks
                 // the line.
-                if (tmpParamTechImporte.TypeParamTech.Equals(TypeParamTechEnum.None))
+                if (paramTechImporte.TypeParamTech.Equals(TypeParamTechEnum.None))
                 {
                     result.AddError(BusinessErrorKindsCommon.ErreursImport.ProprieteObligatoireIncorrecte,
                         Lanlavik.GC.Common.BusinessErrorResCommon.ErreursImport.ProprieteNonValide,
@@ -112,13 +112,13 @@ namespace Lanlavik.GC.Cuverie.Parametres.Import
                     CommonCst.TailleDonnees.LIBELLE_TAILLE,
                     Lanlavik.ApplicationResources.Instance.GetString("Cuverie.Import.ImportEntites.Libelle"),
                     true);
-                tmpParamTechImporte.Libelle = resultLibelle.Value;
+                paramTechImporte.Libelle = resultLibelle.Value;
                 result.Merge(resultLibelle);
             }
 
             // Value is set even with errors; the caller drops the entity when a blocking error is
             // present.
-            result.Value = tmpParamTechImporte;
+            result.Value = paramTechImporte;
 
             return result;
         }
