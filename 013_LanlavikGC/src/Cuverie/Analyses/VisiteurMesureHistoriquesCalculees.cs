@@ -230,12 +230,12 @@ namespace Lanlavik.GC.Cuverie.Analyses
                 {
                     // The filter is deep-copied so the end date for the root does not leak into
                     // the shared filter used by other nodes.
-                    RegroupementMesureHistoriquesLookupFilter filtreTmp = new RegroupementMesureHistoriquesLookupFilter();
-                    CloneableManager.DeepCopy(this._filtreDernieresMesures, filtreTmp);
-                    filtreTmp.DtFin = _dtDeCalcul;
+                    RegroupementMesureHistoriquesLookupFilter filtreDateDeCalcul = new RegroupementMesureHistoriquesLookupFilter();
+                    CloneableManager.DeepCopy(this._filtreDernieresMesures, filtreDateDeCalcul);
+                    filtreDateDeCalcul.DtFin = _dtDeCalcul;
 
                     //Si c'est l'état de l'analyse du contenu racine on veut récupérer les dernières valeurs des mesures du filtre pour la date de calcul, c'est à dire valeur la dernière valeur de la collection pour tous les couples contenuId-critereMesure dont le date du regroupement est antérieure à la date de calcul
-                    listeRegroupementsMesureHistoriques = this._analyseService.DonnerRegroupementsMesureHistoriquesDernieresMesuresParContenuIds(contenuIds, filtreTmp, true, out br);
+                    listeRegroupementsMesureHistoriques = this._analyseService.DonnerRegroupementsMesureHistoriquesDernieresMesuresParContenuIds(contenuIds, filtreDateDeCalcul, true, out br);
                 }
                 // Errors build up in the visitor's result, and processing of this content stops on
                 // failure.

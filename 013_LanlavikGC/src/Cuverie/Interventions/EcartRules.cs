@@ -77,9 +77,9 @@ namespace Lanlavik.GC.Cuverie.Interventions
             br = new BusinessResult();
             string descriptionEcart = "";
 
-            BusinessResult brTmp;
-            ParamUniteContenu parametreUniteContenu = interventionsRulesDataProvider.DonnerParamUniteContenu(out brTmp);
-            br.Merge(brTmp);
+            BusinessResult brLecture;
+            ParamUniteContenu parametreUniteContenu = interventionsRulesDataProvider.DonnerParamUniteContenu(out brLecture);
+            br.Merge(brLecture);
 
             // Without unit settings no quantity can be converted, so an empty text is returned.
             if (!br.IsSuccess || parametreUniteContenu == null)
@@ -87,8 +87,8 @@ namespace Lanlavik.GC.Cuverie.Interventions
                 return "";
             }
 
-            ContenuListe contenu = interventionsRulesDataProvider.DonnerContenuListe(ecart.ContenuId, out brTmp);
-            br.Merge(brTmp);
+            ContenuListe contenu = interventionsRulesDataProvider.DonnerContenuListe(ecart.ContenuId, out brLecture);
+            br.Merge(brLecture);
 
             // If the tank lookup fails or finds nothing, the text stays empty and the error is in
             // br.

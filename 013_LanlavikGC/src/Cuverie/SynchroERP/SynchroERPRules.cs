@@ -25,7 +25,7 @@ namespace Lanlavik.GC.Cuverie.SynchroERP
 
             List<LotBouteilles> listeVide = new List<LotBouteilles>(); //Cas où le lot n'est pas a loger, on retourne une liste vide
             List<LotBouteilles> lotsBouteillesATraiter = new List<LotBouteilles>();
-            LotBouteilles lotBouteillesTemp = new LotBouteilles();
+            LotBouteilles lotBouteilles = new LotBouteilles();
 
             // Vrai si l'appel vient de la méthode RécupererMiseBouteillesSynchronisations
             if (synchroCuveElement.DocumentSynchro != null)
@@ -33,9 +33,9 @@ namespace Lanlavik.GC.Cuverie.SynchroERP
                 // C'est le cas de condition loge pour document, il faut donc gérer le logement de la CondiBt
                 if(synchroCuveElement.DocumentSynchro.Loge == true)
                 {
-                    lotBouteillesTemp.CondiBtId = synchroCuveElement.DocumentSynchro.ConditionnementId;
-                    lotBouteillesTemp.LotId = synchroCuveElement.DocumentSynchro.LotId;
-                    lotsBouteillesATraiter.Add(lotBouteillesTemp);
+                    lotBouteilles.CondiBtId = synchroCuveElement.DocumentSynchro.ConditionnementId;
+                    lotBouteilles.LotId = synchroCuveElement.DocumentSynchro.LotId;
+                    lotsBouteillesATraiter.Add(lotBouteilles);
                     return lotsBouteillesATraiter;
                 }
                 else // Cas condition non loge, on retourne une liste vide
@@ -50,9 +50,9 @@ namespace Lanlavik.GC.Cuverie.SynchroERP
                 // would throw on null.
                 if(synchroCuveElement.TravailAFaconSynchro.Loge == true && !GuidHelper.IsNullOrEmpty(synchroCuveElement.TravailAFaconSynchro.CondiProduitId))
                 {
-                    lotBouteillesTemp.CondiBtId = (Guid)(synchroCuveElement.TravailAFaconSynchro.CondiProduitId);
-                    lotBouteillesTemp.LotId = synchroCuveElement.TravailAFaconSynchro.LotId;
-                    lotsBouteillesATraiter.Add(lotBouteillesTemp);
+                    lotBouteilles.CondiBtId = (Guid)(synchroCuveElement.TravailAFaconSynchro.CondiProduitId);
+                    lotBouteilles.LotId = synchroCuveElement.TravailAFaconSynchro.LotId;
+                    lotsBouteillesATraiter.Add(lotBouteilles);
                     return lotsBouteillesATraiter;
                 }
                 else

@@ -641,9 +641,9 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
             // A null or empty list gives 0.
             if (!EnumerableHelper.IsNullOrEmpty(listeTempsPassage))
             {
-                foreach (TempsPassage listeTemp in listeTempsPassage)
+                foreach (TempsPassage tempsPassage in listeTempsPassage)
                 {
-                    nbrJrs = nbrJrs + listeTemp.NbreJours;
+                    nbrJrs = nbrJrs + tempsPassage.NbreJours;
                 }
                 // A zero total or an entry with zero days gives 0, which also avoids dividing by
                 // zero.

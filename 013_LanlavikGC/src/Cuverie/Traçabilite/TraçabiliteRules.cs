@@ -1997,9 +1997,9 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                 // Reinitialisation de la dégradation quand on passe d'un produit à un autre
                 if (StringHelperGc.CompareNullable(contenuOrigine.TypeProduitId, typeProduitContenuActuel) != 0)
                 {
-                    foreach (TempsPassage tempOrigine in contenuOrigine.TempsPassages)
+                    foreach (TempsPassage tempsPassageOrigine in contenuOrigine.TempsPassages)
                     {
-                        tempOrigine.NbreJours = 0;
+                        tempsPassageOrigine.NbreJours = 0;
                     }
                 }
 

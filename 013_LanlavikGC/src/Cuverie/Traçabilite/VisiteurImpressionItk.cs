@@ -174,15 +174,15 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                 && ContenantDateDebutDateFinParContenuId.TryGetValue(arc.ContenuFils.Contenu.Id, out contenantDateDebutDateFin) == false)// le contenu fils n'a pas encore été vu == ne contient pas d'information 
             {
                 // Le contenant n'a pas encore été traité, on l'ajoute au dictionnaire.
-                ContenantDateDebutDateFin contenantDateDebutDateFinTemp = new ContenantDateDebutDateFin();
+                ContenantDateDebutDateFin nouveauContenantDateDebutDateFin = new ContenantDateDebutDateFin();
 
                 // Ajout des infos à la classe qui ajoutera au Dictionnaire.
 
                 if (!GuidHelper.IsNullOrEmpty(arc.ContenuFils.Contenu.ContenantId))
                 {
-                    contenantDateDebutDateFinTemp.ContenantId = (Guid)arc.ContenuFils.Contenu.ContenantId;
+                    nouveauContenantDateDebutDateFin.ContenantId = (Guid)arc.ContenuFils.Contenu.ContenantId;
 
-                    contenantDateDebutDateFinTemp.DateDebut = arc.ContenuFils.Contenu.DtCreation;
+                    nouveauContenantDateDebutDateFin.DateDebut = arc.ContenuFils.Contenu.DtCreation;
 
                     // S'il existe un arc fils au contenu fils courant alors la date fin est la date de création de ce contenu fils.
                     if (arc.ContenuFils.ArcsContenusFils.Count > 0)
@@ -190,17 +190,17 @@ namespace Lanlavik.GC.Cuverie.Traçabilite
                         // Only the first child arc is used as the end date. With several children,
                         // for example a split into two tanks, the other children's dates are
                         // ignored.
-                        contenantDateDebutDateFinTemp.DateFin = arc.ContenuFils.ArcsContenusFils[0].ContenuFils.Contenu.DtCreation;
+                        nouveauContenantDateDebutDateFin.DateFin = arc.ContenuFils.ArcsContenusFils[0].ContenuFils.Contenu.DtCreation;
                     }
                     // Si il n'y a pas de contenu fils alors la date fin est la date du jour.
                     else
                     {
                         // Content still in the tank has an open period. DateTime.Now makes the
                         // result depend on when the walk runs.
-                        contenantDateDebutDateFinTemp.DateFin = DateTime.Now;
+                        nouveauContenantDateDebutDateFin.DateFin = DateTime.Now;
                     }
 
-                    ContenantDateDebutDateFinParContenuId.Add(arc.ContenuFils.Contenu.Id, contenantDateDebutDateFinTemp);
+                    ContenantDateDebutDateFinParContenuId.Add(arc.ContenuFils.Contenu.Id, nouveauContenantDateDebutDateFin);
                 }
             }
         }
