@@ -206,19 +206,19 @@ namespace Lanlavik.GC.GestionCom.Documents
                     {
                         // The deep copy keeps the caller's line intact while the copy is reset and
                         // later accumulates its components.
-                        DocumentDetailBase docDetailProduittemp = CloneableManager.DeepCopy(DocLigne);
-                        docDetailProduittemp.DocumentDetailInformation.PoidsNet = 0.0;
-                        docDetailProduittemp.DocumentDetailInformation.Volume = 0;
-                        docDetailProduittemp.DocumentDetailInformation.Quantite = 0.0;
-                        docDetailProduittemp.DocumentDetailInformation.Quantite2 = 0.0;
-                        docDetailProduittemp.DocumentDetailInformation.QuantiteUnitaire = 0.0;
-                        docDetailProduittemp.DocumentDetailSynthese.MontantHT = decimal.Zero;
-                        docDetailProduittemp.DocumentDetailSynthese.MontantTTC = decimal.Zero;
+                        DocumentDetailBase docDetailProduitCompose = CloneableManager.DeepCopy(DocLigne);
+                        docDetailProduitCompose.DocumentDetailInformation.PoidsNet = 0.0;
+                        docDetailProduitCompose.DocumentDetailInformation.Volume = 0;
+                        docDetailProduitCompose.DocumentDetailInformation.Quantite = 0.0;
+                        docDetailProduitCompose.DocumentDetailInformation.Quantite2 = 0.0;
+                        docDetailProduitCompose.DocumentDetailInformation.QuantiteUnitaire = 0.0;
+                        docDetailProduitCompose.DocumentDetailSynthese.MontantHT = decimal.Zero;
+                        docDetailProduitCompose.DocumentDetailSynthese.MontantTTC = decimal.Zero;
                         if (!String.Equals(produitLigne.TypeProduitId, ProduitCst.TypeProduit.COLIS_COMPOSE, StringComparison.Ordinal)) // Ignoré dans le cas du colis composé
-                            docDetailProduittemp.DocumentDetailInformation.NbColis = 0;
+                            docDetailProduitCompose.DocumentDetailInformation.NbColis = 0;
 
                         // Add throws if two composite lines share the same NrLigne.
-                        docDetailsProduitsComposesRemisables.Add(docDetailProduittemp.NrLigne, docDetailProduittemp);
+                        docDetailsProduitsComposesRemisables.Add(docDetailProduitCompose.NrLigne, docDetailProduitCompose);
                     }
                     else
                     {

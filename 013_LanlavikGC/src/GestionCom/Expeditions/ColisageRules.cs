@@ -1144,19 +1144,19 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         {
             // When the list holds duplicates, the first product with the id is returned, and null
             // when there is none.
-            List<ProduitBase> lstPdtTemp = lstPdt.Where(pdt => pdt.Id.IsEqual(pdtId)).ToList();
+            List<ProduitBase> lstPdtTrouves = lstPdt.Where(pdt => pdt.Id.IsEqual(pdtId)).ToList();
 
-            return lstPdtTemp.Any()
-                ? lstPdtTemp.First()
+            return lstPdtTrouves.Any()
+                ? lstPdtTrouves.First()
                 : null;
         }
 
         private static FamArt RecupererFamilleDepuisListe(List<FamArt> lstFam, Guid famId)
         {
-            List<FamArt> lstFamTmp = lstFam.Where(fam => fam.Id.IsEqual(famId)).ToList();
+            List<FamArt> lstFamTrouvees = lstFam.Where(fam => fam.Id.IsEqual(famId)).ToList();
 
-            return lstFamTmp.Any()
-                ? lstFamTmp.First()
+            return lstFamTrouvees.Any()
+                ? lstFamTrouvees.First()
                 : null;
         }
 

@@ -350,82 +350,82 @@ namespace Lanlavik.GC.GestionCom.Produits
             // Each matching field overwrites the result, so the last recognised field in the list
             // decides the value; for example [Car1, Tare] gives PRODUITINFOS but [Tare, Car1]
             // gives PRODUITCARAC. Fields needing different entities are not combined.
-            foreach (Lanlavik.GC.Common.RGChampBase champProduitTemp in champs)
+            foreach (Lanlavik.GC.Common.RGChampBase champProduit in champs)
             {
                 #region Cas par prochaines entités
 
                 // A base-only field resets the result even if an earlier field required a related
                 // entity, so placing Code last yields PRODUITBASE_UNIQUEMENT.
-                if (System.String.Equals(champProduitTemp.NomId,
+                if (System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Code,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.LibelleCourt,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.TypeProduitParadox,
                                  System.StringComparison.OrdinalIgnoreCase))
                 {
                     enumRetour = ProduitBaseChargementEnum.None;
                 }
-                else if (string.Equals(champProduitTemp.NomId,
+                else if (string.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Car1,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Car2,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Car3,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Car4,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Car5,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Car6,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Car7,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Car8,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Car9,
                                  System.StringComparison.OrdinalIgnoreCase))
                 {
                     enumRetour = ProduitBaseChargementEnum.ProduitCaracteristique;
                 }
-                else if (System.String.Equals(champProduitTemp.NomId,
+                else if (System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.CodeAbrege,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.CodeBarre,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    ||System.String.Equals(champProduitTemp.NomId,
+                    ||System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.StructureON,
                                  System.StringComparison.OrdinalIgnoreCase))
                 {
                     enumRetour = ProduitBaseChargementEnum.ProduitIdentification;
                 }
-                else if (System.String.Equals(champProduitTemp.NomId,
+                else if (System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Tare,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Degre,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Volume,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.QuantiteColis,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Cubage,
                                  System.StringComparison.OrdinalIgnoreCase)
-                    || System.String.Equals(champProduitTemp.NomId,
+                    || System.String.Equals(champProduit.NomId,
                                  ProduitBaseRGChampCst.Millesime,
                                  System.StringComparison.OrdinalIgnoreCase)
                     )
