@@ -178,11 +178,11 @@ namespace Lanlavik.GC.GestionCom.Produits
             // itself, so no connector, point-of-sale or barcode mapping is left without its
             // product.
             businessResult = new BusinessResult();
-            BusinessResult brTmp;
+            BusinessResult brProduit;
             // The product is loaded first because the connector and GS1 mappings are keyed by its
             // id, while the caller only gives the code.
-            Produit prodCourant = ChargerProduitParCode(codeProduit, out brTmp);
-            businessResult.Merge(brTmp);
+            Produit prodCourant = ChargerProduitParCode(codeProduit, out brProduit);
+            businessResult.Merge(brProduit);
 
             // A failed load stops here, before any session is opened.
             if (!businessResult.IsSuccess) return;

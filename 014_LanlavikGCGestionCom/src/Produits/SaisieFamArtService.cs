@@ -42,7 +42,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             // succeeded, so a failure never leaves the family deleted with its products still in
             // place.
             businessResult = new BusinessResult();
-            BusinessResult tmpBR; //variable temporaire destinée à récupérer les BusinessResult des méthodes appellées via les services                
+            BusinessResult brService; //variable temporaire destinée à récupérer les BusinessResult des méthodes appellées via les services                
             ProduitService produitService = new ProduitService();
             VinAlcService vinAlcService = new VinAlcService();
             FamArtService famArtService = new FamArtService();
@@ -57,8 +57,8 @@ namespace Lanlavik.GC.GestionCom.Produits
                 businessResult.Merge(vinAlcBusinessResult);
 
                 //suppression des produits associés à la famille
-                produitService.SupprimerProduitParCode(famArt.Code, out tmpBR);
-                businessResult.Merge(tmpBR);
+                produitService.SupprimerProduitParCode(famArt.Code, out brService);
+                businessResult.Merge(brService);
 
                 if (businessResult.IsSuccess)
                 {
@@ -68,14 +68,14 @@ namespace Lanlavik.GC.GestionCom.Produits
                     if (businessResult.IsSuccess)
                     {
                         //suppression de la famille
-                        famArtService.Supprimer(famArt.Id, out tmpBR);
-                        businessResult.Merge(tmpBR);
+                        famArtService.Supprimer(famArt.Id, out brService);
+                        businessResult.Merge(brService);
 
                         //suppression du vinAlc associé à la famille
                         if (businessResult.IsSuccess)
                         {
-                            vinAlcService.SupprimerVinAlcParId(famArt.VinAlcId, out tmpBR);
-                            businessResult.Merge(tmpBR);
+                            vinAlcService.SupprimerVinAlcParId(famArt.VinAlcId, out brService);
+                            businessResult.Merge(brService);
                         }
                     }
                 }
@@ -129,9 +129,9 @@ namespace Lanlavik.GC.GestionCom.Produits
                         if (depotSocietes == null)
                         {
                             DepotService depotService = new DepotService();
-                            BusinessResult tmpBusinessResult;
-                            depotSocietes = depotService.ChargerListeDepotsSocietes(out tmpBusinessResult);
-                            businessResult.Merge(tmpBusinessResult);
+                            BusinessResult brDepotSocietes;
+                            depotSocietes = depotService.ChargerListeDepotsSocietes(out brDepotSocietes);
+                            businessResult.Merge(brDepotSocietes);
 
                             // Stops at the first failure, so no warehouse is checked against a
                             // depot list that did not load.
@@ -172,7 +172,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         /// <param name="autreVinAlcLibelleExiste">true, si un autre libellé éxiste, false sinon</param>
         public void AjouterFamilleVinAlc(FamArt famille, FamArt familleVCI, out Guid idFamille, out Guid idVinAlc, out Guid idProduitVrac, out Guid idFamilleVCI, out Guid idVinAlcVCI, out Guid idProduitVracVCI, out BusinessResult businessResult, out bool autreVinAlcExiste, out bool autreVinAlcLibelleExiste)
         {
-            BusinessResult tmpBR = null; //variable temporaire destinée à récupérer les BusinessResult des méthodes appellées via les services
+            BusinessResult brService = null; //variable temporaire destinée à récupérer les BusinessResult des méthodes appellées via les services
             VinAlcService vinAlcService = new VinAlcService();
             ProduitService produitService = new ProduitService();
             businessResult = new BusinessResult();
@@ -192,8 +192,8 @@ namespace Lanlavik.GC.GestionCom.Produits
             using (GCDataAccessSession session = new GCDataAccessSession(businessResult, typeof(SaisieFamArtService)))
             {
                 //ajout du vinAlc de la famille
-                vinAlcService.AjouterVinAlc(famille.VinAlc, out idVinAlc, out tmpBR, out autreVinAlcExiste, out autreVinAlcLibelleExiste);
-                businessResult.Merge(tmpBR);
+                vinAlcService.AjouterVinAlc(famille.VinAlc, out idVinAlc, out brService, out autreVinAlcExiste, out autreVinAlcLibelleExiste);
+                businessResult.Merge(brService);
 
                 if (businessResult.IsSuccess)
                 {
@@ -271,15 +271,15 @@ namespace Lanlavik.GC.GestionCom.Produits
             autreVinAlcLibelleExiste = false;
 
             //chargement de l'ancienne famille et de l'ancien vinAlc
-            BusinessResult tmpBR;
-            FamArt ancienneFamille = famArtService.ChargerParId(famille.Id, out tmpBR);
-            businessResult.Merge(tmpBR);
+            BusinessResult brService;
+            FamArt ancienneFamille = famArtService.ChargerParId(famille.Id, out brService);
+            businessResult.Merge(brService);
             if (businessResult.IsSuccess)
             {
                 // The stored wine is loaded by the id sent with the new values, so
                 // ancienneFamille.VinAlc holds the database state before this change.
-                ancienneFamille.VinAlc = vinAlcService.ChargerParId(famille.VinAlcId, out tmpBR);
-                businessResult.Merge(tmpBR);
+                ancienneFamille.VinAlc = vinAlcService.ChargerParId(famille.VinAlcId, out brService);
+                businessResult.Merge(brService);
             }
             if (!businessResult.IsSuccess)
             {
@@ -287,8 +287,8 @@ namespace Lanlavik.GC.GestionCom.Produits
             }
 
             //controle jamais utilisé
-            tmpBR = ControlerJamaisUtilise(famille, ancienneFamille);
-            businessResult.Merge(tmpBR);
+            brService = ControlerJamaisUtilise(famille, ancienneFamille);
+            businessResult.Merge(brService);
             if (!businessResult.IsSuccess)
             {
                 return;
@@ -297,8 +297,8 @@ namespace Lanlavik.GC.GestionCom.Produits
             //controle métier
             businessResult.Merge(ControlerModification(famille, ancienneFamille));
             //Informations nécessaire à la gestion du changement de gestion des stocks lots (automatique ou personnalisée)
-            VinAlc vinAlcAvantModifs = vinAlcService.ChargerParId(famille.VinAlcId, out tmpBR);
-            businessResult.Merge(tmpBR);
+            VinAlc vinAlcAvantModifs = vinAlcService.ChargerParId(famille.VinAlcId, out brService);
+            businessResult.Merge(brService);
             if (businessResult.IsSuccess)
             {
                 //On détermine si le changement de gestion des stocks lots est passé de manuel à automatique ou l'inverse
@@ -315,27 +315,27 @@ namespace Lanlavik.GC.GestionCom.Produits
                 using (GCDataAccessSession session = new GCDataAccessSession(businessResult, typeof(SaisieFamArtService)))
                 {
                     //modification du vinAlc de la famille
-                    vinAlcService.ModifierVinAlc(famille.VinAlc, out tmpBR, out autreVinAlcExiste, out autreVinAlcLibelleExiste);
-                    businessResult.Merge(tmpBR);
+                    vinAlcService.ModifierVinAlc(famille.VinAlc, out brService, out autreVinAlcExiste, out autreVinAlcLibelleExiste);
+                    businessResult.Merge(brService);
 
                     if (businessResult.IsSuccess)
                     {
                         //sauvegarde de la famille et du produit
                         Guid idFamille;
-                        famArtService.Sauver(famille, out idFamille, out tmpBR);
-                        businessResult.Merge(tmpBR);
+                        famArtService.Sauver(famille, out idFamille, out brService);
+                        businessResult.Merge(brService);
                         if (businessResult.IsSuccess)
                         {
                             // The bulk product is found by its code, which comes from the family,
                             // so the family must be saved first.
-                            produitService.ModifierProduitParCodeProduit(produitVrac, out tmpBR);
-                            businessResult.Merge(tmpBR);
+                            produitService.ModifierProduitParCodeProduit(produitVrac, out brService);
+                            businessResult.Merge(brService);
                         }
                         if (businessResult.IsSuccess)
                         {
-                            BusinessResult tmpBR2;
-                            ProduitService.ModifierVisibiliteProduitVrac(produitVrac.Code, produitVrac.Visibilite, out tmpBR2);
-                            businessResult.Merge(tmpBR2);
+                            BusinessResult brVisibiliteProduitVrac;
+                            ProduitService.ModifierVisibiliteProduitVrac(produitVrac.Code, produitVrac.Visibilite, out brVisibiliteProduitVrac);
+                            businessResult.Merge(brVisibiliteProduitVrac);
                         }
                     }
 
@@ -433,15 +433,15 @@ namespace Lanlavik.GC.GestionCom.Produits
                 {
                     //controle de la date de fin de production
                     string entrFiscsNonCompatibles;
-                    BusinessResult tmpBr;
-                    if (!MvtComptaMatService.EstDtFinProductionCompatible(famille.VinAlc.Id, famille.VinAlc.ListeVinAlcEntrFisc, out entrFiscsNonCompatibles, out tmpBr))
+                    BusinessResult brDtFinProduction;
+                    if (!MvtComptaMatService.EstDtFinProductionCompatible(famille.VinAlc.Id, famille.VinAlc.ListeVinAlcEntrFisc, out entrFiscsNonCompatibles, out brDtFinProduction))
                     {
                         // entrFiscsNonCompatibles fills the format argument of the message, so the
                         // user sees which warehouses conflict with existing movements.
                         businessResult.Violations.Add(BusinessErrorKindsComptaMat.MvtComptaMatDetail.DtFinProductionIncompatibleFmt, BusinessViolationLevel.Error, BusinessErrorResComptaMat.MvtComptaMatDetail.DtFinProductionIncompatibleFmt, entrFiscsNonCompatibles);
                     }
 
-                    businessResult.Merge(tmpBr);
+                    businessResult.Merge(brDtFinProduction);
                 }
             }
 
@@ -576,13 +576,13 @@ namespace Lanlavik.GC.GestionCom.Produits
         {
             BusinessResult result = new BusinessResult();
 
-            BusinessResult tmpBr;
-            IEnumerable<EntrFisc> entrFiscs = new EntrFiscService().ChargerListeEntrFisc(out tmpBr);
-            result.Merge(tmpBr);
+            BusinessResult brEntrFisc;
+            IEnumerable<EntrFisc> entrFiscs = new EntrFiscService().ChargerListeEntrFisc(out brEntrFisc);
+            result.Merge(brEntrFisc);
 
             // With no warehouses nothing is computed and the result stays empty, so the switch is
             // allowed.
-            if (tmpBr.IsSuccess && !entrFiscs.IsNullOrEmpty())
+            if (brEntrFisc.IsSuccess && !entrFiscs.IsNullOrEmpty())
             {
                 foreach (EntrFisc entrFisc in entrFiscs)
                 {
@@ -639,7 +639,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         private static BusinessResult SauverProduitVrac(FamArt famille, Guid idVinAlc, Produit produitVrac, out Guid idFamille, out Guid idProduitVrac)
         {
             BusinessResult businessResult = new BusinessResult();
-            BusinessResult tmpBr; //variable temporaire destinée à récupérer les BusinessResult des méthodes appellées via les services
+            BusinessResult brService; //variable temporaire destinée à récupérer les BusinessResult des méthodes appellées via les services
             VinAlcService vinAlcService = new VinAlcService();
             FamArtService famArtService = new FamArtService();
             ProduitService produitService = new ProduitService();
@@ -651,28 +651,28 @@ namespace Lanlavik.GC.GestionCom.Produits
             famille.VinAlcId = idVinAlc;
             
             //ajout de la famille
-            famArtService.Sauver(famille, out idFamille, out tmpBr);
-            businessResult.Merge(tmpBr);
+            famArtService.Sauver(famille, out idFamille, out brService);
+            businessResult.Merge(brService);
 
             if (businessResult.IsSuccess)
             {
                 //ajout du produit    
                 produitVrac.FamPdtId = idFamille;
-                produitService.AjouterProduit(produitVrac, out idProduitVrac, out tmpBr);
-                businessResult.Merge(tmpBr);
+                produitService.AjouterProduit(produitVrac, out idProduitVrac, out brService);
+                businessResult.Merge(brService);
                 produitVrac.Id = idProduitVrac;
 
                 if (businessResult.IsSuccess)
                 {
-                    ProduitService.ModifierVisibiliteProduitVrac(produitVrac.Code, produitVrac.Visibilite, out tmpBr);
-                    businessResult.Merge(tmpBr);
+                    ProduitService.ModifierVisibiliteProduitVrac(produitVrac.Code, produitVrac.Visibilite, out brService);
+                    businessResult.Merge(brService);
                 }
 
                 //Positionner l'ordre de tri si 0 par défaut
                 if (businessResult.IsSuccess && famille.VinAlc.OrdreTri == 0)
                 {
-                    vinAlcService.VinAlcTrierParDefaut(out tmpBr);
-                    businessResult.Merge(tmpBr);
+                    vinAlcService.VinAlcTrierParDefaut(out brService);
+                    businessResult.Merge(brService);
                 }
             }
 
@@ -743,7 +743,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         private static BusinessResult AjouterFamilleVinAlcVCI(FamArt familleVCI, Guid famillePrincipaleId, Guid condiId, out Guid idFamille, out Guid idVinAlc, out Guid idProduitVrac)
         {
             BusinessResult businessResult = new BusinessResult();
-            BusinessResult tmpBR;
+            BusinessResult brService;
             FamArtService famArtService = new FamArtService();
             VinAlcService vinAlcService = new VinAlcService();
             ProduitService produitService = new ProduitService();
@@ -764,38 +764,38 @@ namespace Lanlavik.GC.GestionCom.Produits
                 bool autreVinAlcExiste, autreVinAlcLibelleExiste;
                 
                 //ajout du vinAlc de la famille
-                vinAlcService.AjouterVinAlc(familleVCI.VinAlc, out idVinAlc, out tmpBR, out autreVinAlcExiste, out autreVinAlcLibelleExiste);
+                vinAlcService.AjouterVinAlc(familleVCI.VinAlc, out idVinAlc, out brService, out autreVinAlcExiste, out autreVinAlcLibelleExiste);
 
-                businessResult.Merge(tmpBR);
+                businessResult.Merge(brService);
                 if (businessResult.IsSuccess)
                 {
                     // The reserve family must point at its new wine before it is saved.
                     familleVCI.VinAlcId = idVinAlc;
 
                     //ajout de la famille VCI
-                    famArtService.Sauver(familleVCI, out idFamille, out tmpBR);
-                    businessResult.Merge(tmpBR);
+                    famArtService.Sauver(familleVCI, out idFamille, out brService);
+                    businessResult.Merge(brService);
 
                     if (businessResult.IsSuccess)
                     {
                         //ajout du produit vrac associé à la famille VCI  modif (ajouter visibilité)                 
                         produitVrac.FamPdtId = idFamille;
-                        produitService.AjouterProduit(produitVrac, out idProduitVrac, out tmpBR);
-                        businessResult.Merge(tmpBR);
+                        produitService.AjouterProduit(produitVrac, out idProduitVrac, out brService);
+                        businessResult.Merge(brService);
                         
                         produitVrac.Id = idProduitVrac;
 
                         if (businessResult.IsSuccess)
                         {
-                            ProduitService.ModifierVisibiliteProduitVrac(produitVrac.Code, produitVrac.Visibilite, out tmpBR);
-                            businessResult.Merge(tmpBR);
+                            ProduitService.ModifierVisibiliteProduitVrac(produitVrac.Code, produitVrac.Visibilite, out brService);
+                            businessResult.Merge(brService);
                         }
 
                         //Positionner l'ordre de tri si 0 par défaut
                         if (businessResult.IsSuccess && familleVCI.VinAlc.OrdreTri == 0)
                         {
-                            vinAlcService.VinAlcTrierParDefaut(out tmpBR);
-                            businessResult.Merge(tmpBR);
+                            vinAlcService.VinAlcTrierParDefaut(out brService);
+                            businessResult.Merge(brService);
                         }
                     }
                     else
@@ -831,7 +831,7 @@ namespace Lanlavik.GC.GestionCom.Produits
             ProduitService produitService = new ProduitService();
             FamArtService famArtService = new FamArtService();
             MvtComptaMatService mvtComptaMatService = new MvtComptaMatService();
-            BusinessResult tmpBR;
+            BusinessResult brService;
 
             //Principe de la gestion de la famille VCI  (modif ou ajouter ou supprimer)            
             idFamille = Guid.Empty;
@@ -865,8 +865,8 @@ namespace Lanlavik.GC.GestionCom.Produits
                             familleVCI.VinAlc.Id = ancienneFamilleVCI.Value.VinAlcId;
                             
                             //Contrôles modification
-                            ancienneFamilleVCI.Value.VinAlc = vinAlcService.ChargerParId(ancienneFamilleVCI.Value.VinAlcId, out tmpBR);
-                            businessResult.Merge(tmpBR);
+                            ancienneFamilleVCI.Value.VinAlc = vinAlcService.ChargerParId(ancienneFamilleVCI.Value.VinAlcId, out brService);
+                            businessResult.Merge(brService);
                             if (businessResult.IsSuccess)
                             {
                                 businessResult.Merge(ControlerModification(familleVCI, ancienneFamilleVCI.Value));
@@ -894,30 +894,30 @@ namespace Lanlavik.GC.GestionCom.Produits
                                 bool autreVinAlcLibelleExiste;
 
                                 //modifier le vinAlc associé à la famille VCI
-                                vinAlcService.ModifierVinAlc(familleVCI.VinAlc, out tmpBR, out autreVinAlcExiste, out autreVinAlcLibelleExiste);
-                                businessResult.Merge(tmpBR);
+                                vinAlcService.ModifierVinAlc(familleVCI.VinAlc, out brService, out autreVinAlcExiste, out autreVinAlcLibelleExiste);
+                                businessResult.Merge(brService);
                                 idVinAlc = familleVCI.VinAlc.Id;
 
                                 if (businessResult.IsSuccess)
                                 {
-                                    famArtService.Sauver(familleVCI, out idFamille, out tmpBR);
+                                    famArtService.Sauver(familleVCI, out idFamille, out brService);
                                     // The out id is taken from the reserve family itself, which
                                     // already carries the stored id.
                                     idFamille = familleVCI.Id;
-                                    businessResult.Merge(tmpBR);
+                                    businessResult.Merge(brService);
 
                                     if (businessResult.IsSuccess)
                                     {
                                         //modifier le produit vrac associé à la famille VCI
-                                        produitService.ModifierProduitParCodeProduit(produitVrac, out tmpBR);
-                                        businessResult.Merge(tmpBR);
+                                        produitService.ModifierProduitParCodeProduit(produitVrac, out brService);
+                                        businessResult.Merge(brService);
                                     }
 
                                     if (businessResult.IsSuccess)
                                     {
-                                        BusinessResult tmpBR2;
-                                        ProduitService.ModifierVisibiliteProduitVrac(produitVrac.Code, produitVrac.Visibilite, out tmpBR2);
-                                        businessResult.Merge(tmpBR2);
+                                        BusinessResult brVisibiliteProduitVrac;
+                                        ProduitService.ModifierVisibiliteProduitVrac(produitVrac.Code, produitVrac.Visibilite, out brVisibiliteProduitVrac);
+                                        businessResult.Merge(brVisibiliteProduitVrac);
                                     }
                                 }
                             }
@@ -944,7 +944,7 @@ namespace Lanlavik.GC.GestionCom.Produits
         private static BusinessResult SupprimerFamilleVinAlcVCI(string codeFamilleVCI, Guid famPdtPrincipaleId)
         {
             BusinessResult businessResult = new BusinessResult();
-            BusinessResult tmpBR; //variable temporaire destinée à récupérer les BusinessResult des méthodes appellées via les services                
+            BusinessResult brService; //variable temporaire destinée à récupérer les BusinessResult des méthodes appellées via les services                
             ProduitService produitService = new ProduitService();
             VinAlcService vinAlcService = new VinAlcService();
             FamArtService famArtService = new FamArtService();
@@ -961,8 +961,8 @@ namespace Lanlavik.GC.GestionCom.Produits
                 if (businessResult.IsSuccess && ancienneFamilleVCI.Value != null)
                 {
                     //suppression du produit associé à la famille VCI
-                    produitService.SupprimerProduitParCode(codeFamilleVCI, out tmpBR);                       
-                    businessResult.Merge(tmpBR);
+                    produitService.SupprimerProduitParCode(codeFamilleVCI, out brService);                       
+                    businessResult.Merge(brService);
 
                     if (businessResult.IsSuccess)
                     {
@@ -972,14 +972,14 @@ namespace Lanlavik.GC.GestionCom.Produits
                         if (businessResult.IsSuccess)
                         {
                             //suppression de la famille VCI
-                            famArtService.Supprimer(ancienneFamilleVCI.Value.Id, out tmpBR);
-                            businessResult.Merge(tmpBR);
+                            famArtService.Supprimer(ancienneFamilleVCI.Value.Id, out brService);
+                            businessResult.Merge(brService);
                             
                             if (businessResult.IsSuccess)
                             {
                                 //suppression du vinAlc associé à la famille VCI
-                                vinAlcService.SupprimerVinAlcParId(ancienneFamilleVCI.Value.VinAlcId, out tmpBR);
-                                businessResult.Merge(tmpBR);
+                                vinAlcService.SupprimerVinAlcParId(ancienneFamilleVCI.Value.VinAlcId, out brService);
+                                businessResult.Merge(brService);
                             }
                         }
                     }
@@ -1024,9 +1024,9 @@ namespace Lanlavik.GC.GestionCom.Produits
         {
             BusinessResult businessResult = new BusinessResult();
 
-            BusinessResult tmpBr;
-            IEnumerable<EntrFisc> listeEntrFiscs = new EntrFiscService().ChargerListeEntrFisc(out tmpBr);
-            businessResult.Merge(tmpBr);
+            BusinessResult brService;
+            IEnumerable<EntrFisc> listeEntrFiscs = new EntrFiscService().ChargerListeEntrFisc(out brService);
+            businessResult.Merge(brService);
             if (!businessResult.IsSuccess)
             {
                 return businessResult;
@@ -1050,8 +1050,8 @@ namespace Lanlavik.GC.GestionCom.Produits
             Dictionary<Guid, bool> estPremiereDRM = new Dictionary<Guid, bool>();
             foreach (EntrFisc entrFisc in listeEntrFiscs)
             {
-                DRM drm = new DRMService().ChargerDernier(entrFisc.Id, out tmpBr);
-                businessResult.Merge(tmpBr);
+                DRM drm = new DRMService().ChargerDernier(entrFisc.Id, out brService);
+                businessResult.Merge(brService);
                 if (!businessResult.IsSuccess)
                 {
                     return businessResult;
