@@ -566,19 +566,19 @@ namespace Lanlavik.GC.GestionCom.Stock
                 };
 
             // Extraire les ids des produits
-            List<Guid> listProduitIdTmp = new List<Guid>();
-            List<Guid> listLotIdTmp = new List<Guid>();
+            List<Guid> listProduitId = new List<Guid>();
+            List<Guid> listLotId = new List<Guid>();
             // The same product or lot used on several lines appears once in the lists. An empty
             // ListeDetails gives empty lists.
             foreach (AchatCinqPourcentDetail detail in achatCinqPourcent.ListeDetails)
             {
-                AjouterElement(listProduitIdTmp, detail.ProduitId);
-                AjouterElement(listLotIdTmp, detail.LotId);
+                AjouterElement(listProduitId, detail.ProduitId);
+                AjouterElement(listLotId, detail.LotId);
             }
 
             // Extraire les ids des stocks
-            List<Guid> listDepotIdTmp = new List<Guid>();
-            AjouterElement(listDepotIdTmp, achatCinqPourcent.DepotId);
+            List<Guid> listDepotId = new List<Guid>();
+            AjouterElement(listDepotId, achatCinqPourcent.DepotId);
 
             // Référence de pièce
             string pieceReference = string.Format(CultureInfo.InvariantCulture, ApplicationResources.Instance.GetString("ComptaMat.Declarations.MvtComptaMat.RefPieceAchat5PC"), achatCinqPourcent.NrPiece);
@@ -595,28 +595,28 @@ namespace Lanlavik.GC.GestionCom.Stock
             Produit p = produitService.ChargerProduitParCode(ProduitCst.CodeProduitCst.LIES, out crCode);
             // The lees product is added after the purchase's own products, so the supplier data
             // always covers it.
-            listProduitIdTmp.Add(p.Id);
+            listProduitId.Add(p.Id);
 
             BusinessResult crCodeCondi = new BusinessResult();
-            List<Guid> listCondiIdTmp = new List<Guid>();
+            List<Guid> listCondiId = new List<Guid>();
             // If the bulk packaging is not found, the list stays empty, and the lookup's failure
             // is still merged into fournisseurResult.
             Conditionnement c = ProduitDAL.ChargerConditionnementParCode(ProduitCst.CodeCondiCst.Vrac, crCodeCondi);
             fournisseurResult.Merge(crCodeCondi);
             if (c != null)
             {
-                listCondiIdTmp.Add(c.Id);
+                listCondiId.Add(c.Id);
             }
 
             // This assignment replaces fournisseurResult, so the packaging lookup's result is
             // merged again right after it.
             fournisseurResult = achatCinqPourcentTransformationBdd.AlimenterAchatCinqPourcentFournisseurDonnees(
-                listProduitIdTmp,
-                listLotIdTmp,
-                listDepotIdTmp,
+                listProduitId,
+                listLotId,
+                listDepotId,
                 listeDepotSociete,
                 pieceReference,
-                listCondiIdTmp,
+                listCondiId,
                 null);
             fournisseurResult.Merge(crCodeCondi);
 

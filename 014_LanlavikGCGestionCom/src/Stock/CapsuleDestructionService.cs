@@ -88,7 +88,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         public void Sauver(CapsuleDestruction capsuleDestructionASauver, ExoComptaMat exoComptaMatNegociant, out Guid idNouvCapsuleDestruction, out Guid mvtStockId, out int nrPiece, out BusinessResult gestionErreurs)
         {
             gestionErreurs = new BusinessResult();
-            BusinessResult gestionErreursTmp = new BusinessResult();
+            BusinessResult gestionErreursAppel = new BusinessResult();
 
             FournisseurCapsuleDestructionMvtComptaMat fournisseurDonnees = null;
 
@@ -101,16 +101,16 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             // The existence check uses a throwaway result, so a lookup error here is not merged
             // into gestionErreurs and the record is then treated as new.
-            if (!CapsuleDestructionDAL.ExisterCapsuleDestruction(capsuleDestructionASauver.Id, gestionErreursTmp))
+            if (!CapsuleDestructionDAL.ExisterCapsuleDestruction(capsuleDestructionASauver.Id, gestionErreursAppel))
             {
                 // Always true here, because gestionErreurs was just created.
                 if (gestionErreurs.IsSuccess)
                 {
                     // The piece number is taken and the counter moved on before the session opens,
                     // so if a later step fails this number is still consumed.
-                    capsuleDestructionASauver.NrPiece = _paramStockService.RenvoyerEtIncrementerNrPiece(capsuleDestructionASauver.NrPiece, out gestionErreursTmp);
+                    capsuleDestructionASauver.NrPiece = _paramStockService.RenvoyerEtIncrementerNrPiece(capsuleDestructionASauver.NrPiece, out gestionErreursAppel);
                     nrPiece = capsuleDestructionASauver.NrPiece;
-                    gestionErreurs.Merge(gestionErreursTmp);
+                    gestionErreurs.Merge(gestionErreursAppel);
                 }
 
                 // The provider is built before the session too, so its reads take no part in this
@@ -127,8 +127,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                 {
                     if (gestionErreurs.IsSuccess)
                     {
-                        mvtCompta = CapsuleDestructionTransformation.CapsuleDestructionVersMvtComptaMatTransformation(capsuleDestructionASauver, fournisseurDonnees, out gestionErreursTmp);
-                        gestionErreurs.Merge(gestionErreursTmp);
+                        mvtCompta = CapsuleDestructionTransformation.CapsuleDestructionVersMvtComptaMatTransformation(capsuleDestructionASauver, fournisseurDonnees, out gestionErreursAppel);
+                        gestionErreurs.Merge(gestionErreursAppel);
 
                         // A null accounting entry is not an error. The stock movement is then
                         // still created and mvtComptaId stays empty.
@@ -150,8 +150,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                     {
                         // mvtStock is non-null here only if VersMvtStock succeeded, because every
                         // step is gated on the same IsSuccess.
-                        this._mvtStockService.SauverMvtStock(mvtStock, out mvtStockId, out gestionErreursTmp);
-                        gestionErreurs.Merge(gestionErreursTmp);
+                        this._mvtStockService.SauverMvtStock(mvtStock, out mvtStockId, out gestionErreursAppel);
+                        gestionErreurs.Merge(gestionErreursAppel);
                     }
 
                     if (gestionErreurs.IsSuccess)
@@ -221,7 +221,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             Guid? ancMvtComptaId = null;
             Guid? ancMvtStockId = null;
 
-            BusinessResult gestionErreursTmp;
+            BusinessResult gestionErreursAppel;
 
             // The provider is built before the session is opened, as in Sauver.
             FournisseurCapsuleDestructionMvtComptaMat fournisseurDonnees = RenseignerFournisseurDonnees(capsuleDestruction, exoComptaMatNegociant, gestionErreurs);
@@ -258,14 +258,14 @@ namespace Lanlavik.GC.GestionCom.Stock
                 if (gestionErreurs.IsSuccess)
                 {
                     // charger le MvtStock originel AVANT sa modification
-                    mvtStockOriginel = this._mvtStockService.ChargerMvtStock(capsuleDestruction.MvtStockId, out gestionErreursTmp);
-                    gestionErreurs.Merge(gestionErreursTmp);
+                    mvtStockOriginel = this._mvtStockService.ChargerMvtStock(capsuleDestruction.MvtStockId, out gestionErreursAppel);
+                    gestionErreurs.Merge(gestionErreursAppel);
                 }
 
                 if (gestionErreurs.IsSuccess)
                 {
-                    mvtCompta = CapsuleDestructionTransformation.CapsuleDestructionVersMvtComptaMatTransformation(capsuleDestruction, fournisseurDonnees, out gestionErreursTmp);
-                    gestionErreurs.Merge(gestionErreursTmp);
+                    mvtCompta = CapsuleDestructionTransformation.CapsuleDestructionVersMvtComptaMatTransformation(capsuleDestruction, fournisseurDonnees, out gestionErreursAppel);
+                    gestionErreurs.Merge(gestionErreursAppel);
 
                     if (gestionErreurs.IsSuccess && mvtCompta != null)
                     {
@@ -289,8 +289,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                     // path assumes every existing record has a stock movement.
                     mvtStock.MvtStockId = ancMvtStockId.Value;
                     capsuleDestruction.MvtStockId = ancMvtStockId.Value; // nécessaire pour signifier le mvtstockid non null si le mvt stock n'a pas changé
-                    this._mvtStockService.ModifierMvtStock(mvtStock, out gestionErreursTmp);
-                    gestionErreurs.Merge(gestionErreursTmp);
+                    this._mvtStockService.ModifierMvtStock(mvtStock, out gestionErreursAppel);
+                    gestionErreurs.Merge(gestionErreursAppel);
                 }
 
                 if (gestionErreurs.IsSuccess)
@@ -303,11 +303,11 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // suppression de l'ancien mvt compta mat à l'origine du mvt stock
                 if (gestionErreurs.IsSuccess && !GuidHelper.IsNullOrEmpty(ancMvtComptaId))
                 {
-                    BusinessResult gestionErreursTmp2;
+                    BusinessResult gestionErreursSuppressionMvtComptaMat;
                     // The old entry is deleted only after the record points to the new one. The
                     // true flag differs from the false used in SupprimerSuivantId.
-                    MvtComptaMatService.Supprimer(ancMvtComptaId.Value, out gestionErreursTmp2, true);
-                    gestionErreurs.Merge(gestionErreursTmp2);
+                    MvtComptaMatService.Supprimer(ancMvtComptaId.Value, out gestionErreursSuppressionMvtComptaMat, true);
+                    gestionErreurs.Merge(gestionErreursSuppressionMvtComptaMat);
                 }
 
                 // affichage dans liste exterieurs
@@ -352,7 +352,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         public void SupprimerSuivantId(Guid capsuleDestructionId, out BusinessResult gestionErreurs)
         {
             gestionErreurs = new BusinessResult();
-            BusinessResult gestionErreursTmp;
+            BusinessResult gestionErreursAppel;
             GCDataAccessSession dataAccessSession = new GCDataAccessSession(gestionErreurs, typeof(CapsuleDestructionService));
             try
             {
@@ -376,8 +376,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                     if (gestionErreurs.IsSuccess)
                     {
                         // charger le MvtStock originel AVANT sa suppression
-                        mvtStockOriginel = this._mvtStockService.ChargerMvtStock(capsuleDestruction.MvtStockId, out gestionErreursTmp);
-                        gestionErreurs.Merge(gestionErreursTmp);
+                        mvtStockOriginel = this._mvtStockService.ChargerMvtStock(capsuleDestruction.MvtStockId, out gestionErreursAppel);
+                        gestionErreurs.Merge(gestionErreursAppel);
                     }
 
                     if (gestionErreurs.IsSuccess)
@@ -389,15 +389,15 @@ namespace Lanlavik.GC.GestionCom.Stock
                     if (gestionErreurs.IsSuccess)
                     {
                         // Supprimer le mouvement de stock associé.
-                        this._mvtStockService.SupprimerParId(capsuleDestruction.MvtStockId, out gestionErreursTmp);
-                        gestionErreurs.Merge(gestionErreursTmp);
+                        this._mvtStockService.SupprimerParId(capsuleDestruction.MvtStockId, out gestionErreursAppel);
+                        gestionErreurs.Merge(gestionErreursAppel);
 
                         // supprimer les mouvements comptables associés à la destruction de la capsule.
                         if (gestionErreurs.IsSuccess && !GuidHelper.IsNullOrEmpty(capsuleDestruction.MvtComptaMatId))
                         {
-                            BusinessResult gestionErreursTmp2;
-                            MvtComptaMatService.Supprimer(capsuleDestruction.MvtComptaMatId.Value, out gestionErreursTmp2, false);
-                            gestionErreurs.Merge(gestionErreursTmp2);
+                            BusinessResult gestionErreursSuppressionMvtComptaMat;
+                            MvtComptaMatService.Supprimer(capsuleDestruction.MvtComptaMatId.Value, out gestionErreursSuppressionMvtComptaMat, false);
+                            gestionErreurs.Merge(gestionErreursSuppressionMvtComptaMat);
                         }
                     }
 
@@ -472,9 +472,9 @@ namespace Lanlavik.GC.GestionCom.Stock
                     listeDepotSociete.Add(new DepotSociete() { SocieteId = capsuleDestruction.SocieteId, DepotId = capsuleDestruction.DepotId });
                 }
 
-                BusinessResult gestionErreursTmp;
-                capsuleDestructionVersMvtComptaTransformationBDD.CompleterDonneesComptaMat(fournisseurDonnees, listeDepotSociete, capsuleDestruction.Dt, out gestionErreursTmp);
-                gestionErreurs.Merge(gestionErreursTmp);
+                BusinessResult gestionErreursAppel;
+                capsuleDestructionVersMvtComptaTransformationBDD.CompleterDonneesComptaMat(fournisseurDonnees, listeDepotSociete, capsuleDestruction.Dt, out gestionErreursAppel);
+                gestionErreurs.Merge(gestionErreursAppel);
             }
 
             return fournisseurDonnees;

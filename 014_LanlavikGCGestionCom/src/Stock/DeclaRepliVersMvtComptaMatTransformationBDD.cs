@@ -56,23 +56,23 @@ namespace Lanlavik.GC.GestionCom.Stock
 			if (gestionErreur.IsSuccess)
 			{
 				//Renseigner les embalages liés aux produits
-				Produit produitTmp = FournisseurDonnees.ProduitUtilise(produitEntrantId);
-				if (produitTmp != null && !GuidHelper.IsNullOrEmpty(produitTmp.EmballageId))
+				Produit produit = FournisseurDonnees.ProduitUtilise(produitEntrantId);
+				if (produit != null && !GuidHelper.IsNullOrEmpty(produit.EmballageId))
 				{
 					// IndexOf keeps the list free of duplicates when both products share the same
 					// packaging.
-					if (listeEmbalId.IndexOf(produitTmp.EmballageId.Value) == -1)
+					if (listeEmbalId.IndexOf(produit.EmballageId.Value) == -1)
 					{
-						listeEmbalId.Add(produitTmp.EmballageId.Value);
+						listeEmbalId.Add(produit.EmballageId.Value);
 					}
 				}
 
-				produitTmp = FournisseurDonnees.ProduitUtilise(produitSortantId);
-				if (produitTmp != null && !GuidHelper.IsNullOrEmpty(produitTmp.EmballageId))
+				produit = FournisseurDonnees.ProduitUtilise(produitSortantId);
+				if (produit != null && !GuidHelper.IsNullOrEmpty(produit.EmballageId))
 				{
-					if (listeEmbalId.IndexOf(produitTmp.EmballageId.Value) == -1)
+					if (listeEmbalId.IndexOf(produit.EmballageId.Value) == -1)
 					{
-						listeEmbalId.Add(produitTmp.EmballageId.Value);
+						listeEmbalId.Add(produit.EmballageId.Value);
 					}
 				}
 			}

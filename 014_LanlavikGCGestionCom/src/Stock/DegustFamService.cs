@@ -103,9 +103,9 @@ namespace Lanlavik.GC.GestionCom.Stock
 					{
 						// The piece number is taken and incremented inside the transaction, so a
 						// rollback does not use up a number.
-						int numTicketTmp =new ParamStockService().RenvoyerEtIncrementerNrPiece(degustFamASauver.NrPiece, out internalGestionErreur);
-						degustFamASauver.NrPiece = numTicketTmp;
-						NrPiece = numTicketTmp;
+						int nouveauNrPiece =new ParamStockService().RenvoyerEtIncrementerNrPiece(degustFamASauver.NrPiece, out internalGestionErreur);
+						degustFamASauver.NrPiece = nouveauNrPiece;
+						NrPiece = nouveauNrPiece;
 						gestionErreur.Merge(internalGestionErreur);
 					}
 

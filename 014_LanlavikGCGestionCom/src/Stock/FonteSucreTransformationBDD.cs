@@ -35,13 +35,13 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 Value = new FournisseurFonteSucreMvtComptaMat()
             };
-			var boTemp = new BusinessResult();
+			var gestionErreur = new BusinessResult();
 
             // Unlike the product variant, container ids are passed here so container data is
             // loaded too.
-            this.AlimenterFournisseurDonnees(retour.Value, listProduitId, listLotId, listeDepotId, listeDepotSociete, pieceReference, listeCondiId, null, null, listeContenantId, boTemp);
+            this.AlimenterFournisseurDonnees(retour.Value, listProduitId, listLotId, listeDepotId, listeDepotSociete, pieceReference, listeCondiId, null, null, listeContenantId, gestionErreur);
 
-			retour.Merge(boTemp);
+			retour.Merge(gestionErreur);
 			return retour;
 		}
 	}

@@ -65,9 +65,9 @@ namespace Lanlavik.GC.GestionCom.Stock
                 if (br.IsSuccess && inventaire.DepotsId.Contains(depotSociete.DepotId))
                 {
                     bool estConcerneRCA = false;
-                    BusinessResult tmpBr;
-                    Nullable<Guid> entrFiscId = servDep.RenvoyerEntrFiscId(inventaire.SocieteId, depotSociete.DepotId, out tmpBr);
-                    br.Merge(tmpBr);
+                    BusinessResult brService;
+                    Nullable<Guid> entrFiscId = servDep.RenvoyerEntrFiscId(inventaire.SocieteId, depotSociete.DepotId, out brService);
+                    br.Merge(brService);
                     BusinessResult<EntrFisc> getEntrFisc = ChargerEntrFiscParId(entrFiscId);
                     br.Merge(getEntrFisc);
                     if (getEntrFisc.Value != null)
@@ -86,8 +86,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                             dicoStatutDeclarant.Add(getEntrFisc.Value.Id, getEntrFisc.Value.StatutDeclarant);
                         }
 
-                        ParamRegion param = servRegion.ChargerParamRegionParEntrFisc(entrFiscId.Value, out tmpBr);
-                        br.Merge(tmpBr);
+                        ParamRegion param = servRegion.ChargerParamRegionParEntrFisc(entrFiscId.Value, out brService);
+                        br.Merge(brService);
                         if (inventaire.TypeArtInventaireId == StockCst.StockTypeArticleEnum.Produit)
                         {
                             br.Merge(InventaireRules.ControlerInventaireEntrFiscPertesMensuelles(inventaire, param, getEntrFisc.Value));
@@ -352,8 +352,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // Quantity is derived from the movement's own volume and centilisation, so for derived
             // products, additional products and oenological products it uses a centilisation of
             // one; a missing packaging passes zero units per parcel.
-            result.Quantite = StockRules.ConvVolumeVersQtStock(result.Volume, StockCst.UniteStockCode.Quantite, result.Centilisation, null, emballage == null ? 0 : emballage.QtColis, null, out BusinessResult brTemp);
-            br.Merge(brTemp);
+            result.Quantite = StockRules.ConvVolumeVersQtStock(result.Volume, StockCst.UniteStockCode.Quantite, result.Centilisation, null, emballage == null ? 0 : emballage.QtColis, null, out BusinessResult brConversion);
+            br.Merge(brConversion);
             if (!br.IsSuccess)
             {
                 return br;
@@ -429,54 +429,54 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// </summary>
         private static InventaireFinCpg InventaireVersInventaireFinCpg(Inventaire inventaire, FournisseurInventaire fournisseurDonnees, List<DepotSociete> listeDepotSociete, Dictionary<Guid, Campagne> dicEntrFiscCampagne, BusinessResult br)
         {
-            InventaireFinCpg inventaireFinCpgTmp = new InventaireFinCpg();
-            inventaireFinCpgTmp.Id = Guid.NewGuid();
-            inventaireFinCpgTmp.PieceReference = string.Format(CultureInfo.InvariantCulture, Lanlavik.ApplicationResources.Instance.GetString("ComptaMat.Declarations.MvtComptaMat.RefPieceInventaire"), (object)inventaire.NrPiece);
-            inventaireFinCpgTmp.DtReference = inventaire.Dt;
+            InventaireFinCpg inventaireFinCpg = new InventaireFinCpg();
+            inventaireFinCpg.Id = Guid.NewGuid();
+            inventaireFinCpg.PieceReference = string.Format(CultureInfo.InvariantCulture, Lanlavik.ApplicationResources.Instance.GetString("ComptaMat.Declarations.MvtComptaMat.RefPieceInventaire"), (object)inventaire.NrPiece);
+            inventaireFinCpg.DtReference = inventaire.Dt;
             foreach (InventaireDetail ligneInventaire in inventaire.Details)
             {
                 if (ligneInventaire.EstPriseEnCompte)
                 {
-                    InventaireFinCpgDetail invFinCpgDetailTmp = new InventaireFinCpgDetail();
-                    invFinCpgDetailTmp.Id = Guid.NewGuid();
-                    invFinCpgDetailTmp.InventaireFinCpgId = inventaireFinCpgTmp.Id;
+                    InventaireFinCpgDetail invFinCpgDetail = new InventaireFinCpgDetail();
+                    invFinCpgDetail.Id = Guid.NewGuid();
+                    invFinCpgDetail.InventaireFinCpgId = inventaireFinCpg.Id;
                     // Volume, centilisation, packaging, wine or spirit and the depot's tax
                     // warehouse are required on every counted line; any missing one throws.
-                    invFinCpgDetailTmp.Volume = ligneInventaire.VolInventaire.Value;
-                    invFinCpgDetailTmp.Centilisation = ligneInventaire.Centilisation.Value;
-                    BusinessResult brTmp;
+                    invFinCpgDetail.Volume = ligneInventaire.VolInventaire.Value;
+                    invFinCpgDetail.Centilisation = ligneInventaire.Centilisation.Value;
+                    BusinessResult brConversion;
 #pragma warning disable 618
                     // Only parcel units need the packaging count; other units pass zero units per
                     // parcel.
                     if (string.Equals(ligneInventaire.UniteStockId, StockCst.UniteStockCode.Colis, StringComparison.OrdinalIgnoreCase))
                     {
                         Emballage emballageProduit = fournisseurDonnees.EmballageUtilise(ligneInventaire.EmbalProduitId);
-                        invFinCpgDetailTmp.Quantite = StockRules.ConvVolumeVersQtStock(ligneInventaire.VolInventaire.Value, ligneInventaire.UniteStockId, ligneInventaire.Centilisation.Value, "", emballageProduit?.QtColis ?? 0, null, out brTmp);
+                        invFinCpgDetail.Quantite = StockRules.ConvVolumeVersQtStock(ligneInventaire.VolInventaire.Value, ligneInventaire.UniteStockId, ligneInventaire.Centilisation.Value, "", emballageProduit?.QtColis ?? 0, null, out brConversion);
                     }
                     else
                     {
-                        invFinCpgDetailTmp.Quantite = Lanlavik.GC.GestionCom.Stock.StockRules.ConvVolumeVersQtStock(ligneInventaire.VolInventaire.Value, ligneInventaire.UniteStockId, ligneInventaire.Centilisation.Value, "", 0, null, out brTmp);
+                        invFinCpgDetail.Quantite = Lanlavik.GC.GestionCom.Stock.StockRules.ConvVolumeVersQtStock(ligneInventaire.VolInventaire.Value, ligneInventaire.UniteStockId, ligneInventaire.Centilisation.Value, "", 0, null, out brConversion);
                     }
 #pragma warning restore 618
-                    br.Merge(brTmp);
-                    invFinCpgDetailTmp.Degre = ligneInventaire.DegreInventaire.GetValueOrDefault();
-                    invFinCpgDetailTmp.DetentionDroitId = ligneInventaire.DetentionDroitId;
-                    invFinCpgDetailTmp.EtatFiscalLogeId = ligneInventaire.EtatFiscalLogeId;
-                    invFinCpgDetailTmp.Dt = inventaire.Dt;
+                    br.Merge(brConversion);
+                    invFinCpgDetail.Degre = ligneInventaire.DegreInventaire.GetValueOrDefault();
+                    invFinCpgDetail.DetentionDroitId = ligneInventaire.DetentionDroitId;
+                    invFinCpgDetail.EtatFiscalLogeId = ligneInventaire.EtatFiscalLogeId;
+                    invFinCpgDetail.Dt = inventaire.Dt;
                     DepotSociete depotSociete = listeDepotSociete.Find(ds => ds.DepotId.IsEqual(ligneInventaire.DepotId) && ds.SocieteId.IsEqual(ligneInventaire.SocieteId));
-                    invFinCpgDetailTmp.EntrFiscId = depotSociete.EntrFiscId.Value;
+                    invFinCpgDetail.EntrFiscId = depotSociete.EntrFiscId.Value;
                     // The season must already be cached for this tax warehouse, so the movements
                     // must be converted before this record is built.
-                    invFinCpgDetailTmp.CampagneId = dicEntrFiscCampagne[depotSociete.EntrFiscId.Value].Id;
+                    invFinCpgDetail.CampagneId = dicEntrFiscCampagne[depotSociete.EntrFiscId.Value].Id;
                     if (ligneInventaire.MillesimeId.HasValue)
                     {
-                        invFinCpgDetailTmp.MillesimeId = ligneInventaire.MillesimeId.Value;
+                        invFinCpgDetail.MillesimeId = ligneInventaire.MillesimeId.Value;
                     }
 
-                    invFinCpgDetailTmp.ProduitId = ligneInventaire.ProduitId;
+                    invFinCpgDetail.ProduitId = ligneInventaire.ProduitId;
                     var condi = fournisseurDonnees.CondiUtilise(ligneInventaire.CondiProduitId);
-                    invFinCpgDetailTmp.TypeContenantId = (condi.Loge ? ParametreCst.TypeContenant.CodeLoge : ParametreCst.TypeContenant.CodeVrac).GetDataValue();
-                    invFinCpgDetailTmp.VinAlcId = ligneInventaire.VinAlcId.Value;
+                    invFinCpgDetail.TypeContenantId = (condi.Loge ? ParametreCst.TypeContenant.CodeLoge : ParametreCst.TypeContenant.CodeVrac).GetDataValue();
+                    invFinCpgDetail.VinAlcId = ligneInventaire.VinAlcId.Value;
                     var lot = fournisseurDonnees.LotUtilise(ligneInventaire.LotId);
                     if (lot != null)
                     {
@@ -484,20 +484,20 @@ namespace Lanlavik.GC.GestionCom.Stock
                         // and does not depend on the champagne context flag.
                         var getPdtType = MvtComptaMatRules.DonnerTypeCommercialisationComptaMatRCAPourInventaire(LotRules.ConvertirTypeCommercialisationComptaMat(lot.TypeCommercialisation), lot.DtTirage, inventaire.Dt);
                         br.Merge(getPdtType);
-                        invFinCpgDetailTmp.TypeCommercialisationId = getPdtType.Value;
+                        invFinCpgDetail.TypeCommercialisationId = getPdtType.Value;
                     }
 
-                    inventaireFinCpgTmp.Details.Add(invFinCpgDetailTmp);
+                    inventaireFinCpg.Details.Add(invFinCpgDetail);
                 }
             }
 
             // Inventaire notant rien
-            if (inventaireFinCpgTmp.Details.Count == 0)
+            if (inventaireFinCpg.Details.Count == 0)
             {
-                inventaireFinCpgTmp = null;
+                inventaireFinCpg = null;
             }
 
-            return inventaireFinCpgTmp;
+            return inventaireFinCpg;
         }
 
         #endregion Private Methods

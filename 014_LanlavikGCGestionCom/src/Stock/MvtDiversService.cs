@@ -82,14 +82,14 @@ namespace Lanlavik.GC.GestionCom.Stock
 				if(gestionErreurs.IsSuccess) {
 					// S'il s'agit d'une modification, ou bien le numéro de pièce est egal a zero ou vide il faut étreindre le numéro en base
 					if((existeDeja || mvtDiversASauver.NrPiece <= 0)) {
-						BusinessResult gestionErreursTmp;
+						BusinessResult gestionErreursAppel;
 						// The piece number is always renewed on modification, and on creation only
 						// when it is zero or negative. RenvoyerEtIncrementerNrPiece receives the
 						// current number, and its own result is merged only when it carries
 						// violations.
-						mvtDiversASauver.NrPiece = new ParamStockService().RenvoyerEtIncrementerNrPiece(mvtDiversASauver.NrPiece, out gestionErreursTmp);
-						if(gestionErreursTmp.HasViolations()) {
-							gestionErreurs.Merge(gestionErreursTmp);
+						mvtDiversASauver.NrPiece = new ParamStockService().RenvoyerEtIncrementerNrPiece(mvtDiversASauver.NrPiece, out gestionErreursAppel);
+						if(gestionErreursAppel.HasViolations()) {
+							gestionErreurs.Merge(gestionErreursAppel);
 						}
 					}
 					if(gestionErreurs.IsSuccess) {
@@ -190,7 +190,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 		#region Suppression
 		public void SupprimerParId(Guid mvtDiversId, Guid mvtStockId, Guid? mvtComptaMatId, Guid? interventionId, out BusinessResult gestionErreurs) {
 			gestionErreurs = new BusinessResult();
-			BusinessResult gestionErreursTmp;
+			BusinessResult gestionErreursAppel;
 
 			// When no movement id is given but an intervention id is, the movement is looked up
 			// from the intervention. If the lookup finds nothing, mvtDiversId stays empty and the
@@ -243,8 +243,8 @@ namespace Lanlavik.GC.GestionCom.Stock
 				if(gestionErreurs.IsSuccess) {
 					// The stock movement is loaded before it is deleted, because its detail lines
 					// are needed afterwards to reverse the stock through SupprimerExterne.
-					mvtStockASuppr = MvtStockService.ChargerMvtStock(mvtStockId, out gestionErreursTmp);
-					gestionErreurs.Merge(gestionErreursTmp);
+					mvtStockASuppr = MvtStockService.ChargerMvtStock(mvtStockId, out gestionErreursAppel);
+					gestionErreurs.Merge(gestionErreursAppel);
 				}
 
 				// Supprimer le Mvt divers
@@ -254,15 +254,15 @@ namespace Lanlavik.GC.GestionCom.Stock
 				// il faut appeler les autres DAL pour supprimer les enregistrements lié a notre DIVERS
 				if(gestionErreurs.IsSuccess) {
 					// Supprimer le mouvement de stock
-					MvtStockService.SupprimerParId(mvtStockId, out gestionErreursTmp);
-					gestionErreurs.Merge(gestionErreursTmp);
+					MvtStockService.SupprimerParId(mvtStockId, out gestionErreursAppel);
+					gestionErreurs.Merge(gestionErreursAppel);
 
 					// Supprimer le mvt de compta materielle
 					if(gestionErreurs.IsSuccess && !GuidHelper.IsNullOrEmpty(mvtComptaMatId)) {
 						// The false argument here differs from the true passed in Modifier when
 						// the replaced accounting movement is deleted.
-						MvtComptaMatService.Supprimer(mvtComptaMatId.Value, out gestionErreursTmp, false);
-						gestionErreurs.Merge(gestionErreursTmp);
+						MvtComptaMatService.Supprimer(mvtComptaMatId.Value, out gestionErreursAppel, false);
+						gestionErreurs.Merge(gestionErreursAppel);
 					}
 
 					// Mise à jour du stock
@@ -302,7 +302,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 			Guid mvtComptaMatId = Guid.Empty;
 			MvtComptaMat mvtComptaMatAModifier = null;
 			gestionErreurs = new BusinessResult();
-			BusinessResult gestionErreursTmp;
+			BusinessResult gestionErreursAppel;
 
 
 			// Utilisation de l'objet DataAccessSession pour la mise en place de la gestion des transaction
@@ -340,8 +340,8 @@ namespace Lanlavik.GC.GestionCom.Stock
 
 				// Retourné par la fonction MvtStockService.ChargerMvtStock
 				if(gestionErreurs.IsSuccess) {
-					mvtStockASuppr = MvtStockService.ChargerMvtStock(mvtDiversSauver.MvtStockId, out gestionErreursTmp);
-					gestionErreurs.Merge(gestionErreursTmp);
+					mvtStockASuppr = MvtStockService.ChargerMvtStock(mvtDiversSauver.MvtStockId, out gestionErreursAppel);
+					gestionErreurs.Merge(gestionErreursAppel);
 				}
 
 
@@ -367,8 +367,8 @@ namespace Lanlavik.GC.GestionCom.Stock
 				// Il faut appeler les autres DAL pour mettre a jour les enregistrements lié a notre DIVERS
 				if(gestionErreurs.IsSuccess && !GuidHelper.IsNullOrEmpty(mvtComptaMatIdASuppr)) {
 					//Suppression du mouvement de compta Materielle qui n'était plus necessaire
-					MvtComptaMatService.Supprimer(mvtComptaMatIdASuppr, out gestionErreursTmp, true);
-					gestionErreurs.Merge(gestionErreursTmp);
+					MvtComptaMatService.Supprimer(mvtComptaMatIdASuppr, out gestionErreursAppel, true);
+					gestionErreurs.Merge(gestionErreursAppel);
 				}
 				if(gestionErreurs.IsSuccess) {
 					// mise à jour du stock
@@ -398,12 +398,12 @@ namespace Lanlavik.GC.GestionCom.Stock
 			mvtComptaMat = MvtDiversTransformation.VersMvtComptaMat(mvtDiversSauver,
 				new FournisseurMvtDiversMvtComptaMat(fournisseurMvtDiversMvt), out gestionErreurs);
 			mvtComptaMatId = Guid.Empty;
-			BusinessResult gestionErreursTmp = null;
+			BusinessResult gestionErreursAppel = null;
 			// An accounting movement with no detail lines is never written, and mvtComptaMatId
 			// then stays empty.
 			if(gestionErreurs.IsSuccess && mvtComptaMat.Details.Count > 0) {
-				MvtComptaMatService.AjouterEcriture(mvtComptaMat, out mvtComptaMatId, out gestionErreursTmp);
-				gestionErreurs.Merge(gestionErreursTmp);
+				MvtComptaMatService.AjouterEcriture(mvtComptaMat, out mvtComptaMatId, out gestionErreursAppel);
+				gestionErreurs.Merge(gestionErreursAppel);
 			}
 			return gestionErreurs;
 		}
@@ -421,9 +421,9 @@ namespace Lanlavik.GC.GestionCom.Stock
 				// The stock movement is updated only when the transformation produced a row id.
 				// Otherwise nothing is written to stock.
 				if(!GuidHelper.IsNullOrEmpty(mvtStockAModifier.MvtStockId)) {
-					BusinessResult gestionErreursTmp;
-					MvtStockService.ModifierMvtStock(mvtStockAModifier, out gestionErreursTmp);
-					gestionErreurs.Merge(gestionErreursTmp);
+					BusinessResult gestionErreursAppel;
+					MvtStockService.ModifierMvtStock(mvtStockAModifier, out gestionErreursAppel);
+					gestionErreurs.Merge(gestionErreursAppel);
 				}
 			}
 			return gestionErreurs;
@@ -469,7 +469,7 @@ namespace Lanlavik.GC.GestionCom.Stock
 			Guid mvtStockId = Guid.Empty;
 			Guid mvtComptaMatId = Guid.Empty;
 			using(GCDataAccessSession transaction = new GCDataAccessSession(gestionErreurs, typeof(MvtDiversService))) {
-				BusinessResult gestionErreursTmp;
+				BusinessResult gestionErreursAppel;
 
 				// The depot check runs before anything is written. Stopping on its error means no
 				// accounting, stock or movement row is created.
@@ -478,13 +478,13 @@ namespace Lanlavik.GC.GestionCom.Stock
 				//ajout dans COMPTAMAT
 				if(gestionErreurs.IsSuccess) {
 					mvtComptaMatAAjouter = MvtDiversTransformation.VersMvtComptaMat(
-						mvtDiversASauver, new FournisseurMvtDiversMvtComptaMat(fournisseurMvtDiversMvt), out gestionErreursTmp);
-					gestionErreurs.Merge(gestionErreursTmp);
+						mvtDiversASauver, new FournisseurMvtDiversMvtComptaMat(fournisseurMvtDiversMvt), out gestionErreursAppel);
+					gestionErreurs.Merge(gestionErreursAppel);
 					// As in modification, an accounting movement with no detail lines is skipped,
 					// and its id stays empty.
 					if (gestionErreurs.IsSuccess && mvtComptaMatAAjouter.Details.Count > 0) {
-						MvtComptaMatService.AjouterEcriture(mvtComptaMatAAjouter, out mvtComptaMatId, out gestionErreursTmp);
-						gestionErreurs.Merge(gestionErreursTmp);
+						MvtComptaMatService.AjouterEcriture(mvtComptaMatAAjouter, out mvtComptaMatId, out gestionErreursAppel);
+						gestionErreurs.Merge(gestionErreursAppel);
 					}
 				}
 				if(gestionErreurs.IsSuccess) {
@@ -497,8 +497,8 @@ namespace Lanlavik.GC.GestionCom.Stock
 					if(GuidHelper.IsNullOrEmpty(mvtStockAAjouter.MvtComptaMatId)) {
 						mvtStockAAjouter.MvtComptaMatId = null;
 					}
-					MvtStockService.SauverMvtStock(mvtStockAAjouter, out mvtStockId, out gestionErreursTmp);
-					gestionErreurs.Merge(gestionErreursTmp);
+					MvtStockService.SauverMvtStock(mvtStockAAjouter, out mvtStockId, out gestionErreursAppel);
+					gestionErreurs.Merge(gestionErreursAppel);
 				}
 				//ajout dans MVTDIVERS
 				if(gestionErreurs.IsSuccess) {
@@ -538,20 +538,20 @@ namespace Lanlavik.GC.GestionCom.Stock
 		/// <param name="mvtDivers">Mvt divers à controler</param>
 		private static BusinessResult ControleDepotRattacherSociete(Divers mvtDivers) {
 			BusinessResult gestionErreurs = new BusinessResult();
-			BusinessResult gestionErreursTmp;
+			BusinessResult gestionErreursAppel;
 
 			DepotService depotService = new DepotService();
 			DepotSociete depotSociete;
-			depotSociete = depotService.ChargerDepotSociete(mvtDivers.DepotId, mvtDivers.SocieteId, out gestionErreursTmp);
-			gestionErreurs.Merge(gestionErreursTmp);
+			depotSociete = depotService.ChargerDepotSociete(mvtDivers.DepotId, mvtDivers.SocieteId, out gestionErreursAppel);
+			gestionErreurs.Merge(gestionErreursAppel);
 			// If the depot is already attached to the company, nothing more is checked. If the
 			// depot is not found, or if the billing company is not found, no error is raised.
 			if (!gestionErreurs.IsSuccess || depotSociete != null) {
 				return gestionErreurs;
 			}
 
-			Depot depot = depotService.ChargerParId(mvtDivers.DepotId, out gestionErreursTmp);
-			gestionErreurs.Merge(gestionErreursTmp);
+			Depot depot = depotService.ChargerParId(mvtDivers.DepotId, out gestionErreursAppel);
+			gestionErreurs.Merge(gestionErreursAppel);
 			if (!gestionErreurs.IsSuccess || depot == null) {
 				return gestionErreurs;
 			}
@@ -684,9 +684,9 @@ namespace Lanlavik.GC.GestionCom.Stock
 			// when the cellar register applies.
 			if(mvtDivers.DiversDetail.Any(x => x.EstMvterComptaMat) || fournisseurMvtDiversMvt.EstConcerneRegistreDeCave) {
 				//Méthode pas si coûteuse que ça en ressource a devoir appeler en cas de registre de cave.
-				BusinessResult gestionErreursTmp;
-				utilitaireTransfoBdd.CompleterDonneesComptaMat((FournisseurAncetreMvtBase)fournisseurMvtDiversMvt, depotSocietes, mvtDivers.Dt, out gestionErreursTmp);
-				gestionErreurs.Merge(gestionErreursTmp);
+				BusinessResult gestionErreursAppel;
+				utilitaireTransfoBdd.CompleterDonneesComptaMat((FournisseurAncetreMvtBase)fournisseurMvtDiversMvt, depotSocietes, mvtDivers.Dt, out gestionErreursAppel);
+				gestionErreurs.Merge(gestionErreursAppel);
 			}
 
 			return fournisseurMvtDiversMvt;

@@ -434,7 +434,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         public void SupprimerParId(Guid perteId, bool suppressionDepuisMiseBt, bool suppressionDepuisDegorgement, out BusinessResult gestionErreurs)
         {
             gestionErreurs = new BusinessResult();
-            BusinessResult brTemp;
+            BusinessResult brMvtStock;
             //Recherche des ids de la perte
             Perte perteASupprimer = Lanlavik.GC.GestionCom.Stock.DAL.PerteDAL.ChargerParId(perteId, gestionErreurs);
 
@@ -486,8 +486,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                     {
                         // The movement is loaded before deletion, because its lines are needed to
                         // reduce stock levels afterwards.
-                        unMvtStockSupprime = this._mvtStockService.ChargerMvtStock(mvtStockId.Value, out brTemp);
-                        gestionErreurs.Merge(brTemp);
+                        unMvtStockSupprime = this._mvtStockService.ChargerMvtStock(mvtStockId.Value, out brMvtStock);
+                        gestionErreurs.Merge(brMvtStock);
                     }
 
                     //suppression de la perte
@@ -621,8 +621,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                 listeDepotsSocietes.Add(new DepotSociete() { DepotId = perte.DepotId, SocieteId = perte.SocieteId });
 
                 //recuperation des donnees comptamat
-                perteVersMvtComptaMatTransformationBDD.CompleterDonneesComptaMat(FournisseurPerteMvtComptaMat, listeDepotsSocietes, perte.Dt, out BusinessResult brTemp);
-                gestionErreurs.Merge(brTemp);
+                perteVersMvtComptaMatTransformationBDD.CompleterDonneesComptaMat(FournisseurPerteMvtComptaMat, listeDepotsSocietes, perte.Dt, out BusinessResult brDonneesComptaMat);
+                gestionErreurs.Merge(brDonneesComptaMat);
             }
 
             return FournisseurPerteMvtComptaMat;
@@ -698,10 +698,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             }
 
             ProduitService produitService = new ProduitService();
-            BusinessResult temp;
+            BusinessResult brProduit;
             // The product used is loaded once and shared by all generated losses.
-            Produit produit = produitService.ChargerProduitParId(miseBt.ProduitUtiliseId, out temp);
-            gestionErreurs.Merge(temp);
+            Produit produit = produitService.ChargerProduitParId(miseBt.ProduitUtiliseId, out brProduit);
+            gestionErreurs.Merge(brProduit);
             if (!gestionErreurs.IsSuccess)
             {
                 return gestionErreurs;
@@ -712,8 +712,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                 int NrPiece = 0;
                 // The call flags itself as coming from bottling, so the guard in Modifier lets it
                 // through.
-                Sauver(perteASauver, exoComptaSocieNegociant, out NrPiece, modificationDepuisMiseBt: true, modificationDepuisDegorgement: false, estASynchroniser: false, gestionErreurs: out BusinessResult temp2);
-                gestionErreurs.Merge(temp2);
+                Sauver(perteASauver, exoComptaSocieNegociant, out NrPiece, modificationDepuisMiseBt: true, modificationDepuisDegorgement: false, estASynchroniser: false, gestionErreurs: out BusinessResult brSauvegarde);
+                gestionErreurs.Merge(brSauvegarde);
                 if (!gestionErreurs.IsSuccess)
                 {
                     return gestionErreurs;
@@ -737,8 +737,8 @@ namespace Lanlavik.GC.GestionCom.Stock
             // Deletion stops at the first failing loss; losses already deleted stay deleted.
             foreach (Guid perteMiseBtId in listePertesMiseBt.Value)
             {
-                SupprimerParId(perteMiseBtId, suppressionDepuisMiseBt: true, suppressionDepuisDegorgement: false, gestionErreurs: out BusinessResult temp);
-                gestionErreurs.Merge(temp);
+                SupprimerParId(perteMiseBtId, suppressionDepuisMiseBt: true, suppressionDepuisDegorgement: false, gestionErreurs: out BusinessResult brSuppression);
+                gestionErreurs.Merge(brSuppression);
                 if (!gestionErreurs.IsSuccess)
                 {
                     return gestionErreurs;
@@ -765,9 +765,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             if (degorgement.VolumePerte > 0m)
             {
                 ProduitService produitService = new ProduitService();
-                BusinessResult temp;
-                Produit produit = produitService.ChargerProduitParId(degorgement.Produit.Id, out temp);
-                gestionErreurs.Merge(temp);
+                BusinessResult brProduit;
+                Produit produit = produitService.ChargerProduitParId(degorgement.Produit.Id, out brProduit);
+                gestionErreurs.Merge(brProduit);
                 if (!gestionErreurs.IsSuccess)
                 {
                     return gestionErreurs;
@@ -776,8 +776,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                 Perte perteASauver = PerteTransformation.DegorgementVersPerte(degorgement, produit);
 
                 int NrPiece = 0;
-                Sauver(perteASauver, exoComptaSocieNegociant, out NrPiece, modificationDepuisMiseBt: false, modificationDepuisDegorgement: true, estASynchroniser: false, gestionErreurs: out BusinessResult temp2);
-                gestionErreurs.Merge(temp2);
+                Sauver(perteASauver, exoComptaSocieNegociant, out NrPiece, modificationDepuisMiseBt: false, modificationDepuisDegorgement: true, estASynchroniser: false, gestionErreurs: out BusinessResult brSauvegarde);
+                gestionErreurs.Merge(brSauvegarde);
             }
 
             return gestionErreurs;
@@ -797,8 +797,8 @@ namespace Lanlavik.GC.GestionCom.Stock
 
             foreach (Guid perteDegorgementId in listePertesDegorgement.Value)
             {
-                SupprimerParId(perteDegorgementId, suppressionDepuisMiseBt: false, suppressionDepuisDegorgement: true, gestionErreurs: out BusinessResult temp);
-                gestionErreurs.Merge(temp);
+                SupprimerParId(perteDegorgementId, suppressionDepuisMiseBt: false, suppressionDepuisDegorgement: true, gestionErreurs: out BusinessResult brSuppression);
+                gestionErreurs.Merge(brSuppression);
                 if (!gestionErreurs.IsSuccess)
                 {
                     return gestionErreurs;

@@ -35,13 +35,13 @@ namespace Lanlavik.GC.GestionCom.Stock
 			{
 				Value = new FournisseurProduitOenoMvtComptaMat()
 			};
-			var boTemp = new BusinessResult();
+			var gestionErreur = new BusinessResult();
 
 			// The null arguments are slots this provider does not use; errors are collected in
-			// boTemp and merged into the result rather than thrown.
-			this.AlimenterFournisseurDonnees(retour.Value, listProduitId, listLotId, listeDepotId, listeDepotSociete, pieceReference, listCondiId, null, null, null, boTemp);
+			// gestionErreur and merged into the result rather than thrown.
+			this.AlimenterFournisseurDonnees(retour.Value, listProduitId, listLotId, listeDepotId, listeDepotSociete, pieceReference, listCondiId, null, null, null, gestionErreur);
 
-			retour.Merge(boTemp);
+			retour.Merge(gestionErreur);
 			return retour;
 		}
 	}

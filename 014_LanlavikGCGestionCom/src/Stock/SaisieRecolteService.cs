@@ -370,17 +370,17 @@ namespace Lanlavik.GC.GestionCom.Stock
                     exoComptaNegociant = new ExoComptaMat {DtDebut = rexo.DtDeb, DtFin = rexo.DtFin};
                 }
 
-                DateTime dtDebutCampagneTmp;
+                DateTime dtDebutCampagneEnCours;
                 DateTime dtFinCampagne;
 
                 // Récupère la date de début et de fin de la campagne en cours de la récolte
                 DRMRules.PeriodeCampagne(enrtfiscNego.PeriodiciteCampagne, dtRecolte, exoComptaNegociant, enrtfiscNego.MoisDebutCampagne,
-                    out dtDebutCampagneTmp, out dtFinCampagne);
+                    out dtDebutCampagneEnCours, out dtFinCampagne);
 
-                dtDebutCampagne = dtDebutCampagneTmp;
+                dtDebutCampagne = dtDebutCampagneEnCours;
 
                 // Récupère la campagne ouverte la veille de dtDebutCampagne
-                campagnePrecedente = campagneService.ChercherCampagne(depotSociete.EntrFiscId.Value, dtDebutCampagneTmp.AddDays(-1), out businessResult);
+                campagnePrecedente = campagneService.ChercherCampagne(depotSociete.EntrFiscId.Value, dtDebutCampagneEnCours.AddDays(-1), out businessResult);
 
                 ret.Merge(businessResult);
             }

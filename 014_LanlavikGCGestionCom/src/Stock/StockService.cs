@@ -794,9 +794,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             {
                 // D'abord on supprime les mouvements de detail de la date la plus récente à la plus ancienne pour gérer les pertes de lot de certains stocks.
                 // Ensuite tous les autres bien sûr.
-                var listeTmp = Lanlavik.Data.CloneableManager.DeepCopy(listeMvtStockDetail);
-                listeTmp.Sort(MvtStockRules.TrierMvtDetail);
-                foreach (var mouvementDetailSuppr in listeTmp)
+                var listeMvtStockDetailTriee = Lanlavik.Data.CloneableManager.DeepCopy(listeMvtStockDetail);
+                listeMvtStockDetailTriee.Sort(MvtStockRules.TrierMvtDetail);
+                foreach (var mouvementDetailSuppr in listeMvtStockDetailTriee)
                 {
                     // Deletes in the order set by MvtStockRules.TrierMvtDetail, on a deep copy, so
                     // the caller's list keeps its own order. Per the comment above, the detail
