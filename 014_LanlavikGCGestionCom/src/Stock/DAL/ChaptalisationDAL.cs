@@ -262,12 +262,12 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
 
                 if (result.IsSuccess && result.Value != null)
                 {
-                    var resultTmp = ChargerChaptalisationDetail(result.Value.Id);
-                    result.Merge(resultTmp);
+                    var resultDetails = ChargerChaptalisationDetail(result.Value.Id);
+                    result.Merge(resultDetails);
                     // AddRange adds to the list the new Chaptalisation already holds, so the
                     // result contains exactly the stored lines.
                     if (result.IsSuccess)
-                        result.Value.ListeChaptalisationDetail.AddRange(resultTmp.Value);
+                        result.Value.ListeChaptalisationDetail.AddRange(resultDetails.Value);
                 }
 
                 if (result.IsSuccess)

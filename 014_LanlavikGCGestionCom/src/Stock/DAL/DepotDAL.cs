@@ -314,18 +314,18 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                             // Rows are keyed by depot. For example, a depot linked to companies A
                             // and B yields one key holding a two-item list.
                             Guid cle = depotSociete.DepotId;
-                            List<DepotSociete> TempList;
+                            List<DepotSociete> listeDepotSociete;
                             // TryGetValue avoids a second lookup and appends to the list already
                             // stored under the key.
-                            if (gestionErreurs.Value.TryGetValue(cle, out TempList))
+                            if (gestionErreurs.Value.TryGetValue(cle, out listeDepotSociete))
                             {
-                                TempList.Add(depotSociete);
+                                listeDepotSociete.Add(depotSociete);
                             }
                             else
                             {
-                                TempList = new List<DepotSociete>();
-                                TempList.Add(depotSociete);
-                                gestionErreurs.Value.Add(cle, TempList);
+                                listeDepotSociete = new List<DepotSociete>();
+                                listeDepotSociete.Add(depotSociete);
+                                gestionErreurs.Value.Add(cle, listeDepotSociete);
                             }                                
                         }
                     }

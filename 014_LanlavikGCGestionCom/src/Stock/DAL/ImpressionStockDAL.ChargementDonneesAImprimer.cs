@@ -50,7 +50,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             List<ImpressionStockIterationARTICLE> donnees = new List<ImpressionStockIterationARTICLE>();
 
             // Table pour têt non visible en dictionnaire
-            DictionnairesListeCritereTriGuidVide dictTempGuidVide = new DictionnairesListeCritereTriGuidVide();
+            DictionnairesListeCritereTriGuidVide dictCriteresTriGuidVide = new DictionnairesListeCritereTriGuidVide();
 
             // Table pour les produits ALP en dictionnaire
             Dictionary<string, Guid> dictTempAlp = new Dictionary<string, Guid>();
@@ -236,7 +236,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                                 paramDonneesIteration,
                                 stockResultatChampRequete,
                                 reader,
-                                dictTempGuidVide,
+                                dictCriteresTriGuidVide,
                                 dictTempAlp,
                                 ruptureStockInfo,
                                 donnees,

@@ -108,7 +108,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL {
                 // Values are collected into new dictionaries and copied back at the end, because
                 // changing the saved dictionaries while enumerating them would throw
                 // InvalidOperationException.
-                Dictionary<NomChampAvanceEnum, Guid?> listeTemp = new Dictionary<NomChampAvanceEnum, Guid?>();
+                Dictionary<NomChampAvanceEnum, Guid?> listeGuid = new Dictionary<NomChampAvanceEnum, Guid?>();
                 Dictionary<NomChampAvanceEnum, string> listeString = new Dictionary<NomChampAvanceEnum, string>();
 
                 // Identifier fields are checked first, then text fields, so a difference on an
@@ -120,7 +120,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL {
                                 rupture = !iteration.DepotId.IsEqual(infoChampGuid.Value);
                             }
                             else {
-                                listeTemp.Add(infoChampGuid.Key, iteration.DepotId);
+                                listeGuid.Add(infoChampGuid.Key, iteration.DepotId);
                             }
                             break;
 
@@ -129,7 +129,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL {
                                 rupture = !iteration.FamArtId.IsEqual(infoChampGuid.Value);
                             }
                             else {
-                                listeTemp.Add(infoChampGuid.Key, iteration.FamArtId);
+                                listeGuid.Add(infoChampGuid.Key, iteration.FamArtId);
                             }
                             break;
 
@@ -141,7 +141,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL {
                                 rupture = !iteration.ProduitId.IsEqual(infoChampGuid.Value);
                             }
                             else {
-                                listeTemp.Add(infoChampGuid.Key, iteration.ProduitId);
+                                listeGuid.Add(infoChampGuid.Key, iteration.ProduitId);
                             }
                             break;
 
@@ -150,7 +150,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL {
                                 rupture = !iteration.CondiProduitId.IsEqual(infoChampGuid.Value);
                             }
                             else {
-                                listeTemp.Add(infoChampGuid.Key, iteration.CondiProduitId);
+                                listeGuid.Add(infoChampGuid.Key, iteration.CondiProduitId);
                             }
                             break;
 
@@ -162,7 +162,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL {
                                 rupture = !iteration.MillesimeId.IsEqual(infoChampGuid.Value);
                             }
                             else {
-                                listeTemp.Add(infoChampGuid.Key, iteration.MillesimeId);
+                                listeGuid.Add(infoChampGuid.Key, iteration.MillesimeId);
                             }
                             break;
 
@@ -171,7 +171,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL {
                                 rupture = !iteration.CuveeId.IsEqual(infoChampGuid.Value);
                             }
                             else {
-                                listeTemp.Add(infoChampGuid.Key, iteration.CuveeId);
+                                listeGuid.Add(infoChampGuid.Key, iteration.CuveeId);
                             }
                             break;
 
@@ -180,7 +180,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL {
                                 rupture = !iteration.LotId.IsEqual(infoChampGuid.Value);
                             }
                             else {
-                                listeTemp.Add(infoChampGuid.Key, iteration.LotId);
+                                listeGuid.Add(infoChampGuid.Key, iteration.LotId);
                             }
                             break;
                     }
@@ -466,7 +466,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL {
                     }
 
                     this._listIdGuid.Clear();
-                    foreach (KeyValuePair<NomChampAvanceEnum, Guid?> infoChampGuid in listeTemp) {
+                    foreach (KeyValuePair<NomChampAvanceEnum, Guid?> infoChampGuid in listeGuid) {
                         this._listIdGuid.Add(infoChampGuid.Key, infoChampGuid.Value);
                     }
                     // Save mode always reports a break, so the caller's result stays true after

@@ -388,11 +388,11 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 iterationArticle.DonneesEtatCapsule.SortiesCapsule = iterationArticle.MvtStockSortieQt;
                 iterationArticle.DonneesEtatCapsule.CouleurCapsule = LectureEtConversionDonnees.LitDataReader<string>(dataReader, "CouleurCapsule");
                 iterationArticle.DonneesEtatCapsule.TypeCapsule = LectureEtConversionDonnees.LitDataReader<string>(dataReader, "TypeCapsule");
-                decimal valeurTmp = LectureEtConversionDonnees.LitDataReader<decimal>(dataReader, "VolumeCapsule");
+                decimal volumeCapsule = LectureEtConversionDonnees.LitDataReader<decimal>(dataReader, "VolumeCapsule");
                 // The volume is printed with up to three decimals and no trailing zeros, in the
                 // current service language, followed by the litre label. For example, 0.750 gives
                 // "0.75" plus the label, and 3 gives "3" plus the label.
-                iterationArticle.DonneesEtatCapsule.VolumeCapsule = valeurTmp.ToString("##0.###", ServiceContext.Current.Language) + " " + parametreDonneesIteration.MentionUniteLitreCapsule;
+                iterationArticle.DonneesEtatCapsule.VolumeCapsule = volumeCapsule.ToString("##0.###", ServiceContext.Current.Language) + " " + parametreDonneesIteration.MentionUniteLitreCapsule;
                 iterationArticle.DonneesEtatCapsule.LibCapsule = iterationArticle.LibDetailAImprimer;
             }
 

@@ -1572,7 +1572,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
         public static BusinessResult<List<MisesBt>> ChargerMisesBt()
         {
             var br = new BusinessResult<List<MisesBt>>();
-            var tmp = new BusinessResult();
+            var brMiseBt = new BusinessResult();
             var retour = new List<MisesBt>();
 
             List<Guid> listId = new List<Guid>();
@@ -1597,10 +1597,10 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
 
                 foreach (var Id in listId)
                 {
-                    var mbt = ChargerParId(Id, tmp);
-                    br.Merge(tmp);
+                    var mbt = ChargerParId(Id, brMiseBt);
+                    br.Merge(brMiseBt);
 
-                    if (tmp.IsSuccess && mbt != null)
+                    if (brMiseBt.IsSuccess && mbt != null)
                     {
                         retour.Add(mbt);
                     }
@@ -1625,7 +1625,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
         public static BusinessResult<List<MisesBt>> ChargerMisesBtParEntrFiscDate(Guid? entrFiscId, DateTime? dateMin, DateTime? dateMax)
         {
             var br = new BusinessResult<List<MisesBt>>();
-            var tmp = new BusinessResult();
+            var brMiseBt = new BusinessResult();
             var retour = new List<MisesBt>();
 
             List<Guid> listId = new List<Guid>();
@@ -1682,10 +1682,10 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
 
                 foreach (var id in listId)
                 {
-                    var mbt = ChargerParId(id, tmp);
-                    br.Merge(tmp);
+                    var mbt = ChargerParId(id, brMiseBt);
+                    br.Merge(brMiseBt);
 
-                    if (tmp.IsSuccess && mbt != null)
+                    if (brMiseBt.IsSuccess && mbt != null)
                     {
                         retour.Add(mbt);
                     }

@@ -115,7 +115,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             }
 
             #region Filtre Type
-            string variableTypeProduitTemp = "";
+            string listeParametresTypeProduit = "";
             var typeFiltreFile = false;
             bool appliquerTypeArticleSansTypeCommercial = false;
             string typeProduitCommentaire = "";
@@ -126,7 +126,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             {
                 appliquerTypeArticleSansTypeCommercial = true;
                 typeFiltreFile = true;
-                variableTypeProduitTemp = ParametresSQLProduit.TypeProduit.ProduitCommercialFiltre;
+                listeParametresTypeProduit = ParametresSQLProduit.TypeProduit.ProduitCommercialFiltre;
             }
             //Si on a le filtre sur le type article et sur le type commercial, avec type commercial 
             //c'est juste des produits commerciaux (ou commercialisable?)
@@ -134,25 +134,25 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             {
                 typeFiltreFile = true;
 
-                if (!string.IsNullOrEmpty(variableTypeProduitTemp))
+                if (!string.IsNullOrEmpty(listeParametresTypeProduit))
                 {
-                    variableTypeProduitTemp += " , ";
+                    listeParametresTypeProduit += " , ";
                 }
 
-                variableTypeProduitTemp += ParametresSQLProduit.TypeProduit.ProduitCommercialisableFiltre;
+                listeParametresTypeProduit += ParametresSQLProduit.TypeProduit.ProduitCommercialisableFiltre;
             }
             if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.TypeProduitVrac) == ProduitListeCst.TypeProduitListeEnum.TypeProduitVrac)
             {
                 typeFiltreFile = true;
 
-                if (!string.IsNullOrEmpty(variableTypeProduitTemp))
+                if (!string.IsNullOrEmpty(listeParametresTypeProduit))
                 {
-                    variableTypeProduitTemp += " , ";
+                    listeParametresTypeProduit += " , ";
                 }
 
                 // In the bulk case, the type test also accepts any product whose packaging has a
                 // positive volume and is not loge, even if its type is not in the list.
-                variableTypeProduitTemp += ParametresSQLProduit.TypeProduit.TypeProduitVrac.ParameterName;
+                listeParametresTypeProduit += ParametresSQLProduit.TypeProduit.TypeProduitVrac.ParameterName;
                 // on ajoute le fait que ce soit un conditionnement en volume (vrac) et non logé
                 typeProduitCommentaire = " OR (CondiPdt.Volume > 0 AND CondiPdt.EstLoge = 'false') ";
             }
@@ -160,12 +160,12 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             {
                 typeFiltreFile = true;
 
-                if (!string.IsNullOrEmpty(variableTypeProduitTemp))
+                if (!string.IsNullOrEmpty(listeParametresTypeProduit))
                 {
-                    variableTypeProduitTemp += " , ";
+                    listeParametresTypeProduit += " , ";
                 }
 
-                variableTypeProduitTemp += ParametresSQLProduit.TypeProduit.TypeProduitArticleCompose.ParameterName;
+                listeParametresTypeProduit += ParametresSQLProduit.TypeProduit.TypeProduitArticleCompose.ParameterName;
             }
 
 
@@ -174,92 +174,92 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
             {
                 typeFiltreFile = true;
 
-                if (!string.IsNullOrEmpty(variableTypeProduitTemp))
+                if (!string.IsNullOrEmpty(listeParametresTypeProduit))
                 {
-                    variableTypeProduitTemp += " , ";
+                    listeParametresTypeProduit += " , ";
                 }
 
-                variableTypeProduitTemp += ParametresSQLProduit.TypeProduit.TypeProduitDerive.ParameterName;
+                listeParametresTypeProduit += ParametresSQLProduit.TypeProduit.TypeProduitDerive.ParameterName;
             }
             if (StockRules.EstFiltreSurTypeProduitAdditionnel(filtre.TypeProduitListe))
             {
                 typeFiltreFile = true;
 
-                if (!string.IsNullOrEmpty(variableTypeProduitTemp))
+                if (!string.IsNullOrEmpty(listeParametresTypeProduit))
                 {
-                    variableTypeProduitTemp += " , ";
+                    listeParametresTypeProduit += " , ";
                 }
 
-                variableTypeProduitTemp += ParametresSQLProduit.TypeProduit.TypeProduitAdditionnel.ParameterName;
+                listeParametresTypeProduit += ParametresSQLProduit.TypeProduit.TypeProduitAdditionnel.ParameterName;
             }
 
             if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.CuveFiltre) == ProduitListeCst.TypeProduitListeEnum.CuveFiltre)
             {
                 typeFiltreFile = true;
 
-                if (!string.IsNullOrEmpty(variableTypeProduitTemp))
+                if (!string.IsNullOrEmpty(listeParametresTypeProduit))
                 {
-                    variableTypeProduitTemp += " , ";
+                    listeParametresTypeProduit += " , ";
                 }
 
-                variableTypeProduitTemp += ParametresSQLProduit.TypeProduit.ProduitCuveFiltre;
+                listeParametresTypeProduit += ParametresSQLProduit.TypeProduit.ProduitCuveFiltre;
             }
 
             if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.CuveSansEntretienFiltre) == ProduitListeCst.TypeProduitListeEnum.CuveSansEntretienFiltre)
             {
                 typeFiltreFile = true;
 
-                if (!string.IsNullOrEmpty(variableTypeProduitTemp))
+                if (!string.IsNullOrEmpty(listeParametresTypeProduit))
                 {
-                    variableTypeProduitTemp += " , ";
+                    listeParametresTypeProduit += " , ";
                 }
 
-                variableTypeProduitTemp += ParametresSQLProduit.TypeProduit.ProduitCuveSansEntretienFiltre;
+                listeParametresTypeProduit += ParametresSQLProduit.TypeProduit.ProduitCuveSansEntretienFiltre;
             }
 
             if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.CommentaireVente) == ProduitListeCst.TypeProduitListeEnum.CommentaireVente)
             {
                 typeFiltreFile = true;
 
-                if (!string.IsNullOrEmpty(variableTypeProduitTemp))
+                if (!string.IsNullOrEmpty(listeParametresTypeProduit))
                 {
-                    variableTypeProduitTemp += " , ";
+                    listeParametresTypeProduit += " , ";
                 }
 
                 // A sales comment adds two values, the line comment and the footer comment. So the
                 // separator is needed between them as well as before them.
-                variableTypeProduitTemp += ParametresSQLProduit.TypeProduit.TypeProduitCommentaireLigne;
-                variableTypeProduitTemp += " , ";
-                variableTypeProduitTemp += ParametresSQLProduit.TypeProduit.TypeProduitCommentairePied;
+                listeParametresTypeProduit += ParametresSQLProduit.TypeProduit.TypeProduitCommentaireLigne;
+                listeParametresTypeProduit += " , ";
+                listeParametresTypeProduit += ParametresSQLProduit.TypeProduit.TypeProduitCommentairePied;
             }
 
             if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.TypeProduitMetierSeche) == ProduitListeCst.TypeProduitListeEnum.TypeProduitMetierSeche)
             {
                 typeFiltreFile = true;
 
-                if (!string.IsNullOrEmpty(variableTypeProduitTemp))
+                if (!string.IsNullOrEmpty(listeParametresTypeProduit))
                 {
-                    variableTypeProduitTemp += " , ";
+                    listeParametresTypeProduit += " , ";
                 }
 
-                variableTypeProduitTemp += ParametresSQLProduit.TypeProduit.TypeProduitMetiereSeche.ParameterName;
+                listeParametresTypeProduit += ParametresSQLProduit.TypeProduit.TypeProduitMetiereSeche.ParameterName;
             }
 
             if ((filtre.TypeProduitListe & ProduitListeCst.TypeProduitListeEnum.TypeProduitOeno) == ProduitListeCst.TypeProduitListeEnum.TypeProduitOeno)
             {
                 typeFiltreFile = true;
 
-                if (!string.IsNullOrEmpty(variableTypeProduitTemp))
+                if (!string.IsNullOrEmpty(listeParametresTypeProduit))
                 {
-                    variableTypeProduitTemp += " , ";
+                    listeParametresTypeProduit += " , ";
                 }
 
-                variableTypeProduitTemp += ParametresSQLProduit.TypeProduit.TypeProduitOeno.ParameterName;
+                listeParametresTypeProduit += ParametresSQLProduit.TypeProduit.TypeProduitOeno.ParameterName;
             }
 
             // Each block adds " , " only when the list already has content. This way the IN list
             // never starts or ends with a comma, whatever flags are combined.
-            if (!string.IsNullOrEmpty(variableTypeProduitTemp))
+            if (!string.IsNullOrEmpty(listeParametresTypeProduit))
             {
                 if (typeFiltreFile)
                 {
@@ -315,7 +315,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                         // same number of parentheses open. Any change to one of them means
                         // recounting the parentheses in both.
                         constructionOfWhere.Append(" AND ((pdt.TypeProduitId IN ( ");
-                        constructionOfWhere.Append(variableTypeProduitTemp);
+                        constructionOfWhere.Append(listeParametresTypeProduit);
                         constructionOfWhere.Append(" ) ");
                         // In the extended branch, the bulk OR condition is appended here and then
                         // again after the shared close below, so it appears twice. An OR repeated
@@ -349,7 +349,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                     else
                     {
                         constructionOfWhere.Append(" AND (pdt.TypeProduitId IN ( ");
-                        constructionOfWhere.Append(variableTypeProduitTemp);
+                        constructionOfWhere.Append(listeParametresTypeProduit);
 
                     }
 
@@ -370,7 +370,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                     // This branch can only be reached when the list is not empty and
                     // typeFiltreFile is false. Every block that fills the list also sets
                     // typeFiltreFile to true, so as the code stands this branch never runs.
-                    constructionOfWhere.Append(variableTypeProduitTemp);
+                    constructionOfWhere.Append(listeParametresTypeProduit);
                 }
             }
             #endregion
@@ -590,15 +590,15 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                     constructionOfWhere.Append(" AND ");
                 }
 
-                string sOrTemp = "";
+                string separateurOr = "";
 
-                // sOrTemp is empty on the first pass, so OR goes only between items. Any item with
+                // separateurOr is empty on the first pass, so OR goes only between items. Any item with
                 // no matching case still gets an OR in front of it, which would leave a dangling "
                 // OR ".
                 foreach (var itemFiltreTypeConditionnement in global::Lanlavik.GC.GestionCom.Divers.EnumExtensions.GetAllSelectedItems<ProduitListeCst.FiltreTypeConditionnement>(filtre.FiltreTypeConditionnement))
                 {
                     //On l'ajoute ensuite (dans le cas de plusieurs valeurs)
-                    constructionOfWhere.Append(sOrTemp);
+                    constructionOfWhere.Append(separateurOr);
 
                     switch (itemFiltreTypeConditionnement)
                     {
@@ -611,7 +611,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                             break;
                     }
 
-                    sOrTemp = " OR ";
+                    separateurOr = " OR ";
                 }
 
 
@@ -629,12 +629,12 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 // valid SQL.
                 constructionOfWhere.Append(" AND ( (Pdt.FamPdtId  = FamPdt.Id) AND ( ");
 
-                string sOrTemp = "";
+                string separateurOr = "";
 
                 foreach (var itemFiltreFamille in global::Lanlavik.GC.GestionCom.Divers.EnumExtensions.GetAllSelectedItems<ProduitListeCst.FiltreFamille>(filtre.FiltreFamille))
                 {
                     //On l'ajoute ensuite (dans le cas de plusieurs valeurs)
-                    constructionOfWhere.Append(sOrTemp);
+                    constructionOfWhere.Append(separateurOr);
                     switch (itemFiltreFamille)
                     {
                         case ProduitListeCst.FiltreFamille.Boissons:
@@ -658,7 +658,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                             break;
                     }
 
-                    sOrTemp = " OR ";
+                    separateurOr = " OR ";
                 }
 
                 constructionOfWhere.Append(" ) ) ");
