@@ -380,8 +380,8 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // are merged into one result.
             foreach (var contact in listeContacts)
             {
-                BusinessResult brTmp = SauverContact(contact);
-                businessResult.Merge(brTmp);
+                BusinessResult brSauvegarde = SauverContact(contact);
+                businessResult.Merge(brSauvegarde);
             }
 
             return businessResult;

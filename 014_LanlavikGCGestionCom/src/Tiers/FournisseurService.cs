@@ -299,20 +299,20 @@ namespace Lanlavik.GC.GestionCom.Tiers
 
 		private void ChargerInformationsForme(Guid fournisseurId, BusinessResult<FournisseurSaisie> br)
 		{
-			ListeFormesDocuments tmpformes = new ListeFormesDocuments();
+			ListeFormesDocuments listeFormesDocuments = new ListeFormesDocuments();
 
 			BusinessResult<ListeFormesDocuments> brListeFormesDocuments = ChargerListeFormesDocumentsParFournisseurId(fournisseurId);
 			br.Merge(brListeFormesDocuments);
 			if (br.IsSuccess && brListeFormesDocuments.Value != null)
 			{
-				tmpformes = brListeFormesDocuments.Value;
+				listeFormesDocuments = brListeFormesDocuments.Value;
 			}
 
 			// The forms list is always rebuilt from the initialised defaults, even when loading
 			// the stored forms failed, so every document type is present and the stored values are
 			// laid over it.
 			br.Value.ListeFormesDocuments = new ListeFormesDocuments();
-			br.Value.ListeFormesDocuments.FormesDocuments.AddRange(ClientFournisseurRules.InitialiserListeFormeDocuments(tmpformes));
+			br.Value.ListeFormesDocuments.FormesDocuments.AddRange(ClientFournisseurRules.InitialiserListeFormeDocuments(listeFormesDocuments));
 
 			if (br.IsSuccess)
 			{

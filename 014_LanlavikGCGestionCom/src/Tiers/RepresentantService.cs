@@ -83,13 +83,13 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			var representants = new List<Representant>();
 			foreach (var idRepresentant in listeRepresentantId)
 			{
-				var resultTemp = RepresentantDAL.ChargerRepresentantParId(idRepresentant);
-				result.Merge(resultTemp);
+				var resultRepresentant = RepresentantDAL.ChargerRepresentantParId(idRepresentant);
+				result.Merge(resultRepresentant);
 				if (!result.IsSuccess)
 				{
 					return result;
 				}
-				representants.Add(resultTemp.Value);
+				representants.Add(resultRepresentant.Value);
 			}
 			result.Value = representants;
 			return result;
@@ -119,13 +119,13 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			foreach (var representant in listeRepresentant)
 			{
 				// Détermination du type de dénomination.
-				var resultTemp = personnePhysiqueService.LirePersonnePhysique(representant.Id);
-				result.Merge(resultTemp);
+				var resultPersonnePhysique = personnePhysiqueService.LirePersonnePhysique(representant.Id);
+				result.Merge(resultPersonnePhysique);
 				if (!result.IsSuccess)
 				{
 					return result;
 				}
-				representant.PersonnePhysique = resultTemp.Value;
+				representant.PersonnePhysique = resultPersonnePhysique.Value;
 
 				// The company identity is read only when no natural-person row exists.
 				if (representant.PersonnePhysique == null)
@@ -489,18 +489,18 @@ namespace Lanlavik.GC.GestionCom.Tiers
 			if (representant.Inutilisable)
 			{
 				// RG 1 : le représentant ne doit pas être utilisé dans une fiche famille tiers
-				BusinessResult<string> resultTemp = RepresentantDAL.ObtenirCodeFamilleTiersAssociee(representant.Id);
-				result.Merge(resultTemp);
+				BusinessResult<string> resultCodeFamilleTiers = RepresentantDAL.ObtenirCodeFamilleTiersAssociee(representant.Id);
+				result.Merge(resultCodeFamilleTiers);
 				if (!result.IsSuccess)
 				{
 					return result;
 				}
 
 				// Any non-blank family code blocks the save, and that code is quoted in the error.
-				if (!string.IsNullOrWhiteSpace(resultTemp.Value))
+				if (!string.IsNullOrWhiteSpace(resultCodeFamilleTiers.Value))
 				{
 					result.AddError(BusinessErrorKindsGestionCom.Representant.RepresentantUtiliseParFamilleTiers,
-						BusinessErrorResGestionCom.Representant.RepresentantUtiliseParFamilleTiers, resultTemp.Value);
+						BusinessErrorResGestionCom.Representant.RepresentantUtiliseParFamilleTiers, resultCodeFamilleTiers.Value);
 					return result;
 				}
 

@@ -395,7 +395,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
         public BusinessResult<string> ObtenirCodeAvecCompteur(string code, HashSet<string> codesExistants, int tailleMax)
         {
             var res = new BusinessResult<string>();
-            string tmpCode;
+            string codeCandidat;
             int compteur = 0;
 
             // The loop ends at the first candidate absent from codesExistants. It has no upper
@@ -406,14 +406,14 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 compteur++;
                 // The counter is always at least two digits: the first candidate for "ABC" is
                 // "ABC01", then "ABC02", and past 99 it grows to "ABC100".
-                tmpCode = code + compteur.ToString("D2");
+                codeCandidat = code + compteur.ToString("D2");
 
                 // When code plus counter exceeds tailleMax, the base code is shortened through
                 // TiersRules.CouperCodeEtCompteur, and the existing codes are reloaded for the new
                 // prefix because the set passed in only covered the longer prefix.
-                if (tmpCode.Length > tailleMax)
+                if (codeCandidat.Length > tailleMax)
                 {
-                    code = TiersRules.CouperCodeEtCompteur(code, tmpCode, tailleMax);
+                    code = TiersRules.CouperCodeEtCompteur(code, codeCandidat, tailleMax);
 
                     var resCodesExistants = DonnerCodesDebutantPar(code);
                     res.Merge(resCodesExistants);
@@ -426,12 +426,12 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     // The candidate is rebuilt from the shortened code with the same counter
                     // value, so numbering does not restart after a cut; the loop then checks it
                     // against the reloaded set.
-                    tmpCode = code + compteur.ToString("D2");
+                    codeCandidat = code + compteur.ToString("D2");
                 }
             }
-            while (codesExistants.Contains(tmpCode));
+            while (codesExistants.Contains(codeCandidat));
 
-            res.Value = tmpCode;
+            res.Value = codeCandidat;
             return res;
         }
 

@@ -60,11 +60,11 @@ namespace Lanlavik.GC.GestionCom.Tiers
                     // completed.
                     foreach (Transporteur transporteur in brDAL.Value)
                     {
-                        BusinessResult brTemp = new BusinessResult();
+                        BusinessResult brEntreprise = new BusinessResult();
                         // LireEntreprise is called with the transporteur Id, which relies on the
                         // company being keyed by the same identifier as the tiers.
-                        transporteur.Entreprise = entrepriseService.LireEntreprise(transporteur.Id, session.Connection, brTemp);
-                        br.Merge(brTemp);
+                        transporteur.Entreprise = entrepriseService.LireEntreprise(transporteur.Id, session.Connection, brEntreprise);
+                        br.Merge(brEntreprise);
                         if (!br.IsSuccess)
                         {
                             return br;
@@ -175,9 +175,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
                         }
 
                         // Charger l'entreprise
-                        BusinessResult brTemp = new BusinessResult();
-                        br.Value.Entreprise = entrepriseService.LireEntreprise(transporteurId, session.Connection, brTemp);
-                        br.Merge(brTemp);
+                        BusinessResult brEntreprise = new BusinessResult();
+                        br.Value.Entreprise = entrepriseService.LireEntreprise(transporteurId, session.Connection, brEntreprise);
+                        br.Merge(brEntreprise);
                         if (!br.IsSuccess)
                         {
                             return br;

@@ -47,13 +47,13 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
 
                     using (DataAccessReaderResult reader = dac.ExecuteReader())
                     {
-                        List<FamilleTiersListe> listeTemp = new List<FamilleTiersListe>();
+                        List<FamilleTiersListe> listeFamilleTiersListe = new List<FamilleTiersListe>();
                         while (reader.Read())
                         {
-                            listeTemp.Add(CreationFamilleTiersListeAPartirDuReader(reader));
+                            listeFamilleTiersListe.Add(CreationFamilleTiersListeAPartirDuReader(reader));
                         }
 
-                        listeFamilleTiersListeBR.Value.AddRange(listeTemp);
+                        listeFamilleTiersListeBR.Value.AddRange(listeFamilleTiersListe);
                     }
                 }
 
@@ -78,7 +78,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
 
             using (GCDataAccessSession session = new GCDataAccessSession(listeFamillesTiersBR, typeof(FamilleTiersDAL)))
             {
-                List<FamilleTiers> listeFamillesTiersTemp = new List<FamilleTiers>();
+                List<FamilleTiers> listeFamillesTiers = new List<FamilleTiers>();
 
                 StringBuilder sqlText = new StringBuilder();
 
@@ -100,11 +100,11 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                         while (reader.Read())
                         {
                             FamilleTiers familleTiersAAjouter = CreationFamilleTiersAPartirdeReader(reader);
-                            listeFamillesTiersTemp.Add(familleTiersAAjouter);
+                            listeFamillesTiers.Add(familleTiersAAjouter);
                         }
                     }
 
-                    listeFamillesTiersBR.Value = listeFamillesTiersTemp;
+                    listeFamillesTiersBR.Value = listeFamillesTiers;
                 }
 
                 if (listeFamillesTiersBR.IsSuccess)
@@ -128,18 +128,18 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     }
 
                     // Jointure sur les résultats préchargés.
-                    foreach (var familleTemp in listeFamillesTiersTemp)
+                    foreach (var familleTiers in listeFamillesTiers)
                     {
                         List<string> taxesFamilleTiers;
-                        if (famillesTiersTaxesPourChaqueTiersBR.Value.TryGetValue(familleTemp.Id, out taxesFamilleTiers))
+                        if (famillesTiersTaxesPourChaqueTiersBR.Value.TryGetValue(familleTiers.Id, out taxesFamilleTiers))
                         {
-                            familleTemp.Taxes.AddRange(taxesFamilleTiers);
+                            familleTiers.Taxes.AddRange(taxesFamilleTiers);
                         }
 
                         List<FormeDocumentTiers> formesDocumentFamille;
-                        if (formesDocumentsFamilleTiersBR.Value.TryGetValue(familleTemp.Id, out formesDocumentFamille))
+                        if (formesDocumentsFamilleTiersBR.Value.TryGetValue(familleTiers.Id, out formesDocumentFamille))
                         {
-                            familleTemp.FormesDocuments.AddRange(formesDocumentFamille);
+                            familleTiers.FormesDocuments.AddRange(formesDocumentFamille);
                         }
                     }
                 }
@@ -336,7 +336,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
             using (GCDataAccessSession session = new GCDataAccessSession(familleResultatBR, typeof(FamilleTiersDAL)))
             {
                 StringBuilder sqlText = new StringBuilder();
-                FamilleTiers familleTemp = null;
+                FamilleTiers familleTiers = null;
 
                 sqlText.Append("SELECT Id, Code, Libelle, RemisePied, RemiseLigne, ModeReglement , ");
                 sqlText.Append("CategorieTarifaire , DelaiReglement , EncoursAutorise , CompteClient , ");
@@ -357,14 +357,14 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     {
                         if (reader.Read())
                         {
-                            familleTemp = CreationFamilleTiersAPartirdeReader(reader);
+                            familleTiers = CreationFamilleTiersAPartirdeReader(reader);
                         }
                     }
                 }
 
                 // The form documents and taxes are loaded only when the family row was found. If
                 // no row is found, Value stays null while the result can still report success.
-                if (familleTemp != null)
+                if (familleTiers != null)
                 {
                     var formesDocumentsFamilleResultatBR = RecupererFormeDocumentsTiersParFamilleTiersId(id);
                     familleResultatBR.Merge(formesDocumentsFamilleResultatBR);
@@ -373,18 +373,18 @@ namespace Lanlavik.GC.GestionCom.Tiers.DAL
                     // result.
                     if (familleResultatBR.IsSuccess && !formesDocumentsFamilleResultatBR.Value.IsNullOrEmpty())
                     {
-                        familleTemp.FormesDocuments.AddRange(formesDocumentsFamilleResultatBR.Value);
+                        familleTiers.FormesDocuments.AddRange(formesDocumentsFamilleResultatBR.Value);
                     }
 
                     var taxesFamilleResultatBR = RecupererTaxesParFamilleTiersId(id);
                     familleResultatBR.Merge(taxesFamilleResultatBR);
                     if (familleResultatBR.IsSuccess && !taxesFamilleResultatBR.Value.IsNullOrEmpty())
                     {
-                        familleTemp.Taxes.AddRange(taxesFamilleResultatBR.Value);
+                        familleTiers.Taxes.AddRange(taxesFamilleResultatBR.Value);
                     }
                 }
 
-                familleResultatBR.Value = familleTemp;
+                familleResultatBR.Value = familleTiers;
 
                 if (familleResultatBR.IsSuccess)
                 {
