@@ -32,203 +32,203 @@ namespace Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees
             // dtSuppression as given. Every later purge, and every count, receives
             // dtSuppression.AddDays(1). Keep this in mind before changing the date passed to any
             // one step.
-            BusinessResult<int> resultTemp = Stock.AchatSucreService.PurgerHistoriqueAchatSucre(dtSuppression, entrepriseId);
-            result.Merge(resultTemp);
+            BusinessResult<int> resultPurge = Stock.AchatSucreService.PurgerHistoriqueAchatSucre(dtSuppression, entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
             // Value is incremented only after the success check above, so a failed step never adds
             // to the total.
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             // The progress result is merged but not checked until after the next purge. So if
             // saving progress fails, one more purge still runs. The check after that purge then
             // returns before its count is added.
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.CapsuleDestructionService.PurgerHistoriqueDestructionCapsule(dtSuppression, entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.CapsuleDestructionService.PurgerHistoriqueDestructionCapsule(dtSuppression, entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.DecondiBtService.PurgerHistoriqueDecondiBt(dtSuppression, entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.DecondiBtService.PurgerHistoriqueDecondiBt(dtSuppression, entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
             // From here on each purge receives the day after the chosen date. For example,
             // 2020-12-31 00:00 becomes 2021-01-01 00:00. Each callee then applies that shifted
             // date as its limit.
-            resultTemp = Stock.AchatAutreArticleService.PurgerHistoriqueAchatAutreArticle(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.AchatAutreArticleService.PurgerHistoriqueAchatAutreArticle(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.MvtProduitOenoService.PurgerHistoriqueMvtProduitOeno(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.MvtProduitOenoService.PurgerHistoriqueMvtProduitOeno(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.FonteSucreService.PurgerHistoriqueFonteSucre(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.FonteSucreService.PurgerHistoriqueFonteSucre(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.MutageService.PurgerHistoriqueMutage(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.MutageService.PurgerHistoriqueMutage(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.ChaptalisationService.PurgerHistoriqueChaptalisation(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.ChaptalisationService.PurgerHistoriqueChaptalisation(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.AchatCinqPourcentService.PurgerHistoriqueAchatCinqPourcent(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.AchatCinqPourcentService.PurgerHistoriqueAchatCinqPourcent(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.CoupageService.PurgerHistoriqueCoupage(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.CoupageService.PurgerHistoriqueCoupage(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.DeclassementRepliService.PurgerHistoriqueDeclassementRepli(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.DeclassementRepliService.PurgerHistoriqueDeclassementRepli(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.DegustFamService.PurgerHistoriqueDegustFam(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.DegustFamService.PurgerHistoriqueDegustFam(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.DistillerieService.PurgerHistoriqueDistillerie(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.DistillerieService.PurgerHistoriqueDistillerie(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
             
-            resultTemp = Stock.FabricationService.PurgerHistoriqueFabrication(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.FabricationService.PurgerHistoriqueFabrication(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.MvtCuveeService.PurgerHistoriqueMvtCuvee(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.MvtCuveeService.PurgerHistoriqueMvtCuvee(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.RecolteService.PurgerHistoriqueRecolte(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.RecolteService.PurgerHistoriqueRecolte(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.ReconditionnementService.PurgerHistoriqueReconditionnement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.ReconditionnementService.PurgerHistoriqueReconditionnement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.ReintegrationService.PurgerHistoriqueReintegration(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.ReintegrationService.PurgerHistoriqueReintegration(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.TravailAFaconService.PurgerHistoriqueTravailAFacon(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.TravailAFaconService.PurgerHistoriqueTravailAFacon(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.RegistreCaveVenteService.PurgerHistoriqueVenteRegistreCave(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.RegistreCaveVenteService.PurgerHistoriqueVenteRegistreCave(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.PerteService.PurgerHistoriquePerte(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.PerteService.PurgerHistoriquePerte(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.DegorgementService.PurgerHistoriqueDegorgement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.DegorgementService.PurgerHistoriqueDegorgement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.OrdreFabricationService.PurgerHistoriqueOrdreFabrication(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.OrdreFabricationService.PurgerHistoriqueOrdreFabrication(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.MisesBtService.PurgerHistoriqueMisesBt(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.MisesBtService.PurgerHistoriqueMisesBt(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
@@ -237,9 +237,9 @@ namespace Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees
             // partial count is still added here. Partie2 reports progress from its own running
             // total, which starts at zero. The figure shown to the treatment therefore drops back
             // when the second part begins.
-            resultTemp = PurgerHistoriquePartie2(dtSuppression, entrepriseId, treatmentReport);
-            result.Merge(resultTemp);
-            result.Value += resultTemp.Value;
+            resultPurge = PurgerHistoriquePartie2(dtSuppression, entrepriseId, treatmentReport);
+            result.Merge(resultPurge);
+            result.Value += resultPurge.Value;
 
             return result;
         }
@@ -254,52 +254,52 @@ namespace Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees
             BusinessResult<int> result = new BusinessResult<int>();
 
             // From the start, every purge in this part receives the day after dtSuppression.
-            BusinessResult<int> resultTemp = Stock.HabillageService.PurgerHistoriqueHabillage(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            BusinessResult<int> resultPurge = Stock.HabillageService.PurgerHistoriqueHabillage(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.MvtDiversService.PurgerHistoriqueMvtDivers(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.MvtDiversService.PurgerHistoriqueMvtDivers(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.SaisieVinBloqueService.PurgerHistoriqueVinBloque(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.SaisieVinBloqueService.PurgerHistoriqueVinBloque(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.InventaireServices.PurgerHistoriqueInventaire(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.InventaireServices.PurgerHistoriqueInventaire(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
             // This purge, unlike the others, is not given entrepriseId.
-            resultTemp = Stock.TransfertStockCommercialisableService.PurgerHistoriqueTransfertStockCommercialisable(dtSuppression.AddDays(1));
-            result.Merge(resultTemp);
+            resultPurge = Stock.TransfertStockCommercialisableService.PurgerHistoriqueTransfertStockCommercialisable(dtSuppression.AddDays(1));
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
-            resultTemp = Stock.CapsuleAchatService.PurgerHistoriqueAchatCapsule(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultPurge = Stock.CapsuleAchatService.PurgerHistoriqueAchatCapsule(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultPurge);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultPurge.Value;
 
             result.Merge(EnregistrerAvancement(treatmentReport, result.Value));
 
@@ -323,157 +323,157 @@ namespace Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees
         {
             BusinessResult<int> result = new BusinessResult<int>();
 
-            BusinessResult<int> resultTemp = Stock.AchatSucreService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            BusinessResult<int> resultComptage = Stock.AchatSucreService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.CapsuleDestructionService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.CapsuleDestructionService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.DecondiBtService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.DecondiBtService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.AchatCinqPourcentService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.AchatCinqPourcentService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.ChaptalisationService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.ChaptalisationService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.CoupageService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.CoupageService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.DeclassementRepliService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.DeclassementRepliService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.DegustFamService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.DegustFamService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.AchatAutreArticleService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.AchatAutreArticleService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.DistillerieService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.DistillerieService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.FabricationService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.FabricationService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.FonteSucreService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.FonteSucreService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.MutageService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.MutageService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.MvtCuveeService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.MvtCuveeService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.MvtProduitOenoService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.MvtProduitOenoService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.RecolteService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.RecolteService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.ReconditionnementService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.ReconditionnementService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.ReintegrationService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.ReintegrationService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.TravailAFaconService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.TravailAFaconService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.RegistreCaveVenteService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.RegistreCaveVenteService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.DegorgementService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.DegorgementService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.PerteService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.PerteService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.OrdreFabricationService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.OrdreFabricationService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.MisesBtService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.MisesBtService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
             // Unlike the call to PurgerHistoriquePartie2, this one is checked before its count is
             // added.
-            resultTemp = CompterNombreEnregistrementPartie2(dtSuppression, entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = CompterNombreEnregistrementPartie2(dtSuppression, entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
             return result;
         }
@@ -486,42 +486,42 @@ namespace Lanlavik.GC.GestionCom.Utilitaires.PurgeDonnees
         {
             BusinessResult<int> result = new BusinessResult<int>();
 
-            BusinessResult<int> resultTemp = Stock.HabillageService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            BusinessResult<int> resultComptage = Stock.HabillageService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.MvtDiversService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.MvtDiversService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.SaisieVinBloqueService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.SaisieVinBloqueService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.InventaireServices.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.InventaireServices.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
             // As in the purge, this count is not given entrepriseId.
-            resultTemp = Stock.TransfertStockCommercialisableService.CompterNombreEnregistrement(dtSuppression.AddDays(1));
-            result.Merge(resultTemp);
+            resultComptage = Stock.TransfertStockCommercialisableService.CompterNombreEnregistrement(dtSuppression.AddDays(1));
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
-            resultTemp = Stock.CapsuleAchatService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
-            result.Merge(resultTemp);
+            resultComptage = Stock.CapsuleAchatService.CompterNombreEnregistrement(dtSuppression.AddDays(1), entrepriseId);
+            result.Merge(resultComptage);
             if (!result.IsSuccess) { return result; }
 
-            result.Value += resultTemp.Value;
+            result.Value += resultComptage.Value;
 
             return result;
         }
