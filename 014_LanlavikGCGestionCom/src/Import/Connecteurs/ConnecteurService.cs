@@ -34,8 +34,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             using (GCDataAccessSession session = new GCDataAccessSession(result, typeof(ConnecteurService)))
             {
                 //ConnecteurParamEnvoiClients :
-                BusinessResult resultTmp = ConnecteurDAL.SupprimerCorrespondanceTiersConnecteur(connecteurId);
-                result.Merge(resultTmp);
+                BusinessResult resultSuppression = ConnecteurDAL.SupprimerCorrespondanceTiersConnecteur(connecteurId);
+                result.Merge(resultSuppression);
                 if (!result.IsSuccess)
                 {
                     // Returning here leaves the session without calling Complete, so the deletions
@@ -45,46 +45,46 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
                 // Equipment sessions not yet integrated for this connector go before the reception
                 // and base rows that come later.
-                resultTmp = ConnecteurDAL.SupprimerEquipmentSessionNonIntegreParConnecteurId(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerEquipmentSessionNonIntegreParConnecteurId(connecteurId);
+                result.Merge(resultSuppression);
                 if (!result.IsSuccess)
                 {
                     return result;
                 }
 
-                resultTmp = ConnecteurDAL.SupprimerConnecteurParamReceptionTiers(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerConnecteurParamReceptionTiers(connecteurId);
+                result.Merge(resultSuppression);
                 if (!result.IsSuccess)
                 {
                     return result;
                 }
 
                 //ConnecteurParamReceptionDocuments :
-                resultTmp = ConnecteurDAL.SupprimerConnecteurEtatDocAIntegrerAvecConnecteurId(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerConnecteurEtatDocAIntegrerAvecConnecteurId(connecteurId);
+                result.Merge(resultSuppression);
                 if (!result.IsSuccess)
                 {
                     return result;
                 }
 
-                resultTmp = ConnecteurDAL.SupprimerConnecteurParamReceptionDocuments(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerConnecteurParamReceptionDocuments(connecteurId);
+                result.Merge(resultSuppression);
                 if (!result.IsSuccess)
                 {
                     return result;
                 }
 
                 //ConnecteurEtatDoc :
-                resultTmp = ConnecteurDAL.SupprimerConnecteurEtatDoc(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerConnecteurEtatDoc(connecteurId);
+                result.Merge(resultSuppression);
                 if (!result.IsSuccess)
                 {
                     return result;
                 }
 
                 //ConnecteurParamEnvoiArticles :
-                resultTmp = ConnecteurDAL.SupprimerConnecteurCorrespondanceArticle(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerConnecteurCorrespondanceArticle(connecteurId);
+                result.Merge(resultSuppression);
 
                 if (!result.IsSuccess)
                 {
@@ -92,8 +92,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 }
 
                 //ConnecteurCorrespondanceTVA :
-                resultTmp = ConnecteurDAL.SupprimerCorrespondancesTVAConnecteur(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerCorrespondancesTVAConnecteur(connecteurId);
+                result.Merge(resultSuppression);
 
                 if (!result.IsSuccess)
                 {
@@ -101,8 +101,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 }
 
                 //ConnecteurCorrespondancePays :
-                resultTmp = ConnecteurDAL.SupprimerCorrespondancesPaysConnecteur(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerCorrespondancesPaysConnecteur(connecteurId);
+                result.Merge(resultSuppression);
 
                 if (!result.IsSuccess)
                 {
@@ -110,8 +110,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 }
 
                 //ConnecteurCorrespondanceModeReglement :
-                resultTmp = ConnecteurDAL.SupprimerCorrespondancesModesReglementConnecteur(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerCorrespondancesModesReglementConnecteur(connecteurId);
+                result.Merge(resultSuppression);
 
                 if (!result.IsSuccess)
                 {
@@ -119,8 +119,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 }
 
                 //ConnecteurCorrespondanceUniteVente :
-                resultTmp = ConnecteurDAL.SupprimerCorrespondancesUniteVenteConnecteur(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerCorrespondancesUniteVenteConnecteur(connecteurId);
+                result.Merge(resultSuppression);
 
                 if (!result.IsSuccess)
                 {
@@ -129,31 +129,31 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
 
                 // The send parameters for articles and customers go only after every mapping that
                 // refers to the connector has been removed.
-                resultTmp = ConnecteurDAL.SupprimerConnecteurParamEnvoiArticle(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerConnecteurParamEnvoiArticle(connecteurId);
+                result.Merge(resultSuppression);
                 if (!result.IsSuccess)
                 {
                     return result;
                 }
 
-                resultTmp = ConnecteurDAL.SupprimerConnecteurParamEnvoiClient(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerConnecteurParamEnvoiClient(connecteurId);
+                result.Merge(resultSuppression);
                 if (!result.IsSuccess)
                 {
                     return result;
                 }
 
                 //HistoriqueEnvoiConnecteurDetails
-                resultTmp = ConnecteurDAL.SupprimerHistoriqueEnvoiConnecteurDetails(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerHistoriqueEnvoiConnecteurDetails(connecteurId);
+                result.Merge(resultSuppression);
                 if (!result.IsSuccess)
                 {
                     return result;
                 }
 
                 //HistoriqueEnvoiConnecteur
-                resultTmp = ConnecteurDAL.SupprimerHistoriqueEnvoiConnecteur(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerHistoriqueEnvoiConnecteur(connecteurId);
+                result.Merge(resultSuppression);
                 if (!result.IsSuccess)
                 {
                     return result;
@@ -167,8 +167,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 }
 
                 // On supprime en dernier : Connecteur (sinon violation de contrainte d'FK)
-                resultTmp = ConnecteurDAL.SupprimerConnecteurBase(connecteurId);
-                result.Merge(resultTmp);
+                resultSuppression = ConnecteurDAL.SupprimerConnecteurBase(connecteurId);
+                result.Merge(resultSuppression);
 
                 // Complete is called only when every step, including this last one, succeeded.
                 if (result.IsSuccess)
@@ -213,8 +213,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 {
                     // The base row is saved first so that the synchronisation state saved next can
                     // refer to it.
-                    BusinessResult resultTmp = ConnecteurDAL.SauverConnecteurBase(connecteur);
-                    result.Merge(resultTmp);
+                    BusinessResult resultSauvegarde = ConnecteurDAL.SauverConnecteurBase(connecteur);
+                    result.Merge(resultSauvegarde);
                     if (!result.IsSuccess)
                     {
                         return result;
@@ -227,8 +227,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 else if (etapeCreationConnecteur == EtapeCreationConnecteurEnum.ParametreEnvoi)
                 {
                     // Article send parameters are saved for every connector type.
-                    BusinessResult resultTmp = ConnecteurDAL.SauverConnecteurParamEnvoiArticles(connecteur);
-                    result.Merge(resultTmp);
+                    BusinessResult resultSauvegarde = ConnecteurDAL.SauverConnecteurParamEnvoiArticles(connecteur);
+                    result.Merge(resultSauvegarde);
 
                     if (!result.IsSuccess)
                     {
@@ -239,8 +239,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                     // saves them here.
                     if (connecteur.TypeConnecteur != TypeConnecteurEnum.Prestashop)
                     {
-                        resultTmp = ConnecteurDAL.SauverConnecteurParamEnvoiClients(connecteur);
-                        result.Merge(resultTmp);
+                        resultSauvegarde = ConnecteurDAL.SauverConnecteurParamEnvoiClients(connecteur);
+                        result.Merge(resultSauvegarde);
                     }
 
                     // Only Prestashop connectors keep article property mappings; they are
@@ -254,9 +254,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 else if (etapeCreationConnecteur == EtapeCreationConnecteurEnum.ParametreReception)
                 {
                     //Paramètre de reception tiers :
-                    BusinessResult resultTmp = ConnecteurDAL.SauverConnecteurParamReceptionTiers(connecteur);
+                    BusinessResult resultSauvegarde = ConnecteurDAL.SauverConnecteurParamReceptionTiers(connecteur);
                     // Third-party reception parameters are saved whatever modules are active.
-                    result.Merge(resultTmp);
+                    result.Merge(resultSauvegarde);
                     if (!result.IsSuccess)
                     {
                         return result;
@@ -266,8 +266,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                     if (!moduleConnecteurClientActif
                         && moduleBonLivraisonOuCommandeActif)
                     {
-                        resultTmp = ConnecteurDAL.SauverConnecteurParamReceptionDocuments(connecteur);
-                        result.Merge(resultTmp);
+                        resultSauvegarde = ConnecteurDAL.SauverConnecteurParamReceptionDocuments(connecteur);
+                        result.Merge(resultSauvegarde);
 
                         if (result.IsSuccess
                             && connecteur.TypeConnecteur == TypeConnecteurEnum.Prestashop)
@@ -315,8 +315,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             {
                 // Deleting first means that removing a mapping from the connector's list is enough
                 // for it to disappear from the database.
-                BusinessResult resultTmp = ConnecteurDAL.SupprimerConnecteurCorrespondanceArticle(connecteur.Id);
-                result.Merge(resultTmp);
+                BusinessResult resultSuppression = ConnecteurDAL.SupprimerConnecteurCorrespondanceArticle(connecteur.Id);
+                result.Merge(resultSuppression);
 
                 if (result.IsSuccess)
                 {
@@ -356,15 +356,15 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             BusinessResult result = new BusinessResult();
             using (GCDataAccessSession session = new GCDataAccessSession(result, typeof(ConnecteurService)))
             {
-                BusinessResult resultTmp = ConnecteurDAL.SupprimerConnecteurEtatDocAIntegrerAvecConnecteurId(connecteur.Id);
-                result.Merge(resultTmp);
+                BusinessResult resultSuppression = ConnecteurDAL.SupprimerConnecteurEtatDocAIntegrerAvecConnecteurId(connecteur.Id);
+                result.Merge(resultSuppression);
 
                 if (result.IsSuccess)
                 {
                     // An empty ListeEtatId clears every stored state for this connector.
-                    foreach (Guid etatIdDocTemp in connecteur.ParamReceptionDocuments.ListeEtatId)
+                    foreach (Guid etatId in connecteur.ParamReceptionDocuments.ListeEtatId)
                     {
-                        BusinessResult correspondanceResult = ConnecteurDAL.AjouterConnecteurEtatDocAIntegrer(connecteur.Id, etatIdDocTemp);
+                        BusinessResult correspondanceResult = ConnecteurDAL.AjouterConnecteurEtatDocAIntegrer(connecteur.Id, etatId);
                         result.Merge(correspondanceResult);
 
                         if (!result.IsSuccess)
@@ -656,8 +656,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 // Complete.
                 foreach (EtatDocumentExterneConnecteur etatDoc in listeEtatDocASauvegarder)
                 {
-                    BusinessResult resultTmp = ConnecteurDAL.SauvegaderListeEtatDocumentExterne(etatDoc);
-                    result.Merge(resultTmp);
+                    BusinessResult resultSauvegarde = ConnecteurDAL.SauvegaderListeEtatDocumentExterne(etatDoc);
+                    result.Merge(resultSauvegarde);
 
                     if (!result.IsSuccess)
                     {
@@ -712,8 +712,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                             if (result.IsSuccess)
                             {
                                 // Only after all links are gone is the external state row deleted.
-                                BusinessResult resultTmp = ConnecteurDAL.SupprimerEtatDocumentExterne(etatDocExternId);
-                                result.Merge(resultTmp);
+                                BusinessResult resultSuppression = ConnecteurDAL.SupprimerEtatDocumentExterne(etatDocExternId);
+                                result.Merge(resultSuppression);
                             }
                         }
                     }
@@ -1489,9 +1489,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             using (GCDataAccessSession session = new GCDataAccessSession(result, typeof(ConnecteurService)))
             {
                 // A null newDocumentId is passed on as is.
-                BusinessResult resultTmp =
+                BusinessResult resultModification =
                     ConnecteurDAL.ModifierDocumentDansHistoriqueReceptionConnecteur(oldDocumentId, newDocumentId);
-                result.Merge(resultTmp);
+                result.Merge(resultModification);
 
                 if (result.IsSuccess)
                 {
@@ -1513,8 +1513,8 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
             BusinessResult result = new BusinessResult();
             using (GCDataAccessSession session = new GCDataAccessSession(result, typeof(ConnecteurService)))
             {
-                BusinessResult resultTmp = ConnecteurDAL.DupliquerHistoriqueReceptionConnecteurPourDocument(origineDocumentId, destinationDocumentId);
-                result.Merge(resultTmp);
+                BusinessResult resultDuplication = ConnecteurDAL.DupliquerHistoriqueReceptionConnecteurPourDocument(origineDocumentId, destinationDocumentId);
+                result.Merge(resultDuplication);
 
                 if (result.IsSuccess)
                 {
