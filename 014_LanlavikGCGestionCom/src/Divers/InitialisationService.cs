@@ -111,25 +111,25 @@ namespace Lanlavik.GC.GestionCom.Divers
             }
 
 
-            BusinessResult brTemp;
-            cBase.CreationBaseSQLSansDonnees("#" + nomBDD + "#", "COMMUN", string.Empty, cheminBDD, false, out brTemp);
-            br.Merge(brTemp);
+            BusinessResult brCreationBase;
+            cBase.CreationBaseSQLSansDonnees("#" + nomBDD + "#", "COMMUN", string.Empty, cheminBDD, false, out brCreationBase);
+            br.Merge(brCreationBase);
 
             if (!br.IsSuccess)
             {
                 return br;
             }
 
-            cBase.CreationBaseSQLSansDonnees("#" + nomBDD + "#", "CO", string.Empty, cheminBDD, false, out brTemp);
-            br.Merge(brTemp);
+            cBase.CreationBaseSQLSansDonnees("#" + nomBDD + "#", "CO", string.Empty, cheminBDD, false, out brCreationBase);
+            br.Merge(brCreationBase);
 
             if (!br.IsSuccess)
             {
                 return br;
             }
 
-            cBase.CreationBaseSQLSansDonnees("#" + nomBDD + "#", "GC", string.Empty, cheminBDD, false, out brTemp);
-            br.Merge(brTemp);
+            cBase.CreationBaseSQLSansDonnees("#" + nomBDD + "#", "GC", string.Empty, cheminBDD, false, out brCreationBase);
+            br.Merge(brCreationBase);
 
             if (!br.IsSuccess)
             {

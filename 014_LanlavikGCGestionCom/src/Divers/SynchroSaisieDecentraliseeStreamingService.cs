@@ -174,13 +174,13 @@ namespace Lanlavik.GC.GestionCom.Divers
                 Extension = parametre.ExtensionFichier
             };
 
-            using (MemoryStream msTempo = new MemoryStream())
+            using (MemoryStream msPieceJointe = new MemoryStream())
             {
-                Lanlavik.IO.StreamHelper.CopyStream(parametre.InStream, parametre.TailleStream, msTempo);
-                msTempo.Seek(0, SeekOrigin.Begin);
+                Lanlavik.IO.StreamHelper.CopyStream(parametre.InStream, parametre.TailleStream, msPieceJointe);
+                msPieceJointe.Seek(0, SeekOrigin.Begin);
 
                 pjCptaWeb.Contenu = new byte[parametre.TailleStream];
-                Lanlavik.IO.StreamHelper.CopyTo(msTempo, pjCptaWeb.Contenu, 0, parametre.TailleStream);
+                Lanlavik.IO.StreamHelper.CopyTo(msPieceJointe, pjCptaWeb.Contenu, 0, parametre.TailleStream);
             }
 
             if (response.Br.IsSuccess)

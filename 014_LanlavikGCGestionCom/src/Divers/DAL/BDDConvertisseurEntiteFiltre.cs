@@ -257,8 +257,8 @@ namespace Lanlavik.GC.GestionCom.Divers.DAL
                 forme += " AND {0}.DomaineId = [{3}].DomainId";
             }
 
-            string tempAlias = String.Format(CultureInfo.InvariantCulture, forme, table, champ, param, _aliasManager.CreerAlias(champ));
-            ListeClauseJoin.Add(tempAlias);
+            string clauseJoin = String.Format(CultureInfo.InvariantCulture, forme, table, champ, param, _aliasManager.CreerAlias(champ));
+            ListeClauseJoin.Add(clauseJoin);
         }
         #endregion
 

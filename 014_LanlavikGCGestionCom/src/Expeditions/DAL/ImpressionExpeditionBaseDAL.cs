@@ -218,10 +218,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions.DAL
                     {
                         // The new column has the same name but no values. Any byte[] content is
                         // not copied across, and the column moves to the last position.
-                        using (DataColumn dcTmpColumn = new DataColumn(dtTable.Columns[i].ColumnName, typeof(System.IO.Stream)))
+                        using (DataColumn dcColonneStream = new DataColumn(dtTable.Columns[i].ColumnName, typeof(System.IO.Stream)))
                         {
                             dtTable.Columns.Remove(dtTable.Columns[i]);
-                            dtTable.Columns.Add(dcTmpColumn);
+                            dtTable.Columns.Add(dcColonneStream);
                         }
                     }
                     else
@@ -231,11 +231,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions.DAL
                 }
 
                 // Every remaining column is made writable so the report side can fill the table.
-                foreach (DataColumn dcTmpColumn in dtTable.Columns)
+                foreach (DataColumn dcColonne in dtTable.Columns)
                 {
-                    if (dcTmpColumn.ReadOnly)
+                    if (dcColonne.ReadOnly)
                     {
-                        dcTmpColumn.ReadOnly = false;
+                        dcColonne.ReadOnly = false;
                     }
                 }
             }

@@ -35,14 +35,14 @@ namespace Lanlavik.GC.GestionCom.GRC.DAL
             using (GCDataAccessSession session = new GCDataAccessSession(result, typeof(ActionCommercialeDAL)))
             {
                 // Sauvegarde Action Commerciale
-                BusinessResult resultTmp = SauverActionCommerciale(actionCommerciale);
-                result.Merge(resultTmp);
+                BusinessResult resultSauvegarde = SauverActionCommerciale(actionCommerciale);
+                result.Merge(resultSauvegarde);
                 // Sauvegarde de la période
                 if (result.IsSuccess)
                 {
                     // Periods are only saved when the action itself was saved.
-                    resultTmp = SauverListePeriodes(actionCommerciale.ListePeriodesGRC, actionCommerciale.Id);
-                    result.Merge(resultTmp);
+                    resultSauvegarde = SauverListePeriodes(actionCommerciale.ListePeriodesGRC, actionCommerciale.Id);
+                    result.Merge(resultSauvegarde);
                 }
 
                 // Validation
