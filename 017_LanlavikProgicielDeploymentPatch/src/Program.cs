@@ -725,25 +725,25 @@ namespace Lanlavik.Progiciel.Deployment.Patch.Installer
         internal void AddRevisions(int revision)
         {
             CreateTemporaryFileIfNonExistant();
-            var tmpContent = File.ReadAllLines(CurrentFile.FullName);
-            var revisions = tmpContent.FirstOrDefault(line => line.StartsWith(RevisionsEntryName, StringComparison.OrdinalIgnoreCase));
-            if (tmpContent.Length > 0 && !string.IsNullOrEmpty(revisions))
+            var fileLines = File.ReadAllLines(CurrentFile.FullName);
+            var revisions = fileLines.FirstOrDefault(line => line.StartsWith(RevisionsEntryName, StringComparison.OrdinalIgnoreCase));
+            if (fileLines.Length > 0 && !string.IsNullOrEmpty(revisions))
             {
-                var lineIndex = tmpContent.ToList().IndexOf(revisions);
+                var lineIndex = fileLines.ToList().IndexOf(revisions);
                 // string.Join puts ";" between the existing line and the new value. For example,
                 // "Revisions=3" plus 4 becomes "Revisions=3;4".
-                tmpContent[lineIndex] = string.Join(";", revisions, revision);
+                fileLines[lineIndex] = string.Join(";", revisions, revision);
             }
             else
             {
-                var serviceList = tmpContent.ToList();
+                var serviceList = fileLines.ToList();
                 serviceList.Add(RevisionsEntryName + revision);
-                tmpContent = serviceList.ToArray();
+                fileLines = serviceList.ToArray();
             }
 
             using (StreamWriter fileWriter = File.CreateText(CurrentFile.FullName))
             {
-                foreach (var lineToInsert in tmpContent)
+                foreach (var lineToInsert in fileLines)
                 {
                     fileWriter.WriteLine(lineToInsert);
                 }
@@ -785,24 +785,24 @@ namespace Lanlavik.Progiciel.Deployment.Patch.Installer
         internal void AddServicesToReboot(string serviceName)
         {
             CreateTemporaryFileIfNonExistant();
-            var tmpContent = File.ReadAllLines(CurrentFile.FullName);
-            var serviceEntry = tmpContent.FirstOrDefault(line =>
+            var fileLines = File.ReadAllLines(CurrentFile.FullName);
+            var serviceEntry = fileLines.FirstOrDefault(line =>
                 line.StartsWith(ServiceEntryName, StringComparison.OrdinalIgnoreCase));
-            if (tmpContent.Length > 0 && !string.IsNullOrEmpty(serviceEntry))
+            if (fileLines.Length > 0 && !string.IsNullOrEmpty(serviceEntry))
             {
-                var lineIndex = tmpContent.ToList().IndexOf(serviceEntry);
-                tmpContent[lineIndex] = string.Join(";", serviceEntry, serviceName);
+                var lineIndex = fileLines.ToList().IndexOf(serviceEntry);
+                fileLines[lineIndex] = string.Join(";", serviceEntry, serviceName);
             }
             else
             {
-                var serviceList = tmpContent.ToList();
+                var serviceList = fileLines.ToList();
                 serviceList.Add(ServiceEntryName + serviceName);
-                tmpContent = serviceList.ToArray();
+                fileLines = serviceList.ToArray();
             }
 
             using (StreamWriter fileWriter = File.CreateText(CurrentFile.FullName))
             {
-                foreach (var lineToInsert in tmpContent)
+                foreach (var lineToInsert in fileLines)
                 {
                     fileWriter.WriteLine(lineToInsert);
                 }
@@ -829,24 +829,24 @@ namespace Lanlavik.Progiciel.Deployment.Patch.Installer
         internal void AddSessionToRestart(uint sessionId)
         {
             CreateTemporaryFileIfNonExistant();
-            var tmpContent = File.ReadAllLines(CurrentFile.FullName);
-            var sessionsEntry = tmpContent.FirstOrDefault(line =>
+            var fileLines = File.ReadAllLines(CurrentFile.FullName);
+            var sessionsEntry = fileLines.FirstOrDefault(line =>
                 line.StartsWith(SessionEntryName, StringComparison.OrdinalIgnoreCase));
-            if (tmpContent.Length > 0 && !string.IsNullOrEmpty(sessionsEntry))
+            if (fileLines.Length > 0 && !string.IsNullOrEmpty(sessionsEntry))
             {
-                var lineIndex = tmpContent.ToList().IndexOf(sessionsEntry);
-                tmpContent[lineIndex] = string.Join(";", sessionsEntry, sessionId);
+                var lineIndex = fileLines.ToList().IndexOf(sessionsEntry);
+                fileLines[lineIndex] = string.Join(";", sessionsEntry, sessionId);
             }
             else
             {
-                var sessionList = tmpContent.ToList();
+                var sessionList = fileLines.ToList();
                 sessionList.Add(SessionEntryName + sessionId.ToString(CultureInfo.InvariantCulture));
-                tmpContent = sessionList.ToArray();
+                fileLines = sessionList.ToArray();
             }
 
             using (StreamWriter fileWriter = File.CreateText(CurrentFile.FullName))
             {
-                foreach (var lineToInsert in tmpContent)
+                foreach (var lineToInsert in fileLines)
                 {
                     fileWriter.WriteLine(lineToInsert);
                 }
