@@ -34,55 +34,55 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
             // silently replaces an earlier one rather than throwing. The type registration call
             // just above has to run before any DonnerInfosColonneChamp call, because each call
             // builds a FilterField for the column.
-            var temp = new Dictionary<String, Tuple<InfosAChargerClientFournisseurListeEnum, FilterField, DynamicColumnDescription>>();
+            var infosColonnesChampsTiers = new Dictionary<String, Tuple<InfosAChargerClientFournisseurListeEnum, FilterField, DynamicColumnDescription>>();
             // Each entry holds three things: the InfosAChargerClientFournisseurListeEnum part to
             // load when the column is used, the filter field, and the grid column description.
             // Aucune means the value comes from the base tiers row and needs no extra part loaded.
             // The trailing integer is the column width passed to DynamicColumnDescription.Width;
             // here 70 makes the code column narrower than the 100 used by most columns.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneCode] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneCode, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCode"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneCode] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneCode, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCode"),
                 "Code", FieldType.String, DynamicDataTypeEnum.String, 70);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNom] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneNom, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNom"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneNom] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneNom, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNom"),
                 "Nom", FieldType.String, DynamicDataTypeEnum.String, 175);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonnePrenom] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonnePrenom, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonnePrenom"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonnePrenom] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonnePrenom, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonnePrenom"),
                 "Prenom", FieldType.String, DynamicDataTypeEnum.String, 150);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneCodePostal] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneCodePostal, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCodePostal"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneCodePostal] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneCodePostal, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCodePostal"),
                 "CodePostal", FieldType.String, DynamicDataTypeEnum.String, 70);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneCommune] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneCommune, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCommune"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneCommune] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneCommune, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCommune"),
                 "Commune", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneTelephoneFixe] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneTelephoneFixe, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTelephoneFixe"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneTelephoneFixe] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneTelephoneFixe, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTelephoneFixe"),
                 "Tel1", FieldType.String, DynamicDataTypeEnum.Phone, 125);
             // Key fields shown as Lookup carry a lookup kind. That kind goes both to the filter
             // field and to the column's Kind, so the grid and the filter resolve the stored id
             // through the same lookup.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFamille] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneFamille, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFamille"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneFamille] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneFamille, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFamille"),
                 "FamilleTiersId", FieldType.Key, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.FamilleTiers");
             // The type is filtered as an Enumeration but shown through a lookup kind, so the
             // stored value must be one the kind can resolve.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneType] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneType, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneType"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneType] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneType, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneType"),
                 "TypeTiers", FieldType.Enumeration, DynamicDataTypeEnum.Lookup, 100, "CFGIP.General.TypeDenomination");
             // isComboField is passed only to the filter field. The grid column built for this
             // entry is the same as for a plain string column.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneEmail] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneEmail, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEmail"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneEmail] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneEmail, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEmail"),
                 "Email", FieldType.String, DynamicDataTypeEnum.String, 175, isComboField: true);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneTitre] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneTitre, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTitre"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneTitre] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneTitre, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTitre"),
                 "TitreId", FieldType.Key, DynamicDataTypeEnum.Lookup, 50, "GC.GestionCom.TitreGC");
             // Columns flagged Entreprise read through the InfosEntreprise path. Filtering on them
             // makes DonnerInfosAChargerPourFiltreAvances add the Entreprise part to what must be
             // loaded.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFormeJuridique] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Entreprise, TiersCst.NomColonnesLookupTiers.NomColonneFormeJuridique, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeJuridique"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneFormeJuridique] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Entreprise, TiersCst.NomColonnesLookupTiers.NomColonneFormeJuridique, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeJuridique"),
                 "InfosEntreprise.CategorieJuridique", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNomCommercial] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Entreprise, TiersCst.NomColonnesLookupTiers.NomColonneNomCommercial, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNomCommercial"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneNomCommercial] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Entreprise, TiersCst.NomColonnesLookupTiers.NomColonneNomCommercial, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNomCommercial"),
                 "InfosEntreprise.NomCommercial", FieldType.String, DynamicDataTypeEnum.String, 100);
             // The country is bound as a String but displayed through a lookup kind. The same kind
             // is reused below for the taxation country and the default delivery country.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonnePays] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonnePays, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonnePays"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonnePays] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonnePays, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonnePays"),
                 "Pays", FieldType.String, DynamicDataTypeEnum.Lookup, 100, "GC.Common.Pays");
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneAdresse] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneAdresse, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneAdresse"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneAdresse] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneAdresse, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneAdresse"),
                 "Adresse", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneComplement] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneComplement, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneComplement"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneComplement] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneComplement, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneComplement"),
                 "Complement", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneDepartement] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneDepartement, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDepartement"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneDepartement] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneDepartement, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDepartement"),
                 "Departement", FieldType.String, DynamicDataTypeEnum.String, 100, isComboField: true);
 
             // The identification number column exists only when the application runs outside
@@ -91,176 +91,176 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
             // KeyNotFoundException.
             if (InfosAppliUIContext.DefaultContext.EstAppliHorsFrance && !InfosAppliUIContext.DefaultContext.EstAppliEspagne)
             {
-                temp[TiersCst.NomColonnesLookupTiers.NomColonneIdentification] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneIdentification, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneIdentification"),
+                infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneIdentification] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneIdentification, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneIdentification"),
                     "NrIdentification", FieldType.String, DynamicDataTypeEnum.String, 100);
             }
 
             // From this point, phone, fax and website values come from the Coordonnees part. They
             // need the Contacts load flag, unlike the fixed phone above, which sits on the base
             // row.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneTelephoneMobile] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Contacts, TiersCst.NomColonnesLookupTiers.NomColonneTelephoneMobile, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTelephoneMobile"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneTelephoneMobile] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Contacts, TiersCst.NomColonnesLookupTiers.NomColonneTelephoneMobile, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTelephoneMobile"),
                 "Coordonnees.TelMobile", FieldType.String, DynamicDataTypeEnum.Phone, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFax] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Contacts, TiersCst.NomColonnesLookupTiers.NomColonneFax, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFax"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneFax] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Contacts, TiersCst.NomColonnesLookupTiers.NomColonneFax, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFax"),
                 "Coordonnees.Fax", FieldType.String, DynamicDataTypeEnum.Phone, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneSiteWeb] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Contacts, TiersCst.NomColonnesLookupTiers.NomColonneSiteWeb, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneSiteWeb"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneSiteWeb] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Contacts, TiersCst.NomColonnesLookupTiers.NomColonneSiteWeb, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneSiteWeb"),
                 "Coordonnees.SiteInternet", FieldType.String, DynamicDataTypeEnum.String, 100);
             // Billing columns all depend on the Commercial part and bind under InfosFacturation.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFacturation] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneFacturation, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFacturation"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneFacturation] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneFacturation, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFacturation"),
                 "InfosFacturation.TypeFacturation", FieldType.Enumeration, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.TypeFacturation");
-            temp[TiersCst.NomColonnesLookupTiers.NomColonnePaysTaxation] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonnePaysTaxation, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonnePaysTaxation"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonnePaysTaxation] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonnePaysTaxation, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonnePaysTaxation"),
                 "InfosFacturation.PaysTaxationId", FieldType.String, DynamicDataTypeEnum.Lookup, 100, "GC.Common.Pays");
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneSituationTVA] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneSituationTVA, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneSituationTVA"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneSituationTVA] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneSituationTVA, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneSituationTVA"),
                 "InfosFacturation.SituationTVA", FieldType.String, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.SituationTVA");
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneRemisePied] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneRemisePied, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneRemisePied"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneRemisePied] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneRemisePied, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneRemisePied"),
                 "InfosFacturation.RemisePied", FieldType.Number, DynamicDataTypeEnum.Number, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneRemiseLigne] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneRemiseLigne, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneRemiseLigne"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneRemiseLigne] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneRemiseLigne, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneRemiseLigne"),
                 "InfosFacturation.RemiseLigne", FieldType.Number, DynamicDataTypeEnum.Number, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneDelaiReglement] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneDelaiReglement, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDelaiReglement"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneDelaiReglement] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneDelaiReglement, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDelaiReglement"),
                 "InfosFacturation.DelaiReglement", FieldType.String, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.DelaiReglement");
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneModeReglement] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneModeReglement, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneModeReglement"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneModeReglement] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneModeReglement, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneModeReglement"),
                 "InfosFacturation.ModeReglement", FieldType.String, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.ModeReglementCode");
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneDepot] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneDepot, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDepot"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneDepot] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneDepot, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDepot"),
                 "InfosFacturation.DepotId", FieldType.Key, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.Depot");
 
             // The SIRET column is added only for the French application, so its key may be
             // missing. The SIREN and VAT columns that follow are added unconditionally.
             if (InfosAppliUIContext.DefaultContext.EstAppliFrance)
             {
-                temp[TiersCst.NomColonnesLookupTiers.NomColonneNumeroSiret] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Entreprise, TiersCst.NomColonnesLookupTiers.NomColonneNumeroSiret, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNumeroSiret"),
+                infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneNumeroSiret] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Entreprise, TiersCst.NomColonnesLookupTiers.NomColonneNumeroSiret, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNumeroSiret"),
                 "InfosEntreprise.Siret", FieldType.String, DynamicDataTypeEnum.String, 100);
             }
 
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNumeroSiren] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Entreprise, TiersCst.NomColonnesLookupTiers.NomColonneNumeroSiren, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNumeroSiren"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneNumeroSiren] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Entreprise, TiersCst.NomColonnesLookupTiers.NomColonneNumeroSiren, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNumeroSiren"),
                 "InfosEntreprise.Siren", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNumeroTVA] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Entreprise, TiersCst.NomColonnesLookupTiers.NomColonneNumeroTVA, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNumeroTVA"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneNumeroTVA] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Entreprise, TiersCst.NomColonnesLookupTiers.NomColonneNumeroTVA, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNumeroTVA"),
                 "InfosEntreprise.NrTva", FieldType.String, DynamicDataTypeEnum.String, 100);
             // Accounting columns depend on the Comptable part.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneCompteComptable] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Comptable, TiersCst.NomColonnesLookupTiers.NomColonneCompteComptable, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCompteComptable"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneCompteComptable] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Comptable, TiersCst.NomColonnesLookupTiers.NomColonneCompteComptable, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCompteComptable"),
                 "InfosComptables.CompteComptable", FieldType.String, DynamicDataTypeEnum.String, 100);
             // This column has a lookup kind while its data type stays String. The kind is still
             // passed to both the filter field and the column's Kind.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneCompteCentraliseur] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Comptable, TiersCst.NomColonnesLookupTiers.NomColonneCompteCentraliseur, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCompteCentraliseur"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneCompteCentraliseur] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Comptable, TiersCst.NomColonnesLookupTiers.NomColonneCompteCentraliseur, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCompteCentraliseur"),
                 "InfosComptables.CompteCentralisateur", FieldType.String, DynamicDataTypeEnum.String, 100, "GC.GestionCom.Compte");
 
             // Grouping columns depend on the Regroupement part and share one lookup kind for the
             // grouping type.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneRegroupementBL] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Regroupement, TiersCst.NomColonnesLookupTiers.NomColonneRegroupementBL, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneRegroupementBL"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneRegroupementBL] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Regroupement, TiersCst.NomColonnesLookupTiers.NomColonneRegroupementBL, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneRegroupementBL"),
                 "Regroupements.TypeRegroupementBL", FieldType.String, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.TypeRegroupementDocument");
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneRegroupementCM] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Regroupement, TiersCst.NomColonnesLookupTiers.NomColonneRegroupementCM, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneRegroupementCM"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneRegroupementCM] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Regroupement, TiersCst.NomColonnesLookupTiers.NomColonneRegroupementCM, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneRegroupementCM"),
                 "Regroupements.TypeRegroupementCM", FieldType.String, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.TypeRegroupementDocument");
 
             // Default-delivery columns depend on the Livraison part and bind under
             // CoordonneesLivraisonDefaut. They mirror the main address columns, and the postal
             // code again gets width 70.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNomLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneNomLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNomLivraisonDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneNomLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneNomLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNomLivraisonDefaut"),
                 "CoordonneesLivraisonDefaut.Nom", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonnePrenomLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonnePrenomLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonnePrenomLivraisonDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonnePrenomLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonnePrenomLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonnePrenomLivraisonDefaut"),
                 "CoordonneesLivraisonDefaut.Prenom", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneTitreLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneTitreLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTitreLivraisonDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneTitreLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneTitreLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTitreLivraisonDefaut"),
                 "CoordonneesLivraisonDefaut.TitreId", FieldType.Key, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.TitreGC");
-            temp[TiersCst.NomColonnesLookupTiers.NomColonnePaysLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonnePaysLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonnePaysLivraisonDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonnePaysLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonnePaysLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonnePaysLivraisonDefaut"),
                 "CoordonneesLivraisonDefaut.Pays", FieldType.String, DynamicDataTypeEnum.Lookup, 100, "GC.Common.Pays");
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneAdresseLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneAdresseLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneAdresseLivraisonDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneAdresseLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneAdresseLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneAdresseLivraisonDefaut"),
                 "CoordonneesLivraisonDefaut.Adresse", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneCodePostalLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneCodePostalLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCodePostalLivraisonDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneCodePostalLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneCodePostalLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCodePostalLivraisonDefaut"),
                 "CoordonneesLivraisonDefaut.CodePostal", FieldType.String, DynamicDataTypeEnum.String, 70);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneCommuneLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneCommuneLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCommuneLivraisonDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneCommuneLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneCommuneLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCommuneLivraisonDefaut"),
                 "CoordonneesLivraisonDefaut.Commune", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneTelephoneFixeLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneTelephoneFixeLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTelephoneFixeLivraisonDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneTelephoneFixeLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneTelephoneFixeLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTelephoneFixeLivraisonDefaut"),
                 "CoordonneesLivraisonDefaut.TelFixe", FieldType.String, DynamicDataTypeEnum.Phone, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneTelephoneMobileLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneTelephoneMobileLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTelephoneMobileLivraisonDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneTelephoneMobileLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneTelephoneMobileLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTelephoneMobileLivraisonDefaut"),
                 "CoordonneesLivraisonDefaut.TelMobile", FieldType.String, DynamicDataTypeEnum.Phone, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFaxLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneFaxLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFaxLivraisonDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneFaxLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneFaxLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFaxLivraisonDefaut"),
                 "CoordonneesLivraisonDefaut.Fax", FieldType.String, DynamicDataTypeEnum.Phone, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneEmailLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneEmailLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEmailLivraisonDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneEmailLivraisonDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Livraison, TiersCst.NomColonnesLookupTiers.NomColonneEmailLivraisonDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEmailLivraisonDefaut"),
                 "CoordonneesLivraisonDefaut.Email", FieldType.String, DynamicDataTypeEnum.String, 100);
 
             // Transport columns depend on the Transport part.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneTransporteurDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Transport, TiersCst.NomColonnesLookupTiers.NomColonneTransporteurDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTransporteurDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneTransporteurDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Transport, TiersCst.NomColonnesLookupTiers.NomColonneTransporteurDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTransporteurDefaut"),
                 "InfosTransport.TransporteurId", FieldType.Key, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.TransporteurListe");
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneModeFacturationPortDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Transport, TiersCst.NomColonnesLookupTiers.NomColonneModeFacturationPortDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneModeFacturationPortDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneModeFacturationPortDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Transport, TiersCst.NomColonnesLookupTiers.NomColonneModeFacturationPortDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneModeFacturationPortDefaut"),
                 "InfosTransport.TypeFacturationPortId", FieldType.String, DynamicDataTypeEnum.String, 100, "GC.GestionCom.TypeFacturationPort");
 
             // The creation date belongs to the InfosGrc part and, unlike the other dates, is
             // flagged as a combo field for filtering.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneDateCreation] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.InfosGrc, TiersCst.NomColonnesLookupTiers.NomColonneDateCreation, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDateCreation"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneDateCreation] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.InfosGrc, TiersCst.NomColonnesLookupTiers.NomColonneDateCreation, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDateCreation"),
                 "InfosGRC.CreationDate", FieldType.Date, DynamicDataTypeEnum.DateTime, 100, isComboField: true);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneJoursLivraison] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Transport, TiersCst.NomColonnesLookupTiers.NomColonneJoursLivraison, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneJoursLivraison"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneJoursLivraison] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Transport, TiersCst.NomColonnesLookupTiers.NomColonneJoursLivraison, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneJoursLivraison"),
                 "InfosTransport.JoursSemaine", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneEmballageDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Transport, TiersCst.NomColonnesLookupTiers.NomColonneEmballageDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEmballageDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneEmballageDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Transport, TiersCst.NomColonnesLookupTiers.NomColonneEmballageDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEmballageDefaut"),
                 "InfosTransport.EmballageDefautId", FieldType.Key, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.Emballage");
             // Memo data type is used for the free-text preparation and delivery remarks.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneConsignesPreparation] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Transport, TiersCst.NomColonnesLookupTiers.NomColonneConsignesPreparation, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneConsignesPreparation"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneConsignesPreparation] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Transport, TiersCst.NomColonnesLookupTiers.NomColonneConsignesPreparation, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneConsignesPreparation"),
                 "InfosTransport.ConsignesPreparation", FieldType.String, DynamicDataTypeEnum.Memo, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneRemarquesLivraison] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Transport, TiersCst.NomColonnesLookupTiers.NomColonneRemarquesLivraison, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneRemarquesLivraison"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneRemarquesLivraison] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Transport, TiersCst.NomColonnesLookupTiers.NomColonneRemarquesLivraison, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneRemarquesLivraison"),
                 "InfosTransport.RemarquesLivraison", FieldType.String, DynamicDataTypeEnum.Memo, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneDateDernierDocument] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.InfosGrc, TiersCst.NomColonnesLookupTiers.NomColonneDateDernierDocument, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDateDernierDocument"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneDateDernierDocument] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.InfosGrc, TiersCst.NomColonnesLookupTiers.NomColonneDateDernierDocument, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDateDernierDocument"),
                 "InfosGRC.DtDernierDocument", FieldType.Date, DynamicDataTypeEnum.DateTime, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNumeroDerniereFacture] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.InfosGrc, TiersCst.NomColonnesLookupTiers.NomColonneNumeroDerniereFacture, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNumeroDerniereFacture"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneNumeroDerniereFacture] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.InfosGrc, TiersCst.NomColonnesLookupTiers.NomColonneNumeroDerniereFacture, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNumeroDerniereFacture"),
                 "InfosGRC.NrDernierDocument", FieldType.String, DynamicDataTypeEnum.String, 100);
             // Boolean columns use FieldType.Boolean for filtering and DynamicDataTypeEnum.Boolean
             // for display.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneAccepteContactsCommerciaux] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.InfosGrc, TiersCst.NomColonnesLookupTiers.NomColonneAccepteContactsCommerciaux, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneAccepteContactsCommerciaux"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneAccepteContactsCommerciaux] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.InfosGrc, TiersCst.NomColonnesLookupTiers.NomColonneAccepteContactsCommerciaux, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneAccepteContactsCommerciaux"),
                 "InfosGRC.AccepteContactsCommerciaux", FieldType.Boolean, DynamicDataTypeEnum.Boolean, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneMoyenContactPreferentiel] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.InfosGrc, TiersCst.NomColonnesLookupTiers.NomColonneMoyenContactPreferentiel, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneMoyenContactPreferentiel"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneMoyenContactPreferentiel] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.InfosGrc, TiersCst.NomColonnesLookupTiers.NomColonneMoyenContactPreferentiel, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneMoyenContactPreferentiel"),
                 "InfosGRC.MoyenContactPreferentiel", FieldType.String, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.MoyenContactListe");
 
             // The notes column needs its own BlocNotes load flag.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneBlocNotes] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.BlocNotes, TiersCst.NomColonnesLookupTiers.NomColonneBlocNotes, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneBlocNotes"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneBlocNotes] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.BlocNotes, TiersCst.NomColonnesLookupTiers.NomColonneBlocNotes, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneBlocNotes"),
                 "BlocNotes", FieldType.String, DynamicDataTypeEnum.Memo, 100);
 
             // Document-form columns depend on the Documents part. The copy counts further down are
             // filtered as Integer, not Number.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFormeFacturePapier] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeFacturePapier, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeFacturePapier"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneFormeFacturePapier] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeFacturePapier, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeFacturePapier"),
                 "Documents.FormeFacturePapier", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFormeFactureEmail] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeFactureEmail, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeFactureEmail"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneFormeFactureEmail] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeFactureEmail, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeFactureEmail"),
                 "Documents.FormeFactureEmail", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFormeBcPapier] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeBcPapier, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeBcPapier"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneFormeBcPapier] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeBcPapier, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeBcPapier"),
                 "Documents.FormeBcPapier", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFormeBcEmail] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeBcEmail, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeBcEmail"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneFormeBcEmail] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeBcEmail, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeBcEmail"),
                 "Documents.FormeBcEmail", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFormeBlPapier] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeBlPapier, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeBlPapier"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneFormeBlPapier] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeBlPapier, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeBlPapier"),
                 "Documents.FormeBlPapier", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFormeBlEmail] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeBlEmail, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeBlEmail"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneFormeBlEmail] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeBlEmail, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeBlEmail"),
                 "Documents.FormeBlEmail", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireBc] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireBc, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplaireBc"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireBc] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireBc, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplaireBc"),
                 "Documents.NbExemplaireBc", FieldType.Integer, DynamicDataTypeEnum.Number, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireBl] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireBl, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplaireBl"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireBl] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireBl, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplaireBl"),
                 "Documents.NbExemplaireBl", FieldType.Integer, DynamicDataTypeEnum.Number, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireFacture] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireFacture, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplaireFacture"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireFacture] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireFacture, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplaireFacture"),
                 "Documents.NbExemplaireFacture", FieldType.Integer, DynamicDataTypeEnum.Number, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneLangueEdition] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneLangueEdition, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneLangueEdition"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneLangueEdition] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneLangueEdition, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneLangueEdition"),
                 "Documents.LangueEdition", FieldType.String, DynamicDataTypeEnum.Lookup, 100, "GC.Common.Langue");
 
             // Excise columns depend on the Accises part.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNrAcciseDeclarant] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneNrAcciseDeclarant, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNrAcciseDeclarant"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneNrAcciseDeclarant] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneNrAcciseDeclarant, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNrAcciseDeclarant"),
                 "InfosAccises.NrAcciseDeclarant", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNrAcciseEntrepot] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneNrAcciseEntrepot, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNrAcciseEntrepot"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneNrAcciseEntrepot] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneNrAcciseEntrepot, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNrAcciseEntrepot"),
                 "InfosAccises.NrAcciseEntrepot", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNrCVIEVV] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneNrCVIEVV, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNrCVIEVV"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneNrCVIEVV] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneNrCVIEVV, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNrCVIEVV"),
                 "InfosAccises.NrCVIEVV", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneStatutMvtProduitSoumisAccises] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneStatutMvtProduitSoumisAccises, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneStatutMvtProduitSoumisAccises"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneStatutMvtProduitSoumisAccises] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneStatutMvtProduitSoumisAccises, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneStatutMvtProduitSoumisAccises"),
                 "InfosAccises.StatutMvtProduitSoumisAccises", FieldType.Enumeration, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.StatutMvtProduitSoumisAccises");
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneEstDebitantBoissons] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneEstDebitantBoissons, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEstDebitantBoissons"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneEstDebitantBoissons] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneEstDebitantBoissons, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEstDebitantBoissons"),
                 "InfosAccises.EstDebitantBoissons", FieldType.Boolean, DynamicDataTypeEnum.Boolean, 100);
 
             // Bank columns depend on the Bancaire part and show only the default BIC and IBAN.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneBicDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Bancaire, TiersCst.NomColonnesLookupTiers.NomColonneBicDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneBicDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneBicDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Bancaire, TiersCst.NomColonnesLookupTiers.NomColonneBicDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneBicDefaut"),
                 "CoordonneesBancaires.BicDefaut", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneIbanDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Bancaire, TiersCst.NomColonnesLookupTiers.NomColonneIbanDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneIbanDefaut"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneIbanDefaut] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Bancaire, TiersCst.NomColonnesLookupTiers.NomColonneIbanDefaut, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneIbanDefaut"),
                 "CoordonneesBancaires.IbanDefaut", FieldType.String, DynamicDataTypeEnum.String, 100);
 
             // estFiltrable: false makes Item2 null for this entry and the next one. Any consumer
             // that lists filter fields from this dictionary must skip null entries. These two
             // columns can still be shown in the grid.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneVisible] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneVisible, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneVisible"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneVisible] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneVisible, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneVisible"),
                 "NonVisibleDansLesListes", FieldType.Boolean, DynamicDataTypeEnum.Boolean, 100, estFiltrable: false);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneInutilisable] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneInutilisable, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneInutilisable"),
+            infosColonnesChampsTiers[TiersCst.NomColonnesLookupTiers.NomColonneInutilisable] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Aucune, TiersCst.NomColonnesLookupTiers.NomColonneInutilisable, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneInutilisable"),
                 "Inutilisable", FieldType.Boolean, DynamicDataTypeEnum.Boolean, 100, estFiltrable: false);
 
             // A new dictionary is built on every call. Callers may modify the result without
             // affecting later calls, and the labels are read from resources again on each call.
-            return temp;
+            return infosColonnesChampsTiers;
         }
 
         /// <summary>
@@ -274,102 +274,102 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
             // The client dictionary starts as a copy of the common tiers columns. Client-only
             // columns are then written over it, so a client entry with a key already used by the
             // common set replaces the common definition.
-            var temp = new Dictionary<String, Tuple<InfosAChargerClientFournisseurListeEnum, FilterField, DynamicColumnDescription>>();
+            var infosColonnesChampsClient = new Dictionary<String, Tuple<InfosAChargerClientFournisseurListeEnum, FilterField, DynamicColumnDescription>>();
 
             foreach (KeyValuePair<String, Tuple<InfosAChargerClientFournisseurListeEnum, FilterField, DynamicColumnDescription>> infosColonne in DonnerInfosColonnesChampsTiersGCLookup())
             {
-                temp[infosColonne.Key] = infosColonne.Value;
+                infosColonnesChampsClient[infosColonne.Key] = infosColonne.Value;
             }
             // From here on, the columns exist only in the client lookup, not in the supplier
             // lookup.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneCategorieTarifaire] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneCategorieTarifaire, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCategorieTarifaire"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneCategorieTarifaire] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneCategorieTarifaire, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCategorieTarifaire"),
                 "InfosFacturation.CategorieTarifaire", FieldType.String, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.CategorieTarifaireCode");
 
             // The credit limit and rate columns get width 50, narrower than the default 100.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneEncoursAutorise] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneEncoursAutorise, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEncoursAutorise"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneEncoursAutorise] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneEncoursAutorise, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEncoursAutorise"),
                 "InfosFacturation.EncoursAutorise", FieldType.Number, DynamicDataTypeEnum.Number, 50);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneRepresentant] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneRepresentant, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneRepresentant"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneRepresentant] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneRepresentant, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneRepresentant"),
                 "InfosFacturation.RepresentantId", FieldType.Key, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.RepresentantListe");
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneTaux] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneTaux, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTaux"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneTaux] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneTaux, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneTaux"),
                 "InfosFacturation.Taux", FieldType.Number, DynamicDataTypeEnum.Number, 50);
             // The column for emailing point-of-sale documents is added only when tpvActif is true.
             // Otherwise its key is absent from the result.
             if (tpvActif)
             {
-                temp[TiersCst.NomColonnesLookupTiers.NomColonneEnvoyerMailDocTPV] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.InfosGrc, TiersCst.NomColonnesLookupTiers.NomColonneEnvoyerMailDocTPV, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEnvoyerMailDocTPV"),
+                infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneEnvoyerMailDocTPV] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.InfosGrc, TiersCst.NomColonnesLookupTiers.NomColonneEnvoyerMailDocTPV, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEnvoyerMailDocTPV"),
                     "InfosGRC.EnvoyerMailDocTPV", FieldType.Boolean, DynamicDataTypeEnum.Boolean, 100);
             }
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneParrain] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneParrain, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneParrain"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneParrain] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneParrain, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneParrain"),
                 "InfosFacturation.Parrain", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneComiteEntreprise] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneComiteEntreprise, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneComiteEntreprise"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneComiteEntreprise] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Commercial, TiersCst.NomColonnesLookupTiers.NomColonneComiteEntreprise, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneComiteEntreprise"),
                 "InfosFacturation.ComiteEntreprise", FieldType.String, DynamicDataTypeEnum.String, 100);
             // Share capital and the RCS city also depend on the Entreprise part, like the company
             // columns in the common set.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneCapitalSocial] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Entreprise, TiersCst.NomColonnesLookupTiers.NomColonneCapitalSocial, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCapitalSocial"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneCapitalSocial] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Entreprise, TiersCst.NomColonnesLookupTiers.NomColonneCapitalSocial, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCapitalSocial"),
                 "InfosEntreprise.CapitalSocial", FieldType.Number, DynamicDataTypeEnum.Number, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneVilleRCS] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Entreprise, TiersCst.NomColonnesLookupTiers.NomColonneVilleRCS, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneVilleRCS"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneVilleRCS] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Entreprise, TiersCst.NomColonnesLookupTiers.NomColonneVilleRCS, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneVilleRCS"),
                 "InfosEntreprise.VilleRCS", FieldType.String, DynamicDataTypeEnum.String, 100);
             // The commercial profile is a key resolved through its own lookup kind and loaded with
             // the InfosGrc part.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneProfilCommercial] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.InfosGrc, TiersCst.NomColonnesLookupTiers.NomColonneProfilCommercial, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneProfilCommercial"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneProfilCommercial] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.InfosGrc, TiersCst.NomColonnesLookupTiers.NomColonneProfilCommercial, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneProfilCommercial"),
                 "InfosGRC.ProfilCommercialId", FieldType.Key, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.ProfilsCommerciauxListe");
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneCompteCentraliseurPrimeur] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Comptable, TiersCst.NomColonnesLookupTiers.NomColonneCompteCentraliseurPrimeur, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCompteCentraliseurPrimeur"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneCompteCentraliseurPrimeur] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Comptable, TiersCst.NomColonnesLookupTiers.NomColonneCompteCentraliseurPrimeur, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneCompteCentraliseurPrimeur"),
                 "InfosComptables.CompteCentralisateurPrimeur", FieldType.String, DynamicDataTypeEnum.String, 100, "GC.GestionCom.Compte");
 
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneRegroupementBR] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Regroupement, TiersCst.NomColonnesLookupTiers.NomColonneRegroupementBR, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneRegroupementBR"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneRegroupementBR] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Regroupement, TiersCst.NomColonnesLookupTiers.NomColonneRegroupementBR, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneRegroupementBR"),
                 "Regroupements.TypeRegroupementRS", FieldType.String, DynamicDataTypeEnum.Lookup, 100, "GC.GestionCom.TypeRegroupementDocument");
 
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFormeBrPapier] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeBrPapier, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeBrPapier"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneFormeBrPapier] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeBrPapier, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeBrPapier"),
                 "Documents.FormeBrPapier", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFormeBrEmail] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeBrEmail, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeBrEmail"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneFormeBrEmail] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeBrEmail, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeBrEmail"),
                 "Documents.FormeBrEmail", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFormeDevisPapier] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeDevisPapier, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeDevisPapier"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneFormeDevisPapier] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeDevisPapier, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeDevisPapier"),
                 "Documents.FormeDevisPapier", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFormeDevisEmail] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeDevisEmail, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeDevisEmail"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneFormeDevisEmail] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneFormeDevisEmail, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeDevisEmail"),
                 "Documents.FormeDevisEmail", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireBr] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireBr, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplaireBr"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireBr] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireBr, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplaireBr"),
                 "Documents.NbExemplaireBr", FieldType.Integer, DynamicDataTypeEnum.Number, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireDevis] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireDevis, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplaireDevis"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireDevis] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplaireDevis, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplaireDevis"),
                 "Documents.NbExemplaireDevis", FieldType.Integer, DynamicDataTypeEnum.Number, 100);
 
             // The load flag passed here is Accises, matching the binding path under InfosAccises.
             // Filtering on this column therefore adds Accises to the parts to load.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneEstSoumisDSAExo] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneEstSoumisDSAExo, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEstSoumisDSAExo"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneEstSoumisDSAExo] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneEstSoumisDSAExo, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneEstSoumisDSAExo"),
                 "InfosAccises.EstSoumisDSAExo", FieldType.Boolean, DynamicDataTypeEnum.Boolean, 80);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNrUT] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneNrUT, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNrUT"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneNrUT] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Accises, TiersCst.NomColonnesLookupTiers.NomColonneNrUT, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNrUT"),
                 "InfosAccises.NrUT", FieldType.String, DynamicDataTypeEnum.String, 100);
 
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneDocumentCompatibleEDI] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneDocumentCompatibleEDI, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDocumentCompatibleEDI"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneDocumentCompatibleEDI] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Documents, TiersCst.NomColonnesLookupTiers.NomColonneDocumentCompatibleEDI, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDocumentCompatibleEDI"),
                 "Documents.EstDocCompatibleEDI", FieldType.Boolean, DynamicDataTypeEnum.Boolean, 80);
             // EDI columns depend on the Edi part and bind under InfosEDI.
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneGLNFacturation] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneGLNFacturation, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneGLNFacturation"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneGLNFacturation] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneGLNFacturation, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneGLNFacturation"),
                 "InfosEDI.GLNFacturation", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneGLNLivraison] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneGLNLivraison, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneGLNLivraison"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneGLNLivraison] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneGLNLivraison, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneGLNLivraison"),
                 "InfosEDI.GLNLivraison", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneGLNCommande] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneGLNCommande, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneGLNCommande"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneGLNCommande] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneGLNCommande, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneGLNCommande"),
                 "InfosEDI.GLNCommande", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFormeEtiquetteColis] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneFormeEtiquetteColis, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeEtiquetteColis"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneFormeEtiquetteColis] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneFormeEtiquetteColis, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeEtiquetteColis"),
                 "InfosEDI.FormeEtiquetteColis", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneFormeEtiquettePalette] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneFormeEtiquettePalette, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeEtiquettePalette"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneFormeEtiquettePalette] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneFormeEtiquettePalette, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneFormeEtiquettePalette"),
                 "InfosEDI.FormeEtiquettePalette", FieldType.String, DynamicDataTypeEnum.String, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplairesEtiquetteColis] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplairesEtiquetteColis, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplairesEtiquetteColis"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplairesEtiquetteColis] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplairesEtiquetteColis, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplairesEtiquetteColis"),
                 "InfosEDI.NbExemplairesEtiquetteColis", FieldType.Integer, DynamicDataTypeEnum.Number, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplairesEtiquettePalette] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplairesEtiquettePalette, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplairesEtiquettePalette"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneNbExemplairesEtiquettePalette] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneNbExemplairesEtiquettePalette, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneNbExemplairesEtiquettePalette"),
                 "InfosEDI.NbExemplairesEtiquettePalette", FieldType.Integer, DynamicDataTypeEnum.Number, 100);
-            temp[TiersCst.NomColonnesLookupTiers.NomColonneDematFactures] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneDematFactures, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDematFactures"),
+            infosColonnesChampsClient[TiersCst.NomColonnesLookupTiers.NomColonneDematFactures] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.Edi, TiersCst.NomColonnesLookupTiers.NomColonneDematFactures, ApplicationResources.Instance.GetString("GestionCom.Tiers.Lookup.TiersGCLookup.LibelleColonneDematFactures"),
                 "InfosEDI.DematerialisationFactures", FieldType.Boolean, DynamicDataTypeEnum.Boolean, 80);
 
             // User-defined fields are merged last, and only where the key is not already taken. On
             // a name clash, a fixed column always wins over a user field.
             foreach (KeyValuePair<String, Tuple<InfosAChargerClientFournisseurListeEnum, FilterField, DynamicColumnDescription>> infosColonne in DonnerInfosColonnesChampsTiersZonesLibres(TypeTiersEnum.eTiersClient, paramGenTiers))
             {
-                if (!temp.ContainsKey(infosColonne.Key))
+                if (!infosColonnesChampsClient.ContainsKey(infosColonne.Key))
                 {
-                    temp[infosColonne.Key] = infosColonne.Value;
+                    infosColonnesChampsClient[infosColonne.Key] = infosColonne.Value;
                 }
             }
 
-            return temp;
+            return infosColonnesChampsClient;
         }
 
         /// <summary>
@@ -381,24 +381,24 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
         {
             // The supplier lookup is the common tiers set plus the supplier's user-defined fields,
             // with no supplier-only fixed columns.
-            var temp = new Dictionary<String, Tuple<InfosAChargerClientFournisseurListeEnum, FilterField, DynamicColumnDescription>>();
+            var infosColonnesChampsFournisseur = new Dictionary<String, Tuple<InfosAChargerClientFournisseurListeEnum, FilterField, DynamicColumnDescription>>();
 
             foreach (KeyValuePair<String, Tuple<InfosAChargerClientFournisseurListeEnum, FilterField, DynamicColumnDescription>> infosColonne in DonnerInfosColonnesChampsTiersGCLookup())
             {
-                temp[infosColonne.Key] = infosColonne.Value;
+                infosColonnesChampsFournisseur[infosColonne.Key] = infosColonne.Value;
             }
 
             // Only fields whose TypeTiers is eTiersFournisseur are taken. As in the client
             // version, an existing key is never replaced.
             foreach (KeyValuePair<String, Tuple<InfosAChargerClientFournisseurListeEnum, FilterField, DynamicColumnDescription>> infosColonne in DonnerInfosColonnesChampsTiersZonesLibres(TypeTiersEnum.eTiersFournisseur, paramGenTiers))
             {
-                if (!temp.ContainsKey(infosColonne.Key))
+                if (!infosColonnesChampsFournisseur.ContainsKey(infosColonne.Key))
                 {
-                    temp[infosColonne.Key] = infosColonne.Value;
+                    infosColonnesChampsFournisseur[infosColonne.Key] = infosColonne.Value;
                 }
             }
 
-            return temp;
+            return infosColonnesChampsFournisseur;
         }
 
         /// <summary>
@@ -470,7 +470,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
         {
             // When paramGenTiers is null, the result is an empty dictionary, so the lookup simply
             // has no user-defined columns.
-            var temp = new Dictionary<String, Tuple<InfosAChargerClientFournisseurListeEnum, FilterField, DynamicColumnDescription>>();
+            var infosColonnesChampsTiersZonesLibres = new Dictionary<String, Tuple<InfosAChargerClientFournisseurListeEnum, FilterField, DynamicColumnDescription>>();
 
             if (paramGenTiers != null)
             {
@@ -487,10 +487,10 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
                         switch (tiersZoneLibre.TypeZoneLibre)
                         {
                             case TypeZoneLibreTiersEnum.Liste:
-                                DonnerInfosColonnesChampsTiersZonesLibresListe(temp, tiersZoneLibre);
+                                DonnerInfosColonnesChampsTiersZonesLibresListe(infosColonnesChampsTiersZonesLibres, tiersZoneLibre);
                                 break;
                             case TypeZoneLibreTiersEnum.Alpha:
-                                DonnerInfosColonnesChampsTiersZonesLibresAlpha(temp, tiersZoneLibre);
+                                DonnerInfosColonnesChampsTiersZonesLibresAlpha(infosColonnesChampsTiersZonesLibres, tiersZoneLibre);
                                 break;
 
                             case TypeZoneLibreTiersEnum.Num:
@@ -500,19 +500,19 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
                                 switch (tiersZoneLibre.Ordre)
                                 {
                                     case 1:
-                                        temp[TiersCst.NomColonnesLookupTiers.NomColonneZlNum1] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.ZonesLibres, TiersCst.NomColonnesLookupTiers.NomColonneZlNum1,
+                                        infosColonnesChampsTiersZonesLibres[TiersCst.NomColonnesLookupTiers.NomColonneZlNum1] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.ZonesLibres, TiersCst.NomColonnesLookupTiers.NomColonneZlNum1,
                                             tiersZoneLibre.Libelle, "ZonesLibres.ZlNum1", FieldType.Number, DynamicDataTypeEnum.Number, 100, isComboField: true);
                                         break;
                                     case 2:
-                                        temp[TiersCst.NomColonnesLookupTiers.NomColonneZlNum2] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.ZonesLibres, TiersCst.NomColonnesLookupTiers.NomColonneZlNum2,
+                                        infosColonnesChampsTiersZonesLibres[TiersCst.NomColonnesLookupTiers.NomColonneZlNum2] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.ZonesLibres, TiersCst.NomColonnesLookupTiers.NomColonneZlNum2,
                                             tiersZoneLibre.Libelle, "ZonesLibres.ZlNum2", FieldType.Number, DynamicDataTypeEnum.Number, 100, isComboField: true);
                                         break;
                                     case 3:
-                                        temp[TiersCst.NomColonnesLookupTiers.NomColonneZlNum3] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.ZonesLibres, TiersCst.NomColonnesLookupTiers.NomColonneZlNum3,
+                                        infosColonnesChampsTiersZonesLibres[TiersCst.NomColonnesLookupTiers.NomColonneZlNum3] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.ZonesLibres, TiersCst.NomColonnesLookupTiers.NomColonneZlNum3,
                                             tiersZoneLibre.Libelle, "ZonesLibres.ZlNum3", FieldType.Number, DynamicDataTypeEnum.Number, 100, isComboField: true);
                                         break;
                                     case 4:
-                                        temp[TiersCst.NomColonnesLookupTiers.NomColonneZlNum4] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.ZonesLibres, TiersCst.NomColonnesLookupTiers.NomColonneZlNum4,
+                                        infosColonnesChampsTiersZonesLibres[TiersCst.NomColonnesLookupTiers.NomColonneZlNum4] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.ZonesLibres, TiersCst.NomColonnesLookupTiers.NomColonneZlNum4,
                                             tiersZoneLibre.Libelle, "ZonesLibres.ZlNum4", FieldType.Number, DynamicDataTypeEnum.Number, 100, isComboField: true);
                                         break;
                                 }
@@ -523,11 +523,11 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
                                 switch (tiersZoneLibre.Ordre)
                                 {
                                     case 1:
-                                        temp[TiersCst.NomColonnesLookupTiers.NomColonneZlDate1] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.ZonesLibres, TiersCst.NomColonnesLookupTiers.NomColonneZlDate1,
+                                        infosColonnesChampsTiersZonesLibres[TiersCst.NomColonnesLookupTiers.NomColonneZlDate1] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.ZonesLibres, TiersCst.NomColonnesLookupTiers.NomColonneZlDate1,
                                             tiersZoneLibre.Libelle, "ZonesLibres.ZlDate1", FieldType.Date, DynamicDataTypeEnum.DateTime, 100, isComboField: true);
                                         break;
                                     case 2:
-                                        temp[TiersCst.NomColonnesLookupTiers.NomColonneZlDate2] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.ZonesLibres, TiersCst.NomColonnesLookupTiers.NomColonneZlDate2,
+                                        infosColonnesChampsTiersZonesLibres[TiersCst.NomColonnesLookupTiers.NomColonneZlDate2] = DonnerInfosColonneChamp(InfosAChargerClientFournisseurListeEnum.ZonesLibres, TiersCst.NomColonnesLookupTiers.NomColonneZlDate2,
                                             tiersZoneLibre.Libelle, "ZonesLibres.ZlDate2", FieldType.Date, DynamicDataTypeEnum.DateTime, 100, isComboField: true);
                                         break;
                                 }
@@ -539,7 +539,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
 
             // If two user fields share a type and an Ordre, the later one overwrites the earlier
             // in this dictionary.
-            return temp;
+            return infosColonnesChampsTiersZonesLibres;
         }
 
         /// <summary>
