@@ -136,15 +136,15 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             // renders.
             this.ChampsUniques = ImpressionExpeditionInteropServiceProxy.Instance.ChargerInfosChampsUnique(this.DonnerExpeditionId(), this._ordreTriDocumentId, out br);
             GlobalBr.Merge(br);
-            BusinessResult tmp;
+            BusinessResult brAppel;
             var choixImpression = new ReportGChoixImpression();
 
             choixImpression.TypeForme = CommonCst.TypForm.TypFormEXPPropositionColisage;
 
             // If loading fails, GlobalBr carries the failure. The form code, copy count and print
             // dialog steps below are then skipped.
-            ParamExped paramExped = ServiceProviderHelper<IParamExpedService>.Instance.Charger(out tmp);
-            GlobalBr.Merge(tmp);
+            ParamExped paramExped = ServiceProviderHelper<IParamExpedService>.Instance.Charger(out brAppel);
+            GlobalBr.Merge(brAppel);
             if (GlobalBr.IsSuccess)
             {
                 choixImpression.CodeForme = this.CodeFormExpedition(paramExped);
@@ -161,9 +161,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             // the caller's InfoRetour and reuse the answer already given.
             if (GlobalBr.IsSuccess && infoRetourGroupee == null)
             {
-                this.InfoRetour = ReportGInteropServiceProxy.Instance.OuvrirChoixImpression(choixImpression, out tmp);
+                this.InfoRetour = ReportGInteropServiceProxy.Instance.OuvrirChoixImpression(choixImpression, out brAppel);
                 infoRetourGroupee = this.InfoRetour;
-                GlobalBr.Merge(tmp);
+                GlobalBr.Merge(brAppel);
 
                 if (this.InfoRetour.Destination == ReportGInfoRetourDestination.File)
                 {
@@ -216,9 +216,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     documentRender.RequestBehaviors.Add(requestBehavior);
 
                     //Local impression
-                    ReportGInteropServiceProxy.Instance.ImprimerDocumentVers(documentRender, this.InfoRetour, out tmp);
+                    ReportGInteropServiceProxy.Instance.ImprimerDocumentVers(documentRender, this.InfoRetour, out brAppel);
                 }
-                GlobalBr.Merge(tmp);
+                GlobalBr.Merge(brAppel);
                 // A preview is not reported as a completed print. Only printer or file
                 // destinations set EstImpressionCorrect.
                 if (this.InfoRetour.Destination != ReportGInfoRetourDestination.Preview)
@@ -338,10 +338,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 listeChampsDemandes.Add(PropositionColisageRGChampReserve.PropColisageNrColis);
             }
 
-            BusinessResult tmp;
+            BusinessResult brAppel;
             res = ServiceProviderHelper<IImpressionExpeditionService>.Instance.ChargerPropositionColisage
-                (this.DonnerExpeditionId(), _ordreTriDocumentId, listeChampsDemandes, out tmp);
-            GlobalBr.Merge(tmp);
+                (this.DonnerExpeditionId(), _ordreTriDocumentId, listeChampsDemandes, out brAppel);
+            GlobalBr.Merge(brAppel);
 
             // Créer la proposition colisage itération à des fins uniquement pour récupérer la liste des champs interop
             var itaColis = new PropositionColisageIteration(null, null, null, null, null, null, null, null, null, null, null, null, null);
@@ -464,8 +464,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     // receive a null product.
                     if (lstChampColisEmbalInterop != null && lstChampColisEmbalInterop.Count > 0 && !string.IsNullOrEmpty(ligne[PropositionColisageRGChampReserve.PropColisageColisEmbalId].ToString()))
                     {
-                        emballage = InstanceFor<ProduitBaseUIService>().DonnerProduitBaseInfosParId((Guid)ligne[PropositionColisageRGChampReserve.PropColisageColisEmbalId], emballageChargement, out tmp);
-                        GlobalBr.Merge(tmp);
+                        emballage = InstanceFor<ProduitBaseUIService>().DonnerProduitBaseInfosParId((Guid)ligne[PropositionColisageRGChampReserve.PropColisageColisEmbalId], emballageChargement, out brAppel);
+                        GlobalBr.Merge(brAppel);
                     }
                     else
                     {
@@ -488,8 +488,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                         if (!string.IsNullOrEmpty(ligne[PropositionColisageRGChampReserve.PropColisageDocumentId].ToString()))
                         {
                             Guid docenId = (Guid)ligne[PropositionColisageRGChampReserve.PropColisageDocumentId];
-                            docen = InstanceFor<DocumentUIService>().DonnerDocumentBaseParId(docenId, docenChargement, docliChargement, out tmp);
-                            GlobalBr.Merge(tmp);
+                            docen = InstanceFor<DocumentUIService>().DonnerDocumentBaseParId(docenId, docenChargement, docliChargement, out brAppel);
+                            GlobalBr.Merge(brAppel);
                         }
                         else
                         {
@@ -552,8 +552,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
                     if ((lstChampTransInterop != null && lstChampTransInterop.Count > 0) && docen != null && !GuidHelper.IsNullOrEmpty(docen.DocumentTiers.TransporteurId))
                     {
-                        var transporteurInterop = InstanceFor<TransporteurExpeditionUIService>().DonnerElement(docen.DocumentTiers.TransporteurId.Value, out tmp);
-                        GlobalBr.Merge(tmp);
+                        var transporteurInterop = InstanceFor<TransporteurExpeditionUIService>().DonnerElement(docen.DocumentTiers.TransporteurId.Value, out brAppel);
+                        GlobalBr.Merge(brAppel);
                         if (!GlobalBr.IsSuccess)
                         {
                             break;
@@ -569,8 +569,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     {
                         if (docen != null && !GuidHelper.IsNullOrEmpty(docen.DocumentTiers.TiersId))
                         {
-                            client = InstanceFor<ClientBaseUIService>().DonnerClientBaseParId(docen.DocumentTiers.TiersId, clientChargement, out tmp);
-                            GlobalBr.Merge(tmp);
+                            client = InstanceFor<ClientBaseUIService>().DonnerClientBaseParId(docen.DocumentTiers.TiersId, clientChargement, out brAppel);
+                            GlobalBr.Merge(brAppel);
                             if (!GlobalBr.IsSuccess)
                             {
                                 break;
@@ -582,8 +582,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
                     if ((lstChampFamtiInterop != null && lstChampFamtiInterop.Count > 0) && client != null)
                     {
-                        var famtiInterop = InstanceFor<FamTiersUIService>().DonnerElement(client.FamTiersId, out tmp);
-                        GlobalBr.Merge(tmp);
+                        var famtiInterop = InstanceFor<FamTiersUIService>().DonnerElement(client.FamTiersId, out brAppel);
+                        GlobalBr.Merge(brAppel);
                         if (!GlobalBr.IsSuccess)
                         {
                             break;
@@ -640,9 +640,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             if (listeChampColisCondi != null && listeChampColisCondi.Count > 0 && !string.IsNullOrEmpty(ligne[PropositionColisageRGChampReserve.PropColisageColisCondiId].ToString()))
             {
                 var articleId = (Guid)ligne[PropositionColisageRGChampReserve.PropColisageColisCondiId];
-                BusinessResult tmp;
-                produit = InstanceFor<ProduitBaseUIService>().DonnerProduitBaseInfosParId(articleId, chargementArticleCondi, out tmp);
-                GlobalBr.Merge(tmp);
+                BusinessResult brProduit;
+                produit = InstanceFor<ProduitBaseUIService>().DonnerProduitBaseInfosParId(articleId, chargementArticleCondi, out brProduit);
+                GlobalBr.Merge(brProduit);
             }
             else
             {
@@ -807,11 +807,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                         #region Champ CNUF
                         case "ZZCNUF":
                             {
-                                BusinessResult tmp;
-                                var paramEDISociete = this.InstanceFor<ParamEDISocieteUIService>().DonnerElementParSocieteId(this.Societe.Id, out tmp);
+                                BusinessResult brParamEDISociete;
+                                var paramEDISociete = this.InstanceFor<ParamEDISocieteUIService>().DonnerElementParSocieteId(this.Societe.Id, out brParamEDISociete);
                                 // A failed lookup gives an empty CNUF. Its result is not merged,
                                 // so it never stops the print.
-                                if (tmp.IsSuccess)
+                                if (brParamEDISociete.IsSuccess)
                                 {
                                     valeur = paramEDISociete.CNUF;
                                 }
@@ -1150,15 +1150,15 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             {
                 _docenLiv = new Dictionary<Guid, Adresse>();
             }
-            Adresse tmp;
-            if (!this.DocenLiv.TryGetValue(documentId, out tmp))
+            Adresse adresseLivraison;
+            if (!this.DocenLiv.TryGetValue(documentId, out adresseLivraison))
             {
                 BusinessResult<Adresse> result = DocumentInteropServiceProxy.Instance.ChargerAdresseLivraisonDocument(documentId);
                 GlobalBr.Merge(result);
-                tmp = result.Value;
-                this.DocenLiv.Add(documentId, tmp);
+                adresseLivraison = result.Value;
+                this.DocenLiv.Add(documentId, adresseLivraison);
             }
-            return tmp;
+            return adresseLivraison;
         }
 
         /// <summary>
@@ -1174,15 +1174,15 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             {
                 _docenFac = new Dictionary<Guid, Adresse>();
             }
-            Adresse tmp;
-            if (!this.DocenFac.TryGetValue(documentId, out tmp))
+            Adresse adresseFacturation;
+            if (!this.DocenFac.TryGetValue(documentId, out adresseFacturation))
             {
                 BusinessResult<Adresse> result = DocumentInteropServiceProxy.Instance.ChargerAdresseFacturationDocument(documentId);
                 GlobalBr.Merge(result);
-                tmp = result.Value;
-                this.DocenFac.Add(documentId, tmp);
+                adresseFacturation = result.Value;
+                this.DocenFac.Add(documentId, adresseFacturation);
             }
-            return tmp;
+            return adresseFacturation;
         }
     }
 }
