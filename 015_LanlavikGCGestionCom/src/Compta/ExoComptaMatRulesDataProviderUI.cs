@@ -58,11 +58,11 @@ namespace Lanlavik.GC.GestionCom.Compta
 		public BusinessResult<DepotSociete> DonnerDepotSociete(Guid entrepriseFacturanteId, Guid depotId)
 		{
 			BusinessResult<DepotSociete> result = new BusinessResult<DepotSociete>();
-			BusinessResult tmpResult;
+			BusinessResult brDepotSociete;
 			// The element is produced together with an out result; it is kept only when that
 			// result is a success, otherwise Value stays at its default.
-			var value = ModuleAppelant.InstanceFor<StockDataProvider>().DepotSocieteUIService.DonnerElementParEntityKey(entrepriseFacturanteId, depotId, out tmpResult);
-			result.Merge(tmpResult);
+			var value = ModuleAppelant.InstanceFor<StockDataProvider>().DepotSocieteUIService.DonnerElementParEntityKey(entrepriseFacturanteId, depotId, out brDepotSociete);
+			result.Merge(brDepotSociete);
 
 			if (result.IsSuccess)
 			{
