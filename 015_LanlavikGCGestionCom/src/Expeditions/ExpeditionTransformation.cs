@@ -201,7 +201,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
             foreach (SelectionDocumentId selecDoc in expedition.Documents)
             {
-                DocumentInformationExpedition tmpDocInfos = new DocumentInformationExpedition()
+                DocumentInformationExpedition docInfo = new DocumentInformationExpedition()
                 {
                     DocumentId = selecDoc.DocumentId,
                     DtExpedition = dtExpedition,
@@ -211,7 +211,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     ConsignesPreparation = selecDoc.ConsignesPreparation,
                     RemarquesLivraison = selecDoc.RemarquesLivraison
                 };
-                listeDocInfo.Add(tmpDocInfos);
+                listeDocInfo.Add(docInfo);
             }
 
             // Packages whose DocumentId matches no selected document are skipped. Example: two

@@ -164,8 +164,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 foreach (DocumentBase docBase in detailDocs)
                 {
                     // Un document à la fois, pour avoir des palettes homogènes.
-                    List<Colisage> tmpColisages = ColisageRules.ColiserDocument(docBase, fournColis, paramExped, e.EntityView.CurrentItem.Id);
-                    colisagesUI.AddRange(ColisageTransformation.ColisageEnColisageUI(tmpColisages));
+                    List<Colisage> colisagesDocument = ColisageRules.ColiserDocument(docBase, fournColis, paramExped, e.EntityView.CurrentItem.Id);
+                    colisagesUI.AddRange(ColisageTransformation.ColisageEnColisageUI(colisagesDocument));
 
                     GestionAffichageColonneLotApresColisageAuto(module, fournColis, docBase);
                 }
@@ -224,39 +224,39 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
         private static void MiseAJourColisNonPalEtPalettisationApresColisageAuto(BusinessResult br, SaisieExpeditionModule module, List<ColisageUI> colisagesUI)
         {
-            BusinessResult tmpBr;
+            BusinessResult brColisNonPal;
             // The pallets are deep copied so that InitialiserColisNonPal works on the copy. The
             // displayed pallets change only if the whole operation succeeds.
-            List<PalettisationUI> lstPaletTemp = CloneableManager.DeepCopy(module.CurrentItem.UpdatingEntity.PalettisationsUI);
+            List<PalettisationUI> lstPaletCopie = CloneableManager.DeepCopy(module.CurrentItem.UpdatingEntity.PalettisationsUI);
 
             List<ColisageUI> lstColisNonPalSRModifiee = PalettisationTransformation.InitialiserColisNonPal(
                 colisagesUI,
-                lstPaletTemp,
+                lstPaletCopie,
                 module.InstanceFor<Documents.DocumentUIService>(),
                 module.InstanceFor<Tiers.ClientBaseUIService>(),
                 module.InstanceFor<Produits.PaletteUIService>(),
                 module.InstanceFor<PaletteStdUIService>(),
-                out tmpBr);
+                out brColisNonPal);
 
             // The new unpalletised parcels are added only when their own result succeeded and the
             // list is not empty.
-            if (tmpBr.IsSuccess && lstColisNonPalSRModifiee.Any())
+            if (brColisNonPal.IsSuccess && lstColisNonPalSRModifiee.Any())
             {
                 module.CurrentItem.ColisNonPalettises.AddRangeEntityWithoutMove(lstColisNonPalSRModifiee);
             }
 
             // The caller's result is merged with this one, so the pallet replacement below depends
             // on both.
-            br.Merge(tmpBr);
+            br.Merge(brColisNonPal);
 
             // Si tout s'est bien passé on met à jour les palettisations en remplaçant le contenu de l'existante
-            if (br.IsSuccess && lstPaletTemp.Count > 0)
+            if (br.IsSuccess && lstPaletCopie.Count > 0)
             {
                 // The displayed pallets are replaced by the copy only when at least one copied
                 // pallet id is no longer in the current list. The search stops at the first
                 // missing one. If all ids are still present, the current list is kept as it is.
                 bool palettisationAbsente = false;
-                foreach (PalettisationUI palet in lstPaletTemp)
+                foreach (PalettisationUI palet in lstPaletCopie)
                 {
                     palettisationAbsente = !(from pal in module.CurrentItem.PalettisationsUI
                                              where pal.Id == palet.Id
@@ -271,7 +271,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 if (palettisationAbsente)
                 {
                     module.CurrentItem.PalettisationsUI.Clear();
-                    module.CurrentItem.PalettisationsUI.AddRangeEntityWithoutMove(lstPaletTemp);
+                    module.CurrentItem.PalettisationsUI.AddRangeEntityWithoutMove(lstPaletCopie);
                 }
             }
         }
@@ -399,11 +399,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     {
                         // Documents pour lesquels les informations n'ont pas déjà été chargées
                         // => récupération des informations manquantes
-                        BusinessResult brTmp;
-                        DocumentBase docChargement = this.InstanceFor<DocumentUIService>().DonnerDocumentBaseParId(docDetail.Id, DocumentChargementEnum.Ligne, DocumentDetailChargementEnum.DocumentDetailInformation, out brTmp);
-                        this.ThrowBusinessResult(brTmp);
+                        BusinessResult brDocChargement;
+                        DocumentBase docChargement = this.InstanceFor<DocumentUIService>().DonnerDocumentBaseParId(docDetail.Id, DocumentChargementEnum.Ligne, DocumentDetailChargementEnum.DocumentDetailInformation, out brDocChargement);
+                        this.ThrowBusinessResult(brDocChargement);
                         // The first failed load ends the whole method.
-                        if (brTmp.IsSuccess == false)
+                        if (brDocChargement.IsSuccess == false)
                         {
                             return;
                         }
