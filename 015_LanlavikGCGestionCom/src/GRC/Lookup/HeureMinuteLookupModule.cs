@@ -20,13 +20,13 @@ namespace Lanlavik.GC.GestionCom.GRC.Lookup
             {
                 _listeValeurTimeSpan = new List<TimeSpan>();
 
-                TimeSpan temp = new TimeSpan();
+                TimeSpan heure = new TimeSpan();
                 // Half-hour steps from 00:00 up to 23:30, 48 values; stops when the sum reaches
                 // one day.
-                while (temp.Days == 0)
+                while (heure.Days == 0)
                 {
-                    _listeValeurTimeSpan.Add(temp);
-                    temp = temp.Add(new TimeSpan(0, 30, 0));
+                    _listeValeurTimeSpan.Add(heure);
+                    heure = heure.Add(new TimeSpan(0, 30, 0));
                 }
             }
             return _listeValeurTimeSpan;
