@@ -270,14 +270,14 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
                 BusinessResult<IEnumerable<DepotSociete>> resListeDepotSociete = this.Module.InstanceFor<Lanlavik.GC.GestionCom.Stock.DepotSocieteUIService>().DonnerListe();
                 if (this.CheckBusinessResult(resListeDepotSociete))
                 {
-                    foreach (DepotSociete tmp in resListeDepotSociete.Value)
+                    foreach (DepotSociete depotSociete in resListeDepotSociete.Value)
                     {
                         // Only depots belonging to the same tax entity as the parent's depot are
                         // offered. With several company links to one depot, the same DepotId can
                         // be added more than once.
-                        if (tmp.EntrFiscId.IsEqual(depotSocieteCourant.EntrFiscId))
+                        if (depotSociete.EntrFiscId.IsEqual(depotSocieteCourant.EntrFiscId))
                         {
-                            e.Params.LstDepotsIdAAfficher.Add(tmp.DepotId);
+                            e.Params.LstDepotsIdAAfficher.Add(depotSociete.DepotId);
                         }
                     }
                 }

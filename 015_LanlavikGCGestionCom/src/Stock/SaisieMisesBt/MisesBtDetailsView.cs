@@ -353,12 +353,12 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
                     resultat = Lanlavik.ServiceModel.ServiceProviderHelper<IStockService>.Instance.RechercherStockProduitUnique(((MisesBtView)this.ParentView).VinAlcObtenu, CondiId, ((MisesBtView)ParentView).MillesimeObtenuId, ((MisesBtView)ParentView).CuveeObtenueId, out verifEtat);
 
                     if (!verifEtat.IsSuccess) return resultat;
-                    BusinessResult tmpErr;
+                    BusinessResult brProduit;
                     Produit prd = Module.InstanceFor<ProduitDataProvider>(ProduitDataProvider.DefaultDescription)
                         .ProduitUIService
-                        .DonnerElement(resultat, out tmpErr);
+                        .DonnerElement(resultat, out brProduit);
 
-                    verifEtat.Merge(tmpErr);
+                    verifEtat.Merge(brProduit);
                     if (!CheckBusinessResult(verifEtat)) return resultat;
                     if (prd != null && String.IsNullOrEmpty(prd.UniteStockId))
                     {

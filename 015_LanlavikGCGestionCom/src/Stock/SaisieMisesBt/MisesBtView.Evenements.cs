@@ -80,7 +80,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
                 // sets the reference and every later one is compared with it. If one differs, the
                 // whole change is cancelled and a message is shown. A content whose lookup fails
                 // or returns null is skipped.
-                Guid? tmpMillesimeId = Guid.Empty;
+                Guid? millesimeIdReference = Guid.Empty;
                 bool premiereFoisBoucle = true;
                 foreach (Guid item in e.ProposedItems)
                 {
@@ -90,21 +90,21 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieMisesBt
                     {
                         if (premiereFoisBoucle)
                         {
-                            tmpMillesimeId = result.Value.MillesimeId;
+                            millesimeIdReference = result.Value.MillesimeId;
                             premiereFoisBoucle = false;
                         }
                         else
                         {
                             // A null vintage compares as Guid.Empty here, so a content with no
                             // vintage and a content with a vintage don't match.
-                            if (!tmpMillesimeId.GetValueOrDefault().IsEqual(result.Value.MillesimeId))
+                            if (!millesimeIdReference.GetValueOrDefault().IsEqual(result.Value.MillesimeId))
                             {
                                 e.CancelItems = true;
                                 DialogBox.ShowMessage(Lanlavik.ApplicationResources.Instance.GetString("GestionCom.Stock.SaisieMisesBt.MillesimeIncoherent"), System.Windows.MessageBoxButton.OK);
                                 return;
                             }
                         }
-                        tmpMillesimeId = result.Value.MillesimeId;
+                        millesimeIdReference = result.Value.MillesimeId;
                     }
                 }
             }

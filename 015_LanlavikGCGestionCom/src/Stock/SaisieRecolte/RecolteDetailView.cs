@@ -567,9 +567,9 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRecolte
             // 10 + excess 30 + VCI 15 = 57 adds a violation.
             if (OrigineCalculRecolte == OrigineCalculNbKgVolRecolte.SaisieNrKg)
             {
-                var tmp1 = e.ProposedValue;
-                var tmp2 = ((VolLies + VolVendMoutVendu) + VolDPLC) + VolVCI;
-                if (tmp1 < tmp2)
+                var volRecoltePropose = e.ProposedValue;
+                var volAutres = ((VolLies + VolVendMoutVendu) + VolDPLC) + VolVCI;
+                if (volRecoltePropose < volAutres)
                 {
                     e.BusinessResult.EntitiesRef[e.EntityView.Entity].PropertiesRef["NbKgRecoltes"].Violations.Add(BusinessErrorKindsGestionCom.Recolte.VolAutreSupVolRecolte, BusinessViolationLevel.Error, BusinessErrorResGestionCom.Recolte.VolAutreCasNbKgSupVolRecolte);
                 }
@@ -581,9 +581,9 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRecolte
                 // harvest volume itself.
                 if (OrigineCalculVolumeRecolte == 0)
                 {
-                    var tmp1 = e.ProposedValue;
-                    var tmp2 = ((VolLies + VolVendMoutVendu) + VolEnCave) + VolVCI;
-                    if (tmp1 < tmp2)
+                    var volRecoltePropose = e.ProposedValue;
+                    var volAutres = ((VolLies + VolVendMoutVendu) + VolEnCave) + VolVCI;
+                    if (volRecoltePropose < volAutres)
                     {
                         e.BusinessResult.EntitiesRef[e.EntityView.UpdatingEntity].PropertiesRef[e.Property.Name].Violations.Add(BusinessErrorKindsGestionCom.Recolte.VolAutreSupVolRecolte, BusinessViolationLevel.Error, BusinessErrorResGestionCom.Recolte.VolAutreSupVolRecolte);
                     }
@@ -671,13 +671,13 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRecolte
         {
             get
             {
-                List<ManipulationView> tmpMaListeView = new List<ManipulationView>();
+                List<ManipulationView> listeManipulationVisuel = new List<ManipulationView>();
                 if (!ProduitId.IsNullOrEmpty())
                 {
-                    tmpMaListeView = ListeManipulationVisuelAAfficher();
+                    listeManipulationVisuel = ListeManipulationVisuelAAfficher();
                 }
                 
-                return tmpMaListeView;
+                return listeManipulationVisuel;
             }
         }
 

@@ -651,10 +651,10 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieRegistreCaveVente
             get
             {
                 DepotSociete retour = null;
-                DepotSociete tmp = new DepotSociete();
-                tmp.SocieteId = SocieteId;
-                tmp.DepotId = DepotId;
-                BusinessResult<DepotSociete> resultat = Module.InstanceFor<StockDataProvider>().DepotSocieteUIService.DonnerElement(EntityKey.Create(tmp));
+                DepotSociete cleDepotSociete = new DepotSociete();
+                cleDepotSociete.SocieteId = SocieteId;
+                cleDepotSociete.DepotId = DepotId;
+                BusinessResult<DepotSociete> resultat = Module.InstanceFor<StockDataProvider>().DepotSocieteUIService.DonnerElement(EntityKey.Create(cleDepotSociete));
                 if (CheckBusinessResult(resultat))
                 {
                     retour = resultat.Value;
