@@ -322,10 +322,10 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
         /// </summary>
         private static bool? DictionnaireVersBool(Dictionary<string, string> dictionaire, string nomChamp)
         {
-            string temp = null;
-            if (dictionaire.TryGetValue(nomChamp, out temp) && !string.IsNullOrEmpty(temp))
+            string valeurChamp = null;
+            if (dictionaire.TryGetValue(nomChamp, out valeurChamp) && !string.IsNullOrEmpty(valeurChamp))
             {
-                return temp.DeserialiserBool();
+                return valeurChamp.DeserialiserBool();
             }
             return null;
         }

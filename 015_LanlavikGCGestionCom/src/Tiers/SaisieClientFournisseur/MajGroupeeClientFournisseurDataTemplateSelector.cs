@@ -20,35 +20,35 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieClientFournisseur
                 // Items of any other type, or a null item, get no template from this selector.
                 if (item != null && item is MajGroupeeClientFournisseurDetailUIView)
                 {
-                    MajGroupeeClientFournisseurDetailUIView temp = item as MajGroupeeClientFournisseurDetailUIView;
+                    MajGroupeeClientFournisseurDetailUIView detailMajGroupee = item as MajGroupeeClientFournisseurDetailUIView;
 
                     // Each value kind maps to one resource key. A kind with no branch here falls
                     // through to null, so adding a member to
                     // TypeValeurMajGroupeeClientFournisseurEnum needs a matching branch and
                     // template.
-                    if (temp.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.Alphanumerique)
+                    if (detailMajGroupee.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.Alphanumerique)
                         return presenter.FindResource("MajGroupeeAlphanumerique") as DataTemplate;
-                    else if (temp.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.Numerique)
+                    else if (detailMajGroupee.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.Numerique)
                         return presenter.FindResource("MajGroupeeNumerique") as DataTemplate;
-                    else if (temp.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.Booleen)
+                    else if (detailMajGroupee.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.Booleen)
                         return presenter.FindResource("MajGroupeeBooleen") as DataTemplate;
-                    else if (temp.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.Date)
+                    else if (detailMajGroupee.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.Date)
                         return presenter.FindResource("MajGroupeeDate") as DataTemplate;
-                    else if (temp.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.Type)
+                    else if (detailMajGroupee.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.Type)
                         return presenter.FindResource("MajGroupeeLookup") as DataTemplate;
-                    else if (temp.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.StatutMvtProduitSoumisAccises)
+                    else if (detailMajGroupee.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.StatutMvtProduitSoumisAccises)
                         return presenter.FindResource("MajGroupeeLookupStatutMvtProduitSoumisAccises") as DataTemplate;
-                    else if (temp.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.TypeDenomination)
+                    else if (detailMajGroupee.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.TypeDenomination)
                         return presenter.FindResource("MajGroupeeLookupTypeDenomination") as DataTemplate;
-                    else if (temp.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.ModeleFacturationEnum)
+                    else if (detailMajGroupee.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.ModeleFacturationEnum)
                         return presenter.FindResource("MajGroupeeLookupTypeDeFacturationEnum") as DataTemplate;
-                    else if (temp.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.Lookup)
+                    else if (detailMajGroupee.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.Lookup)
                         return presenter.FindResource("MajGroupeeLookupListe") as DataTemplate;
-                    else if (temp.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.Classement)
+                    else if (detailMajGroupee.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.Classement)
                         return presenter.FindResource("MajGroupeeLookupString") as DataTemplate;
-                    else if (temp.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.CompteCentralisateur)
+                    else if (detailMajGroupee.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.CompteCentralisateur)
                         return presenter.FindResource("MajGroupeeLookupCompteCentralisateur") as DataTemplate;
-                    else if (temp.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.CompteCentralisateurPrimeur)
+                    else if (detailMajGroupee.TypeValeurUtilise == TypeValeurMajGroupeeClientFournisseurEnum.CompteCentralisateurPrimeur)
                         return presenter.FindResource("MajGroupeeLookupCompteCentralisateurPrimeur") as DataTemplate;
                     else
                         return null;
