@@ -244,19 +244,19 @@ namespace Lanlavik.GC.GestionCom.Divers
 
 
 				// on va créer un evènement dans le journal
-				TreatmentReport treatmentReportTemp = JournalRules.CreerEvenementJournal(journalContext, RapportControle, CommonCst.GCTreatmentTypeEnum.Ctrol, true);
+				TreatmentReport treatmentReport = JournalRules.CreerEvenementJournal(journalContext, RapportControle, CommonCst.GCTreatmentTypeEnum.Ctrol, true);
 
 				// The journal entry spans from before the data load to after report building, so
 				// load time is counted.
-				treatmentReportTemp.StartDate = dateDebut;
-				treatmentReportTemp.EndDate = DateTime.Now;
+				treatmentReport.StartDate = dateDebut;
+				treatmentReport.EndDate = DateTime.Now;
 
 				// Without a purge context both purge flags are false, so the title reflects only
 				// the error count.
-				treatmentReportTemp.Title = ControleIntegriteRules.DonnerTitreRapportTraitement(nombreEnregModifie, purgeControleIntegriteUI?.EstAvantPurge ?? false, purgeControleIntegriteUI?.EstApresPurge ?? false);
+				treatmentReport.Title = ControleIntegriteRules.DonnerTitreRapportTraitement(nombreEnregModifie, purgeControleIntegriteUI?.EstAvantPurge ?? false, purgeControleIntegriteUI?.EstApresPurge ?? false);
 
 				// sauvegarde l'evènement dans le journal
-				CheckBusinessResult(ServiceProviderHelper<IJournalService>.Instance.AjouterTreatmentReport(treatmentReportTemp, journalContext, true));
+				CheckBusinessResult(ServiceProviderHelper<IJournalService>.Instance.AjouterTreatmentReport(treatmentReport, journalContext, true));
 
 			}
 		}
