@@ -1101,10 +1101,10 @@ namespace Lanlavik.GC.GestionCom.Documents
                 if (!GuidHelper.IsNullOrEmpty(infosTitreMvt.DocumentInterop.SocieteId))
                 {
                     // The fiscal warehouses of all depots used are collected without duplicates.
-                    List<Guid> listeEntrFiscIdTemp = ServiceProviderHelper<IEntrFiscService>.Instance.DonnerListeEntrFiscIdDepotSociete(infosTitreMvt.DocumentInterop.SocieteId, listeDepot, out result);
+                    List<Guid> listeEntrFiscIdDepots = ServiceProviderHelper<IEntrFiscService>.Instance.DonnerListeEntrFiscIdDepotSociete(infosTitreMvt.DocumentInterop.SocieteId, listeDepot, out result);
                     this.CurrentItem.ListeEntrFiscId = new List<Guid>();
 
-                    foreach (var item in listeEntrFiscIdTemp)
+                    foreach (var item in listeEntrFiscIdDepots)
                     {
                         if (GuidHelper.IsNullOrEmpty(this.CurrentItem.ListeEntrFiscId.Find(l => GuidHelper.IsEqual(l, item))))
                         {
@@ -1426,18 +1426,18 @@ namespace Lanlavik.GC.GestionCom.Documents
                             titreInterop.UniteTransport = Convert.ToInt32(this.CurrentItem.UniteTransport, CultureInfo.InvariantCulture);
                         }
 
-                        BusinessResult resultTemp;
+                        BusinessResult resultChargement;
 
-                        infosTitre.DocumentInterop = DocumentTransformation.DocumentVersDocumentInterop(ServiceProviderHelper<ITitreMouvementService>.Instance.DonnerDocumentSuivantTitreMvt(this.CurrentItem.Id, out resultTemp));
+                        infosTitre.DocumentInterop = DocumentTransformation.DocumentVersDocumentInterop(ServiceProviderHelper<ITitreMouvementService>.Instance.DonnerDocumentSuivantTitreMvt(this.CurrentItem.Id, out resultChargement));
 
-                        this.CheckBusinessResult(resultTemp);
+                        this.CheckBusinessResult(resultChargement);
                         if (infosTitre.DocumentInterop != null)
                         {
                             // CheckNullRef raises an exception naming the company when the invoicing
                             // company is not found. In that case printing stops before
                             // ThrowBusinessResult is reached.
-                            infosTitre.DocumentInterop.SocieteCode = ExceptionHelper.CheckNullRef(this.InstanceFor<CommonDataProvider>(CommonDataProvider.DefaultDescription).EntrepriseFacturanteUIService.DonnerElement(infosTitre.DocumentInterop.SocieteId, out resultTemp), ApplicationResources.Instance.GetStringByLanguage(BusinessErrorResCommon.ExceptionHelper.Societe, CultureInfo.CurrentUICulture)).Dossier.Code;
-                            this.ThrowBusinessResult(resultTemp);
+                            infosTitre.DocumentInterop.SocieteCode = ExceptionHelper.CheckNullRef(this.InstanceFor<CommonDataProvider>(CommonDataProvider.DefaultDescription).EntrepriseFacturanteUIService.DonnerElement(infosTitre.DocumentInterop.SocieteId, out resultChargement), ApplicationResources.Instance.GetStringByLanguage(BusinessErrorResCommon.ExceptionHelper.Societe, CultureInfo.CurrentUICulture)).Dossier.Code;
+                            this.ThrowBusinessResult(resultChargement);
                             // The destination company is always cleared before printing, whatever the
                             // source document held.
                             infosTitre.DocumentInterop.SocieteDestinationId = Guid.Empty;
@@ -1722,11 +1722,11 @@ namespace Lanlavik.GC.GestionCom.Documents
             // Nothing runs unless the save succeeds and the user has the DTI export right.
             if (e.EntityView.Manager.SaveExecutedDefault(e.EntityView) && DroitsRules.PossedeDroit(IdentifiantsFonctionnalites.Expedition.ComptaMatTitreMouvementExportDTI))
             {
-                BusinessResult resultTemp = new BusinessResult();
+                BusinessResult resultCreationFichier = new BusinessResult();
 
                 if (String.IsNullOrEmpty(e.EntityView.CurrentItem.TypeDestination))
                 {
-                    resultTemp.EntitiesRef[e.EntityView.CurrentItem.Entity].PropertiesRef[TitreMouvementView.TypeDestinationProperty.Name].Violations.Add(BusinessErrorKindsGestionCom.TitreMouvement.TypeDestObligatoire, BusinessViolationLevel.IsError, BusinessErrorResGestionCom.TitreMouvement.TypeDestObligatoire);
+                    resultCreationFichier.EntitiesRef[e.EntityView.CurrentItem.Entity].PropertiesRef[TitreMouvementView.TypeDestinationProperty.Name].Violations.Add(BusinessErrorKindsGestionCom.TitreMouvement.TypeDestObligatoire, BusinessViolationLevel.IsError, BusinessErrorResGestionCom.TitreMouvement.TypeDestObligatoire);
                 }
 
                 // Outside Concerto, a registration number is required only when a transport unit
@@ -1735,47 +1735,47 @@ namespace Lanlavik.GC.GestionCom.Documents
                 {
                     if (!String.IsNullOrEmpty(e.EntityView.CurrentItem.UniteTransport) && String.IsNullOrEmpty(e.EntityView.CurrentItem.NumImmatriculation))
                     {
-                        resultTemp.EntitiesRef[e.EntityView.CurrentItem.Entity].PropertiesRef[TitreMouvementView.NumImmatriculationProperty.Name].Violations.Add(BusinessErrorKindsGestionCom.TitreMouvement.NumImmatObligatoire, BusinessViolationLevel.IsError, BusinessErrorResGestionCom.TitreMouvement.NumImmatObligatoire);
+                        resultCreationFichier.EntitiesRef[e.EntityView.CurrentItem.Entity].PropertiesRef[TitreMouvementView.NumImmatriculationProperty.Name].Violations.Add(BusinessErrorKindsGestionCom.TitreMouvement.NumImmatObligatoire, BusinessViolationLevel.IsError, BusinessErrorResGestionCom.TitreMouvement.NumImmatObligatoire);
                     }
                 }
                 else
                 {
                     if (String.IsNullOrEmpty(e.EntityView.CurrentItem.UniteTransport))
                     {
-                        resultTemp.EntitiesRef[e.EntityView.CurrentItem.Entity].PropertiesRef[TitreMouvementView.UniteTransportProperty.Name].Violations.Add(BusinessErrorKindsGestionCom.TitreMouvement.UniteTransportObligatoire, BusinessViolationLevel.IsError, BusinessErrorResGestionCom.TitreMouvement.UniteTransportObligatoire);
+                        resultCreationFichier.EntitiesRef[e.EntityView.CurrentItem.Entity].PropertiesRef[TitreMouvementView.UniteTransportProperty.Name].Violations.Add(BusinessErrorKindsGestionCom.TitreMouvement.UniteTransportObligatoire, BusinessViolationLevel.IsError, BusinessErrorResGestionCom.TitreMouvement.UniteTransportObligatoire);
                     }
 
                     if (String.IsNullOrEmpty(e.EntityView.CurrentItem.NumImmatriculation))
                     {
-                        resultTemp.EntitiesRef[e.EntityView.CurrentItem.Entity].PropertiesRef[TitreMouvementView.NumImmatriculationProperty.Name].Violations.Add(BusinessErrorKindsGestionCom.TitreMouvement.ImmatriculationObligatoire, BusinessViolationLevel.IsError, BusinessErrorResGestionCom.TitreMouvement.ImmatriculationObligatoire);
+                        resultCreationFichier.EntitiesRef[e.EntityView.CurrentItem.Entity].PropertiesRef[TitreMouvementView.NumImmatriculationProperty.Name].Violations.Add(BusinessErrorKindsGestionCom.TitreMouvement.ImmatriculationObligatoire, BusinessViolationLevel.IsError, BusinessErrorResGestionCom.TitreMouvement.ImmatriculationObligatoire);
                     }
                 }
 
                 // France uses Concerto or a DTI+ file. Spain uses the IIEE file. The Spain branch
                 // runs only when validation passed.
-                if (resultTemp.IsSuccess && InfosAppliUIContext.DefaultContext.EstAppliFrance)
+                if (resultCreationFichier.IsSuccess && InfosAppliUIContext.DefaultContext.EstAppliFrance)
                 {
                     if (e.EntityView.EstParametrageConcerto)
                     {
                         BusinessResult result;
                         ParamConcerto paramConcerto = ServiceProviderHelper<IParamConcertoService>.Instance.Charger(out result);
-                        resultTemp.Merge(result);
+                        resultCreationFichier.Merge(result);
 
-                        if (resultTemp.IsSuccess && paramConcerto == null)
+                        if (resultCreationFichier.IsSuccess && paramConcerto == null)
                         {
-                            resultTemp.Violations.Add(BusinessErrorKindsGestionCom.Concerto.ParamConcertoInexistant, BusinessViolationLevel.IsError, BusinessErrorResGestionCom.Concerto.ParamConcertoInexistant);
+                            resultCreationFichier.Violations.Add(BusinessErrorKindsGestionCom.Concerto.ParamConcertoInexistant, BusinessViolationLevel.IsError, BusinessErrorResGestionCom.Concerto.ParamConcertoInexistant);
                         }
 
                         // The company is loaded on demand because its dossier code is needed for
                         // the Concerto file name.
-                        if (resultTemp.IsSuccess && !GuidHelper.IsNullOrEmpty(e.EntityView.CurrentItem.EntrepotFiscalUtilise.SocieteId) && e.EntityView.CurrentItem.EntrepotFiscalUtilise.Societe == null)
+                        if (resultCreationFichier.IsSuccess && !GuidHelper.IsNullOrEmpty(e.EntityView.CurrentItem.EntrepotFiscalUtilise.SocieteId) && e.EntityView.CurrentItem.EntrepotFiscalUtilise.Societe == null)
                         {
                             e.EntityView.CurrentItem.EntrepotFiscalUtilise.Societe = e.EntityView.InstanceFor<EntrepriseFacturanteUIService>(EntrepriseFacturanteUIService.DefaultDescription).DonnerElement(e.EntityView.CurrentItem.EntrepotFiscalUtilise.SocieteId, out result);
                             e.EntityView.CheckBusinessResult(result);
                         }
 
                         SigneurMareva signeurMareva = null;
-                        if (resultTemp.IsSuccess)
+                        if (resultCreationFichier.IsSuccess)
                         {
                             // A missing certificate, or one that yields no signing certificate,
                             // stops the sending with an error.
@@ -1786,23 +1786,23 @@ namespace Lanlavik.GC.GestionCom.Documents
 
                             if (signeurMareva == null || signeurMareva.CertificatSignature == null)
                             {
-                                resultTemp.Violations.Add(BusinessErrorKindsGestionCom.Concerto.ObtentionCertificat, BusinessViolationLevel.IsError, BusinessErrorResGestionCom.Concerto.ObtentionCertificat);
+                                resultCreationFichier.Violations.Add(BusinessErrorKindsGestionCom.Concerto.ObtentionCertificat, BusinessViolationLevel.IsError, BusinessErrorResGestionCom.Concerto.ObtentionCertificat);
                             }
                         }
 
-                        if (resultTemp.IsSuccess)
+                        if (resultCreationFichier.IsSuccess)
                         {
                             try
                             {
                                 // The wait indicator is always removed in finally, even when
                                 // building or sending throws.
                                 Wait.EnableWaitStatus();
-                                DcaConcerto dcaConcerto = TitreMouvementGammaUIService.CreerDcaConcerto(e.EntityView.CurrentItem, paramConcerto, resultTemp);
+                                DcaConcerto dcaConcerto = TitreMouvementGammaUIService.CreerDcaConcerto(e.EntityView.CurrentItem, paramConcerto, resultCreationFichier);
 
                                 string nomFichierCreer;
                                 byte[] fichierGenere;
 
-                                if (resultTemp.IsSuccess && dcaConcerto != null && ServiceProviderHelper<IConcertoService>.Instance.PreparerEnvoiVersConcerto(dcaConcerto, e.EntityView.CurrentItem.EntrepotFiscalUtilise.Societe.Dossier.Code, out nomFichierCreer, out fichierGenere, out resultTemp) && resultTemp.IsSuccess)
+                                if (resultCreationFichier.IsSuccess && dcaConcerto != null && ServiceProviderHelper<IConcertoService>.Instance.PreparerEnvoiVersConcerto(dcaConcerto, e.EntityView.CurrentItem.EntrepotFiscalUtilise.Societe.Dossier.Code, out nomFichierCreer, out fichierGenere, out resultCreationFichier) && resultCreationFichier.IsSuccess)
                                 {
                                     // The generated XML is signed and sent together with its
                                     // signature. Cognac or champagne trade selects the web
@@ -1812,7 +1812,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                                     {
                                         byte[] xmlSigne = StreamHelper.StreamToByteArray(signature);
                                         ConcertoWebServiceEnum webService = e.EntityView.ParamGamma.EstConcertoCognac ? ConcertoWebServiceEnum.Cognac : ConcertoWebServiceEnum.ChampagneNegociant;
-                                        if (ServiceProviderHelper<IConcertoService>.Instance.EnvoyerXmlVersConcerto(nomFichierCreer, fichierGenere, xmlSigne, webService, out resultTemp) && resultTemp.IsSuccess)
+                                        if (ServiceProviderHelper<IConcertoService>.Instance.EnvoyerXmlVersConcerto(nomFichierCreer, fichierGenere, xmlSigne, webService, out resultCreationFichier) && resultCreationFichier.IsSuccess)
                                         {
                                             DialogBox.ShowMessage("GestionCom.Documents.SaisieTitreMouvementForm.ConfirmEmissionConcerto", MessageBoxButton.OK, nomFichierCreer);
 
@@ -1862,7 +1862,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                                 {
                                     // DG XML MFR815
                                     MFR815 messageMFR815 = TitreMouvementGammaUIService.CreerMFR815(e.EntityView.CurrentItem);
-                                    fichierGenere = ServiceProviderHelper<IMFR815Services>.Instance.CreerFichierDTIPlus(messageMFR815, out resultTemp);
+                                    fichierGenere = ServiceProviderHelper<IMFR815Services>.Instance.CreerFichierDTIPlus(messageMFR815, out resultCreationFichier);
                                     break;
                                 }
 
@@ -1870,7 +1870,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                                 {
                                     // DG XML MFR815DSA
                                     MFR815DSA messageMFR815DSA = TitreMouvementGammaUIService.CreerMFR815DSA(e.EntityView.CurrentItem);
-                                    fichierGenere = ServiceProviderHelper<IMFR815DSAServices>.Instance.CreerFichierDTIPlus(messageMFR815DSA, out resultTemp);
+                                    fichierGenere = ServiceProviderHelper<IMFR815DSAServices>.Instance.CreerFichierDTIPlus(messageMFR815DSA, out resultCreationFichier);
                                     break;
                                 }
 
@@ -1878,7 +1878,7 @@ namespace Lanlavik.GC.GestionCom.Documents
                                 {
                                     // DG XML MFR1004
                                     MFR1004 messageMFR1004 = TitreMouvementGammaUIService.CreerMFR1004(e.EntityView.CurrentItem);
-                                    fichierGenere = ServiceProviderHelper<IMFR1004Services>.Instance.CreerFichierDTIPlus(messageMFR1004, out resultTemp);
+                                    fichierGenere = ServiceProviderHelper<IMFR1004Services>.Instance.CreerFichierDTIPlus(messageMFR1004, out resultCreationFichier);
                                     break;
                                 }
 
@@ -1886,27 +1886,27 @@ namespace Lanlavik.GC.GestionCom.Documents
                                 {
                                     // DG XML MFR1004DSA
                                     MFR1004DSA messageMFR1004DSA = TitreMouvementGammaUIService.CreerMFR1004DSA(e.EntityView.CurrentItem);
-                                    fichierGenere = ServiceProviderHelper<IMFR1004DSAServices>.Instance.CreerFichierDTIPlus(messageMFR1004DSA, out resultTemp);
+                                    fichierGenere = ServiceProviderHelper<IMFR1004DSAServices>.Instance.CreerFichierDTIPlus(messageMFR1004DSA, out resultCreationFichier);
                                     break;
                                 }
                         }
 
                         // The file is saved only when it was built without error.
-                        if (resultTemp.IsSuccess && fichierGenere != null)
+                        if (resultCreationFichier.IsSuccess && fichierGenere != null)
                         {
                             // Fichier DG XML MFR815 / MFR815DSA / MFR1004 / MFR1004DSA créé
                             e.EntityView.SauverFichierDTIGenere(fichierGenere);
                         }
                     }
                 }
-                else if (e.EntityView.CheckBusinessResult(resultTemp) && InfosAppliUIContext.DefaultContext.EstAppliEspagne)
+                else if (e.EntityView.CheckBusinessResult(resultCreationFichier) && InfosAppliUIContext.DefaultContext.EstAppliEspagne)
                 {
                     // Gamma Espagne
                     e.EntityView.GenererFichierIIEE();
                 }
 
                 // Validation errors and service errors from every branch are shown here.
-                e.EntityView.CheckBusinessResult(resultTemp);
+                e.EntityView.CheckBusinessResult(resultCreationFichier);
             }
         }
 
@@ -2281,13 +2281,13 @@ namespace Lanlavik.GC.GestionCom.Documents
                     titreInterop.UniteTransport = Convert.ToInt32(this.CurrentItem.UniteTransport, CultureInfo.InvariantCulture);
                 }
 
-                BusinessResult resultTemp;
+                BusinessResult resultChargement;
 
-                infosTitre.DocumentInterop = DocumentTransformation.DocumentVersDocumentInterop(ServiceProviderHelper<ITitreMouvementService>.Instance.DonnerDocumentSuivantTitreMvt(this.CurrentItem.Id, out resultTemp));
+                infosTitre.DocumentInterop = DocumentTransformation.DocumentVersDocumentInterop(ServiceProviderHelper<ITitreMouvementService>.Instance.DonnerDocumentSuivantTitreMvt(this.CurrentItem.Id, out resultChargement));
 
-                this.CheckBusinessResult(resultTemp);
-                infosTitre.DocumentInterop.SocieteCode = ExceptionHelper.CheckNullRef(this.InstanceFor<CommonDataProvider>(CommonDataProvider.DefaultDescription).EntrepriseFacturanteUIService.DonnerElement(infosTitre.DocumentInterop.SocieteId, out resultTemp), ApplicationResources.Instance.GetStringByLanguage(BusinessErrorResCommon.ExceptionHelper.Societe, CultureInfo.CurrentUICulture)).Dossier.Code;
-                this.ThrowBusinessResult(resultTemp);
+                this.CheckBusinessResult(resultChargement);
+                infosTitre.DocumentInterop.SocieteCode = ExceptionHelper.CheckNullRef(this.InstanceFor<CommonDataProvider>(CommonDataProvider.DefaultDescription).EntrepriseFacturanteUIService.DonnerElement(infosTitre.DocumentInterop.SocieteId, out resultChargement), ApplicationResources.Instance.GetStringByLanguage(BusinessErrorResCommon.ExceptionHelper.Societe, CultureInfo.CurrentUICulture)).Dossier.Code;
+                this.ThrowBusinessResult(resultChargement);
                 // The destination company is always cleared before printing, whatever the source
                 // document held.
                 infosTitre.DocumentInterop.SocieteDestinationId = Guid.Empty;
@@ -2336,8 +2336,8 @@ namespace Lanlavik.GC.GestionCom.Documents
                     string codeIIEE = "";
                     if (this.CurrentItem.EntrepotFiscalUtilise.ParamEntrFiscId.HasValue)
                     {
-                        ParamEntrFisc paramEntrFisc = this.InstanceFor<ParamEntrFiscUIService>(ParamEntrFiscUIService.DefaultDescription).DonnerElement(this.CurrentItem.EntrepotFiscalUtilise.ParamEntrFiscId.Value, out BusinessResult resultTemp);
-                        if (this.CheckBusinessResult(resultTemp) && paramEntrFisc != null)
+                        ParamEntrFisc paramEntrFisc = this.InstanceFor<ParamEntrFiscUIService>(ParamEntrFiscUIService.DefaultDescription).DonnerElement(this.CurrentItem.EntrepotFiscalUtilise.ParamEntrFiscId.Value, out BusinessResult resultParamEntrFisc);
+                        if (this.CheckBusinessResult(resultParamEntrFisc) && paramEntrFisc != null)
                         {
                           codeIIEE = paramEntrFisc.CodeIIEE;
                         }

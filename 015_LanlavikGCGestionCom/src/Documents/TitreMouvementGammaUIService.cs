@@ -1725,8 +1725,8 @@ namespace Lanlavik.GC.GestionCom.Documents
             {
                 // Spaces are removed before the value is capped at 14 characters, so "FR 12
                 // 345678901" becomes "FR12345678901".
-                string nrTvaTmp = nrTva.Replace(" ", "").Trim().ToUpper(CultureInfo.InvariantCulture);
-                return StringHelperGc.TruncateIfExceed(nrTvaTmp , 14);
+                string nrTvaNormalise = nrTva.Replace(" ", "").Trim().ToUpper(CultureInfo.InvariantCulture);
+                return StringHelperGc.TruncateIfExceed(nrTvaNormalise , 14);
             }
             return String.Empty;
         }
