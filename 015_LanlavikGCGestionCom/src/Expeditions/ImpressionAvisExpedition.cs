@@ -27,9 +27,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             {
                 return paramExped.ImpAvisExpFormCode;
             }
-            BusinessResult brTemp;
-            IEnumerable<FormImpression> listeFormImp = this.InstanceFor<FormImpressionUIService>(FormImpressionUIService.DefaultDescription).DonnerListeSuivantTypForm(CommonCst.TypForm.TypFormEXPAvis, out brTemp);
-            this.GlobalBr.Merge(brTemp);
+            BusinessResult brFormulaire;
+            IEnumerable<FormImpression> listeFormImp = this.InstanceFor<FormImpressionUIService>(FormImpressionUIService.DefaultDescription).DonnerListeSuivantTypForm(CommonCst.TypForm.TypFormEXPAvis, out brFormulaire);
+            this.GlobalBr.Merge(brFormulaire);
             if (GlobalBr.IsSuccess && listeFormImp.ToList().Count > 0)
             {
                 return listeFormImp.ToList()[0].FormImpressionId;
@@ -43,9 +43,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         /// </summary>
         protected override string NomImprimanteFormExpedition(ParamExped paramExped)
         {
-            BusinessResult brTemp;
-            IEnumerable<FormImpression> listeFormImp = this.InstanceFor<FormImpressionUIService>(FormImpressionUIService.DefaultDescription).DonnerListeSuivantTypForm(CommonCst.TypForm.TypFormEXPAvis, out brTemp);
-            this.GlobalBr.Merge(brTemp);
+            BusinessResult brFormulaire;
+            IEnumerable<FormImpression> listeFormImp = this.InstanceFor<FormImpressionUIService>(FormImpressionUIService.DefaultDescription).DonnerListeSuivantTypForm(CommonCst.TypForm.TypFormEXPAvis, out brFormulaire);
+            this.GlobalBr.Merge(brFormulaire);
             if (GlobalBr.IsSuccess && listeFormImp.ToList().Count > 0)
             {
                 if (paramExped != null)

@@ -561,10 +561,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             if (!EnumerableHelper.IsNullOrEmpty(listeChampCondi) && produit != null && !GuidHelper.IsNullOrEmpty(produit.CondiProduitId))
             {
                 //On acceède a la liste des information de produit concernant l'article Associé cette fois
-                BusinessResult resultatTmp;
+                BusinessResult resultatCondi;
                 ProduitBase condiProduitbase = InstanceFor<ProduitBaseUIService>().DonnerProduitBaseInfosParId(produit.CondiProduitId.Value,
-                                                                                                                   condiBaseChargement, out resultatTmp);
-                resultat.Merge(resultatTmp);
+                                                                                                                   condiBaseChargement, out resultatCondi);
+                resultat.Merge(resultatCondi);
                 if (resultat.IsSuccess && condiProduitbase != null)
                 {
                     //
@@ -591,10 +591,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             if (!EnumerableHelper.IsNullOrEmpty(listeChampEmbal) && produit != null && !GuidHelper.IsNullOrEmpty(produit.EmballageId))
             {
                 //On acceède a la liste des information de produit concernant l'article Associé cette fois
-                BusinessResult resultatTmp;
+                BusinessResult resultatEmballage;
                 ProduitBase emballageProduitbase = InstanceFor<ProduitBaseUIService>().DonnerProduitBaseInfosParId(produit.EmballageId.Value,
-                                                                                                                   embalBaseChargement, out resultatTmp);
-                resultat.Merge(resultatTmp);
+                                                                                                                   embalBaseChargement, out resultatEmballage);
+                resultat.Merge(resultatEmballage);
                 if (resultat.IsSuccess && emballageProduitbase != null)
                 {
                     //
@@ -619,9 +619,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             // has a family id.
             if (!EnumerableHelper.IsNullOrEmpty(listeChampFamPdt) && produit != null && !GuidHelper.IsNullOrEmpty(produit.FamPdtId))
             {
-                BusinessResult resultatTmp;
-                FamArt famPdt = InstanceFor<FamArtUIService>().DonnerElement(produit.FamPdtId.Value, out resultatTmp);
-                resultat.Merge(resultatTmp);
+                BusinessResult resultatFamille;
+                FamArt famPdt = InstanceFor<FamArtUIService>().DonnerElement(produit.FamPdtId.Value, out resultatFamille);
+                resultat.Merge(resultatFamille);
                 if (resultat.IsSuccess && famPdt != null)
                 {
                     FamPdtBaseRGTransformation.RenseignerColonnesInterop(ligneColisComp, listeChampFamPdt, famPdt);

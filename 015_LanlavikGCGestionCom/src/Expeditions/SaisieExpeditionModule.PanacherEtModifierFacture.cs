@@ -178,9 +178,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                                 // which is checked below.
                                 if (colisageDetailBase.ProduitId.HasValue && !fournisseurColisage.Produits.Any(produit => produit.Id == colisageDetailBase.ProduitId))
                                 {
-                                    BusinessResult resultTempo;
-                                    fournisseurColisage.Produits.Add(e.EntityView.InstanceFor<ProduitBaseUIService>().DonnerProduitBaseInfosParId(colisageDetailBase.ProduitId.Value, ProduitBaseChargementEnum.Entete | ProduitBaseChargementEnum.PaletteDefinitionGenerale, out resultTempo));
-                                    resultDoc.Merge(resultTempo);
+                                    BusinessResult resultProduit;
+                                    fournisseurColisage.Produits.Add(e.EntityView.InstanceFor<ProduitBaseUIService>().DonnerProduitBaseInfosParId(colisageDetailBase.ProduitId.Value, ProduitBaseChargementEnum.Entete | ProduitBaseChargementEnum.PaletteDefinitionGenerale, out resultProduit));
+                                    resultDoc.Merge(resultProduit);
                                 }
                             }
                         }

@@ -77,12 +77,12 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         {
             BusinessResult br = new BusinessResult();
             string docComptabilisees = string.Empty;
-            bool tousDocEnRemiseQuantitativeTemp = true;
+            bool tousDocEnRemiseQuantitative = true;
             DocumentChargementEnum docChargementEnum = DocumentChargementEnum.DocInformations |
                                                        DocumentChargementEnum.DocTiers;
             DocumentDetailChargementEnum docDetailChargementEnum = DocumentDetailChargementEnum.Aucun;
 
-            List<Guid> listeDocClientGuidTemp = new List<Guid>();
+            List<Guid> listeDocClientGuid = new List<Guid>();
 
 
             // Unsaved changes are stored before the documents are reloaded from storage for the
@@ -113,12 +113,12 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 //récupérations des documents sélectionnés
                 foreach (SelectionDocumentIdView docId in this.CurrentItem.Documents.SelectedItems)
                 {
-                    listeDocClientGuidTemp.Add(docId.DocumentId);
+                    listeDocClientGuid.Add(docId.DocumentId);
                 }
 
                 // Only header information and customer data are loaded. No detail lines are needed
                 // for these checks.
-                List<DocumentBase> listeDocClients = InstanceFor<DocumentDataProvider>().DocumentUIService.ChargerListeDocuments(listeDocClientGuidTemp, docChargementEnum, docDetailChargementEnum, out br);
+                List<DocumentBase> listeDocClients = InstanceFor<DocumentDataProvider>().DocumentUIService.ChargerListeDocuments(listeDocClientGuid, docChargementEnum, docDetailChargementEnum, out br);
 
 
                 if (br.IsSuccess && listeDocClients != null)
@@ -186,9 +186,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                         {
                             // Once one document is not in quantity discount, this stays false. The
                             // error below fires only if all documents already are.
-                            if (tousDocEnRemiseQuantitativeTemp)
+                            if (tousDocEnRemiseQuantitative)
                             {
-                                tousDocEnRemiseQuantitativeTemp = doc.DocumentInformation.EstRemiseQuantitative;
+                                tousDocEnRemiseQuantitative = doc.DocumentInformation.EstRemiseQuantitative;
                             }
 
                             if (doc.DocumentInformation.EstComptabilise)
@@ -201,7 +201,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                     }
 
                     //Tous les documents sont en remise quantitative
-                    if (br.IsSuccess && tousDocEnRemiseQuantitativeTemp == true)
+                    if (br.IsSuccess && tousDocEnRemiseQuantitative == true)
                     {
                         br.AddError((int)BusinessErrorKindsGestionCom.RepartitionRemiseQuantitative.TousDocEnRemiseQuantitative,
                         BusinessErrorResGestionCom.RepartitionRemiseQuantitative.TousDocEnRemiseQuantitative);
@@ -221,7 +221,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                         ParamRepartitionRemiseQuantitative paramRepart = new ParamRepartitionRemiseQuantitative();
                         // The assistant receives the ids of the selected documents in grid
                         // selection order.
-                        paramRepart.ListeDocumentEntrantId.AddRange(listeDocClientGuidTemp);
+                        paramRepart.ListeDocumentEntrantId.AddRange(listeDocClientGuid);
 
                         UIFormProxy<SaisieAssistantRepartitionRemiseQuantitativeFormProxy>.Instance.ShowDialog(paramRepart, DialogHostButton.Ok);
                     }
@@ -324,9 +324,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
                     clientSelectionne = null;
 
-                    string std_ssccTemp = string.Empty;
-                    bool std_faitPartiePaletteStandardTemp = false;
-                    int nrPaletteStdTemp = 0;
+                    string ssccPaletteStd = string.Empty;
+                    bool faitPartiePaletteStd = false;
+                    int nrPaletteStd = 0;
 
                     if (CurrentItem.PalettisationsUI != null)
                     {
@@ -337,17 +337,17 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
                         if (palStandard != null && palStandard.PalettesIdentites != null && palStandard.PalettesIdentites.Count > 0)
                         {
-                            std_ssccTemp = palStandard.PalettesIdentites[0].SSCC;
-                            std_faitPartiePaletteStandardTemp = true;
+                            ssccPaletteStd = palStandard.PalettesIdentites[0].SSCC;
+                            faitPartiePaletteStd = true;
                         }
 
                         if (palStandard != null)
                         {
-                            nrPaletteStdTemp = palStandard.NrDebut.Value;
+                            nrPaletteStd = palStandard.NrDebut.Value;
                         }
                     }
 
-                    ColisageUIInterop interop = ColisageTransformation.ColisageUIEnColisageUIInterop(col.Entity, clientSelectionne, null, std_ssccTemp);
+                    ColisageUIInterop interop = ColisageTransformation.ColisageUIEnColisageUIInterop(col.Entity, clientSelectionne, null, ssccPaletteStd);
 
                     // With no substitution label, the product's long label is used instead. This
                     // needs ProduitId to have a value, and a product lookup failure is merged into
@@ -365,8 +365,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                         }
                     }
 
-                    interop.FaitPartiPaletteStd = std_faitPartiePaletteStandardTemp;
-                    interop.NrPalette = nrPaletteStdTemp;
+                    interop.FaitPartiPaletteStd = faitPartiePaletteStd;
+                    interop.NrPalette = nrPaletteStd;
 
                     // Dans le onglet des colis cochés multi-doc ou sélections, il ne doit pas y avoir de doublon 
                     if (!listColInteropImpr.Exists(c => string.Compare(c.DocumentId, interop.DocumentId, StringComparison.OrdinalIgnoreCase) == 0 &&
@@ -441,7 +441,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                             colResume.NrOrdre = (doc.NrOrdre.HasValue) ? doc.NrOrdre.Value : 0;
                             colResume.NbPalette = (int)doc.NbPalettes;
 
-                            int nbColisImprimesTemp;
+                            int nbColisImprimes;
 
                             if (CurrentItem.OngletSelectionne == ExpeditionCst.OngletExpeditionSelectionne.DocumentSelectionne)
                             {
@@ -475,11 +475,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
                             // DocumentId on the interop is a string and is parsed back into a Guid
                             // here. The parse throws if the text is not a Guid.
-                            nbColisImprimesTemp = listColInteropImpr.Where(col => GuidHelper.IsEqual(new Guid(col.DocumentId), doc.DocumentId)).Sum(col => col.NbColis);
+                            nbColisImprimes = listColInteropImpr.Where(col => GuidHelper.IsEqual(new Guid(col.DocumentId), doc.DocumentId)).Sum(col => col.NbColis);
 
                             // Trimming only happens when more parcels were gathered than are to be
                             // printed for the document.
-                            if (colResume.NbColisAEditer < nbColisImprimesTemp)
+                            if (colResume.NbColisAEditer < nbColisImprimes)
                             {
                                 // Trims this document's parcels until their total equals
                                 // NbColisEdition, always cutting from the last parcel line of the
@@ -487,27 +487,27 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                                 // 4 parcels (total 7), the last line drops by 2 to 2 parcels and
                                 // its NrFin drops by 2. On the next pass the total is 3 + 2 = 5,
                                 // so the loop stops.
-                                while (nbColisImprimesTemp > 0)
+                                while (nbColisImprimes > 0)
                                 {
                                     // NbColis of the document's last line, read before any cut.
                                     // Last() throws if the document has no line left in the list.
                                     int nbColDelMaxDocCour = listColInteropImpr.Where(col => GuidHelper.IsEqual(new Guid(col.DocumentId), doc.DocumentId)).Last().NbColis;
-                                    nbColisImprimesTemp = listColInteropImpr.Where(col => GuidHelper.IsEqual(new Guid(col.DocumentId), doc.DocumentId)).Sum(col => col.NbColis);
+                                    nbColisImprimes = listColInteropImpr.Where(col => GuidHelper.IsEqual(new Guid(col.DocumentId), doc.DocumentId)).Sum(col => col.NbColis);
 
-                                    if (nbColisImprimesTemp == (int)doc.NbColisEdition)
+                                    if (nbColisImprimes == (int)doc.NbColisEdition)
                                     {
                                         break;
                                     }
 
-                                    if (nbColisImprimesTemp >= nbColDelMaxDocCour)
+                                    if (nbColisImprimes >= nbColDelMaxDocCour)
                                     {
                                         // NbColis and NrFin are reduced by the same amount, so the
                                         // range NrDebut..NrFin stays consistent with the parcel
                                         // count.
-                                        listColInteropImpr.Where(col => GuidHelper.IsEqual(new Guid(col.DocumentId), doc.DocumentId)).Last().NbColis -= (nbColisImprimesTemp - (int)doc.NbColisEdition);
-                                        listColInteropImpr.Where(col => GuidHelper.IsEqual(new Guid(col.DocumentId), doc.DocumentId)).Last().NrFin -= (nbColisImprimesTemp - (int)doc.NbColisEdition);
+                                        listColInteropImpr.Where(col => GuidHelper.IsEqual(new Guid(col.DocumentId), doc.DocumentId)).Last().NbColis -= (nbColisImprimes - (int)doc.NbColisEdition);
+                                        listColInteropImpr.Where(col => GuidHelper.IsEqual(new Guid(col.DocumentId), doc.DocumentId)).Last().NrFin -= (nbColisImprimes - (int)doc.NbColisEdition);
 
-                                        nbColisImprimesTemp -= (nbColDelMaxDocCour);
+                                        nbColisImprimes -= (nbColDelMaxDocCour);
                                     }
 
                                     // Lines cut to zero or fewer parcels are dropped, so the next

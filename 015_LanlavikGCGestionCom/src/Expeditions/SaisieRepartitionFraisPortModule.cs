@@ -252,7 +252,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             {
                 BusinessResult br;
                 RepartitionFraisPortDetailUI detail = null;
-                BusinessResult brTmpColisage;
+                BusinessResult brChargement;
                 List<Colisage> listeColisage = null;
                 List<Guid> listeDocumentId = new List<Guid>();
 
@@ -260,11 +260,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 List<DocumentBase> listeDocument = ChargerListeDocument(out br);
                 // Packaging definitions are loaded once for the whole list and reused in each
                 // per-document unit calculation.
-                List<Conditionnement> listeConditionnement = this.InstanceFor<ProduitDataProvider>().ConditionnementUIService.DonnerListe(out brTmpColisage).ToList();
-                br.Merge(brTmpColisage);
+                List<Conditionnement> listeConditionnement = this.InstanceFor<ProduitDataProvider>().ConditionnementUIService.DonnerListe(out brChargement).ToList();
+                br.Merge(brChargement);
                 //Param exped
-                ParamExped paramExped = this.InstanceFor<ParamExpedUIService>().DonnerElement(out brTmpColisage);
-                br.Merge(brTmpColisage);
+                ParamExped paramExped = this.InstanceFor<ParamExpedUIService>().DonnerElement(out brChargement);
+                br.Merge(brChargement);
                 foreach (DocumentBase doc in listeDocument)
                 {
                     listeDocumentId.Add(doc.Id);
@@ -273,8 +273,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions
                 // stays null.
                 if (listeDocumentId.Count > 0)
                 {
-                    listeColisage = ServiceProviderHelper<IExpeditionService>.Instance.ChargerListeColisageSuivantDocuments(listeDocumentId, out brTmpColisage);
-                    br.Merge(brTmpColisage);
+                    listeColisage = ServiceProviderHelper<IExpeditionService>.Instance.ChargerListeColisageSuivantDocuments(listeDocumentId, out brChargement);
+                    br.Merge(brChargement);
                 }
                 this.ThrowBusinessResult(br);
                 // Kept in a field because LibelleTotalUnite reads it after this handler has run.

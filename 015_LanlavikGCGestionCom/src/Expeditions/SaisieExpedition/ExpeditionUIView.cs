@@ -663,7 +663,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition
                         }
                     }
 
-                    Lanlavik.GC.GestionCom.Produits.ProduitBase produitBaseTemp;
+                    Lanlavik.GC.GestionCom.Produits.ProduitBase produitBaseLigne;
                     Lanlavik.GC.GestionCom.Produits.ProduitBaseUIService produitBaseUIService = ((Lanlavik.GC.GestionCom.Produits.ProduitBaseUIService)this.Module.InstanceFor(Lanlavik.GC.GestionCom.Produits.ProduitBaseUIService.DefaultDescription));
 
                     produitBaseUIService.ChargerListeProduit(lstGuid, Lanlavik.GC.GestionCom.Produits.ProduitBaseChargementEnum.DonneesCommerciales, new Lanlavik.GC.GestionCom.Produits.ProduitBaseChargementFilterCompl(), false, out businessResult);
@@ -679,13 +679,13 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieExpedition
                         {
                             if (item.Produit.ProduitId != Guid.Empty)
                             {
-                                produitBaseTemp = produitBaseUIService.DonnerProduitBaseInfosParId(item.Produit.ProduitId, Lanlavik.GC.GestionCom.Produits.ProduitBaseChargementEnum.DonneesCommerciales, out businessResult);
+                                produitBaseLigne = produitBaseUIService.DonnerProduitBaseInfosParId(item.Produit.ProduitId, Lanlavik.GC.GestionCom.Produits.ProduitBaseChargementEnum.DonneesCommerciales, out businessResult);
                                 if (!businessResult.IsSuccess)
                                 {
                                     this.ThrowBusinessResult(businessResult);
                                 }
-                                if (Lanlavik.GC.GestionCom.Produits.ProduitRules.EstProduitCommercial(produitBaseTemp)
-                                    || produitBaseTemp.TypeProduitId == Lanlavik.GC.GestionCom.Produits.ProduitCst.TypeProduit.COLIS_COMPOSE)
+                                if (Lanlavik.GC.GestionCom.Produits.ProduitRules.EstProduitCommercial(produitBaseLigne)
+                                    || produitBaseLigne.TypeProduitId == Lanlavik.GC.GestionCom.Produits.ProduitCst.TypeProduit.COLIS_COMPOSE)
                                 {
                                     if (item.DocumentDetailInformation.TypeComposition != Lanlavik.GC.GestionCom.Documents.DocumentCst.TypeCompositionLigne.ArticleCompose)
                                         lstDocumentDetailBase.Add(item);
