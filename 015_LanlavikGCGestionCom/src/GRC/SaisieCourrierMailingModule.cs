@@ -1399,7 +1399,7 @@ namespace Lanlavik.GC.GestionCom.GRC
 						if (e.EntityView.CurrentItem.ListeDocument.CurrentItem.Nom.Contains(GestionComCst.CourrierMailing.ExtensionWord))
 						{
 
-							var cheminFichierCSVTemp = Path.Combine(ProgicielApplication.Current.ProgramPath, Lanlavik.GC.Common.CommonCst.DossierExport.NomDossierRacineExport) + GestionComCst.CourrierMailing.NomFichierFusionCSV;
+							var cheminFichierCSVFusion = Path.Combine(ProgicielApplication.Current.ProgramPath, Lanlavik.GC.Common.CommonCst.DossierExport.NomDossierRacineExport) + GestionComCst.CourrierMailing.NomFichierFusionCSV;
 							// The Word path acts only when the mail-or-print choice was made at
 							// the step change; with null it does nothing.
 							if (e.EntityView.TypeDocumentCourantEstMessageElectronique != null)
@@ -1435,7 +1435,7 @@ namespace Lanlavik.GC.GestionCom.GRC
 										{
 											using (var pd = new System.Drawing.Printing.PrintDocument())
 											{
-												mergeWord.Merge(e.EntityView.CurrentItem.ListeDocument.CurrentItem.Chemin, cheminFichierCSVTemp, out br);
+												mergeWord.Merge(e.EntityView.CurrentItem.ListeDocument.CurrentItem.Chemin, cheminFichierCSVFusion, out br);
 												if (e.EntityView.CheckBusinessResult(br))
 												{
 													// Prints to the default printer of a new

@@ -22,16 +22,16 @@ namespace Lanlavik.GC.GestionCom.GRC.Lookup
                 if (CheckBusinessResult(result))
                 {
                     _listeCampagnes = new List<CampagneCommunication>();
-                    List<CampagneCommunication> listTemp = new List<CampagneCommunication>();
+                    List<CampagneCommunication> listeCampagnesTriees = new List<CampagneCommunication>();
                     // A null or empty result leaves an empty list rather than null.
                     if (!EnumerableHelper.IsNullOrEmpty(result.Value))
                     {
-                        listTemp = new List<CampagneCommunication>(result.Value);
+                        listeCampagnesTriees = new List<CampagneCommunication>(result.Value);
                         // Reversed comparison puts the newest creation date first.
-                        listTemp.Sort((x, y) => y.DtCreation.CompareTo(x.DtCreation));
+                        listeCampagnesTriees.Sort((x, y) => y.DtCreation.CompareTo(x.DtCreation));
                     }
 
-                    foreach (CampagneCommunication campagne in listTemp)
+                    foreach (CampagneCommunication campagne in listeCampagnesTriees)
                     {
                         // No third-party type, or the "all" type, keeps every campaign; any other
                         // type keeps only matching campaigns.
