@@ -525,11 +525,11 @@ namespace Lanlavik.GC.GestionCom.Import
                                                                 { CommonCst.ImportTiers.ZoneLibreDate1, Lanlavik.GC.Cuverie.CuverieCst.ImportParametres.NomColonneZoneLibreDate1 },
                                                                 { CommonCst.ImportTiers.ZoneLibreDate2, Lanlavik.GC.Cuverie.CuverieCst.ImportParametres.NomColonneZoneLibreDate2 }
                                                             };
-            // The constructor reports its errors through brTmp, which is merged so a failure stops
+            // The constructor reports its errors through brImportDonnees, which is merged so a failure stops
             // the mapping.
-            BusinessResult brTmp = new BusinessResult();
-            var importDonneesManager = new ImportDonneesManager(fichierImportApporteurs.FullName, ImportCst.TypeChoixImport.ImportTiers, true, brTmp);
-            businessResult.Merge(brTmp);
+            BusinessResult brImportDonnees = new BusinessResult();
+            var importDonneesManager = new ImportDonneesManager(fichierImportApporteurs.FullName, ImportCst.TypeChoixImport.ImportTiers, true, brImportDonnees);
+            businessResult.Merge(brImportDonnees);
             if (businessResult.IsSuccess)
             {
                 foreach (var colonne in importDonneesManager.ListColumnDest)
