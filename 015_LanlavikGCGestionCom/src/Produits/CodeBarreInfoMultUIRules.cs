@@ -192,8 +192,8 @@ namespace Lanlavik.GC.GestionCom.Produits
             // is no larger than that length.
             if (!string.IsNullOrEmpty(chaineCodeBarres) && DicTaillesPrefixesParLongeur.ContainsKey(chaineCodeBarres.Length))
             {
-                CodeBarreInfoMultLongueurPrefixe codeBarreInfoMultLongeurPrefixeTmp = new CodeBarreInfoMultLongueurPrefixe();
-                codeBarreInfoMultLongeurPrefixeTmp.Longeur = chaineCodeBarres.Length;
+                CodeBarreInfoMultLongueurPrefixe codeBarreInfoMultLongeurPrefixeCle = new CodeBarreInfoMultLongueurPrefixe();
+                codeBarreInfoMultLongeurPrefixeCle.Longeur = chaineCodeBarres.Length;
                 //On peut avoir plusieurs tailles de préfixes pour une même taille codes à barres :
                 //par exemple un code de 6 caractères peut avoir un préfixe de 2 caractères ou de 3 caractères
                 //ici on vérifie maintenant si chaque taille de préfixe trouvée est associée à un format qui
@@ -202,10 +202,10 @@ namespace Lanlavik.GC.GestionCom.Produits
                 {
                     // The same key object is mutated on each pass; the dictionary lookup relies on
                     // equality of length and prefix values, not on reference.
-                    codeBarreInfoMultLongeurPrefixeTmp.Prefixe = chaineCodeBarres.Substring(0, tailleCodesAbragabe);
-                    if (FormatsCodesBarresVariables.ContainsKey(codeBarreInfoMultLongeurPrefixeTmp))
+                    codeBarreInfoMultLongeurPrefixeCle.Prefixe = chaineCodeBarres.Substring(0, tailleCodesAbragabe);
+                    if (FormatsCodesBarresVariables.ContainsKey(codeBarreInfoMultLongeurPrefixeCle))
                     {
-                        codeBarreInfoMultLongeurPrefixeResult = codeBarreInfoMultLongeurPrefixeTmp;
+                        codeBarreInfoMultLongeurPrefixeResult = codeBarreInfoMultLongeurPrefixeCle;
                         // Prefix sizes are tried in the order stored in the list, and the first
                         // size whose prefix matches a format wins; later sizes are never tested.
                         break;
