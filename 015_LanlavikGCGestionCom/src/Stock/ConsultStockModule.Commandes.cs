@@ -429,9 +429,9 @@ namespace Lanlavik.GC.GestionCom.Stock
            ConsultStockParam eltParam;
 
            // The dialog works on a deep copy, so cancelling leaves the live parameters untouched.
-           ConsultStockParam eltTemp = e.EntityView.ConsultStockParam.Entity.DeepCopy();
+           ConsultStockParam eltParamCopie = e.EntityView.ConsultStockParam.Entity.DeepCopy();
            
-           if (ConsultStockParamFormProxy.Instance.ShowModalAvecParametrage(eltTemp, out eltParam) == DialogResult.Ok)
+           if (ConsultStockParamFormProxy.Instance.ShowModalAvecParametrage(eltParamCopie, out eltParam) == DialogResult.Ok)
            {
                // The parameters are compared with the edited copy. When they differ, sort
                // criteria, stock unit, column width and digit count are all copied over, and the

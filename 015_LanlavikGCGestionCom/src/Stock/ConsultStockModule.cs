@@ -560,16 +560,16 @@ namespace Lanlavik.GC.GestionCom.Stock {
                 }
 
                 // Si il y a un élément dont le critère soit un produit.
-                ConsultStockElementView stockelemTemp = ElementSelectionne;
-                string libelle = stockelemTemp.LibelleElement;
+                ConsultStockElementView stockElemCourant = ElementSelectionne;
+                string libelle = stockElemCourant.LibelleElement;
                 // For other criteria, the labels of the ancestors are prepended with "/" until a
                 // parent is not a stock element or has criterion Aucun. For example, parents
                 // "Depot A" then "Zone 1" above "Shelf 3" give "Depot A/Zone 1/Shelf 3".
-                while (stockelemTemp != null && stockelemTemp.ParentView != null && stockelemTemp.ParentView is ConsultStockElementView && ((ConsultStockElementView)stockelemTemp.ParentView).ConsultStockCritere != ConsultStockCritere.Aucun) {
-                    libelle = ((ConsultStockElementView)stockelemTemp.ParentView).LibelleElement + "/" + libelle;
+                while (stockElemCourant != null && stockElemCourant.ParentView != null && stockElemCourant.ParentView is ConsultStockElementView && ((ConsultStockElementView)stockElemCourant.ParentView).ConsultStockCritere != ConsultStockCritere.Aucun) {
+                    libelle = ((ConsultStockElementView)stockElemCourant.ParentView).LibelleElement + "/" + libelle;
                     // The cast already proved the parent is a stock element, so the "as" here
                     // never yields null inside the loop.
-                    stockelemTemp = stockelemTemp.ParentView as ConsultStockElementView;
+                    stockElemCourant = stockElemCourant.ParentView as ConsultStockElementView;
                 }
                 return libelle;
             }

@@ -1764,7 +1764,7 @@ public class ImpressionSimplifieeStockModule : UICustomModule<ImpressionSimplifi
         
         if(ImpressionFiltres.Societes != null && ImpressionFiltres.Societes.Count > 0)
         {
-            string strTempSoc = ApplicationResources.Instance.GetString("GestionCom.Stock.ImpressionSimplifieeStockForm.ImprimerSelectionSociete") + " ";
+            string strSelectionSoc = ApplicationResources.Instance.GetString("GestionCom.Stock.ImpressionSimplifieeStockForm.ImprimerSelectionSociete") + " ";
             EntrepriseFacturante entSoc;
             string prefix = "";
             foreach (var entreprise in ImpressionFiltres.Societes)
@@ -1775,20 +1775,20 @@ public class ImpressionSimplifieeStockModule : UICustomModule<ImpressionSimplifi
                 // lookup, no further company is appended to the text.
                 if (gestionErreurs.IsSuccess && entSoc != null)
                 {
-                    strTempSoc += prefix + entSoc.Dossier.Code + " " + EntrepriseFacturanteRules.DonnerRaisonSociale(entSoc);
+                    strSelectionSoc += prefix + entSoc.Dossier.Code + " " + EntrepriseFacturanteRules.DonnerRaisonSociale(entSoc);
                     prefix = " - ";
                 }
             }
 
-            if (!String.IsNullOrEmpty(strTempSoc))
+            if (!String.IsNullOrEmpty(strSelectionSoc))
             {
-                strComment.AppendLine(strTempSoc);
+                strComment.AppendLine(strSelectionSoc);
             }
         }
 
         if(ImpressionFiltres.Depots != null && ImpressionFiltres.Depots.Count > 0)
         {
-            string strTempDep = ApplicationResources.Instance.GetString("GestionCom.Stock.ImpressionSimplifieeStockForm.ImprimerSelectionDepot") + " ";
+            string strSelectionDep = ApplicationResources.Instance.GetString("GestionCom.Stock.ImpressionSimplifieeStockForm.ImprimerSelectionDepot") + " ";
 
             Depot depot;
             string prefix = "";
@@ -1800,14 +1800,14 @@ public class ImpressionSimplifieeStockModule : UICustomModule<ImpressionSimplifi
                 // above, no further depot is appended.
                 if (gestionErreurs.IsSuccess && depot != null)
                 {
-                    strTempDep += prefix + depot.Code + (ImpressionFiltres.Depots.Count <= 5 ? " " + depot.Nom : ""); // Si > 5, on n'affiche que le code (largeur limitée dans l'état)
+                    strSelectionDep += prefix + depot.Code + (ImpressionFiltres.Depots.Count <= 5 ? " " + depot.Nom : ""); // Si > 5, on n'affiche que le code (largeur limitée dans l'état)
                     prefix = " - ";
                 }
             }
 
-            if (!String.IsNullOrEmpty(strTempDep))
+            if (!String.IsNullOrEmpty(strSelectionDep))
             {
-                strComment.AppendLine(strTempDep);
+                strComment.AppendLine(strSelectionDep);
             }
         }
 

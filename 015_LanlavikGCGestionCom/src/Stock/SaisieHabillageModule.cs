@@ -1148,7 +1148,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             if (e.Success)
             {
                 Guid id;
-                BusinessResult brTemp = null;
+                BusinessResult brAppel = null;
 
                 if (EstDepuisMiseBt)
                 {
@@ -1157,8 +1157,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                         ExoComptaMat exo = ExoComptaNegociantDepuisMise(habillageLoop.Habillage.SocieteId,
                                                                         habillageLoop.Habillage.DepotId,
                                                                         habillageLoop.Habillage.Dt,
-                                                                        out brTemp);
-                        br.Merge(brTemp);
+                                                                        out brAppel);
+                        br.Merge(brAppel);
                         // Dressings are saved one by one and the loop stops at the first failure.
                         // Those saved before it stay saved, so a failure part way through leaves a
                         // partial import.
@@ -1167,8 +1167,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                             break;
                         }
 
-                        ServiceProviderHelper<IHabillageService>.Instance.Sauver(habillageLoop.Habillage, exo, out id, out brTemp);
-                        br.Merge(brTemp);
+                        ServiceProviderHelper<IHabillageService>.Instance.Sauver(habillageLoop.Habillage, exo, out id, out brAppel);
+                        br.Merge(brAppel);
                         if (!br.IsSuccess)
                         {
                             break;
@@ -1182,8 +1182,8 @@ namespace Lanlavik.GC.GestionCom.Stock
                     ExoComptaMat exo = ExoComptaNegociant;
 
                     // Sauvegarde de l'entité à travers le service
-                    ServiceProviderHelper<IHabillageService>.Instance.Sauver(CurrentEntity.Habillage, exo, out id, out brTemp);
-                    br.Merge(brTemp);
+                    ServiceProviderHelper<IHabillageService>.Instance.Sauver(CurrentEntity.Habillage, exo, out id, out brAppel);
+                    br.Merge(brAppel);
 
                     // IsAdded is read after the service save but before the reload, so a new
                     // document is added to the navigation list and an existing one is updated in
@@ -1215,8 +1215,8 @@ namespace Lanlavik.GC.GestionCom.Stock
 
 
                         // Rechargement de l'entité
-                        habillageUICourant = TransfererEntiteVersUIEntite(ServiceProviderHelper<IHabillageService>.Instance.ChargerParId(id, out brTemp), CurrentItem.Id);
-                        br.Merge(brTemp);
+                        habillageUICourant = TransfererEntiteVersUIEntite(ServiceProviderHelper<IHabillageService>.Instance.ChargerParId(id, out brAppel), CurrentItem.Id);
+                        br.Merge(brAppel);
 
                         // Mise à jour du NrPiece
                         if (habillageUICourant != null && br.IsSuccess)

@@ -108,12 +108,12 @@ namespace Lanlavik.GC.GestionCom.Stock
         public void Demarquer()
         {
             List<int> listFilesASupp = new List<int>();
-            List<RegCaveHistoView> listFilesTemp = new List<RegCaveHistoView>();
+            List<RegCaveHistoView> listFilesSelectionnes = new List<RegCaveHistoView>();
             // Selected rows from both lists are gathered; NrLiaison must have a value on every
             // ticked row, or .Value throws.
-            listFilesTemp.AddRange(CurrentItem.FicNonIntegres.ToList().FindAll(l => { return l.Selection; }));
-            listFilesTemp.AddRange(CurrentItem.FicIntegres.ToList().FindAll(l => { return l.Selection; }));
-            foreach (RegCaveHistoView item in listFilesTemp)
+            listFilesSelectionnes.AddRange(CurrentItem.FicNonIntegres.ToList().FindAll(l => { return l.Selection; }));
+            listFilesSelectionnes.AddRange(CurrentItem.FicIntegres.ToList().FindAll(l => { return l.Selection; }));
+            foreach (RegCaveHistoView item in listFilesSelectionnes)
             {
                 listFilesASupp.Add(item.NrLiaison.Value);
             }

@@ -53,10 +53,10 @@ namespace Lanlavik.GC.GestionCom.Stock
             // it.
             ChargerDonneesReferencesUtiles();
 
-            BusinessResult brTmp;
+            BusinessResult brNotionCuvee;
             //Libelle de la colonne cuvée
-            this.LibelleColonneCuvee = this.InstanceFor<NotionCuveeUIService>(NotionCuveeUIService.DefaultDescription).GetNotionCuveeResLocale("GestionCom.Stock.SaisieCuvee", "Notion", Lanlavik.Windows.UIContextBase<InfosDossierUIContext>.DefaultContext.NotionCuvee, out brTmp);
-            this.CheckBusinessResult(brTmp);
+            this.LibelleColonneCuvee = this.InstanceFor<NotionCuveeUIService>(NotionCuveeUIService.DefaultDescription).GetNotionCuveeResLocale("GestionCom.Stock.SaisieCuvee", "Notion", Lanlavik.Windows.UIContextBase<InfosDossierUIContext>.DefaultContext.NotionCuvee, out brNotionCuvee);
+            this.CheckBusinessResult(brNotionCuvee);
 
 
             this.ColonneMillesimeAccessibilite = Lanlavik.Windows.Rights.RightTypeHelper.VisibilityToRightType(VisibiliteComptaMatUIService.DonnerVisibiliter(IdentifiantsVisibilitesComptaMat.Millesime).Visible);

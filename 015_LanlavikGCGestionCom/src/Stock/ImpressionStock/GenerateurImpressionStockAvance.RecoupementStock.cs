@@ -33,7 +33,7 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
         public static List<ImpressionStockIterationARTICLE> ChargerStockAvanceRecoupementStock(JustifGcComptaMatParametresImpression parametres, IObjectProvider module, out BusinessResult br)
         {
             br = new BusinessResult();
-            BusinessResult brTmp;
+            BusinessResult brAppel;
 
             //Edition p/ stock avance
             List<ImpressionStockIterationARTICLE> LstDonneesAEditer = new List<ImpressionStockIterationARTICLE>();
@@ -46,21 +46,21 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
             // The advanced selection is built before the characteristic labels are loaded and does
             // not depend on br. It is always passed as the per-category, per-age selection.
             Dictionary<StockCst.AvecSelectionEnum, StockCst.EditionJournalStockAvanceTypeSelection> lstAvecSelectionEJSA = ImpressionStockRules.DonnerSelectionAvanceeComplete(StockCst.EditionJournalStockAvanceTypeSelection.UnParCategorieParAge);
-            CaracteristiquesLibellePdt lstLibCarac = CompositionCodePdtInteropServiceProxy.Instance.ChargerListeCaracLib(out brTmp);
-            br.Merge(brTmp);
+            CaracteristiquesLibellePdt lstLibCarac = CompositionCodePdtInteropServiceProxy.Instance.ChargerListeCaracLib(out brAppel);
+            br.Merge(brAppel);
             // Each later step runs only while br is still a success. On the first failure the
             // method returns the empty list created above, and the errors are carried in br for
             // the caller.
             if (br.IsSuccess)
             {
                 //Construction de l'edition d'impression stock onglet avance
-                ConstruireEditionRecoupementStock(out listeColonne, lstLibCarac, out listeColRegroupe, out lstCompleteAEditer, out listeChampsATrier, out critereFiltre, out options, parametres, module, out brTmp);
-                br.Merge(brTmp);
+                ConstruireEditionRecoupementStock(out listeColonne, lstLibCarac, out listeColRegroupe, out lstCompleteAEditer, out listeChampsATrier, out critereFiltre, out options, parametres, module, out brAppel);
+                br.Merge(brAppel);
                 if (br.IsSuccess)
                 {
                     //Récupération des données pour l'impression
-                    LstDonneesAEditer = Lanlavik.ServiceModel.ServiceProviderHelper<IStockService>.Instance.ChargerDonneesAImprimerPourEditionAvancee(listeColonne, listeColRegroupe, listeChampsATrier, critereFiltre, options, lstAvecSelectionEJSA, out brTmp);
-                    br.Merge(brTmp);
+                    LstDonneesAEditer = Lanlavik.ServiceModel.ServiceProviderHelper<IStockService>.Instance.ChargerDonneesAImprimerPourEditionAvancee(listeColonne, listeColRegroupe, listeChampsATrier, critereFiltre, options, lstAvecSelectionEJSA, out brAppel);
+                    br.Merge(brAppel);
 
                     // Edtion produits en stock seulement
                     if (br.IsSuccess)
@@ -103,10 +103,10 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
             option = new ImpressionStockOptions();
             listeColRegroupe = new List<ImpressionStockAvanceColonneARegrouper>();
             listeChampsATrier = new List<string>();
-            BusinessResult brTmp;
+            BusinessResult brAppel;
             //Alimentation du critère de filtre
-            AlimenterCritereFiltreRecoupementMvt(out critereFiltre, parametres, module, out brTmp);
-            br.Merge(brTmp);
+            AlimenterCritereFiltreRecoupementMvt(out critereFiltre, parametres, module, out brAppel);
+            br.Merge(brAppel);
             // Options and columns are built only when the filter step succeeded. On failure,
             // option keeps its default values and the column lists stay empty.
             if (br.IsSuccess)
@@ -115,8 +115,8 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
                 AlimenterOptionsRecoupementMvt(out option, parametres);
 
                 //Alimentation des colonnes
-                AlimenterColonnesAEditerRecoupementMvt(lstLibCarac, out listeColonne, out lstCompleteAEditer, parametres, module, out brTmp);
-                br.Merge(brTmp);
+                AlimenterColonnesAEditerRecoupementMvt(lstLibCarac, out listeColonne, out lstCompleteAEditer, parametres, module, out brAppel);
+                br.Merge(brAppel);
             }
         }
 
@@ -145,18 +145,18 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
             option = new ImpressionStockOptions();
             listeColRegroupe = new List<ImpressionStockAvanceColonneARegrouper>();
             listeChampsATrier = new List<string>();
-            BusinessResult brTmp;
+            BusinessResult brAppel;
             //Alimentation du critère de filtre
-            AlimenterCritereFiltreRecoupement(out critereFiltre, parametres, module, out brTmp);
-            br.Merge(brTmp);
+            AlimenterCritereFiltreRecoupement(out critereFiltre, parametres, module, out brAppel);
+            br.Merge(brAppel);
             if (br.IsSuccess)
             {
                 // Alimentation des options
                 AlimenterOptionsRecoupement(out option, parametres);
 
                 // Alimentation des colonnes
-                AlimenterColonnesAEditerRecoupement(lstLibCarac, out listeColonne, out lstCompleteAEditer, parametres, module, out brTmp);
-                br.Merge(brTmp);
+                AlimenterColonnesAEditerRecoupement(lstLibCarac, out listeColonne, out lstCompleteAEditer, parametres, module, out brAppel);
+                br.Merge(brAppel);
             }
         }
 
@@ -174,11 +174,11 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
             br = new BusinessResult();
             lstColonnesAEditerInitiale = new List<ImpressionStockAvanceColonneAEditer>();
             lstCompleteAEditer = new List<ImpressionStockAvanceChampAEditer>();
-            BusinessResult brTmp;
+            BusinessResult brNotionCuvee;
             // The cuvée notion of the current dossier supplies the label used for the available
             // fields. A lookup failure stops the column building, and both lists stay empty.
-            NotionCuvee notionCuvee = module.InstanceFor<NotionCuveeUIService>().ObtenirNotionCuvee(InfosDossierUIContext.DefaultContext.NotionCuvee, out brTmp);
-            br.Merge(brTmp);
+            NotionCuvee notionCuvee = module.InstanceFor<NotionCuveeUIService>().ObtenirNotionCuvee(InfosDossierUIContext.DefaultContext.NotionCuvee, out brNotionCuvee);
+            br.Merge(brNotionCuvee);
             if (br.IsSuccess)
             {
                 //Alimentation avec tous les champs dispo pour évitrer de tout recoder dans un premier temps ...
@@ -276,11 +276,11 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
             br = new BusinessResult();
             lstColonnesAEditerInitiale = new List<ImpressionStockAvanceColonneAEditer>();
             lstCompleteAEditer = new List<ImpressionStockAvanceChampAEditer>();
-            BusinessResult brTmp;
+            BusinessResult brAppel;
             // The cuvée notion lookup must succeed before any column is added. Otherwise both
             // lists are returned empty with the error in br.
-            NotionCuvee notionCuvee = module.InstanceFor<NotionCuveeUIService>().ObtenirNotionCuvee(InfosDossierUIContext.DefaultContext.NotionCuvee, out brTmp);
-            br.Merge(brTmp);
+            NotionCuvee notionCuvee = module.InstanceFor<NotionCuveeUIService>().ObtenirNotionCuvee(InfosDossierUIContext.DefaultContext.NotionCuvee, out brAppel);
+            br.Merge(brAppel);
             if (br.IsSuccess)
             {
                 //Alimentation avec tous les champs dispo pour évitrer de tout recoder dans un premier temps ...
@@ -302,8 +302,8 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
                             AjouterColonneAEditerSaisieMetier("LotTypeCommercialisationComptamatADate", 50, lstCompleteAEditer, lstColonnesAEditerInitiale);
                         }
                         // edition des champs fiscaux en fonction du paramétrage
-                        ParamStock paramStock = module.InstanceFor<ParamStockUIService>().DonnerElement(out brTmp);
-                        br.Merge(brTmp);
+                        ParamStock paramStock = module.InstanceFor<ParamStockUIService>().DonnerElement(out brAppel);
+                        br.Merge(brAppel);
                         // The fiscal state columns are added only when the parameters were loaded,
                         // are not null, and ask for physical stock split by fiscal state.
                         if (br.IsSuccess && paramStock != null && paramStock.StockPhyBtParFisca)
@@ -354,7 +354,7 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
             critereFiltre = new ImpressionStockCritereFiltre();
             // Date max du stock
             critereFiltre.DateFin = parametres.StockDtFin;
-            BusinessResult brTmp;
+            BusinessResult brAppel;
             switch (parametres.TypeProduitRecherche)
             {
                 case StockCst.TypeProduitRecherche.ProduitsCourants:
@@ -388,10 +388,10 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
                     }
                     else
                     {
-                        List<Capsule> liste = module.InstanceFor<CapsuleUIService>().DonnerListeParType(CapsuleListeCst.TypeCapsuleListeEnum.Capsules, out brTmp);
+                        List<Capsule> liste = module.InstanceFor<CapsuleUIService>().DonnerListeParType(CapsuleListeCst.TypeCapsuleListeEnum.Capsules, out brAppel);
                         // The capsule lookup error is merged, but the method goes on to fill the
                         // remaining criteria and the depots.
-                        br.Merge(brTmp);
+                        br.Merge(brAppel);
                         if (liste != null && liste.Count > 0)
                         {
                             critereFiltre.Produits = new List<Guid>();
@@ -440,8 +440,8 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
             critereFiltre.VoirFamilleNonVisible = true;
             // Depots are always derived from the fiscal entity, even after a failed capsule
             // lookup. Their result is merged into the same br.
-            critereFiltre.Depots = DonnerDepotsRecoupement(parametres.EntrFiscId, module, out brTmp);
-            br.Merge(brTmp);
+            critereFiltre.Depots = DonnerDepotsRecoupement(parametres.EntrFiscId, module, out brAppel);
+            br.Merge(brAppel);
         }
 
         /// <summary>
@@ -494,11 +494,11 @@ namespace Lanlavik.GC.GestionCom.Stock.ImpressionStock
                     }
                     else
                     {
-                        // A local result is declared because this method has no shared brTmp. Its
+                        // A local result is declared because this method has no shared brAppel. Its
                         // errors are merged into br.
-                        BusinessResult brTmp;
-                        List<Capsule> liste = module.InstanceFor<CapsuleUIService>().DonnerListeParType(CapsuleListeCst.TypeCapsuleListeEnum.Capsules, out brTmp);
-                        br.Merge(brTmp);
+                        BusinessResult brCapsules;
+                        List<Capsule> liste = module.InstanceFor<CapsuleUIService>().DonnerListeParType(CapsuleListeCst.TypeCapsuleListeEnum.Capsules, out brCapsules);
+                        br.Merge(brCapsules);
                         if (liste != null && liste.Count > 0)
                         {
                             critereFiltre.Produits = new List<Guid>();

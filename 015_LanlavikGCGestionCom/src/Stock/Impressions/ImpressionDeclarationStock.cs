@@ -226,8 +226,8 @@ namespace Lanlavik.GC.GestionCom.Stock.Impressions
                     res.Value.DefaultView.ApplyDefaultSort = true;
                     // ToTable copies the rows in the view's sorted order. Passing the table
                     // straight to the reader would ignore the sort.
-                    DataTable dataTableTemp = res.Value.DefaultView.ToTable();
-                    e.DataSource = new DataTableReader(dataTableTemp.DefaultView.ToTable());
+                    DataTable dataTableTriee = res.Value.DefaultView.ToTable();
+                    e.DataSource = new DataTableReader(dataTableTriee.DefaultView.ToTable());
                 }
                 else
                 {

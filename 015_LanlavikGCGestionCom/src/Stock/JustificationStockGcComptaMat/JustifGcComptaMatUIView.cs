@@ -379,13 +379,13 @@ namespace Lanlavik.GC.GestionCom.Stock.JustificationStockGcComptaMat
             {
                 List<Depot> li = new List<Depot>();
                 BusinessResult br = new BusinessResult();
-                BusinessResult brTmp;
-                var listeDepSoc = DepotSocieteUIService.DonnerListe(out brTmp).ToList();
-                br.Merge(brTmp);
+                BusinessResult brListeDepSoc;
+                var listeDepSoc = DepotSocieteUIService.DonnerListe(out brListeDepSoc).ToList();
+                br.Merge(brListeDepSoc);
                 if (br.IsSuccess && null != listeDepSoc && listeDepSoc.Count > 0)
                 {
                     var listeDep = DepotUIService.DonnerListe(out br).ToList();
-                    br.Merge(brTmp);
+                    br.Merge(brListeDepSoc);
                     if (br.IsSuccess && null != listeDep)
                     {
                         foreach (var depsoc in listeDepSoc)
@@ -738,15 +738,15 @@ namespace Lanlavik.GC.GestionCom.Stock.JustificationStockGcComptaMat
             }
             #endregion
 
-            BusinessResult brTmp;
+            BusinessResult brAppel;
 
             #region Vérfication date fin validée seulement si recoupement avec le stock physique
 
             if (TypeRecoupement == StockCst.TypeRecoupement.Majuscule || TypeRecoupement == StockCst.TypeRecoupement.Normal)
             {
                 var drmSvc = ServiceProviderHelper<IDRMService>.Instance;
-                var drm = drmSvc.ChargerDernier( this.EntrepotFiscalId, out brTmp);
-                br.Merge(brTmp);
+                var drm = drmSvc.ChargerDernier( this.EntrepotFiscalId, out brAppel);
+                br.Merge(brAppel);
 
                 if (br.IsSuccess)
                 {
@@ -805,8 +805,8 @@ namespace Lanlavik.GC.GestionCom.Stock.JustificationStockGcComptaMat
 
             if (this.TypeProduitRecherche == StockCst.TypeProduitRecherche.Capsules)
             {
-                var typeCapsuleList = Module.InstanceFor<Lanlavik.GC.ComptaMat.Parametre.CapsuleUIService>(Lanlavik.GC.ComptaMat.Parametre.CapsuleUIService.DefaultDescription).DonnerListeParType(TypeCapsuleListeEnum.SansPlafond, out brTmp);
-                br.Merge(brTmp);
+                var typeCapsuleList = Module.InstanceFor<Lanlavik.GC.ComptaMat.Parametre.CapsuleUIService>(Lanlavik.GC.ComptaMat.Parametre.CapsuleUIService.DefaultDescription).DonnerListeParType(TypeCapsuleListeEnum.SansPlafond, out brAppel);
+                br.Merge(brAppel);
                 int inMiastzab = 0;
                 int inTaxe = 0;
 
@@ -885,8 +885,8 @@ namespace Lanlavik.GC.GestionCom.Stock.JustificationStockGcComptaMat
                 if (inMiastzab == -1 || inTaxe == -1)
                 {
                     // Message warning
-                    var lst = Module.InstanceFor<Lanlavik.GC.ComptaMat.Parametre.ParametreComptaMatDataProvider>(Lanlavik.GC.ComptaMat.Parametre.ParametreComptaMatDataProvider.DefaultDescription).TypeCapsuleUIService.DonnerListe( out brTmp).ToList();
-                    br.Merge(brTmp);
+                    var lst = Module.InstanceFor<Lanlavik.GC.ComptaMat.Parametre.ParametreComptaMatDataProvider>(Lanlavik.GC.ComptaMat.Parametre.ParametreComptaMatDataProvider.DefaultDescription).TypeCapsuleUIService.DonnerListe( out brAppel).ToList();
+                    br.Merge(brAppel);
 
                     BusinessViolationLevel msgLevel = (((inTaxe == -1 && inMiastzab != 1) || (inMiastzab == -1 && inTaxe != 1))
                             ?  BusinessViolationLevel.Confirmation
@@ -939,7 +939,7 @@ namespace Lanlavik.GC.GestionCom.Stock.JustificationStockGcComptaMat
         {
             JustifGcComptaMatUI stock = e.NewEntity;
             BusinessResult br = new BusinessResult();
-            BusinessResult brTmp;
+            BusinessResult brAppel;
 
             stock.TypeRechercheEcart = StockCst.TypeRechercheEcart.EcartStockPhysique;
             stock.AvecVinAlcool = true;
@@ -970,8 +970,8 @@ namespace Lanlavik.GC.GestionCom.Stock.JustificationStockGcComptaMat
 
             // Récupération du premier entrepôt
             var entrepotSvc = EntrFiscUIService;
-            var entrepots = entrepotSvc.DonnerListe( out brTmp ).ToList();
-            br.Merge(brTmp);
+            var entrepots = entrepotSvc.DonnerListe( out brAppel ).ToList();
+            br.Merge(brAppel);
             
             if (br.IsSuccess && null != entrepots && entrepots.Count > 0)
             {
@@ -982,8 +982,8 @@ namespace Lanlavik.GC.GestionCom.Stock.JustificationStockGcComptaMat
             if (br.IsSuccess)
             {
                 var drmSvc = ServiceProviderHelper<IDRMService>.Instance;
-                var drm = drmSvc.ChargerDernier(this.EntrepotFiscalId, out brTmp);
-                br.Merge(brTmp);
+                var drm = drmSvc.ChargerDernier(this.EntrepotFiscalId, out brAppel);
+                br.Merge(brAppel);
                 if (drm != null)
                 {
                     stock.DateMvtDebut = new DateTime(drm.MoisDeclaration.Year, drm.MoisDeclaration.Month, 1).AddMonths(1);

@@ -408,14 +408,14 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDecondiBt
 				}
 				if (e.BusinessResult.IsSuccess)
 				{
-					bool qDRMTempo;
+					bool dateLibre;
 					DateTime mois;
-					BusinessResult<bool> appartientADateDRM = ServiceProviderHelper<IMvtComptaMatService>.Instance.EstDateSaisieAppartientDRMEnCours(this.SocieteId, ListDepotId, this.Dt.Value, out qDRMTempo, out mois);
+					BusinessResult<bool> appartientADateDRM = ServiceProviderHelper<IMvtComptaMatService>.Instance.EstDateSaisieAppartientDRMEnCours(this.SocieteId, ListDepotId, this.Dt.Value, out dateLibre, out mois);
 					e.BusinessResult.Merge(appartientADateDRM);
 					if (e.BusinessResult.IsSuccess && appartientADateDRM.Value == false)
 					{
 						DecondiBt decondiBt = e.EntityView.Entity;
-						if (qDRMTempo)
+						if (dateLibre)
 						{
 							if (DialogBox.ShowMessage(ApplicationResources.Instance.GetString("ComptaMat.Declarations.MvtComptaMat.QuestionDateSaisieHorsDRM", mois.ToString("MM/yyyy", CultureInfo.CurrentCulture), this.Dt.Value.ToShortDateString()), MessageBoxButton.YesNo) == MessageBoxResult.Yes)
 							{

@@ -118,9 +118,9 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
             e.Params.EtatFiscalId = ParametreCst.EtatFiscalLogeCode.Aucun; // Pas d'état fiscal
             // Seul les vracs nous intéressent
             // Donc on récupère le conditionnement Vrac pour filtrer les lots vrac
-            BusinessResult businessResultTemp;
-            var conditionnementVrac = this.Module.InstanceFor<ProduitDataProvider>().ConditionnementUIService.DonnerElementParCode(ProduitCst.CodeCondiCst.Vrac, out businessResultTemp);
-            this.CheckBusinessResult(businessResultTemp);
+            BusinessResult businessResultCondiVrac;
+            var conditionnementVrac = this.Module.InstanceFor<ProduitDataProvider>().ConditionnementUIService.DonnerElementParCode(ProduitCst.CodeCondiCst.Vrac, out businessResultCondiVrac);
+            this.CheckBusinessResult(businessResultCondiVrac);
             e.Params.CondiId = conditionnementVrac.Id;
 
             e.Params.UniteStockId = StockCst.UniteStockCode.Volume;
@@ -243,8 +243,8 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
             {
                 if (FamArtAcheteCourant != null && !GuidHelper.IsNullOrEmpty(FamArtAcheteCourant.VinAlcId))
                 {
-                    var bizResTemp2 = Module.InstanceFor<ParametreComptaMatDataProvider>().VinAlcUIService.DonnerElement(FamArtAcheteCourant.VinAlcId);
-                    if (this.CheckBusinessResult(bizResTemp2))
+                    var bizResVinAlc = Module.InstanceFor<ParametreComptaMatDataProvider>().VinAlcUIService.DonnerElement(FamArtAcheteCourant.VinAlcId);
+                    if (this.CheckBusinessResult(bizResVinAlc))
                     {
                         var prixUnitaire = PrixRevientUIService.RecupererPrixRevientPourVrac(ProduitId,
                             (this.ParentView as AchatCinqPourcentView).DepotId,
@@ -255,7 +255,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Views
                             ParametreCst.EtatFiscalLogeCode.Aucun,
                             ProduitAcheteCourant,
                             FamArtAcheteCourant,
-                            bizResTemp2.Value);
+                            bizResVinAlc.Value);
 
                         if (this.IsEditing)
                         {
