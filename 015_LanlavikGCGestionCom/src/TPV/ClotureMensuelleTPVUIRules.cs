@@ -80,12 +80,12 @@ namespace Lanlavik.GC.GestionCom.TPV
                     }
                 }
                 ContexteJournal contexte = JournalUIRules.DonnerContexteJournal(UIContextBase<InfosDossierUIContext>.DefaultContext, ClientContext.Current);
-                BusinessResult journalTempResult;
+                BusinessResult siteTiersResult;
                 // The site code is copied into the journal context only when the tiers lookup
                 // succeeds and returns a record; otherwise the context keeps its default code.
-                Tiers.Tiers siteTiers = module.InstanceFor<TiersUIService>().DonnerElement(siteId, out journalTempResult);
-                result.Merge(journalTempResult);
-                if (journalTempResult.IsSuccess && siteTiers != null)
+                Tiers.Tiers siteTiers = module.InstanceFor<TiersUIService>().DonnerElement(siteId, out siteTiersResult);
+                result.Merge(siteTiersResult);
+                if (siteTiersResult.IsSuccess && siteTiers != null)
                 {
                     contexte.CodeSite = siteTiers.Code;
                 }

@@ -713,25 +713,25 @@ namespace Lanlavik.GC.GestionCom.TPV
             {
                 // The global band is a single row carrying only the title. Its child bands supply
                 // the totals.
-                using (DataTable dtTemp = new DataTable())
+                using (DataTable dtTitreGlobal = new DataTable())
                 {
-                    dtTemp.Locale = System.Globalization.CultureInfo.InvariantCulture;
+                    dtTitreGlobal.Locale = System.Globalization.CultureInfo.InvariantCulture;
 
-                    DataColumn colonneTemp;
-                    using (colonneTemp = new DataColumn())
+                    DataColumn colonneTitre;
+                    using (colonneTitre = new DataColumn())
                     {
-                        colonneTemp.DataType = typeof(System.String);
-                        colonneTemp.ColumnName = "TicketsFacturesGlobal_Titre";
-                        colonneTemp.Unique = false;
-                        dtTemp.Columns.Add(colonneTemp);
+                        colonneTitre.DataType = typeof(System.String);
+                        colonneTitre.ColumnName = "TicketsFacturesGlobal_Titre";
+                        colonneTitre.Unique = false;
+                        dtTitreGlobal.Columns.Add(colonneTitre);
                     }
 
-                    DataRow drTemp = dtTemp.NewRow();
+                    DataRow ligneTitre = dtTitreGlobal.NewRow();
 
-                    drTemp["TicketsFacturesGlobal_Titre"] = "Récapitulatif global";
-                    dtTemp.Rows.Add(drTemp);
+                    ligneTitre["TicketsFacturesGlobal_Titre"] = "Récapitulatif global";
+                    dtTitreGlobal.Rows.Add(ligneTitre);
 
-                    e.DataSource = new DataTableReader(dtTemp);
+                    e.DataSource = new DataTableReader(dtTitreGlobal);
                 }
             }
             #endregion TICKETSFACTURESGLOBAL
@@ -970,19 +970,19 @@ namespace Lanlavik.GC.GestionCom.TPV
                 // given Tri1 id. Rows.Find on the Tri2Id key skips the repeats.
                 foreach (DataRow dr in dtLstTKFA.Rows)
                 {
-                    Guid societeIdTemp;
-                    Guid siteIdTemp;
+                    Guid tri1IdLigne;
+                    Guid tri2IdLigne;
                     if (this.TypeTriEdition == TPVCst.TypeTriEditionEnum.Societe)
                     {
-                        societeIdTemp = new Guid(dr["TicketsFacturesDetail_SocieteId"].ToString());
-                        siteIdTemp = new Guid(dr["TicketsFacturesDetail_SiteId"].ToString());
+                        tri1IdLigne = new Guid(dr["TicketsFacturesDetail_SocieteId"].ToString());
+                        tri2IdLigne = new Guid(dr["TicketsFacturesDetail_SiteId"].ToString());
                     }
                     else
                     {
-                        siteIdTemp = new Guid(dr["TicketsFacturesDetail_SocieteId"].ToString());
-                        societeIdTemp = new Guid(dr["TicketsFacturesDetail_SiteId"].ToString());
+                        tri2IdLigne = new Guid(dr["TicketsFacturesDetail_SocieteId"].ToString());
+                        tri1IdLigne = new Guid(dr["TicketsFacturesDetail_SiteId"].ToString());
                     }
-                    if (Lanlavik.GuidHelper.IsEqual(societeIdTemp, tri1Id) && dtReportTicketsFacturesTri1Tri2.Rows.Find(siteIdTemp) == null)
+                    if (Lanlavik.GuidHelper.IsEqual(tri1IdLigne, tri1Id) && dtReportTicketsFacturesTri1Tri2.Rows.Find(tri2IdLigne) == null)
                     {
                         DataRow newRow;
                         BusinessResult gestionErreurs;
@@ -993,26 +993,26 @@ namespace Lanlavik.GC.GestionCom.TPV
                             Lanlavik.GC.Common.Tiers.EntrepriseFacturante ent = this.EntrepriseFacturanteUIService.DonnerElement(tri1Id, out gestionErreurs);
                             // Each title joins Tri1 and Tri2 with " / ", for example "Company A /
                             // Shop 1".
-                            newRow["TicketsFacturesTri1Tri2_Titre"] = Lanlavik.GC.Common.Tiers.EntrepriseFacturanteRules.DonnerRaisonSociale(ent) + " / " + this.SiteCaisseUIService.DonnerElement(siteIdTemp, out gestionErreurs).Nom;
+                            newRow["TicketsFacturesTri1Tri2_Titre"] = Lanlavik.GC.Common.Tiers.EntrepriseFacturanteRules.DonnerRaisonSociale(ent) + " / " + this.SiteCaisseUIService.DonnerElement(tri2IdLigne, out gestionErreurs).Nom;
                             newRow["TicketsFacturesTri1Tri2_Tri1Id"] = tri1Id;
                             newRow["TicketsFacturesTri1Tri2_Tri1"] = Lanlavik.GC.Common.Tiers.EntrepriseFacturanteRules.DonnerRaisonSociale(ent);
                             newRow["TicketsFacturesTri1Tri2_Tri1Code"] = gestionErreurs.IsSuccess ? ent.Dossier.Code : string.Empty;
-                            newRow["TicketsFacturesTri1Tri2_Tri2"] = this.SiteCaisseUIService.DonnerElement(siteIdTemp, out gestionErreurs).Nom;
-                            newRow["TicketsFacturesTri1Tri2_Tri2Id"] = siteIdTemp;
-                            newRow["TicketsFacturesTri1Tri2_Tri2Code"] = this.SiteCaisseUIService.DonnerElement(siteIdTemp, out gestionErreurs).Code;
+                            newRow["TicketsFacturesTri1Tri2_Tri2"] = this.SiteCaisseUIService.DonnerElement(tri2IdLigne, out gestionErreurs).Nom;
+                            newRow["TicketsFacturesTri1Tri2_Tri2Id"] = tri2IdLigne;
+                            newRow["TicketsFacturesTri1Tri2_Tri2Code"] = this.SiteCaisseUIService.DonnerElement(tri2IdLigne, out gestionErreurs).Code;
                             dtReportTicketsFacturesTri1Tri2.Rows.Add(newRow);
                         }
                         else
                         {
                             newRow = dtReportTicketsFacturesTri1Tri2.NewRow();
-                            Lanlavik.GC.Common.Tiers.EntrepriseFacturante ent = this.EntrepriseFacturanteUIService.DonnerElement(siteIdTemp, out gestionErreurs);
+                            Lanlavik.GC.Common.Tiers.EntrepriseFacturante ent = this.EntrepriseFacturanteUIService.DonnerElement(tri2IdLigne, out gestionErreurs);
                             newRow["TicketsFacturesTri1Tri2_Titre"] = this.SiteCaisseUIService.DonnerElement(tri1Id, out gestionErreurs).Nom + " / " + Lanlavik.GC.Common.Tiers.EntrepriseFacturanteRules.DonnerRaisonSociale(ent);
                             newRow["TicketsFacturesTri1Tri2_Tri1Id"] = tri1Id;
                             newRow["TicketsFacturesTri1Tri2_Tri1"] = this.SiteCaisseUIService.DonnerElement(tri1Id, out gestionErreurs).Nom;
                             newRow["TicketsFacturesTri1Tri2_Tri1Code"] = this.SiteCaisseUIService.DonnerElement(tri1Id, out gestionErreurs).Code;
                             newRow["TicketsFacturesTri1Tri2_Tri2"] = Lanlavik.GC.Common.Tiers.EntrepriseFacturanteRules.DonnerRaisonSociale(ent);
                             newRow["TicketsFacturesTri1Tri2_Tri2Code"] = gestionErreurs.IsSuccess ? ent.Dossier.Code : string.Empty;
-                            newRow["TicketsFacturesTri1Tri2_Tri2Id"] = siteIdTemp;
+                            newRow["TicketsFacturesTri1Tri2_Tri2Id"] = tri2IdLigne;
                             dtReportTicketsFacturesTri1Tri2.Rows.Add(newRow);
                         }
                     }

@@ -1015,11 +1015,11 @@ namespace Lanlavik.GC.GestionCom.TPV
             if (br.IsSuccess)
             {
                 // Chargement du tableau d'éditions
-                BusinessResult brTemp;
+                BusinessResult brAppel;
                 // The editions are loaded even if the criteria check failed, but the result is
                 // merged, so printing still stops on any error.
-                List<ImpressionTPVJourneeCaisse> listeEditions = ServiceProviderHelper<IImpressionTPVService>.Instance.ChargerListe(e.EntityView.UpdatingEntity.ImpressionTPVCritereFiltre, e.EntityView.TypeEdition, out brTemp);
-                br.Merge(brTemp);
+                List<ImpressionTPVJourneeCaisse> listeEditions = ServiceProviderHelper<IImpressionTPVService>.Instance.ChargerListe(e.EntityView.UpdatingEntity.ImpressionTPVCritereFiltre, e.EntityView.TypeEdition, out brAppel);
+                br.Merge(brAppel);
                 // An open-till violation is downgraded to a warning, so a Z or X report can still
                 // be printed while a till is open.
                 if (br.HasViolations(BusinessErrorKindsGestionCom.ImpressionZCaisse.CaisseOuverte))
@@ -1123,8 +1123,8 @@ namespace Lanlavik.GC.GestionCom.TPV
                             impressionParam.CodeForme = e.EntityView.infoRetour.CodeForm;
 
                             // Récupération des données en retour
-                            e.EntityView.impressionTPVInfoRetour = ImpressionTPVInteropServiceProxy.Instance.ChargerZCaisse(impressionParam, out brTemp);
-                            br.Merge(brTemp);
+                            e.EntityView.impressionTPVInfoRetour = ImpressionTPVInteropServiceProxy.Instance.ChargerZCaisse(impressionParam, out brAppel);
+                            br.Merge(brAppel);
 
                             if (br.IsSuccess && e.EntityView.impressionTPVInfoRetour != null)
                             {
@@ -1181,8 +1181,8 @@ namespace Lanlavik.GC.GestionCom.TPV
                                             // Printing runs synchronously inside the try blocks.
                                             // The handlers it triggers still read the tables
                                             // before they are disposed.
-                                            ReportGInteropServiceProxy.Instance.ImprimerDocumentVers(render, e.EntityView.infoRetour, out brTemp);
-                                            br.Merge(brTemp);
+                                            ReportGInteropServiceProxy.Instance.ImprimerDocumentVers(render, e.EntityView.infoRetour, out brAppel);
+                                            br.Merge(brAppel);
                                                         }
                                                         finally
                                                         {
@@ -1531,10 +1531,10 @@ namespace Lanlavik.GC.GestionCom.TPV
                         // The monthly edition is loaded from the server for the month end of
                         // MoisAnnee, not from the XML files. If that load fails, no data source is
                         // set.
-                        var tableTemp = ServiceProviderHelper<IImpressionTPVService>.Instance.ChargerEditionMensuelle(societeId, siteId, DateTimeHelper.DonnerDateFinMois(MoisAnnee));
-                        if (this.CheckBusinessResult(tableTemp) && tableTemp.Value != null)
+                        var resultEditionMensuelle = ServiceProviderHelper<IImpressionTPVService>.Instance.ChargerEditionMensuelle(societeId, siteId, DateTimeHelper.DonnerDateFinMois(MoisAnnee));
+                        if (this.CheckBusinessResult(resultEditionMensuelle) && resultEditionMensuelle.Value != null)
                         {
-                            e.DataSource = new DataTableReader(tableTemp.Value.DefaultView.ToTable());
+                            e.DataSource = new DataTableReader(resultEditionMensuelle.Value.DefaultView.ToTable());
                             AlimentationDataTableEditionMensuelle(e.Iteration);
                         }
                     }

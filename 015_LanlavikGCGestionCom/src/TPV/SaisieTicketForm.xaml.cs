@@ -386,7 +386,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                                         var resultCompteur = DocumentInteropServiceProxy.Instance.EstCompteursSaisieTicketParametresSocieteSiteDate(resultEntrepriseFacturante.Value.Dossier.Code,
                                                                                                                                                       resultSite.Value.Code,
                                                                                                                                                       resultJourneeCaisse.Value.Dt,
-                                                                                                                                                      out BusinessResult resultTmp);
+                                                                                                                                                      out BusinessResult resultVerifCompteurs);
                                         // isParamCompteur stays true when the loop runs no
                                         // iteration or when every company lookup fails or returns
                                         // null.
@@ -395,7 +395,7 @@ namespace Lanlavik.GC.GestionCom.TPV
                                         {
                                             break;
                                         }
-                                        result.Merge(resultTmp);
+                                        result.Merge(resultVerifCompteurs);
                                     }
                                 }
                             }

@@ -346,15 +346,15 @@ namespace Lanlavik.GC.GestionCom.TPV.SaisieMvtEspece {
         [DependOn("TPVMvtEspece.Libelle")]
         public string LibelleQuantite {
             get {
-                string libellePrincipalTemp = this.TPVMvtEspece.Libelle;
+                string libelle = this.TPVMvtEspece.Libelle;
 
                 // The quantity is appended only for categories whose extra data is a quantity. For
                 // example "Stamps (3)". Invariant culture keeps the number format fixed.
-                if (libellePrincipalTemp.IsNullOrEmpty() == false && this.TypeDonneeExtraComptableSelectionne == TPVCst.TypeDonneeExtraComptableEnum.Quantite) {
-                    libellePrincipalTemp = String.Format(CultureInfo.InvariantCulture, "{0} ({1})", libellePrincipalTemp, this.TPVMvtEspece.Quantite);
+                if (libelle.IsNullOrEmpty() == false && this.TypeDonneeExtraComptableSelectionne == TPVCst.TypeDonneeExtraComptableEnum.Quantite) {
+                    libelle = String.Format(CultureInfo.InvariantCulture, "{0} ({1})", libelle, this.TPVMvtEspece.Quantite);
                 }
 
-                return libellePrincipalTemp;
+                return libelle;
             }
         }
 
