@@ -1369,7 +1369,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             _filtreAnnuler = false;
 
             // Cloner la liste des éléments de filtres
-            var listeFiltreTmpElement = CloneableManager.DeepCopy(this.Entity.Filtres.TravauxClientFournisseurFiltre.ElementsFiltrage);
+            var listeElementsFiltrageCopy = CloneableManager.DeepCopy(this.Entity.Filtres.TravauxClientFournisseurFiltre.ElementsFiltrage);
             var listChampsFiltragesTiersCopy = CloneableManager.DeepCopy(this.Entity.Filtres.TravauxClientFournisseurFiltre.ChampsFiltrage);
 
            //Recupération du filtre fenêtre
@@ -1380,7 +1380,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             {
                 // Vérif de saisie des * d'un filtres
                 bool estFiltreAvance = false;
-                foreach (var element in listeFiltreTmpElement)
+                foreach (var element in listeElementsFiltrageCopy)
                 {
                     // A filter element with a ToBeDefined value is a parameter that the user must
                     // fill in before the query can run.
@@ -1395,7 +1395,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
                 // TryCompleteFilter is only called when at least one parameter exists. A false
                 // result means the prompt was not completed, and the partly built filter is
                 // returned with _filtreAnnuler set.
-                if (estFiltreAvance && !AdvancedFilterParametersHelper.TryCompleteFilter(listeFiltreTmpElement, messageEcran, listChampsFiltragesTiersCopy, ref listFilterItemForTiersResultatConditionConstante))
+                if (estFiltreAvance && !AdvancedFilterParametersHelper.TryCompleteFilter(listeElementsFiltrageCopy, messageEcran, listChampsFiltragesTiersCopy, ref listFilterItemForTiersResultatConditionConstante))
                 {
                     _filtreAnnuler = true;
 
@@ -1417,7 +1417,7 @@ namespace Lanlavik.GC.GestionCom.Tiers
             // ElementsFiltrage is replaced by the copied elements, which hold any parameter values
             // that were just completed.
             filtreTiers.ElementsFiltrage.Clear();
-            filtreTiers.ElementsFiltrage.AddRange(listeFiltreTmpElement);
+            filtreTiers.ElementsFiltrage.AddRange(listeElementsFiltrageCopy);
 
             // Zone libres
             AjouterValeursZonesLibresAEntiteFiltrage(this.Filtres.UpdatingEntity.ListeValeursLibresTravauxTiers, filtreTiers);

@@ -142,7 +142,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieTaxeGazole
             if (this.ListeTaxeGazole.FilteredCount == 0)
             {
                 // Récupérer la liste des taxes déjà existante en base
-                List<TaxeGazole> listeTaxesTmp = this.UpdatingEntity.ListeTaxeGazole;
+                List<TaxeGazole> listeTaxesExistantes = this.UpdatingEntity.ListeTaxeGazole;
 
                 // Récupérer la liste des taxes de l'année
                 List<TaxeGazole> listeTaxesBDD = null;
@@ -156,7 +156,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieTaxeGazole
                 if (result.IsSuccess)
                 {
                     // Ajouter les mois manquant dans la liste
-                    List<TaxeGazole> listeTaxesAjoutees = TaxeGazoleRules.CompleterListeMois(listeTaxesTmp, listeTaxesBDD, this.AnneeCourante.Value, this.TransporteurId);
+                    List<TaxeGazole> listeTaxesAjoutees = TaxeGazoleRules.CompleterListeMois(listeTaxesExistantes, listeTaxesBDD, this.AnneeCourante.Value, this.TransporteurId);
 
                     // S'il y des taxes à ajouter
                     if (listeTaxesAjoutees.Count > 0)
