@@ -1383,8 +1383,8 @@ namespace Lanlavik.GC.GestionCom.Interop
                     return false;
                 }
 
-                var brtmp = InstanceFor<ExoComptaSocieUIService>().DonnerExerciceADate(parametres.SocieteId, parametres.Date.Date);
-                br.Merge(brtmp);
+                var brExercice = InstanceFor<ExoComptaSocieUIService>().DonnerExerciceADate(parametres.SocieteId, parametres.Date.Date);
+                br.Merge(brExercice);
                 if (!br.IsSuccess)
                 {
                     return false;
@@ -1392,7 +1392,7 @@ namespace Lanlavik.GC.GestionCom.Interop
 
                 // No fiscal year covers the date. The error names the rate, the company code and
                 // the date formatted as dd/MM/yy.
-                if (brtmp.Value == null)
+                if (brExercice.Value == null)
                 {
                     var brCodeSociete = DonnerCodeSocietePourId(parametres.SocieteId);
                     br.Merge(brCodeSociete);
@@ -1416,7 +1416,7 @@ namespace Lanlavik.GC.GestionCom.Interop
                 paramTVA.DossierId = parametres.SocieteId;
                 // The same company id is passed as both the file id and the company id.
                 paramTVA.EntrepriseId = parametres.SocieteId;
-                paramTVA.ExerciceId = brtmp.Value.Id;
+                paramTVA.ExerciceId = brExercice.Value.Id;
                 paramTVA.InclureInexistantSurExercice = false;
 
                 var resultat = ServiceProvider.Instance.GetService<ITvaServiceV2>().ChargerListeTVA(ExternalServicesHelper.ExternalContextV1, paramTVA);
