@@ -399,22 +399,22 @@ namespace Lanlavik.GC.GestionCom.TPV
                     CurrentItem.BeginEdit();
                     // The -1 sentinel stays when the base is zero and the typed total is not zero.
                     // No rate can be derived in that case, so the error branch is taken.
-                    decimal? remiseCalculeTEMP = -1;
+                    decimal? pourcentageRemiseCalcule = -1;
                     if (CurrentItem.MontantSansRemise != 0)
                     {
                         // With a footer base of 200 and a typed total of 150, this gives 100 * (1
                         // - 150/200) = 25 percent. A typed total above the base gives a negative
                         // rate, which falls through to the AugmenterMontantImpossible error.
-                        remiseCalculeTEMP = tauxDeRemiseMax * (valeurConstante - e.ProposedValue / CurrentItem.MontantSansRemise);
+                        pourcentageRemiseCalcule = tauxDeRemiseMax * (valeurConstante - e.ProposedValue / CurrentItem.MontantSansRemise);
                     }
                     else if (e.ProposedValue == 0)
                     {
-                        remiseCalculeTEMP = 0;
+                        pourcentageRemiseCalcule = 0;
                     }
 
-                    if (remiseCalculeTEMP >= 0)
+                    if (pourcentageRemiseCalcule >= 0)
                     {
-                        CurrentItem.PourcentageRemise = Convert.ToDouble(remiseCalculeTEMP, CultureInfo.InvariantCulture);
+                        CurrentItem.PourcentageRemise = Convert.ToDouble(pourcentageRemiseCalcule, CultureInfo.InvariantCulture);
                         // The amount is derived from the rate just stored and then rounded to two
                         // decimals. It is never taken from the difference between the two totals.
                         CurrentItem.MontantRemise = Math.Round(Math.RoundKind.Default, DocumentRules.CalculerMontantRemise((double)CurrentItem.PourcentageRemise, (decimal)CurrentItem.MontantSansRemise), 2);
