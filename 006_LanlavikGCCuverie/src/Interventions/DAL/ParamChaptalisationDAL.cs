@@ -42,8 +42,8 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                 {
                     using (DataAccessCommand cmd = session.CreateSqlCommand(req.ToString()))
                     {
-                        // The enum is stored by its resource id, and loading reads it back into
-                        // TypeAdditionEnum.
+                        // The enum is stored by its resource id (its code), and loading parses
+                        // that code back into TypeAdditionEnum.
                         cmd.SetParam("DernierTypeAddition", EnumHelper.GetResourceId(paramChaptalisation.DernierTypeAddition));
                         cmd.SetParam("DomaineId", CVInfos.RenvoyerDomaineId());
                         cmd.ExecuteNonQuery();
@@ -75,7 +75,7 @@ namespace Lanlavik.GC.Cuverie.Interventions.DAL
                         if (reader.Read())
                         {
                             br.Value = new ParamChaptalisation();
-                            br.Value.DernierTypeAddition = DataReaderHelper.GetEnumValue<TypeAdditionEnum>(reader, "DernierTypeAddition");
+                            br.Value.DernierTypeAddition = EnumHelper.GetValueOfEnum<TypeAdditionEnum>(DataReaderHelper.GetStringValue(reader, "DernierTypeAddition"));
                         }
                     }
                 }
