@@ -212,13 +212,14 @@ namespace Lanlavik.GC.Cuverie.Interventions
             BusinessResult br = new BusinessResult();
 
             TraçabiliteService traçabiliteService = new TraçabiliteService();
-            // Both the list and the visitor are created once, outside the loop. Interventions
-            // found for earlier contents stay in the list when the next content is processed.
-            List<Intervention> listeInterventions = new List<Intervention>();
-            VisiteurTraçabiliteListeMouvements visiteur = new VisiteurTraçabiliteListeMouvements();
 
             foreach (Contenu contenu in listeContenus)
             {
+                // The list and the visitor are created for each content, so the interventions
+                // of earlier contents are not recalculated again.
+                List<Intervention> listeInterventions = new List<Intervention>();
+                VisiteurTraçabiliteListeMouvements visiteur = new VisiteurTraçabiliteListeMouvements();
+
                 // This loads the full descendance of the content. Any failure stops the whole
                 // update before recalculation.
                 BusinessResult<Traça> brTraça = traçabiliteService.ChargerDescendanceComplete(contenu.Id);
