@@ -296,7 +296,7 @@ ORDER BY im.Code";
                 BusinessResult gesResult = new BusinessResult();
                 // The stack query gets its own result object, so its errors are merged instead of
                 // being written straight into br.
-                var listeContenusPilesDeBarriques = ChargerContenusListesPilesDeBarriques(filtre, contenuListeInfosACharger, contenantListeInfosACharger, gesResult);
+                var listeContenusPilesDeBarriques = ChargerContenusListesPilesDeBarriques(filtre, contenuListeInfosACharger, contenantListeInfosACharger, gesResult, contenantsListesParContenusIds);
 
                 br.Merge(gesResult);
 
@@ -328,12 +328,12 @@ ORDER BY im.Code";
         }
 
         /// <summary>
-        /// Errors are merged into the caller's br. The session completes only on success.
+        /// Errors are merged into the caller's br. The session completes only on success. Each
+        /// stack container is added to the caller's map under its contenu id.
         /// </summary>
-        private static List<ContenuListe> ChargerContenusListesPilesDeBarriques(ContenuListeLookupFilter filtre, ContenuListeInfosAChargerEnum contenuListeInfosACharger, ContenantListeInfosAChargerEnum contenantListeInfosACharger, BusinessResult br)
+        private static List<ContenuListe> ChargerContenusListesPilesDeBarriques(ContenuListeLookupFilter filtre, ContenuListeInfosAChargerEnum contenuListeInfosACharger, ContenantListeInfosAChargerEnum contenantListeInfosACharger, BusinessResult br, Dictionary<Guid, ContenantListe> contenantsListesParContenusIds)
         {
             var listeContenus = new List<ContenuListe>();
-            var contenantsListesParContenusIds = new Dictionary<Guid, ContenantListe>();
             if ((contenuListeInfosACharger & ContenuListeInfosAChargerEnum.Infos) != ContenuListeInfosAChargerEnum.Infos) return listeContenus;
 
             var result = StadeContenuDAL.ChargerStadesContenusADate(filtre.Date);
