@@ -132,6 +132,23 @@ namespace LanlavikGC.Tests.Part013
             Assert.Equal("C1 (1.50 hl), C2 (0.50 hl)", TransfertRules.DonnerDescriptionOrigines(transfert, provider, CultureInfo.InvariantCulture, out br));
         }
 
+        [Fact]
+        public void AFillingIntoAContentWhoseProductIsNotListedBooksNothing()
+        {
+            var depotId = Guid.NewGuid();
+            var contenu = new ContenuListe { Id = Guid.NewGuid(), ProduitId = Guid.NewGuid(), ContenantListe = new ContenantListe { LieuId = depotId } };
+            var fournisseur = new FournisseurCuverieMvtComptaMat();
+            fournisseur.ListeContenu.Add(contenu);
+            fournisseur.ListeInfosLieesEntrFisc.Add(new InfosLieesEntrFiscInterv { DepotId = depotId, EntrFisc = new Lanlavik.GC.ComptaMat.Parametre.EntrFisc { Id = Guid.NewGuid(), AdressePostale = new Lanlavik.GC.Common.AdressePostale { Pays = "ES" } } });
+            var intervention = new Intervention { TypeMvtId = Lanlavik.GC.Cuverie.CuverieCst.TypeMvt.Remplissage, Remplissage = new Remplissage() };
+            intervention.Remplissage.Destinations.Add(new MvtDetail { Id = Guid.NewGuid(), TypeMvtDetail = TypeMvtDetailEnum.Destination, ContenuApresMvtId = contenu.Id, Quantite = 100m });
+
+            var br = InterventionTransformation.VersMvtComptaMat(intervention, null, false, fournisseur);
+
+            Assert.True(br.IsSuccess);
+            Assert.Null(br.Value);
+        }
+
         private sealed class Provider : IInterventionsRulesDataProvider
         {
             private readonly Dictionary<Guid, ContenuListe> _contenus = new Dictionary<Guid, ContenuListe>();

@@ -545,7 +545,7 @@ namespace Lanlavik.GC.Cuverie.Interventions
             foreach (MvtDetail mvtDetail in intervention.Remplissage.Destinations)
             {
                 MvtDetailInfosComptaMat infosMvtDetailDest = listeInfosDestination.Find(mvt => GuidHelper.IsEqual(mvt.Id, mvtDetail.Id));
-                if (infosMvtDetailDest != null && !GuidHelper.IsNullOrEmpty(infosMvtDetailDest.EntrFiscId) &&
+                if (infosMvtDetailDest != null && !GuidHelper.IsNullOrEmpty(infosMvtDetailDest.EntrFiscId) && infosMvtDetailDest.ProduitUtilise != null &&
                     InterventionRules.EstProduitMouvementeRegistre(infosMvtDetailDest.ProduitUtilise.TypeProduitId, intervention.TypeMvtId))
                 {
                     detail = new Lanlavik.GC.ComptaMat.Declarations.MvtComptaMatDetail();
