@@ -149,6 +149,21 @@ namespace LanlavikGC.Tests.Part013
             Assert.Null(br.Value);
         }
 
+        [Fact]
+        public void ABottlingLargerThanTheWineInTheVatsIsAnError()
+        {
+            var a = new ContenuListe { Id = Guid.NewGuid(), QuantiteInitiale = 100m, ContenantListe = new ContenantListe { Code = "A", Capacite = 1000m } };
+            var b = new ContenuListe { Id = Guid.NewGuid(), QuantiteInitiale = 100m, ContenantListe = new ContenantListe { Code = "B", Capacite = 1000m } };
+            bool ouvrir;
+            var br = RepartitionVolumeContenantsRules.RepartirVolumeContenant(new List<Guid> { a.Id, b.Id }, 500m, 0m, new[] { a, b },
+                LibelleMvtRepartitionEnum.Produits, TitreRepartitionVolumeContenantEnum.Stock, Lanlavik.GC.GestionCom.Stock.StockCst.MvtStockSensCode.Sortie, out ouvrir);
+            Assert.False(br.IsSuccess);
+
+            br = RepartitionVolumeContenantsRules.RepartirVolumeContenant(new List<Guid> { a.Id }, 500m, 0m, new[] { a },
+                LibelleMvtRepartitionEnum.Produits, TitreRepartitionVolumeContenantEnum.Stock, Lanlavik.GC.GestionCom.Stock.StockCst.MvtStockSensCode.Sortie, out ouvrir);
+            Assert.False(br.IsSuccess);
+        }
+
         private sealed class Provider : IInterventionsRulesDataProvider
         {
             private readonly Dictionary<Guid, ContenuListe> _contenus = new Dictionary<Guid, ContenuListe>();

@@ -261,10 +261,11 @@ namespace Lanlavik.GC.Cuverie.Interventions
                 case LibelleMvtRepartitionEnum.AvancementEntree:
                     br.AddError(() => listeContenuId, BusinessErrorKindsGestionCom.Repartition.CapaciteInferieurVolumeEntree, BusinessErrorResGestionCom.Repartition.CapaciteInferieurVolumeEntree);
                     return br;
-                // Outgoing movements have no error for lack of volume, so the shortfall goes
-                // unreported.
+                // Outgoing movements and bottled products report that the tanks hold less than the
+                // volume to draw.
                 case LibelleMvtRepartitionEnum.AvancementSortie:
                 default:
+                    br.AddError(() => listeContenuId, BusinessErrorKindsGestionCom.Repartition.VolumeContenantInferieurVolumeMise, BusinessErrorResGestionCom.Repartition.VolumeContenantInferieurVolumeMise);
                     return br;
             }
         }
