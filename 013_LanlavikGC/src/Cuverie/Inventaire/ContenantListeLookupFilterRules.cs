@@ -124,13 +124,13 @@ namespace Lanlavik.GC.Cuverie.Inventaire
             valeurRetour |= (contenantListeLookupFilter.TypeContenantPileBarriques ? TypeContenantEnum.PileBarriques : TypeContenantEnum.LieuVinification);
             valeurRetour |= (contenantListeLookupFilter.TypeContenantLotBouteille ? TypeContenantEnum.LotBouteilles : TypeContenantEnum.LieuVinification);
             valeurRetour |= (contenantListeLookupFilter.TypeContenantLotBouteillesDegorgees ? TypeContenantEnum.LotBouteillesDegorgees : TypeContenantEnum.LieuVinification);
-            // Container groups are allowed only when no group filter is chosen; any other
-            // FiltreGroupeContenantEnum value drops GroupeContenants even if TypeContenantGroupe
-            // is true.
-            valeurRetour |= ((contenantListeLookupFilter.TypeContenantGroupe && filtreGroupeContenant == FiltreGroupeContenantEnum.AucunGroupeContenant) ? TypeContenantEnum.GroupeContenants : TypeContenantEnum.LieuVinification);
+            // Container groups are allowed only when no group filter is chosen or when groups are
+            // asked for; any other FiltreGroupeContenantEnum value drops GroupeContenants even if
+            // TypeContenantGroupe is true.
+            valeurRetour |= ((contenantListeLookupFilter.TypeContenantGroupe && (filtreGroupeContenant == FiltreGroupeContenantEnum.AucunGroupeContenant || filtreGroupeContenant == FiltreGroupeContenantEnum.AvecGroupe)) ? TypeContenantEnum.GroupeContenants : TypeContenantEnum.LieuVinification);
             // The same group condition also adds LieuElevage, so that bit follows the group flag
             // and not a flag of its own.
-            valeurRetour |= ((contenantListeLookupFilter.TypeContenantGroupe && filtreGroupeContenant == FiltreGroupeContenantEnum.AucunGroupeContenant) ? TypeContenantEnum.LieuElevage : TypeContenantEnum.LieuVinification);
+            valeurRetour |= ((contenantListeLookupFilter.TypeContenantGroupe && (filtreGroupeContenant == FiltreGroupeContenantEnum.AucunGroupeContenant || filtreGroupeContenant == FiltreGroupeContenantEnum.AvecGroupe)) ? TypeContenantEnum.LieuElevage : TypeContenantEnum.LieuVinification);
             return valeurRetour;
         }
     }

@@ -129,11 +129,10 @@ namespace Lanlavik.GC.Cuverie.Moulinette
 			retour |= contenantListeLookupFilter.TypeContenantPileBarriques ? TypeContenantEnum1270.PileBarriques : retour;
 			retour |= contenantListeLookupFilter.TypeContenantLotBouteille ? TypeContenantEnum1270.LotBouteille : retour;
 			retour |= contenantListeLookupFilter.TypeContenantLotBouteillesDegorgees ? TypeContenantEnum1270.LotBouteillesDegorgees : retour;
-			// Groupe and GroupeBacs are added only when no group filter is given; any other
-			// FiltreGroupeContenantEnum1270 value leaves both out even if TypeContenantGroupe is
-			// true.
-			retour |= contenantListeLookupFilter.TypeContenantGroupe && filtreGroupeContenant == FiltreGroupeContenantEnum1270.Aucun ? TypeContenantEnum1270.Groupe : retour;
-			retour |= contenantListeLookupFilter.TypeContenantGroupe && filtreGroupeContenant == FiltreGroupeContenantEnum1270.Aucun ? TypeContenantEnum1270.GroupeBacs : retour;
+			// Groupe and GroupeBacs are added when the group type is selected, unless the group
+			// filter asks for containers without groups.
+			retour |= contenantListeLookupFilter.TypeContenantGroupe && filtreGroupeContenant != FiltreGroupeContenantEnum1270.ContenantsSansGroupes ? TypeContenantEnum1270.Groupe : retour;
+			retour |= contenantListeLookupFilter.TypeContenantGroupe && filtreGroupeContenant != FiltreGroupeContenantEnum1270.ContenantsSansGroupes ? TypeContenantEnum1270.GroupeBacs : retour;
 
 			// The result always carries the Null flag, whatever the filter holds.
 			return retour;

@@ -25,6 +25,23 @@ namespace LanlavikGC.Tests.Part013.Cuverie
             Assert.Equal(new[] { retenu }, ContenuListeRules.FiltrerListeContenus(contenus, filtre).ToArray());
         }
 
+        // Asking the container lookup for containers with their groups keeps the group kinds that the filter selects;
+        // asking for containers without groups leaves them out.
+        [Fact]
+        public void ExtraireTypeContenant_KeepsTheGroupsWhenAskedWithGroups()
+        {
+            var filtre1270 = new Lanlavik.GC.Cuverie.Moulinette.ContenantListeLookupFilter1270();
+            Lanlavik.GC.Cuverie.Moulinette.ContenantListeLookupFilterRules1270.Initialiser(filtre1270);
+            var groupes1270 = Lanlavik.GC.Cuverie.Moulinette.TypeContenantEnum1270.Groupe | Lanlavik.GC.Cuverie.Moulinette.TypeContenantEnum1270.GroupeBacs;
+            Assert.Equal(groupes1270, Lanlavik.GC.Cuverie.Moulinette.ContenantListeLookupFilterRules1270.ExtraireTypeContenant(filtre1270, Lanlavik.GC.Cuverie.Moulinette.FiltreGroupeContenantEnum1270.AvecGroupe) & groupes1270);
+            Assert.Equal(0, (int)(Lanlavik.GC.Cuverie.Moulinette.ContenantListeLookupFilterRules1270.ExtraireTypeContenant(filtre1270, Lanlavik.GC.Cuverie.Moulinette.FiltreGroupeContenantEnum1270.ContenantsSansGroupes) & groupes1270));
+
+            var filtre = new ContenantListeLookupFilter();
+            ContenantListeLookupFilterRules.Initialiser(filtre);
+            Assert.True(ContenantListeLookupFilterRules.ExtraireTypeContenant(filtre, FiltreGroupeContenantEnum.AvecGroupe).HasFlag(Lanlavik.GC.Cuverie.Parametres.TypeContenantEnum.GroupeContenants));
+            Assert.False(ContenantListeLookupFilterRules.ExtraireTypeContenant(filtre, FiltreGroupeContenantEnum.ContenantsSansGroupes).HasFlag(Lanlavik.GC.Cuverie.Parametres.TypeContenantEnum.GroupeContenants));
+        }
+
         private static ContenuListe Contenu(Guid? famille, Guid? millesime)
         {
             return new ContenuListe { Id = Guid.NewGuid(), FamPdtId = famille, MillesimeId = millesime, QuantiteInitiale = 10m };
