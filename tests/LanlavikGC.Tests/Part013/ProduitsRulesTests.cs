@@ -87,6 +87,16 @@ namespace LanlavikGC.Tests.Part013
         }
 
         [Fact]
+        public void AnAdditionalOrCleaningProductStillInStockCannotBeMadeUnusable()
+        {
+            var enBase = new PdtAdditionnel { GestionStock = true };
+            var modifie = new PdtAdditionnel { GestionStock = true, Inutilisable = true };
+            Assert.True(ProduitAdditionnelRules.ControlerProduitAvecNotionStock(enBase, modifie, 0).IsSuccess);
+            Assert.False(ProduitAdditionnelRules.ControlerProduitAvecNotionStock(enBase, modifie, 12.5).IsSuccess);
+            Assert.False(ProduitEntretienRules.ControlerProduitReference(new ProduitEntretien { GestionStock = true, Inutilisable = true }, 12.5).IsSuccess);
+        }
+
+        [Fact]
         public void CellarProductLookupHidesGrapesAndKeepsChosenTypes()
         {
             var vin = new CuvProduit { TypeProduitId = "VIN" };

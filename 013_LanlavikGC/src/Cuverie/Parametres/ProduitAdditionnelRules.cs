@@ -115,9 +115,11 @@ namespace Lanlavik.GC.Cuverie.Parametres
                     {
                         if (produitAdditionnelAVerifier.GestionStock == false)
                         {
-                            // Only the missing stock management is reported; a product marked
-                            // unusable with stock management still on produces no error here.
                             br.AddError<bool>(() => produitAdditionnelAVerifier.GestionStock, Common.BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire, ErreursCommunesCV.GestionStockObligatoire);
+                        }
+                        if (produitAdditionnelAVerifier.Inutilisable)
+                        {
+                            br.AddError<bool>(() => produitAdditionnelAVerifier.Inutilisable, GestionCom.BusinessErrorKindsGestionCom.Produit.ProduitPossedantStock, GestionCom.BusinessErrorResGestionCom.Produit.ProduitPossedantStock);
                         }
                     }
                 }

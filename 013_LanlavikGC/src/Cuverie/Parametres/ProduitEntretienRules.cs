@@ -83,9 +83,11 @@ namespace Lanlavik.GC.Cuverie.Parametres
                 {
                     if (produitEntretienAVerifier.GestionStock == false)
                     {
-                        // As with additives, an unusable product is only an error when stock
-                        // management is also off.
                         br.AddError<bool>(() => produitEntretienAVerifier.GestionStock, Common.BusinessErrorKindsCommon.ErreursCommunes.DonneeObligatoire, ErreursCommunesCV.GestionStockObligatoire);
+                    }
+                    if (produitEntretienAVerifier.Inutilisable)
+                    {
+                        br.AddError<bool>(() => produitEntretienAVerifier.Inutilisable, GestionCom.BusinessErrorKindsGestionCom.Produit.ProduitPossedantStock, GestionCom.BusinessErrorResGestionCom.Produit.ProduitPossedantStock);
                     }
                 }
             }
