@@ -143,9 +143,9 @@ namespace Lanlavik.GC.GestionCom.Compta
                 }
                 else
                 {
-                    // If this fails, the company cache added above stays filled while the standard
-                    // cache stays empty. A later call finds the company entry and never retries
-                    // the standard list.
+                    // If this fails, the company cache added above is taken out again, so a later
+                    // call loads both lists anew.
+                    ActiviteAnalytiqueCache.RemoveByTechnicalKey(Data.EntityKey.Create(criteres.Exercice));
                     br.Merge(Data.BusinessResultHelper.CreateFrom<List<ActiviteAnalytiqueV1>>(resultEtalon, BusinessErrorKindsGestionCom.ListeParamComptable.ActiviteInexistant));
                 }
             }
