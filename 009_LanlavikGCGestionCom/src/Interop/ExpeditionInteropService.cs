@@ -81,23 +81,23 @@ namespace Lanlavik.GC.GestionCom.Interop
 					//only if was OK
 					if (br.IsSuccess && retourExterne != retourInterne)
 					{
-						//change NrExpedition with retourInterne;
+						//change NrExpedition with retourExterne;
 						foreach (DocumentInformationExpedition docInfoExp in listeDocumentInformation)
 						{
-							// Documents keep the local number even when the external store returns
-							// a different one.
-							docInfoExp.NrExpedition = retourInterne;
+							// Documents take the number that the external store returned.
+							docInfoExp.NrExpedition = retourExterne;
 						}
 
 						//update documents information expeditions
 						DocumentInteropServiceProxy.Instance.MiseAJourInformationsExpedition(listeDocumentInformation, out br3);
+						br.Merge(br3);
 					}
 				}
 
 			}
 
-			// The local number is returned whatever the external save returned or reported.
-			return retourInterne;
+			// The external number is returned once the external save succeeded, else the local one.
+			return br.IsSuccess ? retourExterne : retourInterne;
 		}
 
 
