@@ -803,14 +803,16 @@ namespace Lanlavik.GC.GestionCom.Produits
                 if ((infosASupprimer & ProduitBaseChargementEnum.ProduitDescription) == ProduitBaseChargementEnum.ProduitDescription)
                     produitBase.ListeProduitDescriptionNullable = null;
 
-                // Price and accounting lists are emptied, not set to null, so
-                // DonnerInfosManquantes still sees them as loaded. For prices, _dicProdTarifCateg
-                // is not reset either.
+                // The price list is emptied and its loaded categories forgotten, so
+                // DonnerInfosManquantes asks for the prices again.
                 if ((infosASupprimer & ProduitBaseChargementEnum.ProduitTarif) == ProduitBaseChargementEnum.ProduitTarif && produitBase.ListeProduitTarifNullable != null)
+                {
                     produitBase.ListeProduitTarifNullable.Clear();
+                    _dicProdTarifCateg.Remove(produitBase.Id);
+                }
 
-                if ((infosASupprimer & ProduitBaseChargementEnum.ProduitInfosComptables) == ProduitBaseChargementEnum.ProduitInfosComptables && produitBase.ListeProduitInfosComptablesNullable != null)
-                    produitBase.ListeProduitInfosComptablesNullable.Clear();
+                if ((infosASupprimer & ProduitBaseChargementEnum.ProduitInfosComptables) == ProduitBaseChargementEnum.ProduitInfosComptables)
+                    produitBase.ListeProduitInfosComptablesNullable = null;
 
                 if ((infosASupprimer & ProduitBaseChargementEnum.Stock) == ProduitBaseChargementEnum.Stock)
                     produitBase.ListeStockNullable = null;

@@ -65,6 +65,23 @@ namespace LanlavikGC.Tests.Part009
         }
 
         [Fact]
+        public void InvalidatedAccountingInfoOfACachedProductIsAskedAgainFromTheNativeModule()
+        {
+            var produit = new ProduitBase { Id = Guid.NewGuid(), ListeProduitInfosComptablesNullable = new List<ProduitInfosComptables> { new ProduitInfosComptables() } };
+            var service = new ProduitBaseUIService();
+            service.AjouterElement(produit);
+
+            BusinessResult br;
+            Assert.Same(produit, service.DonnerProduitBaseInfosParId(produit.Id, ProduitBaseChargementEnum.ProduitInfosComptables, out br));
+            Assert.True(br.IsSuccess);
+
+            service.InvaliderElement(produit.Id, ProduitBaseChargementEnum.ProduitInfosComptables);
+            // The native module that holds the accounting info does not run here.
+            var e = Assert.Throws<InvalidOperationException>(() => service.DonnerProduitBaseInfosParId(produit.Id, ProduitBaseChargementEnum.ProduitInfosComptables, out br));
+            Assert.Contains("native connector", e.Message);
+        }
+
+        [Fact]
         public void CachedArticlesAskedByIdAreGivenOnceEachWithoutAskingTheNativeModule()
         {
             var article = new Article { ProduitId = Guid.NewGuid(), Code = "ART" };
