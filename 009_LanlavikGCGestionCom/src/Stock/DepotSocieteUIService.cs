@@ -150,12 +150,12 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <returns></returns>
         public BusinessResult<DepotSociete> DonnerDepotSocieteEntreeApplication()
         {
-            // Both key parts use SocieteEntreeAppliId, so this looks up the depot whose id equals
-            // the entry company's id.
+            // The depot is the entry company's only depot; a company with several depots (or none)
+            // gives no element.
             var ds = new DepotSociete
             {
                 SocieteId = UIContextBase<InfosDossierUIContext>.DefaultContext.SocieteEntreeAppliId,
-                DepotId = UIContextBase<InfosDossierUIContext>.DefaultContext.SocieteEntreeAppliId
+                DepotId = DonnerDepotIdSiUnSeulDepotPourUneSociete(UIContextBase<InfosDossierUIContext>.DefaultContext.SocieteEntreeAppliId, out BusinessResult br)
             };
             return DonnerElement(EntityKey.Create(ds));
         }
