@@ -166,6 +166,10 @@ namespace Lanlavik.GC.GestionCom.Compta
                     }
                     else
                     {
+                        // The company accounts cached above are taken out again, so a later call
+                        // loads both lists anew.
+                        _compteCache.RemoveByTechnicalKey(EntityKey.Create(criteres.Exercice));
+                        _compteIdCache.RemoveByTechnicalKey(EntityKey.Create(criteres.Exercice));
                         businessResult.Merge(resultat.CreateFrom(BusinessErrorKindsGestionCom.ListeParamComptable.CompteInexistant));
                     }
 

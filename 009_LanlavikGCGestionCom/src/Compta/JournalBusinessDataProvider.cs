@@ -103,9 +103,6 @@ namespace Lanlavik.GC.GestionCom.Compta
                 {
                     // création du cache.
                     Cache<string, Journal> cacheJournauxEtalon = new Cache<string, Journal>();
-                    // If the regular list loaded but this call fails, the regular cache is kept
-                    // while no standard cache exists for the year, and a later request does not
-                    // retry this call.
                     _journalEtalonCache.Add(EntityKey.Create(criteres.Exercice), cacheJournauxEtalon);
 
                     // on ajoute nos journaux dans le cache.
@@ -118,6 +115,9 @@ namespace Lanlavik.GC.GestionCom.Compta
                 }
                 else
                 {
+                    // If the regular list loaded but this call fails, the regular cache is taken
+                    // out again, so a later request loads both lists anew.
+                    _journalCache.RemoveByTechnicalKey(EntityKey.Create(criteres.Exercice));
                     businessResult.Merge(
                         BusinessResultHelper.CreateFrom(
                             resultEtalon,

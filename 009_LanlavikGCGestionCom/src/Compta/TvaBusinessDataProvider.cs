@@ -122,8 +122,9 @@ namespace Lanlavik.GC.GestionCom.Compta {
 						tvaEtalonSocieteCache.Add(tva.Code, tva);
 					}
 				} else {
-					// On failure here the regular cache is already filled, but the overall result
-					// reports an error and callers get no list for this call.
+					// On failure here the regular cache already filled is taken out again, so the
+					// overall result reports an error and a later call loads both lists anew.
+					_tvaCache.RemoveByTechnicalKey(EntityKey.Create(criteres.Exercice));
 					result.Merge(BusinessResultHelper.CreateFrom(resultTvaEtalonCompta, BusinessErrorKindsGestionCom.ListeParamComptable.TvaInexistant));
 				}
 			}
