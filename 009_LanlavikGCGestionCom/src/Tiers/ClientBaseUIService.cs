@@ -152,10 +152,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         private static ClientChargementEnum DonnerInfosManquantesEntete(ClientBase clientBase, ClientChargementEnum infosACharger)
         {
             ClientChargementEnum infosManquantes = ClientChargementEnum.None;
-            // CLIENT is flagged as missing only when it was NOT requested and Code is null, the
-            // reverse of the other groups; a Code nulled by InvaliderElement(CLIENT) is therefore
-            // refetched only on calls that leave CLIENT out.
-            if (((infosACharger & ClientChargementEnum.Base) == 0) && clientBase.Code == null)
+            // The base part, like the other groups, is missing when it was requested and Code is
+            // null, as InvaliderElement(Base) leaves it.
+            if (((infosACharger & ClientChargementEnum.Base) == ClientChargementEnum.Base) && clientBase.Code == null)
             {
                 infosManquantes |= ClientChargementEnum.Base;
             }

@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using Lanlavik.Data;
 using Lanlavik.GC.GestionCom.Import.Connecteurs;
+using Lanlavik.GC.GestionCom.Tiers;
 using Xunit;
 
 namespace LanlavikGC.Tests.Part009
@@ -28,6 +30,19 @@ namespace LanlavikGC.Tests.Part009
             };
 
             Assert.Equal(4, sessions.Distinct(new DistinctItemComparer()).Count());
+        }
+
+        [Fact]
+        public void CachedClientWhoseBasePartWasClearedGoesBackToTheCustomerModuleWhenTheBaseIsAsked()
+        {
+            var client = new ClientBase { Id = Guid.NewGuid(), Code = "CLI1" };
+            var service = new ClientBaseUIService();
+            service.AjouterElement(client);
+            service.InvaliderElement(client.Id, ClientChargementEnum.Base);
+
+            // No native customer module is connected here, so reaching it throws.
+            BusinessResult br;
+            Assert.Throws<InvalidOperationException>(() => service.DonnerClientBaseParId(client.Id, ClientChargementEnum.Base, out br));
         }
     }
 }
