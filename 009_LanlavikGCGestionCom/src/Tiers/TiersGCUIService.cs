@@ -15,10 +15,10 @@ namespace Lanlavik.GC.GestionCom.Tiers
         where TParams : class, ITiersGCLookupFilter
     {
         /// <summary>
-        /// A single static description is shared per closed generic type, with application scope,
-        /// so each combination of type arguments gets its own cache that lives across folders.
+        /// A single static description is shared per closed generic type, with folder scope,
+        /// so each combination of type arguments gets its own cache for each folder.
         /// </summary>
-        private static CacheDescription<TKey, TEntity> _tiersGCCacheDescription = new CacheDescription<TKey, TEntity>(ObjectScope.Application);
+        private static CacheDescription<TKey, TEntity> _tiersGCCacheDescription = new CacheDescription<TKey, TEntity>(ObjectScope.Dossier);
 
         /// <summary>
         /// Each derived service applies its own filter parameters and reports errors through br.
