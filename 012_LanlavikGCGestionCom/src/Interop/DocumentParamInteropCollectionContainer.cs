@@ -11,9 +11,10 @@ namespace Lanlavik.GC.GestionCom.Interop
         private List<DocumentParamInterop> _items = new List<DocumentParamInterop>();
 
         /// <summary>
-        /// Only XmlSerializer carries this list; without DataMember, data-contract output omits it.
+        /// Has XmlArray and DataMember, so this list is carried under both XML and DataContract serialization.
         /// </summary>
         [XmlArray]
+        [DataMember]
         public List<DocumentParamInterop> Items
         {
             get

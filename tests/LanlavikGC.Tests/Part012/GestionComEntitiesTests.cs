@@ -10,6 +10,7 @@ using Lanlavik.GC.GestionCom.Concerto.Enums;
 using Lanlavik.GC.GestionCom.Documents;
 using Lanlavik.GC.GestionCom.Expeditions;
 using Lanlavik.GC.GestionCom.Import.PartenaireCodeOnLine;
+using Lanlavik.GC.GestionCom.Interop;
 using Lanlavik.GC.GestionCom.Produits;
 using Lanlavik.GC.GestionCom.Stock;
 using Xunit;
@@ -106,6 +107,19 @@ namespace LanlavikGC.Tests.Part012
             serializer.WriteObject(flux, new QuantiteReferentielChaptalisation { Quantite = 2m, DateDebut = new DateTime(2020, 1, 1), DateFin = new DateTime(2024, 12, 31) });
             flux.Position = 0;
             Assert.Equal(new DateTime(2024, 12, 31), ((QuantiteReferentielChaptalisation)serializer.ReadObject(flux)).DateFin);
+        }
+
+        [Fact]
+        public void DocumentParametersKeepTheirItemsOverTheWire()
+        {
+            var serializer = new DataContractSerializer(typeof(DocumentParamInteropCollectionContainer));
+            var conteneur = new DocumentParamInteropCollectionContainer();
+            conteneur.Items.Add(new DocumentParamInterop { SocieteId = "S1", ArticlePortId = "PORT" });
+            var flux = new MemoryStream();
+            serializer.WriteObject(flux, conteneur);
+            flux.Position = 0;
+            var recu = (DocumentParamInteropCollectionContainer)serializer.ReadObject(flux);
+            Assert.Equal("PORT", Assert.Single(recu.Items).ArticlePortId);
         }
     }
 }
