@@ -1,7 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using Lanlavik.GC.GestionCom.Divers;
+using Lanlavik.GC.GestionCom.Divers.Archive;
+using Lanlavik.GC.GestionCom.Divers.Archive.Meta;
 using Lanlavik.Data;
 using Lanlavik.GC.Common;
 using Lanlavik.IO;
@@ -10,8 +14,12 @@ using Xunit;
 
 namespace LanlavikGC.Tests.Part013
 {
-    public class ArchiveRulesTests : IArchiveExerciceDataProvider
+    public class ArchiveRulesTests : IArchiveExerciceDataProvider, IInfosApplicationProvider
     {
+        public string NomApplication { get { return "GC"; } }
+
+        public string VersionApplication { get { return "1.0"; } }
+
         public BusinessResult<string> DonnerCodeEntreprise(Guid entrepriseFacturanteId)
         {
             return new BusinessResult<string> { Value = "C01" };
@@ -50,6 +58,28 @@ namespace LanlavikGC.Tests.Part013
                     Assert.Equal("BA7816BF8F01CFEA414140DE5DAE2223B00361A396177A9CB410FF61F20015AD", empreintes["Site.csv"]);
                 }
             }
+        }
+
+        [Fact]
+        public void ArchiveIndexHoldsEveryLookupSetItsColumnsReferTo()
+        {
+            var exercice = new ArchiveExerciceListe
+            {
+                Code = "2024",
+                DateIntervaleExercice = new DateTimeInterval { StartDate = new DateTime(2024, 1, 1), EndDate = new DateTime(2024, 12, 31) },
+                DateArchive = new DateTime(2025, 1, 15),
+            };
+            var description = (ArchiveDescription)typeof(ArchiveDescriptionHelper)
+                .GetMethod("InitialiserArchiveDescription", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { exercice, this, "C01", "Domaine", "ADMIN" });
+
+            var cles = description.Content.SpecialValues.Select(s => s.Key).ToList();
+            foreach (var colonne in description.Content.Files.SelectMany(f => f.Columns).Where(c => c.SpecialValueSet != null))
+            {
+                Assert.Contains(colonne.SpecialValueSet, cles);
+            }
+            // The treatment report file writes a type as its number on four digits.
+            Assert.Contains(description.Content.SpecialValues.Single(s => s.Key == "TreatmentType").Values, v => v.Key == "2001");
         }
     }
 }

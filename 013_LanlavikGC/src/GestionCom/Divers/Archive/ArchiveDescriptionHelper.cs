@@ -7,6 +7,7 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
     using Lanlavik.GC.GestionCom.Divers.Archive.Meta;
     using Lanlavik.GC.GestionCom.Entities;
     using Lanlavik.IO;
+    using Lanlavik.Progiciel.Data.Treatment;
     using System;
     using System.Collections.Generic;
     using System.Globalization;
@@ -399,6 +400,19 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive
                             new SpecialValue { Key = "TPV", Value = ApplicationResources.Instance.GetString($"{_resourceContext}.CorrespondanceTPV") },
                         },
                     },
+                    // A treatment type is written to the treatment report file as its number (its
+                    // sortOrder, else its value) on four digits, so it is keyed the same way here.
+                    new SpecialValueSet
+                    {
+                        Key = _correspondanceTreatmentType,
+                        Values = new List<SpecialValue>(
+                            Enum.GetValues(typeof(CommonCst.GCTreatmentTypeEnum)).Cast<CommonCst.GCTreatmentTypeEnum>().Select(e => new SpecialValue
+                            {
+                                Key = (EnumHelper.GetValueDescription(e)?.sortOrder ?? (int)e).ToString(CultureInfo.CurrentCulture).PadLeft(4, '0'),
+                                Value = e.GetResourceString(),
+                            })),
+                    },
+                    CreerSpecialValueSet<TreatmentState>(_correspondanceTreatmentState),
                 },
             };
 
