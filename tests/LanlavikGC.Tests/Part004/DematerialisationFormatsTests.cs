@@ -125,6 +125,18 @@ namespace LanlavikGC.Tests.Part004
         }
 
         [Fact]
+        public void BourgogneGrapePurchaseInSuspensionTakesTheSuspendedFabricationTag()
+        {
+            var ligne = new DRMBalanceIterationBALAN
+            {
+                DetentionDroit = ParametreCst.DetentionDroitCode.Suspendu, Sens = ParametreCst.MvtComptaMatSens.Entree.GetDataValue(),
+            };
+
+            Assert.Equal(CodeBaliseEnum.A97_Fabrications_QTEPR_EnduitActuel, DematerialisationBourgogneRules.DonnerBaliseOperationUnitaireEntree(ligne,
+                ParametreCst.MvtComptaMatNature.AchatvrgeCithareprisemouMob, false, false, false, false, false, ParametreCst.StatutDeclarantEnum.Recoltant));
+        }
+
+        [Fact]
         public void CielLabelOfAWineStillInProductionIsEditable()
         {
             Guid entrFiscId = Guid.NewGuid();

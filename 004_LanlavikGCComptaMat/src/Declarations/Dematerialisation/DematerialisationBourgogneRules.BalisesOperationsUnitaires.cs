@@ -123,16 +123,11 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
 		{
 			if (String.Equals(ligne.DetentionDroit, DetentionDroitCode.Suspendu, StringComparison.OrdinalIgnoreCase))
 			{
-				// Under suspended duty, an exit gets three candidate codes while an entry gets
-				// only two. The third candidate is therefore absent for an entry.
-				if (String.Equals(ligne.Sens, MvtComptaMatSens.Sortie.GetDataValue(), StringComparison.OrdinalIgnoreCase))
-				{
-					return DonnerBaliseUnitaireRNV(statutDeclarant, CodeBaliseEnum.A97_Fabrications_QTEPR_EnduitActuel, CodeBaliseEnum.A534_OperationUnitaire_Fabrication_QTEPR_EnduitActuel, CodeBaliseEnum.A768_Fabrication_Qte_EnduitActuel);
-				}
-				return DonnerBaliseUnitaireRNV(statutDeclarant, CodeBaliseEnum.A115_Fabrications_QTEPR_EntitreActuel, CodeBaliseEnum.A518_OperationUnitaire_Fabrication_QTEPR_EntitreActuel);
+				// Under suspended duty, an entry or an exit gets the three suspended candidates.
+				return DonnerBaliseUnitaireRNV(statutDeclarant, CodeBaliseEnum.A97_Fabrications_QTEPR_EnduitActuel, CodeBaliseEnum.A534_OperationUnitaire_Fabrication_QTEPR_EnduitActuel, CodeBaliseEnum.A768_Fabrication_Qte_EnduitActuel);
 			}
-			// A duty-paid fabrication has no tag and returns 0.
-			return 0;
+			// A duty-paid fabrication gets the duty-paid codes, with no third candidate.
+			return DonnerBaliseUnitaireRNV(statutDeclarant, CodeBaliseEnum.A115_Fabrications_QTEPR_EntitreActuel, CodeBaliseEnum.A518_OperationUnitaire_Fabrication_QTEPR_EntitreActuel);
 		}
 
 		private static CodeBaliseEnum DonnerBaliseOperationUnitairePerte(DRMBalanceIterationBALAN ligne, StatutDeclarantEnum statutDeclarant)
