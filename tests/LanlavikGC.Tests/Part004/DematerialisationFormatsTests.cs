@@ -107,6 +107,25 @@ namespace LanlavikGC.Tests.Part004
         }
 
         [Fact]
+        public void IntersudSuspendedMutageExitIsDeclaredAsMutageAndCommercialHandlingIsNot()
+        {
+            var mutage = new DRMBalanceIterationBALAN
+            {
+                DetentionDroit = ParametreCst.DetentionDroitCode.Suspendu, Sens = ParametreCst.MvtComptaMatSens.Sortie.GetDataValue(),
+                NatureMvt = ParametreCst.MvtComptaMatNature.Mutage.GetDataValue(),
+            };
+            var manipulation = new DRMBalanceIterationBALAN
+            {
+                DetentionDroit = ParametreCst.DetentionDroitCode.Suspendu, Sens = ParametreCst.MvtComptaMatSens.Sortie.GetDataValue(),
+                NatureMvt = ParametreCst.MvtComptaMatNature.ManipulationCommerciale.GetDataValue(),
+            };
+
+            Assert.Equal(DRMDematActualysCst.TypeMouvement.Mutage, DematerialisationIntersudRules.DonnerTypeMouvementVinAlc(mutage));
+            Assert.Equal(CodeBaliseEnum.MUTAGE, mutage.CodeBalise);
+            Assert.NotEqual(DRMDematActualysCst.TypeMouvement.Mutage, DematerialisationIntersudRules.DonnerTypeMouvementVinAlc(manipulation));
+        }
+
+        [Fact]
         public void CsvFileHasTheHeaderThenOneLinePerRow()
         {
             byte[] csv = DematerialisationCSVRules.CreerCsv(new List<string[]> { new[] { "A1", "recolte" } }, new[] { "Code", "Type" });

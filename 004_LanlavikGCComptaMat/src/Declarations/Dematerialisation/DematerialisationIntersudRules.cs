@@ -1329,7 +1329,7 @@ namespace Lanlavik.GC.ComptaMat.Declarations.Dematerialisation
         /// <returns>True si la nature du mouvement est le mutage</returns>
         private static bool EstSortieMutage(DRMBalanceIterationBALAN iteration)
         {
-            return string.Equals(iteration.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.ManipulationCommerciale), StringComparison.OrdinalIgnoreCase);
+            return string.Equals(iteration.NatureMvt, EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.Mutage), StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
