@@ -129,8 +129,8 @@ namespace Lanlavik.GC.Common
             {
                 Stop();
                 _millisecondes = 0;
-                OnTick();
                 _estTempsEcoule = true;
+                OnTick();
             }
         }
         #endregion Méthodes privées
