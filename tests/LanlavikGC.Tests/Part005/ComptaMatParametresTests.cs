@@ -91,6 +91,16 @@ namespace LanlavikGC.Tests.Part005
             Assert.Null(view.Entity.Dt);
         }
 
+        // The regional settings screen greys the publisher's own settings and leaves the user's own ones editable.
+        [Fact]
+        public void Rule_PublisherRegionalSettingsAreReadOnlyAndUserDefinedOnesEditable()
+        {
+            var editeur = new Lanlavik.GC.ComptaMat.Parametre.SaisieParametresRegionaux.ParamRegionView { Entity = new ParamRegion { EstParamRegionLanlavik = true } };
+            var utilisateur = new Lanlavik.GC.ComptaMat.Parametre.SaisieParametresRegionaux.ParamRegionView { Entity = new ParamRegion { EstParamRegionLanlavik = false } };
+            Assert.Equal(Lanlavik.Rights.RightType.ReadOnly, editeur.ComposantGriseRightType);
+            Assert.Equal(Lanlavik.Rights.RightType.Enabled, utilisateur.ComposantGriseRightType);
+        }
+
         // Validating one wine's tax-entity line reports its missing tax entity once, however many such views were opened.
         [Fact]
         public void Rule_AMissingTaxEntityIsReportedOnceWhateverTheNumberOfViews()

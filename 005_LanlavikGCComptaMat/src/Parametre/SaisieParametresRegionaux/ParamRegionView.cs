@@ -175,12 +175,12 @@ namespace Lanlavik.GC.ComptaMat.Parametre.SaisieParametresRegionaux {
         [DependOn("EstParamRegionLanlavik")]
         public RightType ComposantGriseRightType {
             get {
-                // Publisher-supplied settings leave the component enabled; user-defined settings
-                // make it read-only.
+                // Publisher-supplied settings make the component read-only; user-defined settings
+                // leave it enabled.
                 if (EstParamRegionLanlavik.Value) {
-                    return RightType.Enabled;
+                    return RightType.ReadOnly;
                 }
-                return RightType.ReadOnly;
+                return RightType.Enabled;
             }
         }
     }
