@@ -46,8 +46,8 @@ namespace Lanlavik.GC.GestionCom.Interop
 			int retourInterne = 0;
 			int retourExterne = 0;
 
-			// The local store is saved first (false flag); its number is the one the documents
-			// receive.
+			// The local store is saved first (false flag); the documents receive its number until
+			// the committed save below returns its own.
 			retourInterne = ServiceProviderHelper<IExpeditionService>.Instance.Sauver(expedition, false, fusionExpedition, listeDocumentSupprimes, out br2);
 			br.Merge(br2);
 
