@@ -144,6 +144,25 @@ namespace LanlavikGC.Tests.Part013
             Assert.Equal("EXT2", Assert.Single(csv).CodeExterne);
         }
 
+        /// <summary>Updating a stored supplier keeps its free-zone values that the import does not carry, next to the imported ones.</summary>
+        [Fact]
+        public void Job_ReceptionTiers_FournisseurExistantGardeSesZonesLibres()
+        {
+            Guid zoneGardee = Guid.NewGuid(), zoneImportee = Guid.NewGuid();
+            var fournisseur = new Lanlavik.GC.GestionCom.Import.FournisseurAImporter { TypeDenomination = Lanlavik.CFGIP.General.Parametres.Tiers.TypeDenomination.Entreprise, Entreprise = new Entreprise(), ListeValeursZonesLibresTiers = new ListeValeursZonesLibresTiers() };
+            fournisseur.ListeValeursZonesLibresTiers.ValeursZonesLibres.Add(new ValeurZoneLibreTiers { ZoneLibreId = zoneImportee, TypeZoneLibre = TypeZoneLibreTiersEnum.Alpha, ValeurTexte = "importee" });
+            fournisseur.AdressesLivraisons.Add(new AdresseLivraison());
+            var fournisseurSaisie = new FournisseurSaisie { Id = Guid.NewGuid(), Code = "F1", ListeValeursZonesLibresTiers = new ListeValeursZonesLibresTiers() };
+            fournisseurSaisie.ListeValeursZonesLibresTiers.ValeursZonesLibres.Add(new ValeurZoneLibreTiers { ZoneLibreId = zoneGardee, TypeZoneLibre = TypeZoneLibreTiersEnum.Alpha, ValeurTexte = "gardee" });
+
+            typeof(ReceptionDonneesTiersConnecteurRules).GetMethod("FournisseurAImporterVersFournisseurSaisie", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .Invoke(null, new object[] { fournisseur, fournisseurSaisie, "FR", TypeConnecteurEnum.Hub });
+
+            var valeurs = fournisseurSaisie.ListeValeursZonesLibresTiers.ValeursZonesLibres;
+            Assert.Equal("gardee", Assert.Single(valeurs, v => v.ZoneLibreId == zoneGardee).ValeurTexte);
+            Assert.Equal("importee", Assert.Single(valeurs, v => v.ZoneLibreId == zoneImportee).ValeurTexte);
+        }
+
         /// <summary>A communication campaign's checks (name, sender, addresses) and the name of its recipients file.</summary>
         [Fact]
         public void Job_CampagneCommunication_ControleEtNomFichier()

@@ -2355,8 +2355,9 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs
                 }
             }
 
-            // The imported free-zone values are copied into a new list before the merge below.
-            if (fournisseur.ListeValeursZonesLibresTiers != null)
+            // Without an existing list, the imported free-zone values are copied into a new list
+            // before the merge below; an existing list is kept and merged.
+            if (fournisseur.ListeValeursZonesLibresTiers != null && fournisseurSaisie.ListeValeursZonesLibresTiers == null)
             {
                 fournisseurSaisie.ListeValeursZonesLibresTiers = new ListeValeursZonesLibresTiers();
                 fournisseurSaisie.ListeValeursZonesLibresTiers.ValeursZonesLibres.AddRange(fournisseur.ListeValeursZonesLibresTiers.ValeursZonesLibres);
