@@ -124,10 +124,15 @@ namespace Lanlavik.GC.GestionCom.Stock
                         return resultat;
                     }
 
-                    // Find returns null when no catalogue entry carries this reserve code, and
-                    // reading Code then throws a NullReferenceException, so every reserve product
-                    // must be linked to a product.
-                    string codeProduitGC = listeVinAlc.Find(v => string.IsNullOrEmpty(v.CodeVCI) == false && string.Equals(v.CodeVCI, produitVCI.Code)).Code;
+                    // A reserve product that no catalogue entry carries as its reserve code is
+                    // reported as an unknown product code.
+                    VinAlc vinAlcGC = listeVinAlc.Find(v => string.IsNullOrEmpty(v.CodeVCI) == false && string.Equals(v.CodeVCI, produitVCI.Code));
+                    if (vinAlcGC == null)
+                    {
+                        resultat.AddError(BusinessErrorKindsGestionCom.Produit.ProduitInexistant, BusinessErrorResGestionCom.Produit.CodeProduitInexistant, produitVCI.Code);
+                        return resultat;
+                    }
+                    string codeProduitGC = vinAlcGC.Code;
                     Produit produitGC = produitService.ChargerProduitParCode(codeProduitGC, out gestionErreurProduit);
                     resultat.Merge(gestionErreurProduit);
                     if (resultat.IsSuccess == false)
