@@ -364,7 +364,7 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
         public static void Ajouter(Inventaire inventaire, BusinessResult businessResult)
         {
             BusinessResult br = new BusinessResult();
-            using (GCDataAccessSession session = new GCDataAccessSession(businessResult, typeof(InventaireDAL)))
+            using (GCDataAccessSession session = new GCDataAccessSession(br, typeof(InventaireDAL)))
             {
                 using (DataAccessCommand commande = session.CreateSqlCommand("INSERT INTO GCGestCom.Inventaire " +
                             "( Id,DomaineId,TypeInventaireId,NrPiece,Dt,DtSysteme,Commentaire,DetentionDroitId,TypeArtInventaireId,EstValorisationPmpa,SocieteId,MvtStockId,MvtComptaMatId,InventaireFinCpgId, EstStockParEtatFiscal,TypeEditionId,Observations ) " +
