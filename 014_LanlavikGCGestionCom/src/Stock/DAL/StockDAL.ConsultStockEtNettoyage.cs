@@ -17,10 +17,6 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
     {
         public static List<ConsultStockElement> DonnerListeConsultStockElementSuivantProduitId(Guid ProduitId, Guid? societeId, Guid? depotId, ConsultStockParam parametre, int numDernierePageChargee, out bool autresPagesACharger, out DateTime dtDerniereEcriture, BusinessResult businessResult)
         {
-            // Called first to finalise the sorting criteria list before anything reads it; a null
-            // parametre would fail here before the reload below is reached.
-            ConsultStockRules.DonnerListeCriteresTriFinaux(parametre.CriteresTri);
-
             autresPagesACharger = false;
             dtDerniereEcriture = DateTime.MinValue;
 
@@ -61,6 +57,10 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                     return null; // inutile sans param du module
                 }
             }
+
+            // Finalises the sorting criteria list of the given or reloaded parameters before
+            // anything reads it.
+            ConsultStockRules.DonnerListeCriteresTriFinaux(parametre.CriteresTri);
             #endregion préparation ConsultStockRequete
 
             using (GCDataAccessSession session = new GCDataAccessSession(businessResult, typeof(StockDAL)))
