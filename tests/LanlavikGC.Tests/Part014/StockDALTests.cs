@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Reflection;
 using Lanlavik.GC.GestionCom.Produits;
+using Lanlavik.GC.GestionCom.Stock;
 using Lanlavik.GC.GestionCom.Stock.DAL;
 using Xunit;
 
@@ -29,6 +31,21 @@ namespace LanlavikGC.Tests.Part014
             // or visibility.
             Assert.DoesNotContain(" OR pdt.TypeProduitId = ", where);
             Assert.Contains("pdt.TypeProduitId IN ( '" + ProduitCst.TypeProduit.CUVE_PRODUIT_OENOLOGIQUE + "' , ", where);
+        }
+
+        [Fact]
+        public void Job_StockQueryForAManufacturedProductWithNoCriterionChosenKeepsOnlyTheFamilyCriterion()
+        {
+            var requete = new ConsultStockRequete
+            {
+                ConsultStockCritere = null,
+                ConsultStockCriteresInfo = new ConsultStockCriteresInfo { ConsultStockTypeProduit = ConsultStockTypeProduit.ProduitFabrique },
+            };
+            MethodInfo methode = typeof(StockDAL).GetMethod("ConstruireListeCriteresPourAutresArticles", BindingFlags.NonPublic | BindingFlags.Static);
+
+            var criteres = (List<ConsultStockCritere>)methode.Invoke(null, new object[] { requete });
+
+            Assert.Equal(new List<ConsultStockCritere> { ConsultStockCritere.FamillePdt }, criteres);
         }
     }
 }

@@ -237,10 +237,10 @@ namespace Lanlavik.GC.GestionCom.Stock.DAL
                 // pour si l'utilisateur a selelectionne les lots, on doit aussi ajoute le produit pour pouvoir eventuelle filtrer le produit
                 if (requete.ConsultStockCritere.Value == ConsultStockCritere.Lot)
                     listeCriteres.Add(ConsultStockCritere.Produit);
-            }
 
-            // on l'ajoute dans la liste
-            listeCriteres.Add(requete.ConsultStockCritere.Value);
+                // on l'ajoute dans la liste
+                listeCriteres.Add(requete.ConsultStockCritere.Value);
+            }
 
             return listeCriteres;
         }
