@@ -95,12 +95,11 @@ namespace Lanlavik.GC.GestionCom.Assistance
         }
 
         /// <summary>
-        /// Executes the Cancel command even though the name suggests OK, so callers using it close
-        /// the dialog without the OK result.
+        /// Executes the Ok command, so callers using it close the dialog with the OK result.
         /// </summary>
         public void DeclencherSortieOK()
         {
-            UICommands.Cancel.Execute(null, this);
+            UICommands.Ok.Execute(null, this);
         }
 
         /// <summary>
