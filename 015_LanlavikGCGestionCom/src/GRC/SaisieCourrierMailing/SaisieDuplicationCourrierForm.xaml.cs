@@ -72,10 +72,8 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieCourrierMailing
         /// </summary>
         public void FermerFenetre(bool valide)
         {
-            // Close runs before the dialog result is set, so whatever reads DialogResult sees Ok
-            // or Cancel depending on valide, not on how the window was closed.
-            this.Close();
-
+            // The dialog result is set before the window closes, so closing handlers and the
+            // caller read Ok or Cancel depending on valide, not on how the window was closed.
             if (valide)
             {
                 this.DialogResult = Lanlavik.Windows.DialogResult.Ok;
@@ -84,6 +82,8 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieCourrierMailing
             {
                 this.DialogResult = Lanlavik.Windows.DialogResult.Cancel;
             }
+
+            this.Close();
         }
     }
 }
