@@ -73,10 +73,8 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieCourrierMailing
         /// </summary>
         public void FermerFenetre(bool valide)
         {
-            // Closes first, then records Ok or Cancel from valide, the same way the copy dialog
+            // Records Ok or Cancel from valide before closing, the same way the copy dialog
             // does.
-            this.Close();
-
             if (valide)
             {
                 this.DialogResult = Lanlavik.Windows.DialogResult.Ok;
@@ -85,6 +83,8 @@ namespace Lanlavik.GC.GestionCom.GRC.SaisieCourrierMailing
             {
                 this.DialogResult = Lanlavik.Windows.DialogResult.Cancel;
             }
+
+            this.Close();
         }
     }
 }
