@@ -105,9 +105,16 @@ namespace Lanlavik.GC.GestionCom.Mail
             // on force la recherche contact a vrai qd on charge les mails d'une liste de tiers sinon on veut les destinataires
             if (!EnumerableHelper.IsNullOrEmpty(idsTiers))
             {
-                // The lookup result is read without checking IsSuccess, so a failed lookup that
-                // returns a null Value throws here.
-                foreach (KeyValuePair<Guid, string> keyValue in envoiEmailModule.ChargerAdresseEmailTiers(idsTiers).Value)
+                // A failed lookup is returned as the send's failed result, before the window opens.
+                BusinessResult<Dictionary<Guid, string>> brAdresses = envoiEmailModule.ChargerAdresseEmailTiers(idsTiers);
+                if (!brAdresses.IsSuccess)
+                {
+                    BusinessResult<Message> brEchec = new BusinessResult<Message>();
+                    brEchec.Merge(brAdresses);
+                    return brEchec;
+                }
+
+                foreach (KeyValuePair<Guid, string> keyValue in brAdresses.Value)
                 {
                     // Only customers or suppliers that have an address in their record are kept;
                     // those with a null address are left out of the narrowed list.
