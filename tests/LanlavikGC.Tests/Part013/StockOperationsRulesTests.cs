@@ -43,6 +43,28 @@ namespace LanlavikGC.Tests.Part013
             return produit;
         }
 
+        private static InfosLieesEntrFisc EntrepotAvecCampagne(FournisseurAncetreMvtBase fournisseur)
+        {
+            var infos = new InfosLieesEntrFisc { EntrepotFiscal = new EntrFisc { Id = Guid.NewGuid(), AdressePostale = new AdressePostale() } };
+            infos.AjouterCampagne(new Campagne { Id = Guid.NewGuid(), DtDebut = new DateTime(2023, 8, 1), DtFin = new DateTime(2024, 7, 31) });
+            fournisseur.ListeInfosLieesEntrFisc.Add(infos);
+            return infos;
+        }
+
+        [Fact]
+        public void ChampagneEnrichmentBooksTheVolumeGainInBulkLikeItsStockLine()
+        {
+            var fournisseur = new FournisseurChaptalisationMvtComptaMat { PieceReference = "C1", EstContexteChampenois = true, EstModuleRegistreDeCaveActif = true };
+            EntrepotAvecCampagne(fournisseur);
+            var vin = ProduitVin(fournisseur);
+            var chaptalisation = new Chaptalisation { Dt = new DateTime(2024, 5, 2), ProduitManipuleId = vin.Id, VolumeAvantChapta = 100m, VolumeApresChapta = 102m, TavApresChapta = 11m };
+
+            MvtComptaMat mvt = ChaptalisationTransformation.VersMvtComptaMat(chaptalisation, fournisseur, out BusinessResult erreurs);
+            MvtComptaMatDetail gain = Assert.Single(mvt.Details);
+            Assert.Equal(2m, gain.Volume);
+            Assert.Equal(TypeConditionnementEnum.Vrac, gain.TypeConditionnementId);
+        }
+
         [Fact]
         public void CoupageEntersTheBlendAndTakesOutItsWines()
         {

@@ -230,7 +230,7 @@ namespace Lanlavik.GC.GestionCom.Stock
                 MvtComptaMatNatureId = EnumHelper.GetDataValue(ParametreCst.MvtComptaMatNature.Cst11),
                 EtatFiscalLogeId = ParametreCst.EtatFiscalLogeCode.Aucun,
                 TypeContenantId = EnumHelper.GetDataValue(ParametreCst.TypeContenant.Cst01),
-                TypeConditionnementId = TypeConditionnementEnum.CubitainerOund30L,
+                TypeConditionnementId = TypeConditionnementEnum.Vrac,
                 Degre = Convert.ToDouble(entiteATransformer.TavApresChapta)
             };
             // Quantite copies Volume, so both hold the gain; the invariant culture keeps the
