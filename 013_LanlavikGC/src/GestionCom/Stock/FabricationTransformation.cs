@@ -147,14 +147,11 @@ namespace Lanlavik.GC.GestionCom.Stock
                 // L'état de la fabrication est Nsync si le produit est un sortiFab et qu'il est loge en barrique
                 if (conditionnementFourn != null && produitFourn != null && conditionnementFourn.Loge && !produitFourn.IndicationLot)
                 {
-                    // This writes EtatSynchroId on the parent line, not the child. Each component
-                    // therefore overwrites the parent's state, and the last component in
-                    // Fourniture decides the final value.
-                    mvtStockDetPere.EtatSynchroId = StockCst.EtatSynchroMvtStock.NSync;
+                    mvtStockDetFils.EtatSynchroId = StockCst.EtatSynchroMvtStock.NSync;
                 }
                 else
                 {
-                    mvtStockDetPere.EtatSynchroId = StockCst.EtatSynchroMvtStock.ASync;
+                    mvtStockDetFils.EtatSynchroId = StockCst.EtatSynchroMvtStock.ASync;
                 }
 
                 // Same rule as the parent: an entered quantity wins, otherwise it is VolUtilise
