@@ -66,6 +66,24 @@ namespace LanlavikGC.Tests.Part013
         }
 
         [Fact]
+        public void CellarSaleLinesPointToTheirMovement()
+        {
+            var fournisseur = new FournisseurAncetreMvtBase { PieceReference = "V1" };
+            EntrepotAvecCampagne(fournisseur);
+            var bouteille = new Conditionnement { Id = Guid.NewGuid(), Code = "BT", Volume = 0.75m, Loge = true };
+            fournisseur.DicoConditionnement[bouteille.Id] = bouteille;
+            var produit = new Produit { Id = Guid.NewGuid(), Code = "BT75" };
+            fournisseur.DicoProduit[produit.Id] = produit;
+            var vente = new RegistreCaveVente { Dt = new DateTime(2024, 5, 2), MvtComptaMatNatureId = ParametreCst.MvtComptaMatNature.Cst11 };
+            vente.ListeVenteRegistreCaveDetail.Add(new RegistreCaveVenteDetail { Quantite = 6, ProduitDetail = new StockProduit { Id = produit.Id, CondiId = bouteille.Id, UniteStockId = StockCst.UniteStockCode.Quantite,
+                DetentionDroitId = ParametreCst.DetentionDroitCode.Suspendu, EtatFiscalId = ParametreCst.EtatFiscalLogeCode.Aucun } });
+
+            BusinessResult<MvtComptaMat> result = RegistreCaveAchatVenteTransformation.VersMvtComptaMat(vente, fournisseur);
+            Assert.NotEqual(Guid.Empty, result.Value.Id);
+            Assert.Equal(result.Value.Id, Assert.Single(result.Value.Details).MvtComptaMatId);
+        }
+
+        [Fact]
         public void CoupageEntersTheBlendAndTakesOutItsWines()
         {
             var fournisseur = new FournisseurCoupageMvtComptaMat();

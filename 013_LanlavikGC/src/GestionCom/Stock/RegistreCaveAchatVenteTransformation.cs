@@ -29,12 +29,14 @@ namespace Lanlavik.GC.GestionCom.Stock
             var mvtComptaMat = new MvtComptaMat();
             var resultat = new BusinessResult<MvtComptaMat>();
             resultat.Value = mvtComptaMat;
+            // Drawn first so that the lines carry it; the header takes it only once a line exists.
+            Guid mvtComptaMatId = Guid.NewGuid();
 
             // on gère les lignes détails
             foreach (RegistreCaveVenteDetail registreCaveVenteDetail in mvtAchatVente.ListeVenteRegistreCaveDetail)
             {
                 // on transforme la ligne
-                BusinessResult<MvtComptaMatDetail> resMvtDetail = VersMvtComptatMatDetail(mvtAchatVente, fournisseurDonnees, mvtComptaMat.Id, registreCaveVenteDetail);
+                BusinessResult<MvtComptaMatDetail> resMvtDetail = VersMvtComptatMatDetail(mvtAchatVente, fournisseurDonnees, mvtComptaMatId, registreCaveVenteDetail);
                 resultat.Merge(resMvtDetail);
 
                 // si il y a une erreur on stoppe le traitement
@@ -70,7 +72,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             if (mvtComptaMat.Details.Count != 0)
             {
                 // Initialisation des éléments de l'entête
-                mvtComptaMat.Id = Guid.NewGuid();
+                mvtComptaMat.Id = mvtComptaMatId;
                 // A movement title number is added to the piece reference only when a title type
                 // is set and is not AUCUN; otherwise the provider's reference is used unchanged.
                 // The detail lines apply the same rule to TypeTitreMvtId.
