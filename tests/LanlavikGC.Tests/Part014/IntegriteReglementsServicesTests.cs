@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data.SqlClient;
+using System.Reflection;
 using System.ServiceModel;
 using Lanlavik.Data;
 using Lanlavik.GC.GestionCom.Divers;
@@ -13,7 +14,7 @@ using Xunit;
 namespace LanlavikGC.Tests.Part014
 {
     // The integrity-check, cash-movement, refund and year-archiving services, reached over the hosted server: each query reports the
-    // unreachable database.
+    // unreachable database. The archive lines' column widths are checked on rows built here.
     [Collection("GCServer")]
     public class IntegriteReglementsServicesTests
     {
@@ -36,6 +37,16 @@ namespace LanlavikGC.Tests.Part014
             var faute = Assert.Throws<FaultException<ExceptionDetail>>(() => ServiceProviderHelper<IArchiveExerciceService>.Instance
                 .ArchiverListeExercice(new List<ArchiveExerciceListe> { exercice }));
             Assert.Equal(typeof(SqlException).FullName, faute.Detail.Type);
+        }
+
+        [Fact]
+        public void Rule_ArchiveHistoOpeSPDocDetail_PadsTheIdToAGuidAndTheOperationTypeToFiveLikeTheDocumentFile()
+        {
+            string[] ligne = { Guid.NewGuid().ToString(), "MOD", "PRIX", Guid.NewGuid().ToString(), "2024-03-01 10:00:00", "ADMIN", "12.5" };
+            Type dal = typeof(ArchiveExerciceService).Assembly.GetType("Lanlavik.GC.GestionCom.Divers.Archive.DAL.ArchiveEntiteHistoOpeSPDocDetailDAL");
+            dal.GetMethod("FormaterLigne", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Activator.CreateInstance(dal, true), new object[] { ligne });
+            Assert.Equal(36, ligne[0].Length);
+            Assert.Equal("MOD  ", ligne[1]);
         }
 
         [Fact]

@@ -40,11 +40,11 @@ namespace Lanlavik.GC.GestionCom.Divers.Archive.DAL
         {
             if (elements[0] != null)
             {
-                elements[0] = elements[0].PadRight(5);
+                elements[0] = elements[0].PadRight(36);
             }
             if (elements[1] != null)
             {
-                elements[1] = elements[1].PadRight(36);
+                elements[1] = elements[1].PadRight(5);
             }
             if (elements[2] != null)
             {
