@@ -155,7 +155,7 @@ namespace Lanlavik.GC.GestionCom.Stock
             var ds = new DepotSociete
             {
                 SocieteId = UIContextBase<InfosDossierUIContext>.DefaultContext.SocieteEntreeAppliId,
-                DepotId = DonnerDepotIdSiUnSeulDepotPourUneSociete(UIContextBase<InfosDossierUIContext>.DefaultContext.SocieteEntreeAppliId, out BusinessResult br)
+                DepotId = DonnerDepotIdSiUnSeulDepotPourUneSociete(UIContextBase<InfosDossierUIContext>.DefaultContext.SocieteEntreeAppliId, out _)
             };
             return DonnerElement(EntityKey.Create(ds));
         }
