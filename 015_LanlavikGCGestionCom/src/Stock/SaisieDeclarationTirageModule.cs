@@ -56,10 +56,14 @@ namespace Lanlavik.GC.GestionCom.Stock
                         Lanlavik.GC.GestionCom.BusinessErrorKindsGestionCom.ImpressionDeclarationFinDeTirage.ErreurEntrFisc,
                         Lanlavik.GC.GestionCom.BusinessErrorResGestionCom.ImpressionDeclarationFinDeTirage.ErreurEntrFisc);
                 }
+                // An empty start or end date is reported as a business error and nothing is printed.
+                if (!e.EntityView.CurrentItem.DateDebut.HasValue || !e.EntityView.CurrentItem.DateFin.HasValue)
+                {
+                    e.EntityView.CheckBusinessError(BusinessErrorKindsCommon.ErreursCommunes.DateObligatoire, BusinessErrorResCommon.ErreursCommunes.DateObligatoire);
+                    return;
+                }
                 using (ImpressionDeclarationTirage impression = new ImpressionDeclarationTirage())
                 {
-                    // The start and end dates are read with Value, so both must be set before
-                    // printing.
                     e.EntityView.CheckBusinessResult(impression.Imprimer(e.EntityView.CurrentItem.EntrFiscId, e.EntityView.CurrentItem.DateDebut.Value, e.EntityView.CurrentItem.DateFin.Value));
                 }
             }
