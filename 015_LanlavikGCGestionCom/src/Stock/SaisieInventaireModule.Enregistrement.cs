@@ -247,12 +247,12 @@ namespace Lanlavik.GC.GestionCom.Stock
                 bool erreurLotPresent = false;
                 string listeArticlesLotNonPresent = string.Empty;
 
-                // The line checks run first; e.Success reflects them before the missing-lot check
-                // is merged, so a lot error alone still fails the result afterwards.
+                // The line checks run first, then the missing-lot check is merged; e.Success
+                // reflects both, so a lot error alone fails the save.
                 resultEnregistrement.Merge(this.ControlerLignesPourEnregistrement(ref erreurLotPresent, ref listeArticlesLotNonPresent));
-                e.Success = resultEnregistrement.IsSuccess;
 
                 resultEnregistrement.Merge(this.GererErreurLotPresent(erreurLotPresent, listeArticlesLotNonPresent));
+                e.Success = resultEnregistrement.IsSuccess;
 
                 if (resultEnregistrement.IsSuccess)
                 {
