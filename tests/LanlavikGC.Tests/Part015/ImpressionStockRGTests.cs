@@ -1,3 +1,4 @@
+using System;
 using Lanlavik.GC.Common;
 using Lanlavik.GC.GestionCom.Stock;
 using Lanlavik.GC.GestionCom.Stock.Impressions;
@@ -17,6 +18,14 @@ namespace LanlavikGC.Tests.Part015
             public string Champ(string nom)
             {
                 var args = new NeedFieldDataCommandArgs { Field = new ReportField { Kind = FieldKind.SimpleField, Name = nom, DataType = DataType.Alphanumeric } };
+                NeedFieldData(args);
+                return args.DataValue.AlphanumericData;
+            }
+
+            public string ChampDeLigne(int ligne, string nom)
+            {
+                NeedIteration(new NeedIterationCommandArgs { Iteration = new ReportIteration { Name = "ARTICLE" }, OccurrenceNumber = ligne });
+                var args = new NeedFieldDataCommandArgs { Field = new ReportField { Kind = FieldKind.IteratingField, Name = nom, DataType = DataType.Alphanumeric } };
                 NeedFieldData(args);
                 return args.DataValue.AlphanumericData;
             }
@@ -41,6 +50,25 @@ namespace LanlavikGC.Tests.Part015
             finally
             {
                 moteur.ImpressionStockChampUniqueCache.Clear();
+            }
+        }
+
+        [Fact]
+        public void LaColonneValeurDUnCritereCaracteristiqueImprimeLaValeurDuCritereEtNonLIdDuProduit()
+        {
+            var moteur = new Moteur();
+            moteur.ImpressionStockChampUniqueCache.Clear();
+            moteur.ImpressionStockIterationARTICLECache.Clear();
+            moteur.ImpressionStockChampUniqueCache.Add(new ImpressionStockChampUnique { ZZCRITERETRI1 = StockCst.ImpressionStockTriNotionEnum.Caracteristique });
+            moteur.ImpressionStockIterationARTICLECache.Add(new ImpressionStockIterationARTICLE { Id = 1, ProduitId = Guid.NewGuid(), LibCritereTri1 = "ROUGE" });
+            try
+            {
+                Assert.Equal("ROUGE", moteur.ChampDeLigne(1, "VALEURCRITERETRI1"));
+            }
+            finally
+            {
+                moteur.ImpressionStockChampUniqueCache.Clear();
+                moteur.ImpressionStockIterationARTICLECache.Clear();
             }
         }
     }

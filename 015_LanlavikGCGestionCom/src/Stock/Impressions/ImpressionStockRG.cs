@@ -778,15 +778,14 @@ namespace Lanlavik.GC.GestionCom.Stock.Impressions
 						da.AlphanumericData = libCritTri1;
 					}
 					break;
-				// The value column differs from the label column only for a characteristic
-				// criterion. There the lookup key is the product id written with the invariant
-				// culture rather than the criterion text, so the output does not depend on the
-				// user's culture. The vintage wording is applied as in CRITERETRI1.
+				// The value column prints the row's criterion value, looked up as in CRITERETRI1,
+				// also for a characteristic criterion. The vintage wording is applied as in
+				// CRITERETRI1.
 				case "VALEURCRITERETRI1":
 					string valeurCritTri1;
 					if (this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI1 == ImpressionStockTriNotionEnum.Caracteristique)
 					{
-						valeurCritTri1 = this.RechercheLibelleCaracteristique(this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI1CAR, this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI1, Convert.ToString(this.detailAImprimer.ProduitId, CultureInfo.InvariantCulture));
+						valeurCritTri1 = this.RechercheLibelleCaracteristique(this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI1CAR, this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI1, this.detailAImprimer.LibCritereTri1);
 					}
                     else
 					{
@@ -832,7 +831,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Impressions
 					string valeurCritTri2;
 					if (this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI2 == ImpressionStockTriNotionEnum.Caracteristique)
 					{
-						valeurCritTri2 = this.RechercheLibelleCaracteristique(this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI2CAR, this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI2, Convert.ToString(this.detailAImprimer.ProduitId, CultureInfo.InvariantCulture));
+						valeurCritTri2 = this.RechercheLibelleCaracteristique(this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI2CAR, this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI2, this.detailAImprimer.LibCritereTri2);
 					}
 					else
 					{
@@ -878,7 +877,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Impressions
 					string valeurCritTri3;
 					if (this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI3 == ImpressionStockTriNotionEnum.Caracteristique)
 					{
-						valeurCritTri3 = this.RechercheLibelleCaracteristique(this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI3CAR, this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI3, Convert.ToString(this.detailAImprimer.ProduitId, CultureInfo.InvariantCulture));
+						valeurCritTri3 = this.RechercheLibelleCaracteristique(this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI3CAR, this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI3, this.detailAImprimer.LibCritereTri3);
 					}
 					else
 					{
@@ -924,7 +923,7 @@ namespace Lanlavik.GC.GestionCom.Stock.Impressions
 					string valeurCritTri4;
 					if (this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI4 == ImpressionStockTriNotionEnum.Caracteristique)
 					{
-						valeurCritTri4 = this.RechercheLibelleCaracteristique(this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI4CAR, this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI4, Convert.ToString(this.detailAImprimer.ProduitId, CultureInfo.InvariantCulture));
+						valeurCritTri4 = this.RechercheLibelleCaracteristique(this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI4CAR, this.ImpressionStockChampUniqueCache.Values.ElementAt(0).ZZCRITERETRI4, this.detailAImprimer.LibCritereTri4);
 					}
 					else
 					{
