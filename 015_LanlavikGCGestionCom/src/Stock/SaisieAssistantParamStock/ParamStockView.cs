@@ -42,7 +42,7 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieAssistantParamStock
 
         /// <summary>
         /// The handlers are attached to static property descriptors, so each new view adds another
-        /// subscription to the same shared events.
+        /// subscription to the same shared events; each handler acts only for its own view.
         /// </summary>
         public ParamStockView () : base()
         {
@@ -61,6 +61,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieAssistantParamStock
         /// </summary>
         private void ParamStockViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<ParamStock, ParamStockView> e)
         {
+            if (e.EntityView != this)
+                return;
             // Les valeurs des propriétés booléennes sont modifées par le pattern MVVM au cours de il est complété.
             // Il faut pouvoir calculer les valeurs des propriétés de choix avant le chargement de l'accueil.
 
@@ -105,6 +107,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieAssistantParamStock
         /// </summary>
         private void TypeGestStockTirBouProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ParamStock, ParamStockView, StockCst.TypeGestStockTirBouEnum> e)
         {
+            if (e.EntityView != this)
+                return;
             switch (e.CurrentValue)
             {
                 case StockCst.TypeGestStockTirBouEnum.GestConditionnements :    
@@ -142,6 +146,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieAssistantParamStock
         // Overcontrôle des CAPS
         private void TypeCapsStockPhyProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ParamStock, ParamStockView, StockCst.TypeCapsStockPhyEnum> e)
         {
+            if (e.EntityView != this)
+                return;
             // The two tax status flags are kept mutually exclusive: each choice sets one flag and
             // clears the other.
             switch (e.CurrentValue)
@@ -168,6 +174,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieAssistantParamStock
         /// </summary>
         private void ParamStockViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<ParamStock, ParamStockView> e)
         {
+            if (e.EntityView != this)
+                return;
             // Each .Value throws if the flag is null, so all three flags must be set before
             // validation.
             ParamStockRules.ControlerGestionTireBouche(this.GestStockTirBou.Value, this.AutoStockVinCondiCuvee.Value, this.UtilArtGererStockTirBou.Value, e.BusinessResult);
