@@ -314,9 +314,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
 		/// <param name="e">Arguments de l'événement</param>
 		private void DepotIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<Degorgement, DegorgementView, Guid> e)
 		{
-			// The company id is set from the depot id as it stands here, and the location becomes
-			// invalid once the depot changes.
-			e.EntityView.SocieteId = e.CurrentValue;
+			// The location becomes invalid once the depot changes; the company stays the one chosen
+			// with the depot.
 			e.EntityView.EmplacementId = null;
 
 			if (!e.EntityView.ListeDegorgementLiqueurMCRDetail.IsEmpty)
