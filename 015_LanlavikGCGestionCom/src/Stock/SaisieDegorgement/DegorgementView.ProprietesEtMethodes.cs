@@ -128,17 +128,17 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
         /// </summary>
         private void MettreAJourVisibiliteTableauxLiqueurMCR()
         {
-            // The visibilities are crossed: MCR only shows the liqueur table and liqueur only
-            // shows the MCR table. Every other addition type hides both.
+            // MCR only shows the MCR table and liqueur only shows the liqueur table. Every other
+            // addition type hides both.
             if (this.TypeAddition == TypeAdditionEnum.MCRSeule)
-            {
-                this.MCRVisibility = Visibility.Collapsed;
-                this.LiqueurVisibility = Visibility.Visible;
-            }
-            else if (this.TypeAddition == TypeAdditionEnum.LiqueurSeule)
             {
                 this.MCRVisibility = Visibility.Visible;
                 this.LiqueurVisibility = Visibility.Collapsed;
+            }
+            else if (this.TypeAddition == TypeAdditionEnum.LiqueurSeule)
+            {
+                this.MCRVisibility = Visibility.Collapsed;
+                this.LiqueurVisibility = Visibility.Visible;
             }
             else
             {
