@@ -166,11 +166,10 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
                                 // Gestion du millesime (VTT 150787, GC-11152)
                                 if (e.EntityView.ProduitUtilise == null || (e.EntityView.ProduitUtilise.TypeProduitId == ProduitCst.TypeProduit.PRODUIT_VIN_ALCOOL_VRAC && GuidHelper.IsNullOrEmpty(e.EntityView.MillesimeUtiliseId)))
                                 {
-                                    // The cast assumes MillesimeId has a value whenever it differs
-                                    // from the used vintage; a null there would throw.
+                                    // A product without vintage clears the used vintage.
                                     if (!GuidHelper.IsEqual(e.EntityView.ProduitHabille.MillesimeId, e.EntityView.MillesimeUtiliseId))
                                     { 
-                                        e.EntityView.MillesimeUtiliseId = (Guid)e.EntityView.ProduitHabille.MillesimeId;
+                                        e.EntityView.MillesimeUtiliseId = e.EntityView.ProduitHabille.MillesimeId;
                                     }
                                 }
 
@@ -179,9 +178,9 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieHabillage
                                 // no used product.
                                 if ((e.EntityView.ProduitUtilise == null || (e.EntityView.ProduitUtilise.TypeProduitId != ProduitCst.TypeProduit.PRODUIT_VIN_ALCOOL_VRAC && GuidHelper.IsNullOrEmpty(e.EntityView.CuveeUtiliseId))) && !GuidHelper.IsEqual(e.EntityView.ProduitHabille.CuveeId, e.EntityView.CuveeUtiliseId))
                                 {
-                                    // Same cast assumption as the vintage: CuveeId must have a
-                                    // value when it differs.
-                                    e.EntityView.CuveeUtiliseId = (Guid)e.EntityView.ProduitHabille.CuveeId;
+                                    // As for the vintage, a product without cuvee clears the used
+                                    // cuvee.
+                                    e.EntityView.CuveeUtiliseId = e.EntityView.ProduitHabille.CuveeId;
                                 }
 
                             }
