@@ -24,6 +24,9 @@ namespace Lanlavik.GC.GestionCom.Tiers {
 
         private void DefautProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CompteBancaireUI, CompteBancaireUIView, bool?> e)
         {
+            // Seuls les comptes de cette vue sont concernés
+            if (e.EntityView.ParentView != this)
+                return;
             // Mise à jour des autres comptes
             if(e.CurrentValue.HasValue)
             {
