@@ -311,6 +311,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
         /// <param name="e">Property changed event arguments</param>
         private void IbanPourSaisieMasqueProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CompteBancaireUI, CompteBancaireUIView, string> e)
         {
+            if (e.EntityView != this)
+                return;
+
             if (!e.EntityView.CompteBancaireCFGIP.IsEditing)
             {
                 e.EntityView.CompteBancaireCFGIP.BeginEdit();
