@@ -108,8 +108,9 @@ namespace Lanlavik.GC.GestionCom.Tiers.Lookup
                     break;
             }
 
-            // sélectionner l'élément nouvellement crée
-            CommitSelectionCommand.Execute(manager);
+            // sélectionner l'élément nouvellement crée (rien n'est validé sur Annuler)
+            if (result == DialogResult.Ok)
+                CommitSelectionCommand.Execute(manager);
         }        
     }
 }
