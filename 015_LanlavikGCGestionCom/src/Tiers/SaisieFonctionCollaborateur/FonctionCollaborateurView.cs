@@ -32,9 +32,7 @@ namespace Lanlavik.GC.GestionCom.Tiers.SaisieFonctionCollaborateur
             // Subscribed once, in the static constructor, so each new job function gets exactly
             // one fresh Id.
             FonctionCollaborateurViewInstance.SetDefaultValues += FonctionCollaborateurViewInstance_SetDefaultValues;
-            // A literal limit of 10, unlike the code, which takes its size from the shared
-            // constants.
-            LibelleProperty.MaxLength = 10;
+            LibelleProperty.MaxLength = CommonCst.TailleDonnees.LIBELLE_TAILLE;
             CodeProperty.MaxLength = CommonCst.TailleDonnees.CODE_INTERNE_TAILLE;
         }
         private static void FonctionCollaborateurViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<FonctionCollaborateur, FonctionCollaborateurView> e)
