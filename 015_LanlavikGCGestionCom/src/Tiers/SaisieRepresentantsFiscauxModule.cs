@@ -177,12 +177,11 @@ namespace Lanlavik.GC.GestionCom.Tiers
                         }
 
                         var businessResultInsertion = ServiceProviderHelper<IRepresentantFiscalService>.Instance.SauverRepresentantFiscal(RepresentantFiscal.Tiers, false);
-                        // This call runs before the insertion result is checked, so it happens
-                        // even if the service reported errors.
-                        TiersInteropServiceProxy.Instance.SauverRepresentantFiscal(RepresentantFiscal.Tiers.Id);
 
                         businessResult.Merge(businessResultInsertion);
                         if (!CheckBusinessResult(businessResult)) return;
+                        // The local copy is updated only once the service has saved the third party.
+                        TiersInteropServiceProxy.Instance.SauverRepresentantFiscal(RepresentantFiscal.Tiers.Id);
 
                         // A non-empty value returned by the service is the code assigned to the
                         // third party; it is written without starting an edit so the item is not
