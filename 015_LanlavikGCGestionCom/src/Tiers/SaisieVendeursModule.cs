@@ -190,9 +190,9 @@ namespace Lanlavik.GC.GestionCom.Tiers
                             {
                                 //On vide les erreurs après que le message a été récupéré :
                                 VendeurRules.SupprimerErreursSuppression(resultat);
-                                // The current item is used on the assumption that it is the
-                                // salesperson being deleted.
-                                VendeurView vendeurEnCours = CurrentItems.CurrentItem.Tiers;
+                                // A view over the salesperson being deleted, not the current item:
+                                // once it is removed, that is another salesperson or none.
+                                VendeurView vendeurEnCours = new VendeurView { Module = this, Entity = DeletedEntities[0].Tiers };
                                 //Si l'utilisateur valide on force l'inutilisable sinon
                                 //Inutilisable faux
                                 if (DialogBox.ShowMessage(msgAffiche, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
