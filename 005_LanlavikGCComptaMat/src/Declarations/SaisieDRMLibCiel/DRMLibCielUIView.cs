@@ -67,7 +67,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.SaisieDRMLibCiel
         public DRMLibCielUIView()
         {
 
-            // Instance handlers are attached in the constructor and never detached.
+            // Instance handlers are attached in the constructor and never detached; the events are
+            // shared by every row, so each handler acts only on its own view.
             DRMLibCielUIViewInstance.Validating += DRMLibCielUIViewInstance_Validating;
 
             DRMDematLibelleFiscalLookupModule.LookupEvents[LibelleFiscalProperty].Initialize += FiltrerLookupLibelleFiscal;
@@ -78,6 +79,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.SaisieDRMLibCiel
 
         private void DegreProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<DRMLibCielUI, DRMLibCielUIView, double?> e)
         {
+            if (e.EntityView != this)
+                return;
 
             // Bounds are inclusive: 0 and 100 pass, 100.01 fails. A null degree compares false on
             // both sides and is accepted.
@@ -89,6 +92,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.SaisieDRMLibCiel
 
         private void LibelleFiscalProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<DRMLibCielUI, DRMLibCielUIView, string> e)
         {
+            if (e.EntityView != this)
+                return;
             // Changing the fiscal label always replaces any degree typed earlier with the one
             // derived from the label, starting from 0 with an estimated container type.
             double? wNouveauDegre = DematerialisationRules.DonnerDegreDemat(0, LibelleFiscal, 
@@ -105,6 +110,8 @@ namespace Lanlavik.GC.ComptaMat.Declarations.SaisieDRMLibCiel
 
         void DRMLibCielUIViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<DRMLibCielUI, DRMLibCielUIView> e)
         {
+            if (e.EntityView != this)
+                return;
             // Whole-line rules run at validation against the line being edited and the label
             // details, with their errors merged into this result.
             e.BusinessResult.Merge(DRMLibCielUIRules.ControlerDRMLibCielUI(e.EntityView.UpdatingEntity, DRMDematLibelleFiscal));
