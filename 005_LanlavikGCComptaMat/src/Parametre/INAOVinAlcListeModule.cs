@@ -115,10 +115,24 @@ namespace Lanlavik.GC.ComptaMat.Parametre
 
         }
 
+        /// <summary>
+        /// Module actuellement abonné aux évènements statiques (la fenêtre est modale, un seul est ouvert à la fois).
+        /// </summary>
+        private static INAOVinAlcListeModule _instanceAbonnee;
+
         public INAOVinAlcListeModule()
         {
             CommunesProduction = new List<CommuneProduction>();
 
+            if (_instanceAbonnee != null)
+            {
+                FiltrerSurCommuneProperty.Changed -= _instanceAbonnee.FiltrerSurCommuneProperty_Changed;
+                TypeVinAlcView.TypeVinAlcViewInstance.Initialized -= _instanceAbonnee.TypeVinAlcViewInstance_Initialized;
+                INAOAppellationView.INAOAppellationViewInstance.Initialized -= _instanceAbonnee.INAOAppellationViewInstance_Initialized;
+                INAODenominationView.INAODenominationViewInstance.Initialized -= _instanceAbonnee.INAODenominationViewInstance_Initialized;
+                INAOProduitView.INAOProduitViewInstance.Initialized -= _instanceAbonnee.INAOProduitViewInstance_Initialized;
+            }
+            _instanceAbonnee = this;
             Manager.NeedCommandBindings += new EventHandler<GetCommandBindingsEventArgs>(Manager_NeedCommandBindings);
             FiltrerSurCommuneProperty.Changed += new EventHandler<UpdatablePropertyChangedEventArgs<INAOVinAlcListe, INAOVinAlcListeModule, bool>>(FiltrerSurCommuneProperty_Changed);
             TypeVinAlcView.TypeVinAlcViewInstance.Initialized += new EventHandler<EntityInstancePropertyInitializedEventArgs<TypeVinAlc, TypeVinAlcView>>(TypeVinAlcViewInstance_Initialized);
@@ -347,8 +361,8 @@ namespace Lanlavik.GC.ComptaMat.Parametre
         }
 
         /// <summary>
-        /// These four handlers are attached to static view instance properties, so the
-        /// subscriptions keep this module reachable after it is closed.
+        /// These four handlers are attached to static view instance properties; the next module
+        /// created detaches them, so only the last module opened stays reachable.
         /// </summary>
         private void INAOProduitViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<INAOProduit, INAOProduitView> e)
         {
