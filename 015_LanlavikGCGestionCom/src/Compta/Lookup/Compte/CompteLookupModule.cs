@@ -101,10 +101,22 @@ namespace Lanlavik.GC.GestionCom.Compta.Lookup.Compte
 		/// </summary>
 		public CompteLookupModule()
 		{
+			// La modale est ouverte sur un nouveau module à chaque fois : le précédent, fermé, est
+			// désabonné pour ne pas rester référencé par l'événement statique.
+			if (_instanceAbonnee != null)
+			{
+				CompteParamsView.SocieteProperty.Changed -= _instanceAbonnee.SocieteProperty_Changed;
+			}
+			_instanceAbonnee = this;
 			// The title is recomputed whenever the parameter's company changes, so the dialog
 			// heading always follows the selected company.
 			CompteParamsView.SocieteProperty.Changed += SocieteProperty_Changed;
 		}
+
+		/// <summary>
+		/// Module actuellement abonné à l'événement statique de la société.
+		/// </summary>
+		private static CompteLookupModule _instanceAbonnee;
 
 		/// <summary>
 		/// S'exécute lorsque l'utilisateur désire effacer les filtres.
