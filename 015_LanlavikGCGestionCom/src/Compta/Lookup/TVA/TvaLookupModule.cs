@@ -67,9 +67,21 @@ namespace Lanlavik.GC.GestionCom.Compta.Lookup.TVA
         public TvaLookupModule()
             : base()
         {
+            // La modale est ouverte sur un nouveau module à chaque fois : le précédent, fermé, est
+            // désabonné pour ne pas rester référencé par l'événement statique.
+            if (_instanceAbonnee != null)
+            {
+                TvaParamsView.SocieteProperty.Changed -= _instanceAbonnee.SocieteProperty_Changed;
+            }
+            _instanceAbonnee = this;
             // Gere le setter de la Societe dans le context
             TvaParamsView.SocieteProperty.Changed += SocieteProperty_Changed;
         }
+
+        /// <summary>
+        /// Module actuellement abonné à l'événement statique de la société.
+        /// </summary>
+        private static TvaLookupModule _instanceAbonnee;
 
         #endregion
 
