@@ -17,6 +17,9 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie {
         }
 
         private void MandataireIdSelectionneProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ParamDocItalieMandataire, ParamDocItalieMandataireView, Guid> e) {
+            if (!ReferenceEquals(e.EntityView.ParentView, this)) {
+                return;
+            }
             if (!GuidHelper.IsNullOrEmpty(e.CurrentValue)) {
                 ParamDocItalieMandataire paramDocItalieMandataireView = e.EntityView.UpdatingEntity;
                 paramDocItalieMandataireView.MandataireId = ListeParamDocItalieSociete.First(x => GuidHelper.IsEqual(x.ClientId, e.CurrentValue)).Id;
@@ -30,6 +33,9 @@ namespace Lanlavik.GC.GestionCom.Documents.ExportItalie.SaisieParamsDocItalie {
         /// Modifie la valeur de la variable EstAuMoinsUneSocieteInscriteRegistreSociete
         /// </summary>
         private void EstInscritRegistreSocieteProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ParamDocItalieSociete, ParamDocItalieSocieteView, bool?> e) {
+            if (!ReferenceEquals(e.EntityView.ParentView, this)) {
+                return;
+            }
             // Refresh la property indiquant s'il y a bien une entreprise inscrite dans le registre des sociétés
             EstAuMoinsUneSocieteInscriteRegistreSociete = ParamsDocItalieRules.VerifierSiAuMoinsUneSocieteInscriteRegistre(UpdatingEntity.ListeParamDocItalieSociete);
         }
