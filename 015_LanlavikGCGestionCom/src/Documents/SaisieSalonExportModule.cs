@@ -17,15 +17,26 @@ namespace Lanlavik.GC.GestionCom.Documents
         private SalonExportUI _parametreEntreeSortie;
 
         /// <summary>
+        /// Dernier module abonné aux événements de la vue statique (la saisie est modale).
+        /// </summary>
+        private static SaisieSalonExportModule moduleAbonne;
+
+        /// <summary>
         /// Initialise une nouvelle instance de la classe <see cref="SaisieSalonExportModule"/>.
         /// </summary>
         public SaisieSalonExportModule()
             : base()
         {
             //Déclaration des événements de l'UI view
+            // These handlers are attached to a shared view instance, so each new module first
+            // removes the previous module's subscription to it.
+            if (moduleAbonne != null)
+            {
+                SaisieSalonExport.SalonExportUIView.SalonExportUIViewInstance.SetDefaultValues -= moduleAbonne.SalonExportUIViewInstance_SetDefaultValues;
+                SaisieSalonExport.SalonExportUIView.SalonExportUIViewInstance.Validated -= moduleAbonne.SalonExportUIViewInstance_Validated;
+            }
+            moduleAbonne = this;
             SaisieSalonExport.SalonExportUIView.SalonExportUIViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<SalonExportUI, SaisieSalonExport.SalonExportUIView>>(SalonExportUIViewInstance_SetDefaultValues);
-            // These handlers are attached to a shared view instance, so each new module adds
-            // another subscription to it.
             SaisieSalonExport.SalonExportUIView.SalonExportUIViewInstance.Validated += new EventHandler<EntityInstancePropertyValidatedEventArgs<SalonExportUI, SaisieSalonExport.SalonExportUIView>>(SalonExportUIViewInstance_Validated);
         }
        
