@@ -21,6 +21,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
     {
         private ImpressionGroupeeExpeditionUI _impressionGroupeeEnRetour;
 
+        /// <summary>
+        /// Dernier module abonné à la vue statique (la boîte de dialogue est modale).
+        /// </summary>
+        private static ImpressionGroupeeExpeditionModule moduleAbonne;
+
         #region Constructeur + Dispose
         public ImpressionGroupeeExpeditionModule()
             : base(UIModuleBaseOptions.ReadOnly)
@@ -28,8 +33,11 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             // Initialisation des items
             Manager.Add();
 
-            // Hooked to a static view instance, so this handler stays attached as long as that
-            // instance lives and runs for every module built this way.
+            // Hooked to a static view instance, so each new module first removes the previous
+            // module's handler.
+            if (moduleAbonne != null)
+                ImpressionGroupeeExpeditionUIView.ImpressionGroupeeExpeditionUIViewInstance.Validating -= moduleAbonne.ImpressionGroupeeExpeditionUIViewInstance_Validating;
+            moduleAbonne = this;
             ImpressionGroupeeExpeditionUIView.ImpressionGroupeeExpeditionUIViewInstance.Validating += new System.EventHandler<EntityInstancePropertyValidatingEventArgs<ImpressionGroupeeExpeditionUI, ImpressionGroupeeExpeditionUIView>>(ImpressionGroupeeExpeditionUIViewInstance_Validating);
         }
 
