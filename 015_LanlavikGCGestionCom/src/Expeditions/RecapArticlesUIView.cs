@@ -30,11 +30,14 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         }
 
         /// <summary>
-        /// On each entity initialisation, the selected document ids are emptied and the load
+        /// On each initialisation of this view's entity, the selected document ids are emptied and the load
         /// options are reset. This stops ids and options from a previous entity carrying over.
         /// </summary>
         void RecapArticlesUIViewInstance_Initialized(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<RecapArticlesUI, RecapArticlesUIView> e)
         {
+            if (e.EntityView != this)
+                return;
+
             if (this.DocumentsId != null)
             {
                 this.DocumentsId.Clear();
