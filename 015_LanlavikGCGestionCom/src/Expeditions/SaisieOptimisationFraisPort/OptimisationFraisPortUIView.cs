@@ -59,11 +59,15 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort
 
         private void TypeChoixTransporteurProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.UpdatablePropertyChangedEventArgs<OptimisationFraisPortUI, OptimisationFraisPortUIView, ExpeditionCst.TypeChoixTransporteur> e)
         {
+            if (e.EntityView != this)
+                return;
             e.EntityView.TransporteurDirectId = Guid.Empty;
         }
 
         void UniteProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<OptimisationFraisPortCritereUI, OptimisationFraisPortCritereUIView, ExpeditionCst.UniteTransportEnum> e)
         {
+            if (e.EntityView.ParentView != this)
+                return;
             foreach (UniteExpeditionUIView ueUIView in ListeUniteExpeditionUI)
             {
                 if (ueUIView.Code == OptimisationFraisPortCritereUI.Unite)
@@ -76,6 +80,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieOptimisationFraisPort
 
         void NombreProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<OptimisationFraisPortCritereUI, OptimisationFraisPortCritereUIView, double?> e)
         {
+            if (e.EntityView.ParentView != this)
+                return;
             foreach (UniteExpeditionUIView ueUIView in ListeUniteExpeditionUI)
             {
                 if (ueUIView.Code == OptimisationFraisPortCritereUI.Unite)
