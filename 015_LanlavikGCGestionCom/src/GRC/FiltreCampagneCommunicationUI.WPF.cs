@@ -69,12 +69,32 @@ namespace Lanlavik.GC.GestionCom.GRC
         #endregion
 
         /// <summary>
-        /// The handlers below are attached to static property descriptors, so every instance of
-        /// this module adds its own subscriptions, and those subscriptions keep the instance
-        /// reachable.
+        /// Module currently subscribed to the static descriptors below.
+        /// </summary>
+        private static FiltreCampagneCommunicationModule _moduleAbonne;
+
+        /// <summary>
+        /// The handlers below are attached to static property descriptors. The campaign list is
+        /// opened one at a time, so each new module first detaches the previous module's
+        /// handlers, which would otherwise keep it reachable and still running.
         /// </summary>
         public FiltreCampagneCommunicationModule()
         {
+            if (_moduleAbonne != null)
+            {
+                SaisieListeCampagneCommunication.FiltreCampagneCommunicationView.ActionCommercialesPeriodesIdsProperty.Changed -= _moduleAbonne.ActionCommercialesPeriodesIdsProperty_Changed;
+                SaisieListeCampagneCommunication.FiltreCampagneCommunicationView.CampagneIdProperty.Changed -= _moduleAbonne.CampagneIdProperty_Changed;
+                SaisieListeCampagneCommunication.FiltreCampagneCommunicationView.CampagnesNonEnvoyeesProperty.Changed -= _moduleAbonne.CampagnesNonEnvoyeesProperty_Changed;
+                SaisieListeCampagneCommunication.FiltreCampagneCommunicationView.CanalEnvoiProperty.Changed -= _moduleAbonne.CanalEnvoiProperty_Changed;
+                SaisieListeCampagneCommunication.FiltreCampagneCommunicationView.DtCreationDebutProperty.Changed -= _moduleAbonne.DtCreationDebutProperty_Changed;
+                SaisieListeCampagneCommunication.FiltreCampagneCommunicationView.DtCreationFinProperty.Changed -= _moduleAbonne.DtCreationFinProperty_Changed;
+                SaisieListeCampagneCommunication.FiltreCampagneCommunicationView.DtEnvoiDebutProperty.Changed -= _moduleAbonne.DtEnvoiDebutProperty_Changed;
+                SaisieListeCampagneCommunication.FiltreCampagneCommunicationView.DtEnvoiFinProperty.Changed -= _moduleAbonne.DtEnvoiFinProperty_Changed;
+                SaisieListeCampagneCommunication.FiltreCampagneCommunicationView.EntrepriseIdsProperty.CurrentItemChange -= _moduleAbonne.EntrepriseIdsProperty_CurrentItemChange;
+                SaisieListeCampagneCommunication.FiltreCampagneCommunicationView.TypeTiersProperty.Changed -= _moduleAbonne.TypeTiersProperty_Changed;
+                Windows.Lookups.Internal.UILookupModuleBase<GRC.Lookup.NomCampagneLookupModule, CampagneCommunication, global::Lanlavik.Windows.Data.EntityViewBase<CampagneCommunication>, Guid, FiltreCampagneCommunication, Windows.Data.EntityViewBase<FiltreCampagneCommunication>>.LookupEvents[SaisieListeCampagneCommunication.FiltreCampagneCommunicationView.CampagneIdProperty].Initialize -= _moduleAbonne.FiltreCampagneCommunicationModule_Initialize;
+            }
+            _moduleAbonne = this;
             FilterChanged += FiltreCampagneCommunicationModule_FilterChanged;
 
             SaisieListeCampagneCommunication.FiltreCampagneCommunicationView.ActionCommercialesPeriodesIdsProperty.Changed += ActionCommercialesPeriodesIdsProperty_Changed;
