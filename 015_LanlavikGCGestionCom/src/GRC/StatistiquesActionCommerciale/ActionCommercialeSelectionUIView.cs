@@ -24,6 +24,8 @@ namespace Lanlavik.GC.GestionCom.GRC.StatistiquesActionCommerciale
 
         private void ActionCommDisposProperty_PreviewFilter(object sender, PreviewFilterEventArgs<ActionCommercialeListeView> e)
         {
+            if (e.EntityView.ParentView != this)
+                return;
             if (!EstAfficheActionsCommercialesTerminees.Value)
             {
                 e.Accept = e.EntityView.Visibilite.Value;
