@@ -35,10 +35,30 @@ namespace Lanlavik.GC.GestionCom.Stock.AssistantInventaireDemarrage
     {
         #region Constructeur - Destructeur
 
+        /// <summary>
+        /// Dernière vue abonnée aux événements statiques (l'assistant est ouvert un à la fois).
+        /// </summary>
+        private static AssistantInventaireDemarrageUIView vueAbonnee;
+
         public AssistantInventaireDemarrageUIView()
         {
             // The handlers attach to shared static instances and properties, not to this object
-            // alone. They are never detached here, so each new view adds another subscription.
+            // alone, so each new view first removes the previous view's handlers.
+            if (vueAbonnee != null)
+            {
+                AssistantInventaireDemarrageDetailView.AssistantInventaireDemarrageDetailViewInstance
+                    .SetDefaultValues -= vueAbonnee.AssistantInventaireDemarrageDetailViewInstance_SetDefaultValues;
+                DetailsNonCommercialisablesProperty.PreviewFilter -=
+                    vueAbonnee.DetailsNonCommercialisablesProperty_PreviewFilter;
+                LotInteropLookupModule.LookupEvents[AssistantInventaireDemarrageDetailView.LotIdProperty].Initialize -=
+                    vueAbonnee.LotLookup_Initialize;
+                LotIdCourantProperty.Changed -= vueAbonnee.LotIdCourantProperty_Changed;
+                DateTirageUIView.DateTirageUIViewInstance.Validating -=
+                    vueAbonnee.DateTirageUIViewInstance_Validating;
+                DateTirageUIView.DateTirageUIViewInstance.Validated -= vueAbonnee.DateTirageUIViewInstance_Validated;
+                DateTirageUIView.DateTirageUIViewInstance.Delete -= vueAbonnee.DateTirageUIViewInstance_Delete;
+            }
+            vueAbonnee = this;
             AssistantInventaireDemarrageDetailView.AssistantInventaireDemarrageDetailViewInstance
                 .SetDefaultValues += AssistantInventaireDemarrageDetailViewInstance_SetDefaultValues;
             DetailsNonCommercialisablesProperty.PreviewFilter +=
