@@ -29,6 +29,11 @@ namespace Lanlavik.GC.GestionCom.Stock
         internal List<ManipulationView> ManipulationParam;
 
         /// <summary>
+        /// Dernier module abonné à l'événement statique (la fenêtre est modale).
+        /// </summary>
+        private static ManipulationModule moduleAbonne;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="ManipulationModule"/> class.
         /// </summary>
         public ManipulationModule() :
@@ -39,7 +44,11 @@ namespace Lanlavik.GC.GestionCom.Stock
             this.ManipulationParam = null;
 			this.Manager.LoadExecuted += this.Manager_LoadExecuted;
             // This subscribes to a static property event, so it fires for every ManipulationView
-            // instance and the handler runs for changes made to views outside this module too.
+            // instance and the handler runs for changes made to views outside this module too;
+            // each new module first removes the previous module's handler.
+            if (moduleAbonne != null)
+                ManipulationView.IsSelectedProperty.Changed -= moduleAbonne.IsSelectedProperty_Changed;
+            moduleAbonne = this;
             ManipulationView.IsSelectedProperty.Changed += this.IsSelectedProperty_Changed;
 		}
 
