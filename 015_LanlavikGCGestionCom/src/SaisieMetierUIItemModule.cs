@@ -74,11 +74,13 @@ namespace Lanlavik.GC.GestionCom
         }
 
         /// <summary>
-        /// On entity initialisation, applies the layout handling for the company stored in the
-        /// window state, if any.
+        /// On initialisation of this module's entity, applies the layout handling for the company
+        /// stored in the window state, if any.
         /// </summary>
         private void TEntityView_Initialized(object sender, Lanlavik.Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<TEntity, TEntityView> e)
         {
+            if (e.EntityView != this.CurrentItem)
+                return;
             EtatFenetre lEtatFenetre = GetInfosEtatFenetre;
             if (lEtatFenetre != null)
             {
@@ -88,6 +90,8 @@ namespace Lanlavik.GC.GestionCom
 
         protected void TEntityView_SocieteIdProperty_Changed(object sender, Lanlavik.Windows.Data.PropertyDescription.InputPropertyDescriptorEventArgs<TEntity, TEntityView, Guid> e)
         {
+            if (e.EntityView != this.CurrentItem)
+                return;
             TraiterModifSocietePourEtatFenetre(e.CurrentValue);
         }
 
@@ -102,7 +106,8 @@ namespace Lanlavik.GC.GestionCom
                 if (info.FieldType == typeof(Lanlavik.Windows.Data.PropertyDescription.EntityInstanceProperty<TEntity, TEntityView>))
                 {
                     // GetValue(null) reads a static field; the handlers are added to shared
-                    // descriptors, so each module constructed adds one more subscription.
+                    // descriptors, so each module constructed adds one more subscription, and
+                    // each handler ignores the views of other modules.
                     Windows.Data.PropertyDescription.EntityInstanceProperty<TEntity, TEntityView> property = (Windows.Data.PropertyDescription.EntityInstanceProperty<TEntity, TEntityView>)info.GetValue(null);
                     property.Initialized += new EventHandler<Windows.Data.PropertyDescription.EntityInstancePropertyInitializedEventArgs<TEntity, TEntityView>>(TEntityView_Initialized);
                 }
