@@ -35,8 +35,19 @@ namespace Lanlavik.GC.GestionCom.Produits.RepartitionProduit
         [GeneratedCode("Lanlavik.Build.Core.CodeGeneration.EntityViewCodeDomGenerator", "10.66.26.0")]
         public static readonly EntityReferenceProperty<RepartitionProduitUI, RepartitionProduitUIView, ProduitBase, ProduitBaseView> ProduitChampagneProperty = new EntityReferenceProperty<RepartitionProduitUI, RepartitionProduitUIView, ProduitBase, ProduitBaseView>("ProduitChampagne");
 
+        /// <summary>
+        /// Dernière vue abonnée aux événements statiques (la fenêtre est modale).
+        /// </summary>
+        private static RepartitionProduitUIView vueAbonnee;
+
         public RepartitionProduitUIView()
         {
+            if (vueAbonnee != null)
+            {
+                FamArtLookupModule.LookupEvents[ProduitCaracteristiqueView.FamilleIdProperty].Initialize -= vueAbonnee.RepartitionProduitUIView_Initialize;
+                RepartitionProduitUIViewInstance.SetDefaultValues -= vueAbonnee.RepartitionProduitUIViewInstance_SetDefaultValues;
+            }
+            vueAbonnee = this;
             FamArtLookupModule.LookupEvents[ProduitCaracteristiqueView.FamilleIdProperty].Initialize += RepartitionProduitUIView_Initialize;
             RepartitionProduitUIViewInstance.SetDefaultValues += RepartitionProduitUIViewInstance_SetDefaultValues;
 
