@@ -101,6 +101,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle
 
         private void AchatAutreArticleViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<AchatAutreArticle, AchatAutreArticleView> e)
         {
+            if (e.EntityView != this)
+                return;
             var oDepotSocDetailBr = Module.InstanceFor(DepotSocieteUIService.DefaultDescription).DonnerDepotSocieteEntreeApplication();
             // Warehouse and company are copied only when the lookup of the session's warehouse
             // succeeds and returns a value. Otherwise both fields keep whatever the new entity
@@ -122,6 +124,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle
 
         private void AchatAutreArticleViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<AchatAutreArticle, AchatAutreArticleView> e)
         {
+            if (e.EntityView != this)
+                return;
             // The rules check UpdatingEntity, the state being edited, so unsaved edits are
             // validated rather than the last committed values.
             var br = AchatAutreArticleRules.ControlerReception(e.EntityView.UpdatingEntity);
@@ -132,6 +136,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieAchatAutreArticle
 
         private void DepotIdProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<AchatAutreArticle, AchatAutreArticleView, Guid> e)
         {
+            if (e.EntityView != this)
+                return;
             // This runs in Changing, so DepotId still holds the old warehouse and only
             // e.ProposedValue says where the entry is going. The check fires only when lines
             // already exist and the proposed warehouse manages locations. An empty entry, or a
