@@ -83,6 +83,11 @@ namespace Lanlavik.GC.GestionCom.Stock
         private AssistantEtapeParamStock _assistantEtapeParamStock;
 
         /// <summary>
+        /// Dernier module abonné aux événements statiques de la vue (l'assistant est modal).
+        /// </summary>
+        private static SaisieAssistantParamStockModule moduleAbonne;
+
+        /// <summary>
         /// Constructeur de <see cref="SaisieAssistantParamStockModule"/>
         /// </summary>
         public SaisieAssistantParamStockModule()
@@ -90,6 +95,12 @@ namespace Lanlavik.GC.GestionCom.Stock
             Manager.NeedCommandBindings += Manager_NeedCommandBindings;
             Manager.FirstExecuted += Manager_FirstExecuted;
             Manager.MoveCurrentToFirst();
+            if (moduleAbonne != null)
+            {
+                SaisieAssistantParamStock.ParamStockView.GestStockBtComProperty.Changed -= moduleAbonne.GestStockBtComProperty_Changed;
+                SaisieAssistantParamStock.ParamStockView.StockPhyBtParFiscaProperty.Changed -= moduleAbonne.StockPhyBtParFiscaProperty_Changed;
+            }
+            moduleAbonne = this;
             SaisieAssistantParamStock.ParamStockView.GestStockBtComProperty.Changed += GestStockBtComProperty_Changed;
             SaisieAssistantParamStock.ParamStockView.StockPhyBtParFiscaProperty.Changed += StockPhyBtParFiscaProperty_Changed;
         }
