@@ -238,12 +238,18 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCapsuleDestruction
 
         #region Behavior
 
+        /// <summary>Dernière vue abonnée à la lookup des lots : l'évènement ne dit pas pour quelle vue elle s'ouvre.</summary>
+        private static CapsuleDestructionView vueAbonneeLot;
+
         /// <summary>Initializes a new instance of the <see cref="CapsuleDestructionView" /> class.</summary>
         public CapsuleDestructionView()
         {
             CapsuleDestructionViewInstance.SetDefaultValues += CapsuleDestructionViewInstance_SetDefaultValues;
             CapsuleDestructionViewInstance.Validating += CapsuleDestructionViewInstance_Validating;
             QuantiteProperty.Changing += QuantiteProperty_Changing;
+            if (vueAbonneeLot != null)
+                LotInteropLookupModule.LookupEvents[LotIdProperty].Initialize -= vueAbonneeLot.FiltreLot;
+            vueAbonneeLot = this;
             LotInteropLookupModule.LookupEvents[LotIdProperty].Initialize += FiltreLot;
         }
 
@@ -264,6 +270,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCapsuleDestruction
 
         private void QuantiteProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<CapsuleDestruction, CapsuleDestructionView, int?> e)
         {
+            if (e.EntityView != this)
+                return;
             if (e.ProposedValue <= 0)
             {
                 e.BusinessResult.EntitiesRef[e.EntityView.UpdatingEntity].PropertiesRef[e.Property.Name].Violations.Add(BusinessErrorKindsGestionCom.CapsuleDestruction.QuantitePositive, BusinessViolationLevel.Error, BusinessErrorResGestionCom.CapsuleDestruction.QuantitePositive);
@@ -383,6 +391,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieCapsuleDestruction
 
         private void CapsuleDestructionViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<CapsuleDestruction, CapsuleDestructionView> e)
         {
+            if (e.EntityView != this)
+                return;
             if (e.NewEntity.Id.IsNullOrEmpty())
             {
                 e.NewEntity.Id = Guid.NewGuid();
