@@ -58,13 +58,13 @@ namespace Lanlavik.GC.GestionCom.Stock
             //Graphique
             GraphiquesRepartitionsModule = new GraphiquesRepartitionsGCModule(this);
 
-            // These are static property events, so a change on any detail line refreshes this
-            // module's chart.
+            // These are static property events, raised for the detail lines of every blend; the
+            // handlers refresh this module's chart only for the lines of this module.
             CoupageDetailView.VolumeProperty.Changed += VolumeUtiliseProperty_Changed;
             CoupageDetailView.GraphiqueamPdtIdProperty.Changed += FamPdtUtiliseIdProperty_Changed;
             CoupageDetailView.GraphiqueMillesimeIdProperty.Changed += MillesimeUtiliseIdProperty_Changed;
 
-            // Static event; clears the chart when a new blend is being added.
+            // Static event; clears the chart when a new blend is being added in this module.
             CoupageUIView.CoupageUIViewInstance.Initialized += CoupageUIViewInstance_Initialized;
 
             // The screen opens on a new blend ready to fill in.
@@ -73,6 +73,8 @@ namespace Lanlavik.GC.GestionCom.Stock
 
         void CoupageUIViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<CoupageUI, CoupageUIView> e)
         {
+            if (e.EntityView.Module != this)
+                return;
             // Only a new blend clears the chart; loaded blends draw it in ChargerCoupageParId.
             if (e.EntityView.IsAdding)
             {
@@ -134,16 +136,22 @@ namespace Lanlavik.GC.GestionCom.Stock
         #region GraphiqueCepage
         void FamPdtUtiliseIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CoupageDetail, CoupageDetailView, Guid?> e)
         {
+            if (e.EntityView.Module != this)
+                return;
             this.ActualiserGraphique();
         }
 
         void MillesimeUtiliseIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CoupageDetail, CoupageDetailView, Guid?> e)
         {
+            if (e.EntityView.Module != this)
+                return;
             this.ActualiserGraphique();
         }
 
         void VolumeUtiliseProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<CoupageDetail, CoupageDetailView, double> e)
         {
+            if (e.EntityView.Module != this)
+                return;
             this.ActualiserGraphique();
         }
 
