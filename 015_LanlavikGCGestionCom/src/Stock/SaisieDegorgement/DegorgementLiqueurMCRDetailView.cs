@@ -151,6 +151,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
         /// <param name="e">Informations complémentaires sur l'événement.</param>
         private void DegorgementLiqueurMCRDetailViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<DegorgementLiqueurMCRDetail, DegorgementLiqueurMCRDetailView> e)
         {
+            if (e.EntityView != this)
+                return;
             // On load the key is rebuilt from the stored ProduitId so the product lookup shows the
             // saved product; without it the field would look empty when an existing line is
             // opened.
@@ -167,6 +169,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
         /// <param name="e">Informations complémentaires sur l'événement.</param>
         private void DegorgementLiqueurMCRDetailViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<DegorgementLiqueurMCRDetail, DegorgementLiqueurMCRDetailView> e)
         {
+            if (e.EntityView != this)
+                return;
             BusinessResult res = new BusinessResult();
             // The product is reloaded from the service so the liqueur rule checks the current
             // product data rather than what the view holds.
@@ -190,6 +194,8 @@ namespace Lanlavik.GC.GestionCom.Stock.SaisieDegorgement
         /// <param name="e">Informations complémentaires sur l'événement.</param>
         private void ProduitKeyProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<DegorgementLiqueurMCRDetail, DegorgementLiqueurMCRDetailView, EntityKey> e)
         {
+            if (e.EntityView != this)
+                return;
             if (e.EntityView.ProduitKey != null && !((Guid)e.CurrentValue["Id"]).IsNullOrEmpty())
             {
                 // The product key holds the list row chosen in the lookup (a blank row, as a line
