@@ -59,6 +59,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
 
         private void ParamEnvoiArticlesConnecteurViewInstance_SetDefaultValues(object sender, EntityInstancePropertySetDefaultValuesEventArgs<ParamEnvoiArticlesConnecteur, ParamEnvoiArticlesConnecteurView> e)
         {
+            if (e.EntityView != this)
+            {
+                return;
+            }
+
             e.NewEntity.SelectionArticles = TypeSelectionEnvoiConnecteurEnum.Tous;
             e.NewEntity.DepotId = ChargerDepotParDefaut();
         }
@@ -98,6 +103,11 @@ namespace Lanlavik.GC.GestionCom.Import.Connecteurs.SaisieParamConnecteur
 
         private void SelectionArticlesProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ParamEnvoiArticlesConnecteur, ParamEnvoiArticlesConnecteurView, TypeSelectionEnvoiConnecteurEnum> e)
         {
+            if (e.EntityView != this)
+            {
+                return;
+            }
+
             if (e.EntityView.CodeFiltre != null && (e.CurrentValue != TypeSelectionEnvoiConnecteurEnum.Filtre))
             {
                 e.EntityView.CodeFiltre = null;
