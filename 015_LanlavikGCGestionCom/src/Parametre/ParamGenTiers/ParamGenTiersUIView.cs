@@ -75,6 +75,11 @@ namespace Lanlavik.GC.GestionCom.Parametre.ParamGenTiers
         /// <param name="e">EventArg.</param>
         private void TiersZoneLibreViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<Lanlavik.GC.GestionCom.Tiers.TiersZoneLibre, TiersZoneLibreView> e)
         {
+            if ((e.EntityView.ParentView as TiersZoneLibreUIView)?.ParentView != this)
+            {
+                return;
+            }
+
             switch (e.EntityView.UpdatingEntity.TypeZoneLibre)
             {
                 case Lanlavik.GC.GestionCom.Tiers.TypeZoneLibreTiersEnum.Alpha:
