@@ -213,6 +213,8 @@ public class EtapePanachageView : EntityViewBase<EtapePanachage> {
 	#region Changing() Barebone
 
 	private void QtParColisProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<ElementAColiser, ElementAColiserView, Nullable<double>> e) {
+		if (e.EntityView.ParentView != this)
+			return;
 		if (e.ProposedValue.HasValue) {
 			if (e.ProposedValue.Value > 0) {
 				BusinessResult businessResult;
@@ -229,6 +231,8 @@ public class EtapePanachageView : EntityViewBase<EtapePanachage> {
 	#region Changed() Barebone
 
 	private void QtParColisProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<ElementAColiser, ElementAColiserView, Nullable<double>> e) {
+		if (e.EntityView.ParentView != this)
+			return;
 		this.ElementAColiserCourrantEnModification = e.EntityView.Id;
 		var nbColis = NbColis.GetValueOrDefault();
 		List<int> difference = new List<int>();
@@ -265,6 +269,8 @@ public class EtapePanachageView : EntityViewBase<EtapePanachage> {
 
 	#region Changed() Barebone
 	private void NbColisProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<EtapePanachage, EtapePanachageView, Nullable<int>> e) {
+		if (e.EntityView != this)
+			return;
 		if (QteParColis.HasValue) {
 			foreach (ElementAColiserView eacv in Elements) {
 				if (VerifierPeuxRecalculerQteRestanteEtOuQtePanachee(eacv, ElementAColiserCourrantEnModification)) {
@@ -289,6 +295,8 @@ public class EtapePanachageView : EntityViewBase<EtapePanachage> {
 	#region Changing() Barebone
 
 	private void NbColisProperty_Changing(object sender, UpdatablePropertyChangingEventArgs<EtapePanachage, EtapePanachageView, Nullable<int>> e) {
+		if (e.EntityView != this)
+			return;
 		if (QteParColis.HasValue) {
 			foreach (ElementAColiserView eacv in Elements) {
 				if (VerifierPeuxRecalculerQteRestanteEtOuQtePanachee(eacv, ElementAColiserCourrantEnModification)) {
@@ -310,6 +318,8 @@ public class EtapePanachageView : EntityViewBase<EtapePanachage> {
 	#region Changed() Barebone
 
 	private void EmballageIdProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<EtapePanachage, EtapePanachageView, Guid> e) {
+		if (e.EntityView != this)
+			return;
 		BusinessResult businessResult;
 		Emballage item = base.Module.InstanceFor<EmballageUIService>(EmballageUIService.DefaultDescription).DonnerElement(e.CurrentValue, out businessResult);
 		base.ThrowBusinessResult(businessResult);
@@ -330,6 +340,8 @@ public class EtapePanachageView : EntityViewBase<EtapePanachage> {
 	#region EtapePanachageViewInstance_Initialized
 
 	void EtapePanachageViewInstance_Initialized(object sender, EntityInstancePropertyInitializedEventArgs<EtapePanachage, EtapePanachageView> e) {
+		if (e.EntityView != this)
+			return;
 		if (!Elements.HasDataTotal) {
 			Elements.DataTotal.AddSum("QtParColis");
 			Elements.DataTotal.AddSum("QtePanachee");
