@@ -36,6 +36,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisiePanachage
         /// <param name="e">Paramètre d'événement : Instance de PanachageUI.</param>
         private void PanachageUIViewInstance_Initialized(System.Object sender, EntityInstancePropertyInitializedEventArgs<PanachageUI, PanachageUIView> e)
         {
+            if (e.EntityView != this)
+                return;
             if (UIContextBase<InfosAppliUIContext>.DefaultContext.EstLogicielViticole)
             {
                 InfoArticleCadeau = ApplicationResources.Instance.GetStringByLanguage("GestionCom.Expeditions.SaisiePanachageForm.InfoArticleCadeauViti", System.Globalization.CultureInfo.CurrentUICulture);
