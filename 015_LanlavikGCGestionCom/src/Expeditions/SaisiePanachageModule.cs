@@ -26,6 +26,10 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         private EtatFenetre infosEtatFenetre;
         internal bool EstEnMajElementsEtapeSuivante;
         private List<EtapePanachage> _etapesRePanachage = new List<EtapePanachage>(); 
+        /// <summary>
+        /// Dernier module abonné aux événements statiques (la saisie est modale).
+        /// </summary>
+        private static SaisiePanachageModule moduleAbonne;
         #endregion
 
 
@@ -35,6 +39,21 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         public SaisiePanachageModule()
             : base()
         {
+            // Les événements sont statiques : le module précédent, fermé, est d'abord désabonné
+            if (moduleAbonne != null)
+            {
+                SaisiePanachage.EtapePanachageView.EtapePanachageViewInstance.SetDefaultValues -= moduleAbonne.EtapePanachageViewInstance_SetDefaultValues;
+                SaisiePanachage.EtapePanachageView.EtapePanachageViewInstance.Validating -= moduleAbonne.EtapePanachageViewInstance_Validating;
+                SaisiePanachage.EtapePanachageView.ElementsProperty.AddItem -= moduleAbonne.ElementsProperty_AddItem;
+                SaisiePanachage.EtapePanachageView.ElementsProperty.PreviewAddItem -= moduleAbonne.ElementsProperty_PreviewAddItem;
+                SaisiePanachage.ElementAColiserView.ElementAColiserViewInstance.Initialized -= moduleAbonne.ElementAColiserViewInstance_Initialized;
+                SaisiePanachage.ElementAColiserView.ElementAColiserViewInstance.SetDefaultValues -= moduleAbonne.ElementAColiserViewInstance_SetDefaultValues;
+                SaisiePanachage.PanachageUIView.EtapesProperty.CurrentItemChange -= moduleAbonne.EtapesProperty_CurrentItemChange;
+                SaisiePanachage.PanachageUIView.PanachageUIViewInstance.SetDefaultValues -= moduleAbonne.PanachageUIViewInstance_SetDefaultValues;
+                ExternalLookupModule<ArticleInteropLookupModule, Produit, Guid, ArticleInteropListeLookupFilter>.LookupEvents[SaisiePanachage.ElementAColiserView.ProduitIdProperty].Initialize -= moduleAbonne.SaisiePanachageModule_Initialize;
+            }
+            moduleAbonne = this;
+
             // On ajoute les callBacks pour les events traitant le panachage
             #region Etape Panachage
             SaisiePanachage.EtapePanachageView.EtapePanachageViewInstance.SetDefaultValues += EtapePanachageViewInstance_SetDefaultValues;
