@@ -290,6 +290,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieParamExped
 		
 		private void ParamExpedViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<ParamExped, ParamExpedView> e)
 		{
+			if (e.EntityView != this)
+				return;
 			ParamExped pe = ((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.Entity;
 
 			if (((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpBordExpActif.GetValueOrDefault() && string.IsNullOrEmpty(((InputPropertyDescriptorEventArgs<ParamExped, ParamExpedView>)e).EntityView.ImpBordExpFormCode))
@@ -332,6 +334,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SaisieParamExped
 
 		void UniteTransporteurViewInstance_Validating(object sender, EntityInstancePropertyValidatingEventArgs<UniteTransporteur, UniteTransporteurView> e)
 		{
+			if (e.EntityView.ParentView != this)
+				return;
 			UniteTransporteur ut = e.EntityView.Entity;
 
 			if (!ParamExpedRules.VerifierUniciteTransporteurCondi(base.UpdatingEntity.UniteTransporteur))
