@@ -118,36 +118,50 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SelectionExpedition
 
         private void EstPropositionColisageEditeeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SelectionDocumentId, SelectionDocumentIdView, bool?> e)
         {
+            if (e.EntityView != this)
+                return;
             this.VerificationDocumentEstExpedie();
         }
 
         private void EstPreparationProduitsEditeeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SelectionDocumentId, SelectionDocumentIdView, bool?> e)
         {
+            if (e.EntityView != this)
+                return;
             this.VerificationDocumentEstExpedie();
         }
 
         private void EstPackingListEditeeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SelectionDocumentId, SelectionDocumentIdView, bool?> e)
         {
+            if (e.EntityView != this)
+                return;
             this.VerificationDocumentEstExpedie();
         }
 
         private void EstEtiquettePaletteEditeeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SelectionDocumentId, SelectionDocumentIdView, bool?> e)
         {
+            if (e.EntityView != this)
+                return;
             this.VerificationDocumentEstExpedie();
         }
 
         private void EstEtiquetteColisEditeeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SelectionDocumentId, SelectionDocumentIdView, bool?> e)
         {
+            if (e.EntityView != this)
+                return;
             this.VerificationDocumentEstExpedie();
         }
 
         private void EstDAADSAEditeeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SelectionDocumentId, SelectionDocumentIdView, bool?> e)
         {
+            if (e.EntityView != this)
+                return;
             this.VerificationDocumentEstExpedie();
         }
 
         private void EstBordereauExpeditionEditeeProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SelectionDocumentId, SelectionDocumentIdView, bool?> e)
         {
+            if (e.EntityView != this)
+                return;
             this.VerificationDocumentEstExpedie();
         }
 
@@ -159,6 +173,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SelectionExpedition
         /// <param name="e">Arguments de l'évènement</param>
         private void NbPaletteEditionProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SelectionDocumentId, SelectionDocumentIdView, double> e)
         {
+            if (e.EntityView != this)
+                return;
             if (!this.EstChangementAutomatiqueNbPalettes)
             {
                 // Informer l'utilisateur que le nombre de palette a été modifié
@@ -174,6 +190,8 @@ namespace Lanlavik.GC.GestionCom.Expeditions.SelectionExpedition
         /// <param name="e">Arguments de l'évènement</param>
         private void NbColisEditionProperty_Changed(object sender, UpdatablePropertyChangedEventArgs<SelectionDocumentId, SelectionDocumentIdView, decimal> e)
         {
+            if (e.EntityView != this)
+                return;
             if (!this.EstChangementAutomatiqueNbColis)
             {
                 // Informer l'utilisateur que le nombre de colis a été modifié
