@@ -19,7 +19,7 @@ namespace Lanlavik.GC.GestionCom.Documents
         /// <summary>
         /// Dernier module abonné aux événements de la vue statique (la saisie est modale).
         /// </summary>
-        private static SaisieSalonExportModule moduleAbonne;
+        private static SaisieSalonExportModule _moduleAbonne;
 
         /// <summary>
         /// Initialise une nouvelle instance de la classe <see cref="SaisieSalonExportModule"/>.
@@ -30,12 +30,12 @@ namespace Lanlavik.GC.GestionCom.Documents
             //Déclaration des événements de l'UI view
             // These handlers are attached to a shared view instance, so each new module first
             // removes the previous module's subscription to it.
-            if (moduleAbonne != null)
+            if (_moduleAbonne != null)
             {
-                SaisieSalonExport.SalonExportUIView.SalonExportUIViewInstance.SetDefaultValues -= moduleAbonne.SalonExportUIViewInstance_SetDefaultValues;
-                SaisieSalonExport.SalonExportUIView.SalonExportUIViewInstance.Validated -= moduleAbonne.SalonExportUIViewInstance_Validated;
+                SaisieSalonExport.SalonExportUIView.SalonExportUIViewInstance.SetDefaultValues -= _moduleAbonne.SalonExportUIViewInstance_SetDefaultValues;
+                SaisieSalonExport.SalonExportUIView.SalonExportUIViewInstance.Validated -= _moduleAbonne.SalonExportUIViewInstance_Validated;
             }
-            moduleAbonne = this;
+            _moduleAbonne = this;
             SaisieSalonExport.SalonExportUIView.SalonExportUIViewInstance.SetDefaultValues += new EventHandler<EntityInstancePropertySetDefaultValuesEventArgs<SalonExportUI, SaisieSalonExport.SalonExportUIView>>(SalonExportUIViewInstance_SetDefaultValues);
             SaisieSalonExport.SalonExportUIView.SalonExportUIViewInstance.Validated += new EventHandler<EntityInstancePropertyValidatedEventArgs<SalonExportUI, SaisieSalonExport.SalonExportUIView>>(SalonExportUIViewInstance_Validated);
         }

@@ -24,7 +24,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         /// <summary>
         /// Dernier module abonné à la vue statique (la boîte de dialogue est modale).
         /// </summary>
-        private static ImpressionGroupeeExpeditionModule moduleAbonne;
+        private static ImpressionGroupeeExpeditionModule _moduleAbonne;
 
         #region Constructeur + Dispose
         public ImpressionGroupeeExpeditionModule()
@@ -35,9 +35,9 @@ namespace Lanlavik.GC.GestionCom.Expeditions
 
             // Hooked to a static view instance, so each new module first removes the previous
             // module's handler.
-            if (moduleAbonne != null)
-                ImpressionGroupeeExpeditionUIView.ImpressionGroupeeExpeditionUIViewInstance.Validating -= moduleAbonne.ImpressionGroupeeExpeditionUIViewInstance_Validating;
-            moduleAbonne = this;
+            if (_moduleAbonne != null)
+                ImpressionGroupeeExpeditionUIView.ImpressionGroupeeExpeditionUIViewInstance.Validating -= _moduleAbonne.ImpressionGroupeeExpeditionUIViewInstance_Validating;
+            _moduleAbonne = this;
             ImpressionGroupeeExpeditionUIView.ImpressionGroupeeExpeditionUIViewInstance.Validating += new System.EventHandler<EntityInstancePropertyValidatingEventArgs<ImpressionGroupeeExpeditionUI, ImpressionGroupeeExpeditionUIView>>(ImpressionGroupeeExpeditionUIViewInstance_Validating);
         }
 

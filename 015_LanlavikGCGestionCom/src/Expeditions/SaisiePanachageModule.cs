@@ -29,7 +29,7 @@ namespace Lanlavik.GC.GestionCom.Expeditions
         /// <summary>
         /// Dernier module abonné aux événements statiques (la saisie est modale).
         /// </summary>
-        private static SaisiePanachageModule moduleAbonne;
+        private static SaisiePanachageModule _moduleAbonne;
         #endregion
 
 
@@ -40,19 +40,19 @@ namespace Lanlavik.GC.GestionCom.Expeditions
             : base()
         {
             // Les événements sont statiques : le module précédent, fermé, est d'abord désabonné
-            if (moduleAbonne != null)
+            if (_moduleAbonne != null)
             {
-                SaisiePanachage.EtapePanachageView.EtapePanachageViewInstance.SetDefaultValues -= moduleAbonne.EtapePanachageViewInstance_SetDefaultValues;
-                SaisiePanachage.EtapePanachageView.EtapePanachageViewInstance.Validating -= moduleAbonne.EtapePanachageViewInstance_Validating;
-                SaisiePanachage.EtapePanachageView.ElementsProperty.AddItem -= moduleAbonne.ElementsProperty_AddItem;
-                SaisiePanachage.EtapePanachageView.ElementsProperty.PreviewAddItem -= moduleAbonne.ElementsProperty_PreviewAddItem;
-                SaisiePanachage.ElementAColiserView.ElementAColiserViewInstance.Initialized -= moduleAbonne.ElementAColiserViewInstance_Initialized;
-                SaisiePanachage.ElementAColiserView.ElementAColiserViewInstance.SetDefaultValues -= moduleAbonne.ElementAColiserViewInstance_SetDefaultValues;
-                SaisiePanachage.PanachageUIView.EtapesProperty.CurrentItemChange -= moduleAbonne.EtapesProperty_CurrentItemChange;
-                SaisiePanachage.PanachageUIView.PanachageUIViewInstance.SetDefaultValues -= moduleAbonne.PanachageUIViewInstance_SetDefaultValues;
-                ExternalLookupModule<ArticleInteropLookupModule, Produit, Guid, ArticleInteropListeLookupFilter>.LookupEvents[SaisiePanachage.ElementAColiserView.ProduitIdProperty].Initialize -= moduleAbonne.SaisiePanachageModule_Initialize;
+                SaisiePanachage.EtapePanachageView.EtapePanachageViewInstance.SetDefaultValues -= _moduleAbonne.EtapePanachageViewInstance_SetDefaultValues;
+                SaisiePanachage.EtapePanachageView.EtapePanachageViewInstance.Validating -= _moduleAbonne.EtapePanachageViewInstance_Validating;
+                SaisiePanachage.EtapePanachageView.ElementsProperty.AddItem -= _moduleAbonne.ElementsProperty_AddItem;
+                SaisiePanachage.EtapePanachageView.ElementsProperty.PreviewAddItem -= _moduleAbonne.ElementsProperty_PreviewAddItem;
+                SaisiePanachage.ElementAColiserView.ElementAColiserViewInstance.Initialized -= _moduleAbonne.ElementAColiserViewInstance_Initialized;
+                SaisiePanachage.ElementAColiserView.ElementAColiserViewInstance.SetDefaultValues -= _moduleAbonne.ElementAColiserViewInstance_SetDefaultValues;
+                SaisiePanachage.PanachageUIView.EtapesProperty.CurrentItemChange -= _moduleAbonne.EtapesProperty_CurrentItemChange;
+                SaisiePanachage.PanachageUIView.PanachageUIViewInstance.SetDefaultValues -= _moduleAbonne.PanachageUIViewInstance_SetDefaultValues;
+                ExternalLookupModule<ArticleInteropLookupModule, Produit, Guid, ArticleInteropListeLookupFilter>.LookupEvents[SaisiePanachage.ElementAColiserView.ProduitIdProperty].Initialize -= _moduleAbonne.SaisiePanachageModule_Initialize;
             }
-            moduleAbonne = this;
+            _moduleAbonne = this;
 
             // On ajoute les callBacks pour les events traitant le panachage
             #region Etape Panachage

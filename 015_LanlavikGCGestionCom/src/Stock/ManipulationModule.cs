@@ -31,7 +31,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>
         /// Dernier module abonné à l'événement statique (la fenêtre est modale).
         /// </summary>
-        private static ManipulationModule moduleAbonne;
+        private static ManipulationModule _moduleAbonne;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ManipulationModule"/> class.
@@ -46,9 +46,9 @@ namespace Lanlavik.GC.GestionCom.Stock
             // This subscribes to a static property event, so it fires for every ManipulationView
             // instance and the handler runs for changes made to views outside this module too;
             // each new module first removes the previous module's handler.
-            if (moduleAbonne != null)
-                ManipulationView.IsSelectedProperty.Changed -= moduleAbonne.IsSelectedProperty_Changed;
-            moduleAbonne = this;
+            if (_moduleAbonne != null)
+                ManipulationView.IsSelectedProperty.Changed -= _moduleAbonne.IsSelectedProperty_Changed;
+            _moduleAbonne = this;
             ManipulationView.IsSelectedProperty.Changed += this.IsSelectedProperty_Changed;
 		}
 

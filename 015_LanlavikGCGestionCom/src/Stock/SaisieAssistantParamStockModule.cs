@@ -85,7 +85,7 @@ namespace Lanlavik.GC.GestionCom.Stock
         /// <summary>
         /// Dernier module abonné aux événements statiques de la vue (l'assistant est modal).
         /// </summary>
-        private static SaisieAssistantParamStockModule moduleAbonne;
+        private static SaisieAssistantParamStockModule _moduleAbonne;
 
         /// <summary>
         /// Constructeur de <see cref="SaisieAssistantParamStockModule"/>
@@ -95,12 +95,12 @@ namespace Lanlavik.GC.GestionCom.Stock
             Manager.NeedCommandBindings += Manager_NeedCommandBindings;
             Manager.FirstExecuted += Manager_FirstExecuted;
             Manager.MoveCurrentToFirst();
-            if (moduleAbonne != null)
+            if (_moduleAbonne != null)
             {
-                SaisieAssistantParamStock.ParamStockView.GestStockBtComProperty.Changed -= moduleAbonne.GestStockBtComProperty_Changed;
-                SaisieAssistantParamStock.ParamStockView.StockPhyBtParFiscaProperty.Changed -= moduleAbonne.StockPhyBtParFiscaProperty_Changed;
+                SaisieAssistantParamStock.ParamStockView.GestStockBtComProperty.Changed -= _moduleAbonne.GestStockBtComProperty_Changed;
+                SaisieAssistantParamStock.ParamStockView.StockPhyBtParFiscaProperty.Changed -= _moduleAbonne.StockPhyBtParFiscaProperty_Changed;
             }
-            moduleAbonne = this;
+            _moduleAbonne = this;
             SaisieAssistantParamStock.ParamStockView.GestStockBtComProperty.Changed += GestStockBtComProperty_Changed;
             SaisieAssistantParamStock.ParamStockView.StockPhyBtParFiscaProperty.Changed += StockPhyBtParFiscaProperty_Changed;
         }
